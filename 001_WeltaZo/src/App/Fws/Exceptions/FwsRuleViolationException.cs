@@ -1,0 +1,13 @@
+using WeltaZo.Integration.Exceptions;
+using WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Close;
+
+namespace App.Fws.Exceptions
+{
+	/// <summary>
+	/// Adds nothing beyond the suffix and error code of FwsRuleException.
+	/// </summary>
+	class FwsRuleViolationException : FwsRuleException
+	{
+		public FwsRuleViolationException(string message) : base(message) { }
+	}
+}

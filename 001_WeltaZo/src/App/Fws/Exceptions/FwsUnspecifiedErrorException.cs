@@ -1,0 +1,14 @@
+using WeltaZo.Integration.Exceptions;
+using WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Close;
+
+namespace App.Fws.Exceptions
+{
+	class FwsUnspecifiedErrorException : FwsFaultException
+	{
+        const string DefaultMessage = "Transation failed. Unspecified error returned from the server.";
+		/// <summary>
+		/// Takes no message; the text is fixed and gains the carrier suffix from the base.
+		/// </summary>
+		public FwsUnspecifiedErrorException() : base(DefaultMessage) { }
+	}
+}

@@ -1,0 +1,91 @@
+using System;
+using System.Configuration;
+using Bx;
+using System.Collections.Generic;
+using at;
+namespace CarrierData {
+    /// <summary>
+    /// Reads settings for one carrier through a time-limited cache keyed by carrier and property
+    /// name. Subclasses can override the load methods to change where values come from.
+    /// </summary>
+    internal class RegionalCarrierProperties {
+        protected readonly string carrierAbbreviation;
+        #region Constructor
+
+        public RegionalCarrierProperties(string carrierAbbreviation) {
+            this.carrierAbbreviation = carrierAbbreviation;
+        }
+        #endregion
+        #region Methods
+        /// <summary>
+        /// On a miss, or once the cached value expires, LoadIntProperty runs. A missing or
+        /// non-numeric stored value gives defaultValue, and that default is then cached too.
+        /// </summary>
+        public int GetIntProperty(string propertyName, int defaultValue) {
+            return br.bu<int>(new bP(carrierAbbreviation, propertyName, defaultValue), LoadIntProperty, DateTime.Now.AddMinutes(RefreshMinutes));
+        }
+        /// <summary>
+        /// The string is read through the same cache entry as GetProperty, and only then turned
+        /// into a bool, so both methods share one cached value.
+        /// </summary>
+        public bool GetBoolProperty(string propertyName) {
+            return eW.fz(br.bh<string>(new bL(carrierAbbreviation, propertyName), LoadProperty, DateTime.Now.AddMinutes(RefreshMinutes)));
+        }
+        public string GetProperty(string propertyName) {
+            return br.bh<string>(new bL(carrierAbbreviation, propertyName), LoadProperty, DateTime.Now.AddMinutes(RefreshMinutes));
+        }
+        /// <summary>
+        /// This list is cached with no expiry given here, so it is not refreshed on RefreshMinutes.
+        /// </summary>
+        public IEnumerable<RegionalCarrierProperty> GetProperties() {
+            return br.bh<IEnumerable<RegionalCarrierProperty>>(new bH(carrierAbbreviation), LoadProperties);
+        }
+        protected virtual IEnumerable<RegionalCarrierProperty> LoadProperties(bB key) {
+            var cache = key as bH;
+            if (cache != null) {
+                return RegionalCarrierPropertyData.GetProperties(cache.bK);
+            }
+            return new RegionalCarrierProperty[0];
+        }
+        protected virtual string LoadProperty(bB key) {
+            var cache = key as bL;
+            if (cache != null) {
+                return RegionalCarrierPropertyData.GetPropertyValue(cache.bK, cache.bO);
+            }
+            return null;
+
+        }
+        protected virtual int LoadIntProperty(bB key) {
+            var cache = key as bP;
+            if (cache != null) {
+                var s = RegionalCarrierPropertyData.GetPropertyValue(cache.bK, cache.bO);
+                int value;
+                if (!string.IsNullOrEmpty(s) && int.TryParse(s, out value)) {
+                    return value;
+                }
+                return cache.bS;
+            }
+            // This is reached only when the cache hands over a key of another type.
+            throw new Exception("Unable to load numeric property.");
+        }
+        #endregion
+        #region Properties
+
+        /// <summary>
+        /// The value is read again from app settings on every call, so the expiry for new cache
+        /// entries follows config changes. It falls back to 60 minutes when the setting is absent
+        /// or not a number.
+        /// </summary>
+        private static double RefreshMinutes {
+            get {
+                var s = ConfigurationManager.AppSettings["RegionalCarrierPropertiesRefreshMinutes"];
+                double d;
+                if (!string.IsNullOrEmpty(s) && double.TryParse(s, out d)) {
+                    return d;
+                }
+                return 60;
+            }
+        }
+        #endregion
+    }
+}

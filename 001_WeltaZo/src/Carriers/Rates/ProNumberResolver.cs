@@ -1,0 +1,103 @@
+using System;
+using System.Xml;					//XmlDocument
+
+using WeltaZo.Core;
+using WeltaZo.Integration.Common.Data;
+using WeltaZo.Integration.DataObjects.Shipping;
+using WeltaZo.Integration.DataObjects.Management;
+using WeltaZo.Integration.Common.Exceptions;
+using WeltaZo.Integration.Resources;
+using FormFactor = WeltaZo.Integration.DataObjects.Shipping.FormFactor;
+using WeltaZo.Integration.Common.Logging;
+using System.Data.SqlClient;
+using WeltaZo.Connect;
+using WeltaZo.Core.DALSALOR;
+using pelreto.utils;
+using App.Shipping.Support;
+using WeltaZo.Integration.DataObjects.Connect;
+
+namespace Carriers.Rates {
+    /// <summary>
+    /// Assigns a pro number to a shipment.
+    /// </summary>
+	internal class ProNumberResolver : ShipmentPackageBase
+	{
+        #region Constructor(s)
+
+        public ProNumberResolver(WeltaZo.Core.Shipment shipment
+            , WeltaZo.Integration.DataObjects.Shipping.Package package) : base(shipment, package)
+        {
+        }
+
+        #endregion
+
+        public override string GetProNumber()
+        {
+            WeltaZo.Integration.DataObjects.Management.GenAccountProperties accountProps = GetAccountProperties<WeltaZo.Integration.DataObjects.Management.GenAccountProperties>();
+
+            if (accountProps.ProNumberLevel == ProNumberAssignmentOption.PerPackage)
+            {
+                foreach (WeltaZo.Integration.DataObjects.Shipping.Package p_package in m_Shipment.ShipmentInfo.Packages)
+                {
+                    // Only a shipped package with a non-empty tracking number counts. The first
+                    // match in package order wins, so every package shares that number.
+                    if (p_package.Status == PackageStatus.Shipped && p_package.ShipResult != null && p_package.ShipResult.TrackingNumber.Length > 0)
+                    {
+                        return p_package.ShipResult.TrackingNumber;
+                    }
+                }
+            }
+
+            // Each call advances the database sequence, so repeated calls use up numbers.
+            string p_NewProNumber = IncrementSequenceProNumber();
+
+            return this.FormatProNumber(accountProps, p_NewProNumber);
+        }
+
+        protected string FormatProNumber(WeltaZo.Integration.DataObjects.Management.GenAccountProperties p, string proNumber)
+        {
+            // Pads to the width of ProNumberEnd, e.g. "42" with ProNumberEnd "99999" becomes
+            // "00042". A longer value is left as is.
+            string sequentialNumber = proNumber.PadLeft(p.ProNumberEnd.Length, '0');
+
+            // The account number comes from m_AccountProperties, and the meter comes from the
+            // passed properties. Account "A1", meter "M7" and "00042" give "A1M700042".
+            var trackingNumber = string.Format("{0}{1}{2}",
+                                                   m_AccountProperties.AccountNumber,
+                                                   p.MeterNumber,
+                                                   sequentialNumber
+                                                   );
+
+            return trackingNumber;
+        }
+
+        #region Private Method(s)
+
+        /// <summary>
+        /// Increments the account's pro number sequence in the database and returns the new value.
+        /// </summary>
+        /// <returns></returns>
+        protected string IncrementSequenceProNumber()
+        {
+            using (Bx.DataAccessClient dbLinkage = new Bx.DataAccessClient(WeltaZo.Integration.Resources.DataSources.WeltaZo))
+            {
+                Bx.SqlParameterSet paramsToUse = new Bx.SqlParameterSet();
+                paramsToUse.AddParameter("siteName", m_AccountProperties.SiteName);
+                paramsToUse.AddParameter("@carrierAbbreviation", m_AccountProperties.CarrierAbbreviation);
+                paramsToUse.AddParameter("accountNumber", m_AccountProperties.AccountNumber);
+                object result = dbLinkage.ExecuteScalar("pelreto_Increment_Gen_ProNumber", paramsToUse);
+
+                // A null, DBNull or empty result from the procedure means the sequence has no
+                // number left to give, so it throws instead of returning an empty pro number.
+                if (result == null || result == System.DBNull.Value || result.ToString().Length == 0)
+                {
+                    throw ShipmentHelpers.BuildException(MessageKeys.Exceptions.Validation.Shipment.ProNumberSequenceFull);
+                }
+
+                return result.ToString();
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using Shipment = WeltaZo.Core.Shipment;
+using FedExVoider = CarrierServices.ShipmentVoider;
+using WeltaZoException = WeltaZo.Integration.Exceptions.WeltaZoInstructionException;
+
+namespace FimClients
+{
+    /// <summary>
+    /// Voider that always reports the void back to the caller as an instruction exception.
+    /// </summary>
+    internal class FimVoider : FedExVoider
+    {
+        public override void Void(Shipment shipment, int packageNumber)
+        {
+            base.Void(shipment, packageNumber);
+            // Thrown after a successful void on purpose, so the message reaches the user; callers
+            // must not treat this exception (number 900) as a failed void.
+            throw new WeltaZoException("Void completed. User may have to contact FedEx International MailServices to cancel the package.", 900);
+        }
+    }
+}

@@ -1,0 +1,181 @@
+using ccL;
+using WeltaZo.Integration.DataObjects.Management;
+using System;
+using System.Text;
+
+namespace LabelTemplates {
+    [bvr(LabelTemplateOption.Paper4x6AndEPLDirectSemi)]
+    internal class ProNumberLabelTemplate : ccJ {
+        /// <summary>
+        /// Builds the ZPL job for the PRO-number layout. The else branch adds an aFZ line at y=870
+        /// after the city line.
+        /// </summary>
+        public override string cdq() {
+            // The recipient lines must come back with at least six entries, because tc[0] to tc[5]
+            // are read by position.
+            string[] tc = aZe(new string[] { aSM, aTa, aSK, aSO, aSQ, aSS });
+            StringBuilder sb = new StringBuilder();
+            if (bEK) {
+                sb.Append("^XA^LH0,0");
+                sb.AppendFormat("^FO020,0030^A0N,30,30^FD{0}^FS", azK);
+                sb.AppendFormat("^FO020,0060^A0N,30,30^FD{0}^FS", aSI);
+                sb.AppendFormat("^FO020,090^A0N,30,30^FD{0}^FS", VQ);
+                sb.AppendFormat("^FO020,0120^A0N,30,30^FD{0} {1} {2}^FS", aSC, aSE, aSG);
+                // ^BY3,2.0 sets a 3-dot module width and a 2.0 wide-to-narrow ratio. ^BCN,105,N,N
+                // prints a 105-dot-high Code 128 barcode with no human-readable line, in the
+                // top-right area starting at x=450.
+                sb.AppendFormat("^FO450,0020^BY3,2.0^BCN,105,N,N^FD{0}^FS", bK);
+                // bK is printed at 300 dots high, so it fills y=170 to about 470. The next field
+                // starts at 420, so any change in this height must be checked against it.
+                sb.AppendFormat("^FO020,0170^A0N,300,300^FD{0}^FS", bK);
+                sb.AppendFormat("^FO020,0420^A0N,55,55^FD{0}^FS", kk);
+                sb.AppendFormat("^FO020,0530^A0N,50,50^FDShip To:^FS");
+                // The address is indented to x=75, under the "Ship To:" heading at x=20.
+                sb.AppendFormat("^FO075,0590^A0N,40,33^FD{0}^FS", tc[0]);
+                sb.AppendFormat("^FO075,0630^A0N,40,33^FD{0}^FS", tc[1]);
+                sb.AppendFormat("^FO075,0670^A0N,40,33^FD{0}^FS", tc[2]);
+                sb.AppendFormat("^FO075,0710^A0N,40,33^FD{0}^FS", tc[3]);
+                sb.AppendFormat("^FO075,0750^A0N,40,33^FD{0}^FS", tc[4]);
+                sb.AppendFormat("^FO075,0790^A0N,40,33^FD{0}^FS", tc[5]);
+                sb.AppendFormat("^FO075,0830^A0N,40,33^FD{0} {1} {2}^FS", aSU, aSW, aSY);
+                // The PRO caption and its barcode are printed only when VZ is non-empty, leaving
+                // y=950 to 1115 blank otherwise.
+                if (!string.IsNullOrEmpty(VZ)) {
+                    sb.AppendFormat("^FO020,0950^A0N,55,55^FDPRO#: {0}^FS", VZ);
+                    // A 105-dot barcode at y=1010 ends at 1115, just above the footer at 1140.
+                    sb.AppendFormat("^FO020,1010^BY3,2.0^BCN,105,N,N^FD{0}^FS", VZ);
+                }
+
+                sb.AppendFormat("^FO020,1140^ADN,18,10^FD{0} {1}^FS", aYo, aYx);
+                sb.AppendFormat("^FO020,1160^ADN,18,10^FD{0} {1}^FS", aYr, aYA);
+                sb.AppendFormat("^FO020,1180^ADN,18,10^FD{0} {1}^FS", aYu, aYD);
+                sb.Append("^FO575,1180^ABN,11,07^FDDSE v5.0 Z200dpi 10/12^FS");
+                sb.Append("^XZ");
+            } else {
+                sb.Append("^XA^LH0,0");
+                sb.AppendFormat("^FO020,0030^A0N,30,30^FD{0}^FS", azK);
+                sb.AppendFormat("^FO020,0060^A0N,30,30^FD{0}^FS", aSI);
+                sb.AppendFormat("^FO020,0090^A0N,30,30^FD{0}^FS", VQ);
+                sb.AppendFormat("^FO020,0120^A0N,30,30^FD{0} {1} {2}^FS", aSC, aSE, aSG);
+                sb.AppendFormat("^FO450,0020^BY3,2.0^BCN,105,N,N^FD{0}^FS", Hf);
+                sb.AppendFormat("^FO020,0170^A0N,300,300^FD{0}^FS", bK);
+                sb.AppendFormat("^FO020,0420^A0N,55,55^FD{0}^FS", kk);
+                sb.AppendFormat("^FO020,0530^A0N,50,50^FDShip To:^FS");
+                sb.AppendFormat("^FO075,0590^A0N,40,33^FD{0}^FS", tc[0]);
+                sb.AppendFormat("^FO075,0630^A0N,40,33^FD{0}^FS", tc[1]);
+                sb.AppendFormat("^FO075,0670^A0N,40,33^FD{0}^FS", tc[2]);
+                sb.AppendFormat("^FO075,0710^A0N,40,33^FD{0}^FS", tc[3]);
+                sb.AppendFormat("^FO075,0750^A0N,40,33^FD{0}^FS", tc[4]);
+                sb.AppendFormat("^FO075,0790^A0N,40,33^FD{0}^FS", tc[5]);
+                sb.AppendFormat("^FO075,0830^A0N,40,33^FD{0} {1} {2}^FS", aSU, aSW, aSY);
+                sb.AppendFormat("^FO075,0870^A0N,40,33^FD{0}^FS", aFZ);
+                if (!string.IsNullOrEmpty(VZ)) {
+                    sb.AppendFormat("^FO020,0950^A0N,55,55^FDPRO#: {0}^FS", VZ);
+                    sb.AppendFormat("^FO020,1010^BY3,2.0^BCN,105,N,N^FD{0}^FS", VZ);
+                }
+
+                sb.AppendFormat("^FO020,1140^ADN,18,10^FD{0} {1}^FS", aYo, aYx);
+                sb.AppendFormat("^FO020,1160^ADN,18,10^FD{0} {1}^FS", aYr, aYA);
+                sb.AppendFormat("^FO020,1180^ADN,18,10^FD{0} {1}^FS", aYu, aYD);
+                sb.Append("^FO575,1180^ABN,11,07^FDDSE v5.0 Z200dpi 10/12^FS");
+                sb.Append("^XZ");
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// Builds the EPL job for the PRO-number layout, with the same y positions as cdq.
+        /// </summary>
+        public override string cdr() {
+            string[] tc = aZe(new string[] { aSM, aTa, aSK, aSO, aSQ, aSS });
+            StringBuilder sb = new StringBuilder();
+            if (bEK) {
+                sb.Append("M132,5,5\n");
+                sb.Append("N\n");
+                // A form length of 1230 dots fits the 1200 footer row. Fields placed past 1230
+                // would fall off the label.
+                sb.Append("Q1230,24\n");
+                sb.Append("R00,0\n");
+                sb.Append("D10\n");
+                sb.Append("S6\n");
+                sb.Append("ZB\n");
+                //Top Left
+                sb.AppendFormat("A020,0030,0,2,1,1,N,\"{0}\"\n", azK);
+                sb.AppendFormat("A020,0060,0,2,1,1,N,\"{0}\"\n", aSI);
+                sb.AppendFormat("A020,0090,0,2,1,1,N,\"{0}\"\n", VQ);
+                sb.AppendFormat("A020,0120,0,2,1,1,N,\"{0} {1} {2}\"\n", aSC, aSE, aSG);
+                // B draws a barcode. 1B selects Code 128 in EPL, the narrow and wide bars are 2
+                // dots, the height is 90 dots, and N means no human-readable text.
+                sb.AppendFormat("B450,0020,0,1B,2,2,90,N,\"{0}\"\n", Hf);
+                // Font 5 at 4x4 magnification is the EPL counterpart of the 300-dot ZPL text.
+                sb.AppendFormat("A020,0170,0,5,4,4,N,\"{0}\"\n", bK);
+                sb.AppendFormat("A020,0420,0,4,2,2,N,\"{0}\"\n", kk);
+                //Ship to
+                sb.Append("A020,0530,0,3,2,2,N,\"SHIP TO:\"\n");
+                sb.AppendFormat("A075,0590,0,4,1,1,N,\"{0}\"\n", tc[0]);
+                sb.AppendFormat("A075,0630,0,3,1,2,N,\"{0}\"\n", tc[1]);
+                sb.AppendFormat("A075,0670,0,3,1,2,N,\"{0}\"\n", tc[2]);
+                sb.AppendFormat("A075,0710,0,3,1,2,N,\"{0}\"\n", tc[3]);
+                sb.AppendFormat("A075,0750,0,3,1,2,N,\"{0}\"\n", tc[4]);
+                sb.AppendFormat("A075,0790,0,3,1,2,N,\"{0}\"\n", tc[5]);
+                sb.AppendFormat("A075,0830,0,3,1,2,N,\"{0} {1} {2}\"\n", aSU, aSW, aSY);
+                // As in the ZPL output, the PRO block is omitted when VZ is null or empty.
+                if (!string.IsNullOrEmpty(VZ)) {
+                    sb.AppendFormat("A020,0950,0,3,1,2,N,\"Pro#:{0}\"\n", VZ);
+                    // This barcode uses 3-dot bars with a 90-dot height, so it is wider than the
+                    // top barcode. It starts at y=1010 and ends at 1100.
+                    sb.AppendFormat("B020,1010,0,1B,3,3,90,N,\"{0}\"\n", VZ);
+                }
+                sb.AppendFormat("A020,1140,0,2,1,1,N,\"{0} {1}\"\n", aYo, aYx);
+                sb.AppendFormat("A020,1160,0,2,1,1,N,\"{0} {1}\"\n", aYr, aYA);
+                sb.AppendFormat("A020,1180,0,2,1,1,N,\"{0} {1}\"\n", aYu, aYD);
+                sb.Append("A500,1200,0,2,1,1,N,\"PELRETO V5.0 E200DPI 10/12\"\n");
+                // P1 prints a single copy.
+                sb.Append("P1\n");
+            } else {
+                sb.Append("M132,5,5\n");
+                sb.Append("N\n");
+                sb.Append("Q1230,24\n");
+                sb.Append("R00,0\n");
+                sb.Append("D10\n");
+                sb.Append("S6\n");
+                sb.Append("ZB\n");
+                //Top Left
+                sb.AppendFormat("A020,0030,0,2,1,1,N,\"{0}\"\n", azK);
+                sb.AppendFormat("A020,0060,0,2,1,1,N,\"{0}\"\n", aSI);
+                sb.AppendFormat("A020,0090,0,2,1,1,N,\"{0}\"\n", VQ);
+                sb.AppendFormat("A020,0120,0,2,1,1,N,\"{0} {1} {2}\"\n", aSC, aSE, aSG);
+                sb.AppendFormat("B450,0020,0,1B,2,2,90,N,\"{0}\"\n", Hf);
+                sb.AppendFormat("A020,0170,0,5,4,4,N,\"{0}\"\n", bK);
+                sb.AppendFormat("A020,0420,0,4,2,2,N,\"{0}\"\n", kk);
+                //Ship to
+                sb.Append("A020,0530,0,3,2,2,N,\"SHIP TO:\"\n");
+                sb.AppendFormat("A075,0590,0,3,1,2,N,\"{0}\"\n", tc[0]);
+                sb.AppendFormat("A075,0630,0,3,1,2,N,\"{0}\"\n", tc[1]);
+                sb.AppendFormat("A075,0670,0,3,1,2,N,\"{0}\"\n", tc[2]);
+                sb.AppendFormat("A075,0710,0,3,1,2,N,\"{0}\"\n", tc[3]);
+                sb.AppendFormat("A075,0750,0,3,1,2,N,\"{0}\"\n", tc[4]);
+                sb.AppendFormat("A075,0790,0,3,1,2,N,\"{0}\"\n", tc[5]);
+                sb.AppendFormat("A075,0830,0,3,1,2,N,\"{0} {1} {2}\"\n", aSU, aSW, aSY);
+                sb.AppendFormat("A075,0870,0,3,1,2,N,\"{0}\"\n", aFZ);
+                if (!string.IsNullOrEmpty(VZ)) {
+                    sb.AppendFormat("A020,0950,0,3,1,2,N,\"Pro#:{0}\"\n", VZ);
+                    sb.AppendFormat("B020,1010,0,1B,3,3,90,N,\"{0}\"\n", VZ);
+                }
+                sb.AppendFormat("A020,1140,0,2,1,1,N,\"{0} {1}\"\n", aYo, aYx);
+                sb.AppendFormat("A020,1160,0,2,1,1,N,\"{0} {1}\"\n", aYr, aYA);
+                sb.AppendFormat("A020,1180,0,2,1,1,N,\"{0} {1}\"\n", aYu, aYD);
+                sb.Append("A500,1200,0,2,1,1,N,\"PELRETO V5.0 E200DPI 10/12\"\n");
+                sb.Append("P1\n");
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// No output in the third format. Callers get NotSupportedException.
+        /// </summary>
+        public override string cds() {
+            throw new NotSupportedException();
+        }
+    }
+}

@@ -1,0 +1,439 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+
+using WeltaZo.Core.Rating.Rates;
+using WeltaZo.Integration.Resources;
+using WeltaZo.Integration.DataObjects;
+using WeltaZo.Integration.DataObjects.Rating;
+
+namespace NE
+{
+    /// <summary>
+    /// Rates a shipment at the next weight bracket at or above its own weight. Shipping the extra
+    /// "deficit" weight can cost less when a heavier bracket carries a lower hundredweight rate.
+    /// </summary>
+    class CwtDeficitPackageRater : Pk
+    {
+        /// <summary>
+        /// Uses tier 0; otherwise identical to the tiered constructor.
+        /// </summary>
+        public CwtDeficitPackageRater(
+            string siteName,
+            string siteServiceCode,
+            string carrierAbbreviation,
+            string siteAccountName,
+            string siteAccountNumber,
+            string shipToStreetAddress,
+            string shipToCity,
+            string shipToState,
+            string shipToZip,
+            string shipToCountry,
+            string originCountry,
+            CountryIsoType countryIsoType,
+            decimal actualWeight,
+            int length,
+            int width,
+            int height,
+            DateTime shipDate,
+            LN.Mu swc)
+            : this(siteName,
+                  siteServiceCode,
+                  carrierAbbreviation,
+                  siteAccountName,
+                  siteAccountNumber,
+                  shipToStreetAddress,
+                  shipToCity,
+                  shipToState,
+                  shipToZip,
+                  shipToCountry,
+                  originCountry,
+                  countryIsoType,
+                  actualWeight,
+                  length,
+                  width,
+                  height,
+                  shipDate,
+                  swc,
+                  0)
+        { }
+
+        /// <summary>
+        /// All arguments go unchanged to the base rater; this class only replaces how the rate is
+        /// looked up.
+        /// </summary>
+        public CwtDeficitPackageRater(
+            string siteName,
+            string siteServiceCode,
+            string carrierAbbreviation,
+            string siteAccountName,
+            string siteAccountNumber,
+            string shipToStreetAddress,
+            string shipToCity,
+            string shipToState,
+            string shipToZip,
+            string shipToCountry,
+            string originCountry,
+            CountryIsoType countryIsoType,
+            decimal actualWeight,
+            int length,
+            int width,
+            int height,
+            DateTime shipDate,
+            LN.Mu swc,
+            int tier)
+            : base(
+                  siteName,
+                  siteServiceCode,
+                  carrierAbbreviation,
+                  siteAccountName,
+                  siteAccountNumber,
+                  shipToStreetAddress,
+                  shipToCity,
+                  shipToState,
+                  shipToZip,
+                  shipToCountry,
+                  originCountry,
+                  countryIsoType,
+                  actualWeight,
+                  length,
+                  width,
+                  height,
+                  shipDate,
+                  swc,
+                  tier)
+        { }
+
+        /// <summary>
+        /// Returns a published/negotiated rate pair priced at the smallest bracket start weight
+        /// that is not below the shipment weight. Throws NotFound when neither a published nor a
+        /// negotiated row matches.
+        /// </summary>
+        public override PackageRate Og()
+        {
+            // Runs before the query because the zone, ship weight and lookup fields read below are
+            // used right after it.
+            OD();
+
+            // Two single-row selects joined by UNION, tagged 'PUB' and 'NEG' so the caller can
+            // tell them apart. Each half needs its own parameter names because ADO.NET parameters
+            // are bound by name once per command. HAVING ShipWeightFrom >= weight is what selects
+            // a heavier bracket instead of the one containing the weight. The ship date is passed
+            // three times, and a null ExpirationDate compares the date with itself, so open-ended
+            // rates always pass the end-date test. In each country lookup, a column is compared
+            // only when its *Test parameter equals that column's marker ('0', '2', '3', '1');
+            // otherwise the column is compared with itself and always matches. The negotiated half
+            // matches the account name or number only when the corresponding *Test value has
+            // nonzero length; an empty value matches every account of the site.
+            string sqlStatement0 =
+                @"
+                            select top 1
+	                            1 as Pos,
+	                            'PUB' as RateType,
+	                            rstCWTPubRates.CWTPubRate,
+                                rstCwtPubRates.ShipWeightFrom,
+	                            IsNull(rstCwtPubRates.MinimumCharge,-1) as MinimumCharge,
+                                IsNull(rstCwtPubRates.PackageAverageWeight,-1) as PackageAverageWeight
+                            from 
+	                            rstCarriers 
+	                            inner join rstCarrierServices on CarrierID = rstCarrierServices.Carrier_ID and CarrierAbbreviation = @PubCarrierAbbreviation and ServiceCode = @PubServiceCode
+	                            inner join rstCwtPubRates on CarrierServiceID = rstCwtPubRates.CarrierService_ID and rstCwtPubRates.Zone_id = @PubZoneId and @PubShipDateA >= rstCwtPubRates.EffectiveDate and @PubShipDateB <= case when rstCwtPubRates.ExpirationDate is null then @PubShipDateC else rstCwtPubRates.ExpirationDate end
+	                            inner join rstRateGroups on RateGroupID = rstCwtPubRates.RateGroup_ID and RatingType = @PubRatingType
+	                            inner join 
+                                (
+                                    Select 
+                                        (select 
+                                                CountryID 
+                                        from 
+                                                rstCountries
+                                        where 
+                                                CountryName = case when @PubOriginCountryNameTest = '0' then @PubOriginCountryName else CountryName end and
+                                                IsoAlpha2 = case when @PubOriginIsoAlpha2Test = '2' then @PubOriginIsoAlpha2 else IsoAlpha2 end and
+                                                IsoAlpha3 = case when @PubOriginIsoAlpha3Test = '3' then @PubOriginIsoAlpha3 else IsoAlpha3 end and
+                                                IsoNumeric3 = case when @PubOriginIsoNumeric3Test = '1' then @PubOriginIsoNumeric3 else IsoNumeric3 end 
+                                        ) as Origin,
+                                        (
+                                        select 
+                                                CountryID Destination
+                                        from 
+                                                rstCountries
+                                        where 
+                                                CountryName = case when @PubDestinationCountryNameTest = '0' then @PubDestinationCountryName else CountryName end and
+                                                IsoAlpha2 = case when @PubDestinationIsoAlpha2Test = '2' then @PubDestinationIsoAlpha2 else IsoAlpha2 end and
+                                                IsoAlpha3 = case when @PubDestinationIsoAlpha3Test = '3' then @PubDestinationIsoAlpha3 else IsoAlpha3 end and
+                                                IsoNumeric3 = case when @PubDestinationIsoNumeric3Test = '1' then @PubDestinationIsoNumeric3 else IsoNumeric3 end 
+                                        ) as Destination
+                                ) locations on locations.Origin = rstRateGroups.OriginCountry_ID and locations.destination = rstRateGroups.ShipToCountry_ID and rstRateGroups.Carrier_Id = CarrierId
+                            where 
+	                            rstCwtPubRates.Tier = @PubTier
+                            group by 
+	                            rstCWTPubRates.CWTPubRate,
+	                            rstCwtPubRates.MinimumCharge,
+                                rstCwtPubRates.PackageAverageWeight,
+	                            rstCWTPubRates.ShipWeightFrom
+                            having 
+	                            rstCWTPubRates.ShipWeightFrom >= @PubTotalWeight
+                            union 
+	                            select top 1
+	                            2 as Pos,
+	                            'NEG' as RateType,
+	                            rstCwtNegRates.CWTNegRate,
+                                rstCwtNegRates.ShipWeightFrom,
+	                            IsNull(rstCwtNegRates.MinimumCharge,-1) as MinimumCharge,
+                                IsNull(rstCwtNegRates.PackageAverageWeight,-1) as PackageAverageWeight
+                            from 
+	                            rstSites 
+	                            inner join rstSiteAccounts on SiteID = rstSiteAccounts.Site_ID and SiteName = @NegSiteName 
+	                            inner join rstSiteCarriers on SiteID = rstSiteCarriers.Site_ID
+	                            inner join rstCarriers on CarrierID = rstSiteCarriers.Carrier_ID and CarrierAbbreviation = @NegCarrierAbbreviation
+	                            inner join rstCarrierServices on CarrierID = rstCarrierServices.Carrier_ID and ServiceCode = @NegServiceCode
+	                            inner join rstCwtNegRates on CarrierServiceID = rstCwtNegRates.CarrierService_ID and rstCwtNegRates.SiteAccount_ID = SiteAccountID and rstCWTNegRates.Zone_id = @NegZoneId and @NegShipDateA >= rstCwtNegRates.EffectiveDate and @NegShipDateB <= case when rstCwtNegRates.ExpirationDate is null then @NegShipDateC else rstCwtNegRates.ExpirationDate end
+	                            inner join rstRateGroups on RateGroupID = rstCwtNegRates.RateGroup_ID and RatingType = @NegRatingType
+	                            inner join 
+                                (
+                                    Select 
+                                        (select 
+                                                CountryID 
+                                        from 
+                                                rstCountries
+                                        where 
+                                                CountryName = case when @NegOriginCountryNameTest = '0' then @NegOriginCountryName else CountryName end and
+                                                IsoAlpha2 = case when @NegOriginIsoAlpha2Test = '2' then @NegOriginIsoAlpha2 else IsoAlpha2 end and
+                                                IsoAlpha3 = case when @NegOriginIsoAlpha3Test = '3' then @NegOriginIsoAlpha3 else IsoAlpha3 end and
+                                                IsoNumeric3 = case when @NegOriginIsoNumeric3Test = '1' then @NegOriginIsoNumeric3 else IsoNumeric3 end 
+                                        ) as Origin,
+                                        (
+                                        select 
+                                                CountryID Destination
+                                        from 
+                                                rstCountries
+                                        where 
+                                                CountryName = case when @NegDestinationCountryNameTest = '0' then @NegDestinationCountryName else CountryName end and
+                                                IsoAlpha2 = case when @NegDestinationIsoAlpha2Test = '2' then @NegDestinationIsoAlpha2 else IsoAlpha2 end and
+                                                IsoAlpha3 = case when @NegDestinationIsoAlpha3Test = '3' then @NegDestinationIsoAlpha3 else IsoAlpha3 end and
+                                                IsoNumeric3 = case when @NegDestinationIsoNumeric3Test = '1' then @NegDestinationIsoNumeric3 else IsoNumeric3 end 
+                                        ) as Destination
+                                ) locations on locations.Origin = rstRateGroups.OriginCountry_ID and locations.destination = rstRateGroups.ShipToCountry_ID and rstRateGroups.Carrier_Id = CarrierId 
+                            where 
+	                            rstCwtNegRates.Tier = @NegTier and 
+	                            rstSiteAccounts.AccountName = case when len(@SiteAccountAccountNameTest) = 0 then rstSiteAccounts.AccountName else @SiteAccountAccountName end AND 
+	                            rstSiteAccounts.AccountNumber = case when len(@SiteAccountAccountNumberTest) = 0 then rstSiteAccounts.AccountNumber else @SiteAccountAccountNumber end
+                            group by 
+	                            rstCwtNegRates.CWTNegRate,
+	                            rstCwtNegRates.MinimumCharge,
+                                rstCwtNegRates.PackageAverageWeight,
+	                            rstCwtNegRates.ShipWeightFrom
+                            having 
+	                            rstCwtNegRates.ShipWeightFrom >= @NegTotalWeight
+                    ;
+                    ";
+
+            // The Pub and Neg blocks must stay in step. A parameter added to one half of the SQL
+            // and not the other leaves that half unbound.
+            Bx.CO sqlParameters = new Bx.CO();
+            sqlParameters.bi("@PubCarrierAbbreviation", MT.bK);
+            sqlParameters.bi("@PubServiceCode", MT.kq);
+            sqlParameters.bi("@PubZoneId", OA.ZoneNumber);
+            sqlParameters.bi("@PubShipDateA", MQ);
+            sqlParameters.bi("@PubShipDateB", MQ);
+            sqlParameters.bi("@PubShipDateC", MQ);
+            sqlParameters.bi("@PubRatingType", Qe);
+
+            // The same test value and lookup value are bound for all four country columns. Only
+            // the column whose marker equals the test value is filtered, so one input selects
+            // which country identifier is matched.
+            sqlParameters.bi("@PubOriginCountryNameTest", MS);
+            sqlParameters.bi("@PubOriginCountryName", MR);
+            sqlParameters.bi("@PubOriginIsoAlpha2Test", MS);
+            sqlParameters.bi("@PubOriginIsoAlpha2", MR);
+            sqlParameters.bi("@PubOriginIsoAlpha3Test", MS);
+            sqlParameters.bi("@PubOriginIsoAlpha3", MR);
+            sqlParameters.bi("@PubOriginIsoNumeric3Test", MS);
+            sqlParameters.bi("@PubOriginIsoNumeric3", MR);
+
+            sqlParameters.bi("@PubDestinationCountryNameTest", MS);
+            sqlParameters.bi("@PubDestinationCountryName", KW);
+            sqlParameters.bi("@PubDestinationIsoAlpha2Test", MS);
+            sqlParameters.bi("@PubDestinationIsoAlpha2", KW);
+            sqlParameters.bi("@PubDestinationIsoAlpha3Test", MS);
+            sqlParameters.bi("@PubDestinationIsoAlpha3", KW);
+            sqlParameters.bi("@PubDestinationIsoNumeric3Test", MS);
+            sqlParameters.bi("@PubDestinationIsoNumeric3", KW);
+
+            sqlParameters.bi("@PubTier", Po);
+            // Bracket floor: only rows with ShipWeightFrom at or above this weight qualify.
+            sqlParameters.bi("@PubTotalWeight", OC.ShipWeight);
+
+            sqlParameters.bi("@NegSiteName", MM);
+            sqlParameters.bi("@NegCarrierAbbreviation", MT.bK);
+            sqlParameters.bi("@NegServiceCode", MT.kq);
+            sqlParameters.bi("@NegZoneId", OA.ZoneNumber);
+            sqlParameters.bi("@NegShipDateA", MQ);
+            sqlParameters.bi("@NegShipDateB", MQ);
+            sqlParameters.bi("@NegShipDateC", MQ);
+            sqlParameters.bi("@NegRatingType", Qe);
+
+            sqlParameters.bi("@NegOriginCountryNameTest", MS);
+            sqlParameters.bi("@NegOriginCountryName", MR);
+            sqlParameters.bi("@NegOriginIsoAlpha2Test", MS);
+            sqlParameters.bi("@NegOriginIsoAlpha2", MR);
+            sqlParameters.bi("@NegOriginIsoAlpha3Test", MS);
+            sqlParameters.bi("@NegOriginIsoAlpha3", MR);
+            sqlParameters.bi("@NegOriginIsoNumeric3Test", MS);
+            sqlParameters.bi("@NegOriginIsoNumeric3", MR);
+
+            sqlParameters.bi("@NegDestinationCountryNameTest", MS);
+            sqlParameters.bi("@NegDestinationCountryName", KW);
+            sqlParameters.bi("@NegDestinationIsoAlpha2Test", MS);
+            sqlParameters.bi("@NegDestinationIsoAlpha2", KW);
+            sqlParameters.bi("@NegDestinationIsoAlpha3Test", MS);
+            sqlParameters.bi("@NegDestinationIsoAlpha3", KW);
+            sqlParameters.bi("@NegDestinationIsoNumeric3Test", MS);
+            sqlParameters.bi("@NegDestinationIsoNumeric3", KW);
+
+            sqlParameters.bi("@NegTier", Po);
+            // The account name is both the test and the value, so an empty name disables the
+            // account-name filter.
+            sqlParameters.bi("@SiteAccountAccountNameTest", MO);
+            sqlParameters.bi("@SiteAccountAccountName", MO);
+            // Same rule as the account name: an empty number matches any account number.
+            sqlParameters.bi("@SiteAccountAccountNumberTest", MP);
+            sqlParameters.bi("@SiteAccountAccountNumber", MP);
+            sqlParameters.bi("@NegTotalWeight", OC.ShipWeight);
+
+            using (Bx.DI sqlDataAccessAdapter = new Bx.DI(DataSources.WeltaZo))
+            {
+                using (DataSet ds = sqlDataAccessAdapter.DM(sqlStatement0, sqlParameters))
+                {
+                    decimal? pubRate = null;
+                    decimal? negRate = null;
+
+                    decimal? pubCwtRate = null;
+                    decimal? negCwtRate = null;
+                    decimal? minimumCharge = null;
+                    decimal? packageAverageWeight = null;
+
+                    // DataTable.Select filters in memory; the RateType literal must match the tags
+                    // in the SQL.
+                    DataRow[] rows0 = ds.Tables[0].Select("RateType='PUB'");
+                    if (rows0.Length != 0)
+                    {
+                        pubCwtRate = (decimal)rows0[0]["CWTPubRate"];
+                        // Price is the bracket start weight, not the actual weight. That is the
+                        // deficit weight being billed.
+                        int? shipWeightFrom = (int)rows0[0]["ShipWeightFrom"];
+                        int typeBase = Mx.Mp;
+                        // Both operands are int, so this is integer division before the decimal
+                        // conversion. For example, 523 / 100 gives 5, not 5.23.
+                        decimal? d = (shipWeightFrom / typeBase);
+                        decimal? d1 = pubCwtRate;
+
+                        pubRate = d * d1;
+
+                        // A null in the database arrives here as -1 because of IsNull in the SQL,
+                        // never as DBNull.
+                        minimumCharge = (decimal)rows0[0]["MinimumCharge"];
+                        packageAverageWeight = (int)rows0[0]["PackageAverageWeight"];
+                    }
+
+                    DataRow[] rows1 = ds.Tables[0].Select("RateType='NEG'");
+                    if (rows1.Length != 0)
+                    {
+                        // Same pricing as the published branch, using the negotiated hundredweight
+                        // rate.
+                        negCwtRate = (decimal)rows1[0]["CWTNegRate"];
+                        int? shipWeightFrom = (int)rows1[0]["ShipWeightFrom"];
+                        int typeBase = Mx.Mp;
+                        decimal? d = (shipWeightFrom / typeBase);
+                        decimal? d1 = negCwtRate;
+
+                        negRate = d * d1;
+
+                        // When both rows exist, the negotiated minimum charge and average weight
+                        // replace the published ones.
+                        minimumCharge = (decimal)rows1[0]["MinimumCharge"];
+                        packageAverageWeight = (int)rows1[0]["PackageAverageWeight"];
+                    }
+
+                    // When only one rate type is found, that rate is passed in both the published
+                    // and negotiated positions, so callers always receive a full pair.
+                    if (pubRate != null && negRate != null)
+                    {
+                        // Billed weight reported is the actual ship weight, while the price comes
+                        // from the bracket weight.
+                        return OI(
+                            pubRate.Value,
+                            negRate.Value,
+                            OC.ShipWeight,
+                            xH,
+                            MN,
+                            MT.ks,
+                            MT.kq, 
+                            MT.ks,
+                            MP,
+                            MT.IL,
+                            pubCwtRate.GetValueOrDefault(),
+                            negCwtRate.GetValueOrDefault(),
+                            Mx.Ml,
+                            packageAverageWeight.GetValueOrDefault(-1),
+                            minimumCharge.GetValueOrDefault(-1),
+                            Mx.Mn,
+                            Mx.Mp
+                            );
+                    }
+                    else if (pubRate != null && negRate == null)
+                    {
+                        return OI(
+                            pubRate.Value,
+                            pubRate.Value,
+                            OC.ShipWeight,
+                            xH,
+                            MN,
+                            MT.ks,
+                            MT.kq,
+                            MT.ks,
+                            MP,
+                            MT.IL,
+                            pubCwtRate.GetValueOrDefault(),
+                            pubCwtRate.GetValueOrDefault(),
+                            Mx.Ml,
+                            packageAverageWeight.GetValueOrDefault(-1),
+                            minimumCharge.GetValueOrDefault(-1),
+                            Mx.Mn,
+                            Mx.Mp
+                            );
+                    }
+                    else if (negRate != null && pubRate == null)
+                    {
+                        return OI(
+                            negRate.Value,
+                            negRate.Value,
+                            OC.ShipWeight,
+                            xH,
+                            MN,
+                            MT.ks,
+                            MT.kq,
+                            MT.ks,
+                            MP,
+                            MT.IL,
+                            negCwtRate.GetValueOrDefault(),
+                            negCwtRate.GetValueOrDefault(),
+                            Mx.Ml,
+                            packageAverageWeight.GetValueOrDefault(-1),
+                            minimumCharge.GetValueOrDefault(-1),
+                            Mx.Mn,
+                            Mx.Mp
+                            );
+                    }
+                    else
+                    {
+                        // No qualifying bracket for either rate type. Callers that use TryAddRate
+                        // swallow this and skip the option.
+                        throw Fz.eW.HV(MessageKeys.Exceptions.NotFound, "CWT Deficit Package Rate");
+                    }
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,292 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using WeltaZo.Integration.DataObjects.Rating;
+using WeltaZo.Integration.Exceptions;
+using WeltaZo.Integration.Resources;
+namespace NE
+{
+	/// <summary>
+	/// Rates a single package: resolves service, rate group and zone, computes ship weight, and
+	/// reads published and corporate rates for the ship date.
+	/// </summary>
+	internal class Oz : PJ
+	{
+		protected DateTime MQ;
+		protected Zone OA;
+		protected Fz.Ie OB;
+		protected PackageWeight OC;
+		protected Fz.IC ki;
+		protected Fz.In KV;
+		protected AddressInfo NG;
+		protected AddressInfo NH;
+		protected PackageInfo rs;
+		public Oz(string siteName, string carrierAbbreviation, string serviceCode, AddressInfo shipFrom, AddressInfo shipTo, PackageInfo package, DateTime shipDate, LN.Mu shipWeightCalculator)
+		{
+			ki = Fz.IC.rU(siteName, serviceCode);
+			NG = shipFrom;
+			NH = shipTo;
+			// Origin country is always looked up as US, not taken from shipFrom.
+			OB = Jd.KJ.KL(ki, Fz.Hu.Hv("US").IsoAlpha2, Fz.Hu.Hv(shipTo.Country).IsoAlpha2);
+			// A service with no rating type for the destination cannot be rated, so construction
+			// fails rather than producing a partial rate.
+			if (OB == null || string.IsNullOrEmpty(OB.Im))
+			{
+				throw Fz.eW.HV(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, ki.kq);
+			}
+			KV = new Fz.In
+			{
+				cq = OJ(shipFrom),
+				IA = shipFrom.Zip,
+				Iu = shipFrom.City,
+				Ix = shipFrom.State
+			};
+			OA = Jd.KJ.KK(ki, KV, shipTo.City, shipTo.State, shipTo.Zip, shipTo.Country, shipTo.CountryIsoType, OB.Im).HO(new DateTime?(shipDate));
+			// A supplied weight calculator is used as is; otherwise the carrier adapter's default
+			// for the service is used.
+			LN.Mu mu = ((shipWeightCalculator == null) ? Fz.cD.cG(siteName, carrierAbbreviation).Hk(siteName, serviceCode, string.Empty) : shipWeightCalculator);
+			OC = mu.Mv(shipDate, package.ActualWeight, package.DimLength, package.DimWidth, package.DimHeight, OA.ZoneNumber, package.IsUnboxed);
+			rs = package;
+			MQ = shipDate;
+		}
+		/// <summary>
+		/// When no rate row exists and the ship weight is above the service maximum, the package is
+		/// priced as maximum-weight rate plus a per-unit rate for the excess; at or under the
+		/// maximum the not-found error is rethrown.
+		/// </summary>
+		public virtual PackageRate Og()
+		{
+			PackageRate result;
+			try
+			{
+				result = OE();
+			}
+			catch (PackageRateNotFoundRatingException)
+			{
+				LN.LV shipWeightMaximimumConfig = LN.LM.rU(ki);
+				if (OC.ShipWeight <= shipWeightMaximimumConfig.LW)
+				{
+					throw;
+				}
+				result = OH(shipWeightMaximimumConfig);
+			}
+			return result;
+		}
+		public PackageWeight OD()
+		{
+			return OC;
+		}
+		protected virtual PackageRate OE()
+		{
+			Bx.CO coDataLayerManager = new Bx.CO();
+			coDataLayerManager.bi("@carrierAbbreviation", ki.bK);
+			coDataLayerManager.bi("@serviceCode", ki.kq);
+			coDataLayerManager.bi("@shipWeight", OC.ShipWeight);
+			coDataLayerManager.bi("@zoneNumber", OA.ZoneNumber);
+			coDataLayerManager.bi("@shipDate", MQ);
+			coDataLayerManager.bi("@rateGroupID", OB.Ij);
+			coDataLayerManager.bi("@siteAccountID", 0);
+			coDataLayerManager.bi("@isResidential", NH.IsResidential.GetValueOrDefault());
+			using (Bx.DI dLLayer = new Bx.DI(DataSources.WeltaZo))
+			{
+				using (IDataReader reader = dLLayer.DL("pelreto_SelectPackageRate", coDataLayerManager))
+				{
+					PackageRate cwtPubPackageRate = null;
+					PackageRate cwtCorporatePackageRate = null;
+					PackageRate cwtCorporateResidentialPackageRate = null;
+					// Only the first row of each rate type is kept; later duplicates are ignored.
+					// Rows store one Rate, used for both published and negotiated.
+					while (reader.Read())
+					{
+						if (((IDataRecord)reader)["RateType"].ToString() == "PUB" && cwtPubPackageRate == null)
+						{
+							cwtPubPackageRate = OI(Convert.ToDecimal(((IDataRecord)reader)["Rate"]), Convert.ToDecimal(((IDataRecord)reader)["Rate"]), OC.ShipWeight, ki.bK, ki.kq, ki.ks, ki.IL);
+						}
+						if (((IDataRecord)reader)["RateType"].ToString() == "CORP" && cwtCorporatePackageRate == null)
+						{
+							cwtCorporatePackageRate = OI(Convert.ToDecimal(((IDataRecord)reader)["Rate"]), Convert.ToDecimal(((IDataRecord)reader)["Rate"]), OC.ShipWeight, ki.bK, ki.kq, ki.ks, ki.IL);
+						}
+						if (((IDataRecord)reader)["RateType"].ToString() == "CORPRES" && cwtCorporateResidentialPackageRate == null)
+						{
+							cwtCorporateResidentialPackageRate = OI(Convert.ToDecimal(((IDataRecord)reader)["Rate"]), Convert.ToDecimal(((IDataRecord)reader)["Rate"]), OC.ShipWeight, ki.bK, ki.kq, ki.ks, ki.IL);
+						}
+					}
+					PackageRate destinationPackageRate;
+					// Residential destinations prefer the corporate residential rate and fall back
+					// to the plain corporate rate.
+					if (NH.IsResidential.GetValueOrDefault())
+					{
+						destinationPackageRate = OF(new PackageRate[]
+						{
+							cwtCorporateResidentialPackageRate,
+							cwtCorporatePackageRate
+						});
+					}
+					else
+					{
+						destinationPackageRate = cwtCorporatePackageRate;
+					}
+					// The reported rate starts from the published rate if present, else the
+					// destination rate; the negotiated amount comes from the destination rate when
+					// present, else published. Neither found means not found.
+					PackageRate packageRate = OF(new PackageRate[]
+					{
+						cwtPubPackageRate,
+						destinationPackageRate
+					});
+					if (packageRate != null)
+					{
+						PackageRate packageRate2 = OF(new PackageRate[]
+						{
+							destinationPackageRate,
+							cwtPubPackageRate
+						});
+						if (packageRate2 != null)
+						{
+							packageRate.NegRate = packageRate2.NegRate;
+						}
+						return packageRate;
+					}
+					throw new PackageRateNotFoundRatingException();
+				}
+			}
+		}
+		protected virtual PackageRate OF(params PackageRate[] values)
+		{
+			if (values != null)
+			{
+				foreach (PackageRate packageRate in values)
+				{
+					if (packageRate != null)
+					{
+						return packageRate;
+					}
+				}
+			}
+			return null;
+		}
+		/// <summary>
+		/// Reads the per-unit (tier 0) published and corporate rates for the exact ship weight; a
+		/// range end of -1 is treated as open. Corporate wins for the negotiated amount; either
+		/// alone is used for both.
+		/// </summary>
+		protected virtual PackageRate OG()
+		{
+			string sqlQuery = "\r\n                         select \r\n\t                        'PUB' as RateType,\r\n                            rstCWTPubRates.CWTPubRate as Rate,\r\n                            rstCarrierServices.ServiceCode as CarrierServiceCode,\r\n                            rstCarrierServices.ServiceName as CarrierServiceCodeDesc,\r\n                            rstCarrierServices.ServiceLevel\r\n                        from \r\n\t                        rstCarriers \r\n\t                        inner join rstCarrierServices on CarrierId = rstCarrierServices.Carrier_Id and CarrierAbbreviation  = @PubCarrierAbbreviation and ServiceCode = @PubServiceCode\r\n\t                        inner join rstRateGroups on CarrierId = rstRateGroups.Carrier_Id and rstRateGroups.RatingType = @PubRatingType \r\n                            inner join \r\n                            (\r\n                                    select \r\n                                            CountryID \r\n                                    from \r\n                                            rstCountries\r\n                                    where \r\n                                            IsoAlpha2 = @PubOriginCountry\r\n                            ) as Origin on OriginCountry_Id = Origin.CountryID\r\n                            inner join \r\n                            (\r\n                                select \r\n                                        CountryID \r\n                                from \r\n                                        rstCountries\r\n                                where \r\n                                        IsoAlpha2 = @PubShipToCountry\r\n                            ) as Destination on ShipToCountry_Id = Destination.CountryID\r\n\t                        inner join rstCWTPubRates on CarrierServiceID = rstCWTPubRates.CarrierService_ID and RateGroupId = rstCWTPubRates.RateGroup_Id and rstCWTPubRates.Tier = 0\r\n                        where \r\n\t                        @PubShipWeightA between rstCWTPubRates.ShipWeightFrom and coalesce(nullif(rstCWTPubRates.ShipWeightTo,-1),@PubShipWeightB) and \r\n                            rstCWTPubRates.Zone_ID = @PubZone and \r\n                            rstCWTPubRates.EffectiveDate <= @PubShipDateA AND \r\n                            (rstCWTPubRates.ExpirationDate IS NULL OR rstCWTPubRates.ExpirationDate >= @PubShipDateB)   \r\n                       union\r\n                        select \r\n\t                        'CORP' as RateType,\r\n                            rstCWTCorpRates.CWTCorpRate as Rate,\r\n                            rstCarrierServices.ServiceCode as CarrierServiceCode,\r\n                            rstCarrierServices.ServiceName as CarrierServiceCodeDesc,\r\n                            rstCarrierServices.ServiceLevel\r\n                        from \r\n\t                        rstCarriers \r\n\t                        inner join rstCarrierServices on CarrierId = rstCarrierServices.Carrier_Id and CarrierAbbreviation  = @CorpCarrierAbbreviation and ServiceCode = @CorpServiceCode\r\n\t                        inner join rstRateGroups on CarrierId = rstRateGroups.Carrier_Id and rstRateGroups.RatingType = @CorpRatingType \r\n                            inner join \r\n                            (\r\n                                    select \r\n                                            CountryID \r\n                                    from \r\n                                            rstCountries\r\n                                    where \r\n                                            IsoAlpha2 = @CorpOriginCountry\r\n                            ) as Origin on OriginCountry_Id = Origin.CountryID\r\n                            inner join \r\n                            (\r\n                                select \r\n                                        CountryID \r\n                                from \r\n                                        rstCountries\r\n                                where \r\n                                        IsoAlpha2 = @CorpShipToCountry\r\n                            ) as Destination on ShipToCountry_Id = Destination.CountryID\r\n\t                        inner join rstCWTCorpRates on CarrierServiceID = rstCWTCorpRates.CarrierService_ID and RateGroupId = rstCWTCorpRates.RateGroup_Id and rstCWTCorpRates.Tier = 0\r\n                        where \r\n\t                        @CorpShipWeightA between rstCWTCorpRates.ShipWeightFrom and coalesce(nullif(rstCWTCorpRates.ShipWeightTo,-1),@CorpShipWeightB) and \r\n                            rstCWTCorpRates.Zone_ID = @CorpZone and \r\n                            rstCWTCorpRates.EffectiveDate <= @CorpShipDateA AND \r\n                            (rstCWTCorpRates.ExpirationDate IS NULL OR rstCWTCorpRates.ExpirationDate >= @CorpShipDateB)  \r\n\r\n                    ";
+			Bx.CO coDataLayerManager = new Bx.CO();
+			coDataLayerManager.bi("@PubCarrierAbbreviation", ki.bK);
+			coDataLayerManager.bi("@PubServiceCode", ki.kq);
+			coDataLayerManager.bi("@PubRatingType", OB.Im);
+			coDataLayerManager.bi("@PubOriginCountry", OB.Gu);
+			coDataLayerManager.bi("@PubShipToCountry", OB.Gx);
+			coDataLayerManager.bi("@PubShipWeightA", OC.ShipWeight);
+			coDataLayerManager.bi("@PubShipWeightB", OC.ShipWeight);
+			coDataLayerManager.bi("@PubZone", OA.ZoneNumber);
+			coDataLayerManager.bi("@PubShipDateA", MQ);
+			coDataLayerManager.bi("@PubShipDateB", MQ);
+			coDataLayerManager.bi("@CorpCarrierAbbreviation", ki.bK);
+			coDataLayerManager.bi("@CorpServiceCode", ki.kq);
+			coDataLayerManager.bi("@CorpRatingType", OB.Im);
+			coDataLayerManager.bi("@CorpOriginCountry", OB.Gu);
+			coDataLayerManager.bi("@CorpShipToCountry", OB.Gx);
+			coDataLayerManager.bi("@CorpShipWeightA", OC.ShipWeight);
+			coDataLayerManager.bi("@CorpShipWeightB", OC.ShipWeight);
+			coDataLayerManager.bi("@CorpZone", OA.ZoneNumber);
+			coDataLayerManager.bi("@CorpShipDateA", MQ);
+			coDataLayerManager.bi("@CorpShipDateB", MQ);
+			using (Bx.DI dLLayer = new Bx.DI(DataSources.WeltaZo))
+			{
+				using (DataSet ds = dLLayer.DM(sqlQuery, coDataLayerManager))
+				{
+					DataRow[] cwtPubRateRow = ds.Tables[0].Select("RateType='PUB'");
+					DataRow[] cwtCorpRateRow = ds.Tables[0].Select("RateType='CORP'");
+					PackageRate result;
+					if (cwtPubRateRow.Length != 0 && cwtCorpRateRow.Length != 0)
+					{
+						result = OI(Convert.ToDecimal(cwtPubRateRow[0]["Rate"]), Convert.ToDecimal(cwtCorpRateRow[0]["Rate"]), OC.ShipWeight, ki.bK, ki.kq, cwtPubRateRow[0]["CarrierServiceCodeDesc"].ToString(), Convert.ToInt32(cwtPubRateRow[0]["ServiceLevel"]));
+					}
+					else
+					{
+						if (cwtPubRateRow.Length != 0 && cwtCorpRateRow.Length == 0)
+						{
+							result = OI(Convert.ToDecimal(cwtPubRateRow[0]["Rate"]), Convert.ToDecimal(cwtPubRateRow[0]["Rate"]), OC.ShipWeight, ki.bK, ki.kq, cwtPubRateRow[0]["CarrierServiceCodeDesc"].ToString(), Convert.ToInt32(cwtPubRateRow[0]["ServiceLevel"]));
+						}
+						else
+						{
+							if (cwtCorpRateRow.Length != 0 && cwtPubRateRow.Length == 0)
+							{
+								result = OI(Convert.ToDecimal(cwtCorpRateRow[0]["Rate"]), Convert.ToDecimal(cwtCorpRateRow[0]["Rate"]), OC.ShipWeight, ki.bK, ki.kq, cwtCorpRateRow[0]["CarrierServiceCodeDesc"].ToString(), Convert.ToInt32(cwtCorpRateRow[0]["ServiceLevel"]));
+							}
+							else
+							{
+								throw new PackageRateNotFoundRatingException();
+							}
+						}
+					}
+					return result;
+				}
+			}
+		}
+		/// <summary>
+		/// Example: maximum 150, ship weight 170, per-unit rate 2.00: result is the rate at 150
+		/// plus 20 × 2.00 = 40.00. The per-unit rate must be read before ShipWeight is lowered,
+		/// since OG and Og both use the current value.
+		/// </summary>
+		protected virtual PackageRate OH(LN.LV config)
+		{
+			PackageRate holdRate = OG();
+			OC.ShipWeight = config.LW;
+			// Og is called again at the maximum weight; if that also finds no rate, the maximum is
+			// not above itself, so the error is rethrown instead of recursing.
+			PackageRate result = Og();
+			decimal balance = holdRate.PackageWeight.ShipWeight - OC.ShipWeight;
+			result.PubRate += holdRate.PubRate * balance;
+			result.NegRate += holdRate.NegRate * balance;
+			// The reported weight stays the original ship weight, not the capped one.
+			result.PackageWeight = holdRate.PackageWeight;
+			return result;
+		}
+		protected virtual PackageRate OI(decimal pubRate, decimal negRate, decimal shipWeight, string carrierAbbreviation, string carrierServiceCode, string carrierServiceDescription, int serviceLevel)
+		{
+			PackageRate packageRate = new PackageRate
+			{
+				PubRate = decimal.Round(pubRate, 2),
+				NegRate = decimal.Round(negRate, 2),
+				CarrierAbbreviation = carrierAbbreviation,
+				CarrierServiceCode = carrierServiceCode,
+				CarrierServiceDescription = carrierServiceDescription,
+				ShipDate = MQ,
+				ServiceLevel = serviceLevel,
+				Zone = new Zone
+				{
+					ZoneNumber = OA.ZoneNumber
+				},
+				PackageWeight = new PackageWeight
+				{
+					ActualWeight = OC.ActualWeight,
+					ShipWeight = OC.ShipWeight,
+					DimWeight = OC.DimWeight,
+					DimWeightFactor = OC.DimWeightFactor,
+					DimHeight = OC.DimHeight,
+					DimLength = OC.DimLength,
+					DimWidth = OC.DimWidth
+				}
+			};
+			// DALSALOR zone numbers above 1000 keep only the last three digits, e.g. 1045 becomes 45.
+			if (string.Compare(carrierAbbreviation, "DALSALOR", true) == 0 && packageRate.Zone.ZoneNumber > 1000)
+			{
+				packageRate.Zone.ZoneNumber = packageRate.Zone.ZoneNumber % 1000;
+			}
+			return packageRate;
+		}
+		protected string OJ(AddressInfo address)
+		{
+			Country country = Fz.Hu.Hv(address.Country);
+			if (country == null)
+			{
+				return "United States";
+			}
+			return country.CountryName;
+		}
+	}
+}

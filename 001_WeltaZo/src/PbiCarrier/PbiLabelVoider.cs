@@ -1,0 +1,67 @@
+using System;
+using WeltaZo.Core;
+using WeltaZo.CarrierModule;
+using WeltaZo.Core.Resources;
+using WeltaZo.Integration.DataObjects.Management;
+using WeltaZo.Integration.Resources;
+using WeltaZo.Integration.Exceptions;
+
+
+namespace PbiCarrier
+{
+    internal class PbiLabelVoider : LabelVoider
+    {
+        public override void VoidLabel(Shipment shipment, int packageNumber)
+        {
+            // The account lookup runs before the package check, so a missing account fails the
+            // call even when there is no return label to void.
+            var pbiProps = BusinessFactory.Instance.Account(shipment.SiteName).Get("Pbi", shipment.ShipmentInfo.SiteAccount.SiteAccountName, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber).AccountProperties.Item as PbiAccountProperties;
+
+            var package = shipment.GetPackage(packageNumber);
+            // The carrier is only called when a return tracking number exists; every other package
+            // goes straight to the base void.
+            if (package != null && package.ShipResult != null && !string.IsNullOrEmpty(package.ShipResult.ReturnTrackingNumber))
+            {
+                var di = new PbiWebServices.PbiShippingClient(pbiProps.TransactionMode);
+                try
+                {
+                    var contextId = new ShortGuid(Guid.NewGuid());
+
+                    // Despite the name, IsNonBwctLabel is false only for "NGS" return labels,
+                    // which go through the BWCT void call.
+                    if (IsNonBwctLabel(package.ShipResult.ReturnTrackingNumber))
+                    {
+                        di.VoidShipment(package.ShipResult.ReturnTrackingNumber, contextId); //void non-bwct
+                    }
+                    else
+                    {
+                        di.VoidBwctShipment(package.ShipResult.ReturnTrackingNumber, contextId); // void bwct
+                    }
+                }
+                catch (WeltaZoInstructionException)
+                {
+                    base.VoidLabel(shipment, packageNumber);
+                    throw;
+                }
+            }
+
+            base.VoidLabel(shipment, packageNumber);
+        }
+
+        /// <summary>
+        /// Returns true for null or empty ids as well as for any id not starting with "NGS" in any
+        /// letter case.
+        /// </summary>
+        private bool IsNonBwctLabel(string shipmentId)
+        {
+            if (!string.IsNullOrEmpty(shipmentId) && shipmentId.StartsWith("NGS", StringComparison.OrdinalIgnoreCase))
+            {
+                // NGS RETURN LABEL - DON'T CALL VOID
+                return false;
+            }
+
+            return true;
+        }
+    }
+
+}

@@ -1,0 +1,34 @@
+using WeltaZo.Integration.DataObjects.Management;
+
+namespace Pelreto.Carrier.QuateTo
+{
+    /// <summary>
+    /// Both methods here are empty, so closing and logging do nothing for this carrier.
+    /// </summary>
+    internal class CloseDocumentRule : at.dc
+    {
+        #region Constructors and Destructors
+
+        public CloseDocumentRule() : this(null, null)
+        {
+        }
+
+        public CloseDocumentRule(string siteName, string ediDirectory)
+        {
+        }
+
+        #endregion
+
+        #region Methods
+
+        public void Close(Account account, string closeNumber)
+        {
+        }
+
+        public void dd(Account account, string closeNumber)
+        {
+        }
+
+        #endregion
+    }
+}

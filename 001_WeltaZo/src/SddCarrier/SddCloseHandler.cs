@@ -1,0 +1,40 @@
+using System;
+
+using WeltaZo.Integration;
+using WeltaZo.Integration.DataObjects.Management;
+using WeltaZo.Integration.Resources;
+using WeltaZo.Integration.Resources.Logging;
+
+using Bx;
+using aLn;
+
+namespace SddCarrier
+{
+	class SddCloseHandler : DS.Eh
+	{
+		protected override void En(Account account, int closeNumber, DateTime closeDateTime)
+		{
+			// Records the close first, then runs the day's allocation.
+			aWt.aWz.aWA(account, closeNumber);
+			AllocateCloses();
+		}
+
+		protected virtual void AllocateCloses()
+		{
+			//allocate SDD to all close packages for the day
+			try
+			{
+				// Allocation errors are logged and swallowed so they never fail the close itself.
+				using (var connection = new DI(DataSources.WeltaZo))
+				{
+					connection.DJ("pelreto_Allocate_Sdd_Close", null);
+				}
+			}
+			catch (Exception ex)
+			{
+				var logger = new SimpleLogging();
+				logger.Log(ex);
+			}
+		}
+	}
+}

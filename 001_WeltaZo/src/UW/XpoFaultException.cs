@@ -1,0 +1,20 @@
+namespace UW
+{
+    using System;
+
+    using WeltaZo.Integration.Exceptions;
+
+    internal class XpoFaultException : WeltaZoFaultException
+    {
+        /// <summary>
+        /// Same code 903 as XpoRuleException; the type, not the code, tells fault from rule errors.
+        /// </summary>
+        private static int ErrorCode = 903;
+
+        public XpoFaultException(string errorMessage)
+            : base(errorMessage: $"{errorMessage}(XPO API)", errorCode: ErrorCode) { }
+
+        public XpoFaultException(string errorMessage, Exception innerException)
+            : base(errorMessage: $"{errorMessage}(XPO API)", errorCode: ErrorCode, innerException: innerException) { }
+    }
+}

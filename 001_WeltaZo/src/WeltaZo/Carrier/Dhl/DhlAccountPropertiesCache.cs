@@ -1,0 +1,53 @@
+using System;
+using WeltaZo.Integration.DataObjects.Management;
+using Fz;
+using dmB;
+
+namespace WeltaZo.Carrier.Dhl
+{
+    internal sealed class DhlAccountPropertiesCache
+    {
+        static DhlAccountPropertiesCache()
+        {
+        }
+
+        private DhlAccountPropertiesCache()
+        {
+        }
+
+        public static DhlAccountProperties GetAccountProperties(string fromZip)
+        {
+            // The origin postal code is trimmed and normalised to five characters: " 1234 "
+            // becomes "01234", "123456789" becomes "12345", and null or empty becomes an empty
+            // key.
+            DhlAccountPropertiesCacheKey key = new DhlAccountPropertiesCacheKey(string.IsNullOrEmpty(fromZip) ? string.Empty : fromZip.Trim().Length > 5 ? fromZip.Trim().Substring(0,5) : fromZip.Trim().PadLeft(5,'0'));
+
+            try
+            {
+                // Cached per normalised postal code, so codes that share the first five characters
+                // share one entry.
+                return br.bh<DhlAccountProperties>(key, new br.Load<DhlAccountProperties>(LoadAccountProperties));
+            }
+            catch
+            {
+                // Any failure while loading or caching is swallowed and returns null, so callers
+                // must handle a null result.
+                return null;
+            }
+
+        }
+
+        /// <summary>
+        /// Cache loader; a key of any other type yields null instead of a lookup.
+        /// </summary>
+        public static DhlAccountProperties LoadAccountProperties(bB key)
+        {
+            DhlAccountPropertiesCacheKey cacheKey = key as DhlAccountPropertiesCacheKey;
+            if (cacheKey == null)
+            {
+                return null;
+            }
+            return dmB.YS.aOr(cacheKey.FromZip);
+        }
+    }
+}

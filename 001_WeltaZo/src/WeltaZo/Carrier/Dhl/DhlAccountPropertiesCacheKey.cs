@@ -1,0 +1,39 @@
+using Fz;
+using WeltaZo.Integration.DataObjects.Management;
+using WeltaZo.Integration.Resources;
+
+namespace WeltaZo.Carrier.Dhl
+{
+    /// <summary>
+    /// Cache key made of a fixed prefix, the DhlAccountProperties tag and the normalised origin
+    /// postal code.
+    /// </summary>
+    internal class DhlAccountPropertiesCacheKey : bB
+    {
+		private string fromZipValue;
+        /// <summary>
+        /// The postal code is stored both in the key parts and in FromZip, which the loader reads
+        /// back.
+        /// </summary>
+        public DhlAccountPropertiesCacheKey(string fromZip): base(new string[]
+                                             {
+                                                 Fy.FA,
+                                                 "DhlAccountProperties",
+                                                 fromZip
+                                             })
+        {
+            FromZip = fromZip;
+        }
+		public string FromZip
+		{
+			get
+			{
+				return fromZipValue;
+			}
+			set
+			{
+				fromZipValue = value;
+			}
+		}
+    }
+}

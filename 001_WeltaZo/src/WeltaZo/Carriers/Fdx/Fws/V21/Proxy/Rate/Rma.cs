@@ -1,0 +1,28 @@
+using System.CodeDom.Compiler;
+using System.Diagnostics;
+using System.Xml.Serialization;
+using System;
+using System.ComponentModel;
+using System.Web.Services;
+
+namespace WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate {
+    [DebuggerStepThrough()]
+    [DesignerCategory("code")]
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [Serializable()]
+    [XmlTypeAttribute(Namespace="http://fedex.com/ws/rate/v31")]
+    public class Rma {
+        
+        private string reasonField;
+
+        [XmlElementAttribute(Order=0)]
+        public string Reason {
+            get {
+                return this.reasonField;
+            }
+            set {
+                this.reasonField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using System.CodeDom.Compiler;
+using System.Diagnostics;
+using System.Xml.Serialization;
+using System;
+using System.ComponentModel;
+using System.Web.Services;
+
+namespace WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate {
+    [DebuggerStepThrough()]
+    [DesignerCategory("code")]
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [Serializable()]
+    [XmlTypeAttribute(Namespace="http://fedex.com/ws/rate/v31")]
+    public class ShipmentNotificationFormatSpecification {
+        
+        private NotificationFormatType typeField;
+
+        private bool typeFieldSpecified;
+
+        [XmlElementAttribute(Order=0)]
+        public NotificationFormatType Type {
+            get {
+                return this.typeField;
+            }
+            set {
+                this.typeField = value;
+            }
+        }
+        
+        [XmlIgnoreAttribute()]
+        public bool TypeSpecified {
+            get {
+                return this.typeFieldSpecified;
+            }
+            set {
+                this.typeFieldSpecified = value;
+            }
+        }
+    }
+}

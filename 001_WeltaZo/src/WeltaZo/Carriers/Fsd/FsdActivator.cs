@@ -1,0 +1,40 @@
+using System;
+
+using WeltaZo.Carriers.Fsd;
+using WeltaZo.Integration.DataObjects.Rating;
+using WeltaZo.Integration.Utilities;
+
+namespace WeltaZo.Carriers.Fsd
+{
+    /// <summary>
+    /// Maps the generic rate entry point onto this carrier; freight class, company, discount and
+    /// weight are accepted but not passed on, since this carrier rates parcels only.
+    /// </summary>
+    internal class FsdActivator : RateActivator
+    {
+        public override RateObject GetRateObject(string siteName, string carrierAbbreviation, string siteServiceCode,
+                    string siteAccountName, string siteAccountNumber, string shipToStreetAddress,
+                    string shipToCity, string shipToState, string shipToZip, string shipToCountry,
+                    CountryIsoType countryIsoType,
+                    decimal actualWeight, int length, int width, int height, DateTime shipDate,
+                    string freightClass, string freightCompany, decimal freightDiscount, decimal freightTotalWeight,
+                    decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
+        {
+            // The street address is passed through here, but the request generator never receives
+            // it.
+            return new FsdRate(siteName, carrierAbbreviation, siteServiceCode, siteAccountName, siteAccountNumber,
+                shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry,
+                countryIsoType,
+                actualWeight, length, width, height, shipDate, declaredValue,
+                isResidential, isSaturdayDelivery);
+        }
+
+        public override PackageRateAlert GetPackageRateAlert(ServiceInfo serviceInfo,
+                                                SpecialServiceInfo specialServiceInfo,
+                                                PackageRate rate,
+                                                System.Collections.Generic.List<SpecialServiceInfo> specialServiceInfoList)
+        {
+            return new FsdPackageRateAlert(serviceInfo, specialServiceInfo, rate, specialServiceInfoList);
+        }
+    }
+}

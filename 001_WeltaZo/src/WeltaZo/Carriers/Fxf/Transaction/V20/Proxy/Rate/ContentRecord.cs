@@ -1,0 +1,24 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Xml.Serialization;
+
+namespace WeltaZo.Carriers.Fxf.Transaction.V20.Proxy.Rate;
+
+[Serializable]
+[GeneratedCode("System.Xml", "4.6.1099.0")]
+[DebuggerStepThrough]
+[XmlType(Namespace = "http://fedex.com/ws/rate/v28")]
+[DesignerCategory("code")]
+public class ContentRecord
+{
+	public string PartNumber;
+
+	public string ItemNumber;
+
+	[XmlElement(DataType = "nonNegativeInteger")]
+	public string ReceivedQuantity;
+
+	public string Description;
+}

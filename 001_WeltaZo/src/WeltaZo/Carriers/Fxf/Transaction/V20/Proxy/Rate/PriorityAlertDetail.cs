@@ -1,0 +1,21 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Xml.Serialization;
+
+namespace WeltaZo.Carriers.Fxf.Transaction.V20.Proxy.Rate;
+
+[Serializable]
+[DesignerCategory("code")]
+[DebuggerStepThrough]
+[GeneratedCode("System.Xml", "4.6.1099.0")]
+[XmlType(Namespace = "http://fedex.com/ws/rate/v28")]
+public class PriorityAlertDetail
+{
+	[XmlElement("EnhancementTypes")]
+	public PriorityAlertEnhancementType[] EnhancementTypes;
+
+	[XmlElement("Content")]
+	public string[] Content;
+}

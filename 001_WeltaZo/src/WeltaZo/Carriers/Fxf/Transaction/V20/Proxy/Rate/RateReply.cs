@@ -1,0 +1,27 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Xml.Serialization;
+
+namespace WeltaZo.Carriers.Fxf.Transaction.V20.Proxy.Rate;
+
+[Serializable]
+[XmlType(Namespace = "http://fedex.com/ws/rate/v28")]
+[GeneratedCode("System.Xml", "4.6.1099.0")]
+[DesignerCategory("code")]
+[DebuggerStepThrough]
+public class RateReply
+{
+	public NotificationSeverityType HighestSeverity;
+
+	[XmlElement("Notifications")]
+	public Notification[] Notifications;
+
+	public TransactionDetail TransactionDetail;
+
+	public VersionId Version;
+
+	[XmlElement("RateReplyDetails")]
+	public RateReplyDetail[] RateReplyDetails;
+}

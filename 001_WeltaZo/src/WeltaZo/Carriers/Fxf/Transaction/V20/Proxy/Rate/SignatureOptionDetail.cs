@@ -1,0 +1,23 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Xml.Schema;
+using System.Xml.Serialization;
+
+namespace WeltaZo.Carriers.Fxf.Transaction.V20.Proxy.Rate;
+
+[Serializable]
+[XmlType(Namespace = "http://fedex.com/ws/rate/v28")]
+[GeneratedCode("System.Xml", "4.6.1099.0")]
+[DebuggerStepThrough]
+[DesignerCategory("code")]
+public class SignatureOptionDetail
+{
+	public SignatureOptionType OptionType;
+
+	[XmlIgnore]
+	public bool OptionTypeSpecified;
+
+	public string SignatureReleaseNumber;
+}

@@ -1,0 +1,28 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Xml.Serialization;
+
+namespace WeltaZo.Carriers.Fxf.Transaction.V20.Proxy.UploadDocument
+{
+    [GeneratedCode("System.Xml", "4.6.1099.0")]
+    [DebuggerStepThrough]
+    [DesignerCategory("code")]
+    [Serializable]
+    [XmlType(Namespace = "http://fedex.com/ws/uploaddocument/v11")]
+    public class UploadImagesReply
+    {
+        public NotificationSeverityType HighestSeverity;
+
+        [XmlElement("Notifications")]
+        public Notification[] Notifications;
+
+        public TransactionDetail TransactionDetail;
+
+        public VersionId Version;
+
+        [XmlElement("ImageStatuses")]
+        public ImageUploadStatusDetail[] ImageStatuses;
+    }
+}

@@ -1,0 +1,5 @@
+namespace WeltaZo.Carriers.Fxf.Transaction.V21.Customization {
+    internal interface IShipmentRequestCustomizer {
+        void Customize(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ProcessShipmentRequest request);
+    }
+}

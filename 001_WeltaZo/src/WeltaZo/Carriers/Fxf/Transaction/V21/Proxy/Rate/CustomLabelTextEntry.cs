@@ -1,0 +1,73 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Xml.Serialization;
+
+namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate
+{
+    [Serializable]
+    [GeneratedCode("svcutil", "4.6.1055.0")]
+    [DebuggerStepThrough]
+    [DesignerCategory("code")]
+    [XmlType(Namespace = "http://fedex.com/ws/rate/v31")]
+    public class CustomLabelTextEntry
+    {
+        private CustomLabelPosition positionField;
+        private string formatField;
+        private string[] dataFieldsField;
+        private string thermalFontIdField;
+        private string fontNameField;
+        private string fontSizeField;
+        private RotationType rotationField;
+        private bool rotationFieldSpecified;
+        [XmlElement(Order = 0)]
+        public CustomLabelPosition Position
+        {
+            get => positionField;
+            set => positionField = value;
+        }
+        [XmlElement(Order = 1)]
+        public string Format
+        {
+            get => formatField;
+            set => formatField = value;
+        }
+        [XmlElement("DataFields", Order = 2)]
+        public string[] DataFields
+        {
+            get => dataFieldsField;
+            set => dataFieldsField = value;
+        }
+        [XmlElement(Order = 3)]
+        public string ThermalFontId
+        {
+            get => thermalFontIdField;
+            set => thermalFontIdField = value;
+        }
+        [XmlElement(Order = 4)]
+        public string FontName
+        {
+            get => fontNameField;
+            set => fontNameField = value;
+        }
+        [XmlElement(Order = 5, DataType = "positiveInteger")]
+        public string FontSize
+        {
+            get => fontSizeField;
+            set => fontSizeField = value;
+        }
+        [XmlElement(Order = 6)]
+        public RotationType Rotation
+        {
+            get => rotationField;
+            set => rotationField = value;
+        }
+        [XmlIgnore]
+        public bool RotationSpecified
+        {
+            get => rotationFieldSpecified;
+            set => rotationFieldSpecified = value;
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Xml.Serialization;
+
+namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate
+{
+    [XmlType(Namespace = "http://fedex.com/ws/rate/v31")]
+    [GeneratedCode("svcutil", "4.6.1055.0")]
+    [DebuggerStepThrough]
+    [DesignerCategory("code")]
+    [Serializable]
+    public class ShipmentNotificationFormatSpecification
+    {
+        private NotificationFormatType typeField;
+
+        private bool typeFieldSpecified;
+
+        [XmlElement(Order = 0)]
+        public NotificationFormatType Type
+        {
+            get
+            {
+                return this.typeField;
+            }
+            set
+            {
+                this.typeField = value;
+            }
+        }
+
+        [XmlIgnore]
+        public bool TypeSpecified
+        {
+            get
+            {
+                return this.typeFieldSpecified;
+            }
+            set
+            {
+                this.typeFieldSpecified = value;
+            }
+        }
+    }
+}

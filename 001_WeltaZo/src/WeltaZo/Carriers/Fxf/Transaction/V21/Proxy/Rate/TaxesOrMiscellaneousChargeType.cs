@@ -1,0 +1,20 @@
+#pragma warning disable
+namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate {
+    [System.Xml.Serialization.XmlType(Namespace="http://fedex.com/ws/rate/v31")]
+    [System.Serializable()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    public enum TaxesOrMiscellaneousChargeType {
+        
+        COMMISSIONS,
+        
+        DISCOUNTS,
+        
+        HANDLING_FEES,
+        
+        OTHER,
+        
+        ROYALTIES_AND_LICENSE_FEES,
+        
+        TAXES,
+    }
+}

@@ -1,0 +1,18 @@
+#pragma warning disable
+namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship {
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://fedex.com/ws/ship/v28")]
+    [System.SerializableAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    public enum ClearanceBrokerageType {
+        
+        BROKER_INCLUSIVE,
+        
+        BROKER_INCLUSIVE_NON_RESIDENT_IMPORTER,
+        
+        BROKER_SELECT,
+        
+        BROKER_SELECT_NON_RESIDENT_IMPORTER,
+        
+        BROKER_UNASSIGNED,
+    }
+}

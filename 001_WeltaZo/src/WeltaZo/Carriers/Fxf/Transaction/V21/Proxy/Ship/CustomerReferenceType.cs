@@ -1,0 +1,22 @@
+#pragma warning disable
+namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship {
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://fedex.com/ws/ship/v28")]
+    [System.SerializableAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    public enum CustomerReferenceType {
+        
+        CUSTOMER_REFERENCE,
+        
+        DEPARTMENT_NUMBER,
+        
+        INTRACOUNTRY_REGULATORY_REFERENCE,
+        
+        INVOICE_NUMBER,
+        
+        P_O_NUMBER,
+        
+        RMA_ASSOCIATION,
+        
+        SHIPMENT_INTEGRITY,
+    }
+}

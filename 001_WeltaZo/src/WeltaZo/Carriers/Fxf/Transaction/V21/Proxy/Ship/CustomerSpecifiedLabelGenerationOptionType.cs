@@ -1,0 +1,14 @@
+#pragma warning disable
+namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship {
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://fedex.com/ws/ship/v28")]
+    [System.SerializableAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    public enum CustomerSpecifiedLabelGenerationOptionType {
+        
+        CONTENT_ON_SHIPPING_LABEL_ONLY,
+        
+        CONTENT_ON_SHIPPING_LABEL_PREFERRED,
+        
+        CONTENT_ON_SUPPLEMENTAL_LABEL_ONLY,
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Xml.Serialization;
+
+namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
+{
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class ShipmentAuthorizationDetail
+    {
+
+        private string accountNumberField;
+
+        [XmlElementAttribute(Order = 0)]
+        public string AccountNumber
+        {
+            get { return accountNumberField; }
+            set { accountNumberField = value; }
+        }
+    }
+}

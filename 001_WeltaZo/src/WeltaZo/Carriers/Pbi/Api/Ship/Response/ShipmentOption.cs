@@ -1,0 +1,43 @@
+using System.Runtime.Serialization;
+
+
+namespace WeltaZo.Carriers.Pbi.Api.Ship.Response
+{
+    /// <summary>
+    /// Name/value pair describing an option on the shipment.
+    /// </summary>
+    [DataContract]
+    public class ShipmentOption
+    {
+        private string name;
+        [DataMember(Name = "name")]
+        public string Name
+        {
+            get
+            {
+                return name;
+            }
+            set
+            {
+                name = value;
+            }
+        }
+        /// <summary>
+        /// "this." is needed because the field's name matches the setter's implicit value
+        /// parameter.
+        /// </summary>
+        private string value;
+        [DataMember(Name = "value")]
+        public string Value
+        {
+            get
+            {
+                return this.value;
+            }
+            set
+            {
+                this.value = value;
+            }
+        }
+    }
+}

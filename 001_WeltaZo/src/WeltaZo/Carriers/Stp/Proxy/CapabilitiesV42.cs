@@ -1,0 +1,29 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Xml.Serialization;
+
+namespace WeltaZo.Carriers.Stp.Proxy
+{
+    [GeneratedCode("svcutil", "4.6.1055.0")]
+    [XmlType(Namespace = "http://stamps.com/xml/namespace/2021/09/swsim/SwsimV119")]
+    [XmlInclude(typeof(CapabilitiesV44))]
+    [XmlInclude(typeof(CapabilitiesV43))]
+    [XmlInclude(typeof(CapabilitiesV46))]
+    [XmlInclude(typeof(CapabilitiesV45))]
+    [Serializable]
+    [DebuggerStepThrough]
+    [DesignerCategory("code")]
+    public class CapabilitiesV42 : CapabilitiesV41
+    {
+        bool canPrintDHLEcommerceField;
+
+        [XmlElement(Order = 0)]
+        public bool CanPrintDHLEcommerce
+        {
+            get { return canPrintDHLEcommerceField; }
+            set { canPrintDHLEcommerceField = value; }
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Xml.Serialization;
+
+namespace WeltaZo.Carriers.Stp.Proxy
+{
+    [GeneratedCode("svcutil", "4.6.1055.0")]
+    [XmlType(Namespace = "http://stamps.com/xml/namespace/2021/09/swsim/SwsimV119")]
+    [XmlInclude(typeof(CapabilitiesV46))]
+    [Serializable]
+    [DebuggerStepThrough]
+    [DesignerCategory("code")]
+    public class CapabilitiesV45 : CapabilitiesV44
+    {
+        bool canPrintUSPSReturnServicePrepaidField;
+
+        [XmlElement(Order = 0)]
+        public bool CanPrintUSPSReturnServicePrepaid
+        {
+            get { return canPrintUSPSReturnServicePrepaidField; }
+            set { canPrintUSPSReturnServicePrepaidField = value; }
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using WeltaZo.Integration.DataObjects.Shipping;
+using WeltaZo.Integration.Resources;
+
+namespace WeltaZo.Core.Processing
+{
+    internal class PackageVoider : PackageVoiderBase
+    {
+        public PackageVoider()
+        {
+        }
+
+        /// <summary>
+        /// Voiding needs a tracking number already stored for the package and throws otherwise. The
+        /// package's lists are cleared and its status set to Voided; a void number is recorded only
+        /// when a ship result exists.
+        /// </summary>
+        public virtual void VoidPackage(WeltaZo.Core.Shipment shipment, int packageNumber)
+
+        {
+            WeltaZo.Integration.DataObjects.Shipping.Package package = shipment.GetPackage(packageNumber);
+            string trackingNumber = ShipmentStore.Instance.FindAssignedTrackingNumber(package.PackageIdentifier);
+            if (string.IsNullOrEmpty(trackingNumber))
+                throw ShippingUtil.CreateException(MessageKeys.Exceptions.Shipping.VoidPackageFailded, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
+            package.SpecialServices = null;
+            package.PackageCommodityList = null;
+            package.PackageHazmatList = null;
+            package.SwogOrders = null;
+            package.Status = PackageStatus.Voided;
+            if (package.ShipResult != null)
+                package.ShipResult.VoidResult = new PackageShipResultVoidResult()
+                {
+                    VoidNumber = ShippingUtil.ToVoidNumber(trackingNumber)
+                };
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using WeltaZo.Core;
+using WeltaZo.Integration.DataObjects.Shipping;
+using System.Text;
+
+namespace WeltaZo.Integration.Carriers
+{
+    /// <summary>
+    /// Label with the "USPS PARCEL SELECT GND" banner and a three-line indicia box.
+    /// </summary>
+    internal class ParcelSelectGroundLabel : PackageLabelBase
+    {
+        public ParcelSelectGroundLabel(Shipment shipment, Package package) :
+            base(shipment, package)
+        {
+        }
+
+        public override string BuildZpl()
+        {
+            // The banner starts at x=140, further left than on the other classes, to fit its
+            // longer text. ^GS prints a symbol built into the printer, chosen by the letter in
+            // ^FD, at x=565. The indicia box spans x=450 to 790, and its 300-dot text blocks from
+            // x=480 are centred inside it.
+            StringBuilder stringBuilder = new StringBuilder("^XA\r\n^LH000,000^FO005,0020^GB,,170^FS\r\n^FO450,0040^GB340,120,3^FS\r\n^FO480,0070^ADN,24,10^FB300,1,0,C^FDU.S. POSTAGE PAID\\&^FS\r\n^FO480,0100^ADN,24,10^FB300,1,0,C^FD{PermitHolder}\\&^FS\r\n^FO480,0130^ADN,24,10^FB300,1,0,C^FDePOSTAGE\\&^FS\r\n^FO005,0190^GB785,3,3^FS\r\n^FO140,0205^A0N,60,38^FDUSPS PARCEL SELECT GND^FS\r\n^FO565,0205^GSN,40,40^FDC^FS\r\n^FO005,0260^GB785,3,3^FS\r\n^FT20,295^A0N,24,24^FD{FromLine1}^FS\r\n^FT20,325^A0N,24,24^FD{FromLine2}^FS\r\n^FT20,355^A0N,24,24^FD{FromLine3}^FS\r\n^FT20,385^A0N,24,24^FD{FromLine4}^FS\r\n^FT20,415^A0N,24,24^FD{FromLine5}^FS\r\n^FO50,425^ADN,36,10^FD{AncillaryEndorsement}^FS\r\n^FB300,1,,R\r\n^FT475,295^A0N,24,24^FD{ShipDate}^FS\r\n^FB300,1,,R\r\n^FT475,325^A0N,24,24^FDMailed From {SiteZip}^FS\r\n^FB300,1,,R\r\n^FT475,355^A0N,24,24^FD{WeightMarkings}^FS\r\n{RouteBox}\r\n^FT580,435^A0N,39,38^FD{RouteCode}^FS\r\n^FT80,500^A0N,34,36^FD{ToLine0}^FS\r\n^FT80,545^A0N,34,36^FD{ToLine1}^FS\r\n^FT80,590^A0N,34,36^FD{ToLine2}^FS\r\n^FT80,635^A0N,34,36^FD{ToLine3}^FS\r\n^FT80,680^A0N,34,36^FD{ToLine4}^FS\r\n^FO30,715^GB750,8,8^FS\r\n^FO30,740^FB750,,,C,^A0N,36,38^FD{TrackingNumberBanner}\\&^FS\r\n^FO65,795^BY3,2.0^BCN,146,N,N,N^FD>;>8{TrackingNumberSection1}>;>8{TrackingNumberSection2}^FS\r\n^FO30,967^FB750,,,C,^A0N,32,32^FD{FormattedTrackingNumber}\\&^FS\r\n^FO30,1000^GB750,8,8^FS\r\n^FT20,1110^A0N,24,24^FD{LabelRef1Text} {LabelRef1Field}^FS\r\n^FT20,1140^A0N,24,24^FD{LabelRef2Text} {LabelRef2Field}^FS\r\n^FT20,1170^A0N,24,24^FD{LabelRef3Text} {LabelRef3Field}^FS\r\n^XZ\r\n");
+            // Receives the template while its placeholders are unfilled.
+            bgz(stringBuilder);
+            return stringBuilder.ToString();
+        }
+    }
+}

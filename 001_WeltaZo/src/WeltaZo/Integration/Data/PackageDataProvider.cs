@@ -1,0 +1,1430 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Data;
+using System.Linq;
+
+using WeltaZo.Core;
+using WeltaZo.Integration.DataObjects.Shipping;
+using WeltaZo.Integration.Resources;
+
+using MessageKeys = WeltaZo.Integration.Resources.MessageKeys;
+
+namespace WeltaZo.Integration.Data
+{
+    /// <summary>
+    /// Static data access for packages and the rows hung off them: hazmat lines, commodities,
+    /// package special services and rstSwog split-order links. Each call opens its own DataAccess
+    /// on the WeltaZo source, so separate calls share no transaction.
+    /// </summary>
+    internal sealed class PackageDataProvider
+    {
+        /// <summary>
+        /// Private constructor so the class is only used through its static members.
+        /// </summary>
+        private PackageDataProvider()
+        {
+        }
+
+        #region Methods
+
+        #region Swog
+
+        /// <summary>
+        /// Upsert of a split-order link, keyed on site, master order, shipment, package, order and
+        /// product. Blank references are stored as NULL.
+        /// </summary>
+        public static void SaveSwogOrder(PackageIdentifier identifier, SwogOrder swog)
+        {
+            // The updlock on the existence check keeps the checked key locked until the statement
+            // ends, so two callers do not both decide to insert.
+            var cmd = @"if exists(select 1 from rstSwog with (updlock) where SiteName = @siteName and MasterOrderNumber = @primaryOrderNumber and ShipmentNumber = @shipmentNumber and PackageNumber = @packageNumber and OrderNumber = @orderNumber and ProductCode = @productCode)
+begin 
+	update rstSwog set 
+		SwogRef1 = Nullif(@swogRef1, ''),
+		SwogRef2 = NullIf(@swogRef2, ''),
+		SwogRef3 = NullIf(@swogRef3, ''),
+		SwogRef4 = NullIf(@swogRef4, '')
+	where 
+		SiteName = @siteName and MasterOrderNumber = @primaryOrderNumber and ShipmentNumber = @shipmentNumber and PackageNumber = @packageNumber and OrderNumber = @orderNumber and ProductCode = @productCode
+end else begin 
+	insert into rstSwog(SiteName,MasterOrderNumber,OrderNumber,ShipmentNumber,ProductCode,PackageNumber,CreatedDateTime,SwogRef1,SwogRef2,SwogRef3,SwogRef4)
+	values(@siteName,@primaryOrderNumber,@orderNumber,@shipmentNumber,@productCode,@packageNumber,GETDATE(),NullIf(@swogRef1, ''),NullIf(@swogRef2, ''),NullIf(@swogRef3, ''),NullIf(@swogRef4, ''))   
+end 
+                    ";
+
+            var parms = new DataParameterCollection();
+            parms.Append("@siteName", identifier.SiteName);
+            // The package's own order number is the master order. The order number on swog is the
+            // linked order.
+            parms.Append("@primaryOrderNumber", identifier.OrderNumber);
+            parms.Append("@shipmentNumber", identifier.ShipmentNumber);
+            parms.Append("@packageNumber", identifier.PackageNumber);
+            parms.Append("@orderNumber", swog.OrderNumber);
+            parms.Append("@productCode", swog.ProductCode);
+            parms.Append("@swogRef1", swog.SwogRef1);
+            parms.Append("@swogRef2", swog.SwogRef2);
+            parms.Append("@swogRef3", swog.SwogRef3);
+            parms.Append("@swogRef4", swog.SwogRef4);
+
+            using (var db = new DataAccess(DataSources.WeltaZo))
+            {
+                db.ExecuteNonQuery(cmd, parms);
+            }
+        }
+
+        /// <summary>
+        /// The match is on site, linked order, product and package number, with no master order or
+        /// shipment. Links with these values under any master order are removed.
+        /// </summary>
+        public static void DeleteSwogOrder(PackageIdentifier identifier, SwogOrder swog)
+        {
+            var cmd = @"
+                    delete 
+                    from 
+                        rstSwog 
+                    where 
+                        SiteName = @siteName and 
+                        OrderNumber = @orderNumber and
+                        ProductCode = @productCode and 
+                        PackageNumber = @packageNumber
+                    ";
+
+            var parms = new DataParameterCollection();
+            parms.Append("@siteName", identifier.SiteName);
+            parms.Append("@orderNumber", swog.OrderNumber);
+            parms.Append("@productCode", swog.ProductCode);
+            parms.Append("@packageNumber", identifier.PackageNumber);
+
+            using (var db = new DataAccess(DataSources.WeltaZo))
+            {
+                db.ExecuteNonQuery(cmd, parms);
+            }
+        }
+
+        #endregion
+
+        #region DeletePackageHazmat
+
+        /// <summary>
+        /// Deletes every hazmat line of the package with this exact proper shipping name. The
+        /// technical name is not checked.
+        /// </summary>
+        public static void DeletePackageHazmat(PackageIdentifier identifier, string properShippingName)
+        {
+            var cmd = @"
+                    delete 
+	                    rstPackageHazmat 
+                    from 
+	                    rstSites (nolock)
+	                    inner join rstOrders (nolock) on rstSites.SiteId = rstOrders.Site_Id 
+	                    inner join rstShipments (nolock) on rstOrders.OrderId = rstShipments.Order_ID 
+                        inner join rstPackages (nolock) on rstShipments.ShipmentId = rstPackages.Shipment_Id
+                        inner join rstPackageHazmat (nolock) on rstPackages.PackageId = rstPackageHazmat.Package_ID
+                    where 
+	                    rstSites.SiteName = @siteName and 
+	                    rstOrders.OrderNumber = @orderNumber and 
+                        rstShipments.ShipmentNumber = @shipmentNumber and 
+                        rstPackages.PackageNumber = @packageNumber and 
+                        rstPackageHazmat.ProperShippingName = @properShippingName
+                    ";
+
+            var parms = new DataParameterCollection();
+            parms.Append("@siteName", identifier.SiteName);
+            parms.Append("@orderNumber", identifier.OrderNumber);
+            parms.Append("@shipmentNumber", identifier.ShipmentNumber);
+            parms.Append("@packageNumber", identifier.PackageNumber);
+            parms.Append("@properShippingName", properShippingName);
+
+            using (var db = new DataAccess(DataSources.WeltaZo))
+            {
+                db.ExecuteNonQuery(cmd, parms);
+            }
+        }
+
+        #endregion
+
+        #region DeletePackageCommodity
+
+        /// <summary>
+        /// Deletes every commodity of the package with this part number.
+        /// </summary>
+        public static void DeletePackageCommodity(PackageIdentifier identifier, string partNumber)
+        {
+            var cmd = @"
+                    delete 
+	                    rstPackageCommodities 
+                    from 
+	                    rstSites (nolock)
+	                    inner join rstOrders (nolock) on rstSites.SiteId = rstOrders.Site_Id 
+	                    inner join rstShipments (nolock) on rstOrders.OrderId = rstShipments.Order_ID 
+                        inner join rstPackages (nolock) on rstShipments.ShipmentId = rstPackages.Shipment_Id
+                        inner join rstPackageCommodities (nolock) on rstPackages.PackageId = rstPackageCommodities.Package_ID
+                    where 
+	                    rstSites.SiteName = @siteName and 
+	                    rstOrders.OrderNumber = @orderNumber and 
+                        rstShipments.ShipmentNumber = @shipmentNumber and 
+                        rstPackages.PackageNumber = @packageNumber and 
+                        rstPackageCommodities.PartNumber = @partNumber
+                    ";
+
+            var parms = new DataParameterCollection();
+            parms.Append("@siteName", identifier.SiteName);
+            parms.Append("@orderNumber", identifier.OrderNumber);
+            parms.Append("@shipmentNumber", identifier.ShipmentNumber);
+            parms.Append("@packageNumber", identifier.PackageNumber);
+            parms.Append("@partNumber", partNumber);
+
+            using (var db = new DataAccess(DataSources.WeltaZo))
+            {
+                db.ExecuteNonQuery(cmd, parms);
+            }
+        }
+
+        #endregion
+
+        #region DeletePackageSpecialService
+
+        /// <summary>
+        /// Removes one named special service from a package and takes its charges off the package
+        /// and shipment rate totals. If the package has no such service, nothing is written.
+        /// </summary>
+        public static void DeletePackageSpecialService(PackageIdentifier identifier, string specialServiceName)
+        {
+            int? packageId = null, shipmentId = null, packageSpecialServiceId = null;
+            decimal pubCharge = 0, negCharge = 0;
+
+            // This read is done on its own connection before the transaction, and the rows are
+            // read with nolock. The charges subtracted later are the values seen here, not values
+            // read inside the transaction.
+            var cmd = @"select 
+                            ShipmentId,
+                            PackageId, 
+                            PackageSpecialServiceId,
+                            rstPackageSpecialServices.SSPubCharge,
+                            rstPackageSpecialServices.SSNegCharge
+                        from 
+                            rstSites (nolock)
+                            inner join  rstOrders (nolock) on rstSites.SiteId = rstOrders.Site_Id
+                            inner join rstShipments (nolock) on rstOrders.OrderId= rstShipments.Order_Id 
+                            inner join rstPackages (nolock) on rstShipments.ShipmentId= rstPackages.Shipment_ID
+                            inner join rstPackageSpecialServices (nolock) on rstPackages.PackageID = rstPackageSpecialServices.Package_ID
+                            inner join rstSpecialServices (nolock) on  rstPackageSpecialServices.SpecialService_ID = rstSpecialServices.SpecialServiceID
+                        where 
+                            rstSites.SiteName = @SelectSiteName and 
+                            rstOrders.OrderNumber = @SelectOrderNumber and 
+                            rstShipments.ShipmentNumber = @SelectShipmentNumber and 
+                            rstPackages.PackageNumber = @SelectPackageNumber and 
+                            rstSpecialServices.SpecialServiceName = @SelectSpecialServiceName
+                        ;";
+
+            var parms = new DataParameterCollection();
+            parms.Append("@SelectSiteName", identifier.SiteName);
+            parms.Append("@SelectOrderNumber", identifier.OrderNumber);
+            parms.Append("@SelectShipmentNumber", identifier.ShipmentNumber);
+            parms.Append("@SelectPackageNumber", identifier.PackageNumber);
+            parms.Append("@SelectSpecialServiceName", specialServiceName);
+
+            using (var db = new DataAccess(DataSources.WeltaZo))
+            {
+                using (var reader = db.ExecuteReader(cmd, parms))
+                {
+                    // Only the first row is used. If a package has the same service more than
+                    // once, one call removes one row.
+                    if (reader.Read())
+                    {
+                        packageId = (int)reader["PackageID"];
+                        shipmentId = (int)reader["ShipmentID"];
+                        packageSpecialServiceId = (int)reader["PackageSpecialServiceId"];
+                        // A NULL charge counts as 0, so it takes nothing off the totals.
+                        pubCharge = reader["SSPubCharge"] == DBNull.Value ? 0 : Convert.ToDecimal(reader["SSPubCharge"]);
+                        negCharge = reader["SSNegCharge"] == DBNull.Value ? 0 : Convert.ToDecimal(reader["SSNegCharge"]);
+                    }
+                }
+            }
+
+            // The id is only set when a row was read, so a missing service returns before any
+            // transaction is opened.
+            if (!packageSpecialServiceId.HasValue)
+                return;
+
+            using (var db = new TransactionalDataAccess(DataSources.WeltaZo))
+            {
+                db.BeginTransaction();
+
+                var deleteParams = new DataParameterCollection();
+                deleteParams.Append("@pkgssid", packageSpecialServiceId);
+                db.ExecuteNonQuery("delete rstPackageSpecialServices where PackageSpecialServiceID = @pkgssid;", deleteParams);
+
+                // The totals are only adjusted when one of the charges is positive. A zero or
+                // negative pair deletes the row and leaves every total unchanged. Example: pub
+                // 5.00 and neg 3.50 make PkgSSPubRate 12.00 become 7.00, and GrandTotalNegRate
+                // 40.00 become 36.50.
+                if (pubCharge > 0 || negCharge > 0)
+                {
+                    var packageCommand = @"update rstPackages set 
+	                                        PkgSSPubRate = PkgSSPubRate - @pub,
+	                                        PkgSSNegRate = PkgSSNegRate - @neg
+                                        where 
+                                            rstPackages.PackageID = @pkgid;";
+
+                    var packageParams = new DataParameterCollection();
+                    packageParams.Append("@pub", pubCharge);
+                    packageParams.Append("@neg", negCharge);
+                    packageParams.Append("@pkgid", packageId.Value);
+                    db.ExecuteNonQuery(packageCommand, packageParams);
+
+                    // The same amounts are taken off both the shipment's package special service
+                    // totals and its grand totals, so those columns stay in step with the package
+                    // row.
+                    var shipmentCommand = @"update rstShipments set 
+	                                        TotalPkgSSPubRate = TotalPkgSSPubRate - @pub,
+	                                        TotalPkgSSNegRate = TotalPkgSSNegRate - @neg,
+	                                        GrandTotalPubRate = GrandTotalPubRate - @pub,
+	                                        GrandTotalNegRate = GrandTotalNegRate - @neg
+                                        where 
+                                            rstShipments.ShipmentID = @shpmtid;";
+
+                    var shipmentParams = new DataParameterCollection();
+                    shipmentParams.Append("@pub", pubCharge);
+                    shipmentParams.Append("@neg", negCharge);
+                    shipmentParams.Append("@shpmtid", shipmentId.Value);
+                    db.ExecuteNonQuery(shipmentCommand, shipmentParams);
+                }
+
+                // The delete and both total updates are committed together. If a step throws
+                // before this line, the commit is never reached.
+                db.CommitTransaction();
+            }
+        }
+
+        #endregion
+
+        #region DeleteOrderPackage
+
+        /// <summary>
+        /// Private guard that PackageNumber is not checked by, so the caller must supply it.
+        /// </summary>
+        private static void ValidatePackageIdentifier(PackageIdentifier identifier)
+        {
+            if (identifier == null)
+                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier");
+
+            if (string.IsNullOrEmpty(identifier.SiteName))
+                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.SiteName");
+
+            if (string.IsNullOrEmpty(identifier.OrderNumber))
+                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.OrderNumber");
+
+            if (string.IsNullOrEmpty(identifier.ShipmentNumber))
+                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.ShipmentNumber");
+
+        }
+
+        /// <summary>
+        /// Checks whether the package exists.
+        /// </summary>
+        public static bool PackageExists(PackageIdentifier identifier)
+        {
+            // The query always returns one row, 1 or 0, in column PE.
+            var cmd = "if exists(select PackageId " +
+                    "from " +
+                        "rstSites (nolock)" +
+                        "inner join rstOrders (nolock) on rstSites.SiteID = rstOrders.Site_ID " +
+                        "inner join rstShipments (nolock) on rstOrders.OrderId = rstShipments.Order_Id " +
+                        "inner join rstPackages (nolock) on rstShipments.ShipmentID = rstPackages.Shipment_ID" +
+                    " where " +
+                        "rstSites.SiteName = @siteName and " +
+                        "rstOrders.OrderNumber = @orderNumber and " +
+                        "rstShipments.ShipmentNumber = @shipmentNumber and " +
+                        "rstPackages.PackageNumber = @packageNumber) begin select 1 PE end else begin select 0 PE end" +
+                    $"{Environment.NewLine}";
+            
+            var parms = new DataParameterCollection();
+            parms.Append("@siteName", identifier.SiteName);
+            parms.Append("@orderNumber", identifier.OrderNumber);
+            parms.Append("@shipmentNumber", identifier.ShipmentNumber);
+            parms.Append("@packageNumber", identifier.PackageNumber);
+
+            using (var db = new DataAccess(DataSources.WeltaZo))
+            {
+                var scalarResult = db.ExecuteId(cmd, parms);
+
+                // A null result counts as "not found".
+                if (DataAccess.IsNullResult(scalarResult))
+                    return false;
+
+                return (int)scalarResult > 0;
+            }
+        }
+        
+        /// <summary>
+        /// Deletes a package and its child rows, first logging it when it has shipped.
+        /// </summary>
+        public static void DeleteOrderPackage(PackageIdentifier identifier)
+        {
+            // Returns quietly when the package is not found, so deleting a missing package is not
+            // an error. The check and the delete batch are separate round trips, so a package
+            // removed in between just makes the batch touch no rows.
+            if (!PackageExists(identifier))
+                return;
+
+            string cmdTemplate = string.Empty;
+            DataParameterCollection parms = new DataParameterCollection();
+            
+            // The whole delete runs as one batch of statements on a plain DataAccess with no
+            // explicit transaction opened here, so if a later statement fails, the earlier ones
+            // are not rolled back by this method. The log insert comes first because it reads the
+            // package and shipment rows that the final statement removes.
+            cmdTemplate = $"" +
+                    $" insert into rstPackageDeleteLog " +
+                    $"(" +
+                    $" SiteName,{Environment.NewLine}" +
+                    $" OrderNumber,{Environment.NewLine}" +
+                    $" ShipmentNumber,{Environment.NewLine}" +
+                    $" PackageNumber,{Environment.NewLine}" +
+                    $" TrackingNumber,{Environment.NewLine}" +
+                    $" ReturnTrackingNumber,{Environment.NewLine}" +
+                    $" MasterTrackingNumber,{Environment.NewLine}" +
+                    $" ActualWeight,{Environment.NewLine}" +
+                    $" [Length],{Environment.NewLine}" +
+                    $" Width,{Environment.NewLine}" +
+                    $" Height,{Environment.NewLine}" +
+                    $" ReferenceP1,{Environment.NewLine}" +
+                    $" ReferenceP2,{Environment.NewLine}" +
+                    $" ReservedField1,{Environment.NewLine}" +
+                    $" ReservedField2,{Environment.NewLine}" +
+                    $" ReservedFieldS1,{Environment.NewLine}" +
+                    $" ReferenceS1,{Environment.NewLine}" +
+                    $" ReferenceS2,{Environment.NewLine}" +
+                    $" ReferenceS3,{Environment.NewLine}" +
+                    $" ReferenceS4,{Environment.NewLine}" +
+                    $" DeleteDateTime{Environment.NewLine}" +
+                    $")" +
+                    $"select {Environment.NewLine}" +
+                    $" rstSites.SiteName,{Environment.NewLine}" +
+                    $" rstOrders.OrderNumber,{Environment.NewLine}" +
+                    $" rstShipments.ShipmentNumber,{Environment.NewLine}" +
+                    $" rstPackages.PackageNumber,{Environment.NewLine}" +
+                    $" rstPackages.TrackingNumber,{Environment.NewLine}" +
+                    $" rstPackages.ReturnTrackingNumber,{Environment.NewLine}" +
+                    $" rstShipments.MasterTrackingNumber,{Environment.NewLine}" +
+                    $" rstPackages.ActualWeight,{Environment.NewLine}" +
+                    $" rstPackages.[Length],{Environment.NewLine}" +
+                    $" rstPackages.Width,{Environment.NewLine}" +
+                    $" rstPackages.Height,{Environment.NewLine}" +
+                    $" rstPackages.ReferenceP1,{Environment.NewLine}" +
+                    $" rstPackages.ReferenceP2,{Environment.NewLine}" +
+                    $" rstPackages.ReservedField1,{Environment.NewLine}" +
+                    $" rstPackages.ReservedField2,{Environment.NewLine}" +
+                    $" rstShipments.ReservedFieldS1,{Environment.NewLine}" +
+                    $" rstShipments.ReferenceS1,{Environment.NewLine}" +
+                    $" rstShipments.ReferenceS2,{Environment.NewLine}" +
+                    $" rstShipments.ReferenceS3,{Environment.NewLine}" +
+                    $" rstShipments.ReferenceS4,{Environment.NewLine}" +
+                    $" getdate(){Environment.NewLine}" +
+                    $"from " +
+                    $" rstSites (nolock)" +
+                    $" inner join rstOrders (nolock) on rstSites.SiteID = rstOrders.Site_ID " +
+                    $" inner join rstShipments (nolock) on rstOrders.OrderId = rstShipments.Order_Id " +
+                    $" inner join rstPackages (nolock) on rstShipments.ShipmentID = rstPackages.Shipment_ID" +
+                    $" where " +
+                    $" rstSites.SiteName = @LogSiteName and " +
+                    $" rstOrders.OrderNumber = @LogOrderNumber and " +
+                    $" rstShipments.ShipmentNumber = @LogShipmentNumber and " +
+                    $" rstPackages.PackageNumber = @LogPackageNumber and " +
+                    $" rstPackages.VoidNumber is null and " +
+                    $" rstPackages.TrackingNumber is not null" +
+                    $"{Environment.NewLine};{Environment.NewLine}" +
+
+                    $"delete rstPackageHazmat" +
+                    $"{Environment.NewLine}from " +
+                    $" rstSites (nolock) {Environment.NewLine}" +
+                    $" inner join rstOrders (nolock) on rstSites.SiteID = rstOrders.Site_ID " +
+                    $" inner join rstShipments (nolock) on rstOrders.OrderId = rstShipments.Order_Id " +
+                    $" inner join rstPackages (nolock) on rstShipments.ShipmentID = rstPackages.Shipment_ID" +
+                    $" inner join rstPackageHazmat (nolock) on rstPackageHazmat.Package_Id = rstPackages.PackageId" +
+                    $" where " +
+                    $" rstSites.SiteName = @HazMatSiteName and " +
+                    $" rstOrders.OrderNumber = @HazMatOrderNumber and " +
+                    $" rstShipments.ShipmentNumber = @HazMatShipmentNumber and " +
+                    $" rstPackages.PackageNumber = @HazMatPackageNumber{Environment.NewLine};{Environment.NewLine}" +
+
+                    $"delete rstPackageSpecialServices " +
+                    $"{Environment.NewLine}from " +
+                    $" rstSites (nolock)" +
+                    $" inner join rstOrders (nolock) on rstSites.SiteID = rstOrders.Site_ID " +
+                    $" inner join rstShipments (nolock) on rstOrders.OrderId = rstShipments.Order_Id " +
+                    $" inner join rstPackages (nolock) on rstShipments.ShipmentID = rstPackages.Shipment_ID" +
+                    $" inner join rstPackageSpecialServices (nolock) on rstPackageSpecialServices.Package_Id = rstPackages.PackageId" +
+                    $" where " +
+                    $" rstSites.SiteName = @SpecialServicesSiteName and " +
+                    $" rstOrders.OrderNumber = @SpecialServicesOrderNumber and " +
+                    $" rstShipments.ShipmentNumber = @SpecialServicesShipmentNumber and " +
+                    $" rstPackages.PackageNumber = @SpecialServicesPackageNumber{Environment.NewLine};{Environment.NewLine}" +
+
+                    $"delete rstPackageCommodities" +
+                    $"{Environment.NewLine}from " +
+                    $" rstSites (nolock)" +
+                    $" inner join rstOrders (nolock) on rstSites.SiteID = rstOrders.Site_ID " +
+                    $" inner join rstShipments (nolock) on rstOrders.OrderId = rstShipments.Order_Id " +
+                    $" inner join rstPackages (nolock) on rstShipments.ShipmentID = rstPackages.Shipment_ID" +
+                    $" inner join rstPackageCommodities (nolock) on rstPackageCommodities.Package_Id = rstPackages.PackageId" +
+                    $" where " +
+                    $" rstSites.SiteName = @CommoditiesSiteName and " +
+                    $" rstOrders.OrderNumber = @CommoditiesOrderNumber and " +
+                    $" rstShipments.ShipmentNumber = @CommoditiesShipmentNumber and " +
+                    $" rstPackages.PackageNumber = @CommoditiesPackageNumber" + 
+                    $"{Environment.NewLine};{Environment.NewLine}" +
+
+                    $"delete rstSwog " +
+                    $" where " +
+                    $" rstSwog.SiteName = @SwogSiteName and " +
+                    $" rstSwog.MasterOrderNumber = @SwogMasterOrderNumber and " +
+                    $" rstSwog.PackageNumber = @SwogPackageNumber " + 
+                    $"{Environment.NewLine};{Environment.NewLine}" +
+
+                    $"delete rstPackages " +
+                    $"{Environment.NewLine}from " +
+                    $" rstSites (nolock)" +
+                    $" inner join rstOrders (nolock) on rstSites.SiteID = rstOrders.Site_ID " +
+                    $" inner join rstShipments (nolock) on rstOrders.OrderId = rstShipments.Order_Id " +
+                    $" inner join rstPackages (nolock) on rstShipments.ShipmentID = rstPackages.Shipment_ID" +
+                    $" where " +
+                    $" rstSites.SiteName = @PackagesSiteName and " +
+                    $" rstOrders.OrderNumber = @PackagesOrderNumber and " +
+                    $" rstShipments.ShipmentNumber = @PackagesShipmentNumber and " +
+                    $" rstPackages.PackageNumber = @PackagesPackageNumber and " +
+                    $" rstPackages.VoidNumber is null" +
+                    $"{Environment.NewLine};{Environment.NewLine}" +
+
+                    $"   ";
+
+                // Every statement in the batch takes its own set of parameter names, so the same
+                // four identifier values are added once per statement. A statement added to the
+                // batch needs its own uniquely named parameters here.
+                parms.Append("@LogSiteName", identifier.SiteName);
+                parms.Append("@LogOrderNumber", identifier.OrderNumber);
+                parms.Append("@LogShipmentNumber", identifier.ShipmentNumber);
+                parms.Append("@LogPackageNumber", identifier.PackageNumber);
+                parms.Append("@HazMatSiteName", identifier.SiteName);
+                parms.Append("@HazMatOrderNumber", identifier.OrderNumber);
+                parms.Append("@HazMatShipmentNumber", identifier.ShipmentNumber);
+                parms.Append("@HazMatPackageNumber", identifier.PackageNumber);
+                parms.Append("@SpecialServicesSiteName", identifier.SiteName);
+                parms.Append("@SpecialServicesOrderNumber", identifier.OrderNumber);
+                parms.Append("@SpecialServicesShipmentNumber", identifier.ShipmentNumber);
+                parms.Append("@SpecialServicesPackageNumber", identifier.PackageNumber);
+                parms.Append("@CommoditiesSiteName", identifier.SiteName);
+                parms.Append("@CommoditiesOrderNumber", identifier.OrderNumber);
+                parms.Append("@CommoditiesShipmentNumber", identifier.ShipmentNumber);
+                parms.Append("@CommoditiesPackageNumber", identifier.PackageNumber);
+                // The rstSwog delete matches only site, master order and package number, with no
+                // shipment number. Links with the same package number under another shipment of
+                // that order are removed too.
+                parms.Append("@SwogSiteName", identifier.SiteName);
+                parms.Append("@SwogMasterOrderNumber", identifier.OrderNumber);
+                parms.Append("@SwogPackageNumber", identifier.PackageNumber);
+                // The last statement only deletes a package whose VoidNumber is null. A voided
+                // package keeps its rstPackages row even though its hazmat, special service,
+                // commodity and rstSwog rows are deleted above.
+                parms.Append("@PackagesSiteName", identifier.SiteName);
+                parms.Append("@PackagesOrderNumber", identifier.OrderNumber);
+                parms.Append("@PackagesShipmentNumber", identifier.ShipmentNumber);
+                parms.Append("@PackagesPackageNumber", identifier.PackageNumber);
+
+            // The log insert only copies a package that has a tracking number and no void number.
+            // An unshipped package is deleted without leaving a row in rstPackageDeleteLog.
+            using (var db = new DataAccess(DataSources.WeltaZo))
+            {
+                db.ExecuteNonQuery(cmdTemplate, parms);
+            }
+        }
+        #endregion
+
+        #region AddPackage
+
+        /// <summary>
+        /// Adds a package through pelreto_AddPackage and stores the new id on the package. If it
+        /// already exists, an exception is thrown.
+        /// </summary>
+        public static void AddPackage(InternalShipmentIdentifier shipment, Package package, PackageShippingAttributes attributes)
+        {
+            string trackingNumber = package.ShipResult != null && !string.IsNullOrEmpty(package.ShipResult.TrackingNumber)
+                                                ? package.ShipResult.TrackingNumber
+                                                : string.Empty;
+
+            decimal? shipPubRate = null, shipNegRate = null, altShipPubRate = null, altShipNegRate = null, shipWeight = null;
+
+            // This throws if VoidNumber is null.
+            var voidNumber = package.ShipResult != null && package.ShipResult.VoidResult != null
+                                 ? package.ShipResult.VoidResult.VoidNumber.ToString()
+                                 : string.Empty;
+
+            // When attributes are given, their tracking number replaces the one from the ship
+            // result, even when it is blank. Missing rates and weight become 0. Without
+            // attributes, the values sent are 0.
+            if (attributes != null)
+            {
+                trackingNumber = string.IsNullOrEmpty(attributes.TrackingNumber) ? string.Empty : attributes.TrackingNumber;
+                shipPubRate = attributes.ShipPubRate.GetValueOrDefault();
+                shipNegRate = attributes.ShipNegRate.GetValueOrDefault();
+                altShipPubRate = attributes.AltShipPubRate.GetValueOrDefault();
+                altShipNegRate = attributes.AltShipNegRate.GetValueOrDefault();
+                shipWeight = attributes.ShipWeight.GetValueOrDefault();
+            }
+
+            var parameters = new DataParameterCollection();
+            parameters.Append("@shipmentID", shipment.InternalShipmentId);
+            parameters.Append("@packageNumber", package.PackageIdentifier.PackageNumber.ToString());
+            parameters.Append("@packageStatus", package.Status.ToString().ToUpper());
+            // Every new package is added with sequence 1.
+            parameters.Append("@sequence", 1);
+            parameters.Append("@trackingNumber", trackingNumber);
+            parameters.Append("@actualWeight", package.ActualWeight);
+            parameters.Append("@shipWeight", shipWeight.GetValueOrDefault());
+            parameters.Append("@length", package.Length);
+            parameters.Append("@width", package.Width);
+            parameters.Append("@height", package.Height);
+            parameters.Append("@dimWeightFactor", package.DimWeightFactor);
+            parameters.Append("@freightClass", package.FreightClass);
+            parameters.Append("@shipPubRate", shipPubRate.GetValueOrDefault());
+            parameters.Append("@shipNegRate", shipNegRate.GetValueOrDefault());
+            parameters.Append("@invoiceNumber", package.Reference.InvoiceNumber);
+            parameters.Append("@voidNumber", voidNumber);
+            parameters.Append("@picker", package.Reference.Picker);
+            parameters.Append("@packer", package.Reference.Packer);
+            parameters.Append("@referenceP1", package.Reference.ReferenceP1);
+            parameters.Append("@referenceP2", package.Reference.ReferenceP2);
+            parameters.Append("@packageHandlingCharge", package.PackageHandlingCharge);
+            parameters.Append("@altShipPubRate", altShipPubRate.GetValueOrDefault());
+            parameters.Append("@altShipNegRate", altShipNegRate.GetValueOrDefault());
+            parameters.Append("@weightUOM", package.WeightUOM.ToString());
+            parameters.Append("@dimUOM", package.DimUOM);
+            parameters.Append("@shipper", package.Reference.Shipper);
+            // Today's local date as an int in yyyymmdd form, for example 20240315.
+            parameters.Append("@shippingDayID", Convert.ToInt32(DateTime.Today.ToString("yyyyMMdd")));
+
+            using (var db = new DataAccess(DataSources.WeltaZo))
+            {
+                int packageId = (int)db.ExecuteStoredProcedure("pelreto_AddPackage", parameters);
+
+                // -1 from the procedure means the package is already there.
+                if (packageId == -1)
+                {
+                    throw Utility.CreateException(MessageKeys.Exceptions.Shipping.PackageAlreadyExists,
+                        package.PackageIdentifier.OrderNumber,
+                        package.PackageIdentifier.ShipmentNumber,
+                        package.PackageIdentifier.PackageNumber);
+                }
+
+                package.InternalIdentifier = packageId;
+            }
+        }
+        #endregion
+
+        #region SaveShipResults
+
+        /// <summary>
+        /// Writes a carrier ship result in a single transaction: nonzero special service charges,
+        /// the package row, the shipment row, then reserved fields. The isolation level comes from
+        /// SaveShipResultsIsolationLevel.
+        /// </summary>
+        public static void SaveShipResults(TotalShipResultsForShipment shipmentResults, TotalShipResultsForPackage packageResults)
+        {
+            // The checks run before any connection is opened, so missing input never leaves a
+            // partial write behind.
+            if (packageResults == null)
+                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForPackage");
+
+            if (packageResults.PackageShipResult == null)
+                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForPackage.PackageShipResult");
+
+            if (packageResults.PackageShipResult.TrackingNumber == null)
+                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForPackage.PackageShipResult.TrackingNumber");
+
+            if (shipmentResults == null)
+                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForShipment");
+
+            if (shipmentResults.ShipmentShipResult == null)
+                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForShipment.ShipmentShipResult");
+
+            if (shipmentResults.ShipmentShipResult.ShippingService == null)
+                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForShipment.ShipmentShipResult.ShippingService");
+
+            using (var db = new TransactionalDataAccess(DataSources.WeltaZo))
+            {
+                db.BeginTransaction(SaveShipResultsIsolationLevel);
+
+                // A service whose published and negotiated charges are both 0 is skipped, so the
+                // stored charge is kept rather than replaced with zero.
+                foreach (var specialService in shipmentResults.SpecialServices)
+                {
+                    if (specialService.PubCharge == 0 && specialService.NegCharge == 0)
+                    {
+                        continue;
+                    }
+
+                    // The join condition also filters on shipment and service name, so only that
+                    // shipment's row for that service is updated. If no row matches, nothing is
+                    // written and no error is raised.
+                    var shipSpecialServiceCommand = "update rstShipmentSpecialServices set SSPubCharge = @pubCharge, SSNegCharge = @negCharge" +
+                        " from rstShipmentSpecialServices inner join rstSpecialservices on Shipment_Id = @shipmentId and SpecialServiceId = SpecialService_Id" +
+                        " and SpecialServiceName = @specialServiceName";
+
+                    var shipSpecialServiceParams = new DataParameterCollection();
+                    shipSpecialServiceParams.Append("@pubCharge", specialService.PubCharge);
+                    shipSpecialServiceParams.Append("@negCharge", specialService.NegCharge);
+                    shipSpecialServiceParams.Append("@shipmentId", shipmentResults.ShipmentId);
+                    shipSpecialServiceParams.Append("@specialServiceName", specialService.SpecialServiceName);
+
+                    db.ExecuteNonQuery(shipSpecialServiceCommand, shipSpecialServiceParams);
+                }
+
+                foreach (var specialService in packageResults.SpecialServices)
+                {
+                    if (specialService.PubCharge == 0 && specialService.NegCharge == 0)
+                    {
+                        continue;
+                    }
+
+                    var pkgSpecialServiceCommand = "update rstPackageSpecialServices set SSPubCharge = @pubCharge, SSNegCharge = @negCharge" +
+                        " from rstPackageSpecialServices inner join rstSpecialservices on Package_Id = @pkgId and SpecialServiceId = SpecialService_Id" +
+                        " and SpecialServiceName = @specialServiceName";
+
+                    var pkgSpecialServiceParams = new DataParameterCollection();
+                    pkgSpecialServiceParams.Append("@pubCharge", specialService.PubCharge);
+                    pkgSpecialServiceParams.Append("@negCharge", specialService.NegCharge);
+                    pkgSpecialServiceParams.Append("@pkgId", packageResults.PackageId);
+                    pkgSpecialServiceParams.Append("@specialServiceName", specialService.SpecialServiceName);
+
+                    db.ExecuteNonQuery(pkgSpecialServiceCommand, pkgSpecialServiceParams);
+                }
+
+                // Status is forced to 'SHIP' whatever it was before.
+                var packageCommand = "\r\n" +
+                                     "                        update rstPackages set \r\n" +
+                                     "\t                        status = 'SHIP',\r\n" +
+                                     "\t                        DeliveryDateTime = coalesce(@DeliveryDateTime,'',DeliveryDateTime),\r\n" +
+                                     "\t                        OversizeCode =  nullif(@OversizeCode,-1),\t\r\n" +
+                                     "\t                        PackageHandlingCharge = @PackageHandlingCharge,\t\r\n" +
+                                     "\t                        PkgSSNegRate = @PackageSpecialServiceNegRate,\t\r\n" +
+                                     "\t                        PkgSSPubRate = @PackageSpecialServicePubRate,\r\n" +
+                                     "\t                        ShipDateTime = @ShipDateTime,\t\r\n" +
+                                     "\t                        ShipNegRate = @ShipNegRate,\t\r\n" +
+                                     "\t                        ShipPubRate = @ShipPubRate,\t\t\r\n" +
+                                     "\t                        ShipWeight = @ShipWeight,\r\n" +
+                                     "                            DimWeight = @DimWeight,\r\n" +
+                                     "                            DimWeightFactor = @DimWeightFactor,\t\r\n" +
+                                     "\t                        ReturnTrackingNumber = nullif(@ReturnTrackingNumber,''),\t\r\n" +
+                                     "\t                        TrackingNumber = nullif(@TrackingNumber,''),\t\r\n" +
+                                     "                            ActualWeight = @ActualWeight,\r\n" +
+                                     "                            ShippingDay_ID = cast(CONVERT(varchar(8),cast(@ShippingDay as datetime),112) as int)\r\n" +
+                                     "                        where PackageID = @PackageID\r\n" +
+                                     "                        ;";
+
+                var packageParams = new DataParameterCollection();
+
+                // A missing delivery date is sent as an empty string. In T-SQL COALESCE returns
+                // the first non-null value, so an empty string is used and not the existing
+                // DeliveryDateTime column value.
+                packageParams.Append("@DeliveryDateTime", packageResults.PackageShipResult.DeliveryDateTime == null
+                                                              ? string.Empty
+                                                              : packageResults.PackageShipResult.DeliveryDateTime.Date.ToString());
+                // -1 marks "no oversize code" and nullif turns it into NULL in the column. This
+                // means a real code of -1 cannot be stored.
+                packageParams.Append("@OversizeCode", packageResults.PackageShipResult.OversizeCode.GetValueOrDefault(-1));
+                packageParams.Append("@PackageHandlingCharge", packageResults.PackageShipResult.PackageHandlingCharge);
+                packageParams.Append("@PackageSpecialServiceNegRate", packageResults.PackageShipResult.PackageSpecialServiceNegRate);
+                packageParams.Append("@PackageSpecialServicePubRate", packageResults.PackageShipResult.PackageSpecialServicePubRate);
+                // If the carrier gave no ship time, the current local time is used. A carrier time
+                // is cut to its date, so it is stored as midnight.
+                packageParams.Append("@ShipDateTime", packageResults.PackageShipResult.ShipDateTime == null
+                                                          ? string.Format("{0:MM/dd/yyyy HH:mm:ss.fff}", DateTime.Now)
+                                                          : string.Format("{0:MM/dd/yyyy HH:mm:ss.fff}", packageResults.PackageShipResult.ShipDateTime.Date));
+                packageParams.Append("@ShipNegRate", packageResults.PackageShipResult.ShipNegRate);
+                packageParams.Append("@ShipPubRate", packageResults.PackageShipResult.ShipPubRate);
+                packageParams.Append("@ShipWeight", packageResults.PackageShipResult.ShipWeight);
+                packageParams.Append("@DimWeight", packageResults.PackageShipResult.DimWeight);
+                packageParams.Append("@DimWeightFactor", packageResults.PackageShipResult.DimWeightFactor);
+                packageParams.Append("@ReturnTrackingNumber", packageResults.PackageShipResult.ReturnTrackingNumber == null
+                                                                  ? string.Empty
+                                                                  : packageResults.PackageShipResult.ReturnTrackingNumber);
+                packageParams.Append("@TrackingNumber", packageResults.PackageShipResult.TrackingNumber);
+                packageParams.Append("@ActualWeight", packageResults.ActualWeight);
+                // ShippingDay_ID is the ship date in yyyymmdd form turned into an int, for example
+                // 20240315, built by style 112 in SQL. The value is passed as the current
+                // culture's DateTime string, so SQL Server has to be able to parse that format.
+                packageParams.Append("@ShippingDay", packageResults.PackageShipResult.ShipDateTime == null
+                                                         ? DateTime.Now.ToString()
+                                                         : packageResults.PackageShipResult.ShipDateTime.Date.ToString());
+                packageParams.Append("@PackageID", packageResults.PackageId);
+
+                db.ExecuteNonQuery(packageCommand, packageParams);
+
+                // MasterTrackingNumber and RouteCode keep their stored values when blank is
+                // passed. The other rate and total columns are always overwritten.
+                var shipmentCommand = "update rstShipments set " +
+                                      "\r\n" +
+                                      "\t                        RequestedService = @RequestedService,\r\n" +
+                                      "                            ActualService = @ActualService,\r\n" +
+                                      "                            CarrierService_Id = @CarrierServiceID,\r\n" +
+                                      "                            GrandTotalNegRate = @GrandTotalNegRate,\r\n" +
+                                      "\t                        GrandTotalPubRate = @GrandTotalPubRate,\r\n" +
+                                      "\t                        MasterTrackingNumber = coalesce(nullif(@MasterTrackingNumber,''),MasterTrackingNumber),\r\n" +
+                                      "\t                        RouteCode = coalesce(nullif(@RouteCode,''),RouteCode),\r\n" +
+                                      "\t                        ShipmentHandlingCharge = @ShipmentHandlingCharge,\r\n" +
+                                      "\t                        SpmtSSNegRate = @ShipmentSpecialServiceNegRate,\r\n" +
+                                      "\t                        SpmtSSPubRate = @ShipmentSpecialServicePubRate,\r\n" +
+                                      "\t                        TotalPackages = @TotalPackages,\r\n" +
+                                      "\t                        TotalActualWeight = @TotalActualWeight,\r\n" +
+                                      "                            TotalShipWeight = @TotalShipWeight,\r\n" +
+                                      "\t                        TotalPkgSSNegRate = @TotalPackageSpecialServiceNegRate,\r\n" +
+                                      "\t                        TotalPkgSSPubRate = @TotalPackageSpecialServicePubRate,\r\n" +
+                                      "\t                        TotalShipNegRate = @TotalShipNegRate,\r\n" +
+                                      "\t                        TotalShipPubRate = @TotalShipPubRate,\r\n" +
+                                      "\t                        Zone_Id = @Zone,\r\n" +
+                                      "                            ShipmentStatus = 'SHIP',\r\n" +
+                                      "                            HasShip = 1\r\n" +
+                                      "                        where \r\n" +
+                                      "                            ShipmentID = @ShipmentID;";
+
+                var shipParams = new DataParameterCollection();
+
+                shipParams.Append("@RequestedService", shipmentResults.ShipmentShipResult.ShippingService.SiteServiceCode);
+                shipParams.Append("@ActualService", shipmentResults.ShipmentShipResult.ShippingService.CarrierServiceCode);
+                // CarrierService is not checked for null above, so it has to be set by the caller.
+                shipParams.Append("@CarrierServiceID", shipmentResults.CarrierService.CarrierServiceId);
+                shipParams.Append("@GrandTotalNegRate", shipmentResults.ShipmentShipResult.GrandTotalNegRate);
+                shipParams.Append("@GrandTotalPubRate", shipmentResults.ShipmentShipResult.GrandTotalPubRate);
+                shipParams.Append("@MasterTrackingNumber", shipmentResults.ShipmentShipResult.MasterTrackingNumber ?? string.Empty);
+                shipParams.Append("@RouteCode", shipmentResults.ShipmentShipResult.RouteCode ?? string.Empty);
+                shipParams.Append("@ShipmentHandlingCharge", shipmentResults.ShipmentShipResult.ShipmentHandlingCharge);
+                shipParams.Append("@ShipmentSpecialServiceNegRate", shipmentResults.ShipmentShipResult.ShipmentSpecialServiceNegRate);
+                shipParams.Append("@ShipmentSpecialServicePubRate", shipmentResults.ShipmentShipResult.ShipmentSpecialServicePubRate);
+                shipParams.Append("@TotalPackages", shipmentResults.ShipmentShipResult.TotalPackages);
+                shipParams.Append("@TotalActualWeight", shipmentResults.ShipmentShipResult.TotalActualWeight);
+                shipParams.Append("@TotalShipWeight", shipmentResults.ShipmentShipResult.TotalShipWeight);
+                shipParams.Append("@TotalPackageSpecialServiceNegRate", shipmentResults.ShipmentShipResult.TotalPackageSpecialServiceNegRate);
+                shipParams.Append("@TotalPackageSpecialServicePubRate", shipmentResults.ShipmentShipResult.TotalPackageSpecialServicePubRate);
+                shipParams.Append("@TotalShipNegRate", shipmentResults.ShipmentShipResult.TotalShipNegRate);
+                shipParams.Append("@TotalShipPubRate", shipmentResults.ShipmentShipResult.TotalShipPubRate);
+                shipParams.Append("@Zone", shipmentResults.ShipmentShipResult.Zone);
+                shipParams.Append("@ShipmentID", shipmentResults.ShipmentId);
+
+                db.ExecuteNonQuery(shipmentCommand, shipParams);
+
+                //reserved fields update
+                foreach (var reservedField in shipmentResults.ReservedFields)
+                {
+                    // A pair where both values are blank or whitespace is skipped. Inside the SQL,
+                    // a blank single value keeps the existing column value, so reserved fields can
+                    // only be set here and never cleared.
+                    var rf1 = reservedField.ReservedField1 == null ? string.Empty : reservedField.ReservedField1.ToString();
+                    var rf2 = reservedField.ReservedField2 == null ? string.Empty : reservedField.ReservedField2.ToString();
+                    if (string.IsNullOrWhiteSpace(rf1) && string.IsNullOrWhiteSpace(rf2))
+                        continue;
+
+                    // The row is held with UPDLOCK and HOLDLOCK until the transaction ends.
+                    var pkgCmd = "update rstPackages WITH (UPDLOCK, HOLDLOCK)" +
+                                 " set ReservedField1 = IsNull(Nullif(ltrim(rtrim(@rf1)),''),ReservedField1)," +
+                                 "     ReservedField2 = IsNull(Nullif(ltrim(rtrim(@rf2)),''),ReservedField2)" +
+                                 "     where PackageID = @pkgId;";
+
+                    var pkgParams = new DataParameterCollection();
+
+                    pkgParams.Append("@rf1", rf1);
+                    pkgParams.Append("@rf2", rf2);
+                    pkgParams.Append("@pkgId", reservedField.PackageId);
+
+                    db.ExecuteNonQuery(pkgCmd, pkgParams);
+                }
+
+                // Only ReservedField1 of the shipment is written, to ReservedFieldS1, and only
+                // when it is not blank.
+                if (shipmentResults.ShipmentReservedFields != null && shipmentResults.ShipmentReservedFields.ReservedField1 != null && !string.IsNullOrWhiteSpace(shipmentResults.ShipmentReservedFields.ReservedField1.ToString()))
+                {
+                    var shipCmd = "update rstShipments set ReservedFieldS1 = IsNull(Nullif(ltrim(rtrim(@srf1)), ''), ReservedFieldS1) where ShipmentID = @shipmentID";
+                    var shipParm = new DataParameterCollection();
+                    shipParm.Append("@srf1", shipmentResults.ShipmentReservedFields.ReservedField1.ToString());
+                    shipParm.Append("@shipmentID", shipmentResults.ShipmentId);
+                    db.ExecuteNonQuery(shipCmd, shipParm);
+                }
+
+                // Everything above is committed together. An exception before this line means the
+                // commit never runs.
+                db.CommitTransaction();
+            }
+        }
+        #endregion
+
+        #region GetPackageIdAndReservedFields
+
+        /// <summary>
+        /// Returns the package id and both reserved fields, or null when no package matches.
+        /// PackageNumber is not checked.
+        /// </summary>
+        public static PackageReservedFields GetPackageIdAndReservedFields(PackageIdentifier identifier)
+        {
+            if (identifier == null)
+                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier");
+
+            if (string.IsNullOrEmpty(identifier.SiteName))
+                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.SiteName");
+
+            if (string.IsNullOrEmpty(identifier.OrderNumber))
+                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.OrderNumber");
+
+            if (string.IsNullOrEmpty(identifier.ShipmentNumber))
+                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.ShipmentNumber");
+
+            var cmd = @"
+                            select
+                                PackageId, 	                    
+                                ReservedField1,
+                                ReservedField2
+	                        from 
+	                            rstSites 
+	                            inner join rstOrders on SiteId = Site_Id and SiteName = @SiteName
+	                            inner join rstShipments on OrderId = Order_ID and OrderNumber = @OrderNumber
+	                            inner join rstPackages on ShipmentId = Shipment_Id and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber 
+                            ;
+	                        ";
+
+            var parms = new DataParameterCollection();
+            parms.Append("@SiteName", identifier.SiteName);
+            parms.Append("@OrderNumber", identifier.OrderNumber);
+            parms.Append("@ShipmentNumber", identifier.ShipmentNumber);
+            parms.Append("@PackageNumber", identifier.PackageNumber);
+
+            using (var db = new DataAccess(DataSources.WeltaZo))
+            {
+                using (var reader = db.ExecuteReader(cmd, parms))
+                {
+                    if (reader.Read())
+                    {
+                        var reservedFields = new PackageReservedFields(identifier, (int)reader["PackageId"])
+                        {
+                            ReservedField1 = new ReservedFieldValue(),
+                            ReservedField2 = new ReservedFieldValue()
+                        };
+
+                        // A NULL column becomes an empty string, through DBNull.ToString.
+                        reservedFields.ReservedField1.SetValue(0, reader["ReservedField1"].ToString());
+                        reservedFields.ReservedField2.SetValue(0, reader["ReservedField2"].ToString());
+
+                        return reservedFields;
+                    }
+                }
+            }
+
+            return null;
+        }
+        #endregion
+
+        #region AddPackageHazmat
+
+        /// <summary>
+        /// Replaces a hazmat line: any line of the package with the same "ProperShippingName
+        /// TechnicalName" key, where null is treated as empty, is deleted and then re-inserted.
+        /// </summary>
+        public static void AddPackageHazmat(int packageId, PackageHazmat item)
+        {
+            // The check, delete and insert run in one batch with no explicit transaction or lock,
+            // so two calls at once can each insert a line.
+            var cmd = "\r\n" +
+                     "                        if exists(select 1 from rstPackageHazmat where Package_ID = @Package_ID and IsNull(ProperShippingName,'') + ' ' + IsNull(TechnicalName,'') = @ItemDescription) begin \r\n" +
+                     "\t                        delete from rstPackageHazmat where Package_ID = @Package_ID and IsNull(ProperShippingName,'') + ' ' + IsNull(TechnicalName,'') = @ItemDescription\r\n" +
+                     "                        end \r\n" +
+                     "                        insert into rstPackageHazmat(\r\n" +
+                     "\t                        Package_ID,\r\n" +
+                     "\t                        RegulationIndicator,\r\n" +
+                     "\t                        ProperShippingName,\r\n" +
+                     "\t                        TechnicalName,\r\n" +
+                     "\t                        ClassDivisionNumber,\r\n" +
+                     "\t                        SubriskClass,\r\n" +
+                     "\t                        UNIDNumber,\r\n" +
+                     "\t                        ADRItemNumber,\r\n" +
+                     "\t                        Quantity,\r\n" +
+                     "\t                        UnitOfMeasure,\r\n" +
+                     "\t                        ReportableQuantity,\r\n" +
+                     "\t                        PackingType,\r\n" +
+                     "\t                        PackingGroup,\r\n" +
+                     "\t                        PackingInstructions,\r\n" +
+                     "\t                        PackagingType,\r\n" +
+                     "\t                        LabelsRequired,\r\n" +
+                     "\t                        TransportationMode,\r\n" +
+                     "\t                        HandlingInformation,\r\n" +
+                     "\t                        AuthorizedContactName,\r\n" +
+                     "\t                        AuthorizedContactTitle,\r\n" +
+                     "\t                        EmergencyPhone,\r\n" +
+                     "\t                        PlaceOfSignature,\r\n" +
+                     "\t                        DGPackagesInShipment,\r\n" +
+                     "\t                        CargoAircraftOnlyFlag,\r\n" +
+                     "\t                        ConcentrationPercent,\r\n" +
+                     "\t                        AllPackedInOneFlag,\r\n" +
+                     "\t                        OverpackFlag,\r\n" +
+                     "\t                        NumberOfOverpacks,\r\n" +
+                     "\t                        ConsignOfOverpacks,\r\n" +
+                     "\t                        OuterContPackingType,\r\n" +
+                     "\t                        DGAuthorization,\r\n" +
+                     "\t                        RARadionuclideName,\r\n" +
+                     "\t                        RAActivity,\r\n" +
+                     "\t                        RAActivityMeasurement,\r\n" +
+                     "\t                        TransportIndex,\r\n" +
+                     "\t                        SurfaceReading,\r\n" +
+                     "\t                        DimUnits,\r\n" +
+                     "\t                        PhysicalForm,\r\n" +
+                     "\t                        ChemicalFormFormula,\r\n" +
+                     "\t                        RAMaterialsIndicator,\r\n" +
+                     "\t                        ResponsibleParty,\r\n" +
+                     "\t                        InfectiousPhone,\r\n" +
+                     "\t                        A81Flag,\r\n" +
+                     "\t                        DGPackageLength,\r\n" +
+                     "\t                        DGPackageWidth,\r\n" +
+                     "\t                        DGPackageHeight,\r\n" +
+                     "                            EmergencyPhoneContact,\r\n" +
+                     "                            QValue,\r\n" +
+                     "                            PackagingTypeQuantity,\r\n" +
+                     "                            RegulatoryQuantityCode\r\n" +
+                     "                        )\r\n" +
+                     "                        select \r\n" +
+                     "\t                        @Package_ID,\r\n" +
+                     "\t                        @RegulationIndicator,\r\n" +
+                     "\t                        @ProperShippingName,\r\n" +
+                     "\t                        case when len(@TechnicalNameTest) = 0 then null else @TechnicalName end,\r\n" +
+                     "\t                        case when len(@ClassDivisionNumberTest) = 0 then null else @ClassDivisionNumber end,\r\n" +
+                     "\t                        case when len(@SubriskClassTest) = 0 then null else @SubriskClass end,\r\n" +
+                     "\t                        case when len(@UNIDNumberTest) = 0 then null else @UNIDNumber end,\r\n" +
+                     "\t                        case when len(@ADRItemNumberTest) = 0 then null else @ADRItemNumber end,\r\n" +
+                     "\t                        @Quantity,\r\n" +
+                     "\t                        @UnitOfMeasure,\r\n" +
+                     "\t                        case when len(@ReportableQuantityTest) = 0 then null else @ReportableQuantity end,\r\n" +
+                     "\t                        case when len(@PackingTypeTest) = 0 then null else @PackingType end,\r\n" +
+                     "\t                        case when len(@PackingGroupTest) = 0 then null else @PackingGroup end,\r\n" +
+                     "\t                        case when len(@PackingInstructionsTest) = 0 then null else @PackingInstructions end,\r\n" +
+                     "\t                        case when len(@PackagingTypeTest) = 0 then null else @PackagingType end,\r\n" +
+                     "\t                        case when len(@LabelsRequiredTest) = 0 then null else @LabelsRequired end,\r\n" +
+                     "\t                        case when len(@TransportationModeTest) = 0 then null else @TransportationMode end,\r\n" +
+                     "\t                        case when len(@HandlingInformationTest) = 0 then null else @HandlingInformation end,\r\n" +
+                     "\t                        case when len(@AuthorizedContactNameTest) = 0 then null else @AuthorizedContactName end,\r\n" +
+                     "\t                        case when len(@AuthorizedContactTitleTest) = 0 then null else @AuthorizedContactTitle end,\r\n" +
+                     "\t                        case when len(@EmergencyPhoneTest) = 0 then null else @EmergencyPhone end,\r\n" +
+                     "\t                        case when len(@PlaceOfSignatureTest) = 0 then null else @PlaceOfSignature end,\r\n" +
+                     "\t                        case when len(@DGPackagesInShipmentTest) = 0 then null else @DGPackagesInShipment end,\r\n" +
+                     "\t                        case when len(@CargoAircraftOnlyFlagTest) = 0 then null else @CargoAircraftOnlyFlag end,\r\n" +
+                     "\t                        case when len(@ConcentrationPercentTest) = 0 then null else @ConcentrationPercent end,\r\n" +
+                     "\t                        case when len(@AllPackedInOneFlagTest) = 0 then null else @AllPackedInOneFlag end,\r\n" +
+                     "\t                        case when len(@OverpackFlagTest) = 0 then null else @OverpackFlag end,\r\n" +
+                     "\t                        case when len(@NumberOfOverpacksTest) = 0 then null else @NumberOfOverpacks end,\r\n" +
+                     "\t                        case when len(@ConsignOfOverpacksTest) = 0 then null else @ConsignOfOverpacks end,\r\n" +
+                     "\t                        case when len(@OuterContPackingTypeTest) = 0 then null else @OuterContPackingType end,\r\n" +
+                     "\t                        case when len(@DGAuthorizationTest) = 0 then null else @DGAuthorization end,\r\n" +
+                     "\t                        case when len(@RARadionuclideNameTest) = 0 then null else @RARadionuclideName end,\r\n" +
+                     "\t                        case when len(@RAActivityTest) = 0 then null else @RAActivity end,\r\n" +
+                     "\t                        case when len(@RAActivityMeasurementTest) = 0 then null else @RAActivityMeasurement end,\r\n" +
+                     "\t                        case when len(@TransportIndexTest) = 0 then null else @TransportIndex end,\r\n" +
+                     "\t                        case when len(@SurfaceReadingTest) = 0 then null else @SurfaceReading end,\r\n" +
+                     "\t                        case when len(@DimUnitsTest) = 0 then null else @DimUnits end,\r\n" +
+                     "\t                        case when len(@PhysicalFormTest) = 0 then null else @PhysicalForm end,\r\n" +
+                     "\t                        case when len(@ChemicalFormFormulaTest) = 0 then null else @ChemicalFormFormula end,\r\n" +
+                     "\t                        case when len(@RAMaterialsIndicatorTest) = 0 then null else @RAMaterialsIndicator end,\r\n" +
+                     "\t                        case when len(@ResponsiblePartyTest) = 0 then null else @ResponsibleParty end,\r\n" +
+                     "\t                        case when len(@InfectiousPhoneTest) = 0 then null else @InfectiousPhone end,\r\n" +
+                     "\t                        case when len(@A81FlagTest) = 0 then null else @A81Flag end,\r\n" +
+                     "\t                        case when len(@DGPackageLengthTest) = 0 then null else @DGPackageLength end,\r\n" +
+                     "\t                        case when len(@DGPackageWidthTest) = 0 then null else @DGPackageWidth end,\r\n" +
+                     "\t                        case when len(@DGPackageHeightTest) = 0 then null else @DGPackageHeight end,\r\n" +
+                     "                            case when len(@EmergencyPhoneContactTest) = 0 then null else @EmergencyPhoneContact end,\r\n" +
+                     "                            case when len(@QValueTest) = 0 then null else @QValue end,\r\n" +
+                     "                            case when len(@PackagingTypeQuantityTest) = 0 then null else @PackagingTypeQuantity end,\r\n" +
+                     "                            case when len(@RegulatoryQuantityCodeTest) = 0 then null else @RegulatoryQuantityCode end\r\n" +
+                     "                            ";
+
+            var parms = new DataParameterCollection();
+
+            parms.Append("@Package_ID", packageId);
+            // Built the same way as the SQL key. A null name becomes empty, so "X" with no
+            // technical name gives "X ".
+            parms.Append("@ItemDescription", (item.ProperShippingName ?? string.Empty) + " " + (item.TechnicalName ?? string.Empty));
+            // No indicator is sent as a single space, not as NULL.
+            parms.Append("@RegulationIndicator", !item.RegulationIndicator.HasValue ? " " : item.RegulationIndicator.ToString());
+            parms.Append("@ProperShippingName", item.ProperShippingName);
+            // Each field is sent twice, and the Test copy decides NULL. len() ignores trailing
+            // spaces, so an empty or all-space value is stored as NULL. A null Test value makes
+            // len NULL, so the CASE falls through and stores the field itself.
+            parms.Append("@TechnicalNameTest", item.TechnicalName);
+            parms.Append("@TechnicalName", item.TechnicalName);
+            parms.Append("@ClassDivisionNumberTest", item.ClassDivisionNumber);
+            parms.Append("@ClassDivisionNumber", item.ClassDivisionNumber);
+            parms.Append("@SubriskClassTest", item.SubriskClass);
+            parms.Append("@SubriskClass", item.SubriskClass);
+            parms.Append("@UNIDNumberTest", item.UNIDNumber);
+            parms.Append("@UNIDNumber", item.UNIDNumber);
+            parms.Append("@ADRItemNumberTest", item.ADRItemNumber);
+            parms.Append("@ADRItemNumber", item.ADRItemNumber);
+            parms.Append("@Quantity", item.Quantity);
+            parms.Append("@UnitOfMeasure", item.UnitOfMeasure);
+            parms.Append("@ReportableQuantityTest", item.ReportableQuantity);
+            parms.Append("@ReportableQuantity", item.ReportableQuantity);
+            parms.Append("@PackingTypeTest", item.PackingType);
+            parms.Append("@PackingType", item.PackingType);
+            parms.Append("@PackingGroupTest", item.PackingGroup);
+            parms.Append("@PackingGroup", item.PackingGroup);
+            parms.Append("@PackingInstructionsTest", item.PackingInstructions);
+            parms.Append("@PackingInstructions", item.PackingInstructions);
+            parms.Append("@PackagingTypeTest", item.PackagingType);
+            parms.Append("@PackagingType", item.PackagingType);
+            parms.Append("@LabelsRequiredTest", item.LabelsRequired);
+            parms.Append("@LabelsRequired", item.LabelsRequired);
+            parms.Append("@TransportationModeTest", item.TransportationMode);
+            parms.Append("@TransportationMode", item.TransportationMode);
+            parms.Append("@HandlingInformationTest", item.HandlingInformation);
+            parms.Append("@HandlingInformation", item.HandlingInformation);
+            parms.Append("@AuthorizedContactNameTest", item.AuthorizedContactName);
+            parms.Append("@AuthorizedContactName", item.AuthorizedContactName);
+            parms.Append("@AuthorizedContactTitleTest", item.AuthorizedContactTitle);
+            parms.Append("@AuthorizedContactTitle", item.AuthorizedContactTitle);
+            parms.Append("@EmergencyPhoneTest", item.EmergencyPhone);
+            parms.Append("@EmergencyPhone", item.EmergencyPhone);
+            parms.Append("@PlaceOfSignatureTest", item.PlaceOfSignature);
+            parms.Append("@PlaceOfSignature", item.PlaceOfSignature);
+            parms.Append("@DGPackagesInShipmentTest", item.DGPackagesInShipment);
+            parms.Append("@DGPackagesInShipment", item.DGPackagesInShipment);
+            parms.Append("@CargoAircraftOnlyFlagTest", item.CargoAircraftOnlyFlag);
+            parms.Append("@CargoAircraftOnlyFlag", item.CargoAircraftOnlyFlag);
+            parms.Append("@ConcentrationPercentTest", item.ConcentrationPercent);
+            parms.Append("@ConcentrationPercent", item.ConcentrationPercent);
+            parms.Append("@AllPackedInOneFlagTest", item.AllPackedInOneFlag);
+            parms.Append("@AllPackedInOneFlag", item.AllPackedInOneFlag);
+            parms.Append("@OverpackFlagTest", item.OverpackFlag);
+            parms.Append("@OverpackFlag", item.OverpackFlag);
+            parms.Append("@NumberOfOverpacksTest", item.NumberOfOverpacks);
+            parms.Append("@NumberOfOverpacks", item.NumberOfOverpacks);
+            parms.Append("@ConsignOfOverpacksTest", item.ConsignOfOverpacks);
+            parms.Append("@ConsignOfOverpacks", item.ConsignOfOverpacks);
+            parms.Append("@OuterContPackingTypeTest", item.OuterContPackingType);
+            parms.Append("@OuterContPackingType", item.OuterContPackingType);
+            parms.Append("@DGAuthorizationTest", item.DGAuthorization);
+            parms.Append("@DGAuthorization", item.DGAuthorization);
+            parms.Append("@RARadionuclideNameTest", item.RARadionuclideName);
+            parms.Append("@RARadionuclideName", item.RARadionuclideName);
+            parms.Append("@RAActivityTest", item.RAActivity);
+            parms.Append("@RAActivity", item.RAActivity);
+            parms.Append("@RAActivityMeasurementTest", item.RAActivityMeasurement);
+            parms.Append("@RAActivityMeasurement", item.RAActivityMeasurement);
+            parms.Append("@TransportIndexTest", item.TransportIndex);
+            parms.Append("@TransportIndex", item.TransportIndex);
+            parms.Append("@SurfaceReadingTest", item.SurfaceReading);
+            parms.Append("@SurfaceReading", item.SurfaceReading);
+            parms.Append("@DimUnitsTest", item.DimUnits);
+            parms.Append("@DimUnits", item.DimUnits);
+            parms.Append("@PhysicalFormTest", item.PhysicalForm);
+            parms.Append("@PhysicalForm", item.PhysicalForm);
+            parms.Append("@ChemicalFormFormulaTest", item.ChemicalFormFormula);
+            parms.Append("@ChemicalFormFormula", item.ChemicalFormFormula);
+            parms.Append("@RAMaterialsIndicatorTest", item.RAMaterialsIndicator);
+            parms.Append("@RAMaterialsIndicator", item.RAMaterialsIndicator);
+            parms.Append("@ResponsiblePartyTest", item.ResponsibleParty);
+            parms.Append("@ResponsibleParty", item.ResponsibleParty);
+            parms.Append("@InfectiousPhoneTest", item.InfectiousPhone);
+            parms.Append("@InfectiousPhone", item.InfectiousPhone);
+            parms.Append("@A81FlagTest", item.A81Flag);
+            parms.Append("@A81Flag", item.A81Flag);
+            parms.Append("@DGPackageLengthTest", item.DGPackageLength);
+            parms.Append("@DGPackageLength", item.DGPackageLength);
+            parms.Append("@DGPackageWidthTest", item.DGPackageWidth);
+            parms.Append("@DGPackageWidth", item.DGPackageWidth);
+            parms.Append("@DGPackageHeightTest", item.DGPackageHeight);
+            parms.Append("@DGPackageHeight", item.DGPackageHeight);
+            parms.Append("@EmergencyPhoneContactTest", item.EmergencyPhoneContact);
+            parms.Append("@EmergencyPhoneContact", item.EmergencyPhoneContact);
+            parms.Append("@QValueTest", item.QValue);
+            parms.Append("@QValue", item.QValue);
+            parms.Append("@PackagingTypeQuantityTest", item.PackagingTypeQuantity);
+            parms.Append("@PackagingTypeQuantity", item.PackagingTypeQuantity);
+            parms.Append("@RegulatoryQuantityCodeTest", item.RegulatoryQuantityCode);
+            parms.Append("@RegulatoryQuantityCode", item.RegulatoryQuantityCode);
+
+            using (var db = new DataAccess(DataSources.WeltaZo))
+            {
+                db.ExecuteNonQuery(cmd, parms);
+            }
+        }
+        #endregion
+
+        #region AddPackageCommodity
+        /// <summary>
+        /// Adds a commodity through pelreto_AddPackageCommodity. Any duplicate handling is left to the
+        /// procedure.
+        /// </summary>
+        public static void AddPackageCommodity(int packageId, PackageCommodity item)
+        {
+            var parms = new DataParameterCollection();
+
+            parms.Append("@Package_ID", packageId);
+            parms.Append("@PartNumber", item.PartNumber);
+            parms.Append("@InvoiceLineNumber", item.InvoiceLineNumber);
+            parms.Append("@CommodityDesc", item.CommodityDesc);
+            parms.Append("@CommodityQuantity", item.CommodityQuantity);
+            parms.Append("@CommodityUOM", item.CommodityUOM);
+            parms.Append("@CommodityWeight", item.CommodityWeight);
+            parms.Append("@CommodityValue", item.CommodityValue);
+            parms.Append("@CommodityRemarks", item.CommodityRemarks);
+            parms.Append("@CommodityCurrencyType", item.CommodityCurrencyType);
+            parms.Append("@CommodityCONumber", item.CommodityCONumber);
+            parms.Append("@CommodityCOType", item.CommodityCOType);
+            parms.Append("@MfrCountry", item.CountryOfManufacture);
+            parms.Append("@HarmonizedCode", item.HarmonizedCode);
+            parms.Append("@MarksAndNumbers", item.MarksAndNumbers);
+            parms.Append("@EECAgreement", item.EECAgreement);
+            parms.Append("@EFTAAgreement", item.EFTAAgreement);
+            parms.Append("@NAFTAAgreement", item.NAFTAAgreement);
+            parms.Append("@LicenseExceptionSymbol", item.LicenseExceptionSymbol);
+            parms.Append("@LicenseExportNumber", item.LicenseExportNumber);
+            parms.Append("@LicenseExpirationDate", item.LicenseExpirationDate);
+            parms.Append("@ECCN", item.ECCN);
+            parms.Append("@SEDRequired", item.SEDRequired);
+            parms.Append("@SEDLineAmount", item.SEDLineAmount);
+            parms.Append("@ScheduleBCode", item.ScheduleBCode);
+            parms.Append("@ScheduleB1UOM", item.ScheduleB1UOM);
+            parms.Append("@ScheduleB1Quantity", item.ScheduleB1Quantity);
+            parms.Append("@ScheduleB2UOM", item.ScheduleB2UOM);
+            parms.Append("@ScheduleB2Quantity", item.ScheduleB2Quantity);
+            parms.Append("@NAFTAPrefCriterion", item.NAFTAPrefCriterion);
+            parms.Append("@NAFTAProducer", item.NAFTAProducer);
+            parms.Append("@NAFTANetCost", item.NAFTANetCost);
+            // These three columns are always sent as empty strings, never from the item.
+            parms.Append("@PreferenceCriterionCode", string.Empty);
+            parms.Append("@ProducerOfGoodsCode", item.ProducerOfGoodsCode);
+            parms.Append("@NetCostCode", string.Empty);
+            parms.Append("@NetCostRVCBegDate", item.NetCostRVCBegDate);
+            parms.Append("@NetCostRVCEndDate", item.NetCostRVCEndDate);
+            parms.Append("@MultipleCountriesInd", string.Empty);
+            parms.Append("@SalesOrderNumber", item.SalesOrderNumber);
+            parms.Append("@SalesOrderQty", item.SalesOrderQuantity);
+
+            using (var db = new DataAccess(DataSources.WeltaZo))
+            {
+                db.ExecuteStoredProcedure("pelreto_AddPackageCommodity", parms);
+            }
+        }
+        #endregion
+
+        #region AddPackageSpecialService
+        /// <summary>
+        /// Checks the special service against the site's lookup group for the service, then
+        /// resolves it by carrier, carrier service, name and first option value.
+        /// </summary>
+        public static void AddPackageSpecialService(int packageId, SiteService service, PackageIdentifier identifier, SpecialService item)
+        {
+            var lookupGroup = new LookupGroup(identifier.SiteName, service.CarrierAbbreviation, service.SiteServiceCode);
+
+            if (!lookupGroup.IsSpecialServiceValid(item.SpecialServiceName))
+                throw Utility.CreateException(MessageKeys.Exceptions.Validation.SpecialService.NotValidForRequestedService, item.SpecialServiceName);
+
+            var specialService = new SpecialServiceValues(item);
+            // Only the first option is used. An item with no options throws here.
+            var ss = SpecialServiceManager.FindSpecialService(service.CarrierAbbreviation, service.CarrierServiceCode,
+                                             item.SpecialServiceName, item.SpecialServiceOptions[0].Value);
+
+            if (ss == null)
+                throw Utility.CreateException(MessageKeys.Exceptions.Validation.SpecialService.NotValidForRequestedService,
+                               item.SpecialServiceName + " with value " + item.SpecialServiceOptions[0].Value);
+
+            var parms = new DataParameterCollection();
+            parms.Append("@packageId", packageId);
+            parms.Append("@carrierServiceId", ss.CarrierServiceId);
+            parms.Append("@specialServiceId", ss.SpecialServiceId);
+            // -1 marks "no type" and "no amount" for the procedure.
+            parms.Append("@specialServiceTypeId", ss.SpecialServiceTypeId.GetValueOrDefault(-1));
+            // A non-empty amount that is not numeric makes Convert.ToDecimal throw before anything
+            // is written.
+            parms.Append("@amount", string.IsNullOrEmpty(specialService.Amount) ? -1 : Convert.ToDecimal(specialService.Amount));
+            parms.Append("@value1", specialService.Value1);
+            parms.Append("@value2", specialService.Value2);
+            parms.Append("@value3", specialService.Value3);
+            parms.Append("@pubCharge", item.PubCharge);
+            parms.Append("@negCharge", item.NegCharge);
+
+            using (var db = new DataAccess(DataSources.WeltaZo))
+            {
+                db.ExecuteStoredProcedureNonQuery("pelreto_AddPackageSpecialService", parms);
+            }
+        }
+        #endregion
+
+        #region VoidPackage
+        /// <summary>
+        /// Voids through pelreto_VoidPackage. It returns the procedure's result as a string, or null
+        /// when that is null or empty.
+        /// </summary>
+        public static string VoidPackage(PackageIdentifier identifier)
+        {
+            var parms = new DataParameterCollection();
+
+            parms.Append("@siteName", identifier.SiteName);
+            parms.Append("@orderNumber", identifier.OrderNumber);
+            parms.Append("@shipmentNumber", identifier.ShipmentNumber);
+            parms.Append("@packageNumber", identifier.PackageNumber);
+
+            using (var db = new DataAccess(DataSources.WeltaZo))
+            {
+                var scalarResult = db.ExecuteStoredProcedure("pelreto_VoidPackage", parms);
+
+                if (!DbValue.IsNullOrEmpty(scalarResult))
+                    return scalarResult.ToString();
+            }
+
+            return null;
+        }
+        #endregion
+
+        #region UpdatePackageStatus
+        /// <summary>
+        /// Sets the status in upper case, as in "HOLD". Only packages now in SHIP or HOLD are
+        /// changed. Any other status, or no match, updates nothing and raises no error.
+        /// </summary>
+        public static void UpdatePackageStatus(PackageIdentifier identifier, PackageStatus status)
+        {
+            if (identifier == null)
+                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier");
+
+            if (string.IsNullOrEmpty(identifier.SiteName))
+                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.SiteName");
+
+            if (string.IsNullOrEmpty(identifier.OrderNumber))
+                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.OrderNumber");
+
+            if (string.IsNullOrEmpty(identifier.ShipmentNumber))
+                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.ShipmentNumber");
+
+            var cmd = @"update rstPackages WITH (UPDLOCK, HOLDLOCK) set STATUS = @status,LastUpdateDateTime = getdate() 
+                                from 
+	                                rstSites
+	                                inner join rstOrders on rstSites.SiteId = rstOrders.Site_Id 
+	                                inner join rstShipments on rstOrders.OrderId = rstShipments.Order_ID
+                                    inner join rstPackages on rstShipments.ShipmentId = rstPackages.Shipment_Id 
+                                where 
+	                                rstSites.SiteName = @siteName and 
+	                                rstOrders.OrderNumber = @orderNumber and 
+                                    rstShipments.ShipmentNumber = @shipmentNumber and 
+                                    rstPackages.PackageNumber = @packageNumber and 
+                                    rstPackages.Status in ('SHIP','HOLD');
+	                        ";
+
+            var parms = new DataParameterCollection();
+
+            parms.Append("@status", status.ToString().ToUpper());
+            parms.Append("@siteName", identifier.SiteName);
+            parms.Append("@orderNumber", identifier.OrderNumber);
+            parms.Append("@shipmentNumber", identifier.ShipmentNumber);
+            parms.Append("@packageNumber", identifier.PackageNumber);
+
+            using (var db = new DataAccess(DataSources.WeltaZo))
+            {
+                db.ExecuteNonQuery(cmd, parms);
+            }
+        }
+        #endregion
+
+        #region HasAllPackages
+        /// <summary>
+        /// Counts the distinct package numbers that are only VOID in the shipment, with no SHIP,
+        /// HOLD or CLOSE row under the same number. A 0 result means every voided number has a live
+        /// package.
+        /// </summary>
+        public static int HasAllPackages(ShipmentIdentifier identifier)
+        {
+            // The message names PackageIdentifier even though the argument is a
+            // ShipmentIdentifier.
+            if (identifier == null)
+                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier");
+
+            if (string.IsNullOrEmpty(identifier.SiteName))
+                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier.SiteName");
+
+            if (string.IsNullOrEmpty(identifier.OrderNumber))
+                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier.OrderNumber");
+
+            if (string.IsNullOrEmpty(identifier.ShipmentNumber))
+                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier.ShipmentNumber");
+
+            var cmd = @"
+                            select 
+                                count(*)
+                            from
+                            (  
+                                select distinct 
+	                                rstPackages.PackageNumber
+                                from 
+                                    rstSites (nolock)
+                                    inner join rstOrders (nolock) on rstSites.SiteId = rstOrders.Site_Id 
+                                    inner join rstShipments (nolock) on rstOrders.OrderId = rstShipments.Order_ID 
+                                    inner join rstPackages (nolock) on rstShipments.ShipmentId = rstPackages.Shipment_Id and [Status] = 'VOID'
+	                                left join 
+	                                (
+		                                select 
+			                                Shipment_Id,
+			                                PackageNumber
+		                                from 
+			                                rstSites (nolock)
+			                                inner join rstOrders (nolock) on rstSites.SiteId = rstOrders.Site_Id 
+			                                inner join rstShipments (nolock) on rstOrders.OrderId = rstShipments.Order_ID 
+			                                inner join rstPackages (nolock) on rstShipments.ShipmentId = rstPackages.Shipment_Id and [Status] in ('SHIP', 'HOLD', 'CLOSE')
+		                                where 
+			                                rstSites.SiteName = @v_siteName and 
+			                                rstOrders.OrderNumber = @v_orderNumber and 
+			                                rstShipments.ShipmentNumber = @v_shipmentNumber
+	                                ) v on  rstPackages.Shipment_Id = v.Shipment_ID and rstPackages.PackageNumber = v.PackageNumber 
+                                where 
+                                    rstSites.SiteName = @siteName and 
+                                    rstOrders.OrderNumber = @orderNumber and 
+                                    rstShipments.ShipmentNumber = @shipmentNumber and 
+	                                v.Shipment_Id is null
+                            ) v
+	                        ";
+
+            var parms = new DataParameterCollection();
+            parms.Append("@v_siteName", identifier.SiteName);
+            parms.Append("@v_orderNumber", identifier.OrderNumber);
+            parms.Append("@v_shipmentNumber", identifier.ShipmentNumber);
+            parms.Append("@siteName", identifier.SiteName);
+            parms.Append("@orderNumber", identifier.OrderNumber);
+            parms.Append("@shipmentNumber", identifier.ShipmentNumber);
+
+            using (var db = new DataAccess(DataSources.WeltaZo))
+            {
+                // The cast assumes the count comes back as an int, as count(*) does.
+                return (int)db.ExecuteId(cmd, parms);
+            }
+        }
+        #endregion
+        
+        #endregion
+
+        #region Properties
+
+        /// <summary>
+        /// Isolation level for SaveShipResults, read from the "SaveShipResultsPackage" app setting
+        /// on each call. A missing setting gives ReadCommitted, and so does an unparsable one,
+        /// going by the default passed to ParseEnum.
+        /// </summary>
+        private static IsolationLevel SaveShipResultsIsolationLevel
+        {
+            get
+            {
+                var isolationLevel = ConfigurationManager.AppSettings["SaveShipResultsPackage"];
+
+                if (!string.IsNullOrEmpty(isolationLevel))
+                {
+                    return Utility.ParseEnum(isolationLevel, IsolationLevel.ReadCommitted);
+                }
+
+                return IsolationLevel.ReadCommitted;
+            }
+        }
+
+        #endregion
+    }
+}

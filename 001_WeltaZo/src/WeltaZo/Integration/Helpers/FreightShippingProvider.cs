@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Specialized;
+using System.Web;
+using WeltaZo.Integration.DataObjects.Shipping;
+using WeltaZo.Integration.Services.OrderValidators;
+using clh;
+using qg;
+
+namespace WeltaZo.Integration.Helpers
+{
+	internal class FreightShippingProvider : at.dq
+	{
+		public FreightShippingProvider() : base()
+		{
+		}
+
+		public override at.df cS()
+		{
+			return new clg();
+		}
+
+		public override rh cT(qZ context)
+		{
+			return new FreightOrderValidator(context);
+		}
+
+		public override at.db dn()
+		{
+			return new cli();
+		}
+
+		public override at.gw dk(WeltaZo.Core.Shipment shipment, Package package)
+		{
+			return cmb.cma.dk(shipment, package);
+		}
+
+		public override at.cZ dj(WeltaZo.Core.Shipment shipment)
+		{
+			return cmb.cma.dj(shipment);
+		}
+
+		public override PackageLabel cY(WeltaZo.Core.Shipment shipment, Package package, LabelType labelType)
+		{
+			// The requested labelType is ignored and Avery4x6 is always passed.
+			return FreightLabelStorage.GetPackageLabel(package.PackageIdentifier, LabelType.Avery4x6);
+		}
+
+		public override at.hj dm()
+		{
+			return cmb.cma.dm();
+		}
+
+		public override at.jg dl()
+		{
+			return cmb.cma.dl();
+		}
+
+		/// <summary>
+		/// A "Send" message (case-insensitive) whose query string has Type=VersionCapture triggers
+		/// version capture; any other "Send" message is dropped and never reaches the base handler.
+		/// </summary>
+		public override void cX(AccountIdentifier account, string messageType, string messageKey)
+		{
+			if (string.Compare(messageType, "Send", true) == 0)
+			{
+				NameValueCollection nameValueCollection = HttpUtility.ParseQueryString(messageKey);
+				if (!string.IsNullOrEmpty(nameValueCollection["Type"]) && nameValueCollection["Type"].Equals("VersionCapture", StringComparison.OrdinalIgnoreCase))
+				{
+					cmb.cma.cmc(clg.bo(account));
+					return;
+				}
+			}
+			else
+			{
+				// Only non-Send message types go to the base handler.
+				base.cX(account, messageType, messageKey);
+			}
+		}
+	}
+}

@@ -1,0 +1,35 @@
+using WeltaZo.Integration.Common.Reflection;
+using WeltaZo.Integration.DataAccess;
+using WeltaZo.Integration.DataObjects.Payloads;
+using WeltaZo.Integration.Resources;
+
+namespace WeltaZo.Integration.Management.Core.Uhs
+{
+    internal sealed class UhsTracking
+    {
+        static UhsTracking()
+        {
+        }
+
+        private UhsTracking()
+        {
+        }
+
+        /// <summary>
+        /// Overwrites the tracking number of one package; an unknown package id updates nothing and
+        /// raises no error.
+        /// </summary>
+        public static void UpdateTrackingInformation(int packageId, string trackingNumber)
+        {
+            // UPDLOCK and HOLDLOCK keep the row locked until the transaction ends so concurrent
+            // writers queue instead of interleaving.
+            string sql = @"update rstPackages WITH (UPDLOCK, HOLDLOCK) set TrackingNumber = ? where PackageID = ?";
+
+            DataParameters parameters = new DataParameters();
+            parameters.Add("@trackingNumber", trackingNumber);
+            parameters.Add("@packageId", packageId);
+
+            DataAccessor.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true);
+        }
+    }
+}

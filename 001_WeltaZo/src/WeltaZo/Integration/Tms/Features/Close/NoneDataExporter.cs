@@ -1,0 +1,24 @@
+namespace WeltaZo.Integration.Tms.Features.Close
+{
+    using System.IO;
+	using WeltaZo.Integration.DataObjects.Management;
+	using WeltaZo.Integration.Resources;
+
+    /// <summary>
+    /// Used when no close data is wanted. No file is written.
+    /// </summary>
+    [CloseDataExporter(CloseDataOption.None)]
+    class NoneDataExporter : ICloseDataExporter
+	{
+		public NoneDataExporter() : base() { }
+
+        /// <summary>
+        /// Returns a path that this method never creates, so callers must not assume the file
+        /// exists.
+        /// </summary>
+        public FileInfo ExportCloseData(Account account, string closeNumber, string path)
+		{
+            return new FileInfo(Path.Combine(path, "NoneDataExporter.txt"));
+		}
+	}
+}

@@ -1,0 +1,40 @@
+using WeltaZo.Integration.DataObjects.Management;
+
+namespace WeltaZo.Modules.RrdGeneric
+{
+    /// <summary>
+    /// Account settings for this carrier; insert and update both go through the same save call, so
+    /// both write the whole property set.
+    /// </summary>
+    class RrdAccountModule : AccountModule
+    {
+        protected override void InsertProperties(Account account)
+        {
+            RrdData.Instance.SaveAccountProperties(account);
+        }
+
+        protected override void DeleteProperties(Account account)
+        {
+            RrdData.Instance.DeleteAccountProperties(account);
+        }
+
+        protected override object GetProperties(Account account)
+        {
+            return RrdData.Instance.GetAccountProperties(account);
+        }
+
+        /// <summary>
+        /// Static access lets the close module read properties without an instance of the account
+        /// module.
+        /// </summary>
+        public static RrdAccountProperties GetAccountProperties(Account account)
+        {
+            return RrdData.Instance.GetAccountProperties(account);
+        }
+
+        protected override void UpdateProperties(Account account)
+        {
+            RrdData.Instance.SaveAccountProperties(account);
+        }
+    }
+}

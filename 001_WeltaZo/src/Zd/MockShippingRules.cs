@@ -1,0 +1,208 @@
+namespace Zd
+{
+    using WeltaZo.Integration.DataObjects.Rating;
+    using LN;
+    using Bx;
+    using at;
+    using aAN;
+    using WeltaZo.Integration.DataObjects.Management;
+    using WeltaZo.Integration.DataObjects.Shipping;
+    using WeltaZo.Integration.Exceptions;
+    using System;
+    using System.Linq;
+    using System.Data;
+    using WeltaZo.Integration.Resources;
+
+    /// <summary>
+    /// Rates by actual weight alone, rounded up to a whole pound (12.1 becomes 13). All dimensional
+    /// fields are zero.
+    /// </summary>
+    internal class ActualWeightCalculator : Mu
+    {
+        public PackageWeight Mv(DateTime shipDateTime, decimal actualWeight, int length, int width, int height, int zone, bool? packageIsUnboxed)
+        {
+            return new PackageWeight
+            {
+                ActualWeight = actualWeight,
+                DimHeight = 0,
+                DimLength = 0,
+                DimWeight = decimal.Zero,
+                DimWeightFactor = 0,
+                DimWidth = 0,
+                ShipWeight = Math.Ceiling(actualWeight)
+            };
+        }
+    }
+
+    internal class DalsalorShippingRules : iI
+    {
+        private readonly aen serviceConfig;
+
+        public DalsalorShippingRules(Shipment shipment) : base(shipment)
+        {
+            var dsService = shipment.RequestedService.Item as SiteService;
+            if (dsService != null)
+            {
+                serviceConfig = new aen(shipment.ShipmentIdentifier.SiteName, dsService.SiteServiceCode);
+            }
+        }
+
+        /// <summary>
+        /// An access-point destination is zoned by the access point's address only when it has both
+        /// country and postal code. Otherwise the ship-to address is used.
+        /// </summary>
+        public override string gZ()
+        {
+            aR specialServices = new aR(gC);
+
+            if (specialServices.aS("DALSALOR Access Point"))
+            {
+                if (gC.ReferenceAddresses != null)
+                {
+                    var accessPointAddress =
+                        gC.ReferenceAddresses
+                        .FirstOrDefault(x => x.AddressType == AddressType.AccessPoint);
+
+                    if (accessPointAddress != null
+                        && !string.IsNullOrEmpty(accessPointAddress.CountryName)
+                        && !string.IsNullOrEmpty(accessPointAddress.PostalCode))
+                    {
+                        return aBP.gZ(accessPointAddress.CountryName, accessPointAddress.PostalCode, G());
+                    }
+                }
+            }
+
+            return aBP.gZ(gC.ShipToAddress.CountryName, gC.ShipToAddress.PostalCode, G());
+        }
+
+        /// <summary>
+        /// Uses the configured service type code when the ky flag is off. Otherwise it falls back
+        /// to the commit table query.
+        /// </summary>
+        public bool IsSaturdayDeliveryAvailable()
+        {
+            if (serviceConfig != null && !serviceConfig.ky)
+            {
+                return HasSaturdayCommit(serviceConfig.kw, gC.ShipToAddress.PostalCode, gC.ShipToAddress.City);
+            }
+
+            return this.HasSaturdayCommitTime();
+        }
+
+        bool HasSaturdayCommit(string serviceTypeCode, string destinationZip, string destinationArea)
+        {
+            return aBP.afZ(serviceTypeCode, destinationZip, destinationArea);
+        }
+
+        /// <summary>
+        /// The positional ? markers are bound in the order the parameters are added, so the names
+        /// are labels only. Reordering the adds breaks the query. Branch 1 matches the city or ALL
+        /// POINTS; branch 2 matches ALL OTHER POINTS, and order by 1 puts an exact match first.
+        /// </summary>
+        bool HasSaturdayCommitTime()
+        {
+            const
+            string
+                sqlSatCommitTime = @"
+                            select 
+                                1 as pos, v.SatCommitTime
+                            from 
+                            (select 
+                                BeginZip, EndZip, City, CommitTime,SatCommitTime
+                            FROM
+                                rstCarriers
+                                inner join rstCarrierServices on CarrierId = Carrier_ID and CarrierAbbreviation = 'DALSALOR'  
+                                inner join rstRouteDALSALORAirCommit on CarrierServiceID = CarrierService_Id  and ServiceCode = ?
+                                inner join rstCountries on CountryName = ? and ShipToCountry_ID = CountryID 
+                            where 
+                                rstRouteDALSALORAirCommit.EffectiveDate <= ? and case when rstRouteDALSALORAirCommit.ExpirationDate is null then ? else rstRouteDALSALORAirCommit.ExpirationDate end >= ? and
+                                EndZip >= ?
+                            ) v
+                            where 
+                                    ? between BeginZip and EndZip and 
+	                                case when City = 'ALL POINTS' then ? else City end = ?
+                            union 
+                            select 
+                                2 as pos, v.SatCommitTime
+                            from 
+                            (select 
+                                BeginZip, EndZip, City, CommitTime,SatCommitTime
+                            FROM
+                                rstCarriers
+                                inner join rstCarrierServices on CarrierId = Carrier_ID and CarrierAbbreviation = 'DALSALOR'  
+                                inner join rstRouteDALSALORAirCommit on CarrierServiceID = CarrierService_Id  and ServiceCode = ?
+                                inner join rstCountries on CountryName = ? and ShipToCountry_ID = CountryID 
+                            where 
+                                rstRouteDALSALORAirCommit.EffectiveDate <= ? and case when rstRouteDALSALORAirCommit.ExpirationDate is null then ? else rstRouteDALSALORAirCommit.ExpirationDate end >= ? and
+                                EndZip >= ?
+                            ) v
+                            where 
+                                    ? between BeginZip and EndZip and 
+	                                City = 'ALL OTHER POINTS'
+                            order by 1
+
+                    ";
+
+            CO parameters = new CO();
+            parameters.bi("@ServiceCode", (object)this.ServiceCode);
+            parameters.bi("@ShipToCountry", this.gC.ShipToAddress.CountryName);
+            parameters.bi("@Date", (object)DateTime.Today);
+            parameters.bi("@Date2", (object)DateTime.Today);
+            parameters.bi("@Date3", (object)DateTime.Today);
+            parameters.bi("@EndZipCode", (object)TruncateZip(this.gC.ShipToAddress.PostalCode, 5));
+            parameters.bi("@BeginZipCode", (object)TruncateZip(this.gC.ShipToAddress.PostalCode, 5));
+            parameters.bi("@CityA", (object)this.gC.ShipToAddress.City);
+            parameters.bi("@CityB", (object)this.gC.ShipToAddress.City);
+            parameters.bi("@ServiceCodeB", (object)this.ServiceCode);
+            parameters.bi("@ShipToCountryB", this.gC.ShipToAddress.CountryName);
+            parameters.bi("@DateB", (object)DateTime.Today);
+            parameters.bi("@Date2B", (object)DateTime.Today);
+            parameters.bi("@Date3B", (object)DateTime.Today);
+            parameters.bi("@EndZipCodeB", (object)TruncateZip(this.gC.ShipToAddress.PostalCode, 5));
+            parameters.bi("@BeginZipCodeB", (object)TruncateZip(this.gC.ShipToAddress.PostalCode, 5));
+            using (IDataReader reader = BY.Cn(DataSources.WeltaZo, sqlSatCommitTime, parameters))
+            {
+                // No matching route counts as Saturday delivery being available. A blank
+                // SatCommitTime on the first row counts as unavailable.
+                if (!reader.Read())
+                    return true;
+                return reader["SatCommitTime"].ToString().Trim().Length > 0;
+            }
+        }
+
+
+        /// <summary>
+        /// Prefers the carrier code, and falls back to the site code only when the carrier code is
+        /// null. It throws if the requested service is not a SiteService.
+        /// </summary>
+        string ServiceCode
+        {
+            get
+            {
+                SiteService dsService = gC.RequestedService.Item as SiteService;
+                if (dsService != null)
+                {
+                    return dsService.CarrierServiceCode == null
+                            ? dsService.SiteServiceCode
+                            : dsService.CarrierServiceCode;
+                }
+
+                throw new WeltaZoException(MessageManager.GetMessage(MessageKeys.Exceptions.Parameters.Required, "RequestedService"), MessageManager.GetMessageNumber(MessageKeys.Exceptions.Parameters.Required));
+            }
+        }
+
+        /// <summary>
+        /// Keeps the first five characters, so "12345-6789" becomes "12345". Shorter, null or empty
+        /// input is returned unchanged.
+        /// </summary>
+        private static string TruncateZip(string zip, int length)
+        {
+            if (string.IsNullOrEmpty(zip))
+                return zip;
+            if (zip.Length < length)
+                return zip;
+            return zip.Substring(0, length);
+        }
+
+    }
+}

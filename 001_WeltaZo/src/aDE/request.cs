@@ -1,0 +1,122 @@
+using System;
+using System.Linq;
+using WeltaZo.Carriers.Upg.FreightRate;
+using WeltaZo.Core;
+using WeltaZo.Integration.DataObjects.Management;
+using WeltaZo.Integration.DataObjects.Rating;
+using WeltaZo.Integration.DataObjects.Shipping;
+using Package = WeltaZo.Integration.DataObjects.Shipping.Package;
+
+namespace aDE {
+/// <summary>
+/// Builds a rate request from a shipment by running a fixed list of part builders over one shared
+/// request.
+/// </summary>
+internal class FreightRateRequestBuilder {
+    private readonly Shipment      shipment;
+    private readonly Package       package;
+    private readonly at.aR         shipmentDetails;
+    private readonly at.lu         siteSettings;
+    private readonly aGr           service;
+    private readonly UpgAccountProperties accountProperties;
+
+    public FreightRateRequestBuilder(Shipment shipment){
+        this.shipment = shipment;
+        package = shipment.GetPackage(1);
+        shipmentDetails = new at.aR(shipment.ShipmentInfo);
+        siteSettings = at.dD.dK.eA(shipment.SiteName);
+        service = new aGr(shipment.SiteName, shipment.ShipmentInfo.RequestedService.Item as SiteService);
+        // The as-cast gives null when the site account stores properties of another carrier type.
+        accountProperties = siteSettings.mh(shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as UpgAccountProperties;
+    }
+
+    public FreightRateRequest Build(){
+        FreightRateRequest request;
+
+        // Only the common fields are set here; each builder below fills in its own part.
+        request = new FreightRateRequest {
+            Request = new RequestType {
+                RequestOption = new[] {"1"},
+                TransactionReference = new TransactionReferenceType {
+                    TransactionIdentifier = Guid.NewGuid().ToString()
+                }
+            },
+            TimeInTransitIndicator = "1",
+            ShipmentServiceOptions = new ShipmentServiceOptionsType()
+        };
+
+        // Builders run in this order, so a later one overwrites any field set by an earlier one.
+        var builders = new aEG[] {
+            new ShipmentAddressBuilder(service, shipment, package),
+            new aER(shipment, shipmentDetails, accountProperties),
+            new aEU(shipment, shipmentDetails),
+            new aEW(shipment)
+        };
+
+        foreach (var builder in builders){
+            builder.hp(request);
+        }
+
+        return request;
+    }
+}
+
+/// <summary>
+/// Fills the service code, account type and both addresses of the request.
+/// </summary>
+internal class ShipmentAddressBuilder : aEG {
+    private readonly Shipment shipment;
+    private readonly Package package;
+    private readonly aGr service;
+
+    public ShipmentAddressBuilder(aGr service, Shipment shipment, Package package) {
+        this.service = service;
+        this.shipment = shipment;
+        this.package = package;
+    }
+
+    public void hp(FreightRateRequest request){
+        request.Service = new RateCodeDescriptionType {
+            Code = service.kw
+        };
+
+        request.AccountType = new WeltaZo.Carriers.Upg.FreightRate.AccountType {
+            Code = "01"
+        };
+
+        request.ShipFrom = new ShipFromType {
+            Address = new AddressType {
+                AddressLine = new[] {
+                        shipment.ShipmentInfo.ShipFromAddress.AddressLine1,
+                        shipment.ShipmentInfo.ShipFromAddress.AddressLine2,
+                        shipment.ShipmentInfo.ShipFromAddress.AddressLine3
+                    }
+                    .Where(x => !string.IsNullOrEmpty(x)).ToArray(),
+                City = shipment.ShipmentInfo.ShipFromAddress.City,
+                StateProvinceCode = shipment.ShipmentInfo.ShipFromAddress.State,
+                PostalCode = shipment.ShipmentInfo.ShipFromAddress.PostalCode,
+                CountryCode = new at.jU(shipment.ShipmentInfo.ShipFromAddress.CountryName).jA
+            },
+            AttentionName = shipment.ShipmentInfo.ShipFromAddress.ContactName,
+            Name = shipment.ShipmentInfo.ShipFromAddress.CompanyName,
+        };
+
+        request.ShipTo = new ShipToType {
+            Address = new AddressType {
+                AddressLine = new[] {
+                        shipment.ShipmentInfo.ShipToAddress.AddressLine1,
+                        shipment.ShipmentInfo.ShipToAddress.AddressLine2,
+                        shipment.ShipmentInfo.ShipToAddress.AddressLine3
+                    }
+                    .Where(x => !string.IsNullOrEmpty(x)).ToArray(),
+                StateProvinceCode = shipment.ShipmentInfo.ShipToAddress.State,
+                City = shipment.ShipmentInfo.ShipToAddress.City,
+                PostalCode = shipment.ShipmentInfo.ShipToAddress.PostalCode,
+                CountryCode = new at.jU(shipment.ShipmentInfo.ShipToAddress.CountryName).jA,
+            },
+            AttentionName = shipment.ShipmentInfo.ShipToAddress.ContactName,
+            Name = shipment.ShipmentInfo.ShipToAddress.CompanyName,
+        };
+    }
+}
+}

@@ -1,0 +1,54 @@
+namespace aGK
+{
+    /// <summary>
+    /// Binds each at.dq factory member to the UHS type that implements it; it only creates objects
+    /// and keeps no state.
+    /// </summary>
+    internal class UhsCarrierFactory : at.dq
+    {
+        public override at.df cS()
+        {
+            return new aIl();
+        }
+
+        public override at.cZ dj(WeltaZo.Core.Shipment shipment)
+        {
+            return new aJD(shipment);
+        }
+
+        public override at.gw dk(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package)
+        {
+            return new aIo(
+               shipment: shipment,
+               package: package );
+        }
+
+        public override qg.rh cT(qg.qZ context)
+        {
+            return new aKR.aKQ(context);
+        }
+
+        public override at.jg dl()
+        {
+            return new aJH();
+        }
+
+        public override at.hj dm()
+        {
+            return new aIp();
+        }
+
+        /// <summary>
+        /// Label building goes straight to aIn.cY with the same arguments.
+        /// </summary>
+        public override WeltaZo.Integration.DataObjects.Shipping.PackageLabel cY(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, WeltaZo.Integration.DataObjects.Shipping.LabelType labelType)
+        {
+            return aIn.cY(shipment, package, labelType);
+        }
+
+        public override at.db dn()
+        {
+            return new aId();
+        }
+    }
+}

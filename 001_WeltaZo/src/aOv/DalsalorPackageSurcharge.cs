@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+
+using WeltaZo.Core;
+using WeltaZo.Core.Rating;
+using WeltaZo.Core.Rating.Rates;
+
+using WeltaZo.Integration.DataObjects.Rating;
+
+using aWt;
+
+using LN;
+using NE;
+
+namespace aOv
+{
+    /// <summary>
+    /// Package surcharge with its own oversize rate and weight charge.
+    /// </summary>
+    class DalsalorPackageSurcharge : NE.RA
+    {
+        #region Static Constants
+
+        /// <summary>
+        /// Surcharge 
+        /// </summary>
+        public static string OversizeCode = "Oversize";
+        #endregion 
+
+        /// <summary>
+        /// Create an instance of the ShippingChargeSurcharge.
+        /// </summary>
+        /// <param name="serviceInfo"></param>
+        /// <param name="specialServiceInfo"></param>
+        /// <param name="rate"></param>
+        /// <param name="specialServiceInfoList"></param>
+        public DalsalorPackageSurcharge(ServiceInfo serviceInfo, NE.Se specialServiceInfo, PackageRate rate, List<NE.Se> specialServiceInfoList)
+            : base(serviceInfo, specialServiceInfo, rate, specialServiceInfoList)
+        {
+        }
+
+
+        /// <summary>
+        /// Rates the Oversize surcharge by zone and ship date, any other surcharge by the base rating.
+        /// </summary>
+        /// <returns></returns>
+        public override NE.RV Og()
+        {
+            // The name is matched ignoring case; an oversize surcharge is rated from the zone and
+            // ship date alone.
+            if (string.Compare(this.RC.lk, OversizeCode, true) == 0)
+            {
+                return aWt.aBP.aWD(this.RF.Zone.ZoneNumber, this.RF.ShipDate);
+            }
+            return base.Og();
+        }
+
+
+        /// <summary>
+        /// No charge at 100 or below; above that, the excess is rounded up to 100 blocks. For
+        /// example, 250 gives ceil(150/100) = 2 blocks, so 200.
+        /// </summary>
+        protected override decimal RM()
+        {
+            decimal weight = this.eU(this.RC.aC);
+            if (weight <= 100)
+                return 0;
+            decimal staticWeight = 100;
+            decimal blockSize = 100;
+
+            decimal weightBlocks = Math.Ceiling((weight - staticWeight) / blockSize);
+            decimal oversizeCost = weightBlocks * blockSize;
+
+            return oversizeCost;
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+
+using WeltaZo.Core;
+using WeltaZo.Core.Rating;
+using WeltaZo.Core.Rating.Rates;
+
+using WeltaZo.Integration.DataObjects.Rating;
+namespace aOv
+{
+    /// <summary>
+    /// Service surcharge request whose key is built by aWt.aBP.gZ from two of its base values.
+    /// </summary>
+    class DalsalorServiceSurchargeRequest : MK.ML
+    {
+
+        public DalsalorServiceSurchargeRequest(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber,
+                                        string shipToCity, string shipToState, string shipToZip, string shipToCountry, string originCountry,
+                                        CountryIsoType countryIsoType,
+                                        DateTime shipDate)
+               : base(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber,
+                        shipToCity, shipToState, shipToZip, shipToCountry, originCountry, countryIsoType, shipDate)
+        {
+
+        }
+
+        public override string gZ()
+        {
+            // The key is built from KX and MQ only, so two requests that match on those two values
+            // give the same key.
+            return aWt.aBP.gZ(this.KX, this.MQ);
+        }
+
+    }
+}

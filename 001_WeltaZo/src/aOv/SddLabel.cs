@@ -1,0 +1,304 @@
+using WeltaZo.Core;
+using WeltaZo.Integration.DataObjects.Management;
+using WeltaZo.Integration.DataObjects.Shipping;
+using WeltaZo.Integration.Exceptions;
+using WeltaZo.Integration.Resources;
+using System;
+
+namespace aOv
+{
+    /// <summary>
+    /// Label for one package of a shipment. All fields are filled once in the constructor, so later
+    /// changes to the shipment or package do not reach the label.
+    /// </summary>
+    class SddLabel
+    {
+        private Shipment shipment;
+
+        private Package package;
+
+        private readonly LabelType labelType;
+
+        private aRK labelData = new aRK();
+
+        public SddLabel(Shipment shipment, Package package, LabelType labelType)
+        {
+            this.shipment = shipment;
+            this.package = package;
+            this.labelType = labelType;
+            // Runs last, after every field is assigned, because BuildLabel reads shipment and
+            // package.
+            BuildLabel();
+        }
+
+        /// <summary>
+        /// Renders the built label in the layout for the label type given at construction. Any
+        /// other type throws, even though building succeeded.
+        /// </summary>
+        public override string ToString()
+        {
+            switch (this.labelType)
+            {
+                case LabelType.Standard4X6:
+                    return this.labelData.aUf();
+                case LabelType.Datamatrix4X6:
+                    return this.labelData.aUe();
+                case LabelType.Qr4X6:
+                    return this.labelData.aUg();
+                default:
+                    throw new CarrierModuleException("Label Type not supported.");
+            }
+        }
+
+        /// <summary>
+        /// Copies addresses, package details and accessorials into the label data, then derives the
+        /// COD and signature lines. A site account without SDD account properties throws before
+        /// anything is copied.
+        /// </summary>
+        private void BuildLabel()
+        {
+            SddAccountProperties accountProperties = at.dD.dK.eA(this.shipment.SiteName).mh(this.shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as SddAccountProperties;
+            if (accountProperties == null)
+            {
+                throw new ManagementException(MessageManager.GetMessage(MessageKeys.Exceptions.Parameters.Required, "Account.AccountProperties.SddAccountProperties"), MessageManager.GetMessageNumber(MessageKeys.Exceptions.Parameters.Required));
+            }
+            at.aR packageAccessorials = new at.aR(this.package);
+            at.aR shipmentAccessorials = new at.aR(this.shipment.ShipmentInfo);
+            this.labelData.azK = this.shipment.ShipmentInfo.ShipFromAddress.CompanyName;
+            this.labelData.VQ = this.shipment.ShipmentInfo.ShipFromAddress.AddressLine1;
+            this.labelData.aSC = this.shipment.ShipmentInfo.ShipFromAddress.City;
+            this.labelData.aSE = this.shipment.ShipmentInfo.ShipFromAddress.State;
+            this.labelData.aSG = this.shipment.ShipmentInfo.ShipFromAddress.PostalCode;
+            this.labelData.aSI = this.shipment.ShipmentInfo.ShipFromAddress.PhoneNumber;
+            this.labelData.aSK = this.shipment.ShipmentInfo.ShipToAddress.CompanyName;
+            this.labelData.aSM = this.shipment.ShipmentInfo.ShipToAddress.ContactName;
+            this.labelData.aSO = this.shipment.ShipmentInfo.ShipToAddress.AddressLine1;
+            this.labelData.aSQ = this.shipment.ShipmentInfo.ShipToAddress.AddressLine2;
+            this.labelData.aSS = this.shipment.ShipmentInfo.ShipToAddress.AddressLine3;
+            this.labelData.aSU = this.shipment.ShipmentInfo.ShipToAddress.City;
+            this.labelData.aSW = this.shipment.ShipmentInfo.ShipToAddress.State;
+            this.labelData.aSY = this.shipment.ShipmentInfo.ShipToAddress.PostalCode;
+            this.labelData.aTa = this.shipment.ShipmentInfo.ShipToAddress.PhoneNumber;
+            this.labelData.aTc = this.package.PackageIdentifier.PackageNumber.ToString();
+            this.labelData.ayA = this.shipment.ShipmentInfo.PackageCountForLabels.ToString();
+            this.labelData.aED = this.package.ShipResult.ShipWeight.ToString();
+            this.labelData.aTe = this.shipment.ShipmentInfo.ShipResult.RouteCode;
+            this.labelData.VZ = this.package.ShipResult.TrackingNumber;
+            this.labelData.aTK = accountProperties.LabelRef1Text;
+            this.labelData.aTM = accountProperties.LabelRef2Text;
+            // COD amount is parsed with decimal.Parse under the current culture, so a value that
+            // is not a number throws here. The option code is taken from the first special service
+            // option, so an empty option list also throws.
+            at.au cod = packageAccessorials.aU("Collect On Delivery");
+            if (cod != null)
+            {
+                this.labelData.aTk = true;
+                this.labelData.aTn = decimal.Parse(cod.aC);
+                this.labelData.aTq = cod.aA.SpecialServiceOptions[0].Value;
+            }
+            this.labelData.aTh = packageAccessorials.aS("Unboxed Parcel");
+            SddLabel.SignatureOption signature = GetSignatureOption(packageAccessorials);
+            if (signature.IsRequired)
+            {
+                this.labelData.aTt = true;
+                this.labelData.aTw = signature.Code;
+            }
+            this.labelData.aTy = packageAccessorials.aS("Hazardous Materials");
+            this.labelData.aTE = packageAccessorials.aS("Oversize");
+            at.au instructions = packageAccessorials.aU("Shipping Instructions");
+            if (instructions == null)
+            {
+                instructions = shipmentAccessorials.aU("Shipping Instructions");
+            }
+            if (instructions != null)
+            {
+                // Instructions are split at 37 characters. For example, 50 characters gives 37 on
+                // line 1 and the remaining 13 on line 2. The second line is never shortened, so a
+                // very long text is printed in full after "SHIP INST 2:".
+                if (instructions.aI.Length <= 37)
+                {
+                    this.labelData.aTA = "SHIP INST 1:" + instructions.aI;
+                }
+                else
+                {
+                    this.labelData.aTA = "SHIP INST 1:" + instructions.aI.Substring(0, 37);
+                    this.labelData.aTC = "SHIP INST 2:" + instructions.aI.Substring(37);
+                }
+            }
+            // The three branches below cover COD only, COD with signature, and signature only.
+            // With neither, aTG and aTI stay unset. When there is a signature, aTI holds the
+            // signature text, so the money-order note moves onto the COD line instead.
+            if (this.labelData.aTk & !this.labelData.aTt)
+            {
+                // The format gives grouped thousands and two decimals. For example, 1234.5 is
+                // shown as "COD $1,234.50".
+                this.labelData.aTG = "COD $" + this.labelData.aTn.ToString("##,##0.00");
+                if (this.labelData.aTq == "M")
+                {
+                    this.labelData.aTI = "CASHIERS CK/MO ONLY";
+                }
+            }
+            if (this.labelData.aTk & this.labelData.aTt)
+            {
+                if (this.labelData.aTq == "M")
+                {
+                    this.labelData.aTG = "COD $" + this.labelData.aTn.ToString("##,##0.00") + " CASHIERS CK/MO ONLY";
+                }
+                else
+                {
+                    this.labelData.aTG = "COD $" + this.labelData.aTn.ToString("##,##0.00");
+                }
+                this.labelData.aTI = GetSignatureText(signature, isCod: true);
+            }
+            if (!this.labelData.aTk & this.labelData.aTt)
+            {
+                this.labelData.aTG = "AOD";
+                this.labelData.aTI = GetSignatureText(signature, isCod: false);
+            }
+            // The reference values are resolved from the fields configured on the account. Only
+            // when both come back empty is the shipment's reference number printed, under a fixed
+            // "REF #: " caption that replaces the first reference label.
+            this.labelData.aTP = at.eW.gg(this.shipment.ShipmentInfo, this.package, accountProperties.LabelRef1Field);
+            this.labelData.aTS = at.eW.gg(this.shipment.ShipmentInfo, this.package, accountProperties.LabelRef2Field);
+            if (string.IsNullOrEmpty(this.labelData.aTP) && string.IsNullOrEmpty(this.labelData.aTS))
+            {
+                this.labelData.aTK = "REF #: ";
+                this.labelData.aTP = this.shipment.ShipmentInfo.ShipToAddress.ReferenceNumber;
+            }
+        }
+
+        /// <summary>
+        /// Signature wording for the label. The COD variants say "AOD" and add "W/TAG" when a hard
+        /// copy signature card was requested. Any code other than "A" or "D" falls through to the
+        /// indirect wording.
+        /// </summary>
+        private string GetSignatureText(SignatureOption aod, bool isCod)
+        {
+            if (!aod.IsRequired)
+            {
+                return string.Empty;
+            }
+            if (isCod)
+            {
+                if (aod.HasSignatureCard)
+                {
+                    if (aod.Code == "A")
+                    {
+                        return "AOD ADULT SIGNATURE REQ'D W/TAG";
+                    }
+                    if (aod.Code == "D")
+                    {
+                        return "DIRECT AOD-SIG REQ'D AT ADDR W/TAG";
+                    }
+                    return "INDIRECT AOD SIGNATURE REQ'D W/TAG";
+                }
+                if (aod.Code == "A")
+                {
+                    return "AOD ADULT SIGNATURE REQUIRED";
+                }
+                if (aod.Code == "D")
+                {
+                    return "DIRECT AOD-SIG REQ'D AT ADDR";
+                }
+                return "INDIRECT AOD-SIGNATURE REQ'D";
+            }
+            if (aod.Code == "A")
+            {
+                return "ADULT SIGNATURE REQ'D";
+            }
+            return "SIGNATURE REQ'D";
+        }
+
+        /// <summary>
+        /// Adult signature takes precedence over direct, and direct over plain signature, so only
+        /// one code is ever returned. A null or empty accessorial set means no signature is
+        /// required.
+        /// </summary>
+        private SignatureOption GetSignatureOption(at.aR accessorials)
+        {
+            if (accessorials != null && accessorials.Count > 0)
+            {
+                bool hardCopyCard = accessorials.aS("Hard Copy Signature Card");
+                if (accessorials.aS("Adult Signature Required"))
+                {
+                    return new SignatureOption
+                    {
+                        IsRequired = true,
+                        Code = "A",
+                        HasSignatureCard = hardCopyCard
+                    };
+                }
+                if (accessorials.aS("Direct Signature Required"))
+                {
+                    return new SignatureOption
+                    {
+                        IsRequired = true,
+                        Code = "D",
+                        HasSignatureCard = hardCopyCard
+                    };
+                }
+                if (accessorials.aS("Signature Required"))
+                {
+                    return new SignatureOption
+                    {
+                        IsRequired = true,
+                        Code = "I",
+                        HasSignatureCard = hardCopyCard
+                    };
+                }
+            }
+            return new SignatureOption
+            {
+                IsRequired = false
+            };
+        }
+
+        /// <summary>
+        /// Code is "A", "D" or "I" when IsRequired is true and null otherwise.
+        /// </summary>
+        private class SignatureOption
+        {
+            private bool isRequired;
+
+            private string code;
+
+            private bool hasSignatureCard;
+
+            public bool IsRequired
+            {
+                get
+                {
+                    return this.isRequired;
+                }
+                set
+                {
+                    this.isRequired = value;
+                }
+            }
+
+            public string Code
+            {
+                get
+                {
+                    return this.code;
+                }
+                set
+                {
+                    this.code = value;
+                }
+            }
+
+            public bool HasSignatureCard
+            {
+                get
+                {
+                    return this.hasSignatureCard;
+                }
+                set
+                {
+                    this.hasSignatureCard = value;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using WeltaZo.Core.Rating.Rates;
+using WeltaZo.Integration.DataObjects.Rating;
+using System;
+using System.Collections.Generic;
+using NE;
+
+namespace aOv
+{
+    class SddSpecialServiceRates : Qn
+    {
+        public SddSpecialServiceRates(ServiceInfo serviceInfo, PackageInfo packageInfo, AddressInfo shipFrom, AddressInfo shipTo, List<Se> specialServiceInfoList, PackageSurchargeScope scope) : base(serviceInfo, packageInfo, shipFrom, shipTo, specialServiceInfoList, scope)
+        {
+        }
+
+        /// <summary>
+        /// Returns at most one package surcharge, and null when none applies. The check on line 340
+        /// is tried first, so a package for which it holds never also gets the unboxed surcharge.
+        /// </summary>
+        public override List<Se> Ql(DateTime shipDate)
+        {
+            if (aVR.dyl.aNc(this.Qj))
+            {
+                // Both surcharges are non-transportation charges. A request scoped only to
+                // transportation charges therefore gets null.
+                if (this.Qp == PackageSurchargeScope.NonTransportationCharge || this.Qp == PackageSurchargeScope.Any)
+                {
+                    WeltaZo.Integration.DataObjects.Shipping.SpecialService specialService = at.mB.kA(this.MT.SiteName, this.MT.CarrierAbbreviation, this.MT.RequestedService, aVR.dxO.cKY);
+                    // If the service has no matching special service configured, the result is
+                    // null rather than an empty list. Callers must handle null.
+                    if (specialService != null)
+                    {
+                        Se se = this.Qq(specialService);
+                        return new List<Se>
+                        {
+                            se
+                        };
+                    }
+                }
+            }
+            else if (this.Qj != null && this.Qj.IsUnboxed == true && (this.Qp == PackageSurchargeScope.NonTransportationCharge || this.Qp == PackageSurchargeScope.Any))
+            {
+                WeltaZo.Integration.DataObjects.Shipping.SpecialService specialService2 = at.mB.kA(this.MT.SiteName, this.MT.CarrierAbbreviation, this.MT.RequestedService, aVR.dAS.dAT);
+                if (specialService2 != null)
+                {
+                    Se se2 = this.Qq(specialService2);
+                    return new List<Se>
+                    {
+                        se2
+                    };
+                }
+            }
+            return null;
+        }
+    }
+}

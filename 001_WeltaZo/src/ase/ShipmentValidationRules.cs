@@ -1,0 +1,1379 @@
+using qg;
+using WeltaZo.Integration.Resources;
+
+namespace ase
+{
+    /// <summary>
+    /// Rule table for the shipment validator: each qM entry pairs one check (qN) with the message
+    /// key (qW) reported when it fails, tagged with a category (qT). The class holds no logic of
+    /// its own; everything it does happens through Add on the qg.rh base, so the order of Add calls
+    /// is the order entries sit in the collection.
+    /// </summary>
+    class ShipmentValidationRules : qg.rh
+    {
+        /// <summary>
+        /// The constructor fills the table for exactly one scope, picked by context.rc. When rc is
+        /// qX.qD, only the first block runs; when it is qX.qG, only the second. Any other value
+        /// matches neither test, so the table stays empty and no check is registered for that
+        /// context.
+        /// </summary>
+        public ShipmentValidationRules(qZ context)
+        {
+            // Shipment-level block. Entries here look at the whole shipment: account, ship-to
+            // address, destination, reference addresses, export data, billing special services and
+            // contract services. The qT tag varies within the block (qF, qJ, qI, qH, qK), so the
+            // category is not set by the block alone and must be chosen for each entry on its own.
+            if (context.rc == qX.qD)
+            {
+                // The first entries all use category qF and cover the ship-to side: shipper
+                // number, service availability from the origin, state, postal code and phone or
+                // email.
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ash.asi,
+                    qW = MessageKeys.Exceptions.Validation.Account.ShipperNumberRequired
+                });
+
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ash.asj,
+                    qW = MessageKeys.Exceptions.Rating.CarrierServiceNotAvaialbleFromOrigin
+                });
+
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ash.ask,
+                    qW = MessageKeys.Exceptions.Validation.Shipment.ShipToState
+                });
+
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ash.asl,
+                    qW = MessageKeys.Exceptions.Validation.Shipment.ShipToPostalCode
+                });
+
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ash.asm,
+                    qW = MessageKeys.Exceptions.Validation.Shipment.ShipToPhoneNumber
+                });
+
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ash.asn,
+                    qW = MessageKeys.Exceptions.Validation.Shipment.ShipToPhoneNumberOrEmail
+                });
+
+                // atc.atd and the three ate checks that follow are destination checks. They come
+                // from different rule groups but still share category qF with the address checks
+                // above.
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = atc.atd,
+                    qW = MessageKeys.Exceptions.Validation.Shipment.ServiceDestinationCountryName
+                });
+
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ate.atf,
+                    qW = MessageKeys.Exceptions.Validation.Shipment.ServiceDestination
+                });
+
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ate.atg,
+                    qW = MessageKeys.Exceptions.Validation.Shipment.BillingOptionsDestination
+                });
+
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ate.ath,
+                    qW = MessageKeys.Exceptions.Validation.Shipment.SpecialServiceDestination
+                });
+
+                // From here through auC the entries switch to category qJ and draw their checks
+                // from aut. They cover the company name, email or fax, and address fields of
+                // reference addresses.
+                Add(new qM
+                {
+                    qT = qE.qJ,
+                    qN = aut.auu,
+                    qW = MessageKeys.Exceptions.Validation.ReferenceAddress.BillingAddressCompanyNameIsRequired
+                });
+
+                Add(new qM
+                {
+                    qT = qE.qJ,
+                    qN = aut.auv,
+                    qW = MessageKeys.Exceptions.Validation.ReferenceAddress.QuantumViewAddressCompanyNameIsRequired
+                });
+
+                Add(new qM
+                {
+                    qT = qE.qJ,
+                    qN = aut.auw,
+                    qW = MessageKeys.Exceptions.Validation.ReferenceAddress.QuantumViewAddressEmailOrFaxIsRequired
+                });
+
+                Add(new qM
+                {
+                    qT = qE.qJ,
+                    qN = aut.aux,
+                    qW = MessageKeys.Exceptions.Validation.ReferenceAddress.HalCompanyNameRequired
+                });
+
+                Add(new qM
+                {
+                    qT = qE.qJ,
+                    qN = aut.auy,
+                    qW = MessageKeys.Exceptions.Validation.ReferenceAddress.HalAddressLine1Required
+                });
+
+                Add(new qM
+                {
+                    qT = qE.qJ,
+                    qN = aut.auz,
+                    qW = MessageKeys.Exceptions.Validation.ReferenceAddress.HalCityRequired
+                });
+
+                Add(new qM
+                {
+                    qT = qE.qJ,
+                    qN = aut.auA,
+                    qW = MessageKeys.Exceptions.Validation.ReferenceAddress.HalStateRequired
+                });
+
+                // This check (auB) and the one above (auA) are separate entries with different
+                // keys: one for a missing state and one for a state that is present but not valid.
+                // Keep both, because each failure has its own message.
+                Add(new qM
+                {
+                    qT = qE.qJ,
+                    qN = aut.auB,
+                    qW = MessageKeys.Exceptions.Validation.ReferenceAddress.HalStateNotValid
+                });
+
+                Add(new qM
+                {
+                    qT = qE.qJ,
+                    qN = aut.auC,
+                    qW = MessageKeys.Exceptions.Validation.ReferenceAddress.HalPostalCodeRequired
+                });
+
+                // This is the only qI commodity check in the shipment block; every other atP check
+                // is registered under the package scope below. It uses category qI even though it
+                // runs while the shipment context is active.
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.atQ,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.IsRequired
+                });
+
+                // Export data checks, all category qH and all from atj. Most come as pairs of "is
+                // valid" and "is required" entries, one entry per field condition, so each failing
+                // field maps to its own message.
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atk,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.IsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atl,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.CurrencyTypeIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atm,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.DocumentTypeIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atn,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.CommercialInvoiceTypeIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.ato,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.ExportInformationCodeIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atp,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.ExporterIdentificationIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atq,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.CommercialInvoiceDestControlStatementIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atr,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.AESTransNumberIsRequired
+                });
+                // atr and ats give two different messages for the same field: one when the
+                // transaction number is missing and one when its length is out of range. Both
+                // entries are needed.
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.ats,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.AESTransNumberLengthRange
+                });
+                // atN and atO break the alphabetical run of atj checks. The order here follows the
+                // Add calls, not the names of the checks.
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atN,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.CommoditiyOriginCountryIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atO,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.MovementReferenceNumberFormat
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.att,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.DALSALORPowerOfAttorneyStatusIsValid
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atu,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.DALSALORPowerOfAttorneyStatusIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atv,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.AESExceptionCode
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atw,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.UtlimateConsigneeTypeIsValid
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atx,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.UltimateConsigneeTypeRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.aty,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.USStateOriginCodeRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atz,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.InbondCodeIsValid
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atA,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.InbondCodeIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atB,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.InbondNumberIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atC,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.FtzIdentifierIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atD,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.DDTCCategoryCodeRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atE,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.DDTCEligiblePartyCertificationIndRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atF,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.DDTCRegistrationNumRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atG,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.DomesticForeignIndicatorIsValid
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atH,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.DomesticForeignIndicatorRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atI,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.DDTCQuantityRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atJ,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.DDTCUnitOfMeasureRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atK,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.DDTCSignificantMilitaryEquipmentIndicatorIsValid
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atL,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.DDTCSignificantMilitaryEquipmentIndicatorRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qH,
+                    qN = atj.atM,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.LicenseTypeRequired
+                });
+                // The bill of lading check uses category qF, while the entries on each side of it
+                // use qH and qK.
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ash.asJ,
+                    qW = MessageKeys.Exceptions.Validation.BillOfLading.IsRequired
+                });
+                // aso and asq report the same message key but are separate checks. One message key
+                // can back more than one qN, so a key does not identify a single rule.
+                Add(new qM
+                {
+                    qT = qE.qK,
+                    qN = ash.aso,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.BillToAccountNumberFormatNotValid
+                });
+
+                // Special-service billing checks, category qK. They cover bill-to account number,
+                // returns, electronic return labels, mutually exclusive services and access point
+                // options.
+                Add(new qM
+                {
+                    qT = qE.qK,
+                    qN = ash.asp,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.BillToAccountNumberRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qK,
+                    qN = ash.asq,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.BillToAccountNumberFormatNotValid
+                });
+
+                Add(new qM
+                {
+                    qT = qE.qK,
+                    qN = ash.asr,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.BillReceipientNotValidWithReturns
+                });
+
+                Add(new qM
+                {
+                    qT = qE.qK,
+                    qN = ash.ass,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.ElectronicReturnLabelReferenceAddressRequired
+                });
+
+                Add(new qM
+                {
+                    qT = qE.qK,
+                    qN = ash.asK,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.MutuallyExclusive
+                });
+
+                // The access point checks (asO to asS) come as a group. Two of them reject a
+                // release code or an email address when used together with HFP. The others cover
+                // the release code format, addressee-only delivery, direct-to-retail and the email
+                // address that direct-to-retail needs.
+                Add(new qM
+                {
+                    qT = qE.qK,
+                    qN = ash.asO,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.AccessPointReleaseCodeNotValidWithHFP
+                });
+                Add(new qM
+                {
+                    qT = qE.qK,
+                    qN = ash.asP,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.AccessPointEmailAddressNotValidWithHFP
+                });
+                Add(new qM
+                {
+                    qT = qE.qK,
+                    qN = ash.asM,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.AccessPointReleaseCodeFormat
+                });
+                Add(new qM
+                {
+                    qT = qE.qK,
+                    qN = ash.asQ,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.AccessPointReleaseCodeWithAddresseeOnlyDelivery
+                });
+                Add(new qM
+                {
+                    qT = qE.qK,
+                    qN = ash.asR,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.AccessPointReleaseCodeRequiresDirectToRetail
+                });
+                Add(new qM
+                {
+                    qT = qE.qK,
+                    qN = ash.asS,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.AccessPointDirectToRetailEmailAddressReqiured
+                });
+                // Seven separate checks (asU through ata) all report
+                // RegistrationNumberFormatNotValid. Adding or removing one changes which inputs
+                // are rejected but not the wording the user sees.
+                Add(new qM
+                {
+                    qT = qE.qK,
+                    qN = ash.asU,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.RegistrationNumberFormatNotValid
+                });
+
+                Add(new qM
+                {
+                    qT = qE.qK,
+                    qN = ash.asV,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.RegistrationNumberFormatNotValid
+                });
+
+                Add(new qM
+                {
+                    qT = qE.qK,
+                    qN = ash.asW,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.RegistrationNumberFormatNotValid
+                });
+
+                Add(new qM
+                {
+                    qT = qE.qK,
+                    qN = ash.asX,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.RegistrationNumberFormatNotValid
+                });
+
+                Add(new qM
+                {
+                    qT = qE.qK,
+                    qN = ash.asY,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.RegistrationNumberFormatNotValid
+                });
+
+                Add(new qM
+                {
+                    qT = qE.qK,
+                    qN = ash.asZ,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.RegistrationNumberFormatNotValid
+                });
+
+                Add(new qM
+                {
+                    qT = qE.qK,
+                    qN = ash.ata,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.RegistrationNumberFormatNotValid
+                });
+
+                Add(new qM
+                {
+                    qT = qE.qK,
+                    qN = ash.atb,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.ContactNameRequired
+                });
+
+                // From here on, the billing and destination checks switch back to category qF.
+                // ast/asu and asC/asD reuse the same required and format keys as asp/aso under qK.
+                // The same key therefore shows up under two categories.
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ash.asN,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.SaturdayDeliveryNotValidForServiceAndDestination
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ash.asv,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.BillToAddressRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ash.ast,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.BillToAccountNumberRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ash.asu,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.BillToAccountNumberFormatNotValid
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ash.asw,
+                    qW = MessageKeys.Exceptions.Validation.ReferenceAddress.BillToAddressLine1Required
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ash.asx,
+                    qW = MessageKeys.Exceptions.Validation.ReferenceAddress.BillToCityRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ash.asy,
+                    qW = MessageKeys.Exceptions.Validation.ReferenceAddress.BillToPostalCodeRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ash.asz,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.BillToAddressCountryNotValidForShipment
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ash.asC,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.BillToAccountNumberRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ash.asD,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.BillToAccountNumberFormatNotValid
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ash.asE,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.CommercialInvoiceRemovalNotValidForDestinationCountry
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ash.asG,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.PaperlessInvoiceNotValidForDestinationCountry
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ash.asH,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.PaperlessNaftaCertOrgNotValidForDestinationCountry
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ash.asF,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.DirectDeliveryOnlyNotValidForDestinationCountry
+                });
+                // asL is the only entry in this qF run that uses category qK. This is a per-entry
+                // choice and not part of a grouping.
+                Add(new qM
+                {
+                    qT = qE.qK,
+                    qN = ash.asL,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.DirectToRetailCollectOnDeliveryNotValidForDestinationCountry
+                });
+                // asA and asB report the same state/province message through two separate checks.
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ash.asA,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.BillToAddressStateProvinceNotValid
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ash.asB,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.BillToAddressStateProvinceNotValid
+                });
+                // Contract-service rules from avt, awv, avy, avC, avM, avQ, awb, awj and awg.
+                // Almost all of them reuse three keys: ContractServiceNotEnabled,
+                // ContractServiceForSinglePieceShipments and ContractServiceSequenceAvailable. All
+                // use category qF.
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = avt.avu,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
+                });
+                // This entry rejects a billing options type that cannot be combined with freight
+                // pricing. It shares its group (avt) with the freight-pricing package checks
+                // registered in the package block.
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = avt.avv,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.BillingOptionsTypeNotValidWithFreightPricing
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = awv.aww,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = awv.awx,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = awv.awy,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = awv.awz,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = avy.avz,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = avy.avA,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceForSinglePieceShipments
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = avy.avB,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceSequenceAvailable
+                });
+                // The avC group is split across both scopes. avD, avF, avG, avH and avI are
+                // registered here. avE, avJ, avK and avL are registered only in the package block,
+                // so each avC check runs only when its own scope is active.
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = avC.avF,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = avC.avD,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceForSinglePieceShipments
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = avC.avG,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceSequenceAvailable
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = avC.avH,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = avC.avI,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = avM.avO,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = avM.avN,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceForSinglePieceShipments
+                });
+                // avP and avU reuse DescriptionOfGoodsRequired inside contract-service groups.
+                // This ties the description requirement to those services.
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = avM.avP,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.DescriptionOfGoodsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = avQ.avS,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = avQ.avT,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = avQ.avR,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceForSinglePieceShipments
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = avQ.avU,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.DescriptionOfGoodsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = awb.awc,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = awb.awd,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = awb.awe,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = awb.awf,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceForSinglePieceShipments
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = awj.awk,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = awg.awh,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
+                });
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = awg.awi,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceForSinglePieceShipments
+                });
+                // Last shipment-level entry: a letter shipment may have only a single piece.
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = ash.asI,
+                    qW = MessageKeys.Exceptions.Validation.Shipment.LetterShipmentsMayBeSinglePieceOnly
+                });
+            }
+
+            // Package-level block, used when context.rc is qX.qG. Its entries use categories qG,
+            // qI and qL. Because this is a separate if and not an else, it relies on qD and qG
+            // being different values. Only then is one table filled per context.
+            if (context.rc == qX.qG)
+            {
+                // The package dimension check ends its initializer with a trailing comma. That is
+                // allowed in C# object initializers and changes nothing.
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = qy.qA,
+                    qW = MessageKeys.Exceptions.Validation.Package.DimensionLength,
+                });
+                // Per-package commodity checks, category qI, all from atP. They cover line-item
+                // limits, country of manufacture, harmonized and schedule B codes, license data,
+                // weights, values and net-cost dates.
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.atR,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.MaxFiveLineItemsForUspsFormCn22
+                });
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.atS,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.CountryOfManufactureIsRequiredForAESFilingStatus
+                });
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.atT,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.CountryOfManufactureIsRequiredForCOType
+                });
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.atU,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.CountryOfManufactureIsRequiredForValue
+                });
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.atV,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.HarmonizedCodeIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.atW,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.LicenseExpirationDateIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.atX,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.EccnValue
+                });
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.aub,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.ScheduleB1CodeLicenseSymbol
+                });
+                // atP.auf is registered twice, here with SedScheduleB1Code and again below with
+                // SedScheduleB1Quantity. The same check therefore has two entries with different
+                // message keys, and how that pair is reported depends on how the base class
+                // handles duplicate qN values.
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.auf,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.SedScheduleB1Code
+                });
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.aua,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.SEDLineAmountValue
+                });
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.aud,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.SedScheduleB1UnitOfMeasure
+                });
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.auf,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.SedScheduleB1Quantity
+                });
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.aue,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.ScheduleB1UnitOfMeasure
+                });
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.aug,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.SedScheduleB2UnitOfMeasure
+                });
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.aui,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.SedScheduleB2Quantity
+                });
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.auh,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.ScheduleB2UnitOfMeasure
+                });
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.auj,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.CommodityWeightSed
+                });
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.auk,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.CommodityWeightCoType
+                });
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.aul,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.LicenseInformationIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.aum,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.ScheduleBCodeIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.atY,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.CommodityWeightExceedsMax
+                });
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.atZ,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.CommodityValueExceedsMax
+                });
+                // aun reuses HarmonizedCodeIsRequired, the same key as atV. Two separate
+                // conditions produce one message.
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.aun,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.HarmonizedCodeIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.auo,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.ProducerOfGoodsCodeIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.aup,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.CountryOfManufactureIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.auq,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.NetCostCodeIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.aur,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.NetCostCodeRVCBeginDateIsRequied
+                });
+                Add(new qM
+                {
+                    qT = qE.qI,
+                    qN = atP.aus,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.NetCostCodeRVCEndDateIsRequied
+                });
+                // Hazardous goods checks, category qG, all from auD.
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auD.auF,
+                    qW = MessageKeys.Exceptions.Validation.PackageHazmat.SpecialServiceIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auD.auG,
+                    qW = MessageKeys.Exceptions.Validation.PackageHazmat.HazamatItemRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auD.auE,
+                    qW = MessageKeys.Exceptions.Validation.PackageHazmat.HazamatGroundNotAvailableToDestination
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auD.auH,
+                    qW = MessageKeys.Exceptions.Validation.PackageHazmat.HazamatItemNotAvailableToDestination
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auD.auI,
+                    qW = MessageKeys.Exceptions.Validation.PackageHazmat.HazamatMaximumPackageWeightExceeded
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auD.auJ,
+                    qW = MessageKeys.Exceptions.Validation.PackageHazmat.HazamatItemCountExceeded
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auD.auK,
+                    qW = MessageKeys.Exceptions.Validation.PackageHazmat.RegulationIndicatorValueDALSALOR
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auD.auL,
+                    qW = MessageKeys.Exceptions.Validation.PackageHazmat.RegulatoryQuantityCodeDALSALOR
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auD.auM,
+                    qW = MessageKeys.Exceptions.Validation.PackageHazmat.ClassDivisionNumberIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auD.auN,
+                    qW = MessageKeys.Exceptions.Validation.PackageHazmat.PackingInstructionsIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auD.auO,
+                    qW = MessageKeys.Exceptions.Validation.PackageHazmat.PackingTypeIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auD.auP,
+                    qW = MessageKeys.Exceptions.Validation.PackageHazmat.EmergencyPhoneNumberIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auD.auQ,
+                    qW = MessageKeys.Exceptions.Validation.PackageHazmat.EmergencyPhoneContactIsRequired
+                });
+                // auQ, auR and auS all report EmergencyPhoneContactIsRequired. They are three
+                // separate checks sharing one key.
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auD.auR,
+                    qW = MessageKeys.Exceptions.Validation.PackageHazmat.EmergencyPhoneContactIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auD.auS,
+                    qW = MessageKeys.Exceptions.Validation.PackageHazmat.EmergencyPhoneContactIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auD.auT,
+                    qW = MessageKeys.Exceptions.Validation.PackageHazmat.QValueIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auD.auU,
+                    qW = MessageKeys.Exceptions.Validation.PackageHazmat.PackagingTypeAndQuantityIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auD.auV,
+                    qW = MessageKeys.Exceptions.Validation.PackageHazmat.TransportationModeIsRequired
+                });
+
+                // Package special-service checks, category qL: Saturday delivery, declared value
+                // limits, residential delivery, notification rules and special-service parameters.
+                // The same Saturday delivery key also appears in the shipment block under asN.
+                Add(new qM
+                {
+                    qT = qE.qL,
+                    qN = auW.auX,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.SaturdayDeliveryNotValidForServiceAndDestination
+                });
+                Add(new qM
+                {
+                    qT = qE.qL,
+                    qN = auW.avm,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.SaturdayDeliveryNotValidForServiceWithReturns
+                });
+                // auY and ava share the MaxDeclaredValue key. avk and avl cover the declared value
+                // limit with shipper release and with returns, each with its own key.
+                Add(new qM
+                {
+                    qT = qE.qL,
+                    qN = auW.auY,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.MaxDeclaredValue
+                });
+                Add(new qM
+                {
+                    qT = qE.qL,
+                    qN = auW.ava,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.MaxDeclaredValue
+                });
+                Add(new qM
+                {
+                    qT = qE.qL,
+                    qN = auW.avk,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.MaxDeclaredValueWithShipperRelease
+                });
+                Add(new qM
+                {
+                    qT = qE.qL,
+                    qN = auW.avl,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.MaxDeclaredValueWithReturns
+                });
+                Add(new qM
+                {
+                    qT = qE.qL,
+                    qN = auW.avn,
+                    qW = MessageKeys.Exceptions.Validation.Package.ResidentialDeliveryAvailable
+                });
+                Add(new qM
+                {
+                    qT = qE.qL,
+                    qN = auW.avo,
+                    qW = MessageKeys.Exceptions.Validation.Package.ResidentialDeliveryDestinationAvailable
+                });
+                // The awl notification checks are registered under category qL together with the
+                // auW entries around them.
+                Add(new qM
+                {
+                    qT = qE.qL,
+                    qN = awl.awm,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.QuantumViewInTransitNotificationMustIncludeReturns
+                });
+                Add(new qM
+                {
+                    qT = qE.qL,
+                    qN = awl.awn,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.QuantumViewInboundNotificationMustIncludeReturns
+                });
+                Add(new qM
+                {
+                    qT = qE.qL,
+                    qN = awl.awo,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.QuantumViewShipNotificationMustNotIncludeReturns
+                });
+                Add(new qM
+                {
+                    qT = qE.qL,
+                    qN = auW.avp,
+                    qW = MessageKeys.Exceptions.Validation.Package.SpecialServiceAvailable
+                });
+                Add(new qM
+                {
+                    qT = qE.qL,
+                    qN = auW.avq,
+                    qW = MessageKeys.Exceptions.Validation.Package.SpecialServiceParameterDateValue
+                });
+                Add(new qM
+                {
+                    qT = qE.qL,
+                    qN = auW.avs,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
+                });
+                // From here the auW checks switch to category qG. They cover access point size and
+                // weight limits and DALSALOR packaging dimensions. The same auW group therefore uses
+                // two categories, split by check.
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auW.avd,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.AccessPointPackageMaxWeight
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auW.avc,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.AccessPointPackageMaxLength
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auW.avb,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.AccessPointPackageMaxLengthGirth
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auW.ave,
+                    qW = MessageKeys.Exceptions.Validation.Package.DALSALORPackagingTubeDimensions
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auW.avf,
+                    qW = MessageKeys.Exceptions.Validation.Package.DALSALORPackagingSmallBoxDimensions
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auW.avg,
+                    qW = MessageKeys.Exceptions.Validation.Package.DALSALORPackagingMediumBoxDimensions
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auW.avh,
+                    qW = MessageKeys.Exceptions.Validation.Package.DALSALORPackagingLargeBoxDimensions
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auW.avi,
+                    qW = MessageKeys.Exceptions.Validation.Package.DALSALORPackagingPakDimensions
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = auW.avj,
+                    qW = MessageKeys.Exceptions.Validation.Package.DALSALORPackagingLargeBoxWeightThirty
+                });
+                // These are the freight-pricing package checks from avt, paired with the avv
+                // billing check in the shipment block.
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = avt.avw,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.FreightPricingSpecialServiceIsRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = avt.avx,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.FreightPricingNmfcNumberFormat
+                });
+
+                // avE is the only entry in the package block that uses category qF, which
+                // elsewhere is used for shipment-level entries. It still runs only when rc is
+                // qX.qG.
+                Add(new qM
+                {
+                    qT = qE.qF,
+                    qN = avC.avE,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceForSinglePieceShipments
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = avC.avJ,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = avC.avK,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceRequiresSubClassification
+                });
+                // avL reuses Shipment.SpecialServiceDestination, a shipment message key, for a
+                // package-level check.
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = avC.avL,
+                    qW = MessageKeys.Exceptions.Validation.Shipment.SpecialServiceDestination
+                });
+
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = avV.avW,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = avX.avY,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = avZ.awa,
+                    qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
+                });
+
+                // awp checks that length, width and height are present, each with its own key.
+                // This is separate from the qy.qA dimension check at the top of this block.
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = awp.awq,
+                    qW = MessageKeys.Exceptions.Validation.Package.DimensionRequiredLength
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = awp.awr,
+                    qW = MessageKeys.Exceptions.Validation.Package.DimensionRequiredWidth
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = awp.aws,
+                    qW = MessageKeys.Exceptions.Validation.Package.DimensionRequiredHeight
+                });
+
+                // The last two awp entries cover the pallet package count and the format of a
+                // special-service parameter.
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = awp.awt,
+                    qW = MessageKeys.Exceptions.Validation.SpecialService.PalletPackageCountRequired
+                });
+                Add(new qM
+                {
+                    qT = qE.qG,
+                    qN = awp.awu,
+                    qW = MessageKeys.Exceptions.Validation.Package.SpecialServiceParameterFormat
+                });
+            }
+        }
+    }
+}

@@ -1,0 +1,212 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using WeltaZo.Core;
+using WeltaZo.Integration.Resources;
+using WeltaZo.Integration.DataObjects.Shipping;
+using WeltaZo.Integration.Exceptions;
+using WeltaZo.Integration.DataObjects.Rating;
+
+namespace at
+{
+   /// <summary>
+   /// Rates a shipment's accessorials and fuel surcharge, records it and its consolidation result
+   /// after shipping.
+   /// </summary>
+   internal class ShippingBindingDalsalorInformation : cZ
+   {
+      private readonly WeltaZo.Core.Shipment shipment;
+
+      public ShippingBindingDalsalorInformation(WeltaZo.Core.Shipment shipment)
+      {
+         this.shipment = shipment;
+      }
+
+      public WeltaZo.Core.Shipment Shipment
+      {
+         get { return this.shipment; }
+      }
+
+      protected virtual SiteService GetSiteService(WeltaZo.Core.Shipment shipment)
+      {
+         return (Shipment.ShipmentInfo.RequestedService.Item as SiteService);
+      }
+
+      protected virtual string GetCarrierServiceCode(WeltaZo.Core.Shipment shipment)
+      {
+         var siteService = (Shipment.ShipmentInfo.RequestedService.Item as SiteService);
+         if (siteService == null) return string.Empty;
+
+         return siteService.SiteServiceCode;
+      }
+
+      protected virtual List<SpecialService> GetMandatorySpecialServices()
+      {
+         return new List<SpecialService>();
+      }
+
+      protected virtual List<ms> DoGetAccessorialCharges(PackageRate rate)
+      {
+         if (Shipment.ShipmentInfo.SpecialServices == null) return new List<ms>();
+
+         var siteService = (Shipment.ShipmentInfo.RequestedService.Item as SiteService);
+         // Accessorial rating needs the requested site service for its carrier; without one the
+         // shipment cannot be rated.
+         if (siteService == null) throw eW.gi(MessageKeys.Exceptions.Shipping.ShippingServiceRequired, Shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber, Shipment.ShipmentInfo.ShipmentIdentifier.ShipmentNumber);
+
+         var result = new List<ms>();
+
+         // Every special service except the fuel surcharge is rated here; the fuel surcharge is
+         // rated separately below so subclasses can change how it is priced.
+         foreach (var specialServiceInfo in Shipment.ShipmentInfo.SpecialServices.Where(x => !x.SpecialServiceName.Equals("Fuel Surcharge", StringComparison.InvariantCultureIgnoreCase)))
+         {
+            var apiResult = Fz.cD.cG(Shipment.SiteName, siteService.CarrierAbbreviation)
+                                .Hn(
+                                  eW.ga(Shipment.ShipmentInfo),
+                                   eW.fY(specialServiceInfo),
+                                    rate,
+                                     eW.fZ(Shipment.ShipmentInfo, true))
+                                .Og();
+
+
+            var chargeAccessorial = eW.fX(apiResult);
+            if (chargeAccessorial != null) result.Add(chargeAccessorial);
+         }
+
+         //FSC
+         var fscSpecialService = Shipment.ShipmentInfo.SpecialServices.FirstOrDefault(x => x.SpecialServiceName.Equals("Fuel Surcharge", StringComparison.InvariantCultureIgnoreCase));
+         // FirstOrDefault means only one fuel surcharge entry is rated even if several are
+         // present.
+         if (fscSpecialService != null)
+         {
+            var fscResult = this.DoRating(eW.ga(Shipment.ShipmentInfo),
+                                              eW.fY(fscSpecialService),
+                                              rate,
+                                              eW.fZ(Shipment.ShipmentInfo, true));
+            if (fscResult != null) result.Add(eW.fX(fscResult));
+         }
+
+         return result;
+      }
+
+      protected virtual NE.RV DoRating(ServiceInfo serviceInfo, NE.Se specialServiceInfo, PackageRate rate, List<NE.Se> specialServiceInfoList)
+      {
+         var api = Fz.cD.cG(Shipment.SiteName, serviceInfo.CarrierAbbreviation);
+         var apiCallResult = api.Hn(serviceInfo, specialServiceInfo, rate, specialServiceInfoList).Og();
+
+         return apiCallResult;
+      }
+
+      protected virtual void SetTotalRateAccessorialAmounts(mT shipmentResults, ShipShipmentBehavior behavor)
+      {
+      }
+
+      protected virtual void SetConsolidatingFeesAccessorialAmount(mT shipmentResults, ConsolidationResult consolidationResult)
+      {
+         consolidationResult.PrintManifest = false;
+      }
+
+      protected virtual void DoRegisterConsolidation(mT shipmentResults, Package package, SiteService siteService)
+      {
+         var newRegisteredShipment = new mG(package, siteService);
+         rN.xc.hd(shipmentResults, newRegisteredShipment);
+      }
+
+      protected virtual void DoAdjustAccountingPrices(mT shipmentResults)
+      {
+         nz.he(shipmentResults, this.Shipment);
+      }
+
+      /// <summary>
+      /// Order matters: packages are prepared, mandatory services added, accessorials rated from
+      /// the shipped totals, prices adjusted and saved, then the consolidation result is built and
+      /// saved.
+      /// </summary>
+      public virtual void ProcessShipment(ShipShipmentBehavior behavior)
+      {
+         var siteService = GetShippingService();
+         cI api = cD.cG(Shipment.SiteName, siteService.CarrierAbbreviation);
+
+         foreach (var package in Shipment.ShipmentInfo.Packages)
+         {
+            // Only packages still in the default status are handed to the carrier API.
+            if (package.Status == default(PackageStatus)) api.cM(Shipment, package);
+         }
+
+         // Mandatory services are added before accessorial rating so they are rated too.
+         var specialServices = GetMandatorySpecialServices();
+         AddSpecialServices(specialServices);
+
+         var shipmentResults = new mT(Shipment, Shipment.ShipmentInfo.RequestedService.Item as SiteService);
+         shipmentResults.iC = DoGetAccessorialCharges(BuildPackageRate(Shipment.ShipmentInfo));
+         SetTotalRateAccessorialAmounts(shipmentResults, behavior);
+         DoAdjustAccountingPrices(shipmentResults);
+         rN.xV.hd(shipmentResults);
+
+         var consolidationResult = new ConsolidationResult(Shipment.ShipmentInfo.ShipmentIdentifier);
+         SetConsolidatingFeesAccessorialAmount(shipmentResults, consolidationResult);
+         nz.nA(consolidationResult, shipmentResults, Shipment);
+         rN.xV.yr(Shipment.ShipmentInfo, consolidationResult);
+      }
+
+      protected DateTime ShipDate
+      {
+         get
+         {
+            // Falls back to the current time when there is nothing to read a ship date from.
+            if (Shipment == null || Shipment.ShipmentInfo == null || Shipment.ShipmentInfo.Packages == null || Shipment.ShipmentInfo.Packages.Count() == 0) return DateTime.Now;
+
+            var shippedPackage = Shipment.ShipmentInfo.Packages.FirstOrDefault(x => x.ShipResult != null && x.Status != PackageStatus.Void);
+            if (shippedPackage != null) return shippedPackage.ShipResult.ShipDateTime.Date;
+
+            return DateTime.Now;
+         }
+      }
+
+      /// <summary>
+      /// Totals weights and rates over packages that have a ship result and are not void, e.g. two
+      /// shipped packages of 3 and 4 give ActualWeight 7.
+      /// </summary>
+      private PackageRate BuildPackageRate(WeltaZo.Integration.DataObjects.Shipping.Shipment info)
+      {
+         var rate = new PackageRate();
+         rate.PackageWeight = new PackageWeight();
+
+         foreach (var package in info.Packages)
+         {
+            if (package.ShipResult != null && package.Status != PackageStatus.Void)
+            {
+               rate.PackageWeight.ActualWeight += package.ActualWeight;
+               rate.PackageWeight.ShipWeight += package.ShipResult.ShipWeight;
+               rate.PubRate += package.ShipResult.ShipPubRate;
+               rate.NegRate += package.ShipResult.ShipNegRate;
+            }
+         }
+
+         var firstShipped = info.Packages.FirstOrDefault(x => x.ShipResult != null && x.Status != PackageStatus.Void);
+         if (firstShipped != null && firstShipped.ShipResult != null && firstShipped.ShipResult.ShipDateTime != null)
+            rate.ShipDate = firstShipped.ShipResult.ShipDateTime.Date;
+         else
+            rate.ShipDate = DateTime.Now;
+
+         if (info.ShipResult != null) rate.Zone = new Zone() { ZoneNumber = info.ShipResult.Zone };
+
+         return rate;
+      }
+
+      protected void AddSpecialServices(List<SpecialService> specialServices)
+      {
+         if (specialServices == null) return;
+
+         specialServices.ForEach(item => Shipment.AddShipmentSpecialService(item));
+      }
+
+      protected SiteService GetShippingService()
+      {
+         if (Shipment.ShipmentInfo.ShipResult != null && Shipment.ShipmentInfo.ShipResult.ShippingService != null)
+            return Shipment.ShipmentInfo.ShipResult.ShippingService;
+
+         return Shipment.ShipmentInfo.RequestedService.Item as SiteService;
+      }
+   }
+}

@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using awD;
+using Bx;
+using WeltaZo.Integration.Resources;
+using Zd;
+using WeltaZo.Carriers.Dalsalor.Label;
+
+namespace awD
+{
+    /// <summary>
+    /// Picks the label builder once, in the constructor. LabelData rebuilds the template and the
+    /// label on every read.
+    /// </summary>
+    class DalsalorLabelGenerator
+    {
+        WeltaZo.Integration.DataObjects.Shipping.Shipment shipment;
+        WeltaZo.Integration.DataObjects.Shipping.Package package;
+        WeltaZo.Integration.DataObjects.Shipping.LabelType labelType;
+        aAy builder;
+
+        public DalsalorLabelGenerator(WeltaZo.Integration.DataObjects.Shipping.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, WeltaZo.Integration.DataObjects.Shipping.LabelType labelType)
+        {
+            this.shipment = shipment;
+            this.package = package;
+            this.labelType = labelType;
+            builder = CreateBuilder();
+        }
+
+        public string LabelData
+        {
+            get
+            {
+                awD.axg template = builder.BuildLabelTemplate(labelType);
+                return builder.BuildPrintableLabelData(shipment, package, template);
+            }
+        }
+
+        aAy CreateBuilder()
+        {
+            // The check order matters. The delivery builder with a return tracking number comes
+            // first, so it wins even when returns or import control services are also present.
+            aen drateRenToInfo = new aen(shipment.ShipmentIdentifier.SiteName, shipment.ShipResult.ShippingService.SiteServiceCode);
+            if (drateRenToInfo.aeG && (!string.IsNullOrEmpty(package.ShipResult.ReturnTrackingNumber)))
+                return new DalsalorSurePostUspsDeliveryLabelBuilder(new at.aR(package).Any(x => x.ay.StartsWith("Content - Hazmat")));
+
+            // Returns and import control services get a builder that produces no printed label.
+            if (IsReturnsService(shipment))
+                return new PackageWithNoLabel();
+
+            if (IsImportControlService(shipment))
+                return new PackageWithNoLabel();
+
+            return new DalsalorStandardLabelBuilder();
+        }
+
+        /// <summary>
+        /// Service names are matched in full and ignore case; other "Returns..." services fall
+        /// through to the standard label.
+        /// </summary>
+        bool IsReturnsService(WeltaZo.Integration.DataObjects.Shipping.Shipment shipment)
+        {
+            at.aR specs = new at.aR(shipment);
+            if (specs.Count > 0)
+            {
+                List<at.au> list_1 = specs.FindAll(x => x.ay.StartsWith("Returns", StringComparison.InvariantCultureIgnoreCase));
+                if (list_1 != null && list_1.Count() > 0)
+                {
+                    if (list_1.Exists(x => x.ay.Equals("Returns Plus 1 Service", StringComparison.InvariantCultureIgnoreCase)))
+                        return true;
+                    if (list_1.Exists(x => x.ay.Equals("Returns Plus 3 Service", StringComparison.InvariantCultureIgnoreCase)))
+                        return true;
+                    if (list_1.Exists(x => x.ay.Equals("Returns Electronic Return Label", StringComparison.InvariantCultureIgnoreCase)))
+                        return true;
+                }
+            }
+            return false;
+        }
+
+        bool IsImportControlService(WeltaZo.Integration.DataObjects.Shipping.Shipment shipment)
+        {
+            at.aR specs = new at.aR(shipment);
+            if (specs.Count > 0)
+            {
+                List<at.au> list_1 = specs.FindAll(x => x.ay.StartsWith("Import Control", StringComparison.InvariantCultureIgnoreCase));
+                if (list_1 != null && list_1.Count() > 0)
+                {
+                    if (list_1.Exists(x => x.ay.Equals("Import Control Electronic Label", StringComparison.InvariantCultureIgnoreCase)))
+                        return true;
+                    if (list_1.Exists(x => x.ay.Equals("Import Control Print and Mail Label", StringComparison.InvariantCultureIgnoreCase)))
+                        return true;
+                    if (list_1.Exists(x => x.ay.Equals("Import Control Three Attempts", StringComparison.InvariantCultureIgnoreCase)))
+                        return true;
+                }
+            }
+            return false;
+        }
+    }
+}

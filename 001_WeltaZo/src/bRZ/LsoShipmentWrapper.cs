@@ -1,0 +1,87 @@
+using System;
+using at;
+using WeltaZo.Integration.DataObjects.Shipping;
+using WeltaZo.Integration.Resources;
+
+namespace bRZ
+{
+    /// <summary>
+    /// Wrapper for the Shipment used to interrogate more info about the shipment.
+    /// </summary>
+    internal class LsoShipmentWrapper : iI
+    {
+        /// <summary>
+        /// The lso special service.
+        /// </summary>
+        private readonly LsoSpecialServiceInfo LsoSpecialService;
+
+        /// <summary>
+        /// The LSO zoned info. 
+        /// </summary>
+        protected readonly LsoZonedInfo ZonedInfo;
+
+        /// <summary>
+        /// Constructor.
+        /// </summary>
+        /// <param name="shipment">The shipment to evaluate.</param>
+        public LsoShipmentWrapper(Shipment shipment)
+            : base(shipment)
+        {
+            // This assumes the requested service item is a SiteService. If it is not, the cast
+            // gives null and the next line fails.
+            SiteService siteService = gC.RequestedService.Item as SiteService;
+            LsoSpecialService = new LsoSpecialServiceInfo(gC.ShipmentIdentifier.SiteName, siteService.SiteServiceCode);
+
+            DateTime shipDate = G();
+            string destZip = iJ().iU;
+            // The destination is always rated as United States. The same value is passed as both
+            // the destination and origin country.
+            string destCountry = "United States";
+
+            ZonedInfo = new LsoZonedInfo(shipment.SiteAccount.SiteName, LsoSpecialService.cg, LsoSpecialService.bK, shipment.SiteAccount.SiteAccountName, shipment.SiteAccount.SiteAccountNumber, shipment.ShipToAddress.City, shipment.ShipToAddress.State, destZip, destCountry, destCountry, WeltaZo.Integration.DataObjects.Rating.CountryIsoType.US, shipDate);
+        }
+
+
+        /// <summary>
+        /// Gets whether the shipment is within the extended area.
+        /// </summary>
+        /// <returns>Whether the shipment is within the extended area.</returns>
+        public bool IsWithinExtendedAreaSurcharge()
+        {
+            return ZonedInfo.SupportsSmallEc;
+        }
+
+
+        /// <summary>
+        /// Gets the CarrierService code that will be used for zone lookup, rate lookup, etc.
+        /// </summary>
+        /// <returns>Value to use when checking zone information.</returns>
+        public override string gZ()
+        {
+            // McManus and ValleyStar modes skip zoning entirely and use no service code.
+            if (LsoSpecialService.IsMcManusActive)
+            {
+                return String.Empty;
+            }
+            if (LsoSpecialService.IsValleyStarActive)
+            {
+                return string.Empty;
+            }
+            // Get the service code
+            string serviceCode = ZonedInfo.gZ();
+            // An empty code from zoning is treated as unavailable. This also covers the LSOM case,
+            // where ZonedInfo returns an empty string.
+            if (string.IsNullOrEmpty(serviceCode))
+            {
+                throw eW.gi(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, LsoSpecialService.cg);
+            }
+
+            // Extended-rate mode additionally needs large one-day coverage at the destination.
+            if (LsoSpecialService.IsExtendedRateSurchargesActive && !ZonedInfo.HasLarge1Day)
+            {
+                throw eW.gi(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, LsoSpecialService.cg);
+            }
+            return serviceCode;
+        }
+    }
+}

@@ -1,0 +1,178 @@
+namespace bfo
+{
+    using System;
+    using WeltaZo.Integration.Exceptions;
+    using WeltaZo.Integration.DataObjects.Management;
+    using WeltaZo.Integration.DataObjects.Rating;
+    using WeltaZo.Integration.DataObjects.Shipping;
+
+    /// <summary>
+    ///   Calculate the shipping weight for a package.</summary>
+    internal class ManifestWeightCalculator : NE.PJ
+    {
+        #region constructors
+
+        public ManifestWeightCalculator(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry, string originCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, DateTime shipDate, LN.Mu shipWeightCalculator, decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
+        {
+            this.siteName = siteName;
+            this.siteServiceCode = siteServiceCode;
+            this.carrierAbbreviation = carrierAbbreviation;
+            this.siteAccountName = siteAccountName;
+            this.siteAccountNumber = siteAccountNumber;
+            this.shipToStreetAddress = shipToStreetAddress;
+            this.shipToCity = shipToCity;
+            this.shipToState = shipToState;
+            this.shipToZip = shipToZip;
+            this.shipToCountry = shipToCountry;
+            this.originCountry = originCountry;
+            this.countryIsoType = countryIsoType;
+            this.actualWeight = actualWeight;
+            this.length = length;
+            this.width = width;
+            this.height = height;
+            this.shipDate = shipDate;
+            this.shipWeightCalculator = shipWeightCalculator;
+            this.declaredValue = declaredValue;
+            this.isResidential = isResidential;
+            this.isSaturdayDelivery = isSaturdayDelivery;
+
+            carrierService = Fz.IC.rU(siteName, siteServiceCode);
+            // The package weight is computed once, here, from the actual weight and dimensions. OD
+            // and the fallback rate both reuse this same value.
+            packageWeight = shipWeightCalculator.Mv(shipDate, actualWeight, length, width, height, 0, new bool?(false));
+
+            // Account and origin are resolved from the site settings at construction. An unknown
+            // site or account surfaces here, not when a rate is requested.
+            at.lu siteSettings = at.dD.dK.eA(siteName);
+            account = siteSettings.mm(carrierAbbreviation, siteAccountName, siteAccountNumber);
+
+            origin = siteSettings.lA;
+            // The zone-and-weight input is keyed on the origin postal code and the ship-to ZIP,
+            // with an empty string in its sixth argument.
+            carrierServiceInput = new bhT(carrierService.kw, origin.PostalCode, shipToZip, bin.bio, siteName, String.Empty, shipDate);
+            bundleInput = new bhi(carrierService.kw, length, width, height, actualWeight, declaredValue);
+        }
+
+        #endregion constructors
+
+        #region public methods
+
+        /// <summary>
+        ///   Get the PackageRate.
+        /// </summary>
+        /// <returns>
+        ///   PackageRate</returns>
+        public PackageRate Og()
+        {
+            // The account properties are cast before the try block. If they are not
+            // PwtAccountProperties, accountProperties is null and is passed to the fallback rater
+            // as null.
+            PwtAccountProperties accountProperties = account.AccountProperties.Item as PwtAccountProperties;
+
+            try
+            {
+                // The standard rate is tried first by a fresh NE.Qd built from the same inputs.
+                // Only PackageRateNotFoundRatingException falls through to the zone-and-weight
+                // rate. Any other exception propagates unchanged.
+                return new NE.Qd(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, originCountry, countryIsoType, actualWeight, length, width, height, shipDate, shipWeightCalculator, declaredValue, isResidential, isSaturdayDelivery).Og();
+            }
+            catch (PackageRateNotFoundRatingException)
+            {
+                bir zoneAndWeightRate = bkZ.aEs(carrierServiceInput, bundleInput, accountProperties);
+
+                // When the fallback rate is unsuccessful, its biA value is carried into a bfn
+                // exception, so the caller gets no rate at all.
+                if (!zoneAndWeightRate.aMz)
+                {
+                    throw new bfn(zoneAndWeightRate.biA);
+                }
+
+                return CreatePackageRate(zoneAndWeightRate);
+            }
+        }
+
+        /// <summary>
+        ///   Get the PackageWeight.
+        /// </summary>
+        /// <returns>
+        ///   PackageWeight</returns>
+        public PackageWeight OD()
+        {
+            return packageWeight;
+        }
+
+        #endregion public methods
+
+        #region protected methods
+
+        /// <summary>
+        ///   Create PackageRate from ZoneAndWeightRateResult.
+        /// </summary>
+        /// <param name="result">
+        ///   ZoneAndWeightRateResult</param>
+        /// <returns>
+        ///   PackageRate</returns>
+        protected PackageRate CreatePackageRate(bir result)
+        {
+            // The published and negotiated rates are both set from the single fallback amount. The
+            // site service description reuses the carrier service description.
+            return new PackageRate
+            {
+                PubRate = result.biE,
+                NegRate = result.biE,
+                CarrierAbbreviation = carrierService.bK,
+                CarrierServiceCode = carrierService.kq,
+                CarrierServiceDescription = carrierService.ks,
+                SiteServiceCode = siteServiceCode,
+                SiteServiceDescription = carrierService.ks,
+                SiteName = siteName,
+                ShipDate = shipDate,
+                ServiceLevel = result.biC ? result.biJ.biS : carrierService.IL,
+                Zone = new Zone { ZoneNumber = result.biG },
+                RouteCode = String.Empty,
+                PackageWeight = OD(),
+                AccountIdentifier = new AccountIdentifier
+                {
+                    SiteName = siteName,
+                    CarrierAbbreviation = carrierService.bK,
+                    SiteAccountNumber = siteAccountNumber,
+                    SiteAccountName = siteAccountName
+                }
+            };
+        }
+
+        #endregion protected methods
+
+        #region protected fields
+
+        protected readonly string siteName;
+        protected readonly string siteServiceCode;
+        protected readonly string carrierAbbreviation;
+        protected readonly string siteAccountName;
+        protected readonly string siteAccountNumber;
+        protected readonly string shipToStreetAddress;
+        protected readonly string shipToCity;
+        protected readonly string shipToState;
+        protected readonly string shipToZip;
+        protected readonly string shipToCountry;
+        protected readonly string originCountry;
+        protected readonly CountryIsoType countryIsoType;
+        protected readonly decimal actualWeight;
+        protected readonly int length;
+        protected readonly int width;
+        protected readonly int height;
+        protected readonly DateTime shipDate;
+        protected readonly LN.Mu shipWeightCalculator;
+        protected readonly PackageWeight packageWeight;
+        protected readonly decimal declaredValue;
+        protected readonly bool isResidential;
+        protected readonly bool isSaturdayDelivery;
+
+        protected readonly Fz.IC carrierService;
+        protected readonly WeltaZo.Integration.DataObjects.Shipping.Address origin;
+        protected readonly bhT carrierServiceInput;
+        protected readonly bhi bundleInput;
+        protected readonly WeltaZo.Integration.DataObjects.Management.Account account;
+        #endregion protected fields
+    }
+}

@@ -1,0 +1,514 @@
+using at;
+using WeltaZo.Core;
+using WeltaZo.Integration.DataObjects.Management;
+using WeltaZo.Integration.DataObjects.Rating;
+using WeltaZo.Integration.DataObjects.Shipping;
+using WeltaZo.Integration.Exceptions;
+using NE;
+using qg;
+using System;
+using System.Configuration;
+using System.Linq;
+using System.Text;
+
+namespace bfo
+{
+    /// <summary>
+    /// Ships one package through the PWT service. Rates come from the generic rate path, while
+    /// shipping builds its own request, saves any returned label locally, and keeps the stored
+    /// permit holder name in step with the response.
+    /// </summary>
+    internal class PwtPackageShipper : gx
+    {
+        #region ■Field
+        /// <summary>
+        /// Built from the site name and the site service code, so the service type code and service
+        /// fields match the shipment's site.
+        /// </summary>
+        protected readonly PwtServiceInfo PwtService;
+        protected aR Accessorials;
+        #endregion
+
+        #region ●Constructor
+        public PwtPackageShipper(WeltaZo.Core.Shipment shipment, Package package)
+            : base(shipment, package)
+        {
+            // The shipment accessorials are read once here; ContentType, MonetaryValue and
+            // SignatureOption all query this same set.
+            PwtService = new PwtServiceInfo(gC.SiteName, gQ(gC));
+            Accessorials = new aR(gC.ShipmentInfo, gE);
+        }
+
+        #endregion
+        #region ●Overrides
+        /// <summary>
+        /// Rates the package with the shipment's site account and the ship-to address, always as a
+        /// domestic rate, using the package's actual weight, dimensions and ship date.
+        /// </summary>
+        protected override PackageRate ha()
+        {
+            bhe calculateShipWeightResults = new bhe(gC.SiteName, PwtService.cg, gC.ShipmentInfo.SiteAccount.SiteAccountNumber);
+            return new So(gC.SiteName, PwtService.cg, PwtService.bK, gC.ShipmentInfo.SiteAccount.SiteAccountName, gC.ShipmentInfo.SiteAccount.SiteAccountNumber, gC.ShipmentInfo.ShipToAddress.AddressLine1, gC.ShipmentInfo.ShipToAddress.City, gC.ShipmentInfo.ShipToAddress.State, gC.ShipmentInfo.ShipToAddress.PostalCode, gC.ShipmentInfo.ShipToAddress.CountryName, gC.ShipmentInfo.ShipFromAddress.CountryName, CountryIsoType.Domestic, gE.ActualWeight, gE.Length, gE.Width, gE.Height, gE.ShipDateTime.Date, calculateShipWeightResults).Og();
+        }
+
+        /// <summary>
+        /// Submits the shipment and copies the response into the results. A failed response throws
+        /// before any result, mapping or label is written, so a partial result is never recorded.
+        /// </summary>
+        protected override void gY(mT shipmentResults, mG packageResults)
+        {
+            PwtAccountProperties accountProperties = this.PwtProperties;
+            lu siteInfo = dD.dK.eA(gC.SiteName);
+
+            string customerReference = this.GetCustomerReference(gC.ShipmentInfo, accountProperties);
+
+            PwtRateRequest rateRequest = new PwtRateRequest(PwtService.kw, siteInfo.lA.PostalCode, gC.ShipmentInfo.ShipToAddress.PostalCode, SignatureOption, customerReference, ContentType, gE.ShipDateTime.Date);
+            PwtPackageDetails details = new PwtPackageDetails(PwtService.kw, gE.Length, gE.Width, gE.Height, gE.ActualWeight, this.MonetaryValue);
+            biT exportInfo = this.GetExportInfo();
+
+            Address shipFromAddress = this.GetShipFromAddress(siteInfo);
+            Address siteAddress = this.GetSiteAddress(gC.ShipmentInfo, siteInfo);
+
+            // The sender address and the site address are passed separately; the site address
+            // carries the shipment's company name and may keep its own contact name.
+            bjD pwtResponse = bkZ.da(shipFromAddress, siteAddress, gC.ShipmentInfo.ShipToAddress, rateRequest, details, accountProperties, Accessorials, exportInfo);
+            if (!pwtResponse.aMz)
+            {
+                throw new bfn(pwtResponse.biA);
+            }
+
+            // The ship weight is the calculated package weight, not the weight sent to the
+            // service.
+            packageResults.mO.ShipWeight = gN.PackageWeight.ShipWeight;
+            // The service returns a single price, so both the published and the negotiated rate
+            // are set to it.
+            packageResults.mO.ShipPubRate = pwtResponse.bko;
+            packageResults.mO.ShipNegRate = pwtResponse.bko;
+            packageResults.mO.TrackingNumber = pwtResponse.bjR;
+
+            shipmentResults.ni.Zone = eW.fr(pwtResponse.Nm);
+            // The route code holds two response fields joined by a comma, in that order; anything
+            // that reads it splits on the comma.
+            shipmentResults.ni.RouteCode = pwtResponse.bkj + "," + pwtResponse.bgv;
+
+            //--check to see if we need to update the PermitHolderName mapping
+            if (pwtResponse.bkm != accountProperties.PermitHolderName)
+            {
+                // The in-memory properties are updated together with the stored mapping, so later
+                // use of this object sees the new name.
+                accountProperties.PermitHolderName = pwtResponse.bkm;
+                blD.YS.blF(gC.ShipmentInfo.SiteAccount.SiteName, gC.ShipmentInfo.SiteAccount.SiteAccountNumber, pwtResponse.bkm);
+            }
+
+            //--process any labels that were returned
+            if (pwtResponse.bkB != null)
+                SaveLabel(gE, pwtResponse.bkB, pwtResponse.bkE);
+        }
+
+        #endregion
+        #region ●Members
+
+        /// <summary>
+        /// Returns the customer reference for the PWT request. For a <see cref="PwtTransactionType.Commercial"/> agreement this is the ship-to
+        /// <see cref="Address.ReferenceNumber"/>, or the "OrderNumber" when none is set; otherwise it is the "SiteName".
+        /// </summary>
+        protected string GetCustomerReference(WeltaZo.Integration.DataObjects.Shipping.Shipment shipment, PwtAccountProperties properties)
+        {
+            if (properties != null && properties.TransactionType == PwtTransactionType.Commercial)
+            {
+                //--PWC reference number
+                if (!string.IsNullOrEmpty(shipment.ShipToAddress.ReferenceNumber))
+                    return shipment.ShipToAddress.ReferenceNumber;
+
+                return shipment.ShipmentIdentifier.OrderNumber;
+            }
+
+            return shipment.ShipmentIdentifier.SiteName;
+        }
+
+        /// <summary>
+        /// Builds the site address from the site record, but takes the company name from the
+        /// shipment's ship-from address and prefers the shipment's contact name.
+        /// </summary>
+        protected Address GetSiteAddress(WeltaZo.Integration.DataObjects.Shipping.Shipment shipment, lu siteInfo)
+        {
+            return new Address()
+            {
+                AddressLine1 = siteInfo.lA.AddressLine1,
+                AddressLine2 = siteInfo.lA.AddressLine2,
+                AddressLine3 = siteInfo.lA.AddressLine3,
+                AddressType = AddressType.Site,
+                City = siteInfo.lA.City,
+                CompanyName = shipment.ShipFromAddress.CompanyName,
+                ContactName = this.GetContactName(shipment.ShipFromAddress.ContactName, siteInfo.lA.ContactName),
+                CountryName = siteInfo.lA.CountryName,
+                EmailAddress = siteInfo.lA.EmailAddress,
+                PhoneNumber = siteInfo.lA.PhoneNumber,
+                PostalCode = siteInfo.lA.PostalCode,
+                State = siteInfo.lA.State
+            };
+        }
+
+        /// <summary>
+        /// An empty fromContact counts as missing. The result is never null, because a null site
+        /// contact becomes an empty string.
+        /// </summary>
+        protected string GetContactName(string fromContact, string siteContact)
+        {
+            if (!string.IsNullOrEmpty(fromContact))
+                return fromContact;
+
+            return siteContact ?? string.Empty;
+        }
+
+        /// <summary>
+        /// Read from app settings on every access. A missing, empty or unparsable value means
+        /// false, so the company address is the default.
+        /// </summary>
+        protected bool UseSiteAddressForSender
+        {
+            get
+            {
+                string _configValue = ConfigurationManager.AppSettings["PwtUseSiteAddressForSender"];
+                if (!string.IsNullOrEmpty(_configValue))
+                {
+                    if (bool.TryParse(_configValue, out bool _value))
+                        return _value;
+                }
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Either takes every field from the site, or takes the company address and overrides only
+        /// the email and contact with site values that are not empty.
+        /// </summary>
+        protected Address GetShipFromAddress(lu siteInfo)
+        {
+            if (this.UseSiteAddressForSender)
+            {
+                //--use site address
+                return new Address()
+                {
+                    AddressLine1 = siteInfo.lA.AddressLine1,
+                    AddressLine2 = siteInfo.lA.AddressLine2,
+                    AddressLine3 = siteInfo.lA.AddressLine3,
+                    AddressType = AddressType.Shipper,
+                    City = siteInfo.lA.City,
+                    CompanyName = siteInfo.lA.CompanyName,
+                    ContactName = siteInfo.lA.ContactName,
+                    CountryName = siteInfo.lA.CountryName,
+                    EmailAddress = siteInfo.lA.EmailAddress,
+                    PhoneNumber = siteInfo.lA.PhoneNumber,
+                    PostalCode = siteInfo.lA.PostalCode,
+                    State = siteInfo.lA.State
+                };
+            }
+            else
+            {
+                //--use company address
+                Company company = dD.dK.dQ;
+
+                var value = new Address()
+                {
+                    AddressLine1 = company.AddressLine1,
+                    AddressLine2 = company.AddressLine2,
+                    AddressLine3 = company.AddressLine3,
+                    AddressType = AddressType.Shipper,
+                    City = company.City,
+                    CompanyName = company.Name,
+                    ContactName = company.ContactName,
+                    CountryName = company.CountryName,
+                    EmailAddress = company.EmailAddress,
+                    PhoneNumber = company.PhoneNumber,
+                    PostalCode = company.PostalCode,
+                    State = company.State
+                };
+
+                if (!string.IsNullOrEmpty(siteInfo.lA.EmailAddress))
+                    value.EmailAddress = siteInfo.lA.EmailAddress;
+
+                if (!string.IsNullOrEmpty(siteInfo.lA.ContactName))
+                    value.ContactName = siteInfo.lA.ContactName;
+
+                return value;
+            }
+        }
+
+        /// <summary>
+        /// Export info is built only when the shipment has export data and the package has at least
+        /// one commodity; otherwise null is passed on.
+        /// </summary>
+        protected biT GetExportInfo()
+        {
+            if (gC.ShipmentInfo.ShipmentExport != null && gE.PackageCommodityList != null && gE.PackageCommodityList.Length != 0)
+                return new biT(gC.ShipmentInfo.ShipmentExport, gE.PackageCommodityList);
+
+            return null;
+        }
+
+        /// <summary>
+        /// The checks are in priority order. If several content accessorials are set, Hazmat wins
+        /// over Pharmaceuticals, which wins over Medical Supplies. No match gives an empty string.
+        /// </summary>
+        protected string ContentType
+        {
+            get
+            {
+                if (Accessorials.aS("Content - Hazmat"))
+                    return "HAZMAT";
+
+                if (Accessorials.aS("Content - Pharmaceuticals"))
+                    return "Pharmaceuticals";
+
+                if (Accessorials.aS("Content - Medical Supplies"))
+                    return "MedicalSupplies";
+
+                return string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// The insured amount taken from the Insurance accessorial, or zero when there is none.
+        /// Zero is still sent as a value, not as null.
+        /// </summary>
+        protected decimal MonetaryValue
+        {
+            get
+            {
+                au acc = Accessorials.aU("Insurance");
+                if (acc == null)
+                    return decimal.Zero;
+                return eW.ft(acc.aC);
+            }
+        }
+
+        /// <summary>
+        /// Signature Confirmation takes priority when both signature accessorials are present.
+        /// </summary>
+        protected bin SignatureOption
+        {
+            get
+            {
+                if (Accessorials.aS("Signature Confirmation"))
+                    return bin.bip;
+
+                if (Accessorials.aS("Adult Signature Required"))
+                    return bin.biq;
+
+                return bin.bio;
+            }
+        }
+
+        /// <summary>
+        /// Falls back to blD.YS.blE when the account has no stored properties. An item of another
+        /// type yields null through the "as" cast.
+        /// </summary>
+        protected virtual PwtAccountProperties PwtProperties
+        {
+            get
+            {
+                Account value = dD.dK.eA(gC.SiteName).mh(gC.ShipmentInfo.SiteAccount);
+                if (value.AccountProperties == null || value.AccountProperties.Item == null)
+                    return blD.YS.blE(value);
+                return value.AccountProperties.Item as PwtAccountProperties;
+            }
+        }
+        #endregion
+        #region ●Helper Members
+
+        /// <summary>
+        /// Does nothing on a null or empty label. Otherwise it stores the label, with any
+        /// continuation page appended, as EPL. It expires ExpireAfterDays days after the ship date,
+        /// counted from midnight.
+        /// </summary>
+        private static void SaveLabel(Package p, byte[] label, byte[] continuationPage)
+        {
+            if (label == null || label.Length == 0)
+                return;
+
+            byte[] bytes = CombineLabels(label, continuationPage);
+            using (zq.Be dal = new zq.Be())
+            {
+                DateTime? expiresOn = p.ShipDateTime.Date.AddDays(ExpireAfterDays);
+                dal.Bl(p.PackageIdentifier.SiteName, p.PackageIdentifier.OrderNumber, p.PackageIdentifier.ShipmentNumber, p.PackageIdentifier.PackageNumber, bytes, WeltaZo.Integration.DataObjects.Shipping.LabelType.EPL, expiresOn.Value);
+            }
+        }
+
+        /// <summary>
+        /// Read from app settings on each call, with a default of 7 days. An unparsable value also
+        /// gives 7. A zero or negative value is accepted and makes the label expire on or before
+        /// the ship date.
+        /// </summary>
+        private static int ExpireAfterDays
+        {
+            get
+            {
+                string _configValue = ConfigurationManager.AppSettings["PwtExpireAfterDays"];
+                if (!string.IsNullOrEmpty(_configValue))
+                {
+                    if (int.TryParse(_configValue, out int _value))
+                        return _value;
+                }
+                return 7;
+            }
+        }
+
+        /// <summary>
+        /// Appends y after x byte for byte. For example, 100 and 40 bytes give 140 bytes with y
+        /// starting at offset 100. An empty y returns x itself, not a copy.
+        /// </summary>
+        private static byte[] CombineLabels(byte[] x, byte[] y)
+        {
+            if (y == null || y.Length == 0)
+                return x;
+
+            var data = new byte[x.Length + y.Length];
+            Buffer.BlockCopy(x, 0, data, 0, x.Length);
+            Buffer.BlockCopy(y, 0, data, x.Length, y.Length);
+            return data;
+        }
+        #endregion
+    }
+
+    /// <summary>
+    /// Cancels a package with the service, then releases its stored label.
+    /// </summary>
+    internal class PwtCancelHandler : hl
+    {
+
+        public PwtCancelHandler()
+        { }
+
+        public override void hk(WeltaZo.Core.Shipment shipment, int packageNumber)
+        {
+            // The finally block runs the base cancel even when the service call throws or reports
+            // a failure, so base handling is never skipped.
+            try
+            {
+                var package = shipment.GetPackage(packageNumber);
+                // A package with no tracking number is not sent to the service; only the base
+                // cancel runs.
+                if (package != null && package.ShipResult != null && !string.IsNullOrEmpty(package.ShipResult.TrackingNumber))
+                {
+                    var cancelResponse = bkZ.bbS(package.ShipResult.TrackingNumber, GetPwtProperties(shipment));
+                    // A failed cancel throws with code 900 and wraps the service message. The
+                    // local label is then kept.
+                    if (!cancelResponse.aMz)
+                        throw new WeltaZoInstructionException("Cancel request was not completed.", 900, new bfn(cancelResponse.biA));
+
+                    // --if PWT; release the package label
+                    if (PwtServiceInfo.IsPwtShipment(shipment.ShipmentInfo))
+                    {
+                        using (zq.Be dal = new zq.Be())
+                        {
+                            dal.cL(package.PackageIdentifier.SiteName, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                base.hk(shipment, packageNumber);
+            }
+        }
+
+        protected virtual PwtAccountProperties GetPwtProperties(WeltaZo.Core.Shipment shipment)
+        {
+            Account account = dD.dK.eA(shipment.SiteName).mh(shipment.ShipmentInfo.SiteAccount);
+            if (account.AccountProperties == null || account.AccountProperties.Item == null)
+                return blD.YS.blE(account);
+
+            return account.AccountProperties.Item as PwtAccountProperties;
+        }
+    }
+
+    internal class PwtCarrierModule : dq
+    {
+        #region ●Overrides
+        public override db dn()
+        {
+            return new bfF();
+        }
+
+        public override hj dm()
+        {
+            return new PwtCancelHandler();
+        }
+
+        public override df cS()
+        {
+            return new bfr();
+        }
+
+        public override dc @do()
+        {
+            return new bfE(bK);
+        }
+
+        public override de dp()
+        {
+            return new bfy();
+        }
+
+        public override gw dk(WeltaZo.Core.Shipment shipment, Package package)
+        {
+            return new PwtPackageShipper(shipment, package);
+        }
+
+        /// <summary>
+        /// PWT shipments print the label stored at ship time; all other shipments build a label
+        /// through bgC.
+        /// </summary>
+        public override PackageLabel cY(WeltaZo.Core.Shipment shipment, Package package, LabelType labelType)
+        {
+            if (PwtServiceInfo.IsPwtShipment(shipment.ShipmentInfo))
+            {
+                //--retrieve the label from the local database
+                using (zq.Be dao = new zq.Be())
+                {
+                    byte[] label = dao.Bf(shipment.SiteName, shipment.OrderNumber, shipment.ShipmentNumber, package.PackageIdentifier.PackageNumber);
+                    if (label == null || label.Length == 0)
+                    {
+                        // When no label is found, the stored expiry decides which error is raised.
+                        // A past expiry reports the expiry time; otherwise the label is reported
+                        // as not found.
+                        DateTime? expiresOn = dao.Bh(package.PackageIdentifier.SiteName, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
+                        if (expiresOn.HasValue)
+                        {
+                            DateTime expirationDate = expiresOn.Value;
+                            TimeSpan span = expirationDate.Subtract(DateTime.Now);
+                            // The comparison uses local time, so a label expiring exactly now
+                            // counts as expired.
+                            if (span.TotalMinutes <= 0)
+                                throw new CarrierModuleException($"No label available. Package label expired at {expiresOn.Value}");
+                        }
+
+                        throw new CarrierModuleException("No label available. Package label not found");
+                    }
+
+                    //--return the label for printing
+                    return new PackageLabel()
+                    {
+                        Encoding = LabelEncoding.Base64,
+                        Label = label,
+                        LabelType = LabelType.EPL,
+                        Package = package,
+                        PackageIdentifier = package.PackageIdentifier
+                    };
+                }
+            }
+            else
+            {
+                bgC label = new bgC(shipment, package, labelType);
+                return dv(package.PackageIdentifier, label.ToString());
+            }
+        }
+
+        public override rh cT(qZ context)
+        {
+            return new bls.blr(context);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+using WeltaZo.Integration.DataObjects.Rating;
+using Fz;
+using LN;
+using MK;
+using NE;
+
+namespace blO
+{
+    /// <summary>
+    /// Rating factory for PMD.
+    /// </summary>
+    internal class PmdRatingFactory : Ht
+    {
+        /// <summary>
+        /// Builds the PMD package rater; the freight parameters are accepted for the interface but
+        /// not passed on.
+        /// </summary>
+        public override PJ Hl(string siteName, string carrierAbbreviation, string siteServiceCode,
+            string siteAccountName, string siteAccountNumber, string shipToStreetAddress, string shipToCity,
+            string shipToState, string shipToZip, string shipToCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, DateTime shipDate, string freightClass, string freightCompany,
+            decimal freightDiscount, decimal freightTotalWeight, decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
+        {
+            // The ship-to country is passed twice, so the origin country always equals the
+            // destination country for this rater.
+            return new PmdPackageRater(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber,
+                shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, shipToCountry, countryIsoType, actualWeight, length, width, height, shipDate,
+                this.Hk(siteName, siteServiceCode, siteAccountNumber), declaredValue,
+                isResidential, isSaturdayDelivery);
+        }
+
+        /// <summary>
+        /// Returns the same zone provider the package rater builds, so both paths resolve zones
+        /// identically.
+        /// </summary>
+        public override MJ Ho(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName,
+            string siteAccountNumber, string shipToCity, string shipToState, string shipToZip, string shipToCountry,
+            string originCountry, CountryIsoType countryIsoType, DateTime shipDate)
+        {
+            return new PmdZoneProvider(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber,
+                shipToCity, shipToState, shipToZip, shipToCountry, originCountry, countryIsoType, shipDate);
+        }
+
+        /// <summary>
+        /// Creates the ship weight calculator the package rater uses.
+        /// </summary>
+        public override Mu Hk(string siteName, string siteServiceCode, string siteAccountNumber)
+        {
+            return new bok(siteName, siteServiceCode, siteAccountNumber);
+        }
+
+        /// <summary>
+        /// Every PMD special service is rated through the zero-when-unnegotiated rater.
+        /// </summary>
+        public override Rz Hn(ServiceInfo serviceInfo, Se specialServiceInfo, PackageRate rate,
+            List<Se> specialServiceInfoList)
+        {
+            return new PmdSpecialServiceRater(serviceInfo, specialServiceInfo, rate, specialServiceInfoList);
+        }
+    }
+}

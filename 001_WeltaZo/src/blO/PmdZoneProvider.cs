@@ -1,0 +1,42 @@
+using System;
+using bor;
+using WeltaZo.Integration.DataObjects.Rating;
+using Fz;
+using MK;
+
+namespace blO
+{
+    /// <summary>
+    /// Looks up the PMD zone for the destination postal code.
+    /// </summary>
+    internal class PmdZoneProvider : ML
+    {
+        private IC rateConfiguration;
+
+        public PmdZoneProvider(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName,
+            string siteAccountNumber, string shipToCity, string shipToState, string shipToZip, string shipToCountry,
+            string originCountry, CountryIsoType countryIsoType, DateTime shipDate)
+            : base(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber,
+                shipToCity, shipToState, shipToZip, shipToCountry, originCountry, countryIsoType, shipDate)
+        {
+            // Only the carrier abbreviation and service code are set; other configuration fields
+            // keep their defaults.
+            this.rateConfiguration = new IC { bK = carrierAbbreviation, kq = siteServiceCode };
+        }
+
+        /// <summary>
+        /// Returns the zone for the destination postal code, or an empty string when the lookup
+        /// finds no entry.
+        /// </summary>
+        public override string gZ()
+        {
+            var richCodeInfo = aBP.gZ(this.rateConfiguration.kw, this.KX);
+            if (richCodeInfo != null)
+            {
+                return richCodeInfo.cbq;
+            }
+
+            return string.Empty;
+        }
+    }
+}

@@ -1,0 +1,29 @@
+namespace boy;
+
+#pragma warning restore 436
+internal class PittOhioSpecialServices : at.iX
+{
+	public PittOhioSpecialServices(WeltaZo.Core.Shipment shipment) : base(shipment)
+	{
+	}
+
+	/// <summary>
+	/// Returns the base carrier charges, leaving out any service the shipment already carries, so a
+	/// surcharge is not added twice.
+	/// </summary>
+	protected override System.Collections.Generic.List<WeltaZo.Integration.DataObjects.Shipping.SpecialService> gR()
+	{
+		var shipmentBaseService = new PittOhioServiceCharges(gC.SiteName, gQ(gC)).GetShipmentSpecialServices(gC);
+		
+		var additionalSpecialServices = new System.Collections.Generic.List<WeltaZo.Integration.DataObjects.Shipping.SpecialService>();
+		foreach (var shipmentBaseSpecialService in shipmentBaseService)
+		{
+			if ( !gC.HasShipmentSpecialService((shipmentBaseSpecialService.SpecialServiceName)))
+			{
+				additionalSpecialServices.Add(shipmentBaseSpecialService);
+			}
+		}
+		
+		return additionalSpecialServices;
+	}
+}

@@ -1,0 +1,363 @@
+using System;
+using System.Xml;
+using System.Collections.Generic;
+
+using WeltaZo.Integration.DataObjects.Management;
+using WeltaZo.Integration.DataObjects.Rating;
+using WeltaZo.Integration.Exceptions;
+
+namespace byk
+{
+	//<parcelairlift amount-rate-rules="0.00" maxlg="32" maxw="5">
+	//  <rate lower="0" amount=" " />
+	//  <rate lower="2" amount=" " />
+	//</parcelairlift>
+    internal class ParcelAirliftSurcharge : bIh
+    {
+        /// <summary>
+        /// Holds the rate rows picked by the latest bIk call. Each call overwrites it, so read it
+        /// only inside that call.
+        /// </summary>
+        protected XmlNodeList rateNodes;
+
+        /// <summary>
+        /// Binds to the "parcelairlift" element of the rate document. Its attributes hold the
+        /// limits and its child rate rows hold the weight bands.
+        /// </summary>
+        public ParcelAirliftSurcharge(XmlDocument doc) : base(doc, "parcelairlift") {}
+
+        /// <summary>
+        /// Returns the amount of the first rate row whose weight band holds the ship weight.
+        /// Returns the default bIj when there are no rules or no row matches.
+        /// </summary>
+        public override decimal bIk(Account account, ServiceInfo serviceInfo, NE.Se specialServiceInfo, PackageRate rate, List<NE.Se> specialServiceInfoList)
+        {
+            // Both the girth check and the weight bands need the package weight, so a missing
+            // weight throws instead of pricing at the default.
+            if (rate.PackageWeight == null)
+            {
+                throw new CarrierModuleException("Package Ship Weight required for ParcelAirlift");
+            }
+
+            decimal packageWeight = rate.PackageWeight.ShipWeight;
+            // Length plus girth, with girth = 2 x height + 2 x width. For example, 20 x 5 x 4
+            // gives 20 + 10 + 8 = 38.
+            decimal girth = rate.PackageWeight.DimLength + 2 * rate.PackageWeight.DimHeight + 2 * rate.PackageWeight.DimWidth;
+
+            // See if we have any rules for this feature. If not return the default surcharge.
+            if (bIi == null) return bIj;
+
+            // Each limit is optional; an absent attribute skips its check. A value equal to the
+            // limit passes, and only a larger one throws.
+            XmlNode maximumGirthNode = bIi.Attributes.GetNamedItem("maxlg");
+            if (maximumGirthNode != null)
+            {
+                if (girth > eU(maximumGirthNode.Value))
+                {
+                    throw new CarrierModuleException(string.Format("Length plus girth value exceeds the maximum amount: {0}", maximumGirthNode.Value));
+                }
+            }
+
+            XmlNode maximumWeightNode = bIi.Attributes.GetNamedItem("maxw");
+            if (maximumWeightNode != null)
+            {
+                if (packageWeight > eU(maximumWeightNode.Value))
+                {
+                    throw new CarrierModuleException(string.Format("Ship weight value exceeds the maximum amount: {0}", maximumWeightNode.Value));
+                }
+            }
+            
+            // Get the rates based on weight.
+            rateNodes = bIi.SelectNodes("./rate");
+
+            // An empty selection falls through the loop and also ends at the default.
+            if (rateNodes == null) return bIj;
+
+            // Now compare the rates.
+            foreach (XmlNode rateNode in rateNodes)
+            {
+                // Every rate row must carry "lower". GetNamedItem returns null for an absent
+                // attribute, and reading its Value then throws.
+                decimal lower = eU(rateNode.Attributes.GetNamedItem("lower").Value);
+
+                // Both bounds are inclusive. A weight equal to one row's upper and the next row's
+                // lower goes to the earlier row.
+                if (packageWeight >= lower)
+                {
+                    if (rateNode.Attributes.GetNamedItem("upper") == null)
+                    {
+                        return eU(rateNode.Attributes.GetNamedItem("amount").Value);
+                    }
+                    else
+                    {
+                        decimal upper = eU(rateNode.Attributes.GetNamedItem("upper").Value);
+                        if (packageWeight <= upper)
+                        {
+                            return eU(rateNode.Attributes.GetNamedItem("amount").Value);
+                        }
+                    }
+                }
+            }
+
+            // We did not find a match so just return the default.
+            return bIj;
+        }
+    }
+
+	//<insurance amount-rate-rules="0.00">
+	//  <service type="em" ind="i">
+	//    <rate lower="0" upper="50" amount=" " offset=" " unitfactor=" " amountfactor=" " />
+	//    <rate lower="0" amount=" " offset=" " unitfactor=" " amountfactor=" " />
+	//  </service>
+	//  <service type="pm" ind="i">
+	//    <rate lower="0" upper="50" amount=" " offset=" " unitfactor=" " amountfactor=" " />
+	//    <rate lower="0" amount=" " offset=" " unitfactor=" " amountfactor=" " />
+	//  </service>
+	//  <service type="em" ind="d">
+	//    <rate lower="0" upper="50" amount=" " offset=" " unitfactor=" " amountfactor=" " />
+	//    <rate lower="0" amount=" " offset=" " unitfactor=" " amountfactor=" " />
+	//  </service>
+	//  <service type="pm" pricing="cp">
+	//    <rate lower="0" upper="50" amount=" " offset=" " unitfactor=" " amountfactor=" " />
+	//    <rate lower="0" amount=" " offset=" " unitfactor=" " amountfactor=" " />
+	//  </service>
+	//  <service default="true">
+	//    <rate lower="0" upper="50" amount=" " offset=" " unitfactor=" " amountfactor=" " />
+	//    <rate lower="0" amount=" " offset=" " unitfactor=" " amountfactor=" " />
+	//  </service>
+	//  <co-occurrence name="">
+	//    <rate amount=" " />
+	//  </co-occurrence>
+	//</insurance>
+    internal class InsuranceSurcharge : bIh
+    {
+        protected XmlNodeList rateNodes;
+
+        public InsuranceSurcharge(XmlDocument doc) : base(doc, "insurance") {}
+
+        /// <summary>
+        /// A matching co-occurrence row returns its flat amount and skips the value-based tiers
+        /// entirely.
+        /// </summary>
+        public override decimal bIk(Account account, ServiceInfo serviceInfo, NE.Se specialServiceInfo, PackageRate rate, List<NE.Se> specialServiceInfoList)
+        {
+            decimal declaredValue = eU(specialServiceInfo.aC);
+
+            if (bIi == null) return bIj;
+
+            // Handle occurrences first.
+            XmlNodeList occurrenceNodes = bIi.SelectNodes("./co-occurrence");
+            if(occurrenceNodes != null)
+            {
+                foreach(XmlNode occurrenceNode in occurrenceNodes)
+                {
+                    // kz checks whether the named service is in the list. The first co-occurrence
+                    // row that matches wins.
+                    if(kz(specialServiceInfoList, occurrenceNode.Attributes.GetNamedItem("name").Value))
+                        return eU(occurrenceNode.SelectSingleNode("./rate").Attributes.GetNamedItem("amount").Value);
+                }
+            }
+
+            // Go through the services rules.
+            var parameters = new bGu(serviceInfo.SiteName, serviceInfo.RequestedService);
+
+            // The branch order matters. The ky checks run first, so a request with both ky and bGJ
+            // never reaches the plain "em" rows.
+            if (parameters.ky && parameters.bGJ)
+            {
+                rateNodes = bIi.SelectNodes("./service[@type='em' and @ind='i']/rate");
+            }
+            else if (parameters.ky && parameters.bqu)
+            {
+                rateNodes = bIi.SelectNodes("./service[@type='pm' and @ind='i']/rate");
+            }
+            else if (parameters.bGJ)
+            {
+                // "em" rows without an "ind" attribute count the same as ind='d'.
+                rateNodes = bIi.SelectNodes("./service[@type='em' and (not(@ind) or @ind='d')]/rate");
+            }
+            else if (parameters.bqu && parameters.bGz)
+            {
+                rateNodes = bIi.SelectNodes("./service[@type='pm' and @pricing='cp']/rate");
+            }
+            else
+            {
+                // Any combination not matched above uses the service marked default="true".
+                rateNodes = bIi.SelectNodes("./service[@default='true']/rate");
+            }
+
+            if (rateNodes == null) return bIj;
+
+            foreach (XmlNode rateNode in rateNodes)
+            {
+                decimal lower = eU(rateNode.Attributes.GetNamedItem("lower").Value);
+
+                // The declared value is compared unrounded here. Rounding to the next 100 happens
+                // only in CalculateCharge.
+                if (declaredValue >= lower)
+                {
+                    if (rateNode.Attributes.GetNamedItem("upper") == null)
+                    {
+                        return CalculateCharge(declaredValue, rateNode.Attributes.GetNamedItem("amount").Value, rateNode.Attributes.GetNamedItem("offset").Value, rateNode.Attributes.GetNamedItem("unitfactor").Value, rateNode.Attributes.GetNamedItem("amountfactor").Value);
+                    }
+                    else
+                    {
+                        decimal upper = eU(rateNode.Attributes.GetNamedItem("upper").Value);
+                        if (declaredValue <= upper)
+                        {
+                            return CalculateCharge(declaredValue, rateNode.Attributes.GetNamedItem("amount").Value, rateNode.Attributes.GetNamedItem("offset").Value, rateNode.Attributes.GetNamedItem("unitfactor").Value, rateNode.Attributes.GetNamedItem("amountfactor").Value);
+                        }
+                    }
+                }
+            }
+
+            return bIj;
+        }
+
+        // The declared value is rounded up to the next 100 before the offset and factors apply.
+        protected decimal CalculateCharge(decimal declaredValue, string amount, string offset, string unitfactor, string amountfactor)
+        {
+            return (CeilDecimalValue(declaredValue) - eU(offset)) / eU(unitfactor) * eU(amountfactor) + eU(amount);
+        } 
+
+        protected decimal CeilDecimalValue(decimal declaredValue)
+        {
+            // 100 stays 100, 100.01 becomes 200, and 0 stays 0.
+            return Decimal.Ceiling(declaredValue / new decimal(100)) * new decimal(100);
+        }
+    }
+
+	//<insurancerestricteddelivery amount-rate-rules="0.00">
+	//  <add-on>
+	//    <rate amount=" " />
+	//  </add-on>
+	//  <service type="em" ind="i">
+	//    <rate lower="0" upper="50" amount=" " offset=" " unitfactor=" " amountfactor=" " />
+	//    <rate lower="0" amount=" " offset=" " unitfactor=" " amountfactor=" " />
+	//  </service>
+	//  <service type="pm" ind="i">
+	//    <rate lower="0" upper="50" amount=" " offset=" " unitfactor=" " amountfactor=" " />
+	//    <rate lower="0" amount=" " offset=" " unitfactor=" " amountfactor=" " />
+	//  </service>
+	//  <service type="em" ind="d">
+	//    <rate lower="0" upper="50" amount=" " offset=" " unitfactor=" " amountfactor=" " />
+	//    <rate lower="0" amount=" " offset=" " unitfactor=" " amountfactor=" " />
+	//  </service>
+	//  <service type="pm" pricing="cp">
+	//    <rate lower="0" upper="50" amount=" " offset=" " unitfactor=" " amountfactor=" " />
+	//    <rate lower="0" amount=" " offset=" " unitfactor=" " amountfactor=" " />
+	//  </service>
+	//  <service default="true">
+	//    <rate lower="0" upper="50" amount=" " offset=" " unitfactor=" " amountfactor=" " />
+	//    <rate lower="0" amount=" " offset=" " unitfactor=" " amountfactor=" " />
+	//  </service>
+	//  <co-occurrence name="">
+	//    <rate amount=" " />
+	//  </co-occurrence>
+	//</insurancerestricteddelivery>
+    internal class InsuranceRestrictedDeliverySurcharge : bIh
+    {
+        /// <summary>
+        /// Holds the rate rows picked by the latest bIk call and is overwritten on each call.
+        /// </summary>
+        protected XmlNodeList rateNodes;
+
+        public InsuranceRestrictedDeliverySurcharge(XmlDocument doc) : base(doc, "insurancerestricteddelivery") {}
+
+        /// <summary>
+        /// Prices like InsuranceSurcharge, but adds the sum of all add-on amounts to the
+        /// co-occurrence or tier result.
+        /// </summary>
+        public override decimal bIk(Account account, ServiceInfo serviceInfo, NE.Se specialServiceInfo, PackageRate rate, List<NE.Se> specialServiceInfoList)
+        {
+            decimal declaredValue = eU(specialServiceInfo.aC);
+
+            if (bIi == null) return bIj;
+
+            // Add-ons.
+            decimal value = new decimal();
+            // Every add-on row is summed. Each one must have a rate child with "amount".
+            XmlNodeList addOnNodes = bIi.SelectNodes("./add-on");
+            if(addOnNodes != null)
+            {
+                foreach(XmlNode addOnNode in addOnNodes)
+                {
+                    var rateNode = addOnNode.SelectSingleNode("./rate");
+                    value += eU(rateNode.Attributes.GetNamedItem("amount").Value);
+                }
+            }
+
+            // Handle occurrences next.
+            XmlNodeList occurrenceNodes = bIi.SelectNodes("./co-occurrence");
+            if(occurrenceNodes != null)
+            {
+                foreach(XmlNode occurrenceNode in occurrenceNodes)
+                {
+                    if(kz(specialServiceInfoList, occurrenceNode.Attributes.GetNamedItem("name").Value))
+                        return eU(occurrenceNode.SelectSingleNode("./rate").Attributes.GetNamedItem("amount").Value) + value;
+                }
+            }
+
+            var parameters = new bGu(serviceInfo.SiteName, serviceInfo.RequestedService);
+
+            if (parameters.ky && parameters.bGJ)
+            {
+                rateNodes = bIi.SelectNodes("./service[@type='em' and @ind='i']/rate");
+            }
+            else if (parameters.ky && parameters.bqu)
+            {
+                rateNodes = bIi.SelectNodes("./service[@type='pm' and @ind='i']/rate");
+            }
+            else if (parameters.bGJ)
+            {
+                rateNodes = bIi.SelectNodes("./service[@type='em' and (not(@ind) or @ind='d')]/rate");
+            }
+            else if (parameters.bqu && parameters.bGz)
+            {
+                rateNodes = bIi.SelectNodes("./service[@type='pm' and @pricing='cp']/rate");
+            }
+            else
+            {
+                rateNodes = bIi.SelectNodes("./service[@default='true']/rate");
+            }
+
+            // The default bIj is returned without the add-on total, here and after a failed match.
+            if (rateNodes == null) return bIj;
+
+            foreach (XmlNode rateNode in rateNodes)
+            {
+                decimal lower = eU(rateNode.Attributes.GetNamedItem("lower").Value);
+
+                if (declaredValue >= lower)
+                {
+                    if (rateNode.Attributes.GetNamedItem("upper") == null)
+                    {
+                        // The add-on total is added to the tier charge.
+                        return value + CalculateCharge(declaredValue, rateNode.Attributes.GetNamedItem("amount").Value, rateNode.Attributes.GetNamedItem("offset").Value, rateNode.Attributes.GetNamedItem("unitfactor").Value, rateNode.Attributes.GetNamedItem("amountfactor").Value);
+                    }
+                    else
+                    {
+                        decimal upper = eU(rateNode.Attributes.GetNamedItem("upper").Value);
+                        if (declaredValue <= upper)
+                        {
+                            return value + CalculateCharge(declaredValue, rateNode.Attributes.GetNamedItem("amount").Value, rateNode.Attributes.GetNamedItem("offset").Value, rateNode.Attributes.GetNamedItem("unitfactor").Value, rateNode.Attributes.GetNamedItem("amountfactor").Value);
+                        }
+                    }
+                }
+            }
+
+            return bIj;
+        }
+
+        // The declared value is rounded up to the next 100 before the offset and factors apply.
+        protected decimal CalculateCharge(decimal declaredValue, string amount, string offset, string unitfactor, string amountfactor)
+        {
+            return (CeilDecimalValue(declaredValue) - eU(offset)) / eU(unitfactor) * eU(amountfactor) + eU(amount);
+        } 
+
+        protected decimal CeilDecimalValue(decimal declaredValue)
+        {
+            return Decimal.Ceiling(declaredValue / new decimal(100)) * new decimal(100);
+        }
+    }
+}

@@ -1,0 +1,755 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Data;
+
+using WeltaZo.Integration.Resources;
+using WeltaZo.Integration.DataObjects.Management;
+using WeltaZo.Integration.Exceptions;
+using WeltaZo.Integration.Resources.Logging;
+
+namespace byk
+{
+	#region POSCarrierModule
+
+	internal class PosCarrierModule : DS.DU
+	{
+		protected bool validateRecordLengths;
+		public PosCarrierModule(string carrierAbbreviation)
+			: base(carrierAbbreviation)
+		{
+			// Read once at construction, so a change to the certification setting applies only to
+			// modules created afterwards.
+			this.validateRecordLengths = IsCertificationEnabled();
+		}
+
+		protected CloseFileResult CreateCloseFile(Account account, string closeNumber)
+		{
+			PosAccountProperties properties = bzz.Vf(account);
+
+			if (properties == null)
+				throw new ManagementException(MessageManager.GetMessage(MessageKeys.Exceptions.Parameters.Required, "Account.AccountProperties.PosAccountProperties"),
+				  MessageManager.GetMessageNumber(MessageKeys.Exceptions.Parameters.Required));
+
+			bAb builder = this.CreateBuilder(properties);
+			var buffer = new RecordBuffer();
+			CloseFileResult rv;
+
+			using (PosCloseDataSet dataset = new PosCloseDataSet())
+			{
+				DataSet data = dataset.CreateAndFill(account.SiteName, closeNumber, account.AccountNumber);
+				// With no shipments no file is written and the result is marked empty, so dd skips
+				// transmitting.
+				if (data.Tables[(int)PosCloseTables.Shipments].Rows.Count > 0)
+				{
+					bAD properties2 = new bAD(account, properties, data, 0, 0);
+					builder.bAh(buffer, properties2);
+					// The header is checked before any newline is appended, so the line break is
+					// never counted in the header length.
+					if (this.validateRecordLengths && buffer.Length != builder.bAd)
+					{
+						throw new CarrierModuleException(String.Format("Header Record length must be {0}", builder.bAd));
+					}
+					buffer.NewLine();
+
+					for (int i = 0; i < data.Tables[(int)PosCloseTables.Shipments].Rows.Count; i++)
+					{
+						// One detail group is written per package, found through the "Packages"
+						// relation added in PosCloseDataSet.Fill; a shipment with no packages
+						// writes nothing.
+						for (int j = 0; j < data.Tables[(int)PosCloseTables.Shipments].Rows[i].GetChildRows("Packages").Length; j++)
+						{
+							bAD properties3 = new bAD(account, properties, data, i, j);
+							// The length is captured before the package's records are appended;
+							// the check below depends on that order.
+							int bufferLength = buffer.Length;
+							builder.bAg(buffer, properties3);
+							// The detail length is measured as a difference of buffer lengths
+							// because the buffer already holds the header and earlier lines. bAf
+							// is read after bAg has run, since bAg decides whether the customs
+							// records were written and so which length applies.
+							if (this.validateRecordLengths && buffer.Length - bufferLength != builder.bAf)
+							{
+								throw new CarrierModuleException(String.Format("Detail Record length must be {0}", builder.bAf));
+							}
+							buffer.NewLine();
+						}
+					}
+
+					// The file name is built from the account and the close number, so a second
+					// run for the same close overwrites the earlier file.
+					FileInfo file = new FileInfo(Ea(du.FullName, DZ(account, closeNumber, "txt")));
+					File.WriteAllText(file.FullName, buffer.ToString());
+
+					// The mailing date and transmission reference come from the header data (row
+					// 0, package 0) and are passed on to the transmission.
+					rv = new CloseFileResult
+					{
+						DataFile = file,
+						MailingDate = properties2.bzQ,
+						TransmissionReference = properties2.bzT
+					};
+				}
+				else
+				{
+					rv = new CloseFileResult { IsEmpty = true };
+				}
+			}
+			return rv;
+		}
+
+		public override void dd(Account account, string closeNumber)
+		{
+			if (bJc.bJe(account))
+			{
+				new bJQ.bJV("POS").dd(account, closeNumber);
+				return;
+			}
+			PosAccountProperties properties = bzz.Vf(account);
+
+			if (properties == null)
+				throw new ManagementException(MessageManager.GetMessage(MessageKeys.Exceptions.Parameters.Required, "Account.AccountProperties.PosAccountProperties"),
+				  MessageManager.GetMessageNumber(MessageKeys.Exceptions.Parameters.Required));
+
+			// Only accounts in API tracking-number mode build and send a close file; all others
+			// return without doing anything.
+			if (properties.TrackingNumberMode != UspsTrackingNumberMode.Api)
+				return;
+
+			CloseFileResult data = this.CreateCloseFile(account, closeNumber);
+
+			// When file-only mode is set, the file is kept and nothing is transmitted or recorded.
+			if (CreateFileOnly())
+				return;
+
+			if (data.IsEmpty)
+				return;
+
+			//Transmit
+			Boolean successfulTransmission = true;
+			// The finally block records the attempt whether or not it succeeds; a failure is
+			// recorded as unsuccessful and then rethrown.
+			try
+			{
+				bJj.bJi POSFTP = new bJj.bJi(properties.PdxMode);
+				POSFTP.bJv(data.DataFile.FullName, data.MailingDate, data.TransmissionReference);
+			}
+			catch (Exception ex)
+			{
+				successfulTransmission = false;
+				throw new CarrierModuleException("Unable to transmit file", ex);
+			}
+			finally
+			{
+				this.Eb(account, closeNumber, DateTime.Now, successfulTransmission);
+			}
+
+			//Cleanup
+			try
+			{
+				// The file is deleted only when Ed() returns false, and only after a successful
+				// transmission, because a failed one has already thrown.
+				if (!this.Ed())
+				{
+					data.DataFile.Delete();
+				}
+			}
+			catch { }//Best effort only
+		}
+
+		protected virtual bool CreateFileOnly()
+		{
+			Boolean flag;
+			// A missing or unparsable PosCreateFileOnly setting means false.
+			if (Boolean.TryParse(System.Configuration.ConfigurationManager.AppSettings["PosCreateFileOnly"], out flag))
+			{
+				return flag;
+			}
+			return false;
+		}
+
+		private bAb CreateBuilder(PosAccountProperties properties)
+		{
+            return new ShippingServicesFileBuilder();
+        }
+
+		private static bool IsCertificationEnabled()
+		{
+			// Certification is looked up by the "POS" abbreviation, ignoring case; if there is no
+			// entry, record lengths are not validated.
+			var cfg = WeltaZoConfig.GetCertificationInfo().FirstOrDefault(c => c.Abbreviation.Equals("POS", StringComparison.CurrentCultureIgnoreCase));
+			if (cfg != null && cfg.Enabled)
+			{
+				return true;
+			}
+			return false;
+		}
+
+
+	}
+
+	internal class CloseFileResult
+	{
+		private Boolean isEmpty;
+
+		public Boolean IsEmpty
+		{
+			get { return this.isEmpty; }
+			set { this.isEmpty = value; }
+		}
+
+		private FileInfo dataFile;
+
+		public FileInfo DataFile
+		{
+			get { return this.dataFile; }
+			set { this.dataFile = value; }
+		}
+
+		private String mailingDate;
+
+		public String MailingDate
+		{
+			get { return this.mailingDate; }
+			set { this.mailingDate = value; }
+		}
+
+		private String transmissionReference;
+
+		public String TransmissionReference
+		{
+			get { return this.transmissionReference; }
+			set { this.transmissionReference = value; }
+		}
+	}
+
+	internal class RecordBuffer
+	{
+		private readonly StringBuilder builder = new StringBuilder();
+
+		/// <summary>
+		/// Only a null or empty first value falls through to the second, so a first value of spaces
+		/// is still used.
+		/// </summary>
+		public virtual void AppendFirstNonEmpty(string dataA, string dataB, int maxLength)
+		{
+			this.Append(!String.IsNullOrEmpty(dataA) ? dataA : dataB, maxLength);
+		}
+
+		public virtual void AppendCleaned(string data, int maxLength)
+		{
+			this.Append(Clean(data), maxLength);
+		}
+		public virtual void Append(string data)
+		{
+			// A null value is measured as one character here, so Append(null) writes a single
+			// space.
+			this.Append(data, (data ?? " ").Length);
+		}
+
+		/// <summary>
+		/// Fixed-width field writer: null becomes maxLength spaces, longer values are cut to
+		/// maxLength, shorter ones are left-padded with '0'. Text fields are therefore right-padded
+		/// with spaces by the caller first, or they would gain leading zeros. Example: Append("42",
+		/// 5) writes "00042"; Append("ABCDEF", 4) writes "ABCD".
+		/// </summary>
+		public virtual void Append(string data, int maxLength)
+		{
+			if (data == null)
+			{
+				this.builder.Append(new string(' ', maxLength));
+			}
+			else if (data.Length > maxLength)
+			{
+				this.builder.Append(data.Substring(0, maxLength));
+			}
+			else
+			{
+				this.builder.Append(data.PadLeft(maxLength, '0'));
+			}
+		}
+
+		public virtual void NewLine()
+		{
+			this.builder.AppendLine();
+		}
+
+		public override string ToString()
+		{
+			return this.builder.ToString();
+		}
+
+		public int Length
+		{
+			get
+			{
+				return this.builder.Length;
+			}
+		}
+
+
+		protected static string Clean(string input)
+		{
+			return at.eW.fe(input);
+		}
+	}
+
+	internal class ShippingServicesFileBuilder : bAb
+	{
+		private bool hasCustomsRecords;
+		private const int HeaderRecordLength = 130;
+		public ShippingServicesFileBuilder()
+		{
+		}
+
+		public void bAh(RecordBuffer buffer, bAD data)
+		{
+			buffer.Append("H1", 2);
+			buffer.Append(data.bBe.PadRight(34, ' '));
+			buffer.Append(data.bBc);
+			buffer.Append(data.bzQ, 8);
+			buffer.Append(data.bBI, 6);
+			buffer.Append(new string(' ', 1));
+			buffer.Append(data.bBi, 5);
+			buffer.Append("0000", 4);
+			buffer.Append(new string(' ', 2));
+			buffer.Append(new string(' ', 3));
+			buffer.Append(new string('0', 6));
+			buffer.Append(new string(' ', 2));
+			buffer.Append("017");
+			buffer.Append(data.bBg);
+			buffer.Append("8910");
+			buffer.Append("05.02.00");
+			buffer.Append(GetRecordCount(data), 9);
+			buffer.Append(data.bBa, 9);
+			buffer.Append(new string(' ', 11));
+		}
+
+		public void bAg(RecordBuffer buffer, bAD data)
+		{
+			// The flag is reset for each package so that bAf reports the length of this package's
+			// records only.
+			hasCustomsRecords = false;
+
+			buffer.Append("D1");
+			buffer.Append(data.VZ.PadRight(34, ' '));
+			buffer.Append(data.kw, 2);
+			buffer.Append(data.bDg.PadRight(4, ' '));
+			buffer.Append(data.bDe.PadRight(4, ' '));
+			buffer.AppendCleaned(data.iU, 5);
+			buffer.AppendCleaned(data.bBq, 4);
+			buffer.Append(new string(' ', 1));
+			buffer.Append(data.bBu.PadRight(2, ' '));
+			buffer.Append(new string(' ', 11));
+			buffer.Append(new string(' ', 5));
+			buffer.Append(new string(' ', 9));
+			buffer.Append(new string(' ', 9));
+			buffer.Append(new string(' ', 34));
+			buffer.Append(new string(' ', 2));
+			buffer.Append(new string(' ', 34));
+			buffer.Append(new string(' ', 2));
+			buffer.Append(new string(' ', 34));
+			buffer.Append(new string(' ', 2));
+			buffer.Append(new string(' ', 15));
+			buffer.Append(data.bDq, 30);
+			buffer.Append(new string(' ', 15));
+			buffer.Append("00000000");
+			buffer.Append("000000");
+			buffer.Append(data.bAS, 10);
+			buffer.Append(data.bAU, 2);
+			buffer.Append(data.bAW, 5);
+			buffer.Append(new string(' ', 20));
+			buffer.Append(data.bDu.PadRight(6, ' '), 6);
+			buffer.Append(data.bjU, 7);
+			buffer.Append(data.bDa, 1);
+			buffer.Append(new string(' ', 22));
+			buffer.Append(new string(' ', 14));
+			buffer.Append(data.bCo);
+			buffer.Append(data.aED, 9);
+			buffer.Append(data.bBw, 1);
+			buffer.Append(data.bAQ, 2);
+			buffer.Append(data.bBA, 1);
+			buffer.Append(data.Nm, 2);
+			buffer.Append(data.bCg, 5);
+			buffer.Append(data.bCi, 5);
+			buffer.Append(data.bCk, 5);
+			buffer.Append(data.bCm, 6);
+			buffer.AppendFirstNonEmpty(data.bCw, new string(' ', 3), 3);
+			buffer.Append(data.bCy, 6);
+			buffer.AppendFirstNonEmpty(data.bCA, new string(' ', 3), 3);
+			buffer.Append(data.bCC, 6);
+			buffer.AppendFirstNonEmpty(data.bCE, new string(' ', 3), 3);
+			buffer.Append(data.bCG, 6);
+			buffer.AppendFirstNonEmpty(data.bCI, new string(' ', 3), 3);
+			buffer.Append(data.bCK, 6);
+			buffer.AppendFirstNonEmpty(data.bCM, new string(' ', 3), 3);
+			buffer.Append(data.bCO, 6);
+			buffer.Append(data.bCQ, 7);
+			buffer.Append("000000");
+			buffer.Append("0000");
+			buffer.Append(data.bCW.PadRight(2, ' '), 2);
+			buffer.Append(data.bCY);
+			buffer.Append(data.bCS.PadRight(2, ' '));
+			buffer.Append(data.bCU);
+			buffer.Append(new string(' ', 2));
+			buffer.Append(new string(' ', 2));
+			buffer.Append("0000000");
+			buffer.Append("000000000");
+			buffer.Append(new string(' ', 1));
+			buffer.Append("1");
+			buffer.Append(new string(' ', 2));
+			buffer.Append("N");
+			buffer.Append(data.bBC, 1);
+			buffer.Append(data.bBE, 1);
+			buffer.Append("00");
+			buffer.Append(new string(' ', 1));
+			buffer.Append(new string(' ', 2));
+			buffer.Append(new string(' ', 4));
+			buffer.Append(new string(' ', 34));
+			buffer.Append(data.bDs.PadRight(30, ' '), 30);
+			buffer.Append(data.bBM.PadRight(48, ' '), 48);
+			buffer.Append(data.bBY.AddressLine1.PadRight(48, ' '), 48);
+			buffer.Append(new string(' ', 3));
+			buffer.Append(new string(' ', 9));
+			buffer.Append(new string(' ', 16));
+			buffer.Append(data.PY.AddressLine1.PadRight(48, ' '), 48);
+			buffer.Append(data.PY.City.PadRight(28, ' '), 28);
+			buffer.Append(data.PY.State.PadRight(2, ' '), 2);
+			buffer.AppendCleaned(data.PY.PostalCode, 5);
+			buffer.Append(new string(' ', 15));
+			buffer.Append(new string(' ', 88));
+			// The D2 record starts on a new line, and the newline characters between D1, D2, D3
+			// and D4 count toward the measured detail length checked by the caller.
+			buffer.NewLine();
+
+			buffer.Append("D2");
+			buffer.Append(data.VZ.PadRight(34, ' '), 34);
+			buffer.Append(new string(' ', 96));
+			buffer.Append(data.bBY.City.PadRight(28, ' '), 28);
+			buffer.Append(data.bBY.State.PadRight(2, ' '), 2);
+			buffer.AppendCleaned(data.iU, 5);
+			buffer.AppendCleaned(data.bBq, 4);
+			buffer.Append(new string(' ', 64));
+			buffer.Append(new string(' ', 64));
+			buffer.Append(new string(' ', 48));
+			buffer.Append(new string(' ', 64));
+			buffer.Append(new string(' ', 64));
+			buffer.Append(new string(' ', 25));
+			// Without customs data the package ends after D2, and the caller expects
+			// DetailRecordLength; otherwise D3 and D4 follow and CustomsDetailRecordLength
+			// applies.
+			if (!data.bBo)
+				return;
+
+			hasCustomsRecords = true;
+
+			buffer.NewLine();
+
+			buffer.Append("D3");
+			buffer.Append(data.VZ.PadRight(34, ' '), 34);
+			buffer.Append(new string(' ', 34));
+			buffer.Append(data.bBU.PadRight(75, ' '));
+			buffer.Append(data.bBS.PadRight(49, ' '));
+			buffer.Append(new string(' ', 1));
+			buffer.Append(data.bBW.CompanyName.PadRight(100, ' '), 100);
+			buffer.Append(data.bBW.AddressLine1.PadRight(148, ' '), 148);
+			buffer.Append(data.bBW.City.PadRight(50, ' '), 50);
+			buffer.Append(data.bBW.State, 2);
+			buffer.Append(data.bBW.PostalCode, 5);
+			buffer.Append("0000");
+			buffer.Append(new string(' ', 2));
+			buffer.Append(data.bBW.PhoneNumber.PadRight(30, ' '), 30);
+			buffer.Append("US");
+			buffer.Append(data.bBQ.PadRight(75, ' '));
+			buffer.Append(data.bBO.PadRight(49, ' '));
+			buffer.Append(new string(' ', 1));
+			buffer.Append(data.bBY.CompanyName.PadRight(100, ' '), 100);
+			buffer.Append(data.bBY.AddressLine1.PadRight(148, ' '), 148);
+			buffer.Append(data.bBY.City.PadRight(50, ' '), 50);
+			buffer.Append(new string(' ', 40));
+			buffer.Append(data.bBY.PostalCode.PadRight(25, ' '), 25);
+			buffer.Append(data.bBs);
+			buffer.Append(new string(' ', 1));
+			buffer.Append(new string(' ', 40));
+			buffer.Append(new string(' ', 30));
+			buffer.Append(new string(' ', 30));
+			buffer.Append(new string(' ', 40));
+			buffer.Append(data.bCu, 9);
+			buffer.Append(data.bCq, 5);
+			buffer.Append("00");
+			buffer.Append(new string('0', 9));
+			buffer.Append(new string(' ', 1));
+			buffer.Append(new string(' ', 1));
+			buffer.Append(new string(' ', 25));
+			buffer.Append(new string(' ', 1));
+			buffer.Append(new string(' ', 25));
+			buffer.Append(new string(' ', 16));
+			buffer.Append(new string(' ', 12));
+			buffer.Append(new string(' ', 15));
+			buffer.Append(new string(' ', 1));
+			buffer.Append(new string(' ', 8));
+			buffer.Append(new string(' ', 25));
+			buffer.Append(new string(' ', 35));
+			buffer.Append(new string(' ', 48));
+			buffer.Append(new string(' ', 64));
+			buffer.Append(new string(' ', 64));
+			buffer.Append(new string(' ', 48));
+			buffer.Append(new string(' ', 28));
+			buffer.Append(new string(' ', 2));
+			buffer.Append(new string(' ', 5));
+			buffer.Append(new string(' ', 4));
+			buffer.Append(new string(' ', 14));
+			buffer.Append(new string(' ', 13));
+			buffer.Append(new string(' ', 9));
+			buffer.Append(new string(' ', 17));
+			buffer.NewLine();
+
+			buffer.Append("D4");
+			buffer.Append(data.VZ.PadRight(34, ' '), 34);
+			buffer.Append(new string(' ', 3));
+			buffer.Append(new string(' ', 12));
+			buffer.Append(new string(' ', 30));
+			buffer.Append(new string(' ', 4));
+			buffer.Append(new string(' ', 8));
+			buffer.Append(new string(' ', 5));
+			buffer.Append(new string(' ', 2));
+			buffer.Append(new string(' ', 2));
+			buffer.Append(new string(' ', 18));
+		}
+
+		public int bAd
+		{
+			get { return HeaderRecordLength; }
+		}
+
+		public int bAf
+		{
+			get
+			{
+				if (this.hasCustomsRecords)
+				{
+					return CustomsDetailRecordLength;
+				}
+				return DetailRecordLength;
+			}
+		}
+		public int DetailRecordLength
+		{
+			get { return 1390; }
+		}
+
+		public int CustomsDetailRecordLength
+		{
+			get { return 3189; }
+		}
+
+
+		public string GetRecordCount(bAD data)
+		{
+			if (data != null)
+			{
+				// Every package adds a D1 and a D2 record, and two more (D3, D4) when customs
+				// records apply, plus one for the header. Example: bBm = 3 with customs gives 1 +
+				// 3 + 3 + 3 + 3 = 13.
+				int i = 1 + data.bBm + data.bBm;
+				if (data.bBo)
+					i += data.bBm + data.bBm;
+				return i.ToString();
+			}
+			else
+				return "1";
+		}
+		
+	}
+
+
+
+
+	internal class PosCloseManager : DS.Eh
+	{
+		public override string cP(int subsetId, Account account)
+		{
+			throw at.eW.gi(MessageKeys.Exceptions.Closing.ClosingSubsetNotSupported);
+		}
+
+		protected override string El(Account account)
+		{
+			if (bJc.bJe(account))
+			{
+				// These accounts get the fixed invoice number "0" instead of incrementing the
+				// stored counter.
+				string invoiceNumber = "0";
+				return invoiceNumber;
+			}
+			Bx.CO parameters = new Bx.CO();
+			parameters.bi("@siteName", account.SiteName);
+			parameters.bi("@accountNumber", account.AccountNumber);
+
+			using (Bx.DI dr = new Bx.DI(DataSources.WeltaZo))
+			{
+				return dr.DJ("pelreto_Increment_Pos_InvoiceNumber", parameters).ToString();
+			}
+		}
+
+		protected override void En(Account account, int closeNumber, DateTime closeDateTime)
+		{
+			// The base post-close steps always run first; the steps below come after them.
+			base.En(account, closeNumber, closeDateTime);
+
+			if (bJc.bJe(account))
+			{
+				this.RunFirstSiteUpdate(account.SiteName);
+				this.RunSecondSiteUpdate(account.SiteName);
+				return;
+			}
+			else if (bJc.bJd(account))
+			{
+				// A failure here is logged and swallowed so the close still completes.
+				try
+				{
+					using (Bx.DI dr = new Bx.DI(DataSources.WeltaZo))
+					{
+						dr.DJ("pelreto_Allocate_Pos_Close", null);
+					}
+				}
+				catch (Exception ex)
+				{
+					var logger = new SimpleLogging();
+					logger.Log(ex);
+				}
+			}
+		}
+
+		private void RunFirstSiteUpdate(string siteName)
+		{
+			// A null or empty site name skips the update; errors are logged and swallowed.
+			if (String.IsNullOrEmpty(siteName))
+			{
+				return;
+			}
+			try
+			{
+				using (zq.Aa repository = new zq.Aa())
+				{
+					repository.Af(siteName);
+				}
+			}
+			catch (Exception ex)
+			{
+				var logger = new SimpleLogging();
+				logger.Log(ex);
+			}
+		}
+
+		private void RunSecondSiteUpdate(string siteName)
+		{
+			if (String.IsNullOrEmpty(siteName))
+			{
+				return;
+			}
+			try
+			{
+				using (zq.Be repository = new zq.Be())
+				{
+					repository.Af(siteName);
+				}
+			}
+			catch (Exception ex)
+			{
+				var logger = new SimpleLogging();
+				logger.Log(ex);
+			}
+		}
+	}
+
+	internal class PosCloseTables
+	{
+		public static readonly int Shipments;
+		public static readonly int ShipmentSpecialServices;
+		public static readonly int Packages;
+		public static readonly int PackageSpecialServices;
+		public static readonly int PackageExtraServices;
+		public static readonly int Other;
+
+		static PosCloseTables()
+		{
+			Shipments = 0;
+			ShipmentSpecialServices = 1;
+			Packages = 2;
+			PackageSpecialServices = 3;
+			PackageExtraServices = 4;
+			Other = 5;
+		}
+	}
+
+	internal class PosCloseDataSet : IDisposable
+	{
+		private bool disposed;
+		private readonly DataSet dataSet = new DataSet();		
+
+		public PosCloseDataSet()
+		{
+
+		}
+
+		public virtual DataSet CreateAndFill(string siteName, string closeNumber, string accountNumber)
+		{
+			this.Fill(this.dataSet, siteName, closeNumber, accountNumber);
+			return this.dataSet;
+		}
+
+		protected virtual void Fill(DataSet ds, string siteName, string closeNumber, string accountNumber)
+		{
+			using (Bx.DI repository = new Bx.DI(DataSources.WeltaZo))
+			{
+				Bx.CO parameters = new Bx.CO();
+				parameters.bi("@siteName", siteName);
+				parameters.bi("@accountNumber", accountNumber);
+				parameters.bi("@closeNumber", closeNumber);
+				repository.DN("pelreto_ExtractPosCloseData", parameters, ds);
+			}
+
+			// These relations use the table order returned by the stored procedure, so the result
+			// sets must come back in the PosCloseTables order. The final false argument means no
+			// constraints are created, so child rows without a parent do not fail the load.
+			ds.Relations.Add(new DataRelation("ShipmentSpecialServices", ds.Tables[(int)PosCloseTables.Shipments].Columns["ShipmentId"], ds.Tables[(int)PosCloseTables.ShipmentSpecialServices].Columns["ShipmentId"], false));
+			ds.Relations.Add(new DataRelation("Packages", ds.Tables[(int)PosCloseTables.Shipments].Columns["ShipmentId"], ds.Tables[(int)PosCloseTables.Packages].Columns["ShipmentId"], false));
+			ds.Relations.Add(new DataRelation("PackageSpecialServices", ds.Tables[(int)PosCloseTables.Packages].Columns["PackageId"], ds.Tables[(int)PosCloseTables.PackageSpecialServices].Columns["PackageId"], false));
+			ds.Relations.Add(new DataRelation("PackageExtraServices", ds.Tables[(int)PosCloseTables.Packages].Columns["PackageId"], ds.Tables[(int)PosCloseTables.PackageExtraServices].Columns["PackageId"], false));
+			// Marks all the loaded rows as unchanged.
+			ds.AcceptChanges();
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+
+		/// <summary>
+		/// The dataset is disposed only when disposing is true; a finalizer call just marks the
+		/// object as disposed.
+		/// </summary>
+		public void Dispose(bool disposing)
+		{
+			if (!this.disposed)
+			{
+				if (disposing)
+				{
+					using (this.dataSet)
+					{ }
+				}
+			}
+
+			this.disposed = true;
+		}
+
+		~PosCloseDataSet()
+		{
+			this.Dispose(false);
+		}
+	}
+
+	#endregion
+}

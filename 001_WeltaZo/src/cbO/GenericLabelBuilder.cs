@@ -1,0 +1,295 @@
+using WeltaZo.Core;
+using WeltaZo.Integration.DataObjects.Management;
+using WeltaZo.Integration.DataObjects.Shipping;
+using WeltaZo.Integration.Exceptions;
+
+namespace cbO
+{
+    /// <summary>
+    /// Builds one package's thermal label text. The template comes from the account's
+    /// LabelTemplateOption and is then written out as EPL, ZPL or DPL.
+    /// </summary>
+    internal class GenericLabelBuilder
+    {
+        private readonly Shipment labelShipment;
+        private readonly Package labelPackage;
+        private readonly LabelType requestedLabelType;
+        private GenAccountProperties accountSettings;
+
+        public GenericLabelBuilder(Shipment shipment, Package package, LabelType labelType)
+        {
+            labelShipment = shipment;
+            labelPackage = package;
+            requestedLabelType = labelType;
+        }
+
+        public string BuildLabel()
+        {
+            // AccountSettings is read before any label field is set, so an account lookup failure
+            // happens before the template is filled.
+            var label = ccL.cdu.aU(AccountSettings.LabelTemplateOption);
+
+            ConvertAsLabelRequestV1(label);
+
+            // Only Eltron, Zebra and Datamax are handled; any other LabelType throws
+            // CarrierModuleException.
+            if (requestedLabelType == LabelType.Eltron)
+            {
+                return label.cdq();
+            }
+            if (requestedLabelType == LabelType.Zebra)
+            {
+                return label.cdr();
+            }
+            if (requestedLabelType == LabelType.Datamax)
+            {
+                return label.cds();
+            }
+            throw new CarrierModuleException("Label Type not supported.");
+        }
+
+        public GenAccountProperties AccountSettings
+        {
+            get
+            {
+                // Properties found on the account are cached for later reads. Fallback properties
+                // from ceb.YS.ced are not cached, so each read repeats the lookup and may return a
+                // different object.
+                if (accountSettings == null)
+                {
+                    var account = at.dD.dK
+                        .eA(labelShipment.ShipmentInfo.ShipmentIdentifier.SiteName)
+                        .mh(labelShipment.ShipmentInfo.SiteAccount);
+                    if (account.AccountProperties == null || account.AccountProperties.Item == null)
+                    {
+                        return ceb.YS.ced(account);
+                    }
+                    accountSettings = account.AccountProperties.Item as GenAccountProperties;
+                }
+                return accountSettings;
+            }
+        }
+
+        private void ConvertAsLabelRequestV1(ccL.ccJ label)
+        {
+            var shipmentAccessorials = new at.aR(labelShipment.ShipmentInfo);
+            var packageAccessorials = new at.aR(labelPackage);
+            // With "Return Service" set on the shipment or the package, the two addresses swap.
+            // The printed sender becomes the ship-to address and the printed recipient becomes the
+            // ship-from address.
+            var xShipFromAddress = ParcelReturnAddress(shipmentAccessorials, packageAccessorials);
+            var xShipToAddress = ParcelAddress(shipmentAccessorials, packageAccessorials);
+
+            label.cx = labelShipment.ShipmentInfo.ShipmentIdentifier.OrderNumber;
+            label.uK = labelShipment.ShipmentInfo.SiteAccount.SiteAccountNumber;
+
+            label.azK = xShipFromAddress.CompanyName;
+            label.aXQ = xShipFromAddress.ContactName;
+            label.VQ = xShipFromAddress.AddressLine1;
+            label.aSC = xShipFromAddress.City;
+            label.aSE = xShipFromAddress.State;
+            label.aSG = xShipFromAddress.PostalCode;
+            label.aSI = xShipFromAddress.PhoneNumber;
+
+            label.aSK = xShipToAddress.CompanyName;
+            label.aSM = xShipToAddress.ContactName;
+            label.aSO = xShipToAddress.AddressLine1;
+            label.aSQ = xShipToAddress.AddressLine2;
+            label.aSS = xShipToAddress.AddressLine3;
+            label.aSU = xShipToAddress.City;
+            label.aSW = xShipToAddress.State;
+            label.aSY = xShipToAddress.PostalCode;
+            label.aFZ = new at.jU(xShipToAddress.CountryName).cq;
+            label.aTa = xShipToAddress.PhoneNumber;
+            label.bEb = xShipToAddress.ReferenceNumber;
+
+            // PackageNumber and PackageCountForLabels together make the "n of m" values on the
+            // label.
+            label.aTc = labelPackage.PackageIdentifier.PackageNumber.ToString();
+            label.ayA = labelShipment.ShipmentInfo.PackageCountForLabels.ToString();
+            label.aED = labelPackage.ShipResult.ShipWeight;
+            label.mR = labelPackage.ActualWeight;
+            label.aTe = labelShipment.ShipmentInfo.ShipResult.RouteCode;
+            label.ig = labelShipment.ShipmentInfo.ShipResult.ShippingService;
+            label.VZ = labelPackage.ShipResult.TrackingNumber;
+            // Only the date part is printed, fixed as MM/dd/yyyy; for example, 7 March 2024 prints
+            // as 03/07/2024.
+            label.Hj = labelPackage.ShipDateTime.Date.ToString("MM/dd/yyyy");
+            var sortInfo = new at.kh(labelShipment.SiteName, labelShipment.ShipmentInfo.ShipResult.ShippingService.CarrierAbbreviation, labelShipment.ShipmentInfo.ShipResult.ShippingService.SiteServiceCode);
+            label.bK = sortInfo.bK;
+            label.kk = sortInfo.kk;
+            label.Hf = labelShipment.ShipmentInfo.ShipResult.ShippingService.CarrierServiceDescription;
+
+            label.aYo = AccountSettings.LabelRef1Text;
+            label.aYx = at.eW.gg(labelShipment.ShipmentInfo, labelPackage, AccountSettings.LabelRef1Field);
+            label.aYr = AccountSettings.LabelRef2Text;
+            label.aYA = at.eW.gg(labelShipment.ShipmentInfo, labelPackage, AccountSettings.LabelRef2Field);
+            label.aYu = AccountSettings.LabelRef3Text;
+            label.aYD = at.eW.gg(labelShipment.ShipmentInfo, labelPackage, AccountSettings.LabelRef3Field);
+
+            var xQrReference = ParcelQrReference(shipmentAccessorials, packageAccessorials);
+            // A "QR Code" accessorial on the package or shipment overrides the account's
+            // configured QR reference field, unless its text is empty.
+            label.cdp = (!string.IsNullOrEmpty(xQrReference)
+                ? xQrReference
+                : at.eW.gg(labelShipment.ShipmentInfo, labelPackage, AccountSettings.QRReferenceField));
+
+            label.ayS = ParcelCodLabel(shipmentAccessorials, packageAccessorials);
+            label.bmH = ParcelSpecialServices1(shipmentAccessorials, packageAccessorials);
+            label.cdf = ParcelSpecialServices2(shipmentAccessorials, packageAccessorials);
+            label.cdj = ParcelShippingInstructions(shipmentAccessorials, packageAccessorials);
+            label.cdm = ParcelRoutingInstructions(shipmentAccessorials, packageAccessorials);
+        }
+
+        protected Address ParcelAddress(at.aR shipmentAccessorials, at.aR packageAccessorials)
+        {
+            if (shipmentAccessorials.aS("Return Service") || packageAccessorials.aS("Return Service"))
+            {
+                return labelShipment.ShipmentInfo.ShipFromAddress;
+            }
+            return labelShipment.ShipmentInfo.ShipToAddress;
+        }
+
+        protected Address ParcelReturnAddress(at.aR shipmentAccessorials, at.aR packageAccessorials)
+        {
+            if (shipmentAccessorials.aS("Return Service") || packageAccessorials.aS("Return Service"))
+            {
+                return labelShipment.ShipmentInfo.ShipToAddress;
+            }
+            return labelShipment.ShipmentInfo.ShipFromAddress;
+        }
+
+        /// <summary>
+        /// Order of priority: an adult signature on the package, then on the shipment, then a
+        /// signature requirement on the package, then on the shipment. A signature requirement
+        /// whose aM is "A" prints as an adult signature.
+        /// </summary>
+        private string ParcelSpecialServices1(at.aR shipmentAccessorials, at.aR packageAccessorials)
+        {
+            if (packageAccessorials.aS("Adult Signature Required"))
+            {
+                return "Adult Signature Required";
+            }
+
+            if (shipmentAccessorials.aS("Adult Signature Required"))
+            {
+                return "Adult Signature Required";
+            }
+
+            var x = packageAccessorials.aU("Signature Required");
+            if (x != null)
+            {
+                if (!string.IsNullOrEmpty(x.aM) && x.aM == "A")
+                {
+                    return "Adult Signature Required";
+                }
+                return "Signature Required";
+            }
+
+            var y = shipmentAccessorials.aU("Signature Required");
+            if (y != null)
+            {
+                if (!string.IsNullOrEmpty(y.aM) && y.aM == "A")
+                {
+                    return "Adult Signature Required";
+                }
+                return "Signature Required";
+            }
+            return string.Empty;
+        }
+
+        private string ParcelSpecialServices2(at.aR shipmentAccessorials, at.aR packageAccessorials)
+        {
+            if (packageAccessorials.aS("Saturday Delivery"))
+            {
+                return "Saturday Delivery";
+            }
+            if (shipmentAccessorials.aS("Saturday Delivery"))
+            {
+                return "Saturday Delivery";
+            }
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// The package accessorial wins over the shipment's. An aM of "M" adds "Secured". The
+        /// amount is formatted as currency in the current culture, so 125 prints as "COD Secured
+        /// $125.00" under en-US.
+        /// </summary>
+        private string ParcelCodLabel(at.aR shipmentAccessorials, at.aR packageAccessorials)
+        {
+            var x = packageAccessorials.aU("Collect On Delivery");
+            if (x != null)
+            {
+                if (x.aM == "M")
+                {
+                    return string.Format("COD Secured {0:c}", at.eW.ft(x.aC));
+                }
+                return string.Format("COD {0:c}", at.eW.ft(x.aC));
+            }
+            var y = shipmentAccessorials.aU("Collect On Delivery");
+            if (y != null)
+            {
+                if (y.aM == "M")
+                {
+                    return string.Format("COD Secured {0:c}", at.eW.ft(y.aC));
+                }
+                return string.Format("COD {0:c}", at.eW.ft(y.aC));
+            }
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// The package value wins even when its text is empty or null, so an empty package entry
+        /// hides the shipment's instructions.
+        /// </summary>
+        private string ParcelShippingInstructions(at.aR shipmentAccessorials, at.aR packageAccessorials)
+        {
+            var x = packageAccessorials.aU("Shipping Instructions");
+            if (x != null)
+            {
+                return x.aI;
+            }
+            var y = shipmentAccessorials.aU("Shipping Instructions");
+            if (y != null)
+            {
+                return y.aI;
+            }
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// As with the instructions, the package entry wins even when empty. In that case the
+        /// caller falls back to the account's QR field.
+        /// </summary>
+        private string ParcelQrReference(at.aR shipmentAccessorials, at.aR packageAccessorials)
+        {
+            var x = packageAccessorials.aU("QR Code");
+            if (x != null)
+            {
+                return x.aI;
+            }
+            var y = shipmentAccessorials.aU("QR Code");
+            if (y != null)
+            {
+                return y.aI;
+            }
+            return string.Empty;
+        }
+
+        private string ParcelRoutingInstructions(at.aR shipmentAccessorials, at.aR packageAccessorials)
+        {
+            var x = packageAccessorials.aU("Routing Instructions");
+            if (x != null)
+            {
+                return x.aI;
+            }
+            var y = shipmentAccessorials.aU("Routing Instructions");
+            if (y != null)
+            {
+                return y.aI;
+            }
+            return string.Empty;
+        }
+    }
+}

@@ -1,0 +1,89 @@
+using WeltaZo.Core;
+using WeltaZo.Integration.DataObjects.Management;
+using WeltaZo.Integration.DataObjects.Shipping;
+
+namespace cbO
+{
+    internal class cch : at.dq
+    {
+        public override at.db dn()
+        {
+            return new cbR();
+        }
+
+        public override at.df cS()
+        {
+            return new cbN();
+        }
+
+        public override at.gw dk(Shipment shipment, Package package)
+        {
+            return new cce(shipment, package);
+        }
+
+        public override at.cZ dj(Shipment shipment)
+        {
+            return new cck(shipment);
+        }
+
+        public override PackageLabel cY(Shipment shipment, Package package, LabelType labelType)
+        {
+            var xsoRequestPayload = new GenericLabelBuilder(shipment, package, labelType);
+            return dv(package.PackageIdentifier, xsoRequestPayload.BuildLabel());
+        }
+
+        public override at.dc @do()
+        {
+            return new cbP(bK);
+        }
+
+        public override qg.rh cT(qg.qZ context)
+        {
+            return new ccB.ccA(context);
+        }
+
+        private const string NVCP_ResetLDH = "Reset";
+        private const string NVCP_BeginsAt = "Begin";
+        private const string NVCP_EndsAt = "End";
+
+        /// <summary>
+        /// Runs only when the message key parses as a query string whose "Reset" value is exactly
+        /// the lowercase text "true"; any other value, or an empty key, leaves the account
+        /// untouched.
+        /// </summary>
+        public override void cX(AccountIdentifier account, string messageType, string messageKey)
+        {
+            if (string.IsNullOrEmpty(messageKey))
+            {
+                return;
+            }
+            var reset = System.Web.HttpUtility.ParseQueryString(messageKey);
+            if (string.IsNullOrEmpty(reset[NVCP_ResetLDH]) || !reset[NVCP_ResetLDH].Equals("true"))
+            {
+                return;
+            }
+
+            // The account must already carry GenAccountProperties. Otherwise nothing is reset, and
+            // the Begin and End values are ignored.
+            var foundAccount = at.dD.dK.eA(account.SiteName).mh(account);
+            if (foundAccount != null &&
+                foundAccount.AccountProperties != null &&
+                foundAccount.AccountProperties.Item != null &&
+                foundAccount.AccountProperties.Item is GenAccountProperties)
+            {
+                // Locks on the interned carrier abbreviation, so every reset for the same carrier
+                // in this process is serialized, even across different accounts and sites.
+                lock (string.Intern(account.CarrierAbbreviation))
+                {
+                    // The new range goes to storage first. The cached account properties are then
+                    // zeroed, so a stale Begin, Current or End is not reused after the reset.
+                    ceb.YS.cec(account.SiteName, account.SiteAccountNumber, reset[NVCP_BeginsAt], reset[NVCP_EndsAt]);
+                    var xAccount = foundAccount.AccountProperties.Item as GenAccountProperties;
+                    xAccount.ProNumberBegin = "0";
+                    xAccount.ProNumberCurrent = "0";
+                    xAccount.ProNumberEnd = "0";
+                }
+            }
+        }
+    }
+}

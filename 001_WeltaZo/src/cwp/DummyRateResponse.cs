@@ -1,0 +1,37 @@
+using System;
+using WeltaZo.Integration.Exceptions;
+
+namespace cwp
+{
+    /// <summary>
+    /// A rate response with no content. Both constructors ignore their arguments, and gZ always
+    /// returns an empty string.
+    /// </summary>
+    internal class DummyRateResponse : MK.MJ
+    {
+        public DummyRateResponse()
+        {
+        }
+
+        public DummyRateResponse(
+            string siteName,
+            string siteServiceCode,
+            string carrierAbbreviation,
+            string siteAccountName,
+            string siteAccountNumber,
+            string shipToCity,
+            string shipToState,
+            string shipToZip,
+            string shipToCountry,
+            string originCountry,
+            WeltaZo.Integration.DataObjects.Rating.CountryIsoType countryIsoType,
+            DateTime shipDate)
+        {
+        }
+
+        public string gZ()
+        {
+            return string.Empty;
+        }
+    }
+}

@@ -1,0 +1,58 @@
+using CarrierService = crw.cto;
+using FdxAccountProperties = WeltaZo.Integration.DataObjects.Management.FdxAccountProperties;
+using Package = WeltaZo.Integration.DataObjects.Shipping.Package;
+using Site = at.lu;
+using Shipment = WeltaZo.Core.Shipment;
+
+using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship;
+using WeltaZo.Core;
+using WeltaZo.Integration.DataObjects.Management;
+using WeltaZo.Integration.DataObjects.Rating;
+using Account = cwp.cmx;
+
+namespace cxP
+{
+    internal class cxC : cqF
+    {
+        public cxC(Site site, Account fwsCredentials, FdxAccountProperties accountProperties, CarrierService service, Shipment shipment, Package package, at.aR accessorials)
+            : base(site, fwsCredentials, accountProperties, service, shipment, package, accessorials)
+        {
+        }
+
+        /// <summary>
+        /// Sets the insured value. Standard services insure the whole shipment, while COD-class
+        /// services insure only the first package.
+        /// </summary>
+        public override void hp(ProcessShipmentRequest request)
+        {
+            if (WN.aS("Insurance"))
+            {
+                var insurance = WN.aU("Insurance");
+
+                decimal insuredValue;
+                // A value that cannot be parsed gives an amount of zero, which is still sent.
+                decimal.TryParse(insurance.aC, out insuredValue);
+                if (insurance.aA.SpecialServiceType == WeltaZo.Integration.DataObjects.Shipping.SpecialServiceType.Standard)
+                {
+                    request.RequestedShipment.TotalInsuredValue = new Money
+                                                                  {
+                                                                      Amount = insuredValue,
+                                                                      Currency = cpm()
+                                                                  };
+                }
+
+                if (insurance.aA.SpecialServiceType == WeltaZo.Integration.DataObjects.Shipping.SpecialServiceType.COD)
+                {
+                    // This assumes at least one package line item exists; unlike the special
+                    // services builder, there is no guard for an empty list.
+                    request.RequestedShipment.RequestedPackageLineItems[0].InsuredValue = new Money
+                                                                                          {
+                                                                                              Amount = insuredValue,
+                                                                                              Currency = cpm()
+                                                                                          };
+                }
+
+            }
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using WeltaZo.Integration.Resources.Logging;
+
+namespace WeltaZo.ManagementConsole
+{
+    public partial class GeneralError : System.Web.UI.Page
+    {
+        /// <summary>
+        /// No server-side work is done here; the page comes entirely from its markup.
+        /// </summary>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace WeltaZo.ManagementConsole.MessageCheckers
+{
+    /// <summary>
+    /// Holds only the text of an error entry.
+    /// </summary>
+    public class ErrorMessageProperties
+    {
+        public string Message { get; set; }
+    }
+}

@@ -1,0 +1,21 @@
+namespace WeltaZo.ManagementConsole.Views
+{
+    public partial class PackageCorpRateEditor
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.WebControls.DropDownList Carriers;
+
+        protected global::System.Web.UI.WebControls.DropDownList RateType;
+
+        protected global::System.Web.UI.WebControls.DropDownList UsageType;
+
+        protected global::System.Web.UI.WebControls.TextBox EffectiveDate;
+
+        protected global::System.Web.UI.WebControls.FileUpload RateFile;
+
+        protected global::System.Web.UI.WebControls.Button ImportButton;
+
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl PreviewContent;
+    }
+}

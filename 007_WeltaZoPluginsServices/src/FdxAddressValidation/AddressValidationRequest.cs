@@ -1,0 +1,26 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Xml.Serialization;
+
+namespace WeltaZo.Plugins.Services.FdxAddressValidation
+{
+    [Serializable]
+    [DebuggerStepThrough]
+    [GeneratedCode("System.Xml", "4.6.1098.0")]
+    [XmlType(Namespace = "http://fedex.com/ws/addressvalidation/v4")]
+    [DesignerCategory("code")]
+    public class AddressValidationRequest
+    {
+        public WebAuthenticationDetail WebAuthenticationDetail;
+        public ClientDetail ClientDetail;
+        public TransactionDetail TransactionDetail;
+        public VersionId Version;
+        public DateTime InEffectAsOfTimestamp;
+        [XmlIgnore]
+        public bool InEffectAsOfTimestampSpecified;
+        [XmlElement("AddressesToValidate")]
+        public AddressToValidate[] AddressesToValidate;
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Xml.Serialization;
+
+namespace WeltaZo.Plugins.Services.FdxAddressValidation
+{
+    [Serializable]
+    [DebuggerStepThrough]
+    [GeneratedCode("System.Xml", "4.6.1098.0")]
+    [XmlType(Namespace = "http://fedex.com/ws/addressvalidation/v4")]
+    [DesignerCategory("code")]
+    public class AddressValidationResult
+    {
+        public string ClientReferenceId;
+        public OperationalAddressStateType State;
+        [XmlIgnore]
+        public bool StateSpecified;
+        public FedExAddressClassificationType Classification;
+        [XmlIgnore]
+        public bool ClassificationSpecified;
+        public Contact EffectiveContact;
+        public Address EffectiveAddress;
+        public ParsedAddressPartsDetail ParsedAddressPartsDetail;
+        [XmlElement("Attributes")]
+        public AddressAttribute[] Attributes;
+    }
+}

@@ -1,0 +1,10 @@
+namespace WeltaZo.Web.Management
+{
+    public class PluginSupportBasePage : BasePage
+    {
+        public PluginSupportBasePage()
+        {
+            this.ContainingFeatureCode = "pluginSupport";
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace WeltaZo.Web.Menu
+{
+    public partial class MenuList
+    {
+        protected global::System.Web.UI.WebControls.Repeater MenuRepeater;
+    }
+}

@@ -1,0 +1,7 @@
+namespace WeltaZo.Web.Reports
+{
+    public partial class BolReportsList
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

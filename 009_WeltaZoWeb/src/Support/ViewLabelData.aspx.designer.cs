@@ -1,0 +1,21 @@
+namespace WeltaZo.Web.Support
+{
+    public partial class ViewLabelData
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected dsHeader DsHeader1;
+
+        protected global::System.Web.UI.WebControls.TextBox SiteName;
+
+        protected global::System.Web.UI.WebControls.TextBox OrderNumber;
+
+        protected global::System.Web.UI.WebControls.TextBox ShipmentNumber;
+
+        protected global::System.Web.UI.WebControls.TextBox PackageNumber;
+
+        protected global::System.Web.UI.WebControls.DropDownList PeripheralName;
+
+        protected global::System.Web.UI.WebControls.Button LookpuButton;
+    }
+}

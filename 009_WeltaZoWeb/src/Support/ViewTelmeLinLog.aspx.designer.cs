@@ -1,0 +1,13 @@
+namespace WeltaZo.Web.Support
+{
+	public partial class ViewTelmeLinLog
+	{
+		protected global::System.Web.UI.HtmlControls.HtmlForm Main;
+		protected dsHeader DsHeader1;
+		protected global::System.Web.UI.WebControls.DropDownList searchFilter;
+		protected global::System.Web.UI.WebControls.Label DownloadLogTitle;
+		protected global::System.Web.UI.WebControls.GridView DownloadLog;
+		protected global::System.Web.UI.WebControls.ObjectDataSource ObjectDataSource1;
+		protected global::System.Web.UI.WebControls.ObjectDataSource SearchFilterDataSource;
+	}
+}
