@@ -5,7 +5,7 @@ using System.Web.Services.Protocols;
 using System.Xml.Serialization;
 using System.ComponentModel;
 
-namespace WeltaZo.Integration.Resources.Proxies {
+namespace WeltaZo.Integration.DataObjects.Management {
     using WeltaZo.Integration.DataObjects.Management;
     
     
@@ -30,6 +30,7 @@ namespace WeltaZo.Integration.Resources.Proxies {
         }
     }
     
+#if PROXY_REPEAT // a repeat of DataObjects/Management/MessageProperties.cs, which is built in its place
     /// <remarks/>
     [System.SerializableAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
@@ -59,6 +60,7 @@ namespace WeltaZo.Integration.Resources.Proxies {
         }
     }
     
+#endif
     /// <remarks/>
     [System.SerializableAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
