@@ -12,7 +12,7 @@ using WeltaZo.Integration.DataObjects.Shipping;
 /// own return type, so a SOAP client gets a typed reply rather than a SOAP fault.
 /// </summary>
 [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
-[WebService(Namespace = "http://WeltaZo.example/shipping/")]
+[WebService(Namespace = "http://WeltaZo.com/shipping/")]
 public class ClosingService : System.Web.Services.WebService, IClosingService
 {
     /// <summary>

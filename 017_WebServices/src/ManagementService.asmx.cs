@@ -10,7 +10,7 @@ using WeltaZo.Services;
 /// The namespace becomes the XML namespace of every message and of the generated WSDL. Changing it
 /// breaks clients built against the current contract, even though no method signature changes.
 /// </summary>
-[WebService(Namespace = "http://WeltaZo.example/Management/")]
+[WebService(Namespace = "http://WeltaZo.com/Management/")]
 [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
 public class ManagementService : System.Web.Services.WebService, IManagementService
 {

@@ -12,7 +12,7 @@ using WeltaZo.Integration.DataObjects.Shipping;
 /// Rating uses its own XML namespace, separate from the shipping services, so its data types sit
 /// apart in the WSDL.
 /// </summary>
-[WebService(Namespace = "http://WeltaZo.example/rating/")]
+[WebService(Namespace = "http://WeltaZo.com/rating/")]
 [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
 public class RateService : System.Web.Services.WebService, IRateService
 {

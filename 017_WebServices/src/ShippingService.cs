@@ -13,7 +13,7 @@ using WeltaZo.Integration.DataObjects.Rating;
 /// namespace and a client can share its proxy data types.
 /// </summary>
 [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
-[WebService(Namespace = "http://WeltaZo.example/shipping/")]
+[WebService(Namespace = "http://WeltaZo.com/shipping/")]
 public class ShippingService : System.Web.Services.WebService , IShippingService 
 {
     /// <summary>

@@ -5,8 +5,8 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.example/Management.xsd")]
-    [System.Xml.Serialization.XmlRootAttribute("genAccountProperties", Namespace="http://WeltaZo.example/Management.xsd", IsNullable=false)]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
+    [System.Xml.Serialization.XmlRootAttribute("genAccountProperties", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public class GenAccountProperties {
         
         private bool? ratedField;
@@ -417,8 +417,8 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.example/Management.xsd")]
-    [System.Xml.Serialization.XmlRootAttribute("ggiAccountProperties", Namespace="http://WeltaZo.example/Management.xsd", IsNullable=false)]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
+    [System.Xml.Serialization.XmlRootAttribute("ggiAccountProperties", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public class GgiAccountProperties {
         
         private string ggiApiKeyField;
@@ -609,8 +609,8 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.example/Management.xsd")]
-    [System.Xml.Serialization.XmlRootAttribute("gsoAccountProperties", Namespace="http://WeltaZo.example/Management.xsd", IsNullable=false)]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
+    [System.Xml.Serialization.XmlRootAttribute("gsoAccountProperties", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public class GsoAccountProperties {
         
         private string gsoUserNameField;
@@ -774,8 +774,8 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.example/Management.xsd")]
-    [System.Xml.Serialization.XmlRootAttribute("irdAccountProperties", Namespace="http://WeltaZo.example/Management.xsd", IsNullable=false)]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
+    [System.Xml.Serialization.XmlRootAttribute("irdAccountProperties", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public class IrdAccountProperties {
         
         private string userNameField;
@@ -1052,8 +1052,8 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.example/Management.xsd")]
-    [System.Xml.Serialization.XmlRootAttribute("miretoAccountProperties", Namespace="http://WeltaZo.example/Management.xsd", IsNullable=false)]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
+    [System.Xml.Serialization.XmlRootAttribute("miretoAccountProperties", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public class MiretoAccountProperties {
         
         private MiretoTransactionMode transactionModeField;
