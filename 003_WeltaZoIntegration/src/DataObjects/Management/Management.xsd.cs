@@ -316,6 +316,30 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.Xml.Serialization.XmlRootAttribute("accountFilterParameter", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public partial class AccountFilterParameter {
         
+        private AccountFilterAttribute accountFilterAttributeField;
+        
+        private string accountFilterValueField;
+        
+        /// <remarks/>
+        public AccountFilterAttribute AccountFilterAttribute {
+            get {
+                return this.accountFilterAttributeField;
+            }
+            set {
+                this.accountFilterAttributeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string AccountFilterValue {
+            get {
+                return this.accountFilterValueField;
+            }
+            set {
+                this.accountFilterValueField = value;
+            }
+        }
+        
     }
     
     /// <remarks/>
@@ -530,6 +554,42 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
     [System.Xml.Serialization.XmlRootAttribute("peripheralProfile", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public partial class PeripheralProfile {
+        
+        private string nameField;
+        
+        private string descriptionField;
+        
+        private Peripheral[] peripheralsField;
+        
+        /// <remarks/>
+        public string Name {
+            get {
+                return this.nameField;
+            }
+            set {
+                this.nameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string Description {
+            get {
+                return this.descriptionField;
+            }
+            set {
+                this.descriptionField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public Peripheral[] Peripherals {
+            get {
+                return this.peripheralsField;
+            }
+            set {
+                this.peripheralsField = value;
+            }
+        }
         
     }
     
@@ -978,6 +1038,30 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.Xml.Serialization.XmlRootAttribute("rateShopGroupFilterParameter", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public partial class RateShopGroupFilterParameter {
         
+        private RateShopGroupFilterAttribute rateShopGroupFilterAttributeField;
+        
+        private string rateShopGroupFilterValueField;
+        
+        /// <remarks/>
+        public RateShopGroupFilterAttribute RateShopGroupFilterAttribute {
+            get {
+                return this.rateShopGroupFilterAttributeField;
+            }
+            set {
+                this.rateShopGroupFilterAttributeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string RateShopGroupFilterValue {
+            get {
+                return this.rateShopGroupFilterValueField;
+            }
+            set {
+                this.rateShopGroupFilterValueField = value;
+            }
+        }
+        
     }
     
     /// <remarks/>
@@ -1165,6 +1249,30 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
     [System.Xml.Serialization.XmlRootAttribute("siteWorkstation", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public partial class SiteWorkstation {
+        
+        private string siteNameField;
+        
+        private string workstationNameField;
+        
+        /// <remarks/>
+        public string SiteName {
+            get {
+                return this.siteNameField;
+            }
+            set {
+                this.siteNameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string WorkstationName {
+            get {
+                return this.workstationNameField;
+            }
+            set {
+                this.workstationNameField = value;
+            }
+        }
         
     }
     
@@ -1373,6 +1481,30 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
     [System.Xml.Serialization.XmlRootAttribute("workstationFilterParameter", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public partial class WorkstationFilterParameter {
+        
+        private WorkstationFilterAttribute workstationFilterAttributeField;
+        
+        private string workstationFilterValueField;
+        
+        /// <remarks/>
+        public WorkstationFilterAttribute WorkstationFilterAttribute {
+            get {
+                return this.workstationFilterAttributeField;
+            }
+            set {
+                this.workstationFilterAttributeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string WorkstationFilterValue {
+            get {
+                return this.workstationFilterValueField;
+            }
+            set {
+                this.workstationFilterValueField = value;
+            }
+        }
         
     }
     
@@ -1930,6 +2062,66 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
     [System.Xml.Serialization.XmlRootAttribute("carrierSpecialServiceParameter", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public partial class CarrierSpecialServiceParameter {
+        
+        private string nameField;
+        
+        private string ruleField;
+        
+        private string descriptionField;
+        
+        private bool isRequiredField;
+        
+        private string maximumLengthField;
+        
+        /// <remarks/>
+        public string Name {
+            get {
+                return this.nameField;
+            }
+            set {
+                this.nameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string Rule {
+            get {
+                return this.ruleField;
+            }
+            set {
+                this.ruleField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string Description {
+            get {
+                return this.descriptionField;
+            }
+            set {
+                this.descriptionField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public bool IsRequired {
+            get {
+                return this.isRequiredField;
+            }
+            set {
+                this.isRequiredField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string MaximumLength {
+            get {
+                return this.maximumLengthField;
+            }
+            set {
+                this.maximumLengthField = value;
+            }
+        }
         
     }
     
@@ -2664,6 +2856,30 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.Xml.Serialization.XmlRootAttribute("siteFilterParameter", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public partial class SiteFilterParameter {
         
+        private SiteFilterAttribute siteFilterAttributeField;
+        
+        private string siteFilterValueField;
+        
+        /// <remarks/>
+        public SiteFilterAttribute SiteFilterAttribute {
+            get {
+                return this.siteFilterAttributeField;
+            }
+            set {
+                this.siteFilterAttributeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string SiteFilterValue {
+            get {
+                return this.siteFilterValueField;
+            }
+            set {
+                this.siteFilterValueField = value;
+            }
+        }
+        
     }
     
     /// <remarks/>
@@ -2828,6 +3044,42 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
     [System.Xml.Serialization.XmlRootAttribute("siteServiceAccount", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public partial class SiteServiceAccount {
+        
+        private string siteAccountNameField;
+        
+        private string siteAccountNumberField;
+        
+        private bool useDefaultAccountField;
+        
+        /// <remarks/>
+        public string SiteAccountName {
+            get {
+                return this.siteAccountNameField;
+            }
+            set {
+                this.siteAccountNameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string SiteAccountNumber {
+            get {
+                return this.siteAccountNumberField;
+            }
+            set {
+                this.siteAccountNumberField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public bool UseDefaultAccount {
+            get {
+                return this.useDefaultAccountField;
+            }
+            set {
+                this.useDefaultAccountField = value;
+            }
+        }
         
     }
     
@@ -4930,6 +5182,21 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
     public enum CarrierFilterAttribute {
+        
+        /// <remarks/>
+        CarrierAbbreviation,
+        
+        /// <remarks/>
+        CarrierName,
+        
+        /// <remarks/>
+        CarrierServiceCode,
+        
+        /// <remarks/>
+        RequestedService,
+        
+        /// <remarks/>
+        IsLicensed,
     }
     
     /// <remarks/>
@@ -4937,6 +5204,36 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
     public enum SiteServiceFilterAttribute {
+        
+        /// <remarks/>
+        Active,
+        
+        /// <remarks/>
+        IsGenericCarrier,
+        
+        /// <remarks/>
+        CarrierAbbreviation,
+        
+        /// <remarks/>
+        CarrierServiceCode,
+        
+        /// <remarks/>
+        CarrierServiceDescription,
+        
+        /// <remarks/>
+        ServiceType,
+        
+        /// <remarks/>
+        ServiceTypeCode,
+        
+        /// <remarks/>
+        ServiceLevel,
+        
+        /// <remarks/>
+        SiteServiceCode,
+        
+        /// <remarks/>
+        SiteServiceDescription,
     }
     
     /// <remarks/>
@@ -4950,6 +5247,100 @@ namespace WeltaZo.Integration.DataObjects.Management {
         
         /// <remarks/>
         Site,
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
+    public enum AccountFilterAttribute {
+        
+        /// <remarks/>
+        AccountName,
+        
+        /// <remarks/>
+        AccountNumber,
+        
+        /// <remarks/>
+        CarrierAbbreviation,
+        
+        /// <remarks/>
+        CarrierAccountNumber,
+        
+        /// <remarks/>
+        Default,
+        
+        /// <remarks/>
+        IsActive,
+        
+        /// <remarks/>
+        IsDefault,
+        
+        /// <remarks/>
+        SiteName,
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
+    public enum SiteFilterAttribute {
+        
+        /// <remarks/>
+        Active,
+        
+        /// <remarks/>
+        CarrierAbbreviation,
+        
+        /// <remarks/>
+        Name,
+        
+        /// <remarks/>
+        SiteName,
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
+    public enum RateShopGroupFilterAttribute {
+        
+        /// <remarks/>
+        AccountName,
+        
+        /// <remarks/>
+        AccountNumber,
+        
+        /// <remarks/>
+        Active,
+        
+        /// <remarks/>
+        GroupName,
+        
+        /// <remarks/>
+        Name,
+        
+        /// <remarks/>
+        SiteName,
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
+    public enum WorkstationFilterAttribute {
+        
+        /// <remarks/>
+        IsActive,
+        
+        /// <remarks/>
+        Name,
+        
+        /// <remarks/>
+        SiteName,
+        
+        /// <remarks/>
+        WorkstationName,
     }
     
 }

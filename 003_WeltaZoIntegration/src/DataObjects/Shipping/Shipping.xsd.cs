@@ -1039,6 +1039,78 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     [System.Xml.Serialization.XmlRootAttribute("packageShippingAttributes", Namespace="http://WeltaZo.com/Shipping.xsd", IsNullable=false)]
     public partial class PackageShippingAttributes {
         
+        private string trackingNumberField;
+        
+        private decimal shipPubRateField;
+        
+        private decimal shipNegRateField;
+        
+        private decimal altShipPubRateField;
+        
+        private decimal altShipNegRateField;
+        
+        private decimal shipWeightField;
+        
+        /// <remarks/>
+        public string TrackingNumber {
+            get {
+                return this.trackingNumberField;
+            }
+            set {
+                this.trackingNumberField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public decimal ShipPubRate {
+            get {
+                return this.shipPubRateField;
+            }
+            set {
+                this.shipPubRateField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public decimal ShipNegRate {
+            get {
+                return this.shipNegRateField;
+            }
+            set {
+                this.shipNegRateField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public decimal AltShipPubRate {
+            get {
+                return this.altShipPubRateField;
+            }
+            set {
+                this.altShipPubRateField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public decimal AltShipNegRate {
+            get {
+                return this.altShipNegRateField;
+            }
+            set {
+                this.altShipNegRateField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public decimal ShipWeight {
+            get {
+                return this.shipWeightField;
+            }
+            set {
+                this.shipWeightField = value;
+            }
+        }
+        
     }
     
     /// <remarks/>
@@ -1050,6 +1122,42 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     [System.Xml.Serialization.XmlRootAttribute("createShipmentBehavior", Namespace="http://WeltaZo.com/Shipping.xsd", IsNullable=false)]
     public partial class CreateShipmentBehavior {
         
+        private bool allowDuplicateOrderField;
+        
+        private bool replaceExistingShipmentField;
+        
+        private bool includesAllPackagesSetPackageCountForLabelsField;
+        
+        /// <remarks/>
+        public bool AllowDuplicateOrder {
+            get {
+                return this.allowDuplicateOrderField;
+            }
+            set {
+                this.allowDuplicateOrderField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public bool ReplaceExistingShipment {
+            get {
+                return this.replaceExistingShipmentField;
+            }
+            set {
+                this.replaceExistingShipmentField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public bool IncludesAllPackagesSetPackageCountForLabels {
+            get {
+                return this.includesAllPackagesSetPackageCountForLabelsField;
+            }
+            set {
+                this.includesAllPackagesSetPackageCountForLabelsField = value;
+            }
+        }
+        
     }
     
     /// <remarks/>
@@ -1060,6 +1168,31 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Shipping.xsd")]
     [System.Xml.Serialization.XmlRootAttribute("rateShopShipmentOptions", Namespace="http://WeltaZo.com/Shipping.xsd", IsNullable=false)]
     public partial class RateShopShipmentOptions {
+        
+        private RateShopShipmentMode modeField;
+        
+        private System.Nullable<bool> labelsAsPdfField;
+        
+        /// <remarks/>
+        public RateShopShipmentMode Mode {
+            get {
+                return this.modeField;
+            }
+            set {
+                this.modeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public System.Nullable<bool> LabelsAsPdf {
+            get {
+                return this.labelsAsPdfField;
+            }
+            set {
+                this.labelsAsPdfField = value;
+            }
+        }
         
     }
     
@@ -1082,6 +1215,18 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://WeltaZo.com/Shipping.xsd")]
     public partial class ShipPackageRequestShipDateTime {
         
+        private System.DateTime dateField;
+        
+        /// <remarks/>
+        public System.DateTime Date {
+            get {
+                return this.dateField;
+            }
+            set {
+                this.dateField = value;
+            }
+        }
+        
     }
     
     /// <remarks/>
@@ -1091,6 +1236,30 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://WeltaZo.com/Shipping.xsd")]
     public partial class ShipPackageRequestBehaviour {
+        
+        private bool holdField;
+        
+        private bool fromHoldField;
+        
+        /// <remarks/>
+        public bool Hold {
+            get {
+                return this.holdField;
+            }
+            set {
+                this.holdField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public bool FromHold {
+            get {
+                return this.fromHoldField;
+            }
+            set {
+                this.fromHoldField = value;
+            }
+        }
         
     }
     
