@@ -3,6 +3,7 @@ using System;
 using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
+using WeltaZo.Data;
 
 namespace Bx
 {
@@ -50,7 +51,7 @@ namespace Bx
 
         public BulkDataLoader(string oleDbConnectionString, int? commandTimeout, int? bcpTimeout, int? bcpBatchSize)
         {
-            this.connection = new SqlConnection(Bw.By(oleDbConnectionString));
+            this.connection = new SqlConnection(ConnectionStringConverter.ToSqlConnectionString(oleDbConnectionString));
             this.commandTimeout = commandTimeout;
             this.bulkCopyTimeout = bcpTimeout;
             this.bulkCopyBatchSize = bcpBatchSize;

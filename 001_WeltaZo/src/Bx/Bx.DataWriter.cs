@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
+using WeltaZo.Data;
 
 namespace Bx
 {
@@ -35,7 +36,7 @@ namespace Bx
 
         public DataWriter(string oleDbConnectionString)
         {
-            this.connection = new SqlConnection(Bw.By(oleDbConnectionString));
+            this.connection = new SqlConnection(ConnectionStringConverter.ToSqlConnectionString(oleDbConnectionString));
         }
 
         ~DataWriter()
@@ -70,10 +71,10 @@ namespace Bx
         public int ExecuteNonQuery(string query)
         {
             // The cast picks the CO overload instead of the protected SqlCommand one.
-            return this.ExecuteNonQuery(query, (CO)null);
+            return this.ExecuteNonQuery(query, (StatementParameters)null);
         }
 
-        public int ExecuteNonQuery(string query, CO parameters)
+        public int ExecuteNonQuery(string query, StatementParameters parameters)
         {
             SqlCommand command = this.connection.CreateCommand();
             command.CommandText = query;
@@ -86,7 +87,7 @@ namespace Bx
             return this.ExecuteNonQuery(command);
         }
 
-        public int ExecuteNonQueryProcedure(string procedure, CO parameters)
+        public int ExecuteNonQueryProcedure(string procedure, StatementParameters parameters)
         {
             SqlCommand command = this.connection.CreateCommand();
             command.CommandText = procedure;
@@ -153,12 +154,12 @@ namespace Bx
             }
         }
 
-        protected virtual SqlParameter[] CreateParameters(CO parameters)
+        protected virtual SqlParameter[] CreateParameters(StatementParameters parameters)
         {
             List<SqlParameter> sqlParameters = new List<SqlParameter>();
-            if (parameters != null && parameters.CR > 0)
+            if (parameters != null && parameters.Count > 0)
             {
-                foreach (KeyValuePair<string, object> pair in parameters.CT)
+                foreach (KeyValuePair<string, object> pair in parameters.Pairs)
                 {
                     SqlParameter parameter = new SqlParameter(pair.Key, this.CreateSqlDbType(pair.Value));
                     parameter.Value = pair.Value;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
+using WeltaZo.Data;
 
 namespace Bx
 {
@@ -32,7 +33,7 @@ namespace Bx
 
         public DatabaseClient(string oleDbConnectionString)
         {
-            this.connection = new SqlConnection(Bw.By(oleDbConnectionString));
+            this.connection = new SqlConnection(ConnectionStringConverter.ToSqlConnectionString(oleDbConnectionString));
         }
 
         ~DatabaseClient()
@@ -44,7 +45,7 @@ namespace Bx
 
         #region Public Methods
 
-        public object ExecuteScalarProcedure(string procedure, CO parameters)
+        public object ExecuteScalarProcedure(string procedure, StatementParameters parameters)
         {
             using (SqlCommand command = this.CreateCommand())
             {
@@ -66,7 +67,7 @@ namespace Bx
             }
         }
 
-        public object ExecuteScalar(string query, CO parameters)
+        public object ExecuteScalar(string query, StatementParameters parameters)
         {
             using (SqlCommand command = this.CreateCommand())
             {
@@ -88,7 +89,7 @@ namespace Bx
             }
         }
 
-        public object ExecuteScalar(string query, CO parameters, IsolationLevel isolation)
+        public object ExecuteScalar(string query, StatementParameters parameters, IsolationLevel isolation)
         {
             using (SqlCommand command = this.CreateCommand())
             {
@@ -117,7 +118,7 @@ namespace Bx
             }
         }
 
-        public int ExecuteNonQuery(string query, CO parameters)
+        public int ExecuteNonQuery(string query, StatementParameters parameters)
         {
             using (SqlCommand command = this.CreateCommand())
             {
@@ -139,7 +140,7 @@ namespace Bx
             }
         }
 
-        public int ExecuteNonQuery(string query, CO parameters, bool useTransaction)
+        public int ExecuteNonQuery(string query, StatementParameters parameters, bool useTransaction)
         {
             using (SqlCommand command = this.CreateCommand())
             {
@@ -176,7 +177,7 @@ namespace Bx
             }
         }
 
-        public object ExecuteNonQueryProcedure(string procedure, CO parameters)
+        public object ExecuteNonQueryProcedure(string procedure, StatementParameters parameters)
         {
             using (SqlCommand command = this.CreateCommand())
             {
@@ -198,7 +199,7 @@ namespace Bx
             }
         }
 
-        public IDataReader ExecuteReaderProcedure(string procedure, CO parameters)
+        public IDataReader ExecuteReaderProcedure(string procedure, StatementParameters parameters)
         {
             using (SqlCommand command = this.CreateCommand())
             {
@@ -222,7 +223,7 @@ namespace Bx
             }
         }
 
-        public IDataReader ExecuteReader(string query, CO parameters)
+        public IDataReader ExecuteReader(string query, StatementParameters parameters)
         {
             using (SqlCommand command = this.CreateCommand())
             {
@@ -244,7 +245,7 @@ namespace Bx
             }
         }
 
-        public DataSet ExecuteDataSet(string query, CO parameters)
+        public DataSet ExecuteDataSet(string query, StatementParameters parameters)
         {
             DataSet dataSet = new DataSet();
             // Only the first result set is loaded into one table; the reader is left to Load to
@@ -256,7 +257,7 @@ namespace Bx
             return dataSet;
         }
 
-        public void Fill(string query, CO parameters, DataSet target)
+        public void Fill(string query, StatementParameters parameters, DataSet target)
         {
             using (SqlCommand command = this.CreateCommand())
             {
@@ -281,7 +282,7 @@ namespace Bx
             }
         }
 
-        public void Fill(string query, CO parameters, DataTable target)
+        public void Fill(string query, StatementParameters parameters, DataTable target)
         {
             using (SqlCommand command = this.CreateCommand())
             {
@@ -305,7 +306,7 @@ namespace Bx
             }
         }
 
-        public void FillProcedure(string procedureName, CO parameters, DataSet target)
+        public void FillProcedure(string procedureName, StatementParameters parameters, DataSet target)
         {
             using (SqlCommand command = this.CreateCommand())
             {
@@ -330,7 +331,7 @@ namespace Bx
             }
         }
 
-        public void FillProcedure(string procedureName, CO parameters, DataTable target)
+        public void FillProcedure(string procedureName, StatementParameters parameters, DataTable target)
         {
             using (SqlCommand command = this.CreateCommand())
             {
@@ -444,13 +445,13 @@ namespace Bx
             return this.connection.CreateCommand();
         }
 
-        protected virtual SqlParameter[] CreateParameters(CO parameters)
+        protected virtual SqlParameter[] CreateParameters(StatementParameters parameters)
         {
             List<SqlParameter> sqlParameters = new List<SqlParameter>();
             // Null or empty parameter sets yield an empty array.
-            if (parameters != null && parameters.CR > 0)
+            if (parameters != null && parameters.Count > 0)
             {
-                foreach (KeyValuePair<string, object> pair in parameters.CT)
+                foreach (KeyValuePair<string, object> pair in parameters.Pairs)
                 {
                     SqlParameter parameter = new SqlParameter(pair.Key, this.CreateSqlDbType(pair.Value));
                     parameter.Value = pair.Value;

@@ -3,6 +3,7 @@ using WeltaZo.Integration.Resources;
 using System;
 using System.Collections.Generic;
 using at;
+using WeltaZo.Data;
 namespace CarrierData {
     /// <summary>
     /// Data access for the regional carrier settings, using stored procedures for reads and an
@@ -23,13 +24,13 @@ namespace CarrierData {
         /// tell a missing property from an empty one.
         /// </summary>
         public static string GetPropertyValue(string carrierAbbreviation, string propName) {
-            using (var dbConnection = new DI(DataSources.WeltaZo)) {
-                var parameters = new CO();
+            using (var dbConnection = new DatabaseClient(DataSources.WeltaZo)) {
+                var parameters = new StatementParameters();
                 // The parameter name must match the stored procedure's parameter exactly as it is
                 // spelled here.
-                parameters.bi("carrierAbbrevation", carrierAbbreviation ?? string.Empty);
-                parameters.bi("propName", propName ?? string.Empty);
-                using (var reader = dbConnection.DL("pelreto_SelectRegionalCarrierProperty", parameters)) {
+                parameters.Add("carrierAbbrevation", carrierAbbreviation ?? string.Empty);
+                parameters.Add("propName", propName ?? string.Empty);
+                using (var reader = dbConnection.ExecuteReaderProcedure("pelreto_SelectRegionalCarrierProperty", parameters)) {
                     if (reader.Read()) {
                         return reader["PROP_VALUE"].ToString();
                     }
@@ -44,10 +45,10 @@ namespace CarrierData {
             return GetProperties(string.Empty);
         }
         public static IEnumerable<RegionalCarrierProperty> GetProperties(string carrierAbbreviation) {
-            using (var dbConnection = new DI(DataSources.WeltaZo)) {
-                var parameters = new CO();
-                parameters.bi("carrierAbbreviation", carrierAbbreviation ?? string.Empty);
-                using (var reader = dbConnection.DL("pelreto_SelectRegionalCarrierProperties", parameters)) {
+            using (var dbConnection = new DatabaseClient(DataSources.WeltaZo)) {
+                var parameters = new StatementParameters();
+                parameters.Add("carrierAbbreviation", carrierAbbreviation ?? string.Empty);
+                using (var reader = dbConnection.ExecuteReaderProcedure("pelreto_SelectRegionalCarrierProperties", parameters)) {
                     var properties = new List<RegionalCarrierProperty>();
                     while (reader.Read()) {
                         var regionalCarrierProps = new RegionalCarrierProperty {
@@ -79,12 +80,12 @@ namespace CarrierData {
             // before the value. The inserted description goes into ObjectName, and the value goes
             // into UserName.
             var strSQL = "insert into rstAdminHistory([DateTime],ObjectType, ObjectName, EventType,UserName) \r\nvalues \r\n(GETDATE(),'Route Data',?,'Changed',?)";
-            var parms = new CO();
+            var parms = new StatementParameters();
             // The description is cut to 255 characters to fit the column. For example, a
             // 300-character description keeps its first 255 characters.
-            parms.bi("@description", descr.Length > 255 ? descr.Substring(0, 255) : descr);
-            parms.bi("@propertyValue", propertyValue??string.Empty);
-            BY.Ck(DataSources.WeltaZo, strSQL, parms);
+            parms.Add("@description", descr.Length > 255 ? descr.Substring(0, 255) : descr);
+            parms.Add("@propertyValue", propertyValue??string.Empty);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, strSQL, parms);
 
         }
         #endregion

@@ -7,6 +7,7 @@ using Bx;
 using System.Collections.Generic;
 using at;
 using System.Linq;
+using WeltaZo.Data;
 namespace CarrierData {
     /// <summary>
     /// Reads one page of shipment summaries plus the total row count, using two result sets from
@@ -140,7 +141,7 @@ namespace CarrierData {
 	                        ) v ";
 		
             // Each call opens and disposes its own connection, so nothing is held between pages.
-            using (var conn = new SqlConnection(Bw.By(DataSources.WeltaZo))) {
+            using (var conn = new SqlConnection(ConnectionStringConverter.ToSqlConnectionString(DataSources.WeltaZo))) {
                 conn.Open();
                 using (var cmd = new SqlCommand(selectCommandText, conn)) {
                     // A null siteName or carrierAbbreviation is not replaced here, unlike in the
@@ -333,7 +334,7 @@ namespace CarrierData {
 		                        rstShipments.ShipmentID
 	                        ) v ";
 
-            using (var conn = new SqlConnection(Bw.By(DataSources.WeltaZo))) {
+            using (var conn = new SqlConnection(ConnectionStringConverter.ToSqlConnectionString(DataSources.WeltaZo))) {
                 conn.Open();
                 using (var cmd = new SqlCommand(selectCommandText, conn)) {
                     // Replacing null with an empty string keeps the parameter bound. An empty

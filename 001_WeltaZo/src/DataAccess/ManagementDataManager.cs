@@ -6,6 +6,7 @@ using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Resources;
 using Bx;
 using at;
+using WeltaZo.Data;
 
 namespace DataAccess {
     /// <summary>
@@ -82,11 +83,11 @@ namespace DataAccess {
                             ";
             // The query uses positional "?" markers, so the order of the bi calls must match the
             // order of the markers in the SQL. The parameter names are labels only.
-            CO parameters = new CO();
-            parameters.bi("@SiteName", siteName);
-            parameters.bi("@ExpirationDate", DateTime.Today);
-            parameters.bi("@ExpirationDateIsNull", DateTime.Today);
-            using (System.Data.IDataReader reader = BY.Cn(DataSources.WeltaZo, query, parameters)) {
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@SiteName", siteName);
+            parameters.Add("@ExpirationDate", DateTime.Today);
+            parameters.Add("@ExpirationDateIsNull", DateTime.Today);
+            using (System.Data.IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, query, parameters)) {
                 List<SiteService> list = new List<SiteService>();
                 while (reader.Read()) {
                     SiteService item = new SiteService();
@@ -173,39 +174,39 @@ namespace DataAccess {
             }
             // The binding order below must follow the "?" order in the query: site name, then a
             // test/value pair for each filter in SQL order, then the two expiry dates.
-            CO parameters = new CO();
-            parameters.bi("@SiteName", siteName);
-            parameters.bi("@CarrierAbbreviationTest", dic[SiteServiceFilterAttribute.CarrierAbbreviation.ToString()]);
-            parameters.bi("@CarrierAbbreviationName", dic[SiteServiceFilterAttribute.CarrierAbbreviation.ToString()]);
-            parameters.bi("@ServiceCodeTest", dic[SiteServiceFilterAttribute.CarrierServiceCode.ToString()]);
-            parameters.bi("@ServiceCode", dic[SiteServiceFilterAttribute.CarrierServiceCode.ToString()]);
-            parameters.bi("@ServiceNameTest", dic[SiteServiceFilterAttribute.CarrierServiceDescription.ToString()]);
-            parameters.bi("@ServiceName", dic[SiteServiceFilterAttribute.CarrierServiceDescription.ToString()]);
-            parameters.bi("@ServiceTypeTest", dic[SiteServiceFilterAttribute.ServiceType.ToString()]);
-            parameters.bi("@ServiceType", dic[SiteServiceFilterAttribute.ServiceType.ToString()]);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@SiteName", siteName);
+            parameters.Add("@CarrierAbbreviationTest", dic[SiteServiceFilterAttribute.CarrierAbbreviation.ToString()]);
+            parameters.Add("@CarrierAbbreviationName", dic[SiteServiceFilterAttribute.CarrierAbbreviation.ToString()]);
+            parameters.Add("@ServiceCodeTest", dic[SiteServiceFilterAttribute.CarrierServiceCode.ToString()]);
+            parameters.Add("@ServiceCode", dic[SiteServiceFilterAttribute.CarrierServiceCode.ToString()]);
+            parameters.Add("@ServiceNameTest", dic[SiteServiceFilterAttribute.CarrierServiceDescription.ToString()]);
+            parameters.Add("@ServiceName", dic[SiteServiceFilterAttribute.CarrierServiceDescription.ToString()]);
+            parameters.Add("@ServiceTypeTest", dic[SiteServiceFilterAttribute.ServiceType.ToString()]);
+            parameters.Add("@ServiceType", dic[SiteServiceFilterAttribute.ServiceType.ToString()]);
             // The query maps a NULL ServiceTypeCode to '-1' on both sides. With an empty filter
             // value, NULL codes still match; a filter of "-1" selects exactly the services that
             // have no type code.
-            parameters.bi("@ServiceTypeCodeTest", dic[SiteServiceFilterAttribute.ServiceTypeCode.ToString()]);
-            parameters.bi("@ServiceTypeCode", dic[SiteServiceFilterAttribute.ServiceTypeCode.ToString()]);
-            parameters.bi("@ServiceLevelTest", dic[SiteServiceFilterAttribute.ServiceLevel.ToString()]);
-            parameters.bi("@ServiceLevel", dic[SiteServiceFilterAttribute.ServiceLevel.ToString()]);
-            parameters.bi("@SiteServiceCodeTest", dic[SiteServiceFilterAttribute.SiteServiceCode.ToString()]);
-            parameters.bi("@SiteServiceCode", dic[SiteServiceFilterAttribute.SiteServiceCode.ToString()]);
-            parameters.bi("@SiteServiceDescriptionTest", dic[SiteServiceFilterAttribute.SiteServiceDescription.ToString()]);
-            parameters.bi("@SiteServiceDescription", dic[SiteServiceFilterAttribute.SiteServiceDescription.ToString()]);
+            parameters.Add("@ServiceTypeCodeTest", dic[SiteServiceFilterAttribute.ServiceTypeCode.ToString()]);
+            parameters.Add("@ServiceTypeCode", dic[SiteServiceFilterAttribute.ServiceTypeCode.ToString()]);
+            parameters.Add("@ServiceLevelTest", dic[SiteServiceFilterAttribute.ServiceLevel.ToString()]);
+            parameters.Add("@ServiceLevel", dic[SiteServiceFilterAttribute.ServiceLevel.ToString()]);
+            parameters.Add("@SiteServiceCodeTest", dic[SiteServiceFilterAttribute.SiteServiceCode.ToString()]);
+            parameters.Add("@SiteServiceCode", dic[SiteServiceFilterAttribute.SiteServiceCode.ToString()]);
+            parameters.Add("@SiteServiceDescriptionTest", dic[SiteServiceFilterAttribute.SiteServiceDescription.ToString()]);
+            parameters.Add("@SiteServiceDescription", dic[SiteServiceFilterAttribute.SiteServiceDescription.ToString()]);
             // Active is passed as an integer. eW.fy turns the string into the value that
             // Convert.ToInt32 then reduces to 0 or 1.
-            parameters.bi("@ActiveTest", Convert.ToInt32(eW.fy(dic[SiteServiceFilterAttribute.Active.ToString()])));
-            parameters.bi("@Active", Convert.ToInt32(eW.fy(dic[SiteServiceFilterAttribute.Active.ToString()])));
+            parameters.Add("@ActiveTest", Convert.ToInt32(eW.fy(dic[SiteServiceFilterAttribute.Active.ToString()])));
+            parameters.Add("@Active", Convert.ToInt32(eW.fy(dic[SiteServiceFilterAttribute.Active.ToString()])));
             // When the IsGenericCarrier value is 1, the query requires CarrierId >= 9000;
             // otherwise it requires >= 0. The test parameter is an int here, so len() in SQL sees
             // "0" or "1" and never empty.
-            parameters.bi("@IsGenericCarrierTest", Convert.ToInt32(eW.fy(dic[SiteServiceFilterAttribute.IsGenericCarrier.ToString()])));
-            parameters.bi("@IsGenericCarrier", Convert.ToInt32(eW.fy(dic[SiteServiceFilterAttribute.IsGenericCarrier.ToString()])));
-            parameters.bi("@ExpirationDate", DateTime.Today);
-            parameters.bi("@ExpirationDateIsNull", DateTime.Today);
-            using (System.Data.IDataReader reader = BY.Cn(DataSources.WeltaZo, query, parameters)) {
+            parameters.Add("@IsGenericCarrierTest", Convert.ToInt32(eW.fy(dic[SiteServiceFilterAttribute.IsGenericCarrier.ToString()])));
+            parameters.Add("@IsGenericCarrier", Convert.ToInt32(eW.fy(dic[SiteServiceFilterAttribute.IsGenericCarrier.ToString()])));
+            parameters.Add("@ExpirationDate", DateTime.Today);
+            parameters.Add("@ExpirationDateIsNull", DateTime.Today);
+            using (System.Data.IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, query, parameters)) {
                 List<SiteService> list = new List<SiteService>();
                 while (reader.Read()) {
                     SiteService item = new SiteService();
@@ -307,13 +308,13 @@ namespace DataAccess {
                     }
                 }
             }
-            CO parameters = new CO();
-            parameters.bi("@SiteNameTest", dic[SiteFilterAttribute.SiteName.ToString()]);
-            parameters.bi("@SiteName", dic[SiteFilterAttribute.SiteName.ToString()]);
-            parameters.bi("@CarrierAbbreviationTest", dic[SiteFilterAttribute.CarrierAbbreviation.ToString()]);
-            parameters.bi("@CarrierAbbreviation", dic[SiteFilterAttribute.CarrierAbbreviation.ToString()]);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@SiteNameTest", dic[SiteFilterAttribute.SiteName.ToString()]);
+            parameters.Add("@SiteName", dic[SiteFilterAttribute.SiteName.ToString()]);
+            parameters.Add("@CarrierAbbreviationTest", dic[SiteFilterAttribute.CarrierAbbreviation.ToString()]);
+            parameters.Add("@CarrierAbbreviation", dic[SiteFilterAttribute.CarrierAbbreviation.ToString()]);
             List<Site> siteList = new List<Site>();
-            using (System.Data.IDataReader reader = BY.Cn(DataSources.WeltaZo, query, parameters)) {
+            using (System.Data.IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, query, parameters)) {
                 while (reader.Read()) {
                     // Filter out site where the active requested doesn't match the site active status
                     if (((string.IsNullOrEmpty(filterActive) 
@@ -428,9 +429,9 @@ namespace DataAccess {
 	                            rstSites.Active = 1
                             order by 1;
                             ";
-            CO parameters = new CO();
-            parameters.bi("@SiteName", site.Name);
-            using (System.Data.IDataReader reader = BY.Cn(DataSources.WeltaZo, query, parameters)) {
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@SiteName", site.Name);
+            using (System.Data.IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, query, parameters)) {
                 List<string> carrierAbbreviations = new List<string>();
                 while (reader.Read()) {
                     carrierAbbreviations.Add(reader[0].ToString());
@@ -458,9 +459,9 @@ namespace DataAccess {
 	                            rstRateShopGroups.Active = 1
                             order by 1;
                             ";
-            CO parameters = new CO();
-            parameters.bi("@SiteName", site.Name);
-            using (System.Data.IDataReader reader = BY.Cn(DataSources.WeltaZo, query, parameters)) {
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@SiteName", site.Name);
+            using (System.Data.IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, query, parameters)) {
                 List<string> rateshopGroupNames = new List<string>();
                 while (reader.Read()) {
                     rateshopGroupNames.Add(reader[0].ToString());
@@ -490,9 +491,9 @@ namespace DataAccess {
 	                            rstUsers.Active = 1
                             order by 1;
                             ";
-            CO parameters = new CO();
-            parameters.bi("@SiteName", site.Name);
-            using (System.Data.IDataReader reader = BY.Cn(DataSources.WeltaZo, query, parameters)) {
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@SiteName", site.Name);
+            using (System.Data.IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, query, parameters)) {
                 List<string> userNames = new List<string>();
                 while (reader.Read()) {
                     userNames.Add(reader[0].ToString());
@@ -522,9 +523,9 @@ namespace DataAccess {
 	                            rstWorkStations.Active = 1
                             order by 1;
                             ";
-            CO parameters = new CO();
-            parameters.bi("@SiteName", site.Name);
-            using (System.Data.IDataReader reader = BY.Cn(DataSources.WeltaZo, query, parameters)) {
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@SiteName", site.Name);
+            using (System.Data.IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, query, parameters)) {
                 List<string> workstationNames = new List<string>();
                 while (reader.Read()) {
                     workstationNames.Add(reader[0].ToString());
@@ -585,20 +586,20 @@ namespace DataAccess {
                     dic[item.RateShopGroupFilterAttribute.ToString()] = item.RateShopGroupFilterValue;
                 }
             }
-            CO parameters = new CO();
-            parameters.bi("@SiteNameTest", dic[RateShopGroupFilterAttribute.SiteName.ToString()]);
-            parameters.bi("@SiteName", dic[RateShopGroupFilterAttribute.SiteName.ToString()]);
-            parameters.bi("@GroupNameTest", dic[RateShopGroupFilterAttribute.GroupName.ToString()]);
-            parameters.bi("@GroupName", dic[RateShopGroupFilterAttribute.GroupName.ToString()]);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@SiteNameTest", dic[RateShopGroupFilterAttribute.SiteName.ToString()]);
+            parameters.Add("@SiteName", dic[RateShopGroupFilterAttribute.SiteName.ToString()]);
+            parameters.Add("@GroupNameTest", dic[RateShopGroupFilterAttribute.GroupName.ToString()]);
+            parameters.Add("@GroupName", dic[RateShopGroupFilterAttribute.GroupName.ToString()]);
             // The Active test receives the raw string, so an empty value disables the Active
             // filter. The comparison value goes through eW.fy.
-            parameters.bi("@ActiveTest", dic[RateShopGroupFilterAttribute.Active.ToString()]);
-            parameters.bi("@Active", eW.fy(dic[RateShopGroupFilterAttribute.Active.ToString()]));
-            parameters.bi("@AccountNameTest", dic[RateShopGroupFilterAttribute.AccountName.ToString()]);
-            parameters.bi("@AccountName", dic[RateShopGroupFilterAttribute.AccountName.ToString()]);
-            parameters.bi("@AccountNumberTest", dic[RateShopGroupFilterAttribute.AccountNumber.ToString()]);
-            parameters.bi("@AccountNumber", dic[RateShopGroupFilterAttribute.AccountNumber.ToString()]);
-            using (System.Data.IDataReader reader = BY.Cn(DataSources.WeltaZo, query, parameters)) {
+            parameters.Add("@ActiveTest", dic[RateShopGroupFilterAttribute.Active.ToString()]);
+            parameters.Add("@Active", eW.fy(dic[RateShopGroupFilterAttribute.Active.ToString()]));
+            parameters.Add("@AccountNameTest", dic[RateShopGroupFilterAttribute.AccountName.ToString()]);
+            parameters.Add("@AccountName", dic[RateShopGroupFilterAttribute.AccountName.ToString()]);
+            parameters.Add("@AccountNumberTest", dic[RateShopGroupFilterAttribute.AccountNumber.ToString()]);
+            parameters.Add("@AccountNumber", dic[RateShopGroupFilterAttribute.AccountNumber.ToString()]);
+            using (System.Data.IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, query, parameters)) {
                 // Groups are collected per site so that a group name is looked up only within its
                 // own site. The same group name at two sites stays two groups.
                 Dictionary<string, List<RateShopGroup>> dictionary = new Dictionary<string, List<RateShopGroup>>();
@@ -733,23 +734,23 @@ namespace DataAccess {
 	                                ) v on v.HasSiteId = SiteId and v.HasSiteCarrierId = SiteCarrierId
                             ";
             CB batch = new CB();
-            CO parameters = new CO();
+            StatementParameters parameters = new StatementParameters();
             // The binding order follows the markers: three for the default reset, then the insert
             // values, then the site and carrier for the final join.
-            parameters.bi("@NewStatusValue", Convert.ToInt32(account.IsDefault));
-            parameters.bi("@NewStatusSiteName", account.SiteName);
-            parameters.bi("@NewStatusCarrierAbbreviation", account.CarrierAbbreviation);
-            parameters.bi("@AccountNumber", account.AccountNumber);
-            parameters.bi("@AccountName", account.AccountName);
-            parameters.bi("@Active", Convert.ToInt32(account.IsActive));
-            parameters.bi("@DefaultAccount", Convert.ToInt32(account.IsDefault));
-            parameters.bi("@RatingOriginZip", account.RatingOriginZip);
-            parameters.bi("@SiteName", account.SiteName);
-            parameters.bi("@CarrierAbbreviation", account.CarrierAbbreviation);
+            parameters.Add("@NewStatusValue", Convert.ToInt32(account.IsDefault));
+            parameters.Add("@NewStatusSiteName", account.SiteName);
+            parameters.Add("@NewStatusCarrierAbbreviation", account.CarrierAbbreviation);
+            parameters.Add("@AccountNumber", account.AccountNumber);
+            parameters.Add("@AccountName", account.AccountName);
+            parameters.Add("@Active", Convert.ToInt32(account.IsActive));
+            parameters.Add("@DefaultAccount", Convert.ToInt32(account.IsDefault));
+            parameters.Add("@RatingOriginZip", account.RatingOriginZip);
+            parameters.Add("@SiteName", account.SiteName);
+            parameters.Add("@CarrierAbbreviation", account.CarrierAbbreviation);
             batch.hp(query, parameters);
             // The batch text and parameters run in one transaction at Serializable isolation, so
             // the counter, the default reset and the insert succeed or fail together.
-            BY.Ck(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
         }
         
         
@@ -812,20 +813,20 @@ namespace DataAccess {
 	                            inner join rstCarriers on CarrierID = Carrier_ID and CarrierAbbreviation = ? 
                             ";
             CB batch = new CB();
-            CO parameters = new CO();
+            StatementParameters parameters = new StatementParameters();
             // Each of the three statements needs its own copy of site, account number and carrier,
             // in the marker order of that statement.
-            parameters.bi("@ServiceConfigurationsSiteName", account.SiteName);
-            parameters.bi("@ServiceConfigurationsAccountNumber", account.AccountNumber);
-            parameters.bi("@ServiceConfigurationsCarrierAbbreviation", account.CarrierAbbreviation);
-            parameters.bi("@CarrierLogSiteName", account.SiteName);
-            parameters.bi("@CarrierLogAccountNumber", account.AccountNumber);
-            parameters.bi("@CarrierLogCarrierAbbreviation", account.CarrierAbbreviation);
-            parameters.bi("@AccountsSiteName", account.SiteName);
-            parameters.bi("@AccountsAccountNumber", account.AccountNumber);
-            parameters.bi("@AccountsCarrierAbbreviation", account.CarrierAbbreviation);
+            parameters.Add("@ServiceConfigurationsSiteName", account.SiteName);
+            parameters.Add("@ServiceConfigurationsAccountNumber", account.AccountNumber);
+            parameters.Add("@ServiceConfigurationsCarrierAbbreviation", account.CarrierAbbreviation);
+            parameters.Add("@CarrierLogSiteName", account.SiteName);
+            parameters.Add("@CarrierLogAccountNumber", account.AccountNumber);
+            parameters.Add("@CarrierLogCarrierAbbreviation", account.CarrierAbbreviation);
+            parameters.Add("@AccountsSiteName", account.SiteName);
+            parameters.Add("@AccountsAccountNumber", account.AccountNumber);
+            parameters.Add("@AccountsCarrierAbbreviation", account.CarrierAbbreviation);
             batch.hp(query, parameters);
-            BY.Ck(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
         }
         
         
@@ -870,17 +871,17 @@ namespace DataAccess {
 	                            inner join rstSiteCarriers on SiteID = rstSiteCarriers.Site_Id 
 	                            inner join rstCarriers on CarrierID = Carrier_ID and CarrierAbbreviation = ?
                             ";
-            CO parameters = new CO();
-            parameters.bi("@NewStatusValue", Convert.ToInt32(account.IsDefault));
-            parameters.bi("@NewStatusSiteName", account.SiteName);
-            parameters.bi("@NewStatusCarrierAbbreviation", account.CarrierAbbreviation);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@NewStatusValue", Convert.ToInt32(account.IsDefault));
+            parameters.Add("@NewStatusSiteName", account.SiteName);
+            parameters.Add("@NewStatusCarrierAbbreviation", account.CarrierAbbreviation);
             // IsActive and IsDefault are written as 0 or 1.
-            parameters.bi("@Active", Convert.ToInt32(account.IsActive));
-            parameters.bi("@DefaultAccount", Convert.ToInt32(account.IsDefault));
-            parameters.bi("@SiteName", account.SiteName);
-            parameters.bi("@AccountNumber", account.AccountNumber);
-            parameters.bi("@CarrierAbbreviation", account.CarrierAbbreviation);
-            BY.Ck(DataSources.WeltaZo, query, parameters, true, System.Data.IsolationLevel.Serializable);
+            parameters.Add("@Active", Convert.ToInt32(account.IsActive));
+            parameters.Add("@DefaultAccount", Convert.ToInt32(account.IsDefault));
+            parameters.Add("@SiteName", account.SiteName);
+            parameters.Add("@AccountNumber", account.AccountNumber);
+            parameters.Add("@CarrierAbbreviation", account.CarrierAbbreviation);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, parameters, true, System.Data.IsolationLevel.Serializable);
         }
         
         
@@ -919,12 +920,12 @@ namespace DataAccess {
 		                            inner join rstSiteCarriers on SiteID = rstSiteCarriers.Site_Id 
 		                            inner join rstCarriers on CarrierID = Carrier_ID and CarrierAbbreviation = ?
                             ";
-            CO parameters = new CO();
-            parameters.bi("@NewAccountName", newAccountName);
-            parameters.bi("@SiteName", account.SiteName);
-            parameters.bi("@AccountNumber", account.AccountNumber);
-            parameters.bi("@CarrierAbbreviation", account.CarrierAbbreviation);
-            BY.Ck(DataSources.WeltaZo, query, parameters, true, System.Data.IsolationLevel.Serializable);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@NewAccountName", newAccountName);
+            parameters.Add("@SiteName", account.SiteName);
+            parameters.Add("@AccountNumber", account.AccountNumber);
+            parameters.Add("@CarrierAbbreviation", account.CarrierAbbreviation);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, parameters, true, System.Data.IsolationLevel.Serializable);
         }
         
         
@@ -958,10 +959,10 @@ namespace DataAccess {
 	                    rstSites.SiteName = case when len(?) = 0 then rstSites.SiteName else ? end 
                     order by 1,2,3
                     ";
-            CO parameters = new CO();
-            parameters.bi("@SiteNameTest", siteName);
-            parameters.bi("@SiteName", siteName);
-            using (System.Data.IDataReader reader = BY.Cn(DataSources.WeltaZo, query, parameters)) {
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@SiteNameTest", siteName);
+            parameters.Add("@SiteName", siteName);
+            using (System.Data.IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, query, parameters)) {
                 List<Account> list = new List<Account>();
                 while (reader.Read()) {
                     Account item = new Account();
@@ -990,11 +991,11 @@ namespace DataAccess {
         public static bool IsGenericCarrier(string siteName, string carrierAbbreviation) {
             // The carrier abbreviation alone selects the carrier; siteName is accepted but not
             // used in the query.
-            CO parameters = new CO();
-            parameters.bi("CarrierAbbreviation", carrierAbbreviation);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("CarrierAbbreviation", carrierAbbreviation);
             // Carriers whose CarrierId is 9000 or more count as generic; the same threshold is
             // used by the IsGenericCarrier site-service filter.
-            int result = Convert.ToInt32(BY.Cm(DataSources.WeltaZo, "Select case when CarrierId >= 9000 then 1 else 0 end from rstCarriers where carrierAbbreviation = ?", parameters));
+            int result = Convert.ToInt32(Database.ExecuteScalar(DataSources.WeltaZo, "Select case when CarrierId >= 9000 then 1 else 0 end from rstCarriers where carrierAbbreviation = ?", parameters));
             return (result == 1);
         }
 
@@ -1038,17 +1039,17 @@ namespace DataAccess {
                     dic[item.WorkstationFilterAttribute.ToString()] = item.WorkstationFilterValue;
                 }
             }
-            CO parameters = new CO();
-            parameters.bi("@SiteNameTest", dic[WorkstationFilterAttribute.SiteName.ToString()]);
-            parameters.bi("@SiteName", dic[WorkstationFilterAttribute.SiteName.ToString()]);
-            parameters.bi("@WorkstationNameTest", dic[WorkstationFilterAttribute.WorkstationName.ToString()]);
-            parameters.bi("@WorkstationName", dic[WorkstationFilterAttribute.WorkstationName.ToString()]);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@SiteNameTest", dic[WorkstationFilterAttribute.SiteName.ToString()]);
+            parameters.Add("@SiteName", dic[WorkstationFilterAttribute.SiteName.ToString()]);
+            parameters.Add("@WorkstationNameTest", dic[WorkstationFilterAttribute.WorkstationName.ToString()]);
+            parameters.Add("@WorkstationName", dic[WorkstationFilterAttribute.WorkstationName.ToString()]);
             // eW.fy decides whether the IsActive filter applies. When it does, only active
             // workstations are returned as "1"; otherwise the empty string disables the filter, so
             // inactive workstations can never be selected alone.
-            parameters.bi("@IsActiveTest", eW.fy(dic[WorkstationFilterAttribute.IsActive.ToString()]) ? "1" : string.Empty);
-            parameters.bi("@IsActive", eW.fy(dic[WorkstationFilterAttribute.IsActive.ToString()]) ? "1" : string.Empty);
-            using (System.Data.IDataReader reader = BY.Cn(DataSources.WeltaZo, query, parameters)) {
+            parameters.Add("@IsActiveTest", eW.fy(dic[WorkstationFilterAttribute.IsActive.ToString()]) ? "1" : string.Empty);
+            parameters.Add("@IsActive", eW.fy(dic[WorkstationFilterAttribute.IsActive.ToString()]) ? "1" : string.Empty);
+            using (System.Data.IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, query, parameters)) {
                 List<string> userNames = new List<string>();
                 List<string> siteNames = new List<string>();
                 string lastName = string.Empty;
@@ -1202,25 +1203,25 @@ namespace DataAccess {
                     dic[item.PeripheralFilterAttribute.ToString()] = item.PeripheralFilterValue;
                 }
             }
-            CO parameters = new CO();
+            StatementParameters parameters = new StatementParameters();
             // The PeripheralName value is bound three times. With an empty value, peripherals with
             // no workstation link compare space(0) on both sides and are kept.
-            parameters.bi("@PeripheralNameTestA", dic[PeripheralFilterAttribute.PeripheralName.ToString()]);
-            parameters.bi("@PeripheralNameTestB", dic[PeripheralFilterAttribute.PeripheralName.ToString()]);
-            parameters.bi("@PeripheralName", dic[PeripheralFilterAttribute.PeripheralName.ToString()]);
-            parameters.bi("@PeripheralTypeTest", dic[PeripheralFilterAttribute.PeripheralType.ToString()]);
-            parameters.bi("@PeripheralType", dic[PeripheralFilterAttribute.PeripheralType.ToString()]);
-            parameters.bi("@ManufacturerTest", dic[PeripheralFilterAttribute.Manufacturer.ToString()]);
-            parameters.bi("@Manufacturer", dic[PeripheralFilterAttribute.Manufacturer.ToString()]);
-            parameters.bi("@ModelNumberTest", dic[PeripheralFilterAttribute.ModelNumber.ToString()]);
-            parameters.bi("@ModelNumber", dic[PeripheralFilterAttribute.ModelNumber.ToString()]);
+            parameters.Add("@PeripheralNameTestA", dic[PeripheralFilterAttribute.PeripheralName.ToString()]);
+            parameters.Add("@PeripheralNameTestB", dic[PeripheralFilterAttribute.PeripheralName.ToString()]);
+            parameters.Add("@PeripheralName", dic[PeripheralFilterAttribute.PeripheralName.ToString()]);
+            parameters.Add("@PeripheralTypeTest", dic[PeripheralFilterAttribute.PeripheralType.ToString()]);
+            parameters.Add("@PeripheralType", dic[PeripheralFilterAttribute.PeripheralType.ToString()]);
+            parameters.Add("@ManufacturerTest", dic[PeripheralFilterAttribute.Manufacturer.ToString()]);
+            parameters.Add("@Manufacturer", dic[PeripheralFilterAttribute.Manufacturer.ToString()]);
+            parameters.Add("@ModelNumberTest", dic[PeripheralFilterAttribute.ModelNumber.ToString()]);
+            parameters.Add("@ModelNumber", dic[PeripheralFilterAttribute.ModelNumber.ToString()]);
             // The workstation name is bound three times in the same pattern. Peripherals with no
             // workstation always compare space(0) to space(0) and so stay in the result even when
             // a workstation name is given.
-            parameters.bi("@WorkstationNameTestA", dic[PeripheralFilterAttribute.WorkstationName.ToString()]);
-            parameters.bi("@WorkstationNameTestB", dic[PeripheralFilterAttribute.WorkstationName.ToString()]);
-            parameters.bi("@WorkstationName", dic[PeripheralFilterAttribute.WorkstationName.ToString()]);
-            using (System.Data.IDataReader reader = BY.Cn(DataSources.WeltaZo, query, parameters)) {
+            parameters.Add("@WorkstationNameTestA", dic[PeripheralFilterAttribute.WorkstationName.ToString()]);
+            parameters.Add("@WorkstationNameTestB", dic[PeripheralFilterAttribute.WorkstationName.ToString()]);
+            parameters.Add("@WorkstationName", dic[PeripheralFilterAttribute.WorkstationName.ToString()]);
+            using (System.Data.IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, query, parameters)) {
                 List<Peripheral> list = new List<Peripheral>();
                 while (reader.Read()) {
                     Peripheral item = new Peripheral();
@@ -1327,14 +1328,14 @@ namespace DataAccess {
                     dic[item.ProfileFilterAttribute.ToString()] = item.ProfileFilterValue;
                 }
             }
-            CO parameters = new CO();
+            StatementParameters parameters = new StatementParameters();
             // The name filter applies to both halves of the union, so it is bound twice for each:
             // a test and a value.
-            parameters.bi("@NameTestA", dic[ProfileFilterAttribute.Name.ToString()]);
-            parameters.bi("@NameA", dic[ProfileFilterAttribute.Name.ToString()]);
-            parameters.bi("@NameTestB", dic[ProfileFilterAttribute.Name.ToString()]);
-            parameters.bi("@NameB", dic[ProfileFilterAttribute.Name.ToString()]);
-            using (System.Data.IDataReader reader = BY.Cn(DataSources.WeltaZo, query, parameters)) {
+            parameters.Add("@NameTestA", dic[ProfileFilterAttribute.Name.ToString()]);
+            parameters.Add("@NameA", dic[ProfileFilterAttribute.Name.ToString()]);
+            parameters.Add("@NameTestB", dic[ProfileFilterAttribute.Name.ToString()]);
+            parameters.Add("@NameB", dic[ProfileFilterAttribute.Name.ToString()]);
+            using (System.Data.IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, query, parameters)) {
                 List<PeripheralProfile> list = new List<PeripheralProfile>();
                 List<Peripheral> children = new List<Peripheral>();
                 string lastName = string.Empty;
@@ -1434,11 +1435,11 @@ namespace DataAccess {
                 throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "UserName");
             }
             string query = "select count(1) from rstUsers where rstUsers.UserName = ?";
-            CO parameters = new CO();
-            parameters.bi("@userName", userName);
-            object result = BY.Cm(DataSources.WeltaZo, query, parameters);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@userName", userName);
+            object result = Database.ExecuteScalar(DataSources.WeltaZo, query, parameters);
             // A null or DBNull count is treated as "does not exist" before the cast.
-            if (BY.Co(result)) {
+            if (Database.IsNull(result)) {
                 return false;
             }
             // The direct cast to int assumes count(1) comes back boxed as Int32.
@@ -1473,13 +1474,13 @@ namespace DataAccess {
                             where 
                                 AccountName = ? and AccountNumber = ?
                             ";
-            CO parameters = new CO();
-            parameters.bi("@siteName", siteName);
-            parameters.bi("@CarrierAbbreviation", carrierAbbreviation);
-            parameters.bi("@AccountName", accountName);
-            parameters.bi("@AccountNumber", accountNumber);
-            object result = BY.Cm(DataSources.WeltaZo, query, parameters);
-            if (BY.Co(result)) {
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@siteName", siteName);
+            parameters.Add("@CarrierAbbreviation", carrierAbbreviation);
+            parameters.Add("@AccountName", accountName);
+            parameters.Add("@AccountNumber", accountNumber);
+            object result = Database.ExecuteScalar(DataSources.WeltaZo, query, parameters);
+            if (Database.IsNull(result)) {
                 return false;
             }
             return ((int)(result) > 0);
@@ -1498,10 +1499,10 @@ namespace DataAccess {
                 throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "siteName");
             }
             string query = "select count(1) from rstSites where SiteName = ?";
-            CO parameters = new CO();
-            parameters.bi("@name", siteName);
-            object result = BY.Cm(DataSources.WeltaZo, query, parameters);
-            if (BY.Co(result)) {
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@name", siteName);
+            object result = Database.ExecuteScalar(DataSources.WeltaZo, query, parameters);
+            if (Database.IsNull(result)) {
                 return false;
             }
             return ((int)(result) > 0);
@@ -1518,11 +1519,11 @@ namespace DataAccess {
         /// <param name="serviceCode">Service code.</param>
         internal static bool CarrierServiceExists(string carrierAbbreviation, string serviceCode) {
             string query = "select count(1) from rstCarrierServices inner join rstCarriers on CarrierId = Carrier_ID and CarrierAbbreviation = ? and ServiceCode = ?";
-            CO parameters = new CO();
-            parameters.bi("@carrierAbbreviation", carrierAbbreviation);
-            parameters.bi("@serviceCode", serviceCode);
-            object result = BY.Cm(DataSources.WeltaZo, query, parameters);
-            if (BY.Co(result)) {
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@carrierAbbreviation", carrierAbbreviation);
+            parameters.Add("@serviceCode", serviceCode);
+            object result = Database.ExecuteScalar(DataSources.WeltaZo, query, parameters);
+            if (Database.IsNull(result)) {
                 return false;
             }
             return ((int)(result) > 0);
@@ -1550,12 +1551,12 @@ namespace DataAccess {
                                 inner join rstCarriers on CarrierId = rstCompanyCarriers.Carrier_ID and CarrierAbbreviation = ?
                                 inner join rstCarrierServices on CarrierId = rstCarrierServices.Carrier_Id and CarrierServiceId = CarrierService_Id and  rstCarrierServices.ServiceCode = ?
                             ";
-            CO parameters = new CO();
-            parameters.bi("@siteName", siteName);
-            parameters.bi("@carrierAbbreviation", carrierAbbreviation);
-            parameters.bi("@serviceCode", serviceCode);
-            object result = BY.Cm(DataSources.WeltaZo, query, parameters);
-            if (BY.Co(result)) {
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@siteName", siteName);
+            parameters.Add("@carrierAbbreviation", carrierAbbreviation);
+            parameters.Add("@serviceCode", serviceCode);
+            object result = Database.ExecuteScalar(DataSources.WeltaZo, query, parameters);
+            if (Database.IsNull(result)) {
                 return false;
             }
             return ((int)(result) > 0);
@@ -1581,13 +1582,13 @@ namespace DataAccess {
 	                            inner join rstSiteCarriers on SiteCarrierId = SiteCarrier_ID 
 	                            inner join rstCarriers on CarrierId = Carrier_ID and CarrierAbbreviation = case when len(?) = 0 then CarrierAbbreviation else ? end  
                             ";
-            CO parameters = new CO();
-            parameters.bi("@siteName", siteName);
-            parameters.bi("@serviceCode", serviceCode);
-            parameters.bi("@carrierAbbreviationTest", carrierAbbreviation);
-            parameters.bi("@carrierAbbreviation", carrierAbbreviation);
-            object result = BY.Cm(DataSources.WeltaZo, query, parameters);
-            if (BY.Co(result)) {
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@siteName", siteName);
+            parameters.Add("@serviceCode", serviceCode);
+            parameters.Add("@carrierAbbreviationTest", carrierAbbreviation);
+            parameters.Add("@carrierAbbreviation", carrierAbbreviation);
+            object result = Database.ExecuteScalar(DataSources.WeltaZo, query, parameters);
+            if (Database.IsNull(result)) {
                 return false;
             }
             return ((int)(result) > 0);
@@ -1611,11 +1612,11 @@ namespace DataAccess {
 	                        inner join rstCarrierServices on CarrierServiceID = CarrierService_Id  and ServiceCode = ?
 	                        inner join rstCarriers on CarrierId = Carrier_Id  and CarrierAbbreviation = ?
                             ";
-            CO parameters = new CO();
-            parameters.bi("@serviceCode", serviceCode);
-            parameters.bi("@carrierAbbreviation", carrierAbbreviation);
-            object result = BY.Cm(DataSources.WeltaZo, query, parameters);
-            if (BY.Co(result)) {
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@serviceCode", serviceCode);
+            parameters.Add("@carrierAbbreviation", carrierAbbreviation);
+            object result = Database.ExecuteScalar(DataSources.WeltaZo, query, parameters);
+            if (Database.IsNull(result)) {
                 return false;
             }
             return ((int)(result) > 0);
@@ -1637,15 +1638,15 @@ namespace DataAccess {
 	                            rstSites 
 	                            inner join rstSiteAccounts on SiteId = Site_Id and SiteName = ? and AccountNumber = ?
                             ";
-            CO parameters = new CO();
+            StatementParameters parameters = new StatementParameters();
             // hasShipments is passed as a bool here, while other flags in this class are converted
             // to int first.
-            parameters.bi("@hasShipments", hasShipments);
-            parameters.bi("@siteName", siteName);
-            parameters.bi("@accountNumber", accountNumber);
+            parameters.Add("@hasShipments", hasShipments);
+            parameters.Add("@siteName", siteName);
+            parameters.Add("@accountNumber", accountNumber);
             // This call passes no transaction or isolation arguments, unlike the account edits
             // above.
-            BY.Ck(DataSources.WeltaZo, query, parameters);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, parameters);
         }
         
         
@@ -1685,15 +1686,15 @@ namespace DataAccess {
                             )
 
                             ";
-            CO parameters = new CO();
+            StatementParameters parameters = new StatementParameters();
             // Carrier and special-service name are each bound twice, once for each subquery, in
             // marker order.
-            parameters.bi("@PackageCarrierAbbreviation", carrierAbbreviation);
-            parameters.bi("@PackageSpecialService", specialServiceName);
-            parameters.bi("@ShipmentCarrierAbbreviation", carrierAbbreviation);
-            parameters.bi("@ShipmentSpecialService", specialServiceName);
-            object result = BY.Cm(DataSources.WeltaZo, query, parameters);
-            if (BY.Co(result)) {
+            parameters.Add("@PackageCarrierAbbreviation", carrierAbbreviation);
+            parameters.Add("@PackageSpecialService", specialServiceName);
+            parameters.Add("@ShipmentCarrierAbbreviation", carrierAbbreviation);
+            parameters.Add("@ShipmentSpecialService", specialServiceName);
+            object result = Database.ExecuteScalar(DataSources.WeltaZo, query, parameters);
+            if (Database.IsNull(result)) {
                 return false;
             }
             return ((int)(result) > 0);
@@ -1712,10 +1713,10 @@ namespace DataAccess {
                 throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "workstationName");
             }
             string query = "select count(1) from rstworkstations where workstationName = ?";
-            CO parameters = new CO();
-            parameters.bi("@name", workstationName);
-            object result = BY.Cm(DataSources.WeltaZo, query, parameters);
-            if (BY.Co(result)) {
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@name", workstationName);
+            object result = Database.ExecuteScalar(DataSources.WeltaZo, query, parameters);
+            if (Database.IsNull(result)) {
                 return false;
             }
             return ((int)(result) > 0);
@@ -1744,11 +1745,11 @@ namespace DataAccess {
                                 rstWorkstationPeripherals
                                 inner join rstWorkstations on WorkstationId = Workstation_Id and WorkstationName = ? and WorkstationPeripheralName = ?
                             ";
-            CO parameters = new CO();
-            parameters.bi("@workstationName", workstationName);
-            parameters.bi("@peripheralName", peripheralName);
-            object result = BY.Cm(DataSources.WeltaZo, query, parameters);
-            if (BY.Co(result)) {
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@workstationName", workstationName);
+            parameters.Add("@peripheralName", peripheralName);
+            object result = Database.ExecuteScalar(DataSources.WeltaZo, query, parameters);
+            if (Database.IsNull(result)) {
                 return false;
             }
             return ((int)(result) > 0);
@@ -1768,11 +1769,11 @@ namespace DataAccess {
                 throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "PeripheralName");
             }
             string query = "select count(1) from rstPeripherals where PeripheralName = ? and PeripheralType = ?";
-            CO parameters = new CO();
-            parameters.bi("@name", peripheralName);
-            parameters.bi("@type", peripheralType);
-            object result = BY.Cm(DataSources.WeltaZo, query, parameters);
-            if (BY.Co(result)) {
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@name", peripheralName);
+            parameters.Add("@type", peripheralType);
+            object result = Database.ExecuteScalar(DataSources.WeltaZo, query, parameters);
+            if (Database.IsNull(result)) {
                 return false;
             }
             return ((int)(result) > 0);
@@ -1791,10 +1792,10 @@ namespace DataAccess {
                 throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "PeripheralProfileName");
             }
             string query = "select count(1) from rstPeripheralProfiles where PeripheralProfileName = ?";
-            CO parameters = new CO();
-            parameters.bi("@name", profileName);
-            object result = BY.Cm(DataSources.WeltaZo, query, parameters);
-            if (BY.Co(result)) {
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@name", profileName);
+            object result = Database.ExecuteScalar(DataSources.WeltaZo, query, parameters);
+            if (Database.IsNull(result)) {
                 return false;
             }
             return ((int)(result) > 0);
@@ -1839,9 +1840,9 @@ namespace DataAccess {
 	                                ?
                                 ;
                                 ";
-            CO parameters = new CO();
-            parameters.bi("@PeripheralProfileName", profile.Name);
-            parameters.bi("@PeripheralProfileDesc", profile.Description);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@PeripheralProfileName", profile.Name);
+            parameters.Add("@PeripheralProfileDesc", profile.Description);
             batch.hp(query, parameters);
             if ((profile.Peripherals != null)) {
                 foreach(Peripheral peripheral in profile.Peripherals) {
@@ -1895,28 +1896,28 @@ namespace DataAccess {
                                         ?,
                                         ?
                                     ";
-                    CO parameters1 = new CO();
-                    parameters1.bi("@PeripheralProfileName", profile.Name);
-                    parameters1.bi("@PeripheralName", peripheral.PeripheralName);
-                    parameters1.bi("@PeripheralType", peripheral.PeripheralType);
-                    parameters1.bi("@Port", peripheral.Port);
-                    parameters1.bi("@BitRate", peripheral.BitRate);
-                    parameters1.bi("@Parity", peripheral.Parity);
-                    parameters1.bi("@DataBits", peripheral.DataBits);
-                    parameters1.bi("@StopBits", peripheral.StopBits);
-                    parameters1.bi("@FlowControl", peripheral.FlowControl);
-                    parameters1.bi("@WindowsDeviceName", peripheral.WindowsDeviceName);
-                    parameters1.bi("@CmdPrefix", peripheral.CmdPrefix);
-                    parameters1.bi("@Cmd", peripheral.Cmd);
-                    parameters1.bi("@CmdSuffix", peripheral.CmdSuffix);
-                    parameters1.bi("@VendorID", peripheral.VendorID);
-                    parameters1.bi("@ProductID", peripheral.ProductID);
+                    StatementParameters parameters1 = new StatementParameters();
+                    parameters1.Add("@PeripheralProfileName", profile.Name);
+                    parameters1.Add("@PeripheralName", peripheral.PeripheralName);
+                    parameters1.Add("@PeripheralType", peripheral.PeripheralType);
+                    parameters1.Add("@Port", peripheral.Port);
+                    parameters1.Add("@BitRate", peripheral.BitRate);
+                    parameters1.Add("@Parity", peripheral.Parity);
+                    parameters1.Add("@DataBits", peripheral.DataBits);
+                    parameters1.Add("@StopBits", peripheral.StopBits);
+                    parameters1.Add("@FlowControl", peripheral.FlowControl);
+                    parameters1.Add("@WindowsDeviceName", peripheral.WindowsDeviceName);
+                    parameters1.Add("@CmdPrefix", peripheral.CmdPrefix);
+                    parameters1.Add("@Cmd", peripheral.Cmd);
+                    parameters1.Add("@CmdSuffix", peripheral.CmdSuffix);
+                    parameters1.Add("@VendorID", peripheral.VendorID);
+                    parameters1.Add("@ProductID", peripheral.ProductID);
                     batch.hp(query1, parameters1);
                 }
             }
             // The whole batch runs in one Serializable transaction, so a replace or insert never
             // leaves a profile without its peripherals.
-            BY.Ck(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
         }
         
         
@@ -1948,7 +1949,7 @@ namespace DataAccess {
             ManagementDataManager.AddDeletePeripheralProfile(batch, profileName);
             // The batch is run only when it holds statements.
             if (batch.CG) {
-                BY.Ck(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+                Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
             }
         }
         
@@ -1968,10 +1969,10 @@ namespace DataAccess {
                     ;
                     delete from rstPeripheralProfiles where PeripheralProfileName = ?
                     ";
-            CO parameters = new CO();
+            StatementParameters parameters = new StatementParameters();
             // The same name is bound once for each statement.
-            parameters.bi("@rstPeripheralProfilePeripherals", profileName);
-            parameters.bi("@rstPeripheralProfiles", profileName);
+            parameters.Add("@rstPeripheralProfilePeripherals", profileName);
+            parameters.Add("@rstPeripheralProfiles", profileName);
             batch.hp(query, parameters);
         }
         
@@ -1998,7 +1999,7 @@ namespace DataAccess {
             CB batch = new CB();
             ManagementDataManager.AddAssignWorkstationUsers(batch, workstationName, userNames);
             if (batch.CG) {
-                BY.Ck(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+                Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
             }
         }
         
@@ -2039,9 +2040,9 @@ namespace DataAccess {
                 if ((ManagementDataManager.UserExists(userName) == false)) {
                     throw eW.gh(MessageKeys.Exceptions.Management.ItemDoesNotExist, "User", userName);
                 }
-                CO parameters = new CO();
-                parameters.bi("@UserName", userName);
-                parameters.bi("@WorkstationName", workstationName);
+                StatementParameters parameters = new StatementParameters();
+                parameters.Add("@UserName", userName);
+                parameters.Add("@WorkstationName", workstationName);
                 batch.hp(query, parameters);
             }
         }
@@ -2072,14 +2073,14 @@ namespace DataAccess {
             // here.
             CB batch = new CB();
             foreach(string userName in userNames) {
-                CO parameters = new CO();
-                parameters.bi("@UserName", userName);
-                parameters.bi("@WorkstationName", workstationName);
+                StatementParameters parameters = new StatementParameters();
+                parameters.Add("@UserName", userName);
+                parameters.Add("@WorkstationName", workstationName);
                 batch.hp(query, parameters);
             }
             // This runs even for an empty array. Whether an empty batch is accepted depends on
             // BY.Ck.
-            BY.Ck(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
         }
         
         
@@ -2118,10 +2119,10 @@ where
 ;
                             ";
             // The user name is bound once for each statement, in marker order.
-            CO parameters = new CO();
-            parameters.bi("@userSite", userName);
-            parameters.bi("@userWorkstation", userName);
-            BY.Ck(DataSources.WeltaZo, query, parameters);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@userSite", userName);
+            parameters.Add("@userWorkstation", userName);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, parameters);
         }
         
         
@@ -2158,12 +2159,12 @@ from
 where 
 	uw.UserWorkstationID is null 
 ;";
-            CO parameters = new CO();
-            parameters.bi("@userSitesUser", userName);
-            parameters.bi("@userSitesSite", siteName);
-            parameters.bi("@userWorkstationUser", userName);
-            parameters.bi("@userWorkstationSite", siteName);
-            BY.Ck(DataSources.WeltaZo, query, parameters);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@userSitesUser", userName);
+            parameters.Add("@userSitesSite", siteName);
+            parameters.Add("@userWorkstationUser", userName);
+            parameters.Add("@userWorkstationSite", siteName);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, parameters);
         }
         
         
@@ -2200,12 +2201,12 @@ from
 where 
 	uw.UserWorkstationID is null 
 ;";
-            CO parameters = new CO();
-            parameters.bi("@userSitesUser", userName);
-            parameters.bi("@userSitesWorkstation", workstationName);
-            parameters.bi("@userWorkstationUser", userName);
-            parameters.bi("@userWorkstation", workstationName);
-            BY.Ck(DataSources.WeltaZo, query, parameters);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@userSitesUser", userName);
+            parameters.Add("@userSitesWorkstation", workstationName);
+            parameters.Add("@userWorkstationUser", userName);
+            parameters.Add("@userWorkstation", workstationName);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, parameters);
         }
         
         
@@ -2244,14 +2245,14 @@ from
 where 
 	uw.UserWorkstationID is null 
 ;";
-            CO parameters = new CO();
-            parameters.bi("@userSitesUser", userName);
-            parameters.bi("@userSitesSite", siteName);
-            parameters.bi("@userSitesWorkstation", workstationName);
-            parameters.bi("@userWorkstationUser", userName);
-            parameters.bi("@userWorkstationSite", siteName);
-            parameters.bi("@userWorkstation", workstationName);
-            BY.Ck(DataSources.WeltaZo, query, parameters);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@userSitesUser", userName);
+            parameters.Add("@userSitesSite", siteName);
+            parameters.Add("@userSitesWorkstation", workstationName);
+            parameters.Add("@userWorkstationUser", userName);
+            parameters.Add("@userWorkstationSite", siteName);
+            parameters.Add("@userWorkstation", workstationName);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, parameters);
         }
         
         
@@ -2280,10 +2281,10 @@ where
     UserName = ?
 ;
 ";
-            CO parameters = new CO();
-            parameters.bi("@userSite", userName);
-            parameters.bi("@userWorkstation", userName);
-            BY.Ck(DataSources.WeltaZo, query, parameters);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@userSite", userName);
+            parameters.Add("@userWorkstation", userName);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, parameters);
         }
         
         
@@ -2316,12 +2317,12 @@ from
 where 
 	UserName = ? and SiteName = ?
 ";
-            CO parameters = new CO();
-            parameters.bi("@userSiteUser", userName);
-            parameters.bi("@userSiteSite", siteName);
-            parameters.bi("@userWorkstationUser", userName);
-            parameters.bi("@userWorkstationSite", siteName);
-            BY.Ck(DataSources.WeltaZo, query, parameters);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@userSiteUser", userName);
+            parameters.Add("@userSiteSite", siteName);
+            parameters.Add("@userWorkstationUser", userName);
+            parameters.Add("@userWorkstationSite", siteName);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, parameters);
         }
         
         
@@ -2396,17 +2397,17 @@ from
             // Seven markers in statement order: the user and the workstation for the site delete
             // (with the user and workstation repeated for the "other workstation" test), the user
             // and workstation for the workstation delete, and the user for the final select.
-            CO parameters = new CO();
-            parameters.bi("@UserA", userName);
-            parameters.bi("@WrksA", workstationName);
-            parameters.bi("@UserB", userName);
-            parameters.bi("@WrksB", workstationName);
-            parameters.bi("@UserC", userName);
-            parameters.bi("@WrksC", workstationName);
-            parameters.bi("@UserD", userName);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@UserA", userName);
+            parameters.Add("@WrksA", workstationName);
+            parameters.Add("@UserB", userName);
+            parameters.Add("@WrksB", workstationName);
+            parameters.Add("@UserC", userName);
+            parameters.Add("@WrksC", workstationName);
+            parameters.Add("@UserD", userName);
             // The deletes run through the reader call, so they take effect when the command
             // executes. The returned list comes from the last statement.
-            using (System.Data.IDataReader reader = BY.Cn(DataSources.WeltaZo, query, parameters)) {
+            using (System.Data.IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, query, parameters)) {
                 List<string> list = new List<string>();
                 while (reader.Read()) {
                     list.Add(reader[0].ToString());
@@ -2487,18 +2488,18 @@ from
                     ";
             // Ten markers in statement order. The description is bound twice, once for the
             // emptiness test and once for the value.
-            CO parameters = new CO();
-            parameters.bi("@SiteServiceCode", service.SiteServiceCode);
-            parameters.bi("@SiteServiceDescriptionTest", service.SiteServiceDescription);
-            parameters.bi("@SiteServiceDescription", service.SiteServiceDescription);
-            parameters.bi("@SiteName", service.SiteName);
-            parameters.bi("@ServiceCode", service.CarrierServiceCode);
-            parameters.bi("@CarrierAbbreviation", service.CarrierAbbreviation);
-            parameters.bi("@SpecialServicesSiteName", service.SiteName);
-            parameters.bi("@SpecialServicesSiteServicecode", service.SiteServiceCode);
-            parameters.bi("@SpecialServicesServicecode", service.CarrierServiceCode);
-            parameters.bi("@SpecialServicesCarrierAbbreviation", service.CarrierAbbreviation);
-            BY.Ck(DataSources.WeltaZo, query, parameters, true, System.Data.IsolationLevel.Serializable);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@SiteServiceCode", service.SiteServiceCode);
+            parameters.Add("@SiteServiceDescriptionTest", service.SiteServiceDescription);
+            parameters.Add("@SiteServiceDescription", service.SiteServiceDescription);
+            parameters.Add("@SiteName", service.SiteName);
+            parameters.Add("@ServiceCode", service.CarrierServiceCode);
+            parameters.Add("@CarrierAbbreviation", service.CarrierAbbreviation);
+            parameters.Add("@SpecialServicesSiteName", service.SiteName);
+            parameters.Add("@SpecialServicesSiteServicecode", service.SiteServiceCode);
+            parameters.Add("@SpecialServicesServicecode", service.CarrierServiceCode);
+            parameters.Add("@SpecialServicesCarrierAbbreviation", service.CarrierAbbreviation);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, parameters, true, System.Data.IsolationLevel.Serializable);
         }
         
         
@@ -2539,15 +2540,15 @@ from
 	                            inner join rstCarriers on CarrierId = rstSiteCarriers.Carrier_ID and CarrierAbbreviation = ?
     	                            inner join rstCompanyServices on CompanyServiceId = CompanyService_Id 
                             ";
-            CO parameters = new CO();
-            parameters.bi("@NewSiteServiceCodeTest", newSiteServiceCode);
-            parameters.bi("@NewSiteServiceCode", newSiteServiceCode);
-            parameters.bi("@NewDescriptionTest", newSiteServiceDescription);
-            parameters.bi("@NewDescription", newSiteServiceDescription);
-            parameters.bi("@SiteName", siteName);
-            parameters.bi("@SiteServiceCode", siteServiceCode);
-            parameters.bi("@CarrierAbbreviation", carrierAbbreviation);
-            BY.Ck(DataSources.WeltaZo, query, parameters, true, System.Data.IsolationLevel.Serializable);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@NewSiteServiceCodeTest", newSiteServiceCode);
+            parameters.Add("@NewSiteServiceCode", newSiteServiceCode);
+            parameters.Add("@NewDescriptionTest", newSiteServiceDescription);
+            parameters.Add("@NewDescription", newSiteServiceDescription);
+            parameters.Add("@SiteName", siteName);
+            parameters.Add("@SiteServiceCode", siteServiceCode);
+            parameters.Add("@CarrierAbbreviation", carrierAbbreviation);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, parameters, true, System.Data.IsolationLevel.Serializable);
         }
 
         
@@ -2608,20 +2609,20 @@ from
                         ";
             // Twelve markers, three per statement. The order inside each group follows that
             // statement's markers, which differ between statements.
-            CO parameters = new CO();
-            parameters.bi("@CPSiteServiceCode", siteServiceCode);
-            parameters.bi("@CPSiteName", siteName);
-            parameters.bi("@CPCarrierAbbreviation", carrierAbbreviation);
-            parameters.bi("@RSSiteServiceCode", siteServiceCode);
-            parameters.bi("@RSSiteName", siteName);
-            parameters.bi("@RSCarrierAbbreviation", carrierAbbreviation);
-            parameters.bi("@SSSiteServiceCode", siteServiceCode);
-            parameters.bi("@SSCarrierAbbreviation", carrierAbbreviation);
-            parameters.bi("@SSSiteName", siteName);
-            parameters.bi("@SiteName", siteName);
-            parameters.bi("@SiteServiceCode", siteServiceCode);
-            parameters.bi("@CarrierAbbreviation", carrierAbbreviation);
-            BY.Ck(DataSources.WeltaZo, query, parameters, true, System.Data.IsolationLevel.Serializable);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@CPSiteServiceCode", siteServiceCode);
+            parameters.Add("@CPSiteName", siteName);
+            parameters.Add("@CPCarrierAbbreviation", carrierAbbreviation);
+            parameters.Add("@RSSiteServiceCode", siteServiceCode);
+            parameters.Add("@RSSiteName", siteName);
+            parameters.Add("@RSCarrierAbbreviation", carrierAbbreviation);
+            parameters.Add("@SSSiteServiceCode", siteServiceCode);
+            parameters.Add("@SSCarrierAbbreviation", carrierAbbreviation);
+            parameters.Add("@SSSiteName", siteName);
+            parameters.Add("@SiteName", siteName);
+            parameters.Add("@SiteServiceCode", siteServiceCode);
+            parameters.Add("@CarrierAbbreviation", carrierAbbreviation);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, parameters, true, System.Data.IsolationLevel.Serializable);
         }
         
         
@@ -2662,12 +2663,12 @@ from
 	                                    SiteName = ?
                                     ;
                              ";
-            CO parameters = new CO();
-            parameters.bi("@ServiceCode", serviceCode);
-            parameters.bi("@CarrierAbbreviation", carrierAbbreviation);
-            parameters.bi("@SpecialServiceName", specialServiceName);
-            parameters.bi("@SiteName", siteName);
-            BY.Ck(DataSources.WeltaZo, query, parameters, true, System.Data.IsolationLevel.Serializable);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@ServiceCode", serviceCode);
+            parameters.Add("@CarrierAbbreviation", carrierAbbreviation);
+            parameters.Add("@SpecialServiceName", specialServiceName);
+            parameters.Add("@SiteName", siteName);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, parameters, true, System.Data.IsolationLevel.Serializable);
         }
         
         
@@ -2716,12 +2717,12 @@ from
 	                                    SiteSpecialServiceId is null
                                     ;
                              ";
-            CO parameters = new CO();
-            parameters.bi("@ServiceCode", serviceCode);
-            parameters.bi("@CarrierAbbreviation", carrierAbbreviation);
-            parameters.bi("@SpecialServiceName", specialServiceName);
-            parameters.bi("@SiteName", siteName);
-            BY.Ck(DataSources.WeltaZo, query, parameters, true, System.Data.IsolationLevel.Serializable);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@ServiceCode", serviceCode);
+            parameters.Add("@CarrierAbbreviation", carrierAbbreviation);
+            parameters.Add("@SpecialServiceName", specialServiceName);
+            parameters.Add("@SiteName", siteName);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, parameters, true, System.Data.IsolationLevel.Serializable);
         }
         
         
@@ -2749,7 +2750,7 @@ from
                 ManagementDataManager.AddAssignSiteWorkstation(batch, siteName, workstationName);
             }
             if (batch.CG) {
-                BY.Ck(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+                Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
             }
         }
         
@@ -2778,9 +2779,9 @@ from
                                 where
 	                                sw.Workstation_Id is null
                                     ";
-            CO parameters = new CO();
-            parameters.bi("@siteName", siteName);
-            parameters.bi("@workstationName", workstationName);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@siteName", siteName);
+            parameters.Add("@workstationName", workstationName);
             batch.hp(query, parameters);
         }
 
@@ -2808,12 +2809,12 @@ from
             // Names that are not linked to the site simply delete nothing.
             CB batch = new CB();
             foreach(string workstationName in workstationNames) {
-                CO parameters = new CO();
-                parameters.bi("@siteName", siteName);
-                parameters.bi("@workstationName", workstationName);
+                StatementParameters parameters = new StatementParameters();
+                parameters.Add("@siteName", siteName);
+                parameters.Add("@workstationName", workstationName);
                 batch.hp(query, parameters);
             }
-            BY.Ck(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
         }
         
         
@@ -2852,16 +2853,16 @@ from
                                     ;
                                     ";
             CB batch = new CB();
-            CO parameters = new CO();
-            parameters.bi("@SiteName", group.SiteName);
-            parameters.bi("@GroupName", group.Name);
-            parameters.bi("@Desc", group.Description);
-            parameters.bi("@Active", Convert.ToInt32(group.IsActive));
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@SiteName", group.SiteName);
+            parameters.Add("@GroupName", group.Name);
+            parameters.Add("@Desc", group.Description);
+            parameters.Add("@Active", Convert.ToInt32(group.IsActive));
             // The group row is added before its services, because each service insert looks up the
             // group id by site and name.
             batch.hp(query, parameters);
             ManagementDataManager.AddRateShopGroupServices(batch, group);
-            BY.Ck(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
         }
         
         
@@ -2882,7 +2883,7 @@ from
             // Only new service links are inserted. Existing links and the group's own fields are
             // left as they are.
             ManagementDataManager.AddRateShopGroupServices(batch, group);
-            BY.Ck(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
         }
         
         
@@ -2928,14 +2929,14 @@ from
                                 ;
                                 ";
             foreach(SiteService service in group.Services) {
-                CO parameters = new CO();
-                parameters.bi("@SiteName", group.SiteName);
-                parameters.bi("@GroupName", group.Name);
-                parameters.bi("@SerivceSiteName", group.SiteName);
-                parameters.bi("@SiteServiceCode", service.SiteServiceCode);
-                parameters.bi("@CarrierAbbreviation", service.CarrierAbbreviation);
+                StatementParameters parameters = new StatementParameters();
+                parameters.Add("@SiteName", group.SiteName);
+                parameters.Add("@GroupName", group.Name);
+                parameters.Add("@SerivceSiteName", group.SiteName);
+                parameters.Add("@SiteServiceCode", service.SiteServiceCode);
+                parameters.Add("@CarrierAbbreviation", service.CarrierAbbreviation);
                 // SiteServiceAccount must be set on every service, or this throws.
-                parameters.bi("@AccountNumber", service.SiteServiceAccount.SiteAccountNumber);
+                parameters.Add("@AccountNumber", service.SiteServiceAccount.SiteAccountNumber);
                 batch.hp(stmt, parameters);
             }
         }
@@ -2977,14 +2978,14 @@ from
             // join also requires a default account for that carrier at the site.
             CB batch = new CB();
             foreach(SiteService service in group.Services) {
-                CO parameters = new CO();
-                parameters.bi("@GroupName", group.Name);
-                parameters.bi("@SiteName", group.SiteName);
-                parameters.bi("@SiteServiceCode", service.SiteServiceCode);
-                parameters.bi("@CarrierAbbreviation", service.CarrierAbbreviation);
+                StatementParameters parameters = new StatementParameters();
+                parameters.Add("@GroupName", group.Name);
+                parameters.Add("@SiteName", group.SiteName);
+                parameters.Add("@SiteServiceCode", service.SiteServiceCode);
+                parameters.Add("@CarrierAbbreviation", service.CarrierAbbreviation);
                 batch.hp(stmt, parameters);
             }
-            BY.Ck(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
         }
         
         
@@ -3015,14 +3016,14 @@ from
                                 inner join rstSites on SiteId = Site_Id and SiteName = ? and GroupName = ?
                                 ;
                                 ";
-            CO parameters = new CO();
+            StatementParameters parameters = new StatementParameters();
             // Four markers in order: group and site for the first delete, then site and group for
             // the second. The repeated names are labels only.
-            parameters.bi("@GroupName", groupName);
-            parameters.bi("@SiteName", siteName);
-            parameters.bi("@SiteName", siteName);
-            parameters.bi("@GroupName", groupName);
-            BY.Ck(DataSources.WeltaZo, query, parameters, true, System.Data.IsolationLevel.Serializable);
+            parameters.Add("@GroupName", groupName);
+            parameters.Add("@SiteName", siteName);
+            parameters.Add("@SiteName", siteName);
+            parameters.Add("@GroupName", groupName);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, parameters, true, System.Data.IsolationLevel.Serializable);
         }
         
         
@@ -3038,10 +3039,10 @@ from
                 throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "SiteName");
             }
                    string query = @" update rstSites set Active = ? where SiteName = ?";
-            CO parameters = new CO();
-            parameters.bi("@Active", Convert.ToInt32(isActive));
-            parameters.bi("@SiteName", siteName);
-            BY.Ck(DataSources.WeltaZo, query, parameters, true, System.Data.IsolationLevel.Serializable);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@Active", Convert.ToInt32(isActive));
+            parameters.Add("@SiteName", siteName);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, parameters, true, System.Data.IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -3064,88 +3065,88 @@ from
                 string key = pair.Key;
                 switch (key) {
                     case "SiteAlias": {
-                        CO parameters = new CO();
-                        parameters.bi("@PropVal", pair.Value);
-                        parameters.bi("@SiteName", siteName);
+                        StatementParameters parameters = new StatementParameters();
+                        parameters.Add("@PropVal", pair.Value);
+                        parameters.Add("@SiteName", siteName);
                         // Each field uses a fixed column name from the switch; only the value and
                         // site name are parameters.
                         batch.hp("UPDATE rstSites SET SiteAlias = ? WHERE SiteName = ?", parameters);
                         break;
                     }
                     case "SiteCity": {
-                        CO parameters = new CO();
-                        parameters.bi("@PropVal", pair.Value);
-                        parameters.bi("@SiteName", siteName);
+                        StatementParameters parameters = new StatementParameters();
+                        parameters.Add("@PropVal", pair.Value);
+                        parameters.Add("@SiteName", siteName);
                         batch.hp("UPDATE rstSites SET SiteCity = ? WHERE SiteName = ?", parameters);
                         break;
                     }
                     case "SiteContact": {
-                        CO parameters = new CO();
-                        parameters.bi("@PropVal", pair.Value);
-                        parameters.bi("@SiteName", siteName);
+                        StatementParameters parameters = new StatementParameters();
+                        parameters.Add("@PropVal", pair.Value);
+                        parameters.Add("@SiteName", siteName);
                         batch.hp("UPDATE rstSites SET SiteContact = ? WHERE SiteName = ?", parameters);
                         break;
                     }
                     case "SitePhone": {
-                        CO parameters = new CO();
-                        parameters.bi("@PropVal", pair.Value);
-                        parameters.bi("@SiteName", siteName);
+                        StatementParameters parameters = new StatementParameters();
+                        parameters.Add("@PropVal", pair.Value);
+                        parameters.Add("@SiteName", siteName);
                         batch.hp("UPDATE rstSites SET SitePhone = ? WHERE SiteName = ?", parameters);
                         break;
                     }
                     case "SiteEmail": {
-                        CO parameters = new CO();
-                        parameters.bi("@PropVal", pair.Value);
-                        parameters.bi("@SiteName", siteName);
+                        StatementParameters parameters = new StatementParameters();
+                        parameters.Add("@PropVal", pair.Value);
+                        parameters.Add("@SiteName", siteName);
                         batch.hp("UPDATE rstSites SET SiteEmail = ? WHERE SiteName = ?", parameters);
                         break;
                     }
                     case "SiteAddress1": {
-                        CO parameters = new CO();
-                        parameters.bi("@PropVal", pair.Value);
-                        parameters.bi("@SiteName", siteName);
+                        StatementParameters parameters = new StatementParameters();
+                        parameters.Add("@PropVal", pair.Value);
+                        parameters.Add("@SiteName", siteName);
                         batch.hp("UPDATE rstSites SET SiteAddress1 = ? WHERE SiteName = ?", parameters);
                         break;
                     }
                     case "SiteAddress2": {
-                        CO parameters = new CO();
-                        parameters.bi("@PropVal", pair.Value);
-                        parameters.bi("@SiteName", siteName);
+                        StatementParameters parameters = new StatementParameters();
+                        parameters.Add("@PropVal", pair.Value);
+                        parameters.Add("@SiteName", siteName);
                         batch.hp("UPDATE rstSites SET SiteAddress2 = ? WHERE SiteName = ?", parameters);
                         break;
                     }
                     case "SiteAddress3": {
-                        CO parameters = new CO();
-                        parameters.bi("@PropVal", pair.Value);
-                        parameters.bi("@SiteName", siteName);
+                        StatementParameters parameters = new StatementParameters();
+                        parameters.Add("@PropVal", pair.Value);
+                        parameters.Add("@SiteName", siteName);
                         batch.hp("UPDATE rstSites SET SiteAddress3 = ? WHERE SiteName = ?", parameters);
                         break;
                     }
                     case "Timezone": {
-                        CO parameters = new CO();
-                        parameters.bi("@PropVal", pair.Value);
-                        parameters.bi("@SiteName", siteName);
+                        StatementParameters parameters = new StatementParameters();
+                        parameters.Add("@PropVal", pair.Value);
+                        parameters.Add("@SiteName", siteName);
                         batch.hp("UPDATE rstSites SET Timezone = ? WHERE SiteName = ?", parameters);
                         break;
                     }
                     case "LocationID": {
-                        CO parameters = new CO();
-                        parameters.bi("@PropVal", pair.Value);
-                        parameters.bi("@SiteName", siteName);
+                        StatementParameters parameters = new StatementParameters();
+                        parameters.Add("@PropVal", pair.Value);
+                        parameters.Add("@SiteName", siteName);
                         batch.hp("UPDATE rstSites SET LocationID = ? WHERE SiteName = ?", parameters);
                         break;
                     }
                     case "LocationRef1": {
-                        CO parameters = new CO();
-                        parameters.bi("@PropVal", pair.Value);
-                        parameters.bi("@SiteName", siteName);
+                        StatementParameters parameters = new StatementParameters();
+                        parameters.Add("@PropVal", pair.Value);
+                        parameters.Add("@SiteName", siteName);
                         batch.hp("UPDATE rstSites SET LocationRef1 = ? WHERE SiteName = ?", parameters);
                         break;
                     }
                     case "LocationRef2": {
-                        CO parameters = new CO();
-                        parameters.bi("@PropVal", pair.Value);
-                        parameters.bi("@SiteName", siteName);
+                        StatementParameters parameters = new StatementParameters();
+                        parameters.Add("@PropVal", pair.Value);
+                        parameters.Add("@SiteName", siteName);
                         batch.hp("UPDATE rstSites SET LocationRef2 = ? WHERE SiteName = ?", parameters);
                         break;
                     }
@@ -3155,7 +3156,7 @@ from
             if (!batch.CG)
                 return;
             
-            BY.Ck(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
         }
         
         /// <summary>
@@ -3178,11 +3179,11 @@ from
                                 rstRateShopGroups
                                 inner join rstSites on SiteId = rstRateShopGroups.Site_Id and SiteName = ? and GroupName = ?
                                 ";
-            CO parameters = new CO();
-            parameters.bi("@Active", Convert.ToInt32(isActive));
-            parameters.bi("@SiteName", siteName);
-            parameters.bi("@GroupName", groupName);
-            BY.Ck(DataSources.WeltaZo, query, parameters, true, System.Data.IsolationLevel.Serializable);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@Active", Convert.ToInt32(isActive));
+            parameters.Add("@SiteName", siteName);
+            parameters.Add("@GroupName", groupName);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, parameters, true, System.Data.IsolationLevel.Serializable);
         }
 
         
@@ -3236,7 +3237,7 @@ from
             }
             // The batch always holds at least the insert or update, so this normally runs.
             if (batch.CG) {
-                BY.Ck(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+                Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
             }
         }
         
@@ -3278,37 +3279,37 @@ from
 	                        p.PeripheralType = ?
                         ;	
                             ";
-            CO parameters = new CO();
+            StatementParameters parameters = new StatementParameters();
             // Without a per-workstation name or description, the catalogue name and type are used.
-            parameters.bi("@WorkstationPeripherlaName", peripheral.WorkstationPeripheralName ?? peripheral.PeripheralName);
-            parameters.bi("@WorkstationPeripherlaDesc", peripheral.WorkstationPeripheralDesc ?? peripheral.PeripheralType);
-            parameters.bi("@PortTest", peripheral.Port);
-            parameters.bi("@Port", peripheral.Port);
-            parameters.bi("@BitRateTest", peripheral.BitRate);
-            parameters.bi("@BitRate", peripheral.BitRate);
-            parameters.bi("@ParityTest", peripheral.Parity);
-            parameters.bi("@Parity", peripheral.Parity);
-            parameters.bi("@DataBitsTest", peripheral.DataBits);
-            parameters.bi("@DataBits", peripheral.DataBits);
-            parameters.bi("@StopBitsTest", peripheral.StopBits);
-            parameters.bi("@StopBits", peripheral.StopBits);
-            parameters.bi("@FlowControlTest", peripheral.FlowControl);
-            parameters.bi("@FlowControl", peripheral.FlowControl);
-            parameters.bi("@WindowsDeviceNameTest", peripheral.WindowsDeviceName);
-            parameters.bi("@WindowsDeviceName", peripheral.WindowsDeviceName);
-            parameters.bi("@CmdPrefixTest", peripheral.CmdPrefix);
-            parameters.bi("@CmdPrefix", peripheral.CmdPrefix);
-            parameters.bi("@CmdTest", peripheral.Cmd);
-            parameters.bi("@Cmd", peripheral.Cmd);
-            parameters.bi("@CmdSuffixTest", peripheral.CmdSuffix);
-            parameters.bi("@CmdSuffix", peripheral.CmdSuffix);
-            parameters.bi("@VendorIDTest", peripheral.VendorID);
-            parameters.bi("@VendorID", peripheral.VendorID);
-            parameters.bi("@ProductIDTest", peripheral.ProductID);
-            parameters.bi("@ProductID", peripheral.ProductID);
-            parameters.bi("@WorkstationName", workstationName);
-            parameters.bi("@PeripheralName", peripheral.PeripheralName);
-            parameters.bi("@PeripheralType", peripheral.PeripheralType);
+            parameters.Add("@WorkstationPeripherlaName", peripheral.WorkstationPeripheralName ?? peripheral.PeripheralName);
+            parameters.Add("@WorkstationPeripherlaDesc", peripheral.WorkstationPeripheralDesc ?? peripheral.PeripheralType);
+            parameters.Add("@PortTest", peripheral.Port);
+            parameters.Add("@Port", peripheral.Port);
+            parameters.Add("@BitRateTest", peripheral.BitRate);
+            parameters.Add("@BitRate", peripheral.BitRate);
+            parameters.Add("@ParityTest", peripheral.Parity);
+            parameters.Add("@Parity", peripheral.Parity);
+            parameters.Add("@DataBitsTest", peripheral.DataBits);
+            parameters.Add("@DataBits", peripheral.DataBits);
+            parameters.Add("@StopBitsTest", peripheral.StopBits);
+            parameters.Add("@StopBits", peripheral.StopBits);
+            parameters.Add("@FlowControlTest", peripheral.FlowControl);
+            parameters.Add("@FlowControl", peripheral.FlowControl);
+            parameters.Add("@WindowsDeviceNameTest", peripheral.WindowsDeviceName);
+            parameters.Add("@WindowsDeviceName", peripheral.WindowsDeviceName);
+            parameters.Add("@CmdPrefixTest", peripheral.CmdPrefix);
+            parameters.Add("@CmdPrefix", peripheral.CmdPrefix);
+            parameters.Add("@CmdTest", peripheral.Cmd);
+            parameters.Add("@Cmd", peripheral.Cmd);
+            parameters.Add("@CmdSuffixTest", peripheral.CmdSuffix);
+            parameters.Add("@CmdSuffix", peripheral.CmdSuffix);
+            parameters.Add("@VendorIDTest", peripheral.VendorID);
+            parameters.Add("@VendorID", peripheral.VendorID);
+            parameters.Add("@ProductIDTest", peripheral.ProductID);
+            parameters.Add("@ProductID", peripheral.ProductID);
+            parameters.Add("@WorkstationName", workstationName);
+            parameters.Add("@PeripheralName", peripheral.PeripheralName);
+            parameters.Add("@PeripheralType", peripheral.PeripheralType);
             batch.hp(query, parameters);
         }
         
@@ -3360,7 +3361,7 @@ from
                 }
                 ManagementDataManager.AddInsertWorkstationPeripheral(batch, name, peripheral);
             }
-            BY.Ck(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
         }
         
         
@@ -3382,7 +3383,7 @@ from
             CB batch = new CB();
             ManagementDataManager.AddDeleteWorkstationPeripheral(batch, peripheralName, workstationNames);
             if (batch.CG) {
-                BY.Ck(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+                Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
             }
         }
         
@@ -3406,9 +3407,9 @@ from
                             ";
             // There is one delete per workstation. Names that do not match delete nothing.
             foreach(string workstationName in workstationNames) {
-                CO parameters = new CO();
-                parameters.bi("@workstionName", workstationName);
-                parameters.bi("@peripheralName", peripheralName);
+                StatementParameters parameters = new StatementParameters();
+                parameters.Add("@workstionName", workstationName);
+                parameters.Add("@peripheralName", peripheralName);
                 batch.hp(query, parameters);
             }
         }
@@ -3443,13 +3444,13 @@ from
                             ?
                         ;
                         ";
-            CO parameters = new CO();
-            parameters.bi("@WorkstationName", workstation.WorkstationName);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@WorkstationName", workstation.WorkstationName);
             // The label reads ComputerName, but the value bound is the description, and it goes
             // into WorkstationDescription.
-            parameters.bi("@ComputerName", workstation.WorkstationDescription);
-            parameters.bi("@Active", Convert.ToInt32(workstation.IsActive));
-            parameters.bi("@ClientManagerPort", workstation.ClientManagerPort);
+            parameters.Add("@ComputerName", workstation.WorkstationDescription);
+            parameters.Add("@Active", Convert.ToInt32(workstation.IsActive));
+            parameters.Add("@ClientManagerPort", workstation.ClientManagerPort);
             batch.hp(query, parameters);
         }
 
@@ -3463,12 +3464,12 @@ from
             if (string.IsNullOrEmpty(workstationName)) {
                 throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "WorkstationName");
             }
-            CO parameters = new CO();
-            parameters.bi("@WorkstationName", workstationName);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@WorkstationName", workstationName);
             // Deletion is left to the stored procedure pelreto_WorkstationDelete; this method only
             // checks the name.
-            using (DI runner = new DI(DataSources.WeltaZo)) {
-                runner.DK("pelreto_WorkstationDelete", parameters);
+            using (DatabaseClient runner = new DatabaseClient(DataSources.WeltaZo)) {
+                runner.ExecuteNonQueryProcedure("pelreto_WorkstationDelete", parameters);
             }
         }
         
@@ -3512,16 +3513,16 @@ from
                                 WorkstationName = ?
                             ;
                                 ";
-            CO parameters = new CO();
+            StatementParameters parameters = new StatementParameters();
             // Seven markers in statement order: the name for each of the three deletes, then
             // description, active flag, port and name for the update.
-            parameters.bi("@rstSiteWorkstations", workstationName);
-            parameters.bi("@rstUserWorkstations", workstationName);
-            parameters.bi("@rstWorkstationPeripherals", workstationName);
-            parameters.bi("@WorkstationsDesc", workstationDescription);
-            parameters.bi("@WorkstationsActive", Convert.ToInt32(isActive));
-            parameters.bi("@ClientManagerPort", clientManagerPort);
-            parameters.bi("@rstWorkstations", workstationName);
+            parameters.Add("@rstSiteWorkstations", workstationName);
+            parameters.Add("@rstUserWorkstations", workstationName);
+            parameters.Add("@rstWorkstationPeripherals", workstationName);
+            parameters.Add("@WorkstationsDesc", workstationDescription);
+            parameters.Add("@WorkstationsActive", Convert.ToInt32(isActive));
+            parameters.Add("@ClientManagerPort", clientManagerPort);
+            parameters.Add("@rstWorkstations", workstationName);
             batch.hp(query, parameters);
         }
     }

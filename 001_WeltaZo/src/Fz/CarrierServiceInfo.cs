@@ -3,6 +3,7 @@ using System.Linq;
 using Bx;
 using WeltaZo.Integration;
 using WeltaZo.Integration.DataObjects.Rating;
+using WeltaZo.Data;
 
 namespace Fz
 {
@@ -123,16 +124,16 @@ namespace Fz
                         order by pos
                     ";
 
-            CO pd = new CO();
+            StatementParameters pd = new StatementParameters();
             // A null site name becomes empty so the parameter still binds; no site row then
             // matches, and the later branches still apply.
-            pd.bi("@SiteName", grsk.bX ?? string.Empty);
-            pd.bi("@SiteServiceCode", grsk.cg);
-            pd.bi("@CompanyServiceCode", grsk.cg);
-            pd.bi("@ServiceCode", grsk.cg);
+            pd.Add("@SiteName", grsk.bX ?? string.Empty);
+            pd.Add("@SiteServiceCode", grsk.cg);
+            pd.Add("@CompanyServiceCode", grsk.cg);
+            pd.Add("@ServiceCode", grsk.cg);
 
-            using (DI db = new DI(Resources.DataSources.WeltaZo))
-            using (System.Data.IDataReader idr = db.Cn(sql, pd))
+            using (DatabaseClient db = new DatabaseClient(Resources.DataSources.WeltaZo))
+            using (System.Data.IDataReader idr = db.ExecuteReader(sql, pd))
             {
                 // Returning null here lets GetCarrierService turn a miss into NotFound.
                 if (!idr.Read())

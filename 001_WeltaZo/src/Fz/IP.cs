@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Configuration;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.Resources;
+using WeltaZo.Data;
+using Bx;
 
 namespace Fz
 {
@@ -37,17 +39,17 @@ namespace Fz
 
             const string cmdText = "pelreto_SelectSpecialServiceRate";
 
-            var parameters = new Bx.CO()
-                                 .bi("@siteName", siteName)
+            var parameters = new StatementParameters()
+                                 .Add("@siteName", siteName)
                                  .bi("@carrierAbbreviation", carrierAbbreviation)
                                  .bi("@serviceCode", requestedService)
                                  .bi("@specialServiceName", specialServiceName)
                                  .bi("@accountNumber", accountNumber)
                                  .bi("@shipDate", effectiveDate);
 
-            using (var data = new Bx.DI(DataSources.WeltaZo))
+            using (var data = new DatabaseClient(DataSources.WeltaZo))
             {
-                var specialServiceReader = data.DL(cmdText, parameters);
+                var specialServiceReader = data.ExecuteReaderProcedure(cmdText, parameters);
 
                 while (specialServiceReader.Read())
                 {
@@ -100,8 +102,8 @@ namespace Fz
             // Passed to the logging procedure as @perDayOnly with a value of 1.
             const int perDayOnly = 1;
 
-            var parameters = new Bx.CO()
-                .bi("@siteName", siteName)
+            var parameters = new StatementParameters()
+                .Add("@siteName", siteName)
                 .bi("@errorNumber", errorNumber)
                 .bi("@errorSource", errorSource)
                 .bi("@errorMessage", errorMessage)
@@ -110,9 +112,9 @@ namespace Fz
             // breaks rating.
             try
             {
-                using (var data = new Bx.DI(DataSources.WeltaZo))
+                using (var data = new DatabaseClient(DataSources.WeltaZo))
                 {
-                    data.DK("pelreto_InsertSupplementalLogItem", parameters);
+                    data.ExecuteNonQueryProcedure("pelreto_InsertSupplementalLogItem", parameters);
                 }
             }
             catch (Exception)
@@ -156,8 +158,8 @@ namespace Fz
 	                            rstSpecialServicesPubRates.EffectiveDate <= @GETDATE1 AND coalesce(rstSpecialServicesPubRates.ExpirationDate,@GETDATE2) > = @GETDATE3
                     ";
 
-            var parameters = new Bx.CO()
-                                 .bi("@siteName", siteName)
+            var parameters = new StatementParameters()
+                                 .Add("@siteName", siteName)
                                  .bi("@siteServiceCode", siteServiceCode)
                                  .bi("@GETDATE1", effectiveDate)
                                  .bi("@GETDATE2", effectiveDate)
@@ -165,8 +167,8 @@ namespace Fz
 
             List<SpecialServiceRate> result = new List<SpecialServiceRate>();
 
-            using (var data = new Bx.DI(DataSources.WeltaZo))
-            using (var r = data.Cn(cmdText, parameters))
+            using (var data = new DatabaseClient(DataSources.WeltaZo))
+            using (var r = data.ExecuteReader(cmdText, parameters))
                 while (r.Read())
                 {
                     var specialServiceRate = new SpecialServiceRate();
@@ -293,8 +295,8 @@ namespace Fz
 
                     ";
 
-            var parameters = new Bx.CO()
-                                 .bi("@pubSiteName", siteName)
+            var parameters = new StatementParameters()
+                                 .Add("@pubSiteName", siteName)
                                  .bi("@pubSiteServiceCode", siteServiceCode)
                                  .bi("@pubSpecialServiceName", specialServiceName)
                                  .bi("@pubGetDate1", effectiveDate)
@@ -310,14 +312,14 @@ namespace Fz
                                  .bi("@negSiteServiceCode", siteServiceCode)
                                  .bi("@negSpecialServiceName", specialServiceName)
                                  .bi("@negAccountNumber", accountNumber ?? string.Empty)
-                                 .bi("@negGetDate1", accountNumber == null ? Bx.CO.CV : effectiveDate)
-                                 .bi("@negGetDate2", accountNumber == null ? Bx.CO.CV : effectiveDate)
-                                 .bi("@negGetDate3", accountNumber == null ? Bx.CO.CV : effectiveDate);
+                                 .bi("@negGetDate1", accountNumber == null ? StatementParameters.MinDate : effectiveDate)
+                                 .bi("@negGetDate2", accountNumber == null ? StatementParameters.MinDate : effectiveDate)
+                                 .bi("@negGetDate3", accountNumber == null ? StatementParameters.MinDate : effectiveDate);
 
             List<SpecialServiceRate> result = new List<SpecialServiceRate>();
 
-            using (var data = new Bx.DI(DataSources.WeltaZo))
-            using (var r = data.Cn(cmdText, parameters))
+            using (var data = new DatabaseClient(DataSources.WeltaZo))
+            using (var r = data.ExecuteReader(cmdText, parameters))
                 while (r.Read())
                 {
                     var specialServiceRate = new SpecialServiceRate();

@@ -7,6 +7,7 @@ using System.Linq;
 using WeltaZo.Integration;
 using WeltaZo.Integration.DataObjects.Rating;
 using Bx;
+using WeltaZo.Data;
 
 namespace Fz
 {
@@ -16,9 +17,9 @@ namespace Fz
         {
             StringDictionary sd;
             List<ServiceInfo> serviceInfo;
-            DI di;
+            DatabaseClient di;
             IDataReader idr;
-            CO parameters;
+            StatementParameters parameters;
             ServiceInfo tmpServiceInfo;
             bool applyAccountFilter;
             string sql;
@@ -95,42 +96,42 @@ namespace Fz
 
 
 
-            parameters = new CO();
-            parameters.bi("@SiteNameTest", sd[ServiceInfoFilterAttribute.SiteName.ToString()]);
-            parameters.bi("@SiteName", sd[ServiceInfoFilterAttribute.SiteName.ToString()]);
-            parameters.bi("@CarrierAbbreviationTest", sd[ServiceInfoFilterAttribute.CarrierAbbreviation.ToString()]);
-            parameters.bi("@CarrierAbbreviationName", sd[ServiceInfoFilterAttribute.CarrierAbbreviation.ToString()]);
-            parameters.bi("@ServiceCodeTest", sd[ServiceInfoFilterAttribute.ServiceCode.ToString()]);
-            parameters.bi("@ServiceCode", sd[ServiceInfoFilterAttribute.ServiceCode.ToString()]);
-            parameters.bi("@ServiceNameTest", sd[ServiceInfoFilterAttribute.ServiceName.ToString()]);
-            parameters.bi("@ServiceName", sd[ServiceInfoFilterAttribute.ServiceName.ToString()]);
-            parameters.bi("@ServiceTypeTest", sd[ServiceInfoFilterAttribute.ServiceType.ToString()]);
-            parameters.bi("@ServiceType", sd[ServiceInfoFilterAttribute.ServiceType.ToString()]);
-            parameters.bi("@ServiceTypeCodeTest", sd[ServiceInfoFilterAttribute.ServiceTypeCode.ToString()]);
-            parameters.bi("@ServiceTypeCode", sd[ServiceInfoFilterAttribute.ServiceTypeCode.ToString()]);
-            parameters.bi("@ServiceLevelTest", sd[ServiceInfoFilterAttribute.ServiceLevel.ToString()]);
-            parameters.bi("@ServiceLevel", sd[ServiceInfoFilterAttribute.ServiceLevel.ToString()]);
-            parameters.bi("@SiteServiceCodeTest", sd[ServiceInfoFilterAttribute.SiteServiceCode.ToString()]);
-            parameters.bi("@SiteServiceCode", sd[ServiceInfoFilterAttribute.SiteServiceCode.ToString()]);
-            parameters.bi("@SiteServiceDescriptionTest", sd[ServiceInfoFilterAttribute.SiteServiceDescription.ToString()]);
-            parameters.bi("@SiteServiceDescription", sd[ServiceInfoFilterAttribute.SiteServiceDescription.ToString()]);
+            parameters = new StatementParameters();
+            parameters.Add("@SiteNameTest", sd[ServiceInfoFilterAttribute.SiteName.ToString()]);
+            parameters.Add("@SiteName", sd[ServiceInfoFilterAttribute.SiteName.ToString()]);
+            parameters.Add("@CarrierAbbreviationTest", sd[ServiceInfoFilterAttribute.CarrierAbbreviation.ToString()]);
+            parameters.Add("@CarrierAbbreviationName", sd[ServiceInfoFilterAttribute.CarrierAbbreviation.ToString()]);
+            parameters.Add("@ServiceCodeTest", sd[ServiceInfoFilterAttribute.ServiceCode.ToString()]);
+            parameters.Add("@ServiceCode", sd[ServiceInfoFilterAttribute.ServiceCode.ToString()]);
+            parameters.Add("@ServiceNameTest", sd[ServiceInfoFilterAttribute.ServiceName.ToString()]);
+            parameters.Add("@ServiceName", sd[ServiceInfoFilterAttribute.ServiceName.ToString()]);
+            parameters.Add("@ServiceTypeTest", sd[ServiceInfoFilterAttribute.ServiceType.ToString()]);
+            parameters.Add("@ServiceType", sd[ServiceInfoFilterAttribute.ServiceType.ToString()]);
+            parameters.Add("@ServiceTypeCodeTest", sd[ServiceInfoFilterAttribute.ServiceTypeCode.ToString()]);
+            parameters.Add("@ServiceTypeCode", sd[ServiceInfoFilterAttribute.ServiceTypeCode.ToString()]);
+            parameters.Add("@ServiceLevelTest", sd[ServiceInfoFilterAttribute.ServiceLevel.ToString()]);
+            parameters.Add("@ServiceLevel", sd[ServiceInfoFilterAttribute.ServiceLevel.ToString()]);
+            parameters.Add("@SiteServiceCodeTest", sd[ServiceInfoFilterAttribute.SiteServiceCode.ToString()]);
+            parameters.Add("@SiteServiceCode", sd[ServiceInfoFilterAttribute.SiteServiceCode.ToString()]);
+            parameters.Add("@SiteServiceDescriptionTest", sd[ServiceInfoFilterAttribute.SiteServiceDescription.ToString()]);
+            parameters.Add("@SiteServiceDescription", sd[ServiceInfoFilterAttribute.SiteServiceDescription.ToString()]);
             // The Active and IsGenericCarrier test values are integers, 0 or 1, so their
             // zero-length test never fires and these two filters always apply.
-            parameters.bi("@ActiveTest", Convert.ToInt32(eW.fy(sd[ServiceInfoFilterAttribute.Active.ToString()])));
-            parameters.bi("@Active", Convert.ToInt32(eW.fy(sd[ServiceInfoFilterAttribute.Active.ToString()])));
-            parameters.bi("@IsGenericCarrierTest", Convert.ToInt32(eW.fy(sd[ServiceInfoFilterAttribute.IsGenericCarrier.ToString()])));
-            parameters.bi("@IsGenericCarrier", Convert.ToInt32(eW.fy(sd[ServiceInfoFilterAttribute.IsGenericCarrier.ToString()])));
-            parameters.bi("@AccountNameTest", sd[ServiceInfoFilterAttribute.AccountName.ToString()]);
-            parameters.bi("@AccountName", sd[ServiceInfoFilterAttribute.AccountName.ToString()]);
-            parameters.bi("@AccountNumberTest", sd[ServiceInfoFilterAttribute.AccountNumber.ToString()]);
-            parameters.bi("@AccountNumber", sd[ServiceInfoFilterAttribute.AccountNumber.ToString()]);
+            parameters.Add("@ActiveTest", Convert.ToInt32(eW.fy(sd[ServiceInfoFilterAttribute.Active.ToString()])));
+            parameters.Add("@Active", Convert.ToInt32(eW.fy(sd[ServiceInfoFilterAttribute.Active.ToString()])));
+            parameters.Add("@IsGenericCarrierTest", Convert.ToInt32(eW.fy(sd[ServiceInfoFilterAttribute.IsGenericCarrier.ToString()])));
+            parameters.Add("@IsGenericCarrier", Convert.ToInt32(eW.fy(sd[ServiceInfoFilterAttribute.IsGenericCarrier.ToString()])));
+            parameters.Add("@AccountNameTest", sd[ServiceInfoFilterAttribute.AccountName.ToString()]);
+            parameters.Add("@AccountName", sd[ServiceInfoFilterAttribute.AccountName.ToString()]);
+            parameters.Add("@AccountNumberTest", sd[ServiceInfoFilterAttribute.AccountNumber.ToString()]);
+            parameters.Add("@AccountNumber", sd[ServiceInfoFilterAttribute.AccountNumber.ToString()]);
             // Both parameters get the same date; the second one is only the fallback for a null
             // expiration in the date clause.
-            parameters.bi("@ExpirationDate", DateTime.Today);
-            parameters.bi("@ExpirationDateIsNull", DateTime.Today);
+            parameters.Add("@ExpirationDate", DateTime.Today);
+            parameters.Add("@ExpirationDateIsNull", DateTime.Today);
 
-            using (di = new DI(Resources.DataSources.WeltaZo))
-            using (idr = di.Cn(sql, parameters))
+            using (di = new DatabaseClient(Resources.DataSources.WeltaZo))
+            using (idr = di.ExecuteReader(sql, parameters))
             {
                 serviceInfo = new List<ServiceInfo>();
 
@@ -152,7 +153,7 @@ namespace Fz
                     tmpServiceInfo.FreightCompany = idr["FreightCompany"].ToString();
                     // FreightDiscount stays unset when the column is null, which happens when the
                     // left joins find no account.
-                    if (!DI.Co(idr["FreightDiscount"]))
+                    if (!DatabaseClient.IsNull(idr["FreightDiscount"]))
                     {
                         tmpServiceInfo.FreightDiscount = new ServiceInfoFreightDiscount { Amount = Convert.ToDecimal(idr["FreightDiscount"]) };
                     }
@@ -177,9 +178,9 @@ namespace Fz
 
         public static List<ServiceInfo> ListAvailableServices(DateTime shipDate, decimal weight, string destinationCountryName, DateTime? inhandDate)
         {
-            DI di;
+            DatabaseClient di;
             IDataReader idr;
-            CO parameters;
+            StatementParameters parameters;
 
             // The first branch lists services that have a published rate for this weight or above
             // and are effective on the ship date. The second adds every carrier 9000 or above with
@@ -241,21 +242,21 @@ namespace Fz
 
             // Each placeholder gets its own parameter, even where the values are the same, so
             // every occurrence in the SQL has its own binding.
-            parameters = new CO();
-            parameters.bi("@WeightA", weight);
-            parameters.bi("@ShipDateA1", shipDate);
-            parameters.bi("@ShipDateA2", shipDate);
-            parameters.bi("@ShipDateA3", shipDate);
-            parameters.bi("@ShipDateA4", shipDate);
-            parameters.bi("@WeightB", weight);
-            parameters.bi("@ShipDateB1", shipDate);
-            parameters.bi("@ShipDateB2", shipDate);
-            parameters.bi("@ShipDateC1", shipDate);
-            parameters.bi("@ShipDateC2", shipDate);
+            parameters = new StatementParameters();
+            parameters.Add("@WeightA", weight);
+            parameters.Add("@ShipDateA1", shipDate);
+            parameters.Add("@ShipDateA2", shipDate);
+            parameters.Add("@ShipDateA3", shipDate);
+            parameters.Add("@ShipDateA4", shipDate);
+            parameters.Add("@WeightB", weight);
+            parameters.Add("@ShipDateB1", shipDate);
+            parameters.Add("@ShipDateB2", shipDate);
+            parameters.Add("@ShipDateC1", shipDate);
+            parameters.Add("@ShipDateC2", shipDate);
 
 
-            using (di = new DI(Resources.DataSources.WeltaZo))
-            using (idr = di.Cn(sql, parameters))
+            using (di = new DatabaseClient(Resources.DataSources.WeltaZo))
+            using (idr = di.ExecuteReader(sql, parameters))
             {
                 // Rows are matched against "D" when Hu.HD accepts the destination name and "I"
                 // otherwise; the ServiceIndicator comparison ignores case.

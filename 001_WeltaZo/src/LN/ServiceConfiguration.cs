@@ -5,6 +5,7 @@ using System.Data;
 
 using Bx;
 using WeltaZo.Integration.Resources;
+using WeltaZo.Data;
 
 namespace LN
 {
@@ -91,15 +92,15 @@ namespace LN
         }
         private void Load(IC info, string siteName, string siteServiceCode, string siteAccountNumber)
         {
-            CO param = new CO();
-            param.bi("@carrierAbbreviation", info.bK);
-            param.bi("@serviceCode", info.kq);
-            param.bi("@siteName", siteName);
-            param.bi("@siteServiceCode", siteServiceCode);
-            param.bi("@accountNumber", siteAccountNumber);
-            using (DI conn = new DI(DataSources.WeltaZo))
+            StatementParameters param = new StatementParameters();
+            param.Add("@carrierAbbreviation", info.bK);
+            param.Add("@serviceCode", info.kq);
+            param.Add("@siteName", siteName);
+            param.Add("@siteServiceCode", siteServiceCode);
+            param.Add("@accountNumber", siteAccountNumber);
+            using (DatabaseClient conn = new DatabaseClient(DataSources.WeltaZo))
             {
-                using (IDataReader reader = conn.DL("pelreto_SelectServiceConfig", param))
+                using (IDataReader reader = conn.ExecuteReaderProcedure("pelreto_SelectServiceConfig", param))
                 {
                     // Only the first row is read. A missing row throws NotFound with the site
                     // service code, so a constructed instance always has every field loaded.

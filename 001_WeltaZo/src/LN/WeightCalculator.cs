@@ -6,6 +6,7 @@ using Bx;
 using WeltaZo.Integration.Resources.MessageKeys;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.DataObjects.Rating;
+using WeltaZo.Data;
 
 namespace LN
 {
@@ -206,15 +207,15 @@ namespace LN
                             )  v
                             where v.shipweight >= @selectActualWeight
                             ";
-            CO param = new CO();
-            param.bi("@ServiceCode", serviceCode);
-            param.bi("@distinctActualWeight", actualWeight);
-            param.bi("@shipDate", shipDate);
-            param.bi("@shipDateEnd", shipDate);
-            param.bi("@selectActualWeight", actualWeight);
-            using (DI conn = new DI(DataSources.WeltaZo))
+            StatementParameters param = new StatementParameters();
+            param.Add("@ServiceCode", serviceCode);
+            param.Add("@distinctActualWeight", actualWeight);
+            param.Add("@shipDate", shipDate);
+            param.Add("@shipDateEnd", shipDate);
+            param.Add("@selectActualWeight", actualWeight);
+            using (DatabaseClient conn = new DatabaseClient(DataSources.WeltaZo))
             {
-                object rVal = conn.Cm(query, param);
+                object rVal = conn.ExecuteScalar(query, param);
                 if (rVal == null || rVal == DBNull.Value)
                 {
                     // When no weight break is found, this falls back to rounding up to a whole
@@ -264,20 +265,20 @@ from
 where 
 	v.ShipWeight is not null
                             ";
-            CO param = new CO();
-            param.bi("@CorpServiceCode", serviceCode);
-            param.bi("@CorpDistinctActualWeight", actualWeight);
-            param.bi("@CorpShipDate", shipDate);
-            param.bi("@CorpShipDateEnd", shipDate);
-            param.bi("@CorpSelectActualWeight", actualWeight);
-            param.bi("@NegServiceCode", serviceCode);
-            param.bi("@NegDistinctActualWeight", actualWeight);
-            param.bi("@NegShipDate", shipDate);
-            param.bi("@NegShipDateEnd", shipDate);
-            param.bi("@NegSelectActualWeight", actualWeight);
-            using (DI conn = new DI(DataSources.WeltaZo))
+            StatementParameters param = new StatementParameters();
+            param.Add("@CorpServiceCode", serviceCode);
+            param.Add("@CorpDistinctActualWeight", actualWeight);
+            param.Add("@CorpShipDate", shipDate);
+            param.Add("@CorpShipDateEnd", shipDate);
+            param.Add("@CorpSelectActualWeight", actualWeight);
+            param.Add("@NegServiceCode", serviceCode);
+            param.Add("@NegDistinctActualWeight", actualWeight);
+            param.Add("@NegShipDate", shipDate);
+            param.Add("@NegShipDateEnd", shipDate);
+            param.Add("@NegSelectActualWeight", actualWeight);
+            using (DatabaseClient conn = new DatabaseClient(DataSources.WeltaZo))
             {
-                object rVal = conn.Cm(query, param);
+                object rVal = conn.ExecuteScalar(query, param);
                 if (rVal == null || rVal == DBNull.Value)
                 {
                     // Below one unit with no break, the weight goes through ounces, so it is kept

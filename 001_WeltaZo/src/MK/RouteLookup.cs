@@ -4,6 +4,7 @@ using Fz;
 using System;
 using System.Data;
 using System.Linq;
+using WeltaZo.Data;
 
 namespace MK
 {
@@ -71,14 +72,14 @@ where
 	left(@shipToZip,5) between rstRoutes.BeginZip and ISNULL(rstRoutes.EndZip,left(@shipToZip,5)) and 
 	@ShipDate between rstRoutes.EffectiveDate and ISNULL(rstRoutes.ExpirationDate,@ShipDate)
 ;";
-            CO param = new CO();
+            StatementParameters param = new StatementParameters();
             string shipToZip = Fz.eW.HQ(this.shipToZip);
-            param.bi("@CarrierServiceID", service.GI);
-            param.bi("@ShipToZip", shipToZip);
-            param.bi("@ShipDate", shipDate);
-            using (DI conn = new DI(DataSources.WeltaZo))
+            param.Add("@CarrierServiceID", service.GI);
+            param.Add("@ShipToZip", shipToZip);
+            param.Add("@ShipDate", shipDate);
+            using (DatabaseClient conn = new DatabaseClient(DataSources.WeltaZo))
             {
-                using (IDataReader reader = conn.Cn(query, param))
+                using (IDataReader reader = conn.ExecuteReader(query, param))
                 {
                     if(reader.Read())
                     {
@@ -104,13 +105,13 @@ where
                 throw new Exception("Invalid cache key for carrier service info");
             }
             string query = @"if exists(select top 1 1 from rstRoutes (nolock) where CarrierService_ID = @CarrierServiceID) begin select 1 end else begin select 0 end;";            
-            CO param = new CO();
-            param.bi("@CarrierServiceID", k.GI);
-            using (DI conn = new DI(DataSources.WeltaZo))
+            StatementParameters param = new StatementParameters();
+            param.Add("@CarrierServiceID", k.GI);
+            using (DatabaseClient conn = new DatabaseClient(DataSources.WeltaZo))
             {
                 // The query always returns a single value of 1 or 0, so the cast to int has a
                 // value to read.
-                return (int)conn.Cm(query, param) > 0;
+                return (int)conn.ExecuteScalar(query, param) > 0;
             }
         }
         #endregion Routing

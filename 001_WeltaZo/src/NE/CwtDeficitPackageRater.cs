@@ -7,6 +7,8 @@ using WeltaZo.Core.Rating.Rates;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.DataObjects;
 using WeltaZo.Integration.DataObjects.Rating;
+using WeltaZo.Data;
+using Bx;
 
 namespace NE
 {
@@ -231,80 +233,80 @@ namespace NE
 
             // The Pub and Neg blocks must stay in step. A parameter added to one half of the SQL
             // and not the other leaves that half unbound.
-            Bx.CO sqlParameters = new Bx.CO();
-            sqlParameters.bi("@PubCarrierAbbreviation", MT.bK);
-            sqlParameters.bi("@PubServiceCode", MT.kq);
-            sqlParameters.bi("@PubZoneId", OA.ZoneNumber);
-            sqlParameters.bi("@PubShipDateA", MQ);
-            sqlParameters.bi("@PubShipDateB", MQ);
-            sqlParameters.bi("@PubShipDateC", MQ);
-            sqlParameters.bi("@PubRatingType", Qe);
+            StatementParameters sqlParameters = new StatementParameters();
+            sqlParameters.Add("@PubCarrierAbbreviation", MT.bK);
+            sqlParameters.Add("@PubServiceCode", MT.kq);
+            sqlParameters.Add("@PubZoneId", OA.ZoneNumber);
+            sqlParameters.Add("@PubShipDateA", MQ);
+            sqlParameters.Add("@PubShipDateB", MQ);
+            sqlParameters.Add("@PubShipDateC", MQ);
+            sqlParameters.Add("@PubRatingType", Qe);
 
             // The same test value and lookup value are bound for all four country columns. Only
             // the column whose marker equals the test value is filtered, so one input selects
             // which country identifier is matched.
-            sqlParameters.bi("@PubOriginCountryNameTest", MS);
-            sqlParameters.bi("@PubOriginCountryName", MR);
-            sqlParameters.bi("@PubOriginIsoAlpha2Test", MS);
-            sqlParameters.bi("@PubOriginIsoAlpha2", MR);
-            sqlParameters.bi("@PubOriginIsoAlpha3Test", MS);
-            sqlParameters.bi("@PubOriginIsoAlpha3", MR);
-            sqlParameters.bi("@PubOriginIsoNumeric3Test", MS);
-            sqlParameters.bi("@PubOriginIsoNumeric3", MR);
+            sqlParameters.Add("@PubOriginCountryNameTest", MS);
+            sqlParameters.Add("@PubOriginCountryName", MR);
+            sqlParameters.Add("@PubOriginIsoAlpha2Test", MS);
+            sqlParameters.Add("@PubOriginIsoAlpha2", MR);
+            sqlParameters.Add("@PubOriginIsoAlpha3Test", MS);
+            sqlParameters.Add("@PubOriginIsoAlpha3", MR);
+            sqlParameters.Add("@PubOriginIsoNumeric3Test", MS);
+            sqlParameters.Add("@PubOriginIsoNumeric3", MR);
 
-            sqlParameters.bi("@PubDestinationCountryNameTest", MS);
-            sqlParameters.bi("@PubDestinationCountryName", KW);
-            sqlParameters.bi("@PubDestinationIsoAlpha2Test", MS);
-            sqlParameters.bi("@PubDestinationIsoAlpha2", KW);
-            sqlParameters.bi("@PubDestinationIsoAlpha3Test", MS);
-            sqlParameters.bi("@PubDestinationIsoAlpha3", KW);
-            sqlParameters.bi("@PubDestinationIsoNumeric3Test", MS);
-            sqlParameters.bi("@PubDestinationIsoNumeric3", KW);
+            sqlParameters.Add("@PubDestinationCountryNameTest", MS);
+            sqlParameters.Add("@PubDestinationCountryName", KW);
+            sqlParameters.Add("@PubDestinationIsoAlpha2Test", MS);
+            sqlParameters.Add("@PubDestinationIsoAlpha2", KW);
+            sqlParameters.Add("@PubDestinationIsoAlpha3Test", MS);
+            sqlParameters.Add("@PubDestinationIsoAlpha3", KW);
+            sqlParameters.Add("@PubDestinationIsoNumeric3Test", MS);
+            sqlParameters.Add("@PubDestinationIsoNumeric3", KW);
 
-            sqlParameters.bi("@PubTier", Po);
+            sqlParameters.Add("@PubTier", Po);
             // Bracket floor: only rows with ShipWeightFrom at or above this weight qualify.
-            sqlParameters.bi("@PubTotalWeight", OC.ShipWeight);
+            sqlParameters.Add("@PubTotalWeight", OC.ShipWeight);
 
-            sqlParameters.bi("@NegSiteName", MM);
-            sqlParameters.bi("@NegCarrierAbbreviation", MT.bK);
-            sqlParameters.bi("@NegServiceCode", MT.kq);
-            sqlParameters.bi("@NegZoneId", OA.ZoneNumber);
-            sqlParameters.bi("@NegShipDateA", MQ);
-            sqlParameters.bi("@NegShipDateB", MQ);
-            sqlParameters.bi("@NegShipDateC", MQ);
-            sqlParameters.bi("@NegRatingType", Qe);
+            sqlParameters.Add("@NegSiteName", MM);
+            sqlParameters.Add("@NegCarrierAbbreviation", MT.bK);
+            sqlParameters.Add("@NegServiceCode", MT.kq);
+            sqlParameters.Add("@NegZoneId", OA.ZoneNumber);
+            sqlParameters.Add("@NegShipDateA", MQ);
+            sqlParameters.Add("@NegShipDateB", MQ);
+            sqlParameters.Add("@NegShipDateC", MQ);
+            sqlParameters.Add("@NegRatingType", Qe);
 
-            sqlParameters.bi("@NegOriginCountryNameTest", MS);
-            sqlParameters.bi("@NegOriginCountryName", MR);
-            sqlParameters.bi("@NegOriginIsoAlpha2Test", MS);
-            sqlParameters.bi("@NegOriginIsoAlpha2", MR);
-            sqlParameters.bi("@NegOriginIsoAlpha3Test", MS);
-            sqlParameters.bi("@NegOriginIsoAlpha3", MR);
-            sqlParameters.bi("@NegOriginIsoNumeric3Test", MS);
-            sqlParameters.bi("@NegOriginIsoNumeric3", MR);
+            sqlParameters.Add("@NegOriginCountryNameTest", MS);
+            sqlParameters.Add("@NegOriginCountryName", MR);
+            sqlParameters.Add("@NegOriginIsoAlpha2Test", MS);
+            sqlParameters.Add("@NegOriginIsoAlpha2", MR);
+            sqlParameters.Add("@NegOriginIsoAlpha3Test", MS);
+            sqlParameters.Add("@NegOriginIsoAlpha3", MR);
+            sqlParameters.Add("@NegOriginIsoNumeric3Test", MS);
+            sqlParameters.Add("@NegOriginIsoNumeric3", MR);
 
-            sqlParameters.bi("@NegDestinationCountryNameTest", MS);
-            sqlParameters.bi("@NegDestinationCountryName", KW);
-            sqlParameters.bi("@NegDestinationIsoAlpha2Test", MS);
-            sqlParameters.bi("@NegDestinationIsoAlpha2", KW);
-            sqlParameters.bi("@NegDestinationIsoAlpha3Test", MS);
-            sqlParameters.bi("@NegDestinationIsoAlpha3", KW);
-            sqlParameters.bi("@NegDestinationIsoNumeric3Test", MS);
-            sqlParameters.bi("@NegDestinationIsoNumeric3", KW);
+            sqlParameters.Add("@NegDestinationCountryNameTest", MS);
+            sqlParameters.Add("@NegDestinationCountryName", KW);
+            sqlParameters.Add("@NegDestinationIsoAlpha2Test", MS);
+            sqlParameters.Add("@NegDestinationIsoAlpha2", KW);
+            sqlParameters.Add("@NegDestinationIsoAlpha3Test", MS);
+            sqlParameters.Add("@NegDestinationIsoAlpha3", KW);
+            sqlParameters.Add("@NegDestinationIsoNumeric3Test", MS);
+            sqlParameters.Add("@NegDestinationIsoNumeric3", KW);
 
-            sqlParameters.bi("@NegTier", Po);
+            sqlParameters.Add("@NegTier", Po);
             // The account name is both the test and the value, so an empty name disables the
             // account-name filter.
-            sqlParameters.bi("@SiteAccountAccountNameTest", MO);
-            sqlParameters.bi("@SiteAccountAccountName", MO);
+            sqlParameters.Add("@SiteAccountAccountNameTest", MO);
+            sqlParameters.Add("@SiteAccountAccountName", MO);
             // Same rule as the account name: an empty number matches any account number.
-            sqlParameters.bi("@SiteAccountAccountNumberTest", MP);
-            sqlParameters.bi("@SiteAccountAccountNumber", MP);
-            sqlParameters.bi("@NegTotalWeight", OC.ShipWeight);
+            sqlParameters.Add("@SiteAccountAccountNumberTest", MP);
+            sqlParameters.Add("@SiteAccountAccountNumber", MP);
+            sqlParameters.Add("@NegTotalWeight", OC.ShipWeight);
 
-            using (Bx.DI sqlDataAccessAdapter = new Bx.DI(DataSources.WeltaZo))
+            using (DatabaseClient sqlDataAccessAdapter = new DatabaseClient(DataSources.WeltaZo))
             {
-                using (DataSet ds = sqlDataAccessAdapter.DM(sqlStatement0, sqlParameters))
+                using (DataSet ds = sqlDataAccessAdapter.ExecuteDataSet(sqlStatement0, sqlParameters))
                 {
                     decimal? pubRate = null;
                     decimal? negRate = null;

@@ -3,6 +3,7 @@ using Bx;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.Resources;
 using Fz;
+using WeltaZo.Data;
 
 namespace NE
 {
@@ -137,43 +138,43 @@ namespace NE
             // cleaned value must go to the standard and deficit bounds.
             var shipToZip = ShipToZip();
 
-            var parameters = new CO();
-            parameters.bi("@totalWeight", TotalWeight);
+            var parameters = new StatementParameters();
+            parameters.Add("@totalWeight", TotalWeight);
             // The SQL names each parameter once per use, so the same weight is bound under four
             // names. Renaming one in the query means renaming its binding here.
-            parameters.bi("@NoDiscountTotalWeightTest", TotalWeight);
-            parameters.bi("@NoDiscountTotalWeight", TotalWeight);
-            parameters.bi("@freightDiscountTotalWeight", TotalWeight);
-            parameters.bi("@freightDiscount", FreightDiscount);
-            parameters.bi("@freightCompany", FreightCompany);
+            parameters.Add("@NoDiscountTotalWeightTest", TotalWeight);
+            parameters.Add("@NoDiscountTotalWeight", TotalWeight);
+            parameters.Add("@freightDiscountTotalWeight", TotalWeight);
+            parameters.Add("@freightDiscount", FreightDiscount);
+            parameters.Add("@freightCompany", FreightCompany);
             // Freight class is compared numerically, so a class such as "77.5" matches the stored
             // value. A non-numeric class throws a FormatException here.
-            parameters.bi("@freightClass", Convert.ToSingle(FreightClass));
+            parameters.Add("@freightClass", Convert.ToSingle(FreightClass));
             // A single origin postal code goes to both bounds, so it must fall inside a rate row's
             // start and end range.
-            parameters.bi("@originZipStart", Origin.IA);
-            parameters.bi("@originZipEnd", Origin.IA);
-            parameters.bi("@shipToZipStart", shipToZip);
-            parameters.bi("@shipToZipEnd", shipToZip);
-            parameters.bi("@totalShipWeightFrom", TotalShipWeight);
-            parameters.bi("@totalShipWeightTo", TotalShipWeight);
-            parameters.bi("@EffectiveDate", ShipDate);
-            parameters.bi("@ExpirationDate", ShipDate);
-            parameters.bi("@deficitFreightCompany", FreightCompany);
-            parameters.bi("@deficitFreightClass", Convert.ToSingle(FreightClass));
-            parameters.bi("@deficitOriginZipStart", Origin.IA);
-            parameters.bi("@deficitOriginZipEnd", Origin.IA);
-            parameters.bi("@deficitShipToZipStart", shipToZip);
-            parameters.bi("@deficitShipToZipEnd", shipToZip);
-            parameters.bi("@deficitEffectiveDate", ShipDate);
-            parameters.bi("@deficitExpirationDate", ShipDate);
-            parameters.bi("@deficitTotalShipWeightFrom", TotalShipWeight);
+            parameters.Add("@originZipStart", Origin.IA);
+            parameters.Add("@originZipEnd", Origin.IA);
+            parameters.Add("@shipToZipStart", shipToZip);
+            parameters.Add("@shipToZipEnd", shipToZip);
+            parameters.Add("@totalShipWeightFrom", TotalShipWeight);
+            parameters.Add("@totalShipWeightTo", TotalShipWeight);
+            parameters.Add("@EffectiveDate", ShipDate);
+            parameters.Add("@ExpirationDate", ShipDate);
+            parameters.Add("@deficitFreightCompany", FreightCompany);
+            parameters.Add("@deficitFreightClass", Convert.ToSingle(FreightClass));
+            parameters.Add("@deficitOriginZipStart", Origin.IA);
+            parameters.Add("@deficitOriginZipEnd", Origin.IA);
+            parameters.Add("@deficitShipToZipStart", shipToZip);
+            parameters.Add("@deficitShipToZipEnd", shipToZip);
+            parameters.Add("@deficitEffectiveDate", ShipDate);
+            parameters.Add("@deficitExpirationDate", ShipDate);
+            parameters.Add("@deficitTotalShipWeightFrom", TotalShipWeight);
 
             // Only the first row is read. If more than one rate row matches, the one returned
             // depends on the order the database returns them.
-            using (var database = new DI(DataSources.WeltaZo))
+            using (var database = new DatabaseClient(DataSources.WeltaZo))
             {
-                using (var reader = database.Cn(query, parameters))
+                using (var reader = database.ExecuteReader(query, parameters))
                 {
                     // No matching row means no published rate exists for this class, lane, weight
                     // and date.
@@ -188,8 +189,8 @@ namespace NE
                     var freightRatePerHundred = Convert.ToDecimal(reader["FreightRatePerHundred"]);
                     // The deficit columns are null when no heavier break matched, and they map to
                     // zero so that CreatePackageRate leaves the deficit fields unset.
-                    var deficitWeight = DI.Co(reader["DeficitWeight"]) ? decimal.Zero : Convert.ToDecimal(reader["DeficitWeight"]);
-                    var deficitRatePerHundred = DI.Co(reader["DeficitFreightRatePerHundred"]) ? decimal.Zero : Convert.ToDecimal(reader["DeficitFreightRatePerHundred"]);
+                    var deficitWeight = DatabaseClient.IsNull(reader["DeficitWeight"]) ? decimal.Zero : Convert.ToDecimal(reader["DeficitWeight"]);
+                    var deficitRatePerHundred = DatabaseClient.IsNull(reader["DeficitFreightRatePerHundred"]) ? decimal.Zero : Convert.ToDecimal(reader["DeficitFreightRatePerHundred"]);
 
                     return CreatePackageRate(pubRate, negRate, freightMinimumCharge, freightRatePerHundred, deficitWeight, deficitRatePerHundred);
                 }
@@ -244,17 +245,17 @@ namespace NE
 	                        SiteName = @ByDefaultAccountSite
                     ";
 
-            var parameters = new CO();
-            parameters.bi("@ByAccountNameSiteName", SiteName);
-            parameters.bi("@AccountName", SiteAccountName);
-            parameters.bi("@ByAccountNumberSiteName", SiteName);
-            parameters.bi("@AccountNumber", SiteAccountNumber);
-            parameters.bi("@ByDefaultAccountCarrier", CarrierService.bK);
-            parameters.bi("@ByDefaultAccountSite", SiteName);
+            var parameters = new StatementParameters();
+            parameters.Add("@ByAccountNameSiteName", SiteName);
+            parameters.Add("@AccountName", SiteAccountName);
+            parameters.Add("@ByAccountNumberSiteName", SiteName);
+            parameters.Add("@AccountNumber", SiteAccountNumber);
+            parameters.Add("@ByDefaultAccountCarrier", CarrierService.bK);
+            parameters.Add("@ByDefaultAccountSite", SiteName);
 
-            using (var database = new DI(DataSources.WeltaZo))
+            using (var database = new DatabaseClient(DataSources.WeltaZo))
             {
-                using (var reader = database.Cn(query, parameters))
+                using (var reader = database.ExecuteReader(query, parameters))
                 {
                     // When no account is found, the freight company and discount stay as the
                     // caller passed them, and the query in Og then runs with those values.

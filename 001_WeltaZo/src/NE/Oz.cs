@@ -4,6 +4,8 @@ using System.Data;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
+using WeltaZo.Data;
+using Bx;
 namespace NE
 {
 	/// <summary>
@@ -78,18 +80,18 @@ namespace NE
 		}
 		protected virtual PackageRate OE()
 		{
-			Bx.CO coDataLayerManager = new Bx.CO();
-			coDataLayerManager.bi("@carrierAbbreviation", ki.bK);
-			coDataLayerManager.bi("@serviceCode", ki.kq);
-			coDataLayerManager.bi("@shipWeight", OC.ShipWeight);
-			coDataLayerManager.bi("@zoneNumber", OA.ZoneNumber);
-			coDataLayerManager.bi("@shipDate", MQ);
-			coDataLayerManager.bi("@rateGroupID", OB.Ij);
-			coDataLayerManager.bi("@siteAccountID", 0);
-			coDataLayerManager.bi("@isResidential", NH.IsResidential.GetValueOrDefault());
-			using (Bx.DI dLLayer = new Bx.DI(DataSources.WeltaZo))
+			StatementParameters coDataLayerManager = new StatementParameters();
+			coDataLayerManager.Add("@carrierAbbreviation", ki.bK);
+			coDataLayerManager.Add("@serviceCode", ki.kq);
+			coDataLayerManager.Add("@shipWeight", OC.ShipWeight);
+			coDataLayerManager.Add("@zoneNumber", OA.ZoneNumber);
+			coDataLayerManager.Add("@shipDate", MQ);
+			coDataLayerManager.Add("@rateGroupID", OB.Ij);
+			coDataLayerManager.Add("@siteAccountID", 0);
+			coDataLayerManager.Add("@isResidential", NH.IsResidential.GetValueOrDefault());
+			using (DatabaseClient dLLayer = new DatabaseClient(DataSources.WeltaZo))
 			{
-				using (IDataReader reader = dLLayer.DL("pelreto_SelectPackageRate", coDataLayerManager))
+				using (IDataReader reader = dLLayer.ExecuteReaderProcedure("pelreto_SelectPackageRate", coDataLayerManager))
 				{
 					PackageRate cwtPubPackageRate = null;
 					PackageRate cwtCorporatePackageRate = null;
@@ -173,30 +175,30 @@ namespace NE
 		protected virtual PackageRate OG()
 		{
 			string sqlQuery = "\r\n                         select \r\n\t                        'PUB' as RateType,\r\n                            rstCWTPubRates.CWTPubRate as Rate,\r\n                            rstCarrierServices.ServiceCode as CarrierServiceCode,\r\n                            rstCarrierServices.ServiceName as CarrierServiceCodeDesc,\r\n                            rstCarrierServices.ServiceLevel\r\n                        from \r\n\t                        rstCarriers \r\n\t                        inner join rstCarrierServices on CarrierId = rstCarrierServices.Carrier_Id and CarrierAbbreviation  = @PubCarrierAbbreviation and ServiceCode = @PubServiceCode\r\n\t                        inner join rstRateGroups on CarrierId = rstRateGroups.Carrier_Id and rstRateGroups.RatingType = @PubRatingType \r\n                            inner join \r\n                            (\r\n                                    select \r\n                                            CountryID \r\n                                    from \r\n                                            rstCountries\r\n                                    where \r\n                                            IsoAlpha2 = @PubOriginCountry\r\n                            ) as Origin on OriginCountry_Id = Origin.CountryID\r\n                            inner join \r\n                            (\r\n                                select \r\n                                        CountryID \r\n                                from \r\n                                        rstCountries\r\n                                where \r\n                                        IsoAlpha2 = @PubShipToCountry\r\n                            ) as Destination on ShipToCountry_Id = Destination.CountryID\r\n\t                        inner join rstCWTPubRates on CarrierServiceID = rstCWTPubRates.CarrierService_ID and RateGroupId = rstCWTPubRates.RateGroup_Id and rstCWTPubRates.Tier = 0\r\n                        where \r\n\t                        @PubShipWeightA between rstCWTPubRates.ShipWeightFrom and coalesce(nullif(rstCWTPubRates.ShipWeightTo,-1),@PubShipWeightB) and \r\n                            rstCWTPubRates.Zone_ID = @PubZone and \r\n                            rstCWTPubRates.EffectiveDate <= @PubShipDateA AND \r\n                            (rstCWTPubRates.ExpirationDate IS NULL OR rstCWTPubRates.ExpirationDate >= @PubShipDateB)   \r\n                       union\r\n                        select \r\n\t                        'CORP' as RateType,\r\n                            rstCWTCorpRates.CWTCorpRate as Rate,\r\n                            rstCarrierServices.ServiceCode as CarrierServiceCode,\r\n                            rstCarrierServices.ServiceName as CarrierServiceCodeDesc,\r\n                            rstCarrierServices.ServiceLevel\r\n                        from \r\n\t                        rstCarriers \r\n\t                        inner join rstCarrierServices on CarrierId = rstCarrierServices.Carrier_Id and CarrierAbbreviation  = @CorpCarrierAbbreviation and ServiceCode = @CorpServiceCode\r\n\t                        inner join rstRateGroups on CarrierId = rstRateGroups.Carrier_Id and rstRateGroups.RatingType = @CorpRatingType \r\n                            inner join \r\n                            (\r\n                                    select \r\n                                            CountryID \r\n                                    from \r\n                                            rstCountries\r\n                                    where \r\n                                            IsoAlpha2 = @CorpOriginCountry\r\n                            ) as Origin on OriginCountry_Id = Origin.CountryID\r\n                            inner join \r\n                            (\r\n                                select \r\n                                        CountryID \r\n                                from \r\n                                        rstCountries\r\n                                where \r\n                                        IsoAlpha2 = @CorpShipToCountry\r\n                            ) as Destination on ShipToCountry_Id = Destination.CountryID\r\n\t                        inner join rstCWTCorpRates on CarrierServiceID = rstCWTCorpRates.CarrierService_ID and RateGroupId = rstCWTCorpRates.RateGroup_Id and rstCWTCorpRates.Tier = 0\r\n                        where \r\n\t                        @CorpShipWeightA between rstCWTCorpRates.ShipWeightFrom and coalesce(nullif(rstCWTCorpRates.ShipWeightTo,-1),@CorpShipWeightB) and \r\n                            rstCWTCorpRates.Zone_ID = @CorpZone and \r\n                            rstCWTCorpRates.EffectiveDate <= @CorpShipDateA AND \r\n                            (rstCWTCorpRates.ExpirationDate IS NULL OR rstCWTCorpRates.ExpirationDate >= @CorpShipDateB)  \r\n\r\n                    ";
-			Bx.CO coDataLayerManager = new Bx.CO();
-			coDataLayerManager.bi("@PubCarrierAbbreviation", ki.bK);
-			coDataLayerManager.bi("@PubServiceCode", ki.kq);
-			coDataLayerManager.bi("@PubRatingType", OB.Im);
-			coDataLayerManager.bi("@PubOriginCountry", OB.Gu);
-			coDataLayerManager.bi("@PubShipToCountry", OB.Gx);
-			coDataLayerManager.bi("@PubShipWeightA", OC.ShipWeight);
-			coDataLayerManager.bi("@PubShipWeightB", OC.ShipWeight);
-			coDataLayerManager.bi("@PubZone", OA.ZoneNumber);
-			coDataLayerManager.bi("@PubShipDateA", MQ);
-			coDataLayerManager.bi("@PubShipDateB", MQ);
-			coDataLayerManager.bi("@CorpCarrierAbbreviation", ki.bK);
-			coDataLayerManager.bi("@CorpServiceCode", ki.kq);
-			coDataLayerManager.bi("@CorpRatingType", OB.Im);
-			coDataLayerManager.bi("@CorpOriginCountry", OB.Gu);
-			coDataLayerManager.bi("@CorpShipToCountry", OB.Gx);
-			coDataLayerManager.bi("@CorpShipWeightA", OC.ShipWeight);
-			coDataLayerManager.bi("@CorpShipWeightB", OC.ShipWeight);
-			coDataLayerManager.bi("@CorpZone", OA.ZoneNumber);
-			coDataLayerManager.bi("@CorpShipDateA", MQ);
-			coDataLayerManager.bi("@CorpShipDateB", MQ);
-			using (Bx.DI dLLayer = new Bx.DI(DataSources.WeltaZo))
+			StatementParameters coDataLayerManager = new StatementParameters();
+			coDataLayerManager.Add("@PubCarrierAbbreviation", ki.bK);
+			coDataLayerManager.Add("@PubServiceCode", ki.kq);
+			coDataLayerManager.Add("@PubRatingType", OB.Im);
+			coDataLayerManager.Add("@PubOriginCountry", OB.Gu);
+			coDataLayerManager.Add("@PubShipToCountry", OB.Gx);
+			coDataLayerManager.Add("@PubShipWeightA", OC.ShipWeight);
+			coDataLayerManager.Add("@PubShipWeightB", OC.ShipWeight);
+			coDataLayerManager.Add("@PubZone", OA.ZoneNumber);
+			coDataLayerManager.Add("@PubShipDateA", MQ);
+			coDataLayerManager.Add("@PubShipDateB", MQ);
+			coDataLayerManager.Add("@CorpCarrierAbbreviation", ki.bK);
+			coDataLayerManager.Add("@CorpServiceCode", ki.kq);
+			coDataLayerManager.Add("@CorpRatingType", OB.Im);
+			coDataLayerManager.Add("@CorpOriginCountry", OB.Gu);
+			coDataLayerManager.Add("@CorpShipToCountry", OB.Gx);
+			coDataLayerManager.Add("@CorpShipWeightA", OC.ShipWeight);
+			coDataLayerManager.Add("@CorpShipWeightB", OC.ShipWeight);
+			coDataLayerManager.Add("@CorpZone", OA.ZoneNumber);
+			coDataLayerManager.Add("@CorpShipDateA", MQ);
+			coDataLayerManager.Add("@CorpShipDateB", MQ);
+			using (DatabaseClient dLLayer = new DatabaseClient(DataSources.WeltaZo))
 			{
-				using (DataSet ds = dLLayer.DM(sqlQuery, coDataLayerManager))
+				using (DataSet ds = dLLayer.ExecuteDataSet(sqlQuery, coDataLayerManager))
 				{
 					DataRow[] cwtPubRateRow = ds.Tables[0].Select("RateType='PUB'");
 					DataRow[] cwtCorpRateRow = ds.Tables[0].Select("RateType='CORP'");

@@ -11,6 +11,7 @@ using Bx;
 using LN;
 using MK;
 using Fz;
+using WeltaZo.Data;
 
 namespace NE {
 	/// <summary> A package rate request answered from the rate tables </summary>
@@ -234,17 +235,17 @@ namespace NE {
 			if (siteAccount == null) {
 				throw eW.HV(MessageKeys.Exceptions.NotFound, "Account");
 			}			
-			var parms = new CO();
-			parms.bi("@carrierAbbreviation", site.bK);
-			parms.bi("@serviceCode", site.kq);
-			parms.bi("@shipWeight", OC.ShipWeight);
-			parms.bi("@zoneNumber", OA.ZoneNumber);
-			parms.bi("@shipDate", MQ);
-			parms.bi("@rateGroupID", OB.Ij);
-			parms.bi("@siteAccountID", siteAccount.yV);
-			parms.bi("@isResidential", Qh);
-			using (var conn = new DI(DataSources.WeltaZo))	{
-				using (var reader = conn.DL("pelreto_SelectPackageRate", parms)) {
+			var parms = new StatementParameters();
+			parms.Add("@carrierAbbreviation", site.bK);
+			parms.Add("@serviceCode", site.kq);
+			parms.Add("@shipWeight", OC.ShipWeight);
+			parms.Add("@zoneNumber", OA.ZoneNumber);
+			parms.Add("@shipDate", MQ);
+			parms.Add("@rateGroupID", OB.Ij);
+			parms.Add("@siteAccountID", siteAccount.yV);
+			parms.Add("@isResidential", Qh);
+			using (var conn = new DatabaseClient(DataSources.WeltaZo))	{
+				using (var reader = conn.ExecuteReaderProcedure("pelreto_SelectPackageRate", parms)) {
           			PackageRate pubRate = null;
           			PackageRate negRate = null;
           			PackageRate negResRate = null;

@@ -74,6 +74,7 @@ using WeltaZo.Integration.Carriers.PurolatorLib2.SoapRateService;
 using WeltaZo.DatabaseConnections.LocalSqlServer.KeyValuePairs;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Cryptography;
+using WeltaZo.Data;
 
 namespace RatingLookups {
     /// <summary>

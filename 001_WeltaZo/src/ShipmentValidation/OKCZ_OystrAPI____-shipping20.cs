@@ -13,69 +13,69 @@ namespace ShipmentValidation
     /// The rules added depend on context.rc. Each block contributes only when the trigger matches
     /// it.
     /// </summary>
-    internal class ShipmentValidationRules : ValidationRuleSet
+    internal class ShipmentValidationRules : rh
     {
-        public ShipmentValidationRules(ValidationContext context)
+        public ShipmentValidationRules(qZ context)
         {
             // The default trigger gets the account, destination country and recipient checks.
-            if (context.rc == default(ValidationTrigger))
+            if (context.rc == default(qX))
             {
-                Add(new ValidationRule
+                Add(new qM
                 {
-                    qT = ValidationSeverity.qF,
-                    qN = new Func<ValidationContext, bool>(ValidationChecks.CanStoreOffer),
+                    qT = qE.qF,
+                    qN = new Func<qZ, bool>(ValidationChecks.CanStoreOffer),
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled,
                 });
-                Add(new ValidationRule
+                Add(new qM
                 {
-                    qT = ValidationSeverity.qF,
+                    qT = qE.qF,
                     qN = ctx => CountryRules.rA(ctx),
                     qW = MessageKeys.Exceptions.Validation.Shipment.ServiceDestinationCountryName,
                 });
-                Add(new ValidationRule
+                Add(new qM
                 {
-                    qT = ValidationSeverity.qF,
+                    qT = qE.qF,
                     qN = ctx => ValidationChecks.HasShipToContactName(ctx),
                     qW = MessageKeys.Exceptions.Validation.Shipment.ShipToContact,
                 });
-                Add(new ValidationRule
+                Add(new qM
                 {
-                    qT = ValidationSeverity.qF,
+                    qT = qE.qF,
                     qN = ctx => ValidationChecks.HasShipToPostalCode(ctx),
                     qW = MessageKeys.Exceptions.Validation.Shipment.ShipToPostalCode,
                 });
             }
 
             // The qG trigger gets the package checks: dimensions, product details and price.
-            if (context.rc == ValidationTrigger.qG)
+            if (context.rc == qX.qG)
             {
-                Add(new ValidationRule
+                Add(new qM
                 {
-                    qT = ValidationSeverity.qL,
+                    qT = qE.qL,
                     qN = ctx => ValidationChecks.HasDimensionLength(ctx),
                     qW = MessageKeys.Exceptions.Validation.Package.DimensionRequiredLength,
                 });
-                Add(new ValidationRule
+                Add(new qM
                 {
-                    qT = ValidationSeverity.qL,
+                    qT = qE.qL,
                     qN = ctx => ValidationChecks.HasDimensionWidth(ctx),
                     qW = MessageKeys.Exceptions.Validation.Package.DimensionRequiredWidth,
                 });
-                Add(new ValidationRule
+                Add(new qM
                 {
-                    qT = ValidationSeverity.qL,
+                    qT = qE.qL,
                     qN = ctx => ValidationChecks.HasDimensionHeight(ctx),
                     qW = MessageKeys.Exceptions.Validation.Package.DimensionRequiredHeight,
                 });
-                Add(new ValidationRule
+                Add(new qM
                 {
-                    qT = ValidationSeverity.qL,
+                    qT = qE.qL,
                     qN = ctx => ValidationChecks.HasProductDetails(ctx),
                     qW = MessageKeys.Exceptions.Validation.Package.ProductDetailsRequired,
                 });
-                Add(new ValidationRule
+                Add(new qM
                 {
-                    qT = ValidationSeverity.qL,
+                    qT = qE.qL,
                     qN = ctx => ValidationChecks.IsProductPriceValid(ctx),
                     qW = MessageKeys.Exceptions.Validation.Package.ProductPriceValueIsMoney,
                 });
@@ -97,7 +97,7 @@ namespace ShipmentValidation
         /// Returns null when the context, gC or SiteAccount is null. An account with no properties
         /// item falls back to dfq.YS.dfr. An item of another type yields null through the as cast.
         /// </summary>
-        public static DlvAccountProperties GetAccountProperties(ValidationContext context)
+        public static DlvAccountProperties GetAccountProperties(qZ context)
         {
             if (context == null ||
                 context.gC == null ||
@@ -135,7 +135,7 @@ namespace ShipmentValidation
         /// Passes when there is no context or the requested service is not a SiteService, so the
         /// store-offer permission is checked only for site services.
         /// </summary>
-        public static bool CanStoreOffer(ValidationContext context)
+        public static bool CanStoreOffer(qZ context)
         {
             if (context == null ||
                 context.gC == null)
@@ -168,7 +168,7 @@ namespace ShipmentValidation
             return acctProps.StoreOffersDelivery;
         }
 
-        public static bool HasShipToContactName(ValidationContext context)
+        public static bool HasShipToContactName(qZ context)
         {
             // An empty contact name fails just like a missing one.
             if (context == null ||
@@ -182,7 +182,7 @@ namespace ShipmentValidation
             return true;
         }
 
-        public static bool HasShipToPostalCode(ValidationContext context)
+        public static bool HasShipToPostalCode(qZ context)
         {
             if (context == null ||
                 context.gC == null ||
@@ -195,7 +195,7 @@ namespace ShipmentValidation
             return true;
         }
 
-        public static bool HasProductDetails(ValidationContext context)
+        public static bool HasProductDetails(qZ context)
         {
             if (context == null ||
                 context.gE == null)
@@ -219,7 +219,7 @@ namespace ShipmentValidation
         /// The price is the third value of the "Product Detail" special service. A missing, empty,
         /// unparsable or negative price fails, and zero passes.
         /// </summary>
-        public static bool IsProductPriceValid(ValidationContext context)
+        public static bool IsProductPriceValid(qZ context)
         {
             if (context == null ||
                 context.gE == null)
@@ -262,7 +262,7 @@ namespace ShipmentValidation
         /// Zero counts as missing, so only a positive length passes. Width and height follow the
         /// same rule.
         /// </summary>
-        public static bool HasDimensionLength(ValidationContext context)
+        public static bool HasDimensionLength(qZ context)
         {
             if (context == null ||
                 context.gE == null)
@@ -278,7 +278,7 @@ namespace ShipmentValidation
             return true;
         }
 
-        public static bool HasDimensionWidth(ValidationContext context)
+        public static bool HasDimensionWidth(qZ context)
         {
             if (context == null ||
                 context.gE == null)
@@ -294,7 +294,7 @@ namespace ShipmentValidation
             return true;
         }
 
-        public static bool HasDimensionHeight(ValidationContext context)
+        public static bool HasDimensionHeight(qZ context)
         {
             if (context == null ||
                 context.gE == null)

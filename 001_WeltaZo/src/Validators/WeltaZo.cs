@@ -1,5 +1,6 @@
 using Routing;
 using PdsCarrier;
+using WeltaZo.Data;
 namespace Validators
 {
     /// <summary>
@@ -57,18 +58,18 @@ namespace Routing
 	                    ((rstRoutePIT.ExpirationDate Is Null) OR (rstRoutePIT.ExpirationDate >= ?))                            
                     ";
 
-            Bx.CO parameters = new Bx.CO();
-            parameters.bi("@ZipCode", zip);
-            parameters.bi("@ZipCode2", zip);
-            parameters.bi("@ZipCode3", zip);
-            parameters.bi("@Date", shipDate);
-            parameters.bi("@Date2", shipDate);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@ZipCode", zip);
+            parameters.Add("@ZipCode2", zip);
+            parameters.Add("@ZipCode3", zip);
+            parameters.Add("@Date", shipDate);
+            parameters.Add("@Date2", shipDate);
 
-            var result = Bx.BY.Cm(DataSources.WeltaZo, query, parameters);
+            var result = WeltaZo.Data.Database.ExecuteScalar(DataSources.WeltaZo, query, parameters);
 
             // Co presumably tests for an empty result. When a row matches, its first RouteCode is
             // returned, and which one wins among overlapping ranges is not defined.
-            if (!Bx.BY.Co(result))
+            if (!WeltaZo.Data.Database.IsNull(result))
             {
                 return result.ToString();
             }

@@ -2,6 +2,7 @@ using System.Data;
 using at;
 using Bx;
 using WeltaZo.Integration.Resources;
+using WeltaZo.Data;
 
 namespace rN
 {
@@ -29,10 +30,10 @@ namespace rN
                             ) v on rstCountries.CountryId = v.CountryId and v.Target = ?
 
                     ";
-            CO parameter = new CO();
-            parameter.bi("@Country", country);
+            StatementParameters parameter = new StatementParameters();
+            parameter.Add("@Country", country);
 
-            using (IDataReader reader = BY.Cn(DataSources.WeltaZo, query, parameter))
+            using (IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, query, parameter))
             {
                 // Only the first matching row is used; if several countries share a target value,
                 // which one comes back depends on database order.

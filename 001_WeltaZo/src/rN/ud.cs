@@ -4,6 +4,7 @@ using System.Data;
 using at;
 using Bx;
 using WeltaZo.Integration.Resources;
+using WeltaZo.Data;
 
 namespace rN
 {
@@ -60,20 +61,20 @@ namespace rN
         /// </summary>
         public static CustomerPreference Get(string siteName, string preferenceCode)
         {
-            using (DI database = new DI(DataSources.WeltaZo))
+            using (DatabaseClient database = new DatabaseClient(DataSources.WeltaZo))
             {
-                CO parameter = new CO();
+                StatementParameters parameter = new StatementParameters();
                 // Null site name or code is sent as an empty string, so the procedure never
                 // receives a null.
-                parameter.bi("@siteName", siteName ?? String.Empty);
+                parameter.Add("@siteName", siteName ?? String.Empty);
                 // The ":id" suffix is added to the code, so a code of "SOLMEREN" is sent as "SOLMEREN:id".
-                parameter.bi("@criteria", (preferenceCode ?? String.Empty) + ":id");
-                parameter.bi("@pageBegin", 1);
+                parameter.Add("@criteria", (preferenceCode ?? String.Empty) + ":id");
+                parameter.Add("@pageBegin", 1);
                 // Only rows 1 to FindMax are read; a match that falls beyond that page is not
                 // found and null is returned.
-                parameter.bi("@pageEnd", FindMax);
+                parameter.Add("@pageEnd", FindMax);
 
-                using (IDataReader reader = database.DL("pelreto_FilterCustomerPreference", parameter))
+                using (IDataReader reader = database.ExecuteReaderProcedure("pelreto_FilterCustomerPreference", parameter))
                 {
                     while (reader.Read())
                     {

@@ -13,6 +13,7 @@ using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
 using Fz;
+using WeltaZo.Data;
 
 namespace rN
 {
@@ -88,12 +89,12 @@ namespace rN
 	                        rstPackages.[Status],
 	                        rstShipments.TotalPackages
                         ";
-            CO sqlParameters = new CO();
+            StatementParameters sqlParameters = new StatementParameters();
 
-            sqlParameters.bi("@shipmentID", identifier.InternalShipmentId);
-            using (Bx.DI helper = new DI(DataSources.WeltaZo))
+            sqlParameters.Add("@shipmentID", identifier.InternalShipmentId);
+            using (DatabaseClient helper = new DatabaseClient(DataSources.WeltaZo))
             {
-                using (IDataReader reader = helper.Cn(sql, sqlParameters))
+                using (IDataReader reader = helper.ExecuteReader(sql, sqlParameters))
                 {
                     int totalPackages = 0;
                     int closeCount = 0;
@@ -180,14 +181,14 @@ namespace rN
 	                        rstPackages.[Status],
 	                        rstShipments.TotalPackages
                         ";
-            CO sqlParameters = new CO();
+            StatementParameters sqlParameters = new StatementParameters();
 
-            sqlParameters.bi("@siteName", siteName);
-            sqlParameters.bi("@orderNumber", orderNumber);
-            sqlParameters.bi("@shipmentNumber", shipmentNumber);
-            using (Bx.DI helper = new DI(DataSources.WeltaZo))
+            sqlParameters.Add("@siteName", siteName);
+            sqlParameters.Add("@orderNumber", orderNumber);
+            sqlParameters.Add("@shipmentNumber", shipmentNumber);
+            using (DatabaseClient helper = new DatabaseClient(DataSources.WeltaZo))
             {
-                using (IDataReader reader = helper.Cn(sql, sqlParameters))
+                using (IDataReader reader = helper.ExecuteReader(sql, sqlParameters))
                 {
                     int totalPackages = 0;
                     int closeCount = 0;
@@ -250,14 +251,14 @@ namespace rN
             // The batch always returns exactly one row, 1 when the order exists and 0 when it does
             // not, so the scalar result is a boxed int.
             const string sql = @"if exists( select 1 from rstSites (nolock) inner join rstOrders (nolock) on SiteID = Site_ID and SiteName = @siteName  and OrderNumber = @orderNumber) begin select 1 OE end else begin select 0 as OE end";
-            CO sqlParameters = new CO();
+            StatementParameters sqlParameters = new StatementParameters();
 
-            sqlParameters.bi("@siteName", siteName);
-            sqlParameters.bi("@orderNumber", orderNumber);
-            using (Bx.DI helper = new DI(DataSources.WeltaZo))
+            sqlParameters.Add("@siteName", siteName);
+            sqlParameters.Add("@orderNumber", orderNumber);
+            using (DatabaseClient helper = new DatabaseClient(DataSources.WeltaZo))
             {
-                object result = helper.Cm(sql, sqlParameters);
-                if (BY.Co(result))
+                object result = helper.ExecuteScalar(sql, sqlParameters);
+                if (Database.IsNull(result))
                     return false;
                 // The cast requires the scalar to be an int. The literal 1 and 0 in the SQL are
                 // typed as int by SQL Server.
@@ -283,15 +284,15 @@ namespace rN
             // Returns 1 only when the site, order and shipment all match through the joins, and 0
             // otherwise.
             const string sql = @"if exists(select 1 from rstSites (nolock) inner join rstOrders (nolock) on rstSites.SiteId = rstOrders.Site_Id and SiteName = @siteName and OrderNumber = @orderNumber inner join rstShipments (nolock) on rstOrders.OrderId = rstShipments.Order_ID and ShipmentNumber = @shipmentNumber) begin select 1 SE end else begin select 0 SE end ";
-            CO sqlParameters = new CO();
+            StatementParameters sqlParameters = new StatementParameters();
 
-            sqlParameters.bi("@siteName", siteName);
-            sqlParameters.bi("@orderNumber", orderNumber);
-            sqlParameters.bi("@shipmentNumber", shipmentNumber);
-            using (Bx.DI helper = new DI(DataSources.WeltaZo))
+            sqlParameters.Add("@siteName", siteName);
+            sqlParameters.Add("@orderNumber", orderNumber);
+            sqlParameters.Add("@shipmentNumber", shipmentNumber);
+            using (DatabaseClient helper = new DatabaseClient(DataSources.WeltaZo))
             {
-                object result = helper.Cm(sql, sqlParameters);
-                if (BY.Co(result))
+                object result = helper.ExecuteScalar(sql, sqlParameters);
+                if (Database.IsNull(result))
                     return false;
                 return (int)result > 0;
             }
@@ -304,17 +305,17 @@ namespace rN
         /// <returns></returns>
         public static int xZ(string siteName, string orderNumber)
         {
-            CO sqlParameters = new CO();
+            StatementParameters sqlParameters = new StatementParameters();
 
-            sqlParameters.bi("@SiteName", siteName);
-            sqlParameters.bi("@OrderNumber", orderNumber);
-            using (Bx.DI helper = new DI(DataSources.WeltaZo))
+            sqlParameters.Add("@SiteName", siteName);
+            sqlParameters.Add("@OrderNumber", orderNumber);
+            using (DatabaseClient helper = new DatabaseClient(DataSources.WeltaZo))
             {
                 // The next shipment number comes from a stored procedure. When it returns no value
                 // the sequence starts at 1, which is what the first shipment of a new order
                 // receives.
-                object nextResult = helper.DJ("pelreto_ShipmentNumber_Next", sqlParameters);
-                if (BY.Co(nextResult))
+                object nextResult = helper.ExecuteScalarProcedure("pelreto_ShipmentNumber_Next", sqlParameters);
+                if (Database.IsNull(nextResult))
                     return 1;
                 return Convert.ToInt32(nextResult);
             }
@@ -345,14 +346,14 @@ namespace rN
 	                    rstOrders.OrderNumber = @orderNumber and 
                         rstShipments.ShipmentNumber = @shipmentNumber  
                     ";
-            CO sqlParameters = new CO();
+            StatementParameters sqlParameters = new StatementParameters();
 
-            sqlParameters.bi("@siteName", identifier.SiteName);
-            sqlParameters.bi("@orderNumber", identifier.OrderNumber);
-            sqlParameters.bi("@shipmentNumber", identifier.ShipmentNumber);
-            using (Bx.DI helper = new DI(DataSources.WeltaZo))
+            sqlParameters.Add("@siteName", identifier.SiteName);
+            sqlParameters.Add("@orderNumber", identifier.OrderNumber);
+            sqlParameters.Add("@shipmentNumber", identifier.ShipmentNumber);
+            using (DatabaseClient helper = new DatabaseClient(DataSources.WeltaZo))
             {
-                helper.Ck(sql, sqlParameters);
+                helper.ExecuteNonQuery(sql, sqlParameters);
             }
         }
         /// <summary>
@@ -373,13 +374,13 @@ namespace rN
             // Turns the address type into its one-letter stored code. An AddressType without an
             // entry in the table throws before any SQL runs.
             string referenceType = yp(address.AddressType);
-            CO sqlParameters = new CO();
+            StatementParameters sqlParameters = new StatementParameters();
 
-            sqlParameters.bi("@shipmentId", identifier.InternalShipmentId);
-            sqlParameters.bi("@referenceType", referenceType);
-            using (Bx.DI helper = new DI(DataSources.WeltaZo))
+            sqlParameters.Add("@shipmentId", identifier.InternalShipmentId);
+            sqlParameters.Add("@referenceType", referenceType);
+            using (DatabaseClient helper = new DatabaseClient(DataSources.WeltaZo))
             {
-                helper.Ck(sql, sqlParameters);
+                helper.ExecuteNonQuery(sql, sqlParameters);
             }
         }
         /// <summary>
@@ -401,12 +402,12 @@ namespace rN
                     delete rstShipmentFreightDetailItem from rstShipmentFreightDetail inner join rstShipmentFreightDetailItem WITH(ROWLOCK) on FreightDetailID = FreightDetail_ID and Shipment_ID = @ShpmtID
                     delete from rstShipmentFreightDetail WITH(ROWLOCK) where Shipment_ID = @ShpmtID
                     ";
-            CO sqlParameters = new CO();
+            StatementParameters sqlParameters = new StatementParameters();
 
-            sqlParameters.bi("@ShpmtID", identifier.InternalShipmentId);
-            using (Bx.DI helper = new DI(DataSources.WeltaZo))
+            sqlParameters.Add("@ShpmtID", identifier.InternalShipmentId);
+            using (DatabaseClient helper = new DatabaseClient(DataSources.WeltaZo))
             {
-                helper.Ck(sql, sqlParameters, true);
+                helper.ExecuteNonQuery(sql, sqlParameters, true);
             }
         }
         /// <summary>
@@ -432,13 +433,13 @@ namespace rN
 	                    rstShipmentSpecialServices.Shipment_ID = @shipmentId and 
                         rstSpecialServices.SpecialServiceName = @specialServiceName  
                     ";
-            CO sqlParameters = new CO();
+            StatementParameters sqlParameters = new StatementParameters();
 
-            sqlParameters.bi("@shipmentId", identifier.InternalShipmentId);
-            sqlParameters.bi("@specialServiceName", specialServiceName);
-            using (Bx.DI helper = new DI(DataSources.WeltaZo))
+            sqlParameters.Add("@shipmentId", identifier.InternalShipmentId);
+            sqlParameters.Add("@specialServiceName", specialServiceName);
+            using (DatabaseClient helper = new DatabaseClient(DataSources.WeltaZo))
             {
-                helper.Ck(sql, sqlParameters);
+                helper.ExecuteNonQuery(sql, sqlParameters);
             }
         }
         /// <summary>
@@ -459,13 +460,13 @@ namespace rN
                         SiteName = @siteName and 
                         MasterOrderNumber = @orderNumber 
                     ";
-            CO sqlParameters = new CO();
+            StatementParameters sqlParameters = new StatementParameters();
 
-            sqlParameters.bi("@siteName", siteName);
-            sqlParameters.bi("@orderNumber", orderNumber);
-            using (Bx.DI helper = new DI(DataSources.WeltaZo))
+            sqlParameters.Add("@siteName", siteName);
+            sqlParameters.Add("@orderNumber", orderNumber);
+            using (DatabaseClient helper = new DatabaseClient(DataSources.WeltaZo))
             {
-                helper.Ck(sql, sqlParameters);
+                helper.ExecuteNonQuery(sql, sqlParameters);
             }
         }
         /// <summary>
@@ -512,19 +513,19 @@ from
                     ";
             // Each statement has its own pair of parameter names, but all pairs carry the same
             // site and account names. Changing the account filter means setting all four pairs.
-            CO parameters = new CO();
-            parameters.bi("@rstPackageSpecialServicesSN", account.SiteName);
-            parameters.bi("@rstPackageSpecialServicesAN", account.AccountName);
-            parameters.bi("@rstPackagesSN", account.SiteName);
-            parameters.bi("@rstPackagesAN", account.AccountName);
-            parameters.bi("@rstShipmentSpecialServicesSN", account.SiteName);
-            parameters.bi("@rstShipmentSpecialServicesAN", account.AccountName);
-            parameters.bi("@rstShipmentsSN", account.SiteName);
-            parameters.bi("@rstShipmentsAN", account.AccountName);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@rstPackageSpecialServicesSN", account.SiteName);
+            parameters.Add("@rstPackageSpecialServicesAN", account.AccountName);
+            parameters.Add("@rstPackagesSN", account.SiteName);
+            parameters.Add("@rstPackagesAN", account.AccountName);
+            parameters.Add("@rstShipmentSpecialServicesSN", account.SiteName);
+            parameters.Add("@rstShipmentSpecialServicesAN", account.AccountName);
+            parameters.Add("@rstShipmentsSN", account.SiteName);
+            parameters.Add("@rstShipmentsAN", account.AccountName);
 
-            using (DI helper = new DI(DataSources.WeltaZo))
+            using (DatabaseClient helper = new DatabaseClient(DataSources.WeltaZo))
             {
-                helper.Ck(sql, parameters, true);
+                helper.ExecuteNonQuery(sql, parameters, true);
             }
         }
         /// <summary>
@@ -740,14 +741,14 @@ from
                     ";
             // All statements share the same three parameters. The final delete removes the order
             // only when no shipment rows remain for it, so an order with other shipments survives.
-            CO parameters = new CO();
+            StatementParameters parameters = new StatementParameters();
 
-            parameters.bi("@SiteName", siteName);
-            parameters.bi("@OrderNumber", orderNumber);
-            parameters.bi("@ShipmentNumber", shipmentNumber);
-            using (DI helper = new DI(DataSources.WeltaZo))
+            parameters.Add("@SiteName", siteName);
+            parameters.Add("@OrderNumber", orderNumber);
+            parameters.Add("@ShipmentNumber", shipmentNumber);
+            using (DatabaseClient helper = new DatabaseClient(DataSources.WeltaZo))
             {
-                helper.Ck(sql, parameters, true);
+                helper.ExecuteNonQuery(sql, parameters, true);
             }
         }
 
@@ -799,21 +800,21 @@ from
 	                            AccountNumber, 
 	                            CloseNumber
                             ";
-            CO sqlParameters = new CO();
+            StatementParameters sqlParameters = new StatementParameters();
 
             // An unset begin date (DateTime.MinValue) is replaced by 1 Jan 1980, so the day
             // comparison starts from a fixed early date instead of the .NET minimum. The end date
             // is passed as given.
-            sqlParameters.bi("@CloseDateBegin", dates.BeginDate.Equals(DateTime.MinValue) ? DateTime.Parse("1/1/1980") : dates.BeginDate);
-            sqlParameters.bi("@CloseDateEnd", dates.EndDate);
-            sqlParameters.bi("@SiteName", identifier.SiteName ?? String.Empty);
-            sqlParameters.bi("@CarrierAbbreviation", identifier.CarrierAbbreviation ?? String.Empty);
-            sqlParameters.bi("@AccountName", identifier.SiteAccountName ?? String.Empty);
-            sqlParameters.bi("@AccountNumber", identifier.SiteAccountNumber ?? String.Empty);
+            sqlParameters.Add("@CloseDateBegin", dates.BeginDate.Equals(DateTime.MinValue) ? DateTime.Parse("1/1/1980") : dates.BeginDate);
+            sqlParameters.Add("@CloseDateEnd", dates.EndDate);
+            sqlParameters.Add("@SiteName", identifier.SiteName ?? String.Empty);
+            sqlParameters.Add("@CarrierAbbreviation", identifier.CarrierAbbreviation ?? String.Empty);
+            sqlParameters.Add("@AccountName", identifier.SiteAccountName ?? String.Empty);
+            sqlParameters.Add("@AccountNumber", identifier.SiteAccountNumber ?? String.Empty);
             List<ClosedAccount> accounts = new List<ClosedAccount>();
-            using (Bx.DI helper = new DI(DataSources.WeltaZo))
+            using (DatabaseClient helper = new DatabaseClient(DataSources.WeltaZo))
             {
-                using (IDataReader reader = helper.Cn(sql, sqlParameters))
+                using (IDataReader reader = helper.ExecuteReader(sql, sqlParameters))
                 {
                     while (reader.Read())
                     {
@@ -875,31 +876,31 @@ from
 	                            case when NullIf(@CloseDateTest,'') IS NULL then 0 else datediff(d,@CloseDate,t.CloseDateTime) end = 0 and
 	                            t.IsTransmitted = case when NullIf(@TransmitStatusA,'') IS NULL then t.IsTransmitted when @TransmitStatusB = 'Sent' then 1 when @TransmitStatusC = 'NotSent' then 0 else t.IsTransmitted end
                             ";
-            CO sqlParameters = new CO();
+            StatementParameters sqlParameters = new StatementParameters();
 
-            sqlParameters.bi("@SiteName", siteName);
+            sqlParameters.Add("@SiteName", siteName);
             // The "Test" copy and the value copy are bound separately because each name appears
             // once in the SQL. Both must receive the same value, or the case expression and the
             // comparison would disagree.
-            sqlParameters.bi("@CarrierAbbreviationTest", String.IsNullOrEmpty(carrierAbbreviation) ? "*" : carrierAbbreviation);
-            sqlParameters.bi("@CarrierAbbreviation", String.IsNullOrEmpty(carrierAbbreviation) ? "*" : carrierAbbreviation);
-            sqlParameters.bi("@AccountNumberTest", String.IsNullOrEmpty(accountNumber) ? "*" : accountNumber);
-            sqlParameters.bi("@AccountNumber", String.IsNullOrEmpty(accountNumber) ? "*" : accountNumber);
+            sqlParameters.Add("@CarrierAbbreviationTest", String.IsNullOrEmpty(carrierAbbreviation) ? "*" : carrierAbbreviation);
+            sqlParameters.Add("@CarrierAbbreviation", String.IsNullOrEmpty(carrierAbbreviation) ? "*" : carrierAbbreviation);
+            sqlParameters.Add("@AccountNumberTest", String.IsNullOrEmpty(accountNumber) ? "*" : accountNumber);
+            sqlParameters.Add("@AccountNumber", String.IsNullOrEmpty(accountNumber) ? "*" : accountNumber);
             // eW.fr converts the close-number text into the numeric value that the <= 0 wildcard
             // test compares against.
-            sqlParameters.bi("@CloseNumberTest", eW.fr(closeNumber));
-            sqlParameters.bi("@CloseNumber", eW.fr(closeNumber));
+            sqlParameters.Add("@CloseNumberTest", eW.fr(closeNumber));
+            sqlParameters.Add("@CloseNumber", eW.fr(closeNumber));
             // The date goes to the server as short date text. An empty string means no date
             // filter, and the server converts the text when the day difference is computed.
-            sqlParameters.bi("@CloseDateTest", closeDate.HasValue ? closeDate.Value.ToShortDateString() : String.Empty);
-            sqlParameters.bi("@CloseDate", closeDate.HasValue ? closeDate.Value.ToShortDateString() : String.Empty);
-            sqlParameters.bi("@TransmitStatusA", transmitStatus);
-            sqlParameters.bi("@TransmitStatusB", transmitStatus);
-            sqlParameters.bi("@TransmitStatusC", transmitStatus);
+            sqlParameters.Add("@CloseDateTest", closeDate.HasValue ? closeDate.Value.ToShortDateString() : String.Empty);
+            sqlParameters.Add("@CloseDate", closeDate.HasValue ? closeDate.Value.ToShortDateString() : String.Empty);
+            sqlParameters.Add("@TransmitStatusA", transmitStatus);
+            sqlParameters.Add("@TransmitStatusB", transmitStatus);
+            sqlParameters.Add("@TransmitStatusC", transmitStatus);
             List<CloseSummary> closeList = new List<CloseSummary>();
-            using (DI helper = new DI(DataSources.WeltaZo))
+            using (DatabaseClient helper = new DatabaseClient(DataSources.WeltaZo))
             {
-                using (IDataReader reader = helper.Cn(sql, sqlParameters))
+                using (IDataReader reader = helper.ExecuteReader(sql, sqlParameters))
                 {
                     while (reader.Read())
                     {
@@ -929,16 +930,16 @@ from
         private static yF PrepareAddShipment(string siteName, string orderNumber, string workstationName, string shipToCountryName, string siteAccountNumber)
         {
             const string sql = @"pelreto_PrepareAddShipment";
-            CO parameters = new CO();
+            StatementParameters parameters = new StatementParameters();
 
-            parameters.bi("@siteName", siteName);
-            parameters.bi("@orderNumber", orderNumber);
-            parameters.bi("@shipToCountry", shipToCountryName);
-            parameters.bi("@workstationName", workstationName);
-            parameters.bi("@accountNumber", siteAccountNumber);
-            using (DI helper = new DI(DataSources.WeltaZo))
+            parameters.Add("@siteName", siteName);
+            parameters.Add("@orderNumber", orderNumber);
+            parameters.Add("@shipToCountry", shipToCountryName);
+            parameters.Add("@workstationName", workstationName);
+            parameters.Add("@accountNumber", siteAccountNumber);
+            using (DatabaseClient helper = new DatabaseClient(DataSources.WeltaZo))
             {
-                using (IDataReader reader = helper.DL(sql, parameters))
+                using (IDataReader reader = helper.ExecuteReaderProcedure(sql, parameters))
                 {
                     yF ids = new yF();
 
@@ -977,57 +978,57 @@ from
                 else
                     requestedService = shipment.RequestedService.Item.ToString();
             yF ids = PrepareAddShipment(shipment.ShipmentIdentifier.SiteName, shipment.ShipmentIdentifier.OrderNumber, shipment.ShippedAtWorkstation, shipment.ShipToAddress.CountryName, shipment.SiteAccount.SiteAccountNumber);
-            CO parms = new CO();
-            parms.bi("@Order_ID", ids.yM);
-            parms.bi("@Workstation_ID", ids.yP);
-            parms.bi("@ShipToCountry_ID", ids.yS);
-            parms.bi("@SiteAccount_ID", ids.yV);
-            parms.bi("@ShipmentNumber", shipment.ShipmentIdentifier.ShipmentNumber);
-            parms.bi("@ShipToCustomer", shipment.ShipToAddress.CustomerName ?? string.Empty);
-            parms.bi("@ShipToCompany", shipment.ShipToAddress.CompanyName ?? string.Empty);
-            parms.bi("@ShipToContact", shipment.ShipToAddress.ContactName ?? string.Empty);
-            parms.bi("@ShipToAddress1", shipment.ShipToAddress.AddressLine1 ?? string.Empty);
-            parms.bi("@ShipToAddress2", shipment.ShipToAddress.AddressLine2 ?? string.Empty);
-            parms.bi("@ShipToAddress3", shipment.ShipToAddress.AddressLine3 ?? string.Empty);
-            parms.bi("@ShipToCity", shipment.ShipToAddress.City ?? string.Empty);
-            parms.bi("@ShipToState", shipment.ShipToAddress.State ?? string.Empty);
-            parms.bi("@ShipToZip", shipment.ShipToAddress.PostalCode ?? string.Empty);
-            parms.bi("@ShipToPhone", shipment.ShipToAddress.PhoneNumber ?? string.Empty);
-            parms.bi("@ShipToReference", shipment.ShipToAddress.ReferenceNumber ?? string.Empty);
-            parms.bi("@FromCompany", shipment.ShipFromAddress.CompanyName ?? string.Empty);
-            parms.bi("@FromContact", shipment.ShipFromAddress.ContactName ?? string.Empty);
-            parms.bi("@FromAddress1", shipment.ShipFromAddress.AddressLine1 ?? string.Empty);
-            parms.bi("@FromCity", shipment.ShipFromAddress.City ?? string.Empty);
-            parms.bi("@FromState", shipment.ShipFromAddress.State ?? string.Empty);
-            parms.bi("@FromZip", shipment.ShipFromAddress.PostalCode ?? string.Empty);
-            parms.bi("@FromPhone", shipment.ShipFromAddress.PhoneNumber ?? string.Empty);
-            parms.bi("@FromReference", shipment.ShipFromAddress.ReferenceNumber ?? string.Empty);
-            parms.bi("@TotalPackages", shipment.PackageCountForLabels);
+            StatementParameters parms = new StatementParameters();
+            parms.Add("@Order_ID", ids.yM);
+            parms.Add("@Workstation_ID", ids.yP);
+            parms.Add("@ShipToCountry_ID", ids.yS);
+            parms.Add("@SiteAccount_ID", ids.yV);
+            parms.Add("@ShipmentNumber", shipment.ShipmentIdentifier.ShipmentNumber);
+            parms.Add("@ShipToCustomer", shipment.ShipToAddress.CustomerName ?? string.Empty);
+            parms.Add("@ShipToCompany", shipment.ShipToAddress.CompanyName ?? string.Empty);
+            parms.Add("@ShipToContact", shipment.ShipToAddress.ContactName ?? string.Empty);
+            parms.Add("@ShipToAddress1", shipment.ShipToAddress.AddressLine1 ?? string.Empty);
+            parms.Add("@ShipToAddress2", shipment.ShipToAddress.AddressLine2 ?? string.Empty);
+            parms.Add("@ShipToAddress3", shipment.ShipToAddress.AddressLine3 ?? string.Empty);
+            parms.Add("@ShipToCity", shipment.ShipToAddress.City ?? string.Empty);
+            parms.Add("@ShipToState", shipment.ShipToAddress.State ?? string.Empty);
+            parms.Add("@ShipToZip", shipment.ShipToAddress.PostalCode ?? string.Empty);
+            parms.Add("@ShipToPhone", shipment.ShipToAddress.PhoneNumber ?? string.Empty);
+            parms.Add("@ShipToReference", shipment.ShipToAddress.ReferenceNumber ?? string.Empty);
+            parms.Add("@FromCompany", shipment.ShipFromAddress.CompanyName ?? string.Empty);
+            parms.Add("@FromContact", shipment.ShipFromAddress.ContactName ?? string.Empty);
+            parms.Add("@FromAddress1", shipment.ShipFromAddress.AddressLine1 ?? string.Empty);
+            parms.Add("@FromCity", shipment.ShipFromAddress.City ?? string.Empty);
+            parms.Add("@FromState", shipment.ShipFromAddress.State ?? string.Empty);
+            parms.Add("@FromZip", shipment.ShipFromAddress.PostalCode ?? string.Empty);
+            parms.Add("@FromPhone", shipment.ShipFromAddress.PhoneNumber ?? string.Empty);
+            parms.Add("@FromReference", shipment.ShipFromAddress.ReferenceNumber ?? string.Empty);
+            parms.Add("@TotalPackages", shipment.PackageCountForLabels);
             // Dates in or before 1980 are treated as unset and stored as an empty string. For
             // example, an InhandDate in 1979 is sent as "", while one in 1981 is sent as its short
             // date text.
-            parms.bi("@InhandDate", shipment.InhandDate == null || shipment.InhandDate.Date.Year <= 1980 ? string.Empty : shipment.InhandDate.Date.ToShortDateString());
-            parms.bi("@RequestedService", requestedService);
-            parms.bi("@ProductCode", shipment.Reference.ProductCode ?? string.Empty);
-            parms.bi("@InternalShipmentNumber", shipment.Reference.InternalShipmentNumber ?? string.Empty);
-            parms.bi("@UserName", shipment.Reference.ShippedByUserName);
-            parms.bi("@NonOrderShipment", shipment.Reference.NonOrderShipment);
-            parms.bi("@ShipmentHandlingCharge", shipment.ShipmentHandlingCharge);
-            parms.bi("@EmailAddressFrom", shipment.ShipFromAddress.EmailAddress ?? string.Empty);
-            parms.bi("@EmailAddressTo", shipment.ShipToAddress.EmailAddress ?? string.Empty);
-            parms.bi("@ReferenceS1", shipment.Reference.ReferenceS1 ?? string.Empty);
-            parms.bi("@ReferenceS2", shipment.Reference.ReferenceS2 ?? string.Empty);
-            parms.bi("@ReferenceS3", shipment.Reference.ReferenceS3 ?? string.Empty);
-            parms.bi("@ReferenceS4", shipment.Reference.ReferenceS4 ?? string.Empty);
+            parms.Add("@InhandDate", shipment.InhandDate == null || shipment.InhandDate.Date.Year <= 1980 ? string.Empty : shipment.InhandDate.Date.ToShortDateString());
+            parms.Add("@RequestedService", requestedService);
+            parms.Add("@ProductCode", shipment.Reference.ProductCode ?? string.Empty);
+            parms.Add("@InternalShipmentNumber", shipment.Reference.InternalShipmentNumber ?? string.Empty);
+            parms.Add("@UserName", shipment.Reference.ShippedByUserName);
+            parms.Add("@NonOrderShipment", shipment.Reference.NonOrderShipment);
+            parms.Add("@ShipmentHandlingCharge", shipment.ShipmentHandlingCharge);
+            parms.Add("@EmailAddressFrom", shipment.ShipFromAddress.EmailAddress ?? string.Empty);
+            parms.Add("@EmailAddressTo", shipment.ShipToAddress.EmailAddress ?? string.Empty);
+            parms.Add("@ReferenceS1", shipment.Reference.ReferenceS1 ?? string.Empty);
+            parms.Add("@ReferenceS2", shipment.Reference.ReferenceS2 ?? string.Empty);
+            parms.Add("@ReferenceS3", shipment.Reference.ReferenceS3 ?? string.Empty);
+            parms.Add("@ReferenceS4", shipment.Reference.ReferenceS4 ?? string.Empty);
 
             try
             {
-                using (DI helper = new DI(DataSources.WeltaZo))
+                using (DatabaseClient helper = new DatabaseClient(DataSources.WeltaZo))
                 {
                     // The procedure returns the new shipment id, or -1 when the shipment already
                     // exists. Both outcomes are turned into the same ShipmentAlreadyExists error
                     // as a unique-key violation.
-                    int resultVal = (int)(helper.DJ("pelreto_AddShipment", parms));
+                    int resultVal = (int)(helper.ExecuteScalarProcedure("pelreto_AddShipment", parms));
                     if (resultVal == -1)
                         throw eW.gi(MessageKeys.Exceptions.Shipping.ShipmentAlreadyExists, shipment.ShipmentIdentifier.OrderNumber, shipment.ShipmentIdentifier.ShipmentNumber);
                     return resultVal;
@@ -1105,23 +1106,23 @@ from
             sd special = rY.rZ(service.CarrierAbbreviation, service.CarrierServiceCode, item.SpecialServiceName, item.SpecialServiceOptions[0].Value);
             if (special == null)
                 throw eW.gi(MessageKeys.Exceptions.Validation.SpecialService.NotValidForRequestedService, item.SpecialServiceName + " with value " + item.SpecialServiceOptions[0].Value);
-            CO parameters = new CO();
-            parameters.bi("@shipmentId", identifier.InternalShipmentId);
-            parameters.bi("@carrierServiceId", special.sj);
-            parameters.bi("@specialServiceId", special.sm);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@shipmentId", identifier.InternalShipmentId);
+            parameters.Add("@carrierServiceId", special.sj);
+            parameters.Add("@specialServiceId", special.sm);
             // A missing special service type id is sent as -1 rather than NULL.
-            parameters.bi("@specialServiceTypeId", special.sp.GetValueOrDefault(-1));
-            parameters.bi("@amount", eW.fs(settings.aC, decimal.MinusOne));
-            parameters.bi("@value1", settings.aE);
-            parameters.bi("@value2", settings.aG);
-            parameters.bi("@value3", settings.aI);
-            parameters.bi("@pubCharge", item.PubCharge);
-            parameters.bi("@negCharge", item.NegCharge);
+            parameters.Add("@specialServiceTypeId", special.sp.GetValueOrDefault(-1));
+            parameters.Add("@amount", eW.fs(settings.aC, decimal.MinusOne));
+            parameters.Add("@value1", settings.aE);
+            parameters.Add("@value2", settings.aG);
+            parameters.Add("@value3", settings.aI);
+            parameters.Add("@pubCharge", item.PubCharge);
+            parameters.Add("@negCharge", item.NegCharge);
             try
             {
-                using (Bx.DI helper = new DI(DataSources.WeltaZo))
+                using (DatabaseClient helper = new DatabaseClient(DataSources.WeltaZo))
                 {
-                    helper.DK("pelreto_AddShipmentSpecialService", parameters);
+                    helper.ExecuteNonQueryProcedure("pelreto_AddShipmentSpecialService", parameters);
                 }
             }
             catch (TransactionFailedDataAccessException e)
@@ -1192,20 +1193,20 @@ from
 	                        inner join rstShipments on OrderId = Order_ID and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber 
                         ;
                             ";
-            CO sqlParameters = new CO();
+            StatementParameters sqlParameters = new StatementParameters();
 
-            sqlParameters.bi("@Requested", service.SiteServiceCode);
-            sqlParameters.bi("@Actual", service.SiteServiceCode);
-            sqlParameters.bi("@Carrierabbreviation", service.CarrierAbbreviation);
-            sqlParameters.bi("@CarrierService", service.CarrierServiceCode);
-            sqlParameters.bi("@AccountSite", identifier.SiteName);
-            sqlParameters.bi("@AccountNumber", accountIdentifier.SiteAccountNumber);
-            sqlParameters.bi("@SiteName", identifier.SiteName);
-            sqlParameters.bi("@OrderNumber", identifier.OrderNumber);
-            sqlParameters.bi("@ShipmentNumber", identifier.ShipmentNumber);
-            using (Bx.DI helper = new DI(DataSources.WeltaZo))
+            sqlParameters.Add("@Requested", service.SiteServiceCode);
+            sqlParameters.Add("@Actual", service.SiteServiceCode);
+            sqlParameters.Add("@Carrierabbreviation", service.CarrierAbbreviation);
+            sqlParameters.Add("@CarrierService", service.CarrierServiceCode);
+            sqlParameters.Add("@AccountSite", identifier.SiteName);
+            sqlParameters.Add("@AccountNumber", accountIdentifier.SiteAccountNumber);
+            sqlParameters.Add("@SiteName", identifier.SiteName);
+            sqlParameters.Add("@OrderNumber", identifier.OrderNumber);
+            sqlParameters.Add("@ShipmentNumber", identifier.ShipmentNumber);
+            using (DatabaseClient helper = new DatabaseClient(DataSources.WeltaZo))
             {
-                helper.Ck(sql, sqlParameters);
+                helper.ExecuteNonQuery(sql, sqlParameters);
             }
         }
         /// <summary>
@@ -1225,14 +1226,14 @@ where
 	Shipment_Id = @shipmentId and 
 	ReferenceType = @referenceType
 ";
-            CO sqlParameters = new CO();
+            StatementParameters sqlParameters = new StatementParameters();
 
-            sqlParameters.bi("@referenceNumber", referenceNumber ?? string.Empty);
-            sqlParameters.bi("@shipmentId", identifier.InternalShipmentId);
-            sqlParameters.bi("@referenceType", yp(addressType));
-            using (Bx.DI helper = new DI(DataSources.WeltaZo))
+            sqlParameters.Add("@referenceNumber", referenceNumber ?? string.Empty);
+            sqlParameters.Add("@shipmentId", identifier.InternalShipmentId);
+            sqlParameters.Add("@referenceType", yp(addressType));
+            using (DatabaseClient helper = new DatabaseClient(DataSources.WeltaZo))
             {
-                helper.Ck(sql, sqlParameters);
+                helper.ExecuteNonQuery(sql, sqlParameters);
             }
         }
         /// <summary>
@@ -1256,15 +1257,15 @@ where
 	                        inner join rstShipments on OrderId = Order_ID and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber 
                         ;
                             ";
-            CO sqlParameters = new CO();
+            StatementParameters sqlParameters = new StatementParameters();
 
-            sqlParameters.bi("@Requested", rateShopGroup);
-            sqlParameters.bi("@SiteName", identifier.SiteName);
-            sqlParameters.bi("@OrderNumber", identifier.OrderNumber);
-            sqlParameters.bi("@ShipmentNumber", identifier.ShipmentNumber);
-            using (DI helper = new DI(DataSources.WeltaZo))
+            sqlParameters.Add("@Requested", rateShopGroup);
+            sqlParameters.Add("@SiteName", identifier.SiteName);
+            sqlParameters.Add("@OrderNumber", identifier.OrderNumber);
+            sqlParameters.Add("@ShipmentNumber", identifier.ShipmentNumber);
+            using (DatabaseClient helper = new DatabaseClient(DataSources.WeltaZo))
             {
-                helper.Ck(sql, sqlParameters);
+                helper.ExecuteNonQuery(sql, sqlParameters);
             }
         }
         /// <summary>
@@ -1424,135 +1425,135 @@ where
 
             // Every optional column is bound twice, once for the length test and once for the
             // value. Both copies must always carry the same value.
-            CO parm = new CO();
+            StatementParameters parm = new StatementParameters();
 
-            parm.bi("@DeleteSiteName", identifier.SiteName);
-            parm.bi("@DeleteOrderNumber", identifier.OrderNumber);
-            parm.bi("@DeleteShipmentNumber", identifier.ShipmentNumber);
-            parm.bi("@SiteName", identifier.SiteName);
-            parm.bi("@OrderNumber", identifier.OrderNumber);
-            parm.bi("@ShipmentNumber", identifier.ShipmentNumber);
-            parm.bi("@UltDestCountry_IDTest", item.UltimateDestinationCountryName);
-            parm.bi("@UltDestCountry_ID", item.UltimateDestinationCountryName);
-            parm.bi("@CommodityOriginCountry_IDTest", item.CommodityOrigin.CountryName);
-            parm.bi("@CommodityOriginCountry_ID", item.CommodityOrigin.CountryName);
-            parm.bi("@SenderEINTest", item.SenderIdentificationNumber.Number);
-            parm.bi("@SenderEIN", item.SenderIdentificationNumber.Number);
-            parm.bi("@SenderIDTypeTest", item.SenderIdentificationNumber.Type);
-            parm.bi("@SenderIDType", item.SenderIdentificationNumber.Type);
-            parm.bi("@ExporterEINTest", item.ExporterIdentificationNumber.Number);
-            parm.bi("@ExporterEIN", item.ExporterIdentificationNumber.Number);
-            parm.bi("@ExporterIDTypeTest", item.ExporterIdentificationNumber.Type);
-            parm.bi("@ExporterIDType", item.ExporterIdentificationNumber.Type);
-            parm.bi("@RecipientEINTest", item.RecipientIdentificationNumber.Number);
-            parm.bi("@RecipientEIN", item.RecipientIdentificationNumber.Number);
+            parm.Add("@DeleteSiteName", identifier.SiteName);
+            parm.Add("@DeleteOrderNumber", identifier.OrderNumber);
+            parm.Add("@DeleteShipmentNumber", identifier.ShipmentNumber);
+            parm.Add("@SiteName", identifier.SiteName);
+            parm.Add("@OrderNumber", identifier.OrderNumber);
+            parm.Add("@ShipmentNumber", identifier.ShipmentNumber);
+            parm.Add("@UltDestCountry_IDTest", item.UltimateDestinationCountryName);
+            parm.Add("@UltDestCountry_ID", item.UltimateDestinationCountryName);
+            parm.Add("@CommodityOriginCountry_IDTest", item.CommodityOrigin.CountryName);
+            parm.Add("@CommodityOriginCountry_ID", item.CommodityOrigin.CountryName);
+            parm.Add("@SenderEINTest", item.SenderIdentificationNumber.Number);
+            parm.Add("@SenderEIN", item.SenderIdentificationNumber.Number);
+            parm.Add("@SenderIDTypeTest", item.SenderIdentificationNumber.Type);
+            parm.Add("@SenderIDType", item.SenderIdentificationNumber.Type);
+            parm.Add("@ExporterEINTest", item.ExporterIdentificationNumber.Number);
+            parm.Add("@ExporterEIN", item.ExporterIdentificationNumber.Number);
+            parm.Add("@ExporterIDTypeTest", item.ExporterIdentificationNumber.Type);
+            parm.Add("@ExporterIDType", item.ExporterIdentificationNumber.Type);
+            parm.Add("@RecipientEINTest", item.RecipientIdentificationNumber.Number);
+            parm.Add("@RecipientEIN", item.RecipientIdentificationNumber.Number);
             // The boolean flags pass the bool itself to the length test and the value as 0 or 1.
-            parm.bi("@PartiesRelatedTest", item.IsPartiesRelated);
-            parm.bi("@PartiesRelated", Convert.ToInt32(item.IsPartiesRelated));
-            parm.bi("@DescriptionOfGoodsTest", item.DescriptionOfGoods);
-            parm.bi("@DescriptionOfGoods", item.DescriptionOfGoods);
-            parm.bi("@TermsOfShipmentTest", item.TermsOfShipment.HasValue ? item.TermsOfShipment.ToString() : string.Empty);
-            parm.bi("@TermsOfShipment", item.TermsOfShipment.HasValue ? item.TermsOfShipment.ToString() : string.Empty);
-            parm.bi("@ReasonForExportTest", item.ReasonForExport);
-            parm.bi("@ReasonForExport", item.ReasonForExport);
-            parm.bi("@CurrencyTypeTest", item.CurrencyType);
-            parm.bi("@CurrencyType", item.CurrencyType);
-            parm.bi("@CurrencyRateTest", item.CurrencyRate);
-            parm.bi("@CurrencyRate", item.CurrencyRate);
-            parm.bi("@FTSRExcemptionNumberTest", item.FTSRExcemptionNumber);
-            parm.bi("@FTSRExcemptionNumber", item.FTSRExcemptionNumber);
-            parm.bi("@XTNSuffixNumberTest", item.XTNSuffixNumber);
-            parm.bi("@XTNSuffixNumber", item.XTNSuffixNumber);
-            parm.bi("@DocumentsOnlyFlagTest", item.IsDocumentsOnly);
-            parm.bi("@DocumentsOnlyFlag", Convert.ToInt32(item.IsDocumentsOnly));
-            parm.bi("@DocumentTypeTest", item.DocumentType);
-            parm.bi("@DocumentType", item.DocumentType);
-            parm.bi("@NAFTAFlagTest", item.IsNAFTA);
-            parm.bi("@NAFTAFlag", Convert.ToInt32(item.IsNAFTA));
-            parm.bi("@CIFlagTest", item.CommercialInvoiceFlag);
-            parm.bi("@CIFlag", Convert.ToInt32(item.CommercialInvoiceFlag));
-            parm.bi("@CITypeTest", item.CommercialInvoice.InvoiceType.HasValue ? item.CommercialInvoice.InvoiceType.ToString() : string.Empty);
-            parm.bi("@CIType", item.CommercialInvoice.InvoiceType.HasValue ? item.CommercialInvoice.InvoiceType.ToString() : string.Empty);
+            parm.Add("@PartiesRelatedTest", item.IsPartiesRelated);
+            parm.Add("@PartiesRelated", Convert.ToInt32(item.IsPartiesRelated));
+            parm.Add("@DescriptionOfGoodsTest", item.DescriptionOfGoods);
+            parm.Add("@DescriptionOfGoods", item.DescriptionOfGoods);
+            parm.Add("@TermsOfShipmentTest", item.TermsOfShipment.HasValue ? item.TermsOfShipment.ToString() : string.Empty);
+            parm.Add("@TermsOfShipment", item.TermsOfShipment.HasValue ? item.TermsOfShipment.ToString() : string.Empty);
+            parm.Add("@ReasonForExportTest", item.ReasonForExport);
+            parm.Add("@ReasonForExport", item.ReasonForExport);
+            parm.Add("@CurrencyTypeTest", item.CurrencyType);
+            parm.Add("@CurrencyType", item.CurrencyType);
+            parm.Add("@CurrencyRateTest", item.CurrencyRate);
+            parm.Add("@CurrencyRate", item.CurrencyRate);
+            parm.Add("@FTSRExcemptionNumberTest", item.FTSRExcemptionNumber);
+            parm.Add("@FTSRExcemptionNumber", item.FTSRExcemptionNumber);
+            parm.Add("@XTNSuffixNumberTest", item.XTNSuffixNumber);
+            parm.Add("@XTNSuffixNumber", item.XTNSuffixNumber);
+            parm.Add("@DocumentsOnlyFlagTest", item.IsDocumentsOnly);
+            parm.Add("@DocumentsOnlyFlag", Convert.ToInt32(item.IsDocumentsOnly));
+            parm.Add("@DocumentTypeTest", item.DocumentType);
+            parm.Add("@DocumentType", item.DocumentType);
+            parm.Add("@NAFTAFlagTest", item.IsNAFTA);
+            parm.Add("@NAFTAFlag", Convert.ToInt32(item.IsNAFTA));
+            parm.Add("@CIFlagTest", item.CommercialInvoiceFlag);
+            parm.Add("@CIFlag", Convert.ToInt32(item.CommercialInvoiceFlag));
+            parm.Add("@CITypeTest", item.CommercialInvoice.InvoiceType.HasValue ? item.CommercialInvoice.InvoiceType.ToString() : string.Empty);
+            parm.Add("@CIType", item.CommercialInvoice.InvoiceType.HasValue ? item.CommercialInvoice.InvoiceType.ToString() : string.Empty);
             // Missing charges and discounts become 0 through GetValueOrDefault, so they are stored
             // as 0 rather than NULL.
-            parm.bi("@CIFreightChargeTest", item.CommercialInvoice.FreightCharge.GetValueOrDefault());
-            parm.bi("@CIFreightCharge", item.CommercialInvoice.FreightCharge.GetValueOrDefault());
-            parm.bi("@CIFreightChargeTypeTest", item.CommercialInvoice.FreightChargeType.HasValue ? item.CommercialInvoice.FreightChargeType.ToString() : string.Empty);
-            parm.bi("@CIFreightChargeType", item.CommercialInvoice.FreightChargeType.HasValue ? item.CommercialInvoice.FreightChargeType.ToString() : string.Empty);
-            parm.bi("@CIInsuranceChargeTest", item.CommercialInvoice.InsuranceCharge.GetValueOrDefault());
-            parm.bi("@CIInsuranceCharge", item.CommercialInvoice.InsuranceCharge.GetValueOrDefault());
-            parm.bi("@CIInsuranceChargeTypeTest", item.CommercialInvoice.InsuranceChargeType.HasValue ? item.CommercialInvoice.InsuranceChargeType.ToString() : string.Empty);
-            parm.bi("@CIInsuranceChargeType", item.CommercialInvoice.InsuranceChargeType.HasValue ? item.CommercialInvoice.InsuranceChargeType.ToString() : string.Empty);
-            parm.bi("@CIOtherChargeTest", item.CommercialInvoice.OtherCharge.GetValueOrDefault());
-            parm.bi("@CIOtherCharge", item.CommercialInvoice.OtherCharge.GetValueOrDefault());
-            parm.bi("@CITransCountTest", item.CommercialInvoice.NumberOfTransactions);
-            parm.bi("@CITransCount", item.CommercialInvoice.NumberOfTransactions);
-            parm.bi("@CIMiscChargeTest", item.CommercialInvoice.MiscCharge);
-            parm.bi("@CIMiscCharge", item.CommercialInvoice.MiscCharge);
-            parm.bi("@CIDiscountRebateTest", item.CommercialInvoice.DiscountRebate.GetValueOrDefault());
-            parm.bi("@CIDiscountRebate", item.CommercialInvoice.DiscountRebate.GetValueOrDefault());
-            parm.bi("@CINumberTest", item.CommercialInvoice.InvoiceNumber);
-            parm.bi("@CINumber", item.CommercialInvoice.InvoiceNumber);
-            parm.bi("@CIDeclarationStatementTest", item.CommercialInvoice.DeclarationStatement);
-            parm.bi("@CIDeclarationStatement", item.CommercialInvoice.DeclarationStatement);
-            parm.bi("@CIDestControlStatementTest", item.CommercialInvoice.DestControlStatement);
-            parm.bi("@CIDestControlStatement", item.CommercialInvoice.DestControlStatement);
-            parm.bi("@CIAdditionalCommentsTest", item.CommercialInvoice.AdditionalComments);
-            parm.bi("@CIAdditionalComments", item.CommercialInvoice.AdditionalComments);
-            parm.bi("@COTypeTest", item.CommodityOrigin.Type.HasValue ? item.CommodityOrigin.Type.ToString() : string.Empty);
-            parm.bi("@COType", item.CommodityOrigin.Type.HasValue ? item.CommodityOrigin.Type.ToString() : string.Empty);
-            parm.bi("@COCodeTest", item.CommodityOrigin.Code);
-            parm.bi("@COCode", item.CommodityOrigin.Code);
+            parm.Add("@CIFreightChargeTest", item.CommercialInvoice.FreightCharge.GetValueOrDefault());
+            parm.Add("@CIFreightCharge", item.CommercialInvoice.FreightCharge.GetValueOrDefault());
+            parm.Add("@CIFreightChargeTypeTest", item.CommercialInvoice.FreightChargeType.HasValue ? item.CommercialInvoice.FreightChargeType.ToString() : string.Empty);
+            parm.Add("@CIFreightChargeType", item.CommercialInvoice.FreightChargeType.HasValue ? item.CommercialInvoice.FreightChargeType.ToString() : string.Empty);
+            parm.Add("@CIInsuranceChargeTest", item.CommercialInvoice.InsuranceCharge.GetValueOrDefault());
+            parm.Add("@CIInsuranceCharge", item.CommercialInvoice.InsuranceCharge.GetValueOrDefault());
+            parm.Add("@CIInsuranceChargeTypeTest", item.CommercialInvoice.InsuranceChargeType.HasValue ? item.CommercialInvoice.InsuranceChargeType.ToString() : string.Empty);
+            parm.Add("@CIInsuranceChargeType", item.CommercialInvoice.InsuranceChargeType.HasValue ? item.CommercialInvoice.InsuranceChargeType.ToString() : string.Empty);
+            parm.Add("@CIOtherChargeTest", item.CommercialInvoice.OtherCharge.GetValueOrDefault());
+            parm.Add("@CIOtherCharge", item.CommercialInvoice.OtherCharge.GetValueOrDefault());
+            parm.Add("@CITransCountTest", item.CommercialInvoice.NumberOfTransactions);
+            parm.Add("@CITransCount", item.CommercialInvoice.NumberOfTransactions);
+            parm.Add("@CIMiscChargeTest", item.CommercialInvoice.MiscCharge);
+            parm.Add("@CIMiscCharge", item.CommercialInvoice.MiscCharge);
+            parm.Add("@CIDiscountRebateTest", item.CommercialInvoice.DiscountRebate.GetValueOrDefault());
+            parm.Add("@CIDiscountRebate", item.CommercialInvoice.DiscountRebate.GetValueOrDefault());
+            parm.Add("@CINumberTest", item.CommercialInvoice.InvoiceNumber);
+            parm.Add("@CINumber", item.CommercialInvoice.InvoiceNumber);
+            parm.Add("@CIDeclarationStatementTest", item.CommercialInvoice.DeclarationStatement);
+            parm.Add("@CIDeclarationStatement", item.CommercialInvoice.DeclarationStatement);
+            parm.Add("@CIDestControlStatementTest", item.CommercialInvoice.DestControlStatement);
+            parm.Add("@CIDestControlStatement", item.CommercialInvoice.DestControlStatement);
+            parm.Add("@CIAdditionalCommentsTest", item.CommercialInvoice.AdditionalComments);
+            parm.Add("@CIAdditionalComments", item.CommercialInvoice.AdditionalComments);
+            parm.Add("@COTypeTest", item.CommodityOrigin.Type.HasValue ? item.CommodityOrigin.Type.ToString() : string.Empty);
+            parm.Add("@COType", item.CommodityOrigin.Type.HasValue ? item.CommodityOrigin.Type.ToString() : string.Empty);
+            parm.Add("@COCodeTest", item.CommodityOrigin.Code);
+            parm.Add("@COCode", item.CommodityOrigin.Code);
             // The AES filing status has no length test and is always stored. When unset, "Z" is
             // stored.
-            parm.bi("@AESFilingStatus", item.AESFilingStatus.HasValue ? item.AESFilingStatus.ToString() : "Z");
-            parm.bi("@AESTransNumberTest", item.AESTransNumber);
-            parm.bi("@AESTransNumber", item.AESTransNumber);
-            parm.bi("@RoutedTransIndicatorTest", item.IsRoutedTransaction);
-            parm.bi("@RoutedTransIndicator", Convert.ToInt32(item.IsRoutedTransaction));
-            parm.bi("@ExportInformationCodeTest", item.ExportInformationCode);
-            parm.bi("@ExportInformationCode", item.ExportInformationCode);
-            parm.bi("@PowerOfAttorneyTest", item.IsPowerOfAttorney);
-            parm.bi("@PowerOfAttorney", Convert.ToInt32(item.IsPowerOfAttorney));
-            parm.bi("@PackagingTypeTest", item.PackagingType);
-            parm.bi("@PackagingType", item.PackagingType);
-            parm.bi("@AcSmtPowerOfAttorneyCategoryCdTest", item.AcSmtPowerOfAttorneyCategoryCd);
-            parm.bi("@AcSmtPowerOfAttorneyCategoryCd", item.AcSmtPowerOfAttorneyCategoryCd);
-            parm.bi("@AESExemptionLegendTest", item.AESExemptionLegend);
-            parm.bi("@AESExemptionLegend", item.AESExemptionLegend);
-            parm.bi("@UltimateConsigneeTypeTest", item.UltimateConsigneeType);
-            parm.bi("@UltimateConsigneeType", item.UltimateConsigneeType);
-            parm.bi("@USStateofOriginCodeTest", item.USStateofOriginCode);
-            parm.bi("@USStateofOriginCode", item.USStateofOriginCode);
-            parm.bi("@InbondCodeTest", item.InbondCode);
-            parm.bi("@InbondCode", item.InbondCode);
-            parm.bi("@InbondNumberTest", item.InbondNumber);
-            parm.bi("@InbondNumber", item.InbondNumber);
-            parm.bi("@FTZIdentifierTest", item.FTZIdentifier);
-            parm.bi("@FTZIdentifier", item.FTZIdentifier);
-            parm.bi("@ApprovedCommunityMemberNumTest", item.ApprovedCommunityMemberNum);
-            parm.bi("@ApprovedCommunityMemberNum", item.ApprovedCommunityMemberNum);
-            parm.bi("@DDTCUSMLCategoryCodeTest", item.DDTCUSMLCategoryCode);
-            parm.bi("@DDTCUSMLCategoryCode", item.DDTCUSMLCategoryCode);
-            parm.bi("@DDTCEligiblePartyCertificationIndTest", item.DDTCEligiblePartyCertificationInd);
-            parm.bi("@DDTCEligiblePartyCertificationInd", item.DDTCEligiblePartyCertificationInd);
-            parm.bi("@LicenseTypeTest", item.LicenseType);
-            parm.bi("@LicenseType", item.LicenseType);
-            parm.bi("@DDTCRegistrationNumTest", item.DDTCRegistrationNum);
-            parm.bi("@DDTCRegistrationNum", item.DDTCRegistrationNum);
-            parm.bi("@ForeignDomesticOriginIndTest", item.ForeignDomesticOriginInd);
-            parm.bi("@ForeignDomesticOriginInd", item.ForeignDomesticOriginInd);
-            parm.bi("@DDTCQuantityTest", item.DDTCQuantity);
-            parm.bi("@DDTCQuantity", item.DDTCQuantity);
-            parm.bi("@DDTCUnitofMeasureCodeTest", item.DDTCUnitofMeasureCode);
-            parm.bi("@DDTCUnitofMeasureCode", item.DDTCUnitofMeasureCode);
-            parm.bi("@LicenseLineValueTest", item.LicenseLineValue);
-            parm.bi("@LicenseLineValue", item.LicenseLineValue);
-            parm.bi("@DDTCSignificantMilitaryEquipmentSMEIndTest", item.DDTCSignificantMilitaryEquipmentSMEInd);
-            parm.bi("@DDTCSignificantMilitaryEquipmentSMEInd", item.DDTCSignificantMilitaryEquipmentSMEInd);
-            using (DI helper = new DI(DataSources.WeltaZo))
+            parm.Add("@AESFilingStatus", item.AESFilingStatus.HasValue ? item.AESFilingStatus.ToString() : "Z");
+            parm.Add("@AESTransNumberTest", item.AESTransNumber);
+            parm.Add("@AESTransNumber", item.AESTransNumber);
+            parm.Add("@RoutedTransIndicatorTest", item.IsRoutedTransaction);
+            parm.Add("@RoutedTransIndicator", Convert.ToInt32(item.IsRoutedTransaction));
+            parm.Add("@ExportInformationCodeTest", item.ExportInformationCode);
+            parm.Add("@ExportInformationCode", item.ExportInformationCode);
+            parm.Add("@PowerOfAttorneyTest", item.IsPowerOfAttorney);
+            parm.Add("@PowerOfAttorney", Convert.ToInt32(item.IsPowerOfAttorney));
+            parm.Add("@PackagingTypeTest", item.PackagingType);
+            parm.Add("@PackagingType", item.PackagingType);
+            parm.Add("@AcSmtPowerOfAttorneyCategoryCdTest", item.AcSmtPowerOfAttorneyCategoryCd);
+            parm.Add("@AcSmtPowerOfAttorneyCategoryCd", item.AcSmtPowerOfAttorneyCategoryCd);
+            parm.Add("@AESExemptionLegendTest", item.AESExemptionLegend);
+            parm.Add("@AESExemptionLegend", item.AESExemptionLegend);
+            parm.Add("@UltimateConsigneeTypeTest", item.UltimateConsigneeType);
+            parm.Add("@UltimateConsigneeType", item.UltimateConsigneeType);
+            parm.Add("@USStateofOriginCodeTest", item.USStateofOriginCode);
+            parm.Add("@USStateofOriginCode", item.USStateofOriginCode);
+            parm.Add("@InbondCodeTest", item.InbondCode);
+            parm.Add("@InbondCode", item.InbondCode);
+            parm.Add("@InbondNumberTest", item.InbondNumber);
+            parm.Add("@InbondNumber", item.InbondNumber);
+            parm.Add("@FTZIdentifierTest", item.FTZIdentifier);
+            parm.Add("@FTZIdentifier", item.FTZIdentifier);
+            parm.Add("@ApprovedCommunityMemberNumTest", item.ApprovedCommunityMemberNum);
+            parm.Add("@ApprovedCommunityMemberNum", item.ApprovedCommunityMemberNum);
+            parm.Add("@DDTCUSMLCategoryCodeTest", item.DDTCUSMLCategoryCode);
+            parm.Add("@DDTCUSMLCategoryCode", item.DDTCUSMLCategoryCode);
+            parm.Add("@DDTCEligiblePartyCertificationIndTest", item.DDTCEligiblePartyCertificationInd);
+            parm.Add("@DDTCEligiblePartyCertificationInd", item.DDTCEligiblePartyCertificationInd);
+            parm.Add("@LicenseTypeTest", item.LicenseType);
+            parm.Add("@LicenseType", item.LicenseType);
+            parm.Add("@DDTCRegistrationNumTest", item.DDTCRegistrationNum);
+            parm.Add("@DDTCRegistrationNum", item.DDTCRegistrationNum);
+            parm.Add("@ForeignDomesticOriginIndTest", item.ForeignDomesticOriginInd);
+            parm.Add("@ForeignDomesticOriginInd", item.ForeignDomesticOriginInd);
+            parm.Add("@DDTCQuantityTest", item.DDTCQuantity);
+            parm.Add("@DDTCQuantity", item.DDTCQuantity);
+            parm.Add("@DDTCUnitofMeasureCodeTest", item.DDTCUnitofMeasureCode);
+            parm.Add("@DDTCUnitofMeasureCode", item.DDTCUnitofMeasureCode);
+            parm.Add("@LicenseLineValueTest", item.LicenseLineValue);
+            parm.Add("@LicenseLineValue", item.LicenseLineValue);
+            parm.Add("@DDTCSignificantMilitaryEquipmentSMEIndTest", item.DDTCSignificantMilitaryEquipmentSMEInd);
+            parm.Add("@DDTCSignificantMilitaryEquipmentSMEInd", item.DDTCSignificantMilitaryEquipmentSMEInd);
+            using (DatabaseClient helper = new DatabaseClient(DataSources.WeltaZo))
             {
-                helper.Ck(sql, parm);
+                helper.ExecuteNonQuery(sql, parm);
             }
         }
         /// <summary>
@@ -1628,26 +1629,26 @@ end else begin
 	    NullIf(@ReferenceEmail,'')
     ;
 end";
-            CO parms = new CO();
-            parms.bi("@shipmentId", shipmentId);
-            parms.bi("@ReferenceType", addressType);
-            parms.bi("@ReferenceCustomer", item.CustomerName);
-            parms.bi("@ReferenceCompany", item.CompanyName);
-            parms.bi("@ReferenceContact", item.ContactName);
-            parms.bi("@ReferenceAddress1", item.AddressLine1);
-            parms.bi("@ReferenceAddress2", item.AddressLine2);
-            parms.bi("@ReferenceAddress3", item.AddressLine3);
-            parms.bi("@ReferenceCity", item.City);
-            parms.bi("@ReferenceState", item.State);
-            parms.bi("@ReferenceZip", item.PostalCode);
-            parms.bi("@ReferenceCountry_ID", item.CountryName);
-            parms.bi("@ReferencePhone", item.PhoneNumber);
-            parms.bi("@ReferenceNumber", item.ReferenceNumber);
-            parms.bi("@ReferenceFax", item.FaxNumber);
-            parms.bi("@ReferenceEmail", item.EmailAddress);
-            using (DI helper = new DI(DataSources.WeltaZo))
+            StatementParameters parms = new StatementParameters();
+            parms.Add("@shipmentId", shipmentId);
+            parms.Add("@ReferenceType", addressType);
+            parms.Add("@ReferenceCustomer", item.CustomerName);
+            parms.Add("@ReferenceCompany", item.CompanyName);
+            parms.Add("@ReferenceContact", item.ContactName);
+            parms.Add("@ReferenceAddress1", item.AddressLine1);
+            parms.Add("@ReferenceAddress2", item.AddressLine2);
+            parms.Add("@ReferenceAddress3", item.AddressLine3);
+            parms.Add("@ReferenceCity", item.City);
+            parms.Add("@ReferenceState", item.State);
+            parms.Add("@ReferenceZip", item.PostalCode);
+            parms.Add("@ReferenceCountry_ID", item.CountryName);
+            parms.Add("@ReferencePhone", item.PhoneNumber);
+            parms.Add("@ReferenceNumber", item.ReferenceNumber);
+            parms.Add("@ReferenceFax", item.FaxNumber);
+            parms.Add("@ReferenceEmail", item.EmailAddress);
+            using (DatabaseClient helper = new DatabaseClient(DataSources.WeltaZo))
             {
-                helper.Ck(sql, parms);
+                helper.ExecuteNonQuery(sql, parms);
             }
         }
         /// <summary>
@@ -1700,11 +1701,11 @@ end";
                     if (!(svc.mx == decimal.Zero && svc.mA == decimal.Zero))
                     {
                         const string ssSql = @"update rstShipmentSpecialServices set SSPubCharge = @pubCharge, SSNegCharge = @negCharge from rstShipmentSpecialServices inner join rstSpecialservices on Shipment_Id = @shipmentId and SpecialServiceId = SpecialService_Id and SpecialServiceName = @specialServiceName";
-                        CO ssParm = new CO();
-                        ssParm.bi("@pubCharge", svc.mx);
-                        ssParm.bi("@negCharge", svc.mA);
-                        ssParm.bi("@shipmentId", shipmentResults.ng);
-                        ssParm.bi("@specialServiceName", svc.lk);
+                        StatementParameters ssParm = new StatementParameters();
+                        ssParm.Add("@pubCharge", svc.mx);
+                        ssParm.Add("@negCharge", svc.mA);
+                        ssParm.Add("@shipmentId", shipmentResults.ng);
+                        ssParm.Add("@specialServiceName", svc.lk);
                         helper.Dy(ssSql, ssParm);
                     }
                 }
@@ -1720,10 +1721,10 @@ end";
                     if (!string.IsNullOrWhiteSpace(rf1) || !string.IsNullOrWhiteSpace(rf2))
                     {
                         const string pkgSql = @"update rstPackages WITH (UPDLOCK, HOLDLOCK) set ReservedField1 = IsNull(Nullif(ltrim(rtrim(@rf1)),''),ReservedField1),ReservedField2 = IsNull(Nullif(ltrim(rtrim(@rf2)),''),ReservedField2) where PackageID = @pkgId;";
-                        CO pkgParm = new CO();
-                        pkgParm.bi("@rf1", rf1);
-                        pkgParm.bi("@rf2", rf2);
-                        pkgParm.bi("@pkgId", mResults.hy);
+                        StatementParameters pkgParm = new StatementParameters();
+                        pkgParm.Add("@rf1", rf1);
+                        pkgParm.Add("@rf2", rf2);
+                        pkgParm.Add("@pkgId", mResults.hy);
                         helper.Dy(pkgSql, pkgParm);
                     }
                 }
@@ -1733,10 +1734,10 @@ end";
                 if (shipmentResults.nn != null && shipmentResults.nn.hB != null && !string.IsNullOrWhiteSpace(shipmentResults.nn.hB.ToString()))
                 {
                     const string shmptSql = @"update rstShipments set ReservedFieldS1 = IsNull(Nullif(ltrim(rtrim(@srf1)), ''), ReservedFieldS1) where ShipmentID = @shipmentID";
-                    CO shmptSqlParm = new CO();
+                    StatementParameters shmptSqlParm = new StatementParameters();
 
-                    shmptSqlParm.bi("@srf1", shipmentResults.nn.hB.ToString());
-                    shmptSqlParm.bi("@shipmentID", shipmentResults.ng);
+                    shmptSqlParm.Add("@srf1", shipmentResults.nn.hB.ToString());
+                    shmptSqlParm.Add("@shipmentID", shipmentResults.ng);
                     helper.Dy(shmptSql, shmptSqlParm);
                 }
                 // Overwrites every rated total on the shipment with the values from the rate
@@ -1765,26 +1766,26 @@ end";
                             ShipmentID = @shipmentID                               
                         ;
                         ";
-                CO parms = new CO();
-                parms.bi("@requestedService", shipmentResults.ni.ShippingService.SiteServiceCode);
-                parms.bi("@actualService", shipmentResults.ni.ShippingService.CarrierServiceCode);
-                parms.bi("@carrierService_Id", shipmentResults.np.GI);
-                parms.bi("@grandTotalNegRate", shipmentResults.ni.GrandTotalNegRate);
-                parms.bi("@grandTotalPubRate", shipmentResults.ni.GrandTotalPubRate);
-                parms.bi("@masterTrackingNumber", shipmentResults.ni.MasterTrackingNumber);
-                parms.bi("@routeCode", shipmentResults.ni.RouteCode);
-                parms.bi("@shipmentHandlingCharge", shipmentResults.ni.ShipmentHandlingCharge);
-                parms.bi("@shipmentSpecialServiceNegRate", shipmentResults.ni.ShipmentSpecialServiceNegRate);
-                parms.bi("@shipmentSpecialServicePubRate", shipmentResults.ni.ShipmentSpecialServicePubRate);
-                parms.bi("@totalPackages", shipmentResults.ni.TotalPackages);
-                parms.bi("@totalActualWeight", shipmentResults.ni.TotalActualWeight);
-                parms.bi("@totalShipWeight", shipmentResults.ni.TotalShipWeight);
-                parms.bi("@totalPackageSpecialServiceNegRate", shipmentResults.ni.TotalPackageSpecialServiceNegRate);
-                parms.bi("@totalPackageSpecialServicePubRate", shipmentResults.ni.TotalPackageSpecialServicePubRate);
-                parms.bi("@totalShipNegRate", shipmentResults.ni.TotalShipNegRate);
-                parms.bi("@totalShipPubRate", shipmentResults.ni.TotalShipPubRate);
-                parms.bi("@zone", shipmentResults.ni.Zone);
-                parms.bi("@shipmentID", shipmentResults.ng);
+                StatementParameters parms = new StatementParameters();
+                parms.Add("@requestedService", shipmentResults.ni.ShippingService.SiteServiceCode);
+                parms.Add("@actualService", shipmentResults.ni.ShippingService.CarrierServiceCode);
+                parms.Add("@carrierService_Id", shipmentResults.np.GI);
+                parms.Add("@grandTotalNegRate", shipmentResults.ni.GrandTotalNegRate);
+                parms.Add("@grandTotalPubRate", shipmentResults.ni.GrandTotalPubRate);
+                parms.Add("@masterTrackingNumber", shipmentResults.ni.MasterTrackingNumber);
+                parms.Add("@routeCode", shipmentResults.ni.RouteCode);
+                parms.Add("@shipmentHandlingCharge", shipmentResults.ni.ShipmentHandlingCharge);
+                parms.Add("@shipmentSpecialServiceNegRate", shipmentResults.ni.ShipmentSpecialServiceNegRate);
+                parms.Add("@shipmentSpecialServicePubRate", shipmentResults.ni.ShipmentSpecialServicePubRate);
+                parms.Add("@totalPackages", shipmentResults.ni.TotalPackages);
+                parms.Add("@totalActualWeight", shipmentResults.ni.TotalActualWeight);
+                parms.Add("@totalShipWeight", shipmentResults.ni.TotalShipWeight);
+                parms.Add("@totalPackageSpecialServiceNegRate", shipmentResults.ni.TotalPackageSpecialServiceNegRate);
+                parms.Add("@totalPackageSpecialServicePubRate", shipmentResults.ni.TotalPackageSpecialServicePubRate);
+                parms.Add("@totalShipNegRate", shipmentResults.ni.TotalShipNegRate);
+                parms.Add("@totalShipPubRate", shipmentResults.ni.TotalShipPubRate);
+                parms.Add("@zone", shipmentResults.ni.Zone);
+                parms.Add("@shipmentID", shipmentResults.ng);
                 helper.Dy(sql, parms);
 
                 // For a single-package rating (ns set with a package id), the shipment totals are
@@ -1792,10 +1793,10 @@ end";
                 if (shipmentResults.ns && shipmentResults.nv != 0)
                 {
                     const string pSql = @"update rstPackages set  ShipPubRate = @shipPubRate, ShipNegRate = @shipNegRate where PackageID = @packageID";
-                    CO pParms = new CO();
-                    pParms.bi("@shipPubRate", shipmentResults.ni.TotalShipPubRate);
-                    pParms.bi("@shipNegRate", shipmentResults.ni.TotalShipNegRate);
-                    pParms.bi("@packageID", shipmentResults.nv);
+                    StatementParameters pParms = new StatementParameters();
+                    pParms.Add("@shipPubRate", shipmentResults.ni.TotalShipPubRate);
+                    pParms.Add("@shipNegRate", shipmentResults.ni.TotalShipNegRate);
+                    pParms.Add("@packageID", shipmentResults.nv);
                     helper.Dy(pSql, pParms);
                 }
 
@@ -1805,9 +1806,9 @@ end";
                 {
                     const string sFStr =
                         @"update rstShipmentFreightDetail set  BOLNumber = @bolId where Shipment_ID = @shipmentID ";
-                    CO spParms = new CO();
-                    spParms.bi("@bolId", shipmentResults.ny);
-                    spParms.bi("@shipmentID", shipmentResults.ng);
+                    StatementParameters spParms = new StatementParameters();
+                    spParms.Add("@bolId", shipmentResults.ny);
+                    spParms.Add("@shipmentID", shipmentResults.ng);
                     helper.Dy(sFStr, spParms);
                 }
                 helper.Dz();
@@ -1872,12 +1873,12 @@ end";
                                             ;
                                         ";
 
-                    CO clearParms = new CO();
-                    clearParms.bi("@Master", master);
-                    clearParms.bi("@SiteName", shipment.ShipmentIdentifier.SiteName);
-                    clearParms.bi("@OrderNumber", shipment.ShipmentIdentifier.OrderNumber);
-                    clearParms.bi("@ShipmentNumber", shipment.ShipmentIdentifier.ShipmentNumber);
-                    clearParms.bi("@ActualService", result.ig.CarrierServiceCode);
+                    StatementParameters clearParms = new StatementParameters();
+                    clearParms.Add("@Master", master);
+                    clearParms.Add("@SiteName", shipment.ShipmentIdentifier.SiteName);
+                    clearParms.Add("@OrderNumber", shipment.ShipmentIdentifier.OrderNumber);
+                    clearParms.Add("@ShipmentNumber", shipment.ShipmentIdentifier.ShipmentNumber);
+                    clearParms.Add("@ActualService", result.ig.CarrierServiceCode);
                     helper.Dy(clearSql, clearParms);
                 }
                 else
@@ -1891,13 +1892,13 @@ end";
                         {
                             const string ssSql =
                                 @"update rstShipmentSpecialServices set SSPubCharge = @pubCharge, SSNegCharge = @negCharge from rstSites inner join rstOrders on SiteId = Site_Id and SiteName = @siteName inner join rstShipments on OrderId = Order_Id and OrderNumber = @orderNumber and ShipmentNumber = @shipmentNumber inner join rstShipmentSpecialServices on ShipmentId = Shipment_ID inner join rstSpecialservices on SpecialServiceId = SpecialService_Id and SpecialServiceName = @specialServiceName";
-                            CO ssParm = new CO();
-                            ssParm.bi("@pubCharge", svc.mx);
-                            ssParm.bi("@negCharge", svc.mA);
-                            ssParm.bi("@siteName", result.hH.SiteName);
-                            ssParm.bi("@orderNumber", result.hH.OrderNumber);
-                            ssParm.bi("@shipmentNumber", result.hH.ShipmentNumber);
-                            ssParm.bi("@specialServiceName", svc.lk);
+                            StatementParameters ssParm = new StatementParameters();
+                            ssParm.Add("@pubCharge", svc.mx);
+                            ssParm.Add("@negCharge", svc.mA);
+                            ssParm.Add("@siteName", result.hH.SiteName);
+                            ssParm.Add("@orderNumber", result.hH.OrderNumber);
+                            ssParm.Add("@shipmentNumber", result.hH.ShipmentNumber);
+                            ssParm.Add("@specialServiceName", svc.lk);
                             helper.Dy(ssSql, ssParm);
                         }
                     }
@@ -1917,13 +1918,13 @@ end";
 	                                    inner join rstShipments on OrderId = Order_ID and OrderNumber = @PackagesOrderNumber
 	                                    inner join rstPackages on ShipmentId = Shipment_Id and ShipmentNumber = @PackagesShipmentNumber and rstPackages.[Status] in ('SHIP', 'HOLD')
                                     ";
-                        CO packageParams = new CO();
-                        packageParams.bi("@PackageMaster", package);
-                        packageParams.bi("@ShipPubRate", result.@is);
-                        packageParams.bi("@ShipNegRate", result.iv);
-                        packageParams.bi("@PackagesSiteName", shipment.ShipmentIdentifier.SiteName);
-                        packageParams.bi("@PackagesOrderNumber", shipment.ShipmentIdentifier.OrderNumber);
-                        packageParams.bi("@PackagesShipmentNumber", shipment.ShipmentIdentifier.ShipmentNumber);
+                        StatementParameters packageParams = new StatementParameters();
+                        packageParams.Add("@PackageMaster", package);
+                        packageParams.Add("@ShipPubRate", result.@is);
+                        packageParams.Add("@ShipNegRate", result.iv);
+                        packageParams.Add("@PackagesSiteName", shipment.ShipmentIdentifier.SiteName);
+                        packageParams.Add("@PackagesOrderNumber", shipment.ShipmentIdentifier.OrderNumber);
+                        packageParams.Add("@PackagesShipmentNumber", shipment.ShipmentIdentifier.ShipmentNumber);
                         helper.Dy(packagesSql, packageParams);
                     }
                     else
@@ -1947,13 +1948,13 @@ end";
                         // runs.
                         decimal shippubRate = result.@is / shipment.ShipResult.TotalShipWeight;
                         decimal shipNegRate = result.iv / shipment.ShipResult.TotalShipWeight;
-                        CO packageParams = new CO();
-                        packageParams.bi("@PackageMaster", package);
-                        packageParams.bi("@ShipPubRate", shippubRate);
-                        packageParams.bi("@ShipNegRate", shipNegRate);
-                        packageParams.bi("@PackagesSiteName", shipment.ShipmentIdentifier.SiteName);
-                        packageParams.bi("@PackagesOrderNumber", shipment.ShipmentIdentifier.OrderNumber);
-                        packageParams.bi("@PackagesShipmentNumber", shipment.ShipmentIdentifier.ShipmentNumber);
+                        StatementParameters packageParams = new StatementParameters();
+                        packageParams.Add("@PackageMaster", package);
+                        packageParams.Add("@ShipPubRate", shippubRate);
+                        packageParams.Add("@ShipNegRate", shipNegRate);
+                        packageParams.Add("@PackagesSiteName", shipment.ShipmentIdentifier.SiteName);
+                        packageParams.Add("@PackagesOrderNumber", shipment.ShipmentIdentifier.OrderNumber);
+                        packageParams.Add("@PackagesShipmentNumber", shipment.ShipmentIdentifier.ShipmentNumber);
                         helper.Dy(packagesSql, packageParams);
                     }
 
@@ -1982,22 +1983,22 @@ end";
                                         inner join rstCarrierServices consolidated on CarrierId = consolidated.Carrier_Id and consolidated.ServiceCode = @ActualService
                                     ;
                                     ";
-                    CO parms = new CO();
-                    parms.bi("@Master", master);
-                    parms.bi("@TotalShipPubRate", result.@is);
-                    parms.bi("@TotalShipNegRate", result.iv);
-                    parms.bi("@TotalSpmtSSPubRateA", result.ix);
-                    parms.bi("@TotalSpmtSSNegRateA", result.iz);
+                    StatementParameters parms = new StatementParameters();
+                    parms.Add("@Master", master);
+                    parms.Add("@TotalShipPubRate", result.@is);
+                    parms.Add("@TotalShipNegRate", result.iv);
+                    parms.Add("@TotalSpmtSSPubRateA", result.ix);
+                    parms.Add("@TotalSpmtSSNegRateA", result.iz);
                     // The same values are bound under two names because each name can be used only
                     // once per statement. The A and B copies must always match.
-                    parms.bi("@GrandTotalShipPubRate", result.@is);
-                    parms.bi("@TotalSpmtSSPubRateB", result.ix);
-                    parms.bi("@GrandTotalShipNegRate", result.iv);
-                    parms.bi("@TotalSpmtSSNegRateB", result.iz);
-                    parms.bi("@SiteName", shipment.ShipmentIdentifier.SiteName);
-                    parms.bi("@OrderNumber", shipment.ShipmentIdentifier.OrderNumber);
-                    parms.bi("@ShipmentNumber", shipment.ShipmentIdentifier.ShipmentNumber);
-                    parms.bi("@ActualService", result.ig.CarrierServiceCode);
+                    parms.Add("@GrandTotalShipPubRate", result.@is);
+                    parms.Add("@TotalSpmtSSPubRateB", result.ix);
+                    parms.Add("@GrandTotalShipNegRate", result.iv);
+                    parms.Add("@TotalSpmtSSNegRateB", result.iz);
+                    parms.Add("@SiteName", shipment.ShipmentIdentifier.SiteName);
+                    parms.Add("@OrderNumber", shipment.ShipmentIdentifier.OrderNumber);
+                    parms.Add("@ShipmentNumber", shipment.ShipmentIdentifier.ShipmentNumber);
+                    parms.Add("@ActualService", result.ig.CarrierServiceCode);
                     helper.Dy(shipmentsSql, parms);
                 }
                 helper.Dz();
@@ -2031,13 +2032,13 @@ end";
 		                        inner join rstShipments (nolock) on OrderId = Order_ID and OrderNumber = ? and ShipmentNumber = ?
 	                            ;
 	                        ";
-            CO sqlParameters = new CO();
+            StatementParameters sqlParameters = new StatementParameters();
 
-            sqlParameters.bi("@siteName", identifier.SiteName);
-            sqlParameters.bi("@orderNumber", identifier.OrderNumber);
-            sqlParameters.bi("@shipmentNumber", identifier.ShipmentNumber);
+            sqlParameters.Add("@siteName", identifier.SiteName);
+            sqlParameters.Add("@orderNumber", identifier.OrderNumber);
+            sqlParameters.Add("@shipmentNumber", identifier.ShipmentNumber);
             var result = new hF(identifier);
-            using (IDataReader reader = BY.Cn(DataSources.WeltaZo, sql, sqlParameters))
+            using (IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, sql, sqlParameters))
             {
                 // The reserved field always comes back as a 50-long hm. When no shipment row is
                 // read, it is returned without text set.
@@ -2090,19 +2091,19 @@ end";
                                 where 
                                     ShipmentID = @shpmtShipmentID 
 	                        ";
-            CO sqlParameters = new CO();
+            StatementParameters sqlParameters = new StatementParameters();
 
-            sqlParameters.bi("@pkgStatus", status.ToString().ToUpper());
-            sqlParameters.bi("@pkgShipmentID", identifier.InternalShipmentId);
-            sqlParameters.bi("@shpmtStatus", resi.ToString().ToUpper());
-            sqlParameters.bi("@shpmtHasClose", calcHasClose);
-            sqlParameters.bi("@shpmtHasHold", calcHasHold);
-            sqlParameters.bi("@shpmtHasShip", calcHasShip);
-            sqlParameters.bi("@shpmtHasVoid", calcHasVoid);
-            sqlParameters.bi("@shpmtShipmentID", identifier.InternalShipmentId);
-            using (DI helper = new DI(DataSources.WeltaZo))
+            sqlParameters.Add("@pkgStatus", status.ToString().ToUpper());
+            sqlParameters.Add("@pkgShipmentID", identifier.InternalShipmentId);
+            sqlParameters.Add("@shpmtStatus", resi.ToString().ToUpper());
+            sqlParameters.Add("@shpmtHasClose", calcHasClose);
+            sqlParameters.Add("@shpmtHasHold", calcHasHold);
+            sqlParameters.Add("@shpmtHasShip", calcHasShip);
+            sqlParameters.Add("@shpmtHasVoid", calcHasVoid);
+            sqlParameters.Add("@shpmtShipmentID", identifier.InternalShipmentId);
+            using (DatabaseClient helper = new DatabaseClient(DataSources.WeltaZo))
             {
-                helper.Ck(sql, sqlParameters, true);
+                helper.ExecuteNonQuery(sql, sqlParameters, true);
             }
 
             // With more than one package, the status is read back from the package counts (xW).
@@ -2131,13 +2132,13 @@ end";
         {
             const string sql
                 = "update rstShipments WITH (UPDLOCK, HOLDLOCK) set ShipmentStatus = @shpmtStatus where ShipmentID = @shpmtShipmentID;";
-            CO sqlParameters = new CO();
+            StatementParameters sqlParameters = new StatementParameters();
 
-            sqlParameters.bi("@shpmtStatus", finalStatus.ToString().ToUpper());
-            sqlParameters.bi("@shpmtShipmentID", identifier.InternalShipmentId);
-            using (DI helper = new DI(DataSources.WeltaZo))
+            sqlParameters.Add("@shpmtStatus", finalStatus.ToString().ToUpper());
+            sqlParameters.Add("@shpmtShipmentID", identifier.InternalShipmentId);
+            using (DatabaseClient helper = new DatabaseClient(DataSources.WeltaZo))
             {
-                helper.Ck(sql, sqlParameters, true);
+                helper.ExecuteNonQuery(sql, sqlParameters, true);
             }
         }
 
@@ -2256,30 +2257,30 @@ end else begin
 end
 ";
 
-            CO parms = new CO();
-            parms.bi("@shipmentID", shipmentId);
-            parms.bi("@BolNumber", freightDetail.BOLNumber ?? string.Empty);
-            parms.bi("@FreightTerms", freightDetail.FreightTerms ?? string.Empty);
-            parms.bi("@DeliveryInstructions", freightDetail.DeliveryInstructions ?? string.Empty);
-            parms.bi("@HazmatContact", freightDetail.HazmatContact ?? string.Empty);
-            parms.bi("@HazmatPhone", freightDetail.HazmatPhone ?? string.Empty);
-            parms.bi("@TotalHandlingUnits", freightDetail.TotalHandlingUnits.GetValueOrDefault(-1));
-            parms.bi("@TotalHandlingUnitsUOM", freightDetail.TotalHandlingUnitsUOM);
-            parms.bi("@AdditionalWeight", freightDetail.AdditionalWeight);
-            parms.bi("@LoadId", freightDetail.LoadId ?? string.Empty);
-            parms.bi("@QuoteId", freightDetail.QuoteId ?? string.Empty);
-            parms.bi("@ShipperReference", freightDetail.ShipperReference ?? string.Empty);
-            parms.bi("@ConsigneeReference", freightDetail.ConsigneeReference ?? string.Empty);
-            using (DI helper = new DI(DataSources.WeltaZo))
+            StatementParameters parms = new StatementParameters();
+            parms.Add("@shipmentID", shipmentId);
+            parms.Add("@BolNumber", freightDetail.BOLNumber ?? string.Empty);
+            parms.Add("@FreightTerms", freightDetail.FreightTerms ?? string.Empty);
+            parms.Add("@DeliveryInstructions", freightDetail.DeliveryInstructions ?? string.Empty);
+            parms.Add("@HazmatContact", freightDetail.HazmatContact ?? string.Empty);
+            parms.Add("@HazmatPhone", freightDetail.HazmatPhone ?? string.Empty);
+            parms.Add("@TotalHandlingUnits", freightDetail.TotalHandlingUnits.GetValueOrDefault(-1));
+            parms.Add("@TotalHandlingUnitsUOM", freightDetail.TotalHandlingUnitsUOM);
+            parms.Add("@AdditionalWeight", freightDetail.AdditionalWeight);
+            parms.Add("@LoadId", freightDetail.LoadId ?? string.Empty);
+            parms.Add("@QuoteId", freightDetail.QuoteId ?? string.Empty);
+            parms.Add("@ShipperReference", freightDetail.ShipperReference ?? string.Empty);
+            parms.Add("@ConsigneeReference", freightDetail.ConsigneeReference ?? string.Empty);
+            using (DatabaseClient helper = new DatabaseClient(DataSources.WeltaZo))
             {
                 // Units and items are fully replaced. Existing rows for this detail are deleted
                 // and the supplied ones inserted, so a null list leaves the detail with no units
                 // or items.
-                object freightDetailID = helper.Cm(sql, parms);
+                object freightDetailID = helper.ExecuteScalar(sql, parms);
 
-                CO fParms = new CO();
-                fParms.bi("@id", freightDetailID);
-                helper.Ck("delete from rstShipmentFreightDetailUnit where FreightDetail_ID = @id;", fParms);
+                StatementParameters fParms = new StatementParameters();
+                fParms.Add("@id", freightDetailID);
+                helper.ExecuteNonQuery("delete from rstShipmentFreightDetailUnit where FreightDetail_ID = @id;", fParms);
                 if (freightDetail.FreightUnits != null)
                 {
                     // insert units
@@ -2289,25 +2290,25 @@ end
                         // new unit id is written back to unit.InternalId.
                         const string unitSql
                             = "insert into rstShipmentFreightDetailUnit(FreightDetail_ID,UnitID,UnitUOM, DimLength,DimWidth,DimHeight,DimUOM, [Weight], WeightUOM, Ref1, Ref2) output inserted.FreightDetailUnitID values(@freightDetailId,@UnitID,@UnitUOM, @DimLength, @DimWidth,@DimHeight, @DimUOM, @Weight, @WeightUOM, NullIf(@Ref1,''), NullIf(@Ref2,''));";
-                        CO uParms = new CO();
-                        uParms.bi("@freightDetailId", freightDetailID);
-                        uParms.bi("@UnitID", unit.UnitId ?? string.Empty);
-                        uParms.bi("@UnitUOM", unit.UnitUOM ?? string.Empty);
-                        uParms.bi("@DimLength", unit.DimLength);
-                        uParms.bi("@DimWidth", unit.DimWidth);
-                        uParms.bi("@DimHeight", unit.DimHeight);
-                        uParms.bi("@DimUOM", unit.DimUOM ?? "IN");
-                        uParms.bi("@Weight", unit.Weight);
-                        uParms.bi("@WeightUOM", unit.WeightUOM ?? "LB");
-                        uParms.bi("@Ref1", unit.Ref1);
-                        uParms.bi("@Ref2", unit.Ref2);
+                        StatementParameters uParms = new StatementParameters();
+                        uParms.Add("@freightDetailId", freightDetailID);
+                        uParms.Add("@UnitID", unit.UnitId ?? string.Empty);
+                        uParms.Add("@UnitUOM", unit.UnitUOM ?? string.Empty);
+                        uParms.Add("@DimLength", unit.DimLength);
+                        uParms.Add("@DimWidth", unit.DimWidth);
+                        uParms.Add("@DimHeight", unit.DimHeight);
+                        uParms.Add("@DimUOM", unit.DimUOM ?? "IN");
+                        uParms.Add("@Weight", unit.Weight);
+                        uParms.Add("@WeightUOM", unit.WeightUOM ?? "LB");
+                        uParms.Add("@Ref1", unit.Ref1);
+                        uParms.Add("@Ref2", unit.Ref2);
                         // Units must be inserted before items, because items link to a unit
                         // through the InternalId stored here.
-                        unit.InternalId = (int)helper.Cm(unitSql, uParms);
+                        unit.InternalId = (int)helper.ExecuteScalar(unitSql, uParms);
                     }
                 }
 
-                helper.Ck("delete from rstShipmentFreightDetailItem where FreightDetail_ID = @id;", fParms);
+                helper.ExecuteNonQuery("delete from rstShipmentFreightDetailItem where FreightDetail_ID = @id;", fParms);
                 if (freightDetail.FreightItems != null)
                 {
                     // insert items
@@ -2315,24 +2316,24 @@ end
                     {
                         const string itemSql
                             = "insert into rstShipmentFreightDetailItem(FreightDetail_ID,ItemID, NmfcItem, FreightClass, [Weight], DescriptionOfGoods, HandlingUnits, HandlingUnitsUOM, SubUnits, SubUnitsUOM, ItemReference, HazmatFlag,FreightDetailUnitID) values(@freightDetailId,@ItemID, @NmfcItem, @FreightClass, @Weight, @DescriptionOfGoods, @HandlingUnits, @HandlingUnitsUOM, @SubUnits, @SubUnitsUOM, @ItemReference, @HazmatFlag,NullIf(@FreightDetailUnitID,0));";
-                        CO uParms = new CO();
-                        uParms.bi("@freightDetailId", freightDetailID);
-                        uParms.bi("@ItemID", item.ItemId ?? string.Empty);
-                        uParms.bi("@NmfcItem", item.NmfcItem ?? string.Empty);
-                        uParms.bi("@FreightClass", item.FreightClass ?? string.Empty);
-                        uParms.bi("@Weight", item.Weight);
+                        StatementParameters uParms = new StatementParameters();
+                        uParms.Add("@freightDetailId", freightDetailID);
+                        uParms.Add("@ItemID", item.ItemId ?? string.Empty);
+                        uParms.Add("@NmfcItem", item.NmfcItem ?? string.Empty);
+                        uParms.Add("@FreightClass", item.FreightClass ?? string.Empty);
+                        uParms.Add("@Weight", item.Weight);
 
-                        uParms.bi("@DescriptionOfGoods", item.DescriptionOfGoods ?? string.Empty);
-                        uParms.bi("@HandlingUnits", item.HandlingUnits);
-                        uParms.bi("@HandlingUnitsUOM", item.HandlingUnitsUOM);
-                        uParms.bi("@SubUnits", item.SubUnits);
-                        uParms.bi("@SubUnitsUOM", item.SubUnitsUOM ?? string.Empty);
-                        uParms.bi("@ItemReference", item.ItemReference ?? string.Empty);
-                        uParms.bi("@HazmatFlag", Convert.ToInt32(item.HazmatFlag));
+                        uParms.Add("@DescriptionOfGoods", item.DescriptionOfGoods ?? string.Empty);
+                        uParms.Add("@HandlingUnits", item.HandlingUnits);
+                        uParms.Add("@HandlingUnitsUOM", item.HandlingUnitsUOM);
+                        uParms.Add("@SubUnits", item.SubUnits);
+                        uParms.Add("@SubUnitsUOM", item.SubUnitsUOM ?? string.Empty);
+                        uParms.Add("@ItemReference", item.ItemReference ?? string.Empty);
+                        uParms.Add("@HazmatFlag", Convert.ToInt32(item.HazmatFlag));
                         // An item whose UnitId matches no unit gets 0, which the insert stores as
                         // NULL.
-                        uParms.bi("@FreightDetailUnitID", GetFreightDetailUnitID(freightDetail, item));
-                        helper.Ck(itemSql, uParms);
+                        uParms.Add("@FreightDetailUnitID", GetFreightDetailUnitID(freightDetail, item));
+                        helper.ExecuteNonQuery(itemSql, uParms);
                     }
                 }
             }

@@ -1,4 +1,5 @@
 using System;
+using WeltaZo.Data;
 
 namespace Shipping.Common
 {

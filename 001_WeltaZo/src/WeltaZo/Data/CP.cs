@@ -74,7 +74,7 @@ namespace WeltaZo.Data
         /// </summary>
         /// <param name="name">The name of the parameter.</param>
         /// <param name="value">The value of the parameter.</param>
-        public virtual void Add(string name, object value)
+        public virtual StatementParameters Add(string name, object value)
         {
             // Null and DBNull are stored as empty strings, so they are sent as an empty VarChar,
             // not as a database NULL.
@@ -84,6 +84,7 @@ namespace WeltaZo.Data
             }
             KeyValuePair<string, StatementParameter> kvp = new KeyValuePair<string, StatementParameter>(name, new StatementParameter() { Name = name, ValueType = value.GetType(), Value = value });
             items.Add(kvp);
+            return this;
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
 using System;
 using System.Data;
+using WeltaZo.Data;
 
 /*
  Target CalAccountProperties
@@ -82,13 +83,13 @@ namespace WeltaZo.DataAccess
 	                        inner join rstCarriers on CarrierId = Carrier_Id and CarrierAbbreviation = ?
                             ";
 
-            CO parameters = new CO();
-            parameters.bi("@AccountNumber", anAccount.AccountNumber);
-            parameters.bi("@SiteName", anAccount.SiteName);
-            parameters.bi("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@AccountNumber", anAccount.AccountNumber);
+            parameters.Add("@SiteName", anAccount.SiteName);
+            parameters.Add("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
 
             // Only the first matching row is read. Any further rows from the joins are ignored.
-            using (IDataReader reader = BY.Cn(DataSources.WeltaZo, query, parameters))
+            using (IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, query, parameters))
             {
                 // A missing row is not an error for callers. They receive the object's own
                 // defaults.
@@ -136,11 +137,11 @@ namespace WeltaZo.DataAccess
         {
             string query = "select SiteAccountId from rstSiteAccounts inner join rstSites on SiteId = Site_Id and SiteName = ? and AccountNumber = ?";
 
-            CO parameters = new CO();
-            parameters.bi("@SiteName", siteName);
-            parameters.bi("@AccountNumber", accountNumber);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@SiteName", siteName);
+            parameters.Add("@AccountNumber", accountNumber);
 
-            object result = BY.Cm(DataSources.WeltaZo, query, parameters);
+            object result = Database.ExecuteScalar(DataSources.WeltaZo, query, parameters);
 
             if (result == null || result == DBNull.Value)
                 throw new ManagementException(MessageManager.GetMessage(MessageKeys.Exceptions.NotFound, "CAL Account"), MessageManager.GetMessageNumber(MessageKeys.Exceptions.NotFound));
@@ -166,11 +167,11 @@ namespace WeltaZo.DataAccess
 	                                inner join rstSiteAccountCal on SiteAccountId = SiteAccount_Id 
                                 ";
 
-            CO parameters = new CO();
-            parameters.bi("@SiteName", siteName);
-            parameters.bi("@AccountNumber", accountNumber);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@SiteName", siteName);
+            parameters.Add("@AccountNumber", accountNumber);
 
-            object count = BY.Cm(DataSources.WeltaZo, query, parameters);
+            object count = Database.ExecuteScalar(DataSources.WeltaZo, query, parameters);
 
             // A count normally returns a value, so this only covers an unexpected NULL or no
             // result.
@@ -284,38 +285,38 @@ namespace WeltaZo.DataAccess
                             )
                             ";
 
-                CO parameters = new CO();
+                StatementParameters parameters = new StatementParameters();
                 // The order must match the column list of the insert, because the ? placeholders
                 // are positional.
-                parameters.bi("@SiteAccountId",  siteAccountId);
-                parameters.bi("@SequenceNumber",  properties.SequenceNumber);
-                parameters.bi("@TrackingNumberBegin",  properties.TrackingNumberBegin);
-                parameters.bi("@TrackingNumberCurrent",   properties.TrackingNumberCurrent);
-                parameters.bi("@TrackingNumberEnd",   properties.TrackingNumberEnd);
-                parameters.bi("@ReferenceField",   properties.ReferenceField);
-                parameters.bi("@FtpServerName",   properties.FtpServerName);
-                parameters.bi("@FtpLogin",   properties.FtpLogin);
-                parameters.bi("@FtpPassword",   properties.FtpPassword);
-                parameters.bi("@FtpUploadPrefix",   properties.FtpUploadPrefix);
-                parameters.bi("@LabelRef1Text",   properties.LabelRef1Text);
-                parameters.bi("@LabelRef1Field",   properties.LabelRef1Field);
-                parameters.bi("@LabelRef2Text",   properties.LabelRef2Text);
-                parameters.bi("@LabelRef2Field",   properties.LabelRef2Field);
-                parameters.bi("@LabelRef3Text",   properties.LabelRef3Text);
-                parameters.bi("@LabelRef3Field",   properties.LabelRef3Field);
-                parameters.bi("@LabelType",   properties.LabelType);
-                parameters.bi("@AccountType",  properties.AccountType);
-                parameters.bi("@AccountMode",  properties.AccountMode);
-                parameters.bi("@AccountNumber",  properties.OwsAccountNumber);
-                parameters.bi("@AccountPassword",   properties.OwsAccountPassword);
-                parameters.bi("@CustomerReference1",   properties.CustomerReference1);
-                parameters.bi("@CustomerReference2",   properties.CustomerReference2);
-                parameters.bi("@CustomerReference3",   properties.CustomerReference3);
+                parameters.Add("@SiteAccountId",  siteAccountId);
+                parameters.Add("@SequenceNumber",  properties.SequenceNumber);
+                parameters.Add("@TrackingNumberBegin",  properties.TrackingNumberBegin);
+                parameters.Add("@TrackingNumberCurrent",   properties.TrackingNumberCurrent);
+                parameters.Add("@TrackingNumberEnd",   properties.TrackingNumberEnd);
+                parameters.Add("@ReferenceField",   properties.ReferenceField);
+                parameters.Add("@FtpServerName",   properties.FtpServerName);
+                parameters.Add("@FtpLogin",   properties.FtpLogin);
+                parameters.Add("@FtpPassword",   properties.FtpPassword);
+                parameters.Add("@FtpUploadPrefix",   properties.FtpUploadPrefix);
+                parameters.Add("@LabelRef1Text",   properties.LabelRef1Text);
+                parameters.Add("@LabelRef1Field",   properties.LabelRef1Field);
+                parameters.Add("@LabelRef2Text",   properties.LabelRef2Text);
+                parameters.Add("@LabelRef2Field",   properties.LabelRef2Field);
+                parameters.Add("@LabelRef3Text",   properties.LabelRef3Text);
+                parameters.Add("@LabelRef3Field",   properties.LabelRef3Field);
+                parameters.Add("@LabelType",   properties.LabelType);
+                parameters.Add("@AccountType",  properties.AccountType);
+                parameters.Add("@AccountMode",  properties.AccountMode);
+                parameters.Add("@AccountNumber",  properties.OwsAccountNumber);
+                parameters.Add("@AccountPassword",   properties.OwsAccountPassword);
+                parameters.Add("@CustomerReference1",   properties.CustomerReference1);
+                parameters.Add("@CustomerReference2",   properties.CustomerReference2);
+                parameters.Add("@CustomerReference3",   properties.CustomerReference3);
                 
                 
                 // This runs with Serializable isolation so the insert does not interleave with
                 // other writes to the same rows.
-                BY.Ck(DataSources.WeltaZo, query, parameters, true, IsolationLevel.Serializable);
+                Database.ExecuteNonQuery(DataSources.WeltaZo, query, parameters, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -371,54 +372,54 @@ namespace WeltaZo.DataAccess
             // tracking value is sent as "0" instead of "", so the SQL len(?) = 0 default never
             // applies to it.
             bool isTestMode = (int)properties.AccountMode != (int)CalAccountMode.Production;
-            CO parameters = new CO();
-            parameters.bi("@SequenceNumberTest", string.IsNullOrEmpty(properties.SequenceNumber) && isTestMode ? "0" : properties.SequenceNumber);
-            parameters.bi("@SequenceNumber", string.IsNullOrEmpty(properties.SequenceNumber) && isTestMode ? "0" : properties.SequenceNumber);
-            parameters.bi("@TrackingNumberBeginTest", string.IsNullOrEmpty(properties.TrackingNumberBegin) && isTestMode ? "0" : properties.TrackingNumberBegin);
-            parameters.bi("@TrackingNumberBegin", string.IsNullOrEmpty(properties.TrackingNumberBegin) && isTestMode ? "0" : properties.TrackingNumberBegin);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@SequenceNumberTest", string.IsNullOrEmpty(properties.SequenceNumber) && isTestMode ? "0" : properties.SequenceNumber);
+            parameters.Add("@SequenceNumber", string.IsNullOrEmpty(properties.SequenceNumber) && isTestMode ? "0" : properties.SequenceNumber);
+            parameters.Add("@TrackingNumberBeginTest", string.IsNullOrEmpty(properties.TrackingNumberBegin) && isTestMode ? "0" : properties.TrackingNumberBegin);
+            parameters.Add("@TrackingNumberBegin", string.IsNullOrEmpty(properties.TrackingNumberBegin) && isTestMode ? "0" : properties.TrackingNumberBegin);
             // The five copies fill the five ? placeholders in the TrackingNumberCurrent case
             // expression, in order. They must all carry the same value.
-            parameters.bi("@TrackingNumberCurrent_A", string.IsNullOrEmpty(properties.TrackingNumberCurrent) && isTestMode ? "0" : properties.TrackingNumberCurrent);
-            parameters.bi("@TrackingNumberCurrent_B", string.IsNullOrEmpty(properties.TrackingNumberCurrent) && isTestMode ? "0" : properties.TrackingNumberCurrent);
-            parameters.bi("@TrackingNumberCurrent_C", string.IsNullOrEmpty(properties.TrackingNumberCurrent) && isTestMode ? "0" : properties.TrackingNumberCurrent);
-            parameters.bi("@TrackingNumberCurrent_D", string.IsNullOrEmpty(properties.TrackingNumberCurrent) && isTestMode ? "0" : properties.TrackingNumberCurrent);
-            parameters.bi("@TrackingNumberCurrent_E", string.IsNullOrEmpty(properties.TrackingNumberCurrent) && isTestMode ? "0" : properties.TrackingNumberCurrent);
-            parameters.bi("@TrackingNumberEndTest", string.IsNullOrEmpty(properties.TrackingNumberEnd) && isTestMode ? "0" : properties.TrackingNumberEnd);
-            parameters.bi("@TrackingNumberEnd", string.IsNullOrEmpty(properties.TrackingNumberEnd) && isTestMode ? "0" : properties.TrackingNumberEnd);
-            parameters.bi("@ReferenceFieldTest", properties.ReferenceField);
-            parameters.bi("@ReferenceField", properties.ReferenceField);
-            parameters.bi("@FtpServerNameTest", properties.FtpServerName);
-            parameters.bi("@FtpServerName", properties.FtpServerName);
-            parameters.bi("@FtpLoginTest", properties.FtpLogin);
-            parameters.bi("@FtpLogin", properties.FtpLogin);
-            parameters.bi("@FtpPasswordTest", properties.FtpPassword);
-            parameters.bi("@FtpPassword", properties.FtpPassword);
-            parameters.bi("@FtpUploadPrefixTest", properties.FtpUploadPrefix);
-            parameters.bi("@FtpUploadPrefix", properties.FtpUploadPrefix);
-            parameters.bi("@LabelRef1TextTest", properties.LabelRef1Text);
-            parameters.bi("@LabelRef1Text", properties.LabelRef1Text);
-            parameters.bi("@LabelRef1FieldTest", properties.LabelRef1Field);
-            parameters.bi("@LabelRef1Field", properties.LabelRef1Field);
-            parameters.bi("@LabelRef2TextTest", properties.LabelRef2Text);
-            parameters.bi("@LabelRef2Text", properties.LabelRef2Text);
-            parameters.bi("@LabelRef2FieldTest", properties.LabelRef2Field);
-            parameters.bi("@LabelRef2Field", properties.LabelRef2Field);
-            parameters.bi("@LabelRef3TextTest", properties.LabelRef3Text);
-            parameters.bi("@LabelRef3Text", properties.LabelRef3Text);
-            parameters.bi("@LabelRef3FieldTest", properties.LabelRef3Field);
-            parameters.bi("@LabelRef3Field", properties.LabelRef3Field);
-            parameters.bi("@LabelType", properties.LabelType);
-            parameters.bi("@AccountType", properties.AccountType);
-            parameters.bi("@AccountMode", properties.AccountMode);
-            parameters.bi("@AccountNumber", properties.OwsAccountNumber);
-            parameters.bi("@AccountPassword", properties.OwsAccountPassword);
-            parameters.bi("@CustomerReference1", properties.CustomerReference1);
-            parameters.bi("@CustomerReference2", properties.CustomerReference2);
-            parameters.bi("@CustomerReference3", properties.CustomerReference3);
+            parameters.Add("@TrackingNumberCurrent_A", string.IsNullOrEmpty(properties.TrackingNumberCurrent) && isTestMode ? "0" : properties.TrackingNumberCurrent);
+            parameters.Add("@TrackingNumberCurrent_B", string.IsNullOrEmpty(properties.TrackingNumberCurrent) && isTestMode ? "0" : properties.TrackingNumberCurrent);
+            parameters.Add("@TrackingNumberCurrent_C", string.IsNullOrEmpty(properties.TrackingNumberCurrent) && isTestMode ? "0" : properties.TrackingNumberCurrent);
+            parameters.Add("@TrackingNumberCurrent_D", string.IsNullOrEmpty(properties.TrackingNumberCurrent) && isTestMode ? "0" : properties.TrackingNumberCurrent);
+            parameters.Add("@TrackingNumberCurrent_E", string.IsNullOrEmpty(properties.TrackingNumberCurrent) && isTestMode ? "0" : properties.TrackingNumberCurrent);
+            parameters.Add("@TrackingNumberEndTest", string.IsNullOrEmpty(properties.TrackingNumberEnd) && isTestMode ? "0" : properties.TrackingNumberEnd);
+            parameters.Add("@TrackingNumberEnd", string.IsNullOrEmpty(properties.TrackingNumberEnd) && isTestMode ? "0" : properties.TrackingNumberEnd);
+            parameters.Add("@ReferenceFieldTest", properties.ReferenceField);
+            parameters.Add("@ReferenceField", properties.ReferenceField);
+            parameters.Add("@FtpServerNameTest", properties.FtpServerName);
+            parameters.Add("@FtpServerName", properties.FtpServerName);
+            parameters.Add("@FtpLoginTest", properties.FtpLogin);
+            parameters.Add("@FtpLogin", properties.FtpLogin);
+            parameters.Add("@FtpPasswordTest", properties.FtpPassword);
+            parameters.Add("@FtpPassword", properties.FtpPassword);
+            parameters.Add("@FtpUploadPrefixTest", properties.FtpUploadPrefix);
+            parameters.Add("@FtpUploadPrefix", properties.FtpUploadPrefix);
+            parameters.Add("@LabelRef1TextTest", properties.LabelRef1Text);
+            parameters.Add("@LabelRef1Text", properties.LabelRef1Text);
+            parameters.Add("@LabelRef1FieldTest", properties.LabelRef1Field);
+            parameters.Add("@LabelRef1Field", properties.LabelRef1Field);
+            parameters.Add("@LabelRef2TextTest", properties.LabelRef2Text);
+            parameters.Add("@LabelRef2Text", properties.LabelRef2Text);
+            parameters.Add("@LabelRef2FieldTest", properties.LabelRef2Field);
+            parameters.Add("@LabelRef2Field", properties.LabelRef2Field);
+            parameters.Add("@LabelRef3TextTest", properties.LabelRef3Text);
+            parameters.Add("@LabelRef3Text", properties.LabelRef3Text);
+            parameters.Add("@LabelRef3FieldTest", properties.LabelRef3Field);
+            parameters.Add("@LabelRef3Field", properties.LabelRef3Field);
+            parameters.Add("@LabelType", properties.LabelType);
+            parameters.Add("@AccountType", properties.AccountType);
+            parameters.Add("@AccountMode", properties.AccountMode);
+            parameters.Add("@AccountNumber", properties.OwsAccountNumber);
+            parameters.Add("@AccountPassword", properties.OwsAccountPassword);
+            parameters.Add("@CustomerReference1", properties.CustomerReference1);
+            parameters.Add("@CustomerReference2", properties.CustomerReference2);
+            parameters.Add("@CustomerReference3", properties.CustomerReference3);
             // This is the last parameter because the where clause holds the last ?.
-            parameters.bi("@SiteAccountId", siteAccountId);
+            parameters.Add("@SiteAccountId", siteAccountId);
 
-            BY.Ck(DataSources.WeltaZo, query, parameters, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, parameters, true, IsolationLevel.Serializable);
         }
         #endregion
 
@@ -440,14 +441,14 @@ namespace WeltaZo.DataAccess
                             ;
                             ";
 
-            CO parameters = new CO();
+            StatementParameters parameters = new StatementParameters();
             // The order is site name, account number, carrier, matching the ? placeholders in the
             // joins.
-            parameters.bi("@DelSiteName", anAccount.SiteName);
-            parameters.bi("@DelAccountNumber", anAccount.AccountNumber);
-            parameters.bi("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
+            parameters.Add("@DelSiteName", anAccount.SiteName);
+            parameters.Add("@DelAccountNumber", anAccount.AccountNumber);
+            parameters.Add("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
             
-            BY.Ck(DataSources.WeltaZo, query, parameters, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, parameters, true, IsolationLevel.Serializable);
         }
     }
 }

@@ -2,6 +2,7 @@ using WeltaZo.Integration.Resources;
 using Bx;
 using System;
 using System.Data;
+using WeltaZo.Data;
 
 namespace WeltaZo.DataAccess
 {
@@ -16,25 +17,25 @@ insert into CarrierDocuments (CarrierAbbreviation, Subject, Name, Document, Docu
 values (?,?,?,?,?,?,?)
 ;";
 
-            var parameters = new CO();
-            parameters.bi("@CarrierAbbreviation", carrierAbbreviation);
-            parameters.bi("@Subject", subject);
-            parameters.bi("@Name", name);
-            parameters.bi("@Document", document);
-            parameters.bi("@DocumentType", documentType);
-            parameters.bi("@Modified", DateTime.Now);
+            var parameters = new StatementParameters();
+            parameters.Add("@CarrierAbbreviation", carrierAbbreviation);
+            parameters.Add("@Subject", subject);
+            parameters.Add("@Name", name);
+            parameters.Add("@Document", document);
+            parameters.Add("@DocumentType", documentType);
+            parameters.Add("@Modified", DateTime.Now);
 
             if (expiration.HasValue == true)
             {
                 // An expiration is stored only when given; otherwise the column gets a typed
                 // database null.
-                parameters.bi("@Expiration", expiration);
+                parameters.Add("@Expiration", expiration);
             } else
             {
-                parameters.bi("@Expiration", DBNull.Value, typeof(DateTime));                
+                parameters.Add("@Expiration", DBNull.Value, typeof(DateTime));                
             }
 
-            BY.Ck(DataSources.WeltaZo, qry, parameters);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, qry, parameters);
         }
 
         public static void Save(string carrierAbbreviation, string subject, string name, byte[] document, string documentType, DateTime? expiration)
@@ -63,42 +64,42 @@ end";
             // Markers are positional, so the parameters follow the statement: seven set values,
             // the two where values, then seven insert values; the suffixes only keep the names
             // distinct.
-            var parameters = new CO();
-            parameters.bi("@CarrierAbbreviation1", carrierAbbreviation);
-            parameters.bi("@Subject1", subject);
-            parameters.bi("@Name1", name);
-            parameters.bi("@Document1", document);
-            parameters.bi("@DocumentType1", documentType);
+            var parameters = new StatementParameters();
+            parameters.Add("@CarrierAbbreviation1", carrierAbbreviation);
+            parameters.Add("@Subject1", subject);
+            parameters.Add("@Name1", name);
+            parameters.Add("@Document1", document);
+            parameters.Add("@DocumentType1", documentType);
             // Update and insert each read their own DateTime.Now, so the stored Modified value can
             // differ slightly depending on which branch runs.
-            parameters.bi("@Modified1", DateTime.Now);
+            parameters.Add("@Modified1", DateTime.Now);
             if (expiration.HasValue == true)
             {
-                parameters.bi("@Expiration1", expiration);
+                parameters.Add("@Expiration1", expiration);
             }
             else
             {
-                parameters.bi("@Expiration1", DBNull.Value, typeof(DateTime));
+                parameters.Add("@Expiration1", DBNull.Value, typeof(DateTime));
             }
 
-            parameters.bi("@CarrierAbbreviation2", carrierAbbreviation);
-            parameters.bi("@Subject2", subject);
-            parameters.bi("@CarrierAbbreviation3", carrierAbbreviation);
-            parameters.bi("@Subject3", subject);
-            parameters.bi("@Name2", name);
-            parameters.bi("@Document2", document);
-            parameters.bi("@DocumentType2", documentType);
-            parameters.bi("@Modified2", DateTime.Now);
+            parameters.Add("@CarrierAbbreviation2", carrierAbbreviation);
+            parameters.Add("@Subject2", subject);
+            parameters.Add("@CarrierAbbreviation3", carrierAbbreviation);
+            parameters.Add("@Subject3", subject);
+            parameters.Add("@Name2", name);
+            parameters.Add("@Document2", document);
+            parameters.Add("@DocumentType2", documentType);
+            parameters.Add("@Modified2", DateTime.Now);
             if (expiration.HasValue == true)
             {
-                parameters.bi("@Expiration2", expiration);
+                parameters.Add("@Expiration2", expiration);
             }
             else
             {
-                parameters.bi("@Expiration2", DBNull.Value, typeof(DateTime));
+                parameters.Add("@Expiration2", DBNull.Value, typeof(DateTime));
             }
 
-            BY.Ck(DataSources.WeltaZo, qry, parameters, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, qry, parameters, true, IsolationLevel.Serializable);
         }
         public static void Delete(string carrierAbbreviation, string subject)
         {
@@ -107,11 +108,11 @@ end";
             const string qry = @"
 delete from CarrierDocuments where CarrierAbbreviation = ? and Subject = ?";
 
-            var parameters = new CO();
-            parameters.bi("@CarrierAbbreviation", carrierAbbreviation);
-            parameters.bi("@Subject", subject);
+            var parameters = new StatementParameters();
+            parameters.Add("@CarrierAbbreviation", carrierAbbreviation);
+            parameters.Add("@Subject", subject);
 
-            BY.Ck(DataSources.WeltaZo, qry, parameters);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, qry, parameters);
         }
 
 

@@ -3,6 +3,7 @@ using WeltaZo.Integration.Resources;
 using at;
 using Bx;
 using System;
+using WeltaZo.Data;
 
 namespace WeltaZo.DataAccess
 {
@@ -58,14 +59,14 @@ where
 	SpecialServiceName = ? and 
     TypeValue = ?
 ";
-            var parameters = new CO();
-            parameters.bi("@carrierAbbreviation", carrierAbbreviation);
-            parameters.bi("@serviceCode", serviceCode);
-            parameters.bi("@specialServiceName", specialServiceName);
-            parameters.bi("@specialServiceTypeValue", specialServiceTypeValue);
+            var parameters = new StatementParameters();
+            parameters.Add("@carrierAbbreviation", carrierAbbreviation);
+            parameters.Add("@serviceCode", serviceCode);
+            parameters.Add("@specialServiceName", specialServiceName);
+            parameters.Add("@specialServiceTypeValue", specialServiceTypeValue);
 
             // Only the first matching row is used; no row gives null.
-            using (var reader = BY.Cn(DataSources.WeltaZo, qry, parameters))
+            using (var reader = Database.ExecuteReader(DataSources.WeltaZo, qry, parameters))
             {
                 if (reader.Read())
                 {
@@ -97,12 +98,12 @@ where
 	ServiceCode = ? and 
 	SpecialServiceName = ?
 ";
-            var parameters = new CO();
-            parameters.bi("@carrierAbbreviation", carrierAbbreviation);
-            parameters.bi("@serviceCode", serviceCode);
-            parameters.bi("@specialServiceName", specialServiceName);
+            var parameters = new StatementParameters();
+            parameters.Add("@carrierAbbreviation", carrierAbbreviation);
+            parameters.Add("@serviceCode", serviceCode);
+            parameters.Add("@specialServiceName", specialServiceName);
 
-            using (var reader = BY.Cn(DataSources.WeltaZo, qry, parameters))
+            using (var reader = Database.ExecuteReader(DataSources.WeltaZo, qry, parameters))
             {
                 if (reader.Read())
                 {

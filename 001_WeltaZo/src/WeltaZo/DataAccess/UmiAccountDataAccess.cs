@@ -6,6 +6,7 @@ using System.Linq;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
+using WeltaZo.Data;
 
 namespace WeltaZo.DataAccess
 {
@@ -58,12 +59,12 @@ namespace WeltaZo.DataAccess
 
             // Bound in the order the placeholders appear: account number in the rstSiteAccountUmi
             // join, then site name, then carrier abbreviation.
-            var parameters = new Bx.CO();
-            parameters.bi("@AccountNumber", anAccount.AccountNumber);
-            parameters.bi("@SiteName", anAccount.SiteName);
-            parameters.bi("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
+            var parameters = new StatementParameters();
+            parameters.Add("@AccountNumber", anAccount.AccountNumber);
+            parameters.Add("@SiteName", anAccount.SiteName);
+            parameters.Add("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
             
-            using (var reader = BY.Cn(DataSources.WeltaZo, sql, parameters))
+            using (var reader = Database.ExecuteReader(DataSources.WeltaZo, sql, parameters))
             {
                 // No row. The defaults span the whole 7-digit range: begin "0000000", current
                 // "0000001", end "9999999".
@@ -172,13 +173,13 @@ namespace WeltaZo.DataAccess
             
             // Order follows the placeholders in the SQL: site name, account number, carrier
             // abbreviation.
-            var parameters = new Bx.CO();
-            parameters.bi("@DelSiteName", anAccount.SiteName);
-            parameters.bi("@DelAccountNumber", anAccount.AccountNumber);
-            parameters.bi("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
+            var parameters = new StatementParameters();
+            parameters.Add("@DelSiteName", anAccount.SiteName);
+            parameters.Add("@DelAccountNumber", anAccount.AccountNumber);
+            parameters.Add("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
 
             // Runs under a serializable isolation level, like the insert and update.
-            BY.Ck(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -250,58 +251,58 @@ namespace WeltaZo.DataAccess
                                 case when len(?) = 0 then null else ? end
                             ";
             
-            var parameters = new Bx.CO();
+            var parameters = new StatementParameters();
             // These two fill the subquery that finds SiteAccount_ID, so they must come first.
-            parameters.bi("@SiteName", anAccount.SiteName);
-            parameters.bi("@AccountNumber", anAccount.AccountNumber);
-            parameters.bi("@MailerIdTest", accountProperties.MailerId);
-            parameters.bi("@MailerId", accountProperties.MailerId);
-            parameters.bi("@TrackingNumberBeginTest", accountProperties.TrackingNumberBegin);
-            parameters.bi("@TrackingNumberBegin", accountProperties.TrackingNumberBegin);
-            parameters.bi("@TrackingNumberCurrentTest", accountProperties.TrackingNumberCurrent);
-            parameters.bi("@TrackingNumberCurrent", accountProperties.TrackingNumberCurrent);
-            parameters.bi("@TrackingNumberEndTest", accountProperties.TrackingNumberEnd);
-            parameters.bi("@TrackingNumberEnd", accountProperties.TrackingNumberEnd);
-            parameters.bi("@ReferencePrefixTest", accountProperties.ReferencePrefix);
-            parameters.bi("@ReferencePrefix", accountProperties.ReferencePrefix);
-            parameters.bi("@ReferenceFieldTest", accountProperties.ReferenceField);
-            parameters.bi("@ReferenceField", accountProperties.ReferenceField);
-            parameters.bi("@FtpServerNameTest", accountProperties.FtpServerName);
-            parameters.bi("@FtpServerName", accountProperties.FtpServerName);
-            parameters.bi("@FtpLoginTest", accountProperties.FtpLogin);
-            parameters.bi("@FtpLogin", accountProperties.FtpLogin);
-            parameters.bi("@FtpPasswordTest", accountProperties.FtpPassword);
-            parameters.bi("@FtpPassword", accountProperties.FtpPassword);
-            parameters.bi("@LabelRef1TextTest", accountProperties.LabelRef1Text);
-            parameters.bi("@LabelRef1Text", accountProperties.LabelRef1Text);
-            parameters.bi("@LabelRef1FieldTest", accountProperties.LabelRef1Field);
-            parameters.bi("@LabelRef1Field", accountProperties.LabelRef1Field);
-            parameters.bi("@LabelRef2TextTest", accountProperties.LabelRef2Text);
-            parameters.bi("@LabelRef2Text", accountProperties.LabelRef2Text);
-            parameters.bi("@LabelRef2FieldTest", accountProperties.LabelRef2Field);
-            parameters.bi("@LabelRef2Field", accountProperties.LabelRef2Field);
-            parameters.bi("@LabelRef3TextTest", accountProperties.LabelRef3Text);
-            parameters.bi("@LabelRef3Text", accountProperties.LabelRef3Text);
-            parameters.bi("@LabelRef3FieldTest", accountProperties.LabelRef3Field);
-            parameters.bi("@LabelRef3Field", accountProperties.LabelRef3Field);
-            parameters.bi("@EdiTypeTest", accountProperties.EdiType.ToString());
-            parameters.bi("@EdiType", accountProperties.EdiType.ToString());
-            parameters.bi("@TrackingNumberModeTest", accountProperties.TrackingNumberMode.ToString());
-            parameters.bi("@TrackingNumberMode", accountProperties.TrackingNumberMode.ToString());
-            parameters.bi("@TransactionModeTest", accountProperties.TransactionMode.ToString());
-            parameters.bi("@TransactionMode", accountProperties.TransactionMode.ToString());
-            parameters.bi("@DalsalorReadyAccountTest", accountProperties.DalsalorReadyAccountNumber);
-            parameters.bi("@DalsalorReadyAccount", accountProperties.DalsalorReadyAccountNumber);
+            parameters.Add("@SiteName", anAccount.SiteName);
+            parameters.Add("@AccountNumber", anAccount.AccountNumber);
+            parameters.Add("@MailerIdTest", accountProperties.MailerId);
+            parameters.Add("@MailerId", accountProperties.MailerId);
+            parameters.Add("@TrackingNumberBeginTest", accountProperties.TrackingNumberBegin);
+            parameters.Add("@TrackingNumberBegin", accountProperties.TrackingNumberBegin);
+            parameters.Add("@TrackingNumberCurrentTest", accountProperties.TrackingNumberCurrent);
+            parameters.Add("@TrackingNumberCurrent", accountProperties.TrackingNumberCurrent);
+            parameters.Add("@TrackingNumberEndTest", accountProperties.TrackingNumberEnd);
+            parameters.Add("@TrackingNumberEnd", accountProperties.TrackingNumberEnd);
+            parameters.Add("@ReferencePrefixTest", accountProperties.ReferencePrefix);
+            parameters.Add("@ReferencePrefix", accountProperties.ReferencePrefix);
+            parameters.Add("@ReferenceFieldTest", accountProperties.ReferenceField);
+            parameters.Add("@ReferenceField", accountProperties.ReferenceField);
+            parameters.Add("@FtpServerNameTest", accountProperties.FtpServerName);
+            parameters.Add("@FtpServerName", accountProperties.FtpServerName);
+            parameters.Add("@FtpLoginTest", accountProperties.FtpLogin);
+            parameters.Add("@FtpLogin", accountProperties.FtpLogin);
+            parameters.Add("@FtpPasswordTest", accountProperties.FtpPassword);
+            parameters.Add("@FtpPassword", accountProperties.FtpPassword);
+            parameters.Add("@LabelRef1TextTest", accountProperties.LabelRef1Text);
+            parameters.Add("@LabelRef1Text", accountProperties.LabelRef1Text);
+            parameters.Add("@LabelRef1FieldTest", accountProperties.LabelRef1Field);
+            parameters.Add("@LabelRef1Field", accountProperties.LabelRef1Field);
+            parameters.Add("@LabelRef2TextTest", accountProperties.LabelRef2Text);
+            parameters.Add("@LabelRef2Text", accountProperties.LabelRef2Text);
+            parameters.Add("@LabelRef2FieldTest", accountProperties.LabelRef2Field);
+            parameters.Add("@LabelRef2Field", accountProperties.LabelRef2Field);
+            parameters.Add("@LabelRef3TextTest", accountProperties.LabelRef3Text);
+            parameters.Add("@LabelRef3Text", accountProperties.LabelRef3Text);
+            parameters.Add("@LabelRef3FieldTest", accountProperties.LabelRef3Field);
+            parameters.Add("@LabelRef3Field", accountProperties.LabelRef3Field);
+            parameters.Add("@EdiTypeTest", accountProperties.EdiType.ToString());
+            parameters.Add("@EdiType", accountProperties.EdiType.ToString());
+            parameters.Add("@TrackingNumberModeTest", accountProperties.TrackingNumberMode.ToString());
+            parameters.Add("@TrackingNumberMode", accountProperties.TrackingNumberMode.ToString());
+            parameters.Add("@TransactionModeTest", accountProperties.TransactionMode.ToString());
+            parameters.Add("@TransactionMode", accountProperties.TransactionMode.ToString());
+            parameters.Add("@DalsalorReadyAccountTest", accountProperties.DalsalorReadyAccountNumber);
+            parameters.Add("@DalsalorReadyAccount", accountProperties.DalsalorReadyAccountNumber);
             // Both placeholders of this pair take the same value, so their order within the pair
             // makes no difference.
-            parameters.bi("@CostCenterValueField", accountProperties.CostCenterValField);
-            parameters.bi("@CostCenterValueFieldTest", accountProperties.CostCenterValField);
-            parameters.bi("@CostCenterRefFieldTest", accountProperties.CostCenterRefField);
-            parameters.bi("@CostCenterRefField", accountProperties.CostCenterRefField);
-            parameters.bi("@MailerAlphaCodeTest", accountProperties.MailerAlphaCode);
-            parameters.bi("@MailerAlphaCode", accountProperties.MailerAlphaCode);
+            parameters.Add("@CostCenterValueField", accountProperties.CostCenterValField);
+            parameters.Add("@CostCenterValueFieldTest", accountProperties.CostCenterValField);
+            parameters.Add("@CostCenterRefFieldTest", accountProperties.CostCenterRefField);
+            parameters.Add("@CostCenterRefField", accountProperties.CostCenterRefField);
+            parameters.Add("@MailerAlphaCodeTest", accountProperties.MailerAlphaCode);
+            parameters.Add("@MailerAlphaCode", accountProperties.MailerAlphaCode);
 
-            BY.Ck(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -360,63 +361,63 @@ namespace WeltaZo.DataAccess
                             Where
                                 SiteAccount_id = ?";
 
-            var parameters = new Bx.CO();
-            parameters.bi("@MailerIdTest", accountProperties.MailerId);
-            parameters.bi("@MailerId", accountProperties.MailerId);
-            parameters.bi("@TrackingNumberBeginTest", accountProperties.TrackingNumberBegin);
-            parameters.bi("@TrackingNumberBegin", accountProperties.TrackingNumberBegin);
+            var parameters = new StatementParameters();
+            parameters.Add("@MailerIdTest", accountProperties.MailerId);
+            parameters.Add("@MailerId", accountProperties.MailerId);
+            parameters.Add("@TrackingNumberBeginTest", accountProperties.TrackingNumberBegin);
+            parameters.Add("@TrackingNumberBegin", accountProperties.TrackingNumberBegin);
             // The tracking-current block needs seven values in this order: the flag, the override
             // value, then the value for the NULL test, the decimal comparison, the decimal "then",
             // the string comparison and the final else.
-            parameters.bi("@AllowTrackingCurrentOverride", allowTrackingCurrentOverride);
-            parameters.bi("@OverrideSequenceNumberCurrent", accountProperties.TrackingNumberCurrent);
-            parameters.bi("@TrackingNumberCurrentTest1", accountProperties.TrackingNumberCurrent);
-            parameters.bi("@TrackingNumberCurrentTest2", accountProperties.TrackingNumberCurrent);
-            parameters.bi("@TrackingNumberCurrentTest3", accountProperties.TrackingNumberCurrent);
-            parameters.bi("@TrackingNumberCurrentTest4", accountProperties.TrackingNumberCurrent);
-            parameters.bi("@TrackingNumberCurrent", accountProperties.TrackingNumberCurrent);
-            parameters.bi("@TrackingNumberEndTest", accountProperties.TrackingNumberEnd);
-            parameters.bi("@TrackingNumberEnd", accountProperties.TrackingNumberEnd);
-            parameters.bi("@ReferencePrefixTest", accountProperties.ReferencePrefix);
-            parameters.bi("@ReferencePrefix", accountProperties.ReferencePrefix);
-            parameters.bi("@ReferenceFieldTest", accountProperties.ReferenceField);
-            parameters.bi("@ReferenceField", accountProperties.ReferenceField);
-            parameters.bi("@FtpServerNameTest", accountProperties.FtpServerName);
-            parameters.bi("@FtpServerName", accountProperties.FtpServerName);
-            parameters.bi("@FtpLoginTest", accountProperties.FtpLogin);
-            parameters.bi("@FtpLogin", accountProperties.FtpLogin);
-            parameters.bi("@FtpPasswordTest", accountProperties.FtpPassword);
-            parameters.bi("@FtpPassword", accountProperties.FtpPassword);
-            parameters.bi("@LabelRef1TextTest", accountProperties.LabelRef1Text);
-            parameters.bi("@LabelRef1Text", accountProperties.LabelRef1Text);
-            parameters.bi("@LabelRef1FieldTest", accountProperties.LabelRef1Field);
-            parameters.bi("@LabelRef1Field", accountProperties.LabelRef1Field);
-            parameters.bi("@LabelRef2TextTest", accountProperties.LabelRef2Text);
-            parameters.bi("@LabelRef2Text", accountProperties.LabelRef2Text);
-            parameters.bi("@LabelRef2FieldTest", accountProperties.LabelRef2Field);
-            parameters.bi("@LabelRef2Field", accountProperties.LabelRef2Field);
-            parameters.bi("@LabelRef3TextTest", accountProperties.LabelRef3Text);
-            parameters.bi("@LabelRef3Text", accountProperties.LabelRef3Text);
-            parameters.bi("@LabelRef3FieldTest", accountProperties.LabelRef3Field);
-            parameters.bi("@LabelRef3Field", accountProperties.LabelRef3Field);
-            parameters.bi("@EdiTypeTest", accountProperties.EdiType.ToString());
-            parameters.bi("@EdiType", accountProperties.EdiType.ToString());
-            parameters.bi("@TrackingNumberModeTest", accountProperties.TrackingNumberMode.ToString());
-            parameters.bi("@TrackingNumberMode", accountProperties.TrackingNumberMode.ToString());
-            parameters.bi("@TransactionModeTest", accountProperties.TransactionMode.ToString());
-            parameters.bi("@TransactionMode", accountProperties.TransactionMode.ToString());
-            parameters.bi("@DalsalorReadyAccountTest", accountProperties.DalsalorReadyAccountNumber);
-            parameters.bi("@DalsalorReadyAccount", accountProperties.DalsalorReadyAccountNumber);
-            parameters.bi("@CostCenterValFieldTest", accountProperties.CostCenterValField);
-            parameters.bi("@CostCenterValField", accountProperties.CostCenterValField);
-            parameters.bi("@CostCenterRefFieldTest", accountProperties.CostCenterRefField);
-            parameters.bi("@CostCenterRefField", accountProperties.CostCenterRefField);
-            parameters.bi("@MailerAlphaCodeTest", accountProperties.MailerAlphaCode);
-            parameters.bi("@MailerAlphaCode", accountProperties.MailerAlphaCode);
+            parameters.Add("@AllowTrackingCurrentOverride", allowTrackingCurrentOverride);
+            parameters.Add("@OverrideSequenceNumberCurrent", accountProperties.TrackingNumberCurrent);
+            parameters.Add("@TrackingNumberCurrentTest1", accountProperties.TrackingNumberCurrent);
+            parameters.Add("@TrackingNumberCurrentTest2", accountProperties.TrackingNumberCurrent);
+            parameters.Add("@TrackingNumberCurrentTest3", accountProperties.TrackingNumberCurrent);
+            parameters.Add("@TrackingNumberCurrentTest4", accountProperties.TrackingNumberCurrent);
+            parameters.Add("@TrackingNumberCurrent", accountProperties.TrackingNumberCurrent);
+            parameters.Add("@TrackingNumberEndTest", accountProperties.TrackingNumberEnd);
+            parameters.Add("@TrackingNumberEnd", accountProperties.TrackingNumberEnd);
+            parameters.Add("@ReferencePrefixTest", accountProperties.ReferencePrefix);
+            parameters.Add("@ReferencePrefix", accountProperties.ReferencePrefix);
+            parameters.Add("@ReferenceFieldTest", accountProperties.ReferenceField);
+            parameters.Add("@ReferenceField", accountProperties.ReferenceField);
+            parameters.Add("@FtpServerNameTest", accountProperties.FtpServerName);
+            parameters.Add("@FtpServerName", accountProperties.FtpServerName);
+            parameters.Add("@FtpLoginTest", accountProperties.FtpLogin);
+            parameters.Add("@FtpLogin", accountProperties.FtpLogin);
+            parameters.Add("@FtpPasswordTest", accountProperties.FtpPassword);
+            parameters.Add("@FtpPassword", accountProperties.FtpPassword);
+            parameters.Add("@LabelRef1TextTest", accountProperties.LabelRef1Text);
+            parameters.Add("@LabelRef1Text", accountProperties.LabelRef1Text);
+            parameters.Add("@LabelRef1FieldTest", accountProperties.LabelRef1Field);
+            parameters.Add("@LabelRef1Field", accountProperties.LabelRef1Field);
+            parameters.Add("@LabelRef2TextTest", accountProperties.LabelRef2Text);
+            parameters.Add("@LabelRef2Text", accountProperties.LabelRef2Text);
+            parameters.Add("@LabelRef2FieldTest", accountProperties.LabelRef2Field);
+            parameters.Add("@LabelRef2Field", accountProperties.LabelRef2Field);
+            parameters.Add("@LabelRef3TextTest", accountProperties.LabelRef3Text);
+            parameters.Add("@LabelRef3Text", accountProperties.LabelRef3Text);
+            parameters.Add("@LabelRef3FieldTest", accountProperties.LabelRef3Field);
+            parameters.Add("@LabelRef3Field", accountProperties.LabelRef3Field);
+            parameters.Add("@EdiTypeTest", accountProperties.EdiType.ToString());
+            parameters.Add("@EdiType", accountProperties.EdiType.ToString());
+            parameters.Add("@TrackingNumberModeTest", accountProperties.TrackingNumberMode.ToString());
+            parameters.Add("@TrackingNumberMode", accountProperties.TrackingNumberMode.ToString());
+            parameters.Add("@TransactionModeTest", accountProperties.TransactionMode.ToString());
+            parameters.Add("@TransactionMode", accountProperties.TransactionMode.ToString());
+            parameters.Add("@DalsalorReadyAccountTest", accountProperties.DalsalorReadyAccountNumber);
+            parameters.Add("@DalsalorReadyAccount", accountProperties.DalsalorReadyAccountNumber);
+            parameters.Add("@CostCenterValFieldTest", accountProperties.CostCenterValField);
+            parameters.Add("@CostCenterValField", accountProperties.CostCenterValField);
+            parameters.Add("@CostCenterRefFieldTest", accountProperties.CostCenterRefField);
+            parameters.Add("@CostCenterRefField", accountProperties.CostCenterRefField);
+            parameters.Add("@MailerAlphaCodeTest", accountProperties.MailerAlphaCode);
+            parameters.Add("@MailerAlphaCode", accountProperties.MailerAlphaCode);
             // Last, because it fills the WHERE clause placeholder.
-            parameters.bi("@SiteAccountId", siteAccountId);
+            parameters.Add("@SiteAccountId", siteAccountId);
 
-            BY.Ck(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -439,10 +440,10 @@ namespace WeltaZo.DataAccess
                                 SiteAccount_Id = ?
                             ";
 
-            var parameters = new Bx.CO();
-            parameters.bi("@SiteAccount_Id", siteAccountId);
+            var parameters = new StatementParameters();
+            parameters.Add("@SiteAccount_Id", siteAccountId);
 
-            var result = BY.Cm(DataSources.WeltaZo, sql, parameters);
+            var result = Database.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
 
             // An unparsable stored mode is read as Mode7Digit here. This default differs from the
             // Mode8Digit fallback used when the row is read in GetAccountProperties.
@@ -466,11 +467,11 @@ namespace WeltaZo.DataAccess
                                 rstSiteAccounts 
                                 inner join rstSites on SiteId = Site_Id and SiteName = ? and AccountNumber = ?";
 
-            var parameters = new Bx.CO();
-            parameters.bi("@SiteName", siteName);
-            parameters.bi("@AccountNumber", accountNumber);
+            var parameters = new StatementParameters();
+            parameters.Add("@SiteName", siteName);
+            parameters.Add("@AccountNumber", accountNumber);
 
-            var data = BY.Cm(DataSources.WeltaZo, sql, parameters);
+            var data = Database.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
 
             if (data == null || data == DBNull.Value)
             {
@@ -497,11 +498,11 @@ namespace WeltaZo.DataAccess
 	                                inner join rstSiteAccountUmi on SiteAccountId = SiteAccount_Id 
                                 ";
 
-            var parameters = new Bx.CO();
-            parameters.bi("@SiteName", siteName);
-            parameters.bi("@AccountNumber", accountNumber);
+            var parameters = new StatementParameters();
+            parameters.Add("@SiteName", siteName);
+            parameters.Add("@AccountNumber", accountNumber);
 
-            var data = BY.Cm(DataSources.WeltaZo, sql, parameters);
+            var data = Database.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
 
             if (data == null || data == DBNull.Value)
             {

@@ -3,6 +3,7 @@ using System.Data;
 using System.Linq;
 using Bx;
 using WeltaZo.Integration.Resources;
+using WeltaZo.Data;
 
 namespace WeltaZo.DataAccess
 {
@@ -39,12 +40,12 @@ namespace WeltaZo.DataAccess
                         ";
 
             // Bound in placeholder order: site name, close number, account number.
-            var parameters = new Bx.CO();
-            parameters.bi("@SiteName", siteName);
-            parameters.bi("@CloseNumber", closeNumber);
-            parameters.bi("@AccountNumber", accountNumber);
+            var parameters = new StatementParameters();
+            parameters.Add("@SiteName", siteName);
+            parameters.Add("@CloseNumber", closeNumber);
+            parameters.Add("@AccountNumber", accountNumber);
 
-            BY.Cj(DataSources.WeltaZo, results, sql, parameters);
+            Database.Fill(DataSources.WeltaZo, results, sql, parameters);
         }
 
         /// <summary>
@@ -67,12 +68,12 @@ namespace WeltaZo.DataAccess
 
             // The lowercase names make no difference, because binding is by position: site, close,
             // account.
-            var parameters = new Bx.CO();
-            parameters.bi("@siteName", siteName);
-            parameters.bi("@closeNumber", closeNumber);
-            parameters.bi("@accountNumber", accountNumber);
+            var parameters = new StatementParameters();
+            parameters.Add("@siteName", siteName);
+            parameters.Add("@closeNumber", closeNumber);
+            parameters.Add("@accountNumber", accountNumber);
 
-            var data = BY.Cm(DataSources.WeltaZo, sql, parameters);
+            var data = Database.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
 
             if (data == null || data == DBNull.Value)
             {

@@ -5,6 +5,7 @@ using Bx;
 using Fz;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.Resources;
+using WeltaZo.Data;
 
 namespace WeltaZo.Business.Rating
 {
@@ -83,14 +84,14 @@ namespace WeltaZo.Business.Rating
 	                            (AccountNumber = @AccountNumber or AccountName = @AccountName)
                     ";
 
-            CO sqlParameters = new CO();
-            sqlParameters.bi("@CarrierAbbreviation", accountKey.CarrierAbbreviation);
-            sqlParameters.bi("@AccountNumber", accountKey.AccountNumber);
-            sqlParameters.bi("@AccountName", accountKey.AccountName);
+            StatementParameters sqlParameters = new StatementParameters();
+            sqlParameters.Add("@CarrierAbbreviation", accountKey.CarrierAbbreviation);
+            sqlParameters.Add("@AccountNumber", accountKey.AccountNumber);
+            sqlParameters.Add("@AccountName", accountKey.AccountName);
 
-            using (DI cmd = new DI(DataSources.WeltaZo))
+            using (DatabaseClient cmd = new DatabaseClient(DataSources.WeltaZo))
             {
-                using (IDataReader reader = cmd.Cn(sql, sqlParameters))
+                using (IDataReader reader = cmd.ExecuteReader(sql, sqlParameters))
                 {
                     if (reader.Read())
                     {
@@ -135,12 +136,12 @@ namespace WeltaZo.Business.Rating
                              "inner join rstCountries on CountryID = SiteCountry_ID " +
                              "where SiteName = @siteName;";
 
-                CO sqlParameters = new CO();
-                sqlParameters.bi("@siteName", keyObj.SiteName);
+                StatementParameters sqlParameters = new StatementParameters();
+                sqlParameters.Add("@siteName", keyObj.SiteName);
 
-                using (DI cmd = new DI(DataSources.WeltaZo))
+                using (DatabaseClient cmd = new DatabaseClient(DataSources.WeltaZo))
                 {
-                    using (IDataReader reader = cmd.Cn(sql, sqlParameters))
+                    using (IDataReader reader = cmd.ExecuteReader(sql, sqlParameters))
                     {
                         if (reader.Read())
                         {
@@ -265,14 +266,14 @@ namespace WeltaZo.Business.Rating
 	                        ) accounts on sites.SiteName = accounts.SiteName and carriers.CarrierAbbreviation = accounts.CarrierAbbreviation and services.SiteServiceCode = accounts.SiteServiceCode
                     ";
 
-            CO sqlParameters = new CO();
-            sqlParameters.bi("@siteName", siteName);
-            sqlParameters.bi("@carrierAbbreviation", carrierAbbreviation);
-            sqlParameters.bi("@siteServiceCode", siteServiceCode);
+            StatementParameters sqlParameters = new StatementParameters();
+            sqlParameters.Add("@siteName", siteName);
+            sqlParameters.Add("@carrierAbbreviation", carrierAbbreviation);
+            sqlParameters.Add("@siteServiceCode", siteServiceCode);
 
-            using (DI cmd = new DI(DataSources.WeltaZo))
+            using (DatabaseClient cmd = new DatabaseClient(DataSources.WeltaZo))
             {
-                using (IDataReader reader = cmd.Cn(sql, sqlParameters))
+                using (IDataReader reader = cmd.ExecuteReader(sql, sqlParameters))
                 {
                     // No row means the site name itself did not match.
                     if (!reader.Read())

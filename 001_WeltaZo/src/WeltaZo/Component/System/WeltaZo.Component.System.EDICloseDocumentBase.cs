@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Web;
 using Bx;
+using WeltaZo.Data;
 
 namespace WeltaZo.Component.System
 {
@@ -81,13 +82,13 @@ namespace WeltaZo.Component.System
 
         protected virtual void WriteCloseLog(Account account, string closeNumber, DateTime closeDateTime, bool success)
         {
-            CO parameters = new CO();
-            parameters.bi("@SiteName", account.SiteName);
-            parameters.bi("@CarrierAbbreviation", account.CarrierAbbreviation);
-            parameters.bi("@AccountNumber", account.AccountNumber);
-            parameters.bi("@CloseNumber", closeNumber);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@SiteName", account.SiteName);
+            parameters.Add("@CarrierAbbreviation", account.CarrierAbbreviation);
+            parameters.Add("@AccountNumber", account.AccountNumber);
+            parameters.Add("@CloseNumber", closeNumber);
             // The success flag is sent as 1 or 0, so it maps to Int rather than Bit.
-            parameters.bi("@success", success ? 1 : 0);
+            parameters.Add("@success", success ? 1 : 0);
             // The connection is disposed right after the single procedure call.
             using (var connection = new DatabaseClient(DataSources.WeltaZo))
             {

@@ -7,7 +7,8 @@ using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.DataObjects;
-using WeltaZo.Platform.Data;
+using Bx;
+using WeltaZo.Data;
 
 namespace WeltaZo.Platform.Rating
 {
@@ -390,13 +391,13 @@ namespace WeltaZo.Platform.Rating
 	                            rstSiteServices.SiteServiceCode
                             ";
 
-            var parameters = new Parameters();
+            var parameters = new StatementParameters();
             parameters.Add("@shopName", def.RateShopGroup);
             parameters.Add("@siteName", def.SiteName);
 
-            using (var db = new Database(DataSources.WeltaZo))
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
-                using (var reader = db.Execute(sql, parameters))
+                using (var reader = db.ExecuteReader(sql, parameters))
                 {
                     var returnValue = new List<ServiceInfo>();
 

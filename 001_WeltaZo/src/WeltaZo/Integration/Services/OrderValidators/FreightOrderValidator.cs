@@ -9,7 +9,7 @@ namespace WeltaZo.Integration.Services.OrderValidators
 		{
 			// Rules are added only in the Shipping context; any other context gets an empty
 			// validator.
-			if (context.rc == qO.Shipping)
+			if (context.rc == qX.qF)
 			{
 				Add(new qM
 				{

@@ -6,7 +6,8 @@ using System.Data.SqlClient;
 using System.Linq;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Resources;
-using WeltaZo.Integration.Service.Data;
+using Bx;
+using WeltaZo.Data;
 
 namespace WeltaZo.Integration.Service.Server.Helpers
 {
@@ -18,11 +19,11 @@ namespace WeltaZo.Integration.Service.Server.Helpers
             // Removes every working account row stored for this subset. If no rows match, nothing
             // happens and no error is raised.
             string sql = "delete from rstCloseAccountSubset where SubsetID = @subsetId";
-            StatementParameterCollection parameters = new StatementParameterCollection();
-            parameters.AddParameter("@subsetId", subsetId);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@subsetId", subsetId);
             using (DatabaseClient databaseClient = new DatabaseClient(DataSources.WeltaZo))
             {
-                databaseClient.Execute(sql, parameters);
+                databaseClient.ExecuteNonQuery(sql, parameters);
             }
         }
 
@@ -33,12 +34,12 @@ namespace WeltaZo.Integration.Service.Server.Helpers
         public static void UpdateCloseAccountSubsetLog(int subsetId, string subsetStatus)
         {
             string sql = "update rstCloseAccountSubsetLog set SubsetStatus = @subsetStatus where SubsetID = @subsetId";
-            StatementParameterCollection parameters = new StatementParameterCollection();
-            parameters.AddParameter("@subsetStatus", subsetStatus);
-            parameters.AddParameter("@subsetId", subsetId);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@subsetStatus", subsetStatus);
+            parameters.Add("@subsetId", subsetId);
             using (DatabaseClient databaseClient = new DatabaseClient(DataSources.WeltaZo))
             {
-                databaseClient.Execute(sql, parameters);
+                databaseClient.ExecuteNonQuery(sql, parameters);
             }
         }
         #endregion
@@ -55,14 +56,14 @@ namespace WeltaZo.Integration.Service.Server.Helpers
             // The OUTPUT clause returns the SubsetID of the new row, and ExecuteScalar hands that
             // value back.
             string sql = "insert into rstCloseAccountSubsetLog(RequestDate,SiteName, CarrierAbbreviation,SubsetType,SubsetValue, CloseReference1,CloseReference2,SubsetStatus) output inserted.SubsetID values (@RequestDate, @siteName, @carrierAbbreviation,@SubsetType,@subsetValue,NullIf(@closeReference1,''),NullIf(@closeReference2,''),'Request')";
-            StatementParameterCollection parameters = new StatementParameterCollection();
-            parameters.AddParameter("@RequestDate", DateTime.Now);
-            parameters.AddParameter("@siteName", siteName);
-            parameters.AddParameter("@carrierAbbreviation", carrierAbbreviation);
-            parameters.AddParameter("@SubsetType", subsetType);
-            parameters.AddParameter("@subsetValue", subsetValue);
-            parameters.AddParameter("@closeReference1", closeReference1);
-            parameters.AddParameter("@closeReference2", closeReference2);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@RequestDate", DateTime.Now);
+            parameters.Add("@siteName", siteName);
+            parameters.Add("@carrierAbbreviation", carrierAbbreviation);
+            parameters.Add("@SubsetType", subsetType);
+            parameters.Add("@subsetValue", subsetValue);
+            parameters.Add("@closeReference1", closeReference1);
+            parameters.Add("@closeReference2", closeReference2);
             using (DatabaseClient databaseClient = new DatabaseClient(DataSources.WeltaZo))
             {
                 // The cast assumes SubsetID is an int column. Any other type fails here at
@@ -108,14 +109,14 @@ where
 	SubsetID = @SelSubsetId
 ;
 ";
-            StatementParameterCollection parameters = new StatementParameterCollection();
+            StatementParameters parameters = new StatementParameters();
             // The subset id is bound twice because the insert and the select use different
             // parameter names. Both must carry the same value.
-            parameters.AddParameter("@InsSubsetId", subsetId);
-            parameters.AddParameter("@siteName", siteName);
-            parameters.AddParameter("@carrierAbbreviation", carrierAbbreviation);
-            parameters.AddParameter("@referenceValue", referenceValue);
-            parameters.AddParameter("@SelSubsetId", subsetId);
+            parameters.Add("@InsSubsetId", subsetId);
+            parameters.Add("@siteName", siteName);
+            parameters.Add("@carrierAbbreviation", carrierAbbreviation);
+            parameters.Add("@referenceValue", referenceValue);
+            parameters.Add("@SelSubsetId", subsetId);
 
             using (DatabaseClient databaseClient = new DatabaseClient(DataSources.WeltaZo))
             {
@@ -144,16 +145,16 @@ where
             closeReference2 = closeReference2 ?? string.Empty;
             // As with the insert, empty references are stored as NULL.
             string sql = "update rstCloseSummary set CloseReference1 = NullIf(@closeReference1,''), CloseReference2 = NullIf(@closeReference2,'') where SiteName = @SiteName and CarrierAbbreviation = @CarrierAbbreviation and AccountNumber = @AccountNumber and CloseNumber = @CloseNumber";
-            StatementParameterCollection parameters = new StatementParameterCollection();
-            parameters.AddParameter("@closeReference1", closeReference1);
-            parameters.AddParameter("@closeReference2", closeReference2);
-            parameters.AddParameter("@SiteName", siteName);
-            parameters.AddParameter("@CarrierAbbreviation", carrierAbbreviation);
-            parameters.AddParameter("@AccountNumber", accountNumber);
-            parameters.AddParameter("@CloseNumber", closeNumber);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@closeReference1", closeReference1);
+            parameters.Add("@closeReference2", closeReference2);
+            parameters.Add("@SiteName", siteName);
+            parameters.Add("@CarrierAbbreviation", carrierAbbreviation);
+            parameters.Add("@AccountNumber", accountNumber);
+            parameters.Add("@CloseNumber", closeNumber);
             using (DatabaseClient databaseClient = new DatabaseClient(DataSources.WeltaZo))
             {
-                databaseClient.Execute(sql, parameters);
+                databaseClient.ExecuteNonQuery(sql, parameters);
             }
         }
         #endregion
