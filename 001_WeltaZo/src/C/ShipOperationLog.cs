@@ -7,6 +7,7 @@ using System.Text;
 using System.Xml;
 using System.Xml.Linq;
 using System.Xml.Serialization;
+using App.Shipping.Support;
 
 namespace C
 {
@@ -62,7 +63,7 @@ namespace C
                 string enabledParameter = ConfigurationManager.AppSettings["LogShipOperationContents"];
                 // Logging stays off when the setting is missing; otherwise the text decides
                 // through at.eW.fy.
-                return enabledParameter != null && at.eW.fy(enabledParameter);
+                return enabledParameter != null && ShipmentHelpers.fy(enabledParameter);
             }
         }
 

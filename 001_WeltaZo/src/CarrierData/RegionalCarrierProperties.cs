@@ -3,6 +3,7 @@ using System.Configuration;
 using Bx;
 using System.Collections.Generic;
 using at;
+using App.Shipping.Support;
 namespace CarrierData {
     /// <summary>
     /// Reads settings for one carrier through a time-limited cache keyed by carrier and property
@@ -29,7 +30,7 @@ namespace CarrierData {
         /// into a bool, so both methods share one cached value.
         /// </summary>
         public bool GetBoolProperty(string propertyName) {
-            return eW.fz(br.bh<string>(new bL(carrierAbbreviation, propertyName), LoadProperty, DateTime.Now.AddMinutes(RefreshMinutes)));
+            return ShipmentHelpers.fz(br.bh<string>(new bL(carrierAbbreviation, propertyName), LoadProperty, DateTime.Now.AddMinutes(RefreshMinutes)));
         }
         public string GetProperty(string propertyName) {
             return br.bh<string>(new bL(carrierAbbreviation, propertyName), LoadProperty, DateTime.Now.AddMinutes(RefreshMinutes));

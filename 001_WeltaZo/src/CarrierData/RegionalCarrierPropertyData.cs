@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using at;
 using WeltaZo.Data;
+using App.Shipping.Support;
 namespace CarrierData {
     /// <summary>
     /// Data access for the regional carrier settings, using stored procedures for reads and an
@@ -75,7 +76,7 @@ namespace CarrierData {
             if (string.IsNullOrEmpty(propertyName)) {
                 return;
             }
-            var descr = carrier + " " + eW.fj(propertyName);
+            var descr = carrier + " " + ShipmentHelpers.fj(propertyName);
             // The positional ? markers are filled in order, so the description must be added
             // before the value. The inserted description goes into ObjectName, and the value goes
             // into UserName.

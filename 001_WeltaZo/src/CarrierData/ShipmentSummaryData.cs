@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using at;
 using System.Linq;
 using WeltaZo.Data;
+using App.Shipping.Support;
 namespace CarrierData {
     /// <summary>
     /// Reads one page of shipment summaries plus the total row count, using two result sets from
@@ -173,7 +174,7 @@ namespace CarrierData {
                             summary.TotalPackages = Convert.ToInt32(reader["TotalPackages"]);
                             // A status value that the helper cannot map falls back to Closed, so
                             // an unknown status shows as Closed and does not throw.
-                            summary.Status = eW.fH<ShipmentStatus>(reader["ShipmentStatus"], ShipmentStatus.Closed);
+                            summary.Status = ShipmentHelpers.ParseEnum<ShipmentStatus>(reader["ShipmentStatus"], ShipmentStatus.Closed);
                             summary.CarrierAbbreviation = reader["CarrierAbbreviation"].ToString();
                             summary.CarrierService = reader["ActualService"].ToString();
                             // Convert.ToDecimal throws on a DBNull, so these rate and weight
@@ -360,7 +361,7 @@ namespace CarrierData {
                             summary.OrderNumber = reader["OrderNumber"].ToString();
                             summary.ShipmentNumber = reader["ShipmentNumber"].ToString();
                             summary.TotalPackages = Convert.ToInt32(reader["TotalPackages"]);
-                            summary.Status = eW.fH<ShipmentStatus>(reader["ShipmentStatus"], ShipmentStatus.Closed);
+                            summary.Status = ShipmentHelpers.ParseEnum<ShipmentStatus>(reader["ShipmentStatus"], ShipmentStatus.Closed);
                             summary.CarrierAbbreviation = reader["CarrierAbbreviation"].ToString();
                             summary.CarrierService = reader["ActualService"].ToString();
                             summary.TotalNegCost = Convert.ToDecimal(reader["GrandTotalNegRate"]);

@@ -7,6 +7,7 @@ using WeltaZo.Integration.Resources;
 using Bx;
 using at;
 using WeltaZo.Data;
+using App.Shipping.Support;
 
 namespace DataAccess {
     /// <summary>
@@ -54,7 +55,7 @@ namespace DataAccess {
         private static System.Collections.Generic.List<SiteService> GetAllSiteServices(string siteName) {
             // An empty site name is rejected here and never reaches the query as an empty match.
             if (string.IsNullOrEmpty(siteName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "siteName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "siteName");
             }
             // The two date parameters both receive today's date. A service with no ExpirationDate
             // compares today with today, which gives datediff 0, so it passes. A dated service
@@ -118,10 +119,10 @@ namespace DataAccess {
         /// <param name="filter">Filter parameters.</param>
         private static System.Collections.Generic.List<SiteService> GetFilteredSiteServices(string siteName, SiteServiceFilterParameter[] filter) {
             if (string.IsNullOrEmpty(siteName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "siteName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "siteName");
             }
             if ((filter == null)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "filter");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "filter");
             }
             // Each optional filter is written as "column = case when len(?) = 0 then column else ?
             // end". It therefore needs the same value bound twice: first for the emptiness test,
@@ -160,7 +161,7 @@ namespace DataAccess {
                             ";
             // The dictionary holds one entry per SiteServiceFilterAttribute name. The entries are
             // preset before the caller's values are copied in, so every key read below exists.
-            StringDictionary dic = eW.fx(typeof(SiteServiceFilterAttribute));
+            StringDictionary dic = ShipmentHelpers.fx(typeof(SiteServiceFilterAttribute));
             // Without an explicit filter, only active site services are returned and generic
             // carriers (CarrierId 9000 and up) are excluded.
             dic[SiteServiceFilterAttribute.Active.ToString()] = bool.TrueString;
@@ -197,13 +198,13 @@ namespace DataAccess {
             parameters.Add("@SiteServiceDescription", dic[SiteServiceFilterAttribute.SiteServiceDescription.ToString()]);
             // Active is passed as an integer. eW.fy turns the string into the value that
             // Convert.ToInt32 then reduces to 0 or 1.
-            parameters.Add("@ActiveTest", Convert.ToInt32(eW.fy(dic[SiteServiceFilterAttribute.Active.ToString()])));
-            parameters.Add("@Active", Convert.ToInt32(eW.fy(dic[SiteServiceFilterAttribute.Active.ToString()])));
+            parameters.Add("@ActiveTest", Convert.ToInt32(ShipmentHelpers.fy(dic[SiteServiceFilterAttribute.Active.ToString()])));
+            parameters.Add("@Active", Convert.ToInt32(ShipmentHelpers.fy(dic[SiteServiceFilterAttribute.Active.ToString()])));
             // When the IsGenericCarrier value is 1, the query requires CarrierId >= 9000;
             // otherwise it requires >= 0. The test parameter is an int here, so len() in SQL sees
             // "0" or "1" and never empty.
-            parameters.Add("@IsGenericCarrierTest", Convert.ToInt32(eW.fy(dic[SiteServiceFilterAttribute.IsGenericCarrier.ToString()])));
-            parameters.Add("@IsGenericCarrier", Convert.ToInt32(eW.fy(dic[SiteServiceFilterAttribute.IsGenericCarrier.ToString()])));
+            parameters.Add("@IsGenericCarrierTest", Convert.ToInt32(ShipmentHelpers.fy(dic[SiteServiceFilterAttribute.IsGenericCarrier.ToString()])));
+            parameters.Add("@IsGenericCarrier", Convert.ToInt32(ShipmentHelpers.fy(dic[SiteServiceFilterAttribute.IsGenericCarrier.ToString()])));
             parameters.Add("@ExpirationDate", DateTime.Today);
             parameters.Add("@ExpirationDateIsNull", DateTime.Today);
             using (System.Data.IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, query, parameters)) {
@@ -245,7 +246,7 @@ namespace DataAccess {
                 return sites[0];
             }
             else {
-                throw eW.gh(MessageKeys.Exceptions.Management.SiteNotFound, siteName);
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Management.SiteNotFound, siteName);
             }
         }
         
@@ -258,7 +259,7 @@ namespace DataAccess {
         /// <param name="filter">Filter parameter.</param>
         public static System.Collections.Generic.List<Site> GetSites(SiteFilterParameter[] filter) {
             if ((filter == null)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "filter");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "filter");
             }
             // The inner join to rstSiteCarriers means a site with no carriers is never returned.
             // The distinct collapses the one row per carrier down to one row per site.
@@ -293,7 +294,7 @@ namespace DataAccess {
                                 rstSites.SiteName = case when len(?) = 0 then rstSites.SiteName else ? end and
                                 rstCarriers.CarrierAbbreviation = case when len(?) = 0 then rstCarriers.CarrierAbbreviation else ? end
                             ";
-            StringDictionary dic = eW.fx(typeof(SiteFilterAttribute));
+            StringDictionary dic = ShipmentHelpers.fx(typeof(SiteFilterAttribute));
             // Active is not filtered in SQL. It is kept aside and compared per row after reading.
             string filterActive = null;
             // A null filter was rejected above, but an empty array is allowed and returns every
@@ -318,7 +319,7 @@ namespace DataAccess {
                 while (reader.Read()) {
                     // Filter out site where the active requested doesn't match the site active status
                     if (((string.IsNullOrEmpty(filterActive) 
-                                || (eW.fi(filterActive) == false))
+                                || (ShipmentHelpers.fi(filterActive) == false))
                                 || (bool.Parse(filterActive) == Convert.ToBoolean(reader["Active"])))) {
                         Site item = new Site();
                         item.Name = reader["SiteName"].ToString();
@@ -580,7 +581,7 @@ namespace DataAccess {
                                 case when rstSiteAccounts.AccountNumber is null then '' else rstSiteAccounts.AccountNumber end = case when len(?) = 0 then case when rstSiteAccounts.AccountNumber is null then '' else rstSiteAccounts.AccountNumber end else ? end
                         order by 1,2
                         ";
-            StringDictionary dic = eW.fx(typeof(RateShopGroupFilterAttribute));
+            StringDictionary dic = ShipmentHelpers.fx(typeof(RateShopGroupFilterAttribute));
             foreach(RateShopGroupFilterParameter item in filter) {
                 if (dic.ContainsKey(item.RateShopGroupFilterAttribute.ToString())) {
                     dic[item.RateShopGroupFilterAttribute.ToString()] = item.RateShopGroupFilterValue;
@@ -594,7 +595,7 @@ namespace DataAccess {
             // The Active test receives the raw string, so an empty value disables the Active
             // filter. The comparison value goes through eW.fy.
             parameters.Add("@ActiveTest", dic[RateShopGroupFilterAttribute.Active.ToString()]);
-            parameters.Add("@Active", eW.fy(dic[RateShopGroupFilterAttribute.Active.ToString()]));
+            parameters.Add("@Active", ShipmentHelpers.fy(dic[RateShopGroupFilterAttribute.Active.ToString()]));
             parameters.Add("@AccountNameTest", dic[RateShopGroupFilterAttribute.AccountName.ToString()]);
             parameters.Add("@AccountName", dic[RateShopGroupFilterAttribute.AccountName.ToString()]);
             parameters.Add("@AccountNumberTest", dic[RateShopGroupFilterAttribute.AccountNumber.ToString()]);
@@ -660,21 +661,21 @@ namespace DataAccess {
         /// <param name="account">Account.</param>
         public static void InsertAccount(Account account) {
             if ((account == null)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "Account");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Account");
             }
             if (string.IsNullOrEmpty(account.AccountName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "Account.AccountName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Account.AccountName");
             }
             if (string.IsNullOrEmpty(account.AccountNumber)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "Account.AccountNumber");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Account.AccountNumber");
             }
             if (string.IsNullOrEmpty(account.CarrierAbbreviation)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "Account.CarrierAbbreviation");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Account.CarrierAbbreviation");
             }
             // The duplicate check compares site, carrier, account name and number. An existing
             // number under a different name does not count as a duplicate.
             if (ManagementDataManager.AccountExists(account.SiteName, account.CarrierAbbreviation, account.AccountName, account.AccountNumber)) {
-                throw eW.gh(MessageKeys.Exceptions.Management.ItemAlreadyExists, "Account");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Management.ItemAlreadyExists, "Account");
             }
             // Step one clears DefaultAccount on the site's other accounts for this carrier, but
             // only when the new account is itself the default. The first marker receives IsDefault
@@ -762,24 +763,24 @@ namespace DataAccess {
         /// <param name="account">Site account.</param>
         public static void DeleteAccount(Account account) {
             if ((account == null)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "Account");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Account");
             }
             if (string.IsNullOrEmpty(account.AccountName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "Account.AccountName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Account.AccountName");
             }
             if (string.IsNullOrEmpty(account.AccountNumber)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "Account.AccountNumber");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Account.AccountNumber");
             }
             if (string.IsNullOrEmpty(account.CarrierAbbreviation)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "Account.CarrierAbbreviation");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Account.CarrierAbbreviation");
             }
             if ((ManagementDataManager.AccountExists(account.SiteName, account.CarrierAbbreviation, account.AccountName, account.AccountNumber) == false)) {
-                throw eW.gh(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Account", account.AccountName);
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Account", account.AccountName);
             }
             // HasShipment comes from the caller's object and is not re-read here. An account
             // passed with HasShipment false is deleted even if shipments exist.
             if (account.HasShipment) {
-                throw eW.gh(MessageKeys.Exceptions.Management.AccountCannotBeDeleted, account.AccountNumber);
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Management.AccountCannotBeDeleted, account.AccountNumber);
             }
             // Dependents are removed first: service configurations, then carrier log rows, then
             // the account. Deleting the account first could leave those rows pointing at a removed
@@ -838,19 +839,19 @@ namespace DataAccess {
         /// <param name="account">Site account.</param>
         public static void UpdateAccount(Account account) {
             if ((account == null)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "Account");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Account");
             }
             if (string.IsNullOrEmpty(account.AccountName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "Account.AccountName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Account.AccountName");
             }
             if (string.IsNullOrEmpty(account.AccountNumber)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "Account.AccountNumber");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Account.AccountNumber");
             }
             if (string.IsNullOrEmpty(account.CarrierAbbreviation)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "Account.CarrierAbbreviation");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Account.CarrierAbbreviation");
             }
             if ((ManagementDataManager.AccountExists(account.SiteName, account.CarrierAbbreviation, account.AccountName, account.AccountNumber) == false)) {
-                throw eW.gh(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Account", account.AccountName);
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Account", account.AccountName);
             }
             // Same default reset as on insert: when this account becomes the default, the site's
             // other accounts for the carrier lose that flag. The second statement then sets this
@@ -894,24 +895,24 @@ namespace DataAccess {
         /// <param name="newAccountName">Account name.</param>
         public static void SetAccountName(Account account, string newAccountName) {
             if ((account == null)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "Account");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Account");
             }
             if (string.IsNullOrEmpty(newAccountName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "NewAccountName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "NewAccountName");
             }
             if (string.IsNullOrEmpty(account.AccountName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "Account.AccountName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Account.AccountName");
             }
             if (string.IsNullOrEmpty(account.AccountNumber)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "Account.AccountNumber");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Account.AccountNumber");
             }
             if (string.IsNullOrEmpty(account.CarrierAbbreviation)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "Account.CarrierAbbreviation");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Account.CarrierAbbreviation");
             }
             // The existence check uses the old name held in account.AccountName. The update
             // matches on number, so the name is the only column changed.
             if ((ManagementDataManager.AccountExists(account.SiteName, account.CarrierAbbreviation, account.AccountName, account.AccountNumber) == false)) {
-                throw eW.gh(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Account", account.AccountName);
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Account", account.AccountName);
             }
             string query = @"update rstSiteAccounts set AccountName = ?
 	                            from 
@@ -1008,7 +1009,7 @@ namespace DataAccess {
         /// <param name="filter">Filter parameters.</param>
         public static System.Collections.Generic.List<Workstation> GetWorkstations(WorkstationFilterParameter[] filter) {
             if ((filter == null)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "filter");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "filter");
             }
             // There is one row per workstation/site/user combination, sorted by workstation name.
             // The loop below relies on that sorting to group rows. coalesce lets workstations with
@@ -1033,7 +1034,7 @@ namespace DataAccess {
 	                        rstWorkstations.Active = case when len(?) = 0 then rstWorkstations.Active else ? end
                         order by WorkstationName
                           ";
-            StringDictionary dic = eW.fx(typeof(WorkstationFilterAttribute));
+            StringDictionary dic = ShipmentHelpers.fx(typeof(WorkstationFilterAttribute));
             foreach(WorkstationFilterParameter item in filter) {
                 if (dic.ContainsKey(item.WorkstationFilterAttribute.ToString())) {
                     dic[item.WorkstationFilterAttribute.ToString()] = item.WorkstationFilterValue;
@@ -1047,8 +1048,8 @@ namespace DataAccess {
             // eW.fy decides whether the IsActive filter applies. When it does, only active
             // workstations are returned as "1"; otherwise the empty string disables the filter, so
             // inactive workstations can never be selected alone.
-            parameters.Add("@IsActiveTest", eW.fy(dic[WorkstationFilterAttribute.IsActive.ToString()]) ? "1" : string.Empty);
-            parameters.Add("@IsActive", eW.fy(dic[WorkstationFilterAttribute.IsActive.ToString()]) ? "1" : string.Empty);
+            parameters.Add("@IsActiveTest", ShipmentHelpers.fy(dic[WorkstationFilterAttribute.IsActive.ToString()]) ? "1" : string.Empty);
+            parameters.Add("@IsActive", ShipmentHelpers.fy(dic[WorkstationFilterAttribute.IsActive.ToString()]) ? "1" : string.Empty);
             using (System.Data.IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, query, parameters)) {
                 List<string> userNames = new List<string>();
                 List<string> siteNames = new List<string>();
@@ -1126,7 +1127,7 @@ namespace DataAccess {
                 return peripherals[0];
             }
             // An unknown name throws NotFound rather than returning null.
-            throw eW.gh(MessageKeys.Exceptions.NotFound, peripheralName);
+            throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.NotFound, peripheralName);
         }
         
         
@@ -1138,7 +1139,7 @@ namespace DataAccess {
         /// <param name="filter">Filter parameter.</param>
         public static System.Collections.Generic.List<Peripheral> GetPeripherals(PeripheralFilterParameter[] filter) {
             if ((filter == null)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "filter");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "filter");
             }
             // The commented-out line still holds two "?" markers inside the SQL comment. The
             // provider may or may not count those, so any change to the where clause must keep the
@@ -1197,7 +1198,7 @@ namespace DataAccess {
 	                        rstWorkstationPeripherals.ProductID
                         order by PeripheralName  	
                           ";
-            StringDictionary dic = eW.fx(typeof(PeripheralFilterAttribute));
+            StringDictionary dic = ShipmentHelpers.fx(typeof(PeripheralFilterAttribute));
             foreach(PeripheralFilterParameter item in filter) {
                 if (dic.ContainsKey(item.PeripheralFilterAttribute.ToString())) {
                     dic[item.PeripheralFilterAttribute.ToString()] = item.PeripheralFilterValue;
@@ -1263,7 +1264,7 @@ namespace DataAccess {
         /// <param name="filter">Filter parameter.</param>
         public static System.Collections.Generic.List<PeripheralProfile> GetPeripheralProfiles(ProfileFilterParameter[] filter) {
             if ((filter == null)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "filter");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "filter");
             }
             // The union adds every peripheral as a pseudo-profile named after the peripheral, with
             // its type as the description and no port settings. Union also removes identical rows.
@@ -1322,7 +1323,7 @@ namespace DataAccess {
 		                        PeripheralName = case when len(?) = 0 then PeripheralName else ? end
                         order by PeripheralProfileName  	
                           ";
-            StringDictionary dic = eW.fx(typeof(ProfileFilterAttribute));
+            StringDictionary dic = ShipmentHelpers.fx(typeof(ProfileFilterAttribute));
             foreach(ProfileFilterParameter item in filter) {
                 if (dic.ContainsKey(item.ProfileFilterAttribute.ToString())) {
                     dic[item.ProfileFilterAttribute.ToString()] = item.ProfileFilterValue;
@@ -1432,7 +1433,7 @@ namespace DataAccess {
         /// <param name="userName">User name.</param>
         internal static bool UserExists(string userName) {
             if (string.IsNullOrEmpty(userName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "UserName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "UserName");
             }
             string query = "select count(1) from rstUsers where rstUsers.UserName = ?";
             StatementParameters parameters = new StatementParameters();
@@ -1461,7 +1462,7 @@ namespace DataAccess {
             // Only the site name is required. A null carrier, name or number is passed on to the
             // query unchanged.
             if (string.IsNullOrEmpty(siteName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "siteName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "siteName");
             }
             string query = @"
                             select 
@@ -1496,7 +1497,7 @@ namespace DataAccess {
         /// <param name="siteName">Site name.</param>
         internal static bool SiteExists(string siteName) {
             if (string.IsNullOrEmpty(siteName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "siteName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "siteName");
             }
             string query = "select count(1) from rstSites where SiteName = ?";
             StatementParameters parameters = new StatementParameters();
@@ -1710,7 +1711,7 @@ namespace DataAccess {
         /// <param name="workstationName">Workstation name.</param>
         internal static bool WorkstationExists(string workstationName) {
             if (string.IsNullOrEmpty(workstationName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "workstationName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "workstationName");
             }
             string query = "select count(1) from rstworkstations where workstationName = ?";
             StatementParameters parameters = new StatementParameters();
@@ -1734,10 +1735,10 @@ namespace DataAccess {
         /// <param name="peripheralName">Peripheral name.</param>
         internal static bool WorkstationPeripheralExists(string workstationName, string peripheralName) {
             if (string.IsNullOrEmpty(workstationName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "WorkstationName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "WorkstationName");
             }
             if (string.IsNullOrEmpty(peripheralName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "PeripheralName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "PeripheralName");
             }
             string query = @"select 
                                 count(1)
@@ -1766,7 +1767,7 @@ namespace DataAccess {
         /// <param name="peripheralType">Peripheral type.</param>
         internal static bool PeripheralExists(string peripheralName, string peripheralType) {
             if (string.IsNullOrEmpty(peripheralName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "PeripheralName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "PeripheralName");
             }
             string query = "select count(1) from rstPeripherals where PeripheralName = ? and PeripheralType = ?";
             StatementParameters parameters = new StatementParameters();
@@ -1789,7 +1790,7 @@ namespace DataAccess {
         /// <param name="profileName">Profile name.</param>
         internal static bool PeripheralProfileExists(string profileName) {
             if (string.IsNullOrEmpty(profileName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "PeripheralProfileName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "PeripheralProfileName");
             }
             string query = "select count(1) from rstPeripheralProfiles where PeripheralProfileName = ?";
             StatementParameters parameters = new StatementParameters();
@@ -1824,7 +1825,7 @@ namespace DataAccess {
         /// <param name="replaceExisting">Determines whether to replace existing peripheral profile.</param>
         public static void InsertPeripheralProfile(PeripheralProfile profile, bool replaceExisting) {
             if ((profile == null)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "PeripheralProfile");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "PeripheralProfile");
             }
             CB batch = new CB();
             // When replacing, the delete statements go into the same batch ahead of the insert, so
@@ -1849,16 +1850,16 @@ namespace DataAccess {
                     // Each peripheral is checked before anything runs. One bad entry throws and
                     // the whole batch is dropped.
                     if (string.IsNullOrEmpty(peripheral.PeripheralName)) {
-                        throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "Peripheral.PeripheralName");
+                        throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Peripheral.PeripheralName");
                     }
                     if (string.IsNullOrEmpty(peripheral.PeripheralType)) {
-                        throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "Peripheral.PeripheralType");
+                        throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Peripheral.PeripheralType");
                     }
                     if (string.IsNullOrEmpty(peripheral.Port)) {
-                        throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "Peripheral.Port");
+                        throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Peripheral.Port");
                     }
                     if ((ManagementDataManager.PeripheralExists(peripheral.PeripheralName, peripheral.PeripheralType) == false)) {
-                        throw eW.gh(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Peripheral", peripheral.PeripheralName);
+                        throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Peripheral", peripheral.PeripheralName);
                     }
                     // The profile and peripheral ids are resolved by subquery at run time. This
                     // lets the child rows refer to a profile inserted earlier in the same batch.
@@ -1929,7 +1930,7 @@ namespace DataAccess {
         /// <param name="profile">Peripheral profile.</param>
         public static void DeletePeripheralProfile(PeripheralProfile profile) {
             if ((profile == null)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "PeripheralProfile");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "PeripheralProfile");
             }
             ManagementDataManager.DeletePeripheralProfile(profile.Name);
         }
@@ -1943,7 +1944,7 @@ namespace DataAccess {
         /// <param name="profileName">Profile name.</param>
         public static void DeletePeripheralProfile(string profileName) {
             if (string.IsNullOrEmpty(profileName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "ProfileName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "ProfileName");
             }
             CB batch = new CB();
             ManagementDataManager.AddDeletePeripheralProfile(batch, profileName);
@@ -1986,15 +1987,15 @@ namespace DataAccess {
         /// <param name="userNames">User names.</param>
         public static void AssignWorkstationUsers(string workstationName, string[] userNames) {
             if (string.IsNullOrEmpty(workstationName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "WorkstationName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "WorkstationName");
             }
             if ((userNames == null)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "UserNames");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "UserNames");
             }
             // The workstation is checked up front; each user is checked inside
             // AddAssignWorkstationUsers before any statement runs.
             if ((ManagementDataManager.WorkstationExists(workstationName) == false)) {
-                throw eW.gh(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Workstation", workstationName);
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Workstation", workstationName);
             }
             CB batch = new CB();
             ManagementDataManager.AddAssignWorkstationUsers(batch, workstationName, userNames);
@@ -2038,7 +2039,7 @@ namespace DataAccess {
                 // An unknown user throws before the batch runs, so no part of the assignment is
                 // applied.
                 if ((ManagementDataManager.UserExists(userName) == false)) {
-                    throw eW.gh(MessageKeys.Exceptions.Management.ItemDoesNotExist, "User", userName);
+                    throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Management.ItemDoesNotExist, "User", userName);
                 }
                 StatementParameters parameters = new StatementParameters();
                 parameters.Add("@UserName", userName);
@@ -2057,10 +2058,10 @@ namespace DataAccess {
         /// <param name="userNames">User names.</param>
         public static void UnassignWorkstationUsers(string workstationName, string[] userNames) {
             if (string.IsNullOrEmpty(workstationName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "WorkstationName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "WorkstationName");
             }
             if ((userNames == null)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "UserNames");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "UserNames");
             }
             string query = @"
                         delete from rstUserWorkstations
@@ -2425,27 +2426,27 @@ from
         /// <param name="service">Site service.</param>
         public static void InsertSiteService(SiteService service) {
             if ((service == null)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "SiteService");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "SiteService");
             }
             if (string.IsNullOrEmpty(service.SiteName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "SiteService.SiteName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "SiteService.SiteName");
             }
             if (string.IsNullOrEmpty(service.CarrierAbbreviation)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "SiteService.CarrierAbbreviation");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "SiteService.CarrierAbbreviation");
             }
             if (string.IsNullOrEmpty(service.CarrierServiceCode)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "SiteService.CarrierServiceCode");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "SiteService.CarrierServiceCode");
             }
             if (string.IsNullOrEmpty(service.SiteServiceCode)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "SiteService.SiteServiceCode");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "SiteService.SiteServiceCode");
             }
             // The site service code must be new for this site and carrier, and the carrier service
             // must be offered to the site's company.
             if ((ManagementDataManager.SiteServiceExists(service.SiteName, service.CarrierAbbreviation, service.SiteServiceCode) == true)) {
-                throw eW.gh(MessageKeys.Exceptions.Management.ItemAlreadyExists, "SiteServiceCode", service.SiteServiceCode);
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Management.ItemAlreadyExists, "SiteServiceCode", service.SiteServiceCode);
             }
             if ((ManagementDataManager.CompanyServiceExists(service.SiteName, service.CarrierAbbreviation, service.CarrierServiceCode) == false)) {
-                throw eW.gh(MessageKeys.Exceptions.Management.ItemDoesNotExist, "CarrierServiceCode", service.CarrierServiceCode);
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Management.ItemDoesNotExist, "CarrierServiceCode", service.CarrierServiceCode);
             }
             // An empty description makes the insert use the company service description, or the
             // carrier service name when that is NULL.
@@ -2515,16 +2516,16 @@ from
         /// <param name="newSiteServiceDescription">New site service description.</param>
         public static void UpdateSiteService(string siteName, string carrierAbbreviation, string siteServiceCode, string newSiteServiceCode, string newSiteServiceDescription) {
             if (string.IsNullOrEmpty(siteName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "SiteName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "SiteName");
             }
             if (string.IsNullOrEmpty(carrierAbbreviation)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
             if (string.IsNullOrEmpty(siteServiceCode)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "SiteServiceCode");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "SiteServiceCode");
             }
             if ((ManagementDataManager.SiteServiceExists(siteName, carrierAbbreviation, siteServiceCode) == false)) {
-                throw eW.gh(MessageKeys.Exceptions.Management.ItemDoesNotExist, "SiteServiceCode", siteServiceCode);
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Management.ItemDoesNotExist, "SiteServiceCode", siteServiceCode);
             }
             // An empty new code resets the site service code to the company service code, and an
             // empty description resets it to the company description. Null values are passed as
@@ -2562,13 +2563,13 @@ from
         /// <param name="siteServiceCode">Site service code.</param>
         public static void DeleteSiteService(string siteName, string carrierAbbreviation, string siteServiceCode) {
             if (string.IsNullOrEmpty(siteName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "SiteName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "SiteName");
             }
             if (string.IsNullOrEmpty(carrierAbbreviation)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
             if (string.IsNullOrEmpty(siteServiceCode)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "SiteServiceCode");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "SiteServiceCode");
             }
             // Dependents go first (customer preferences, report settings, site special services)
             // and the site service row last, all in one Serializable transaction.
@@ -2637,16 +2638,16 @@ from
         /// <param name="specialServiceName">Special service name.</param>
         public static void DeleteSiteSpecialService(string siteName, string carrierAbbreviation, string serviceCode, string specialServiceName) {
             if (string.IsNullOrEmpty(siteName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "SiteName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "SiteName");
             }
             if (string.IsNullOrEmpty(carrierAbbreviation)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
             if (string.IsNullOrEmpty(serviceCode)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
             }
             if (string.IsNullOrEmpty(specialServiceName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
             }
             // serviceCode is compared with SiteServiceCode, the site's own code.
             string query = @"
@@ -2683,16 +2684,16 @@ from
         /// <param name="specialServiceName">Special service name.</param>
         public static void InsertSiteSpecialService(string siteName, string carrierAbbreviation, string serviceCode, string specialServiceName) {
             if (string.IsNullOrEmpty(siteName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "SiteName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "SiteName");
             }
             if (string.IsNullOrEmpty(carrierAbbreviation)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
             if (string.IsNullOrEmpty(serviceCode)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
             }
             if (string.IsNullOrEmpty(specialServiceName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
             }
             // The left join with "SiteSpecialServiceId is null" skips a special service the site
             // service already has, so a repeated insert adds nothing.
@@ -2735,17 +2736,17 @@ from
         /// <param name="workstationNames">Workstation names.</param>
         public static void AssignSiteWorkstations(string siteName, string[] workstationNames) {
             if (string.IsNullOrEmpty(siteName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "SiteName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "SiteName");
             }
             if ((workstationNames == null)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "WorkstationNames");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "WorkstationNames");
             }
             CB batch = new CB();
             // Every workstation is checked before the batch runs, so an unknown name stops the
             // whole assignment. The site name is not checked; an unknown site inserts nothing.
             foreach(string workstationName in workstationNames) {
                 if ((ManagementDataManager.WorkstationExists(workstationName) == false)) {
-                    throw eW.gh(MessageKeys.Exceptions.Management.ItemDoesNotExist, "WorkstationName", workstationName);
+                    throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Management.ItemDoesNotExist, "WorkstationName", workstationName);
                 }
                 ManagementDataManager.AddAssignSiteWorkstation(batch, siteName, workstationName);
             }
@@ -2794,10 +2795,10 @@ from
         /// <param name="workstationNames">Workstation names.</param>
         public static void UnassignSiteWorkstations(string siteName, string[] workstationNames) {
             if (string.IsNullOrEmpty(siteName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "SiteName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "SiteName");
             }
             if ((workstationNames == null)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "WorkstationNames");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "WorkstationNames");
             }
             string query = @"
                                 delete from rstSiteWorkstations
@@ -2828,10 +2829,10 @@ from
             // group must not be null; a null group throws a NullReferenceException here before any
             // check.
             if (string.IsNullOrEmpty(group.SiteName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "RateShopGroup.SiteName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "RateShopGroup.SiteName");
             }
             if (string.IsNullOrEmpty(group.Name)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "RateShopGroup.Name");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "RateShopGroup.Name");
             }
             // The new id is max + 1 read inside the statement. Serializable isolation on the batch
             // keeps two concurrent inserts from reading the same maximum.
@@ -2874,10 +2875,10 @@ from
         /// <param name="group">Rate shop group.</param>
         public static void UpdateRateShopGroup(RateShopGroup group) {
             if (string.IsNullOrEmpty(group.SiteName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "RateShopGroup.SiteName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "RateShopGroup.SiteName");
             }
             if (string.IsNullOrEmpty(group.Name)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "RateShopGroup.Name");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "RateShopGroup.Name");
             }
             CB batch = new CB();
             // Only new service links are inserted. Existing links and the group's own fields are
@@ -2998,10 +2999,10 @@ from
         /// <param name="groupName">Rate shop group name.</param>
         public static void DeleteRateShopGroup(string siteName, string groupName) {
             if (string.IsNullOrEmpty(siteName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "SiteName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "SiteName");
             }
             if (string.IsNullOrEmpty(groupName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "RateShopGroupName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "RateShopGroupName");
             }
             // Service links are deleted before the group so the group id still resolves.
             string query = @" delete from rstRateShopGroupServices
@@ -3036,7 +3037,7 @@ from
         /// <param name="isActive">Is site active.</param>
         public static void UpdateSiteActive(string siteName, bool isActive) {
             if (string.IsNullOrEmpty(siteName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "SiteName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "SiteName");
             }
                    string query = @" update rstSites set Active = ? where SiteName = ?";
             StatementParameters parameters = new StatementParameters();
@@ -3054,7 +3055,7 @@ from
         /// <param name="data">json serailizable dictionary.</param>
         public static void UpdateSiteInfo(string siteName, string data) {
             if (string.IsNullOrEmpty(siteName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "SiteName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "SiteName");
             }
 
             // Keys outside the cases below are ignored, so unknown or misspelled field names
@@ -3169,10 +3170,10 @@ from
         /// <param name="isActive">Is site active.</param>
         public static void UpdateRateShopGroupActive(string siteName, string groupName, bool isActive) {
             if (string.IsNullOrEmpty(siteName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "SiteName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "SiteName");
             }
             if (string.IsNullOrEmpty(groupName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "RateShopGroupName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "RateShopGroupName");
             }
             string query = @" update rstRateShopGroups set Active = ?
                             from 
@@ -3207,10 +3208,10 @@ from
         /// <param name="replaceExisting">Determines whether to replace existing workstation.</param>
         public static void InsertWorkstation(Workstation workstation, bool replaceExisting) {
             if ((workstation == null)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "Workstation");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Workstation");
             }
             if (string.IsNullOrEmpty(workstation.WorkstationName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "WorkstationName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "WorkstationName");
             }
             CB batch = new CB();
             // A replace clears the workstation's site, user and peripheral links and updates its
@@ -3247,7 +3248,7 @@ from
         /// </summary>
         private static void AddInsertWorkstationPeripheral(CB batch, string workstationName, Peripheral peripheral) {
             if (string.IsNullOrEmpty(peripheral.PeripheralName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "PeripheralName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "PeripheralName");
             }
                    string query = @"
                         insert into rstWorkstationPeripherals(Workstation_Id, Peripheral_Id,WorkstationPeripheralName,WorkstationPeripheralDesc,Port,BitRate,Parity,DataBits,StopBits,FlowControl,WindowsDeviceName,Active,CmdPrefix,Cmd,CmdSuffix,VendorID,ProductID)
@@ -3336,14 +3337,14 @@ from
         /// <param name="replaceExisting">Determines whether to replace the existing peripheral.</param>
         public static void InsertWorkstationPeripheral(Peripheral peripheral, string[] workstationNames, bool replaceExisting) {
             if (string.IsNullOrEmpty(peripheral.PeripheralName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "PeripheralName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "PeripheralName");
             }
             if (((workstationNames == null) 
                         || (workstationNames.Length == 0))) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "WorkstationName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "WorkstationName");
             }
             if ((ManagementDataManager.PeripheralExists(peripheral.PeripheralName, peripheral.PeripheralType) == false)) {
-                throw eW.gh(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Peripheral", peripheral.PeripheralName);
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Peripheral", peripheral.PeripheralName);
             }
             CB batch = new CB();
             if (replaceExisting) {
@@ -3357,7 +3358,7 @@ from
                 // whole batch before anything runs.
                 if (((replaceExisting == false) 
                             && (ManagementDataManager.WorkstationPeripheralExists(name, peripheral.PeripheralName) == true))) {
-                    throw eW.gh(MessageKeys.Exceptions.Management.ItemAlreadyExists, "Peripheral", peripheral.PeripheralName);
+                    throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Management.ItemAlreadyExists, "Peripheral", peripheral.PeripheralName);
                 }
                 ManagementDataManager.AddInsertWorkstationPeripheral(batch, name, peripheral);
             }
@@ -3374,11 +3375,11 @@ from
         /// <param name="workstationNames">Workstation names.</param>
         public static void DeleteWorkstationPeripheral(string peripheralName, string[] workstationNames) {
             if (string.IsNullOrEmpty(peripheralName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "PeripheralName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "PeripheralName");
             }
             if (((workstationNames == null) 
                         || (workstationNames.Length == 0))) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "WorkstationName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "WorkstationName");
             }
             CB batch = new CB();
             ManagementDataManager.AddDeleteWorkstationPeripheral(batch, peripheralName, workstationNames);
@@ -3462,7 +3463,7 @@ from
         /// <param name="workstationName">Workstation name.</param>
         public static void DeleteWorkstation(string workstationName) {
             if (string.IsNullOrEmpty(workstationName)) {
-                throw eW.gh(MessageKeys.Exceptions.Parameters.Required, "WorkstationName");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "WorkstationName");
             }
             StatementParameters parameters = new StatementParameters();
             parameters.Add("@WorkstationName", workstationName);

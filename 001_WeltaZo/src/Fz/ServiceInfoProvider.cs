@@ -8,6 +8,7 @@ using WeltaZo.Integration;
 using WeltaZo.Integration.DataObjects.Rating;
 using Bx;
 using WeltaZo.Data;
+using App.Shipping.Support;
 
 namespace Fz
 {
@@ -76,7 +77,7 @@ namespace Fz
 
             // Start from one entry per filter attribute, so every lookup below finds a key even
             // when the caller leaves that attribute out.
-            sd = eW.fx(typeof(ServiceInfoFilterAttribute));
+            sd = ShipmentHelpers.fx(typeof(ServiceInfoFilterAttribute));
 
             // By default only active services and carriers below 9000 are returned; a caller must
             // send Active or IsGenericCarrier explicitly to widen this.
@@ -117,10 +118,10 @@ namespace Fz
             parameters.Add("@SiteServiceDescription", sd[ServiceInfoFilterAttribute.SiteServiceDescription.ToString()]);
             // The Active and IsGenericCarrier test values are integers, 0 or 1, so their
             // zero-length test never fires and these two filters always apply.
-            parameters.Add("@ActiveTest", Convert.ToInt32(eW.fy(sd[ServiceInfoFilterAttribute.Active.ToString()])));
-            parameters.Add("@Active", Convert.ToInt32(eW.fy(sd[ServiceInfoFilterAttribute.Active.ToString()])));
-            parameters.Add("@IsGenericCarrierTest", Convert.ToInt32(eW.fy(sd[ServiceInfoFilterAttribute.IsGenericCarrier.ToString()])));
-            parameters.Add("@IsGenericCarrier", Convert.ToInt32(eW.fy(sd[ServiceInfoFilterAttribute.IsGenericCarrier.ToString()])));
+            parameters.Add("@ActiveTest", Convert.ToInt32(ShipmentHelpers.fy(sd[ServiceInfoFilterAttribute.Active.ToString()])));
+            parameters.Add("@Active", Convert.ToInt32(ShipmentHelpers.fy(sd[ServiceInfoFilterAttribute.Active.ToString()])));
+            parameters.Add("@IsGenericCarrierTest", Convert.ToInt32(ShipmentHelpers.fy(sd[ServiceInfoFilterAttribute.IsGenericCarrier.ToString()])));
+            parameters.Add("@IsGenericCarrier", Convert.ToInt32(ShipmentHelpers.fy(sd[ServiceInfoFilterAttribute.IsGenericCarrier.ToString()])));
             parameters.Add("@AccountNameTest", sd[ServiceInfoFilterAttribute.AccountName.ToString()]);
             parameters.Add("@AccountName", sd[ServiceInfoFilterAttribute.AccountName.ToString()]);
             parameters.Add("@AccountNumberTest", sd[ServiceInfoFilterAttribute.AccountNumber.ToString()]);

@@ -17,6 +17,7 @@ using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.PluginManagement;
+using App.Shipping.Support;
 
 namespace ShippingServices
 {
@@ -340,17 +341,17 @@ namespace ShippingServices
 
             if (String.IsNullOrEmpty(siteName))
             {
-                throw ServiceHelper.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
             }
 
             if (String.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw ServiceHelper.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (String.IsNullOrEmpty(referenceValue))
             {
-                throw ServiceHelper.CreateException(MessageKeys.Exceptions.Parameters.Required, "ReferenceValue");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ReferenceValue");
             }
 
             var accounts = new List<CloseAccountResponse>();
@@ -367,7 +368,7 @@ namespace ShippingServices
                     // Only a close number that parses as an integer gets the close references
                     // written back. The "0" that CloseAccountBatch sets for "no results" still
                     // parses, so those accounts are updated too.
-                    int? closeNumber = ServiceHelper.ParseInt(close.CloseNumber);
+                    int? closeNumber = ShipmentHelpers.ParseInt(close.CloseNumber);
                     if (closeNumber.HasValue)
                     {
                         Persistence.BatchCoordinator.UpdateCloseReference(account.SiteName, account.CarrierAbbreviation, account.SiteAccountNumber, closeNumber.Value, closeReference1, closeReference2);
@@ -420,19 +421,19 @@ namespace ShippingServices
         {
             if (String.IsNullOrEmpty(siteName))
             {
-                throw ServiceHelper.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
             }
 
             if (String.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw ServiceHelper.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             // Count() walks the whole sequence. A lazy sequence is therefore enumerated here and
             // again inside GetSingleBatch.
             if (trackingNumbers == null || trackingNumbers.Count() == 0)
             {
-                throw ServiceHelper.CreateException(MessageKeys.Exceptions.Parameters.Required,  "TrackingNumbers");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required,  "TrackingNumbers");
             }
 
             var accounts = new List<CloseAccountResponse>();
@@ -443,7 +444,7 @@ namespace ShippingServices
             {
                 var close = CloseAccountBatch(id, account);
 
-                int? closeNumber = ServiceHelper.ParseInt(close.CloseNumber);
+                int? closeNumber = ShipmentHelpers.ParseInt(close.CloseNumber);
                 if (closeNumber.HasValue)
                 {
                     // Unlike CloseByReference, the close references are written only when at least
@@ -504,7 +505,7 @@ namespace ShippingServices
         {
             if (identifier == null)
             {
-                throw ServiceHelper.CreateException(MessageKeys.Exceptions.Parameters.Required, "AccountIdentifier");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "AccountIdentifier");
             }
 
             CloseAccountResponse response = new CloseAccountResponse();
@@ -558,7 +559,7 @@ namespace ShippingServices
         {
             if (identifier == null)
             {
-                throw ServiceHelper.CreateException(MessageKeys.Exceptions.Parameters.Required, "AccountIdentifier");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "AccountIdentifier");
             }
 
             CloseAccountResponse response = new CloseAccountResponse()
@@ -577,7 +578,7 @@ namespace ShippingServices
                 var account = Accounts.AccountResolver.ForSite(identifier.SiteName).GetAccount(identifier);
                 if (account == null)
                 {
-                    throw ServiceHelper.CreateException(MessageKeys.Exceptions.NotFound, "Account");
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Account");
                 }
 
                 // The data access is chosen by the resolved account's site and carrier, but it is
@@ -608,12 +609,12 @@ namespace ShippingServices
         {
             if (close.AccountIdentifier == null)
             {
-                throw ServiceHelper.CreateFault(MessageKeys.Exceptions.Parameters.Required, "AccountIdentifier");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "AccountIdentifier");
             }
 
             if (string.IsNullOrEmpty(close.CloseNumber))
             {
-                throw ServiceHelper.CreateFault(MessageKeys.Exceptions.Parameters.Required, "CloseNumber");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "CloseNumber");
             }
 
             DataAccessFactory.GetCloseDataAccess(close.AccountIdentifier.SiteName, close.AccountIdentifier.CarrierAbbreviation).TransmitClose(close.AccountIdentifier, close.CloseNumber, sendCloseDataToCarrier, sendExisting);
@@ -623,12 +624,12 @@ namespace ShippingServices
         {
             if (identifier == null)
             {
-                throw ServiceHelper.CreateFault(MessageKeys.Exceptions.Parameters.Required, "AccountIdentifier");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "AccountIdentifier");
             }
 
             if (dates == null)
             {
-                throw ServiceHelper.CreateFault(MessageKeys.Exceptions.Parameters.Required, "DateFilter");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "DateFilter");
             }
 
             return Persistence.CloseQueryService.GetClosedAccounts(identifier, dates);
@@ -642,7 +643,7 @@ namespace ShippingServices
         {
             if (string.IsNullOrEmpty(siteName))
             {
-                throw ServiceHelper.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Site Name");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Site Name");
             }
 
             return Persistence.CloseQueryService.GetCloseSummaries(siteName, carrierAbbreviation, accountNumber, closeNumber, closeDate, transmitStatus);
@@ -652,27 +653,27 @@ namespace ShippingServices
         {
             if (request == null)
             {
-                throw ServiceHelper.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Close Document Request");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Close Document Request");
             }
 
             if (string.IsNullOrEmpty(request.SiteName))
             {
-                throw ServiceHelper.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Site Name");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Site Name");
             }
 
             if (string.IsNullOrEmpty(request.CarrierAbbreviation))
             {
-                throw ServiceHelper.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Carrier Abbreviation");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Carrier Abbreviation");
             }
 
             if (string.IsNullOrEmpty(request.AccountNumber))
             {
-                throw ServiceHelper.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Account Number");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Account Number");
             }
 
             if (string.IsNullOrEmpty(request.CloseNumber))
             {
-                throw ServiceHelper.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Close Number");
+                throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Close Number");
             }
 
             return DataAccessFactory.GetCloseDataAccess(request.SiteName, request.CarrierAbbreviation).GetCloseDocuments(request);

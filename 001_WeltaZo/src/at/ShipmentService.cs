@@ -4,6 +4,7 @@ using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.Exceptions;
 using Integration = WeltaZo.Integration;
+using App.Shipping.Support;
 
 namespace at
 {
@@ -17,9 +18,9 @@ namespace at
       /// </summary>
       public static WeltaZo.Core.Shipment GetShipment(string siteName, string orderNumber, string shipmentNumber)
       {
-         if (string.IsNullOrEmpty(siteName)) throw eW.gi(MessageKeys.Exceptions.Parameters.Required, "SiteName");
-         if (string.IsNullOrEmpty(orderNumber)) throw eW.gi(MessageKeys.Exceptions.Parameters.Required, "OrderNumber");
-         if (string.IsNullOrEmpty(shipmentNumber)) throw eW.gi(MessageKeys.Exceptions.Parameters.Required, "ShipmentNumber");
+         if (string.IsNullOrEmpty(siteName)) throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
+         if (string.IsNullOrEmpty(orderNumber)) throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "OrderNumber");
+         if (string.IsNullOrEmpty(shipmentNumber)) throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ShipmentNumber");
 
          return GetShipment(new ShipmentIdentifier() { SiteName = siteName, OrderNumber = orderNumber, ShipmentNumber = shipmentNumber });
       }
@@ -39,7 +40,7 @@ namespace at
          if (!mustExist) return shipment;
 
          if (shipment == null)
-            throw eW.gi(MessageKeys.Exceptions.Shipping.ShipmentNotFound, identifier.OrderNumber, identifier.ShipmentNumber);
+            throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShipmentNotFound, identifier.OrderNumber, identifier.ShipmentNumber);
 
          return shipment;
       }

@@ -6,6 +6,7 @@ using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.DataObjects.Rating;
+using App.Shipping.Support;
 
 namespace at
 {
@@ -52,7 +53,7 @@ namespace at
          var siteService = (Shipment.ShipmentInfo.RequestedService.Item as SiteService);
          // Accessorial rating needs the requested site service for its carrier; without one the
          // shipment cannot be rated.
-         if (siteService == null) throw eW.gi(MessageKeys.Exceptions.Shipping.ShippingServiceRequired, Shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber, Shipment.ShipmentInfo.ShipmentIdentifier.ShipmentNumber);
+         if (siteService == null) throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShippingServiceRequired, Shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber, Shipment.ShipmentInfo.ShipmentIdentifier.ShipmentNumber);
 
          var result = new List<ms>();
 
@@ -62,14 +63,14 @@ namespace at
          {
             var apiResult = Fz.cD.cG(Shipment.SiteName, siteService.CarrierAbbreviation)
                                 .Hn(
-                                  eW.ga(Shipment.ShipmentInfo),
-                                   eW.fY(specialServiceInfo),
+                                  ShipmentHelpers.ga(Shipment.ShipmentInfo),
+                                   ShipmentHelpers.fY(specialServiceInfo),
                                     rate,
-                                     eW.fZ(Shipment.ShipmentInfo, true))
+                                     ShipmentHelpers.fZ(Shipment.ShipmentInfo, true))
                                 .Og();
 
 
-            var chargeAccessorial = eW.fX(apiResult);
+            var chargeAccessorial = ShipmentHelpers.fX(apiResult);
             if (chargeAccessorial != null) result.Add(chargeAccessorial);
          }
 
@@ -79,11 +80,11 @@ namespace at
          // present.
          if (fscSpecialService != null)
          {
-            var fscResult = this.DoRating(eW.ga(Shipment.ShipmentInfo),
-                                              eW.fY(fscSpecialService),
+            var fscResult = this.DoRating(ShipmentHelpers.ga(Shipment.ShipmentInfo),
+                                              ShipmentHelpers.fY(fscSpecialService),
                                               rate,
-                                              eW.fZ(Shipment.ShipmentInfo, true));
-            if (fscResult != null) result.Add(eW.fX(fscResult));
+                                              ShipmentHelpers.fZ(Shipment.ShipmentInfo, true));
+            if (fscResult != null) result.Add(ShipmentHelpers.fX(fscResult));
          }
 
          return result;

@@ -6,6 +6,7 @@ using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.Exceptions;
 using System.Linq;
 using System.Globalization;
+using App.Shipping.Support;
 
 namespace at
 {
@@ -46,10 +47,10 @@ namespace at
          if (this.specialService == null) return false;
 
          if (this.specialService.SpecialServiceType != level)
-            throw eW.gi(MessageKeys.Exceptions.Shipping.SpecialServiceTypeIsNotValid, item.ay, level, this.specialService.SpecialServiceType);
+            throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.SpecialServiceTypeIsNotValid, item.ay, level, this.specialService.SpecialServiceType);
 
          if (!this.specialService.IsActive)
-            throw eW.gi(MessageKeys.Exceptions.IsNotActive, "Special Service", item.ay);
+            throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotActive, "Special Service", item.ay);
 
          if (HasParameters(item))
          {
@@ -61,19 +62,19 @@ namespace at
 
             // Rechecked because removing Amount may have left the item with no parameters.
             if (HasParameters(item) && !HasParameters(this.specialService))
-               throw eW.gi(MessageKeys.Exceptions.IsNotValid, item.ay);
+               throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotValid, item.ay);
 
             foreach (var parameter in item.aO)
             {
                // Parameter names match case-insensitively.
                int index = this.parameters.FindIndex(x => string.Compare(x.Name, parameter.Name, true) == 0);
                if (index < 0)
-                  throw eW.gi(MessageKeys.Exceptions.IsNotValid, string.Format("Special Service field  {0} ({1})", parameter.Description, parameter.Name));
+                  throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotValid, string.Format("Special Service field  {0} ({1})", parameter.Description, parameter.Name));
 
                // MaximumLength is a string; when set, it must convert to an integer or
                // Convert.ToInt32 throws.
                if (!string.IsNullOrEmpty(this.parameters[index].MaximumLength) && parameter.Value.Length > Convert.ToInt32(this.parameters[index].MaximumLength))
-                  throw eW.gi(MessageKeys.Exceptions.Parameters.ExceedsMaxLength, string.Format("Special Service field {0} ({1})", parameter.Description, parameter.Name), this.parameters[index].MaximumLength);
+                  throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.ExceedsMaxLength, string.Format("Special Service field {0} ({1})", parameter.Description, parameter.Name), this.parameters[index].MaximumLength);
             }
          }
 
@@ -84,7 +85,7 @@ namespace at
             foreach (var requiredParameter in requiredParameters)
             {
                if (item.aQ(requiredParameter.Name).Length == 0)
-                  throw eW.gi(MessageKeys.Exceptions.Parameters.Required, string.Format("Special Service field {0} ({1})", requiredParameter.Description, requiredParameter.Name));
+                  throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, string.Format("Special Service field {0} ({1})", requiredParameter.Description, requiredParameter.Name));
             }
          }
 

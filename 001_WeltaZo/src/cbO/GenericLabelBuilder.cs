@@ -2,6 +2,7 @@ using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
+using App.Shipping.Support;
 
 namespace cbO
 {
@@ -121,18 +122,18 @@ namespace cbO
             label.Hf = labelShipment.ShipmentInfo.ShipResult.ShippingService.CarrierServiceDescription;
 
             label.aYo = AccountSettings.LabelRef1Text;
-            label.aYx = at.eW.gg(labelShipment.ShipmentInfo, labelPackage, AccountSettings.LabelRef1Field);
+            label.aYx = ShipmentHelpers.GetFieldValue(labelShipment.ShipmentInfo, labelPackage, AccountSettings.LabelRef1Field);
             label.aYr = AccountSettings.LabelRef2Text;
-            label.aYA = at.eW.gg(labelShipment.ShipmentInfo, labelPackage, AccountSettings.LabelRef2Field);
+            label.aYA = ShipmentHelpers.GetFieldValue(labelShipment.ShipmentInfo, labelPackage, AccountSettings.LabelRef2Field);
             label.aYu = AccountSettings.LabelRef3Text;
-            label.aYD = at.eW.gg(labelShipment.ShipmentInfo, labelPackage, AccountSettings.LabelRef3Field);
+            label.aYD = ShipmentHelpers.GetFieldValue(labelShipment.ShipmentInfo, labelPackage, AccountSettings.LabelRef3Field);
 
             var xQrReference = ParcelQrReference(shipmentAccessorials, packageAccessorials);
             // A "QR Code" accessorial on the package or shipment overrides the account's
             // configured QR reference field, unless its text is empty.
             label.cdp = (!string.IsNullOrEmpty(xQrReference)
                 ? xQrReference
-                : at.eW.gg(labelShipment.ShipmentInfo, labelPackage, AccountSettings.QRReferenceField));
+                : ShipmentHelpers.GetFieldValue(labelShipment.ShipmentInfo, labelPackage, AccountSettings.QRReferenceField));
 
             label.ayS = ParcelCodLabel(shipmentAccessorials, packageAccessorials);
             label.bmH = ParcelSpecialServices1(shipmentAccessorials, packageAccessorials);
@@ -223,18 +224,18 @@ namespace cbO
             {
                 if (x.aM == "M")
                 {
-                    return string.Format("COD Secured {0:c}", at.eW.ft(x.aC));
+                    return string.Format("COD Secured {0:c}", ShipmentHelpers.ft(x.aC));
                 }
-                return string.Format("COD {0:c}", at.eW.ft(x.aC));
+                return string.Format("COD {0:c}", ShipmentHelpers.ft(x.aC));
             }
             var y = shipmentAccessorials.aU("Collect On Delivery");
             if (y != null)
             {
                 if (y.aM == "M")
                 {
-                    return string.Format("COD Secured {0:c}", at.eW.ft(y.aC));
+                    return string.Format("COD Secured {0:c}", ShipmentHelpers.ft(y.aC));
                 }
-                return string.Format("COD {0:c}", at.eW.ft(y.aC));
+                return string.Format("COD {0:c}", ShipmentHelpers.ft(y.aC));
             }
             return string.Empty;
         }

@@ -13,6 +13,7 @@ using WeltaZo.Integration.Exceptions;
 using qg;
 using at;
 using Fz;
+using App.Shipping.Support;
 namespace cbO
 {
     /// <summary>
@@ -100,7 +101,7 @@ namespace cbO
             {
                 // Short codes are left-padded and longer ones cut to 5 characters. For example
                 // "9021" becomes "09021", and "90210-1234" becomes "90210".
-                return at.eW.fr(zip.PadLeft(5, '0').Substring(0, 5));
+                return ShipmentHelpers.fr(zip.PadLeft(5, '0').Substring(0, 5));
             }
 
             // A null or empty postal code gives 0, which falls in none of the California ranges.
@@ -251,7 +252,7 @@ namespace cbO
             cci adjustmentsSpecialServices = new cci();
             // The adjustment surcharges are summed onto a copy of the rate. The requested service
             // is then rated against that adjusted copy, and the rate passed in is left unchanged.
-            PackageRate adjustedRate = eW.fK(rate);
+            PackageRate adjustedRate = ShipmentHelpers.fK(rate);
             foreach (Se item in specialServiceInfoList)
             {
                 if (this.IsAdjustmentSpecialService(item))

@@ -14,6 +14,7 @@ using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
 using Fz;
 using WeltaZo.Data;
+using App.Shipping.Support;
 
 namespace rN
 {
@@ -244,9 +245,9 @@ namespace rN
             // Both names are required, because the existence test joins on them. Null and empty
             // are rejected alike.
             if (String.IsNullOrEmpty(siteName))
-                throw eW.gi(MessageKeys.Exceptions.Parameters.Required, "SiteName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
             if (String.IsNullOrEmpty(orderNumber))
-                throw eW.gi(MessageKeys.Exceptions.Parameters.Required, "OrderNumber");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "OrderNumber");
 
             // The batch always returns exactly one row, 1 when the order exists and 0 when it does
             // not, so the scalar result is a boxed int.
@@ -277,9 +278,9 @@ namespace rN
             // Only the site and order are checked. A null or empty shipment number is passed
             // through and simply matches no shipment row.
             if (String.IsNullOrEmpty(siteName))
-                throw eW.gi(MessageKeys.Exceptions.Parameters.Required, "SiteName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
             if (String.IsNullOrEmpty(orderNumber))
-                throw eW.gi(MessageKeys.Exceptions.Parameters.Required, "OrderNumber");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "OrderNumber");
 
             // Returns 1 only when the site, order and shipment all match through the joins, and 0
             // otherwise.
@@ -330,7 +331,7 @@ namespace rN
             // A null identifier is rejected here. Its individual parts are not checked, and a part
             // that matches nothing makes the delete remove no rows.
             if (identifier == null)
-                throw eW.gi(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier");
 
             // Deletes only the export row of the one shipment matched by site, order and shipment
             // number. The site, order and shipment rows themselves are left untouched.
@@ -364,9 +365,9 @@ namespace rN
         public static void yb(InternalShipmentIdentifier identifier, Address address)
         {
             if (identifier == null)
-                throw eW.gi(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier");
             if (address == null)
-                throw eW.gi(MessageKeys.Exceptions.Parameters.Required, "Address");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Address");
 
             // Removes the reference address of one type for one shipment. Addresses of other types
             // on the same shipment stay.
@@ -390,7 +391,7 @@ namespace rN
         public static void yc(InternalShipmentIdentifier identifier)
         {
             if (identifier == null)
-                throw eW.gi(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier");
 
             // Clears shipment-level services, all reference addresses and all freight details for
             // the shipment. Freight units and items are deleted before rstShipmentFreightDetail,
@@ -420,7 +421,7 @@ namespace rN
             // Only the service name is checked here. A null identifier fails later, when
             // InternalShipmentId is read.
             if (String.IsNullOrEmpty(specialServiceName))
-                throw eW.gi(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
 
             // The service is matched by name through rstSpecialServices, so every row of that name
             // on the shipment is removed, whatever its carrier service.
@@ -763,9 +764,9 @@ from
             // Both arguments are required. Inside the identifier, null fields become empty strings
             // below and then act as "match any".
             if (identifier == null)
-                throw eW.gi(MessageKeys.Exceptions.Parameters.Required, "AccountIdentifier");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "AccountIdentifier");
             if (dates == null)
-                throw eW.gi(MessageKeys.Exceptions.Parameters.Required, "DateFilter");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "DateFilter");
 
             // Each filter of the form col = coalesce(NullIf(@p,''),col) matches every row when the
             // parameter is empty. A row whose column is NULL still fails that test, because NULL =
@@ -850,7 +851,7 @@ from
             // The site name is the only required filter. Every other argument can be left empty to
             // match all rows.
             if (string.IsNullOrEmpty(siteName))
-                throw eW.gi(MessageKeys.Exceptions.Parameters.Required, "Site Name");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Site Name");
 
             // Wildcards used here: '*' for carrier and account number, a close number of 0 or
             // less, and an empty close date each match every row. For TransmitStatus, NULL or
@@ -888,8 +889,8 @@ from
             sqlParameters.Add("@AccountNumber", String.IsNullOrEmpty(accountNumber) ? "*" : accountNumber);
             // eW.fr converts the close-number text into the numeric value that the <= 0 wildcard
             // test compares against.
-            sqlParameters.Add("@CloseNumberTest", eW.fr(closeNumber));
-            sqlParameters.Add("@CloseNumber", eW.fr(closeNumber));
+            sqlParameters.Add("@CloseNumberTest", ShipmentHelpers.fr(closeNumber));
+            sqlParameters.Add("@CloseNumber", ShipmentHelpers.fr(closeNumber));
             // The date goes to the server as short date text. An empty string means no date
             // filter, and the server converts the text when the day difference is computed.
             sqlParameters.Add("@CloseDateTest", closeDate.HasValue ? closeDate.Value.ToShortDateString() : String.Empty);
@@ -945,10 +946,10 @@ from
 
                     if (reader.Read())
                     {
-                        ids.yM = eW.fr(reader["OrderID"]);
-                        ids.yP = eW.fr(reader["WorkstationId"]);
-                        ids.yS = eW.fr(reader["CountryId"]);
-                        ids.yV = eW.fr(reader["SiteAccountId"]);
+                        ids.yM = ShipmentHelpers.fr(reader["OrderID"]);
+                        ids.yP = ShipmentHelpers.fr(reader["WorkstationId"]);
+                        ids.yS = ShipmentHelpers.fr(reader["CountryId"]);
+                        ids.yV = ShipmentHelpers.fr(reader["SiteAccountId"]);
                     }
 
                     return ids;
@@ -1030,7 +1031,7 @@ from
                     // as a unique-key violation.
                     int resultVal = (int)(helper.ExecuteScalarProcedure("pelreto_AddShipment", parms));
                     if (resultVal == -1)
-                        throw eW.gi(MessageKeys.Exceptions.Shipping.ShipmentAlreadyExists, shipment.ShipmentIdentifier.OrderNumber, shipment.ShipmentIdentifier.ShipmentNumber);
+                        throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShipmentAlreadyExists, shipment.ShipmentIdentifier.OrderNumber, shipment.ShipmentIdentifier.ShipmentNumber);
                     return resultVal;
                 }
             }
@@ -1046,9 +1047,9 @@ from
                     for (int i = 0; i < sqlEx.Errors.Count; i++)
                     {
                         if (sqlEx.Errors[i].Number == 2601) // Unique Index
-                            throw eW.gi(MessageKeys.Exceptions.Shipping.ShipmentAlreadyExists, shipment.ShipmentIdentifier.OrderNumber, shipment.ShipmentIdentifier.ShipmentNumber);
+                            throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShipmentAlreadyExists, shipment.ShipmentIdentifier.OrderNumber, shipment.ShipmentIdentifier.ShipmentNumber);
                         if (sqlEx.Errors[i].Number == 2627) // Unique Constraint
-                            throw eW.gi(MessageKeys.Exceptions.Shipping.ShipmentAlreadyExists, shipment.ShipmentIdentifier.OrderNumber, shipment.ShipmentIdentifier.ShipmentNumber);
+                            throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShipmentAlreadyExists, shipment.ShipmentIdentifier.OrderNumber, shipment.ShipmentIdentifier.ShipmentNumber);
                     }
                 }
                 throw;
@@ -1060,9 +1061,9 @@ from
                     for (int i = 0; i < e.Errors.Count; i++)
                     {
                         if (e.Errors[i].Number == 2601) // Unique Index
-                            throw eW.gi(MessageKeys.Exceptions.Shipping.ShipmentAlreadyExists, shipment.ShipmentIdentifier.OrderNumber, shipment.ShipmentIdentifier.ShipmentNumber);
+                            throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShipmentAlreadyExists, shipment.ShipmentIdentifier.OrderNumber, shipment.ShipmentIdentifier.ShipmentNumber);
                         if (e.Errors[i].Number == 2627) // Unique Constraint
-                            throw eW.gi(MessageKeys.Exceptions.Shipping.ShipmentAlreadyExists, shipment.ShipmentIdentifier.OrderNumber, shipment.ShipmentIdentifier.ShipmentNumber);
+                            throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShipmentAlreadyExists, shipment.ShipmentIdentifier.OrderNumber, shipment.ShipmentIdentifier.ShipmentNumber);
                     }
                 }
                 throw;
@@ -1079,7 +1080,7 @@ from
             // The special service must be allowed for this site, carrier and site service before
             // anything is written.
             if (!new kh(identifier.SiteName, service.CarrierAbbreviation, service.SiteServiceCode).kz(item.SpecialServiceName))
-                throw eW.gi(MessageKeys.Exceptions.Validation.SpecialService.NotValidForRequestedService, item.SpecialServiceName);
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Validation.SpecialService.NotValidForRequestedService, item.SpecialServiceName);
 
             // Only for carriers accepted by cD.cH: when the first option has a Value1 parameter
             // equal to "Amount is Flat Fee" (case-insensitive), its Amount parameter becomes the
@@ -1095,7 +1096,7 @@ from
                     var amount = item.SpecialServiceOptions[0].SpecialServiceParameters.FirstOrDefault(x => x.Name == "Amount");
                     if (amount != null)
                     {
-                        item.PubCharge = eW.ft(amount.Value);
+                        item.PubCharge = ShipmentHelpers.ft(amount.Value);
                     }
                 }
             }
@@ -1105,14 +1106,14 @@ from
             // An item without options throws here, even when the flat-fee block above was skipped.
             sd special = rY.rZ(service.CarrierAbbreviation, service.CarrierServiceCode, item.SpecialServiceName, item.SpecialServiceOptions[0].Value);
             if (special == null)
-                throw eW.gi(MessageKeys.Exceptions.Validation.SpecialService.NotValidForRequestedService, item.SpecialServiceName + " with value " + item.SpecialServiceOptions[0].Value);
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Validation.SpecialService.NotValidForRequestedService, item.SpecialServiceName + " with value " + item.SpecialServiceOptions[0].Value);
             StatementParameters parameters = new StatementParameters();
             parameters.Add("@shipmentId", identifier.InternalShipmentId);
             parameters.Add("@carrierServiceId", special.sj);
             parameters.Add("@specialServiceId", special.sm);
             // A missing special service type id is sent as -1 rather than NULL.
             parameters.Add("@specialServiceTypeId", special.sp.GetValueOrDefault(-1));
-            parameters.Add("@amount", eW.fs(settings.aC, decimal.MinusOne));
+            parameters.Add("@amount", ShipmentHelpers.fs(settings.aC, decimal.MinusOne));
             parameters.Add("@value1", settings.aE);
             parameters.Add("@value2", settings.aG);
             parameters.Add("@value3", settings.aI);
@@ -1139,11 +1140,11 @@ from
                         for (int i = 0; i < sqlEx.Errors.Count; i++)
                         {
                             if (sqlEx.Errors[i].Number == 547) //fk
-                                throw eW.gi(sqlEx, MessageKeys.Exceptions.Shipping.CreateShipmentSpecialServicesFailed);
+                                throw ShipmentHelpers.CreateException(sqlEx, MessageKeys.Exceptions.Shipping.CreateShipmentSpecialServicesFailed);
                             if (sqlEx.Errors[i].Number == 2601) // Unique Index
-                                throw eW.gi(sqlEx, MessageKeys.Exceptions.Shipping.CreateShipmentSpecialServicesFailed);
+                                throw ShipmentHelpers.CreateException(sqlEx, MessageKeys.Exceptions.Shipping.CreateShipmentSpecialServicesFailed);
                             if (sqlEx.Errors[i].Number == 2627) // Unique Constraint
-                                throw eW.gi(sqlEx, MessageKeys.Exceptions.Shipping.CreateShipmentSpecialServicesFailed);
+                                throw ShipmentHelpers.CreateException(sqlEx, MessageKeys.Exceptions.Shipping.CreateShipmentSpecialServicesFailed);
                         }
                     }
                 }
@@ -1156,11 +1157,11 @@ from
                     for (int i = 0; i < e.Errors.Count; i++)
                     {
                         if (e.Errors[i].Number == 547) //fk
-                            throw eW.gi(e, MessageKeys.Exceptions.Shipping.CreateShipmentSpecialServicesFailed);
+                            throw ShipmentHelpers.CreateException(e, MessageKeys.Exceptions.Shipping.CreateShipmentSpecialServicesFailed);
                         if (e.Errors[i].Number == 2601) // Unique Index
-                            throw eW.gi(e, MessageKeys.Exceptions.Shipping.CreateShipmentSpecialServicesFailed);
+                            throw ShipmentHelpers.CreateException(e, MessageKeys.Exceptions.Shipping.CreateShipmentSpecialServicesFailed);
                         if (e.Errors[i].Number == 2627) // Unique Constraint
-                            throw eW.gi(e, MessageKeys.Exceptions.Shipping.CreateShipmentSpecialServicesFailed);
+                            throw ShipmentHelpers.CreateException(e, MessageKeys.Exceptions.Shipping.CreateShipmentSpecialServicesFailed);
                     }
                 }
                 throw;
@@ -1662,7 +1663,7 @@ end";
             // gives "H". An AddressType not in the table throws IsNotValid.
             int rvl = addressTypes.FindIndex(delegate(yy ati) { return ati.yE == item; });
             if (rvl == -1)
-                throw eW.gi(MessageKeys.Exceptions.IsNotValid, "AddressType");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotValid, "AddressType");
             return addressTypes[rvl].yC;
         }
         /// <summary>
@@ -1676,7 +1677,7 @@ end";
             // case-sensitive string match, so "c" throws IsNotValid.
             int rvl = addressTypes.FindIndex(delegate(yy ati) { return ati.yC == code; });
             if (rvl == -1)
-                throw eW.gi(MessageKeys.Exceptions.IsNotValid, "AddressType");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotValid, "AddressType");
             return addressTypes[rvl].yE;
         }
         /// <summary>
@@ -1688,7 +1689,7 @@ end";
             // All statements below share one helper, which receives the isolation level before the
             // first write.
             if (shipmentResults == null)
-                throw eW.gi(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForShipment");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForShipment");
             using (Bx.DO helper = new DO(DataSources.WeltaZo))
             {
                 // The isolation level comes from the SaveShipResultsShipment app setting, with
@@ -1826,7 +1827,7 @@ end";
             if (result == null)
                 return;
             if (shipment == null)
-                throw eW.gi(MessageKeys.Exceptions.Parameters.Required, "Shipment");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Shipment");
             if (!result.id)
                 return;
             if (result.ig == null)
@@ -2015,13 +2016,13 @@ end";
             // All three parts of the identifier are required, because the shipment is found by
             // them.
             if (identifier == null)
-                throw eW.gi(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier");
             if (String.IsNullOrEmpty(identifier.SiteName))
-                throw eW.gi(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier.SiteName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier.SiteName");
             if (String.IsNullOrEmpty(identifier.OrderNumber))
-                throw eW.gi(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier.OrderNumber");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier.OrderNumber");
             if (String.IsNullOrEmpty(identifier.ShipmentNumber))
-                throw eW.gi(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier.ShipmentNumber");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier.ShipmentNumber");
 
             const string sql = @"
                             select 	                    
@@ -2057,13 +2058,13 @@ end";
         {
             // Checks the identifier's parts, but the updates below go by InternalShipmentId.
             if (identifier == null)
-                throw eW.gi(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier");
             if (String.IsNullOrEmpty(identifier.SiteName))
-                throw eW.gi(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier.SiteName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier.SiteName");
             if (String.IsNullOrEmpty(identifier.OrderNumber))
-                throw eW.gi(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier.OrderNumber");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier.OrderNumber");
             if (String.IsNullOrEmpty(identifier.ShipmentNumber))
-                throw eW.gi(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier.ShipmentNumber");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier.ShipmentNumber");
 
             bool calcHasClose, calcHasHold, calcHasShip, calcHasVoid;
             // Works out the stored status and Has flags from the requested status. Flags not
@@ -2365,7 +2366,7 @@ end
             {
                 string isolationLevelStr = ConfigurationManager.AppSettings["SaveShipResultsShipment"];
                 if (!String.IsNullOrEmpty(isolationLevelStr))
-                    return eW.fv<IsolationLevel>(isolationLevelStr, IsolationLevel.ReadCommitted);
+                    return ShipmentHelpers.ParseEnum<IsolationLevel>(isolationLevelStr, IsolationLevel.ReadCommitted);
                 return IsolationLevel.ReadCommitted;
             }
         }

@@ -91,7 +91,7 @@ namespace Carriers.Rates {
                 // number left to give, so it throws instead of returning an empty pro number.
                 if (result == null || result == System.DBNull.Value || result.ToString().Length == 0)
                 {
-                    throw ShipmentHelpers.BuildException(MessageKeys.Exceptions.Validation.Shipment.ProNumberSequenceFull);
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Validation.Shipment.ProNumberSequenceFull);
                 }
 
                 return result.ToString();

@@ -10,6 +10,7 @@ using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Resources;
+using App.Shipping.Support;
 
 namespace WeltaZo.Core
 {
@@ -206,7 +207,7 @@ namespace WeltaZo.Core
 							return string.Compare(itemName, phName) == 0;
 						}))
 						{
-							throw Utility.CreateException(MessageKeys.Exceptions.Management.ItemAlreadyExists, "Package Hazmat", itemName);
+							throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemAlreadyExists, "Package Hazmat", itemName);
 						}
 
 						Db.Package.AddPackageHazmat(package.InternalIdentifier, item);
@@ -224,7 +225,7 @@ namespace WeltaZo.Core
 							string.Compare(commodity.PartNumber, item.PartNumber, true) == 0 &&
 							commodity.InvoiceLineNumber == item.InvoiceLineNumber))
 						{
-							throw Utility.CreateException(MessageKeys.Exceptions.Shipping.PackageCommodityAlreadyExists, item.PartNumber,
+							throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.PackageCommodityAlreadyExists, item.PartNumber,
 								item.InvoiceLineNumber, package.PackageIdentifier.PackageNumber);
 						}
 
@@ -238,7 +239,7 @@ namespace WeltaZo.Core
 					{
 						if (package.SpecialServices.ContainsDuplicate(item, ss => string.Compare(ss.SpecialServiceName, item.SpecialServiceName, true) == 0))
 						{
-							throw Utility.CreateException(MessageKeys.Exceptions.Management.ItemAlreadyExists, "Package Special Service", item.SpecialServiceName);
+							throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemAlreadyExists, "Package Special Service", item.SpecialServiceName);
 						}
 
 						// A package special service needs a concrete SiteService on the shipment.
@@ -246,7 +247,7 @@ namespace WeltaZo.Core
 						// RequestedService is not guarded and fails on the member access.
 						SiteService siteService = shipmentInfo.RequestedService.Item as SiteService;
 						if (siteService == null)
-							throw Utility.CreateException(MessageKeys.Exceptions.Shipping.ShippingServiceRequiredForSpecialService);
+							throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShippingServiceRequiredForSpecialService);
 
 						Db.Package.AddPackageSpecialService(package.InternalIdentifier, siteService, 
 							package.PackageIdentifier, item);
@@ -262,7 +263,7 @@ namespace WeltaZo.Core
 						if (package.SwogOrders.ContainsDuplicate(item, so => string.Compare(so.OrderNumber, item.OrderNumber, true) == 0
 																	&& string.Compare(so.ProductCode, item.ProductCode, true) == 0))
 						{
-							throw Utility.CreateException(MessageKeys.Exceptions.Management.ItemAlreadyExists, "Swog Order", item.OrderNumber);
+							throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemAlreadyExists, "Swog Order", item.OrderNumber);
 						}
 
 						Db.Package.AddSwog(package.PackageIdentifier, item);
@@ -342,7 +343,7 @@ namespace WeltaZo.Core
 			if (package.SwogOrders.Contains(item, so => string.Compare(so.OrderNumber, item.OrderNumber, true) == 0 &&
 																			 string.Compare(so.ProductCode, item.ProductCode, true) == 0))
 			{
-				throw Utility.CreateException(MessageKeys.Exceptions.Management.ItemAlreadyExists, "Swog Order", item.OrderNumber);
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemAlreadyExists, "Swog Order", item.OrderNumber);
 			}
 
 			CheckPackageForEdit(identifier.PackageNumber);
@@ -384,7 +385,7 @@ namespace WeltaZo.Core
 				// never used.
 				var country = QueryCountry.GetCountryByName(address.CountryName ?? "US");
 				if (country == null)
-					throw Utility.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Reference Address Country Name", address.CountryName);
+					throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Reference Address Country Name", address.CountryName);
 
 				address.CountryName = country.CountryName;
 			}
@@ -413,7 +414,7 @@ namespace WeltaZo.Core
 			// A special service requires a concrete service. A string item means only a rate-shop
 			// group has been chosen, and no carrier is known yet.
 			if (shipmentInfo.RequestedService == null || (shipmentInfo.RequestedService.Item is string))
-				throw Utility.CreateException(MessageKeys.Exceptions.Shipping.ShippingServiceRequiredForSpecialService,
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShippingServiceRequiredForSpecialService,
 					shipmentInfo.ShipmentIdentifier.OrderNumber, shipmentInfo.ShipmentIdentifier.ShipmentNumber);
 
 			CheckPackageForEdit(identifier.PackageNumber);
@@ -447,7 +448,7 @@ namespace WeltaZo.Core
 			// Same service rule as AddPackageSpecialService, but this path skips the Shipped and
 			// Held edit check and blocks only Closed packages.
 			if (shipmentInfo.RequestedService == null || (shipmentInfo.RequestedService.Item is string))
-				throw Utility.CreateException(MessageKeys.Exceptions.Shipping.ShippingServiceRequiredForSpecialService,
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShippingServiceRequiredForSpecialService,
 					shipmentInfo.ShipmentIdentifier.OrderNumber, shipmentInfo.ShipmentIdentifier.ShipmentNumber);
 
 			Package package = GetPackage(identifier.PackageNumber);
@@ -457,7 +458,7 @@ namespace WeltaZo.Core
 			if (package.SpecialServices.Contains(item, ss => string.Compare(ss.SpecialServiceName, item.SpecialServiceName, true) == 0))
 				return;
 			if (package.Status == PackageStatus.Closed)
-				throw Utility.CreateException(MessageKeys.Exceptions.Shipping.PackageCannotBeAltered, identifier.OrderNumber, identifier.ShipmentNumber,
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.PackageCannotBeAltered, identifier.OrderNumber, identifier.ShipmentNumber,
 					identifier.PackageNumber);
 
 			SiteService siteService = shipmentInfo.RequestedService.Item as SiteService;
@@ -484,7 +485,7 @@ namespace WeltaZo.Core
 			// package and the shipment need ship results with a shipping service.
 			if (package.Status == PackageStatus.New || package.ShipResult == null ||
 				shipment.shipmentInfo.ShipResult == null || shipment.shipmentInfo.ShipResult.ShippingService == null)
-				throw Utility.CreateException(MessageKeys.Exceptions.Shipping.PackageLabelNotAvailable, package.PackageIdentifier.OrderNumber,
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.PackageLabelNotAvailable, package.PackageIdentifier.OrderNumber,
 					package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
 
 			ValidateDatesForLabelRequest(package);
@@ -530,7 +531,7 @@ namespace WeltaZo.Core
 					// Once the current local time reaches the cutoff, the label is refused.
 					if (tomorrow.CompareTo(dateToday) <= 0)
 					{
-						throw Utility.CreateException(MessageKeys.Exceptions.Shipping.PackageLabelNotAvailableAfterClose, aPackage.PackageIdentifier.OrderNumber, aPackage.PackageIdentifier.ShipmentNumber, aPackage.PackageIdentifier.PackageNumber);
+						throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.PackageLabelNotAvailableAfterClose, aPackage.PackageIdentifier.OrderNumber, aPackage.PackageIdentifier.ShipmentNumber, aPackage.PackageIdentifier.PackageNumber);
 					}
 				}
 			}
@@ -547,13 +548,13 @@ namespace WeltaZo.Core
 		public void AddShipmentSpecialService(SpecialService specialService)
 		{
 			if (shipmentInfo.RequestedService == null || (shipmentInfo.RequestedService.Item is string))
-				throw Utility.CreateException(MessageKeys.Exceptions.Shipping.ShippingServiceRequiredForSpecialService,
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShippingServiceRequiredForSpecialService,
 					shipmentInfo.ShipmentIdentifier.OrderNumber, shipmentInfo.ShipmentIdentifier.ShipmentNumber);
 
 			// A Closed shipment cannot take a shipment special service. This check reads the
 			// cached status, not the data store.
 			if (shipmentInfo.ShipmentStatus == ShipmentStatus.Closed)
-				throw Utility.CreateException(MessageKeys.Exceptions.IsNotValid, String.Format("Shipment Special Service cannot be added when status is {0}", shipmentInfo.ShipmentStatus));
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotValid, String.Format("Shipment Special Service cannot be added when status is {0}", shipmentInfo.ShipmentStatus));
 
 			// Only Held or Shipped shipments drop a same-named service from memory first. New and
 			// Voided shipments append without that check.
@@ -610,7 +611,7 @@ namespace WeltaZo.Core
 			Package package = FindPackage(identifier.PackageNumber);
 
 			if (package == null)
-				throw Utility.CreateException(MessageKeys.Exceptions.Shipping.PackageNotFound, OrderNumber, ShipmentNumber, identifier.PackageNumber);
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.PackageNotFound, OrderNumber, ShipmentNumber, identifier.PackageNumber);
 
 			CheckPackageForEdit(identifier.PackageNumber);
 			Db.Package.RemoveSwog(identifier, swog);
@@ -635,7 +636,7 @@ namespace WeltaZo.Core
 			}
 
 			if (shipmentInfo.ShipmentStatus == ShipmentStatus.Closed)
-				throw Utility.CreateException(MessageKeys.Exceptions.Shipping.ShipmentCannotBeAltered, OrderNumber, ShipmentNumber);
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShipmentCannotBeAltered, OrderNumber, ShipmentNumber);
 
 			// A requested ship date is pushed onto New packages only. It sets a missing date and
 			// only moves an existing date later, never earlier.
@@ -810,7 +811,7 @@ namespace WeltaZo.Core
             // Only a Closed shipment is refused. Other states go to the adapter, which decides
             // what can be voided.
             if (shipmentInfo.ShipmentStatus == ShipmentStatus.Closed)
-				throw Utility.CreateException(MessageKeys.Exceptions.Shipping.ShipmentCannotBeAltered, OrderNumber, ShipmentNumber);
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShipmentCannotBeAltered, OrderNumber, ShipmentNumber);
 
             Adapter adapter = AdapterFactory.GetAdapter(SiteName, shipmentInfo.SiteAccount.CarrierAbbreviation);
 
@@ -840,16 +841,16 @@ namespace WeltaZo.Core
 		{
 			// An empty shipment reports PackageNotFound rather than a shipment error.
 			if (shipmentInfo.Packages == null || shipmentInfo.Packages.Length == 0)
-				throw Utility.CreateException(MessageKeys.Exceptions.Shipping.PackageNotFound, OrderNumber, ShipmentNumber, packageNumber);
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.PackageNotFound, OrderNumber, ShipmentNumber, packageNumber);
 
 			if (shipmentInfo.ShipmentStatus == ShipmentStatus.Closed)
-				throw Utility.CreateException(MessageKeys.Exceptions.Shipping.ShipmentCannotBeAltered, OrderNumber, ShipmentNumber);
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShipmentCannotBeAltered, OrderNumber, ShipmentNumber);
 
 			var package = GetPackage(packageNumber);
 
 
             if (shipmentInfo.RequestedService == null)
-				throw Utility.CreateException(MessageKeys.Exceptions.Shipping.ShippingServiceRequired, shipmentInfo.ShipmentIdentifier.OrderNumber,
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShippingServiceRequired, shipmentInfo.ShipmentIdentifier.OrderNumber,
 																	  shipmentInfo.ShipmentIdentifier.ShipmentNumber);
 
 			// For a Held package this may set it back to Shipped, keep it Held, or reset it to New
@@ -985,9 +986,9 @@ namespace WeltaZo.Core
 			// Reprocessing needs a weight greater than zero. A missing weight and zero or a
 			// negative weight raise the same NotFound error.
 			if (!behaviour.FromHold.ReprocessWeight.HasValue)
-				throw Utility.CreateException(MessageKeys.Exceptions.NotFound, "Reprocess weight for ship from hold");
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Reprocess weight for ship from hold");
 			if (behaviour.FromHold.ReprocessWeight.Value <= 0)
-				throw Utility.CreateException(MessageKeys.Exceptions.NotFound, "Reprocess weight for ship from hold");
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Reprocess weight for ship from hold");
 
 			// Returning the package to New makes ShipPackage send it to the carrier again with the
 			// new actual weight.
@@ -1069,7 +1070,7 @@ namespace WeltaZo.Core
 			if (HasShippedPackage == false)
 			{
 				if (shipmentInfo.RequestedService == null || shipmentInfo.RequestedService.Item == null)
-					throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "Requested Service");
+					throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Requested Service");
 				// A string service is a rate-shop group name. Rate shopping replaces it with the
 				// cheapest returned service and account.
 				if (shipmentInfo.RequestedService.Item is string)
@@ -1086,12 +1087,12 @@ namespace WeltaZo.Core
 		public void VoidPackage(int packageNumber)
 		{
 			if (shipmentInfo.Packages == null || shipmentInfo.Packages.Length == 0)
-				throw Utility.CreateException(MessageKeys.Exceptions.Shipping.PackageNotFound, OrderNumber, ShipmentNumber, packageNumber);
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.PackageNotFound, OrderNumber, ShipmentNumber, packageNumber);
 
 			// GetPackage throws when the number is missing or only a voided package has it. Closed
 			// packages cannot be voided.
 			if (GetPackage(packageNumber).Status == PackageStatus.Closed)
-				throw Utility.CreateException(MessageKeys.Exceptions.Shipping.PackageCannotBeAltered, OrderNumber, ShipmentNumber, packageNumber);
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.PackageCannotBeAltered, OrderNumber, ShipmentNumber, packageNumber);
 
 			AdapterFactory.GetAdapter(SiteName, shipmentInfo.SiteAccount.CarrierAbbreviation).VoidPackage(this, packageNumber);
 			UpdateShipmentStatusForPackageStatusChange(PackageStatus.Voided);
@@ -1108,7 +1109,7 @@ namespace WeltaZo.Core
 		public void SetShipmentExport(ShipmentExport exportInfo)
 		{
 			if (shipmentInfo.ShipmentStatus == ShipmentStatus.Closed)
-				throw Utility.CreateException(MessageKeys.Exceptions.Shipping.ShipmentCannotBeAltered, OrderNumber, ShipmentNumber);
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShipmentCannotBeAltered, OrderNumber, ShipmentNumber);
 
 			// Country names are normalized to their stored spelling. An unknown name throws before
 			// anything is saved.
@@ -1118,7 +1119,7 @@ namespace WeltaZo.Core
 				if (country.OK)
 					exportInfo.UltimateDestinationCountryName = country.Name;
 				else
-					throw Utility.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Country of Ultimate Destination", exportInfo.UltimateDestinationCountryName);
+					throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Country of Ultimate Destination", exportInfo.UltimateDestinationCountryName);
 			}
 
 			if (exportInfo.CommodityOrigin != null && (!string.IsNullOrEmpty(exportInfo.CommodityOrigin.CountryName)))
@@ -1127,7 +1128,7 @@ namespace WeltaZo.Core
 				if (country.OK)
 					exportInfo.CommodityOrigin.CountryName = country.Name;
 				else
-					throw Utility.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Commodity Origin Country", exportInfo.CommodityOrigin.CountryName);
+					throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Commodity Origin Country", exportInfo.CommodityOrigin.CountryName);
 			}
 
 			// Unlike most setters, this checks only for Closed, not for New or Voided, so export
@@ -1199,7 +1200,7 @@ namespace WeltaZo.Core
 			Package package = FindPackage(identifier.PackageNumber);
 
 			if (package == null)
-				throw Utility.CreateException(MessageKeys.Exceptions.Shipping.PackageNotFound, OrderNumber, ShipmentNumber, identifier.PackageNumber);
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.PackageNotFound, OrderNumber, ShipmentNumber, identifier.PackageNumber);
 
 			// forceRemove skips only the edit check. A missing or voided package still throws.
 			if (forceRemove == false)
@@ -1221,7 +1222,7 @@ namespace WeltaZo.Core
 			Package package = FindPackage(identifier.PackageNumber);
 
 			if (package == null)
-				throw Utility.CreateException(MessageKeys.Exceptions.Shipping.PackageNotFound, OrderNumber, ShipmentNumber, identifier.PackageNumber);
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.PackageNotFound, OrderNumber, ShipmentNumber, identifier.PackageNumber);
 
 			CheckPackageForEdit(identifier.PackageNumber);
 			// Hazmat is removed by proper shipping name only, ignoring case, so all entries with
@@ -1242,7 +1243,7 @@ namespace WeltaZo.Core
 			Package package = FindPackage(identifier.PackageNumber);
 
 			if (package == null)
-				throw Utility.CreateException(MessageKeys.Exceptions.Shipping.PackageNotFound, OrderNumber, ShipmentNumber, identifier.PackageNumber);
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.PackageNotFound, OrderNumber, ShipmentNumber, identifier.PackageNumber);
 
 			CheckPackageForEdit(identifier.PackageNumber);
 			// Commodities are removed by part number only, so every line with that part number
@@ -1282,7 +1283,7 @@ namespace WeltaZo.Core
 			// The service cannot change while any shipment or package special service exists,
 			// because those are bound to the current SiteService.
 			if (HasSpecialServices)
-				throw Utility.CreateException(MessageKeys.Exceptions.Shipping.ServiceCannotBeAlteredItemExists, "Special Service");
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ServiceCannotBeAlteredItemExists, "Special Service");
 
 			ShippingFacility site = DataStore.Shared.Site(shipmentInfo.ShipmentIdentifier.SiteName);
 
@@ -1291,7 +1292,7 @@ namespace WeltaZo.Core
 			if (service.Item is string)
 			{
 				if (site.DoesRateShopGroupExist(service.Item.ToString()) == false)
-					throw Utility.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "RateShopGroup", service.Item);
+					throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "RateShopGroup", service.Item);
 
 				Db.Shipment.SaveRateShopGroup(shipmentInfo.ShipmentIdentifier, service.Item.ToString());
 				return;
@@ -1304,11 +1305,11 @@ namespace WeltaZo.Core
 			// account is used.
 			if (accountIdentifier != null)
 			{
-				accountIdentifier = Utility.CreateAccountIdentifier(site.GetAccount(accountIdentifier));
+				accountIdentifier = ShipmentHelpers.CreateAccountIdentifier(site.GetAccount(accountIdentifier));
 			}
 			else
 			{
-				accountIdentifier = Utility.CreateAccountIdentifier(site.GetAccount(siteService.CarrierAbbreviation));
+				accountIdentifier = ShipmentHelpers.CreateAccountIdentifier(site.GetAccount(siteService.CarrierAbbreviation));
 			}
 
 			// RequestedService must already exist, because only its Item is replaced here.
@@ -1330,7 +1331,7 @@ namespace WeltaZo.Core
 			ShippingFacility siteFacility = DataStore.Shared.Site(shipmentInfo.ShipmentIdentifier.SiteName);
 
 			if (siteFacility.DoesRateShopGroupExist(rateShopGroupName) == false)
-				throw Utility.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "RateShopGroup", rateShopGroupName);
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "RateShopGroup", rateShopGroupName);
 
 			var rateShop = new RateShop();
 
@@ -1358,7 +1359,7 @@ namespace WeltaZo.Core
 			// No rates throws NotFound. Otherwise the first rate in the returned list is taken as
 			// the choice.
 			if (listPackageRate.Count == 0)
-				throw Utility.CreateException(MessageKeys.Exceptions.NotFound, String.Format("Rate Shop {0} did not return any rates",
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, String.Format("Rate Shop {0} did not return any rates",
 													   shipmentInfo.RequestedService.Item.ToString()));
 
 			shipmentInfo.SiteAccount = new AccountIdentifier()
@@ -1395,7 +1396,7 @@ namespace WeltaZo.Core
 			ShippingFacility siteFacility = DataStore.Shared.Site(shipmentInfo.ShipmentIdentifier.SiteName);
 
 			if (siteFacility.DoesRateShopGroupExist(rateShopGroupName) == false)
-				throw Utility.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "RateShopGroup", rateShopGroupName);
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "RateShopGroup", rateShopGroupName);
 
 			var rateShop = new RateShop();
 
@@ -1440,7 +1441,7 @@ namespace WeltaZo.Core
                                                 RateShopType.Standard);
 
 			if (listPackageRate.Count == 0)
-				throw Utility.CreateException(MessageKeys.Exceptions.NotFound, String.Format("Rate Shop {0} did not return any rates. Rates", rateShopGroupName));
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, String.Format("Rate Shop {0} did not return any rates. Rates", rateShopGroupName));
 
 			shipmentInfo.SiteAccount = new AccountIdentifier()
 			{
@@ -1473,17 +1474,17 @@ namespace WeltaZo.Core
 									  CreateShipmentBehavior behaviour)
 		{
 			if (shipmentInfo == null)
-				throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "Shipment");
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Shipment");
 
 			if (behaviour == null)
-				throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "CreateShipmentBehaviour");
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CreateShipmentBehaviour");
 
 			// Unless duplicates are allowed, any existing shipment for the same site and order
 			// blocks creation, whatever the shipment number.
 			if (!behaviour.AllowDuplicateOrder)
 			{
 				if (Db.Shipment.ShippingOrderExists(shipmentInfo.ShipmentIdentifier.SiteName, shipmentInfo.ShipmentIdentifier.OrderNumber))
-					throw Utility.CreateException(MessageKeys.Exceptions.Shipping.OrderAlreadyExistsDuplicateNotPermitted, shipmentInfo.ShipmentIdentifier.OrderNumber);
+					throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.OrderAlreadyExistsDuplicateNotPermitted, shipmentInfo.ShipmentIdentifier.OrderNumber);
 			}
 			
 			if (behaviour.IncludesAllPackagesSetPackageCountForLabels)
@@ -1541,7 +1542,7 @@ namespace WeltaZo.Core
 				}
 				catch (Exception ex)
 				{
-					throw Utility.CreateException(ex, MessageKeys.Exceptions.Management.ItemDoesNotExist, "Workstation", shipmentInfo.ShippedAtWorkstation);
+					throw ShipmentHelpers.CreateException(ex, MessageKeys.Exceptions.Management.ItemDoesNotExist, "Workstation", shipmentInfo.ShippedAtWorkstation);
 				}
 			}
 
@@ -1549,7 +1550,7 @@ namespace WeltaZo.Core
 			// before saving.
 			var country = new Country(shipmentInfo.ShipToAddress.CountryName);
 			if (!country.OK)
-				throw Utility.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Country Name", shipmentInfo.ShipToAddress.CountryName);
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Country Name", shipmentInfo.ShipToAddress.CountryName);
 
 			shipmentInfo.ShipToAddress.CountryName = country.Name;
 			// Missing from-address fields are filled from the site's facility address.
@@ -1581,13 +1582,13 @@ namespace WeltaZo.Core
 					// Reference addresses are unique by address type. A duplicate throws partway
 					// through, after the addresses before it were saved.
 					if (shipmentInfo.ReferenceAddresses.ContainsDuplicate(anAddress, item => item.AddressType == anAddress.AddressType))
-						throw Utility.CreateException(MessageKeys.Exceptions.Management.ItemAlreadyExists, "Reference Address Type", anAddress.AddressType);
+						throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemAlreadyExists, "Reference Address Type", anAddress.AddressType);
 
 					// A null country name is looked up as "US". Unlike AddReferenceAddress, an
 					// empty string is looked up as it is.
 					var inCountry = QueryCountry.GetCountryByName(anAddress.CountryName ?? "US");
 					if (inCountry == null)
-						throw Utility.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Reference Address Country Name", anAddress.CountryName);
+						throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Reference Address Country Name", anAddress.CountryName);
 
 					anAddress.CountryName = inCountry.CountryName;
 					Db.Shipment.AddReferenceAddresss(newId, anAddress);
@@ -1600,7 +1601,7 @@ namespace WeltaZo.Core
 				// not guarded here.
 				var siteService = shipmentInfo.RequestedService.Item as SiteService;
 				if (siteService == null)
-					throw Utility.CreateException(MessageKeys.Exceptions.Shipping.ShippingServiceRequiredForSpecialService, shipmentInfo.ShipmentIdentifier.OrderNumber, shipmentInfo.ShipmentIdentifier.ShipmentNumber);
+					throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShippingServiceRequiredForSpecialService, shipmentInfo.ShipmentIdentifier.OrderNumber, shipmentInfo.ShipmentIdentifier.ShipmentNumber);
 
 				foreach (var specialService in shipmentInfo.SpecialServices)
 					Db.Shipment.AddShipmentSpecialService(siteService, newShipment.InternalShipmentIdentifier, specialService);
@@ -1677,7 +1678,7 @@ namespace WeltaZo.Core
             if (string.IsNullOrEmpty(incomingFromAddress.CompanyName))
             {
                 theAddress.CompanyName = siteAddress.CompanyName;
-                theAddress.ContactName = Utility.MatchFirst(incomingFromAddress.ContactName, siteAddress.ContactName);
+                theAddress.ContactName = ShipmentHelpers.MatchFirst(incomingFromAddress.ContactName, siteAddress.ContactName);
             }
             else
             {
@@ -1685,9 +1686,9 @@ namespace WeltaZo.Core
                 theAddress.ContactName = incomingFromAddress.ContactName;
             }
 
-            theAddress.EmailAddress = Utility.MatchFirst(incomingFromAddress.EmailAddress, siteAddress.EmailAddress);
-            theAddress.PhoneNumber = Utility.MatchFirst(incomingFromAddress.PhoneNumber, siteAddress.PhoneNumber);
-            theAddress.ReferenceNumber = Utility.MatchFirst(incomingFromAddress.ReferenceNumber, siteAddress.ReferenceNumber);
+            theAddress.EmailAddress = ShipmentHelpers.MatchFirst(incomingFromAddress.EmailAddress, siteAddress.EmailAddress);
+            theAddress.PhoneNumber = ShipmentHelpers.MatchFirst(incomingFromAddress.PhoneNumber, siteAddress.PhoneNumber);
+            theAddress.ReferenceNumber = ShipmentHelpers.MatchFirst(incomingFromAddress.ReferenceNumber, siteAddress.ReferenceNumber);
 
             // A null country falls back to the site country before lookup. An unknown name also
             // falls back to the site country.
@@ -1704,7 +1705,7 @@ namespace WeltaZo.Core
             // The street block is taken as a whole. If every street field is null, all come from
             // the site. Otherwise all come from the input, so fields that were not given stay
             // empty. AddressLine3 is copied only when the input is null.
-            if (Utility.MatchFirst(incomingFromAddress.AddressLine1, incomingFromAddress.AddressLine2,
+            if (ShipmentHelpers.MatchFirst(incomingFromAddress.AddressLine1, incomingFromAddress.AddressLine2,
                                               incomingFromAddress.City, incomingFromAddress.PostalCode, incomingFromAddress.State) == null)
             {
                 theAddress.AddressLine1 = siteAddress.AddressLine1;
@@ -1759,7 +1760,7 @@ namespace WeltaZo.Core
 		{
 			Package found = FindPackage(packageNumber);
 			if (found == null)
-				throw Utility.CreateException(MessageKeys.Exceptions.Shipping.PackageNotFound, OrderNumber, ShipmentNumber, packageNumber);
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.PackageNotFound, OrderNumber, ShipmentNumber, packageNumber);
 
 			return found;
 		}
@@ -1780,7 +1781,7 @@ namespace WeltaZo.Core
 
 			ShippingFacility site = DataStore.Shared.Site(shipmentInfo.ShipmentIdentifier.SiteName);
 			if (site.DoesSiteServiceExist(siteService) == false)
-				throw Utility.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "SiteService", siteService.SiteServiceCode);
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "SiteService", siteService.SiteServiceCode);
 
 			SetShipmentSiteAccount(site, shipmentInfo);
 		}
@@ -1799,7 +1800,7 @@ namespace WeltaZo.Core
 			SiteService siteService = shipment.RequestedService.Item as SiteService;
 
 			if (site.DoesSiteServiceExist(siteService) == false)
-				throw Utility.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "SiteService", siteService.SiteServiceCode);
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "SiteService", siteService.SiteServiceCode);
 
 			// Without a usable account, meaning none at all, no carrier, or neither number nor
 			// name, the carrier's default account is used. It must exist and be active.
@@ -1807,12 +1808,12 @@ namespace WeltaZo.Core
 			{
 				Account account = site.GetAccount(siteService.CarrierAbbreviation);
 				if (account == null)
-					throw Utility.CreateException(MessageKeys.Exceptions.NotFound, "Default account for " + siteService.CarrierAbbreviation);
+					throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Default account for " + siteService.CarrierAbbreviation);
                 //make sure the account chosen, is actually active.
 				if (!account.IsActive)
-					throw Utility.CreateException(MessageKeys.Exceptions.IsNotActive, "Account", account.AccountName);
+					throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotActive, "Account", account.AccountName);
 
-				shipment.SiteAccount = Utility.CreateAccountIdentifier(account);
+				shipment.SiteAccount = ShipmentHelpers.CreateAccountIdentifier(account);
 			}
 			else
 			{
@@ -1820,12 +1821,12 @@ namespace WeltaZo.Core
 				{
 					Account account = site.GetAccount(siteService.CarrierAbbreviation);
 					if (account == null)
-						throw Utility.CreateException(MessageKeys.Exceptions.NotFound, "Default account for " + siteService.CarrierAbbreviation);
+						throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Default account for " + siteService.CarrierAbbreviation);
 					//make sure the account chosen, is actually active.
 					if (!account.IsActive)
-						throw Utility.CreateException(MessageKeys.Exceptions.IsNotActive, "Account", account.AccountName);
+						throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotActive, "Account", account.AccountName);
 
-					shipment.SiteAccount = Utility.CreateAccountIdentifier(account);
+					shipment.SiteAccount = ShipmentHelpers.CreateAccountIdentifier(account);
 				}
 				else
 				{
@@ -1835,12 +1836,12 @@ namespace WeltaZo.Core
 					{
 						Account account = site.GetAccount(siteService.CarrierAbbreviation);
 						if (account == null)
-							throw Utility.CreateException(MessageKeys.Exceptions.NotFound, "Default account for " + siteService.CarrierAbbreviation);
+							throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Default account for " + siteService.CarrierAbbreviation);
 						//make sure the account chosen, is actually active.
 						if (!account.IsActive)
-							throw Utility.CreateException(MessageKeys.Exceptions.IsNotActive, "Account", account.AccountName);
+							throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotActive, "Account", account.AccountName);
 
-						shipment.SiteAccount = Utility.CreateAccountIdentifier(account);
+						shipment.SiteAccount = ShipmentHelpers.CreateAccountIdentifier(account);
 					}
 					else
 					{
@@ -1849,12 +1850,12 @@ namespace WeltaZo.Core
 						// be active, and it is then normalized through CreateAccountIdentifier.
 						Account account = site.GetAccount(siteService.SiteServiceCode, shipment.SiteAccount);
 						if (account == null)
-							throw Utility.CreateException(MessageKeys.Exceptions.NotFound, "Site account for " + siteService.CarrierAbbreviation);
+							throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Site account for " + siteService.CarrierAbbreviation);
 						//make sure the account chosen, is actually active.
 						if (!account.IsActive)
-							throw Utility.CreateException(MessageKeys.Exceptions.IsNotActive, "Account", account.AccountName);
+							throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotActive, "Account", account.AccountName);
 
-						shipment.SiteAccount = Utility.CreateAccountIdentifier(account);
+						shipment.SiteAccount = ShipmentHelpers.CreateAccountIdentifier(account);
 					}
 				}
 			}
@@ -1886,13 +1887,13 @@ namespace WeltaZo.Core
 		public void CheckShipmentForEdit()
 		{
 			if (CanEdit == false)
-				throw Utility.CreateException(MessageKeys.Exceptions.Shipping.ShipmentCannotBeAltered, OrderNumber, ShipmentNumber);
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShipmentCannotBeAltered, OrderNumber, ShipmentNumber);
 		}
 
 		public void CheckShipmentForDelete()
 		{
 			if (HasShippedPackage)
-				throw Utility.CreateException(MessageKeys.Exceptions.Shipping.ShipmentCannotBeAltered, OrderNumber, ShipmentNumber);
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShipmentCannotBeAltered, OrderNumber, ShipmentNumber);
 			CheckShipmentForEdit();
 		}
 
@@ -1957,7 +1958,7 @@ namespace WeltaZo.Core
 		public void CheckPackageForEdit(int packageNumber)
 		{
 			if (CanEditPackage(packageNumber) == false)
-				throw Utility.CreateException(MessageKeys.Exceptions.Shipping.PackageCannotBeAltered, OrderNumber, ShipmentNumber, packageNumber);
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.PackageCannotBeAltered, OrderNumber, ShipmentNumber, packageNumber);
 		}
 
 		/// <summary>
@@ -2138,7 +2139,7 @@ namespace WeltaZo.Core
 
 			// Only Closed packages are refused. New packages can be held without a ship call.
 			if (p.Status == PackageStatus.Closed)
-				throw Utility.CreateException(MessageKeys.Exceptions.Shipping.PackageCannotBeAltered, OrderNumber, ShipmentNumber, identifier.PackageNumber);
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.PackageCannotBeAltered, OrderNumber, ShipmentNumber, identifier.PackageNumber);
 
 			Db.Package.PackageStatusUpdate(identifier, PackageStatus.Held);
 			p.Status = PackageStatus.Held;
@@ -2148,19 +2149,19 @@ namespace WeltaZo.Core
 		private static void ValidateIdentifiers(ShipmentIdentifier sid, PackageIdentifier pid)
 		{
 			if (sid == null)
-				throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier");
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier");
 
 			if (pid == null)
-				throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier");
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier");
 
 			// The site, order and shipment number must each match ignoring case and surrounding
 			// spaces. A null on either side is a mismatch.
 			if (!IdentifierValueIsMatch(sid.SiteName, pid.SiteName, true))
-				throw Utility.CreateException(MessageKeys.Exceptions.IsNotValid, "PackageIdentifier");
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotValid, "PackageIdentifier");
 			if (!IdentifierValueIsMatch(sid.OrderNumber, pid.OrderNumber, true))
-				throw Utility.CreateException(MessageKeys.Exceptions.IsNotValid, "PackageIdentifier");
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotValid, "PackageIdentifier");
 			if (!IdentifierValueIsMatch(sid.ShipmentNumber, pid.ShipmentNumber, true))
-				throw Utility.CreateException(MessageKeys.Exceptions.IsNotValid, "PackageIdentifier");
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotValid, "PackageIdentifier");
 		}
 
 		private static bool IdentifierValueIsMatch(string xid, string yid, bool allowExtraWhiteSpace)

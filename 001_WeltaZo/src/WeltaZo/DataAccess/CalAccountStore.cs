@@ -5,6 +5,7 @@ using WeltaZo.Integration.Resources;
 using System;
 using System.Data;
 using WeltaZo.Data;
+using App.Shipping.Support;
 
 /*
  Target CalAccountProperties
@@ -115,9 +116,9 @@ namespace WeltaZo.DataAccess
                 result.LabelRef3Text = (reader)["LabelRef3Text"].ToString();
                 result.LabelRef3Field = (reader)["LabelRef3Field"].ToString();
                 // The second argument is the value used for this enum column.
-                result.LabelType = at.eW.fv<CalLabelType>((reader)["LabelType"].ToString(), CalLabelType.OneLabeloneReturnTrackingNoOnly);
-                result.AccountType = at.eW.fv<AccountType>((reader)["AccountType"].ToString(), AccountType.Discount);
-                result.AccountMode = at.eW.fv<CalAccountMode>((reader)["AccountMode"].ToString(), CalAccountMode.Test);
+                result.LabelType = ShipmentHelpers.ParseEnum<CalLabelType>((reader)["LabelType"].ToString(), CalLabelType.OneLabeloneReturnTrackingNoOnly);
+                result.AccountType = ShipmentHelpers.ParseEnum<AccountType>((reader)["AccountType"].ToString(), AccountType.Discount);
+                result.AccountMode = ShipmentHelpers.ParseEnum<CalAccountMode>((reader)["AccountMode"].ToString(), CalAccountMode.Test);
                 result.OwsAccountNumber = (reader)["OwsAccountNumber"].ToString();
                 result.OwsAccountPassword = (reader)["OwsAccountPassword"].ToString();
                 result.CustomerReference1 = (reader)["CustomerReference1"].ToString();

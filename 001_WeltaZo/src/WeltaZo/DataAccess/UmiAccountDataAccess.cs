@@ -7,6 +7,7 @@ using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Data;
+using App.Shipping.Support;
 
 namespace WeltaZo.DataAccess
 {
@@ -98,8 +99,8 @@ namespace WeltaZo.DataAccess
                 // Enum columns are parsed from their stored text. A null or unparsable value falls
                 // back to the default passed in, so a bad value yields a default instead of an
                 // exception.
-                accountProperties.EdiType = eW.fv<TransmissionType>(reader["EdiType"].ToString(), TransmissionType.API);
-                accountProperties.TrackingNumberMode = eW.fv<UspsTrackingNumberMode>(reader["TrackingNumberMode"].ToString(), UspsTrackingNumberMode.Mode8Digit);
+                accountProperties.EdiType = ShipmentHelpers.ParseEnum<TransmissionType>(reader["EdiType"].ToString(), TransmissionType.API);
+                accountProperties.TrackingNumberMode = ShipmentHelpers.ParseEnum<UspsTrackingNumberMode>(reader["TrackingNumberMode"].ToString(), UspsTrackingNumberMode.Mode8Digit);
                 // The width depends on the mode that was just read, so the mode must be set before
                 // the tracking numbers are padded.
                 var defaultTrackingNumberDigits = UmiAccountDataAccess.GetTrackingNumberDigits(accountProperties.TrackingNumberMode);
@@ -111,7 +112,7 @@ namespace WeltaZo.DataAccess
                 // of the range, "99999999" in 8-digit mode. A short end such as "5" becomes
                 // "99999995".
                 accountProperties.TrackingNumberEnd = reader["TrackingNumberEnd"].ToString().PadLeft(defaultTrackingNumberDigits, '9');
-                accountProperties.TransactionMode = eW.fv<UmiTransactionMode>(reader["TransactionMode"].ToString(), UmiTransactionMode.Domestic);
+                accountProperties.TransactionMode = ShipmentHelpers.ParseEnum<UmiTransactionMode>(reader["TransactionMode"].ToString(), UmiTransactionMode.Domestic);
                 accountProperties.DalsalorReadyAccountNumber = reader["DalsalorReadyAccount"].ToString();
                 accountProperties.CostCenterValField = reader["CostCenterValueField"].ToString();
                 accountProperties.CostCenterRefField = reader["CostCenterRefField"].ToString();
@@ -447,7 +448,7 @@ namespace WeltaZo.DataAccess
 
             // An unparsable stored mode is read as Mode7Digit here. This default differs from the
             // Mode8Digit fallback used when the row is read in GetAccountProperties.
-            if (result != null && result != DBNull.Value && eW.fv<UspsTrackingNumberMode>(result.ToString(), UspsTrackingNumberMode.Mode7Digit) != accountProperties.TrackingNumberMode)
+            if (result != null && result != DBNull.Value && ShipmentHelpers.ParseEnum<UspsTrackingNumberMode>(result.ToString(), UspsTrackingNumberMode.Mode7Digit) != accountProperties.TrackingNumberMode)
             {
                 return true;
             }

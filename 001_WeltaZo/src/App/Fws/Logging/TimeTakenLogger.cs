@@ -12,7 +12,7 @@ namespace App.Fws.Logging {
         static LogFileInterval LogInterval {
             get {
                 string confValue = ConfigurationManager.AppSettings["FwsTimeTakenLogFileInterval"];
-                return !string.IsNullOrEmpty(confValue) ? ShipmentHelpers.fH<LogFileInterval>(confValue, LogFileInterval.Day) : LogFileInterval.Week;
+                return !string.IsNullOrEmpty(confValue) ? ShipmentHelpers.ParseEnum<LogFileInterval>(confValue, LogFileInterval.Day) : LogFileInterval.Week;
             }
         }
 

@@ -39,7 +39,7 @@ namespace App.Shipping.Support
             if (item.SpecialServiceOptions == null || 
                 item.SpecialServiceOptions.Length == 0)
             {
-                throw ShipmentHelpers.gi(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Parameters.Required, "Special Service Options");
+                throw ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Parameters.Required, "Special Service Options");
             }
 
             this.specialService = item;

@@ -3,6 +3,7 @@ using WeltaZo.Integration.Resources;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using App.Shipping.Support;
 
 namespace WeltaZo.Component.System
 {
@@ -42,7 +43,7 @@ namespace WeltaZo.Component.System
             // summary from here.
             if (summary == null || summary.Count == 0)
             {
-                throw at.eW.gi(MessageKeys.Exceptions.NotFound, "Close Summary");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Close Summary");
             }
             // Only the first match is used when several summaries share the same keys.
             return summary.First();
@@ -52,14 +53,14 @@ namespace WeltaZo.Component.System
         {
             if (summary == null) 
             { 
-                throw at.eW.gi(MessageKeys.Exceptions.Parameters.Required, "Close Summary"); 
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Close Summary"); 
             }
             // CloseReport is accepted for any carrier; every other document type must have an enum
             // name that begins with the summary's carrier abbreviation, compared
             // case-insensitively.
             if (closeDocumentType != CloseDocumentType.CloseReport && !closeDocumentType.ToString().StartsWith(summary.CarrierAbbreviation, StringComparison.InvariantCultureIgnoreCase))
             {
-                throw at.eW.gi(MessageKeys.Exceptions.Parameters.Mismatched, summary.CarrierAbbreviation, closeDocumentType.ToString());
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Mismatched, summary.CarrierAbbreviation, closeDocumentType.ToString());
             }
         }
 

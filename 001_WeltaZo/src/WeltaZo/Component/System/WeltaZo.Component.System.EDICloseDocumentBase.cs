@@ -8,6 +8,7 @@ using System.Linq;
 using System.Web;
 using Bx;
 using WeltaZo.Data;
+using App.Shipping.Support;
 
 namespace WeltaZo.Component.System
 {
@@ -48,7 +49,7 @@ namespace WeltaZo.Component.System
         {
             if (!IsValidFileExtension(extension))
             {
-                throw at.eW.gi(MessageKeys.Exceptions.IsNotValid, "Close File Extenstion");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotValid, "Close File Extenstion");
             }
             // The close number must parse as an Int32, or Convert throws; leading zeros are
             // dropped, so "007" gives "7-20240101120000.xml" style names. The timestamp has
@@ -58,24 +59,24 @@ namespace WeltaZo.Component.System
 
         protected string CloseFilePath(string path, string fileName)
         {
-            if (string.IsNullOrEmpty(path)) { throw at.eW.gi(MessageKeys.Exceptions.IsNotValid, "Close File Path"); }
-            if (string.IsNullOrEmpty(fileName)) { throw at.eW.gi(MessageKeys.Exceptions.IsNotValid, "Close File Path"); }
+            if (string.IsNullOrEmpty(path)) { throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotValid, "Close File Path"); }
+            if (string.IsNullOrEmpty(fileName)) { throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotValid, "Close File Path"); }
 
             // Workflow: to prevent directory transversal, first limit the URL-encoded input for any dangerous characters
             string validatedPath = Path.GetFullPath(HttpUtility.UrlDecode(path));
             // Invalid path characters are checked after decoding and full-path resolution, so
             // encoded forms are caught too.
-            if (validatedPath.IndexOfAny(Path.GetInvalidPathChars()) > -1) { throw at.eW.gi(MessageKeys.Exceptions.IsNotValid, "Close File Path"); }
+            if (validatedPath.IndexOfAny(Path.GetInvalidPathChars()) > -1) { throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotValid, "Close File Path"); }
 
             string validatedFilename = HttpUtility.UrlDecode(fileName);
             // The decoded file name must not contain path separators or other invalid name
             // characters.
-            if (validatedFilename.IndexOfAny(Path.GetInvalidFileNameChars()) > -1) { throw at.eW.gi(MessageKeys.Exceptions.IsNotValid, "Close File Path"); }
+            if (validatedFilename.IndexOfAny(Path.GetInvalidFileNameChars()) > -1) { throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotValid, "Close File Path"); }
 
             string decodedCloseFilePath = Path.Combine(validatedPath, validatedFilename);
             // The combined path must still sit under the resolved directory; comparison ignores
             // case to match Windows paths.
-            if (!decodedCloseFilePath.StartsWith(validatedPath, StringComparison.OrdinalIgnoreCase)) { throw at.eW.gi(MessageKeys.Exceptions.IsNotValid, "Close File Path"); }
+            if (!decodedCloseFilePath.StartsWith(validatedPath, StringComparison.OrdinalIgnoreCase)) { throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotValid, "Close File Path"); }
 
             return decodedCloseFilePath;
         }
@@ -122,7 +123,7 @@ namespace WeltaZo.Component.System
             if (!string.IsNullOrEmpty(extension))
             {
                 // The extension is first reduced by at.eW.fd, and an empty result is rejected.
-                var alphaNumeric = at.eW.fd(extension);
+                var alphaNumeric = ShipmentHelpers.fd(extension);
                 if (!string.IsNullOrEmpty(alphaNumeric))
                 {
                     // Case-insensitive match against the allowed list, so "XML" and "xml" both

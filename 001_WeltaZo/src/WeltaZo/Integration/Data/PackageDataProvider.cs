@@ -9,6 +9,7 @@ using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Resources;
 
 using MessageKeys = WeltaZo.Integration.Resources.MessageKeys;
+using App.Shipping.Support;
 
 namespace WeltaZo.Integration.Data
 {
@@ -308,16 +309,16 @@ end
         private static void ValidatePackageIdentifier(PackageIdentifier identifier)
         {
             if (identifier == null)
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier");
 
             if (string.IsNullOrEmpty(identifier.SiteName))
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.SiteName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.SiteName");
 
             if (string.IsNullOrEmpty(identifier.OrderNumber))
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.OrderNumber");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.OrderNumber");
 
             if (string.IsNullOrEmpty(identifier.ShipmentNumber))
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.ShipmentNumber");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.ShipmentNumber");
 
         }
 
@@ -612,7 +613,7 @@ end
                 // -1 from the procedure means the package is already there.
                 if (packageId == -1)
                 {
-                    throw Utility.CreateException(MessageKeys.Exceptions.Shipping.PackageAlreadyExists,
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.PackageAlreadyExists,
                         package.PackageIdentifier.OrderNumber,
                         package.PackageIdentifier.ShipmentNumber,
                         package.PackageIdentifier.PackageNumber);
@@ -635,22 +636,22 @@ end
             // The checks run before any connection is opened, so missing input never leaves a
             // partial write behind.
             if (packageResults == null)
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForPackage");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForPackage");
 
             if (packageResults.PackageShipResult == null)
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForPackage.PackageShipResult");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForPackage.PackageShipResult");
 
             if (packageResults.PackageShipResult.TrackingNumber == null)
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForPackage.PackageShipResult.TrackingNumber");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForPackage.PackageShipResult.TrackingNumber");
 
             if (shipmentResults == null)
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForShipment");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForShipment");
 
             if (shipmentResults.ShipmentShipResult == null)
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForShipment.ShipmentShipResult");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForShipment.ShipmentShipResult");
 
             if (shipmentResults.ShipmentShipResult.ShippingService == null)
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForShipment.ShipmentShipResult.ShippingService");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForShipment.ShipmentShipResult.ShippingService");
 
             using (var db = new TransactionalDataAccess(DataSources.WeltaZo))
             {
@@ -867,16 +868,16 @@ end
         public static PackageReservedFields GetPackageIdAndReservedFields(PackageIdentifier identifier)
         {
             if (identifier == null)
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier");
 
             if (string.IsNullOrEmpty(identifier.SiteName))
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.SiteName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.SiteName");
 
             if (string.IsNullOrEmpty(identifier.OrderNumber))
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.OrderNumber");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.OrderNumber");
 
             if (string.IsNullOrEmpty(identifier.ShipmentNumber))
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.ShipmentNumber");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.ShipmentNumber");
 
             var cmd = @"
                             select
@@ -1221,7 +1222,7 @@ end
             var lookupGroup = new LookupGroup(identifier.SiteName, service.CarrierAbbreviation, service.SiteServiceCode);
 
             if (!lookupGroup.IsSpecialServiceValid(item.SpecialServiceName))
-                throw Utility.CreateException(MessageKeys.Exceptions.Validation.SpecialService.NotValidForRequestedService, item.SpecialServiceName);
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Validation.SpecialService.NotValidForRequestedService, item.SpecialServiceName);
 
             var specialService = new SpecialServiceValues(item);
             // Only the first option is used. An item with no options throws here.
@@ -1229,7 +1230,7 @@ end
                                              item.SpecialServiceName, item.SpecialServiceOptions[0].Value);
 
             if (ss == null)
-                throw Utility.CreateException(MessageKeys.Exceptions.Validation.SpecialService.NotValidForRequestedService,
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Validation.SpecialService.NotValidForRequestedService,
                                item.SpecialServiceName + " with value " + item.SpecialServiceOptions[0].Value);
 
             var parms = new DataParameterCollection();
@@ -1288,16 +1289,16 @@ end
         public static void UpdatePackageStatus(PackageIdentifier identifier, PackageStatus status)
         {
             if (identifier == null)
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier");
 
             if (string.IsNullOrEmpty(identifier.SiteName))
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.SiteName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.SiteName");
 
             if (string.IsNullOrEmpty(identifier.OrderNumber))
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.OrderNumber");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.OrderNumber");
 
             if (string.IsNullOrEmpty(identifier.ShipmentNumber))
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.ShipmentNumber");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier.ShipmentNumber");
 
             var cmd = @"update rstPackages WITH (UPDLOCK, HOLDLOCK) set STATUS = @status,LastUpdateDateTime = getdate() 
                                 from 
@@ -1339,16 +1340,16 @@ end
             // The message names PackageIdentifier even though the argument is a
             // ShipmentIdentifier.
             if (identifier == null)
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier");
 
             if (string.IsNullOrEmpty(identifier.SiteName))
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier.SiteName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier.SiteName");
 
             if (string.IsNullOrEmpty(identifier.OrderNumber))
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier.OrderNumber");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier.OrderNumber");
 
             if (string.IsNullOrEmpty(identifier.ShipmentNumber))
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier.ShipmentNumber");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ShipmentIdentifier.ShipmentNumber");
 
             var cmd = @"
                             select 
@@ -1418,7 +1419,7 @@ end
 
                 if (!string.IsNullOrEmpty(isolationLevel))
                 {
-                    return Utility.ParseEnum(isolationLevel, IsolationLevel.ReadCommitted);
+                    return ShipmentHelpers.ParseEnum(isolationLevel, IsolationLevel.ReadCommitted);
                 }
 
                 return IsolationLevel.ReadCommitted;

@@ -8,6 +8,7 @@ using WeltaZo.Integration.DataObjects;
 using WeltaZo.Integration.DataObjects.Management;
 
 using CommonManagement = WeltaZo.Integration.Common.Management;
+using App.Shipping.Support;
 
 namespace WeltaZo.Integration.Management
 {
@@ -119,7 +120,7 @@ namespace WeltaZo.Integration.Management
             // ever built from an empty site name.
             if (string.IsNullOrEmpty(siteName))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
             }
 
             // wrap the site name in the cachekey; this allows to use the cache for this data load
@@ -217,7 +218,7 @@ namespace WeltaZo.Integration.Management
             // an empty name.
             if (string.IsNullOrEmpty(siteName))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
             }
 
             lock (CompanyController.objSync)
@@ -283,7 +284,7 @@ namespace WeltaZo.Integration.Management
             {
                 // "GenericCarrier" is the parameter name reported in the error, even though the
                 // argument is called carrier.
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "GenericCarrier");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "GenericCarrier");
             }
 
             // the carrier will automatically be added to allof the licensed sites once the carrier is loaded in c# service implementation
@@ -307,12 +308,12 @@ namespace WeltaZo.Integration.Management
             // Both abbreviations are required; only the description may be null or empty.
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (string.IsNullOrEmpty(newCarrierAbbreviation))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "NewCarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "NewCarrierAbbreviation");
             }
 
             // The old and new abbreviation may be equal, which updates only the description.
@@ -332,7 +333,7 @@ namespace WeltaZo.Integration.Management
         {
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             // Per the summary this removes the carrier's services as well; the site caches are
@@ -358,12 +359,12 @@ namespace WeltaZo.Integration.Management
             // An empty array passes this check; only null is rejected.
             if (siteNames == null)
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteNames");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteNames");
             }
 
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             // All listed sites are sent in one call; this method does not check that the names
@@ -426,17 +427,17 @@ namespace WeltaZo.Integration.Management
             // through unchanged.
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (string.IsNullOrEmpty(carrierServiceCode))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierServiceCode");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierServiceCode");
             }
 
             if (string.IsNullOrEmpty(newServicecode))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "NewServicecode");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "NewServicecode");
             }
 
             // search for the carrier based on the carrier abbreviation
@@ -449,7 +450,7 @@ namespace WeltaZo.Integration.Management
             // Only the first matching carrier, cs[0], is examined from here on.
             if (cs == null || cs.Count == 0)
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.NotFound, string.Format("Carrier: {0}", carrierAbbreviation));
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, string.Format("Carrier: {0}", carrierAbbreviation));
             }
 
             // for the carrier selected; search the service that needs to be updated
@@ -457,7 +458,7 @@ namespace WeltaZo.Integration.Management
             {
                 // A carrier with no services cannot contain the service to replace, so this
                 // reports the service as not found.
-                throw Utility.CreateException(MessageKeys.Exceptions.NotFound, string.Format("Carrier Service: {0}", carrierServiceCode));
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, string.Format("Carrier Service: {0}", carrierServiceCode));
             }
 
             List<CarrierService> csList = new List<CarrierService>(cs[0].CarrierServices);
@@ -466,7 +467,7 @@ namespace WeltaZo.Integration.Management
                 return string.Compare(item.ServiceCode, carrierServiceCode, true) == 0;
             }) == -1)
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.NotFound, string.Format("Carrier Service: {0}", carrierServiceCode));
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, string.Format("Carrier Service: {0}", carrierServiceCode));
             }
 
             // make sure that ithe new service does not exist for the carrier
@@ -485,7 +486,7 @@ namespace WeltaZo.Integration.Management
                     return string.Compare(item.ServiceCode, newServicecode, true) == 0;
                 }) > -1)
                 {
-                    throw Utility.CreateException(
+                    throw ShipmentHelpers.CreateException(
                         MessageKeys.Exceptions.Management.ItemAlreadyExists, "Carrier Service", newServicecode);
                 }
             }
@@ -517,12 +518,12 @@ namespace WeltaZo.Integration.Management
             // UpdateCarrierService.
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (string.IsNullOrEmpty(serviceCode))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
             }
 
             CommonManagement.ManagementController.DeleteCarrierService(carrierAbbreviation, serviceCode);
@@ -541,17 +542,17 @@ namespace WeltaZo.Integration.Management
             // service exists.
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (string.IsNullOrEmpty(serviceCode))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
             }
 
             if (string.IsNullOrEmpty(specialServiceName))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
             }
 
             // The site caches are cleared afterwards so each site sees the new special service.
@@ -572,17 +573,17 @@ namespace WeltaZo.Integration.Management
             // newServiceDescription may be null; the other three values are required.
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (string.IsNullOrEmpty(serviceCode))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
             }
 
             if (string.IsNullOrEmpty(newServiceCode))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "NewServiceCode");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "NewServiceCode");
             }
 
             // This string-based overload replaces the service code. The three-argument overload
@@ -605,17 +606,17 @@ namespace WeltaZo.Integration.Management
             // overload resolution picks this one.
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (string.IsNullOrEmpty(serviceCode))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
             }
 
             if (string.IsNullOrEmpty(specialServiceName))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
             }
 
             CommonManagement.ManagementController.UpdateCarrierSpecialService(carrierAbbreviation, serviceCode,
@@ -634,12 +635,12 @@ namespace WeltaZo.Integration.Management
             // "GenericCarrierService" is the parameter name reported for a null service.
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (service == null)
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "GenericCarrierService");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "GenericCarrierService");
             }
 
             // This takes the whole service object, unlike the code-only AddCarrierService used by
@@ -659,12 +660,12 @@ namespace WeltaZo.Integration.Management
             // and values to update.
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (service == null)
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "GenericCarrierService");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "GenericCarrierService");
             }
 
             CommonManagement.ManagementController.UpdateCarrierService(carrierAbbreviation, service);
@@ -687,12 +688,12 @@ namespace WeltaZo.Integration.Management
             // null.
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (string.IsNullOrEmpty(serviceCode))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
             }
 
             // Only one site is changed per call, unlike the array-based UpdateSiteCarrier.
@@ -717,22 +718,22 @@ namespace WeltaZo.Integration.Management
             // All four values are required; config is passed through without a null check.
             if (string.IsNullOrEmpty(siteName))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
             }
 
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (string.IsNullOrEmpty(serviceCode))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
             }
 
             if (string.IsNullOrEmpty(accountNumber))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "AccountNumber");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "AccountNumber");
             }
 
             // Unlike the other update methods, this one does not clear the site controller cache
@@ -754,12 +755,12 @@ namespace WeltaZo.Integration.Management
             // exist.
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (service == null)
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "GenericCarrierSpecialService");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "GenericCarrierSpecialService");
             }
 
             // The object overload is chosen here because the second argument is typed
@@ -779,12 +780,12 @@ namespace WeltaZo.Integration.Management
             // Only the name is registered for the carrier; no service code is involved.
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (string.IsNullOrEmpty(specialServiceName))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
             }
 
             CommonManagement.ManagementController.AddCarrierSpecialServiceName(carrierAbbreviation, specialServiceName);
@@ -806,17 +807,17 @@ namespace WeltaZo.Integration.Management
             // Only a null array is rejected; an empty array is forwarded.
             if (siteNames == null)
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteNames");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteNames");
             }
 
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (string.IsNullOrEmpty(specialServiceName))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
             }
 
             // The change is applied to all listed sites in one service call.
@@ -859,7 +860,7 @@ namespace WeltaZo.Integration.Management
 
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             // This goes through CarrierManagementController rather than ManagementController,
@@ -1214,13 +1215,13 @@ namespace WeltaZo.Integration.Management
             {
                 if (workstation == null)
                 {
-                    throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "Workstation");
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Workstation");
                 }
 
                 // The duplicate check is local and case-sensitive; the service is not asked.
                 if (this.cache.ContainsKey(workstation.WorkstationName))
                 {
-                    throw Utility.CreateException(MessageKeys.Exceptions.Management.ItemAlreadyExists, "Workstation", workstation.WorkstationName);
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemAlreadyExists, "Workstation", workstation.WorkstationName);
                 }
 
                 // The service is saved first, so a failed save leaves the cache unchanged.
@@ -1236,12 +1237,12 @@ namespace WeltaZo.Integration.Management
             {
                 if (workstation == null)
                 {
-                    throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "Workstation");
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Workstation");
                 }
 
                 if (!this.cache.ContainsKey(workstation.WorkstationName))
                 {
-                    throw Utility.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Workstation", workstation.WorkstationName);
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Workstation", workstation.WorkstationName);
                 }
 
                 // The true argument selects the update form of the save, as opposed to the insert
@@ -1259,7 +1260,7 @@ namespace WeltaZo.Integration.Management
             {
                 if (string.IsNullOrEmpty(workstationName))
                 {
-                    throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "WorkstationName");
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "WorkstationName");
                 }
 
                 // Unknown names are ignored without contacting the service.
@@ -1296,24 +1297,24 @@ namespace WeltaZo.Integration.Management
             {
                 if (string.IsNullOrEmpty(workstationName))
                 {
-                    throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "WorkstationName");
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "WorkstationName");
                 }
 
                 if (userNames == null)
                 {
-                    throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "UserNames");
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "UserNames");
                 }
 
                 // The workstation must already be cached, or no service call is made.
                 if (!this.cache.ContainsKey(workstationName))
                 {
-                    throw Utility.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Workstation", workstationName);
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Workstation", workstationName);
                 }
 
                 CommonManagement.WorkstationManagementController.AddUsersToWorkstation(workstationName, userNames);
                 // The merged list is written back to the cached workstation after the service
                 // accepts the users. This write is made outside syncLock, unlike RemoveUsers.
-                this.cache[workstationName].UserNames = Utility.MergeItems<string>(this.cache[workstationName].UserNames, userNames);
+                this.cache[workstationName].UserNames = ShipmentHelpers.MergeItems<string>(this.cache[workstationName].UserNames, userNames);
             }
 
             /// <summary>
@@ -1325,17 +1326,17 @@ namespace WeltaZo.Integration.Management
             {
                 if (string.IsNullOrEmpty(workstationName))
                 {
-                    throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "WorkstationName");
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "WorkstationName");
                 }
 
                 if (userNames == null)
                 {
-                    throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "UserNames");
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "UserNames");
                 }
 
                 if (!this.cache.ContainsKey(workstationName))
                 {
-                    throw Utility.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Workstation", workstationName);
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Workstation", workstationName);
                 }
 
                 // The service call runs before the lock; only the cache edit is serialized.
@@ -1346,7 +1347,7 @@ namespace WeltaZo.Integration.Management
                     // Each name is removed ignoring case, so removing "bob" also drops "Bob".
                     foreach (string userName in userNames)
                     {
-                        this.cache[workstationName].UserNames = Utility.RemoveItem<string>(this.cache[workstationName].UserNames, userName,
+                        this.cache[workstationName].UserNames = ShipmentHelpers.RemoveItem<string>(this.cache[workstationName].UserNames, userName,
                             delegate (string name) {
                                 // userName is the loop variable; C# 5 and later give each
                                 // iteration its own copy, so the delegate compares against the
@@ -1416,12 +1417,12 @@ namespace WeltaZo.Integration.Management
             {
                 if (peripheral == null)
                 {
-                    throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "Peripheral");
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Peripheral");
                 }
 
                 if (workstationNames == null)
                 {
-                    throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "WorkstationNames");
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "WorkstationNames");
                 }
 
                 // The service is saved first; workstation names not present in the cache are
@@ -1437,7 +1438,7 @@ namespace WeltaZo.Integration.Management
                         {
                             // The peripheral is appended without a duplicate check, so adding it
                             // twice lists it twice in the cache.
-                            workstation.Peripherals = Utility.AppendItem<Peripheral>(workstation.Peripherals, peripheral);
+                            workstation.Peripherals = ShipmentHelpers.AppendItem<Peripheral>(workstation.Peripherals, peripheral);
                         }
                     }
                 }
@@ -1452,12 +1453,12 @@ namespace WeltaZo.Integration.Management
             {
                 if (peripheral == null)
                 {
-                    throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "Peripheral");
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Peripheral");
                 }
 
                 if (workstationNames == null)
                 {
-                    throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "WorkstationNames");
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "WorkstationNames");
                 }
 
                 // The true argument selects the update form of the save.
@@ -1472,11 +1473,11 @@ namespace WeltaZo.Integration.Management
                         {
                             // The old entry, matched by name ignoring case, is removed and the new
                             // object appended, so it ends up last in the list.
-                            workstation.Peripherals = Utility.RemoveItem<Peripheral>(workstation.Peripherals, peripheral,
+                            workstation.Peripherals = ShipmentHelpers.RemoveItem<Peripheral>(workstation.Peripherals, peripheral,
                                 delegate (Peripheral p) {
                                     return string.Compare(p.PeripheralName, peripheral.PeripheralName, true) == 0;
                                 });
-                            workstation.Peripherals = Utility.AppendItem<Peripheral>(workstation.Peripherals, peripheral);
+                            workstation.Peripherals = ShipmentHelpers.AppendItem<Peripheral>(workstation.Peripherals, peripheral);
                         }
                     }
                 }
@@ -1491,12 +1492,12 @@ namespace WeltaZo.Integration.Management
             {
                 if (string.IsNullOrEmpty(peripheralName))
                 {
-                    throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PeripheralName");
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "PeripheralName");
                 }
 
                 if (workstationNames == null)
                 {
-                    throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "WorkstationNames");
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "WorkstationNames");
                 }
 
                 // The service delete covers all listed workstations, whether or not they are
@@ -1514,7 +1515,7 @@ namespace WeltaZo.Integration.Management
                             // PeripheralName, ignoring case.
                             Peripheral peripheral = new Peripheral();
                             peripheral.PeripheralName = peripheralName;
-                            workstation.Peripherals = Utility.RemoveItem<Peripheral>(workstation.Peripherals, peripheral,
+                            workstation.Peripherals = ShipmentHelpers.RemoveItem<Peripheral>(workstation.Peripherals, peripheral,
                                 delegate (Peripheral p) {
                                     return string.Compare(p.PeripheralName, peripheral.PeripheralName, true) == 0;
                                 });
@@ -1573,13 +1574,13 @@ namespace WeltaZo.Integration.Management
             {
                 if (profile == null)
                 {
-                    throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PeripheralProfile");
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "PeripheralProfile");
                 }
 
                 // The name check is case-sensitive and local only.
                 if (this.profiles.ContainsKey(profile.Name))
                 {
-                    throw Utility.CreateException(MessageKeys.Exceptions.Management.ItemAlreadyExists, "PeripheralProfile", profile.Name);
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemAlreadyExists, "PeripheralProfile", profile.Name);
                 }
 
                 // The service is saved before the cache so a failed save leaves the cache
@@ -1596,12 +1597,12 @@ namespace WeltaZo.Integration.Management
             {
                 if (profile == null)
                 {
-                    throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PeripheralProfile");
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "PeripheralProfile");
                 }
 
                 if (!this.profiles.ContainsKey(profile.Name))
                 {
-                    throw Utility.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "PeripheralProfile", profile.Name);
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "PeripheralProfile", profile.Name);
                 }
 
                 // The true argument selects the update form of the save.
@@ -1617,7 +1618,7 @@ namespace WeltaZo.Integration.Management
             {
                 if (string.IsNullOrEmpty(profileName))
                 {
-                    throw Utility.CreateException(MessageKeys.Exceptions.Parameters.Required, "PeripheralProfile");
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "PeripheralProfile");
                 }
 
                 // An unknown profile is a silent no-op and the service is not called.

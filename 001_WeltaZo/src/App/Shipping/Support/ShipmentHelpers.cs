@@ -1,0 +1,242 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using WeltaZo.Integration.DataObjects.Management;
+using WeltaZo.Integration.DataObjects.Rating;
+using WeltaZo.Integration.DataObjects.Shipping;
+using WeltaZo.Integration.Exceptions;
+using WeltaZo.Integration.Resources;
+
+namespace App.Shipping.Support
+{
+    /// <summary>
+    /// Shared helpers of the shipping code: exceptions built from message keys, lenient parsing of
+    /// database and setting values, and small array and address utilities.
+    /// </summary>
+    internal static class ShipmentHelpers
+    {
+        #region Exceptions
+
+        public static WeltaZoException CreateException(MessageKey key, params object[] args)
+        {
+            return new WeltaZoException(MessageManager.GetMessage(key, args), MessageManager.GetMessageNumber(key));
+        }
+
+        public static WeltaZoException CreateException(Exception innerException, MessageKey key, params object[] args)
+        {
+            return new WeltaZoException(MessageManager.GetMessage(key, args), MessageManager.GetMessageNumber(key), innerException);
+        }
+
+        public static WeltaZoFaultException CreateFault(MessageKey key, params object[] args)
+        {
+            return new WeltaZoFaultException(MessageManager.GetMessage(key, args), MessageManager.GetMessageNumber(key));
+        }
+
+        #endregion
+
+        #region Parsing
+
+        /// <summary>The value as an integer; null, DBNull or text that is no integer gives 0.</summary>
+        public static int fr(object value)
+        {
+            int result;
+            return value != null && int.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Integer, CultureInfo.InvariantCulture, out result) ? result : 0;
+        }
+
+        /// <summary>The text as an integer, or null when it is no integer.</summary>
+        public static int? ParseInt(string value)
+        {
+            int result;
+            return int.TryParse(value, out result) ? result : (int?)null;
+        }
+
+        /// <summary>The value as a decimal, or the default when it is empty or no number.</summary>
+        public static decimal fs(object value, decimal defaultValue)
+        {
+            decimal result;
+            return value != null && decimal.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Number, CultureInfo.InvariantCulture, out result) ? result : defaultValue;
+        }
+
+        /// <summary>The value as an amount of money: a decimal rounded to cents, 0 when it is no number.</summary>
+        public static decimal ft(object value)
+        {
+            return Math.Round(fs(value, 0m), 2, MidpointRounding.AwayFromZero);
+        }
+
+        /// <summary>True for "true", "1", "yes" or "y" in any case; false for anything else.</summary>
+        public static bool fy(object value)
+        {
+            if (value == null || value == DBNull.Value)
+            {
+                return false;
+            }
+            if (value is bool)
+            {
+                return (bool)value;
+            }
+            var text = Convert.ToString(value, CultureInfo.InvariantCulture).Trim();
+            return string.Equals(text, bool.TrueString, StringComparison.OrdinalIgnoreCase) || text == "1"
+                || string.Equals(text, "yes", StringComparison.OrdinalIgnoreCase) || string.Equals(text, "y", StringComparison.OrdinalIgnoreCase);
+        }
+
+        public static bool fi(object value)
+        {
+            return fy(value);
+        }
+
+        public static bool fz(string value)
+        {
+            return fy(value);
+        }
+
+        /// <summary>The named value of the enumeration, ignoring case, or the default.</summary>
+        public static T ParseEnum<T>(object value, T defaultValue) where T : struct
+        {
+            T result;
+            if (value == null || value == DBNull.Value)
+            {
+                return defaultValue;
+            }
+            return Enum.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), true, out result) && Enum.IsDefined(typeof(T), result) ? result : defaultValue;
+        }
+
+        /// <summary>Letters and digits of the text only.</summary>
+        public static string fd(string value)
+        {
+            return value == null ? null : new string(value.Where(char.IsLetterOrDigit).ToArray());
+        }
+
+        /// <summary>A name written in Pascal case, split into words ("ShipperNumber" gives "Shipper Number").</summary>
+        public static string fj(string name)
+        {
+            if (string.IsNullOrEmpty(name))
+            {
+                return name;
+            }
+            var text = new StringBuilder();
+            for (int i = 0; i < name.Length; i++)
+            {
+                if (i > 0 && char.IsUpper(name[i]) && !char.IsUpper(name[i - 1]))
+                {
+                    text.Append(' ');
+                }
+                text.Append(name[i]);
+            }
+            return text.ToString();
+        }
+
+        /// <summary>An empty filter: one entry a name of the filter enumeration.</summary>
+        public static StringDictionary fx(Type filterType)
+        {
+            var filter = new StringDictionary();
+            foreach (string name in Enum.GetNames(filterType))
+            {
+                filter.Add(name, string.Empty);
+            }
+            return filter;
+        }
+
+        /// <summary>The time rounded down to a whole interval of the day (14:37 by 15 minutes gives 14:30).</summary>
+        public static DateTime gj(DateTime time, TimeSpan interval)
+        {
+            return new DateTime(time.Ticks - (time.Ticks % interval.Ticks), time.Kind);
+        }
+
+        #endregion
+
+        #region Objects
+
+        /// <summary>A copy of the rate that can be changed without changing the original.</summary>
+        public static PackageRate fK(PackageRate rate)
+        {
+            if (rate == null)
+            {
+                return null;
+            }
+            var serializer = new System.Xml.Serialization.XmlSerializer(typeof(PackageRate));
+            using (var stream = new System.IO.MemoryStream())
+            {
+                serializer.Serialize(stream, rate);
+                stream.Position = 0;
+                return (PackageRate)serializer.Deserialize(stream);
+            }
+        }
+
+        public static WeltaZo.Integration.DataObjects.Shipping.AccountIdentifier CreateAccountIdentifier(Account account)
+        {
+            if (account == null)
+            {
+                return null;
+            }
+            return new WeltaZo.Integration.DataObjects.Shipping.AccountIdentifier
+            {
+                SiteName = account.SiteName,
+                CarrierAbbreviation = account.CarrierAbbreviation,
+                SiteAccountName = account.AccountName,
+                SiteAccountNumber = account.AccountNumber
+            };
+        }
+
+        /// <summary>The first value that is not empty, or the last one given.</summary>
+        public static string MatchFirst(params string[] values)
+        {
+            return values.FirstOrDefault(x => !string.IsNullOrEmpty(x)) ?? values.LastOrDefault();
+        }
+
+        public static T[] AppendItem<T>(T[] items, T item)
+        {
+            var list = items == null ? new List<T>() : new List<T>(items);
+            list.Add(item);
+            return list.ToArray();
+        }
+
+        public static T[] RemoveItem<T>(T[] items, T item, Predicate<T> match)
+        {
+            if (items == null)
+            {
+                return null;
+            }
+            var list = new List<T>(items);
+            list.RemoveAll(match);
+            return list.ToArray();
+        }
+
+        /// <summary>The items with the new ones that are not among them yet.</summary>
+        public static T[] MergeItems<T>(T[] items, IEnumerable<T> newItems)
+        {
+            var list = items == null ? new List<T>() : new List<T>(items);
+            if (newItems != null)
+            {
+                list.AddRange(newItems.Where(x => !list.Contains(x)).ToList());
+            }
+            return list.ToArray();
+        }
+
+        /// <summary>
+        /// The value of a reference field for a label: the property of that name on the package's
+        /// reference, the shipment identifier or the shipment, in that order; empty when none holds it.
+        /// </summary>
+        public static string GetFieldValue(Shipment shipment, Package package, string field)
+        {
+            if (string.IsNullOrEmpty(field))
+            {
+                return string.Empty;
+            }
+            var sources = new object[] { package == null ? null : package.Reference, shipment == null ? null : shipment.ShipmentIdentifier, shipment };
+            foreach (var source in sources.Where(x => x != null))
+            {
+                var property = source.GetType().GetProperty(field, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase);
+                if (property != null && property.GetIndexParameters().Length == 0)
+                {
+                    return Convert.ToString(property.GetValue(source, null), CultureInfo.InvariantCulture) ?? string.Empty;
+                }
+            }
+            return string.Empty;
+        }
+
+        #endregion
+    }
+}
