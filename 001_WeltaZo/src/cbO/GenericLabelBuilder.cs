@@ -3,6 +3,7 @@ using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
 using App.Shipping.Support;
+using Shipment = WeltaZo.Core.Shipment;
 
 namespace cbO
 {
@@ -28,7 +29,7 @@ namespace cbO
         {
             // AccountSettings is read before any label field is set, so an account lookup failure
             // happens before the template is filled.
-            var label = ccL.cdu.aU(AccountSettings.LabelTemplateOption);
+            var label = ThermalLabels.LabelTemplateFactory.Create(AccountSettings.LabelTemplateOption);
 
             ConvertAsLabelRequestV1(label);
 
@@ -36,15 +37,15 @@ namespace cbO
             // CarrierModuleException.
             if (requestedLabelType == LabelType.Eltron)
             {
-                return label.cdq();
+                return label.BuildEplLabel();
             }
             if (requestedLabelType == LabelType.Zebra)
             {
-                return label.cdr();
+                return label.BuildZplLabel();
             }
             if (requestedLabelType == LabelType.Datamax)
             {
-                return label.cds();
+                return label.BuildOtherLabel();
             }
             throw new CarrierModuleException("Label Type not supported.");
         }
@@ -71,7 +72,7 @@ namespace cbO
             }
         }
 
-        private void ConvertAsLabelRequestV1(ccL.ccJ label)
+        private void ConvertAsLabelRequestV1(ThermalLabels.LabelTemplateFactory.ThermalLabelTemplate label)
         {
             var shipmentAccessorials = new at.aR(labelShipment.ShipmentInfo);
             var packageAccessorials = new at.aR(labelPackage);
@@ -81,65 +82,65 @@ namespace cbO
             var xShipFromAddress = ParcelReturnAddress(shipmentAccessorials, packageAccessorials);
             var xShipToAddress = ParcelAddress(shipmentAccessorials, packageAccessorials);
 
-            label.cx = labelShipment.ShipmentInfo.ShipmentIdentifier.OrderNumber;
-            label.uK = labelShipment.ShipmentInfo.SiteAccount.SiteAccountNumber;
+            label.OrderNumber = labelShipment.ShipmentInfo.ShipmentIdentifier.OrderNumber;
+            label.AccountNumber = labelShipment.ShipmentInfo.SiteAccount.SiteAccountNumber;
 
-            label.azK = xShipFromAddress.CompanyName;
-            label.aXQ = xShipFromAddress.ContactName;
-            label.VQ = xShipFromAddress.AddressLine1;
-            label.aSC = xShipFromAddress.City;
-            label.aSE = xShipFromAddress.State;
-            label.aSG = xShipFromAddress.PostalCode;
-            label.aSI = xShipFromAddress.PhoneNumber;
+            label.ShipperName = xShipFromAddress.CompanyName;
+            label.ShipperContact = xShipFromAddress.ContactName;
+            label.ShipperAddress = xShipFromAddress.AddressLine1;
+            label.ShipperCity = xShipFromAddress.City;
+            label.ShipperState = xShipFromAddress.State;
+            label.ShipperZip = xShipFromAddress.PostalCode;
+            label.ShipperPhone = xShipFromAddress.PhoneNumber;
 
-            label.aSK = xShipToAddress.CompanyName;
-            label.aSM = xShipToAddress.ContactName;
-            label.aSO = xShipToAddress.AddressLine1;
-            label.aSQ = xShipToAddress.AddressLine2;
-            label.aSS = xShipToAddress.AddressLine3;
-            label.aSU = xShipToAddress.City;
-            label.aSW = xShipToAddress.State;
-            label.aSY = xShipToAddress.PostalCode;
-            label.aFZ = new at.jU(xShipToAddress.CountryName).cq;
-            label.aTa = xShipToAddress.PhoneNumber;
-            label.bEb = xShipToAddress.ReferenceNumber;
+            label.ConsigneeCompany = xShipToAddress.CompanyName;
+            label.ConsigneeName = xShipToAddress.ContactName;
+            label.ConsigneeAddress1 = xShipToAddress.AddressLine1;
+            label.ConsigneeAddress2 = xShipToAddress.AddressLine2;
+            label.ConsigneeAddress3 = xShipToAddress.AddressLine3;
+            label.ConsigneeCity = xShipToAddress.City;
+            label.ConsigneeState = xShipToAddress.State;
+            label.ConsigneeZip = xShipToAddress.PostalCode;
+            label.ConsigneeCountry = new at.jU(xShipToAddress.CountryName).cq;
+            label.ConsigneePhone = xShipToAddress.PhoneNumber;
+            label.PurchaseOrder = xShipToAddress.ReferenceNumber;
 
             // PackageNumber and PackageCountForLabels together make the "n of m" values on the
             // label.
-            label.aTc = labelPackage.PackageIdentifier.PackageNumber.ToString();
-            label.ayA = labelShipment.ShipmentInfo.PackageCountForLabels.ToString();
-            label.aED = labelPackage.ShipResult.ShipWeight;
-            label.mR = labelPackage.ActualWeight;
-            label.aTe = labelShipment.ShipmentInfo.ShipResult.RouteCode;
-            label.ig = labelShipment.ShipmentInfo.ShipResult.ShippingService;
-            label.VZ = labelPackage.ShipResult.TrackingNumber;
+            label.PieceNumber = labelPackage.PackageIdentifier.PackageNumber.ToString();
+            label.PieceCount = labelShipment.ShipmentInfo.PackageCountForLabels.ToString();
+            label.ShipWeight = labelPackage.ShipResult.ShipWeight;
+            label.ActualWeight = labelPackage.ActualWeight;
+            label.RouteCode = labelShipment.ShipmentInfo.ShipResult.RouteCode;
+            label.ShippingService = labelShipment.ShipmentInfo.ShipResult.ShippingService;
+            label.ProNumber = labelPackage.ShipResult.TrackingNumber;
             // Only the date part is printed, fixed as MM/dd/yyyy; for example, 7 March 2024 prints
             // as 03/07/2024.
-            label.Hj = labelPackage.ShipDateTime.Date.ToString("MM/dd/yyyy");
+            label.ShipDate = labelPackage.ShipDateTime.Date.ToString("MM/dd/yyyy");
             var sortInfo = new at.kh(labelShipment.SiteName, labelShipment.ShipmentInfo.ShipResult.ShippingService.CarrierAbbreviation, labelShipment.ShipmentInfo.ShipResult.ShippingService.SiteServiceCode);
-            label.bK = sortInfo.bK;
-            label.kk = sortInfo.kk;
-            label.Hf = labelShipment.ShipmentInfo.ShipResult.ShippingService.CarrierServiceDescription;
+            label.CarrierAbbreviation = sortInfo.bK;
+            label.ServiceSite = sortInfo.kk;
+            label.ServiceDescription = labelShipment.ShipmentInfo.ShipResult.ShippingService.CarrierServiceDescription;
 
-            label.aYo = AccountSettings.LabelRef1Text;
-            label.aYx = ShipmentHelpers.GetFieldValue(labelShipment.ShipmentInfo, labelPackage, AccountSettings.LabelRef1Field);
-            label.aYr = AccountSettings.LabelRef2Text;
-            label.aYA = ShipmentHelpers.GetFieldValue(labelShipment.ShipmentInfo, labelPackage, AccountSettings.LabelRef2Field);
-            label.aYu = AccountSettings.LabelRef3Text;
-            label.aYD = ShipmentHelpers.GetFieldValue(labelShipment.ShipmentInfo, labelPackage, AccountSettings.LabelRef3Field);
+            label.Reference1Label = AccountSettings.LabelRef1Text;
+            label.Reference1Value = ShipmentHelpers.GetFieldValue(labelShipment.ShipmentInfo, labelPackage, AccountSettings.LabelRef1Field);
+            label.Reference2Label = AccountSettings.LabelRef2Text;
+            label.Reference2Value = ShipmentHelpers.GetFieldValue(labelShipment.ShipmentInfo, labelPackage, AccountSettings.LabelRef2Field);
+            label.Reference3Label = AccountSettings.LabelRef3Text;
+            label.Reference3Value = ShipmentHelpers.GetFieldValue(labelShipment.ShipmentInfo, labelPackage, AccountSettings.LabelRef3Field);
 
             var xQrReference = ParcelQrReference(shipmentAccessorials, packageAccessorials);
             // A "QR Code" accessorial on the package or shipment overrides the account's
             // configured QR reference field, unless its text is empty.
-            label.cdp = (!string.IsNullOrEmpty(xQrReference)
+            label.QrCodeData = (!string.IsNullOrEmpty(xQrReference)
                 ? xQrReference
                 : ShipmentHelpers.GetFieldValue(labelShipment.ShipmentInfo, labelPackage, AccountSettings.QRReferenceField));
 
-            label.ayS = ParcelCodLabel(shipmentAccessorials, packageAccessorials);
-            label.bmH = ParcelSpecialServices1(shipmentAccessorials, packageAccessorials);
-            label.cdf = ParcelSpecialServices2(shipmentAccessorials, packageAccessorials);
-            label.cdj = ParcelShippingInstructions(shipmentAccessorials, packageAccessorials);
-            label.cdm = ParcelRoutingInstructions(shipmentAccessorials, packageAccessorials);
+            label.CodText = ParcelCodLabel(shipmentAccessorials, packageAccessorials);
+            label.SpecialServices1 = ParcelSpecialServices1(shipmentAccessorials, packageAccessorials);
+            label.SpecialServices2 = ParcelSpecialServices2(shipmentAccessorials, packageAccessorials);
+            label.ShippingInstructions = ParcelShippingInstructions(shipmentAccessorials, packageAccessorials);
+            label.RoutingInstructions = ParcelRoutingInstructions(shipmentAccessorials, packageAccessorials);
         }
 
         protected Address ParcelAddress(at.aR shipmentAccessorials, at.aR packageAccessorials)
