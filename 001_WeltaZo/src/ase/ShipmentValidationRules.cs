@@ -31,42 +31,42 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ash.asi,
+                    qN = ShipmentValidator.IsShipperNumberValid,
                     qW = MessageKeys.Exceptions.Validation.Account.ShipperNumberRequired
                 });
 
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ash.asj,
+                    qN = ShipmentValidator.IsDalsalorOriginNotHawaii,
                     qW = MessageKeys.Exceptions.Rating.CarrierServiceNotAvaialbleFromOrigin
                 });
 
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ash.ask,
+                    qN = ShipmentValidator.IsDestinationStateValid,
                     qW = MessageKeys.Exceptions.Validation.Shipment.ShipToState
                 });
 
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ash.asl,
+                    qN = ShipmentValidator.IsDestinationPostalCodeValid,
                     qW = MessageKeys.Exceptions.Validation.Shipment.ShipToPostalCode
                 });
 
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ash.asm,
+                    qN = ShipmentValidator.IsPhoneNumberValid,
                     qW = MessageKeys.Exceptions.Validation.Shipment.ShipToPhoneNumber
                 });
 
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ash.asn,
+                    qN = ShipmentValidator.IsPhoneNumberOrEmailValid,
                     qW = MessageKeys.Exceptions.Validation.Shipment.ShipToPhoneNumberOrEmail
                 });
 
@@ -107,49 +107,49 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qJ,
-                    qN = aut.auu,
+                    qN = AddressRules.ShipToAbpCompanyName,
                     qW = MessageKeys.Exceptions.Validation.ReferenceAddress.BillingAddressCompanyNameIsRequired
                 });
 
                 Add(new qM
                 {
                     qT = qE.qJ,
-                    qN = aut.auv,
+                    qN = AddressRules.ShipToAbpContactName,
                     qW = MessageKeys.Exceptions.Validation.ReferenceAddress.QuantumViewAddressCompanyNameIsRequired
                 });
 
                 Add(new qM
                 {
                     qT = qE.qJ,
-                    qN = aut.auw,
+                    qN = AddressRules.ShipToAbpPhone,
                     qW = MessageKeys.Exceptions.Validation.ReferenceAddress.QuantumViewAddressEmailOrFaxIsRequired
                 });
 
                 Add(new qM
                 {
                     qT = qE.qJ,
-                    qN = aut.aux,
+                    qN = AddressRules.ShipToAbpAddressLine1,
                     qW = MessageKeys.Exceptions.Validation.ReferenceAddress.HalCompanyNameRequired
                 });
 
                 Add(new qM
                 {
                     qT = qE.qJ,
-                    qN = aut.auy,
+                    qN = AddressRules.ShipToAbpAddressLine,
                     qW = MessageKeys.Exceptions.Validation.ReferenceAddress.HalAddressLine1Required
                 });
 
                 Add(new qM
                 {
                     qT = qE.qJ,
-                    qN = aut.auz,
+                    qN = AddressRules.ShipToAbpCityName,
                     qW = MessageKeys.Exceptions.Validation.ReferenceAddress.HalCityRequired
                 });
 
                 Add(new qM
                 {
                     qT = qE.qJ,
-                    qN = aut.auA,
+                    qN = AddressRules.ShipToAbpStateName,
                     qW = MessageKeys.Exceptions.Validation.ReferenceAddress.HalStateRequired
                 });
 
@@ -159,14 +159,14 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qJ,
-                    qN = aut.auB,
+                    qN = AddressRules.ShipToAbpStateNameAsPerDALSALOR,
                     qW = MessageKeys.Exceptions.Validation.ReferenceAddress.HalStateNotValid
                 });
 
                 Add(new qM
                 {
                     qT = qE.qJ,
-                    qN = aut.auC,
+                    qN = AddressRules.ShipToAbpPostalCode,
                     qW = MessageKeys.Exceptions.Validation.ReferenceAddress.HalPostalCodeRequired
                 });
 
@@ -176,7 +176,7 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.atQ,
+                    qN = CommodityValidationRules.HasAnyPackageCommodities,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.IsRequired
                 });
 
@@ -379,7 +379,7 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ash.asJ,
+                    qN = ShipmentValidator.IsFreightPackingListEntered,
                     qW = MessageKeys.Exceptions.Validation.BillOfLading.IsRequired
                 });
                 // aso and asq report the same message key but are separate checks. One message key
@@ -387,7 +387,7 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qK,
-                    qN = ash.aso,
+                    qN = ShipmentValidator.IsBillingOptionValueValid,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.BillToAccountNumberFormatNotValid
                 });
 
@@ -397,34 +397,34 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qK,
-                    qN = ash.asp,
+                    qN = ShipmentValidator.IsReceiverAccountNumberProvided,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.BillToAccountNumberRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qK,
-                    qN = ash.asq,
+                    qN = ShipmentValidator.IsValidRequestingUserCreditCard,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.BillToAccountNumberFormatNotValid
                 });
 
                 Add(new qM
                 {
                     qT = qE.qK,
-                    qN = ash.asr,
+                    qN = ShipmentValidator.IsReceiverBillingWithoutReturns,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.BillReceipientNotValidWithReturns
                 });
 
                 Add(new qM
                 {
                     qT = qE.qK,
-                    qN = ash.ass,
+                    qN = ShipmentValidator.IsReturnEmailValid,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.ElectronicReturnLabelReferenceAddressRequired
                 });
 
                 Add(new qM
                 {
                     qT = qE.qK,
-                    qN = ash.asK,
+                    qN = ShipmentValidator.IsAccessPointWithoutReturns,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.MutuallyExclusive
                 });
 
@@ -435,37 +435,37 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qK,
-                    qN = ash.asO,
+                    qN = ShipmentValidator.IsHoldForPickupAllowed,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.AccessPointReleaseCodeNotValidWithHFP
                 });
                 Add(new qM
                 {
                     qT = qE.qK,
-                    qN = ash.asP,
+                    qN = ShipmentValidator.IsRegisteredAccessPointAllowed,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.AccessPointEmailAddressNotValidWithHFP
                 });
                 Add(new qM
                 {
                     qT = qE.qK,
-                    qN = ash.asM,
+                    qN = ShipmentValidator.IsAccessPointValid,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.AccessPointReleaseCodeFormat
                 });
                 Add(new qM
                 {
                     qT = qE.qK,
-                    qN = ash.asQ,
+                    qN = ShipmentValidator.IsAddresseeOnlyAllowed,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.AccessPointReleaseCodeWithAddresseeOnlyDelivery
                 });
                 Add(new qM
                 {
                     qT = qE.qK,
-                    qN = ash.asR,
+                    qN = ShipmentValidator.IsDirectToRetailProvided,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.AccessPointReleaseCodeRequiresDirectToRetail
                 });
                 Add(new qM
                 {
                     qT = qE.qK,
-                    qN = ash.asS,
+                    qN = ShipmentValidator.IsDirectToRetailEmailProvided,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.AccessPointDirectToRetailEmailAddressReqiured
                 });
                 // Seven separate checks (asU through ata) all report
@@ -474,56 +474,56 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qK,
-                    qN = ash.asU,
+                    qN = ShipmentValidator.IsIossValid,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.RegistrationNumberFormatNotValid
                 });
 
                 Add(new qM
                 {
                     qT = qE.qK,
-                    qN = ash.asV,
+                    qN = ShipmentValidator.IsPvaValid,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.RegistrationNumberFormatNotValid
                 });
 
                 Add(new qM
                 {
                     qT = qE.qK,
-                    qN = ash.asW,
+                    qN = ShipmentValidator.IsVoecValid,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.RegistrationNumberFormatNotValid
                 });
 
                 Add(new qM
                 {
                     qT = qE.qK,
-                    qN = ash.asX,
+                    qN = ShipmentValidator.IsVendorCollectValid,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.RegistrationNumberFormatNotValid
                 });
 
                 Add(new qM
                 {
                     qT = qE.qK,
-                    qN = ash.asY,
+                    qN = ShipmentValidator.IsSingaporeGstValid,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.RegistrationNumberFormatNotValid
                 });
 
                 Add(new qM
                 {
                     qT = qE.qK,
-                    qN = ash.asZ,
+                    qN = ShipmentValidator.IsAustralianRegistrationNumberValid,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.RegistrationNumberFormatNotValid
                 });
 
                 Add(new qM
                 {
                     qT = qE.qK,
-                    qN = ash.ata,
+                    qN = ShipmentValidator.IsNewZealandIrdValid,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.RegistrationNumberFormatNotValid
                 });
 
                 Add(new qM
                 {
                     qT = qE.qK,
-                    qN = ash.atb,
+                    qN = ShipmentValidator.IsHoldForPickupContactNameValid,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.ContactNameRequired
                 });
 
@@ -533,85 +533,85 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ash.asN,
+                    qN = ShipmentValidator.IsSaturdayDeliveryAllowed,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.SaturdayDeliveryNotValidForServiceAndDestination
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ash.asv,
+                    qN = ShipmentValidator.IsReferenceAddressProvided,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.BillToAddressRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ash.ast,
+                    qN = ShipmentValidator.IsThirdPartyAccountProvided,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.BillToAccountNumberRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ash.asu,
+                    qN = ShipmentValidator.IsThirdPartyAccountFormatValid,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.BillToAccountNumberFormatNotValid
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ash.asw,
+                    qN = ShipmentValidator.IsReferenceAddressLineProvided,
                     qW = MessageKeys.Exceptions.Validation.ReferenceAddress.BillToAddressLine1Required
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ash.asx,
+                    qN = ShipmentValidator.IsReferenceAddressCityValid,
                     qW = MessageKeys.Exceptions.Validation.ReferenceAddress.BillToCityRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ash.asy,
+                    qN = ShipmentValidator.IsReferenceAddressPostalCodeValid,
                     qW = MessageKeys.Exceptions.Validation.ReferenceAddress.BillToPostalCodeRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ash.asz,
+                    qN = ShipmentValidator.IsSiteServiceSupported,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.BillToAddressCountryNotValidForShipment
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ash.asC,
+                    qN = ShipmentValidator.IsInternationalBillingAccountProvided,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.BillToAccountNumberRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ash.asD,
+                    qN = ShipmentValidator.IsInternationalBillingAccountValid,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.BillToAccountNumberFormatNotValid
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ash.asE,
+                    qN = ShipmentValidator.IsCommercialInvoiceRemovalValid,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.CommercialInvoiceRemovalNotValidForDestinationCountry
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ash.asG,
+                    qN = ShipmentValidator.IsPaperlessInvoiceValid,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.PaperlessInvoiceNotValidForDestinationCountry
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ash.asH,
+                    qN = ShipmentValidator.IsPaperlessNaftaCertificateValid,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.PaperlessNaftaCertOrgNotValidForDestinationCountry
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ash.asF,
+                    qN = ShipmentValidator.IsDirectDeliveryValid,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.DirectDeliveryOnlyNotValidForDestinationCountry
                 });
                 // asL is the only entry in this qF run that uses category qK. This is a per-entry
@@ -619,20 +619,20 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qK,
-                    qN = ash.asL,
+                    qN = ShipmentValidator.IsDirectToRetailCodCountrySupported,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.DirectToRetailCollectOnDeliveryNotValidForDestinationCountry
                 });
                 // asA and asB report the same state/province message through two separate checks.
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ash.asA,
+                    qN = ShipmentValidator.IsReferenceAddressStateValid,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.BillToAddressStateProvinceNotValid
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ash.asB,
+                    qN = ShipmentValidator.IsReferenceAddressProvinceValid,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.BillToAddressStateProvinceNotValid
                 });
                 // Contract-service rules from avt, awv, avy, avC, avM, avQ, awb, awj and awg.
@@ -642,7 +642,7 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = avt.avu,
+                    qN = returnsPackCollectConditions.ValidateSpecialService_ReturnsPackCollect_PackageCountOfOne,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
                 // This entry rejects a billing options type that cannot be combined with freight
@@ -651,7 +651,7 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = avt.avv,
+                    qN = returnsPackCollectConditions.ValidateSpecialService_ReturnsPackCollectRS1,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.BillingOptionsTypeNotValidWithFreightPricing
                 });
                 Add(new qM
@@ -681,19 +681,19 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = avy.avz,
+                    qN = returnsExchangeCondition.ValidateSpecialService_ReturnsExchange,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = avy.avA,
+                    qN = returnsExchangeCondition.ValidateSpecialService_ReturnsExchange_Properties,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceForSinglePieceShipments
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = avy.avB,
+                    qN = returnsExchangeCondition.ValidateSpecialService_ReturnsExchange_PackageInstructions,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceSequenceAvailable
                 });
                 // The avC group is split across both scopes. avD, avF, avG, avH and avI are
@@ -702,31 +702,31 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = avC.avF,
+                    qN = usMailSurePostSpecialService.ValidateSpecialService_IsEnabled,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = avC.avD,
+                    qN = usMailSurePostSpecialService.ValidateSpecialService_PackageCountOfOne,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceForSinglePieceShipments
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = avC.avG,
+                    qN = usMailSurePostSpecialService.ValidateSpecialService_EndSequenceNumberReached,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceSequenceAvailable
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = avC.avH,
+                    qN = usMailSurePostSpecialService.ValidateSpecialService_BpmIsEnabled,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = avC.avI,
+                    qN = usMailSurePostSpecialService.ValidateSpecialService_MmIsEnabled,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
                 Add(new qM
@@ -776,50 +776,50 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = awb.awc,
+                    qN = cwtHundredWeightConditions.ValidateCwtService_Property_Enabled,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = awb.awd,
+                    qN = cwtHundredWeightConditions.ValidateSpecialService_HundredWeightMultiPiece,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = awb.awe,
+                    qN = cwtHundredWeightConditions.ValidateSpecialService_HundredWeightSinglePiece,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = awb.awf,
+                    qN = cwtHundredWeightConditions.ValidateSpecialService_HundredWeightSinglePiece_PackageCountOfOne,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceForSinglePieceShipments
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = awj.awk,
+                    qN = displayName.ValidateSpecialService_DisplayName,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = awg.awh,
+                    qN = worldWideExpressRateLookupCondition.ValidateWwex_RateLookup,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = awg.awi,
+                    qN = worldWideExpressRateLookupCondition.ValidateWwex_RateLookup_PackageCountOfOne,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceForSinglePieceShipments
                 });
                 // Last shipment-level entry: a letter shipment may have only a single piece.
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ash.asI,
+                    qN = ShipmentValidator.IsCarrierServiceMultiplePackagesSupported,
                     qW = MessageKeys.Exceptions.Validation.Shipment.LetterShipmentsMayBeSinglePieceOnly
                 });
             }
@@ -843,49 +843,49 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.atR,
+                    qN = CommodityValidationRules.IsCommodityCountWithinSiteLimit,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.MaxFiveLineItemsForUspsFormCn22
                 });
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.atS,
+                    qN = CommodityValidationRules.HasCountryOfManufactureForAesFiling,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.CountryOfManufactureIsRequiredForAESFilingStatus
                 });
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.atT,
+                    qN = CommodityValidationRules.HasCountryOfManufactureForForeignOrigin,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.CountryOfManufactureIsRequiredForCOType
                 });
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.atU,
+                    qN = CommodityValidationRules.HasCountryOfManufactureForZeroValue,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.CountryOfManufactureIsRequiredForValue
                 });
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.atV,
+                    qN = CommodityValidationRules.HasHarmonizedCodeForUsOrigin,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.HarmonizedCodeIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.atW,
+                    qN = CommodityValidationRules.HasLicenseExpirationDate,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.LicenseExpirationDateIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.atX,
+                    qN = CommodityValidationRules.IsAgrLicenseExceptionEar99,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.EccnValue
                 });
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.aub,
+                    qN = CommodityValidationRules.HasScheduleBCodeForLicenseException,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.ScheduleB1CodeLicenseSymbol
                 });
                 // atP.auf is registered twice, here with SedScheduleB1Code and again below with
@@ -895,85 +895,85 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.auf,
+                    qN = CommodityValidationRules.HasScheduleB1Quantity,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.SedScheduleB1Code
                 });
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.aua,
+                    qN = CommodityValidationRules.HasSedLineAmount,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.SEDLineAmountValue
                 });
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.aud,
+                    qN = CommodityValidationRules.HasScheduleB1UnitOfMeasure,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.SedScheduleB1UnitOfMeasure
                 });
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.auf,
+                    qN = CommodityValidationRules.HasScheduleB1Quantity,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.SedScheduleB1Quantity
                 });
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.aue,
+                    qN = CommodityValidationRules.IsScheduleB1UnitOfMeasureValid,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.ScheduleB1UnitOfMeasure
                 });
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.aug,
+                    qN = CommodityValidationRules.HasScheduleB2UnitOfMeasure,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.SedScheduleB2UnitOfMeasure
                 });
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.aui,
+                    qN = CommodityValidationRules.HasScheduleB1QuantityForScheduleB2,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.SedScheduleB2Quantity
                 });
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.auh,
+                    qN = CommodityValidationRules.IsScheduleB2UnitOfMeasureValid,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.ScheduleB2UnitOfMeasure
                 });
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.auj,
+                    qN = CommodityValidationRules.HasCommodityWeightForSed,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.CommodityWeightSed
                 });
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.auk,
+                    qN = CommodityValidationRules.HasCommodityWeightForCertificateOfOrigin,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.CommodityWeightCoType
                 });
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.aul,
+                    qN = CommodityValidationRules.HasExportLicenseOrException,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.LicenseInformationIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.aum,
+                    qN = CommodityValidationRules.HasScheduleBCodeForExport,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.ScheduleBCodeIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.atY,
+                    qN = CommodityValidationRules.IsTotalWeightWithinLimit,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.CommodityWeightExceedsMax
                 });
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.atZ,
+                    qN = CommodityValidationRules.IsInvoiceLineValueWithinLimit,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.CommodityValueExceedsMax
                 });
                 // aun reuses HarmonizedCodeIsRequired, the same key as atV. Two separate
@@ -981,116 +981,116 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.aun,
+                    qN = CommodityValidationRules.HasHarmonizedCodeForNafta,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.HarmonizedCodeIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.auo,
+                    qN = CommodityValidationRules.HasProducerOfGoodsForNafta,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.ProducerOfGoodsCodeIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.aup,
+                    qN = CommodityValidationRules.HasValidCountryOfManufactureForNafta,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.CountryOfManufactureIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.auq,
+                    qN = CommodityValidationRules.HasNaftaNetCostForNafta,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.NetCostCodeIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.aur,
+                    qN = CommodityValidationRules.NaftaCommodityRuleA,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.NetCostCodeRVCBeginDateIsRequied
                 });
                 Add(new qM
                 {
                     qT = qE.qI,
-                    qN = atP.aus,
+                    qN = CommodityValidationRules.NaftaCommodityRuleB,
                     qW = MessageKeys.Exceptions.Validation.PackageCommodity.NetCostCodeRVCEndDateIsRequied
                 });
                 // Hazardous goods checks, category qG, all from auD.
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auD.auF,
+                    qN = ShipmentDataRules.ShipmentHazmatWithoutHazContents,
                     qW = MessageKeys.Exceptions.Validation.PackageHazmat.SpecialServiceIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auD.auG,
+                    qN = ShipmentDataRules.ShipmentHazContentsWithoutHazmat,
                     qW = MessageKeys.Exceptions.Validation.PackageHazmat.HazamatItemRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auD.auE,
+                    qN = ShipmentDataRules.ShipmentHazmatWithHazContents,
                     qW = MessageKeys.Exceptions.Validation.PackageHazmat.HazamatGroundNotAvailableToDestination
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auD.auH,
+                    qN = ShipmentDataRules.ShipmentHazUnsupportedUNID,
                     qW = MessageKeys.Exceptions.Validation.PackageHazmat.HazamatItemNotAvailableToDestination
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auD.auI,
+                    qN = ShipmentDataRules.ShipmentHazUnsupportedServiceType,
                     qW = MessageKeys.Exceptions.Validation.PackageHazmat.HazamatMaximumPackageWeightExceeded
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auD.auJ,
+                    qN = ShipmentDataRules.ShipmentHazExcessiveUNID,
                     qW = MessageKeys.Exceptions.Validation.PackageHazmat.HazamatItemCountExceeded
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auD.auK,
+                    qN = ShipmentDataRules.ShipmentHazUnsupportedRegulationIndicator,
                     qW = MessageKeys.Exceptions.Validation.PackageHazmat.RegulationIndicatorValueDALSALOR
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auD.auL,
+                    qN = ShipmentDataRules.ShipmentHazUnsupportedQuantityLimitedIndicator,
                     qW = MessageKeys.Exceptions.Validation.PackageHazmat.RegulatoryQuantityCodeDALSALOR
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auD.auM,
+                    qN = ShipmentDataRules.ShipmentContainsHazmatMissingClassOrDivision,
                     qW = MessageKeys.Exceptions.Validation.PackageHazmat.ClassDivisionNumberIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auD.auN,
+                    qN = ShipmentDataRules.HazSpclProvTextIndicatorIsMissing,
                     qW = MessageKeys.Exceptions.Validation.PackageHazmat.PackingInstructionsIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auD.auO,
+                    qN = ShipmentDataRules.HazSpclProvTextPackageTypeIsMissing,
                     qW = MessageKeys.Exceptions.Validation.PackageHazmat.PackingTypeIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auD.auP,
+                    qN = ShipmentDataRules.ShipmentContainsMissingEmergencyPhone,
                     qW = MessageKeys.Exceptions.Validation.PackageHazmat.EmergencyPhoneNumberIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auD.auQ,
+                    qN = ShipmentDataRules.HazmatEmergencyPhoneContactIsMissing,
                     qW = MessageKeys.Exceptions.Validation.PackageHazmat.EmergencyPhoneContactIsRequired
                 });
                 // auQ, auR and auS all report EmergencyPhoneContactIsRequired. They are three
@@ -1098,31 +1098,31 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auD.auR,
+                    qN = ShipmentDataRules.HazmatEmergencyPhoneEqualToEmergencyContact,
                     qW = MessageKeys.Exceptions.Validation.PackageHazmat.EmergencyPhoneContactIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auD.auS,
+                    qN = ShipmentDataRules.EmergencyPhoneHasValidCharacters,
                     qW = MessageKeys.Exceptions.Validation.PackageHazmat.EmergencyPhoneContactIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auD.auT,
+                    qN = ShipmentDataRules.PackageHazmatMissingAllPackedInOnePackageQValueValue,
                     qW = MessageKeys.Exceptions.Validation.PackageHazmat.QValueIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auD.auU,
+                    qN = ShipmentDataRules.PackageHazmatMissingPackagingTypeQuantityValue,
                     qW = MessageKeys.Exceptions.Validation.PackageHazmat.PackagingTypeAndQuantityIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auD.auV,
+                    qN = ShipmentDataRules.PackageHazmatMissingTransportationMode,
                     qW = MessageKeys.Exceptions.Validation.PackageHazmat.TransportationModeIsRequired
                 });
 
@@ -1184,19 +1184,19 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qL,
-                    qN = awl.awm,
+                    qN = quantumViewSpecialService.ValidateSpecialService_QuantumViewInTransit,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.QuantumViewInTransitNotificationMustIncludeReturns
                 });
                 Add(new qM
                 {
                     qT = qE.qL,
-                    qN = awl.awn,
+                    qN = quantumViewSpecialService.ValidateSpecialService_QuantumViewInbound,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.QuantumViewInboundNotificationMustIncludeReturns
                 });
                 Add(new qM
                 {
                     qT = qE.qL,
-                    qN = awl.awo,
+                    qN = quantumViewSpecialService.ValidateSpecialService_QuantumViewShip,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.QuantumViewShipNotificationMustNotIncludeReturns
                 });
                 Add(new qM
@@ -1279,13 +1279,13 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = avt.avw,
+                    qN = returnsPackCollectConditions.ValidateSpecialService_ReturnsPackCollectRS3,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.FreightPricingSpecialServiceIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = avt.avx,
+                    qN = returnsPackCollectConditions.ValidateSpecialService_ReturnsPackCollect,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.FreightPricingNmfcNumberFormat
                 });
 
@@ -1295,19 +1295,19 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = avC.avE,
+                    qN = usMailSurePostSpecialService.ValidateSpecialService_NoShippedPackages,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceForSinglePieceShipments
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = avC.avJ,
+                    qN = usMailSurePostSpecialService.ValidateSpecialService_PoBoxIsEnabled,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = avC.avK,
+                    qN = usMailSurePostSpecialService.ValidateSpecialService_StandardSubClasses,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceRequiresSubClassification
                 });
                 // avL reuses Shipment.SpecialServiceDestination, a shipment message key, for a
@@ -1315,26 +1315,26 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = avC.avL,
+                    qN = usMailSurePostSpecialService.ValidateSpecialService_HazmatForAllWorkarounds,
                     qW = MessageKeys.Exceptions.Validation.Shipment.SpecialServiceDestination
                 });
 
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = avV.avW,
+                    qN = protectedPackageNotification.ValidateSpecialService_TimeInTransitInsurance,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = avX.avY,
+                    qN = expandedLiabilityNotification.ValidateSpecialService_ExpandedLiability,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = avZ.awa,
+                    qN = additionalLiabilityNotification.ValidateSpecialService_AdditionalLiability,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
 
@@ -1343,19 +1343,19 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = awp.awq,
+                    qN = usMailSpecialService.ValidateRequestedServiceOption_HasLength,
                     qW = MessageKeys.Exceptions.Validation.Package.DimensionRequiredLength
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = awp.awr,
+                    qN = usMailSpecialService.ValidateRequestedServiceOption_HasWidth,
                     qW = MessageKeys.Exceptions.Validation.Package.DimensionRequiredWidth
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = awp.aws,
+                    qN = usMailSpecialService.ValidateRequestedServiceOption_HasHeight,
                     qW = MessageKeys.Exceptions.Validation.Package.DimensionRequiredHeight
                 });
 
@@ -1364,13 +1364,13 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = awp.awt,
+                    qN = usMailSpecialService.ValidateSpecialService_PalletPackageCount,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.PalletPackageCountRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = awp.awu,
+                    qN = usMailSpecialService.ValidateSpecialService_PalletPackageCountFormat,
                     qW = MessageKeys.Exceptions.Validation.Package.SpecialServiceParameterFormat
                 });
             }
