@@ -119,7 +119,7 @@ namespace WeltaZo.Plugins.Devices
     /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://renriren.com/WebServices/QubeVu")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://postea.com/WebServices/QubeVu")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.SerializableAttribute()]
     public class Barcode
@@ -186,7 +186,7 @@ namespace WeltaZo.Plugins.Devices
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://renriren.com/WebServices/QubeVu")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://postea.com/WebServices/QubeVu")]
     public class RawDimensions
     {
         
@@ -244,7 +244,7 @@ namespace WeltaZo.Plugins.Devices
     /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://renriren.com/WebServices/QubeVu")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://postea.com/WebServices/QubeVu")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.SerializableAttribute()]
     public class Dimensions {
@@ -399,7 +399,7 @@ namespace WeltaZo.Plugins.Devices
     /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://renriren.com/WebServices/QubeVu")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://postea.com/WebServices/QubeVu")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.SerializableAttribute()]
     public class ScaleData : object
@@ -509,7 +509,7 @@ namespace WeltaZo.Plugins.Devices
     /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://renriren.com/WebServices/QubeVu")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://postea.com/WebServices/QubeVu")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.SerializableAttribute()]
     public class CapturedData : object
@@ -647,8 +647,8 @@ namespace WeltaZo.Plugins.Devices
     /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://renriren.com/WebServices/QubeVu")]
-    [System.Xml.Serialization.XmlRootAttribute(Namespace="http://renriren.com/WebServices/QubeVu", IsNullable=true)]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://postea.com/WebServices/QubeVu")]
+    [System.Xml.Serialization.XmlRootAttribute(Namespace="http://postea.com/WebServices/QubeVu", IsNullable=true)]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.SerializableAttribute()]
     public class QVStatus : QVServiceResponse
@@ -744,8 +744,8 @@ namespace WeltaZo.Plugins.Devices
     /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://renriren.com/WebServices/QubeVu")]
-    [System.Xml.Serialization.XmlRootAttribute(Namespace="http://renriren.com/WebServices/QubeVu", IsNullable=true)]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://postea.com/WebServices/QubeVu")]
+    [System.Xml.Serialization.XmlRootAttribute(Namespace="http://postea.com/WebServices/QubeVu", IsNullable=true)]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.SerializableAttribute()]
     public class CaptureDefinitionDetail
@@ -828,7 +828,7 @@ namespace WeltaZo.Plugins.Devices
     /// Supported set of barcodes
     /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://renriren.com/WebServices/QubeVu")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://postea.com/WebServices/QubeVu")]
     [System.SerializableAttribute()]
     [System.FlagsAttribute()]
     public enum BCTypeEnum {
@@ -869,7 +869,7 @@ namespace WeltaZo.Plugins.Devices
     /// Item type list
     /// </summary>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://renriren.com/WebServices/QubeVu")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://postea.com/WebServices/QubeVu")]
     [System.SerializableAttribute()]
     [System.FlagsAttribute()]
     public enum ItemTypeEnum {
