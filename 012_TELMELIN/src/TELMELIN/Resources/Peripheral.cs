@@ -6,11 +6,10 @@ using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 
 using TELMELIN.CubiScan.Mt.Client;
-using TELMELIN.Devices;
-using TELMELIN.Postea;
+using WeltaZo.Plugins.Devices;
 using TELMELIN.Responses;
 
-using SerialHelper;
+using static TELMELIN.Resources.SerialHelper;
 
 namespace TELMELIN.Resources
 {
