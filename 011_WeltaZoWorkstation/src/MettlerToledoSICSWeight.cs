@@ -1,5 +1,6 @@
 using System;
 using WeltaZo.Workstation.Resources;
+using TELMELIN.CubiScan.Mt.Client;
 
 namespace WeltaZo.Workstation {
 	public partial class PeripheralUserControl {

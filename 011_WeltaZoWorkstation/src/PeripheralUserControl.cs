@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using WeltaZo.Workstation.Resources;
+using TELMELIN.Resources;
 
 namespace WeltaZo.Workstation {
 	[ClassInterface(ClassInterfaceType.AutoDual)]
