@@ -265,7 +265,21 @@ namespace WeltaZo.Plugins {
         CSR,
 
         [LoginRoleAttribute("Administrator")]
-        Administrator
+        Administrator,
+
+        // Other names for the roles above; each carries its role's label, so a role read back by
+        // name finds the same label whichever name it has.
+        [LoginRoleAttribute("")]
+        None = NotProvided,
+
+        [LoginRoleAttribute("Power User")]
+        Manager = PowerUser,
+
+        [LoginRoleAttribute("Administrator")]
+        Admin = Administrator,
+
+        [LoginRoleAttribute("Administrator")]
+        MasterAdmin = Administrator
     }
 
     public delegate void NoDataReturnedDelegate();
@@ -321,6 +335,8 @@ namespace WeltaZo.Plugins {
         Temperature,
         Address,
         WarnHigh,
-        AddressWarning
+        AddressWarning,
+        Error, Info, Caution, Normal, Diagnostic, ShippingInstruction, ShippingNote,
+        ToAddressError, ToAddressInformation, AddSpecialService, MissingSpecialServiceValues
     }
 }

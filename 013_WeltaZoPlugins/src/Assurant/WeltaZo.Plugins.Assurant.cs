@@ -9,7 +9,8 @@ namespace WeltaZo.Plugins.Assurant {
     }
 
     public enum ConditionOperators {
-        HasValue, GreaterThan, LessThan, Equals, BeginsWith, EndsWith, IsTrue
+        HasValue, GreaterThan, LessThan, Equals, BeginsWith, EndsWith, IsTrue,
+        Has = HasValue, More = GreaterThan, Less = LessThan, Begins = BeginsWith, Ends = EndsWith, True = IsTrue
     }
 
     /// <summary>

@@ -8,18 +8,14 @@ namespace WeltaZo.Plugins.Data
     /// <summary>
     /// Class to convert the OleDb connection string to a valid SQL Client connection string
     /// </summary>
-    public sealed class ConnectionStringHelper
+    public static class ConnectionStringHelper
     {
-        private ConnectionStringHelper()
-        {
-        }
-
         /// <summary>
         /// Converts an OledDB connection string to a SqlClient connection string
         /// </summary>
         /// <param name="oleDbConnectionString"></param>
         /// <returns></returns>
-        public static string ToSqlConnectionString(string oleDbConnectionString)
+        public static string ToSqlConnectionString(this string oleDbConnectionString)
         {
             // A malformed string makes this constructor throw ArgumentException. Only the keys
             // read below are carried over, so Provider and any other OLE DB keywords are dropped.

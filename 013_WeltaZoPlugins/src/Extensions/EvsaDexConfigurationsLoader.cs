@@ -1,5 +1,4 @@
 namespace WeltaZo.Plugins.Extensions {
-    using WeltaZo.Core.EvsaDex;
     using System;
     using System.Collections.Generic;
     using System.IO;

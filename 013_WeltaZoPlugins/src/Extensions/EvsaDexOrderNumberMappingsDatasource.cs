@@ -1,6 +1,5 @@
 namespace WeltaZo.Plugins.Extensions
 {
-    using WeltaZo.Core.EvsaDex;
     using System;
     using System.Collections.Generic;
     using System.Data.OleDb;

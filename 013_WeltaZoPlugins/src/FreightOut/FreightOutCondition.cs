@@ -102,7 +102,7 @@ namespace WeltaZo.Plugins.FreightOut
         /// </summary>
         public void UpdatePackageFreightOutAmount(dsBaseClass.dsBaseClass dsBase, PackageDataOut packageDataOut)
         {
-            if (dsBase.BillingType == enmBillingType.SENDER)
+            if (dsBase.BillingType == BillingTypeOptions.Sender)
             {
                 if (ApplyPrepaidBillingActions)
                 {
@@ -126,7 +126,7 @@ namespace WeltaZo.Plugins.FreightOut
         /// </summary>
         public void UpdateShipmentFreightOutAmount(dsBaseClass.dsBaseClass dsBase, ShipmentDataOut shipmentDataOut)
         {
-            if (dsBase.BillingType == enmBillingType.SENDER)
+            if (dsBase.BillingType == BillingTypeOptions.Sender)
             {
                 if (ApplyPrepaidBillingActions)
                 {
@@ -151,7 +151,7 @@ namespace WeltaZo.Plugins.FreightOut
         /// </summary>
         public void AccumulatePackageFreightOutAmount(dsBaseClass.dsBaseClass dsBase, PackageDataOut packageDataOut, FreightOutValue freightOutValue)
         {
-            if (dsBase.BillingType == enmBillingType.SENDER)
+            if (dsBase.BillingType == BillingTypeOptions.Sender)
             {
                 if (ApplyPrepaidBillingActions)
                 {
@@ -175,7 +175,7 @@ namespace WeltaZo.Plugins.FreightOut
         /// </summary>
         public void AccumulateShipmentFreightOutAmount(dsBaseClass.dsBaseClass dsBase, ShipmentDataOut shipmentDataOut, FreightOutValue freightOutValue)
         {
-            if (dsBase.BillingType == enmBillingType.SENDER)
+            if (dsBase.BillingType == BillingTypeOptions.Sender)
             {
                 if (ApplyPrepaidBillingActions)
                 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
-using WeltaZo.Plugins.Data.OleDbClient;
+using WeltaZo.Plugins.Data;
 using System.Data.OleDb;
 using WeltaZo.Plugins.Data.Dapper;
 

@@ -5,7 +5,8 @@ namespace WeltaZo.Plugins.FreightOut {
         /// <summary>
         /// AddPercentage and AddFixedAmount adjust the freight amount, while SetAmount replaces it.
         /// </summary>
-        NoAction, AddPercentage, AddFixedAmount, SetAmount
+        NoAction, AddPercentage, AddFixedAmount, SetAmount,
+        None = NoAction, Percentage = AddPercentage, FixedAmount = AddFixedAmount
     }
     public enum FreightOutConditionType {
         OrderBase, CarrierBase
@@ -15,6 +16,7 @@ namespace WeltaZo.Plugins.FreightOut {
     /// and do not convert implicitly.
     /// </summary>
     public enum FreightOutOperator {
-        HasValue, GreaterThan, LessThan, Equals, BeginsWith, EndsWith, IsTrue
+        HasValue, GreaterThan, LessThan, Equals, BeginsWith, EndsWith, IsTrue,
+        NoOperator = HasValue
     }
 }

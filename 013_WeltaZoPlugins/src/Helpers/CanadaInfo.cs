@@ -2,7 +2,6 @@ using System;
 using System.Text.RegularExpressions;
 using WeltaZo.Plugins.Data;
 using WeltaZo.Plugins.Data.Dapper;
-using WeltaZo.Plugins.Utility;
 
 namespace WeltaZo.Plugins.Helpers
 {

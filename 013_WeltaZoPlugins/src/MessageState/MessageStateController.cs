@@ -1,6 +1,5 @@
 using WeltaZo.Plugins.Data;
 using WeltaZo.Plugins.Data.Dapper;
-using WeltaZo.Plugins.Utility;
 using System;
 using System.Linq;
 

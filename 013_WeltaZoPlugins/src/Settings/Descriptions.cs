@@ -8,6 +8,7 @@ namespace WeltaZo.Plugins.Settings {
         OrderInfo,
         Package,
         PackageDetailLine,
+        ApplicationSetting, DHL, FDXPackageCommodity, PackageCommodities, PackageCommodity, ServiceClient, Shipment, ShipmentExport, Site, Template
     }
 
     public sealed class Descriptions {

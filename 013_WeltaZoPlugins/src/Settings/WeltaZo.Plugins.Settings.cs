@@ -40,10 +40,6 @@ namespace WeltaZo.Plugins.Settings {
         bool HasChildNodes { get; }
     }
 
-    public enum ObjectType {
-        Export, Commodity, Property
-    }
-
     public enum PluginType {
         Shipment, SpecialService, Login, Report, AddressValidation,
         Close, CloseEmail, GenericForm, Idocs, Label, ShippingNote, Wizard

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using WeltaZo.Plugins.Dispatch;
-using WeltaZo.Plugins.Core;
 using System.ComponentModel;
 
 namespace WeltaZo.Plugins.dsBaseClass

@@ -3,11 +3,16 @@ using WeltaZo.Plugins.DataOut;
 
 namespace WeltaZo.Plugins.dsBaseClass {
     public enum BillingTypeOptions {
-        Prepaid, Collect, ThirdParty, Recipient, Other
+        Prepaid, Collect, ThirdParty, Recipient, Other,
+        // Other names of the values above. ToString gives one name of a value: in this order
+        // Sender for Prepaid and Receiver for Recipient.
+        Shipper = Prepaid, ShipperPaysAll = Prepaid, None = Prepaid, Unknown = Prepaid, Sender = Prepaid,
+        Receiver = Recipient, Consignee = Collect
     }
 
     public enum FreightTerms {
-        Prepaid, Collect, ThirdParty
+        Prepaid, Collect, ThirdParty,
+        Auto, PrepaidAndBill, ThirdPartyTerms = ThirdParty
     }
 
     /// <summary>

@@ -5,7 +5,7 @@ namespace WeltaZo.Plugins.Data.Dapper {
     /// Wraps a string value so its length, fixed-length and ANSI settings travel with it when added
     /// as a command parameter.
     /// </summary>
-    public sealed class DbString {
+    public sealed class DbString : SqlMapper.ICustomQueryParameter {
         public DbString() {
             Length = -1;
         }
