@@ -525,7 +525,7 @@ order by
             {
                 get
                 {
-                    return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Plugins\\Login\\LoginPlugin.Config");
+                    return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Plugins", "Login", "LoginPlugin.Config");
                 }
             }
 
