@@ -17,7 +17,8 @@ namespace WeltaZo.Plugins
             None,
             Warn,
             Future,
-            Custom
+            Custom,
+            Undefined = None, ShowMsg = Warn, ApplyNextDayShipDate = Future, UseCustomPlugin = Custom
         }
 
         /// <summary>
