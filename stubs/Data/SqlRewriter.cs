@@ -65,9 +65,7 @@ namespace SqlServerStandIn
             List<Token> tokens = Nest(Tokenize(sql), ref position);
             int marker = 0;
             NumberMarkers(tokens, ref marker);
-            SplitStatements(tokens);
-            RewriteLevel(tokens, types, true);
-            return Join(tokens);
+            return Join(Statements(tokens, types));
         }
 
         /// <summary>Strips brackets, dbo. and #temp names from an object name (a procedure or a bulk copy target).</summary>
@@ -242,7 +240,10 @@ namespace SqlServerStandIn
             Concatenations(level, types);
             Top(level);
             Variables(level);
+            List<Token> output = Output(level);
             UpdateFrom(level);
+            DeleteFrom(level);
+            Returning(level, output);
             Exec(level);
             Declare(level);
             SelectInto(level);
@@ -250,25 +251,120 @@ namespace SqlServerStandIn
         }
 
         /// <summary>
-        /// T-SQL runs statements one after the other without a ";" between them; MariaDB needs it. A ";" goes before
-        /// each top-level statement that starts while another is open.
+        /// T-SQL runs statements one after the other without a ";" between them, and steers them with IF/ELSE, WHILE,
+        /// BEGIN ... END and RETURN; MariaDB needs the ";" and writes IF ... THEN ... END IF inside a compound statement.
+        /// The top level is rebuilt statement by statement, and wrapped in BEGIN NOT ATOMIC ... END when it steers.
         /// </summary>
-        static void SplitStatements(List<Token> level)
+        static List<Token> Statements(List<Token> level, IParameterTypes types)
         {
-            string open = null;
+            bool steers = level.Any(t => t.Is("IF") || t.Is("WHILE") || t.Is("RETURN")
+                || t.Is("BEGIN") && Next(level, level.IndexOf(t)) >= 0 && !IsTransactionWord(level[Next(level, level.IndexOf(t))]));
+            var output = new List<Token>();
+            int i = 0;
+            while (i < level.Count) {
+                int before = i;
+                i = Statement(level, i, output, types);
+                if (i == before) i++;
+            }
+            if (!steers) return output;
+            var block = new List<Token> { W("batch: BEGIN NOT ATOMIC"), S(" ") };
+            block.AddRange(output);
+            block.Add(S(" "));
+            block.Add(W("END"));
+            return block;
+        }
+
+        static bool IsTransactionWord(Token t) { return t.Is("TRAN") || t.Is("TRANSACTION"); }
+
+        /// <summary>Writes the statement that starts at or after <paramref name="i"/> and returns the index after it.</summary>
+        static int Statement(List<Token> level, int i, List<Token> output, IParameterTypes types)
+        {
+            while (i < level.Count && (level[i].Kind == TokenKind.Space || level[i].IsPunct(";"))) i++;
+            if (i >= level.Count) return i;
+            Token t = level[i];
+            int next = Next(level, i);
+            if (t.Is("IF") || t.Is("WHILE")) {
+                int body = i + 1;
+                while (body < level.Count && !(level[body].Kind == TokenKind.Word && (IsStatementStart(level[body]) || level[body].Is("BEGIN")))) body++;
+                var condition = Slice(level, i + 1, body - 1);
+                RewriteLevel(condition, types, true);
+                output.Add(W(t.Is("IF") ? "IF" : "WHILE"));
+                output.AddRange(condition);
+                output.Add(W(t.Is("IF") ? " THEN " : " DO "));
+                int after = Statement(level, body, output, types);
+                if (t.Is("IF")) {
+                    int elseAt = after;
+                    while (elseAt < level.Count && (level[elseAt].Kind == TokenKind.Space || level[elseAt].IsPunct(";"))) elseAt++;
+                    if (elseAt < level.Count && level[elseAt].Is("ELSE")) {
+                        output.Add(W(" ELSE "));
+                        after = Statement(level, elseAt + 1, output, types);
+                    }
+                }
+                output.Add(W(t.Is("IF") ? " END IF; " : " END WHILE; "));
+                return after;
+            }
+            if (t.Is("BEGIN") && next >= 0 && IsTransactionWord(level[next])) {
+                output.Add(W("START TRANSACTION; "));
+                return SkipTransactionName(level, next);
+            }
+            if ((t.Is("COMMIT") || t.Is("ROLLBACK")) ) {
+                output.Add(W(t.Text.ToUpperInvariant() + "; "));
+                return next >= 0 && IsTransactionWord(level[next]) ? SkipTransactionName(level, next) : i + 1;
+            }
+            if (t.Is("BEGIN")) {
+                int j = i + 1;
+                if (next >= 0 && (level[next].Is("TRY") || level[next].Is("CATCH"))) j = next + 1;
+                while (true) {
+                    while (j < level.Count && (level[j].Kind == TokenKind.Space || level[j].IsPunct(";"))) j++;
+                    if (j >= level.Count) return j;
+                    if (level[j].Is("END")) {
+                        int k = Next(level, j);
+                        return k >= 0 && (level[k].Is("TRY") || level[k].Is("CATCH")) ? k + 1 : j + 1;
+                    }
+                    int before = j;
+                    j = Statement(level, j, output, types);
+                    if (j == before) j++;
+                }
+            }
+            if (t.Is("RETURN")) {
+                output.Add(W("LEAVE batch; "));
+                int end = SimpleEnd(level, i);
+                return end;
+            }
+            int stop = SimpleEnd(level, i);
+            var statement = Slice(level, i, stop - 1);
+            RewriteLevel(statement, types, true);
+            output.AddRange(statement);
+            output.Add(P(";"));
+            output.Add(S(" "));
+            return stop;
+        }
+
+        static int SkipTransactionName(List<Token> level, int transactionWord)
+        {
+            int name = Next(level, transactionWord);
+            if (name >= 0 && (level[name].Kind == TokenKind.Word && !IsStatementStart(level[name]) && !level[name].Is("END") && !level[name].Is("BEGIN") && !level[name].Is("COMMIT")
+                || level[name].Kind == TokenKind.Var)) return name + 1;
+            return transactionWord + 1;
+        }
+
+        /// <summary>The index after the plain statement that starts at <paramref name="i"/>: the next ";", END, ELSE or statement.</summary>
+        static int SimpleEnd(List<Token> level, int i)
+        {
+            string open = level[i].Kind == TokenKind.Word ? level[i].Text.ToUpperInvariant() : "?";
             bool setSeen = false, selectSeen = false;
-            for (int i = 0; i < level.Count; i++) {
-                Token t = level[i];
-                if (t.IsPunct(";")) { open = null; continue; }
-                if (t.Kind != TokenKind.Word) { if (open == null && t.Kind != TokenKind.Space) open = "?"; continue; }
+            for (int j = i + 1; j < level.Count; j++) {
+                Token t = level[j];
+                if (t.IsPunct(";")) return j;
+                if (t.Kind != TokenKind.Word) continue;
                 string word = t.Text.ToUpperInvariant();
                 bool starts;
                 switch (word) {
-                    case "DECLARE": case "EXEC": case "EXECUTE": case "IF": case "DROP": case "CREATE": case "TRUNCATE": case "PRINT":
-                    case "INSERT": case "DELETE": case "MERGE":
-                        starts = !(open == "WITH" && !selectSeen);
+                    case "END": case "ELSE": case "BEGIN": case "COMMIT": case "ROLLBACK": case "RETURN": case "WHILE":
+                    case "DECLARE": case "EXEC": case "EXECUTE": case "IF": case "DROP": case "CREATE": case "TRUNCATE": case "PRINT": case "MERGE":
+                        starts = !(word == "END" && CaseOpen(level, i, j)) && !(word == "ELSE" && CaseOpen(level, i, j)) && !(word == "IF" && j > i && level[Prev(level, j)].Is("TABLE"));
                         break;
-                    case "UPDATE":
+                    case "INSERT": case "DELETE": case "UPDATE":
                         starts = !(open == "WITH" && !selectSeen);
                         break;
                     case "SET":
@@ -276,30 +372,29 @@ namespace SqlServerStandIn
                         if (!starts) setSeen = true;
                         break;
                     case "SELECT": {
-                        int prev = Prev(level, i);
+                        int prev = Prev(level, j);
                         bool joined = prev >= 0 && (level[prev].Is("UNION") || level[prev].Is("ALL") || level[prev].Is("EXCEPT") || level[prev].Is("INTERSECT"));
                         starts = !joined && !(open == "INSERT" && !selectSeen) && !(open == "WITH" && !selectSeen);
                         if (!starts) selectSeen = true;
                         break;
                     }
-                    case "WITH": {
-                        int next = Next(level, i);
-                        starts = next >= 0 && level[next].Kind != TokenKind.Group && (open == null || Next(level, next) >= 0 && level[Next(level, next)].Is("AS"));
-                        break;
-                    }
                     default:
-                        if (open == null) { open = word; setSeen = selectSeen = false; }
                         continue;
                 }
-                if (!starts) continue;
-                if (open != null) {
-                    int at = TrimBack(level, i);
-                    level.Insert(at, P(";"));
-                    i++;
-                }
-                open = word;
-                setSeen = selectSeen = false;
+                if (starts) return TrimBack(level, j);
             }
+            return level.Count;
+        }
+
+        /// <summary>True when a CASE opened between <paramref name="from"/> and <paramref name="at"/> is not closed yet.</summary>
+        static bool CaseOpen(List<Token> level, int from, int at)
+        {
+            int depth = 0;
+            for (int j = from; j < at; j++) {
+                if (level[j].Is("CASE")) depth++;
+                else if (level[j].Is("END") && depth > 0) depth--;
+            }
+            return depth > 0;
         }
 
         /// <summary>dbo.x, [dbo].[x] and Db.dbo.x name x alone.</summary>
@@ -702,7 +797,20 @@ namespace SqlServerStandIn
                 level.RemoveRange(i, last - i + 1);
                 if (percent) continue;
                 int end = StatementEnd(level, i);
+                bool union = false;
+                for (int j = i; j < end; j++) {
+                    if (level[j].Is("UNION") || level[j].Is("EXCEPT") || level[j].Is("INTERSECT")) { end = TrimBack(level, j); union = true; break; }
+                }
+                int before = Prev(level, verb);
+                if (before >= 0 && (level[before].Is("UNION") || level[before].Is("ALL") || level[before].Is("EXCEPT") || level[before].Is("INTERSECT"))) union = true;
                 level.InsertRange(end, limit);
+                if (union) {
+                    // A branch of a UNION with its own limit stands in parentheses.
+                    var branch = Token.Group(Slice(level, verb, end + limit.Count - 1));
+                    level.RemoveRange(verb, end + limit.Count - verb);
+                    level.Insert(verb, branch);
+                    i = verb;
+                }
             }
         }
 
@@ -773,6 +881,88 @@ namespace SqlServerStandIn
             }
         }
 
+        /// <summary>
+        /// DELETE FROM t FROM t p JOIN ... (T-SQL's second FROM) becomes DELETE p FROM t p JOIN ...; DELETE t WHERE ...
+        /// gets its FROM.
+        /// </summary>
+        static void DeleteFrom(List<Token> level)
+        {
+            for (int i = 0; i < level.Count; i++) {
+                if (!level[i].Is("DELETE")) continue;
+                int first = Next(level, i);
+                if (first < 0) continue;
+                bool hasFrom = level[first].Is("FROM");
+                int target = hasFrom ? Next(level, first) : first;
+                if (target < 0 || !IsName(level[target])) continue;
+                int end = StatementEnd(level, target);
+                int from = -1, where = end;
+                for (int j = target + 1; j < end; j++) {
+                    if (level[j].Is("FROM") && from < 0) from = j;
+                    else if (level[j].Is("WHERE") && from >= 0) { where = j; break; }
+                }
+                if (from < 0) {
+                    if (!hasFrom) { level.Insert(target, S(" ")); level.Insert(target, W("FROM")); }
+                    continue;
+                }
+                var tables = Slice(level, from + 1, where - 1);
+                string name = level[target].Text;
+                for (int j = 0; j < tables.Count; j++) {
+                    if (!IsName(tables[j]) || !string.Equals(tables[j].Text, name, StringComparison.OrdinalIgnoreCase) || j > 0 && tables[j - 1].IsPunct(".")) continue;
+                    int alias = Next(tables, j);
+                    if (alias >= 0 && tables[alias].Is("AS")) alias = Next(tables, alias);
+                    if (alias >= 0 && IsName(tables[alias]) && !IsJoinWord(tables[alias])) level[target] = new Token(level[target].Kind, tables[alias].Text);
+                    break;
+                }
+                if (hasFrom) level.RemoveRange(first, target - first);
+            }
+        }
+
+        /// <summary>Takes out an OUTPUT inserted.x, deleted.y clause and gives its columns (with the verb first).</summary>
+        static List<Token> Output(List<Token> level)
+        {
+            for (int i = 0; i < level.Count; i++) {
+                if (!level[i].Is("OUTPUT")) continue;
+                int first = Next(level, i);
+                if (first < 0 || !(level[first].Is("inserted") || level[first].Is("deleted"))) continue;
+                int end = i + 1;
+                while (end < level.Count && !(level[end].Kind == TokenKind.Word && (level[end].Is("VALUES") || level[end].Is("SELECT") || level[end].Is("FROM")
+                    || level[end].Is("WHERE") || level[end].Is("INTO"))) && !level[end].IsPunct(";")) end++;
+                var columns = Slice(level, i + 1, end - 1).Where(t => !t.Is("inserted") && !t.Is("deleted") && !t.IsPunct(".")).ToList();
+                level.RemoveRange(i, end - i);
+                level.Insert(i, S(" "));
+                int verb = level.FindIndex(t => t.Is("INSERT") || t.Is("UPDATE") || t.Is("DELETE"));
+                if (verb < 0) return null;
+                columns.Insert(0, level[verb]);
+                return columns;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// INSERT and DELETE give the OUTPUT columns through RETURNING; an UPDATE is followed by a SELECT of the same rows.
+        /// </summary>
+        static void Returning(List<Token> level, List<Token> output)
+        {
+            if (output == null) return;
+            var columns = output.Skip(1).ToList();
+            int end = StatementEnd(level, 0);
+            if (!output[0].Is("UPDATE")) {
+                var returning = new List<Token> { S(" "), W("RETURNING"), S(" ") };
+                returning.AddRange(columns);
+                level.InsertRange(end, returning);
+                return;
+            }
+            int update = level.FindIndex(t => t.Is("UPDATE"));
+            int set = level.FindIndex(update, t => t.Is("SET"));
+            int where = level.FindIndex(set, t => t.Is("WHERE"));
+            var select = new List<Token> { P(";"), S(" "), W("SELECT"), S(" ") };
+            select.AddRange(columns);
+            select.Add(W(" FROM "));
+            select.AddRange(Slice(level, update + 1, set - 1));
+            if (where >= 0 && where < end) select.AddRange(Slice(level, where, end - 1));
+            level.InsertRange(end, select);
+        }
+
         static bool IsJoinWord(Token t)
         {
             return t.Is("INNER") || t.Is("LEFT") || t.Is("RIGHT") || t.Is("JOIN") || t.Is("CROSS") || t.Is("FULL") || t.Is("OUTER")
@@ -837,7 +1027,8 @@ namespace SqlServerStandIn
         static bool IsStatementStart(Token t)
         {
             return t.Is("SELECT") || t.Is("INSERT") || t.Is("UPDATE") || t.Is("DELETE") || t.Is("SET") || t.Is("IF")
-                || t.Is("EXEC") || t.Is("EXECUTE") || t.Is("DECLARE") || t.Is("CALL");
+                || t.Is("EXEC") || t.Is("EXECUTE") || t.Is("DECLARE") || t.Is("CALL") || t.Is("RETURN") || t.Is("WHILE") || t.Is("PRINT")
+                || t.Is("COMMIT") || t.Is("ROLLBACK") || t.Is("RAISERROR") || t.Is("TRUNCATE") || t.Is("DROP") || t.Is("CREATE");
         }
 
         /// <summary>SELECT ... INTO #t FROM ... becomes CREATE TEMPORARY TABLE tmp_t AS SELECT ... FROM ...</summary>
