@@ -1,0 +1,1725 @@
+-- Tables of 001 (WeltaZo, the core): sites, users, workstations, carriers, services, accounts, orders, shipments,
+-- packages, rates, zones, routes, closing and documents, and each carrier's account table.
+-- Columns are those the code reads and writes; a table's own ID column is its identity.
+
+CREATE TABLE `CarrierDocuments` (
+    `CarrierAbbreviation` VARCHAR(255) NULL,
+    `Subject` VARCHAR(255) NULL,
+    `Name` VARCHAR(255) NULL,
+    `Document` VARCHAR(255) NULL,
+    `DocumentType` VARCHAR(255) NULL,
+    `Modified` VARCHAR(255) NULL,
+    `Expiration` VARCHAR(255) NULL
+);
+
+CREATE TABLE `ClosingDocument` (
+    `SiteName` VARCHAR(255) NULL,
+    `ExpiresAt` DATETIME NULL,
+    `AccountNumber` VARCHAR(255) NULL,
+    `ClosingDocumentId` INT AUTO_INCREMENT PRIMARY KEY,
+    `CloseNumber` VARCHAR(255) NULL,
+    `ClosingDocumentTypeId` INT NULL,
+    `Name` VARCHAR(255) NULL,
+    `Data` LONGBLOB NULL
+);
+
+CREATE TABLE `ClosingDocumentType` (
+    `DocumentType` VARCHAR(255) NULL,
+    `ContentType` VARCHAR(255) NULL,
+    `ClosingDocumentTypeId` INT AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE `DALSALOR_MAILBOX_SHIPPER` (
+    `Prop_Name` VARCHAR(255) NULL,
+    `PROP_VALUE` VARCHAR(255) NULL,
+    `SHIPPER_NUM` VARCHAR(255) NULL
+);
+
+CREATE TABLE `DALSALOR_MAILBOX_SYSTEM` (
+    `Prop_Name` VARCHAR(255) NULL,
+    `PROP_VALUE` VARCHAR(255) NULL
+);
+
+CREATE TABLE `DALSALOR_SEQUENCE_SHIPPER` (
+    `SHIPPER_NUM` VARCHAR(255) NULL,
+    `SEQ_VALUE` VARCHAR(255) NULL,
+    `SEQ_NAME` VARCHAR(255) NULL
+);
+
+CREATE TABLE `DALSALOR_SEQUENCE_SYSTEM` (
+    `SEQ_VALUE` VARCHAR(255) NULL,
+    `SEQ_NAME` VARCHAR(255) NULL
+);
+
+CREATE TABLE `FreightLtlDocument` (
+    `SiteName` VARCHAR(255) NULL,
+    `ExpiresAt` DATETIME NULL,
+    `FreightLtlDocumentId` INT AUTO_INCREMENT PRIMARY KEY,
+    `OrderNumber` VARCHAR(255) NULL,
+    `ShipmentNumber` VARCHAR(255) NULL,
+    `PackageNumber` VARCHAR(255) NULL,
+    `ShippingDocumentTypeId` INT NULL,
+    `Data` LONGBLOB NULL
+);
+
+CREATE TABLE `MultiPartShippingDocument` (
+    `SiteName` VARCHAR(255) NULL,
+    `ExpiresAt` DATETIME NULL,
+    `OrderNumber` VARCHAR(255) NULL,
+    `MultiPartShippingDocumentId` INT AUTO_INCREMENT PRIMARY KEY,
+    `ShipmentNumber` VARCHAR(255) NULL,
+    `PackageNumber` VARCHAR(255) NULL,
+    `ShippingDocumentTypeId` INT NULL,
+    `DocumentIndex` INT NULL,
+    `Data` LONGBLOB NULL
+);
+
+CREATE TABLE `PosRateExtension` (
+    `Data` LONGBLOB NULL,
+    `EffectiveDate` DATETIME NULL,
+    `ExpirationDate` DATETIME NULL
+);
+
+CREATE TABLE `rstAdminHistory` (
+    `ObjectType` VARCHAR(255) NULL,
+    `DateTime` DATETIME NULL,
+    `EventType` VARCHAR(255) NULL,
+    `SiteName` VARCHAR(255) NULL,
+    `ObjectName` VARCHAR(255) NULL,
+    `ObjectID` INT NULL,
+    `UserName` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstAdminHistoryEventTypes` (
+    `HistoryEventType` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstAdminHistoryObjectTypes` (
+    `HistoryObjectType` VARCHAR(255) NULL,
+    `HistoryID` INT NULL
+);
+
+CREATE TABLE `rstAPITokens` (
+    `MerchantToken` VARCHAR(255) NULL,
+    `Carrier` VARCHAR(255) NULL,
+    `MerchantTokenExpiresAt` BIGINT NULL,
+    `Mode` VARCHAR(255) NULL,
+    `RefreshToken` VARCHAR(255) NULL,
+    `RefreshTokenExpiresAt` BIGINT NULL
+);
+
+CREATE TABLE `rstAreaSurcharge` (
+    `ShipToZip` VARCHAR(255) NULL,
+    `CarrierService_Id` INT NULL,
+    `EffectiveDateEnd` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstCarrierLog` (
+    `SiteAccount_Id` INT NULL,
+    `LogDateTime` DATETIME NULL,
+    `CloseNumber` VARCHAR(255) NULL,
+    `EventDesc` VARCHAR(255) NULL,
+    `Status` VARCHAR(255) NULL,
+    `ErrorNumber` VARCHAR(255) NULL,
+    `ErrorDesc` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstCarrierServices` (
+    `Carrier_ID` INT NULL,
+    `ServiceCode` VARCHAR(255) NULL,
+    `ServiceName` VARCHAR(255) NULL,
+    `CarrierServiceID` INT AUTO_INCREMENT PRIMARY KEY,
+    `ServiceIndicator` VARCHAR(255) NULL,
+    `ServiceLevel` INT NULL,
+    `ServiceTypeCode` VARCHAR(255) NULL,
+    `ServiceType` VARCHAR(255) NULL,
+    `ExpirationDate` DATETIME NULL,
+    `EffectiveDate` DATETIME NULL,
+    `DefCwtMinShipmentWeight` DECIMAL(19,4) NULL,
+    `DefCwtMinPackageWeight` DECIMAL(19,4) NULL
+);
+
+CREATE TABLE `rstCarrierServicesSpecialServices` (
+    `ShipmentPackageFlag` VARCHAR(255) NULL,
+    `CarrierServiceSpecialServiceID` INT NULL,
+    `SpecialService_ID` INT NULL,
+    `CarrierService_ID` INT NULL
+);
+
+CREATE TABLE `rstCloseAccountSubset` (
+    `AccountNumber` VARCHAR(255) NULL,
+    `SiteId` INT NULL,
+    `SubsetID` INT NULL
+);
+
+CREATE TABLE `rstCloseAccountSubsetLog` (
+    `SubsetID` INT NULL,
+    `SubsetStatus` VARCHAR(255) NULL,
+    `RequestDate` DATETIME NULL,
+    `SiteName` VARCHAR(255) NULL,
+    `CarrierAbbreviation` VARCHAR(255) NULL,
+    `SubsetType` VARCHAR(255) NULL,
+    `SubsetValue` VARCHAR(255) NULL,
+    `CloseReference1` VARCHAR(255) NULL,
+    `CloseReference2` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstCloseSummary` (
+    `SiteName` VARCHAR(255) NULL,
+    `CloseReference1` VARCHAR(255) NULL,
+    `CloseDateTime` DATETIME NULL,
+    `CloseNumber` VARCHAR(255) NULL,
+    `CarrierAbbreviation` VARCHAR(255) NULL,
+    `AccountNumber` VARCHAR(255) NULL,
+    `PackageCount` INT NULL,
+    `CloseReference2` VARCHAR(255) NULL,
+    `LastPackageDateTime` DATETIME NULL,
+    `IsTransmitted` TINYINT(1) NULL
+);
+
+CREATE TABLE `rstCompany` (
+    `CompanyAlias` VARCHAR(255) NULL,
+    `CompanyName` VARCHAR(255) NULL,
+    `CompanyID` INT AUTO_INCREMENT PRIMARY KEY,
+    `CompanyContact` VARCHAR(255) NULL,
+    `CompanyAddress1` VARCHAR(255) NULL,
+    `CompanyAddress2` VARCHAR(255) NULL,
+    `CompanyAddress3` VARCHAR(255) NULL,
+    `CompanyCity` VARCHAR(255) NULL,
+    `CompanyState` VARCHAR(255) NULL,
+    `CompanyZip` VARCHAR(255) NULL,
+    `CompanyPhone` VARCHAR(255) NULL,
+    `CompanyCountry_ID` INT NULL,
+    `CompanyFax` VARCHAR(255) NULL,
+    `CompanyEmail` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstCompanyCarriers` (
+    `Active` TINYINT(1) NULL,
+    `Carrier_Id` INT NULL,
+    `CompanyCarrierId` INT AUTO_INCREMENT PRIMARY KEY,
+    `Company_Id` INT NULL
+);
+
+CREATE TABLE `rstCompanyServices` (
+    `CompanyServiceCode` VARCHAR(255) NULL,
+    `Active` TINYINT(1) NULL,
+    `Company_Id` INT NULL,
+    `CompanyServiceId` INT AUTO_INCREMENT PRIMARY KEY,
+    `Description` VARCHAR(255) NULL,
+    `CompanyCarrier_ID` INT NULL,
+    `CarrierService_ID` INT NULL
+);
+
+CREATE TABLE `rstCompanySpecialServices` (
+    `Active` TINYINT(1) NULL,
+    `CarrierServiceSpecialService_Id` INT NULL,
+    `CompanyService_ID` INT NULL,
+    `CompanySpecialServiceId` INT AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE `rstCorpRates` (
+    `ShipWeight` DECIMAL(19,4) NULL,
+    `EffectiveDate` DATETIME NULL,
+    `ExpirationDate` DATETIME NULL,
+    `CarrierService_id` INT NULL
+);
+
+CREATE TABLE `rstCountries` (
+    `CountryName` VARCHAR(255) NULL,
+    `CountryId` INT AUTO_INCREMENT PRIMARY KEY,
+    `IsoAlpha2` VARCHAR(255) NULL,
+    `IsoAlpha3` VARCHAR(255) NULL,
+    `IsoNumeric3` VARCHAR(255) NULL,
+    `StateCode` VARCHAR(255) NULL,
+    `EIN` VARCHAR(255) NULL,
+    `DALSALORCountry_ID` INT NULL,
+    `LogRateHistory` TINYINT(1) NULL,
+    `OriginCountry_Id` INT NULL
+);
+
+CREATE TABLE `rstCustomerPreference` (
+    `PreferenceCode` VARCHAR(255) NULL,
+    `ShippingMethodSpecified` VARCHAR(255) NULL,
+    `Site_Id` INT NULL,
+    `FromAddressSpecified` VARCHAR(255) NULL,
+    `BillingOptionsSpecified` VARCHAR(255) NULL,
+    `BillingAddressSpecified` VARCHAR(255) NULL,
+    `NotificationEmailsSpecified` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstCWTCorpRates` (
+    `OriginCountry_Id` INT NULL,
+    `CWTCorpRate` DECIMAL(19,4) NULL,
+    `ShipWeightFrom` INT NULL,
+    `ShipWeightTo` VARCHAR(255) NULL,
+    `Zone_ID` INT NULL,
+    `EffectiveDate` DATETIME NULL,
+    `ExpirationDate` DATETIME NULL,
+    `CarrierService_ID` INT NULL,
+    `RateGroup_Id` INT NULL,
+    `Tier` VARCHAR(255) NULL,
+    `MinimumCharge` DECIMAL(19,4) NULL,
+    `PackageAverageWeight` INT NULL
+);
+
+CREATE TABLE `rstCwtNegRates` (
+    `CWTNegRate` DECIMAL(19,4) NULL,
+    `MinimumCharge` DECIMAL(19,4) NULL,
+    `ShipWeightFrom` INT NULL,
+    `PackageAverageWeight` INT NULL,
+    `Tier` VARCHAR(255) NULL,
+    `ShipWeightTo` VARCHAR(255) NULL,
+    `CarrierService_ID` INT NULL,
+    `SiteAccount_ID` INT NULL,
+    `Zone_id` INT NULL,
+    `EffectiveDate` DATETIME NULL,
+    `ExpirationDate` DATETIME NULL,
+    `RateGroup_ID` INT NULL
+);
+
+CREATE TABLE `rstCwtPubRates` (
+    `IsoAlpha2` VARCHAR(255) NULL,
+    `IsoAlpha3` VARCHAR(255) NULL,
+    `CWTPubRate` DECIMAL(19,4) NULL,
+    `IsoNumeric3` VARCHAR(255) NULL,
+    `ShipWeightFrom` INT NULL,
+    `MinimumCharge` DECIMAL(19,4) NULL,
+    `ShipWeightTo` VARCHAR(255) NULL,
+    `PackageAverageWeight` INT NULL,
+    `Zone_ID` INT NULL,
+    `Tier` VARCHAR(255) NULL,
+    `EffectiveDate` DATETIME NULL,
+    `CarrierService_ID` INT NULL,
+    `ExpirationDate` DATETIME NULL,
+    `RateGroup_ID` INT NULL
+);
+
+CREATE TABLE `rstErrorLog` (
+    `ErrorDate` DATETIME NULL,
+    `ErrorMessage` VARCHAR(255) NULL,
+    `ErrorSource` VARCHAR(255) NULL,
+    `ErrorTime` DATETIME NULL,
+    `SiteName` VARCHAR(255) NULL,
+    `OrderNumber` VARCHAR(255) NULL,
+    `ShipmentNumber` VARCHAR(255) NULL,
+    `PackageNumber` VARCHAR(255) NULL,
+    `ErrorDescription` VARCHAR(255) NULL,
+    `Workstation` VARCHAR(255) NULL,
+    `ErrorNumber` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstFreightPubRates` (
+    `FreightClass` VARCHAR(255) NULL,
+    `FreightCompany` VARCHAR(255) NULL,
+    `FreightPubRate` DECIMAL(19,4) NULL,
+    `ShipToZipStart` VARCHAR(255) NULL,
+    `MinimumCharge` DECIMAL(19,4) NULL,
+    `ShipToZipEnd` VARCHAR(255) NULL,
+    `OriginCountry_ID` INT NULL,
+    `ExpirationDate` DATETIME NULL,
+    `OriginZipStart` VARCHAR(255) NULL,
+    `EffectiveDate` DATETIME NULL,
+    `OriginZipEnd` VARCHAR(255) NULL,
+    `ShipWeightFrom` INT NULL,
+    `ShipWeightTo` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstNegRates` (
+    `ShipWeight` DECIMAL(19,4) NULL,
+    `EffectiveDate` DATETIME NULL,
+    `ExpirationDate` DATETIME NULL,
+    `CarrierService_id` INT NULL,
+    `SiteAccount_ID` INT NULL
+);
+
+CREATE TABLE `rstOrders` (
+    `Site_ID` INT NULL,
+    `OrderNumber` VARCHAR(255) NULL,
+    `OrderId` INT AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE `rstPackageCommodities` (
+    `PartNumber` VARCHAR(255) NULL,
+    `Package_Id` INT NULL
+);
+
+CREATE TABLE `rstPackageDeleteLog` (
+    `PackageDeleteLogID` INT AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE `rstPackageHazmat` (
+    `Package_ID` INT NULL,
+    `ProperShippingName` VARCHAR(255) NULL,
+    `RegulationIndicator` VARCHAR(255) NULL,
+    `TechnicalName` VARCHAR(255) NULL,
+    `ClassDivisionNumber` VARCHAR(255) NULL,
+    `SubriskClass` VARCHAR(255) NULL,
+    `UNIDNumber` VARCHAR(255) NULL,
+    `ADRItemNumber` VARCHAR(255) NULL,
+    `Quantity` INT NULL,
+    `UnitOfMeasure` VARCHAR(255) NULL,
+    `ReportableQuantity` INT NULL,
+    `PackingType` VARCHAR(255) NULL,
+    `PackingGroup` VARCHAR(255) NULL,
+    `PackingInstructions` VARCHAR(255) NULL,
+    `PackagingType` VARCHAR(255) NULL,
+    `LabelsRequired` VARCHAR(255) NULL,
+    `TransportationMode` VARCHAR(255) NULL,
+    `HandlingInformation` VARCHAR(255) NULL,
+    `AuthorizedContactName` VARCHAR(255) NULL,
+    `AuthorizedContactTitle` VARCHAR(255) NULL,
+    `EmergencyPhone` VARCHAR(255) NULL,
+    `PlaceOfSignature` VARCHAR(255) NULL,
+    `DGPackagesInShipment` VARCHAR(255) NULL,
+    `CargoAircraftOnlyFlag` TINYINT(1) NULL,
+    `ConcentrationPercent` DECIMAL(19,4) NULL,
+    `AllPackedInOneFlag` TINYINT(1) NULL,
+    `OverpackFlag` TINYINT(1) NULL,
+    `NumberOfOverpacks` VARCHAR(255) NULL,
+    `ConsignOfOverpacks` VARCHAR(255) NULL,
+    `OuterContPackingType` VARCHAR(255) NULL,
+    `DGAuthorization` VARCHAR(255) NULL,
+    `RARadionuclideName` VARCHAR(255) NULL,
+    `RAActivity` VARCHAR(255) NULL,
+    `RAActivityMeasurement` VARCHAR(255) NULL,
+    `TransportIndex` INT NULL,
+    `SurfaceReading` VARCHAR(255) NULL,
+    `DimUnits` VARCHAR(255) NULL,
+    `PhysicalForm` VARCHAR(255) NULL,
+    `ChemicalFormFormula` VARCHAR(255) NULL,
+    `RAMaterialsIndicator` VARCHAR(255) NULL,
+    `ResponsibleParty` VARCHAR(255) NULL,
+    `InfectiousPhone` VARCHAR(255) NULL,
+    `A81Flag` TINYINT(1) NULL,
+    `DGPackageLength` VARCHAR(255) NULL,
+    `DGPackageWidth` VARCHAR(255) NULL,
+    `DGPackageHeight` VARCHAR(255) NULL,
+    `EmergencyPhoneContact` VARCHAR(255) NULL,
+    `QValue` VARCHAR(255) NULL,
+    `PackagingTypeQuantity` INT NULL,
+    `RegulatoryQuantityCode` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstPackages` (
+    `PackageHandlingCharge` DECIMAL(19,4) NULL,
+    `STATUS` VARCHAR(255) NULL,
+    `AltShipPubRate` DECIMAL(19,4) NULL,
+    `ShipPubRate` DECIMAL(19,4) NULL,
+    `ReservedField1` VARCHAR(255) NULL,
+    `TrackingNumber` VARCHAR(255) NULL,
+    `PkgSSPubRate` DECIMAL(19,4) NULL,
+    `Shipment_Id` INT NULL,
+    `PackageNumber` VARCHAR(255) NULL,
+    `PackageID` INT AUTO_INCREMENT PRIMARY KEY,
+    `AltShipNegRate` DECIMAL(19,4) NULL,
+    `ShipNegRate` DECIMAL(19,4) NULL,
+    `LastUpdateDateTime` DATETIME NULL,
+    `ShipDateTime` DATETIME NULL,
+    `ShipWeight` DECIMAL(19,4) NULL,
+    `ReturnTrackingNumber` VARCHAR(255) NULL,
+    `ReservedField2` VARCHAR(255) NULL,
+    `VoidNumber` VARCHAR(255) NULL,
+    `ReferenceP1` VARCHAR(255) NULL,
+    `PkgSSNegRate` DECIMAL(19,4) NULL,
+    `DeliveryDateTime` DATETIME NULL,
+    `FromAddress1` VARCHAR(255) NULL,
+    `InvoiceNumber` VARCHAR(255) NULL,
+    `CloseNumber` VARCHAR(255) NULL,
+    `FromCity` VARCHAR(255) NULL,
+    `ActualWeight` DECIMAL(19,4) NULL,
+    `OversizeCode` VARCHAR(255) NULL,
+    `CloseDateTime` DATETIME NULL,
+    `FromState` VARCHAR(255) NULL,
+    `Length` DECIMAL(19,4) NULL,
+    `DimWeight` DECIMAL(19,4) NULL,
+    `FromZip` VARCHAR(255) NULL,
+    `Width` DECIMAL(19,4) NULL,
+    `DimWeightFactor` INT NULL,
+    `FromPhone` VARCHAR(255) NULL,
+    `Height` DECIMAL(19,4) NULL,
+    `ShippingDay_ID` INT NULL,
+    `ReferenceP2` VARCHAR(255) NULL,
+    `Picker` VARCHAR(255) NULL,
+    `LoadId` INT NULL,
+    `Packer` VARCHAR(255) NULL,
+    `BOLNumber` VARCHAR(255) NULL,
+    `ShippingUnits` VARCHAR(255) NULL,
+    `CreationDateTime` DATETIME NULL,
+    `ShippingUnitsUOM` VARCHAR(255) NULL,
+    `FreightClass` VARCHAR(255) NULL,
+    `DimUOM` VARCHAR(255) NULL,
+    `WeightUOM` VARCHAR(255) NULL,
+    `Shipper` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstPackageSpecialServices` (
+    `ssAmount` DECIMAL(19,4) NULL,
+    `Shipment_ID` INT NULL,
+    `SSPubCharge` DECIMAL(19,4) NULL,
+    `SSNegCharge` DECIMAL(19,4) NULL,
+    `PackageSpecialServiceId` INT AUTO_INCREMENT PRIMARY KEY,
+    `Package_id` INT NULL,
+    `SSValue1` VARCHAR(255) NULL,
+    `SpecialService_Id` INT NULL,
+    `SpecialServiceType_Id` INT NULL,
+    `SSValue2` VARCHAR(255) NULL,
+    `SSValue3` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstPeripheralProfilePeripherals` (
+    `PeripheralProfile_ID` INT NULL,
+    `Peripheral_Id` INT NULL,
+    `ConnectMode` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstPeripheralProfiles` (
+    `PeripheralProfileName` VARCHAR(255) NULL,
+    `PeripheralProfileDesc` VARCHAR(255) NULL,
+    `PeripheralProfileId` INT AUTO_INCREMENT PRIMARY KEY,
+    `Port` VARCHAR(255) NULL,
+    `BitRate` DECIMAL(19,4) NULL,
+    `Parity` VARCHAR(255) NULL,
+    `DataBits` VARCHAR(255) NULL,
+    `StopBits` VARCHAR(255) NULL,
+    `FlowControl` VARCHAR(255) NULL,
+    `WindowsDeviceName` VARCHAR(255) NULL,
+    `CmdPrefix` VARCHAR(255) NULL,
+    `Cmd` VARCHAR(255) NULL,
+    `CmdSuffix` VARCHAR(255) NULL,
+    `VendorID` INT NULL,
+    `ProductID` INT NULL
+);
+
+CREATE TABLE `rstPeripherals` (
+    `PeripheralName` VARCHAR(255) NULL,
+    `PeripheralType` VARCHAR(255) NULL,
+    `Manufacturer` VARCHAR(255) NULL,
+    `PeripheralId` INT AUTO_INCREMENT PRIMARY KEY,
+    `ModelNumber` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstPubRates` (
+    `ShipWeight` DECIMAL(19,4) NULL,
+    `EffectiveDate` DATETIME NULL,
+    `ExpirationDate` DATETIME NULL,
+    `CarrierService_id` INT NULL
+);
+
+CREATE TABLE `rstRateGroups` (
+    `IsoAlpha2` VARCHAR(255) NULL,
+    `RateGroupID` INT AUTO_INCREMENT PRIMARY KEY,
+    `Carrier_Id` INT NULL,
+    `RatingType` VARCHAR(255) NULL,
+    `OriginCountry_ID` INT NULL,
+    `ShipToCountry_ID` INT NULL
+);
+
+CREATE TABLE `rstRateShopGroups` (
+    `GroupName` VARCHAR(255) NULL,
+    `Site_Id` INT NULL,
+    `Active` TINYINT(1) NULL,
+    `RateShopGroupId` INT AUTO_INCREMENT PRIMARY KEY,
+    `Description` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstRateShopGroupServices` (
+    `RateShopGroup_ID` INT NULL,
+    `RateShopGroupServiceID` INT AUTO_INCREMENT PRIMARY KEY,
+    `SiteService_ID` INT NULL,
+    `SiteAccount_ID` INT NULL
+);
+
+CREATE TABLE `rstReportSettings` (
+    `ReportSettingsId` INT NULL,
+    `ReportName` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstRouteDALSALOR` (
+    `VersionControl` VARCHAR(255) NULL,
+    `BeginZip` VARCHAR(255) NULL,
+    `EffectiveDate` DATETIME NULL,
+    `EndZip` VARCHAR(255) NULL,
+    `ExpirationDate` DATETIME NULL,
+    `DALSALORRouteCode` VARCHAR(255) NULL,
+    `ShipToCountry_ID` INT NULL
+);
+
+CREATE TABLE `rstRouteDALSALORAirCommit` (
+    `BeginZip` VARCHAR(255) NULL,
+    `EndZip` VARCHAR(255) NULL,
+    `City` VARCHAR(255) NULL,
+    `CommitTime` VARCHAR(255) NULL,
+    `SatCommitTime` VARCHAR(255) NULL,
+    `EffectiveDate` DATETIME NULL,
+    `ExpirationDate` DATETIME NULL,
+    `CarrierService_Id` INT NULL
+);
+
+CREATE TABLE `rstRouteDalsalorCIR` (
+    `DestinationCountry` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstRouteDALSALORCountriesPostcode` (
+    `AddressFormat` VARCHAR(255) NULL,
+    `PostCodeFormat` VARCHAR(255) NULL,
+    `PostCodeMinLength` INT NULL,
+    `EffectiveDate` DATETIME NULL,
+    `ExpirationDate` DATETIME NULL
+);
+
+CREATE TABLE `rstRouteDalsalorDDO` (
+    `DestinationCode` VARCHAR(255) NULL,
+    `DirectDeliveryOnly` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstRouteDalsalorFMD` (
+    `ConsigneeZIPCode` VARCHAR(255) NULL,
+    `SourceKey` VARCHAR(255) NULL,
+    `PostOfficeFacilityType` VARCHAR(255) NULL,
+    `PostOfficeAddress` VARCHAR(255) NULL,
+    `PostOfficeCity` VARCHAR(255) NULL,
+    `PostOfficeState` VARCHAR(255) NULL,
+    `PostOfficeZIPCode` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstRouteDalsalorPID` (
+    `OriginCode` VARCHAR(255) NULL,
+    `DestinationCode` VARCHAR(255) NULL,
+    `CommercialInvoice` VARCHAR(255) NULL,
+    `NaftaCO` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstRouteDalsalorPSSDate` (
+    `RouteDalsalorPSSDateID` INT AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE `rstRouteDalsalorPSSRate` (
+    `RouteDalsalorPSSRateID` INT AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE `rstRouteDalsalorVciThreshold` (
+    `RouteDalsalorVciThresholdID` INT AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE `rstRouteDalsalorVciType` (
+    `RouteDalsalorVciTypeID` INT AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE `rstRouteDalsalorWWVAcc` (
+    `GPN_XPT_CNY_CD` VARCHAR(255) NULL,
+    `GPN_IPT_CNY_CD` VARCHAR(255) NULL,
+    `SPM_LIN_CD` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstRouteDalsalorWWVBaseService` (
+    `OriginCountry` VARCHAR(255) NULL,
+    `OriginPostalLow` VARCHAR(255) NULL,
+    `OriginPostalHigh` VARCHAR(255) NULL,
+    `OriginCityName` VARCHAR(255) NULL,
+    `DestinationCountry` VARCHAR(255) NULL,
+    `DestinationPostalLow` VARCHAR(255) NULL,
+    `DestinationCityName` VARCHAR(255) NULL,
+    `DestinationPostalHigh` VARCHAR(255) NULL,
+    `ServiceCode` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstRouteDalsalorWWVBill` (
+    `GPN_XPT_CNY_CD` VARCHAR(255) NULL,
+    `GPN_IPT_CNY_CD` VARCHAR(255) NULL,
+    `BIL_TER_TYPE_CD` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstRouteDalsalorWWVBillTerm` (
+    `RouteDalsalorWWVBillTermID` INT AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE `rstRouteDalsalorWWVCommit` (
+    `RouteDalsalorWWVCommitID` INT AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE `rstRouteDalsalorWWVPkg` (
+    `RouteDalsalorWWVPkgID` INT AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE `rstRouteDalsalorWWVSrv` (
+    `GPN_XPT_CNY_CD` VARCHAR(255) NULL,
+    `GPN_IPT_CNY_CD` VARCHAR(255) NULL,
+    `SVC_TYPE_CD` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstRouteDalsalorWWVSrvCode` (
+    `DALSALORServiceType` VARCHAR(255) NULL,
+    `IsDutyAssessable` TINYINT(1) NULL,
+    `ServiceCode` VARCHAR(255) NULL,
+    `Origin` VARCHAR(255) NULL,
+    `Movement` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstRouteFdxETD` (
+    `IsoAlpha2` VARCHAR(255) NULL,
+    `Destination` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstRouteGso` (
+    `Zone` INT NULL,
+    `Transit` VARCHAR(255) NULL,
+    `RouteCode` VARCHAR(255) NULL,
+    `OriginZip` VARCHAR(255) NULL,
+    `DeliveryZip` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstRoutePIT` (
+    `RouteCode` VARCHAR(255) NULL,
+    `BeginZip` VARCHAR(255) NULL,
+    `EndZip` VARCHAR(255) NULL,
+    `EffectiveDate` DATETIME NULL,
+    `ExpirationDate` DATETIME NULL
+);
+
+CREATE TABLE `rstRoutePmd` (
+    `ServiceTypeCode` VARCHAR(255) NULL,
+    `ZipCode` VARCHAR(255) NULL,
+    `CityName` VARCHAR(255) NULL,
+    `SortCode` VARCHAR(255) NULL,
+    `SaturdayDelivery` INT NULL,
+    `ExtendedArea` INT NULL
+);
+
+CREATE TABLE `rstRoutes` (
+    `RouteCode` VARCHAR(255) NULL,
+    `CarrierService_ID` INT NULL,
+    `SaturdayDelivery` INT NULL,
+    `BeginZip` VARCHAR(255) NULL,
+    `EndZip` VARCHAR(255) NULL,
+    `EffectiveDate` DATETIME NULL,
+    `ExpirationDate` DATETIME NULL
+);
+
+CREATE TABLE `rstRouteSDD` (
+    `SortCode` VARCHAR(255) NULL,
+    `ZipCode` VARCHAR(255) NULL,
+    `EffectiveDate` DATETIME NULL,
+    `ExpirationDate` DATETIME NULL
+);
+
+CREATE TABLE `rstRouteSDDMetroRateZipCodes` (
+    `RouteSDDMetroRateZipCodeID` INT AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE `rstRouteSddOversize` (
+    `PubRate` DECIMAL(19,4) NULL,
+    `CorpRate` DECIMAL(19,4) NULL,
+    `ServiceCode` VARCHAR(255) NULL,
+    `Zone` INT NULL,
+    `EffectiveDate` DATETIME NULL,
+    `ExpirationDate` DATETIME NULL
+);
+
+CREATE TABLE `rstServiceConfigurations` (
+    `SiteAccount_Id` INT NULL,
+    `CarrierService_ID` INT NULL,
+    `ServiceConfigurationID` INT AUTO_INCREMENT PRIMARY KEY,
+    `CWTMinShipmentWeight` DECIMAL(19,4) NULL,
+    `CWTMinPackageWeight` DECIMAL(19,4) NULL
+);
+
+CREATE TABLE `rstServiceMapEnd` (
+    `ServiceCode` VARCHAR(255) NULL,
+    `LabelType` VARCHAR(255) NULL,
+    `LabelSubType` VARCHAR(255) NULL,
+    `MailClass` VARCHAR(255) NULL,
+    `MailPieceShape` VARCHAR(255) NULL,
+    `IntegratedFormType` VARCHAR(255) NULL,
+    `PackageTypeIndicator` VARCHAR(255) NULL,
+    `SortType` VARCHAR(255) NULL,
+    `EntryFacility` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstServiceMapUmi` (
+    `ServiceCode` VARCHAR(255) NULL,
+    `ServiceTypeCode` VARCHAR(255) NULL,
+    `PackagingTypeCode` VARCHAR(255) NULL,
+    `ProcessingCategoryDataMatrix` VARCHAR(255) NULL,
+    `ProcessingCategoryPLD` VARCHAR(255) NULL,
+    `UspsIndiciaImprint` VARCHAR(255) NULL,
+    `UspsService` VARCHAR(255) NULL,
+    `UspsServiceDCR` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstShipmentBOL` (
+    `DeliveryCarrierSCAC` VARCHAR(255) NULL,
+    `DeliveryCarrierName` VARCHAR(255) NULL,
+    `Weight` DECIMAL(19,4) NULL,
+    `Shipment_Id` INT NULL,
+    `FreightClass` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstShipmentExports` (
+    `Shipment_ID` INT NULL
+);
+
+CREATE TABLE `rstshipmentfreightdetail` (
+    `FreightDetailID` INT NULL,
+    `Shipment_ID` INT NULL,
+    `BOLNumber` VARCHAR(255) NULL,
+    `FreightTerms` VARCHAR(255) NULL,
+    `DeliveryInstructions` VARCHAR(255) NULL,
+    `HazmatContact` VARCHAR(255) NULL,
+    `HazmatPhone` VARCHAR(255) NULL,
+    `TotalHandlingUnits` VARCHAR(255) NULL,
+    `TotalHandlingUnitsUOM` VARCHAR(255) NULL,
+    `HazmatFlag` VARCHAR(255) NULL,
+    `AdditionalWeight` DECIMAL(19,4) NULL,
+    `LoadId` INT NULL,
+    `QuoteId` INT NULL,
+    `ShipperReference` VARCHAR(255) NULL,
+    `ConsigneeReference` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstshipmentfreightdetailitem` (
+    `FreightDetailItemID` INT NULL,
+    `FreightDetail_ID` INT NULL,
+    `ItemID` INT NULL,
+    `NmfcItem` VARCHAR(255) NULL,
+    `FreightClass` VARCHAR(255) NULL,
+    `Weight` DECIMAL(19,4) NULL,
+    `DescriptionOfGoods` VARCHAR(255) NULL,
+    `HandlingUnits` VARCHAR(255) NULL,
+    `HandlingUnitsUOM` VARCHAR(255) NULL,
+    `SubUnits` VARCHAR(255) NULL,
+    `SubUnitsUOM` VARCHAR(255) NULL,
+    `ItemReference` VARCHAR(255) NULL,
+    `HazmatFlag` VARCHAR(255) NULL,
+    `FreightDetailUnitID` INT NULL
+);
+
+CREATE TABLE `rstshipmentfreightdetailunit` (
+    `FreightDetailUnitID` INT NULL,
+    `FreightDetail_ID` INT NULL,
+    `UnitID` INT NULL,
+    `UnitUOM` VARCHAR(255) NULL,
+    `DimLength` VARCHAR(255) NULL,
+    `DimWidth` VARCHAR(255) NULL,
+    `DimHeight` VARCHAR(255) NULL,
+    `DimUOM` VARCHAR(255) NULL,
+    `Weight` DECIMAL(19,4) NULL,
+    `WeightUOM` VARCHAR(255) NULL,
+    `Ref1` VARCHAR(255) NULL,
+    `Ref2` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstShipmentReferenceAddresses` (
+    `Shipment_Id` INT NULL,
+    `ReferenceType` VARCHAR(255) NULL,
+    `ReferenceNumber` VARCHAR(255) NULL,
+    `ReferenceCustomer` VARCHAR(255) NULL,
+    `ReferenceCompany` VARCHAR(255) NULL,
+    `ReferenceContact` VARCHAR(255) NULL,
+    `ReferenceAddress1` VARCHAR(255) NULL,
+    `ReferenceAddress2` VARCHAR(255) NULL,
+    `ReferenceAddress3` VARCHAR(255) NULL,
+    `ReferenceCity` VARCHAR(255) NULL,
+    `ReferenceState` VARCHAR(255) NULL,
+    `ReferenceZip` VARCHAR(255) NULL,
+    `ReferenceCountry_ID` INT NULL,
+    `ReferencePhone` VARCHAR(255) NULL,
+    `ReferenceFax` VARCHAR(255) NULL,
+    `ReferenceEmail` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstShipments` (
+    `GrandTotalPubRate` DECIMAL(19,4) NULL,
+    `ShipmentHandlingCharge` DECIMAL(19,4) NULL,
+    `TotalPackages` INT NULL,
+    `RequestedService` VARCHAR(255) NULL,
+    `ReservedFieldS1` VARCHAR(255) NULL,
+    `CarrierService_Id` INT NULL,
+    `ShipmentStatus` VARCHAR(255) NULL,
+    `ShipToCompany` VARCHAR(255) NULL,
+    `TotalPkgSSPubRate` DECIMAL(19,4) NULL,
+    `SiteAccount_ID` INT NULL,
+    `ShipmentNumber` VARCHAR(255) NULL,
+    `GrandTotalNegRate` DECIMAL(19,4) NULL,
+    `ShipmentId` INT AUTO_INCREMENT PRIMARY KEY,
+    `ActualService` VARCHAR(255) NULL,
+    `ShipToCustomer` VARCHAR(255) NULL,
+    `Order_ID` INT NULL,
+    `ProductCode` VARCHAR(255) NULL,
+    `ShipToReference` VARCHAR(255) NULL,
+    `ShipToAddress1` VARCHAR(255) NULL,
+    `MasterTrackingNumber` VARCHAR(255) NULL,
+    `HasClose` TINYINT(1) NULL,
+    `ShipToContact` VARCHAR(255) NULL,
+    `TotalActualWeight` DECIMAL(19,4) NULL,
+    `TotalPkgSSNegRate` DECIMAL(19,4) NULL,
+    `FwsUserPwd` VARCHAR(255) NULL,
+    `ShipToAddress2` VARCHAR(255) NULL,
+    `RouteCode` VARCHAR(255) NULL,
+    `ConsolFlag` VARCHAR(255) NULL,
+    `TotalShipPubRate` DECIMAL(19,4) NULL,
+    `HasHold` TINYINT(1) NULL,
+    `ShipToAddress3` VARCHAR(255) NULL,
+    `AlternateService` VARCHAR(255) NULL,
+    `TotalShipNegRate` DECIMAL(19,4) NULL,
+    `SpmtSSNegRate` DECIMAL(19,4) NULL,
+    `HasShip` TINYINT(1) NULL,
+    `ShipToCity` VARCHAR(255) NULL,
+    `ShipToState` VARCHAR(255) NULL,
+    `TotalAltShipPubRate` DECIMAL(19,4) NULL,
+    `TotalShipWeight` DECIMAL(19,4) NULL,
+    `SpmtSSPubRate` DECIMAL(19,4) NULL,
+    `HasVoid` TINYINT(1) NULL,
+    `ShipToZip` VARCHAR(255) NULL,
+    `TotalAltShipNegRate` DECIMAL(19,4) NULL,
+    `Zone_Id` INT NULL,
+    `ShipToPhone` VARCHAR(255) NULL,
+    `FromReference` VARCHAR(255) NULL,
+    `NonOrderShipment` VARCHAR(255) NULL,
+    `ReferenceS1` VARCHAR(255) NULL,
+    `InternalShipmentNumber` VARCHAR(255) NULL,
+    `EmailAddressTo` VARCHAR(255) NULL,
+    `UserName` VARCHAR(255) NULL,
+    `ReferenceS2` VARCHAR(255) NULL,
+    `ShipToCountry_Id` INT NULL,
+    `ReferenceS3` VARCHAR(255) NULL,
+    `ReferenceS4` VARCHAR(255) NULL,
+    `FromContact` VARCHAR(255) NULL,
+    `FromCompany` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstShipmentSpecialServices` (
+    `Shipment_ID` INT NULL,
+    `SSPubCharge` DECIMAL(19,4) NULL,
+    `CarrierService_Id` INT NULL,
+    `SpecialService_ID` INT NULL,
+    `SSNegCharge` DECIMAL(19,4) NULL,
+    `SSAmount` DECIMAL(19,4) NULL,
+    `SSValue1` VARCHAR(255) NULL,
+    `ShipmentSpecialServiceId` INT AUTO_INCREMENT PRIMARY KEY,
+    `SSValue2` VARCHAR(255) NULL,
+    `SpecialServiceType_Id` INT NULL,
+    `SSValue3` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstShippingDay` (
+    `ShippingDate` DATETIME NULL,
+    `ShippingDayID` INT AUTO_INCREMENT PRIMARY KEY,
+    `ShippingYear` VARCHAR(255) NULL,
+    `ShippingDayOfYear` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSiteAccountAsc` (
+    `TransactionMode` VARCHAR(255) NULL,
+    `SiteAccount_ID` INT NULL,
+    `ShipperNumber` VARCHAR(255) NULL,
+    `SubaccountNumber` VARCHAR(255) NULL,
+    `ProcessingLocation` VARCHAR(255) NULL,
+    `DispatchNumRef` VARCHAR(255) NULL,
+    `CustomerRef1Field` VARCHAR(255) NULL,
+    `CustomerRef2Field` VARCHAR(255) NULL,
+    `CustomerRef3Field` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSiteAccountCal` (
+    `SequenceNumber` VARCHAR(255) NULL,
+    `SiteAccount_ID` INT NULL,
+    `TrackingNumberBegin` VARCHAR(255) NULL,
+    `TrackingNumberCurrent` VARCHAR(255) NULL,
+    `TrackingNumberEnd` VARCHAR(255) NULL,
+    `ReferenceField` VARCHAR(255) NULL,
+    `FtpServerName` VARCHAR(255) NULL,
+    `FtpLogin` VARCHAR(255) NULL,
+    `FtpPassword` VARCHAR(255) NULL,
+    `FtpUploadPrefix` VARCHAR(255) NULL,
+    `LabelRef1Text` VARCHAR(255) NULL,
+    `LabelRef1Field` VARCHAR(255) NULL,
+    `LabelRef2Text` VARCHAR(255) NULL,
+    `LabelRef2Field` VARCHAR(255) NULL,
+    `LabelRef3Text` VARCHAR(255) NULL,
+    `LabelRef3Field` VARCHAR(255) NULL,
+    `LabelType` VARCHAR(255) NULL,
+    `AccountType` VARCHAR(255) NULL,
+    `AccountMode` VARCHAR(255) NULL,
+    `OwsAccountNumber` VARCHAR(255) NULL,
+    `OwsAccountPassword` VARCHAR(255) NULL,
+    `CustomerReference1` VARCHAR(255) NULL,
+    `CustomerReference2` VARCHAR(255) NULL,
+    `CustomerReference3` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSiteAccountDalsalor` (
+    `CommissionStatus` VARCHAR(255) NULL,
+    `SiteAccount_ID` INT NULL,
+    `ShipperNumber` VARCHAR(255) NULL,
+    `BookNumberCurrent` VARCHAR(255) NULL,
+    `PageNumberCurrent` VARCHAR(255) NULL,
+    `RefType1` VARCHAR(255) NULL,
+    `QuantumViewSubjectCode` VARCHAR(255) NULL,
+    `RefField1` VARCHAR(255) NULL,
+    `RefType2` VARCHAR(255) NULL,
+    `RefField2` VARCHAR(255) NULL,
+    `RefType3` VARCHAR(255) NULL,
+    `RefField3` VARCHAR(255) NULL,
+    `RefType4` VARCHAR(255) NULL,
+    `RefField4` VARCHAR(255) NULL,
+    `RefType5` VARCHAR(255) NULL,
+    `RefField5` VARCHAR(255) NULL,
+    `RefType6` VARCHAR(255) NULL,
+    `RefField6` VARCHAR(255) NULL,
+    `RefType7` VARCHAR(255) NULL,
+    `RefField7` VARCHAR(255) NULL,
+    `CwtConsolidationMode` VARCHAR(255) NULL,
+    `CwtConsolidationType` VARCHAR(255) NULL,
+    `SurePostSeqRefreshCount` INT NULL,
+    `LabelRef1Text` VARCHAR(255) NULL,
+    `LabelRef1Field` VARCHAR(255) NULL,
+    `LabelRef2Text` VARCHAR(255) NULL,
+    `LabelRef2Field` VARCHAR(255) NULL,
+    `LabelRef3Text` VARCHAR(255) NULL,
+    `LabelRef3Field` VARCHAR(255) NULL,
+    `UmiSeqRefreshCount` INT NULL
+);
+
+CREATE TABLE `rstSiteAccountDhl` (
+    `ShipperAccountNumber` VARCHAR(255) NULL,
+    `SiteAccount_id` INT NULL,
+    `UserName` VARCHAR(255) NULL,
+    `Password` VARCHAR(255) NULL,
+    `AccountType` VARCHAR(255) NULL,
+    `LabelMode` VARCHAR(255) NULL,
+    `TransactionMode` VARCHAR(255) NULL,
+    `ShipmentRef1` VARCHAR(255) NULL,
+    `ShipmentRef1Field` VARCHAR(255) NULL,
+    `ShipmentRef2` VARCHAR(255) NULL,
+    `ShipmentRef2Field` VARCHAR(255) NULL,
+    `ShipmentRef3` VARCHAR(255) NULL,
+    `ShipmentRef3Field` VARCHAR(255) NULL,
+    `LabelRef1` VARCHAR(255) NULL,
+    `LabelRef1Field` VARCHAR(255) NULL,
+    `ecsPickupNumber` VARCHAR(255) NULL,
+    `ecsDistributionCenter` VARCHAR(255) NULL,
+    `ecsBillingReference1` VARCHAR(255) NULL,
+    `ecsBillingReference2` VARCHAR(255) NULL,
+    `ecsOrderSource` VARCHAR(255) NULL,
+    `ecsMerchantId` INT NULL,
+    `ecsCustomLabelText1` VARCHAR(255) NULL,
+    `ecsCustomLabelText2` VARCHAR(255) NULL,
+    `ecsPackageDescription` VARCHAR(255) NULL,
+    `ecsPackageReference` VARCHAR(255) NULL,
+    `ecsPackageId` INT NULL,
+    `ecsDefaultServiceEndorsement` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSiteAccountDlv` (
+    `TransactionMode` VARCHAR(255) NULL,
+    `SiteAccount_ID` INT NULL,
+    `StoreID` INT NULL,
+    `StoreAlias` VARCHAR(255) NULL,
+    `StoreType` VARCHAR(255) NULL,
+    `StoreOffersDelivery` TINYINT(1) NULL,
+    `StoreOffersFetches` TINYINT(1) NULL,
+    `OrderReference` VARCHAR(255) NULL,
+    `LatestReadyTime` VARCHAR(255) NULL,
+    `LabelRef1Text` VARCHAR(255) NULL,
+    `LabelRef1Field` VARCHAR(255) NULL,
+    `LabelRef2Text` VARCHAR(255) NULL,
+    `LabelRef2Field` VARCHAR(255) NULL,
+    `LabelRef3Text` VARCHAR(255) NULL,
+    `LabelRef3Field` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSiteAccountEnd` (
+    `AccountID` INT NULL,
+    `PassPhrase` VARCHAR(255) NULL,
+    `Reference1Field` VARCHAR(255) NULL,
+    `Reference2Field` VARCHAR(255) NULL,
+    `SiteAccount_Id` INT NULL,
+    `Reference3Field` VARCHAR(255) NULL,
+    `Reference4Field` VARCHAR(255) NULL,
+    `CostCenterField` VARCHAR(255) NULL,
+    `RubberStamp1Field` VARCHAR(255) NULL,
+    `RubberStamp2Field` VARCHAR(255) NULL,
+    `RubberStamp3Field` VARCHAR(255) NULL,
+    `SampleOnly` TINYINT(1) NULL,
+    `FromAddressMode` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSiteAccountFdx` (
+    `FwsAccountNumber` VARCHAR(255) NULL,
+    `MeterNumber` VARCHAR(255) NULL,
+    `ServerHostName` VARCHAR(255) NULL,
+    `SiteAccount_Id` INT NULL,
+    `MeterType` VARCHAR(255) NULL,
+    `FwsUserKey` VARCHAR(255) NULL,
+    `ServerPort` VARCHAR(255) NULL,
+    `FwsHubID` INT NULL,
+    `FwsUserPwd` VARCHAR(255) NULL,
+    `ServerVersion` VARCHAR(255) NULL,
+    `DisableServer` TINYINT(1) NULL,
+    `Registered` TINYINT(1) NULL,
+    `GroundSReferencePO` VARCHAR(255) NULL,
+    `GroundSReferenceIN` VARCHAR(255) NULL,
+    `GroundSReferenceCR` VARCHAR(255) NULL,
+    `GroundSReferenceSI` VARCHAR(255) NULL,
+    `GroundPReferencePO` VARCHAR(255) NULL,
+    `GroundPReferenceIN` VARCHAR(255) NULL,
+    `GroundPReferenceCR` VARCHAR(255) NULL,
+    `GroundMultiweightRef` VARCHAR(255) NULL,
+    `FwsUserVersion` VARCHAR(255) NULL,
+    `FwsMeterVersion` VARCHAR(255) NULL,
+    `Subscribed` TINYINT(1) NULL,
+    `GroundSReferenceDT` VARCHAR(255) NULL,
+    `FwsReferenceCR` VARCHAR(255) NULL,
+    `FwsReferenceSI` VARCHAR(255) NULL,
+    `FwsReferencePO` VARCHAR(255) NULL,
+    `FwsReferenceIN` VARCHAR(255) NULL,
+    `FwsReferenceDT` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSiteAccountFsd` (
+    `FsdUserName` VARCHAR(255) NULL,
+    `SiteAccount_ID` INT NULL,
+    `FsdUserPassword` VARCHAR(255) NULL,
+    `FsdUserKey` VARCHAR(255) NULL,
+    `BillingAccountNumber` VARCHAR(255) NULL,
+    `ProductDescription` VARCHAR(255) NULL,
+    `PromoCode` VARCHAR(255) NULL,
+    `ReadyTime` VARCHAR(255) NULL,
+    `BusinessHoursOpenTime` VARCHAR(255) NULL,
+    `BusinessHoursCloseTime` VARCHAR(255) NULL,
+    `SignatureOption` VARCHAR(255) NULL,
+    `ProductDescriptionRefField` VARCHAR(255) NULL,
+    `ReferenceField1` VARCHAR(255) NULL,
+    `ReferenceField2` VARCHAR(255) NULL,
+    `ReferenceField3` VARCHAR(255) NULL,
+    `ReferenceField4` VARCHAR(255) NULL,
+    `ReferenceField5` VARCHAR(255) NULL,
+    `LabelRef1Text` VARCHAR(255) NULL,
+    `LabelRef1Field` VARCHAR(255) NULL,
+    `LabelRef2Text` VARCHAR(255) NULL,
+    `LabelRef2Field` VARCHAR(255) NULL,
+    `LabelRef3Text` VARCHAR(255) NULL,
+    `LabelRef3Field` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSiteAccountFxf` (
+    `MeterNumber` VARCHAR(255) NULL,
+    `SiteAccount_ID` INT NULL,
+    `ShipmentReferencePO` VARCHAR(255) NULL,
+    `ShipmentReferenceIN` VARCHAR(255) NULL,
+    `ShipmentReferenceCR` VARCHAR(255) NULL,
+    `ShipmentReferenceSI` VARCHAR(255) NULL,
+    `PackageReferencePO` VARCHAR(255) NULL,
+    `PackageReferenceIN` VARCHAR(255) NULL,
+    `PackageReferenceCR` VARCHAR(255) NULL,
+    `FwsAccountNumber` VARCHAR(255) NULL,
+    `FwsHubID` INT NULL,
+    `FwsUserKey` VARCHAR(255) NULL,
+    `FwsUserPwd` VARCHAR(255) NULL,
+    `FwsUserVersion` VARCHAR(255) NULL,
+    `FwsMeterVersion` VARCHAR(255) NULL,
+    `Registered` TINYINT(1) NULL,
+    `Subscribed` TINYINT(1) NULL,
+    `BOLFormat` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSiteAccountGen` (
+    `ProNumberCurrent` VARCHAR(255) NULL,
+    `ProNumberBegin` VARCHAR(255) NULL,
+    `Rated` TINYINT(1) NULL,
+    `SiteAccount_Id` INT NULL,
+    `FreightRateActive` TINYINT(1) NULL,
+    `FreightCompany` VARCHAR(255) NULL,
+    `ProNumberEnd` VARCHAR(255) NULL,
+    `TrackingNumberType` VARCHAR(255) NULL,
+    `FreightDiscount` DECIMAL(19,4) NULL,
+    `ProNumberRequired` TINYINT(1) NULL,
+    `ProNumberRollover` TINYINT(1) NULL,
+    `ProNumberAlgorithm` VARCHAR(255) NULL,
+    `ProLevel` INT NULL,
+    `ProFixedPrefix` VARCHAR(255) NULL,
+    `ProFixedSuffix` VARCHAR(255) NULL,
+    `ProLength` VARCHAR(255) NULL,
+    `ProSequence` INT NULL,
+    `ProMod` VARCHAR(255) NULL,
+    `MeterNumber` VARCHAR(255) NULL,
+    `FtpUrl` VARCHAR(255) NULL,
+    `FtpUserName` VARCHAR(255) NULL,
+    `FtpPassword` VARCHAR(255) NULL,
+    `LabelRef1Text` VARCHAR(255) NULL,
+    `LabelRef1Field` VARCHAR(255) NULL,
+    `LabelRef2Text` VARCHAR(255) NULL,
+    `LabelRef2Field` VARCHAR(255) NULL,
+    `LabelRef3Text` VARCHAR(255) NULL,
+    `LabelRef3Field` VARCHAR(255) NULL,
+    `QRReferenceField` VARCHAR(255) NULL,
+    `LabelTemplateOption` VARCHAR(255) NULL,
+    `CloseDataOption` VARCHAR(255) NULL,
+    `TransmissionType` VARCHAR(255) NULL,
+    `TrackingNumberPrefix` VARCHAR(255) NULL,
+    `TrackingNumberForm` VARCHAR(255) NULL,
+    `PackageRateWeightBreak` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSiteAccountGSO` (
+    `GSOToken` VARCHAR(255) NULL,
+    `SiteAccount_ID` INT NULL,
+    `AddnShipperReference1` VARCHAR(255) NULL,
+    `GSOTokenExpiration` VARCHAR(255) NULL,
+    `AddnShipperReference2` VARCHAR(255) NULL,
+    `BillingAccountNumber` VARCHAR(255) NULL,
+    `LabelRef1Text` VARCHAR(255) NULL,
+    `NotificationMessage` VARCHAR(255) NULL,
+    `LabelRef1Field` VARCHAR(255) NULL,
+    `ShipmentReference` VARCHAR(255) NULL,
+    `LabelRef2Text` VARCHAR(255) NULL,
+    `GSOUserName` VARCHAR(255) NULL,
+    `LabelRef2Field` VARCHAR(255) NULL,
+    `GSOUserPassword` VARCHAR(255) NULL,
+    `LabelRef3Text` VARCHAR(255) NULL,
+    `LabelRef3Field` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSiteAccountLSO` (
+    `LsoMode` VARCHAR(255) NULL,
+    `SiteAccount_ID` INT NULL,
+    `IsVerified` TINYINT(1) NULL,
+    `LsoLabelType` VARCHAR(255) NULL,
+    `CustomerNumber` VARCHAR(255) NULL,
+    `EnablePublishRateRequest` TINYINT(1) NULL,
+    `BillingReference1` VARCHAR(255) NULL,
+    `BillingReference2` VARCHAR(255) NULL,
+    `BillingReference3` VARCHAR(255) NULL,
+    `BillingReference4` VARCHAR(255) NULL,
+    `TrackingNumberBegin` VARCHAR(255) NULL,
+    `FtpServerName` VARCHAR(255) NULL,
+    `TrackingNumberCurrent` VARCHAR(255) NULL,
+    `FtpLogin` VARCHAR(255) NULL,
+    `TrackingNumberEnd` VARCHAR(255) NULL,
+    `FtpPassword` VARCHAR(255) NULL,
+    `LabelRef1Text` VARCHAR(255) NULL,
+    `LabelRef1Field` VARCHAR(255) NULL,
+    `LabelRef2Text` VARCHAR(255) NULL,
+    `LabelRef2Field` VARCHAR(255) NULL,
+    `LabelRef3Text` VARCHAR(255) NULL,
+    `IsSimple` TINYINT(1) NULL,
+    `LabelRef3Field` VARCHAR(255) NULL,
+    `MexicoServiceEnabled` VARCHAR(255) NULL,
+    `PlusServiceEnabled` TINYINT(1) NULL,
+    `NoonServiceEnabled` VARCHAR(255) NULL,
+    `BillingAccountNumber` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSiteAccountMireto` (
+    `TransactionMode` VARCHAR(255) NULL,
+    `SiteAccount_ID` INT NULL,
+    `StoreNumber` VARCHAR(255) NULL,
+    `DefaultShipmentTitle` VARCHAR(255) NULL,
+    `ShipmentTitlePrefix` VARCHAR(255) NULL,
+    `ShipmentTitleReference` VARCHAR(255) NULL,
+    `LatestReadyTime` VARCHAR(255) NULL,
+    `LabelRef1Text` VARCHAR(255) NULL,
+    `LabelRef1Field` VARCHAR(255) NULL,
+    `LabelRef2Text` VARCHAR(255) NULL,
+    `LabelRef2Field` VARCHAR(255) NULL,
+    `LabelRef3Text` VARCHAR(255) NULL,
+    `LabelRef3Field` VARCHAR(255) NULL,
+    `ApiVersion` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSiteAccountPbi` (
+    `TransactionMode` VARCHAR(255) NULL,
+    `SiteAccount_ID` INT NULL,
+    `SHIPPER_ID` INT NULL,
+    `CLIENT_ID` INT NULL,
+    `CLIENT_FACILITY_ID` INT NULL,
+    `CARRIER_FACILITY_ID` INT NULL,
+    `CARRIER_GATEWAY_FACILITY_ID` INT NULL,
+    `Shipper_Rate_Plan` VARCHAR(255) NULL,
+    `Integrator_Carrier_ID` INT NULL,
+    `InductionPostalCode` VARCHAR(255) NULL,
+    `TransRef1Field` VARCHAR(255) NULL,
+    `TransRef2Field` VARCHAR(255) NULL,
+    `TransRef3Field` VARCHAR(255) NULL,
+    `LabelRef1Field` VARCHAR(255) NULL,
+    `LabelRef2Field` VARCHAR(255) NULL,
+    `USDomesticAddressVal` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSiteAccountPmd` (
+    `BillingAccountNumber` VARCHAR(255) NULL,
+    `SiteAccount_ID` INT NULL,
+    `ProductDescription` VARCHAR(255) NULL,
+    `ProductDescriptionRefField` VARCHAR(255) NULL,
+    `ReferenceField1` VARCHAR(255) NULL,
+    `UploadTransmissionType` VARCHAR(255) NULL,
+    `UploadServer` VARCHAR(255) NULL,
+    `UploadUserName` VARCHAR(255) NULL,
+    `UploadPassword` VARCHAR(255) NULL,
+    `UploadPrivateKeyFile` VARCHAR(255) NULL,
+    `LabelRef1Text` VARCHAR(255) NULL,
+    `LabelRef1Field` VARCHAR(255) NULL,
+    `LabelRef2Text` VARCHAR(255) NULL,
+    `LabelRef2Field` VARCHAR(255) NULL,
+    `LabelRef3Text` VARCHAR(255) NULL,
+    `LabelRef3Field` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSiteAccountPos` (
+    `PermitCompany` VARCHAR(255) NULL,
+    `SiteAccount_ID` INT NULL,
+    `TrackingNumberMode` VARCHAR(255) NULL,
+    `SequenceNumberCurrent` VARCHAR(255) NULL,
+    `PermitAddress` VARCHAR(255) NULL,
+    `PermitCity` VARCHAR(255) NULL,
+    `PermitState` VARCHAR(255) NULL,
+    `PermitZip` VARCHAR(255) NULL,
+    `PermitPhone` VARCHAR(255) NULL,
+    `PermitEmail` VARCHAR(255) NULL,
+    `EntryContactName` VARCHAR(255) NULL,
+    `EntryCompanyName` VARCHAR(255) NULL,
+    `EntryAddress` VARCHAR(255) NULL,
+    `EntryCity` VARCHAR(255) NULL,
+    `EntryState` VARCHAR(255) NULL,
+    `EntryZip` VARCHAR(255) NULL,
+    `FtpServerName` VARCHAR(255) NULL,
+    `FtpLogin` VARCHAR(255) NULL,
+    `FtpPassword` VARCHAR(255) NULL,
+    `Manifested` TINYINT(1) NULL,
+    `PrintLandscapeLabel` TINYINT(1) NULL,
+    `PrintPostageOnLabel` TINYINT(1) NULL,
+    `ElectronicDCR` TINYINT(1) NULL,
+    `DUNSNumber` VARCHAR(255) NULL,
+    `SequenceNumberBegin` VARCHAR(255) NULL,
+    `SequenceNumberEnd` VARCHAR(255) NULL,
+    `ReferenceField` VARCHAR(255) NULL,
+    `InvoiceBegin` VARCHAR(255) NULL,
+    `InvoiceCurrent` VARCHAR(255) NULL,
+    `InvoiceEnd` VARCHAR(255) NULL,
+    `IDCode` VARCHAR(255) NULL,
+    `Version` VARCHAR(255) NULL,
+    `CustomerRegistrationID` INT NULL,
+    `AgentPhone` VARCHAR(255) NULL,
+    `LabelRef1Text` VARCHAR(255) NULL,
+    `AgentCompany` VARCHAR(255) NULL,
+    `LabelRef1Field` VARCHAR(255) NULL,
+    `AgentAddress` VARCHAR(255) NULL,
+    `LabelRef2Text` VARCHAR(255) NULL,
+    `AgentCity` VARCHAR(255) NULL,
+    `LabelRef2Field` VARCHAR(255) NULL,
+    `AgentState` VARCHAR(255) NULL,
+    `LabelRef3Text` VARCHAR(255) NULL,
+    `AgentZip` VARCHAR(255) NULL,
+    `LabelRef3Field` VARCHAR(255) NULL,
+    `AgentCRID` INT NULL,
+    `PreparedForPhone` VARCHAR(255) NULL,
+    `PreparedForCompany` VARCHAR(255) NULL,
+    `PreparedForAddress` VARCHAR(255) NULL,
+    `PreparedForCity` VARCHAR(255) NULL,
+    `PreparedForState` VARCHAR(255) NULL,
+    `PreparedForZip` VARCHAR(255) NULL,
+    `PreparedForCRID` INT NULL,
+    `CostCenterRefField` VARCHAR(255) NULL,
+    `PostageType` VARCHAR(255) NULL,
+    `CustomizedRateContractNumber` VARCHAR(255) NULL,
+    `PdxMode` VARCHAR(255) NULL,
+    `CustomerRef2Field` VARCHAR(255) NULL,
+    `MasterMailerID` INT NULL,
+    `BarcodeConstruct` VARCHAR(255) NULL,
+    `ConfigurationMode` VARCHAR(255) NULL,
+    `IgnoreBadAddress` TINYINT(1) NULL,
+    `TransactionMode` VARCHAR(255) NULL,
+    `OverwriteMailDate` DATETIME NULL,
+    `DestinationEntryFacilityType` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSiteAccountPOSApi` (
+    `POSApiPaymentID` INT NULL,
+    `Role` VARCHAR(255) NULL,
+    `CRID` INT NULL,
+    `MID` INT NULL,
+    `ManifestMID` INT NULL,
+    `AccountType` VARCHAR(255) NULL,
+    `AccountNumber` VARCHAR(255) NULL,
+    `PermitNumber` VARCHAR(255) NULL,
+    `PermitZipCode` VARCHAR(255) NULL,
+    `SiteAccount_ID` INT NULL
+);
+
+CREATE TABLE `rstSiteAccountPWT` (
+    `TransactionMode` VARCHAR(255) NULL,
+    `PermitHolderName` VARCHAR(255) NULL,
+    `SiteAccount_ID` INT NULL,
+    `LabelRef1Text` VARCHAR(255) NULL,
+    `LabelRef1Field` VARCHAR(255) NULL,
+    `LabelRef2Text` VARCHAR(255) NULL,
+    `LabelRef2Field` VARCHAR(255) NULL,
+    `LabelRef3Text` VARCHAR(255) NULL,
+    `LabelRef3Field` VARCHAR(255) NULL,
+    `WebToolsID` INT NULL,
+    `TransactionType` VARCHAR(255) NULL,
+    `CustID` INT NULL,
+    `WebToolsPW` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSiteAccountRsd` (
+    `TransactionMode` VARCHAR(255) NULL,
+    `SiteAccount_ID` INT NULL,
+    `StoreNumber` VARCHAR(255) NULL,
+    `DefaultShipmentDescription` VARCHAR(255) NULL,
+    `DefaultPickupContactName` VARCHAR(255) NULL,
+    `DefaultPickupContactPhone` VARCHAR(255) NULL,
+    `SetRecipientNotifications` VARCHAR(255) NULL,
+    `PickupReadyEarliest` VARCHAR(255) NULL,
+    `PickupReadyLatest` VARCHAR(255) NULL,
+    `DeliverBetweenEarliest` VARCHAR(255) NULL,
+    `DeliverBetweenLatest` VARCHAR(255) NULL,
+    `IncludeShipmentNumberInID` INT NULL,
+    `AlternateIdentifier1` VARCHAR(255) NULL,
+    `AlternateIdentifier2` VARCHAR(255) NULL,
+    `LabelRef1Text` VARCHAR(255) NULL,
+    `LabelRef1Field` VARCHAR(255) NULL,
+    `LabelRef2Text` VARCHAR(255) NULL,
+    `LabelRef2Field` VARCHAR(255) NULL,
+    `LabelRef3Text` VARCHAR(255) NULL,
+    `LabelRef3Field` VARCHAR(255) NULL,
+    `LabelBarcodeFormat` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSiteAccounts` (
+    `AccountName` VARCHAR(255) NULL,
+    `AccountNumber` VARCHAR(255) NULL,
+    `Site_Id` INT NULL,
+    `DefaultAccount` TINYINT(1) NULL,
+    `Active` TINYINT(1) NULL,
+    `HasShipment` TINYINT(1) NULL,
+    `SiteAccountId` INT AUTO_INCREMENT PRIMARY KEY,
+    `RatingOriginZip` VARCHAR(255) NULL,
+    `SiteCarrier_ID` INT NULL
+);
+
+CREATE TABLE `rstSiteAccountSdd` (
+    `TrackingNumberBegin` VARCHAR(255) NULL,
+    `SiteAccount_ID` INT NULL,
+    `TrackingNumberCurrent` VARCHAR(255) NULL,
+    `LabelRef1Text` VARCHAR(255) NULL,
+    `TrackingNumberEnd` VARCHAR(255) NULL,
+    `LabelRef1Field` VARCHAR(255) NULL,
+    `LabelRef2Text` VARCHAR(255) NULL,
+    `LabelRef2Field` VARCHAR(255) NULL,
+    `TransmitionType` VARCHAR(255) NULL,
+    `FtpServer` VARCHAR(255) NULL,
+    `FtpUserName` VARCHAR(255) NULL,
+    `FtpPassword` VARCHAR(255) NULL,
+    `EdiReferenceField1` VARCHAR(255) NULL,
+    `EdiReferenceField2` VARCHAR(255) NULL,
+    `EdiReferenceField3` VARCHAR(255) NULL,
+    `EdiReferenceField4` VARCHAR(255) NULL,
+    `IsInductionAddress` TINYINT(1) NULL,
+    `CompanyName` VARCHAR(255) NULL,
+    `ContactName` VARCHAR(255) NULL,
+    `Address1` VARCHAR(255) NULL,
+    `Address2` VARCHAR(255) NULL,
+    `Address3` VARCHAR(255) NULL,
+    `City` VARCHAR(255) NULL,
+    `State` VARCHAR(255) NULL,
+    `PostalCode` VARCHAR(255) NULL,
+    `PhoneNumber` VARCHAR(255) NULL,
+    `AllowEZR` TINYINT(1) NULL
+);
+
+CREATE TABLE `rstSiteAccountSds` (
+    `TransactionMode` VARCHAR(255) NULL,
+    `SiteAccount_ID` INT NULL,
+    `StoreNumber` VARCHAR(255) NULL,
+    `LabelRef1Text` VARCHAR(255) NULL,
+    `LabelRef1Field` VARCHAR(255) NULL,
+    `LabelRef2Text` VARCHAR(255) NULL,
+    `LabelRef2Field` VARCHAR(255) NULL,
+    `LabelRef3Text` VARCHAR(255) NULL,
+    `LabelRef3Field` VARCHAR(255) NULL,
+    `AccountTypeCode` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSiteAccountStp` (
+    `Username` VARCHAR(255) NULL,
+    `Password` VARCHAR(255) NULL,
+    `ReferenceField` VARCHAR(255) NULL,
+    `SiteAccount_Id` INT NULL,
+    `SampleOnly` TINYINT(1) NULL,
+    `CostCodeField` VARCHAR(255) NULL,
+    `FromAddressMode` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSiteAccountUhs` (
+    `TransactionMode` VARCHAR(255) NULL,
+    `SiteAccount_ID` INT NULL,
+    `ShipperNumber` VARCHAR(255) NULL,
+    `SimpleRate` TINYINT(1) NULL,
+    `RefField1Code` VARCHAR(255) NULL,
+    `RefField1Field` VARCHAR(255) NULL,
+    `RefField2Code` VARCHAR(255) NULL,
+    `RefField2Field` VARCHAR(255) NULL,
+    `RefField3Code` VARCHAR(255) NULL,
+    `RefField3Field` VARCHAR(255) NULL,
+    `RefField4Code` VARCHAR(255) NULL,
+    `RefField4Field` VARCHAR(255) NULL,
+    `RefField5Code` VARCHAR(255) NULL,
+    `RefField5Field` VARCHAR(255) NULL,
+    `QVSubjectCode` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSiteAccountUmi` (
+    `SCNSequence` INT NULL,
+    `MailerId` INT NULL,
+    `SiteAccount_id` INT NULL,
+    `TrackingNumberMode` VARCHAR(255) NULL,
+    `TrackingNumberBegin` VARCHAR(255) NULL,
+    `TrackingNumberCurrent` VARCHAR(255) NULL,
+    `TrackingNumberEnd` VARCHAR(255) NULL,
+    `ReferencePrefix` VARCHAR(255) NULL,
+    `ReferenceField` VARCHAR(255) NULL,
+    `FtpServerName` VARCHAR(255) NULL,
+    `FtpLogin` VARCHAR(255) NULL,
+    `FtpPassword` VARCHAR(255) NULL,
+    `LabelRef1Text` VARCHAR(255) NULL,
+    `LabelRef1Field` VARCHAR(255) NULL,
+    `LabelRef2Text` VARCHAR(255) NULL,
+    `LabelRef2Field` VARCHAR(255) NULL,
+    `LabelRef3Text` VARCHAR(255) NULL,
+    `LabelRef3Field` VARCHAR(255) NULL,
+    `EdiType` VARCHAR(255) NULL,
+    `TransactionMode` VARCHAR(255) NULL,
+    `DalsalorReadyAccount` INT NULL,
+    `CostCenterValueField` VARCHAR(255) NULL,
+    `CostCenterRefField` VARCHAR(255) NULL,
+    `MailerAlphaCode` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSiteAccountXpo` (
+    `ShipperNumber` VARCHAR(255) NULL,
+    `SiteAccount_ID` INT NULL,
+    `TransactionMode` VARCHAR(255) NULL,
+    `LabelFormat` VARCHAR(255) NULL,
+    `ShipperReferenceField` VARCHAR(255) NULL,
+    `PurchaseOrderNumberReferenceField` VARCHAR(255) NULL,
+    `AdditionalReference1Field` VARCHAR(255) NULL,
+    `AdditionalReference1Code` VARCHAR(255) NULL,
+    `AdditionalReference2Field` VARCHAR(255) NULL,
+    `AdditionalReference2Code` VARCHAR(255) NULL,
+    `AdditionalReference3Field` VARCHAR(255) NULL,
+    `AdditionalReference3Code` VARCHAR(255) NULL,
+    `LabelRef1Text` VARCHAR(255) NULL,
+    `LabelRef1Field` VARCHAR(255) NULL,
+    `LabelRef2Text` VARCHAR(255) NULL,
+    `LabelRef2Field` VARCHAR(255) NULL,
+    `LabelRef3Text` VARCHAR(255) NULL,
+    `LabelRef3Field` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSiteServices` (
+    `SiteServiceCode` VARCHAR(255) NULL,
+    `Site_Id` INT NULL,
+    `DefDimWeightFactor` VARCHAR(255) NULL,
+    `Active` TINYINT(1) NULL,
+    `Description` VARCHAR(255) NULL,
+    `SiteServiceID` INT AUTO_INCREMENT PRIMARY KEY,
+    `SiteCarrier_ID` INT NULL,
+    `CompanyService_ID` INT NULL,
+    `DefDimMinVolume` VARCHAR(255) NULL,
+    `CWTAvailable` TINYINT(1) NULL,
+    `DefDimMinWeight` DECIMAL(19,4) NULL,
+    `DefCWTMinShipmentRate` DECIMAL(19,4) NULL,
+    `DefCWTMaxShipmentWeight` DECIMAL(19,4) NULL,
+    `DefCWTMinPackageRate` DECIMAL(19,4) NULL,
+    `DefCWTWeightFactor` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSiteSpecialServices` (
+    `Active` TINYINT(1) NULL,
+    `Required` TINYINT(1) NULL,
+    `CarrierServiceSpecialService_Id` INT NULL,
+    `SpecialServiceType_ID` INT NULL,
+    `SiteSpecialServiceId` INT AUTO_INCREMENT PRIMARY KEY,
+    `SiteService_ID` INT NULL,
+    `CompanyCarrier_ID` INT NULL
+);
+
+CREATE TABLE `rstSpecialServiceConcurrences` (
+    `Code` VARCHAR(255) NULL,
+    `Description` VARCHAR(255) NULL,
+    `Y_SpecialService_Id` INT NULL
+);
+
+CREATE TABLE `rstSpecialServiceConcurrenceTypes` (
+    `ConcurrenceType_Id` INT NULL,
+    `ConcurrenceTypeId` INT NULL
+);
+
+CREATE TABLE `rstSpecialServices` (
+    `SpecialServiceName` VARCHAR(255) NULL,
+    `Carrier_ID` INT NULL,
+    `SSTypeDesc` VARCHAR(255) NULL,
+    `SpecialServiceID` INT AUTO_INCREMENT PRIMARY KEY,
+    `SSValue1Desc` VARCHAR(255) NULL,
+    `SSTypeRule` VARCHAR(255) NULL,
+    `SSAmountDesc` VARCHAR(255) NULL,
+    `SSAmountRule` VARCHAR(255) NULL,
+    `X_SpecialService_Id` INT NULL,
+    `SSValue2Desc` VARCHAR(255) NULL,
+    `SSValue1Rule` VARCHAR(255) NULL,
+    `SSValue2Rule` VARCHAR(255) NULL,
+    `SSValue3Desc` VARCHAR(255) NULL,
+    `SSValue3Rule` VARCHAR(255) NULL,
+    `RefAddrRule` VARCHAR(255) NULL,
+    `RefAddrDesc` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSpecialServicesCorpRates` (
+    `ChargeFee` DECIMAL(19,4) NULL,
+    `CarrierServiceSpecialService_ID` INT NULL,
+    `EffectiveDate` DATETIME NULL,
+    `ExpirationDate` DATETIME NULL
+);
+
+CREATE TABLE `rstSpecialServicesNegRates` (
+    `ChargeFee` DECIMAL(19,4) NULL,
+    `CarrierServiceSpecialService_ID` INT NULL,
+    `EffectiveDate` DATETIME NULL,
+    `ExpirationDate` DATETIME NULL
+);
+
+CREATE TABLE `rstSpecialServicesPubRates` (
+    `CarrierServiceSpecialService_ID` INT NULL,
+    `ChargeFee` DECIMAL(19,4) NULL,
+    `EffectiveDate` DATETIME NULL,
+    `ExpirationDate` DATETIME NULL
+);
+
+CREATE TABLE `rstSpecialServicesTypes` (
+    `SpecialServiceTypeId` INT NULL,
+    `SpecialService_Id` INT NULL,
+    `TypeDescription` VARCHAR(255) NULL,
+    `TypeValue` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSwog` (
+    `SiteName` VARCHAR(255) NULL,
+    `SwogId` INT AUTO_INCREMENT PRIMARY KEY,
+    `MasterOrderNumber` VARCHAR(255) NULL,
+    `OrderNumber` VARCHAR(255) NULL,
+    `ShipmentNumber` VARCHAR(255) NULL,
+    `ProductCode` VARCHAR(255) NULL,
+    `PackageNumber` VARCHAR(255) NULL,
+    `CreatedDateTime` DATETIME NULL,
+    `SwogRef1` VARCHAR(255) NULL,
+    `SwogRef2` VARCHAR(255) NULL,
+    `SwogRef3` VARCHAR(255) NULL,
+    `SwogRef4` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstSystem` (
+    `SystemCounter` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstWorkstationPeripherals` (
+    `Workstation_Id` INT NULL,
+    `WorkstationPeripheralName` VARCHAR(255) NULL,
+    `Peripheral_Id` INT NULL,
+    `WorkstationPeripheralID` INT AUTO_INCREMENT PRIMARY KEY,
+    `WorkstationPeripheralDesc` VARCHAR(255) NULL,
+    `Port` VARCHAR(255) NULL,
+    `BitRate` DECIMAL(19,4) NULL,
+    `Parity` VARCHAR(255) NULL,
+    `DataBits` VARCHAR(255) NULL,
+    `StopBits` VARCHAR(255) NULL,
+    `FlowControl` VARCHAR(255) NULL,
+    `WindowsDeviceName` VARCHAR(255) NULL,
+    `CmdPrefix` VARCHAR(255) NULL,
+    `Cmd` VARCHAR(255) NULL,
+    `CmdSuffix` VARCHAR(255) NULL,
+    `VendorID` INT NULL,
+    `ProductID` INT NULL,
+    `ConnectMode` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstZones` (
+    `CarrierService_ID` INT NULL,
+    `ZoneId` INT AUTO_INCREMENT PRIMARY KEY,
+    `OriginCountry_ID` INT NULL,
+    `ShipToCountry_ID` INT NULL,
+    `OriginZipStart` VARCHAR(255) NULL,
+    `OriginZipEnd` VARCHAR(255) NULL,
+    `ShipToZipStart` VARCHAR(255) NULL,
+    `ShipToZipEnd` VARCHAR(255) NULL
+);
+
+CREATE TABLE `rstZonesRegion` (
+    `ZoneRegionID` INT NULL,
+    `ShipToZoneType` VARCHAR(255) NULL,
+    `OriginZoneType` VARCHAR(255) NULL,
+    `IsoAlpha2` VARCHAR(255) NULL,
+    `OriginZipStart` VARCHAR(255) NULL,
+    `IsoAlpha3` VARCHAR(255) NULL,
+    `OriginZipEnd` VARCHAR(255) NULL,
+    `IsoNumeric3` VARCHAR(255) NULL,
+    `CarrierService_ID` INT NULL,
+    `OriginState` VARCHAR(255) NULL,
+    `OriginCity` VARCHAR(255) NULL,
+    `ShipToZipStart` VARCHAR(255) NULL,
+    `ShipToCountry_ID` INT NULL,
+    `ShipToState` VARCHAR(255) NULL,
+    `ShipToCity` VARCHAR(255) NULL,
+    `ShipToZipEnd` VARCHAR(255) NULL
+);
+
+CREATE TABLE `ShippingDocument` (
+    `SiteName` VARCHAR(255) NULL,
+    `ExpiresAt` DATETIME NULL,
+    `OrderNumber` VARCHAR(255) NULL,
+    `ShippingDocumentId` INT AUTO_INCREMENT PRIMARY KEY,
+    `ShipmentNumber` VARCHAR(255) NULL,
+    `ShippingDocumentTypeId` INT NULL,
+    `PackageNumber` VARCHAR(255) NULL,
+    `Data` LONGBLOB NULL
+);
+
+CREATE TABLE `ShippingDocumentType` (
+    `DocumentType` VARCHAR(255) NULL,
+    `SiteName` VARCHAR(255) NULL,
+    `OrderNumber` VARCHAR(255) NULL,
+    `ShipmentNumber` VARCHAR(255) NULL,
+    `ContentType` VARCHAR(255) NULL,
+    `ShippingDocumentTypeId` INT AUTO_INCREMENT PRIMARY KEY,
+    `PackageNumber` VARCHAR(255) NULL
+);
+
+CREATE TABLE `USPS_STC` (
+    `STC` VARCHAR(255) NULL
+);
+
+CREATE TABLE `Zones_Cal_Destination` (
+    `SortCode` VARCHAR(255) NULL,
+    `SunZone` INT NULL,
+    `GoldZone` INT NULL,
+    `CalZone` INT NULL,
+    `SatDelivery` TINYINT(1) NULL,
+    `SunGoldTransitDays` INT NULL,
+    `CalTransitDays` INT NULL,
+    `zipCode` VARCHAR(255) NULL,
+    `OriginSortCode` VARCHAR(255) NULL
+);
+
+CREATE TABLE `Zones_Cal_Origin` (
+    `ZipCode` VARCHAR(255) NULL,
+    `SortCode` VARCHAR(255) NULL,
+    `IsPickup` TINYINT(1) NULL
+);
+
+CREATE TABLE `Zones_Pos_Pmi` (
+    `Zone` INT NULL,
+    `Origin` VARCHAR(255) NULL,
+    `DestinationCountry` VARCHAR(255) NULL,
+    `DestinationCountryIndicator` VARCHAR(255) NULL
+);

@@ -1,0 +1,38 @@
+-- Tables of 021 (WeltaZo.Plugins.Login), beside the core ones of 001 that it reads (rstSites, rstUsers, ...).
+-- Columns are those the code reads and writes; a table's own ID column is its identity.
+
+CREATE TABLE `rstSiteWorkstations` (
+    `Site_Id` INT NULL,
+    `Workstation_Id` INT NULL
+);
+
+CREATE TABLE `rstUserHistory` (
+    `UserName` VARCHAR(255) NULL,
+    `ChangeDate` DATETIME NULL
+);
+
+CREATE TABLE `rstUsers` (
+    `UserName` VARCHAR(255) NULL,
+    `UserID` INT AUTO_INCREMENT PRIMARY KEY,
+    `Active` TINYINT(1) NULL
+);
+
+CREATE TABLE `rstUserSites` (
+    `Site_Id` INT NULL,
+    `User_Id` INT NULL,
+    `UserSiteID` INT AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE `rstUserWorkstations` (
+    `Workstation_Id` INT NULL,
+    `User_Id` INT NULL,
+    `UserWorkstationID` INT AUTO_INCREMENT PRIMARY KEY
+);
+
+CREATE TABLE `rstWorkstations` (
+    `WorkstationName` VARCHAR(255) NULL,
+    `ClientManagerPort` VARCHAR(255) NULL,
+    `WorkstationID` INT AUTO_INCREMENT PRIMARY KEY,
+    `Active` TINYINT(1) NULL,
+    `WorkstationDescription` VARCHAR(255) NULL
+);
