@@ -7,14 +7,26 @@ CREATE TABLE `rstSiteWorkstations` (
 );
 
 CREATE TABLE `rstUserHistory` (
+    `UserHistoryID` INT AUTO_INCREMENT PRIMARY KEY,
     `UserName` VARCHAR(255) NULL,
+    `Password` VARCHAR(255) NULL,
     `ChangeDate` DATETIME NULL
 );
 
 CREATE TABLE `rstUsers` (
-    `UserName` VARCHAR(255) NULL,
+    `UserName` VARCHAR(255) NULL UNIQUE,
     `UserID` INT AUTO_INCREMENT PRIMARY KEY,
-    `Active` TINYINT(1) NULL
+    `Active` TINYINT(1) NULL,
+    `Password` VARCHAR(255) NULL,
+    `FirstName` VARCHAR(255) NULL,
+    `LastName` VARCHAR(255) NULL,
+    `EmailAddress` VARCHAR(255) NULL,
+    `MustChangePassword` TINYINT(1) NULL,
+    `PasswordChanged` DATETIME NULL,
+    `UserGroup_ID` INT NULL,
+    `FailedLoginCount` INT NULL,
+    `LastFailedLogin` DATETIME NULL,
+    `LastLogin` DATETIME NULL
 );
 
 CREATE TABLE `rstUserSites` (
