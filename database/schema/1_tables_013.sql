@@ -11,7 +11,16 @@ CREATE TABLE `AssurantConditions` (
     `SiteName` VARCHAR(255) NULL,
     `AssurantConditionID` INT AUTO_INCREMENT PRIMARY KEY,
     `Carrier` VARCHAR(255) NULL,
-    `Service` VARCHAR(255) NULL
+    `Service` VARCHAR(255) NULL,
+    `Condition` VARCHAR(255) NULL,
+    `Operator` VARCHAR(255) NULL,
+    `Value` VARCHAR(255) NULL,
+    `MinimumDeclaredValue` DECIMAL(19,4) NULL,
+    `BundleId` VARCHAR(255) NULL,
+    `TransactionReference` VARCHAR(255) NULL,
+    `ReportingReference` VARCHAR(255) NULL,
+    `Description` VARCHAR(255) NULL,
+    `DeclaredValueType` VARCHAR(255) NULL
 );
 
 CREATE TABLE `AssurantLimits` (
@@ -30,12 +39,12 @@ CREATE TABLE `AssurantSummary` (
     `ShipmentNumber` VARCHAR(255) NULL,
     `PackageNumber` VARCHAR(255) NULL,
     `IsVoid` TINYINT(1) NULL,
-    `TotalDeclaredValue` VARCHAR(255) NULL,
-    `TransactionID` INT NULL,
+    `TotalDeclaredValue` DECIMAL(19,4) NULL,
+    `TransactionID` VARCHAR(255) NULL,
     `TransactionDateTime` DATETIME NULL,
     `VoidDateTime` DATETIME NULL,
     `TrackingNumber` VARCHAR(255) NULL,
-    `BundleId` INT NULL,
+    `BundleId` VARCHAR(255) NULL,
     `Reference1` VARCHAR(255) NULL,
     `Reference2` VARCHAR(255) NULL,
     `Rate` DECIMAL(19,4) NULL
@@ -48,18 +57,18 @@ CREATE TABLE `EvsaDexCarrierMappings` (
 
 CREATE TABLE `EvsaDexMessageSettings` (
     `SiteName` VARCHAR(255) NULL,
-    `SourceId` INT NULL,
-    `DestinationId` INT NULL,
-    `ShipperId` INT NULL,
-    `MessageId` INT NULL
+    `SourceId` VARCHAR(255) NULL,
+    `DestinationId` VARCHAR(255) NULL,
+    `ShipperId` VARCHAR(255) NULL,
+    `MessageId` BIGINT NULL
 );
 
 CREATE TABLE `EvsaDexOrderNumberMappings` (
     `OrderNumberMappingType` VARCHAR(255) NULL,
     `Value` VARCHAR(255) NULL,
     `Pattern` VARCHAR(255) NULL,
-    `SourceId` INT NULL,
-    `ShipperId` INT NULL,
+    `SourceId` VARCHAR(255) NULL,
+    `ShipperId` VARCHAR(255) NULL,
     `OrderNumberMappingId` INT NULL
 );
 
@@ -81,7 +90,28 @@ CREATE TABLE `EvsaDexSignatureRequiredSettings` (
 
 CREATE TABLE `FreightOutConditions` (
     `Enabled` TINYINT(1) NULL,
-    `FreightOutConditionID` INT AUTO_INCREMENT PRIMARY KEY
+    `FreightOutConditionID` INT AUTO_INCREMENT PRIMARY KEY,
+    `Description` VARCHAR(255) NULL,
+    `ConditionType` VARCHAR(255) NULL,
+    `Condition` VARCHAR(255) NULL,
+    `DestinationType` VARCHAR(255) NULL,
+    `Operator` VARCHAR(255) NULL,
+    `ConditionValue` VARCHAR(255) NULL,
+    `Carrier` VARCHAR(255) NULL,
+    `BillingPrepaidPubRateAction` VARCHAR(255) NULL,
+    `BillingPrepaidPubRateValue` VARCHAR(255) NULL,
+    `BillingPrepaidNegRateAction` VARCHAR(255) NULL,
+    `BillingPrepaidNegRateValue` VARCHAR(255) NULL,
+    `BillingOtherPubRateAction` VARCHAR(255) NULL,
+    `BillingOtherPubRateValue` VARCHAR(255) NULL,
+    `BillingOtherNegRateAction` VARCHAR(255) NULL,
+    `BillingOtherNegRateValue` VARCHAR(255) NULL,
+    `ApplyPrepaidBillingActions` TINYINT(1) NULL,
+    `ApplyOtherPartyBillingActions` TINYINT(1) NULL,
+    `BillingPrepaidPubRateMinimum` DECIMAL(19,4) NULL,
+    `BillingPrepaidNegRateMinimum` DECIMAL(19,4) NULL,
+    `BillingOtherPubRateMinimum` DECIMAL(19,4) NULL,
+    `BillingOtherNegRateMinimum` DECIMAL(19,4) NULL
 );
 
 CREATE TABLE `MessageState` (
@@ -94,12 +124,12 @@ CREATE TABLE `MessageState` (
 
 CREATE TABLE `rstAddressValidationRequest` (
     `RequestKey` VARCHAR(255) NULL,
-    `RequestId` INT NULL
+    `RequestId` VARCHAR(255) NULL
 );
 
 CREATE TABLE `rstAddressValidationResponse` (
     `customer` VARCHAR(255) NULL,
-    `requestid` INT NULL,
+    `requestid` VARCHAR(255) NULL,
     `ResponseKey` VARCHAR(255) NULL,
     `company` VARCHAR(255) NULL,
     `contact` VARCHAR(255) NULL,
@@ -134,7 +164,7 @@ CREATE TABLE `rstHandlingChargeSettings` (
     `SiteName` VARCHAR(255) NULL,
     `CarrierAbbreviation` VARCHAR(255) NULL,
     `Service` VARCHAR(255) NULL,
-    `Level` INT NULL,
+    `Level` VARCHAR(255) NULL,
     `Type` VARCHAR(255) NULL,
     `Amount` DECIMAL(19,4) NULL
 );
@@ -195,7 +225,7 @@ CREATE TABLE `rstSites` (
     `SiteAddress2` VARCHAR(255) NULL,
     `SiteAddress3` VARCHAR(255) NULL,
     `Timezone` VARCHAR(255) NULL,
-    `LocationID` INT NULL,
+    `LocationID` VARCHAR(255) NULL,
     `LocationRef1` VARCHAR(255) NULL,
     `LocationRef2` VARCHAR(255) NULL,
     `SiteState` VARCHAR(255) NULL,

@@ -1,4 +1,4 @@
--- Tables of 021 (WeltaZo.Plugins.Login), beside the core ones of 001 that it reads (rstSites, rstUsers, ...).
+-- Tables of 021 (WeltaZo.Plugins.Login), beside the core ones of 001 that it reads (rstSites, ...).
 -- Columns are those the code reads and writes; a table's own ID column is its identity.
 
 CREATE TABLE `rstSiteWorkstations` (
@@ -7,14 +7,14 @@ CREATE TABLE `rstSiteWorkstations` (
 );
 
 CREATE TABLE `rstUserHistory` (
-    `UserHistoryID` INT AUTO_INCREMENT PRIMARY KEY,
     `UserName` VARCHAR(255) NULL,
-    `Password` VARCHAR(255) NULL,
-    `ChangeDate` DATETIME NULL
+    `ChangeDate` DATETIME NULL,
+    `UserHistoryID` INT AUTO_INCREMENT PRIMARY KEY,
+    `Password` VARCHAR(255) NULL
 );
 
 CREATE TABLE `rstUsers` (
-    `UserName` VARCHAR(255) NULL UNIQUE,
+    `UserName` VARCHAR(255) NULL,
     `UserID` INT AUTO_INCREMENT PRIMARY KEY,
     `Active` TINYINT(1) NULL,
     `Password` VARCHAR(255) NULL,

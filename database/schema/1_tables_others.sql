@@ -23,7 +23,7 @@ CREATE TABLE `AMZ_MWS_GROUP` (
 CREATE TABLE `AMZ_MWS_GROUP_ITEM` (
     `ITEM_ID` INT NULL,
     `GROUP_ID` INT NULL,
-    `ShippingserviceId` INT NULL
+    `ShippingserviceId` VARCHAR(255) NULL
 );
 
 CREATE TABLE `AMZ_MWS_PROPERTY` (
@@ -36,7 +36,7 @@ CREATE TABLE `AMZ_MWS_SERVICE` (
     `ROWID` INT NULL,
     `ShippingServiceName` VARCHAR(255) NULL,
     `SiteServiceCode` VARCHAR(255) NULL,
-    `ShippingServiceId` INT NULL
+    `ShippingServiceId` VARCHAR(255) NULL
 );
 
 CREATE TABLE `BatchAddressElements` (
@@ -163,7 +163,7 @@ CREATE TABLE `rstBatchShippingLog` (
     `BatchId` INT NULL,
     `Message` VARCHAR(255) NULL,
     `FileDescription` VARCHAR(255) NULL,
-    `MessageNumber` VARCHAR(255) NULL,
+    `MessageNumber` INT NULL,
     `BatchDate` DATETIME NULL,
     `FileName` VARCHAR(255) NULL,
     `ImportFormat` VARCHAR(255) NULL,
@@ -264,7 +264,7 @@ CREATE TABLE `rstFormProfile` (
     `LabelBold` TINYINT(1) NULL,
     `LabelWidth` VARCHAR(255) NULL,
     `LabelCssClass` VARCHAR(255) NULL,
-    `DefaultValue` VARCHAR(255) NULL
+    `DefaultValue` INT NULL
 );
 
 CREATE TABLE `rstFormsUserGroups` (
@@ -274,13 +274,13 @@ CREATE TABLE `rstFormsUserGroups` (
 );
 
 CREATE TABLE `rstFreightUnits` (
-    `UnitID` INT NULL,
+    `UnitID` VARCHAR(255) NULL,
     `Site_Id` INT NULL,
     `FreightUnitID` INT AUTO_INCREMENT PRIMARY KEY,
     `UnitUOM` VARCHAR(255) NULL,
-    `DimLength` VARCHAR(255) NULL,
-    `DimWidth` VARCHAR(255) NULL,
-    `DimHeight` VARCHAR(255) NULL,
+    `DimLength` INT NULL,
+    `DimWidth` INT NULL,
+    `DimHeight` INT NULL,
     `DimUOM` VARCHAR(255) NULL,
     `Weight` DECIMAL(19,4) NULL,
     `WeightUOM` VARCHAR(255) NULL,
@@ -379,7 +379,7 @@ CREATE TABLE `rstGlobalCommodities` (
 );
 
 CREATE TABLE `rstGlobalHazmat` (
-    `ghitemlookupid` INT NULL,
+    `ghitemlookupid` VARCHAR(255) NULL,
     `SiteName` VARCHAR(255) NULL,
     `globalhazmatid` INT AUTO_INCREMENT PRIMARY KEY,
     `GHRegulationIndicator` VARCHAR(255) NULL,
@@ -391,7 +391,7 @@ CREATE TABLE `rstGlobalHazmat` (
     `GHADRItemNumber` VARCHAR(255) NULL,
     `GHQuantity` DECIMAL(19,4) NULL,
     `GHUnitOfMeasure` VARCHAR(255) NULL,
-    `GHReportableQuantity` INT NULL,
+    `GHReportableQuantity` VARCHAR(255) NULL,
     `GHPackingType` VARCHAR(255) NULL,
     `GHPackingGroup` VARCHAR(255) NULL,
     `GHPackingInstructions` VARCHAR(255) NULL,
@@ -440,7 +440,7 @@ CREATE TABLE `rstRateLog` (
     `DestinationZip` VARCHAR(255) NULL,
     `DestinationCountry` VARCHAR(255) NULL,
     `PackageDescription` VARCHAR(255) NULL,
-    `DateTime` DATETIME NULL,
+    `DateTime` VARCHAR(255) NULL,
     `Message` VARCHAR(255) NULL
 );
 
@@ -535,11 +535,11 @@ CREATE TABLE `rstUserAddressBookHeader` (
 );
 
 CREATE TABLE `rstUserAddressBookLog` (
-    `DateTime` DATETIME NULL,
+    `DateTime` VARCHAR(255) NULL,
     `ObjectType` VARCHAR(255) NULL,
     `ObjectName` VARCHAR(255) NULL,
     `EventType` VARCHAR(255) NULL,
-    `ObjectID` INT NULL,
+    `ObjectID` VARCHAR(255) NULL,
     `UserName` VARCHAR(255) NULL,
     `DoneBy` VARCHAR(255) NULL
 );

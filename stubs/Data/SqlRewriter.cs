@@ -50,6 +50,15 @@ namespace SqlServerStandIn
             "NOLOCK", "ROWLOCK", "UPDLOCK", "READPAST", "HOLDLOCK", "TABLOCK", "TABLOCKX", "PAGLOCK", "READUNCOMMITTED",
             "READCOMMITTED", "REPEATABLEREAD", "SERIALIZABLE", "XLOCK", "NOWAIT" };
 
+        /// <summary>Words that MariaDB reserves and T-SQL does not, which the code uses as names.</summary>
+        static readonly HashSet<string> MariaDbReserved = new HashSet<string>(StringComparer.OrdinalIgnoreCase) {
+            "CONDITION", "RANGE", "ROWS", "USAGE", "SIGNAL", "LEAVE", "LOOP", "DUAL", "LINES", "LOAD", "LOCK", "LONG", "MATCH", "OUT", "READS",
+            "RELEASE", "RENAME", "REQUIRE", "SCHEMA", "SEPARATOR", "SQL", "SSL", "STARTING", "TERMINATED", "UNDO", "UNLOCK", "XOR", "ZEROFILL",
+            "ACCESSIBLE", "CHANGE", "DELAYED", "EACH", "ENCLOSED", "ESCAPED", "FORCE", "GENERAL", "IGNORE", "INFILE", "INOUT", "KEYS", "LINEAR",
+            "LOCALTIME", "MAXVALUE", "MODIFIES", "OPTIMIZE", "OPTIONALLY", "OUTFILE", "PURGE", "READ", "RECURSIVE", "RESIGNAL", "SPECIFIC",
+            "SPATIAL", "SENSITIVE", "UNSIGNED", "WRITE", "INTERVAL", "DIV", "MOD", "REGEXP", "RLIKE", "ITERATE", "REPEAT", "RETURNING", "ELSEIF",
+            "EXIT", "LIMIT", "SQLSTATE", "SQLEXCEPTION", "SQLWARNING", "STRAIGHT_JOIN", "OFFSET" };
+
         static readonly Dictionary<string, string> DateParts = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) {
             { "year", "YEAR" }, { "yy", "YEAR" }, { "yyyy", "YEAR" }, { "quarter", "QUARTER" }, { "qq", "QUARTER" }, { "q", "QUARTER" },
             { "month", "MONTH" }, { "mm", "MONTH" }, { "m", "MONTH" }, { "day", "DAY" }, { "dd", "DAY" }, { "d", "DAY" },
@@ -235,6 +244,7 @@ namespace SqlServerStandIn
             RemoveSchemaNames(level);
             RenameTempTables(level);
             if (!full) return;
+            QuoteNames(level);
             RemoveTableHints(level);
             Functions(level);
             Concatenations(level, types);
@@ -395,6 +405,18 @@ namespace SqlServerStandIn
                 else if (level[j].Is("END") && depth > 0) depth--;
             }
             return depth > 0;
+        }
+
+        /// <summary>A name that MariaDB reserves (Condition, Range, ...) is quoted, unless a call follows it.</summary>
+        static void QuoteNames(List<Token> level)
+        {
+            for (int i = 0; i < level.Count; i++) {
+                Token t = level[i];
+                if (t.Kind != TokenKind.Word || !MariaDbReserved.Contains(t.Text)) continue;
+                if (i + 1 < level.Count && level[i + 1].Kind == TokenKind.Group) continue;
+                if (t.Is("OFFSET") && Next(level, i) >= 0 && level[Next(level, i)].Kind != TokenKind.Word) continue;
+                t.Kind = TokenKind.Ident;
+            }
         }
 
         /// <summary>dbo.x, [dbo].[x] and Db.dbo.x name x alone.</summary>
