@@ -11,6 +11,11 @@ namespace WeltaZo.Tests.Integration
     /// </summary>
     public class DatabasePropertyManagerTests
     {
+        public DatabasePropertyManagerTests()
+        {
+            WeltaZo.Tests.Database.ClientConfiguration.Restore();
+        }
+
         [Fact]
         public void PutInsertsThenUpdatesAndGetReadsTheNodeWithItsChildren()
         {
