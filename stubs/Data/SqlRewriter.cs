@@ -52,7 +52,7 @@ namespace SqlServerStandIn
 
         /// <summary>Words that MariaDB reserves and T-SQL does not, which the code uses as names.</summary>
         static readonly HashSet<string> MariaDbReserved = new HashSet<string>(StringComparer.OrdinalIgnoreCase) {
-            "CONDITION", "RANGE", "ROWS", "USAGE", "SIGNAL", "LEAVE", "LOOP", "DUAL", "LINES", "LOAD", "LOCK", "LONG", "MATCH", "OUT", "READS",
+            "CONDITION", "RANGE", "ROWS", "USAGE", "SIGNAL", "LEAVE", "LOOP", "LINES", "LOAD", "LOCK", "LONG", "MATCH", "OUT", "READS",
             "RELEASE", "RENAME", "REQUIRE", "SCHEMA", "SEPARATOR", "SQL", "SSL", "STARTING", "TERMINATED", "UNDO", "UNLOCK", "XOR", "ZEROFILL",
             "ACCESSIBLE", "CHANGE", "DELAYED", "EACH", "ENCLOSED", "ESCAPED", "FORCE", "GENERAL", "IGNORE", "INFILE", "INOUT", "KEYS", "LINEAR",
             "LOCALTIME", "MAXVALUE", "MODIFIES", "OPTIMIZE", "OPTIONALLY", "OUTFILE", "PURGE", "READ", "RECURSIVE", "RESIGNAL", "SPECIFIC",
