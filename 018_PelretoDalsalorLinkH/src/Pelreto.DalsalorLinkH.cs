@@ -79,7 +79,13 @@ namespace Pelreto.DalsalorLinkH
         /// first.
         /// </summary>
         NoAccessMethod = -1,
-        UPSNET = 3
+        UPSNET = 3,
+        /// <summary>
+        /// Both name the direct access method: their callers enable direct access (DAEnabled and
+        /// DAVerified) before they connect with them.
+        /// </summary>
+        ethernet = DirectAccess,
+        ACCESS_METHOD_DIRECT_FILE = DirectAccess
     }
 }
 namespace Pelreto.DalsalorLinkH

@@ -109,7 +109,12 @@ namespace FENRONO.TALVERIA.MaxiCode
         /// <summary>
         /// This value is set explicitly, so the numbers 57 to 126 have no name.
         /// </summary>
-        compress_INITIALIZE_AS_FAILED = 127
+        compress_INITIALIZE_AS_FAILED = 127,
+        /// <summary>
+        /// The names that the DALSALOR label code uses for these two codes.
+        /// </summary>
+        NoError = compress_SUCCESS,
+        InvalidMode = compress_FAILED_INVALID_MODE
     };
 
 }

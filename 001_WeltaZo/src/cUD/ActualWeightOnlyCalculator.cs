@@ -16,7 +16,7 @@ using System.IO.Compression;
 using System.Dynamic;
 using Fz;
 using Newtonsoft.Json;
-using PELRETO.DalsalorLinkH;
+using Pelreto.DalsalorLinkH;
 using System.Net.Http;
 using OLS;
 using jp;
