@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="WeltaZo.WebServices.Management.CarrierExtensionsService, WeltaZo.WebServices" %>
