@@ -15,13 +15,13 @@ CREATE TABLE `AMZ_MWS_DATA` (
 
 CREATE TABLE `AMZ_MWS_GROUP` (
     `GroupName` VARCHAR(255) NULL,
-    `GROUP_ID` INT NULL,
-    `Enabled` TINYINT(1) NULL,
+    `GROUP_ID` INT AUTO_INCREMENT PRIMARY KEY,
+    `Enabled` TINYINT(1) NOT NULL DEFAULT 1,
     `Description` VARCHAR(255) NULL
 );
 
 CREATE TABLE `AMZ_MWS_GROUP_ITEM` (
-    `ITEM_ID` INT NULL,
+    `ITEM_ID` INT AUTO_INCREMENT PRIMARY KEY,
     `GROUP_ID` INT NULL,
     `ShippingserviceId` VARCHAR(255) NULL
 );
@@ -32,8 +32,8 @@ CREATE TABLE `AMZ_MWS_PROPERTY` (
 );
 
 CREATE TABLE `AMZ_MWS_SERVICE` (
-    `Enabled` TINYINT(1) NULL,
-    `ROWID` INT NULL,
+    `Enabled` TINYINT(1) NOT NULL DEFAULT 0,
+    `ROWID` INT AUTO_INCREMENT PRIMARY KEY,
     `ShippingServiceName` VARCHAR(255) NULL,
     `SiteServiceCode` VARCHAR(255) NULL,
     `ShippingServiceId` VARCHAR(255) NULL
@@ -88,8 +88,16 @@ CREATE TABLE `PACKAGE_CONTENTS_HOLD` (
     `SiteName` VARCHAR(255) NULL,
     `OrderNumber` VARCHAR(255) NULL,
     `ShipmentNumber` VARCHAR(255) NULL,
-    `IsShipped` TINYINT(1) NULL,
-    `PackageNumber` VARCHAR(255) NULL
+    `IsShipped` TINYINT(1) NOT NULL DEFAULT 0,
+    `PackageNumber` VARCHAR(255) NULL,
+    `PackageWeight` DECIMAL(19,4) NULL,
+    `PackageLength` DECIMAL(19,4) NULL,
+    `PackageWidth` DECIMAL(19,4) NULL,
+    `PackageHeight` DECIMAL(19,4) NULL,
+    `InvoiceLineNumber` VARCHAR(255) NULL,
+    `PartNumber` VARCHAR(255) NULL,
+    `AssignedQuantity` DECIMAL(19,4) NULL,
+    `CreatedDateTime` DATETIME NULL
 );
 
 CREATE TABLE `PLUGIN_CHANGE_LOG` (
@@ -171,7 +179,8 @@ CREATE TABLE `rstBatchShippingLog` (
     `SiteName` VARCHAR(255) NULL,
     `Workstation` VARCHAR(255) NULL,
     `PrinterType` VARCHAR(255) NULL,
-    `PrintMode` VARCHAR(255) NULL
+    `PrintMode` VARCHAR(255) NULL,
+    `ImportRowCount` INT NULL
 );
 
 CREATE TABLE `rstBoxes` (
@@ -290,7 +299,7 @@ CREATE TABLE `rstFreightUnits` (
 
 CREATE TABLE `rstGlobalAddressBook` (
     `SiteName` VARCHAR(255) NULL,
-    `GABLookupID` INT NULL,
+    `GABLookupID` VARCHAR(255) NULL,
     `GABShipToCustomer` VARCHAR(255) NULL,
     `GlobalAddressBookID` INT AUTO_INCREMENT PRIMARY KEY,
     `GABShipToCompany` VARCHAR(255) NULL,
@@ -440,8 +449,8 @@ CREATE TABLE `rstRateLog` (
     `DestinationZip` VARCHAR(255) NULL,
     `DestinationCountry` VARCHAR(255) NULL,
     `PackageDescription` VARCHAR(255) NULL,
-    `DateTime` VARCHAR(255) NULL,
-    `Message` VARCHAR(255) NULL
+    `DateTime` DATETIME NULL,
+    `Message` TEXT NULL
 );
 
 CREATE TABLE `rstRouteDhlecDistributionCenter` (
@@ -459,7 +468,7 @@ CREATE TABLE `rstSearchFields` (
 );
 
 CREATE TABLE `rstServerTimezoneHistory` (
-    `TimezoneID` INT NULL,
+    `TimezoneID` VARCHAR(255) NULL,
     `StartDate` DATETIME NULL,
     `EndDate` DATETIME NULL
 );
@@ -467,12 +476,20 @@ CREATE TABLE `rstServerTimezoneHistory` (
 CREATE TABLE `rstShipmentsPageSetup` (
     `SiteName` VARCHAR(255) NULL,
     `ShipmentsPageSetupID` INT AUTO_INCREMENT PRIMARY KEY,
-    `WorkstationName` VARCHAR(255) NULL
+    `WorkstationName` VARCHAR(255) NULL,
+    `Name` VARCHAR(255) NULL,
+    `LockCarrierFields` TINYINT(1) NOT NULL DEFAULT 0
 );
 
 CREATE TABLE `rstShipmentsPageSetupFields` (
     `ShipmentsPageSetup_ID` INT NULL,
-    `position` INT NULL
+    `position` INT NULL,
+    `field` VARCHAR(255) NULL,
+    `label` VARCHAR(255) NULL,
+    `Domain` VARCHAR(255) NULL,
+    `Bold` TINYINT(1) NOT NULL DEFAULT 0,
+    `Required` TINYINT(1) NOT NULL DEFAULT 0,
+    `Readonly` TINYINT(1) NOT NULL DEFAULT 0
 );
 
 CREATE TABLE `rstStartForm` (
@@ -497,7 +514,7 @@ CREATE TABLE `rstStopOrders` (
 
 CREATE TABLE `rstUserAddressBook` (
     `UserName` VARCHAR(255) NULL,
-    `UABLookupID` INT NULL,
+    `UABLookupID` VARCHAR(255) NULL,
     `UABHeaderID` INT NULL,
     `UserAddressBookID` INT AUTO_INCREMENT PRIMARY KEY,
     `UABShipToCustomer` VARCHAR(255) NULL,
@@ -529,13 +546,13 @@ CREATE TABLE `rstUserAddressBook` (
 );
 
 CREATE TABLE `rstUserAddressBookHeader` (
-    `UABHeaderID` INT NULL,
+    `UABHeaderID` INT AUTO_INCREMENT PRIMARY KEY,
     `UserName` VARCHAR(255) NULL,
     `Mode` VARCHAR(255) NULL
 );
 
 CREATE TABLE `rstUserAddressBookLog` (
-    `DateTime` VARCHAR(255) NULL,
+    `DateTime` DATETIME NULL,
     `ObjectType` VARCHAR(255) NULL,
     `ObjectName` VARCHAR(255) NULL,
     `EventType` VARCHAR(255) NULL,
@@ -574,4 +591,114 @@ CREATE TABLE `TransactionExceptionLog` (
     `ErrorRef2` VARCHAR(255) NULL,
     `ErrorMessage` VARCHAR(255) NULL,
     `StackTraceMin` VARCHAR(255) NULL
+);
+
+-- The rows of a batch shipping import (009's BatchShipping), one a package, written and read only through the
+-- batch procedures (pelreto_ImportBatchOrderDataFormat01, pelreto_SelectBatchOrderDataFormat01, ...); the
+-- columns are those of the import sheet (BatchShippingImportDataTables).
+CREATE TABLE `rstBatchOrderData` (
+    `BatchOrderDataID` INT AUTO_INCREMENT PRIMARY KEY,
+    `pos` INT NULL,
+    `BatchID` INT NULL,
+    `AssignedServiceCode` VARCHAR(255) NULL,
+    `Rate` VARCHAR(255) NULL,
+    `TrackingNumber` VARCHAR(255) NULL,
+    `OrderNumber` VARCHAR(255) NULL,
+    `ShipmentNumber` VARCHAR(255) NULL,
+    `PackageNumber` VARCHAR(255) NULL,
+    `RequestedService` TEXT NULL,
+    `ShipToCustomer` TEXT NULL,
+    `ShipToCompany` TEXT NULL,
+    `ShipToContact` TEXT NULL,
+    `ShipToAddress1` TEXT NULL,
+    `ShipToAddress2` TEXT NULL,
+    `ShipToAddress3` TEXT NULL,
+    `ShipToCity` TEXT NULL,
+    `ShipToState` TEXT NULL,
+    `ShipToZip` TEXT NULL,
+    `ShipToCountry` TEXT NULL,
+    `ShipToPhone` TEXT NULL,
+    `ShipToEmail` TEXT NULL,
+    `ShipToIsResidential` TEXT NULL,
+    `ShipToReference` TEXT NULL,
+    `PreferenceCode` TEXT NULL,
+    `BillingType` TEXT NULL,
+    `BillingAccount` TEXT NULL,
+    `PackageWeight` TEXT NULL,
+    `PackageLength` TEXT NULL,
+    `PackageWidth` TEXT NULL,
+    `PackageHeight` TEXT NULL,
+    `ShipDate` TEXT NULL,
+    `InhandDate` TEXT NULL,
+    `DeclaredValue` TEXT NULL,
+    `SignatureOption` TEXT NULL,
+    `FromCompany` TEXT NULL,
+    `FromContact` TEXT NULL,
+    `FromAddress1` TEXT NULL,
+    `FromAddress2` TEXT NULL,
+    `FromAddress3` TEXT NULL,
+    `FromCity` TEXT NULL,
+    `FromState` TEXT NULL,
+    `FromZip` TEXT NULL,
+    `FromPhone` TEXT NULL,
+    `FromReference` TEXT NULL,
+    `FromEmail` TEXT NULL,
+    `BillToCompany` TEXT NULL,
+    `BillToContact` TEXT NULL,
+    `BillToCustomer` TEXT NULL,
+    `BillToAddressLine1` TEXT NULL,
+    `BillToAddressLine2` TEXT NULL,
+    `BillToAddressLine3` TEXT NULL,
+    `BillToCity` TEXT NULL,
+    `BillToState` TEXT NULL,
+    `BillToZip` TEXT NULL,
+    `BillToPhone` TEXT NULL,
+    `BillToEmail` TEXT NULL,
+    `BillToCountry` TEXT NULL,
+    `InternationalReasonForExport` TEXT NULL,
+    `InternationalDescriptionOfGoods` TEXT NULL,
+    `DestinationControlStatement` TEXT NULL,
+    `AESExemptionOrNumber` TEXT NULL,
+    `PartNumber` TEXT NULL,
+    `CommodityDescription` TEXT NULL,
+    `CommodityQuantity` TEXT NULL,
+    `CommodityValue` TEXT NULL,
+    `CommodityWeight` TEXT NULL,
+    `HSTarifCode` TEXT NULL,
+    `CommodityCountryOfOrigin` TEXT NULL,
+    `DryIce` TEXT NULL,
+    `DryIceWeight` TEXT NULL,
+    `DryIceWeightUOM` TEXT NULL,
+    `ReferenceP1` TEXT NULL,
+    `ReferenceP2` TEXT NULL,
+    `ReferenceS1` TEXT NULL,
+    `ReferenceS2` TEXT NULL,
+    `ReferenceS3` TEXT NULL,
+    `ReferenceS4` TEXT NULL,
+    `ProductCode` TEXT NULL,
+    KEY IX_rstBatchOrderData_Batch (BatchID, OrderNumber, ShipmentNumber, PackageNumber)
+);
+
+-- One row a package shipped, kept for an order host when host messages are on (009's RecordPackage through
+-- pelreto_RecordPackageSummary).
+CREATE TABLE `rstPackageSummary` (
+    `PackageSummaryID` INT AUTO_INCREMENT PRIMARY KEY,
+    `SiteName` VARCHAR(255) NULL,
+    `OrderNumber` VARCHAR(255) NULL,
+    `ShipmentNumber` VARCHAR(255) NULL,
+    `PackageNumber` VARCHAR(255) NULL,
+    `TotalPackages` INT NULL,
+    `TrackingNumber` VARCHAR(255) NULL,
+    `ShipWeight` DECIMAL(19,4) NULL,
+    `ShipTimestamp` BIGINT NULL,
+    `FreightOutPub` DECIMAL(19,4) NULL,
+    `FreightOutNeg` DECIMAL(19,4) NULL,
+    `ReferenceP1` VARCHAR(255) NULL,
+    `ReferenceP2` VARCHAR(255) NULL,
+    `ShippedBy` VARCHAR(255) NULL,
+    `ShippedAt` VARCHAR(255) NULL,
+    `Height` DECIMAL(19,4) NULL,
+    `Width` DECIMAL(19,4) NULL,
+    `Length` DECIMAL(19,4) NULL,
+    `RecordedAt` DATETIME NULL
 );
