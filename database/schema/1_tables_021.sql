@@ -26,7 +26,8 @@ CREATE TABLE `rstUsers` (
     `UserGroup_ID` INT NULL,
     `FailedLoginCount` INT NULL,
     `LastFailedLogin` DATETIME NULL,
-    `LastLogin` DATETIME NULL
+    `LastLogin` DATETIME NULL,
+    `Company_ID` INT NULL
 );
 
 CREATE TABLE `rstUserSites` (
