@@ -42,13 +42,13 @@ CREATE TABLE `DALSALOR_MAILBOX_SYSTEM` (
 
 CREATE TABLE `DALSALOR_SEQUENCE_SHIPPER` (
     `SHIPPER_NUM` VARCHAR(255) NULL,
-    `SEQ_VALUE` VARCHAR(255) NULL,
-    `SEQ_NAME` VARCHAR(255) NULL
+    `SEQ_NAME` VARCHAR(255) NULL,
+    `SEQ_VALUE` VARCHAR(255) NULL
 );
 
 CREATE TABLE `DALSALOR_SEQUENCE_SYSTEM` (
-    `SEQ_VALUE` VARCHAR(255) NULL,
-    `SEQ_NAME` VARCHAR(255) NULL
+    `SEQ_NAME` VARCHAR(255) NULL,
+    `SEQ_VALUE` VARCHAR(255) NULL
 );
 
 CREATE TABLE `FreightLtlDocument` (
@@ -82,7 +82,7 @@ CREATE TABLE `PosRateExtension` (
 
 CREATE TABLE `rstAdminHistory` (
     `ObjectType` VARCHAR(255) NULL,
-    `DateTime` VARCHAR(255) NULL,
+    `DateTime` DATETIME NULL,
     `EventType` VARCHAR(255) NULL,
     `SiteName` VARCHAR(255) NULL,
     `ObjectName` VARCHAR(255) NULL,
@@ -136,12 +136,26 @@ CREATE TABLE `rstCarrierServices` (
     `ExpirationDate` DATETIME NULL,
     `EffectiveDate` DATETIME NULL,
     `DefCwtMinShipmentWeight` DECIMAL(19,4) NULL,
-    `DefCwtMinPackageWeight` DECIMAL(19,4) NULL
+    `DefCwtMinPackageWeight` DECIMAL(19,4) NULL,
+    `DimWeightFactor` INT NULL,
+    `DimWeightExpr` VARCHAR(255) NULL,
+    `MaxWeight` DECIMAL(19,4) NULL,
+    `MaxLength` INT NULL,
+    `MaxWidth` INT NULL,
+    `MaxHeight` INT NULL,
+    `MaxLengthGirth` INT NULL,
+    `DimMinVolume` INT NULL,
+    `DimMinWeight` INT NULL,
+    `DefCwtMinShipmentRate` DECIMAL(19,4) NULL,
+    `DefCwtMaxShipmentWeight` DECIMAL(19,4) NULL,
+    `DefCwtMinPackageRate` DECIMAL(19,4) NULL,
+    `DefCwtWeightFactor` INT NULL,
+    `CwtAvailable` TINYINT(1) NULL
 );
 
 CREATE TABLE `rstCarrierServicesSpecialServices` (
     `ShipmentPackageFlag` VARCHAR(255) NULL,
-    `CarrierServiceSpecialServiceID` INT NULL,
+    `CarrierServiceSpecialServiceID` INT AUTO_INCREMENT PRIMARY KEY,
     `SpecialService_ID` INT NULL,
     `CarrierService_ID` INT NULL
 );
@@ -149,11 +163,13 @@ CREATE TABLE `rstCarrierServicesSpecialServices` (
 CREATE TABLE `rstCloseAccountSubset` (
     `AccountNumber` VARCHAR(255) NULL,
     `SiteId` VARCHAR(255) NULL,
-    `SubsetID` INT NULL
+    `SubsetID` INT NULL,
+    `SiteAccountID` INT NULL,
+    `TrackingNumber` VARCHAR(255) NULL
 );
 
 CREATE TABLE `rstCloseAccountSubsetLog` (
-    `SubsetID` INT NULL,
+    `SubsetID` INT AUTO_INCREMENT PRIMARY KEY,
     `SubsetStatus` VARCHAR(255) NULL,
     `RequestDate` DATETIME NULL,
     `SiteName` VARCHAR(255) NULL,
@@ -174,7 +190,8 @@ CREATE TABLE `rstCloseSummary` (
     `PackageCount` INT NULL,
     `CloseReference2` VARCHAR(255) NULL,
     `LastPackageDateTime` DATETIME NULL,
-    `IsTransmitted` TINYINT(1) NULL
+    `IsTransmitted` TINYINT(1) NULL,
+    `InvoiceNumber` VARCHAR(255) NULL
 );
 
 CREATE TABLE `rstCompany` (
@@ -222,7 +239,11 @@ CREATE TABLE `rstCorpRates` (
     `ShipWeight` DECIMAL(19,4) NULL,
     `EffectiveDate` DATETIME NULL,
     `ExpirationDate` DATETIME NULL,
-    `CarrierService_id` INT NULL
+    `CarrierService_id` INT NULL,
+    `Zone_Id` INT NULL,
+    `RateGroup_Id` INT NULL,
+    `Residential` TINYINT(1) NOT NULL DEFAULT 0,
+    `CorpRate` DECIMAL(19,4) NULL
 );
 
 CREATE TABLE `rstCountries` (
@@ -245,7 +266,31 @@ CREATE TABLE `rstCustomerPreference` (
     `FromAddressSpecified` TINYINT(1) NULL,
     `BillingOptionsSpecified` TINYINT(1) NULL,
     `BillingAddressSpecified` TINYINT(1) NULL,
-    `NotificationEmailsSpecified` TINYINT(1) NULL
+    `NotificationEmailsSpecified` TINYINT(1) NULL,
+    `PreferenceDesc` VARCHAR(255) NULL,
+    `SiteService_Id` INT NULL,
+    `SiteServiceCode` VARCHAR(255) NULL,
+    `CarrierAbbreviationOrRateShop` VARCHAR(255) NULL,
+    `BillingAccount` VARCHAR(255) NULL,
+    `BillingType` VARCHAR(255) NULL,
+    `BillingCompany` VARCHAR(255) NULL,
+    `BillingAddress1` VARCHAR(255) NULL,
+    `BillingAddress2` VARCHAR(255) NULL,
+    `BillingCity` VARCHAR(255) NULL,
+    `BillingState` VARCHAR(255) NULL,
+    `BillingZip` VARCHAR(255) NULL,
+    `BillingCountryName` VARCHAR(255) NULL,
+    `BillingPhone` VARCHAR(255) NULL,
+    `ShipFromCompany` VARCHAR(255) NULL,
+    `ShipFromContact` VARCHAR(255) NULL,
+    `ShipFromAddress1` VARCHAR(255) NULL,
+    `ShipFromAddress2` VARCHAR(255) NULL,
+    `ShipFromCity` VARCHAR(255) NULL,
+    `ShipFromState` VARCHAR(255) NULL,
+    `ShipFromZip` VARCHAR(255) NULL,
+    `ShipFromCountryName` VARCHAR(255) NULL,
+    `ShipFromPhone` VARCHAR(255) NULL,
+    `NotificationEmails` TEXT NULL
 );
 
 CREATE TABLE `rstCWTCorpRates` (
@@ -297,7 +342,7 @@ CREATE TABLE `rstCwtPubRates` (
 
 CREATE TABLE `rstErrorLog` (
     `ErrorDate` DATETIME NULL,
-    `ErrorMessage` VARCHAR(255) NULL,
+    `ErrorMessage` VARCHAR(1500) NULL,
     `ErrorSource` VARCHAR(255) NULL,
     `ErrorTime` DATETIME NULL,
     `SiteName` VARCHAR(255) NULL,
@@ -306,7 +351,7 @@ CREATE TABLE `rstErrorLog` (
     `PackageNumber` VARCHAR(255) NULL,
     `ErrorDescription` VARCHAR(255) NULL,
     `Workstation` VARCHAR(255) NULL,
-    `ErrorNumber` INT NULL
+    `ErrorNumber` VARCHAR(255) NULL
 );
 
 CREATE TABLE `rstFreightPubRates` (
@@ -330,7 +375,11 @@ CREATE TABLE `rstNegRates` (
     `EffectiveDate` DATETIME NULL,
     `ExpirationDate` DATETIME NULL,
     `CarrierService_id` INT NULL,
-    `SiteAccount_ID` INT NULL
+    `SiteAccount_ID` INT NULL,
+    `Zone_Id` INT NULL,
+    `RateGroup_Id` INT NULL,
+    `Residential` TINYINT(1) NOT NULL DEFAULT 0,
+    `NegRate` DECIMAL(19,4) NULL
 );
 
 CREATE TABLE `rstOrders` (
@@ -341,7 +390,46 @@ CREATE TABLE `rstOrders` (
 
 CREATE TABLE `rstPackageCommodities` (
     `PartNumber` VARCHAR(255) NULL,
-    `Package_Id` INT NULL
+    `Package_Id` INT NULL,
+    `PackageCommodityID` INT AUTO_INCREMENT PRIMARY KEY,
+    `InvoiceLineNumber` VARCHAR(255) NULL,
+    `CommodityDesc` VARCHAR(255) NULL,
+    `CommodityQuantity` DECIMAL(19,4) NULL,
+    `CommodityUOM` VARCHAR(255) NULL,
+    `CommodityWeight` DECIMAL(19,4) NULL,
+    `CommodityValue` DECIMAL(19,4) NULL,
+    `CommodityRemarks` VARCHAR(255) NULL,
+    `CommodityCurrencyType` VARCHAR(255) NULL,
+    `CommodityCONumber` VARCHAR(255) NULL,
+    `CommodityCOType` VARCHAR(255) NULL,
+    `MfrCountry` VARCHAR(255) NULL,
+    `HarmonizedCode` VARCHAR(255) NULL,
+    `MarksAndNumbers` VARCHAR(255) NULL,
+    `EECAgreement` VARCHAR(255) NULL,
+    `EFTAAgreement` VARCHAR(255) NULL,
+    `NAFTAAgreement` VARCHAR(255) NULL,
+    `LicenseExceptionSymbol` VARCHAR(255) NULL,
+    `LicenseExportNumber` VARCHAR(255) NULL,
+    `LicenseExpirationDate` VARCHAR(255) NULL,
+    `ECCN` VARCHAR(255) NULL,
+    `SEDRequired` VARCHAR(255) NULL,
+    `SEDLineAmount` DECIMAL(19,4) NULL,
+    `ScheduleBCode` VARCHAR(255) NULL,
+    `ScheduleB1UOM` VARCHAR(255) NULL,
+    `ScheduleB1Quantity` DECIMAL(19,4) NULL,
+    `ScheduleB2UOM` VARCHAR(255) NULL,
+    `ScheduleB2Quantity` DECIMAL(19,4) NULL,
+    `NAFTAPrefCriterion` VARCHAR(255) NULL,
+    `NAFTAProducer` VARCHAR(255) NULL,
+    `NAFTANetCost` VARCHAR(255) NULL,
+    `PreferenceCriterionCode` VARCHAR(255) NULL,
+    `ProducerOfGoodsCode` VARCHAR(255) NULL,
+    `NetCostCode` VARCHAR(255) NULL,
+    `NetCostRVCBegDate` VARCHAR(255) NULL,
+    `NetCostRVCEndDate` VARCHAR(255) NULL,
+    `MultipleCountriesInd` VARCHAR(255) NULL,
+    `SalesOrderNumber` VARCHAR(255) NULL,
+    `SalesOrderQty` DECIMAL(19,4) NULL
 );
 
 CREATE TABLE `rstPackageDeleteLog` (
@@ -423,20 +511,15 @@ CREATE TABLE `rstPackages` (
     `ReferenceP1` VARCHAR(255) NULL,
     `PkgSSNegRate` VARCHAR(255) NULL,
     `DeliveryDateTime` DATETIME NULL,
-    `FromAddress1` VARCHAR(255) NULL,
     `InvoiceNumber` VARCHAR(255) NULL,
     `CloseNumber` VARCHAR(255) NULL,
-    `FromCity` VARCHAR(255) NULL,
     `ActualWeight` DECIMAL(19,4) NULL,
     `OversizeCode` VARCHAR(255) NULL,
     `CloseDateTime` DATETIME NULL,
-    `FromState` VARCHAR(255) NULL,
     `Length` DECIMAL(19,4) NULL,
     `DimWeight` DECIMAL(19,4) NULL,
-    `FromZip` VARCHAR(255) NULL,
     `Width` DECIMAL(19,4) NULL,
     `DimWeightFactor` INT NULL,
-    `FromPhone` VARCHAR(255) NULL,
     `Height` DECIMAL(19,4) NULL,
     `ShippingDay_ID` INT NULL,
     `ReferenceP2` VARCHAR(255) NULL,
@@ -464,7 +547,8 @@ CREATE TABLE `rstPackageSpecialServices` (
     `SpecialService_Id` INT NULL,
     `SpecialServiceType_Id` INT NULL,
     `SSValue2` VARCHAR(255) NULL,
-    `SSValue3` VARCHAR(255) NULL
+    `SSValue3` VARCHAR(255) NULL,
+    `CarrierService_Id` INT NULL
 );
 
 CREATE TABLE `rstPeripheralProfilePeripherals` (
@@ -503,7 +587,10 @@ CREATE TABLE `rstPubRates` (
     `ShipWeight` DECIMAL(19,4) NULL,
     `EffectiveDate` DATETIME NULL,
     `ExpirationDate` DATETIME NULL,
-    `CarrierService_id` INT NULL
+    `CarrierService_id` INT NULL,
+    `Zone_Id` INT NULL,
+    `RateGroup_Id` INT NULL,
+    `PubRate` DECIMAL(19,4) NULL
 );
 
 CREATE TABLE `rstRateGroups` (
@@ -721,7 +808,10 @@ CREATE TABLE `rstServiceConfigurations` (
     `CarrierService_ID` INT NULL,
     `ServiceConfigurationID` INT AUTO_INCREMENT PRIMARY KEY,
     `CWTMinShipmentWeight` DECIMAL(19,4) NULL,
-    `CWTMinPackageWeight` DECIMAL(19,4) NULL
+    `CWTMinPackageWeight` DECIMAL(19,4) NULL,
+    `OverrideMaxWeight` TINYINT(1) NOT NULL DEFAULT 0,
+    `OverrideMaxDimensions` TINYINT(1) NOT NULL DEFAULT 0,
+    `CWTActive` TINYINT(1) NULL
 );
 
 CREATE TABLE `rstServiceMapEnd` (
@@ -885,7 +975,16 @@ CREATE TABLE `rstShipments` (
     `ReferenceS3` VARCHAR(255) NULL,
     `ReferenceS4` VARCHAR(255) NULL,
     `FromContact` VARCHAR(255) NULL,
-    `FromCompany` VARCHAR(255) NULL
+    `FromCompany` VARCHAR(255) NULL,
+    `Workstation_ID` INT NULL,
+    `FromAddress1` VARCHAR(255) NULL,
+    `FromCity` VARCHAR(255) NULL,
+    `FromState` VARCHAR(255) NULL,
+    `FromZip` VARCHAR(255) NULL,
+    `FromPhone` VARCHAR(255) NULL,
+    `InhandDate` DATETIME NULL,
+    `EmailAddressFrom` VARCHAR(255) NULL,
+    `SurePostTestMode` TINYINT(1) NOT NULL DEFAULT 0
 );
 
 CREATE TABLE `rstShipmentSpecialServices` (
@@ -978,7 +1077,8 @@ CREATE TABLE `rstSiteAccountDalsalor` (
     `LabelRef2Field` VARCHAR(255) NULL,
     `LabelRef3Text` VARCHAR(255) NULL,
     `LabelRef3Field` VARCHAR(255) NULL,
-    `UmiSeqRefreshCount` VARCHAR(255) NULL
+    `UmiSeqRefreshCount` VARCHAR(255) NULL,
+    `InvoiceNumberCurrent` VARCHAR(255) NULL
 );
 
 CREATE TABLE `rstSiteAccountDhl` (
@@ -1335,7 +1435,7 @@ CREATE TABLE `rstSiteAccountPos` (
 );
 
 CREATE TABLE `rstSiteAccountPOSApi` (
-    `POSApiPaymentID` INT NULL,
+    `POSApiPaymentID` INT AUTO_INCREMENT PRIMARY KEY,
     `Role` VARCHAR(255) NULL,
     `CRID` VARCHAR(255) NULL,
     `MID` VARCHAR(255) NULL,
@@ -1533,7 +1633,9 @@ CREATE TABLE `rstSiteServices` (
     `DefCWTMinShipmentRate` DECIMAL(19,4) NULL,
     `DefCWTMaxShipmentWeight` DECIMAL(19,4) NULL,
     `DefCWTMinPackageRate` DECIMAL(19,4) NULL,
-    `DefCWTWeightFactor` VARCHAR(255) NULL
+    `DefCWTWeightFactor` VARCHAR(255) NULL,
+    `DefCWTMinShipmentWeight` DECIMAL(19,4) NULL,
+    `DefCWTMinPackageWeight` DECIMAL(19,4) NULL
 );
 
 CREATE TABLE `rstSiteSpecialServices` (
@@ -1543,7 +1645,11 @@ CREATE TABLE `rstSiteSpecialServices` (
     `SpecialServiceType_ID` INT NULL,
     `SiteSpecialServiceId` INT AUTO_INCREMENT PRIMARY KEY,
     `SiteService_ID` INT NULL,
-    `CompanyCarrier_ID` INT NULL
+    `CompanyCarrier_ID` INT NULL,
+    `SSAmount` VARCHAR(255) NULL,
+    `SSValue1` VARCHAR(255) NULL,
+    `SSValue2` VARCHAR(255) NULL,
+    `SSValue3` VARCHAR(255) NULL
 );
 
 CREATE TABLE `rstSpecialServiceConcurrences` (
@@ -1580,25 +1686,47 @@ CREATE TABLE `rstSpecialServicesCorpRates` (
     `ChargeFee` DECIMAL(19,4) NULL,
     `CarrierServiceSpecialService_ID` INT NULL,
     `EffectiveDate` DATETIME NULL,
-    `ExpirationDate` DATETIME NULL
+    `ExpirationDate` DATETIME NULL,
+    `CalculationField` VARCHAR(255) NULL,
+    `ChargeType` VARCHAR(255) NULL,
+    `ChargeUnit` VARCHAR(255) NULL,
+    `MinimumAmount` DECIMAL(19,4) NULL,
+    `MaximumAmount` DECIMAL(19,4) NULL,
+    `MinimumCharge` DECIMAL(19,4) NULL,
+    `MaximumCharge` DECIMAL(19,4) NULL
 );
 
 CREATE TABLE `rstSpecialServicesNegRates` (
     `ChargeFee` DECIMAL(19,4) NULL,
     `CarrierServiceSpecialService_ID` INT NULL,
     `EffectiveDate` DATETIME NULL,
-    `ExpirationDate` DATETIME NULL
+    `ExpirationDate` DATETIME NULL,
+    `SiteAccount_ID` INT NULL,
+    `CalculationField` VARCHAR(255) NULL,
+    `ChargeType` VARCHAR(255) NULL,
+    `ChargeUnit` VARCHAR(255) NULL,
+    `MinimumAmount` DECIMAL(19,4) NULL,
+    `MaximumAmount` DECIMAL(19,4) NULL,
+    `MinimumCharge` DECIMAL(19,4) NULL,
+    `MaximumCharge` DECIMAL(19,4) NULL
 );
 
 CREATE TABLE `rstSpecialServicesPubRates` (
     `CarrierServiceSpecialService_ID` INT NULL,
     `ChargeFee` DECIMAL(19,4) NULL,
     `EffectiveDate` DATETIME NULL,
-    `ExpirationDate` DATETIME NULL
+    `ExpirationDate` DATETIME NULL,
+    `CalculationField` VARCHAR(255) NULL,
+    `ChargeType` VARCHAR(255) NULL,
+    `ChargeUnit` VARCHAR(255) NULL,
+    `MinimumAmount` DECIMAL(19,4) NULL,
+    `MaximumAmount` DECIMAL(19,4) NULL,
+    `MinimumCharge` DECIMAL(19,4) NULL,
+    `MaximumCharge` DECIMAL(19,4) NULL
 );
 
 CREATE TABLE `rstSpecialServicesTypes` (
-    `SpecialServiceTypeId` INT NULL,
+    `SpecialServiceTypeId` INT AUTO_INCREMENT PRIMARY KEY,
     `SpecialService_Id` INT NULL,
     `TypeDescription` VARCHAR(255) NULL,
     `TypeValue` VARCHAR(255) NULL
@@ -1722,4 +1850,152 @@ CREATE TABLE `Zones_Pos_Pmi` (
     `Origin` VARCHAR(255) NULL,
     `DestinationCountry` VARCHAR(255) NULL,
     `DestinationCountryIndicator` VARCHAR(255) NULL
+);
+
+-- Fuel surcharges a carrier adds to its rates, by category (pelreto_FuelSurcharge*); a category's surcharge is in
+-- effect from its effective date until the next one of the same category starts.
+CREATE TABLE `rstFuelSurcharges` (
+    `FuelSurchargeID` INT AUTO_INCREMENT PRIMARY KEY,
+    `CarrierAbbreviation` VARCHAR(255) NOT NULL,
+    `Category` VARCHAR(255) NOT NULL,
+    `FuelSurchargePercent` DECIMAL(19,4) NOT NULL,
+    `EffectiveDate` DATETIME NOT NULL,
+    `Modified` DATETIME NULL,
+    UNIQUE KEY UX_rstFuelSurcharges (CarrierAbbreviation, Category, EffectiveDate)
+);
+
+-- The fuel surcharge categories of a carrier; those of carrier '*' serve every carrier that has none of its own.
+CREATE TABLE `rstFuelSurchargeCategories` (
+    `CarrierAbbreviation` VARCHAR(255) NOT NULL,
+    `Category` VARCHAR(255) NOT NULL,
+    PRIMARY KEY (CarrierAbbreviation, Category)
+);
+
+-- The log of package rate imports and changes that the console shows (pelreto_GetPackageRateChangeLogs).
+CREATE TABLE `rstPackageRateChangeLog` (
+    `PackageRateChangeLogID` INT AUTO_INCREMENT PRIMARY KEY,
+    `LogDate` DATETIME NOT NULL,
+    `Action` VARCHAR(255) NULL,
+    `Carrier` VARCHAR(255) NULL,
+    `Description` VARCHAR(255) NULL,
+    `EffectiveDate` DATETIME NOT NULL,
+    `FileName` VARCHAR(255) NULL,
+    `Mode` VARCHAR(255) NULL,
+    `RateType` VARCHAR(255) NULL,
+    `Reference` VARCHAR(255) NULL,
+    `Result` VARCHAR(255) NULL,
+    `UserName` VARCHAR(255) NULL
+);
+
+-- Settings of the regional carriers, a value a name (carrier '*' for those of all carriers).
+CREATE TABLE `rstRegionalCarrierProperties` (
+    `CARRIER_ABBREVIATION` VARCHAR(255) NOT NULL,
+    `PROP_NAME` VARCHAR(255) NOT NULL,
+    `PROP_VALUE` VARCHAR(4000) NULL,
+    `MODIFIED` DATETIME NULL,
+    PRIMARY KEY (CARRIER_ABBREVIATION, PROP_NAME)
+);
+
+-- Tracking numbers a carrier module has taken for a ship date (pelreto_Allocate_<carrier>_Next), so that no two
+-- packages get the same one; a close drops those of past days (pelreto_Allocate_<carrier>_Close).
+CREATE TABLE `rstTrackingNumberAllocations` (
+    `Carrier` VARCHAR(50) NOT NULL,
+    `TrackingNumber` VARCHAR(255) NOT NULL,
+    `ShipDate` DATE NULL,
+    `AllocatedAt` DATETIME NULL,
+    PRIMARY KEY (Carrier, TrackingNumber)
+);
+
+-- Sequences that start again each ship date (pelreto_Allocate_Pos_LM_Next, pelreto_DailySequenceAsendia_Next).
+CREATE TABLE `rstDailySequences` (
+    `SequenceName` VARCHAR(100) NOT NULL,
+    `ShipDate` DATE NOT NULL,
+    `SequenceValue` INT NOT NULL,
+    PRIMARY KEY (SequenceName, ShipDate)
+);
+
+-- Sequences of an account that its account table has no column for (pelreto_Increment_Rrd_Sequence).
+CREATE TABLE `rstAccountSequences` (
+    `SiteAccount_ID` INT NOT NULL,
+    `SequenceName` VARCHAR(100) NOT NULL,
+    `SequenceValue` BIGINT NOT NULL,
+    PRIMARY KEY (SiteAccount_ID, SequenceName)
+);
+
+-- The DALSALOR Quantum View notifications of a shipment (Package_ID null) or a package.
+CREATE TABLE `rstDalsalorQuantumView` (
+    `QuantumViewID` INT AUTO_INCREMENT PRIMARY KEY,
+    `Shipment_ID` INT NULL,
+    `Package_ID` INT NULL,
+    `SpecialServiceName` VARCHAR(255) NULL,
+    `SubjectCode` VARCHAR(50) NULL,
+    `Email1` VARCHAR(255) NULL,
+    `Email2` VARCHAR(255) NULL,
+    `Email3` VARCHAR(255) NULL,
+    `Email4` VARCHAR(255) NULL,
+    `Email5` VARCHAR(255) NULL
+);
+
+-- DALSALOR peak season surcharges: by origin and destination code (empty for any), service type, ship dates and
+-- weight range; Condition names what the package must have (Residential, AdditionalHandling, LargePackage) or is
+-- empty.
+CREATE TABLE `rstDalsalorPeakSeasonSurcharges` (
+    `PeakSeasonSurchargeID` INT AUTO_INCREMENT PRIMARY KEY,
+    `SpecialServiceName` VARCHAR(255) NULL,
+    `AccessoryCode` VARCHAR(50) NULL,
+    `CalculationMethod` VARCHAR(50) NULL,
+    `OriginCode` VARCHAR(50) NULL,
+    `DestinationCode` VARCHAR(50) NULL,
+    `ServiceTypeCode` VARCHAR(50) NULL,
+    `StartDate` DATETIME NULL,
+    `EndDate` DATETIME NULL,
+    `StartWeightRange` DECIMAL(19,4) NULL,
+    `EndWeightRange` DECIMAL(19,4) NULL,
+    `FlatRate` DECIMAL(19,4) NULL,
+    `MaximumRate` DECIMAL(19,4) NULL,
+    `MinimumRate` DECIMAL(19,4) NULL,
+    `MultiplierRate` DECIMAL(19,4) NULL,
+    `Condition` VARCHAR(50) NULL
+);
+
+-- DALSALOR worldwide export zones: by origin state or ZIP range, service type code and destination country.
+CREATE TABLE `rstRouteDalsalorWorldwideExportZones` (
+    `ORIGIN_STATE` VARCHAR(10) NULL,
+    `ORIGIN_ZIP_LOW` VARCHAR(10) NULL,
+    `ORIGIN_ZIP_HIGH` VARCHAR(10) NULL,
+    `STC` VARCHAR(10) NULL,
+    `DESTINATION_COUNTRY` VARCHAR(10) NULL,
+    `ZONE` INT NULL
+);
+
+-- LSO zones and service facts between origin and destination ZIP codes (five digits, or three digits).
+CREATE TABLE `rstRouteLso` (
+    `OriginZip` VARCHAR(10) NOT NULL,
+    `DestinationZip` VARCHAR(10) NOT NULL,
+    `Zone` VARCHAR(10) NULL,
+    `SortCode` VARCHAR(50) NULL,
+    `GroundTransit` INT NULL,
+    `SaturdayAllowed` VARCHAR(10) NULL,
+    `EarlyAllowed` VARCHAR(10) NULL,
+    `EC` VARCHAR(10) NULL,
+    KEY IX_rstRouteLso (OriginZip, DestinationZip)
+);
+
+-- SDD zones between origin and destination ZIP codes (the origin's first three digits), from an effective date.
+CREATE TABLE `rstZonesSdd` (
+    `OriginZip3` VARCHAR(3) NOT NULL,
+    `DestinationZip` VARCHAR(10) NOT NULL,
+    `Zone_ID` INT NOT NULL,
+    `EffectiveDate` DATETIME NULL,
+    `ExpirationDate` DATETIME NULL
+);
+
+-- The special service that gives a signature option of a carrier's service ('*' for any service), for residential,
+-- commercial or (Residential null) any destinations.
+CREATE TABLE `rstSignatureOptionSpecialServices` (
+    `CarrierAbbreviation` VARCHAR(255) NOT NULL,
+    `ServiceCode` VARCHAR(255) NOT NULL,
+    `Residential` TINYINT(1) NULL,
+    `SignatureOption` VARCHAR(255) NOT NULL,
+    `SpecialServiceName` VARCHAR(255) NOT NULL
 );
