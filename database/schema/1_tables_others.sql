@@ -73,15 +73,24 @@ CREATE TABLE `CarrierNotificationConditions` (
     `ConditionValue` VARCHAR(255) NULL
 );
 
+-- The site's features (menus, landing page, role rights). select * readers take Updated by position (7th column).
 CREATE TABLE `Features` (
-    `FeatureCode` VARCHAR(255) NULL,
-    `Enabled` TINYINT(1) NULL,
-    `AppType` VARCHAR(255) NULL,
-    `Administrator` TINYINT(1) NULL,
+    `FeatureCode` VARCHAR(255) NOT NULL,
+    `AppType` VARCHAR(255) NOT NULL,
+    `Title` VARCHAR(255) NOT NULL,
+    `Description` VARCHAR(1000) NULL,
+    `Link` VARCHAR(255) NOT NULL,
+    `Enabled` TINYINT(1) NOT NULL DEFAULT 1,
     `Updated` DATETIME NULL,
-    `Power User` VARCHAR(255) NULL,
-    `Standard User` VARCHAR(255) NULL,
-    `CSR` TINYINT(1) NULL
+    `X` INT NOT NULL,
+    `Y` INT NOT NULL,
+    `FeatureFlags` INT NOT NULL,
+    `FeatureHash` VARCHAR(64) NOT NULL,
+    `Administrator` TINYINT(1) NOT NULL DEFAULT 0,
+    `Power User` TINYINT(1) NOT NULL DEFAULT 0,
+    `Standard User` TINYINT(1) NOT NULL DEFAULT 0,
+    `CSR` TINYINT(1) NOT NULL DEFAULT 0,
+    PRIMARY KEY (FeatureCode, AppType)
 );
 
 CREATE TABLE `PACKAGE_CONTENTS_HOLD` (
