@@ -791,7 +791,8 @@ CREATE TABLE `rstRouteSDD` (
 );
 
 CREATE TABLE `rstRouteSDDMetroRateZipCodes` (
-    `RouteSDDMetroRateZipCodeID` INT AUTO_INCREMENT PRIMARY KEY
+    `RouteSDDMetroRateZipCodeID` INT AUTO_INCREMENT PRIMARY KEY,
+    `ZipCode` VARCHAR(10) NULL
 );
 
 CREATE TABLE `rstRouteSddOversize` (
