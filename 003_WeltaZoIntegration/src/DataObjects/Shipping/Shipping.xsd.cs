@@ -1995,16 +1995,35 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Shipping.xsd")]
-    public enum ShipmentExportCommodityOrigin {
+    public partial class ShipmentExportCommodityOrigin {
         
         /// <remarks/>
-        CountryName,
+        public string CountryName { get; set; }
         
         /// <remarks/>
-        Type,
+        public CommodityOriginType? Type { get; set; }
         
         /// <remarks/>
-        Code,
+        public string Code { get; set; }
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Shipping.xsd")]
+    public enum CommodityOriginType {
+        
+        /// <remarks/>
+        Unknown,
+        
+        /// <remarks/>
+        OfUSOrigin,
+        
+        /// <remarks/>
+        NotOfUSOrigin,
+        
+        /// <remarks/>
+        NotOfUSOriginCananda,
     }
     
     /// <remarks/>
