@@ -420,6 +420,9 @@ namespace WeltaZo.Integration.Resources
                     public static MessageKey NetCostCodeRVCBeginDateIsRequied = new MessageKey("Exceptions.Validation.PackageCommodity.NetCostCodeRVCBeginDateIsRequied");
                     public static MessageKey NetCostCodeRVCEndDateIsRequied = new MessageKey("Exceptions.Validation.PackageCommodity.NetCostCodeRVCEndDateIsRequied");
                     public static MessageKey HarmonizedCodeIsRequired = new MessageKey("Exceptions.Validation.PackageCommodity.HarmonizedCodeIsRequired");
+                    public static MessageKey ProducerOfGoodsCodeIsRequired = new MessageKey("Exceptions.Validation.PackageCommodity.ProducerOfGoodsCodeIsRequired");
+                    public static MessageKey CountryOfManufactureIsRequired = new MessageKey("Exceptions.Validation.PackageCommodity.CountryOfManufactureIsRequired");
+                    public static MessageKey NetCostCodeIsRequired = new MessageKey("Exceptions.Validation.PackageCommodity.NetCostCodeIsRequired");
                     /// <summary>
                     /// Value and quantity each have a greater-than-zero key and, for value, a
                     /// maximum key. Zero and negative inputs both fall under the greater-than-zero

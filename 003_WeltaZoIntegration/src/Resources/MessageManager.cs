@@ -214,6 +214,9 @@ namespace WeltaZo.Integration.Resources {
 			list.Add("Exceptions.Validation.PackageCommodity.NetCostCodeRVCBeginDateIsRequied", new Message("Net Cost Code requires an RVC Begin Date", 159));
 			list.Add("Exceptions.Validation.PackageCommodity.NetCostCodeRVCEndDateIsRequied", new Message("Net Cost Code requires an RVC End Date", 160));
 			list.Add("Exceptions.Validation.PackageCommodity.HarmonizedCodeIsRequired", new Message("Harmonize code is required", 181));
+			list.Add("Exceptions.Validation.PackageCommodity.ProducerOfGoodsCodeIsRequired", new Message("Producer of goods code is required", 327));
+			list.Add("Exceptions.Validation.PackageCommodity.CountryOfManufactureIsRequired", new Message("Country of manufacture is required", 328));
+			list.Add("Exceptions.Validation.PackageCommodity.NetCostCodeIsRequired", new Message("Net cost code is required", 329));
 			list.Add("Exceptions.Validation.PackageCommodity.CommodityValueMustBeGreaterThanZero", new Message("Commodity value must be greater than zero", 182));
 			list.Add("Exceptions.Validation.PackageCommodity.CommodityQuantityMustBeGreaterThanZero", new Message("Commodity quantity must be greater than zero", 183));
 			list.Add("Exceptions.Validation.PackageCommodity.DHLInvoiceLineNumberExceedsMax", new Message("Invoice line number has exceeded the maximum of 200", 184));
