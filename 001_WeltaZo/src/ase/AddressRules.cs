@@ -1,6 +1,8 @@
 using System.Linq;
 
 using WeltaZo.Integration.DataObjects.Shipping;
+using App.Shipping.Support;
+using qg;
 
 namespace ase
 {
@@ -12,7 +14,7 @@ namespace ase
         /// <summary>
         /// The shipper reference address requires Company Name
         /// </summary>
-        public static bool ShipToAbpCompanyName(RuleEngine.RuleContext context)
+        public static bool ShipToAbpCompanyName(qZ context)
         {
             // Every rule returns true to pass and false to fail, so a shipment without reference
             // addresses passes rather than failing here.
@@ -39,7 +41,7 @@ namespace ase
         /// <summary>
         /// The sold-to reference address requires Company Name
         /// </summary>
-        public static bool ShipToAbpContactName(RuleEngine.RuleContext context)
+        public static bool ShipToAbpContactName(qZ context)
         {
             if (context.Shipment == null || context.Shipment.ReferenceAddresses == null)
             {
@@ -62,7 +64,7 @@ namespace ase
         /// <summary>
         /// The sold-to reference address requires an e-mail address or a fax number
         /// </summary>
-        public static bool ShipToAbpPhone(RuleEngine.RuleContext context)
+        public static bool ShipToAbpPhone(qZ context)
         {
             if (context.Shipment == null || context.Shipment.ReferenceAddresses == null)
             {
@@ -85,7 +87,7 @@ namespace ase
         /// <summary>
         /// Shipping to a DALSALOR Access Point requires Company Name
         /// </summary>
-        public static bool ShipToAbpAddressLine1(RuleEngine.RuleContext context)
+        public static bool ShipToAbpAddressLine1(qZ context)
         {
             // The null-conditional covers a null Shipment and a null address array in one check,
             // and both pass.
@@ -94,10 +96,10 @@ namespace ase
                 return true;
             }
 
-            var abpRuleEngine = new ReferenceRuleEngine(context.Shipment);
+            var abpRuleEngine = new ShipmentReferenceLookup(context.Shipment);
             // The rule applies only when the shipment carries a "DALSALOR Access Point" reference
             // value; otherwise every address passes unchecked.
-            if (abpRuleEngine.GetReferenceValue("DALSALOR Access Point") != null)
+            if (abpRuleEngine.FindByName("DALSALOR Access Point") != null)
             {
                 // Only the first ShipTo address is checked, so a later ShipTo entry with a company
                 // name does not rescue a blank first one.
@@ -116,15 +118,15 @@ namespace ase
         /// <summary>
         /// Shipping to a DALSALOR Access Point requires Address Line 1
         /// </summary>
-        public static bool ShipToAbpAddressLine(RuleEngine.RuleContext context)
+        public static bool ShipToAbpAddressLine(qZ context)
         {
             if (context.Shipment?.ReferenceAddresses == null)
             {
                 return true;
             }
 
-            var abpRuleEngine = new ReferenceRuleEngine(context.Shipment);
-            if (abpRuleEngine.GetReferenceValue("DALSALOR Access Point") != null)
+            var abpRuleEngine = new ShipmentReferenceLookup(context.Shipment);
+            if (abpRuleEngine.FindByName("DALSALOR Access Point") != null)
             {
                 Address address = context.Shipment.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.ShipTo);
                 if (address == null || string.IsNullOrWhiteSpace(address.AddressLine1))
@@ -139,15 +141,15 @@ namespace ase
         /// <summary>
         /// Shipping to a DALSALOR Access Point requires City Name
         /// </summary>
-        public static bool ShipToAbpCityName(RuleEngine.RuleContext context)
+        public static bool ShipToAbpCityName(qZ context)
         {
             if (context.Shipment?.ReferenceAddresses == null)
             {
                 return true;
             }
 
-            var abpRuleEngine = new ReferenceRuleEngine(context.Shipment);
-            if (abpRuleEngine.GetReferenceValue("DALSALOR Access Point") != null)
+            var abpRuleEngine = new ShipmentReferenceLookup(context.Shipment);
+            if (abpRuleEngine.FindByName("DALSALOR Access Point") != null)
             {
                 Address address = context.Shipment.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.ShipTo);
                 if (address == null || string.IsNullOrWhiteSpace(address.City))
@@ -162,20 +164,20 @@ namespace ase
         /// <summary>
         /// Shipping to a DALSALOR Access Point in the US or Puerto Rico requires State Name
         /// </summary>
-        public static bool ShipToAbpStateName(RuleEngine.RuleContext context)
+        public static bool ShipToAbpStateName(qZ context)
         {
             if (context.Shipment?.ReferenceAddresses == null)
             {
                 return true;
             }
 
-            var abpRuleEngine = new ReferenceRuleEngine(context.Shipment);
-            if (abpRuleEngine.GetReferenceValue("DALSALOR Access Point") != null)
+            var abpRuleEngine = new ShipmentReferenceLookup(context.Shipment);
+            if (abpRuleEngine.FindByName("DALSALOR Access Point") != null)
             {
                 Address address = context.Shipment.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.ShipTo);
                 // Read as: there is no address, or it is in the US or Puerto Rico, and the state
                 // is blank. A null address always fails; other countries pass with no state.
-                if ((address == null || Rules.CountryStateRules.IsCountryUsa(address.CountryName) || Rules.CountryStateRules.IsCountryPuertoRico(address.CountryName)) &&
+                if ((address == null || Fz.Hu.HD(address.CountryName) || Fz.Hu.Hv(address.CountryName).IsoAlpha2 == "PR") &&
                     (address == null || string.IsNullOrWhiteSpace(address.State)))
                 {
                     return false;
@@ -188,15 +190,15 @@ namespace ase
         /// <summary>
         /// Shipping to a DALSALOR Access Point requires any State name to be one of the values from DALSALOR
         /// </summary>
-        public static bool ShipToAbpStateNameAsPerDALSALOR(RuleEngine.RuleContext context)
+        public static bool ShipToAbpStateNameAsPerDALSALOR(qZ context)
         {
             if (context.Shipment?.ReferenceAddresses == null)
             {
                 return true;
             }
 
-            var abpRuleEngine = new ReferenceRuleEngine(context.Shipment);
-            if (abpRuleEngine.GetReferenceValue("DALSALOR Access Point") != null)
+            var abpRuleEngine = new ShipmentReferenceLookup(context.Shipment);
+            if (abpRuleEngine.FindByName("DALSALOR Access Point") != null)
             {
                 Address address = context.Shipment.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.ShipTo);
                 // A missing ShipTo address fails here, even though the US and Puerto Rico checks
@@ -208,13 +210,13 @@ namespace ase
 
                 // A null state becomes an empty string before the list check, so a blank US or
                 // Puerto Rico state fails here as well as in the presence rule above.
-                if (Rules.CountryStateRules.IsCountryUsa(address.CountryName))
+                if (Fz.Hu.HD(address.CountryName))
                 {
-                    return dataProcessing.dataValidation.dsUsaState.IsValidEnums(address.State ?? string.Empty);
+                    return Fz.Hu.dxw.dHF.dHK(address.State ?? string.Empty);
                 }
-                else if (Rules.CountryStateRules.IsCountryPuertoRico(address.CountryName))
+                else if (Fz.Hu.Hv(address.CountryName).IsoAlpha2 == "PR")
                 {
-                    return dataProcessing.dataValidation.dsPuertoRicoState.IsValidEnums(address.State ?? string.Empty);
+                    return Fz.Hu.dxw.dHN.dHO(address.State ?? string.Empty);
                 }
             }
 
@@ -225,15 +227,15 @@ namespace ase
         /// <summary>
         /// Shipping to a DALSALOR Access Point requires Postal Code
         /// </summary>
-        public static bool ShipToAbpPostalCode(RuleEngine.RuleContext context)
+        public static bool ShipToAbpPostalCode(qZ context)
         {
             if (context.Shipment?.ReferenceAddresses == null)
             {
                 return true;
             }
 
-            var abpRuleEngine = new ReferenceRuleEngine(context.Shipment);
-            if (abpRuleEngine.GetReferenceValue("DALSALOR Access Point") != null)
+            var abpRuleEngine = new ShipmentReferenceLookup(context.Shipment);
+            if (abpRuleEngine.FindByName("DALSALOR Access Point") != null)
             {
                 Address address = context.Shipment.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.ShipTo);
                 if (address == null || string.IsNullOrWhiteSpace(address.PostalCode))

@@ -42,10 +42,10 @@ namespace ase
             if (!(context.gC.RequestedService.Item is SiteService))
                 return true;
             
-            var siteService = new Zd.aen(context.gC.ShipmentIdentifier.SiteName, ((SiteService)context.gC.RequestedService.Item).SiteServiceCode);
-            // The five-commodity cap applies only when both the aeG flag and the dHL check on the
+            var siteService = new SiteServiceInspector(context.gC.ShipmentIdentifier.SiteName, ((SiteService)context.gC.RequestedService.Item).SiteServiceCode);
+            // The five-commodity cap applies only when both the SurePost flag and the dHL check on the
             // ship-to state hold. Six commodities fail, and five pass.
-            if (siteService.aeG && Fz.Hu.dxw.dHF.dHL(context.gC.ShipToAddress.State) && context.gE.PackageCommodityList.Count() > 5)
+            if (siteService.IsSpDalsalorUsps && Fz.Hu.dxw.dHF.dHL(context.gC.ShipToAddress.State) && context.gE.PackageCommodityList.Count() > 5)
                 return false;
 
             return true;
@@ -176,13 +176,13 @@ namespace ase
             if (context.gE == null || context.gE.PackageCommodityList == null)
                 return true;
             var siteService = context.gC.RequestedService.Item as SiteService;
-            var sirsit = new Zd.aen(context.gC.ShipmentIdentifier.SiteName, siteService.SiteServiceCode);
+            var sirsit = new SiteServiceInspector(context.gC.ShipmentIdentifier.SiteName, siteService.SiteServiceCode);
             // Total weight is the sum of quantity times weight over every commodity. For example,
             // 3 units of 400 give 1200, which fails the 1000 limit.
             var totalWeight = context.gE.PackageCommodityList.Sum(x => x.CommodityQuantity * x.CommodityWeight);
-            // When aey is set, the ceiling is 100000. Otherwise it is 1000. Both comparisons use
+            // For a freight service, the ceiling is 100000. Otherwise it is 1000. Both comparisons use
             // >=, so a total exactly at the limit fails.
-            if (sirsit.aey)
+            if (sirsit.IsFreight)
             {
                 if (totalWeight >= 100000m)
                     return false;

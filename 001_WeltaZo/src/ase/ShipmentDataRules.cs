@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using WeltaZo.Integration.DataObjects.Common;
 using WeltaZo.Integration.DataObjects.Shipping;
-using ase.dataProcessing.dataValidation.Extensions;
-using ase.Dependencies.MasterData.enums;
-using ase.dataProcessing.dataValidation;
-using ase.Rules;
+using App.Shipping.Support;
+using qg;
 
 namespace ase
 {
@@ -17,7 +14,7 @@ namespace ase
     /// </summary>
     internal static class ShipmentDataRules
     {
-        public static bool ShipmentHazmatWithHazContents(RuleEngine.RuleContext context)
+        public static bool ShipmentHazmatWithHazContents(qZ context)
         {
             if (context.Shipment == null || context.Package == null)
             {
@@ -62,11 +59,11 @@ namespace ase
                     return true;
                 }
 
-                DalsalorRequestedService serviceValue = new DalsalorRequestedService(context.Shipment.ShipmentIdentifier.SiteName, serviceType.SiteServiceCode);
+                SiteServiceInspector serviceValue = new SiteServiceInspector(context.Shipment.ShipmentIdentifier.SiteName, serviceType.SiteServiceCode);
 
                 // The destination limits below apply only to the service with mnemonic "UPSG";
                 // every other service passes.
-                if (serviceValue.Mnemonic.Equals("UPSG"))
+                if (serviceValue.Abbreviation.Equals("UPSG"))
                 {
                     // validate that the destination isn't limited
                     if (context.Shipment.ShipToAddress.CountryName.Equals("United States", StringComparison.InvariantCultureIgnoreCase))
@@ -110,7 +107,7 @@ namespace ase
             return true;
         }
 
-        public static bool ShipmentHazmatWithoutHazContents(RuleEngine.RuleContext context)
+        public static bool ShipmentHazmatWithoutHazContents(qZ context)
         {
             if (context.Shipment == null || context.Package == null)
             {
@@ -135,7 +132,7 @@ namespace ase
             return SpecialServicesHAZARDOUSMATERIALS.Exists(delegate (SpecialService accessorial) { return string.Compare(accessorial.SpecialServiceName, "hazardous materials", true) == 0; });
         }
 
-        public static bool ShipmentHazContentsWithoutHazmat(RuleEngine.RuleContext context)
+        public static bool ShipmentHazContentsWithoutHazmat(qZ context)
         {
             if (context.Shipment == null || context.Package == null)
             {
@@ -162,7 +159,7 @@ namespace ase
             return true;
         }
 
-        public static bool ShipmentHazUnsupportedUNID(RuleEngine.RuleContext context)
+        public static bool ShipmentHazUnsupportedUNID(qZ context)
         {
             // Each UN number is listed with and without the "UN" prefix so that both forms match
             // exactly; the match is case-sensitive.
@@ -185,8 +182,8 @@ namespace ase
                 {
                     // The country name is turned into a code before comparing against the
                     // two-letter list.
-                    DalsalorCountryCode cod = new DalsalorCountryCode(context.Shipment.ShipToAddress.CountryName);
-                    if (IBRARR.Contains(cod.CountryCode))
+                    var cod = Fz.Hu.Hv(context.Shipment.ShipToAddress.CountryName);
+                    if (IBRARR.Contains(cod.IsoAlpha2))
                     {
                         if (context.Package.PackageHazmatList != null && context.Package.PackageHazmatList.Length > 0)
                         {
@@ -208,7 +205,7 @@ namespace ase
             return true;
         }
 
-        public static bool ShipmentHazUnsupportedServiceType(RuleEngine.RuleContext context)
+        public static bool ShipmentHazUnsupportedServiceType(qZ context)
         {
             if (context.Shipment == null || context.Package == null)
             {
@@ -228,7 +225,7 @@ namespace ase
                 return true;
             }
 
-            DalsalorRequestedService serviceValue = new DalsalorRequestedService(context.Shipment.ShipmentIdentifier.SiteName, serviceType.SiteServiceCode);
+            SiteServiceInspector serviceValue = new SiteServiceInspector(context.Shipment.ShipmentIdentifier.SiteName, serviceType.SiteServiceCode);
             if (serviceValue.IsHazSupported)
             {
                 // Anything is fine
@@ -240,11 +237,11 @@ namespace ase
                 // On services without hazardous support, a hazardous package fails only when its
                 // actual weight is above MaxAllowedPounds; lighter packages pass.
                 return !(SpecialServicesHAZARDOUSMATERIALS.Exists(delegate (SpecialService accessorial) { return string.Compare(accessorial.SpecialServiceName, "hazardous materials", true) == 0; })
-                            && context.Package.ActualWeight > DalsalorRequestedService.MaxAllowedPounds);
+                            && context.Package.ActualWeight > SiteServiceInspector.MaxAllowedPounds);
             }
         }
 
-        public static bool ShipmentHazExcessiveUNID(RuleEngine.RuleContext context)
+        public static bool ShipmentHazExcessiveUNID(qZ context)
         {
             if (context.Shipment == null || context.Package == null)
             {
@@ -259,7 +256,7 @@ namespace ase
             return context.Package.PackageHazmatList.Length <= 3;
         }
 
-        public static bool ShipmentHazUnsupportedRegulationIndicator(RuleEngine.RuleContext context)
+        public static bool ShipmentHazUnsupportedRegulationIndicator(qZ context)
         {
             if (context.Shipment == null || context.Package == null)
             {
@@ -296,7 +293,7 @@ namespace ase
         /// </summary>
         /// <param name="context"></param>
         /// <returns></returns>
-        public static bool ShipmentHazUnsupportedQuantityLimitedIndicator(RuleEngine.RuleContext context)
+        public static bool ShipmentHazUnsupportedQuantityLimitedIndicator(qZ context)
         {
             if (context.Shipment == null || context.Package == null)
             {
@@ -317,7 +314,7 @@ namespace ase
             return true;
         }
 
-        public static bool ShipmentContainsHazmatMissingClassOrDivision(RuleEngine.RuleContext context)
+        public static bool ShipmentContainsHazmatMissingClassOrDivision(qZ context)
         {
             if (context.Shipment == null || context.Package == null)
             {
@@ -340,7 +337,7 @@ namespace ase
             return true;
         }
 
-        public static bool HazSpclProvTextIndicatorIsMissing(RuleEngine.RuleContext context)
+        public static bool HazSpclProvTextIndicatorIsMissing(qZ context)
         {
             if (context.Shipment == null || context.Package == null)
             {
@@ -365,7 +362,7 @@ namespace ase
             return true;
         }
 
-        public static bool HazSpclProvTextPackageTypeIsMissing(RuleEngine.RuleContext context)
+        public static bool HazSpclProvTextPackageTypeIsMissing(qZ context)
         {
             if (context.Shipment == null || context.Package == null)
             {
@@ -390,7 +387,7 @@ namespace ase
             return true;
         }
 
-        public static bool ShipmentContainsMissingEmergencyPhone(RuleEngine.RuleContext context)
+        public static bool ShipmentContainsMissingEmergencyPhone(qZ context)
         {
             if (context.Shipment == null || context.Package == null)
             {
@@ -414,7 +411,7 @@ namespace ase
             return true;
         }
 
-        public static bool HazmatEmergencyPhoneContactIsMissing(RuleEngine.RuleContext context)
+        public static bool HazmatEmergencyPhoneContactIsMissing(qZ context)
         {
             if (context.Shipment == null || context.Package == null)
             {
@@ -443,7 +440,7 @@ namespace ase
             return true;
         }
 
-        public static bool HazmatEmergencyPhoneEqualToEmergencyContact(RuleEngine.RuleContext context)
+        public static bool HazmatEmergencyPhoneEqualToEmergencyContact(qZ context)
         {
             if (context.Shipment == null || context.Package == null)
             {
@@ -470,7 +467,7 @@ namespace ase
             return true;
         }
 
-        public static bool EmergencyPhoneHasValidCharacters(RuleEngine.RuleContext context)
+        public static bool EmergencyPhoneHasValidCharacters(qZ context)
         {
             if (context.Shipment == null || context.Package == null)
             {
@@ -523,7 +520,7 @@ namespace ase
 
         //There contains atleast one hazmat package in the shipment which has AllPackedInOneFlag is true
         //And Q Value amount not present
-        public static bool PackageHazmatMissingAllPackedInOnePackageQValueValue(RuleEngine.RuleContext context)
+        public static bool PackageHazmatMissingAllPackedInOnePackageQValueValue(qZ context)
         {
             if (context.Shipment == null || context.Package == null)
             {
@@ -559,7 +556,7 @@ namespace ase
             return true;
         }
 
-        internal static bool PackageHazmatMissingPackagingTypeQuantityValue(RuleEngine.RuleContext context)
+        internal static bool PackageHazmatMissingPackagingTypeQuantityValue(qZ context)
         {
             // This rule does not check Shipment; only a null context or package passes early.
             if (context == null || context.Package == null)
@@ -584,7 +581,7 @@ namespace ase
             return true;
         }
 
-        internal static bool PackageHazmatMissingTransportationMode(RuleEngine.RuleContext context)
+        internal static bool PackageHazmatMissingTransportationMode(qZ context)
         {
             if (context == null || context.Package == null)
             {

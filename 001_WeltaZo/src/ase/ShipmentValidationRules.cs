@@ -1,5 +1,8 @@
+using DotNetShippingAPI.CustomLogic;
 using qg;
+using WeltaZo.Integration.DynamicImports;
 using WeltaZo.Integration.Resources;
+using WeltaZo.Validation;
 
 namespace ase
 {
@@ -76,28 +79,28 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = atc.atd,
+                    qN = ServiceDestinationValidationRule.ValidateServiceForDestination,
                     qW = MessageKeys.Exceptions.Validation.Shipment.ServiceDestinationCountryName
                 });
 
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ate.atf,
+                    qN = CustomsReferenceValidationRules.ValidateCustomsReference,
                     qW = MessageKeys.Exceptions.Validation.Shipment.ServiceDestination
                 });
 
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ate.atg,
+                    qN = CustomsReferenceValidationRules.ValidateCommercialCustomsReference,
                     qW = MessageKeys.Exceptions.Validation.Shipment.BillingOptionsDestination
                 });
 
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ate.ath,
+                    qN = CustomsReferenceValidationRules.ValidateCustomsReferenceNumber,
                     qW = MessageKeys.Exceptions.Validation.Shipment.SpecialServiceDestination
                 });
 
@@ -186,49 +189,49 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atk,
+                    qN = ExportValidationRules.ValidateExportDetail,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.IsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atl,
+                    qN = ExportValidationRules.ValidateExportCurrency,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.CurrencyTypeIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atm,
+                    qN = ExportValidationRules.ValidateDocumentType,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.DocumentTypeIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atn,
+                    qN = ExportValidationRules.ValidateInvoiceType,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.CommercialInvoiceTypeIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.ato,
+                    qN = ExportValidationRules.ValidateExportInformationCode,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.ExportInformationCodeIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atp,
+                    qN = ExportValidationRules.ValidateExporterId,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.ExporterIdentificationIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atq,
+                    qN = ExportValidationRules.ValidateDestinationControlStatement,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.CommercialInvoiceDestControlStatementIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atr,
+                    qN = ExportValidationRules.ValidateAesTransactionNumberPresent,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.AESTransNumberIsRequired
                 });
                 // atr and ats give two different messages for the same field: one when the
@@ -237,7 +240,7 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.ats,
+                    qN = ExportValidationRules.ValidateAesTransactionNumberLength,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.AESTransNumberLengthRange
                 });
                 // atN and atO break the alphabetical run of atj checks. The order here follows the
@@ -245,133 +248,133 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atN,
+                    qN = ExportValidationRules.ValidateCommodityOrigin,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.CommoditiyOriginCountryIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atO,
+                    qN = ExportValidationRules.ValidateMovementReferenceNumber,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.MovementReferenceNumberFormat
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.att,
+                    qN = ExportValidationRules.ValidatePowerOfAttorneyCategoryCode,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.DALSALORPowerOfAttorneyStatusIsValid
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atu,
+                    qN = ExportValidationRules.ValidatePowerOfAttorneyCategoryRequired,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.DALSALORPowerOfAttorneyStatusIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atv,
+                    qN = ExportValidationRules.ValidateExemptionLegend,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.AESExceptionCode
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atw,
+                    qN = ExportValidationRules.ValidateUltimateConsigneeTypeValue,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.UtlimateConsigneeTypeIsValid
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atx,
+                    qN = ExportValidationRules.ValidateUltimateConsigneeTypeRequired,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.UltimateConsigneeTypeRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.aty,
+                    qN = ExportValidationRules.ValidateStateOfOriginRequired,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.USStateOriginCodeRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atz,
+                    qN = ExportValidationRules.ValidateInbondCode,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.InbondCodeIsValid
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atA,
+                    qN = ExportValidationRules.ValidateForeignTradeZoneInbondCode,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.InbondCodeIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atB,
+                    qN = ExportValidationRules.ValidateInbondNumber,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.InbondNumberIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atC,
+                    qN = ExportValidationRules.ValidateStateOfOriginOrForeignTradeZone,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.FtzIdentifierIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atD,
+                    qN = ExportValidationRules.ValidateDdtcUsmlCategoryCode,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.DDTCCategoryCodeRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atE,
+                    qN = ExportValidationRules.ValidateDdtcEligiblePartyCertification,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.DDTCEligiblePartyCertificationIndRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atF,
+                    qN = ExportValidationRules.ValidateDdtcRegistrationNumber,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.DDTCRegistrationNumRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atG,
+                    qN = ExportValidationRules.ValidateForeignDomesticOriginValue,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.DomesticForeignIndicatorIsValid
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atH,
+                    qN = ExportValidationRules.ValidateForeignDomesticOriginRequired,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.DomesticForeignIndicatorRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atI,
+                    qN = ExportValidationRules.ValidateDdtcQuantity,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.DDTCQuantityRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atJ,
+                    qN = ExportValidationRules.ValidateDdtcUnitOfMeasure,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.DDTCUnitOfMeasureRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atK,
+                    qN = ExportValidationRules.ValidateSignificantMilitaryEquipmentValue,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.DDTCSignificantMilitaryEquipmentIndicatorIsValid
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atL,
+                    qN = ExportValidationRules.ValidateSignificantMilitaryEquipmentRequired,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.DDTCSignificantMilitaryEquipmentIndicatorRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qH,
-                    qN = atj.atM,
+                    qN = ExportValidationRules.ValidateLicenseType,
                     qW = MessageKeys.Exceptions.Validation.ShipmentExport.LicenseTypeRequired
                 });
                 // The bill of lading check uses category qF, while the entries on each side of it
@@ -642,7 +645,7 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = returnsPackCollectConditions.ValidateSpecialService_ReturnsPackCollect_PackageCountOfOne,
+                    qN = FreightPricingRules.freight_pricing_UPSGFP,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
                 // This entry rejects a billing options type that cannot be combined with freight
@@ -651,49 +654,49 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = returnsPackCollectConditions.ValidateSpecialService_ReturnsPackCollectRS1,
+                    qN = FreightPricingRules.freight_pricing_UPSGFP_Billing_Option_C,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.BillingOptionsTypeNotValidWithFreightPricing
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = awv.aww,
+                    qN = SpecialCommodityValidator.ValidateECigarettes,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = awv.awx,
+                    qN = SpecialCommodityValidator.ValidateECigarettesWorldwideExpressPlus,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = awv.awy,
+                    qN = SpecialCommodityValidator.ValidateHempCbd,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = awv.awz,
+                    qN = SpecialCommodityValidator.ValidateHempCbdWorldwideExpressPlus,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = returnsExchangeCondition.ValidateSpecialService_ReturnsExchange,
+                    qN = ReturnsFlexAccessRules.ReturnsFlexAccess,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = returnsExchangeCondition.ValidateSpecialService_ReturnsExchange_Properties,
+                    qN = ReturnsFlexAccessRules.MailerIDSetup,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceForSinglePieceShipments
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = returnsExchangeCondition.ValidateSpecialService_ReturnsExchange_PackageInstructions,
+                    qN = ReturnsFlexAccessRules.MailerID_SequenceNumWL,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceSequenceAvailable
                 });
                 // The avC group is split across both scopes. avD, avF, avG, avH and avI are
@@ -732,13 +735,13 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = avM.avO,
+                    qN = returnsExchangeCondition.ValidateSpecialService_ReturnsExchange_Properties,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = avM.avN,
+                    qN = returnsExchangeCondition.ValidateSpecialService_ReturnsExchange,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceForSinglePieceShipments
                 });
                 // avP and avU reuse DescriptionOfGoodsRequired inside contract-service groups.
@@ -746,31 +749,31 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = avM.avP,
+                    qN = returnsExchangeCondition.ValidateSpecialService_ReturnsExchange_PackageInstructions,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.DescriptionOfGoodsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = avQ.avS,
+                    qN = returnsPackCollectConditions.ValidateSpecialService_ReturnsPackCollectRS1,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = avQ.avT,
+                    qN = returnsPackCollectConditions.ValidateSpecialService_ReturnsPackCollectRS3,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = avQ.avR,
+                    qN = returnsPackCollectConditions.ValidateSpecialService_ReturnsPackCollect_PackageCountOfOne,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceForSinglePieceShipments
                 });
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = avQ.avU,
+                    qN = returnsPackCollectConditions.ValidateSpecialService_ReturnsPackCollect,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.DescriptionOfGoodsRequired
                 });
                 Add(new qM
@@ -1132,13 +1135,13 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qL,
-                    qN = auW.auX,
+                    qN = RulesOfTheRoad.IsShipDateSaturdayWithSaturdayDeliveryService,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.SaturdayDeliveryNotValidForServiceAndDestination
                 });
                 Add(new qM
                 {
                     qT = qE.qL,
-                    qN = auW.avm,
+                    qN = RulesOfTheRoad.SameDayDALSALOR,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.SaturdayDeliveryNotValidForServiceWithReturns
                 });
                 // auY and ava share the MaxDeclaredValue key. avk and avl cover the declared value
@@ -1146,37 +1149,37 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qL,
-                    qN = auW.auY,
+                    qN = RulesOfTheRoad.PostalServiceWithInsuranceLessThen1000,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.MaxDeclaredValue
                 });
                 Add(new qM
                 {
                     qT = qE.qL,
-                    qN = auW.ava,
+                    qN = RulesOfTheRoad.DALSALORServiceWithInsurance,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.MaxDeclaredValue
                 });
                 Add(new qM
                 {
                     qT = qE.qL,
-                    qN = auW.avk,
+                    qN = RulesOfTheRoad.InsuranceWithNoShipperRelease,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.MaxDeclaredValueWithShipperRelease
                 });
                 Add(new qM
                 {
                     qT = qE.qL,
-                    qN = auW.avl,
+                    qN = RulesOfTheRoad.ReturnsInsuranceWithNoReturnsServiceOrReturnsAmericasService,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.MaxDeclaredValueWithReturns
                 });
                 Add(new qM
                 {
                     qT = qE.qL,
-                    qN = auW.avn,
+                    qN = RulesOfTheRoad.NoAdditionalHandlingWithAddResidential,
                     qW = MessageKeys.Exceptions.Validation.Package.ResidentialDeliveryAvailable
                 });
                 Add(new qM
                 {
                     qT = qE.qL,
-                    qN = auW.avo,
+                    qN = RulesOfTheRoad.ResidentialDeliveryCheck,
                     qW = MessageKeys.Exceptions.Validation.Package.ResidentialDeliveryDestinationAvailable
                 });
                 // The awl notification checks are registered under category qL together with the
@@ -1202,19 +1205,19 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qL,
-                    qN = auW.avp,
+                    qN = RulesOfTheRoad.AddResidentialWithUPSGSP,
                     qW = MessageKeys.Exceptions.Validation.Package.SpecialServiceAvailable
                 });
                 Add(new qM
                 {
                     qT = qE.qL,
-                    qN = auW.avq,
+                    qN = RulesOfTheRoad.APIsDALSALOR_SYNC,
                     qW = MessageKeys.Exceptions.Validation.Package.SpecialServiceParameterDateValue
                 });
                 Add(new qM
                 {
                     qT = qE.qL,
-                    qN = auW.avs,
+                    qN = RulesOfTheRoad.regulatedGoods,
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
                 // From here the auW checks switch to category qG. They cover access point size and
@@ -1223,55 +1226,55 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auW.avd,
+                    qN = RulesOfTheRoad.DALSALORAccessPointHazMatMaxWeightCheck,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.AccessPointPackageMaxWeight
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auW.avc,
+                    qN = RulesOfTheRoad.DALSALORAccessPointHazMatMaxLengthCheck,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.AccessPointPackageMaxLength
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auW.avb,
+                    qN = RulesOfTheRoad.DALSALORAccessPointHazMatMaxDimensionCheck,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.AccessPointPackageMaxLengthGirth
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auW.ave,
+                    qN = RulesOfTheRoad.SmallExpressBoxIsValid,
                     qW = MessageKeys.Exceptions.Validation.Package.DALSALORPackagingTubeDimensions
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auW.avf,
+                    qN = RulesOfTheRoad.ShippingCourierValid,
                     qW = MessageKeys.Exceptions.Validation.Package.DALSALORPackagingSmallBoxDimensions
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auW.avg,
+                    qN = RulesOfTheRoad.ShippingEnvelopeValid,
                     qW = MessageKeys.Exceptions.Validation.Package.DALSALORPackagingMediumBoxDimensions
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auW.avh,
+                    qN = RulesOfTheRoad.ShippingEnvelopeValid3,
                     qW = MessageKeys.Exceptions.Validation.Package.DALSALORPackagingLargeBoxDimensions
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auW.avi,
+                    qN = RulesOfTheRoad.TenKilogramHeavyValid,
                     qW = MessageKeys.Exceptions.Validation.Package.DALSALORPackagingPakDimensions
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = auW.avj,
+                    qN = RulesOfTheRoad.TwentyFiveKilogramHeavyValid,
                     qW = MessageKeys.Exceptions.Validation.Package.DALSALORPackagingLargeBoxWeightThirty
                 });
                 // These are the freight-pricing package checks from avt, paired with the avv
@@ -1279,13 +1282,13 @@ namespace ase
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = returnsPackCollectConditions.ValidateSpecialService_ReturnsPackCollectRS3,
+                    qN = FreightPricingRules.freight_pricing_UPSGFP_Required,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.FreightPricingSpecialServiceIsRequired
                 });
                 Add(new qM
                 {
                     qT = qE.qG,
-                    qN = returnsPackCollectConditions.ValidateSpecialService_ReturnsPackCollect,
+                    qN = FreightPricingRules.freight_pricing_UPSGFP_Pricing_Code,
                     qW = MessageKeys.Exceptions.Validation.SpecialService.FreightPricingNmfcNumberFormat
                 });
 

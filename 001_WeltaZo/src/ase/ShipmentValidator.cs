@@ -5,6 +5,8 @@ using System.Text.RegularExpressions;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Resources;
+using App.Shipping.Support;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 
 namespace ase
 {
@@ -42,7 +44,7 @@ namespace ase
                 return true;
             }
 
-            var dalsalorAccountProperty = asf.bo(context);
+            var dalsalorAccountProperty = context.GetRequestContext();
 
             if (dalsalorAccountProperty == null || string.IsNullOrEmpty(dalsalorAccountProperty.ShipperNumber))
             {
@@ -106,7 +108,7 @@ namespace ase
 
                 if (sellerPropertyInfo != null)
                 {
-                    return !sellerPropertyInfo.lA.State.Equals("HI");
+                    return !sellerPropertyInfo.SiteAddress.State.Equals("HI");
                 }
             }
 
@@ -141,18 +143,18 @@ namespace ase
 
             // The registry is keyed by the shipment's SiteName, not by bX. Some other checks key
             // it by bX, so the two lookups can give different entries.
-            var siteServices = new ase.Zd.aen(context.gC.ShipmentIdentifier.SiteName, siteService.SiteServiceCode);
+            var siteServices = new SiteServiceInspector(context.gC.ShipmentIdentifier.SiteName, siteService.SiteServiceCode);
 
-            // When aeG is set, the state is validated by dHM regardless of the destination
+            // For a SurePost service, the state is validated by dHM regardless of the destination
             // country. Otherwise the country-specific converter decides.
-            if (siteServices.aeG)
+            if (siteServices.IsSpDalsalorUsps)
             {
                 return Fz.Hu.dxw.dHF.dHM(context.gC.ShipToAddress.State);
             }
 
-            var conver = new ase.Zd.agh(context.gC.ShipToAddress.CountryName);
+            var conver = new DalsalorCountry(context.gC.ShipToAddress.CountryName);
 
-            return conver.kf(context.gC.ShipToAddress.State);
+            return conver.IsValidState(context.gC.ShipToAddress.State);
         }
 
         /// <summary>
@@ -174,9 +176,9 @@ namespace ase
                 return false;
             }
 
-            var converter = new ase.Zd.agh(context.gC.ShipToAddress.CountryName);
+            var converter = new DalsalorCountry(context.gC.ShipToAddress.CountryName);
 
-            return converter.kg(context.gC.ShipToAddress.PostalCode);
+            return converter.IsValidPostalCode(context.gC.ShipToAddress.PostalCode);
         }
 
         /// <summary>
@@ -273,16 +275,16 @@ namespace ase
                         return true;
                     }
 
-                    var option = new at.au(specialService);
+                    var option = new ReferenceValue(specialService);
 
                     // An empty account number is not rejected here. Requiring a value is left to
                     // the checks for the other billing modes.
-                    if (string.IsNullOrEmpty(option.aG))
+                    if (string.IsNullOrEmpty(option.SecondValue))
                     {
                         return true;
                     }
 
-                    return awA.jl(option.aG);
+                    return DalsalorAccountNumber.IsValid(option.SecondValue);
                 }
             }
 
@@ -320,9 +322,9 @@ namespace ase
                         return true;
                     }
 
-                    var option = new at.au(specialService);
+                    var option = new ReferenceValue(specialService);
 
-                    if (string.IsNullOrEmpty(option.aG))
+                    if (string.IsNullOrEmpty(option.SecondValue))
                     {
                         return false;
                     }
@@ -360,9 +362,9 @@ namespace ase
                         return true;
                     }
 
-                    var option = new at.au(specialService);
+                    var option = new ReferenceValue(specialService);
 
-                    return awA.jl(option.aG);
+                    return DalsalorAccountNumber.IsValid(option.SecondValue);
                 }
             }
 
@@ -445,14 +447,14 @@ namespace ase
 
             if (specService != null)
             {
-                var option = new at.au(specService);
+                var option = new ReferenceValue(specService);
 
                 try
                 {
                     // MailAddress throws for a null, empty or malformed string; the catch turns
                     // any of those into false.
-                    var address = new System.Net.Mail.MailAddress(option.aI);
-                    return address.Address == option.aI;
+                    var address = new System.Net.Mail.MailAddress(option.ThirdValue);
+                    return address.Address == option.ThirdValue;
                 }
                 catch
                 {
@@ -493,9 +495,9 @@ namespace ase
 
                 if (specialService.SpecialServiceName.EndsWith("Billing Options", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    var billingAccountNumber = new at.au(specialService);
+                    var billingAccountNumber = new ReferenceValue(specialService);
 
-                    if (string.IsNullOrEmpty(billingAccountNumber.aG))
+                    if (string.IsNullOrEmpty(billingAccountNumber.SecondValue))
                     {
                         return false;
                     }
@@ -533,29 +535,29 @@ namespace ase
                         return true;
                     }
 
-                    var option = new at.au(specialService);
+                    var option = new ReferenceValue(specialService);
 
-                    if (string.IsNullOrEmpty(option.aG))
+                    if (string.IsNullOrEmpty(option.SecondValue))
                     {
                         return false;
                     }
 
                     // Length is tested before content, so the later rules can assume exactly six
                     // characters.
-                    if (option.aG.Length != 6)
+                    if (option.SecondValue.Length != 6)
                     {
                         return false;
                     }
 
                     // Six zeros would pass every later rule, so that value is rejected by itself.
-                    if (option.aG == "000000")
+                    if (option.SecondValue == "000000")
                     {
                         return false;
                     }
 
                     // char.IsLetterOrDigit accepts Unicode letters and digits as well as ASCII, so
                     // accented letters get past this step.
-                    if (option.aG.Any(x => !char.IsLetterOrDigit(x)))
+                    if (option.SecondValue.Any(x => !char.IsLetterOrDigit(x)))
                     {
                         return false;
                     }
@@ -564,7 +566,7 @@ namespace ase
                     // value, so lower-case "i", "o", "q" and "s" pass.
                     var restricted = new[] { 'I', 'O', 'Q', 'S' };
 
-                    if (option.aG.Any(x => restricted.Contains(x)))
+                    if (option.SecondValue.Any(x => restricted.Contains(x)))
                     {
                         return false;
                     }
@@ -739,9 +741,9 @@ namespace ase
 
             // The registry here is keyed by bX. When ky is set, the country check is skipped and
             // the request passes.
-            var serviceRegistry = new ase.Zd.aen(context.bX, siteService.SiteServiceCode);
+            var serviceRegistry = new SiteServiceInspector(context.bX, siteService.SiteServiceCode);
 
-            if (serviceRegistry.ky)
+            if (serviceRegistry.IsInternational)
             {
                 return true;
             }
@@ -850,9 +852,9 @@ namespace ase
 
                     if (option.Equals("R", StringComparison.InvariantCultureIgnoreCase) || option.Equals("B", StringComparison.InvariantCultureIgnoreCase) || option.Equals("F", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        var billingAccountNumber = new at.au(specialService);
+                        var billingAccountNumber = new ReferenceValue(specialService);
 
-                        if (string.IsNullOrEmpty(billingAccountNumber.aG))
+                        if (string.IsNullOrEmpty(billingAccountNumber.SecondValue))
                         {
                             return false;
                         }
@@ -890,9 +892,9 @@ namespace ase
 
                     if (option.Equals("R", StringComparison.InvariantCultureIgnoreCase) || option.Equals("B", StringComparison.InvariantCultureIgnoreCase) || option.Equals("F", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        var billingAccountNumber = new at.au(specialService);
+                        var billingAccountNumber = new ReferenceValue(specialService);
 
-                        return awA.jl(billingAccountNumber.aG);
+                        return DalsalorAccountNumber.IsValid(billingAccountNumber.SecondValue);
                     }
                 }
             }
@@ -925,8 +927,8 @@ namespace ase
                 {
                     // ShipToAddress is dereferenced here without a null test. It is reached only
                     // when this special service is present.
-                    var converter = new ase.Zd.agh(context.gC.ShipToAddress.CountryName);
-                    return converter.agk;
+                    var converter = new DalsalorCountry(context.gC.ShipToAddress.CountryName);
+                    return converter.AllowsCommercialInvoiceRemoval;
                 }
             }
 
@@ -956,8 +958,8 @@ namespace ase
             {
                 if (specialService.SpecialServiceName.Equals("Direct Delivery Only", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    var converter = new ase.Zd.agh(context.gC.ShipToAddress.CountryName);
-                    return converter.ago;
+                    var converter = new DalsalorCountry(context.gC.ShipToAddress.CountryName);
+                    return converter.AllowsDirectDeliveryOnly;
                 }
             }
 
@@ -987,8 +989,8 @@ namespace ase
             {
                 if (specialService.SpecialServiceName.Equals("Paperless Invoice", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    var converter = new ase.Zd.agh(context.gC.ShipToAddress.CountryName);
-                    return converter.agm;
+                    var converter = new DalsalorCountry(context.gC.ShipToAddress.CountryName);
+                    return converter.AllowsPaperlessInvoice;
                 }
             }
 
@@ -1018,8 +1020,8 @@ namespace ase
             {
                 if (specialService.SpecialServiceName.Equals("Paperless NAFTA C/O", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    var converter = new ase.Zd.agh(context.gC.ShipToAddress.CountryName);
-                    return converter.agq;
+                    var converter = new DalsalorCountry(context.gC.ShipToAddress.CountryName);
+                    return converter.AllowsPaperlessNaftaCertificate;
                 }
             }
 
@@ -1045,8 +1047,8 @@ namespace ase
                 return true;
             }
 
-            var serviceRegistry = new ase.Zd.aen(context.gC.ShipmentIdentifier.SiteName, siteService.SiteServiceCode);
-            var carrierServiceType = serviceRegistry.ku;
+            var serviceRegistry = new SiteServiceInspector(context.gC.ShipmentIdentifier.SiteName, siteService.SiteServiceCode);
+            var carrierServiceType = serviceRegistry.ServiceType;
 
             // A PackageCountForLabels of 0 or 2 fails for a CommercialInvoice service; only 1
             // passes.
@@ -1118,9 +1120,9 @@ namespace ase
                 return true;
             }
 
-            var serviceRegistry = new ase.Zd.aen(context.bX, siteService.SiteServiceCode);
+            var serviceRegistry = new SiteServiceInspector(context.bX, siteService.SiteServiceCode);
 
-            if (serviceRegistry.ky)
+            if (serviceRegistry.IsInternational)
             {
                 // The service name is matched exactly and with case, unlike the case-insensitive
                 // lookups used elsewhere.
@@ -1172,9 +1174,9 @@ namespace ase
                 return true;
             }
 
-            var specialServiceFactory = new at.aR(context.gC);
+            var specialServiceFactory = new ShipmentReferenceLookup(context.gC);
 
-            var option = specialServiceFactory.aU("Direct To Retail Shipment COD");
+            var option = specialServiceFactory.FindByName("Direct To Retail Shipment COD");
 
             if (option != null)
             {
@@ -1220,24 +1222,24 @@ namespace ase
                 return true;
             }
 
-            var specialServiceFactory = new at.aR(context.gC);
+            var specialServiceFactory = new ShipmentReferenceLookup(context.gC);
 
-            var option = specialServiceFactory.aU("DALSALOR Access Point");
+            var option = specialServiceFactory.FindByName("DALSALOR Access Point");
 
-            if (option != null && !string.IsNullOrEmpty(option.aG))
+            if (option != null && !string.IsNullOrEmpty(option.SecondValue))
             {
-                if (option.aG.Length < 4)
+                if (option.SecondValue.Length < 4)
                 {
                     return false;
                 }
 
-                if (option.aG.Length > 6)
+                if (option.SecondValue.Length > 6)
                 {
                     return false;
                 }
 
                 // char.IsDigit also accepts non-ASCII Unicode digits, not just 0 to 9.
-                if (option.aG.Any(x => !char.IsDigit(x)))
+                if (option.SecondValue.Any(x => !char.IsDigit(x)))
                 {
                     return false;
                 }
@@ -1277,22 +1279,22 @@ namespace ase
                 return true;
             }
 
-            var serviceRegistry = new ase.Zd.aen(context.gC.ShipmentIdentifier.SiteName, siteService.SiteServiceCode);
+            var serviceRegistry = new SiteServiceInspector(context.gC.ShipmentIdentifier.SiteName, siteService.SiteServiceCode);
 
-            if (serviceRegistry.ky)
+            if (serviceRegistry.IsInternational)
             {
-                if (serviceRegistry.kq == "UPSIC" || serviceRegistry.kq == "UPSIM")
+                if (serviceRegistry.Abbreviation == "UPSIC" || serviceRegistry.Abbreviation == "UPSIM")
                 {
-                    var specialServiceFactory = new at.aR(context.gC);
+                    var specialServiceFactory = new ShipmentReferenceLookup(context.gC);
 
-                    var option = specialServiceFactory.aU("Saturday Delivery");
+                    var option = specialServiceFactory.FindByName("Saturday Delivery");
 
                     if (option != null)
                     {
                         // StartsWith with no comparison argument is culture-sensitive and
                         // case-sensitive, unlike the invariant, case-insensitive prefix tests in
                         // IsReceiverBillingWithoutReturns.
-                        return specialServiceFactory.Any(x => x.ay.StartsWith("Returns") || x.ay.StartsWith("DALSALOR Returns"));
+                        return specialServiceFactory.Any(x => x.ServiceName.StartsWith("Returns") || x.ServiceName.StartsWith("DALSALOR Returns"));
                     }
                 }
             }
@@ -1329,11 +1331,11 @@ namespace ase
                 return true;
             }
 
-            var specialServiceFactory = new at.aR(context.gC);
+            var specialServiceFactory = new ShipmentReferenceLookup(context.gC);
 
-            var accessPoint = specialServiceFactory.aU("DALSALOR Access Point");
+            var accessPoint = specialServiceFactory.FindByName("DALSALOR Access Point");
 
-            if (accessPoint != null && !string.IsNullOrEmpty(accessPoint.aG) && specialServiceFactory.aU("Hold For Pickup") != null)
+            if (accessPoint != null && !string.IsNullOrEmpty(accessPoint.SecondValue) && specialServiceFactory.FindByName("Hold For Pickup") != null)
             {
                 return false;
             }
@@ -1370,11 +1372,11 @@ namespace ase
                 return true;
             }
 
-            var specialServiceFactory = new at.aR(context.gC);
+            var specialServiceFactory = new ShipmentReferenceLookup(context.gC);
 
-            var accessPoint = specialServiceFactory.aU("DALSALOR Access Point");
+            var accessPoint = specialServiceFactory.FindByName("DALSALOR Access Point");
 
-            if (accessPoint != null && !string.IsNullOrEmpty(accessPoint.aI) && specialServiceFactory.aU("Hold For Pickup") != null)
+            if (accessPoint != null && !string.IsNullOrEmpty(accessPoint.ThirdValue) && specialServiceFactory.FindByName("Hold For Pickup") != null)
             {
                 return false;
             }
@@ -1411,11 +1413,11 @@ namespace ase
                 return true;
             }
 
-            var specialServiceFactory = new at.aR(context.gC);
+            var specialServiceFactory = new ShipmentReferenceLookup(context.gC);
 
-            var accessPoint = specialServiceFactory.aU("DALSALOR Access Point");
+            var accessPoint = specialServiceFactory.FindByName("DALSALOR Access Point");
 
-            if (accessPoint != null && !string.IsNullOrEmpty(accessPoint.aG) && specialServiceFactory.aU("Addressee Only Delivery") != null)
+            if (accessPoint != null && !string.IsNullOrEmpty(accessPoint.SecondValue) && specialServiceFactory.FindByName("Addressee Only Delivery") != null)
             {
                 return false;
             }
@@ -1452,11 +1454,11 @@ namespace ase
                 return true;
             }
 
-            var specialServiceFactory = new at.aR(context.gC);
+            var specialServiceFactory = new ShipmentReferenceLookup(context.gC);
 
-            var accessPoint = specialServiceFactory.aU("DALSALOR Access Point");
+            var accessPoint = specialServiceFactory.FindByName("DALSALOR Access Point");
 
-            if (accessPoint != null && !string.IsNullOrEmpty(accessPoint.aG) && specialServiceFactory.aU("Direct To Retail Shipment") == null)
+            if (accessPoint != null && !string.IsNullOrEmpty(accessPoint.SecondValue) && specialServiceFactory.FindByName("Direct To Retail Shipment") == null)
             {
                 return false;
             }
@@ -1493,15 +1495,15 @@ namespace ase
                 return true;
             }
 
-            var specialServiceFactory = new at.aR(context.gC);
+            var specialServiceFactory = new ShipmentReferenceLookup(context.gC);
 
-            var accessPoint = specialServiceFactory.aU("DALSALOR Access Point");
+            var accessPoint = specialServiceFactory.FindByName("DALSALOR Access Point");
 
-            if (accessPoint != null && specialServiceFactory.aU("Direct To Retail Shipment") != null)
+            if (accessPoint != null && specialServiceFactory.FindByName("Direct To Retail Shipment") != null)
             {
                 // Only the presence of "@" is tested. "a@" passes, which is looser than the
                 // MailAddress parse used for return labels.
-                if (!string.IsNullOrEmpty(accessPoint.aI) && accessPoint.aI.Contains("@"))
+                if (!string.IsNullOrEmpty(accessPoint.ThirdValue) && accessPoint.ThirdValue.Contains("@"))
                 {
                     return true;
                 }
@@ -1544,9 +1546,9 @@ namespace ase
                 return true;
             }
 
-            var specialServiceFactory = new at.aR(context.gC);
+            var specialServiceFactory = new ShipmentReferenceLookup(context.gC);
 
-            var notAtHome = specialServiceFactory.aU("Not at Home: Delivery to a DALSALOR Access Point Notification");
+            var notAtHome = specialServiceFactory.FindByName("Not at Home: Delivery to a DALSALOR Access Point Notification");
 
             if (notAtHome != null)
             {
@@ -1613,31 +1615,31 @@ namespace ase
                 return true;
             }
 
-            var serviceRegistry = new ase.Zd.aen(context.bX, siteService.SiteServiceCode);
+            var serviceRegistry = new SiteServiceInspector(context.bX, siteService.SiteServiceCode);
 
-            if (serviceRegistry.ky)
+            if (serviceRegistry.IsInternational)
             {
-                var specialServiceFactory = new at.aR(context.gC, context.gE);
+                var specialServiceFactory = new ShipmentReferenceLookup(context.gC, context.gE);
 
-                var option = specialServiceFactory.aU("IOSS Registration Number");
+                var option = specialServiceFactory.FindByName("IOSS Registration Number");
 
                 if (option != null)
                 {
-                    if (string.IsNullOrEmpty(option.aE))
+                    if (string.IsNullOrEmpty(option.FirstValue))
                     {
                         return false;
                     }
 
                     // The 32-character limit is checked before the pattern, so an overlong value
                     // fails without running the regex.
-                    if (option.aE.Length > 32)
+                    if (option.FirstValue.Length > 32)
                     {
                         return false;
                     }
 
                     // The pattern is "IM", three letters of either case, then one to nine digits.
                     // "IMabc123456789" passes, while "IMAB123" and "IMABC1234567890" fail.
-                    return Regex.IsMatch(option.aE, "^IM([A-Za-z]{3})([0-9]{1,9})$");
+                    return Regex.IsMatch(option.FirstValue, "^IM([A-Za-z]{3})([0-9]{1,9})$");
                 }
             }
 
@@ -1675,22 +1677,22 @@ namespace ase
                 return true;
             }
 
-            var serviceRegistry = new ase.Zd.aen(context.bX, siteService.SiteServiceCode);
+            var serviceRegistry = new SiteServiceInspector(context.bX, siteService.SiteServiceCode);
 
-            if (serviceRegistry.ky)
+            if (serviceRegistry.IsInternational)
             {
-                var specialServiceFactory = new at.aR(context.gC, context.gE);
+                var specialServiceFactory = new ShipmentReferenceLookup(context.gC, context.gE);
 
-                var option = specialServiceFactory.aU("PVA Registration Number");
+                var option = specialServiceFactory.FindByName("PVA Registration Number");
 
                 if (option != null)
                 {
-                    if (string.IsNullOrEmpty(option.aE))
+                    if (string.IsNullOrEmpty(option.FirstValue))
                     {
                         return false;
                     }
 
-                    if (option.aE.Length > 32)
+                    if (option.FirstValue.Length > 32)
                     {
                         return false;
                     }
@@ -1698,7 +1700,7 @@ namespace ase
                     // The pattern is "GB" or "XI" followed by one to twelve digits.
                     // "GB123456789012" passes and "GB1234567890123" fails. The prefixes are
                     // case-sensitive, so "gb123" fails.
-                    return Regex.IsMatch(option.aE, "^GB([0-9]{1,12})$") || Regex.IsMatch(option.aE, "^XI([0-9]{1,12})$");
+                    return Regex.IsMatch(option.FirstValue, "^GB([0-9]{1,12})$") || Regex.IsMatch(option.FirstValue, "^XI([0-9]{1,12})$");
                 }
             }
 
@@ -1736,29 +1738,29 @@ namespace ase
                 return true;
             }
 
-            var serviceRegistry = new ase.Zd.aen(context.bX, siteService.SiteServiceCode);
+            var serviceRegistry = new SiteServiceInspector(context.bX, siteService.SiteServiceCode);
 
-            if (serviceRegistry.ky)
+            if (serviceRegistry.IsInternational)
             {
-                var specialServiceFactory = new at.aR(context.gC, context.gE);
+                var specialServiceFactory = new ShipmentReferenceLookup(context.gC, context.gE);
 
-                var option = specialServiceFactory.aU("VOEC Registration Number");
+                var option = specialServiceFactory.FindByName("VOEC Registration Number");
 
                 if (option != null)
                 {
-                    if (string.IsNullOrEmpty(option.aE))
+                    if (string.IsNullOrEmpty(option.FirstValue))
                     {
                         return false;
                     }
 
-                    if (option.aE.Length > 32)
+                    if (option.FirstValue.Length > 32)
                     {
                         return false;
                     }
 
                     // The pattern is "VOEC" followed by one to seven digits. "VOEC1234567" passes
                     // and "VOEC12345678" fails.
-                    return Regex.IsMatch(option.aE, "^VOEC([0-9]{1,7})$");
+                    return Regex.IsMatch(option.FirstValue, "^VOEC([0-9]{1,7})$");
                 }
             }
 
@@ -1796,22 +1798,22 @@ namespace ase
                 return true;
             }
 
-            var serviceRegistry = new ase.Zd.aen(context.bX, siteService.SiteServiceCode);
+            var serviceRegistry = new SiteServiceInspector(context.bX, siteService.SiteServiceCode);
 
-            if (serviceRegistry.ky)
+            if (serviceRegistry.IsInternational)
             {
-                var specialServiceFactory = new at.aR(context.gC, context.gE);
+                var specialServiceFactory = new ShipmentReferenceLookup(context.gC, context.gE);
 
-                var option = specialServiceFactory.aU("Vendor Collect ID");
+                var option = specialServiceFactory.FindByName("Vendor Collect ID");
 
                 if (option != null)
                 {
-                    if (string.IsNullOrEmpty(option.aE))
+                    if (string.IsNullOrEmpty(option.FirstValue))
                     {
                         return false;
                     }
 
-                    if (option.aE.Length > 32)
+                    if (option.FirstValue.Length > 32)
                     {
                         return false;
                     }
@@ -1852,17 +1854,17 @@ namespace ase
                 return true;
             }
 
-            var serviceRegistry = new ase.Zd.aen(context.bX, siteService.SiteServiceCode);
+            var serviceRegistry = new SiteServiceInspector(context.bX, siteService.SiteServiceCode);
 
-            if (serviceRegistry.ky)
+            if (serviceRegistry.IsInternational)
             {
-                var specialServiceFactory = new at.aR(context.gC, context.gE);
+                var specialServiceFactory = new ShipmentReferenceLookup(context.gC, context.gE);
 
-                var option = specialServiceFactory.aU("Singapore GST Registration Number");
+                var option = specialServiceFactory.FindByName("Singapore GST Registration Number");
 
                 if (option != null)
                 {
-                    if (string.IsNullOrEmpty(option.aE))
+                    if (string.IsNullOrEmpty(option.FirstValue))
                     {
                         return false;
                     }
@@ -1870,7 +1872,7 @@ namespace ase
                     // Accepts 1 to 20 letters or digits. The lookaheads reject exactly twenty
                     // zeros or twenty copies of one digit, so "11111111111111111111" fails but
                     // "1111" passes.
-                    return Regex.IsMatch(option.aE, "^(?![0]{20}$)(?!(\\d)\\1{19}$)[a-zA-Z0-9]{1,20}$");
+                    return Regex.IsMatch(option.FirstValue, "^(?![0]{20}$)(?!(\\d)\\1{19}$)[a-zA-Z0-9]{1,20}$");
                 }
             }
 
@@ -1908,24 +1910,24 @@ namespace ase
                 return true;
             }
 
-            var serviceRegistry = new ase.Zd.aen(context.bX, siteService.SiteServiceCode);
+            var serviceRegistry = new SiteServiceInspector(context.bX, siteService.SiteServiceCode);
 
-            if (serviceRegistry.ky)
+            if (serviceRegistry.IsInternational)
             {
-                var specialServiceFactory = new at.aR(context.gC, context.gE);
+                var specialServiceFactory = new ShipmentReferenceLookup(context.gC, context.gE);
 
-                var option = specialServiceFactory.aU("Australian Registration Number (ARN)");
+                var option = specialServiceFactory.FindByName("Australian Registration Number (ARN)");
 
                 if (option != null)
                 {
-                    if (string.IsNullOrEmpty(option.aE))
+                    if (string.IsNullOrEmpty(option.FirstValue))
                     {
                         return false;
                     }
 
                     // Requires exactly twelve digits, and rejects twelve zeros or any one digit
                     // repeated twelve times. "123456789012" passes and "222222222222" fails.
-                    return Regex.IsMatch(option.aE, "^(?![0]{12}$)(?!(\\d)\\1{11}$)\\d{12}$");
+                    return Regex.IsMatch(option.FirstValue, "^(?![0]{12}$)(?!(\\d)\\1{11}$)\\d{12}$");
                 }
             }
 
@@ -1963,24 +1965,24 @@ namespace ase
                 return true;
             }
 
-            var serviceRegistry = new ase.Zd.aen(context.bX, siteService.SiteServiceCode);
+            var serviceRegistry = new SiteServiceInspector(context.bX, siteService.SiteServiceCode);
 
-            if (serviceRegistry.ky)
+            if (serviceRegistry.IsInternational)
             {
-                var specialServiceFactory = new at.aR(context.gC, context.gE);
+                var specialServiceFactory = new ShipmentReferenceLookup(context.gC, context.gE);
 
-                var option = specialServiceFactory.aU("New Zealand Inland Revenue Department (IRD) Registration Number");
+                var option = specialServiceFactory.FindByName("New Zealand Inland Revenue Department (IRD) Registration Number");
 
                 if (option != null)
                 {
-                    if (string.IsNullOrEmpty(option.aE))
+                    if (string.IsNullOrEmpty(option.FirstValue))
                     {
                         return false;
                     }
 
                     // Requires exactly nine digits, and rejects nine zeros or any one digit
                     // repeated nine times. "123456789" passes and "555555555" fails.
-                    return Regex.IsMatch(option.aE, "^(?![0]{9}$)(?!(\\d)\\1{8}$)\\d{9}$");
+                    return Regex.IsMatch(option.FirstValue, "^(?![0]{9}$)(?!(\\d)\\1{8}$)\\d{9}$");
                 }
             }
 
@@ -2003,9 +2005,9 @@ namespace ase
 
             // gE may be null here, because this method does not check it before building the
             // factory.
-            var specialServiceFactory = new at.aR(context.gC, context.gE);
+            var specialServiceFactory = new ShipmentReferenceLookup(context.gC, context.gE);
 
-            if (specialServiceFactory.aS("Hold For Pickup"))
+            if (specialServiceFactory.ContainsName("Hold For Pickup"))
             {
                 return !string.IsNullOrEmpty(context.gC.ShipToAddress.ContactName);
             }

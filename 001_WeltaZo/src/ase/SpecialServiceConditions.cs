@@ -1,13 +1,12 @@
-using WeltaZo.DataObjects.RequestResponse;
-using WeltaZo.Processing;
 using System;
 using System.Runtime.Serialization.Json;
 using System.Linq;
 using WeltaZo.Integration.DataObjects.Shipping;
+using App.Shipping.Support;
+using PipelineContext = qg.qZ;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 using WeltaZo.Integration.DataObjects.Management;
-using Pelreto.Processing;
 using Newtonsoft.Json;
-using Integration.Shipping;
 
 namespace ase
 {
@@ -162,10 +161,10 @@ namespace ase
                 if (specialService.SpecialServiceName.StartsWith("DALSALOR Returns Pack and Collect", StringComparison.OrdinalIgnoreCase) &&
                     !new SiteServiceInspector(context.Request.ShipmentIdentifier.SiteName, requestedService.SiteServiceCode).IsInternational)
                 {
-                    SpecialServiceUtilityPACKAGEINSTRUCTION packageInstruction = new SpecialServiceUtilityPACKAGEINSTRUCTION(specialService);
+                    ReferenceValue packageInstruction = new ReferenceValue(specialService);
                     // The check passes only when the customer has written package instructions. A
                     // null or empty value fails.
-                    return String.IsNullOrEmpty(packageInstruction.CustomerPackageInstructions) ? false : true;
+                    return String.IsNullOrEmpty(packageInstruction.FirstValue) ? false : true;
                 }
             }
             return true;
@@ -240,8 +239,8 @@ namespace ase
                 if (specialService.SpecialServiceName.Equals("DALSALOR Returns Exchange", StringComparison.InvariantCultureIgnoreCase) &&
                     !new SiteServiceInspector(context.Request.ShipmentIdentifier.SiteName, requestedService.SiteServiceCode).IsInternational)
                 {
-                    var packageInstruction = new SpecialServiceUtilityPACKAGEINSTRUCTION(specialService);
-                    return String.IsNullOrEmpty(packageInstruction.CustomerPackageInstructions) ? false : true;
+                    var packageInstruction = new ReferenceValue(specialService);
+                    return String.IsNullOrEmpty(packageInstruction.FirstValue) ? false : true;
                 }
             }
             return true;
@@ -261,8 +260,8 @@ namespace ase
             // The services are gathered from both the request and the response, so a missing
             // response passes the check before that collection is built.
             if (context == null || context.Request == null || context.Response == null) return true;
-            var specServices = new PackageSpecialServicesCollection(context.Request, context.Response);
-            return (specServices.ContainsServiceName("Time In Transit Insurance")) ? AseIntegrationUtilities.ValidateYesNoProperty(context.GetRequestContext(), "tntFlex") : true;
+            var specServices = new ShipmentReferenceLookup(context.Request, context.Response);
+            return (specServices.ContainsName("Time In Transit Insurance")) ? AseIntegrationUtilities.ValidateYesNoProperty(context.GetRequestContext(), "tntFlex") : true;
         }
     }
     /// <summary>
@@ -277,8 +276,8 @@ namespace ase
         public static bool ValidateSpecialService_ExpandedLiability(PipelineContext context)
         {
             if (context == null || context.Request == null || context.Response == null) return true;
-            var specServices = new PackageSpecialServicesCollection(context.Request, context.Response);
-            return (specServices.ContainsServiceName("Expanded Parcel Insurance")) ? AseIntegrationUtilities.ValidateYesNoProperty(context.GetRequestContext(), "expandedFlex") : true;
+            var specServices = new ShipmentReferenceLookup(context.Request, context.Response);
+            return (specServices.ContainsName("Expanded Parcel Insurance")) ? AseIntegrationUtilities.ValidateYesNoProperty(context.GetRequestContext(), "expandedFlex") : true;
         }
     }
     /// <summary>
@@ -293,8 +292,8 @@ namespace ase
         public static bool ValidateSpecialService_AdditionalLiability(PipelineContext context)
         {
             if (context == null || context.Request == null || context.Response == null) return true;
-            var specServices = new PackageSpecialServicesCollection(context.Request, context.Response);
-            return (specServices.ContainsServiceName("Flexible Parcel Basic Insurance")) ? AseIntegrationUtilities.ValidateYesNoProperty(context.GetRequestContext(), "basicFlex") : true;
+            var specServices = new ShipmentReferenceLookup(context.Request, context.Response);
+            return (specServices.ContainsName("Flexible Parcel Basic Insurance")) ? AseIntegrationUtilities.ValidateYesNoProperty(context.GetRequestContext(), "basicFlex") : true;
         }
     }
     /// <summary>
@@ -465,8 +464,8 @@ namespace ase
         {
             if (context == null || context.Request == null) return true;
             // Only the request's services are read here; the response is not consulted.
-            var packSpecialServices = new PackageSpecialServicesCollection(context.Request);
-            return packSpecialServices.ContainsServiceName("Company Display Name for DALSALOR My Choice") ? AseIntegrationUtilities.ValidateYesNoProperty(context.GetRequestContext(), "pldCoDisplayName") : true;
+            var packSpecialServices = new ShipmentReferenceLookup(context.Request);
+            return packSpecialServices.ContainsName("Company Display Name for DALSALOR My Choice") ? AseIntegrationUtilities.ValidateYesNoProperty(context.GetRequestContext(), "pldCoDisplayName") : true;
         }
     }
     /// <summary>
@@ -487,14 +486,14 @@ namespace ase
         public static bool ValidateSpecialService_QuantumViewInTransit(PipelineContext context)
         {
             if (context == null || context.Request == null) return true;
-            var packSpecialServices = new PackageSpecialServicesCollection(context.Request, context.Response);
+            var packSpecialServices = new ShipmentReferenceLookup(context.Request, context.Response);
             // The in-transit notice is allowed only alongside a service whose text starts with
             // Returns, DALSALOR Returns or Import Control. On its own it fails.
-            if (packSpecialServices.ContainsServiceName("Quantum View In-Transit Notification"))
+            if (packSpecialServices.ContainsName("Quantum View In-Transit Notification"))
             {
-                if (packSpecialServices.Any(x => x.SpecialServicesText.StartsWith("Returns", StringComparison.InvariantCultureIgnoreCase))) return true;
-                if (packSpecialServices.Any(x => x.SpecialServicesText.StartsWith("DALSALOR Returns", StringComparison.InvariantCultureIgnoreCase))) return true;
-                if (packSpecialServices.Any(x => x.SpecialServicesText.StartsWith("Import Control", StringComparison.InvariantCultureIgnoreCase))) return true;
+                if (packSpecialServices.Any(x => x.ServiceName.StartsWith("Returns", StringComparison.InvariantCultureIgnoreCase))) return true;
+                if (packSpecialServices.Any(x => x.ServiceName.StartsWith("DALSALOR Returns", StringComparison.InvariantCultureIgnoreCase))) return true;
+                if (packSpecialServices.Any(x => x.ServiceName.StartsWith("Import Control", StringComparison.InvariantCultureIgnoreCase))) return true;
                 return false;
             }
             return true;
@@ -508,14 +507,14 @@ namespace ase
         public static bool ValidateSpecialService_QuantumViewInbound(PipelineContext context)
         {
             if (context == null || context.Request == null) return true;
-            var packSpecialServices = new PackageSpecialServicesCollection(context.Request, context.Response);
+            var packSpecialServices = new ShipmentReferenceLookup(context.Request, context.Response);
             // Inbound notices follow the same rule as in-transit notices and need a returns or
             // import control service alongside them.
-            if (packSpecialServices.ContainsServiceName("Quantum View Inbound Notification"))
+            if (packSpecialServices.ContainsName("Quantum View Inbound Notification"))
             {
-                if (packSpecialServices.Any(x => x.SpecialServicesText.StartsWith("Returns", StringComparison.InvariantCultureIgnoreCase))) return true;
-                if (packSpecialServices.Any(x => x.SpecialServicesText.StartsWith("DALSALOR Returns", StringComparison.InvariantCultureIgnoreCase))) return true;
-                if (packSpecialServices.Any(x => x.SpecialServicesText.StartsWith("Import Control", StringComparison.InvariantCultureIgnoreCase))) return true;
+                if (packSpecialServices.Any(x => x.ServiceName.StartsWith("Returns", StringComparison.InvariantCultureIgnoreCase))) return true;
+                if (packSpecialServices.Any(x => x.ServiceName.StartsWith("DALSALOR Returns", StringComparison.InvariantCultureIgnoreCase))) return true;
+                if (packSpecialServices.Any(x => x.ServiceName.StartsWith("Import Control", StringComparison.InvariantCultureIgnoreCase))) return true;
                 return false;
             }
             return true;
@@ -529,13 +528,13 @@ namespace ase
         public static bool ValidateSpecialService_QuantumViewShip(PipelineContext context)
         {
             if (context == null || context.Request == null) return true;
-            var packSpecialServices = new PackageSpecialServicesCollection(context.Request, context.Response);
+            var packSpecialServices = new ShipmentReferenceLookup(context.Request, context.Response);
             // Ship notices are the reverse: any returns or import control service blocks them.
-            if (packSpecialServices.ContainsServiceName("Quantum View Ship Notification"))
+            if (packSpecialServices.ContainsName("Quantum View Ship Notification"))
             {
-                if (packSpecialServices.Any(x => x.SpecialServicesText.StartsWith("Returns", StringComparison.InvariantCultureIgnoreCase))) return false;
-                if (packSpecialServices.Any(x => x.SpecialServicesText.StartsWith("DALSALOR Returns", StringComparison.InvariantCultureIgnoreCase))) return false;
-                if (packSpecialServices.Any(x => x.SpecialServicesText.StartsWith("Import Control", StringComparison.InvariantCultureIgnoreCase))) return false;
+                if (packSpecialServices.Any(x => x.ServiceName.StartsWith("Returns", StringComparison.InvariantCultureIgnoreCase))) return false;
+                if (packSpecialServices.Any(x => x.ServiceName.StartsWith("DALSALOR Returns", StringComparison.InvariantCultureIgnoreCase))) return false;
+                if (packSpecialServices.Any(x => x.ServiceName.StartsWith("Import Control", StringComparison.InvariantCultureIgnoreCase))) return false;
                 return true;
             }
             return true;
@@ -594,10 +593,10 @@ namespace ase
 			// value. Without it the check fails.
 			if (inspector.IsSpDalsalorMailInnovations)
 			{
-				var packSpecialServices = new PackageSpecialServicesCollection(context.Request, context.Response);
-				var spDalsalorPalletCount = packSpecialServices.GetFirstByServiceName("Pallet Package Count");
+				var packSpecialServices = new ShipmentReferenceLookup(context.Request, context.Response);
+				var spDalsalorPalletCount = packSpecialServices.FindByName("Pallet Package Count");
 				if (spDalsalorPalletCount == null) return false;
-				if (String.IsNullOrEmpty(spDalsalorPalletCount.PalletPackageCount)) return false;
+				if (String.IsNullOrEmpty(spDalsalorPalletCount.FirstValue)) return false;
 				return true;
 			}
 			return true;
@@ -612,15 +611,15 @@ namespace ase
 			var inspector = new SiteServiceInspector(context.Request.ShipmentIdentifier.SiteName, requestedService.SiteServiceCode);
 			if (inspector.IsSpDalsalorMailInnovations)
 			{
-				var packSpecialServices = new PackageSpecialServicesCollection(context.Request, context.Response);
-				var spDalsalorPalletCount = packSpecialServices.GetFirstByServiceName("Pallet Package Count");
+				var packSpecialServices = new ShipmentReferenceLookup(context.Request, context.Response);
+				var spDalsalorPalletCount = packSpecialServices.FindByName("Pallet Package Count");
 				// A missing Pallet Package Count entry passes here, because the presence check
 				// above already reports that case. This check looks only at the format.
 				if (spDalsalorPalletCount == null) return true;
-				if (String.IsNullOrEmpty(spDalsalorPalletCount.PalletPackageCount)) return false;
+				if (String.IsNullOrEmpty(spDalsalorPalletCount.FirstValue)) return false;
 				// The count must be 1 to 5 ASCII-free decimal digits, so "12" passes while
 				// "123456", "-1" and "1.5" fail. Leading zeros such as "007" are accepted.
-				return System.Text.RegularExpressions.Regex.IsMatch(spDalsalorPalletCount.PalletPackageCount, @"^\d{1,5}$");
+				return System.Text.RegularExpressions.Regex.IsMatch(spDalsalorPalletCount.FirstValue, @"^\d{1,5}$");
 			}
 			return true;
 		}

@@ -1,12 +1,10 @@
 using System;
 using System.Linq;
-using WeltaZo.DataObjects.RequestResponse;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
-using WeltaZo.Processing;
-using Integration.Shipping;
-using ase;
-using Pelreto.Processing;
+using App.Shipping.Support;
+using PipelineContext = qg.qZ;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 
 namespace ase
 {
@@ -170,10 +168,10 @@ namespace ase
                 // The PO Box rules apply only when lwsAFPOBox is yes. Otherwise the check passes.
                 if (AseIntegrationUtilities.ValidateYesNoProperty(props, "lwsAFPOBox"))
                 {
-                    PackageSpecialServicesCollection packSpecialServices = new PackageSpecialServicesCollection(context.Response);
+                    ShipmentReferenceLookup packSpecialServices = new ShipmentReferenceLookup(context.Response);
                     // An explicit PO Box service on the response passes. Failing that, the ship-to
                     // state must support PO Box delivery.
-                    if (packSpecialServices.GetFirstByServiceName("PO Box") != null) return true;
+                    if (packSpecialServices.FindByName("PO Box") != null) return true;
                     if (Delta.Usps.Zipcode.Instance.StateAbbrSupportsPoBox(context.Request.ShipToAddress.State)) return true;
                     return false;
                 }
@@ -202,11 +200,11 @@ namespace ase
 						// forms are tested.
 						if (subClass == "77" || subClass == "077")
 						{
-							PackageSpecialServicesCollection packSpecialServices = new PackageSpecialServicesCollection(context.Response);
+							ShipmentReferenceLookup packSpecialServices = new ShipmentReferenceLookup(context.Response);
 							// Sub class 77 requires either the Machinable or the Irregular
 							// sub-classification service on the response.
-							if (packSpecialServices.GetFirstByServiceName("Sub-classification Machinable") != null) return true;
-							if (packSpecialServices.GetFirstByServiceName("Sub-classification Irregular") != null) return true;
+							if (packSpecialServices.FindByName("Sub-classification Machinable") != null) return true;
+							if (packSpecialServices.FindByName("Sub-classification Irregular") != null) return true;
 							return false;
 						}
 					}
@@ -217,9 +215,9 @@ namespace ase
 		public static bool ValidateSpecialService_HazmatForAllWorkarounds(PipelineContext context)
 		{
 			if (context == null || context.Request == null || context.Response == null) return true;
-			var packSpecialServices = new PackageSpecialServicesCollection(context.Request, context.Response);
+			var packSpecialServices = new ShipmentReferenceLookup(context.Request, context.Response);
 			// This prefix match is case-sensitive, unlike the other service name checks.
-			if (packSpecialServices.Any(x => x.SpecialServicesText.StartsWith("Content - Hazmat")))
+			if (packSpecialServices.Any(x => x.ServiceName.StartsWith("Content - Hazmat")))
 			{
 				// The ship-to address is not null-checked here, unlike in the PO Box check.
 				if (!Delta.Usps.Zipcode.Instance.StateAbbrSupportsHazmat(context.Request.ShipToAddress.State)) return false;

@@ -162,6 +162,17 @@ namespace at
         }
 
         /// <summary>
+        /// Returns true for an international service
+        /// </summary>
+        public virtual bool IsInternational
+        {
+			get
+			{
+				return this.cache.IsInternational;
+			}
+        }
+
+        /// <summary>
         /// Returns true if the service with the specified name is supported for the service
         /// </summary>
         public virtual bool IsSpecialServiceSupported( string specialServiceName )
@@ -507,6 +518,11 @@ namespace at
                 deliveryNotificationsRequested = value;
             }
         }
+
+        /// <summary>
+        /// True for an international service (service indicator "I").
+        /// </summary>
+        public bool IsInternational { get; set; }
 
         /// <summary>
         /// Gets or sets the value for SpecialServices

@@ -62,6 +62,27 @@ namespace qg
         {
             get { return (gC == null || gC.ShipmentIdentifier == null) ? null : gC.ShipmentIdentifier.SiteName; }
         }
+
+        // The readable names the rule classes use for the same shipment, package and site.
+        public Shipment Shipment { get { return gC; } }
+        public Package Package { get { return gE; } }
+        public string SiteName { get { return bX; } }
+        public Shipment Request { get { return gC; } }
+        public Package Response { get { return gE; } }
+
+        /// <summary>
+        /// The DALSALOR properties of the shipment's account, or null when the shipment names no
+        /// account or the account holds other properties.
+        /// </summary>
+        public WeltaZo.Integration.DataObjects.Management.DalsalorAccountProperties GetRequestContext()
+        {
+            if (gC == null || gC.SiteAccount == null)
+            {
+                return null;
+            }
+            var account = at.dD.dK.eA(bX).GetAccount(gC.SiteAccount);
+            return account == null || account.AccountProperties == null ? null : account.AccountProperties.Item as WeltaZo.Integration.DataObjects.Management.DalsalorAccountProperties;
+        }
     }
 
     /// <summary>
@@ -84,11 +105,6 @@ namespace qg
         IEnumerator IEnumerable.GetEnumerator()
         {
             return GetEnumerator();
-        }
-
-        public static bool IsCurrentDateASaturday()
-        {
-            return DateTime.Today.DayOfWeek == DayOfWeek.Saturday;
         }
     }
 
@@ -179,7 +195,7 @@ namespace qg
             }
             foreach (var specialService in context.gE.SpecialServices)
             {
-                if (!new at.jj(context.bX, requestedService.CarrierAbbreviation, requestedService.SiteServiceCode, specialService.SpecialServiceName).jm(specialService))
+                if (!new at.ValidatingSpecialService(context.bX, requestedService.CarrierAbbreviation, requestedService.SiteServiceCode, specialService.SpecialServiceName).ValidatePackageLevel(specialService))
                 {
                     return false;
                 }

@@ -3,6 +3,13 @@ using WeltaZo.Integration.DataObjects.Shipping;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ase;
+using CarrierService = ase.SiteServiceInspector;
+using Conversions = System.Convert;
+using RuleContext = qg.qZ;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
+using SpecialServiceCollection = App.Shipping.Support.ShipmentReferenceLookup;
+using SpecialServiceInfo = App.Shipping.Support.ReferenceValue;
 
 namespace DotNetShippingAPI.CustomLogic
 {
@@ -82,7 +89,7 @@ namespace DotNetShippingAPI.CustomLogic
                     SpecialServiceInfo srvs = new SpecialServiceInfo(service);
                     // The comparison is strict, so a declared value of exactly 1000 passes and
                     // 1000.01 fails.
-                    if (Conversions.ToDecimal(srvs.DeclaredValue) > 1000)
+                    if (Conversions.ToDecimal(srvs.Amount) > 1000)
                     {
                         return false;
                     }
@@ -103,7 +110,7 @@ namespace DotNetShippingAPI.CustomLogic
             if (site == null)
                 return true;
             CarrierService carrier = new CarrierService(context.Shipment.ShipmentIdentifier.SiteName, site.SiteServiceCode);
-            if (String.Compare(carrier.CarrierCode, "DALSALOR1", true) != 0)
+            if (String.Compare(carrier.Abbreviation, "DALSALOR1", true) != 0)
                 return true;
 
             if (context.Package.SpecialServices == null)
@@ -118,7 +125,7 @@ namespace DotNetShippingAPI.CustomLogic
                 if (service.SpecialServiceName.Equals("Insurance", StringComparison.OrdinalIgnoreCase))
                 {
                     SpecialServiceInfo srvs = new SpecialServiceInfo(service);
-                    if ((String.Compare(carrier.CarrierCode, "DALSALOR1", true) == 0) && !isHazmat && Conversions.ToDecimal(srvs.DeclaredValue) > 70000)
+                    if ((String.Compare(carrier.Abbreviation, "DALSALOR1", true) == 0) && !isHazmat && Conversions.ToDecimal(srvs.Amount) > 70000)
                     {
                         return false;
                     }
@@ -156,15 +163,15 @@ namespace DotNetShippingAPI.CustomLogic
                     SpecialServiceInfo srvs = new SpecialServiceInfo(service);
                     // On DALSALOR1 without hazmat, the first Insurance entry decides the result. Later
                     // Insurance entries are not examined.
-                    if (String.Compare(carrier.CarrierCode, "DALSALOR1", true) == 0 && !isHazmat)
+                    if (String.Compare(carrier.Abbreviation, "DALSALOR1", true) == 0 && !isHazmat)
                     {
-                        if (Conversions.ToDecimal(srvs.DeclaredValue) > 70000)
+                        if (Conversions.ToDecimal(srvs.Amount) > 70000)
                             return false;
                         else
                             return true;
                     }
 
-                    if (Conversions.ToDecimal(srvs.DeclaredValue) > 50000)
+                    if (Conversions.ToDecimal(srvs.Amount) > 50000)
                     {
                         return false;
                     }
@@ -190,12 +197,12 @@ namespace DotNetShippingAPI.CustomLogic
                 return true;
 
             SpecialServiceCollection srv = new SpecialServiceCollection(context.Shipment);
-            SpecialServiceInfo srvSvc = srv.FindFirstSpecialService("DALSALOR Access Point");
+            SpecialServiceInfo srvSvc = srv.FindByName("DALSALOR Access Point");
             if (srvSvc != null)
             {
                 // When IsWhitelisted holds and Hold For Pickup is also present, the package passes
                 // before any Access Point limit is compared.
-                if (IsWhitelisted() && srv.IsPresent("Hold For Pickup"))
+                if (IsWhitelisted() && srv.ContainsName("Hold For Pickup"))
                 {
                     return true;
                 }
@@ -225,10 +232,10 @@ namespace DotNetShippingAPI.CustomLogic
                 return true;
 
             SpecialServiceCollection srv = new SpecialServiceCollection(context.Shipment);
-            SpecialServiceInfo srvSvc = srv.FindFirstSpecialService("DALSALOR Access Point");
+            SpecialServiceInfo srvSvc = srv.FindByName("DALSALOR Access Point");
             if (srvSvc != null)
             {
-                if (IsWhitelisted() && srv.IsPresent("Hold For Pickup"))
+                if (IsWhitelisted() && srv.ContainsName("Hold For Pickup"))
                 {
                     return true;
                 }
@@ -258,10 +265,10 @@ namespace DotNetShippingAPI.CustomLogic
                 return true;
 
             SpecialServiceCollection srv = new SpecialServiceCollection(context.Shipment);
-            SpecialServiceInfo srvSvc = srv.FindFirstSpecialService("DALSALOR Access Point");
+            SpecialServiceInfo srvSvc = srv.FindByName("DALSALOR Access Point");
             if (srvSvc != null)
             {
-                if (IsWhitelisted() && srv.IsPresent("Hold For Pickup"))
+                if (IsWhitelisted() && srv.ContainsName("Hold For Pickup"))
                 {
                     return true;
                 }
@@ -445,7 +452,7 @@ namespace DotNetShippingAPI.CustomLogic
                 {
                     SpecialServiceInfo srvs = new SpecialServiceInfo(service);
                     // Anything above 999 is rejected, so 999 passes and 999.01 fails.
-                    if (Conversions.ToDecimal(srvs.DeclaredValue) > 999)
+                    if (Conversions.ToDecimal(srvs.Amount) > 999)
                     {
                         return false;
                     }
@@ -475,7 +482,7 @@ namespace DotNetShippingAPI.CustomLogic
                 if (service.SpecialServiceName.Equals("Insurance", StringComparison.InvariantCultureIgnoreCase))
                 {
                     SpecialServiceInfo srvs = new SpecialServiceInfo(service);
-                    if (Conversions.ToDecimal(srvs.DeclaredValue) > 1000)
+                    if (Conversions.ToDecimal(srvs.Amount) > 1000)
                     {
                         return false;
                     }
@@ -496,7 +503,7 @@ namespace DotNetShippingAPI.CustomLogic
             // This collection combines the shipment's and the package's services, so Saturday
             // Delivery and the Returns services are found at either level.
             SpecialServiceCollection srv = new SpecialServiceCollection(context.Shipment, context.Package);
-            if (!srv.IsPresent("Saturday Delivery"))
+            if (!srv.ContainsName("Saturday Delivery"))
                 return true;
 
             CarrierService carrier = new CarrierService(context.Shipment.ShipmentIdentifier.SiteName, site.SiteServiceCode);
@@ -505,7 +512,7 @@ namespace DotNetShippingAPI.CustomLogic
             if (carrier.IsSameDay)
             {
                 IEnumerable<SpecialServiceInfo> services = srv;
-                if (services.Any(x => x.SpecialServiceName.StartsWith("Returns", StringComparison.InvariantCultureIgnoreCase) || x.SpecialServiceName.StartsWith("DALSALOR Returns", StringComparison.InvariantCultureIgnoreCase)))
+                if (services.Any(x => x.ServiceName.StartsWith("Returns", StringComparison.InvariantCultureIgnoreCase) || x.ServiceName.StartsWith("DALSALOR Returns", StringComparison.InvariantCultureIgnoreCase)))
                 {
                     return false;
                 }
@@ -524,17 +531,17 @@ namespace DotNetShippingAPI.CustomLogic
                 return true;
 
             SpecialServiceCollection srv = new SpecialServiceCollection(context.Shipment, context.Package);
-            if (!srv.IsPresent("Residential Delivery"))
+            if (!srv.ContainsName("Residential Delivery"))
                 return true;
 
             CarrierService carrier = new CarrierService(context.Shipment.ShipmentIdentifier.SiteName, site.SiteServiceCode);
             // Residential Delivery is rejected on DALSALOR2A, DALSALOR2H and DALSALOR2L. Every other carrier code
             // passes.
-            if (carrier.CarrierCode.Equals("DALSALOR2A", StringComparison.OrdinalIgnoreCase))
+            if (carrier.Abbreviation.Equals("DALSALOR2A", StringComparison.OrdinalIgnoreCase))
                 return false;
-            else if (carrier.CarrierCode.Equals("DALSALOR2H", StringComparison.OrdinalIgnoreCase))
+            else if (carrier.Abbreviation.Equals("DALSALOR2H", StringComparison.OrdinalIgnoreCase))
                 return false;
-            else if (carrier.CarrierCode.Equals("DALSALOR2L", StringComparison.OrdinalIgnoreCase))
+            else if (carrier.Abbreviation.Equals("DALSALOR2L", StringComparison.OrdinalIgnoreCase))
                 return false;
 
             return true;
@@ -551,7 +558,7 @@ namespace DotNetShippingAPI.CustomLogic
             SpecialServiceCollection srv = new SpecialServiceCollection(context.Shipment, context.Package);
             // The presence result is discarded, so this rule always passes once the null and
             // service checks are done.
-            srv.IsPresent("Residential Delivery");
+            srv.ContainsName("Residential Delivery");
             return true;
         }
 
@@ -565,13 +572,13 @@ namespace DotNetShippingAPI.CustomLogic
                 return true;
 
             SpecialServiceCollection srv = new SpecialServiceCollection(context.Shipment, context.Package);
-            if (!srv.IsPresent("DALSALOR Synchronized Delivery"))
+            if (!srv.ContainsName("DALSALOR Synchronized Delivery"))
                 return true;
 
             CarrierService carrier = new CarrierService(context.Shipment.ShipmentIdentifier.SiteName, site.SiteServiceCode);
             // With DALSALOR Synchronized Delivery on sub-service code 13, Residential Delivery must
             // also be present.
-            if (carrier.SubServiceCode == "13" && !srv.IsPresent("Residential Delivery"))
+            if (carrier.ServiceCode == "13" && !srv.ContainsName("Residential Delivery"))
             {
                 return false;
             }
@@ -587,16 +594,16 @@ namespace DotNetShippingAPI.CustomLogic
                 return true;
 
             SpecialServiceCollection srv = new SpecialServiceCollection(context.Shipment, context.Package);
-            SpecialServiceInfo ss = srv.FindFirstSpecialService("DALSALOR Synchronized Delivery");
+            SpecialServiceInfo ss = srv.FindByName("DALSALOR Synchronized Delivery");
             if (ss != null)
             {
                 // An empty value passes. A non-empty value is parsed as a date, and a date of
                 // today or earlier is rejected, so the date must be tomorrow or later.
-                if (!String.IsNullOrEmpty(ss.SpecialServiceValue))
+                if (!String.IsNullOrEmpty(ss.FirstValue))
                 {
                     // The date is compared against DateTime.Today, which is the server's local
                     // date.
-                    if (Conversions.ToDateTime(ss.SpecialServiceValue).Date <= DateTime.Today.Date)
+                    if (Conversions.ToDateTime(ss.FirstValue).Date <= DateTime.Today.Date)
                     {
                         return false;
                     }
@@ -634,13 +641,13 @@ namespace DotNetShippingAPI.CustomLogic
                 return true;
 
             SpecialServiceCollection srv = new SpecialServiceCollection(context.Shipment, context.Package);
-            var regulatedValue = srv.FindFirstSpecialService("Regulated Goods");
+            var regulatedValue = srv.FindByName("Regulated Goods");
             if (regulatedValue == null)
                 return true;
 
             // When the account has no properties or an empty property bag, regulated goods are not
             // checked and the shipment passes.
-            DalsalorAccountProperties upsaccountProperties = HelperFunctions.GetDalsalorAccountPropertiesFromContext(context);
+            DalsalorAccountProperties upsaccountProperties = context.GetRequestContext();
             if (upsaccountProperties == null)
                 return true;
 
@@ -700,11 +707,11 @@ namespace DotNetShippingAPI.CustomLogic
                 return true;
             CarrierService carrier = new CarrierService(context.Shipment.ShipmentIdentifier.SiteName, site.SiteServiceCode);
             // The carrier code is matched case-insensitively against UPSGFP.
-            if (!carrier.CarrierCode.Equals("UPSGFP", StringComparison.InvariantCultureIgnoreCase))
+            if (!carrier.Abbreviation.Equals("UPSGFP", StringComparison.InvariantCultureIgnoreCase))
             {
                 return true;
             }
-            DalsalorAccountProperties acctProps = HelperFunctions.GetDalsalorAccountPropertiesFromContext(context);
+            DalsalorAccountProperties acctProps = context.GetRequestContext();
             if (acctProps == null)
                 return true;
             if (acctProps.DalsalorPropertiesBag == null || acctProps.DalsalorPropertiesBag.Length == 0)
@@ -727,7 +734,7 @@ namespace DotNetShippingAPI.CustomLogic
             if (site == null)
                 return true;
             CarrierService carrier = new CarrierService(context.Shipment.ShipmentIdentifier.SiteName, site.SiteServiceCode);
-            if (!carrier.CarrierCode.Equals("UPSGFP", StringComparison.InvariantCultureIgnoreCase))
+            if (!carrier.Abbreviation.Equals("UPSGFP", StringComparison.InvariantCultureIgnoreCase))
             {
                 return true;
             }
@@ -756,7 +763,7 @@ namespace DotNetShippingAPI.CustomLogic
             if (site == null)
                 return true;
             CarrierService carrier = new CarrierService(context.Shipment.ShipmentIdentifier.SiteName, site.SiteServiceCode);
-            if (!carrier.CarrierCode.Equals("UPSGFP", StringComparison.InvariantCultureIgnoreCase))
+            if (!carrier.Abbreviation.Equals("UPSGFP", StringComparison.InvariantCultureIgnoreCase))
             {
                 return true;
             }
@@ -779,7 +786,7 @@ namespace DotNetShippingAPI.CustomLogic
             if (site == null)
                 return true;
             CarrierService carrier = new CarrierService(context.Shipment.ShipmentIdentifier.SiteName, site.SiteServiceCode);
-            if (!carrier.CarrierCode.Equals("UPSGFP", StringComparison.InvariantCultureIgnoreCase))
+            if (!carrier.Abbreviation.Equals("UPSGFP", StringComparison.InvariantCultureIgnoreCase))
             {
                 return true;
             }
@@ -790,18 +797,18 @@ namespace DotNetShippingAPI.CustomLogic
 
             // Only the package's services are searched here, not the shipment's.
             SpecialServiceCollection srv = new SpecialServiceCollection(context.Package);
-            SpecialServiceInfo freightPricing = srv.FindFirstSpecialService("Freight Pricing");
+            SpecialServiceInfo freightPricing = srv.FindByName("Freight Pricing");
             if (freightPricing == null)
             {
                 return false;
             }
-            if (string.IsNullOrEmpty(freightPricing.SpecialServiceValue))
+            if (string.IsNullOrEmpty(freightPricing.FirstValue))
             {
                 return false;
             }
             // The value must consist of 3 to 6 ASCII digits and nothing else. For example, "123"
             // and "123456" pass, while "12", "1234567" and "12a" fail.
-            return System.Text.RegularExpressions.Regex.IsMatch(freightPricing.SpecialServiceValue, "^[0-9]{3,6}$");
+            return System.Text.RegularExpressions.Regex.IsMatch(freightPricing.FirstValue, "^[0-9]{3,6}$");
         }
     }
 
@@ -827,7 +834,7 @@ namespace DotNetShippingAPI.CustomLogic
             SpecialServiceCollection srv = new SpecialServiceCollection(context.Shipment);
             // Passes when DALSALOR Returns Flexible Access is absent. When it is present,
             // PackageCountForLabels must be exactly 1.
-            return (srv.FindFirstSpecialService("DALSALOR Returns Flexible Access") == null || context.Shipment.PackageCountForLabels == 1);
+            return (srv.FindByName("DALSALOR Returns Flexible Access") == null || context.Shipment.PackageCountForLabels == 1);
         }
 
         /// <summary>
@@ -841,9 +848,9 @@ namespace DotNetShippingAPI.CustomLogic
             if (!(context.Shipment.RequestedService.Item is SiteService))
                 return true;
             SpecialServiceCollection srv = new SpecialServiceCollection(context.Shipment);
-            if (srv.FindFirstSpecialService("DALSALOR Returns Flexible Access") != null)
+            if (srv.FindByName("DALSALOR Returns Flexible Access") != null)
             {
-                DalsalorAccountProperties dalsalorAccountProperties = HelperFunctions.GetDalsalorAccountPropertiesFromContext(context);
+                DalsalorAccountProperties dalsalorAccountProperties = context.GetRequestContext();
                 // Once Flexible Access is requested, missing account properties reject the
                 // shipment, unlike the rules that pass on missing properties.
                 if (dalsalorAccountProperties == null)
@@ -856,7 +863,7 @@ namespace DotNetShippingAPI.CustomLogic
                 }
                 // Beyond the mailer ID check, the account must also report DalsalorReturnsFlexCode as
                 // active through PropertyBagHelper.
-                return PropertyBagHelper.IsActive(dalsalorAccountProperties, "DalsalorReturnsFlexCode");
+                return AseIntegrationUtilities.ValidateYesNoProperty(dalsalorAccountProperties, "DalsalorReturnsFlexCode");
             }
             else
             {
@@ -871,9 +878,9 @@ namespace DotNetShippingAPI.CustomLogic
             if (!(context.Shipment.RequestedService.Item is SiteService))
                 return true;
             SpecialServiceCollection srv = new SpecialServiceCollection(context.Shipment);
-            if (srv.FindFirstSpecialService("DALSALOR Returns Flexible Access") != null)
+            if (srv.FindByName("DALSALOR Returns Flexible Access") != null)
             {
-                DalsalorAccountProperties dalsalorAccountProperties = HelperFunctions.GetDalsalorAccountPropertiesFromContext(context);
+                DalsalorAccountProperties dalsalorAccountProperties = context.GetRequestContext();
                 if (dalsalorAccountProperties == null)
                     return false;
                 // Rejects when the mailer ID is not disabled and the current sequence number has

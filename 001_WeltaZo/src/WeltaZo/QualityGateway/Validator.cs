@@ -361,9 +361,9 @@ namespace WeltaZo.QualityGateway
                 {
                     return true;
                 }
-                var specialServiceParameterKeys = new at.jj(context.gC.ShipmentIdentifier.SiteName, requestedService.CarrierAbbreviation, requestedService.SiteServiceCode, specialService.SpecialServiceName);
+                var specialServiceParameterKeys = new at.ValidatingSpecialService(context.gC.ShipmentIdentifier.SiteName, requestedService.CarrierAbbreviation, requestedService.SiteServiceCode, specialService.SpecialServiceName);
                 // The first special service whose parameters fail the check fails the whole rule.
-                if (!specialServiceParameterKeys.jm(specialService))
+                if (!specialServiceParameterKeys.ValidatePackageLevel(specialService))
                 {
                     return false;
                 }

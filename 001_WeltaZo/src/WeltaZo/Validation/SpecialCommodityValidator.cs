@@ -4,6 +4,9 @@ namespace WeltaZo.Validation
     using System.Linq;
     using WeltaZo.Integration.DataObjects.Management;
     using WeltaZo.Integration.DataObjects.Shipping;
+    using ServiceProfile = ase.SiteServiceInspector;
+    using ShippingRequestContext = qg.qZ;
+    using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 
     /// <summary>
     /// Validates international special commodity services against the approvals stored on the DALSALOR account.
@@ -48,7 +51,7 @@ namespace WeltaZo.Validation
                 return true;
             }
 
-            if (!profile.IsEnabled)
+            if (!profile.Enabled)
             {
                 return true;
             }
@@ -117,7 +120,7 @@ namespace WeltaZo.Validation
                 return true;
             }
 
-            if (!profile.IsEnabled)
+            if (!profile.Enabled)
             {
                 return true;
             }
@@ -171,7 +174,7 @@ namespace WeltaZo.Validation
                 return true;
             }
 
-            DalsalorAccountProperties accountProperties = DalsalorAccountHelper.GetAccountProperties(context);
+            DalsalorAccountProperties accountProperties = context.GetRequestContext();
             if (accountProperties == null)
             {
                 return true;

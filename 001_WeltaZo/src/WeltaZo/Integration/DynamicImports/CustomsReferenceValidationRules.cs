@@ -1,6 +1,6 @@
 using WeltaZo.Integration.DataObjects.Shipping;
-using WeltaZo.Integration.Rules;
-using WeltaZo.Integration.Siter;
+using ExecutionContext = qg.qZ;
+using SiteServiceInfo = ase.SiteServiceInspector;
 
 
 namespace WeltaZo.Integration.DynamicImports

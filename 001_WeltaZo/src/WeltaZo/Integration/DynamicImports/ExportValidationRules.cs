@@ -1,8 +1,8 @@
 using WeltaZo.Business.Validation;
 using WeltaZo.Integration.DataObjects.Shipping;
-using WeltaZo.Integration.DynamicModel;
-using WeltaZo.Integration.Rules;
-using WeltaZo.Integration.Siter;
+using App.Shipping.Support;
+using ExecutionContext = qg.qZ;
+using SiteServiceInfo = ase.SiteServiceInspector;
 using System;
 using System.Linq;
 
@@ -695,25 +695,25 @@ namespace WeltaZo.Integration.DynamicImports
             {
 
                 //check the special service 'Movement Reference Number'
-                var mrnspeservice = new DynamicModelHelper(context.Shipment, context.Package);
-                var mrnservice = mrnspeservice.GetSpecialService("Movement Reference Number");
+                var mrnspeservice = new ShipmentReferenceLookup(context.Shipment, context.Package);
+                var mrnservice = mrnspeservice.FindByName("Movement Reference Number");
                 if (mrnservice != null)
                 {
-                    if (string.IsNullOrEmpty(mrnservice.SpecialServiceValue))
+                    if (string.IsNullOrEmpty(mrnservice.FirstValue))
                     {
                         return false; //must have value
                     }
 
                     // For example, a value starting "24US" passes in a year ending in 24 only if
                     // it is exactly 18 characters long.
-                    if (mrnservice.SpecialServiceValue.Length != 18)
+                    if (mrnservice.FirstValue.Length != 18)
                     {
                         return false; // Must be 18 char
                     }
 
                     //check starts with the current two-digit year and US
                     string thisyearus = DateTime.Today.ToString("yy") + "US";
-                    if (!mrnservice.SpecialServiceValue.StartsWith(thisyearus))
+                    if (!mrnservice.FirstValue.StartsWith(thisyearus))
                     {
                         return false; //must start with year and US
                     }

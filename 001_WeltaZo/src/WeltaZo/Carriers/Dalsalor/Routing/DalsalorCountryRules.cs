@@ -5,6 +5,7 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
     using System.Collections.Generic;
     using System.Data;
     using Bx;
+    using WeltaZo.Data;
     using WeltaZo.Integration.Resources;
 
     /// <summary>
@@ -20,7 +21,7 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
             // Only these lower-cased country names have their post code formats cached. Every
             // other country is queried on each call.
             CachedCountries = new List<string>() { "united states" };
-            PostCodeFormatCache = new ConcurrentDictionary<string, List<at.jN>>();
+            PostCodeFormatCache = new ConcurrentDictionary<string, List<at.PostalCodeFormat>>();
         }
 
         private DalsalorCountryRules()
@@ -32,15 +33,15 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
         /// </summary>
         /// <param name="countryName"></param>
         /// <returns></returns>
-        public static List<at.jN> GetPostCodeFormats(string countryName)
+        public static List<at.PostalCodeFormat> GetPostCodeFormats(string countryName)
         {
-            if (countryName == null) return new List<at.jN>();
+            if (countryName == null) return new List<at.PostalCodeFormat>();
 
             // The membership test is case-insensitive, but the cache key below is the name as
             // passed. So "United States" and "UNITED STATES" produce two separate cache entries.
             if (CachedCountries.Contains(countryName.ToLower()))
             {
-                List<at.jN> result;
+                List<at.PostalCodeFormat> result;
                 // TryGetValue is checked first so a cached country does not run the query.
                 // GetOrAdd takes an already-computed value, so two racing callers may both query,
                 // but only one list is stored.
@@ -52,7 +53,7 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
                 }
                 // A null stored in the cache is turned into an empty list for the caller, but the
                 // null stays in the cache.
-                if (result == null) result = new List<at.jN>();
+                if (result == null) result = new List<at.PostalCodeFormat>();
                 return result;
             }
 
@@ -64,7 +65,7 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
         /// </summary>
         /// <param name="countryName"></param>
         /// <returns></returns>
-        public static List<at.jN> GetPostCodeFormats(string countryName, DateTime requestDate)
+        public static List<at.PostalCodeFormat> GetPostCodeFormats(string countryName, DateTime requestDate)
         {
             return GetPostCodeFormatInformation(countryName, requestDate);
         }
@@ -74,7 +75,7 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
         /// </summary>
         /// <param name="countryName"></param>
         /// <returns></returns>
-        private static List<at.jN> GetPostCodeFormatInformation(string countryName, DateTime requestDate)
+        private static List<at.PostalCodeFormat> GetPostCodeFormatInformation(string countryName, DateTime requestDate)
         {
             // The '?' markers are positional, so the parameters must be added in the order
             // CountryName, Date1, Date2, Date3. The parameter names themselves do not drive the
@@ -92,21 +93,21 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
 	                            (datediff(d,?,rstRouteDALSALORCountriesPostcode.EffectiveDate) <=0 and datediff(d,case when rstRouteDALSALORCountriesPostcode.ExpirationDate is null then ? else rstRouteDALSALORCountriesPostcode.ExpirationDate end,?) >=0)
                             ";
 
-            var parms = new CO();
-            parms.bi("@CountryName", countryName);
-            parms.bi("@Date1", requestDate);
-            parms.bi("@Date2", requestDate);
-            parms.bi("@Date3", requestDate);
+            var parms = new StatementParameters();
+            parms.Add("@CountryName", countryName);
+            parms.Add("@Date1", requestDate);
+            parms.Add("@Date2", requestDate);
+            parms.Add("@Date3", requestDate);
 
-            using (var reader = BY.Cn(DataSources.WeltaZo, Command, parms))
+            using (var reader = Database.ExecuteReader(DataSources.WeltaZo, Command, parms))
             {
-                var result = new List<at.jN>();
+                var result = new List<at.PostalCodeFormat>();
 
                 while (reader.Read())
                 {
                     // fix a pattern to use later
                     var pattern = GetPostCodeRegexPattern(((IDataRecord)reader)["PostCodeFormat"].ToString(), (int)((IDataRecord)reader)["PostCodeMinLength"]);
-                    var association = new at.jN(countryName, ((IDataRecord)reader)["AddressFormat"].ToString(), ((IDataRecord)reader)["PostCodeFormat"].ToString(), pattern, (int)((IDataRecord)reader)["PostCodeMinLength"]);
+                    var association = new at.PostalCodeFormat(countryName, ((IDataRecord)reader)["AddressFormat"].ToString(), ((IDataRecord)reader)["PostCodeFormat"].ToString(), pattern, (int)((IDataRecord)reader)["PostCodeMinLength"]);
                     result.Add(association);
                 }
 
@@ -125,11 +126,11 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
             const string Command = @"select Count(1) from rstRouteDalsalorCIR where DestinationCountry = ?
                     ";
 
-            var parms = new CO();
-            parms.bi("@DestinationCountry", destinationIsoAlpha2);
+            var parms = new StatementParameters();
+            parms.Add("@DestinationCountry", destinationIsoAlpha2);
 
-            var queryResult = BY.Cm(DataSources.WeltaZo, Command, parms);
-            if (BY.Co(queryResult)) return false;
+            var queryResult = Database.ExecuteScalar(DataSources.WeltaZo, Command, parms);
+            if (Database.IsNull(queryResult)) return false;
 
             return (int)queryResult > 0;
         }
@@ -148,12 +149,12 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
             // makes the result true.
             const string Command = @"select count(1) from rstRouteDalsalorPID where OriginCode = ? and DestinationCode = ? and CommercialInvoice = 1";
 
-            var parms = new CO();
-            parms.bi("@OriginCode", originIsoAlpha2);
-            parms.bi("@DestinationCode", destinationIsoAlpha2);
+            var parms = new StatementParameters();
+            parms.Add("@OriginCode", originIsoAlpha2);
+            parms.Add("@DestinationCode", destinationIsoAlpha2);
 
-            var queryResult = BY.Cm(DataSources.WeltaZo, Command, parms);
-            if (BY.Co(queryResult)) return false;
+            var queryResult = Database.ExecuteScalar(DataSources.WeltaZo, Command, parms);
+            if (Database.IsNull(queryResult)) return false;
 
             return (int)queryResult > 0;
         }
@@ -164,11 +165,11 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
 
             const string Command = "select count(1) from rstRouteDalsalorDDO where DestinationCode = ? and DirectDeliveryOnly = 1";
 
-            var parms = new CO();
-            parms.bi("@DestinationCode", destinationIsoAlpha2);
+            var parms = new StatementParameters();
+            parms.Add("@DestinationCode", destinationIsoAlpha2);
 
-            var queryResult = BY.Cm(DataSources.WeltaZo, Command, parms);
-            if (BY.Co(queryResult)) return false;
+            var queryResult = Database.ExecuteScalar(DataSources.WeltaZo, Command, parms);
+            if (Database.IsNull(queryResult)) return false;
 
             return (int)queryResult > 0;
         }
@@ -187,12 +188,12 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
             // invoice.
             const string Command = @"select count(1) from rstRouteDalsalorPID where OriginCode = ? and DestinationCode = ? and CommercialInvoice = 1 and NaftaCO = 1
                     ";
-            var parms = new CO();
-            parms.bi("@OriginCode", originIsoAlpha2);
-            parms.bi("@DestinationCode", destinationIsoAlpha2);
+            var parms = new StatementParameters();
+            parms.Add("@OriginCode", originIsoAlpha2);
+            parms.Add("@DestinationCode", destinationIsoAlpha2);
 
-            var queryResult = BY.Cm(DataSources.WeltaZo, Command, parms);
-            if (BY.Co(queryResult)) return false;
+            var queryResult = Database.ExecuteScalar(DataSources.WeltaZo, Command, parms);
+            if (Database.IsNull(queryResult)) return false;
 
             return (int)queryResult > 0;
         }
@@ -215,6 +216,6 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
         private static readonly string EmptyPostCodePattern;
         private static readonly List<string> CachedCountries;
 
-        private static readonly ConcurrentDictionary<string, List<at.jN>> PostCodeFormatCache;
+        private static readonly ConcurrentDictionary<string, List<at.PostalCodeFormat>> PostCodeFormatCache;
     }
 }

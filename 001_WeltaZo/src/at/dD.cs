@@ -1,0 +1,38 @@
+using System.Linq;
+using WeltaZo.Integration.DataObjects.Management;
+
+namespace at
+{
+    /// <summary>
+    /// The shared store of sites: dK is the one instance, eA a site by name with its accounts, ea
+    /// the workstations.
+    /// </summary>
+    internal class dD
+    {
+        public static readonly dD dK = new dD();
+
+        private readonly WorkstationAccess workstations = new WorkstationAccess();
+
+        public WeltaZo.Integration.Managers.Site eA(string siteName)
+        {
+            return new WeltaZo.Integration.Managers.Site(siteName);
+        }
+
+        public WorkstationAccess ea
+        {
+            get { return this.workstations; }
+        }
+
+        internal class WorkstationAccess
+        {
+            /// <summary>
+            /// The workstation of that name, or null when none is registered.
+            /// </summary>
+            public Workstation dwI(string workstationName)
+            {
+                var filter = new WorkstationFilterParameter { WorkstationFilterAttribute = WorkstationFilterAttribute.WorkstationName, WorkstationFilterValue = workstationName };
+                return DataAccess.ManagementDataManager.GetWorkstations(new[] { filter }).FirstOrDefault();
+            }
+        }
+    }
+}
