@@ -2,7 +2,6 @@ using Bx;
 using WeltaZo.Integration;
 using WeltaZo.Integration.DataObjects;
 using WeltaZo.Integration.DataObjects.Rating;
-using WeltaZo.Integration.DataObjects.Tracking;
 
 namespace Fz
 {

@@ -4,6 +4,8 @@ using Bx;
 using WeltaZo.Integration;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Data;
+using App.Shipping.Support;
+using Resources = WeltaZo.Integration.Resources;
 
 namespace Fz
 {
@@ -40,11 +42,11 @@ namespace Fz
         /// <returns></returns>
         public static CarrierServiceInfo GetCarrierService(string siteName, string siteServiceCode)
         {
-            CarrierServiceInfo cs = br.bu<CarrierServiceInfo>(new FK(siteName, siteServiceCode), LoadCarrierService);
+            CarrierServiceInfo cs = CacheAccessor.GetOrLoadOrDefault<CarrierServiceInfo>(new SiteServiceCacheKey(siteName, siteServiceCode), LoadCarrierService);
 
             if (cs == null)
             {
-                throw eW.HV(Resources.MessageKeys.Exceptions.NotFound, "Service " + siteServiceCode);
+                throw ShipmentHelpers.CreateException(Resources.MessageKeys.Exceptions.NotFound, "Service " + siteServiceCode);
             }
 
             return cs;
@@ -55,11 +57,11 @@ namespace Fz
         /// </summary>
         /// <param name="key">Cache key information.</param>
         /// <returns>The carrier service.</returns>
-        public static CarrierServiceInfo LoadCarrierService(bB key)
+        public static CarrierServiceInfo LoadCarrierService(CacheKey key)
         {
             // Any other key type is rejected, since the query needs both the site name and the
             // code from FK.
-            FK grsk = key as FK;
+            SiteServiceCacheKey grsk = key as SiteServiceCacheKey;
             if (grsk == null)
             {
                 throw new Exception("Invalid cache key for carrier service info");
@@ -127,10 +129,10 @@ namespace Fz
             StatementParameters pd = new StatementParameters();
             // A null site name becomes empty so the parameter still binds; no site row then
             // matches, and the later branches still apply.
-            pd.Add("@SiteName", grsk.bX ?? string.Empty);
-            pd.Add("@SiteServiceCode", grsk.cg);
-            pd.Add("@CompanyServiceCode", grsk.cg);
-            pd.Add("@ServiceCode", grsk.cg);
+            pd.Add("@SiteName", grsk.SiteName ?? string.Empty);
+            pd.Add("@SiteServiceCode", grsk.SiteServiceCode);
+            pd.Add("@CompanyServiceCode", grsk.SiteServiceCode);
+            pd.Add("@ServiceCode", grsk.SiteServiceCode);
 
             using (DatabaseClient db = new DatabaseClient(Resources.DataSources.WeltaZo))
             using (System.Data.IDataReader idr = db.ExecuteReader(sql, pd))
@@ -149,7 +151,7 @@ namespace Fz
                         CarrierAbbreviation = idr["CarrierAbbreviation"].ToString(),
                         ServiceCode = idr["ServiceCode"].ToString(),
                         ServiceName = idr["ServiceName"].ToString(),
-                        ServiceLevel = eW.HT(idr["ServiceLevel"]),
+                        ServiceLevel = ShipmentHelpers.fr(idr["ServiceLevel"]),
                         ServiceIndicator = idr["ServiceIndicator"].ToString(),
                         ServiceType = idr["ServiceType"].ToString(),
                         ServiceTypeCode = idr["ServiceTypeCode"].ToString(),

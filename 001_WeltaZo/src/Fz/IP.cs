@@ -5,6 +5,7 @@ using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Data;
 using Bx;
+using App.Shipping.Support;
 
 namespace Fz
 {
@@ -41,11 +42,11 @@ namespace Fz
 
             var parameters = new StatementParameters()
                                  .Add("@siteName", siteName)
-                                 .bi("@carrierAbbreviation", carrierAbbreviation)
-                                 .bi("@serviceCode", requestedService)
-                                 .bi("@specialServiceName", specialServiceName)
-                                 .bi("@accountNumber", accountNumber)
-                                 .bi("@shipDate", effectiveDate);
+                                 .Add("@carrierAbbreviation", carrierAbbreviation)
+                                 .Add("@serviceCode", requestedService)
+                                 .Add("@specialServiceName", specialServiceName)
+                                 .Add("@accountNumber", accountNumber)
+                                 .Add("@shipDate", effectiveDate);
 
             using (var data = new DatabaseClient(DataSources.WeltaZo))
             {
@@ -104,10 +105,10 @@ namespace Fz
 
             var parameters = new StatementParameters()
                 .Add("@siteName", siteName)
-                .bi("@errorNumber", errorNumber)
-                .bi("@errorSource", errorSource)
-                .bi("@errorMessage", errorMessage)
-                .bi("@perDayOnly", perDayOnly);
+                .Add("@errorNumber", errorNumber)
+                .Add("@errorSource", errorSource)
+                .Add("@errorMessage", errorMessage)
+                .Add("@perDayOnly", perDayOnly);
             // Logging failures are caught and dropped, so a database outage while logging never
             // breaks rating.
             try
@@ -160,10 +161,10 @@ namespace Fz
 
             var parameters = new StatementParameters()
                                  .Add("@siteName", siteName)
-                                 .bi("@siteServiceCode", siteServiceCode)
-                                 .bi("@GETDATE1", effectiveDate)
-                                 .bi("@GETDATE2", effectiveDate)
-                                 .bi("@GETDATE3", effectiveDate);
+                                 .Add("@siteServiceCode", siteServiceCode)
+                                 .Add("@GETDATE1", effectiveDate)
+                                 .Add("@GETDATE2", effectiveDate)
+                                 .Add("@GETDATE3", effectiveDate);
 
             List<SpecialServiceRate> result = new List<SpecialServiceRate>();
 
@@ -297,24 +298,24 @@ namespace Fz
 
             var parameters = new StatementParameters()
                                  .Add("@pubSiteName", siteName)
-                                 .bi("@pubSiteServiceCode", siteServiceCode)
-                                 .bi("@pubSpecialServiceName", specialServiceName)
-                                 .bi("@pubGetDate1", effectiveDate)
-                                 .bi("@pubGetDate2", effectiveDate)
-                                 .bi("@pubGetDate3", effectiveDate)
-                                 .bi("@corpSiteName", siteName)
-                                 .bi("@corpSiteServiceCode", siteServiceCode)
-                                 .bi("@corpSpecialServiceName", specialServiceName)
-                                 .bi("@corpGetDate1", effectiveDate)
-                                 .bi("@corpGetDate2", effectiveDate)
-                                 .bi("@corpGetDate3", effectiveDate)
-                                 .bi("@negSiteName", siteName)
-                                 .bi("@negSiteServiceCode", siteServiceCode)
-                                 .bi("@negSpecialServiceName", specialServiceName)
-                                 .bi("@negAccountNumber", accountNumber ?? string.Empty)
-                                 .bi("@negGetDate1", accountNumber == null ? StatementParameters.MinDate : effectiveDate)
-                                 .bi("@negGetDate2", accountNumber == null ? StatementParameters.MinDate : effectiveDate)
-                                 .bi("@negGetDate3", accountNumber == null ? StatementParameters.MinDate : effectiveDate);
+                                 .Add("@pubSiteServiceCode", siteServiceCode)
+                                 .Add("@pubSpecialServiceName", specialServiceName)
+                                 .Add("@pubGetDate1", effectiveDate)
+                                 .Add("@pubGetDate2", effectiveDate)
+                                 .Add("@pubGetDate3", effectiveDate)
+                                 .Add("@corpSiteName", siteName)
+                                 .Add("@corpSiteServiceCode", siteServiceCode)
+                                 .Add("@corpSpecialServiceName", specialServiceName)
+                                 .Add("@corpGetDate1", effectiveDate)
+                                 .Add("@corpGetDate2", effectiveDate)
+                                 .Add("@corpGetDate3", effectiveDate)
+                                 .Add("@negSiteName", siteName)
+                                 .Add("@negSiteServiceCode", siteServiceCode)
+                                 .Add("@negSpecialServiceName", specialServiceName)
+                                 .Add("@negAccountNumber", accountNumber ?? string.Empty)
+                                 .Add("@negGetDate1", accountNumber == null ? StatementParameters.MinDate : effectiveDate)
+                                 .Add("@negGetDate2", accountNumber == null ? StatementParameters.MinDate : effectiveDate)
+                                 .Add("@negGetDate3", accountNumber == null ? StatementParameters.MinDate : effectiveDate);
 
             List<SpecialServiceRate> result = new List<SpecialServiceRate>();
 
@@ -348,9 +349,9 @@ namespace Fz
         {
             // Resolves the carrier and service codes for the cache key from the site and requested
             // service.
-            var serviceInfo = IC.rU(siteName, requestedService);
+            var serviceInfo = CarrierServiceInfo.GetCarrierService(siteName, requestedService);
 
-            return br.bu(new GQ(siteName, serviceInfo.bK, serviceInfo.kq, specialServiceName, accountNumber, effectiveDate), LoadSpecialServiceRates,
+            return CacheAccessor.GetOrLoadOrDefault(new CarrierSpecialServiceCacheKey(siteName, serviceInfo.CarrierAbbreviation, serviceInfo.ServiceCode, specialServiceName, accountNumber, effectiveDate), LoadSpecialServiceRates,
                 DateTime.Now.AddSeconds(FetchRateCacheDurationSeconds));
         }
 
@@ -358,14 +359,14 @@ namespace Fz
         /// Loader for the cache. It returns null when the key is not a GQ or when no rates were
         /// found.
         /// </summary>
-        private static Dictionary<string, SpecialServiceRate> LoadSpecialServiceRates(bB key)
+        private static Dictionary<string, SpecialServiceRate> LoadSpecialServiceRates(CacheKey key)
         {
-            var ssrKey = key as GQ;
+            var ssrKey = key as CarrierSpecialServiceCacheKey;
 
             if (ssrKey != null)
             {
                 var ssr =
-                    FetchSpecialServiceRates(ssrKey.bX, ssrKey.bK, ssrKey.mM, ssrKey.lk, ssrKey.uK, ssrKey.GP);
+                    FetchSpecialServiceRates(ssrKey.SiteName, ssrKey.CarrierAbbreviation, ssrKey.RequestedService, ssrKey.SpecialServiceName, ssrKey.AccountNumber, ssrKey.EffectiveDate);
 
                 // An empty result is turned into null.
                 if (ssr.Count > 0)
@@ -421,7 +422,7 @@ namespace Fz
         /// </summary>
         public static SpecialServiceRate Ja(string siteName, string siteServiceCode, string specialServiceName, string accountNumber, DateTime effectiveDate)
         {
-            return br.bu(new GL(siteName, siteServiceCode, specialServiceName, accountNumber, effectiveDate), LoadSpecialServiceRate,
+            return CacheAccessor.GetOrLoadOrDefault(new SiteSpecialServiceCacheKey(siteName, siteServiceCode, specialServiceName, accountNumber, effectiveDate), LoadSpecialServiceRate,
                 DateTime.Now.AddSeconds(RateCacheDurationSeconds));
         }
 
@@ -429,14 +430,14 @@ namespace Fz
         /// Returns the first row of IX, which is the highest-priority tier present, or null when
         /// nothing matched or the key is not a GL.
         /// </summary>
-        private static SpecialServiceRate LoadSpecialServiceRate(bB key)
+        private static SpecialServiceRate LoadSpecialServiceRate(CacheKey key)
         {
-            var ssrKey = key as GL;
+            var ssrKey = key as SiteSpecialServiceCacheKey;
 
             if (ssrKey != null)
             {
                 var ssr =
-                    IX(ssrKey.bX, ssrKey.cg, ssrKey.lk, ssrKey.uK, ssrKey.GP);
+                    IX(ssrKey.SiteName, ssrKey.SiteServiceCode, ssrKey.SpecialServiceName, ssrKey.AccountNumber, ssrKey.EffectiveDate);
 
                 if (ssr.Count > 0)
                 {

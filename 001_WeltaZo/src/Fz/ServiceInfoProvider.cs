@@ -9,6 +9,7 @@ using WeltaZo.Integration.DataObjects.Rating;
 using Bx;
 using WeltaZo.Data;
 using App.Shipping.Support;
+using Resources = WeltaZo.Integration.Resources;
 
 namespace Fz
 {
@@ -27,7 +28,7 @@ namespace Fz
 
             if (filter == null)
             {
-                throw eW.HV(Resources.MessageKeys.Exceptions.Parameters.Required, "ServiceInfoFilter");
+                throw ShipmentHelpers.CreateException(Resources.MessageKeys.Exceptions.Parameters.Required, "ServiceInfoFilter");
             }
 
 
@@ -261,7 +262,7 @@ namespace Fz
             {
                 // Rows are matched against "D" when Hu.HD accepts the destination name and "I"
                 // otherwise; the ServiceIndicator comparison ignores case.
-                string countryIndicator = Hu.HD(destinationCountryName) ? "D" : "I";
+                string countryIndicator = RatingLookups.CountryLookup.IsUsJurisdiction(destinationCountryName) ? "D" : "I";
 
                 List<ServiceInfo> lServices = new List<ServiceInfo>();
                 while (idr.Read())

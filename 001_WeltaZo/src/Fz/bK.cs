@@ -1,3 +1,5 @@
+using App.Shipping.Support;
+
 namespace Fz
 {
     /// <summary>
@@ -7,7 +9,7 @@ namespace Fz
     ///     Combining the property Value and Sub keys should give a globally unique cache
     ///     key for this specific cache type (i.e. what cache is expecting when you provide an API implementation)
     /// </remarks>
-    internal class SiteServiceCacheKey : bB
+    internal class SiteServiceCacheKey : CacheKey
     {
         /// <summary>
         /// Every key here passes its parts to the base constructor, so the parts and their order
@@ -45,7 +47,7 @@ namespace Fz
     /// <summary>
     ///     A cache key built from the site name and site service code for site service settings
     /// </summary>
-    internal class SiteServiceSettingsCacheKey : bB
+    internal class SiteServiceSettingsCacheKey : CacheKey
     {
         private string siteName;
         private string siteServiceCode;
@@ -80,7 +82,7 @@ namespace Fz
     /// Keys one entry per site, service code, account name and account number, so two accounts
     /// under the same service never share a cached entry.
     /// </summary>
-    internal class SiteAccountCacheKey : bB
+    internal class SiteAccountCacheKey : CacheKey
     {
         private string siteName;
         private string siteServiceCode;
@@ -132,7 +134,7 @@ namespace Fz
     /// <summary>
     ///     A cache key for caching country rating configurations
     /// </summary>
-    internal class CountryRatingCacheKey : bB
+    internal class CountryRatingCacheKey : CacheKey
     {
         private string input;
 
@@ -155,7 +157,7 @@ namespace Fz
         }
     }
 
-    internal class CountryToCountryCacheKey : bB
+    internal class CountryToCountryCacheKey : CacheKey
     {
         private string originName;
 
@@ -190,7 +192,7 @@ namespace Fz
     /// <remarks>
     ///     Cache key using site + service code for the site rating service account number call
     /// </remarks>
-    internal class SiteAccountNumberCacheKey : bB
+    internal class SiteAccountNumberCacheKey : CacheKey
     {
         private string siteName;
 
@@ -238,21 +240,21 @@ namespace Fz
     /// <summary>
     ///     A cache key built from the carrier abbreviation and service code of a service info
     /// </summary>
-    internal class ServiceInfoCacheKey : bB
+    internal class ServiceInfoCacheKey : CacheKey
     {
-        private IC info;
+        private CarrierServiceInfo info;
 
         /// <summary>
-        /// Reads info.bK and info.kq before the body runs, so a null info throws before Info is
+        /// Reads info.CarrierAbbreviation and info.ServiceCode before the body runs, so a null info throws before Info is
         /// assigned.
         /// </summary>
-        public ServiceInfoCacheKey(IC info)
-            : base(info.bK, info.kq)
+        public ServiceInfoCacheKey(CarrierServiceInfo info)
+            : base(info.CarrierAbbreviation, info.ServiceCode)
         {
             Info = info;
         }
 
-        public IC Info
+        public CarrierServiceInfo Info
         {
             get { return info; }
 
@@ -263,7 +265,7 @@ namespace Fz
     /// <summary>
     ///     A cache key for rate surcharge rate groups
     /// </summary>
-    internal class RateGroupCacheKey : bB
+    internal class RateGroupCacheKey : CacheKey
     {
         private string carrierAbbreviation;
 
@@ -308,7 +310,7 @@ namespace Fz
     /// <summary>
     ///     Cache key using carrier and service code for the carrier service config
     /// </summary>
-    internal class CarrierServiceCacheKey : bB
+    internal class CarrierServiceCacheKey : CacheKey
     {
         private string carrierAbbreviation;
         private string serviceCode;
@@ -338,7 +340,7 @@ namespace Fz
     /// <summary>
     ///     Cache key using origin zip for the origin driver service results
     /// </summary>
-    internal class OriginZipCacheKey : bB
+    internal class OriginZipCacheKey : CacheKey
     {
         private string originZip;
 
@@ -360,7 +362,7 @@ namespace Fz
     ///     Cache key using carrier abbreviation and service id for the
     ///     service hook info
     /// </summary>
-    internal class CarrierServiceIdCacheKey : bB
+    internal class CarrierServiceIdCacheKey : CacheKey
     {
         private string carrierAbbreviation;
         private int carrierServiceId;
@@ -394,7 +396,7 @@ namespace Fz
     /// <summary>
     ///     A cache key for carrier service special service setups
     /// </summary>
-    internal class SiteSpecialServiceCacheKey : bB
+    internal class SiteSpecialServiceCacheKey : CacheKey
     {
         private string siteName;
         private string siteServiceCode;
@@ -458,7 +460,7 @@ namespace Fz
     /// <summary>
     ///     A cache key for special service setups of a requested carrier service
     /// </summary>
-    internal class CarrierSpecialServiceCacheKey : bB
+    internal class CarrierSpecialServiceCacheKey : CacheKey
     {
         private string siteName;
         private string carrierAbbreviation;
@@ -530,7 +532,7 @@ namespace Fz
     /// <summary>
     ///     A cache key for rate shopper group settings
     /// </summary>
-    internal class RateShopGroupCacheKey : bB
+    internal class RateShopGroupCacheKey : CacheKey
     {
         private string siteName;
         private string rateShopGroupName;
@@ -564,7 +566,7 @@ namespace Fz
     ///     New to the folder feature, this key will allow us to cache off
     ///     the file name to folder name mapping data as it rates/processes.
     /// </summary>
-    internal class FileFolderCacheKey : bB
+    internal class FileFolderCacheKey : CacheKey
     {
         #region Properties
 

@@ -6,7 +6,7 @@ namespace App.Shipping.Support
     {
         private readonly string value;
 
-        public CacheKey(string[] parts)
+        public CacheKey(params string[] parts)
         {
             if (parts == null || parts.Length == 0)
             {

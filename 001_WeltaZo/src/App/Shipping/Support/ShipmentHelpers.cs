@@ -42,8 +42,14 @@ namespace App.Shipping.Support
         /// <summary>The value as an integer; null, DBNull or text that is no integer gives 0.</summary>
         public static int fr(object value)
         {
+            return fr(value, 0);
+        }
+
+        /// <summary>The value as an integer, or the default when it is null, DBNull or no integer.</summary>
+        public static int fr(object value, int defaultValue)
+        {
             int result;
-            return value != null && int.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Integer, CultureInfo.InvariantCulture, out result) ? result : 0;
+            return value != null && int.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Integer, CultureInfo.InvariantCulture, out result) ? result : defaultValue;
         }
 
         /// <summary>The text as an integer, or null when it is no integer.</summary>
