@@ -7,6 +7,9 @@ using WeltaZo.Integration.Resources;
 using System;
 using System.Data;
 using WeltaZo.Core.Rating.Rates;
+using WeltaZo.Carriers.Rating.Weights;
+using WeltaZo.Data;
+using App.ServiceCaching;
 
 namespace CwtRating
 {
@@ -15,11 +18,11 @@ namespace CwtRating
     /// corporate. A negotiated row wins over a corporate one, and the published row is kept beside
     /// whichever of those wins.
     /// </summary>
-    internal class CwtPackageRateCalculator : RateCalculatorBase
+    internal class CwtPackageRateCalculator : NE.Qd
     {
         #region Members & Constructors
 
-        protected readonly SiteRateSettings RateSettings;
+        protected readonly ServiceConfiguration RateSettings;
         protected readonly CarrierServiceInfo ServiceInfo;
         protected int? TierValue;
 
@@ -29,13 +32,13 @@ namespace CwtRating
         /// Sets the tier to 0. Use the other overload when the rates are loaded under a non-zero
         /// tier.
         /// </summary>
-        public CwtPackageRateCalculator(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry, string originCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, DateTime shipDate, ShipWeightCalculator swc) : this(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, originCountry, countryIsoType, actualWeight, length, width, height, shipDate, swc, 0) { }
+        public CwtPackageRateCalculator(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry, string originCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, DateTime shipDate, IShipWeightCalculator swc) : this(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, originCountry, countryIsoType, actualWeight, length, width, height, shipDate, swc, 0) { }
 
-        public CwtPackageRateCalculator(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry, string originCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, DateTime shipDate, ShipWeightCalculator swc, int tier) : base(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, originCountry, countryIsoType, actualWeight, length, width, height, shipDate, swc, decimal.Zero, false, false)
+        public CwtPackageRateCalculator(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry, string originCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, DateTime shipDate, IShipWeightCalculator swc, int tier) : base(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, originCountry, countryIsoType, actualWeight, length, width, height, shipDate, swc, decimal.Zero, false, false)
         {
             TierValue = tier;
-            RateSettings = SiteRateSettingsFactory.rU(siteName, siteServiceCode, siteAccountNumber);
-            ServiceInfo = CarrierServiceInfo.rU(siteName, siteServiceCode);
+            RateSettings = SiteRateSettingsFactory.GetService(siteName, siteServiceCode, siteAccountNumber);
+            ServiceInfo = CarrierServiceInfo.GetCarrierService(siteName, siteServiceCode);
         }
 
         #region Properties
@@ -47,9 +50,9 @@ namespace CwtRating
 
         #endregion
 
-        public override PackageRate CalculatePackageRate()
+        public override PackageRate GetRate()
         {
-            OD();
+            GetShipWeight();
 
             DataSet rates;
             // There is one branch per rate type. The code below picks rows by RateType, so neither
@@ -191,104 +194,104 @@ namespace CwtRating
 
             // Each branch has its own named parameters, so every value is bound once per use. The
             // A, B and C date and weight parameters all carry the same value.
-            SqlParameterSet db = new SqlParameterSet();
-            db.bi("@PubCarrierAbbreviation", ServiceInfo.bK);
-            db.bi("@PubServiceCode", ServiceInfo.kq);
-            db.bi("@PubZoneId", OA.ZoneNumber);
-            db.bi("@PubShipDateA", MQ);
-            db.bi("@PubShipDateB", MQ);
-            db.bi("@PubShipDateC", MQ);
-            db.bi("@PubRatingType", Qe);
+            StatementParameters db = new StatementParameters();
+            db.Add("@PubCarrierAbbreviation", ServiceInfo.CarrierAbbreviation);
+            db.Add("@PubServiceCode", ServiceInfo.ServiceCode);
+            db.Add("@PubZoneId", OA.ZoneNumber);
+            db.Add("@PubShipDateA", MQ);
+            db.Add("@PubShipDateB", MQ);
+            db.Add("@PubShipDateC", MQ);
+            db.Add("@PubRatingType", Qe);
             // The same flag goes to all four origin Test parameters and picks which country column
             // is matched. MR is therefore bound to all four origin value parameters.
-            db.bi("@PubOriginCountryNameTest", MS);
-            db.bi("@PubOriginCountryName", MR);
-            db.bi("@PubOriginIsoAlpha2Test", MS);
-            db.bi("@PubOriginIsoAlpha2", MR);
-            db.bi("@PubOriginIsoAlpha3Test", MS);
-            db.bi("@PubOriginIsoAlpha3", MR);
-            db.bi("@PubOriginIsoNumeric3Test", MS);
-            db.bi("@PubOriginIsoNumeric3", MR);
+            db.Add("@PubOriginCountryNameTest", MS);
+            db.Add("@PubOriginCountryName", MR);
+            db.Add("@PubOriginIsoAlpha2Test", MS);
+            db.Add("@PubOriginIsoAlpha2", MR);
+            db.Add("@PubOriginIsoAlpha3Test", MS);
+            db.Add("@PubOriginIsoAlpha3", MR);
+            db.Add("@PubOriginIsoNumeric3Test", MS);
+            db.Add("@PubOriginIsoNumeric3", MR);
             // As with the origin, one flag picks the column and KW fills all four destination
             // value parameters.
-            db.bi("@PubDestinationCountryNameTest", MS);
-            db.bi("@PubDestinationCountryName", KW);
-            db.bi("@PubDestinationIsoAlpha2Test", MS);
-            db.bi("@PubDestinationIsoAlpha2", KW);
-            db.bi("@PubDestinationIsoAlpha3Test", MS);
-            db.bi("@PubDestinationIsoAlpha3", KW);
-            db.bi("@PubDestinationIsoNumeric3Test", MS);
-            db.bi("@PubDestinationIsoNumeric3", KW);
-            db.bi("@PubTier", Tier);
-            db.bi("@PubTotalWeightA", OC.ShipWeight);
-            db.bi("@PubTotalWeightB", OC.ShipWeight);
+            db.Add("@PubDestinationCountryNameTest", MS);
+            db.Add("@PubDestinationCountryName", KW);
+            db.Add("@PubDestinationIsoAlpha2Test", MS);
+            db.Add("@PubDestinationIsoAlpha2", KW);
+            db.Add("@PubDestinationIsoAlpha3Test", MS);
+            db.Add("@PubDestinationIsoAlpha3", KW);
+            db.Add("@PubDestinationIsoNumeric3Test", MS);
+            db.Add("@PubDestinationIsoNumeric3", KW);
+            db.Add("@PubTier", Tier);
+            db.Add("@PubTotalWeightA", OC.ShipWeight);
+            db.Add("@PubTotalWeightB", OC.ShipWeight);
 
-            db.bi("@NegSiteName", MM);
-            db.bi("@NegCarrierAbbreviation", ServiceInfo.bK);
-            db.bi("@NegServiceCode", ServiceInfo.kq);
-            db.bi("@NegZoneId", OA.ZoneNumber);
-            db.bi("@NegShipDateA", MQ);
-            db.bi("@NegShipDateB", MQ);
-            db.bi("@NegShipDateC", MQ);
-            db.bi("@NegRatingType", Qe);
-            db.bi("@NegOriginCountryNameTest", MS);
-            db.bi("@NegOriginCountryName", MR);
-            db.bi("@NegOriginIsoAlpha2Test", MS);
-            db.bi("@NegOriginIsoAlpha2", MR);
-            db.bi("@NegOriginIsoAlpha3Test", MS);
-            db.bi("@NegOriginIsoAlpha3", MR);
-            db.bi("@NegOriginIsoNumeric3Test", MS);
-            db.bi("@NegOriginIsoNumeric3", MR);
-            db.bi("@NegDestinationCountryNameTest", MS);
-            db.bi("@NegDestinationCountryName", KW);
-            db.bi("@NegDestinationIsoAlpha2Test", MS);
-            db.bi("@NegDestinationIsoAlpha2", KW);
-            db.bi("@NegDestinationIsoAlpha3Test", MS);
-            db.bi("@NegDestinationIsoAlpha3", KW);
-            db.bi("@NegDestinationIsoNumeric3Test", MS);
-            db.bi("@NegDestinationIsoNumeric3", KW);
-            db.bi("@NegTier", Tier);
-            db.bi("@NegTotalWeightA", OC.ShipWeight);
-            db.bi("@NegTotalWeightB", OC.ShipWeight);
+            db.Add("@NegSiteName", MM);
+            db.Add("@NegCarrierAbbreviation", ServiceInfo.CarrierAbbreviation);
+            db.Add("@NegServiceCode", ServiceInfo.ServiceCode);
+            db.Add("@NegZoneId", OA.ZoneNumber);
+            db.Add("@NegShipDateA", MQ);
+            db.Add("@NegShipDateB", MQ);
+            db.Add("@NegShipDateC", MQ);
+            db.Add("@NegRatingType", Qe);
+            db.Add("@NegOriginCountryNameTest", MS);
+            db.Add("@NegOriginCountryName", MR);
+            db.Add("@NegOriginIsoAlpha2Test", MS);
+            db.Add("@NegOriginIsoAlpha2", MR);
+            db.Add("@NegOriginIsoAlpha3Test", MS);
+            db.Add("@NegOriginIsoAlpha3", MR);
+            db.Add("@NegOriginIsoNumeric3Test", MS);
+            db.Add("@NegOriginIsoNumeric3", MR);
+            db.Add("@NegDestinationCountryNameTest", MS);
+            db.Add("@NegDestinationCountryName", KW);
+            db.Add("@NegDestinationIsoAlpha2Test", MS);
+            db.Add("@NegDestinationIsoAlpha2", KW);
+            db.Add("@NegDestinationIsoAlpha3Test", MS);
+            db.Add("@NegDestinationIsoAlpha3", KW);
+            db.Add("@NegDestinationIsoNumeric3Test", MS);
+            db.Add("@NegDestinationIsoNumeric3", KW);
+            db.Add("@NegTier", Tier);
+            db.Add("@NegTotalWeightA", OC.ShipWeight);
+            db.Add("@NegTotalWeightB", OC.ShipWeight);
             // Each value is also bound as its own test, so a zero-length name or number makes the
             // query skip that account match.
-            db.bi("@SiteAccountAccountNameTest", MO);
-            db.bi("@SiteAccountAccountName", MO);
-            db.bi("@SiteAccountAccountNumberTest", MP);
-            db.bi("@SiteAccountAccountNumber", MP);
+            db.Add("@SiteAccountAccountNameTest", MO);
+            db.Add("@SiteAccountAccountName", MO);
+            db.Add("@SiteAccountAccountNumberTest", MP);
+            db.Add("@SiteAccountAccountNumber", MP);
 
-            db.bi("@CorpCarrierAbbreviation", ServiceInfo.bK);
-            db.bi("@CorpServiceCode", ServiceInfo.kq);
-            db.bi("@CorpZoneId", OA.ZoneNumber);
-            db.bi("@CorpShipDateA", MQ);
-            db.bi("@CorpShipDateB", MQ);
-            db.bi("@CorpShipDateC", MQ);
-            db.bi("@CorpRatingType", Qe);
-            db.bi("@CorpOriginCountryNameTest", MS);
-            db.bi("@CorpOriginCountryName", MR);
-            db.bi("@CorpOriginIsoAlpha2Test", MS);
-            db.bi("@CorpOriginIsoAlpha2", MR);
-            db.bi("@CorpOriginIsoAlpha3Test", MS);
-            db.bi("@CorpOriginIsoAlpha3", MR);
-            db.bi("@CorpOriginIsoNumeric3Test", MS);
-            db.bi("@CorpOriginIsoNumeric3", MR);
-            db.bi("@CorpDestinationCountryNameTest", MS);
-            db.bi("@CorpDestinationCountryName", KW);
-            db.bi("@CorpDestinationIsoAlpha2Test", MS);
-            db.bi("@CorpDestinationIsoAlpha2", KW);
-            db.bi("@CorpDestinationIsoAlpha3Test", MS);
-            db.bi("@CorpDestinationIsoAlpha3", KW);
-            db.bi("@CorpDestinationIsoNumeric3Test", MS);
-            db.bi("@CorpDestinationIsoNumeric3", KW);
-            db.bi("@CorpTier", Tier);
-            db.bi("@CorpTotalWeightA", OC.ShipWeight);
-            db.bi("@CorpTotalWeightB", OC.ShipWeight);
+            db.Add("@CorpCarrierAbbreviation", ServiceInfo.CarrierAbbreviation);
+            db.Add("@CorpServiceCode", ServiceInfo.ServiceCode);
+            db.Add("@CorpZoneId", OA.ZoneNumber);
+            db.Add("@CorpShipDateA", MQ);
+            db.Add("@CorpShipDateB", MQ);
+            db.Add("@CorpShipDateC", MQ);
+            db.Add("@CorpRatingType", Qe);
+            db.Add("@CorpOriginCountryNameTest", MS);
+            db.Add("@CorpOriginCountryName", MR);
+            db.Add("@CorpOriginIsoAlpha2Test", MS);
+            db.Add("@CorpOriginIsoAlpha2", MR);
+            db.Add("@CorpOriginIsoAlpha3Test", MS);
+            db.Add("@CorpOriginIsoAlpha3", MR);
+            db.Add("@CorpOriginIsoNumeric3Test", MS);
+            db.Add("@CorpOriginIsoNumeric3", MR);
+            db.Add("@CorpDestinationCountryNameTest", MS);
+            db.Add("@CorpDestinationCountryName", KW);
+            db.Add("@CorpDestinationIsoAlpha2Test", MS);
+            db.Add("@CorpDestinationIsoAlpha2", KW);
+            db.Add("@CorpDestinationIsoAlpha3Test", MS);
+            db.Add("@CorpDestinationIsoAlpha3", KW);
+            db.Add("@CorpDestinationIsoNumeric3Test", MS);
+            db.Add("@CorpDestinationIsoNumeric3", KW);
+            db.Add("@CorpTier", Tier);
+            db.Add("@CorpTotalWeightA", OC.ShipWeight);
+            db.Add("@CorpTotalWeightB", OC.ShipWeight);
 
-            using (DataAccessClient client = new DataAccessClient(DataSources.WeltaZo))
+            using (DatabaseClient client = new DatabaseClient(DataSources.WeltaZo))
             {
                 // The DataSet is disposed when this block exits, including through the returns
                 // below.
-                using (rates = client.DM(Query, db))
+                using (rates = client.ExecuteDataSet(Query, db))
                 {
                     decimal? pub = null;
                     decimal? neg = null;
@@ -312,7 +315,7 @@ namespace CwtRating
                         // Example: 1,250 lb with a divisor of 100 gives a size of 12.5, and at
                         // 40.00 per hundred the charge is 500.00. A zero divisor throws
                         // DivideByZeroException.
-                        shipmentSizeInHundreds = (OC.ShipWeight / RateSettings.Mp);
+                        shipmentSizeInHundreds = (OC.ShipWeight / RateSettings.CwtWeightFactor);
                         pub = shipmentSizeInHundreds * pubCwt;
                         minRate = (decimal)pubResults[0]["MinimumCharge"];
                         avgPackWeight = (int)pubResults[0]["PackageAverageWeight"];
@@ -324,7 +327,7 @@ namespace CwtRating
                     if (negResults.Length > 0)
                     {
                         negCwt = (decimal)negResults[0]["CwtRate"];
-                        shipmentSizeInHundreds = (OC.ShipWeight / RateSettings.Mp);
+                        shipmentSizeInHundreds = (OC.ShipWeight / RateSettings.CwtWeightFactor);
                         neg = shipmentSizeInHundreds * negCwt;
                         minRate = (decimal)negResults[0]["MinimumCharge"];
                         avgPackWeight = (int)negResults[0]["PackageAverageWeight"];
@@ -333,11 +336,11 @@ namespace CwtRating
                     // When only one source matched, its charge and per-hundred rate fill both the
                     // pub and neg slots, so the result always carries both.
                     if (pub != null && neg != null)
-                        return BuildCwtRate(pub.Value, neg.Value, OC.ShipWeight, xH, MN, ServiceInfo.ks, ServiceInfo.kq, ServiceInfo.ks, MP, ServiceInfo.IL, pubCwt.GetValueOrDefault(), negCwt.GetValueOrDefault(), RateSettings.Ml, avgPackWeight.GetValueOrDefault(-1), minRate.GetValueOrDefault(-1), RateSettings.Mn, RateSettings.Mp);
+                        return BuildCwtRate(pub.Value, neg.Value, OC.ShipWeight, xH, MN, ServiceInfo.ServiceName, ServiceInfo.ServiceCode, ServiceInfo.ServiceName, MP, ServiceInfo.ServiceLevel, pubCwt.GetValueOrDefault(), negCwt.GetValueOrDefault(), RateSettings.CwtMinShipmentWeight, avgPackWeight.GetValueOrDefault(-1), minRate.GetValueOrDefault(-1), RateSettings.CwtMinPackageRate, RateSettings.CwtWeightFactor);
                     if (pub != null && neg == null)
-                        return BuildCwtRate(pub.Value, pub.Value, OC.ShipWeight, xH, MN, ServiceInfo.ks, ServiceInfo.kq, ServiceInfo.ks, MP, ServiceInfo.IL, pubCwt.GetValueOrDefault(), pubCwt.GetValueOrDefault(), RateSettings.Ml, avgPackWeight.GetValueOrDefault(-1), minRate.GetValueOrDefault(-1), RateSettings.Mn, RateSettings.Mp);
+                        return BuildCwtRate(pub.Value, pub.Value, OC.ShipWeight, xH, MN, ServiceInfo.ServiceName, ServiceInfo.ServiceCode, ServiceInfo.ServiceName, MP, ServiceInfo.ServiceLevel, pubCwt.GetValueOrDefault(), pubCwt.GetValueOrDefault(), RateSettings.CwtMinShipmentWeight, avgPackWeight.GetValueOrDefault(-1), minRate.GetValueOrDefault(-1), RateSettings.CwtMinPackageRate, RateSettings.CwtWeightFactor);
                     if (neg != null && pub == null)
-                        return BuildCwtRate(neg.Value, neg.Value, OC.ShipWeight, xH, MN, ServiceInfo.ks, ServiceInfo.kq, ServiceInfo.ks, MP, ServiceInfo.IL, negCwt.GetValueOrDefault(), negCwt.GetValueOrDefault(), RateSettings.Ml, avgPackWeight.GetValueOrDefault(-1), minRate.GetValueOrDefault(-1), RateSettings.Mn, RateSettings.Mp);
+                        return BuildCwtRate(neg.Value, neg.Value, OC.ShipWeight, xH, MN, ServiceInfo.ServiceName, ServiceInfo.ServiceCode, ServiceInfo.ServiceName, MP, ServiceInfo.ServiceLevel, negCwt.GetValueOrDefault(), negCwt.GetValueOrDefault(), RateSettings.CwtMinShipmentWeight, avgPackWeight.GetValueOrDefault(-1), minRate.GetValueOrDefault(-1), RateSettings.CwtMinPackageRate, RateSettings.CwtWeightFactor);
                     // Reached only when no published, negotiated or corporate row matched.
                     throw new CwtPackageRateNotFoundRatingException();
                 }

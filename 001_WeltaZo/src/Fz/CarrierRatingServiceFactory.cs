@@ -95,132 +95,194 @@ namespace Fz
             // all pick the same module; null and unknown codes fall to the default.
             switch ((carrierAbbreviation ?? string.Empty).ToUpper())
             {
+#if PACKAGE_OTHER
                 case "ASC":
 
                     return new RatingServiceWrapper(new dug.dut());
+#endif
 
+#if PACKAGE_OTHER
                 case "CAL":
 
                     return new RatingServiceWrapper(new drE.dsQ());
+#endif
 
+#if PACKAGE_OTHER
                 case "DEL":
 
                     return new RatingServiceWrapper(new dpo.dpA());
+#endif
+#if PACKAGE_OTHER
                 case "DHL":
 
                     return new RatingServiceWrapper(new dfx.djT());
+#endif
 
+#if PACKAGE_OTHER
                 case "DLV":
 
                     return new RatingServiceWrapper(new cZp.dan());
+#endif
 
+#if PACKAGE_OTHER
                 case "EAC":
 
                     return new RatingServiceWrapper(new cXr.cYt());
+#endif
 
+#if PACKAGE_POSTAL
                 case "END":
 
                     return new RatingServiceWrapper(new cUD.cVH());
+#endif
 
+#if PACKAGE_FEDEX
                 case "FDX":
 
                     return new RatingServiceWrapper(new crw.ctd());
+#endif
 
+#if PACKAGE_OTHER
                 case "FIM":
 
                     return new RatingServiceWrapper(new cjN.cjU());
+#endif
 
+#if PACKAGE_FEDEX
                 case "FSD":
 
                     return new RatingServiceWrapper(new ceC.ciC());
+#endif
 
+#if PACKAGE_FEDEX
                 case "FXF":
 
                     return new RatingServiceWrapper(new clh.clv());
+#endif
 
                 case "GEN":
 
                     return new RatingServiceWrapper(new cbO.cci());
 
+#if PACKAGE_OTHER
                 case "GGI":
 
                     return new RatingServiceWrapper(new caM.cbe());
+#endif
 
+#if PACKAGE_OTHER
                 case "GSO":
 
                     return new RatingServiceWrapper(new bYE.cat());
+#endif
 
+#if PACKAGE_OTHER
                 case "MIRETO":
 
                     return new RatingServiceWrapper(new bVz.bWe());
+#endif
 
+#if PACKAGE_OTHER
                 case "LSO":
 
                     return new RatingServiceWrapper(new bRZ.bTg());
+#endif
 
+#if PACKAGE_POSTAL
                 case "PBI":
 
                     return new RatingServiceWrapper(new bNP.bPN());
+#endif
 
+#if PACKAGE_OTHER
                 case "PDS":
 
                     return new RatingServiceWrapper(new bpJ.bpU());
+#endif
 
+#if PACKAGE_OTHER
                 case "PIT":
 
                     return new RatingServiceWrapper(new boy.bpz());
+#endif
 
+#if PACKAGE_OTHER
                 case "PMD":
 
                     return new RatingServiceWrapper(new blO.bog());
+#endif
 
+#if PACKAGE_POSTAL
                 case "POS":
 
                     return new RatingServiceWrapper(new byk.bGt());
+#endif
 
+#if PACKAGE_POSTAL
                 case "PWT":
 
                     return new RatingServiceWrapper(new bfo.bgZ());
+#endif
 
+#if PACKAGE_OTHER
                 case "RRD":
 
                     return new RatingServiceWrapper(new bbW.beR());
+#endif
 
+#if PACKAGE_OTHER
                 case "RSD":
 
                     return new RatingServiceWrapper(new aWR.aZz());
+#endif
 
+#if PACKAGE_DALSALOR
                 case "SDD":
 
                     return new RatingServiceWrapper(new aOv.aVO());
+#endif
 
+#if PACKAGE_POSTAL
                 case "SDS":
 
                     return new RatingServiceWrapper(new bwj.bwB());
+#endif
 
+#if PACKAGE_POSTAL
                 case "STP":
 
                     return new RatingServiceWrapper(new aLe.aNW());
+#endif
 
+#if PACKAGE_DALSALOR
                 case "UHS":
 
                     return new RatingServiceWrapper(new aGK.aJs());
+#endif
 
+#if PACKAGE_POSTAL
                 case "UMI":
 
                     return new RatingServiceWrapper(new bqc.bqn());
+#endif
 
+#if PACKAGE_OTHER
                 case "UPG":
 
                     return new RatingServiceWrapper(new aDE.aGq());
+#endif
 
+#if PACKAGE_DALSALOR
                 case "DALSALOR":
 
                     return new RatingServiceWrapper(new Zd.adW());
+#endif
 
+#if PACKAGE_OTHER
                 case "XPO":
 
                     return new RatingServiceWrapper(new UW.Wx());
+#endif
 
                 default:
 

@@ -2,6 +2,12 @@ using System;
 using System.Collections.Generic;
 using WeltaZo.Core.Rating.Rates;
 using WeltaZo.Integration.DataObjects.Rating;
+using WeltaZo.Carriers.Dalsalor.Services.RatingWorkers;
+using WeltaZo.Carriers.Rating.Calculators;
+using WeltaZo.Carriers.Rating.Factories;
+using WeltaZo.Carriers.Rating.Weights;
+using WeltaZo.Carriers.Rating.Zones;
+using App.ServiceCaching;
 
 namespace Fz
 {
@@ -9,22 +15,23 @@ namespace Fz
     /// Each method builds a new rating object per call; caching is left to the layers that call
     /// through the wrapper.
     /// </summary>
-    internal class DefaultRatingModule : Hs
+    internal class DefaultRatingModule : IRateCalculatorFactory
     {
         /// <summary>
-        /// Hl and Hm call this through the virtual slot, so a subclass overriding it also changes
+        /// CreateFreightPackageRateCalculator and CreatePackageSurchargeRate call this through the
+        /// virtual slot, so a subclass overriding it also changes
         /// the weigher those methods use.
         /// </summary>
-        public virtual LN.Mu Hk(string siteName,
+        public virtual IShipWeightCalculator CreateShipWeightCalculator(string siteName,
             string siteServiceCode,
             string siteAccountNumber)
         {
 
-            return new LN.Mw(siteName, siteServiceCode, siteAccountNumber);
+            return new LN.WeightCalculator(siteName, siteServiceCode, siteAccountNumber);
 
         }
 
-        public virtual NE.PJ Hl(string siteName,
+        public virtual IPackageRateCalculator CreateFreightPackageRateCalculator(string siteName,
             string carrierAbbreviation,
             string siteServiceCode,
             string siteAccountName,
@@ -62,7 +69,7 @@ namespace Fz
             }
 
             // Built after the fallback so the weigher uses the same account number as the rating.
-            var weigher = Hk(siteName, siteServiceCode, siteAccountNumber);
+            var weigher = CreateShipWeightCalculator(siteName, siteServiceCode, siteAccountNumber);
 
             // Freight class, company, discount and total weight are accepted but not passed on
             // here.
@@ -89,7 +96,7 @@ namespace Fz
                 isSaturdayDelivery);
         }
 
-        public virtual NE.PL Hm(string siteName,
+        public virtual NE.WrappedRateManager CreatePackageSurchargeRate(string siteName,
             string siteServiceCode,
             string carrierAbbreviation,
             string siteAccountName,
@@ -105,13 +112,13 @@ namespace Fz
             // The account setting decides the rating type: when its flag is set the weigher-based
             // rating is used and the freight arguments are not passed on; otherwise the freight
             // rating gets them and no weigher.
-            if (LN.LM.rU(siteName, siteServiceCode, siteAccountNumber).Mq)
+            if (SiteRateSettingsFactory.GetService(siteName, siteServiceCode, siteAccountNumber).CwtActive)
             {
-                var weigh = Hk(siteName,
+                var weigh = CreateShipWeightCalculator(siteName,
                     siteServiceCode,
                     siteAccountNumber);
 
-                return new NE.Pb(siteName,
+                return new NE.CwtPriceDeficitWrapper(siteName,
                     siteServiceCode,
                     carrierAbbreviation,
                     siteAccountName,
@@ -124,7 +131,7 @@ namespace Fz
 
             // Reached when the flag is off; this path gets the freight discount, total weight and
             // shipment minimum instead of a weigher.
-            return new NE.PL(siteName,
+            return new NE.WrappedRateManager(siteName,
                 siteServiceCode,
                 carrierAbbreviation,
                 siteAccountName,
@@ -139,19 +146,19 @@ namespace Fz
         }
 
  
-        public virtual NE.Rz Hn(ServiceInfo serviceInfo,
-            NE.Se specialServiceInfo,
+        public virtual ISpecialServiceRateCalculator CreateSpecialServiceRateCalculator(ServiceInfo serviceInfo,
+            SpecialServiceInfo specialServiceInfo,
             PackageRate rate,
-            List<NE.Se> specialServiceInfoList)
+            List<SpecialServiceInfo> specialServiceInfoList)
         {
 
-            return new NE.RA(serviceInfo,
+            return new SpecialServiceWorker(serviceInfo,
                 specialServiceInfo,
                 rate,
                 specialServiceInfoList);
 
         }
-        public virtual MK.MJ Ho(string siteName,
+        public virtual IZoneCalculator CreateZoneCalculator(string siteName,
             string siteServiceCode,
             string carrierAbbreviation,
             string siteAccountName,
@@ -164,7 +171,7 @@ namespace Fz
             CountryIsoType countryIsoType,
             DateTime shipDate)
         {
-            return new MK.ML(siteName,
+            return new MK.RouteLookup(siteName,
                 siteServiceCode,
                 carrierAbbreviation,
                 siteAccountName,
@@ -178,11 +185,11 @@ namespace Fz
                 shipDate);
         }
 
-        public virtual NE.Qk Hp(ServiceInfo serviceInfo,
+        public virtual ISpecialServiceCalculator CreateSpecialServiceCalculator(ServiceInfo serviceInfo,
             PackageInfo packageInfo,
             AddressInfo shipFrom,
             AddressInfo shipTo,
-            List<NE.Se> specialServiceInfoList,
+            List<SpecialServiceInfo> specialServiceInfoList,
             PackageSurchargeScope scope)
         {
 
@@ -195,14 +202,14 @@ namespace Fz
 
         }
 
-        public virtual NE.PJ Hq(string siteName,
+        public virtual IPackageRateCalculator CreatePackageRateCalculator(string siteName,
             string carrierAbbreviation,
             string serviceCode,
             AddressInfo shipFrom,
             AddressInfo shipTo,
             PackageInfo package,
             DateTime shipDate,
-            LN.Mu shipWeightCalculator)
+            IShipWeightCalculator shipWeightCalculator)
         {
             return new NE.Oz(siteName,
                 carrierAbbreviation,

@@ -6,6 +6,7 @@ using WeltaZo.Integration.Resources;
 using WeltaZo.Data;
 using Bx;
 using App.Shipping.Support;
+using WeltaZo.Carriers.Dalsalor.Services.RatingWorkers;
 
 namespace Fz
 {
@@ -89,7 +90,7 @@ namespace Fz
         /// Writes a "rate not found" entry to the supplemental log. It returns without logging when
         /// either argument is null.
         /// </summary>
-        public static void IW(ServiceInfo serviceInfo, NE.Se specialServiceInfo)
+        public static void IW(ServiceInfo serviceInfo, SpecialServiceInfo specialServiceInfo)
         {
             if (serviceInfo == null || specialServiceInfo == null) return;
 
@@ -98,7 +99,7 @@ namespace Fz
             // gives "AR" + "XYZ".
             var errorNumber = "AR" + serviceInfo.CarrierAbbreviation;
             const string errorSource = "Special Service Rating";
-            var errorMessage = string.Format("{0} rate not found for {1}", specialServiceInfo.lk, serviceInfo.RequestedService);
+            var errorMessage = string.Format("{0} rate not found for {1}", specialServiceInfo.SpecialServiceName, serviceInfo.RequestedService);
 
             // Passed to the logging procedure as @perDayOnly with a value of 1.
             const int perDayOnly = 1;

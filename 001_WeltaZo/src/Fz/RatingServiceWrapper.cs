@@ -1,5 +1,10 @@
 using System.Collections.Generic;
 using WeltaZo.Integration.DataObjects.Rating;
+using WeltaZo.Carriers.Dalsalor.Services.RatingWorkers;
+using WeltaZo.Carriers.Rating.Calculators;
+using WeltaZo.Carriers.Rating.Factories;
+using WeltaZo.Carriers.Rating.Weights;
+using WeltaZo.Carriers.Rating.Zones;
 
 namespace Fz
 {
@@ -14,9 +19,9 @@ namespace Fz
         /// Every method here forwards its arguments unchanged to this module, so which carrier code
         /// the factory picked decides the behaviour.
         /// </summary>
-        private readonly Hs ratingModule;
+        private readonly IRateCalculatorFactory ratingModule;
 
-        public RatingServiceWrapper(Hs module)
+        public RatingServiceWrapper(IRateCalculatorFactory module)
         {
             // The module is not checked for null; a null module fails on the first call, not here.
             ratingModule = module;
@@ -31,14 +36,14 @@ namespace Fz
         ///     the surrogate caching object
         ///     The key will be generated in the cache aware extension method
         /// </remarks>
-        public LN.Mu CreateShipWeightCalculator
+        public IShipWeightCalculator CreateShipWeightCalculator
             (string siteName,
                 string siteServiceCode,
                 string siteAccountNumber)
         {
             // Arguments pass through in the same order, so the module sees exactly what the caller
             // gave.
-            return ratingModule.Hk
+            return ratingModule.CreateShipWeightCalculator
                 (siteName,
                     siteServiceCode,
                     siteAccountNumber);
@@ -53,7 +58,7 @@ namespace Fz
         ///     the surrogate caching object
         ///     The key will be generated in the cache aware extension method
         /// </remarks>
-        public NE.PJ CreateSiteRatingService
+        public IPackageRateCalculator CreateSiteRatingService
             (string siteName,
                 string carrierAbbreviation,
                 string siteServiceCode,
@@ -80,7 +85,7 @@ namespace Fz
         {
             // The account number is passed through as given; filling in an empty one is up to the
             // module.
-            return ratingModule.Hl
+            return ratingModule.CreateFreightPackageRateCalculator
                 (siteName,
                     carrierAbbreviation,
                     siteServiceCode,
@@ -117,7 +122,7 @@ namespace Fz
         ///     the surrogate caching object
         ///     The key will be generated in the cache aware extension method
         /// </remarks>
-        public NE.PL CreateBackgroundRatingService
+        public NE.WrappedRateManager CreateBackgroundRatingService
             (string siteName,
                 string siteServiceCode,
                 string carrierAbbreviation,
@@ -131,7 +136,7 @@ namespace Fz
                 decimal freightTotalWeight,
                 decimal freightShipmentMinimumRate)
         {
-            return ratingModule.Hm
+            return ratingModule.CreatePackageSurchargeRate
                 (siteName,
                     siteServiceCode,
                     carrierAbbreviation,
@@ -155,15 +160,15 @@ namespace Fz
         ///     the surrogate caching object
         ///     The key will be generated in the cache aware extension method
         /// </remarks>
-        public NE.Rz CreateSpecialServiceRatingService
+        public ISpecialServiceRateCalculator CreateSpecialServiceRatingService
             (ServiceInfo serviceInfo,
-                NE.Se specialServiceInfo,
+                SpecialServiceInfo specialServiceInfo,
                 PackageRate rate,
-                List<NE.Se> specialServiceInfoList)
+                List<SpecialServiceInfo> specialServiceInfoList)
         {
             // Passes the single special service and the full list separately, so the module can
             // see the others when rating this one.
-            return ratingModule.Hn
+            return ratingModule.CreateSpecialServiceRateCalculator
                 (serviceInfo,
                     specialServiceInfo,
                     rate,
@@ -179,7 +184,7 @@ namespace Fz
         ///     the surrogate caching object
         ///     The key will be generated in the cache aware extension method
         /// </remarks>
-        public virtual MK.MJ CreateRateShopService
+        public virtual IZoneCalculator CreateRateShopService
             (string siteName,
                 string siteServiceCode,
                 string carrierAbbreviation,
@@ -193,7 +198,7 @@ namespace Fz
                 CountryIsoType countryIsoType,
                 System.DateTime shipDate)
         {
-            return ratingModule.Ho
+            return ratingModule.CreateZoneCalculator
                 (siteName,
                     siteServiceCode,
                     carrierAbbreviation,
@@ -217,15 +222,15 @@ namespace Fz
         ///     the surrogate caching object
         ///     The key will be generated in the cache aware extension method
         /// </remarks>
-        public virtual NE.Qk CreateFlatChargeSurchargeService
+        public virtual ISpecialServiceCalculator CreateFlatChargeSurchargeService
             (ServiceInfo serviceInfo,
                 PackageInfo packageInfo,
                 AddressInfo shipFrom,
                 AddressInfo shipTo,
-                List<NE.Se> specialServiceInfoList,
+                List<SpecialServiceInfo> specialServiceInfoList,
                 WeltaZo.Core.Rating.Rates.PackageSurchargeScope scope)
         {
-            return ratingModule.Hp
+            return ratingModule.CreateSpecialServiceCalculator
                 (serviceInfo,
                     packageInfo,
                     shipFrom,
@@ -243,7 +248,7 @@ namespace Fz
         ///     the surrogate caching object
         ///     The key will be generated in the cache aware extension method
         /// </remarks>
-        public virtual NE.PJ CreatePackageRatingService
+        public virtual IPackageRateCalculator CreatePackageRatingService
             (string siteName,
                 string carrierAbbreviation,
                 string serviceCode,
@@ -251,11 +256,11 @@ namespace Fz
                 AddressInfo shipTo,
                 PackageInfo package,
                 System.DateTime shipDate,
-                LN.Mu shipWeightCalculator)
+                IShipWeightCalculator shipWeightCalculator)
         {
             // The ship weight calculator comes from the caller, so one weigher can be reused
             // across packages rather than built per call.
-            return ratingModule.Hq
+            return ratingModule.CreatePackageRateCalculator
                 (siteName,
                     carrierAbbreviation,
                     serviceCode,

@@ -1,4 +1,3 @@
-using WeltaZo.Integration.Resources.MessageKeys;
 using Fz;
 using System;
 using System.Data;
@@ -6,6 +5,7 @@ using System.Data;
 using Bx;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Data;
+using App.Shipping.Support;
 
 namespace LN
 {
@@ -41,9 +41,9 @@ namespace LN
             // The service is looked up by site name and site service code. The site values are
             // then passed on so the stored procedure can match site- and account-specific
             // settings.
-            Load(IC.rU(siteName, siteServiceCode), siteName, siteServiceCode, siteAccountNumber);
+            Load(CarrierServiceInfo.GetCarrierService(siteName, siteServiceCode), siteName, siteServiceCode, siteAccountNumber);
         }
-        public ServiceConfiguration(IC service)
+        public ServiceConfiguration(CarrierServiceInfo service)
         {
             // Site name, site service code and account number are sent as empty strings here, so
             // only the carrier and service code of the given service identify the row.
@@ -55,28 +55,28 @@ namespace LN
             // services or when the weight override is set.
             if(!OverrideMaxWeight && MaxWeight > -1 && !IsHundredweight && shipWeight > this.MaxWeight)
             {
-                throw eW.HV(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.PackageWeightExceedsMaximum, this.MaxWeight);
+                throw ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.PackageWeightExceedsMaximum, this.MaxWeight);
             }
             // This one override skips all four dimension checks together.
             if (!OverrideMaxDimensions)
             {
                 if(this.MaxLength > -1 && length > this.MaxLength)
                 {
-                    throw eW.HV(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.PackageLengthExceedsMaximum, this.MaxLength);
+                    throw ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.PackageLengthExceedsMaximum, this.MaxLength);
                 }
                 if(this.MaxWidth > -1 && width > this.MaxWidth)
                 {
-                    throw eW.HV(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.PackageWidthExceedsMaximum, this.MaxWidth);
+                    throw ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.PackageWidthExceedsMaximum, this.MaxWidth);
                 }
                 if(this.MaxHeight > -1 && height > this.MaxHeight)
                 {
-                    throw eW.HV(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.PackageHeightExceedsMaximum, this.MaxHeight);
+                    throw ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.PackageHeightExceedsMaximum, this.MaxHeight);
                 }
                 // Length plus girth, where girth is twice the height plus twice the width.
                 // Example: 20 x 10 x 8 gives 20 + 16 + 20 = 56.
                 if(this.MaxLengthGirth > -1 && (length+(2*height)+(2*width)) > this.MaxLengthGirth)
                 {
-                    throw eW.HV(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.PackageLengthPlusGirthExceedsMaximum, this.MaxLengthGirth);
+                    throw ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.PackageLengthPlusGirthExceedsMaximum, this.MaxLengthGirth);
                 }
             }
         }
@@ -90,11 +90,11 @@ namespace LN
                 return this.ServiceType.Equals("HUN", StringComparison.InvariantCultureIgnoreCase);
             }
         }
-        private void Load(IC info, string siteName, string siteServiceCode, string siteAccountNumber)
+        private void Load(CarrierServiceInfo info, string siteName, string siteServiceCode, string siteAccountNumber)
         {
             StatementParameters param = new StatementParameters();
-            param.Add("@carrierAbbreviation", info.bK);
-            param.Add("@serviceCode", info.kq);
+            param.Add("@carrierAbbreviation", info.CarrierAbbreviation);
+            param.Add("@serviceCode", info.ServiceCode);
             param.Add("@siteName", siteName);
             param.Add("@siteServiceCode", siteServiceCode);
             param.Add("@accountNumber", siteAccountNumber);
@@ -106,7 +106,7 @@ namespace LN
                     // service code, so a constructed instance always has every field loaded.
                     if(!reader.Read())
                     {
-                        throw eW.HV(WeltaZo.Integration.Resources.MessageKeys.Exceptions.NotFound, siteServiceCode);
+                        throw ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.NotFound, siteServiceCode);
                     }
                     this.MaxWeight = Convert.ToDecimal(reader["MaxWeight"]);
                     // Direct casts throw when the column is NULL or not an int. The decimal and

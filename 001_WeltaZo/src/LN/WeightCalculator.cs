@@ -3,10 +3,12 @@ using System.Linq;
 
 using Fz;
 using Bx;
-using WeltaZo.Integration.Resources.MessageKeys;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Data;
+using WeltaZo.Carriers.Rating.Weights;
+using App.ServiceCaching;
+using App.Shipping.Support;
 
 namespace LN
 {
@@ -15,51 +17,51 @@ namespace LN
     /// package is checked against the service limits, and the ship weight is raised to the
     /// dimensional weight when that is larger.
     /// </summary>
-    internal class WeightCalculator : Mu
+    internal class WeightCalculator : IShipWeightCalculator
     {
         #region Fields
-        protected readonly IC serviceInfo;        
+        protected readonly CarrierServiceInfo serviceInfo;        
         protected readonly ServiceConfiguration serviceConfig;
         #endregion Fields
 
         #region Constructor
         public WeightCalculator(string siteName, string siteServiceCode, string siteAccountNumber)
         {
-            this.serviceInfo = IC.rU(siteName, siteServiceCode);
-            this.serviceConfig = LM.rU(siteName, siteServiceCode, siteAccountNumber);
+            this.serviceInfo = CarrierServiceInfo.GetCarrierService(siteName, siteServiceCode);
+            this.serviceConfig = SiteRateSettingsFactory.GetService(siteName, siteServiceCode, siteAccountNumber);
         }
         /// <summary>
 		/// Constructor
 		/// </summary>
 		/// <param name="info">The service info associated with this instance</param>
-		public WeightCalculator(IC info)
+		public WeightCalculator(CarrierServiceInfo info)
         {
             this.serviceInfo = info;
-            this.serviceConfig = LM.rU(info);
+            this.serviceConfig = SiteRateSettingsFactory.GetService(info);
         }
         #endregion Constructor
         #region Methods
-        public virtual PackageWeight Mv(DateTime shipDate, decimal actualWeight, int length, int width, int height, int zone, bool? packageIsUnboxed)
+        public virtual PackageWeight CalculateShipWeight(DateTime shipDate, decimal actualWeight, int length, int width, int height, int zone, bool? packageIsUnboxed)
         {
             if (actualWeight <= 0)
             {
-                throw eW.HV(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Parameters.MustBeGreaterThanZero, "Actual weight");
+                throw ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Parameters.MustBeGreaterThanZero, "Actual weight");
             }
             // Dimensions are not reordered here, so a package given as 10 x 20 x 5 is rejected
             // rather than turned so its longest side comes first.
             if (length < width || length < height)
             {
-                throw eW.HV(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.LengthMustBeLongest);
+                throw ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.LengthMustBeLongest);
             }
             // A zero width or height is allowed only when length is also zero, which means no
             // dimensions were given. The volume is then zero and dimensional weight is skipped.
             if (width == 0 && length > 0)
             {
-                throw eW.HV(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.WidthCannotBeZero);
+                throw ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.WidthCannotBeZero);
             }
             if (height == 0 && length > 0)
             {
-                throw eW.HV(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.HeightCannotBeZero);
+                throw ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.HeightCannotBeZero);
             }
             PackageWeight rVal = new PackageWeight
             {
@@ -69,7 +71,7 @@ namespace LN
                 DimHeight = height,
                 DimWeightFactor = serviceConfig.DimWeightFactor,
                 DimWeight = 0,
-                ShipWeight = GetShipWeight(shipDate, serviceInfo.kq, actualWeight)
+                ShipWeight = GetShipWeight(shipDate, serviceInfo.ServiceCode, actualWeight)
             };
             // A zero ship weight returns before validation and dimensional weight. The base
             // GetShipWeight cannot give zero for a positive weight, so this matters only when a
@@ -125,7 +127,7 @@ namespace LN
             // rounds to 19 and replaces a ship weight of 12.
             if (packageWeight.DimWeight > packageWeight.ShipWeight)
             {
-                packageWeight.ShipWeight = GetShipWeight(shipDate, this.serviceInfo.kq, packageWeight.DimWeight);
+                packageWeight.ShipWeight = GetShipWeight(shipDate, this.serviceInfo.ServiceCode, packageWeight.DimWeight);
             }
         }
         protected virtual int CalculateVolume(int length, int width, int height)
@@ -160,9 +162,9 @@ namespace LN
                 // the expression.
                 if(parts.Length == 3)
                 {
-                    rVal.LessThanEqual = eW.HT(parts[0]);
-                    rVal.Threshold  = eW.HT(parts[1]);
-                    rVal.GreaterThan  = eW.HT(parts[2]);
+                    rVal.LessThanEqual = ShipmentHelpers.fr(parts[0]);
+                    rVal.Threshold  = ShipmentHelpers.fr(parts[1]);
+                    rVal.GreaterThan  = ShipmentHelpers.fr(parts[2]);
                 }
             }
             return rVal;

@@ -5,13 +5,16 @@ using System;
 using System.Data;
 using System.Linq;
 using WeltaZo.Data;
+using WeltaZo.Carriers.Rating.Zones;
+using RatingLookups;
+using App.Shipping.Support;
 
 namespace MK
 {
     /// <summary>
     /// Finds the route code for one carrier service from the destination ZIP and the ship date.
     /// </summary>
-    internal class RouteLookup : MJ
+    internal class RouteLookup : IZoneCalculator
     {
         #region Fields
         protected string carrierAbbreviation;        
@@ -27,7 +30,7 @@ namespace MK
         protected string originCountry;
         protected string countryIsoCode;        
 
-        protected readonly IC service;
+        protected readonly CarrierServiceInfo service;
         #endregion Fields
 
         #region Constructors
@@ -35,7 +38,7 @@ namespace MK
             string shipToCity, string shipToState, string shipToZip, string shipToCountry, string originCountry, 
             WeltaZo.Integration.DataObjects.Rating.CountryIsoType countryIsoType, DateTime shipDate)
         {
-            this.countryIsoCode = Hu.Hz(countryIsoType);
+            this.countryIsoCode = CountryLookup.IsoTypeToCode(countryIsoType);
             this.carrierAbbreviation = carrierAbbreviation;
             this.siteName = siteName;
             this.siteServiceCode = siteServiceCode;
@@ -47,12 +50,12 @@ namespace MK
             this.shipToZip = shipToZip;
             this.shipToCountry = shipToCountry;
             this.originCountry = originCountry;
-            this.service = IC.rU(siteName, siteServiceCode);
+            this.service = CarrierServiceInfo.GetCarrierService(siteName, siteServiceCode);
         }
         #endregion Constructor
 
         #region Routing
-        public virtual string gZ()
+        public virtual string GetZone()
         {
             // Services with no routes at all return an empty string without running the lookup
             // query.
@@ -73,8 +76,8 @@ where
 	@ShipDate between rstRoutes.EffectiveDate and ISNULL(rstRoutes.ExpirationDate,@ShipDate)
 ;";
             StatementParameters param = new StatementParameters();
-            string shipToZip = Fz.eW.HQ(this.shipToZip);
-            param.Add("@CarrierServiceID", service.GI);
+            string shipToZip = ShipmentHelpers.fd(this.shipToZip);
+            param.Add("@CarrierServiceID", service.CarrierServiceId);
             param.Add("@ShipToZip", shipToZip);
             param.Add("@ShipDate", shipDate);
             using (DatabaseClient conn = new DatabaseClient(DataSources.WeltaZo))
@@ -94,19 +97,19 @@ where
         {
             // Passes LoadHasRoutes as the loader for a key built from the carrier and service
             // identifiers.
-            return br.bh<bool>(new GE(service.bK, service.GI), LoadHasRoutes);
+            return CacheAccessor.GetOrLoad<bool>(new CarrierServiceIdCacheKey(service.CarrierAbbreviation, service.CarrierServiceId), LoadHasRoutes);
         }
-        public static bool LoadHasRoutes(bB key)
+        public static bool LoadHasRoutes(CacheKey key)
         {
-            GE k = key as GE;
+            CarrierServiceIdCacheKey k = key as CarrierServiceIdCacheKey;
             if(k == null)
             {
-                // The key must be a GE; any other key type throws.
+                // The key must be a CarrierServiceIdCacheKey; any other key type throws.
                 throw new Exception("Invalid cache key for carrier service info");
             }
             string query = @"if exists(select top 1 1 from rstRoutes (nolock) where CarrierService_ID = @CarrierServiceID) begin select 1 end else begin select 0 end;";            
             StatementParameters param = new StatementParameters();
-            param.Add("@CarrierServiceID", k.GI);
+            param.Add("@CarrierServiceID", k.CarrierServiceId);
             using (DatabaseClient conn = new DatabaseClient(DataSources.WeltaZo))
             {
                 // The query always returns a single value of 1 or 0, so the cast to int has a

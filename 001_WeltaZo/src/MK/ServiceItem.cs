@@ -9,7 +9,7 @@ namespace MK
     /// </summary>
     internal class ServiceItem
     {
-        private IC service;
+        private CarrierServiceInfo service;
         private string code;
         private string name;
         private int number;
@@ -21,7 +21,7 @@ namespace MK
         public ServiceItem()
         {
         }
-        public IC Service
+        public CarrierServiceInfo Service
         {
             get
             {

@@ -9,6 +9,8 @@ using WeltaZo.Integration.DataObjects;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Data;
 using Bx;
+using WeltaZo.Carriers.Rating.Weights;
+using App.Shipping.Support;
 
 namespace NE
 {
@@ -16,7 +18,7 @@ namespace NE
     /// Rates a shipment at the next weight bracket at or above its own weight. Shipping the extra
     /// "deficit" weight can cost less when a heavier bracket carries a lower hundredweight rate.
     /// </summary>
-    class CwtDeficitPackageRater : Pk
+    class CwtDeficitPackageRater : CwtRating.CwtPackageRateCalculator
     {
         /// <summary>
         /// Uses tier 0; otherwise identical to the tiered constructor.
@@ -39,7 +41,7 @@ namespace NE
             int width,
             int height,
             DateTime shipDate,
-            LN.Mu swc)
+            IShipWeightCalculator swc)
             : this(siteName,
                   siteServiceCode,
                   carrierAbbreviation,
@@ -83,7 +85,7 @@ namespace NE
             int width,
             int height,
             DateTime shipDate,
-            LN.Mu swc,
+            IShipWeightCalculator swc,
             int tier)
             : base(
                   siteName,
@@ -112,11 +114,11 @@ namespace NE
         /// that is not below the shipment weight. Throws NotFound when neither a published nor a
         /// negotiated row matches.
         /// </summary>
-        public override PackageRate Og()
+        public override PackageRate GetRate()
         {
             // Runs before the query because the zone, ship weight and lookup fields read below are
             // used right after it.
-            OD();
+            GetShipWeight();
 
             // Two single-row selects joined by UNION, tagged 'PUB' and 'NEG' so the caller can
             // tell them apart. Each half needs its own parameter names because ADO.NET parameters
@@ -234,8 +236,8 @@ namespace NE
             // The Pub and Neg blocks must stay in step. A parameter added to one half of the SQL
             // and not the other leaves that half unbound.
             StatementParameters sqlParameters = new StatementParameters();
-            sqlParameters.Add("@PubCarrierAbbreviation", MT.bK);
-            sqlParameters.Add("@PubServiceCode", MT.kq);
+            sqlParameters.Add("@PubCarrierAbbreviation", ServiceInfo.CarrierAbbreviation);
+            sqlParameters.Add("@PubServiceCode", ServiceInfo.ServiceCode);
             sqlParameters.Add("@PubZoneId", OA.ZoneNumber);
             sqlParameters.Add("@PubShipDateA", MQ);
             sqlParameters.Add("@PubShipDateB", MQ);
@@ -263,13 +265,13 @@ namespace NE
             sqlParameters.Add("@PubDestinationIsoNumeric3Test", MS);
             sqlParameters.Add("@PubDestinationIsoNumeric3", KW);
 
-            sqlParameters.Add("@PubTier", Po);
+            sqlParameters.Add("@PubTier", Tier);
             // Bracket floor: only rows with ShipWeightFrom at or above this weight qualify.
             sqlParameters.Add("@PubTotalWeight", OC.ShipWeight);
 
             sqlParameters.Add("@NegSiteName", MM);
-            sqlParameters.Add("@NegCarrierAbbreviation", MT.bK);
-            sqlParameters.Add("@NegServiceCode", MT.kq);
+            sqlParameters.Add("@NegCarrierAbbreviation", ServiceInfo.CarrierAbbreviation);
+            sqlParameters.Add("@NegServiceCode", ServiceInfo.ServiceCode);
             sqlParameters.Add("@NegZoneId", OA.ZoneNumber);
             sqlParameters.Add("@NegShipDateA", MQ);
             sqlParameters.Add("@NegShipDateB", MQ);
@@ -294,7 +296,7 @@ namespace NE
             sqlParameters.Add("@NegDestinationIsoNumeric3Test", MS);
             sqlParameters.Add("@NegDestinationIsoNumeric3", KW);
 
-            sqlParameters.Add("@NegTier", Po);
+            sqlParameters.Add("@NegTier", Tier);
             // The account name is both the test and the value, so an empty name disables the
             // account-name filter.
             sqlParameters.Add("@SiteAccountAccountNameTest", MO);
@@ -325,7 +327,7 @@ namespace NE
                         // Price is the bracket start weight, not the actual weight. That is the
                         // deficit weight being billed.
                         int? shipWeightFrom = (int)rows0[0]["ShipWeightFrom"];
-                        int typeBase = Mx.Mp;
+                        int typeBase = RateSettings.CwtWeightFactor;
                         // Both operands are int, so this is integer division before the decimal
                         // conversion. For example, 523 / 100 gives 5, not 5.23.
                         decimal? d = (shipWeightFrom / typeBase);
@@ -346,7 +348,7 @@ namespace NE
                         // rate.
                         negCwtRate = (decimal)rows1[0]["CWTNegRate"];
                         int? shipWeightFrom = (int)rows1[0]["ShipWeightFrom"];
-                        int typeBase = Mx.Mp;
+                        int typeBase = RateSettings.CwtWeightFactor;
                         decimal? d = (shipWeightFrom / typeBase);
                         decimal? d1 = negCwtRate;
 
@@ -364,75 +366,75 @@ namespace NE
                     {
                         // Billed weight reported is the actual ship weight, while the price comes
                         // from the bracket weight.
-                        return OI(
+                        return BuildCwtRate(
                             pubRate.Value,
                             negRate.Value,
                             OC.ShipWeight,
                             xH,
                             MN,
-                            MT.ks,
-                            MT.kq, 
-                            MT.ks,
+                            ServiceInfo.ServiceName,
+                            ServiceInfo.ServiceCode, 
+                            ServiceInfo.ServiceName,
                             MP,
-                            MT.IL,
+                            ServiceInfo.ServiceLevel,
                             pubCwtRate.GetValueOrDefault(),
                             negCwtRate.GetValueOrDefault(),
-                            Mx.Ml,
+                            RateSettings.CwtMinShipmentWeight,
                             packageAverageWeight.GetValueOrDefault(-1),
                             minimumCharge.GetValueOrDefault(-1),
-                            Mx.Mn,
-                            Mx.Mp
+                            RateSettings.CwtMinPackageRate,
+                            RateSettings.CwtWeightFactor
                             );
                     }
                     else if (pubRate != null && negRate == null)
                     {
-                        return OI(
+                        return BuildCwtRate(
                             pubRate.Value,
                             pubRate.Value,
                             OC.ShipWeight,
                             xH,
                             MN,
-                            MT.ks,
-                            MT.kq,
-                            MT.ks,
+                            ServiceInfo.ServiceName,
+                            ServiceInfo.ServiceCode,
+                            ServiceInfo.ServiceName,
                             MP,
-                            MT.IL,
+                            ServiceInfo.ServiceLevel,
                             pubCwtRate.GetValueOrDefault(),
                             pubCwtRate.GetValueOrDefault(),
-                            Mx.Ml,
+                            RateSettings.CwtMinShipmentWeight,
                             packageAverageWeight.GetValueOrDefault(-1),
                             minimumCharge.GetValueOrDefault(-1),
-                            Mx.Mn,
-                            Mx.Mp
+                            RateSettings.CwtMinPackageRate,
+                            RateSettings.CwtWeightFactor
                             );
                     }
                     else if (negRate != null && pubRate == null)
                     {
-                        return OI(
+                        return BuildCwtRate(
                             negRate.Value,
                             negRate.Value,
                             OC.ShipWeight,
                             xH,
                             MN,
-                            MT.ks,
-                            MT.kq,
-                            MT.ks,
+                            ServiceInfo.ServiceName,
+                            ServiceInfo.ServiceCode,
+                            ServiceInfo.ServiceName,
                             MP,
-                            MT.IL,
+                            ServiceInfo.ServiceLevel,
                             negCwtRate.GetValueOrDefault(),
                             negCwtRate.GetValueOrDefault(),
-                            Mx.Ml,
+                            RateSettings.CwtMinShipmentWeight,
                             packageAverageWeight.GetValueOrDefault(-1),
                             minimumCharge.GetValueOrDefault(-1),
-                            Mx.Mn,
-                            Mx.Mp
+                            RateSettings.CwtMinPackageRate,
+                            RateSettings.CwtWeightFactor
                             );
                     }
                     else
                     {
                         // No qualifying bracket for either rate type. Callers that use TryAddRate
                         // swallow this and skip the option.
-                        throw Fz.eW.HV(MessageKeys.Exceptions.NotFound, "CWT Deficit Package Rate");
+                        throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "CWT Deficit Package Rate");
                     }
                 }
             }

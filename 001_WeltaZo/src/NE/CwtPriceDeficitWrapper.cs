@@ -7,6 +7,10 @@ using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.DataObjects;
 using WeltaZo.Integration.DataObjects.Rating;
+using WeltaZo.Carriers.Rating.Weights;
+using WeltaZo.Carriers.Rating.Calculators;
+using LN;
+using App.ServiceCaching;
 
 namespace NE
 {
@@ -15,10 +19,10 @@ namespace NE
     /// normal rate, the next-bracket deficit rate, a per-package minimum weight rerate, and a
     /// minimum-shipment-charge floor.
     /// </summary>
-    class CwtPriceDeficitWrapper : PL
+    class CwtPriceDeficitWrapper : WrappedRateManager
     {
-        protected readonly LN.LV CwtLimits;
-        protected readonly LN.Mu ServiceWeightConfig;
+        protected readonly ServiceConfiguration CwtLimits;
+        protected readonly IShipWeightCalculator ServiceWeightConfig;
         protected readonly bool IncludeDeficitWeightRate;
         protected readonly int RateTier;
 
@@ -34,7 +38,7 @@ namespace NE
             DateTime shipDate,
             AddressInfo shipTo,
             IEnumerable<PackageInfo> items,
-            LN.Mu swc)
+            IShipWeightCalculator swc)
             : this(siteName,
                    siteServiceCode,
                    carrierAbbreviation,
@@ -59,7 +63,7 @@ namespace NE
             DateTime shipDate,
             AddressInfo shipTo,
             IEnumerable<PackageInfo> items,
-            LN.Mu swc,
+            IShipWeightCalculator swc,
             bool includeDeficitWeightRate)
             : this(siteName,
                    siteServiceCode,
@@ -78,7 +82,7 @@ namespace NE
         /// The default comparer orders the first candidate list; the final list uses an explicit
         /// published-rate comparer.
         /// </summary>
-        protected PN RateComparer = new PN();
+        protected PackageRateComparer RateComparer = new PackageRateComparer();
         public CwtPriceDeficitWrapper(
             string siteName,
             string siteServiceCode,
@@ -88,7 +92,7 @@ namespace NE
             DateTime shipDate,
             AddressInfo shipTo,
             IEnumerable<PackageInfo> items,
-            LN.Mu swc,
+            IShipWeightCalculator swc,
             bool includeDeficitWeightRate,
             int tier)
             : base(
@@ -112,23 +116,23 @@ namespace NE
 
             // Builds a weight configuration from the site, service and account when the caller
             // passes none.
-            LN.Mu swc2 = swc ?? new LN.Mw(siteName, siteServiceCode, siteAccountNumber);
+            IShipWeightCalculator swc2 = swc ?? new LN.WeightCalculator(siteName, siteServiceCode, siteAccountNumber);
             ServiceWeightConfig = swc2;
-            CwtLimits = LN.LM.rU(siteName, siteServiceCode, siteAccountNumber);
+            CwtLimits = SiteRateSettingsFactory.GetService(siteName, siteServiceCode, siteAccountNumber);
         }
 
         /// <summary>
         /// Returns null only when every candidate failed to rate.
         /// </summary>
-        public override PackageRate Og()
+        public override PackageRate GetRate()
         {
-            decimal ship_weight = Oq(NI);
+            decimal ship_weight = GetTotalWeight(packages);
             // Below the minimum hundredweight shipment weight, the plain base rating applies and
             // no alternatives are tried.
-            if (ship_weight < CwtLimits.Ml)
+            if (ship_weight < CwtLimits.CwtMinShipmentWeight)
             {
                 // run the pub or neg rates and return
-                return base.Og();
+                return base.GetRate();
             }
 
             List<PackageRate> rates = new List<PackageRate>();
@@ -137,8 +141,8 @@ namespace NE
             TryAddRate(rates);
                         
             if(IncludeDeficitWeightRate)
-                TryAddRate(rates, new CwtDeficitPackageRater(MM, MN, xH, MO, MP, NH.StreetAddress, NH.City, NH.State, NH.Zip, NH.Country, NH.Country, CountryIsoType.CountryName, ship_weight, 0, 0, 0, MQ, ServiceWeightConfig, RateTier));
-            TryAddRate(rates, new Pk(MM, MN, xH, MO, MP, NH.StreetAddress, NH.City, NH.State, NH.Zip, NH.Country, NH.Country, CountryIsoType.CountryName, ship_weight, 0, 0, 0, MQ, ServiceWeightConfig, RateTier));
+                TryAddRate(rates, new CwtDeficitPackageRater(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipTo.StreetAddress, shipTo.City, shipTo.State, shipTo.Zip, shipTo.Country, shipTo.Country, CountryIsoType.CountryName, ship_weight, 0, 0, 0, shipDate, ServiceWeightConfig, RateTier));
+            TryAddRate(rates, new CwtRating.CwtPackageRateCalculator(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipTo.StreetAddress, shipTo.City, shipTo.State, shipTo.Zip, shipTo.Country, shipTo.Country, CountryIsoType.CountryName, ship_weight, 0, 0, 0, shipDate, ServiceWeightConfig, RateTier));
 
             // Only the best of these three survives into the final comparison.
             rates.Sort(RateComparer);
@@ -156,8 +160,8 @@ namespace NE
             decimal weight = GetMinPackageWeight(rates);
             if (weight > decimal.Zero)
             {
-                decimal total_weight = weight * (decimal)NI.Count;
-                TryAddRate(rates2, new Pk(MM, MN, xH, MO, MP, NH.StreetAddress, NH.City, NH.State, NH.Zip, NH.Country, NH.Country, CountryIsoType.CountryName, total_weight, 0, 0, 0, MQ, ServiceWeightConfig, RateTier));
+                decimal total_weight = weight * (decimal)packages.Count;
+                TryAddRate(rates2, new CwtRating.CwtPackageRateCalculator(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipTo.StreetAddress, shipTo.City, shipTo.State, shipTo.Zip, shipTo.Country, shipTo.Country, CountryIsoType.CountryName, total_weight, 0, 0, 0, shipDate, ServiceWeightConfig, RateTier));
             }
 
             // A positive floor adds an option whose published and negotiated amounts are both
@@ -166,14 +170,14 @@ namespace NE
             if (floor_rate > decimal.Zero)
             {
                 decimal floor_weight = GetMinShipmentWeight(rates);
-                PackageRate package_rate = new So(MM, MN, xH, MO, MP, NH.StreetAddress, NH.City, NH.State, NH.Zip, NH.Country, NH.Country, CountryIsoType.CountryName, floor_weight, 0, 0, 0, MQ, ServiceWeightConfig).Og();
+                PackageRate package_rate = new So(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipTo.StreetAddress, shipTo.City, shipTo.State, shipTo.Zip, shipTo.Country, shipTo.Country, CountryIsoType.CountryName, floor_weight, 0, 0, 0, shipDate, ServiceWeightConfig).GetRate();
                 package_rate.PubRate = floor_rate;
                 package_rate.NegRate = floor_rate;
                 rates2.Add(package_rate);
             }
 
             // The lowest published rate wins the final comparison.
-            rates2.Sort(new PN(PN.RateToCompare.Pub, true));
+            rates2.Sort(new PackageRateComparer(PackageRateComparer.RateToCompare.Pub, true));
 
             if(rates2.Count == 0)
             {
@@ -202,7 +206,7 @@ namespace NE
                 }
             }
 
-            return CwtLimits.Mo;
+            return CwtLimits.CwtMinPackageWeight;
         }
 
         /// <summary>
@@ -224,7 +228,7 @@ namespace NE
                 }
             }
 
-            return CwtLimits.Mk;
+            return CwtLimits.CwtMinShipmentRate;
         }
 
         /// <summary>
@@ -246,7 +250,7 @@ namespace NE
                 }
             }
 
-            return CwtLimits.Ml;
+            return CwtLimits.CwtMinShipmentWeight;
         }
 
         /// <summary>
@@ -257,17 +261,17 @@ namespace NE
         {
             try
             {
-                PackageRate rate = base.Og();
+                PackageRate rate = base.GetRate();
                 rates.Add(rate);
             }
             catch (WeltaZoException) { }
         }
 
-        private void TryAddRate(List<PackageRate> rates, PJ rater)
+        private void TryAddRate(List<PackageRate> rates, IPackageRateCalculator rater)
         {
             try
             {
-                PackageRate rate = rater.Og();
+                PackageRate rate = rater.GetRate();
                 rates.Add(rate);
             }
             catch (WeltaZoException) { }

@@ -4,17 +4,19 @@ using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.Resources;
 using Fz;
 using WeltaZo.Data;
+using WeltaZo.Carriers.Rating.Calculators;
+using App.Shipping.Support;
 
 namespace NE
 {
-    internal class FreightPackageRater : PJ
+    internal class FreightPackageRater : IPackageRateCalculator
     {
         protected string SiteName;
         protected string SiteAccountName;
         protected string SiteAccountNumber;
         protected string SiteServiceCode;
-        protected Fz.In Origin;
-        protected Fz.IC CarrierService;
+        protected OriginAddress Origin;
+        protected CarrierServiceInfo CarrierService;
         protected string ShipToZipCode;
         protected DateTime ShipDate;
         protected string FreightCompany;
@@ -34,17 +36,17 @@ namespace NE
         {
         }
 
-        public FreightPackageRater(In origin, string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, string shipToZip, DateTime shipDate, string freightCompany, string freightClass, decimal freightDiscount, decimal totalWeight, decimal totalShipWeight)
+        public FreightPackageRater(OriginAddress origin, string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, string shipToZip, DateTime shipDate, string freightCompany, string freightClass, decimal freightDiscount, decimal totalWeight, decimal totalShipWeight)
         {
             if (string.IsNullOrEmpty(freightClass))
             {
-                eW.HV(MessageKeys.Exceptions.Parameters.Required, "Freight Class");
+                ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Freight Class");
             }
 
             Origin = origin;
             SiteName = siteName;
             SiteServiceCode = siteServiceCode;
-            CarrierService = IC.rU(siteName, siteServiceCode);
+            CarrierService = CarrierServiceInfo.GetCarrierService(siteName, siteServiceCode);
             SiteAccountName = siteAccountName;
             SiteAccountNumber = siteAccountNumber;
             ShipToZipCode = shipToZip;
@@ -57,7 +59,7 @@ namespace NE
             LoadSiteAccount();
         }
 
-        public virtual PackageWeight OD()
+        public virtual PackageWeight GetShipWeight()
         {
             return new PackageWeight
             {
@@ -69,7 +71,7 @@ namespace NE
             };
         }
 
-        public virtual PackageRate Og()
+        public virtual PackageRate GetRate()
         {
             // The Standard subquery matches the published rate row for the shipped weight break.
             // The Deficit subquery takes the first break whose lower bound is at or above the ship
@@ -180,7 +182,7 @@ namespace NE
                     // and date.
                     if (!reader.Read())
                     {
-                        throw eW.HV(MessageKeys.Exceptions.NotFound, "Freight Package Rate");
+                        throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Freight Package Rate");
                     }
 
                     var pubRate = Convert.ToDecimal(reader["FreightPubRate"]);
@@ -250,7 +252,7 @@ namespace NE
             parameters.Add("@AccountName", SiteAccountName);
             parameters.Add("@ByAccountNumberSiteName", SiteName);
             parameters.Add("@AccountNumber", SiteAccountNumber);
-            parameters.Add("@ByDefaultAccountCarrier", CarrierService.bK);
+            parameters.Add("@ByDefaultAccountCarrier", CarrierService.CarrierAbbreviation);
             parameters.Add("@ByDefaultAccountSite", SiteName);
 
             using (var database = new DatabaseClient(DataSources.WeltaZo))
@@ -258,7 +260,7 @@ namespace NE
                 using (var reader = database.ExecuteReader(query, parameters))
                 {
                     // When no account is found, the freight company and discount stay as the
-                    // caller passed them, and the query in Og then runs with those values.
+                    // caller passed them, and the query in GetRate then runs with those values.
                     if (!reader.Read())
                     {
                         return;
@@ -302,13 +304,13 @@ namespace NE
             {
                 ZoneNumber = 0
             };
-            packageRate.CarrierAbbreviation = CarrierService.bK;
-            packageRate.CarrierServiceCode = CarrierService.kq;
-            packageRate.CarrierServiceDescription = CarrierService.ks;
-            packageRate.ServiceLevel = CarrierService.IL;
+            packageRate.CarrierAbbreviation = CarrierService.CarrierAbbreviation;
+            packageRate.CarrierServiceCode = CarrierService.ServiceCode;
+            packageRate.CarrierServiceDescription = CarrierService.ServiceName;
+            packageRate.ServiceLevel = CarrierService.ServiceLevel;
             packageRate.ShipDate = ShipDate;
             packageRate.SiteServiceCode = SiteServiceCode;
-            packageRate.SiteServiceDescription = CarrierService.ks;
+            packageRate.SiteServiceDescription = CarrierService.ServiceName;
             packageRate.PackageWeight = new PackageWeight();
             packageRate.PackageWeight.ActualWeight = TotalWeight;
             // Ship weight is set to the actual weight here, not to TotalShipWeight.
@@ -321,7 +323,7 @@ namespace NE
             packageRate.SiteName = SiteName;
             packageRate.AccountIdentifier = new AccountIdentifier();
             packageRate.AccountIdentifier.SiteName = SiteName;
-            packageRate.AccountIdentifier.CarrierAbbreviation = CarrierService.bK;
+            packageRate.AccountIdentifier.CarrierAbbreviation = CarrierService.CarrierAbbreviation;
             packageRate.AccountIdentifier.SiteAccountNumber = SiteAccountNumber;
             packageRate.AccountIdentifier.SiteAccountName = SiteAccountName;
             packageRate.IsFreightRate = true;

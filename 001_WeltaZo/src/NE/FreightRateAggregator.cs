@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using WeltaZo.Integration.DataObjects.Rating;
 using NE;
+using App.Shipping.Support;
 
 namespace NE
 {
@@ -83,7 +84,7 @@ namespace NE
             );
 
             // Get deficit rate for entire order if applicable.
-            PackageRate deficit = Fz.eW.HS(standard);
+            PackageRate deficit = ShipmentHelpers.fK(standard);
 
             // Only the first rate's deficit weight is checked; when it has no value, the deficit
             // from HS stands as returned and the per-class deficit below is skipped.
@@ -187,7 +188,7 @@ namespace NE
                    string freightClass = item.FreightClass == null ? "" : item.FreightClass;
                    if (freightClass.Length == 0)
                    {
-                       throw Fz.eW.HV(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Parameters.Required, "Freight Class");
+                       throw ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Parameters.Required, "Freight Class");
                    }
                    // add the package to an existing group or create a new one
                    if (!consol.ContainsKey(freightClass))

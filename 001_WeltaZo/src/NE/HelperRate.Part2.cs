@@ -5,6 +5,8 @@ using System.Linq;
 using WeltaZo.Core.Rating.Rates;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.Exceptions;
+using WeltaZo.Carriers.Rating.Calculators;
+using WeltaZo.Carriers.Dalsalor.Services.RatingWorkers;
 
 namespace NE
 {
@@ -231,14 +233,14 @@ namespace NE
             // Check to see if the service is available and return just the shipment costs if valid.
             try
             {
-                Se request = inclusionManager.Ru();
+                SpecialServiceInfo request = inclusionManager.Ru();
                 if (request != null)
                 {
-                    RV shipmentOutput = Fz.cD.cG(siteName, carrierAbbreviation, accountOption).Hn(serviceInfo, request, rate, new List<Se>()).Og();
+                    SpecialServiceCharge shipmentOutput = Fz.CarrierRatingServiceFactory.Create(siteName, carrierAbbreviation, accountOption).CreateSpecialServiceRatingService(serviceInfo, request, rate, new List<SpecialServiceInfo>()).GetRate();
                     // The shipment cost is rounded to cents before it is added; the inclusion and
                     // surcharge totals are not rounded.
-                    rate.PubRate += Math.Round(shipmentOutput.Sa, 2);
-                    rate.NegRate += Math.Round(shipmentOutput.Sd, 2);
+                    rate.PubRate += Math.Round(shipmentOutput.PublicCharge, 2);
+                    rate.NegRate += Math.Round(shipmentOutput.NegotiatedCharge, 2);
                 }
             }
             // Non-existent rates are just errors and now simply ignored.
@@ -261,14 +263,14 @@ namespace NE
                    decimal freightDiscount = serviceInfo.FreightDiscount == null ? 0 : serviceInfo.FreightDiscount.Amount;
                    if (serviceInfo.FreightWeight != null)
                        totalWeight = serviceInfo.FreightWeight.TotalWeight;
-                   PJ ratingCarrierCall = CreateCarrierCall(shipTo.City, shipTo.State, shipTo.Zip, shipTo.Country, shipTo.CountryIsoType, item.ActualWeight, item.DimLength, item.DimWidth, item.DimHeight, item.FreightClass, serviceInfo.FreightCompany, freightDiscount, totalWeight, item.DeclaredValue ?? 0, shipTo.IsResidential ?? false, shipTo.IsSaturdayDelivery ?? false);
-                   PH fedExCall = ratingCarrierCall as PH;
+                   IPackageRateCalculator ratingCarrierCall = CreateCarrierCall(shipTo.City, shipTo.State, shipTo.Zip, shipTo.Country, shipTo.CountryIsoType, item.ActualWeight, item.DimLength, item.DimWidth, item.DimHeight, item.FreightClass, serviceInfo.FreightCompany, freightDiscount, totalWeight, item.DeclaredValue ?? 0, shipTo.IsResidential ?? false, shipTo.IsSaturdayDelivery ?? false);
+                   IUnboxedPackageRateCalculator fedExCall = ratingCarrierCall as IUnboxedPackageRateCalculator;
                    if (fedExCall != null)
                    {
-                       // The unboxed flag is passed only when the carrier call is a PH.
-                       fedExCall.PI(item.IsUnboxed ?? false);
+                       // The unboxed flag is passed only when the carrier call is a IUnboxedPackageRateCalculator.
+                       fedExCall.SetUnboxed(item.IsUnboxed ?? false);
                    }
-                   PackageRate rate = ratingCarrierCall.Og();
+                   PackageRate rate = ratingCarrierCall.GetRate();
                    ApplySpecialServices(item, ref rate, SpecialServiceScope.Package);
                    rates.Add(rate);
                }
@@ -284,14 +286,14 @@ namespace NE
                 return;
             }
             var inclusions = inclusionManager.aU(shipTo, item, scope);
-            foreach (Se request in inclusions)
+            foreach (SpecialServiceInfo request in inclusions)
             {
                 // Check to see if the service is available and add costs if valid.
                 try
                 {
-                    RV inclusionOutput = Fz.cD.cG(siteName, carrierAbbreviation, accountOption).Hn(serviceInfo, request, rate, inclusions.ToList()).Og();
-                    InclusionPubRate += inclusionOutput.Sa;
-                    InclusionNegRate += inclusionOutput.Sd;
+                    SpecialServiceCharge inclusionOutput = Fz.CarrierRatingServiceFactory.Create(siteName, carrierAbbreviation, accountOption).CreateSpecialServiceRatingService(serviceInfo, request, rate, inclusions.ToList()).GetRate();
+                    InclusionPubRate += inclusionOutput.PublicCharge;
+                    InclusionNegRate += inclusionOutput.NegotiatedCharge;
                 }
                 // Non-existent rates are just errors and now simply ignored.
                 // This also gracefully handles the debug rates used when the service is on but has no rates!
@@ -300,15 +302,15 @@ namespace NE
 
             // Surcharges are requested with an empty inclusion list, while inclusions are
             // requested with the full inclusion list.
-            foreach (Se request in surchargeManager.aU(shipTo, item, scope))
+            foreach (SpecialServiceInfo request in surchargeManager.aU(shipTo, item, scope))
             {
                 // Check to see if the service is available and add costs if valid.
                 try
                 {
-                    RV surchargeOutput = Fz.cD.cG(siteName, carrierAbbreviation, accountOption).Hn(serviceInfo, request, rate, new List<Se>()).Og();
+                    SpecialServiceCharge surchargeOutput = Fz.CarrierRatingServiceFactory.Create(siteName, carrierAbbreviation, accountOption).CreateSpecialServiceRatingService(serviceInfo, request, rate, new List<SpecialServiceInfo>()).GetRate();
                     // Only package-scope calls (item not null) can trigger the Oversize
                     // replacement.
-                    if (item != null && surchargeOutput.lk.Equals("Oversize", StringComparison.InvariantCultureIgnoreCase))
+                    if (item != null && surchargeOutput.SpecialServiceName.Equals("Oversize", StringComparison.InvariantCultureIgnoreCase))
                     {
                         switch (carrierAbbreviation.ToUpper())
                         {
@@ -320,24 +322,24 @@ namespace NE
                                     // The package rate is replaced, not added to, and the
                                     // surcharge is zeroed so it is not counted twice in the totals
                                     // below.
-                                    rate.PubRate = surchargeOutput.Sa;
-                                    rate.NegRate = surchargeOutput.Sd;
-                                    surchargeOutput.Sa = 0;
-                                    surchargeOutput.Sd = 0;
+                                    rate.PubRate = surchargeOutput.PublicCharge;
+                                    rate.NegRate = surchargeOutput.NegotiatedCharge;
+                                    surchargeOutput.PublicCharge = 0;
+                                    surchargeOutput.NegotiatedCharge = 0;
                                 }
                                 break;
                             case "POS":
                                 // Reset shipment rates because Parcel Select requires all the packages to have the same
                                 // Oversize Surcharge if one has it.  Once it is found, it replaces any existing surcharges.
-                                rate.PubRate = surchargeOutput.Sa;
-                                rate.NegRate = surchargeOutput.Sd;
-                                surchargeOutput.Sa = 0;
-                                surchargeOutput.Sd = 0;
+                                rate.PubRate = surchargeOutput.PublicCharge;
+                                rate.NegRate = surchargeOutput.NegotiatedCharge;
+                                surchargeOutput.PublicCharge = 0;
+                                surchargeOutput.NegotiatedCharge = 0;
                                 break;
                         }
                     }
-                    SurchargePubRate += surchargeOutput.Sa;
-                    SurchargeNegRate += surchargeOutput.Sd;
+                    SurchargePubRate += surchargeOutput.PublicCharge;
+                    SurchargeNegRate += surchargeOutput.NegotiatedCharge;
                 }
                 // Non-existent rates are just errors and now simply ignored.
                 // This also gracefully handles the debug rates used when the service is on but has no rates!
@@ -347,18 +349,18 @@ namespace NE
             // Note that the CA Compliance Charge must be applied even if the option is turned
             // off for this carrier by omitting it in DALSALORLink.xml.  This is because the 'turn off'
             // option isused for processing shipments mixed in with Canadian shipments.
-            if (scope == default(SpecialServiceScope) && Fz.cD.cH(carrierAbbreviation))
+            if (scope == default(SpecialServiceScope) && Fz.CarrierRatingServiceFactory.RequiresAccountNumber(carrierAbbreviation))
             {
                 if (String.Compare(shipTo.State, "CA", true) == 0 || Jd.KJ.KP(siteName, siteServiceCode, siteAccountNumber, siteAccountName).Ix == "CA")
                 {
-                    Se request = surchargeManager.QV("California Compliance Surcharge");
+                    SpecialServiceInfo request = surchargeManager.QV("California Compliance Surcharge");
                     if (request != null)
                     {
                         // No catch surrounds this call, so a WeltaZoException here
                         // propagates, unlike the calls above.
-                        RV surchargeOutput = Fz.cD.cG(siteName, carrierAbbreviation).Hn(serviceInfo, request, rate, new List<Se>()).Og();
-                        SurchargePubRate = SurchargePubRate + surchargeOutput.Sa;
-                        SurchargeNegRate = SurchargeNegRate + surchargeOutput.Sd;
+                        SpecialServiceCharge surchargeOutput = Fz.CarrierRatingServiceFactory.Create(siteName, carrierAbbreviation).CreateSpecialServiceRatingService(serviceInfo, request, rate, new List<SpecialServiceInfo>()).GetRate();
+                        SurchargePubRate = SurchargePubRate + surchargeOutput.PublicCharge;
+                        SurchargeNegRate = SurchargeNegRate + surchargeOutput.NegotiatedCharge;
                     }
                 }
             }
@@ -373,20 +375,20 @@ namespace NE
             return this.packages;
         }
 
-        protected virtual PJ CreateCarrierCall(string shipToCity, string shipToState, string shipToZip, string shipToCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, string freightClass, string freightCompany, decimal freightDiscount, decimal totalWeight, decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
+        protected virtual IPackageRateCalculator CreateCarrierCall(string shipToCity, string shipToState, string shipToZip, string shipToCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, string freightClass, string freightCompany, decimal freightDiscount, decimal totalWeight, decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
         {
             try
             {
-                return Fz.cD.cG(siteName, carrierAbbreviation, accountOption).Hl(
+                return Fz.CarrierRatingServiceFactory.Create(siteName, carrierAbbreviation, accountOption).CreateSiteRatingService(
                    siteName, carrierAbbreviation, siteServiceCode, siteAccountName, siteAccountNumber, shipTo.StreetAddress, shipTo.City, shipTo.State, shipTo.Zip, shipTo.Country,
                    shipTo.CountryIsoType, actualWeight, length, width, height, shipDate, freightClass, freightCompany, freightDiscount, totalWeight, declaredValue, isResidential, isSaturdayDelivery
                 );
             }
             catch (System.Configuration.ConfigurationErrorsException)
             {
-                // On a configuration error, rating falls back to a directly created Fz.Ht with the
+                // On a configuration error, rating falls back to a directly created Fz.DefaultRatingModule with the
                 // same arguments.
-                return new Fz.Ht().Hl(
+                return new Fz.DefaultRatingModule().CreateFreightPackageRateCalculator(
                    siteName, carrierAbbreviation, siteServiceCode, siteAccountName, siteAccountNumber, shipTo.StreetAddress, shipTo.City, shipTo.State, shipTo.Zip, shipTo.Country,
                    shipTo.CountryIsoType, actualWeight, length, width, height, shipDate, freightClass, freightCompany, freightDiscount, totalWeight, declaredValue, isResidential, isSaturdayDelivery
                 );

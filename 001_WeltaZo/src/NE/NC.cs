@@ -3,6 +3,11 @@ using System.Collections.Generic;
 using WeltaZo.Core.Rating;
 using WeltaZo.Core.Rating.Rates;
 using WeltaZo.Integration.DataObjects.Rating;
+using WeltaZo.Carriers.Rating.Weights;
+using WeltaZo.Carriers.Rating.Calculators;
+using WeltaZo.Carriers.Dalsalor.Services.RatingWorkers;
+using Fz;
+using RatingLookups;
 namespace NE
 {
 	/// <summary>
@@ -105,7 +110,7 @@ namespace NE
 		{
 			// Carriers that take the first branch are rated through Op with the shipment's total
 			// weight passed to every package; all others are rated per package through Hl.
-			if (Fz.cD.cH(xH))
+			if (Fz.CarrierRatingServiceFactory.RequiresAccountNumber(xH))
 			{
 				return Oi();
 			}
@@ -113,20 +118,20 @@ namespace NE
 		}
 		protected virtual PackageRate Oi()
 		{
-			Pz pz = new Pz(0m);
+			FreightRateAggregator pz = new FreightRateAggregator(0m);
 			PackageRate packageRate = new PackageRate();
 			packageRate.PackageWeight = new PackageWeight();
 			packageRate.ShipDate = MQ;
 			List<PackageRate> rates = new List<PackageRate>();
-			List<PackageInfo> coreItems = pz.Oo(NI);
+			List<PackageInfo> coreItems = pz.ConsolidatePackages(NI);
 			decimal totalWeight = Oq(NI);
 			coreItems.ForEach(delegate(PackageInfo item)
 			{
-				PackageRate value = this.Op(NG, NH, item.ActualWeight, item.DimLength, item.DimWidth, item.DimHeight, item.FreightClass, NK, NJ, totalWeight).Og();
+				PackageRate value = this.Op(NG, NH, item.ActualWeight, item.DimLength, item.DimWidth, item.DimHeight, item.FreightClass, NK, NJ, totalWeight).GetRate();
 				this.On(item, ref value, SpecialServiceScope.Package);
 				rates.Add(value);
 			});
-			return pz.PD(rates);
+			return pz.AggregateRates(rates);
 		}
 		protected virtual PackageRate Oj()
 		{
@@ -139,7 +144,7 @@ namespace NE
 			Oq(NI);
 			coreItems.ForEach(delegate(PackageInfo item)
 			{
-				PackageRate value = this.Hl(NG, NH, item).Og();
+				PackageRate value = this.Hl(NG, NH, item).GetRate();
 				this.On(item, ref value, SpecialServiceScope.Package);
 				rates.Add(value);
 			});
@@ -205,12 +210,12 @@ namespace NE
 			// are rounded to 2 places before being added.
 			try
 			{
-				Se quoteSpecialService = transportationSpecialServices.Ru();
+				SpecialServiceInfo quoteSpecialService = transportationSpecialServices.Ru();
 				if (quoteSpecialService != null)
 				{
-					RV rateBean = new RA(service, quoteSpecialService, rate, new List<Se>()).Og();
-					rate.PubRate += Math.Round(rateBean.Sa, 2);
-					rate.NegRate += Math.Round(rateBean.Sd, 2);
+					SpecialServiceCharge rateBean = new SpecialServiceWorker(service, quoteSpecialService, rate, new List<SpecialServiceInfo>()).GetRate();
+					rate.PubRate += Math.Round(rateBean.PublicCharge, 2);
+					rate.NegRate += Math.Round(rateBean.NegotiatedCharge, 2);
 				}
 			}
 			catch (WeltaZo.Integration.Exceptions.WeltaZoException)
@@ -229,42 +234,42 @@ namespace NE
 			{
 				return;
 			}
-			IEnumerable<Se> applicableSpecialServices = transportationSpecialServices.aU(NH, item, scope);
-			using (IEnumerator<Se> enumerator = applicableSpecialServices.GetEnumerator())
+			IEnumerable<SpecialServiceInfo> applicableSpecialServices = transportationSpecialServices.aU(NH, item, scope);
+			using (IEnumerator<SpecialServiceInfo> enumerator = applicableSpecialServices.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
-					Se serviceItem = enumerator.Current;
+					SpecialServiceInfo serviceItem = enumerator.Current;
 					try
 					{
 						// Each transportation service is priced knowing the full set of applicable
 						// services; one that fails to price is skipped without stopping the rest.
-						RV rateBean = Fz.cD.cG(MM, xH).Hn(MT, serviceItem, rate, new List<Se>(applicableSpecialServices)).Og();
-						NW += rateBean.Sa;
-						NZ += rateBean.Sd;
+						SpecialServiceCharge rateBean = Fz.CarrierRatingServiceFactory.Create(MM, xH).CreateSpecialServiceRatingService(MT, serviceItem, rate, new List<SpecialServiceInfo>(applicableSpecialServices)).GetRate();
+						NW += rateBean.PublicCharge;
+						NZ += rateBean.NegotiatedCharge;
 					}
 					catch (WeltaZo.Integration.Exceptions.WeltaZoException)
 					{
 					}
 				}
 			}
-			foreach (Se current in nonTransportationSpecialServices.aU(NH, item, scope))
+			foreach (SpecialServiceInfo current in nonTransportationSpecialServices.aU(NH, item, scope))
 			{
 				try
 				{
-					RV rate2 = Fz.cD.cG(MM, xH).Hn(MT, current, rate, new List<Se>()).Og();
+					SpecialServiceCharge rate2 = Fz.CarrierRatingServiceFactory.Create(MM, xH).CreateSpecialServiceRatingService(MT, current, rate, new List<SpecialServiceInfo>()).GetRate();
 					// For SDD packages under 100 of ship weight, an oversize charge replaces the
 					// package's base rate instead of being added as a surcharge, so it is zeroed
 					// before accumulation.
-					if (item != null && xH.Equals("SDD", StringComparison.InvariantCultureIgnoreCase) && rate2.lk.Equals("Oversize", StringComparison.InvariantCultureIgnoreCase) && rate.PackageWeight.ShipWeight < 100m)
+					if (item != null && xH.Equals("SDD", StringComparison.InvariantCultureIgnoreCase) && rate2.SpecialServiceName.Equals("Oversize", StringComparison.InvariantCultureIgnoreCase) && rate.PackageWeight.ShipWeight < 100m)
 					{
-						rate.PubRate = rate2.Sa;
-						rate.NegRate = rate2.Sd;
-						rate2.Sa = 0m;
-						rate2.Sd = 0m;
+						rate.PubRate = rate2.PublicCharge;
+						rate.NegRate = rate2.NegotiatedCharge;
+						rate2.PublicCharge = 0m;
+						rate2.NegotiatedCharge = 0m;
 					}
-					Oc += rate2.Sa;
-					Of += rate2.Sd;
+					Oc += rate2.PublicCharge;
+					Of += rate2.NegotiatedCharge;
 				}
 				catch (WeltaZo.Integration.Exceptions.WeltaZoException)
 				{
@@ -273,14 +278,14 @@ namespace NE
 			// The California compliance surcharge is charged once per shipment, when either end is
 			// in CA; state matching ignores case. Unlike the loops above, a pricing failure here
 			// is not caught.
-			if (scope == SpecialServiceScope.Shipment && Fz.cD.cH(xH) && (string.Compare(NH.State, "CA", true) == 0 || string.Compare(NG.State, "CA", true) == 0))
+			if (scope == SpecialServiceScope.Shipment && Fz.CarrierRatingServiceFactory.RequiresAccountNumber(xH) && (string.Compare(NH.State, "CA", true) == 0 || string.Compare(NG.State, "CA", true) == 0))
 			{
-				Se californiaComplianceSpecialService = nonTransportationSpecialServices.QV("California Compliance Surcharge");
+				SpecialServiceInfo californiaComplianceSpecialService = nonTransportationSpecialServices.QV("California Compliance Surcharge");
 				if (californiaComplianceSpecialService != null)
 				{
-					RV rateBean2 = Fz.cD.cG(MM, xH).Hn(MT, californiaComplianceSpecialService, rate, new List<Se>()).Og();
-					Oc += rateBean2.Sa;
-					Of += rateBean2.Sd;
+					SpecialServiceCharge rateBean2 = Fz.CarrierRatingServiceFactory.Create(MM, xH).CreateSpecialServiceRatingService(MT, californiaComplianceSpecialService, rate, new List<SpecialServiceInfo>()).GetRate();
+					Oc += rateBean2.PublicCharge;
+					Of += rateBean2.NegotiatedCharge;
 				}
 			}
 		}
@@ -288,24 +293,24 @@ namespace NE
 		{
 			return NI;
 		}
-		protected virtual PJ Hl(AddressInfo shipFrom, AddressInfo shipTo, PackageInfo package)
+		protected virtual IPackageRateCalculator Hl(AddressInfo shipFrom, AddressInfo shipTo, PackageInfo package)
 		{
-			Fz.cI adapter = Fz.cD.cG(MM, xH);
-			LN.Mu shipWeightCalculator = adapter.Hk(MM, Mb, string.Empty);
-			return adapter.Hq(MM, xH, Mb, shipFrom, shipTo, package, MQ, shipWeightCalculator);
+			Fz.RatingServiceWrapper adapter = Fz.CarrierRatingServiceFactory.Create(MM, xH);
+			IShipWeightCalculator shipWeightCalculator = adapter.CreateShipWeightCalculator(MM, Mb, string.Empty);
+			return adapter.CreatePackageRatingService(MM, xH, Mb, shipFrom, shipTo, package, MQ, shipWeightCalculator);
 		}
-		protected virtual PJ Op(AddressInfo shipFrom, AddressInfo shipTo, decimal actualWeight, int length, int width, int height, string freightClass, string freightCompany, decimal freightDiscount, decimal totalWeight)
+		protected virtual IPackageRateCalculator Op(AddressInfo shipFrom, AddressInfo shipTo, decimal actualWeight, int length, int width, int height, string freightClass, string freightCompany, decimal freightDiscount, decimal totalWeight)
 		{
 			string text = NC.GetCountryName(shipFrom);
 			NC.GetCountryName(shipTo);
-			Fz.In sourceLocation = new Fz.In
+			OriginAddress sourceLocation = new OriginAddress
 			{
 				cq = text,
 				IA = shipFrom.Zip,
 				Iu = shipFrom.City,
 				Ix = shipFrom.State
 			};
-			return new Pq(sourceLocation, MM, Mb, xH, string.Empty, string.Empty, shipTo.Zip, MQ, freightCompany, freightClass, freightDiscount, actualWeight, totalWeight);
+			return new FreightPackageRater(sourceLocation, MM, Mb, xH, string.Empty, string.Empty, shipTo.Zip, MQ, freightCompany, freightClass, freightDiscount, actualWeight, totalWeight);
 		}
 		protected virtual decimal Oq(IEnumerable<PackageInfo> packageInfo)
 		{
@@ -318,7 +323,7 @@ namespace NE
 		}
 		private static string GetCountryName(AddressInfo item)
 		{
-			Country country = Fz.Hu.Hv(item.Country);
+			Country country = CountryLookup.ResolveCountry(item.Country);
 			if (country != null)
 			{
 				return country.CountryName;

@@ -6,48 +6,55 @@ using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Data;
 using Bx;
+using WeltaZo.Carriers.Rating.Weights;
+using WeltaZo.Carriers.Rating.Calculators;
+using LN;
+using App.ServiceCaching;
+using Fz;
+using RatingLookups;
+using App.Shipping.Support;
 namespace NE
 {
 	/// <summary>
 	/// Rates a single package: resolves service, rate group and zone, computes ship weight, and
 	/// reads published and corporate rates for the ship date.
 	/// </summary>
-	internal class Oz : PJ
+	internal class Oz : IPackageRateCalculator
 	{
 		protected DateTime MQ;
 		protected Zone OA;
 		protected Fz.Ie OB;
 		protected PackageWeight OC;
-		protected Fz.IC ki;
-		protected Fz.In KV;
+		protected CarrierServiceInfo ki;
+		protected OriginAddress KV;
 		protected AddressInfo NG;
 		protected AddressInfo NH;
 		protected PackageInfo rs;
-		public Oz(string siteName, string carrierAbbreviation, string serviceCode, AddressInfo shipFrom, AddressInfo shipTo, PackageInfo package, DateTime shipDate, LN.Mu shipWeightCalculator)
+		public Oz(string siteName, string carrierAbbreviation, string serviceCode, AddressInfo shipFrom, AddressInfo shipTo, PackageInfo package, DateTime shipDate, IShipWeightCalculator shipWeightCalculator)
 		{
-			ki = Fz.IC.rU(siteName, serviceCode);
+			ki = CarrierServiceInfo.GetCarrierService(siteName, serviceCode);
 			NG = shipFrom;
 			NH = shipTo;
 			// Origin country is always looked up as US, not taken from shipFrom.
-			OB = Jd.KJ.KL(ki, Fz.Hu.Hv("US").IsoAlpha2, Fz.Hu.Hv(shipTo.Country).IsoAlpha2);
+			OB = Jd.KJ.KL(ki, CountryLookup.ResolveCountry("US").IsoAlpha2, CountryLookup.ResolveCountry(shipTo.Country).IsoAlpha2);
 			// A service with no rating type for the destination cannot be rated, so construction
 			// fails rather than producing a partial rate.
 			if (OB == null || string.IsNullOrEmpty(OB.Im))
 			{
-				throw Fz.eW.HV(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, ki.kq);
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, ki.ServiceCode);
 			}
-			KV = new Fz.In
+			KV = new OriginAddress
 			{
 				cq = OJ(shipFrom),
 				IA = shipFrom.Zip,
 				Iu = shipFrom.City,
 				Ix = shipFrom.State
 			};
-			OA = Jd.KJ.KK(ki, KV, shipTo.City, shipTo.State, shipTo.Zip, shipTo.Country, shipTo.CountryIsoType, OB.Im).HO(new DateTime?(shipDate));
+			OA = Jd.KJ.KK(ki, KV, shipTo.City, shipTo.State, shipTo.Zip, shipTo.Country, shipTo.CountryIsoType, OB.Im).GetZone(new DateTime?(shipDate));
 			// A supplied weight calculator is used as is; otherwise the carrier adapter's default
 			// for the service is used.
-			LN.Mu mu = ((shipWeightCalculator == null) ? Fz.cD.cG(siteName, carrierAbbreviation).Hk(siteName, serviceCode, string.Empty) : shipWeightCalculator);
-			OC = mu.Mv(shipDate, package.ActualWeight, package.DimLength, package.DimWidth, package.DimHeight, OA.ZoneNumber, package.IsUnboxed);
+			IShipWeightCalculator mu = ((shipWeightCalculator == null) ? Fz.CarrierRatingServiceFactory.Create(siteName, carrierAbbreviation).CreateShipWeightCalculator(siteName, serviceCode, string.Empty) : shipWeightCalculator);
+			OC = mu.CalculateShipWeight(shipDate, package.ActualWeight, package.DimLength, package.DimWidth, package.DimHeight, OA.ZoneNumber, package.IsUnboxed);
 			rs = package;
 			MQ = shipDate;
 		}
@@ -56,7 +63,7 @@ namespace NE
 		/// priced as maximum-weight rate plus a per-unit rate for the excess; at or under the
 		/// maximum the not-found error is rethrown.
 		/// </summary>
-		public virtual PackageRate Og()
+		public virtual PackageRate GetRate()
 		{
 			PackageRate result;
 			try
@@ -65,8 +72,8 @@ namespace NE
 			}
 			catch (PackageRateNotFoundRatingException)
 			{
-				LN.LV shipWeightMaximimumConfig = LN.LM.rU(ki);
-				if (OC.ShipWeight <= shipWeightMaximimumConfig.LW)
+				ServiceConfiguration shipWeightMaximimumConfig = SiteRateSettingsFactory.GetService(ki);
+				if (OC.ShipWeight <= shipWeightMaximimumConfig.MaxWeight)
 				{
 					throw;
 				}
@@ -74,15 +81,15 @@ namespace NE
 			}
 			return result;
 		}
-		public PackageWeight OD()
+		public PackageWeight GetShipWeight()
 		{
 			return OC;
 		}
 		protected virtual PackageRate OE()
 		{
 			StatementParameters coDataLayerManager = new StatementParameters();
-			coDataLayerManager.Add("@carrierAbbreviation", ki.bK);
-			coDataLayerManager.Add("@serviceCode", ki.kq);
+			coDataLayerManager.Add("@carrierAbbreviation", ki.CarrierAbbreviation);
+			coDataLayerManager.Add("@serviceCode", ki.ServiceCode);
 			coDataLayerManager.Add("@shipWeight", OC.ShipWeight);
 			coDataLayerManager.Add("@zoneNumber", OA.ZoneNumber);
 			coDataLayerManager.Add("@shipDate", MQ);
@@ -102,15 +109,15 @@ namespace NE
 					{
 						if (((IDataRecord)reader)["RateType"].ToString() == "PUB" && cwtPubPackageRate == null)
 						{
-							cwtPubPackageRate = OI(Convert.ToDecimal(((IDataRecord)reader)["Rate"]), Convert.ToDecimal(((IDataRecord)reader)["Rate"]), OC.ShipWeight, ki.bK, ki.kq, ki.ks, ki.IL);
+							cwtPubPackageRate = OI(Convert.ToDecimal(((IDataRecord)reader)["Rate"]), Convert.ToDecimal(((IDataRecord)reader)["Rate"]), OC.ShipWeight, ki.CarrierAbbreviation, ki.ServiceCode, ki.ServiceName, ki.ServiceLevel);
 						}
 						if (((IDataRecord)reader)["RateType"].ToString() == "CORP" && cwtCorporatePackageRate == null)
 						{
-							cwtCorporatePackageRate = OI(Convert.ToDecimal(((IDataRecord)reader)["Rate"]), Convert.ToDecimal(((IDataRecord)reader)["Rate"]), OC.ShipWeight, ki.bK, ki.kq, ki.ks, ki.IL);
+							cwtCorporatePackageRate = OI(Convert.ToDecimal(((IDataRecord)reader)["Rate"]), Convert.ToDecimal(((IDataRecord)reader)["Rate"]), OC.ShipWeight, ki.CarrierAbbreviation, ki.ServiceCode, ki.ServiceName, ki.ServiceLevel);
 						}
 						if (((IDataRecord)reader)["RateType"].ToString() == "CORPRES" && cwtCorporateResidentialPackageRate == null)
 						{
-							cwtCorporateResidentialPackageRate = OI(Convert.ToDecimal(((IDataRecord)reader)["Rate"]), Convert.ToDecimal(((IDataRecord)reader)["Rate"]), OC.ShipWeight, ki.bK, ki.kq, ki.ks, ki.IL);
+							cwtCorporateResidentialPackageRate = OI(Convert.ToDecimal(((IDataRecord)reader)["Rate"]), Convert.ToDecimal(((IDataRecord)reader)["Rate"]), OC.ShipWeight, ki.CarrierAbbreviation, ki.ServiceCode, ki.ServiceName, ki.ServiceLevel);
 						}
 					}
 					PackageRate destinationPackageRate;
@@ -176,8 +183,8 @@ namespace NE
 		{
 			string sqlQuery = "\r\n                         select \r\n\t                        'PUB' as RateType,\r\n                            rstCWTPubRates.CWTPubRate as Rate,\r\n                            rstCarrierServices.ServiceCode as CarrierServiceCode,\r\n                            rstCarrierServices.ServiceName as CarrierServiceCodeDesc,\r\n                            rstCarrierServices.ServiceLevel\r\n                        from \r\n\t                        rstCarriers \r\n\t                        inner join rstCarrierServices on CarrierId = rstCarrierServices.Carrier_Id and CarrierAbbreviation  = @PubCarrierAbbreviation and ServiceCode = @PubServiceCode\r\n\t                        inner join rstRateGroups on CarrierId = rstRateGroups.Carrier_Id and rstRateGroups.RatingType = @PubRatingType \r\n                            inner join \r\n                            (\r\n                                    select \r\n                                            CountryID \r\n                                    from \r\n                                            rstCountries\r\n                                    where \r\n                                            IsoAlpha2 = @PubOriginCountry\r\n                            ) as Origin on OriginCountry_Id = Origin.CountryID\r\n                            inner join \r\n                            (\r\n                                select \r\n                                        CountryID \r\n                                from \r\n                                        rstCountries\r\n                                where \r\n                                        IsoAlpha2 = @PubShipToCountry\r\n                            ) as Destination on ShipToCountry_Id = Destination.CountryID\r\n\t                        inner join rstCWTPubRates on CarrierServiceID = rstCWTPubRates.CarrierService_ID and RateGroupId = rstCWTPubRates.RateGroup_Id and rstCWTPubRates.Tier = 0\r\n                        where \r\n\t                        @PubShipWeightA between rstCWTPubRates.ShipWeightFrom and coalesce(nullif(rstCWTPubRates.ShipWeightTo,-1),@PubShipWeightB) and \r\n                            rstCWTPubRates.Zone_ID = @PubZone and \r\n                            rstCWTPubRates.EffectiveDate <= @PubShipDateA AND \r\n                            (rstCWTPubRates.ExpirationDate IS NULL OR rstCWTPubRates.ExpirationDate >= @PubShipDateB)   \r\n                       union\r\n                        select \r\n\t                        'CORP' as RateType,\r\n                            rstCWTCorpRates.CWTCorpRate as Rate,\r\n                            rstCarrierServices.ServiceCode as CarrierServiceCode,\r\n                            rstCarrierServices.ServiceName as CarrierServiceCodeDesc,\r\n                            rstCarrierServices.ServiceLevel\r\n                        from \r\n\t                        rstCarriers \r\n\t                        inner join rstCarrierServices on CarrierId = rstCarrierServices.Carrier_Id and CarrierAbbreviation  = @CorpCarrierAbbreviation and ServiceCode = @CorpServiceCode\r\n\t                        inner join rstRateGroups on CarrierId = rstRateGroups.Carrier_Id and rstRateGroups.RatingType = @CorpRatingType \r\n                            inner join \r\n                            (\r\n                                    select \r\n                                            CountryID \r\n                                    from \r\n                                            rstCountries\r\n                                    where \r\n                                            IsoAlpha2 = @CorpOriginCountry\r\n                            ) as Origin on OriginCountry_Id = Origin.CountryID\r\n                            inner join \r\n                            (\r\n                                select \r\n                                        CountryID \r\n                                from \r\n                                        rstCountries\r\n                                where \r\n                                        IsoAlpha2 = @CorpShipToCountry\r\n                            ) as Destination on ShipToCountry_Id = Destination.CountryID\r\n\t                        inner join rstCWTCorpRates on CarrierServiceID = rstCWTCorpRates.CarrierService_ID and RateGroupId = rstCWTCorpRates.RateGroup_Id and rstCWTCorpRates.Tier = 0\r\n                        where \r\n\t                        @CorpShipWeightA between rstCWTCorpRates.ShipWeightFrom and coalesce(nullif(rstCWTCorpRates.ShipWeightTo,-1),@CorpShipWeightB) and \r\n                            rstCWTCorpRates.Zone_ID = @CorpZone and \r\n                            rstCWTCorpRates.EffectiveDate <= @CorpShipDateA AND \r\n                            (rstCWTCorpRates.ExpirationDate IS NULL OR rstCWTCorpRates.ExpirationDate >= @CorpShipDateB)  \r\n\r\n                    ";
 			StatementParameters coDataLayerManager = new StatementParameters();
-			coDataLayerManager.Add("@PubCarrierAbbreviation", ki.bK);
-			coDataLayerManager.Add("@PubServiceCode", ki.kq);
+			coDataLayerManager.Add("@PubCarrierAbbreviation", ki.CarrierAbbreviation);
+			coDataLayerManager.Add("@PubServiceCode", ki.ServiceCode);
 			coDataLayerManager.Add("@PubRatingType", OB.Im);
 			coDataLayerManager.Add("@PubOriginCountry", OB.Gu);
 			coDataLayerManager.Add("@PubShipToCountry", OB.Gx);
@@ -186,8 +193,8 @@ namespace NE
 			coDataLayerManager.Add("@PubZone", OA.ZoneNumber);
 			coDataLayerManager.Add("@PubShipDateA", MQ);
 			coDataLayerManager.Add("@PubShipDateB", MQ);
-			coDataLayerManager.Add("@CorpCarrierAbbreviation", ki.bK);
-			coDataLayerManager.Add("@CorpServiceCode", ki.kq);
+			coDataLayerManager.Add("@CorpCarrierAbbreviation", ki.CarrierAbbreviation);
+			coDataLayerManager.Add("@CorpServiceCode", ki.ServiceCode);
 			coDataLayerManager.Add("@CorpRatingType", OB.Im);
 			coDataLayerManager.Add("@CorpOriginCountry", OB.Gu);
 			coDataLayerManager.Add("@CorpShipToCountry", OB.Gx);
@@ -205,19 +212,19 @@ namespace NE
 					PackageRate result;
 					if (cwtPubRateRow.Length != 0 && cwtCorpRateRow.Length != 0)
 					{
-						result = OI(Convert.ToDecimal(cwtPubRateRow[0]["Rate"]), Convert.ToDecimal(cwtCorpRateRow[0]["Rate"]), OC.ShipWeight, ki.bK, ki.kq, cwtPubRateRow[0]["CarrierServiceCodeDesc"].ToString(), Convert.ToInt32(cwtPubRateRow[0]["ServiceLevel"]));
+						result = OI(Convert.ToDecimal(cwtPubRateRow[0]["Rate"]), Convert.ToDecimal(cwtCorpRateRow[0]["Rate"]), OC.ShipWeight, ki.CarrierAbbreviation, ki.ServiceCode, cwtPubRateRow[0]["CarrierServiceCodeDesc"].ToString(), Convert.ToInt32(cwtPubRateRow[0]["ServiceLevel"]));
 					}
 					else
 					{
 						if (cwtPubRateRow.Length != 0 && cwtCorpRateRow.Length == 0)
 						{
-							result = OI(Convert.ToDecimal(cwtPubRateRow[0]["Rate"]), Convert.ToDecimal(cwtPubRateRow[0]["Rate"]), OC.ShipWeight, ki.bK, ki.kq, cwtPubRateRow[0]["CarrierServiceCodeDesc"].ToString(), Convert.ToInt32(cwtPubRateRow[0]["ServiceLevel"]));
+							result = OI(Convert.ToDecimal(cwtPubRateRow[0]["Rate"]), Convert.ToDecimal(cwtPubRateRow[0]["Rate"]), OC.ShipWeight, ki.CarrierAbbreviation, ki.ServiceCode, cwtPubRateRow[0]["CarrierServiceCodeDesc"].ToString(), Convert.ToInt32(cwtPubRateRow[0]["ServiceLevel"]));
 						}
 						else
 						{
 							if (cwtCorpRateRow.Length != 0 && cwtPubRateRow.Length == 0)
 							{
-								result = OI(Convert.ToDecimal(cwtCorpRateRow[0]["Rate"]), Convert.ToDecimal(cwtCorpRateRow[0]["Rate"]), OC.ShipWeight, ki.bK, ki.kq, cwtCorpRateRow[0]["CarrierServiceCodeDesc"].ToString(), Convert.ToInt32(cwtCorpRateRow[0]["ServiceLevel"]));
+								result = OI(Convert.ToDecimal(cwtCorpRateRow[0]["Rate"]), Convert.ToDecimal(cwtCorpRateRow[0]["Rate"]), OC.ShipWeight, ki.CarrierAbbreviation, ki.ServiceCode, cwtCorpRateRow[0]["CarrierServiceCodeDesc"].ToString(), Convert.ToInt32(cwtCorpRateRow[0]["ServiceLevel"]));
 							}
 							else
 							{
@@ -232,15 +239,15 @@ namespace NE
 		/// <summary>
 		/// Example: maximum 150, ship weight 170, per-unit rate 2.00: result is the rate at 150
 		/// plus 20 × 2.00 = 40.00. The per-unit rate must be read before ShipWeight is lowered,
-		/// since OG and Og both use the current value.
+		/// since OG and GetRate both use the current value.
 		/// </summary>
-		protected virtual PackageRate OH(LN.LV config)
+		protected virtual PackageRate OH(ServiceConfiguration config)
 		{
 			PackageRate holdRate = OG();
-			OC.ShipWeight = config.LW;
-			// Og is called again at the maximum weight; if that also finds no rate, the maximum is
+			OC.ShipWeight = config.MaxWeight;
+			// GetRate is called again at the maximum weight; if that also finds no rate, the maximum is
 			// not above itself, so the error is rethrown instead of recursing.
-			PackageRate result = Og();
+			PackageRate result = GetRate();
 			decimal balance = holdRate.PackageWeight.ShipWeight - OC.ShipWeight;
 			result.PubRate += holdRate.PubRate * balance;
 			result.NegRate += holdRate.NegRate * balance;
@@ -283,7 +290,7 @@ namespace NE
 		}
 		protected string OJ(AddressInfo address)
 		{
-			Country country = Fz.Hu.Hv(address.Country);
+			Country country = CountryLookup.ResolveCountry(address.Country);
 			if (country == null)
 			{
 				return "United States";

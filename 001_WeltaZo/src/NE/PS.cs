@@ -1,11 +1,13 @@
 using Fz;
 
 using WeltaZo.Integration.DataObjects.Rating;
+using RatingLookups;
+using WeltaZo.Business.Rating;
 
 namespace NE {
 	/// <summary> Site service details used when building a rate request. </summary>
   	internal sealed class PS {
-    	private readonly IC siteService;
+    	private readonly CarrierServiceInfo siteService;
     	private AddressInfo shipFrom;
     	private AccountIdentifier accountIdentifier;
 
@@ -31,13 +33,13 @@ namespace NE {
 
 			// The site service is loaded as soon as the instance is built, so a lookup failure
 			// surfaces from the constructor and not from the Qa property.
-			siteService = IC.rU(siteName, siteServiceCode);
+			siteService = CarrierServiceInfo.GetCarrierService(siteName, siteServiceCode);
 			this.carrierAbbreviation = carrierAbbreviation;
 			this.siteAccountName = siteAccountName;
 			this.siteAccountNumber = siteAccountNumber;
 
 			accountIdentifier = null;
-			shipFrom = ba.FC(siteName);
+			shipFrom = RateSheetAccess.GetFromAddressInfo(siteName);
 		}
 
 		/// <summary>
@@ -48,14 +50,14 @@ namespace NE {
 		private void UpdateAccountIdentifier() {
 			bool mustUpdateAccountIdentifier = false;
 			try {
-				if (ba.rU(carrierAbbreviation, siteAccountNumber, siteAccountName) == null) {
+				if (RateSheetAccess.FindSiteCarrierAccount(carrierAbbreviation, siteAccountNumber, siteAccountName) == null) {
 					mustUpdateAccountIdentifier = true;
 				}
 			} catch {
 				mustUpdateAccountIdentifier = true;
 			}
 			if (mustUpdateAccountIdentifier) {
-				var accountId = ba.mh(siteName, carrierAbbreviation, siteServiceCode);
+				var accountId = RateSheetAccess.FindAccountIdentifier(siteName, carrierAbbreviation, siteServiceCode);
 				siteAccountName = accountId.SiteAccountName;
 				siteAccountNumber = accountId.SiteAccountNumber;
 			}
@@ -84,19 +86,19 @@ namespace NE {
 
 		public bool km {
 			get {
-				return Qa.km;
+				return Qa.IsGenericCarrier;
 			}
 		}
 
 		/// <summary> Gets the site service. </summary>
-		public IC Qa {
+		public CarrierServiceInfo Qa {
 			get { return siteService; }
 		}
 
     	public string Qc(CountryIsoType countryIsoType) {
       		// The origin country is always the United States here, whatever the site's ship-from
       		// address holds.
-      		Country country = Hu.Hv("United States");
+      		Country country = CountryLookup.ResolveCountry("United States");
       		switch (countryIsoType)	{
       			case CountryIsoType.CountryName: return country.CountryName;
       			case CountryIsoType.Iso2: return country.IsoAlpha2;

@@ -12,10 +12,16 @@ using LN;
 using MK;
 using Fz;
 using WeltaZo.Data;
+using WeltaZo.Carriers.Rating.Weights;
+using WeltaZo.Carriers.Rating.Calculators;
+using App.ServiceCaching;
+using RatingLookups;
+using App.Shipping.Support;
+using WeltaZo.Business.Rating;
 
 namespace NE {
 	/// <summary> A package rate request answered from the rate tables </summary>
-	internal class Qd : PH, PJ {
+	internal class Qd : IUnboxedPackageRateCalculator, IPackageRateCalculator {
 		/// <summary> The carrier abbreviation </summary>
 		protected string xH;
 		/// <summary> The site name </summary>
@@ -57,7 +63,7 @@ namespace NE {
 		/// <summary> true if saturday delivery </summary>
 		protected bool Qi;
 		/// <summary> The ship weight calculator </summary>
-		protected Mu Pc;
+		protected IShipWeightCalculator Pc;
 		/// <summary> Information describing the package </summary>
 		protected readonly PackageInfo Qj;
 
@@ -86,21 +92,21 @@ namespace NE {
 		public Qd(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber,
 					string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry, string originCountry,
 					CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, 
-					System.DateTime shipDate, Mu shipWeightCalculator, decimal declaredValue, bool isResidential, bool isSaturdayDelivery) {
+					System.DateTime shipDate, IShipWeightCalculator shipWeightCalculator, decimal declaredValue, bool isResidential, bool isSaturdayDelivery) {
 
-			MS = Hu.Hz(countryIsoType);
+			MS = CountryLookup.IsoTypeToCode(countryIsoType);
 			// The rate group is looked up with a fixed US origin. A missing group, or one with an
 			// empty code, means the service does not reach this destination, so construction
 			// stops.
-			OB = Jd.KJ.KL(siteName, siteServiceCode, Hu.Hv("US").IsoAlpha2, Hu.Hv(shipToCountry).IsoAlpha2);
+			OB = Jd.KJ.KL(siteName, siteServiceCode, CountryLookup.ResolveCountry("US").IsoAlpha2, CountryLookup.ResolveCountry(shipToCountry).IsoAlpha2);
 			if (OB == null || string.IsNullOrEmpty(OB.Im)) {
-				throw eW.HV(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, siteServiceCode);
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, siteServiceCode);
 			}
 			Qe = OB.Im;
 
 			// The zone depends on the rate group code, so it must be resolved after the group
 			// check above.
-			OA = Jd.KJ.KK(siteName, siteServiceCode, siteAccountNumber, siteAccountName, shipToCity, shipToState, shipToZip, shipToCountry, countryIsoType, OB.Im).HO(shipDate);
+			OA = Jd.KJ.KK(siteName, siteServiceCode, siteAccountNumber, siteAccountName, shipToCity, shipToState, shipToZip, shipToCountry, countryIsoType, OB.Im).GetZone(shipDate);
 			OC = null;
 			Pc = shipWeightCalculator;
 			
@@ -129,7 +135,7 @@ namespace NE {
 
 		/// <summary> Sets the unboxed </summary>
 		/// <param name="isUnboxed"> true if the package is unboxed </param>
-		public void PI(bool isUnboxed) {
+		public void SetUnboxed(bool isUnboxed) {
 			if (Qj != null) {
 				Qj.IsUnboxed = isUnboxed;
 			}
@@ -137,38 +143,38 @@ namespace NE {
 
 		/// <summary> Gets the weight schedule of the rate table </summary>
 		public virtual string gZ() {
-			var tableRateWeightSchedule = new ML(MM, MN, xH, MO, MP, Jz, JA, KX, KW, MR, Hu.HA(this.MS), MQ);			
-			return tableRateWeightSchedule.gZ();
+			var tableRateWeightSchedule = new RouteLookup(MM, MN, xH, MO, MP, Jz, JA, KX, KW, MR, CountryLookup.CodeToIsoType(this.MS), MQ);			
+			return tableRateWeightSchedule.GetZone();
 		}
 		 
 		/// <summary> Calculates the package weight once </summary>
 		/// <returns> The package weight </returns>
-		public virtual PackageWeight OD() {
+		public virtual PackageWeight GetShipWeight() {
 			if (OC == null) {
 				// The weight is calculated once and cached in OC. OH later overwrites
 				// OC.ShipWeight, and it relies on this cache not recalculating it.
-				OC = Pc.Mv(MQ, Qj.ActualWeight, Qj.DimLength, Qj.DimWidth, Qj.DimHeight, OA.ZoneNumber, Qj.IsUnboxed);
+				OC = Pc.CalculateShipWeight(MQ, Qj.ActualWeight, Qj.DimLength, Qj.DimWidth, Qj.DimHeight, OA.ZoneNumber, Qj.IsUnboxed);
 			}
 			return OC;
 		}
 
 		/// <summary> Gets the package rate </summary>
 		/// <returns> A PackageRate </returns>
-		public virtual PackageRate Og() {
+		public virtual PackageRate GetRate() {
 			// OC must be filled before the catch block reads its weights.
-			OD();			
+			GetShipWeight();			
 			try {
 				return this.OE();
 			} catch (PackageRateNotFoundRatingException) {
-				LV config = LM.rU(MM, MN, MP);			
+				ServiceConfiguration config = SiteRateSettingsFactory.GetService(MM, MN, MP);			
 				// A configured weight below one turns hundredweight fallback off.
-				if (config.LW < decimal.One) {
+				if (config.MaxWeight < decimal.One) {
 					throw new PackageRateNotFoundRatingException();
 				}
 				// The fallback applies only when the actual weight is at or below the configured
 				// weight and the billable weight is above it. Dimensional weight is what pushed
 				// the package over.
-				if (OC.ActualWeight <= config.LW && OC.ShipWeight > config.LW) {
+				if (OC.ActualWeight <= config.MaxWeight && OC.ShipWeight > config.MaxWeight) {
 					return this.OH(config);
 				}
 			}
@@ -178,21 +184,21 @@ namespace NE {
 		/// <summary> Rates the package by hundredweight above the configured weight </summary>
 		/// <param name="config"> The configuration </param>
 		/// <returns> A PackageRate </returns>
-		protected virtual PackageRate OH(LV config) {					
+		protected virtual PackageRate OH(ServiceConfiguration config) {					
 			// The actual weight is rated as a separate request, and that request must yield a
 			// CwtPackageRate so that per-hundred prices exist.
-			var actualWeightRequest = new Pk(MM, MN, xH, MO, MP, Qf, Jz, JA, KX, KW, MR, Hu.HA(this.MS), OC.ActualWeight,
+			var actualWeightRequest = new CwtRating.CwtPackageRateCalculator(MM, MN, xH, MO, MP, Qf, Jz, JA, KX, KW, MR, CountryLookup.CodeToIsoType(this.MS), OC.ActualWeight,
 				 OC.DimLength, OC.DimWidth, OC.DimHeight, MQ, Pc);
-			var data = actualWeightRequest.Og() as CwtPackageRate;
+			var data = actualWeightRequest.GetRate() as CwtPackageRate;
 			if (data == null) {
 				throw new PackageRateNotFoundRatingException();
 			}
 
-			// Capping the cached ship weight makes the recursive Og rate at the configured weight.
+			// Capping the cached ship weight makes the recursive GetRate rate at the configured weight.
 			// The check at line 262 then fails for the capped weight, so the recursion cannot
 			// loop.
-			OC.ShipWeight = config.LW;
-			var rate = this.Og();
+			OC.ShipWeight = config.MaxWeight;
+			var rate = this.GetRate();
 			// As an example, with an actual-weight ship weight of 180, a cap of 150, and a
 			// per-hundred price of 0.50, the difference is 30 and 15.00 is added. The returned
 			// weight is the actual-weight result, not the capped one.
@@ -206,43 +212,43 @@ namespace NE {
 		/// <summary> Reads the package rate from the rate tables </summary>
 		/// <returns> A PackageRate </returns>
 		protected virtual PackageRate OE() {
-			OD();			
-			IC site = null;
-			FF siteAccount = null;
+			GetShipWeight();			
+			CarrierServiceInfo site = null;
+			WeltaZo.Business.Rating.CarrierAccountInfo siteAccount = null;
 
 			try {
-				site = IC.rU(MM, MN);
+				site = CarrierServiceInfo.GetCarrierService(MM, MN);
 			} catch (Exception e) {
-				throw eW.HV(MessageKeys.Exceptions.NotFound, "Site Service", e);
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Site Service", e);
 			}
 			try {
 				// When no account was given, the account is looked up by the default account's
 				// number with an empty name.
 				if (string.IsNullOrEmpty(MP) && string.IsNullOrEmpty(MO)) {
-					var account = ba.mh(MM, xH, MN);
-					siteAccount = ba.rU(xH, account.SiteAccountNumber, string.Empty);
+					var account = RateSheetAccess.FindAccountIdentifier(MM, xH, MN);
+					siteAccount = RateSheetAccess.FindSiteCarrierAccount(xH, account.SiteAccountNumber, string.Empty);
 				} else {
-					siteAccount = ba.rU(xH, MP, MO);
+					siteAccount = RateSheetAccess.FindSiteCarrierAccount(xH, MP, MO);
 				}
 			} catch (Exception e) {
-				throw eW.HV(MessageKeys.Exceptions.NotFound, "Account", e);
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Account", e);
 			}
 
 			// These checks cover lookups that return null without throwing.
 			if (site == null) {
-				throw eW.HV(MessageKeys.Exceptions.NotFound, "Site Service");
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Site Service");
 			}
 			if (siteAccount == null) {
-				throw eW.HV(MessageKeys.Exceptions.NotFound, "Account");
+				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Account");
 			}			
 			var parms = new StatementParameters();
-			parms.Add("@carrierAbbreviation", site.bK);
-			parms.Add("@serviceCode", site.kq);
+			parms.Add("@carrierAbbreviation", site.CarrierAbbreviation);
+			parms.Add("@serviceCode", site.ServiceCode);
 			parms.Add("@shipWeight", OC.ShipWeight);
 			parms.Add("@zoneNumber", OA.ZoneNumber);
 			parms.Add("@shipDate", MQ);
 			parms.Add("@rateGroupID", OB.Ij);
-			parms.Add("@siteAccountID", siteAccount.yV);
+			parms.Add("@siteAccountID", siteAccount.SiteAccountId);
 			parms.Add("@isResidential", Qh);
 			using (var conn = new DatabaseClient(DataSources.WeltaZo))	{
 				using (var reader = conn.ExecuteReaderProcedure("pelreto_SelectPackageRate", parms)) {
@@ -259,19 +265,19 @@ namespace NE {
             			// are ignored. Both of OI's price arguments come from the same Rate
             			// column.
             			if (reader["RateType"].ToString() == "PUB" && pubRate == null) {
-              				pubRate = OI(Convert.ToDecimal(reader["Rate"]), Convert.ToDecimal(reader["Rate"]), OC.ShipWeight, site.bK, MN, site.ks, site.kq, site.ks, siteAccount.uK, site.IL);
+              				pubRate = OI(Convert.ToDecimal(reader["Rate"]), Convert.ToDecimal(reader["Rate"]), OC.ShipWeight, site.CarrierAbbreviation, MN, site.ServiceName, site.ServiceCode, site.ServiceName, siteAccount.AccountNumber, site.ServiceLevel);
             			}
             			if (reader["RateType"].ToString() == "NEG" && negRate == null) {
-              				negRate = OI(Convert.ToDecimal(reader["Rate"]), Convert.ToDecimal(reader["Rate"]), OC.ShipWeight, site.bK, MN, site.ks, site.kq, site.ks, siteAccount.uK, site.IL);
+              				negRate = OI(Convert.ToDecimal(reader["Rate"]), Convert.ToDecimal(reader["Rate"]), OC.ShipWeight, site.CarrierAbbreviation, MN, site.ServiceName, site.ServiceCode, site.ServiceName, siteAccount.AccountNumber, site.ServiceLevel);
             			}
             			if (reader["RateType"].ToString() == "NEGRES" && negResRate == null) {
-              				negResRate = OI(Convert.ToDecimal(reader["Rate"]), Convert.ToDecimal(reader["Rate"]), OC.ShipWeight, site.bK, MN, site.ks, site.kq, site.ks, siteAccount.uK, site.IL);
+              				negResRate = OI(Convert.ToDecimal(reader["Rate"]), Convert.ToDecimal(reader["Rate"]), OC.ShipWeight, site.CarrierAbbreviation, MN, site.ServiceName, site.ServiceCode, site.ServiceName, siteAccount.AccountNumber, site.ServiceLevel);
             			}
             			if (reader["RateType"].ToString() == "CORP" && corpRate == null) {
-              				corpRate = OI(Convert.ToDecimal(reader["Rate"]), Convert.ToDecimal(reader["Rate"]), OC.ShipWeight, site.bK, MN, site.ks, site.kq, site.ks, siteAccount.uK, site.IL);
+              				corpRate = OI(Convert.ToDecimal(reader["Rate"]), Convert.ToDecimal(reader["Rate"]), OC.ShipWeight, site.CarrierAbbreviation, MN, site.ServiceName, site.ServiceCode, site.ServiceName, siteAccount.AccountNumber, site.ServiceLevel);
             			}
             			if (reader["RateType"].ToString() == "CORPRES" && corpResRate == null) {
-              				corpResRate = OI(Convert.ToDecimal(reader["Rate"]), Convert.ToDecimal(reader["Rate"]), OC.ShipWeight, site.bK, MN, site.ks, site.kq, site.ks, siteAccount.uK, site.IL);
+              				corpResRate = OI(Convert.ToDecimal(reader["Rate"]), Convert.ToDecimal(reader["Rate"]), OC.ShipWeight, site.CarrierAbbreviation, MN, site.ServiceName, site.ServiceCode, site.ServiceName, siteAccount.AccountNumber, site.ServiceLevel);
             			}
           			}
 

@@ -3,11 +3,13 @@ using System.Collections.Generic;
 using WeltaZo.Core.Rating.Rates;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
+using WeltaZo.Carriers.Rating.Calculators;
+using WeltaZo.Carriers.Dalsalor.Services.RatingWorkers;
 
 namespace NE
 {
 	/// <summary> A surcharge request that adds no surcharges of its own. </summary>
-  internal class Qn : Qk 
+  internal class Qn : ISpecialServiceCalculator 
   {
     	/// <summary> Information describing the service. </summary>
 		protected readonly ServiceInfo MT;
@@ -22,7 +24,7 @@ namespace NE
 		protected readonly AddressInfo NH;
 
     	/// <summary> List of information describing the special services. </summary>
-    	protected readonly List<Se> Qo;
+    	protected readonly List<SpecialServiceInfo> Qo;
     	
     	/// <summary> The scope. </summary>
     	protected readonly PackageSurchargeScope Qp;
@@ -34,7 +36,7 @@ namespace NE
     	/// <param name="shipTo"> to. </param>
     	/// <param name="specialServiceInfoList"> List of special service information. </param>
     	/// <param name="scope"> The scope. </param>
-    	public Qn(ServiceInfo serviceInfo, PackageInfo packageInfo, AddressInfo shipFrom, AddressInfo shipTo, List<Se> specialServiceInfoList, PackageSurchargeScope scope) {
+    	public Qn(ServiceInfo serviceInfo, PackageInfo packageInfo, AddressInfo shipFrom, AddressInfo shipTo, List<SpecialServiceInfo> specialServiceInfoList, PackageSurchargeScope scope) {
       		// References are kept as given, so later changes the caller makes to these objects are
       		// visible here.
       		MT = serviceInfo;
@@ -50,27 +52,27 @@ namespace NE
     	/// <param name="isResidential"> true if this package is residential, false if not. </param>
     	/// <param name="surcharges"> The surcharges. </param>
     	/// <returns> An empty list of surcharges. </returns>		
-		public virtual List<Se> Qm(DateTime shipDate, bool isResidential, IEnumerable<Se> surcharges) {
-			return new List<Se>();
+		public virtual List<SpecialServiceInfo> GetApplicableSpecialServices(DateTime shipDate, bool isResidential, IEnumerable<SpecialServiceInfo> surcharges) {
+			return new List<SpecialServiceInfo>();
 		}
 
     	/// <summary> Gets the surcharges for the given ship date; none by default. </summary>
     	/// <param name="shipDate"> Date of the ship. </param>
     	/// <returns> An empty list of surcharges. </returns>    	
-    	public virtual List<Se> Ql(DateTime shipDate) {
-      		return new List<Se>();
+    	public virtual List<SpecialServiceInfo> GetSpecialServices(DateTime shipDate) {
+      		return new List<SpecialServiceInfo>();
     	}
 
 		/// <summary> Creates a surcharge for the given special service. </summary>
 		/// <param name="item"> The item. </param>
 		/// <returns> A surcharge. </returns>
-    	protected virtual Se Qq(SpecialService item) {
+    	protected virtual SpecialServiceInfo Qq(SpecialService item) {
     		// The surcharge type defaults to "P". Only special services of type SpecialService are
     		// marked "S". The other four arguments are always null here.
-    		var surcharge = new Se(item.SpecialServiceName, null, null, null, null)
-			{ln = "P"};
+    		var surcharge = new SpecialServiceInfo(item.SpecialServiceName, null, null, null, null)
+			{MoneyApplies = "P"};
 			if (item.SpecialServiceType == SpecialServiceType.SpecialService) {
-      			surcharge.ln = "S";
+      			surcharge.MoneyApplies = "S";
     		}
     		return surcharge;    		
     	}

@@ -6,6 +6,9 @@ using RatingLookups;
 using System;
 using System.Data;
 using CarrierData = WeltaZo.Integration.DataObjects;
+using Fz;
+using App.Shipping.Support;
+using WeltaZo.Data;
 
 namespace App.PosZoneRating
 {
@@ -26,7 +29,7 @@ namespace App.PosZoneRating
         {
             try
             {
-                if (CarrierService.kw == "PM" && DestinationCountry.IsoAlpha2 == "CA" && !string.IsNullOrEmpty(ShipToZip))
+                if (CarrierService.ServiceTypeCode == "PM" && DestinationCountry.IsoAlpha2 == "CA" && !string.IsNullOrEmpty(ShipToZip))
                 {
                     return new Zone
                     {
@@ -37,7 +40,7 @@ namespace App.PosZoneRating
             }
             catch (Exception e)
             {
-                throw ExceptionFactory.HV(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, CarrierService.kq, e);
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, CarrierService.ServiceCode, e);
             }
         }
 
@@ -47,15 +50,15 @@ namespace App.PosZoneRating
             // character of the destination code: "k1a 0b1" gives "K".
             string query = "select Zone from Zones_Pos_Pmi where Origin = @orign and DestinationCountry = @DestinationCountry and DestinationCountryIndicator = @DestinationCountryIndicator";
 
-            SqlParameterSet parameters = new SqlParameterSet();
+            StatementParameters parameters = new StatementParameters();
             // A null origin zip, or one under three characters, throws here.
-            parameters.bi("@orign", Origin.IA.Substring(0, 3));
-            parameters.bi("@DestinationCountry", DestinationCountry.IsoAlpha2);
-            parameters.bi("@DestinationCountryIndicator", ShipToZip.Substring(0, 1).ToUpper());
+            parameters.Add("@orign", Origin.IA.Substring(0, 3));
+            parameters.Add("@DestinationCountry", DestinationCountry.IsoAlpha2);
+            parameters.Add("@DestinationCountryIndicator", ShipToZip.Substring(0, 1).ToUpper());
 
-            using (DataAccessClient dataInterface = new DataAccessClient(DataSources.WeltaZo))
+            using (DatabaseClient dataInterface = new DatabaseClient(DataSources.WeltaZo))
             {
-                using (IDataReader reader = dataInterface.Cn(query, parameters))
+                using (IDataReader reader = dataInterface.ExecuteReader(query, parameters))
                 {
                     if (reader.Read())
                     {

@@ -4,6 +4,7 @@ using RatingLookups;
 using Bx;
 using System.Collections.Generic;
 using CarrierIntegration = WeltaZo.Integration;
+using Fz;
 
 
 namespace App.PosZoneRating

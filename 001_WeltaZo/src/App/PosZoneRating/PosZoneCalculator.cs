@@ -3,6 +3,8 @@ using WeltaZo.Integration.DataObjects.Rating;
 using RatingLookups;
 using App.ZoneRating;
 using System;
+using Fz;
+using App.Shipping.Support;
 
 namespace App.PosZoneRating
 {
@@ -41,7 +43,7 @@ namespace App.PosZoneRating
             }
             catch (Exception e)
             {
-                throw ExceptionFactory.HV(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, CarrierService.kq, e);
+                throw ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, CarrierService.ServiceCode, e);
             }
         }
 
@@ -80,39 +82,39 @@ namespace App.PosZoneRating
         {
             get
             {
-                if (string.Compare(CarrierService.kq, "POS1L", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POS1LE", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POS2B", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POS2BCP", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POS2BL", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POS2BLA", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POS2BLACP", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POS2BLAR", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POS2BLDCP", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POS2BLR", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POS2BR", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POS2BSC", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POS2L", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POS2LCP", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POS2LFC", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POS2LFCP", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POS2LFR", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POS2PFC", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POS2PFCP", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POS2PFR", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POS2LR", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POSEMAF", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POSEMAFR", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POSEMALF", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POSEMALFCP", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POSEMALFR", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POSEMFRCP", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POSEMPFC", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POSEMPFCP", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POSEMPFR", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POSLM", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POSMM", true) == 0) { return true; }
-                if (string.Compare(CarrierService.kq, "POSPSLW", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POS1L", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POS1LE", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POS2B", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POS2BCP", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POS2BL", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POS2BLA", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POS2BLACP", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POS2BLAR", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POS2BLDCP", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POS2BLR", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POS2BR", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POS2BSC", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POS2L", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POS2LCP", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POS2LFC", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POS2LFCP", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POS2LFR", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POS2PFC", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POS2PFCP", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POS2PFR", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POS2LR", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POSEMAF", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POSEMAFR", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POSEMALF", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POSEMALFCP", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POSEMALFR", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POSEMFRCP", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POSEMPFC", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POSEMPFCP", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POSEMPFR", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POSLM", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POSMM", true) == 0) { return true; }
+                if (string.Compare(CarrierService.ServiceCode, "POSPSLW", true) == 0) { return true; }
                 return false;
             }
         }

@@ -4,7 +4,9 @@ using System;
 using System.Configuration;
 
 using CarrierData = WeltaZo.Integration.DataObjects;
-using CarrierUtilities = WeltaZo.Integration.Utilities;
+using Fz;
+using LN;
+using App.Shipping.Support;
 
 namespace App.ServiceCaching
 {
@@ -18,15 +20,15 @@ namespace App.ServiceCaching
         /// </summary>
         /// <param name="service">The carrier service to used</param>
         /// <returns>The site rate settings</returns>
-        public static SiteRateSettings GetService(CarrierServiceInfo service)
+        public static ServiceConfiguration GetService(CarrierServiceInfo service)
         {
             // Expiry is set as an absolute time, CacheDuration seconds from now.
-            return CacheHelper.bh<SiteRateSettings>(new ServiceKey(service), CreateSettings, DateTime.Now.AddSeconds(CacheDuration));
+            return CacheAccessor.GetOrLoad<ServiceConfiguration>(new ServiceInfoCacheKey(service), CreateSettings, DateTime.Now.AddSeconds(CacheDuration));
         }
 
-        public static SiteRateSettings GetService(string siteName, string siteServiceCode, string siteAccountNumber)
+        public static ServiceConfiguration GetService(string siteName, string siteServiceCode, string siteAccountNumber)
         {
-            return CacheHelper.bh<SiteRateSettings>(new SiteKey(siteName, siteServiceCode, siteAccountNumber), CreateSettings, DateTime.Now.AddSeconds(CacheDuration));
+            return CacheAccessor.GetOrLoad<ServiceConfiguration>(new SiteAccountNumberCacheKey(siteName, siteServiceCode, siteAccountNumber), CreateSettings, DateTime.Now.AddSeconds(CacheDuration));
         }
 
         /// <summary>
@@ -34,21 +36,21 @@ namespace App.ServiceCaching
         /// </summary>
         /// <param name="key">The inbound key which represents the database key.</param>
         /// <returns>The site rate settings</returns>
-        private static SiteRateSettings CreateSettings(CacheKey key)
+        private static ServiceConfiguration CreateSettings(CacheKey key)
         {
             // Only ServiceKey and SiteKey are handled; any other key type yields null settings.
-            if (key is ServiceKey)
+            if (key is ServiceInfoCacheKey)
             {
-                return new SiteRateSettings((key as ServiceKey).Go);
+                return new ServiceConfiguration((key as ServiceInfoCacheKey).Info);
             }
 
-            if (key is SiteKey)
+            if (key is SiteAccountNumberCacheKey)
             {
-                SiteKey byInfoKey = (key as SiteKey);
-                return new SiteRateSettings(
-                    byInfoKey.bX,
-                    byInfoKey.cg,
-                    byInfoKey.FU);
+                SiteAccountNumberCacheKey byInfoKey = (key as SiteAccountNumberCacheKey);
+                return new ServiceConfiguration(
+                    byInfoKey.SiteName,
+                    byInfoKey.SiteServiceCode,
+                    byInfoKey.SiteAccountNumber);
             }
 
             return null;

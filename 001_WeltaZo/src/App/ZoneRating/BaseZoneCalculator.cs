@@ -4,6 +4,9 @@ using RatingLookups;
 using Bx;
 using System;
 using CarrierIntegration = WeltaZo.Integration;
+using Fz;
+using App.Shipping.Support;
+using WeltaZo.Data;
 
 namespace App.ZoneRating
 {
@@ -48,7 +51,7 @@ namespace App.ZoneRating
             {
                 // Any failure, including a missing zone row, is rethrown as not available to the
                 // destination, with the original exception kept as inner.
-                throw ExceptionFactory.HV(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, CarrierService.kq, e);
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, CarrierService.ServiceCode, e);
             }
         }
 
@@ -76,22 +79,22 @@ WHERE
     (@ShipToZip between rstZones.ShipToZipStart AND rstZones.ShipToZipEnd)
                     ";
 
-            SqlParameterSet parameters = new SqlParameterSet();
-            parameters.bi("@CarrierServiceID", info.GI);
-            parameters.bi("@OriginID", countryIds.OriginId);
-            parameters.bi("@ShipToID", countryIds.DestinationId);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@CarrierServiceID", info.CarrierServiceId);
+            parameters.Add("@OriginID", countryIds.OriginId);
+            parameters.Add("@ShipToID", countryIds.DestinationId);
             // Both zips go through the same normalization so the BETWEEN ranges compare values of
             // the same shape.
-            parameters.bi("@OriginZip", NormalizeZip(origin.IA, origin.cq));
-            parameters.bi("@ShipToZip", NormalizeZip(shipToZip, shipToCountry.CountryName));
+            parameters.Add("@OriginZip", NormalizeZip(origin.IA, origin.cq));
+            parameters.Add("@ShipToZip", NormalizeZip(shipToZip, shipToCountry.CountryName));
 
-            using (DataAccessClient da = new DataAccessClient(DataSources.WeltaZo))
+            using (DatabaseClient da = new DatabaseClient(DataSources.WeltaZo))
             {
-                object zoneId = da.Cm(query, parameters);
+                object zoneId = da.ExecuteScalar(query, parameters);
 
-                if (DataAccessClient.Co(zoneId))
+                if (DatabaseClient.IsNull(zoneId))
                 {
-                    throw ExceptionFactory.HV(MessageKeys.Exceptions.NotFound, "Zone ID");
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Zone ID");
                 }
 
                 return Convert.ToInt32(zoneId);

@@ -9,6 +9,9 @@ using WeltaZo.Integration.Resources;
 using App.PosZoneRating;
 using Bx;
 using RatingLookups;
+using Fz;
+using App.Shipping.Support;
+using WeltaZo.Data;
 
 
 namespace App.ZoneRating
@@ -40,7 +43,7 @@ namespace App.ZoneRating
         {
             // LSOM shipments to Mexico skip the zone lookup and always rate as zone 0.
             if (
-                info.kq == "LSOM"
+                info.ServiceCode == "LSOM"
                 && shipToCountry.IsoAlpha2 == "MX"
                 )
             {
@@ -55,18 +58,18 @@ namespace App.ZoneRating
 
             if (zone == null)
             {
-                throw ExceptionFactory.HV(MessageKeys.Exceptions.NotFound,
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound,
                                           "Zone");
             }
 
             // LSOEC only serves destinations whose row is flagged EC. Any other row is reported as
             // zone not found, the same as a missing row.
             if (
-                info.kq == "LSOEC"
+                info.ServiceCode == "LSOEC"
                 && string.Compare(zone.NB, "EC", true) != 0
                 )
             {
-                throw ExceptionFactory.HV(MessageKeys.Exceptions.NotFound,
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound,
                                           "Zone");
             }
 
@@ -100,20 +103,20 @@ namespace App.ZoneRating
                                                       Country shipToCountry,
                                                       string shipToZip)
         {
-            SqlParameterSet
-                parameters = new SqlParameterSet();
+            StatementParameters
+                parameters = new StatementParameters();
 
-            parameters.bi("@originZip",
-                          ExceptionFactory.HQ(origin.IA));
-            parameters.bi("@destinationZip",
-                          ExceptionFactory.HQ(shipToZip));
-            parameters.bi("@allowThreeDigitMatch",
+            parameters.Add("@originZip",
+                          ShipmentHelpers.fd(origin.IA));
+            parameters.Add("@destinationZip",
+                          ShipmentHelpers.fd(shipToZip));
+            parameters.Add("@allowThreeDigitMatch",
                           AllowThreeDigitMatch ? 1 : 0);
 
-            using (DataAccessClient
-                   dataManager = new DataAccessClient(DataSources.WeltaZo))
+            using (DatabaseClient
+                   dataManager = new DatabaseClient(DataSources.WeltaZo))
             {
-                using (IDataReader reader = dataManager.DL("pelreto_SelectLsoZone",
+                using (IDataReader reader = dataManager.ExecuteReaderProcedure("pelreto_SelectLsoZone",
                                                            parameters))
                 {
                     // No row is returned as null, which QueryZoneId turns into a not-found error.
@@ -125,7 +128,7 @@ namespace App.ZoneRating
 
                     if (string.IsNullOrEmpty(reader["Zone"].ToString()))
                     {
-                        throw ExceptionFactory.HV(MessageKeys.Exceptions.NotFound,
+                        throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound,
                                                   "Zone");
                     }
 
@@ -137,10 +140,10 @@ namespace App.ZoneRating
                         Jf = info,
                         GD = origin.IA,
                         Nj = shipToZip,
-                        Nm = ExceptionFactory.HT(reader["Zone"],
+                        Nm = ShipmentHelpers.fr(reader["Zone"],
                                                  0),
                         Ns = reader["SortCode"].ToString(),
-                        Np = ExceptionFactory.HT(reader["GroundTransit"],
+                        Np = ShipmentHelpers.fr(reader["GroundTransit"],
                                                  2),
                         Nv = !reader["SaturdayAllowed"].ToString().Equals("NO",
                                                                           StringComparison.OrdinalIgnoreCase),
@@ -203,27 +206,27 @@ namespace App.ZoneRating
             const string
                 sql = @"if exists(select 1 from rstRoutePmd where ZipCode = left(@originZip,5)) and exists(select 1 from rstRoutePmd where ServiceTypeCode = @stc and ZipCode = left(@shipToZip,5)) begin select 1 end else begin select 0 end";
 
-            SqlParameterSet
-                parameters = new SqlParameterSet();
+            StatementParameters
+                parameters = new StatementParameters();
 
-            parameters.bi("@originZip",
+            parameters.Add("@originZip",
                           origin.IA);
-            parameters.bi("@stc",
-                          info.kw);
-            parameters.bi("@shipToZip",
+            parameters.Add("@stc",
+                          info.ServiceTypeCode);
+            parameters.Add("@shipToZip",
                           shipToZip);
 
-            using (DataAccessClient
-                   dataManager = new DataAccessClient(DataSources.WeltaZo))
+            using (DatabaseClient
+                   dataManager = new DatabaseClient(DataSources.WeltaZo))
             {
-                object result = dataManager.Cm(sql,
+                object result = dataManager.ExecuteScalar(sql,
                                              parameters);
 
                 // The batch yields 1 or 0. A null or DBNull result is treated the same as 0. The
                 // int cast relies on the batch returning an SQL int.
-                if (DataAccessClient.Co(result) || (int)result == 0)
+                if (DatabaseClient.IsNull(result) || (int)result == 0)
                 {
-                    throw ExceptionFactory.HV(MessageKeys.Exceptions.NotFound,
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound,
                                               "Zone");
                 }
 
@@ -254,14 +257,14 @@ namespace App.ZoneRating
             CarrierServiceInfo
                 usps = new CarrierServiceInfo
                 {
-                    bK = "POS",
-                    kq = "POS2",
-                    IO = "D",
-                    IL = 0,
-                    km = false,
-                    ks = "USPS Priority Mail Package - Commercial",
-                    ku = "PKG",
-                    kw = "PM"
+                    CarrierAbbreviation = "POS",
+                    ServiceCode = "POS2",
+                    ServiceIndicator = "D",
+                    ServiceLevel = 0,
+                    IsGenericCarrier = false,
+                    ServiceName = "USPS Priority Mail Package - Commercial",
+                    ServiceType = "PKG",
+                    ServiceTypeCode = "PM"
                 };
 
             WrappedRate = new PosZoneCalculator(usps,
@@ -372,48 +375,48 @@ namespace App.ZoneRating
 
             // Each union branch binds its own copy of the same values. A change to one value must
             // be made under all three suffixes, Z, S and C.
-            SqlParameterSet
-                parameters = new SqlParameterSet();
+            StatementParameters
+                parameters = new StatementParameters();
 
-            parameters.bi("@carrierAbbreviationZ",
-                          CarrierService.bK);
-            parameters.bi("@ServiceCodeZ",
-                          CarrierService.kq);
-            parameters.bi("@originCountryZ",
+            parameters.Add("@carrierAbbreviationZ",
+                          CarrierService.CarrierAbbreviation);
+            parameters.Add("@ServiceCodeZ",
+                          CarrierService.ServiceCode);
+            parameters.Add("@originCountryZ",
                           Origin.cq);
-            parameters.bi("@shipToCountryZ",
+            parameters.Add("@shipToCountryZ",
                           DestinationCountry.CountryName);
-            parameters.bi("@originZipZ",
+            parameters.Add("@originZipZ",
                           Origin.IA);
-            parameters.bi("@shipToZipZ",
+            parameters.Add("@shipToZipZ",
                           zip);
-            parameters.bi("@carrierAbbreviationS",
-                          CarrierService.bK);
-            parameters.bi("@ServiceCodeS",
-                          CarrierService.kq);
-            parameters.bi("@originCountryS",
+            parameters.Add("@carrierAbbreviationS",
+                          CarrierService.CarrierAbbreviation);
+            parameters.Add("@ServiceCodeS",
+                          CarrierService.ServiceCode);
+            parameters.Add("@originCountryS",
                           Origin.cq);
-            parameters.bi("@shipToCountryS",
+            parameters.Add("@shipToCountryS",
                           DestinationCountry.CountryName);
-            parameters.bi("@originStateS",
+            parameters.Add("@originStateS",
                           Origin.Ix);
-            parameters.bi("@shipToZipS",
+            parameters.Add("@shipToZipS",
                           zip);
-            parameters.bi("@carrierAbbreviationC",
-                          CarrierService.bK);
-            parameters.bi("@ServiceCodeC",
-                          CarrierService.kq);
-            parameters.bi("@originCountryC",
+            parameters.Add("@carrierAbbreviationC",
+                          CarrierService.CarrierAbbreviation);
+            parameters.Add("@ServiceCodeC",
+                          CarrierService.ServiceCode);
+            parameters.Add("@originCountryC",
                           Origin.cq);
-            parameters.bi("@shipToCountryC",
+            parameters.Add("@shipToCountryC",
                           DestinationCountry.CountryName);
-            parameters.bi("@shipToZipC",
+            parameters.Add("@shipToZipC",
                           zip);
 
-            using (DataAccessClient
-                   dataManager = new DataAccessClient(DataSources.WeltaZo))
+            using (DatabaseClient
+                   dataManager = new DatabaseClient(DataSources.WeltaZo))
             {
-                using (IDataReader reader = dataManager.Cn(sql,
+                using (IDataReader reader = dataManager.ExecuteReader(sql,
                                                            parameters))
                 {
                     if (reader.Read())
@@ -424,9 +427,9 @@ namespace App.ZoneRating
                     {
                         // No matching region means the service does not reach this destination.
                         // The not-found message is nested as the detail.
-                        throw ExceptionFactory.HV(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination,
-                                                  CarrierService.kq,
-                                                  ExceptionFactory.HV(MessageKeys.Exceptions.NotFound,
+                        throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination,
+                                                  CarrierService.ServiceCode,
+                                                  ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound,
                                                                       "Region"));
                     }
                 }
@@ -457,29 +460,29 @@ namespace App.ZoneRating
                                             string shipToZip,
                                             DateTime? shipDate)
         {
-            SqlParameterSet
-                parameters = new SqlParameterSet();
+            StatementParameters
+                parameters = new StatementParameters();
 
-            parameters.bi("@originZip",
+            parameters.Add("@originZip",
                           origin.IA);
-            parameters.bi("@shipToZip",
+            parameters.Add("@shipToZip",
                           shipToZip);
             // A missing ship date is looked up as today's local date.
-            parameters.bi("@shipDate",
+            parameters.Add("@shipDate",
                           shipDate ?? DateTime.Today);
 
-            using (DataAccessClient
-                   dataManager = new DataAccessClient(DataSources.WeltaZo))
+            using (DatabaseClient
+                   dataManager = new DatabaseClient(DataSources.WeltaZo))
             {
-                object result = dataManager.DJ("pelreto_SelectSddZone",
+                object result = dataManager.ExecuteScalarProcedure("pelreto_SelectSddZone",
                                              parameters);
 
                 // The check comes first because Convert.ToInt32 returns 0 for null and throws
                 // InvalidCastException for DBNull. A missing zone must surface as not found
                 // instead.
-                if(DataAccessClient.Co(result))
+                if(DatabaseClient.IsNull(result))
                 {
-                    throw ExceptionFactory.HV(MessageKeys.Exceptions.NotFound,
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound,
                                               "Zone ID");
                 }
 
@@ -488,7 +491,7 @@ namespace App.ZoneRating
         }
     }
 
-    internal class ZoneFallbackRate : ZoneRateProvider
+    internal class ZoneFallbackRate : BaseZoneCalculator
     {
         public ZoneFallbackRate(CarrierServiceInfo info,
                                 OriginAddress origin,
@@ -554,7 +557,7 @@ namespace App.ZoneRating
             // with a fixed international Priority Mail service. City and state go in empty and the
             // destination goes in as its ISO alpha-2 code. The flag comparison ignores case.
             if (IsMeterService &&
-                string.Compare(CarrierService.IO, "I", true) == 0
+                string.Compare(CarrierService.ServiceIndicator, "I", true) == 0
                 )
             {
                 return new PosCanadaZone(CreateInternationalService(),
@@ -574,7 +577,7 @@ namespace App.ZoneRating
             get
             {
                 string
-                    mailService = CarrierService.kw;
+                    mailService = CarrierService.ServiceTypeCode;
 
                 if (mailService == "M2" ||
                     mailService == "M3" ||
@@ -595,16 +598,16 @@ namespace App.ZoneRating
             CarrierServiceInfo
                 international = new CarrierServiceInfo
                 {
-                    bK = "POS",
-                    II = 6,
-                    GI = 640,
-                    km = false,
-                    kq = "POSI2",
-                    IO = "I",
-                    IL = 0,
-                    ks = "USPS International Priority Mail",
-                    ku = "PKG",
-                    kw = "PM"
+                    CarrierAbbreviation = "POS",
+                    CarrierId = 6,
+                    CarrierServiceId = 640,
+                    IsGenericCarrier = false,
+                    ServiceCode = "POSI2",
+                    ServiceIndicator = "I",
+                    ServiceLevel = 0,
+                    ServiceName = "USPS International Priority Mail",
+                    ServiceType = "PKG",
+                    ServiceTypeCode = "PM"
                 };
 
             return
@@ -617,7 +620,7 @@ namespace App.ZoneRating
     /// prefixes are handled before the lookup, some base zones are remapped after it, and only
     /// deliverable zones are returned.
     /// </summary>
-    internal class DalsalorSurepostZoneRate : ZoneRateProvider
+    internal class DalsalorSurepostZoneRate : BaseZoneCalculator
     {
         protected Dictionary<string, string> RegionNames;
         protected Dictionary<string, int> ZipPrefixZones;
@@ -661,8 +664,8 @@ namespace App.ZoneRating
                 string.Compare(Origin.Ix, "HI", true) == 0
                 )
             {
-                throw ExceptionFactory.HV(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination,
-                                          CarrierService.kq);
+                throw ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination,
+                                          CarrierService.ServiceCode);
             }
 
             Zone
@@ -672,8 +675,8 @@ namespace App.ZoneRating
             // numbers, not the raw ones returned by the base lookup.
             if (!IsDeliverableZone(zone.ZoneNumber))
             {
-                throw ExceptionFactory.HV(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination,
-                                          CarrierService.kq);
+                throw ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination,
+                                          CarrierService.ServiceCode);
             }
 
             return zone;
@@ -718,28 +721,28 @@ namespace App.ZoneRating
             const string
                 sql = @"select Count(1) from rstRouteDalsalorFMD where SourceKey = 'SPDNonUS48' and ConsigneeZIPCode = @ShipToZip";
 
-            SqlParameterSet
-                parameters = new SqlParameterSet();
+            StatementParameters
+                parameters = new StatementParameters();
 
             // The destination ZIP is left-padded to five characters and cut to five, so "123"
             // becomes "00123" and "12345-6789" becomes "12345". No matching row in the SPDNonUS48
             // set makes the service unavailable.
-            parameters.bi("@ShipToZip",
+            parameters.Add("@ShipToZip",
                           (ShipToZip ?? string.Empty).PadLeft(5,
                                                               '0')
                                                      .Substring(0,
                                                                 5));
 
-            using (DataAccessClient
-                   dataManager = new DataAccessClient(DataSources.WeltaZo))
+            using (DatabaseClient
+                   dataManager = new DatabaseClient(DataSources.WeltaZo))
             {
-                object result = dataManager.Cm(sql,
+                object result = dataManager.ExecuteScalar(sql,
                                              parameters);
 
-                if (DataAccessClient.Co(result) || (int)result < 1)
+                if (DatabaseClient.IsNull(result) || (int)result < 1)
                 {
-                    throw ExceptionFactory.HV(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination,
-                                              CarrierService.kq);
+                    throw ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination,
+                                              CarrierService.ServiceCode);
                 }
             }
         }
@@ -934,7 +937,7 @@ namespace App.ZoneRating
         {
             // Service type "11" and North American destinations go through the city/state region
             // query. Every other destination uses the worldwide export procedure.
-            if (CarrierService.kw == "11")
+            if (CarrierService.ServiceTypeCode == "11")
             {
                 return base.GetZone(shipDate);
             }
@@ -949,22 +952,22 @@ namespace App.ZoneRating
 
         protected Zone GetWorldwideExportZone()
         {
-            SqlParameterSet
-                parameters = new SqlParameterSet();
+            StatementParameters
+                parameters = new StatementParameters();
 
-            parameters.bi("@originState",
+            parameters.Add("@originState",
                           Origin.Ix);
-            parameters.bi("@originZip",
+            parameters.Add("@originZip",
                           Origin.IA);
-            parameters.bi("@stc",
-                          CarrierService.kw);
-            parameters.bi("@destinationCountry",
+            parameters.Add("@stc",
+                          CarrierService.ServiceTypeCode);
+            parameters.Add("@destinationCountry",
                           DestinationCountry.IsoAlpha2);
 
-            using (DataAccessClient
-                   dataManager = new DataAccessClient(DataSources.WeltaZo))
+            using (DatabaseClient
+                   dataManager = new DatabaseClient(DataSources.WeltaZo))
             {
-                using (IDataReader reader = dataManager.DL("pelreto_SelectDalsalorWorldwideExportZone",
+                using (IDataReader reader = dataManager.ExecuteReaderProcedure("pelreto_SelectDalsalorWorldwideExportZone",
                                                            parameters))
                 {
                     var
@@ -980,14 +983,14 @@ namespace App.ZoneRating
 
                     if (zones.Count == 0)
                     {
-                        throw ExceptionFactory.HV(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination,
-                                                  CarrierService.kq);
+                        throw ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination,
+                                                  CarrierService.ServiceCode);
                     }
 
                     if (zones.All(x => !x.Value.HasValue))
                     {
-                        throw ExceptionFactory.HV(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination,
-                                                  CarrierService.kq);
+                        throw ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination,
+                                                  CarrierService.ServiceCode);
                     }
 
                     // Resolution order for the export rows: a single row wins. Otherwise identical
@@ -1018,8 +1021,8 @@ namespace App.ZoneRating
                                 };
                             }
 
-                            throw ExceptionFactory.HV(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination,
-                                                      CarrierService.kq);
+                            throw ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination,
+                                                      CarrierService.ServiceCode);
                         }
 
                         if (!string.IsNullOrEmpty(StateName))
@@ -1047,8 +1050,8 @@ namespace App.ZoneRating
                                     };
                                 }
 
-                                throw ExceptionFactory.HV(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination,
-                                                          CarrierService.kq);
+                                throw ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination,
+                                                          CarrierService.ServiceCode);
                             }
                         }
 
@@ -1076,8 +1079,8 @@ namespace App.ZoneRating
                                     };
                                 }
 
-                                throw ExceptionFactory.HV(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination,
-                                                          CarrierService.kq);
+                                throw ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination,
+                                                          CarrierService.ServiceCode);
                             }
                         }
                     }

@@ -4,6 +4,9 @@ using RatingLookups;
 using Bx;
 using System;
 using System.Data;
+using Fz;
+using App.Shipping.Support;
+using WeltaZo.Data;
 
 namespace App.ZoneRegionLookup
 {
@@ -47,30 +50,30 @@ namespace App.ZoneRegionLookup
                             AND rstZonesRegion.ShipToCity = @shipToCity
                         ";
 
-            SqlParameterSet parameters = new SqlParameterSet();
-            parameters.bi("@serviceCode", CarrierService.kq);
-            parameters.bi("@carrierAbbreviation", CarrierService.bK);
-            parameters.bi("@CountryNameTest", CountryIsoType);
-            parameters.bi("@CountryName", ShipToCountry);
-            parameters.bi("@IsoAlpha2Test", CountryIsoType);
-            parameters.bi("@IsoAlpha2", ShipToCountry);
-            parameters.bi("@IsoAlpha3Test", CountryIsoType);
-            parameters.bi("@IsoAlpha3", ShipToCountry);
-            parameters.bi("@IsoNumeric3Test", CountryIsoType);
-            parameters.bi("@IsoNumeric3", ShipToCountry);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@serviceCode", CarrierService.ServiceCode);
+            parameters.Add("@carrierAbbreviation", CarrierService.CarrierAbbreviation);
+            parameters.Add("@CountryNameTest", CountryIsoType);
+            parameters.Add("@CountryName", ShipToCountry);
+            parameters.Add("@IsoAlpha2Test", CountryIsoType);
+            parameters.Add("@IsoAlpha2", ShipToCountry);
+            parameters.Add("@IsoAlpha3Test", CountryIsoType);
+            parameters.Add("@IsoAlpha3", ShipToCountry);
+            parameters.Add("@IsoNumeric3Test", CountryIsoType);
+            parameters.Add("@IsoNumeric3", ShipToCountry);
             // City names are passed as given, with no trimming or case change here.
-            parameters.bi("@originCity", Origin.Iu);
-            parameters.bi("@shipToCity", ShipToCity);
+            parameters.Add("@originCity", Origin.Iu);
+            parameters.Add("@shipToCity", ShipToCity);
 
-            using (DataAccessClient dataInterface = new DataAccessClient(DataSources.WeltaZo))
+            using (DatabaseClient dataInterface = new DatabaseClient(DataSources.WeltaZo))
             {
-                DataSet ds = dataInterface.DM(query, parameters);
+                DataSet ds = dataInterface.ExecuteDataSet(query, parameters);
 
                 // When Cq rejects the data set, Region not found is thrown. Otherwise the first
                 // row is used even if several match.
-                if (!DataAccessClient.Cq(ds))
+                if (!DatabaseClient.HasRows(ds))
                 {
-                    throw ExceptionFactory.HV(MessageKeys.Exceptions.NotFound, "Region");
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Region");
                 }
 
                 return Convert.ToInt32(ds.Tables[0].Rows[0]["ZoneRegionId"]);

@@ -5,6 +5,9 @@ using Bx;
 using System;
 using System.Data;
 using CarrierIntegration = WeltaZo.Integration;
+using Fz;
+using App.Shipping.Support;
+using WeltaZo.Data;
 
 namespace App.ZoneRegionLookup
 {
@@ -46,31 +49,31 @@ namespace App.ZoneRegionLookup
                             AND @shipToPostalCode BETWEEN rstZonesRegion.ShipToZipStart AND rstZonesRegion.ShipToZipEnd
                         ";
 
-            SqlParameterSet parameters = new SqlParameterSet();
-            parameters.bi("@serviceCode", CarrierService.kq);
-            parameters.bi("@carrierAbbreviation", CarrierService.bK);
-            parameters.bi("@CountryNameTest", CountryIsoType);
-            parameters.bi("@CountryName", ShipToCountry);
-            parameters.bi("@IsoAlpha2Test", CountryIsoType);
-            parameters.bi("@IsoAlpha2", ShipToCountry);
-            parameters.bi("@IsoAlpha3Test", CountryIsoType);
-            parameters.bi("@IsoAlpha3", ShipToCountry);
-            parameters.bi("@IsoNumeric3Test", CountryIsoType);
-            parameters.bi("@IsoNumeric3", ShipToCountry);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@serviceCode", CarrierService.ServiceCode);
+            parameters.Add("@carrierAbbreviation", CarrierService.CarrierAbbreviation);
+            parameters.Add("@CountryNameTest", CountryIsoType);
+            parameters.Add("@CountryName", ShipToCountry);
+            parameters.Add("@IsoAlpha2Test", CountryIsoType);
+            parameters.Add("@IsoAlpha2", ShipToCountry);
+            parameters.Add("@IsoAlpha3Test", CountryIsoType);
+            parameters.Add("@IsoAlpha3", ShipToCountry);
+            parameters.Add("@IsoNumeric3Test", CountryIsoType);
+            parameters.Add("@IsoNumeric3", ShipToCountry);
             // Neither postal code is normalized here, so padding, ZIP+4 suffixes and spaces reach
             // the BETWEEN comparisons unchanged.
-            parameters.bi("@originZip", Origin.IA);
-            parameters.bi("@shipToPostalCode", ShipToPostalCode);
+            parameters.Add("@originZip", Origin.IA);
+            parameters.Add("@shipToPostalCode", ShipToPostalCode);
 
-            using (DataAccessClient dataInterface = new DataAccessClient(DataSources.WeltaZo))
+            using (DatabaseClient dataInterface = new DatabaseClient(DataSources.WeltaZo))
             {
-                DataSet ds = dataInterface.DM(query, parameters);
+                DataSet ds = dataInterface.ExecuteDataSet(query, parameters);
 
                 // When Cq rejects the data set, Region not found is thrown. Otherwise the first
                 // row is used.
-                if (!DataAccessClient.Cq(ds))
+                if (!DatabaseClient.HasRows(ds))
                 {
-                    throw ExceptionFactory.HV(MessageKeys.Exceptions.NotFound, "Region");
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Region");
                 }
 
                 return Convert.ToInt32(ds.Tables[0].Rows[0]["ZoneRegionId"]);

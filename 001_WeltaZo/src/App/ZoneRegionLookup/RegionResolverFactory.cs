@@ -4,6 +4,9 @@ using RatingLookups;
 using Bx;
 using System;
 using System.Data;
+using Fz;
+using App.Shipping.Support;
+using WeltaZo.Data;
 
 namespace App.ZoneRegionLookup
 {
@@ -26,9 +29,9 @@ namespace App.ZoneRegionLookup
             // No region row for this service and destination means the service cannot reach it.
             if (string.IsNullOrEmpty(originZoneType))
             {
-                throw ExceptionFactory.HV(
+                throw ShipmentHelpers.CreateException(
                     MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination,
-                    info.kq);
+                    info.ServiceCode);
             }
 
             // Codes are case-insensitive: "c" origin country, "s" state, "y" city, "z" postal
@@ -39,7 +42,7 @@ namespace App.ZoneRegionLookup
                 case "s": return new StateRegionZone(info, origin, shipToCity, shipToState, shipToZip, shipToCountry, countryIsoType);
                 case "y": return new CityRegionZone(info, origin, shipToCity, shipToState, shipToZip, shipToCountry, countryIsoType);
                 case "z": return new PostalRegionZone(info, origin, shipToCity, shipToState, shipToZip, shipToCountry, countryIsoType);
-                default: throw ExceptionFactory.HV(MessageKeys.Exceptions.IsNotValid, "Origin region type");
+                default: throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotValid, "Origin region type");
             }
         }
 
@@ -69,22 +72,22 @@ namespace App.ZoneRegionLookup
                                 ) as ShipToCountry on ShipToCountry.CountryID = rstZonesRegion.ShipToCountry_ID
                         ";
 
-            SqlParameterSet parameters = new SqlParameterSet();
+            StatementParameters parameters = new StatementParameters();
 
-            parameters.bi("@serviceCode", info.kq);
-            parameters.bi("@carrierAbbreviation", info.bK);
-            parameters.bi("@CountryNameTest", countryIsoType);
-            parameters.bi("@CountryName", shipToCountry);
-            parameters.bi("@IsoAlpha2Test", countryIsoType);
-            parameters.bi("@IsoAlpha2", shipToCountry);
-            parameters.bi("@IsoAlpha3Test", countryIsoType);
-            parameters.bi("@IsoAlpha3", shipToCountry);
-            parameters.bi("@IsoNumeric3Test", countryIsoType);
-            parameters.bi("@IsoNumeric3", shipToCountry);
+            parameters.Add("@serviceCode", info.ServiceCode);
+            parameters.Add("@carrierAbbreviation", info.CarrierAbbreviation);
+            parameters.Add("@CountryNameTest", countryIsoType);
+            parameters.Add("@CountryName", shipToCountry);
+            parameters.Add("@IsoAlpha2Test", countryIsoType);
+            parameters.Add("@IsoAlpha2", shipToCountry);
+            parameters.Add("@IsoAlpha3Test", countryIsoType);
+            parameters.Add("@IsoAlpha3", shipToCountry);
+            parameters.Add("@IsoNumeric3Test", countryIsoType);
+            parameters.Add("@IsoNumeric3", shipToCountry);
 
-            using (DataAccessClient dataInterface = new DataAccessClient(DataSources.WeltaZo))
+            using (DatabaseClient dataInterface = new DatabaseClient(DataSources.WeltaZo))
             {
-                using (IDataReader reader = dataInterface.Cn(query, parameters))
+                using (IDataReader reader = dataInterface.ExecuteReader(query, parameters))
                 {
                     if (reader.Read())
                     {

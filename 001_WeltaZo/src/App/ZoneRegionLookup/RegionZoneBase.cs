@@ -3,6 +3,7 @@ using RatingLookups;
 using Bx;
 using CarrierIntegration = WeltaZo.Integration;
 using CarrierData = WeltaZo.Integration.DataObjects;
+using Fz;
 
 namespace App.ZoneRegionLookup
 {

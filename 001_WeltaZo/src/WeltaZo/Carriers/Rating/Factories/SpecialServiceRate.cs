@@ -6,6 +6,8 @@ using WeltaZo.Carriers.Rating.Weights;
 using WeltaZo.Carriers.Rating.Zones;
 using WeltaZo.Core.Rating.Rates;
 using WeltaZo.Integration.DataObjects.Rating;
+using WeltaZo.Carriers.Dalsalor.Services.RatingWorkers;
+using NE;
 
 namespace WeltaZo.Carriers.Rating.Factories {
 	/// <summary>
@@ -31,7 +33,7 @@ namespace WeltaZo.Carriers.Rating.Factories {
 		/// Returns a rate object directly, not a calculator; freightShipmentMinimumRate is a floor
 		/// for the shipment's freight charge.
 		/// </summary>
-		PackageSurchargeRate CreatePackageSurchargeRate(string siteName, string siteServiceCode, string carrierAbbreviation, 
+		WrappedRateManager CreatePackageSurchargeRate(string siteName, string siteServiceCode, string carrierAbbreviation, 
 				string siteAccountName, string siteAccountNumber, DateTime shipDate, AddressInfo shipTo, 
 				IEnumerable<PackageInfo> items, string freightCompany, decimal freightDiscount, 
 				decimal freightTotalWeight, decimal freightShipmentMinimumRate);
@@ -40,8 +42,8 @@ namespace WeltaZo.Carriers.Rating.Factories {
 		/// The whole list is passed with the single breakdown so one service's rate can depend on
 		/// the others selected.
 		/// </summary>
-		ISpecialServiceRateCalculator CreateSpecialServiceRateCalculator(ServiceInfo serviceInfo, SpecialServiceBreakdown specialServiceInfo, 
-				PackageRate rate, List<SpecialServiceBreakdown> specialServiceInfoList);
+		ISpecialServiceRateCalculator CreateSpecialServiceRateCalculator(ServiceInfo serviceInfo, SpecialServiceInfo specialServiceInfo, 
+				PackageRate rate, List<SpecialServiceInfo> specialServiceInfoList);
 
 		/// <summary>
 		/// Zone depends on origin country as well as destination, and on ship date.
@@ -55,7 +57,7 @@ namespace WeltaZo.Carriers.Rating.Factories {
 		/// Scope picks which surcharges are considered: transportation, non-transportation, or any.
 		/// </summary>
 		ISpecialServiceCalculator CreateSpecialServiceCalculator(ServiceInfo serviceInfo, PackageInfo packageInfo, AddressInfo shipFrom, 
-				AddressInfo shipTo, List<SpecialServiceBreakdown> specialServiceInfoList, 
+				AddressInfo shipTo, List<SpecialServiceInfo> specialServiceInfoList, 
 				PackageSurchargeScope scope);
 
 		/// <summary>
@@ -95,18 +97,18 @@ namespace WeltaZo.Carriers.Rating.Calculators {
 	}
 
 	internal interface ISpecialServiceCalculator {
-		List<SpecialServiceBreakdown> GetSpecialServices(DateTime shipDate);
+		List<SpecialServiceInfo> GetSpecialServices(DateTime shipDate);
 
 		/// <summary>
 		/// Filters the given surcharges down to those that apply to this ship date and residential
 		/// status.
 		/// </summary>
-		List<SpecialServiceBreakdown> GetApplicableSpecialServices(DateTime shipDate, bool isResidential, 
-					IEnumerable<SpecialServiceBreakdown> surcharges);
+		List<SpecialServiceInfo> GetApplicableSpecialServices(DateTime shipDate, bool isResidential, 
+					IEnumerable<SpecialServiceInfo> surcharges);
 	}
 
 	internal interface ISpecialServiceRateCalculator {
-		RateBreakdown GetRate();
+		SpecialServiceCharge GetRate();
 	}
 }
 

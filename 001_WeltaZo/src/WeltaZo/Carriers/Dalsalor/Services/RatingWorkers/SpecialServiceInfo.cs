@@ -1,5 +1,4 @@
 using WeltaZo.Integration.DataObjects.Rating;
-using WeltaZo.Integration.Common;
 
 namespace WeltaZo.Carriers.Dalsalor.Services.RatingWorkers
 {

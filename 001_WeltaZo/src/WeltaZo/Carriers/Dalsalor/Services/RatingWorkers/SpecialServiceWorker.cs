@@ -4,6 +4,8 @@ using System.Linq;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Helpers;
+using WeltaZo.Carriers.Rating.Calculators;
+using App.Shipping.Support;
 using WeltaZo.Integration.Resources;
 
 namespace WeltaZo.Carriers.Dalsalor.Services.RatingWorkers
@@ -12,7 +14,7 @@ namespace WeltaZo.Carriers.Dalsalor.Services.RatingWorkers
     /// Prices one special service for one package at both public and negotiated rates, using the
     /// rate rows found for the site, carrier, service, account and ship date.
     /// </summary>
-    internal class SpecialServiceWorker : WorkerBase
+    internal class SpecialServiceWorker : WorkerBase, ISpecialServiceRateCalculator
     {
         #region Members
 
@@ -47,7 +49,7 @@ namespace WeltaZo.Carriers.Dalsalor.Services.RatingWorkers
             // lookup always gets a non-null account.
             var siteAccountNumber = this.ServiceInfo.AccountIdentifier != null ? this.ServiceInfo.AccountIdentifier.SiteAccountNumber ?? string.Empty : string.Empty;
             // Get Rates
-            var rates = LorvaLor.IntegrationFramework.SiteCarrierRateManager.GetSpecialServiceRate(serviceInfo.SiteName, serviceInfo.CarrierAbbreviation, serviceInfo.RequestedService, specialServiceInfo.SpecialServiceName, siteAccountNumber, this.PackageRate.ShipDate);
+            var rates = Fz.IP.IY(serviceInfo.SiteName, serviceInfo.CarrierAbbreviation, serviceInfo.RequestedService, specialServiceInfo.SpecialServiceName, siteAccountNumber, this.PackageRate.ShipDate);
             if (rates != null)
             {
                 // Each rate is optional; when neither key is present both stay null and Process
@@ -82,7 +84,7 @@ namespace WeltaZo.Carriers.Dalsalor.Services.RatingWorkers
         /// Process the special service rating inputs
         /// </summary>
         /// <returns></returns>
-        public virtual SpecialServiceCharge Process()
+        public virtual SpecialServiceCharge GetRate()
         {
             SpecialServiceCharge pubCharge = null;
             SpecialServiceCharge negCharge = null;
@@ -104,7 +106,7 @@ namespace WeltaZo.Carriers.Dalsalor.Services.RatingWorkers
                     {
                         // The package rate is cloned so that copying one rate over the other below
                         // never changes the caller's PackageRate.
-                        var packageRateToUse  = WeltaZo.ClassUtilities.ObjectUtilities.DeepClone(this.PackageRate);
+                        var packageRateToUse  = ShipmentHelpers.fK(this.PackageRate);
                         if (this.NegRate.CalculationField.EndsWith("NegCharge", StringComparison.InvariantCultureIgnoreCase) &&
                             this.PubRate.CalculationField.EndsWith("NegCharge", StringComparison.InvariantCultureIgnoreCase))
                         {
