@@ -7,6 +7,7 @@ using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.DataObjects.Rating;
 using App.Shipping.Support;
+using WeltaZo.Carriers.Dalsalor.Services.RatingWorkers;
 
 namespace at
 {
@@ -61,13 +62,13 @@ namespace at
          // rated separately below so subclasses can change how it is priced.
          foreach (var specialServiceInfo in Shipment.ShipmentInfo.SpecialServices.Where(x => !x.SpecialServiceName.Equals("Fuel Surcharge", StringComparison.InvariantCultureIgnoreCase)))
          {
-            var apiResult = Fz.cD.cG(Shipment.SiteName, siteService.CarrierAbbreviation)
-                                .Hn(
+            var apiResult = Fz.CarrierRatingServiceFactory.Create(Shipment.SiteName, siteService.CarrierAbbreviation)
+                                .CreateSpecialServiceRatingService(
                                   ShipmentHelpers.ga(Shipment.ShipmentInfo),
                                    ShipmentHelpers.fY(specialServiceInfo),
                                     rate,
                                      ShipmentHelpers.fZ(Shipment.ShipmentInfo, true))
-                                .Og();
+                                .GetRate();
 
 
             var chargeAccessorial = ShipmentHelpers.fX(apiResult);
@@ -90,10 +91,10 @@ namespace at
          return result;
       }
 
-      protected virtual NE.RV DoRating(ServiceInfo serviceInfo, NE.Se specialServiceInfo, PackageRate rate, List<NE.Se> specialServiceInfoList)
+      protected virtual SpecialServiceCharge DoRating(ServiceInfo serviceInfo, SpecialServiceInfo specialServiceInfo, PackageRate rate, List<SpecialServiceInfo> specialServiceInfoList)
       {
-         var api = Fz.cD.cG(Shipment.SiteName, serviceInfo.CarrierAbbreviation);
-         var apiCallResult = api.Hn(serviceInfo, specialServiceInfo, rate, specialServiceInfoList).Og();
+         var api = Fz.CarrierRatingServiceFactory.Create(Shipment.SiteName, serviceInfo.CarrierAbbreviation);
+         var apiCallResult = api.CreateSpecialServiceRatingService(serviceInfo, specialServiceInfo, rate, specialServiceInfoList).GetRate();
 
          return apiCallResult;
       }

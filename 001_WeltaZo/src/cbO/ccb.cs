@@ -14,6 +14,8 @@ using qg;
 using at;
 using Fz;
 using App.Shipping.Support;
+using WeltaZo.Carriers.Dalsalor.Services.RatingWorkers;
+using RatingLookups;
 namespace cbO
 {
     /// <summary>
@@ -81,7 +83,7 @@ namespace cbO
         {
             // ZIP ranges are checked only when Hu.HD accepts the destination country. Every other
             // country is treated as outside California.
-            if (Hu.HD(this.gC.ShipmentInfo.ShipToAddress.CountryName))
+            if (CountryLookup.IsUsJurisdiction(this.gC.ShipmentInfo.ShipToAddress.CountryName))
             {
                 int zip = this.ParseZip5(this.gC.ShipmentInfo.ShipToAddress.PostalCode);
 
@@ -247,45 +249,45 @@ namespace cbO
             base.jc(shipmentResults, consolidationResult);
         }
 
-        protected override RV jb(ServiceInfo serviceInfo, Se specialServiceInfo, PackageRate rate, List<Se> specialServiceInfoList)
+        protected override SpecialServiceCharge jb(ServiceInfo serviceInfo, SpecialServiceInfo specialServiceInfo, PackageRate rate, List<SpecialServiceInfo> specialServiceInfoList)
         {
             cci adjustmentsSpecialServices = new cci();
             // The adjustment surcharges are summed onto a copy of the rate. The requested service
             // is then rated against that adjusted copy, and the rate passed in is left unchanged.
             PackageRate adjustedRate = ShipmentHelpers.fK(rate);
-            foreach (Se item in specialServiceInfoList)
+            foreach (SpecialServiceInfo item in specialServiceInfoList)
             {
                 if (this.IsAdjustmentSpecialService(item))
                 {
                     // Each adjustment is itself rated against the unadjusted rate, so adjustments
                     // never compound on one another.
-                    RV ret = adjustmentsSpecialServices.Hn(serviceInfo, item, rate, specialServiceInfoList).Og();
-                    adjustedRate.PubRate = adjustedRate.PubRate + ret.Sa;
-                    adjustedRate.NegRate = adjustedRate.NegRate + ret.Sd;
+                    SpecialServiceCharge ret = adjustmentsSpecialServices.CreateSpecialServiceRateCalculator(serviceInfo, item, rate, specialServiceInfoList).GetRate();
+                    adjustedRate.PubRate = adjustedRate.PubRate + ret.PublicCharge;
+                    adjustedRate.NegRate = adjustedRate.NegRate + ret.NegotiatedCharge;
                 }
             }
 
-            return adjustmentsSpecialServices.Hn(serviceInfo, specialServiceInfo, adjustedRate, specialServiceInfoList).Og();
+            return adjustmentsSpecialServices.CreateSpecialServiceRateCalculator(serviceInfo, specialServiceInfo, adjustedRate, specialServiceInfoList).GetRate();
 
         }
 
-        protected virtual bool IsAdjustmentSpecialService(Se item)
+        protected virtual bool IsAdjustmentSpecialService(SpecialServiceInfo item)
         {
             // Names are matched case-insensitively. A null item or an empty name is never an
             // adjustment.
-            if ((item != null) && (!string.IsNullOrEmpty(item.lk)))
+            if ((item != null) && (!string.IsNullOrEmpty(item.SpecialServiceName)))
             {
                 //this the list of adjustments we process from pelreto
-                if (item.lk.Equals("Residential Delivery", StringComparison.OrdinalIgnoreCase)) return true;
-                if (item.lk.Equals("Saturday Delivery", StringComparison.OrdinalIgnoreCase)) return true;
-                if (item.lk.Equals("Delivery Area Surcharge", StringComparison.OrdinalIgnoreCase)) return true;
-                if (item.lk.StartsWith("Alternate", StringComparison.OrdinalIgnoreCase)) return true;
-                if (item.lk.EndsWith("Adjustment", StringComparison.OrdinalIgnoreCase)) return true;
-                if (item.lk.Equals("Guaranteed Delivery", StringComparison.OrdinalIgnoreCase)) return true;
-                if (item.lk.StartsWith("Guaranteed Delivery", StringComparison.OrdinalIgnoreCase)) return true;
-                if (item.lk.EndsWith("Transportation Surcharge", StringComparison.OrdinalIgnoreCase)) return true;
-                if (item.lk.EndsWith("*FS", StringComparison.OrdinalIgnoreCase)) return true;
-                if (item.lk.EndsWith("*TS", StringComparison.OrdinalIgnoreCase)) return true;
+                if (item.SpecialServiceName.Equals("Residential Delivery", StringComparison.OrdinalIgnoreCase)) return true;
+                if (item.SpecialServiceName.Equals("Saturday Delivery", StringComparison.OrdinalIgnoreCase)) return true;
+                if (item.SpecialServiceName.Equals("Delivery Area Surcharge", StringComparison.OrdinalIgnoreCase)) return true;
+                if (item.SpecialServiceName.StartsWith("Alternate", StringComparison.OrdinalIgnoreCase)) return true;
+                if (item.SpecialServiceName.EndsWith("Adjustment", StringComparison.OrdinalIgnoreCase)) return true;
+                if (item.SpecialServiceName.Equals("Guaranteed Delivery", StringComparison.OrdinalIgnoreCase)) return true;
+                if (item.SpecialServiceName.StartsWith("Guaranteed Delivery", StringComparison.OrdinalIgnoreCase)) return true;
+                if (item.SpecialServiceName.EndsWith("Transportation Surcharge", StringComparison.OrdinalIgnoreCase)) return true;
+                if (item.SpecialServiceName.EndsWith("*FS", StringComparison.OrdinalIgnoreCase)) return true;
+                if (item.SpecialServiceName.EndsWith("*TS", StringComparison.OrdinalIgnoreCase)) return true;
             }
 
             return false;
@@ -395,29 +397,29 @@ namespace cbO
 
     }
 
-    internal class FreightCarrierWeightCalculator : LN.Mw
+    internal class FreightCarrierWeightCalculator : LN.WeightCalculator
     {
         protected readonly GenAccountProperties accountProperties;
 
         public FreightCarrierWeightCalculator(string siteName, string siteServiceCode, string siteAccountNumber)
             : base(siteName, siteServiceCode, siteAccountNumber)
         {
-            Account account = dD.dK.eA(siteName).mm(ki.bK, string.Empty, siteAccountNumber);
-            // Properties are null when the account has none, and the override then always uses ME.
+            Account account = dD.dK.eA(siteName).mm(serviceInfo.CarrierAbbreviation, string.Empty, siteAccountNumber);
+            // Properties are null when the account has none, and the override then always uses GetPublishedShipWeight.
             this.accountProperties = (account.AccountProperties != null) ? account.AccountProperties.Item as GenAccountProperties : null;
         }
 
-        protected override decimal MD(DateTime shipDateTime, string serviceCode, decimal actualWeight)
+        protected override decimal GetShipWeight(DateTime shipDateTime, string serviceCode, decimal actualWeight)
         {
             if (this.accountProperties != null)
             {
                 // Custom weight handling applies only to accounts that are package-rated, not
-                // freight-rated. Unrated accounts use MD, and every other case uses ME.
+                // freight-rated. Unrated accounts use GetShipWeight, and every other case uses GetPublishedShipWeight.
                 if (this.accountProperties.FreightRateActive.GetValueOrDefault() == false)
                 {
                     if (this.accountProperties.Rated == false)
                     {
-                        return base.MD(shipDateTime, serviceCode, actualWeight);
+                        return base.GetShipWeight(shipDateTime, serviceCode, actualWeight);
                     }
 
                     if (this.accountProperties.PackageRateWeightBreak == PackageRateWeightBreakOption.ExceedsZeroByOnePoundTariff)
@@ -428,7 +430,7 @@ namespace cbO
                 }
             }
 
-            return base.ME(shipDateTime, serviceCode, actualWeight);
+            return base.GetPublishedShipWeight(shipDateTime, serviceCode, actualWeight);
         }
 
         protected decimal RoundUpToInterval(decimal value, decimal interval)
@@ -440,42 +442,42 @@ namespace cbO
         }
     }
 
-    internal class FreightCarrierSpecialServiceRate : RA
+    internal class FreightCarrierSpecialServiceRate : SpecialServiceWorker
     {
-        public FreightCarrierSpecialServiceRate(ServiceInfo serviceInfo, Se specialServiceInfo, PackageRate rate, List<Se> specialServiceInfoList)
+        public FreightCarrierSpecialServiceRate(ServiceInfo serviceInfo, SpecialServiceInfo specialServiceInfo, PackageRate rate, List<SpecialServiceInfo> specialServiceInfoList)
             : base(serviceInfo, specialServiceInfo, rate, specialServiceInfoList)
         { }
 
-        public override RV Og()
+        public override SpecialServiceCharge GetRate()
         {
             try
             {
                 // California Compliance is charged as zero when any selected service name contains
                 // "TimeKeeper".
-                if ((string.Compare(this.RC.lk, "California Compliance Surcharge", true) == 0) && (this.RD != null))
+                if ((string.Compare(this.SpecialServiceInfo.SpecialServiceName, "California Compliance Surcharge", true) == 0) && (this.SpecialServiceInfoList != null))
                 {
                     // Timekeeper is not a valid special service for WeltaZo's freight offering, so do not charge for it if included
-                    if (this.RD.Any(x => { var n = x.lk; return ((n != null) && (n.IndexOf("TimeKeeper", StringComparison.OrdinalIgnoreCase) >= 0)); }))
+                    if (this.SpecialServiceInfoList.Any(x => { var n = x.SpecialServiceName; return ((n != null) && (n.IndexOf("TimeKeeper", StringComparison.OrdinalIgnoreCase) >= 0)); }))
                     {
-                        return new RV(this.RC.lk) { Sa = 0, Sd = 0 };
+                        return new SpecialServiceCharge(this.SpecialServiceInfo.SpecialServiceName) { PublicCharge = 0, NegotiatedCharge = 0 };
                     }
                 }
 
                 // A positive fixed amount on the service is used as both the pub and neg rate, and
                 // base rating is skipped.
-                if (this.RC.Sn.HasValue)
+                if (this.SpecialServiceInfo.OriginalAmount.HasValue)
                 {
-                    if (this.RC.Sn.Value > 0)
+                    if (this.SpecialServiceInfo.OriginalAmount.Value > 0)
                     {
-                        return new RV(this.RC.lk) { Sa = this.RC.Sn.Value, Sd = this.RC.Sn.Value };
+                        return new SpecialServiceCharge(this.SpecialServiceInfo.SpecialServiceName) { PublicCharge = this.SpecialServiceInfo.OriginalAmount.Value, NegotiatedCharge = this.SpecialServiceInfo.OriginalAmount.Value };
                     }
                 }
 
-                return base.Og();
+                return base.GetRate();
             }
             catch (RatingException) { }
 
-            return new RV(this.RC.lk) { Sa = 0, Sd = 0 };
+            return new SpecialServiceCharge(this.SpecialServiceInfo.SpecialServiceName) { PublicCharge = 0, NegotiatedCharge = 0 };
         }
     }
 }

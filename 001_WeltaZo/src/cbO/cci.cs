@@ -4,17 +4,20 @@ using System.Collections.Generic;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
+using WeltaZo.Carriers.Rating.Weights;
+using WeltaZo.Carriers.Rating.Calculators;
+using WeltaZo.Carriers.Dalsalor.Services.RatingWorkers;
 
 namespace cbO
 {
-    internal class cci : Fz.Ht
+    internal class cci : Fz.DefaultRatingModule
     {
-        public override LN.Mu Hk(string siteName, string siteServiceCode, string siteAccountNumber)
+        public override IShipWeightCalculator CreateShipWeightCalculator(string siteName, string siteServiceCode, string siteAccountNumber)
         {
             return new ccu(siteName, siteServiceCode, siteAccountNumber);
         }
 
-        public override NE.PJ Hl(
+        public override IPackageRateCalculator CreateFreightPackageRateCalculator(
             string siteName,
             string carrierAbbreviation,
             string siteServiceCode,
@@ -58,7 +61,7 @@ namespace cbO
                     );
                 // The freight request always takes the account's freight company; the
                 // freightCompany argument is not used in this method.
-                return new NE.Pq(
+                return new NE.FreightPackageRater(
                     siteName,
                     siteServiceCode,
                     carrierAbbreviation,
@@ -95,7 +98,7 @@ namespace cbO
                     width,
                     height,
                     shipDate,
-                    Hk(siteName, siteServiceCode, siteAccountNumber),
+                    CreateShipWeightCalculator(siteName, siteServiceCode, siteAccountNumber),
                     declaredValue,
                     isResidential,
                     isSaturdayDelivery
@@ -123,7 +126,7 @@ namespace cbO
                 );
         }
 
-        public override NE.PL Hm(string siteName,
+        public override NE.WrappedRateManager CreatePackageSurchargeRate(string siteName,
            string siteServiceCode,
            string carrierAbbreviation,
            string siteAccountName,
@@ -166,7 +169,7 @@ namespace cbO
 
             // Without active freight rating, all freight arguments are passed through as given,
             // with no account defaults applied.
-            return new NE.PL(
+            return new NE.WrappedRateManager(
                 siteName,
                 siteServiceCode,
                 carrierAbbreviation,
@@ -180,10 +183,10 @@ namespace cbO
                 );
         }
 
-        public override NE.Rz Hn(ServiceInfo serviceInfo,
-               NE.Se specialServiceInfo,
+        public override ISpecialServiceRateCalculator CreateSpecialServiceRateCalculator(ServiceInfo serviceInfo,
+               SpecialServiceInfo specialServiceInfo,
                PackageRate rate,
-               List<NE.Se> specialServiceInfoList)
+               List<SpecialServiceInfo> specialServiceInfoList)
         {
             return new ccw(serviceInfo, specialServiceInfo, rate, specialServiceInfoList);
         }

@@ -1082,10 +1082,10 @@ from
             if (!new kh(identifier.SiteName, service.CarrierAbbreviation, service.SiteServiceCode).kz(item.SpecialServiceName))
                 throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Validation.SpecialService.NotValidForRequestedService, item.SpecialServiceName);
 
-            // Only for carriers accepted by cD.cH: when the first option has a Value1 parameter
+            // Only for carriers accepted by RequiresAccountNumber: when the first option has a Value1 parameter
             // equal to "Amount is Flat Fee" (case-insensitive), its Amount parameter becomes the
             // item's PubCharge. This overwrites whatever PubCharge the caller supplied.
-            if (cD.cH(service.CarrierAbbreviation) && item.SpecialServiceOptions != null
+            if (CarrierRatingServiceFactory.RequiresAccountNumber(service.CarrierAbbreviation) && item.SpecialServiceOptions != null
                 && item.SpecialServiceOptions.Length > 0 && item.SpecialServiceOptions[0].SpecialServiceParameters != null
                 && item.SpecialServiceOptions[0].SpecialServiceParameters.Length > 0)
             {
@@ -1839,10 +1839,10 @@ end";
             if (String.IsNullOrEmpty(result.ig.CarrierServiceCode))
             {
                 // load
-                IC ical = IC.rU(shipment.ShipmentIdentifier.SiteName, result.ig.SiteServiceCode);
+                CarrierServiceInfo ical = CarrierServiceInfo.GetCarrierService(shipment.ShipmentIdentifier.SiteName, result.ig.SiteServiceCode);
                 if (ical == null)
                     return;
-                result.ig.CarrierServiceCode = ical.kq;
+                result.ig.CarrierServiceCode = ical.ServiceCode;
             }
             using (Bx.DO helper = new DO(DataSources.WeltaZo))
             {

@@ -2,24 +2,25 @@ using System.Collections.Generic;
 using WeltaZo.Integration.DataObjects.Rating;
 using clh;
 using NE;
+using WeltaZo.Carriers.Dalsalor.Services.RatingWorkers;
 
 namespace WeltaZo.Integration.Helpers
 {
-	internal class FreightServiceRate : RA
+	internal class FreightServiceRate : SpecialServiceWorker
 	{
-		public FreightServiceRate(ServiceInfo serviceInfo, Se specialServiceInfo, PackageRate rate, List<Se> specialServiceInfoList) : base(serviceInfo, specialServiceInfo, rate, specialServiceInfoList)
+		public FreightServiceRate(ServiceInfo serviceInfo, SpecialServiceInfo specialServiceInfo, PackageRate rate, List<SpecialServiceInfo> specialServiceInfoList) : base(serviceInfo, specialServiceInfo, rate, specialServiceInfoList)
 		{
 		}
 
 		/// <summary>
-		/// Returns a value built on RC.lk with both Sa and Sd set to zero.
+		/// Returns a value built on RC.SpecialServiceName with both Sa and Sd set to zero.
 		/// </summary>
-		public override RV Og()
+		public override SpecialServiceCharge GetRate()
 		{
-			return new RV(RC.lk)
+			return new SpecialServiceCharge(SpecialServiceInfo.SpecialServiceName)
 			{
-				Sa = decimal.Zero,
-				Sd = decimal.Zero
+				PublicCharge = decimal.Zero,
+				NegotiatedCharge = decimal.Zero
 			};
 		}
 	}
