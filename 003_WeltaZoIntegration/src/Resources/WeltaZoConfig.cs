@@ -17,6 +17,25 @@ namespace WeltaZo.Integration.Resources
     }
 
     /// <summary>
+    /// The name, address and licensed carriers of the company or of one site, as the licence gives
+    /// them. For a site, Address.CompanyName is the site name.
+    /// </summary>
+    public class LicenseInfo
+    {
+        public WeltaZo.Integration.DataObjects.Shipping.Address Address { get; set; }
+        public List<string> CarrierAbbreviations { get; set; }
+    }
+
+    /// <summary>
+    /// The installed licence: the company and its sites.
+    /// </summary>
+    public class License
+    {
+        public LicenseInfo Company { get; set; }
+        public List<LicenseInfo> Sites { get; set; }
+    }
+
+    /// <summary>
     /// Product and certification settings from the application's configuration file.
     /// </summary>
     public static class WeltaZoConfig
@@ -52,6 +71,44 @@ namespace WeltaZo.Integration.Resources
             return section.Certifications.Cast<CertificationElement>()
                 .Select(c => new CertificationInfo { Abbreviation = c.Name, Enabled = c.Enabled, Uid = c.Uid, Pwd = c.Pwd, Data = c.Data })
                 .ToList();
+        }
+
+        /// <summary>
+        /// The installed licence (the weltaZo/license.config section); null when there is none.
+        /// </summary>
+        public static License GetLicenseInfo()
+        {
+            var section = ConfigurationManager.GetSection(LicenseConfigSection.SectionName) as LicenseConfigSection;
+            if (section == null || !section.ElementInformation.IsPresent)
+                return null;
+            return new License
+            {
+                Company = ToLicenseInfo(section.Company),
+                Sites = section.Sites.Cast<LicenseAddressElement>().Select(ToLicenseInfo).ToList()
+            };
+        }
+
+        private static LicenseInfo ToLicenseInfo(LicenseAddressElement element)
+        {
+            return new LicenseInfo
+            {
+                Address = new WeltaZo.Integration.DataObjects.Shipping.Address
+                {
+                    CompanyName = element.CompanyName,
+                    ContactName = element.ContactName,
+                    AddressLine1 = element.AddressLine1,
+                    AddressLine2 = element.AddressLine2,
+                    AddressLine3 = element.AddressLine3,
+                    City = element.City,
+                    State = element.State,
+                    PostalCode = element.PostalCode,
+                    CountryName = element.CountryName,
+                    PhoneNumber = element.PhoneNumber,
+                    FaxNumber = element.FaxNumber,
+                    EmailAddress = element.EmailAddress
+                },
+                CarrierAbbreviations = element.Carriers.Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries).Select(x => x.Trim()).ToList()
+            };
         }
     }
 }

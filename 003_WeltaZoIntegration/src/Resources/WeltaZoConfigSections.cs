@@ -108,4 +108,102 @@ namespace WeltaZo.Integration.Resources
             get { return (NamedConfigElementCollection<CertificationElement>)this["certifications"]; }
         }
     }
+
+    /// <summary>
+    /// The name and address a licence gives the company or one of its sites, with the carriers
+    /// (comma separated abbreviations) licensed there.
+    /// </summary>
+    public class LicenseAddressElement : ConfigurationElement
+    {
+        [ConfigurationProperty("companyName", IsRequired = true, IsKey = true)]
+        public string CompanyName { get { return (string)this["companyName"]; } }
+
+        [ConfigurationProperty("contactName", DefaultValue = "")]
+        public string ContactName { get { return (string)this["contactName"]; } }
+
+        [ConfigurationProperty("addressLine1", DefaultValue = "")]
+        public string AddressLine1 { get { return (string)this["addressLine1"]; } }
+
+        [ConfigurationProperty("addressLine2", DefaultValue = "")]
+        public string AddressLine2 { get { return (string)this["addressLine2"]; } }
+
+        [ConfigurationProperty("addressLine3", DefaultValue = "")]
+        public string AddressLine3 { get { return (string)this["addressLine3"]; } }
+
+        [ConfigurationProperty("city", DefaultValue = "")]
+        public string City { get { return (string)this["city"]; } }
+
+        [ConfigurationProperty("state", DefaultValue = "")]
+        public string State { get { return (string)this["state"]; } }
+
+        [ConfigurationProperty("postalCode", DefaultValue = "")]
+        public string PostalCode { get { return (string)this["postalCode"]; } }
+
+        [ConfigurationProperty("countryName", DefaultValue = "")]
+        public string CountryName { get { return (string)this["countryName"]; } }
+
+        [ConfigurationProperty("phoneNumber", DefaultValue = "")]
+        public string PhoneNumber { get { return (string)this["phoneNumber"]; } }
+
+        [ConfigurationProperty("faxNumber", DefaultValue = "")]
+        public string FaxNumber { get { return (string)this["faxNumber"]; } }
+
+        [ConfigurationProperty("emailAddress", DefaultValue = "")]
+        public string EmailAddress { get { return (string)this["emailAddress"]; } }
+
+        [ConfigurationProperty("carriers", DefaultValue = "")]
+        public string Carriers { get { return (string)this["carriers"]; } }
+    }
+
+    public class LicenseAddressElementCollection : ConfigurationElementCollection
+    {
+        protected override ConfigurationElement CreateNewElement()
+        {
+            return new LicenseAddressElement();
+        }
+
+        protected override object GetElementKey(ConfigurationElement element)
+        {
+            return ((LicenseAddressElement)element).CompanyName;
+        }
+    }
+
+    /// <summary>
+    /// A licensed product with its expiration and serial number.
+    /// </summary>
+    public class ProductElement : NamedConfigElement
+    {
+        [ConfigurationProperty("expiration", IsRequired = true)]
+        public string Expiration { get { return (string)this["expiration"]; } }
+
+        [ConfigurationProperty("serialnumber", IsRequired = true)]
+        public string SerialNumber { get { return (string)this["serialnumber"]; } }
+    }
+
+    /// <summary>
+    /// The weltaZo/license.config section, the licence file installed beside the application:
+    /// &lt;company .../&gt;&lt;sites&gt;&lt;add companyName="..." .../&gt;&lt;/sites&gt;&lt;product&gt;&lt;add .../&gt;&lt;/product&gt;
+    /// </summary>
+    public class LicenseConfigSection : ConfigurationSection
+    {
+        public const string SectionName = "weltaZo/license.config";
+
+        [ConfigurationProperty("company", IsRequired = true)]
+        public LicenseAddressElement Company
+        {
+            get { return (LicenseAddressElement)this["company"]; }
+        }
+
+        [ConfigurationProperty("sites")]
+        public LicenseAddressElementCollection Sites
+        {
+            get { return (LicenseAddressElementCollection)this["sites"]; }
+        }
+
+        [ConfigurationProperty("product", IsRequired = true)]
+        public NamedConfigElementCollection<ProductElement> Products
+        {
+            get { return (NamedConfigElementCollection<ProductElement>)this["product"]; }
+        }
+    }
 }

@@ -1736,7 +1736,7 @@ namespace WeltaZo.Integration.DataObjects.Management {
         
         private string serviceTypeCodeField;
         
-        private string serviceTypeField;
+        private CarrierServiceType serviceTypeField;
         
         private bool isInternationalField;
         
@@ -1837,7 +1837,7 @@ namespace WeltaZo.Integration.DataObjects.Management {
         }
         
         /// <remarks/>
-        public string ServiceType {
+        public CarrierServiceType ServiceType {
             get {
                 return this.serviceTypeField;
             }
@@ -1897,12 +1897,12 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.Xml.Serialization.XmlRootAttribute("carrierServiceParameter", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public partial class CarrierServiceParameter {
         
-        private string carrierServiceAttributeField;
+        private CarrierServiceAttribute carrierServiceAttributeField;
         
         private string serviceValueField;
         
         /// <remarks/>
-        public string CarrierServiceAttribute {
+        public CarrierServiceAttribute CarrierServiceAttribute {
             get {
                 return this.carrierServiceAttributeField;
             }
@@ -2063,7 +2063,7 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.Xml.Serialization.XmlRootAttribute("carrierSpecialServiceParameter", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public partial class CarrierSpecialServiceParameter {
         
-        private string nameField;
+        private CarrierSpecialServiceAttribute nameField;
         
         private string ruleField;
         
@@ -2074,7 +2074,7 @@ namespace WeltaZo.Integration.DataObjects.Management {
         private string maximumLengthField;
         
         /// <remarks/>
-        public string Name {
+        public CarrierSpecialServiceAttribute Name {
             get {
                 return this.nameField;
             }
@@ -5343,6 +5343,325 @@ namespace WeltaZo.Integration.DataObjects.Management {
         WorkstationName,
     }
     
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
+    public enum CarrierServiceAttribute {
+        
+        /// <remarks/>
+        UseWeight,
+        
+        /// <remarks/>
+        MaxWeight,
+        
+        /// <remarks/>
+        MaxLength,
+        
+        /// <remarks/>
+        MaxWidth,
+        
+        /// <remarks/>
+        MaxHeight,
+        
+        /// <remarks/>
+        MaxLengthGirth,
+        
+        /// <remarks/>
+        DefDimWeightFactor,
+        
+        /// <remarks/>
+        DefDimMinVolume,
+        
+        /// <remarks/>
+        DefDimMinWeight,
+        
+        /// <remarks/>
+        DefCWTMinShipmentRate,
+        
+        /// <remarks/>
+        DefCWTMinShipmentWeight,
+        
+        /// <remarks/>
+        DefCWTMaxShipmentWeight,
+        
+        /// <remarks/>
+        DefCWTMinPackageRate,
+        
+        /// <remarks/>
+        DefCWTMinPackageWeight,
+        
+        /// <remarks/>
+        DefCWTWeightFactor,
+        
+        /// <remarks/>
+        CWTAvailable,
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
+    public enum CarrierSpecialServiceAttribute {
+        
+        /// <remarks/>
+        SSAmount,
+        
+        /// <remarks/>
+        Value,
+        
+        /// <remarks/>
+        Address,
+        
+        /// <remarks/>
+        ContactName,
+        
+        /// <remarks/>
+        PhoneNumber,
+        
+        /// <remarks/>
+        Package1Number,
+        
+        /// <remarks/>
+        Package2Number,
+        
+        /// <remarks/>
+        Package3Number,
+        
+        /// <remarks/>
+        Package4Number,
+        
+        /// <remarks/>
+        Package5Number,
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
+    public enum CarrierServiceType {
+        
+        /// <remarks/>
+        Normal,
+        
+        /// <remarks/>
+        Package,
+        
+        /// <remarks/>
+        Freight,
+        
+        /// <remarks/>
+        Hundredweight,
+        
+        /// <remarks/>
+        Air,
+        
+        /// <remarks/>
+        ServiceLevel,
+        
+        /// <remarks/>
+        CommercialInvoice,
+        
+        /// <remarks/>
+        Postal,
+        
+        /// <remarks/>
+        USPS,
+        
+        /// <remarks/>
+        CertifiedMailService,
+        
+        /// <remarks/>
+        SoftPack,
+        
+        /// <remarks/>
+        GroundAdvantage,
+        
+        /// <remarks/>
+        ParcelSelect,
+        
+        /// <remarks/>
+        PriorityMailInternational,
+        
+        /// <remarks/>
+        DALSALOR_Expedited,
+        
+        /// <remarks/>
+        DALSALOR_Standard,
+        
+        /// <remarks/>
+        DalsalorLetter,
+        
+        /// <remarks/>
+        Dalsalor10KgBox,
+        
+        /// <remarks/>
+        Dalsalor25KgBox,
+        
+        /// <remarks/>
+        WWEco,
+        
+        /// <remarks/>
+        FedExEx1,
+        
+        /// <remarks/>
+        FedExEx2,
+        
+        /// <remarks/>
+        FedExEx5,
+        
+        /// <remarks/>
+        FedExEx7,
+        
+        /// <remarks/>
+        FedExFDG,
+        
+        /// <remarks/>
+        FedExFG,
+        
+        /// <remarks/>
+        FedExFRE,
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlEnumAttribute("10K")]
+        Item10K,
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlEnumAttribute("25K")]
+        Item25K,
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
+    public enum PeripheralFilterAttribute {
+        
+        /// <remarks/>
+        PeripheralName,
+        
+        /// <remarks/>
+        PeripheralType,
+        
+        /// <remarks/>
+        Manufacturer,
+        
+        /// <remarks/>
+        ModelNumber,
+        
+        /// <remarks/>
+        WorkstationName,
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
+    public partial class PeripheralFilterParameter {
+        
+        private PeripheralFilterAttribute peripheralFilterAttributeField;
+        
+        private string peripheralFilterValueField;
+        
+        /// <remarks/>
+        public PeripheralFilterAttribute PeripheralFilterAttribute {
+            get {
+                return this.peripheralFilterAttributeField;
+            }
+            set {
+                this.peripheralFilterAttributeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string PeripheralFilterValue {
+            get {
+                return this.peripheralFilterValueField;
+            }
+            set {
+                this.peripheralFilterValueField = value;
+            }
+        }
+        
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
+    public enum ProfileFilterAttribute {
+        
+        /// <remarks/>
+        Name,
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
+    public partial class ProfileFilterParameter {
+        
+        private ProfileFilterAttribute profileFilterAttributeField;
+        
+        private string profileFilterValueField;
+        
+        /// <remarks/>
+        public ProfileFilterAttribute ProfileFilterAttribute {
+            get {
+                return this.profileFilterAttributeField;
+            }
+            set {
+                this.profileFilterAttributeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string ProfileFilterValue {
+            get {
+                return this.profileFilterValueField;
+            }
+            set {
+                this.profileFilterValueField = value;
+            }
+        }
+        
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
+    public partial class PeripheralType {
+        
+        private string typeNameField;
+        
+        /// <remarks/>
+        public string TypeName {
+            get {
+                return this.typeNameField;
+            }
+            set {
+                this.typeNameField = value;
+            }
+        }
+        
+        /// <summary>Two types are equal when their names are.</summary>
+        public override bool Equals(object obj) {
+            PeripheralType other = obj as PeripheralType;
+            return other != null && string.Equals(this.TypeName, other.TypeName);
+        }
+        
+        /// <remarks/>
+        public override int GetHashCode() {
+            return this.TypeName == null ? 0 : this.TypeName.GetHashCode();
+        }
+    }
 }
 
 #pragma warning restore 1591

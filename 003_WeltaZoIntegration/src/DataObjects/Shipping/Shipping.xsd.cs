@@ -1041,15 +1041,15 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
         
         private string trackingNumberField;
         
-        private decimal shipPubRateField;
+        private System.Nullable<decimal> shipPubRateField;
         
-        private decimal shipNegRateField;
+        private System.Nullable<decimal> shipNegRateField;
         
-        private decimal altShipPubRateField;
+        private System.Nullable<decimal> altShipPubRateField;
         
-        private decimal altShipNegRateField;
+        private System.Nullable<decimal> altShipNegRateField;
         
-        private decimal shipWeightField;
+        private System.Nullable<decimal> shipWeightField;
         
         /// <remarks/>
         public string TrackingNumber {
@@ -1062,7 +1062,8 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
         }
         
         /// <remarks/>
-        public decimal ShipPubRate {
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public System.Nullable<decimal> ShipPubRate {
             get {
                 return this.shipPubRateField;
             }
@@ -1072,7 +1073,8 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
         }
         
         /// <remarks/>
-        public decimal ShipNegRate {
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public System.Nullable<decimal> ShipNegRate {
             get {
                 return this.shipNegRateField;
             }
@@ -1082,7 +1084,8 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
         }
         
         /// <remarks/>
-        public decimal AltShipPubRate {
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public System.Nullable<decimal> AltShipPubRate {
             get {
                 return this.altShipPubRateField;
             }
@@ -1092,7 +1095,8 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
         }
         
         /// <remarks/>
-        public decimal AltShipNegRate {
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public System.Nullable<decimal> AltShipNegRate {
             get {
                 return this.altShipNegRateField;
             }
@@ -1102,7 +1106,8 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
         }
         
         /// <remarks/>
-        public decimal ShipWeight {
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public System.Nullable<decimal> ShipWeight {
             get {
                 return this.shipWeightField;
             }
@@ -2105,17 +2110,92 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
     [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Shipping.xsd")]
-    public enum SpecialServiceOption {
+    public partial class SpecialServiceOption {
+        
+        private string nameField;
+        
+        private string valueField;
+        
+        private SpecialServiceParameter[] specialServiceParametersField;
         
         /// <remarks/>
-        Value,
+        public string Name {
+            get {
+                return this.nameField;
+            }
+            set {
+                this.nameField = value;
+            }
+        }
         
         /// <remarks/>
-        SpecialServiceParameters,
+        public string Value {
+            get {
+                return this.valueField;
+            }
+            set {
+                this.valueField = value;
+            }
+        }
         
         /// <remarks/>
-        Name,
+        [System.Xml.Serialization.XmlElementAttribute("SpecialServiceParameters")]
+        public SpecialServiceParameter[] SpecialServiceParameters {
+            get {
+                return this.specialServiceParametersField;
+            }
+            set {
+                this.specialServiceParametersField = value;
+            }
+        }
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Shipping.xsd")]
+    public partial class SpecialServiceParameter {
+        
+        private string nameField;
+        
+        private string valueField;
+        
+        private string descriptionField;
+        
+        /// <remarks/>
+        public string Name {
+            get {
+                return this.nameField;
+            }
+            set {
+                this.nameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string Value {
+            get {
+                return this.valueField;
+            }
+            set {
+                this.valueField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string Description {
+            get {
+                return this.descriptionField;
+            }
+            set {
+                this.descriptionField = value;
+            }
+        }
     }
     
     /// <remarks/>
