@@ -734,7 +734,7 @@ namespace DataAccess {
 			                                SiteCarrierId	 
 	                                ) v on v.HasSiteId = SiteId and v.HasSiteCarrierId = SiteCarrierId
                             ";
-            CB batch = new CB();
+            Statement batch = new Statement();
             StatementParameters parameters = new StatementParameters();
             // The binding order follows the markers: three for the default reset, then the insert
             // values, then the site and carrier for the final join.
@@ -748,10 +748,10 @@ namespace DataAccess {
             parameters.Add("@RatingOriginZip", account.RatingOriginZip);
             parameters.Add("@SiteName", account.SiteName);
             parameters.Add("@CarrierAbbreviation", account.CarrierAbbreviation);
-            batch.hp(query, parameters);
+            batch.Append(query, parameters);
             // The batch text and parameters run in one transaction at Serializable isolation, so
             // the counter, the default reset and the insert succeed or fail together.
-            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.Text, batch.Parameters, true, System.Data.IsolationLevel.Serializable);
         }
         
         
@@ -813,7 +813,7 @@ namespace DataAccess {
 	                            inner join rstSiteCarriers on SiteID = rstSiteCarriers.Site_Id 
 	                            inner join rstCarriers on CarrierID = Carrier_ID and CarrierAbbreviation = ? 
                             ";
-            CB batch = new CB();
+            Statement batch = new Statement();
             StatementParameters parameters = new StatementParameters();
             // Each of the three statements needs its own copy of site, account number and carrier,
             // in the marker order of that statement.
@@ -826,8 +826,8 @@ namespace DataAccess {
             parameters.Add("@AccountsSiteName", account.SiteName);
             parameters.Add("@AccountsAccountNumber", account.AccountNumber);
             parameters.Add("@AccountsCarrierAbbreviation", account.CarrierAbbreviation);
-            batch.hp(query, parameters);
-            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+            batch.Append(query, parameters);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.Text, batch.Parameters, true, System.Data.IsolationLevel.Serializable);
         }
         
         
@@ -1827,7 +1827,7 @@ namespace DataAccess {
             if ((profile == null)) {
                 throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "PeripheralProfile");
             }
-            CB batch = new CB();
+            Statement batch = new Statement();
             // When replacing, the delete statements go into the same batch ahead of the insert, so
             // the old profile is gone only if the new one is written too.
             if (replaceExisting) {
@@ -1844,7 +1844,7 @@ namespace DataAccess {
             StatementParameters parameters = new StatementParameters();
             parameters.Add("@PeripheralProfileName", profile.Name);
             parameters.Add("@PeripheralProfileDesc", profile.Description);
-            batch.hp(query, parameters);
+            batch.Append(query, parameters);
             if ((profile.Peripherals != null)) {
                 foreach(Peripheral peripheral in profile.Peripherals) {
                     // Each peripheral is checked before anything runs. One bad entry throws and
@@ -1913,12 +1913,12 @@ namespace DataAccess {
                     parameters1.Add("@CmdSuffix", peripheral.CmdSuffix);
                     parameters1.Add("@VendorID", peripheral.VendorID);
                     parameters1.Add("@ProductID", peripheral.ProductID);
-                    batch.hp(query1, parameters1);
+                    batch.Append(query1, parameters1);
                 }
             }
             // The whole batch runs in one Serializable transaction, so a replace or insert never
             // leaves a profile without its peripherals.
-            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.Text, batch.Parameters, true, System.Data.IsolationLevel.Serializable);
         }
         
         
@@ -1946,11 +1946,11 @@ namespace DataAccess {
             if (string.IsNullOrEmpty(profileName)) {
                 throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "ProfileName");
             }
-            CB batch = new CB();
+            Statement batch = new Statement();
             ManagementDataManager.AddDeletePeripheralProfile(batch, profileName);
             // The batch is run only when it holds statements.
-            if (batch.CG) {
-                Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+            if (batch.HasContent) {
+                Database.ExecuteNonQuery(DataSources.WeltaZo, batch.Text, batch.Parameters, true, System.Data.IsolationLevel.Serializable);
             }
         }
         
@@ -1962,7 +1962,7 @@ namespace DataAccess {
         /// </summary>
         /// <param name="batch">Batch to add transaction.</param>
         /// <param name="profileName">Profile name.</param>
-        private static void AddDeletePeripheralProfile(CB batch, string profileName) {
+        private static void AddDeletePeripheralProfile(Statement batch, string profileName) {
             // Child rows are deleted before the profile row so the profile id is still available
             // for the join.
             string query = @"
@@ -1974,7 +1974,7 @@ namespace DataAccess {
             // The same name is bound once for each statement.
             parameters.Add("@rstPeripheralProfilePeripherals", profileName);
             parameters.Add("@rstPeripheralProfiles", profileName);
-            batch.hp(query, parameters);
+            batch.Append(query, parameters);
         }
         
         
@@ -1997,10 +1997,10 @@ namespace DataAccess {
             if ((ManagementDataManager.WorkstationExists(workstationName) == false)) {
                 throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Workstation", workstationName);
             }
-            CB batch = new CB();
+            Statement batch = new Statement();
             ManagementDataManager.AddAssignWorkstationUsers(batch, workstationName, userNames);
-            if (batch.CG) {
-                Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+            if (batch.HasContent) {
+                Database.ExecuteNonQuery(DataSources.WeltaZo, batch.Text, batch.Parameters, true, System.Data.IsolationLevel.Serializable);
             }
         }
         
@@ -2013,7 +2013,7 @@ namespace DataAccess {
         /// <param name="batch">Batch to add transaction.</param>
         /// <param name="workstationName">Workstation name.</param>
         /// <param name="userNames">User names assigned to give workstation.</param>
-        private static void AddAssignWorkstationUsers(CB batch, string workstationName, string[] userNames) {
+        private static void AddAssignWorkstationUsers(Statement batch, string workstationName, string[] userNames) {
             if ((userNames == null)) {
                 return;
             }
@@ -2044,7 +2044,7 @@ namespace DataAccess {
                 StatementParameters parameters = new StatementParameters();
                 parameters.Add("@UserName", userName);
                 parameters.Add("@WorkstationName", workstationName);
-                batch.hp(query, parameters);
+                batch.Append(query, parameters);
             }
         }
         
@@ -2072,16 +2072,16 @@ namespace DataAccess {
                         ";
             // Unknown users or workstations simply delete nothing; there is no existence check
             // here.
-            CB batch = new CB();
+            Statement batch = new Statement();
             foreach(string userName in userNames) {
                 StatementParameters parameters = new StatementParameters();
                 parameters.Add("@UserName", userName);
                 parameters.Add("@WorkstationName", workstationName);
-                batch.hp(query, parameters);
+                batch.Append(query, parameters);
             }
             // This runs even for an empty array. Whether an empty batch is accepted depends on
             // BY.Ck.
-            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.Text, batch.Parameters, true, System.Data.IsolationLevel.Serializable);
         }
         
         
@@ -2741,7 +2741,7 @@ from
             if ((workstationNames == null)) {
                 throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "WorkstationNames");
             }
-            CB batch = new CB();
+            Statement batch = new Statement();
             // Every workstation is checked before the batch runs, so an unknown name stops the
             // whole assignment. The site name is not checked; an unknown site inserts nothing.
             foreach(string workstationName in workstationNames) {
@@ -2750,8 +2750,8 @@ from
                 }
                 ManagementDataManager.AddAssignSiteWorkstation(batch, siteName, workstationName);
             }
-            if (batch.CG) {
-                Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+            if (batch.HasContent) {
+                Database.ExecuteNonQuery(DataSources.WeltaZo, batch.Text, batch.Parameters, true, System.Data.IsolationLevel.Serializable);
             }
         }
         
@@ -2764,7 +2764,7 @@ from
         /// <param name="batch">Batch to add transaction.</param>
         /// <param name="siteName">Site name.</param>
         /// <param name="workstationName">Workstation name.</param>
-        private static void AddAssignSiteWorkstation(CB batch, string siteName, string workstationName) {
+        private static void AddAssignSiteWorkstation(Statement batch, string siteName, string workstationName) {
             // The insert lists no columns, so it relies on rstSiteWorkstations having exactly
             // Site_Id and Workstation_Id in that order. Existing pairs are skipped.
             string query = @"
@@ -2783,7 +2783,7 @@ from
             StatementParameters parameters = new StatementParameters();
             parameters.Add("@siteName", siteName);
             parameters.Add("@workstationName", workstationName);
-            batch.hp(query, parameters);
+            batch.Append(query, parameters);
         }
 
         /// <summary>
@@ -2808,14 +2808,14 @@ from
         	                        inner join rstWorkstations on WorkstationId = Workstation_Id  and workstationName = ?
                                 ";
             // Names that are not linked to the site simply delete nothing.
-            CB batch = new CB();
+            Statement batch = new Statement();
             foreach(string workstationName in workstationNames) {
                 StatementParameters parameters = new StatementParameters();
                 parameters.Add("@siteName", siteName);
                 parameters.Add("@workstationName", workstationName);
-                batch.hp(query, parameters);
+                batch.Append(query, parameters);
             }
-            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.Text, batch.Parameters, true, System.Data.IsolationLevel.Serializable);
         }
         
         
@@ -2853,7 +2853,7 @@ from
 	                                    ?
                                     ;
                                     ";
-            CB batch = new CB();
+            Statement batch = new Statement();
             StatementParameters parameters = new StatementParameters();
             parameters.Add("@SiteName", group.SiteName);
             parameters.Add("@GroupName", group.Name);
@@ -2861,9 +2861,9 @@ from
             parameters.Add("@Active", Convert.ToInt32(group.IsActive));
             // The group row is added before its services, because each service insert looks up the
             // group id by site and name.
-            batch.hp(query, parameters);
+            batch.Append(query, parameters);
             ManagementDataManager.AddRateShopGroupServices(batch, group);
-            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.Text, batch.Parameters, true, System.Data.IsolationLevel.Serializable);
         }
         
         
@@ -2880,11 +2880,11 @@ from
             if (string.IsNullOrEmpty(group.Name)) {
                 throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "RateShopGroup.Name");
             }
-            CB batch = new CB();
+            Statement batch = new Statement();
             // Only new service links are inserted. Existing links and the group's own fields are
             // left as they are.
             ManagementDataManager.AddRateShopGroupServices(batch, group);
-            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.Text, batch.Parameters, true, System.Data.IsolationLevel.Serializable);
         }
         
         
@@ -2895,7 +2895,7 @@ from
         /// </summary>
         /// <param name="batch">Batch to add transaction.</param>
         /// <param name="group">Rate shop group.</param>
-        private static void AddRateShopGroupServices(CB batch, RateShopGroup group) {
+        private static void AddRateShopGroupServices(Statement batch, RateShopGroup group) {
             // With no services there is nothing to add. A missing name or site makes the insert
             // match no group, so it returns early.
             if (((group == null) 
@@ -2938,7 +2938,7 @@ from
                 parameters.Add("@CarrierAbbreviation", service.CarrierAbbreviation);
                 // SiteServiceAccount must be set on every service, or this throws.
                 parameters.Add("@AccountNumber", service.SiteServiceAccount.SiteAccountNumber);
-                batch.hp(stmt, parameters);
+                batch.Append(stmt, parameters);
             }
         }
         
@@ -2977,16 +2977,16 @@ from
                                 ";
             // Each service link is deleted by site, group, site service code and carrier, and the
             // join also requires a default account for that carrier at the site.
-            CB batch = new CB();
+            Statement batch = new Statement();
             foreach(SiteService service in group.Services) {
                 StatementParameters parameters = new StatementParameters();
                 parameters.Add("@GroupName", group.Name);
                 parameters.Add("@SiteName", group.SiteName);
                 parameters.Add("@SiteServiceCode", service.SiteServiceCode);
                 parameters.Add("@CarrierAbbreviation", service.CarrierAbbreviation);
-                batch.hp(stmt, parameters);
+                batch.Append(stmt, parameters);
             }
-            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.Text, batch.Parameters, true, System.Data.IsolationLevel.Serializable);
         }
         
         
@@ -3060,8 +3060,8 @@ from
 
             // Keys outside the cases below are ignored, so unknown or misspelled field names
             // change nothing.
-            Dictionary<string, string> dic = @as.z<Dictionary<string, string>>(data);
-            CB batch = new CB();
+            Dictionary<string, string> dic = JsonHelper.Deserialize<Dictionary<string, string>>(data);
+            Statement batch = new Statement();
             foreach (var pair in dic) {
                 string key = pair.Key;
                 switch (key) {
@@ -3071,93 +3071,93 @@ from
                         parameters.Add("@SiteName", siteName);
                         // Each field uses a fixed column name from the switch; only the value and
                         // site name are parameters.
-                        batch.hp("UPDATE rstSites SET SiteAlias = ? WHERE SiteName = ?", parameters);
+                        batch.Append("UPDATE rstSites SET SiteAlias = ? WHERE SiteName = ?", parameters);
                         break;
                     }
                     case "SiteCity": {
                         StatementParameters parameters = new StatementParameters();
                         parameters.Add("@PropVal", pair.Value);
                         parameters.Add("@SiteName", siteName);
-                        batch.hp("UPDATE rstSites SET SiteCity = ? WHERE SiteName = ?", parameters);
+                        batch.Append("UPDATE rstSites SET SiteCity = ? WHERE SiteName = ?", parameters);
                         break;
                     }
                     case "SiteContact": {
                         StatementParameters parameters = new StatementParameters();
                         parameters.Add("@PropVal", pair.Value);
                         parameters.Add("@SiteName", siteName);
-                        batch.hp("UPDATE rstSites SET SiteContact = ? WHERE SiteName = ?", parameters);
+                        batch.Append("UPDATE rstSites SET SiteContact = ? WHERE SiteName = ?", parameters);
                         break;
                     }
                     case "SitePhone": {
                         StatementParameters parameters = new StatementParameters();
                         parameters.Add("@PropVal", pair.Value);
                         parameters.Add("@SiteName", siteName);
-                        batch.hp("UPDATE rstSites SET SitePhone = ? WHERE SiteName = ?", parameters);
+                        batch.Append("UPDATE rstSites SET SitePhone = ? WHERE SiteName = ?", parameters);
                         break;
                     }
                     case "SiteEmail": {
                         StatementParameters parameters = new StatementParameters();
                         parameters.Add("@PropVal", pair.Value);
                         parameters.Add("@SiteName", siteName);
-                        batch.hp("UPDATE rstSites SET SiteEmail = ? WHERE SiteName = ?", parameters);
+                        batch.Append("UPDATE rstSites SET SiteEmail = ? WHERE SiteName = ?", parameters);
                         break;
                     }
                     case "SiteAddress1": {
                         StatementParameters parameters = new StatementParameters();
                         parameters.Add("@PropVal", pair.Value);
                         parameters.Add("@SiteName", siteName);
-                        batch.hp("UPDATE rstSites SET SiteAddress1 = ? WHERE SiteName = ?", parameters);
+                        batch.Append("UPDATE rstSites SET SiteAddress1 = ? WHERE SiteName = ?", parameters);
                         break;
                     }
                     case "SiteAddress2": {
                         StatementParameters parameters = new StatementParameters();
                         parameters.Add("@PropVal", pair.Value);
                         parameters.Add("@SiteName", siteName);
-                        batch.hp("UPDATE rstSites SET SiteAddress2 = ? WHERE SiteName = ?", parameters);
+                        batch.Append("UPDATE rstSites SET SiteAddress2 = ? WHERE SiteName = ?", parameters);
                         break;
                     }
                     case "SiteAddress3": {
                         StatementParameters parameters = new StatementParameters();
                         parameters.Add("@PropVal", pair.Value);
                         parameters.Add("@SiteName", siteName);
-                        batch.hp("UPDATE rstSites SET SiteAddress3 = ? WHERE SiteName = ?", parameters);
+                        batch.Append("UPDATE rstSites SET SiteAddress3 = ? WHERE SiteName = ?", parameters);
                         break;
                     }
                     case "Timezone": {
                         StatementParameters parameters = new StatementParameters();
                         parameters.Add("@PropVal", pair.Value);
                         parameters.Add("@SiteName", siteName);
-                        batch.hp("UPDATE rstSites SET Timezone = ? WHERE SiteName = ?", parameters);
+                        batch.Append("UPDATE rstSites SET Timezone = ? WHERE SiteName = ?", parameters);
                         break;
                     }
                     case "LocationID": {
                         StatementParameters parameters = new StatementParameters();
                         parameters.Add("@PropVal", pair.Value);
                         parameters.Add("@SiteName", siteName);
-                        batch.hp("UPDATE rstSites SET LocationID = ? WHERE SiteName = ?", parameters);
+                        batch.Append("UPDATE rstSites SET LocationID = ? WHERE SiteName = ?", parameters);
                         break;
                     }
                     case "LocationRef1": {
                         StatementParameters parameters = new StatementParameters();
                         parameters.Add("@PropVal", pair.Value);
                         parameters.Add("@SiteName", siteName);
-                        batch.hp("UPDATE rstSites SET LocationRef1 = ? WHERE SiteName = ?", parameters);
+                        batch.Append("UPDATE rstSites SET LocationRef1 = ? WHERE SiteName = ?", parameters);
                         break;
                     }
                     case "LocationRef2": {
                         StatementParameters parameters = new StatementParameters();
                         parameters.Add("@PropVal", pair.Value);
                         parameters.Add("@SiteName", siteName);
-                        batch.hp("UPDATE rstSites SET LocationRef2 = ? WHERE SiteName = ?", parameters);
+                        batch.Append("UPDATE rstSites SET LocationRef2 = ? WHERE SiteName = ?", parameters);
                         break;
                     }
                 }
             }
             // When no recognised key is present, nothing is sent to the database.
-            if (!batch.CG)
+            if (!batch.HasContent)
                 return;
             
-            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.Text, batch.Parameters, true, System.Data.IsolationLevel.Serializable);
         }
         
         /// <summary>
@@ -3213,7 +3213,7 @@ from
             if (string.IsNullOrEmpty(workstation.WorkstationName)) {
                 throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "WorkstationName");
             }
-            CB batch = new CB();
+            Statement batch = new Statement();
             // A replace clears the workstation's site, user and peripheral links and updates its
             // fields. The links below are then added afresh within the same transaction.
             if (replaceExisting) {
@@ -3237,8 +3237,8 @@ from
                 }
             }
             // The batch always holds at least the insert or update, so this normally runs.
-            if (batch.CG) {
-                Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+            if (batch.HasContent) {
+                Database.ExecuteNonQuery(DataSources.WeltaZo, batch.Text, batch.Parameters, true, System.Data.IsolationLevel.Serializable);
             }
         }
         
@@ -3246,7 +3246,7 @@ from
         /// Adds one insert linking a catalogue peripheral (matched by name and type) to a
         /// workstation. A pair that already exists is skipped.
         /// </summary>
-        private static void AddInsertWorkstationPeripheral(CB batch, string workstationName, Peripheral peripheral) {
+        private static void AddInsertWorkstationPeripheral(Statement batch, string workstationName, Peripheral peripheral) {
             if (string.IsNullOrEmpty(peripheral.PeripheralName)) {
                 throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "PeripheralName");
             }
@@ -3311,7 +3311,7 @@ from
             parameters.Add("@WorkstationName", workstationName);
             parameters.Add("@PeripheralName", peripheral.PeripheralName);
             parameters.Add("@PeripheralType", peripheral.PeripheralType);
-            batch.hp(query, parameters);
+            batch.Append(query, parameters);
         }
         
         
@@ -3346,7 +3346,7 @@ from
             if ((ManagementDataManager.PeripheralExists(peripheral.PeripheralName, peripheral.PeripheralType) == false)) {
                 throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Peripheral", peripheral.PeripheralName);
             }
-            CB batch = new CB();
+            Statement batch = new Statement();
             if (replaceExisting) {
                 // The delete matches on catalogue PeripheralName, but here it receives
                 // WorkstationPeripheralName. The two are the same only when no separate
@@ -3362,7 +3362,7 @@ from
                 }
                 ManagementDataManager.AddInsertWorkstationPeripheral(batch, name, peripheral);
             }
-            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, batch.Text, batch.Parameters, true, System.Data.IsolationLevel.Serializable);
         }
         
         
@@ -3381,10 +3381,10 @@ from
                         || (workstationNames.Length == 0))) {
                 throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "WorkstationName");
             }
-            CB batch = new CB();
+            Statement batch = new Statement();
             ManagementDataManager.AddDeleteWorkstationPeripheral(batch, peripheralName, workstationNames);
-            if (batch.CG) {
-                Database.ExecuteNonQuery(DataSources.WeltaZo, batch.CE, batch.aO, true, System.Data.IsolationLevel.Serializable);
+            if (batch.HasContent) {
+                Database.ExecuteNonQuery(DataSources.WeltaZo, batch.Text, batch.Parameters, true, System.Data.IsolationLevel.Serializable);
             }
         }
         
@@ -3397,7 +3397,7 @@ from
         /// <param name="batch">Batch to add transaction.</param>
         /// <param name="peripheralName">Peripheral name.</param>
         /// <param name="workstationNames">Workstation names.</param>
-        private static void AddDeleteWorkstationPeripheral(CB batch, string peripheralName, string[] workstationNames) {
+        private static void AddDeleteWorkstationPeripheral(Statement batch, string peripheralName, string[] workstationNames) {
             string query = @"
                             delete from rstWorkstationPeripherals 
                             from 
@@ -3411,7 +3411,7 @@ from
                 StatementParameters parameters = new StatementParameters();
                 parameters.Add("@workstionName", workstationName);
                 parameters.Add("@peripheralName", peripheralName);
-                batch.hp(query, parameters);
+                batch.Append(query, parameters);
             }
         }
         
@@ -3423,7 +3423,7 @@ from
         /// </summary>
         /// <param name="batch">Batch to add transaction.</param>
         /// <param name="workstation">Workstation to insert.</param>
-        private static void AddInsertWorkstation(CB batch, Workstation workstation) {
+        private static void AddInsertWorkstation(Statement batch, Workstation workstation) {
             // The shared counter is raised and then read back as the new WorkStationID; the
             // Serializable batch keeps that pair from interleaving with other writers.
             string query = @"
@@ -3452,7 +3452,7 @@ from
             parameters.Add("@ComputerName", workstation.WorkstationDescription);
             parameters.Add("@Active", Convert.ToInt32(workstation.IsActive));
             parameters.Add("@ClientManagerPort", workstation.ClientManagerPort);
-            batch.hp(query, parameters);
+            batch.Append(query, parameters);
         }
 
         /// <summary>
@@ -3487,7 +3487,7 @@ from
         /// <param name="workstationDescription">Workstation description.</param>
         /// <param name="isActive">Is workstation active.</param>
         /// <param name="clientManagerPort">Client manager port.</param>
-        private static void AddUpdateWorkstation(CB batch, string workstationName, string workstationDescription, bool isActive, string clientManagerPort) {
+        private static void AddUpdateWorkstation(Statement batch, string workstationName, string workstationDescription, bool isActive, string clientManagerPort) {
             // Links are removed before the row update. Callers add new links after this in the
             // same batch, so a replace fully swaps sites, users and peripherals.
             string query = @" 
@@ -3524,7 +3524,7 @@ from
             parameters.Add("@WorkstationsActive", Convert.ToInt32(isActive));
             parameters.Add("@ClientManagerPort", clientManagerPort);
             parameters.Add("@rstWorkstations", workstationName);
-            batch.hp(query, parameters);
+            batch.Append(query, parameters);
         }
     }
 }

@@ -1,6 +1,8 @@
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Resources;
-using mos;
+using App.Shipping.Support;
+using Bx;
+using WeltaZo.Data;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -35,13 +37,13 @@ namespace rN
 
             // Parameter names must match what pelreto_ListSystemCarriers declares. The company and
             // site variants use different names for the service code.
-            var parameters = new DbParameterCollection();
+            var parameters = new StatementParameters();
             parameters.Add("@carrierAbbreviation", carrierAbbreviation);
             parameters.Add("@carrierName", carrierName);
             parameters.Add("@carrierServiceCode", carrierServiceCode);
 
-            using(var conexion = new DBConnectivity(DataSources.WeltaZo))
-            using (var reader = conexion.ExecuteSpDataReader("pelreto_ListSystemCarriers", parameters))
+            using(var conexion = new DatabaseClient(DataSources.WeltaZo))
+            using (var reader = conexion.ExecuteReaderProcedure("pelreto_ListSystemCarriers", parameters))
             {
                 // The procedure returns one flat row per carrier, service and special service
                 // combination. The tree is rebuilt by watching for key changes, so rows must
@@ -279,13 +281,13 @@ namespace rN
             var carrierName = filter.FirstOrDefault(x => x.CarrierFilterAttribute == CarrierFilterAttribute.CarrierName)?.CarrierFilterValue ?? string.Empty;
             var carrierServiceCode = filter.FirstOrDefault(x => x.CarrierFilterAttribute == CarrierFilterAttribute.CarrierServiceCode)?.CarrierFilterValue ?? string.Empty;
 
-            var parameters = new DbParameterCollection();
+            var parameters = new StatementParameters();
             parameters.Add("@carrierAbbreviation", carrierAbbreviation);
             parameters.Add("@carrierName", carrierName);
             parameters.Add("@companyServiceCode", carrierServiceCode);
 
-            using (var conexion = new DBConnectivity(DataSources.WeltaZo))
-            using (var reader = conexion.ExecuteSpDataReader("pelreto_ListCompanyCarriers", parameters))
+            using (var conexion = new DatabaseClient(DataSources.WeltaZo))
+            using (var reader = conexion.ExecuteReaderProcedure("pelreto_ListCompanyCarriers", parameters))
             {
                 // The grouping is the same as in GetCarriers. It relies on rows arriving ordered
                 // by carrier and then by service.
@@ -486,14 +488,14 @@ namespace rN
             var carrierName = filter.FirstOrDefault(x => x.CarrierFilterAttribute == CarrierFilterAttribute.CarrierName)?.CarrierFilterValue ?? string.Empty;
             var carrierServiceCode = filter.FirstOrDefault(x => x.CarrierFilterAttribute == CarrierFilterAttribute.CarrierServiceCode)?.CarrierFilterValue ?? string.Empty;
 
-            var parameters = new DbParameterCollection();
+            var parameters = new StatementParameters();
             parameters.Add("@siteName", siteName ?? string.Empty);
             parameters.Add("@carrierAbbreviation", carrierAbbreviation);
             parameters.Add("@carrierName", carrierName);
             parameters.Add("@siteServiceCode", carrierServiceCode);
 
-            using (var conexion = new DBConnectivity(DataSources.WeltaZo))
-            using (var reader = conexion.ExecuteSpDataReader("pelreto_ListSiteCarriers", parameters))
+            using (var conexion = new DatabaseClient(DataSources.WeltaZo))
+            using (var reader = conexion.ExecuteReaderProcedure("pelreto_ListSiteCarriers", parameters))
             {
                 // Rows are grouped by site, then carrier, then service. The result tree is only
                 // correct if the procedure sorts in that order.
@@ -718,8 +720,8 @@ namespace rN
         {
             // Null is rejected, but an empty string is allowed on purpose. Empty selects every
             // site and also updates the company level.
-            if (siteName == null) throw SRx.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
-            if (string.IsNullOrEmpty(carrierAbbreviation)) throw SRx.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+            if (siteName == null) throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
+            if (string.IsNullOrEmpty(carrierAbbreviation)) throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
 
             // The placeholders are positional "?" markers, so the parameters must be added in
             // exactly the order they appear in the SQL. The names used in Add are labels only.
@@ -741,7 +743,7 @@ namespace rN
             // The order here follows the placeholders: active flag, site test, site name,
             // abbreviation, then active flag, abbreviation and the site test for the second
             // statement.
-            var parameters = new DbParameterCollection();
+            var parameters = new StatementParameters();
             // The bool is sent as 0 or 1 for the Active column.
             parameters.Add("@SiteActive", Convert.ToInt32(isActive));
             parameters.Add("@SiteNameTest", siteName);
@@ -753,7 +755,7 @@ namespace rN
 
             // Both statements run in one serializable transaction, so the site and company changes
             // apply together or not at all.
-            DBConnectivity.Execute(DataSources.WeltaZo, queryBorrar, parameters, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, queryBorrar, parameters, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -770,10 +772,10 @@ namespace rN
         {
             // An empty site name is valid and selects the company-wide path below. Only null is
             // rejected.
-            if (siteName == null) throw SRx.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
-            if (string.IsNullOrEmpty(carrierAbbreviation)) throw SRx.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
-            if (string.IsNullOrEmpty(serviceCode)) throw SRx.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
-            if (string.IsNullOrEmpty(specialServiceName)) throw SRx.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
+            if (siteName == null) throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
+            if (string.IsNullOrEmpty(carrierAbbreviation)) throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+            if (string.IsNullOrEmpty(serviceCode)) throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
+            if (string.IsNullOrEmpty(specialServiceName)) throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
 
             // The positional order is Active, Required, service code, carrier abbreviation, site
             // name and special service name. The parameter list in the site branch follows the
@@ -835,21 +837,21 @@ from
             // An empty name updates the company and all linked sites.
             if(!string.IsNullOrEmpty(siteName))
             {
-                var parameters = new DbParameterCollection();
+                var parameters = new StatementParameters();
                 parameters.Add("@SiteActive", Convert.ToInt32(isActive));
                 parameters.Add("@SiteRequired", Convert.ToInt32(isRequired));
                 parameters.Add("@SiteServiceCode", serviceCode);
                 parameters.Add("@CarrierAbbreviation", carrierAbbreviation);
                 parameters.Add("@SiteName", siteName);
                 parameters.Add("@SpecialServiceName", specialServiceName);
-                DBConnectivity.Execute(DataSources.WeltaZo, queryBorrarSite, parameters, true, IsolationLevel.Serializable);
+                Database.ExecuteNonQuery(DataSources.WeltaZo, queryBorrarSite, parameters, true, IsolationLevel.Serializable);
             }
             else
             {
                 // Nine positional values are needed. The service code, abbreviation and special
                 // service name are each bound twice, once for each statement. The "B" names only
                 // keep the labels distinct.
-                var parameters = new DbParameterCollection();
+                var parameters = new StatementParameters();
                 parameters.Add("@CompanyActive", Convert.ToInt32(isActive));
                 parameters.Add("@CompanyServiceCode", serviceCode);
                 parameters.Add("@CompanySpecialServiceName", specialServiceName);
@@ -861,7 +863,7 @@ from
                 parameters.Add("@SpecialServiceNameB", specialServiceName);
                 // Both statements share one serializable transaction, so the company and site
                 // levels cannot drift apart.
-                DBConnectivity.Execute(DataSources.WeltaZo, queryBorrarEmpresa, parameters, true, IsolationLevel.Serializable);
+                Database.ExecuteNonQuery(DataSources.WeltaZo, queryBorrarEmpresa, parameters, true, IsolationLevel.Serializable);
             }
         }
 
@@ -901,7 +903,7 @@ from
 
             // Positional order: time, description, message, site name, account number, carrier
             // abbreviation.
-            var parameters = new DbParameterCollection();
+            var parameters = new StatementParameters();
             // The local server time is recorded, not UTC.
             parameters.Add("@EventTime", DateTime.Now);
             parameters.Add("@EventDescription", eventDescription);
@@ -910,7 +912,7 @@ from
             parameters.Add("@AccountNumber", accountNumber);
             parameters.Add("@CarrierAbbreviation", carrierAbbreviation);
 
-            DBConnectivity.Execute(DataSources.WeltaZo, queryBorrar, parameters, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, queryBorrar, parameters, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -958,7 +960,7 @@ from
             // indexing.
             if (list == null || list.Count == 0 || list[0].Carriers == null || list[0].Carriers.Length == 0)
             {
-                throw SRx.CreateException(MessageKeys.Exceptions.NotFound, "Carrier");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Carrier");
             }
             return list[0].Carriers[0];
         }
@@ -987,13 +989,13 @@ from
         {
             // Unlike the list methods, empty values are not substituted here, and null arguments
             // are passed through as they are.
-            var parameters = new DbParameterCollection();
+            var parameters = new StatementParameters();
             parameters.Add("@siteName", siteName);
             parameters.Add("@carrierAbbreviation", carrierAbbreviation);
             parameters.Add("@siteServiceCode", siteServiceCode);
 
-            using (DBConnectivity conexion = new DBConnectivity(DataSources.WeltaZo))
-            using (IDataReader reader = conexion.ExecuteSpDataReader("pelreto_GetShippingServiceInfo", parameters))
+            using (DatabaseClient conexion = new DatabaseClient(DataSources.WeltaZo))
+            using (IDataReader reader = conexion.ExecuteReaderProcedure("pelreto_GetShippingServiceInfo", parameters))
             {
                 // This stays null until a row is read. When the procedure returns no rows, the
                 // method returns null instead of throwing.

@@ -1,4 +1,6 @@
 namespace WeltaZo.Management;
+using App.Shipping.Support;
+using WeltaZo.Data;
 using WeltaZo.DataAccess;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Exceptions;
@@ -43,13 +45,13 @@ internal sealed class GenAccountDataAccess
 
         // Added in marker order: site name and account number for the join, then begin and end for
         // the where clause.
-        var sqlCommandParameters1 = new SqlCommandParameters();
+        var sqlCommandParameters1 = new StatementParameters();
         sqlCommandParameters1.Add("@SiteName", siteName);
         sqlCommandParameters1.Add("@AccountNumber", accountNumber);
         sqlCommandParameters1.Add("@Begin", begin);
         sqlCommandParameters1.Add("@End", end);
 
-        SqlHelper.ExecuteNonQuery(DataSources.WeltaZo, commandText, sqlCommandParameters1);
+        Database.ExecuteNonQuery(DataSources.WeltaZo, commandText, sqlCommandParameters1);
     }
 
 
@@ -111,11 +113,11 @@ internal sealed class GenAccountDataAccess
 
         // This order must follow the markers: account number comes first here, ahead of site name,
         // because that is the order of the joins.
-        var sqlCommandParameters1 = new SqlCommandParameters();
+        var sqlCommandParameters1 = new StatementParameters();
         sqlCommandParameters1.Add("@AccountNumber", anAccount.AccountNumber);
         sqlCommandParameters1.Add("@SiteName", anAccount.SiteName);
         sqlCommandParameters1.Add("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
-        using IDataReader dataReader = SqlHelper.ExecuteReader(DataSources.WeltaZo, commandText, sqlCommandParameters1);
+        using IDataReader dataReader = Database.ExecuteReader(DataSources.WeltaZo, commandText, sqlCommandParameters1);
         // Only the first row is read. Any further rows from the carrier join are ignored.
         if (!dataReader.Read())
         {
@@ -138,12 +140,12 @@ internal sealed class GenAccountDataAccess
         genAccountProperties.FreightDiscount = Convert.ToDecimal(dataReader["FreightDiscount"]);
         // Each enum column is parsed from its text together with an explicit fallback option. A
         // NULL column reaches the parser as an empty string.
-        genAccountProperties.ProNumberLevel = EnumParser.Parse(dataReader["ProLevel"].ToString(), ProNumberAssignmentOption.None);
+        genAccountProperties.ProNumberLevel = ShipmentHelpers.ParseEnum(dataReader["ProLevel"].ToString(), ProNumberAssignmentOption.None);
         genAccountProperties.ProNumberFixedPrefix = dataReader["ProFixedPrefix"].ToString();
         genAccountProperties.ProNumberFixedSuffix = dataReader["ProFixedSuffix"].ToString();
         genAccountProperties.ProNumberLength = dataReader["ProLength"].ToString();
         genAccountProperties.ProNumberIncrement = dataReader["ProSequence"].ToString();
-        genAccountProperties.ProNumerCheckDigit = EnumParser.Parse(dataReader["ProMod"].ToString(), ProNumerCheckDigitOption.None);
+        genAccountProperties.ProNumerCheckDigit = ShipmentHelpers.ParseEnum(dataReader["ProMod"].ToString(), ProNumerCheckDigitOption.None);
         genAccountProperties.MeterNumber = dataReader["MeterNumber"].ToString();
         genAccountProperties.FtpUrl = dataReader["FtpUrl"].ToString();
         genAccountProperties.FtpUserName = dataReader["FtpUserName"].ToString();
@@ -155,13 +157,13 @@ internal sealed class GenAccountDataAccess
         genAccountProperties.LabelRef3Text = dataReader["LabelRef3Text"].ToString();
         genAccountProperties.LabelRef3Field = dataReader["LabelRef3Field"].ToString();
         genAccountProperties.QRReferenceField = dataReader["QRReferenceField"].ToString();
-        genAccountProperties.LabelTemplateOption = EnumParser.Parse(dataReader["LabelTemplateOption"].ToString(), LabelTemplateOption.DEFAULT);
-        genAccountProperties.CloseDataOption = EnumParser.Parse(dataReader["CloseDataOption"].ToString(), CloseDataOption.AfterPickup);
-        genAccountProperties.TransmissionType = EnumParser.Parse(dataReader["TransmissionType"].ToString(), TransmissionType.OnSiteLogin);
-        genAccountProperties.TrackingNumberType = EnumParser.Parse(dataReader["TrackingNumberType"].ToString(), TrackingNumberTypeOption.None);
+        genAccountProperties.LabelTemplateOption = ShipmentHelpers.ParseEnum(dataReader["LabelTemplateOption"].ToString(), LabelTemplateOption.DEFAULT);
+        genAccountProperties.CloseDataOption = ShipmentHelpers.ParseEnum(dataReader["CloseDataOption"].ToString(), CloseDataOption.AfterPickup);
+        genAccountProperties.TransmissionType = ShipmentHelpers.ParseEnum(dataReader["TransmissionType"].ToString(), TransmissionType.OnSiteLogin);
+        genAccountProperties.TrackingNumberType = ShipmentHelpers.ParseEnum(dataReader["TrackingNumberType"].ToString(), TrackingNumberTypeOption.None);
         genAccountProperties.TrackingNumberPrefix = dataReader["TrackingNumberPrefix"].ToString();
-        genAccountProperties.TrackingNumberForm = EnumParser.Parse(dataReader["TrackingNumberForm"].ToString(), TrackingNumberFormOption.None);
-        genAccountProperties.PackageRateWeightBreak = EnumParser.Parse(dataReader["PackageRateWeightBreak"].ToString(), PackageRateWeightBreakOption.None);
+        genAccountProperties.TrackingNumberForm = ShipmentHelpers.ParseEnum(dataReader["TrackingNumberForm"].ToString(), TrackingNumberFormOption.None);
+        genAccountProperties.PackageRateWeightBreak = ShipmentHelpers.ParseEnum(dataReader["PackageRateWeightBreak"].ToString(), PackageRateWeightBreakOption.None);
 
 
         return genAccountProperties;
@@ -228,7 +230,7 @@ internal sealed class GenAccountDataAccess
                             ";
 
         // The order must match the markers: site name, account number, then carrier abbreviation.
-        var sqlCommandParameters1 = new SqlCommandParameters();
+        var sqlCommandParameters1 = new StatementParameters();
         // Site Name
         sqlCommandParameters1.Add("@DelSiteName", anAccount.SiteName);
         // Site Account
@@ -238,7 +240,7 @@ internal sealed class GenAccountDataAccess
 
         // The delete runs in a transaction at Serializable isolation, the same level used by
         // Insert and Update.
-        SqlHelper.ExecuteNonQuery(DataSources.WeltaZo, commandText, sqlCommandParameters1, true, IsolationLevel.Serializable);
+        Database.ExecuteNonQuery(DataSources.WeltaZo, commandText, sqlCommandParameters1, true, IsolationLevel.Serializable);
     }
 
     /// <summary>
@@ -256,13 +258,13 @@ internal sealed class GenAccountDataAccess
                                 rstSiteAccounts 
                                 inner join rstSites on SiteId = Site_Id and SiteName = ? and AccountNumber = ?";
 
-        var sqlCommandParameters1 = new SqlCommandParameters();
+        var sqlCommandParameters1 = new StatementParameters();
         // Site Name
         sqlCommandParameters1.Add("@SiteName", siteName);
         // Site Account
         sqlCommandParameters1.Add("@AccountNumber", accountNumber);
 
-        var result = SqlHelper.ExecuteScalar(DataSources.WeltaZo, commandText, sqlCommandParameters1);
+        var result = Database.ExecuteScalar(DataSources.WeltaZo, commandText, sqlCommandParameters1);
 
         // A missing row gives null from ExecuteScalar. It is reported as a NotFound error instead
         // of being returned as a default id.
@@ -295,13 +297,13 @@ internal sealed class GenAccountDataAccess
 	                                inner join rstSiteAccountGen on SiteAccountId = SiteAccount_Id 
                                 ";
 
-        var sqlCommandParameters1 = new SqlCommandParameters();
+        var sqlCommandParameters1 = new StatementParameters();
         // Site Name
         sqlCommandParameters1.Add("@SiteName", siteName);
         // Site Account
         sqlCommandParameters1.Add("@AccountNumber", accountNumber);
 
-        var result = SqlHelper.ExecuteScalar(DataSources.WeltaZo, commandText, sqlCommandParameters1);
+        var result = Database.ExecuteScalar(DataSources.WeltaZo, commandText, sqlCommandParameters1);
 
         if (result == null || result == DBNull.Value)
         {
@@ -376,7 +378,7 @@ internal sealed class GenAccountDataAccess
         // The parameter order must match the SET list exactly. The four tracking columns use
         // NullIf with a single marker each, so they get one parameter each, and @SiteAccountId
         // comes last for the where clause.
-        var sqlCommandParameters1 = new SqlCommandParameters();
+        var sqlCommandParameters1 = new StatementParameters();
         // Rated
         sqlCommandParameters1.Add("@RatedTest", properties.Rated);
         sqlCommandParameters1.Add("@Rated", properties.Rated);
@@ -480,7 +482,7 @@ internal sealed class GenAccountDataAccess
 
         // The update runs in a transaction at Serializable isolation. It matches on SiteAccount_Id
         // alone, so the site and account are resolved before this call.
-        SqlHelper.ExecuteNonQuery(DataSources.WeltaZo, commandText, sqlCommandParameters1, true, IsolationLevel.Serializable);
+        Database.ExecuteNonQuery(DataSources.WeltaZo, commandText, sqlCommandParameters1, true, IsolationLevel.Serializable);
     }
 
     /// <summary>
@@ -579,7 +581,7 @@ internal sealed class GenAccountDataAccess
         // The order must match the select list. It starts with site name and account number for
         // the subquery, then test and value pairs in column order, and ends with the four single
         // NullIf values.
-        var sqlCommandParameters1 = new SqlCommandParameters();
+        var sqlCommandParameters1 = new StatementParameters();
         // Site Account Id
         sqlCommandParameters1.Add("@SiteName", anAccount.SiteName);
         sqlCommandParameters1.Add("@AccountNumber", anAccount.AccountNumber);
@@ -685,6 +687,6 @@ internal sealed class GenAccountDataAccess
         // The insert runs in a transaction at Serializable isolation. It writes no row for
         // SiteAccount_ID if the subquery finds no account, and the database decides whether that
         // is allowed.
-        SqlHelper.ExecuteNonQuery(DataSources.WeltaZo, commandText, sqlCommandParameters1, true, IsolationLevel.Serializable);
+        Database.ExecuteNonQuery(DataSources.WeltaZo, commandText, sqlCommandParameters1, true, IsolationLevel.Serializable);
     }
 }

@@ -5,7 +5,11 @@ namespace WeltaZo.Management
     using System.Data;
     using System.Linq;
     using Common;
-    using DataLayer;
+    using App.Shipping.Support;
+    using Bx;
+    using global::DataAccess;
+    using rN;
+    using WeltaZo.Data;
     using WeltaZo.Integration.DataObjects.Management;
     using WeltaZo.Integration.Resources;
 
@@ -67,7 +71,7 @@ namespace WeltaZo.Management
 
             var company = new Company();
 
-            using (var reader = DataAccess.ExecuteReader(DataSources.WeltaZo, CompanyQuery))
+            using (var reader = Database.ExecuteReader(DataSources.WeltaZo, CompanyQuery))
             {
                 var siteNames = new List<string>();
 
@@ -112,7 +116,7 @@ namespace WeltaZo.Management
         {
             if (info == null)
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Management.LicenseNotFound);
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.LicenseNotFound);
             }
 
             // The address is written before the carrier diff, so it is saved even when there is
@@ -159,12 +163,12 @@ namespace WeltaZo.Management
         {
             if (site == null)
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Site License Info");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Site License Info");
             }
 
             if (site.Address == null || string.IsNullOrEmpty(site.Address.CompanyName))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Site Name");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Site Name");
             }
 
             // The site row is created or updated first, so the carrier lookup and the adds below
@@ -222,14 +226,14 @@ namespace WeltaZo.Management
         {
             if (string.IsNullOrEmpty(siteName))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
             }
 
             // Only shipments block the delete. Orders without shipments are removed by the script
             // below.
             if (CheckIfSiteRelatedDataExists(siteName))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Management.SiteCannotBeDeleted, siteName);
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.SiteCannotBeDeleted, siteName);
             }
 
             // The history row is inserted first because its select reads SiteId and SiteName from
@@ -276,7 +280,7 @@ namespace WeltaZo.Management
 
             // One value per "?" in script order. The date feeds the history insert and the ten
             // copies of siteName feed the remaining markers in turn.
-            var args = new Args();
+            var args = new StatementParameters();
             args.Add("@rstAdminHistoryDate", DateTime.Today);
             args.Add("@rstAdminHistorySiteName", siteName);
             args.Add("@rstUSerSitesSiteName", siteName);
@@ -291,7 +295,7 @@ namespace WeltaZo.Management
 
             // All statements commit or roll back together, so a failure part way leaves the site
             // intact.
-            DataAccess.Transact(DataSources.WeltaZo, query, args, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, args, true, IsolationLevel.Serializable);
         }
 
         #endregion
@@ -309,12 +313,12 @@ namespace WeltaZo.Management
             //******************
             if (carrier == null)
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "GenericCarrier");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "GenericCarrier");
             }
 
             if (string.IsNullOrEmpty(carrier.CarrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             var filter = new CarrierFilterParameter();
@@ -322,9 +326,9 @@ namespace WeltaZo.Management
             filter.CarrierFilterValue = carrier.CarrierAbbreviation;
 
             // Uniqueness is checked by abbreviation only. Two generic carriers may share a name.
-            if (CarrierLookup.GetCarriers(new[] { filter }).Count > 0)
+            if (CarriersConfigurationServices.GetCarriers(new[] { filter }).Count > 0)
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Management.ItemAlreadyExists, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemAlreadyExists, "CarrierAbbreviation");
             }
 
             //******************
@@ -365,8 +369,8 @@ namespace WeltaZo.Management
             var companyCarriers = "@rstCompanyCarriers";
             var siteCarriers = "@rstSiteCarriers";
 
-            var command = new SQLData();
-            var args = new Args();
+            var command = new Statement();
+            var args = new StatementParameters();
             args.Add(admin + "Date", DateTime.Today);
             args.Add(admin + "ObjectName", carrier.CarrierAbbreviation);
             args.Add(carriers + "Name", carrier.CarrierName);
@@ -376,11 +380,11 @@ namespace WeltaZo.Management
             args.Add(siteCarriers + "Active", Convert.ToInt32(carrier.IsActive));
             args.Add(siteCarriers + "Abbreviation", carrier.CarrierAbbreviation);
 
-            command.Add(query, args);
+            command.Append(query, args);
             // The carrier rows commit in their own transaction before any service is added. A
             // failing service therefore leaves the carrier and any services added before it in
             // place.
-            DataAccess.Transact(DataSources.WeltaZo, command.Commands, command.Args, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, command.Text, command.Parameters, true, IsolationLevel.Serializable);
 
             if (carrier.CarrierServices != null)
             {
@@ -411,34 +415,34 @@ namespace WeltaZo.Management
             //******************
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (service == null || string.IsNullOrEmpty(service.ServiceCode))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SerivceCode");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SerivceCode");
             }
 
             // A service code may exist only once per generic carrier.
-            if (CarrierManager.IsGenericCarrierService(carrierAbbreviation, service.ServiceCode))
+            if (ManagementDataManager.CarrierServiceExists(carrierAbbreviation, service.ServiceCode))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Management.ItemAlreadyExists, "Service", service.ServiceCode);
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemAlreadyExists, "Service", service.ServiceCode);
             }
 
             //******************
             //* database election to do all the inserts
             //******************
-            var query = new SQLData();
+            var query = new Statement();
 
             AddAppropriateCarrierServiceInserts(query, carrierAbbreviation, new[] { service });
 
             // Nothing is written when no insert was queued.
-            if (query.Commands.Length == 0)
+            if (query.Text.Length == 0)
             {
                 return;
             }
 
-            DataAccess.Transact(DataSources.WeltaZo, query.Commands, query.Args, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query.Text, query.Parameters, true, IsolationLevel.Serializable);
             // Runs in a separate transaction after the service rows exist, because its queries
             // find the service by abbreviation and code.
             AddProportionateSpecialService(carrierAbbreviation, service.ServiceCode);
@@ -579,7 +583,7 @@ where
 
             // Eight values for the eight "?" markers, in script order: abbreviation and code,
             // abbreviation, abbreviation, then abbreviation and code twice.
-            var args = new Args();
+            var args = new StatementParameters();
             args.Add("@carrierAbbreviation", carrierAbbreviation);
             args.Add("@serviceCode", serviceCode);
             args.Add("@carrierAbbreviation", carrierAbbreviation);
@@ -589,30 +593,30 @@ where
             args.Add("@carrierAbbreviation", carrierAbbreviation);
             args.Add("@serviceCode", serviceCode);
 
-            DataAccess.Transact(DataSources.WeltaZo, query, args, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, args, true, IsolationLevel.Serializable);
         }
         /// <summary>
         /// Queues, per service, the carrier service, company service, site service and service
         /// configuration inserts into the caller's batch. The later inserts find the service by
         /// abbreviation and code, so they must run after the first one in the same batch.
         /// </summary>
-        private static void AddAppropriateCarrierServiceInserts(SQLData query, string carrierAbbreviation, CarrierService[] services)
+        private static void AddAppropriateCarrierServiceInserts(Statement query, string carrierAbbreviation, CarrierService[] services)
         {
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (services == null)
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Services");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Services");
             }
 
             foreach (var item in services)
             {
                 // Starts from every attribute name of CarrierServiceAttribute. UseWeight defaults
                 // to "False" so that CWTAvailable is always a valid boolean.
-                var dicProperties = Helpers.GetEnumDictionary(typeof(CarrierServiceAttribute));
+                var dicProperties = ShipmentHelpers.fx(typeof(CarrierServiceAttribute));
                 dicProperties[CarrierServiceAttribute.UseWeight.ToString()] = bool.FalseString;
 
                 if (item.CarrierServiceConfiguration != null)
@@ -684,7 +688,7 @@ where
                                     ;
                                     ";
 
-                var args = new Args();
+                var args = new StatementParameters();
                 args.Add("@CarrierAbbreviation", carrierAbbreviation);
                 args.Add("@ServiceCode", item.ServiceCode);
                 args.Add("@ServiceName", item.ServiceDescription);
@@ -728,7 +732,7 @@ where
                 args.Add("@CWTAvailable", Convert.ToInt32(Convert.ToBoolean(dicProperties[CarrierServiceAttribute.UseWeight.ToString()])));
                 args.Add("@EffectiveDate", DateTime.Today);
 
-                query.Add(carrierService, args);
+                query.Append(carrierService, args);
 
                 // Company 1 gets the service under its own carrier code as its company code. The
                 // left join skips a service the company carrier already has.
@@ -754,10 +758,10 @@ where
 
                 var rstCompanyServices = "@CompanyServices";
 
-                var args2 = new Args();
+                var args2 = new StatementParameters();
                 args2.Add(rstCompanyServices + "CarrierAbbreviation", carrierAbbreviation);
                 args2.Add(rstCompanyServices + "CarrierServiceCode", item.ServiceCode);
-                query.Add(companyService, args2);
+                query.Append(companyService, args2);
 
                 // Each site linked to the carrier gets the service, matched by company service
                 // code. A company service already present at any site is skipped.
@@ -783,10 +787,10 @@ where
                         ;
                                         ";
 
-                var args3 = new Args();
+                var args3 = new StatementParameters();
                 args3.Add("@CarrierAbbreviation", carrierAbbreviation);
                 args3.Add("@CarrierServiceCode", item.ServiceCode);
-                query.Add(siteService, args3);
+                query.Append(siteService, args3);
 
                 // Creates default per-account limits from the service defaults. Only active sites,
                 // site services, accounts and company services are included, and existing
@@ -839,10 +843,10 @@ where
                         ";
 
                 var rstServiceConfigurations = "@Config";
-                var args4 = new Args();
+                var args4 = new StatementParameters();
                 args4.Add(rstServiceConfigurations + "CarrierAbbreviation", carrierAbbreviation);
                 args4.Add(rstServiceConfigurations + "ServiceCode", item.ServiceCode);
-                query.Add(configurations, args4);
+                query.Append(configurations, args4);
             }
         }
 
@@ -858,28 +862,28 @@ where
             //******************
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (specialService == null || string.IsNullOrEmpty(specialService.Name))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
             }
 
             //******************
             //* database election to do all the inserts
             //******************
-            var query = new SQLData();
+            var query = new Statement();
 
             AddAppropriateCarrierSpecialServiceInserts(query, carrierAbbreviation, new[] { specialService });
 
             // Nothing is run when no insert was queued.
-            if (!query.MoreCommands)
+            if (!query.HasContent)
             {
                 return;
             }
 
-            DataAccess.Transact(DataSources.WeltaZo, query.Commands, query.Args, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query.Text, query.Parameters, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -887,33 +891,33 @@ where
         /// already exists for the carrier does not add a new rstSpecialServices row. The linking
         /// inserts still run for it, and its type row is added if that type is new.
         /// </summary>
-        private static void AddAppropriateCarrierSpecialServiceInserts(SQLData query, string carrierAbbreviation, CarrierSpecialService[] specialServices)
+        private static void AddAppropriateCarrierSpecialServiceInserts(Statement query, string carrierAbbreviation, CarrierSpecialService[] specialServices)
         {
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (specialServices == null)
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServices");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServices");
             }
 
             foreach (var service in specialServices)
             {
                 if (service.Name == null)
                 {
-                    throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
                 }
 
                 if (service.Type == null)
                 {
-                    throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceType");
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceType");
                 }
 
                 if (service.Description == null)
                 {
-                    throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceDescription");
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceDescription");
                 }
 
                 // When the batch holds the same name more than once, SSTypeRule becomes "R" and
@@ -968,7 +972,7 @@ where
                 // as null.
                 var fields = new SpecialServiceTypeFields(service.CarrierSpecialServiceParameters);
 
-                var args2 = new Args();
+                var args2 = new StatementParameters();
                 args2.Add("@SpecialServiceName", service.Name);
                 args2.Add("@TypeRuleTest", typeValue);
                 args2.Add("@TypeRule", "R");
@@ -997,7 +1001,7 @@ where
                 args2.Add("@FromSpecialServiceName", service.Name);
                 args2.Add("@FromCarrierAbbreviation", carrierAbbreviation);
 
-                query.Add(carrierSpecialService, args2);
+                query.Append(carrierSpecialService, args2);
 
                 // Gives each of the carrier's services a consecutive ID: the current maximum plus
                 // the rank of that service among the carrier's services. The maximum is used
@@ -1103,7 +1107,7 @@ where
                 var sitesServices = "@Site";
                 var pubRates = "@PubRates";
 
-                var args3 = new Args();
+                var args3 = new StatementParameters();
                 args3.Add(carrierServicesSpecialServices + "Abbreivaton", carrierAbbreviation);
                 args3.Add(carrierServicesSpecialServices + "Name", service.Name);
                 // "P" marks a package-level special service and "S" a shipment-level one.
@@ -1122,7 +1126,7 @@ where
                 args3.Add(pubRates + "SpecialServiceName", service.Name);
                 args3.Add(pubRates + "CarrierAbbreviation", carrierAbbreviation);
 
-                query.Add(carrierSpecialServices, args3);
+                query.Append(carrierSpecialServices, args3);
 
                 // A type row is added only when Type is non-empty. The left join skips a type
                 // value the special service already has.
@@ -1150,14 +1154,14 @@ where
                                 ;
                                             ";
 
-                    var args5 = new Args();
+                    var args5 = new StatementParameters();
                     args5.Add("@Type", service.Type);
                     args5.Add("@TypeDesc", service.Description);
                     args5.Add("@CarrierAbbreviation", carrierAbbreviation);
                     args5.Add("@SpecialServiceName", service.Name);
                     args5.Add("@TypeTest", service.Type);
 
-                    query.Add(specialServiceType, args5);
+                    query.Append(specialServiceType, args5);
                 }
             }
         }
@@ -1170,12 +1174,12 @@ where
         {
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
-            if (!CarrierManager.IsGenericCarrierAbbreviation(string.Empty, carrierAbbreviation))
+            if (!ManagementDataManager.IsGenericCarrier(string.Empty, carrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Generic CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Generic CarrierAbbreviation");
             }
 
             if (newCarrierAbbreviation == null)
@@ -1198,13 +1202,13 @@ where
                                 CarrierAbbreviation = ?
                             ";
 
-            var args = new Args();
+            var args = new StatementParameters();
             args.Add("@CarrierNameTest", newCarrierDescription);
             args.Add("@CarrierName", newCarrierDescription);
             args.Add("@CarrierAbbreviationTest", newCarrierAbbreviation);
             args.Add("@CarrierAbbreviation", newCarrierAbbreviation);
             args.Add("@WhereCarrierAbbreviation", carrierAbbreviation);
-            DataAccess.Transact(DataSources.WeltaZo, query, args, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, args, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -1220,12 +1224,12 @@ where
 
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
-            if (!CarrierManager.IsGenericCarrierAbbreviation(string.Empty, carrierAbbreviation))
+            if (!ManagementDataManager.IsGenericCarrier(string.Empty, carrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Generic CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Generic CarrierAbbreviation");
             }
 
             var siteCarrierQuery = @"
@@ -1245,20 +1249,20 @@ where
                             where 1 = ?;
                             ";
 
-            var command = new SQLData();
+            var command = new Statement();
 
             foreach (var siteName in siteNames)
             {
-                var siteCarrierArgs = new Args();
+                var siteCarrierArgs = new StatementParameters();
                 siteCarrierArgs.Add("@SiteActive", Convert.ToInt32(isActive));
                 siteCarrierArgs.Add("@SiteNameTest", siteName);
                 siteCarrierArgs.Add("@SiteName", siteName);
                 siteCarrierArgs.Add("@SiteCarrierAbbreviation", carrierAbbreviation);
 
-                command.Add(siteCarrierQuery, siteCarrierArgs);
+                command.Append(siteCarrierQuery, siteCarrierArgs);
             }
 
-            var companyCarrierArgs = new Args();
+            var companyCarrierArgs = new StatementParameters();
             companyCarrierArgs.Add("@CompanyActive", Convert.ToInt32(isActive));
             companyCarrierArgs.Add("@CompanyCarrierAbbreviation", carrierAbbreviation);
             // The company-level row changes only when siteNames is an empty array ("where 1 = ?").
@@ -1266,9 +1270,9 @@ where
             // company.
             companyCarrierArgs.Add("@CompanySiteName", Convert.ToInt32(siteNames.Length == 0));
 
-            command.Add(companyCarrier, companyCarrierArgs);
+            command.Append(companyCarrier, companyCarrierArgs);
 
-            DataAccess.Transact(DataSources.WeltaZo, command.Commands, command.Args, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, command.Text, command.Parameters, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -1278,12 +1282,12 @@ where
         {
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
-            if (!CarrierManager.IsGenericCarrierAbbreviation(string.Empty, carrierAbbreviation))
+            if (!ManagementDataManager.IsGenericCarrier(string.Empty, carrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Generic CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Generic CarrierAbbreviation");
             }
 
             DeleteCompanyCarrier(carrierAbbreviation);
@@ -1298,22 +1302,22 @@ where
         {
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (service == null || string.IsNullOrEmpty(service.ServiceCode))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
             }
 
-            if (!CarrierManager.IsGenericCarrierAbbreviation(string.Empty, carrierAbbreviation))
+            if (!ManagementDataManager.IsGenericCarrier(string.Empty, carrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Generic CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Generic CarrierAbbreviation");
             }
 
-            if (CarrierManager.IsCarrierServiceInUse(carrierAbbreviation, service.ServiceCode))
+            if (ManagementDataManager.HasShipmentsForService(carrierAbbreviation, service.ServiceCode))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Management.ServiceCannotBeDeleted, service.ServiceCode);
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ServiceCannotBeDeleted, service.ServiceCode);
             }
 
             var query = @"
@@ -1357,7 +1361,7 @@ where
             var companyServices = "@CompanyServices";
             var carrierServices = "@CarrierServices";
 
-            var args = new Args();
+            var args = new StatementParameters();
             args.Add(siteSpecialServices, service.ServiceCode);
             args.Add(siteSpecialServices + "CarrierAbbreviation", carrierAbbreviation);
             args.Add(companySpecialServices, service.ServiceCode);
@@ -1371,33 +1375,33 @@ where
 
             // The ten values pair up as code then abbreviation for each of the five statements, in
             // script order.
-            DataAccess.Transact(DataSources.WeltaZo, query, args, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, args, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
         /// Deletes a special service of a generic carrier together with its types, links and rates.
-        /// Deletion is refused when IsGenericCarrierSpecialService reports true for it.
+        /// Deletion is refused when the special service has shipments.
         /// </summary>
         public static void DeleteGenericSpecialService(string carrierAbbreviation, string specialServiceName)
         {
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (string.IsNullOrEmpty(specialServiceName))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
             }
 
-            if (!CarrierManager.IsGenericCarrierAbbreviation(string.Empty, carrierAbbreviation))
+            if (!ManagementDataManager.IsGenericCarrier(string.Empty, carrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Generic CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Generic CarrierAbbreviation");
             }
 
-            if (CarrierManager.IsGenericCarrierSpecialService(carrierAbbreviation, specialServiceName))
+            if (ManagementDataManager.HasShipmentsForSpecialService(carrierAbbreviation, specialServiceName))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Management.SpecialServiceCannotBeDeleted, specialServiceName);
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.SpecialServiceCannotBeDeleted, specialServiceName);
             }
 
             var query = @"
@@ -1472,7 +1476,7 @@ where
             var specialServiceTypes = "@SpecialServiceTypes";
             var specialServices = "@SpecialService";
 
-            var args = new Args();
+            var args = new StatementParameters();
             // Binding follows Add order against the "?" markers, not these name prefixes. Every
             // statement takes the name first and the abbreviation second, so the values line up
             // because they alternate.
@@ -1493,7 +1497,7 @@ where
             args.Add(specialServices + "SpecialService", specialServiceName);
             args.Add(specialServices + "CarrierAbbreviation", carrierAbbreviation);
 
-            DataAccess.Transact(DataSources.WeltaZo, query, args, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, args, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -1509,12 +1513,12 @@ where
 
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (string.IsNullOrEmpty(serviceCode))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
             }
 
             var query = @"
@@ -1537,7 +1541,7 @@ where
             var rstSiteServices = "@Site";
             var rstCompanyServices = "@Company";
 
-            var args = new Args();
+            var args = new StatementParameters();
             args.Add(rstSiteServices + "Active", Convert.ToInt32(isActive));
             args.Add(rstSiteServices + "NameTest", siteName);
             args.Add(rstSiteServices + "Name", siteName);
@@ -1549,7 +1553,7 @@ where
             // 1 when no site was given. The company statement runs only under "where 1 = ?".
             args.Add(rstCompanyServices + "SiteName", Convert.ToInt32(siteName.Length == 0));
 
-            DataAccess.Transact(DataSources.WeltaZo, query, args, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, args, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -1564,27 +1568,27 @@ where
             //******************
             if (string.IsNullOrEmpty(siteName))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
             }
 
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (string.IsNullOrEmpty(serviceCode))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
             }
 
             if (string.IsNullOrEmpty(accountNumber))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "AccountNumber");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "AccountNumber");
             }
 
             // Starts from every attribute name, with UseWeight defaulting to "False", so each Add
             // below finds its key.
-            var dicProperties = Helpers.GetEnumDictionary(typeof(CarrierServiceAttribute));
+            var dicProperties = ShipmentHelpers.fx(typeof(CarrierServiceAttribute));
             dicProperties[CarrierServiceAttribute.UseWeight.ToString()] = bool.FalseString;
 
             foreach (var param in config)
@@ -1655,7 +1659,7 @@ where
 
             // Four delete values, twenty value pairs for the case expressions, then four insert
             // values, in script order.
-            var args = new Args();
+            var args = new StatementParameters();
             args.Add("@DeleteSiteName", siteName);
             args.Add("@DeleteSiteServiceCode", serviceCode);
             args.Add("@DeleteAccountNumber", accountNumber);
@@ -1681,15 +1685,15 @@ where
             args.Add("@DefCWTWeightFactor", dicProperties[CarrierServiceAttribute.DefCWTWeightFactor.ToString()]);
             // The flag becomes 0 or 1, so its len() test is never 0 and the service default for
             // CWTAvailable is never used here.
-            args.Add("@CWTAvailableTest", Convert.ToInt32(Helpers.ToBoolean(dicProperties[CarrierServiceAttribute.UseWeight.ToString()])));
-            args.Add("@CWTAvailable", Convert.ToInt32(Helpers.ToBoolean(dicProperties[CarrierServiceAttribute.UseWeight.ToString()])));
+            args.Add("@CWTAvailableTest", Convert.ToInt32(ShipmentHelpers.fy(dicProperties[CarrierServiceAttribute.UseWeight.ToString()])));
+            args.Add("@CWTAvailable", Convert.ToInt32(ShipmentHelpers.fy(dicProperties[CarrierServiceAttribute.UseWeight.ToString()])));
 
             args.Add("@InsertSiteName", siteName);
             args.Add("@InsertSiteServiceCode", serviceCode);
             args.Add("@InsertAccountNumber", accountNumber);
             args.Add("@InsertCarrierAbbreviation", carrierAbbreviation);
 
-            DataAccess.Transact(DataSources.WeltaZo, query, args, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, args, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -1705,17 +1709,17 @@ where
 
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (string.IsNullOrEmpty(specialServiceName))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
             }
 
-            if (!CarrierManager.IsGenericCarrierAbbreviation(string.Empty, carrierAbbreviation))
+            if (!ManagementDataManager.IsGenericCarrier(string.Empty, carrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Generic CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Generic CarrierAbbreviation");
             }
 
             var query = @"
@@ -1740,14 +1744,14 @@ where
                             ;
                             ";
 
-            var command = new SQLData();
+            var command = new Statement();
 
             foreach (var siteName in siteNames)
             {
                 var siteSpecialService = "@Site";
                 var compnaySpecialService = "@Company";
 
-                var args = new Args();
+                var args = new StatementParameters();
                 args.Add(siteSpecialService + "Active", Convert.ToInt32(isActive));
                 args.Add(siteSpecialService + "NameTest", siteName);
                 args.Add(siteSpecialService + "Name", siteName);
@@ -1759,10 +1763,10 @@ where
                 // Computed per entry, so only an empty site name also updates the company rows.
                 args.Add(compnaySpecialService + "SiteName", Convert.ToInt32(siteName.Length == 0));
 
-                command.Add(query, args);
+                command.Append(query, args);
             }
 
-            DataAccess.Transact(DataSources.WeltaZo, command.Commands, command.Args, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, command.Text, command.Parameters, true, IsolationLevel.Serializable);
         }
 
         #endregion
@@ -1777,15 +1781,15 @@ where
         {
             if (string.IsNullOrEmpty(siteName))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
             }
 
             var datatable = new DataTable();
             SiteRelatedDataCounts(siteName, datatable);
-            if (DataAccess.GotData(datatable))
+            if (Database.HasRows(datatable))
             {
                 var count = datatable.Rows[0]["ShipmentCount"];
-                if (!DataAccess.IsNull(count))
+                if (!Database.IsNull(count))
                 {
                     return (int)count > 0;
                 }
@@ -1808,10 +1812,10 @@ where
                         left join rstPackages on ShipmentId = Shipment_ID
                     ";
 
-            var args = new Args();
+            var args = new StatementParameters();
             args.Add("@SiteName", siteName);
 
-            DataAccess.Fill(DataSources.WeltaZo, counts, query, args);
+            Database.Fill(DataSources.WeltaZo, counts, query, args);
         }
 
         /// <summary>
@@ -1829,12 +1833,12 @@ where
         {
             if (siteName == null)
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
             }
 
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             var query = @"
@@ -1848,13 +1852,13 @@ where
 	                        inner join rstSites on SiteId = Site_Id and SiteName = case when len(?) = 0 then SiteName else ? end 
                             ";
 
-            var args = new Args();
+            var args = new StatementParameters();
             args.Add("@CarrierAbbreviation", carrierAbbreviation);
             args.Add("@SiteNameTest", siteName);
             args.Add("@SiteName", siteName);
 
-            var result = DataAccess.ExecuteScalar(DataSources.WeltaZo, query, args);
-            return !DataAccess.IsNull(result) && (int)result > 0;
+            var result = Database.ExecuteScalar(DataSources.WeltaZo, query, args);
+            return !Database.IsNull(result) && (int)result > 0;
         }
 
         /// <summary>
@@ -1889,10 +1893,10 @@ from
 order by CarrierAbbreviation 
                             ";
 
-            var args = new Args();
+            var args = new StatementParameters();
             args.Add("@upperBound", 9000);
 
-            using (var reader = DataAccess.ExecuteReader(DataSources.WeltaZo, query, args))
+            using (var reader = Database.ExecuteReader(DataSources.WeltaZo, query, args))
             {
                 var databaseList = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
@@ -1944,11 +1948,11 @@ from
 order by CarrierAbbreviation
                             ";
 
-            var args = new Args();
+            var args = new StatementParameters();
             args.Add("@siteName", siteName);
             args.Add("@upperBound", 9000);
 
-            using (var reader = DataAccess.ExecuteReader(DataSources.WeltaZo, query, args))
+            using (var reader = Database.ExecuteReader(DataSources.WeltaZo, query, args))
             {
                 var databaseList = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
@@ -2001,7 +2005,7 @@ order by CarrierAbbreviation
 	                    CompanyEmail = @CompanyEmail
                             ";
 
-            var args = new Args();
+            var args = new StatementParameters();
             args.Add("@CompanyName", info.Address.CompanyName);
             args.Add("@CompanyContact", info.Address.ContactName);
             args.Add("@CompanyAddress1", info.Address.AddressLine1);
@@ -2015,7 +2019,7 @@ order by CarrierAbbreviation
             args.Add("@CompanyFax", info.Address.FaxNumber);
             args.Add("@CompanyEmail", info.Address.EmailAddress);
 
-            using (var data = new DataAccess(DataSources.WeltaZo))
+            using (var data = new DatabaseClient(DataSources.WeltaZo))
             {
                 data.ExecuteNonQuery(query, args);
             }
@@ -2023,12 +2027,12 @@ order by CarrierAbbreviation
 
         private static void AddCompanyCarrier(string carrierAbbreviation)
         {
-            var args = new Args();
+            var args = new StatementParameters();
             args.Add("@carrierAbbreviation", carrierAbbreviation);
 
-            using (var data = new DataAccess(DataSources.WeltaZo))
+            using (var data = new DatabaseClient(DataSources.WeltaZo))
             {
-                data.ExecuteSprocNonQuery("pelreto_AddCompanyCarrier", args);
+                data.ExecuteNonQueryProcedure("pelreto_AddCompanyCarrier", args);
             }
         }
 
@@ -2036,15 +2040,15 @@ order by CarrierAbbreviation
         {
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
-            var args = new Args();
+            var args = new StatementParameters();
             args.Add("@carrierAbbreviation", carrierAbbreviation);
 
-            using (var data = new DataAccess(DataSources.WeltaZo))
+            using (var data = new DatabaseClient(DataSources.WeltaZo))
             {
-                data.ExecuteSprocNonQuery("pelreto_DeleteCompanyCarrier", args);
+                data.ExecuteNonQueryProcedure("pelreto_DeleteCompanyCarrier", args);
             }
         }
 
@@ -2054,7 +2058,7 @@ order by CarrierAbbreviation
         /// </summary>
         private static void AddUpdateSiteAddress(LicenseInfo info)
         {
-            var args = new Args();
+            var args = new StatementParameters();
             args.Add("@siteName", info.Address.CompanyName);
             args.Add("@siteContact", info.Address.ContactName);
             args.Add("@siteAddress1", info.Address.AddressLine1);
@@ -2068,32 +2072,32 @@ order by CarrierAbbreviation
             args.Add("@siteFax", info.Address.FaxNumber);
             args.Add("@siteEmail", info.Address.EmailAddress);
 
-            using (var data = new DataAccess(DataSources.WeltaZo))
+            using (var data = new DatabaseClient(DataSources.WeltaZo))
             {
-                data.ExecuteSprocNonQuery("pelreto_SetSiteInfo", args);
+                data.ExecuteNonQueryProcedure("pelreto_SetSiteInfo", args);
             }
         }
 
         private static void AddSiteCarrierFromGenericCarriers(string siteName)
         {
-            var args = new Args();
+            var args = new StatementParameters();
             args.Add("@siteName", siteName);
 
-            using (var data = new DataAccess(DataSources.WeltaZo))
+            using (var data = new DatabaseClient(DataSources.WeltaZo))
             {
-                data.ExecuteSprocNonQuery("pelreto_AddSiteCarrierFromGenericCarriers", args);
+                data.ExecuteNonQueryProcedure("pelreto_AddSiteCarrierFromGenericCarriers", args);
             }
         }
 
         private static void AddSiteCarrier(string siteName, string carrierAbbreviation)
         {
-            var args = new Args();
+            var args = new StatementParameters();
             args.Add("@siteName", siteName);
             args.Add("@carrierAbbreviation", carrierAbbreviation);
 
-            using (var data = new DataAccess(DataSources.WeltaZo))
+            using (var data = new DatabaseClient(DataSources.WeltaZo))
             {
-                data.ExecuteSprocNonQuery("pelreto_AddSiteCarrier", args);
+                data.ExecuteNonQueryProcedure("pelreto_AddSiteCarrier", args);
             }
         }
 
@@ -2101,21 +2105,21 @@ order by CarrierAbbreviation
         {
             if (string.IsNullOrEmpty(siteName))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SiteName");
             }
 
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
-            var args = new Args();
+            var args = new StatementParameters();
             args.Add("@siteName", siteName);
             args.Add("@carrierAbbreviation", carrierAbbreviation);
 
-            using (var data = new DataAccess(DataSources.WeltaZo))
+            using (var data = new DatabaseClient(DataSources.WeltaZo))
             {
-                data.ExecuteSprocNonQuery("pelreto_DeleteSiteCarrier", args);
+                data.ExecuteNonQueryProcedure("pelreto_DeleteSiteCarrier", args);
             }
         }
 
@@ -2173,13 +2177,13 @@ where
 	rstSiteSpecialServices.SiteSpecialServiceID is null
 ;";
 
-            var args = new Args();
+            var args = new StatementParameters();
             args.Add("@CarrierAbbreviation", carrierAbbreviation);
             args.Add("@CompanyServiceCode", companyServiceCode);
             args.Add("@CompanyServiceCodeSS", companyServiceCode);
             args.Add("@CarrierAbbreviationSS", carrierAbbreviation);
 
-            DataAccess.Transact(DataSources.WeltaZo, query, args, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, args, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -2191,17 +2195,17 @@ where
         {
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (string.IsNullOrEmpty(carrierServiceCode))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierServiceCode");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierServiceCode");
             }
 
             if (string.IsNullOrEmpty(newServiceCode))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "NewServicecode");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "NewServicecode");
             }
 
             var query = @"
@@ -2231,7 +2235,7 @@ where
 	                                inner join rstCarrierServicesSpecialServices on rstCarrierServicesSpecialServices.CarrierService_Id = rstCarrierServices.CarrierServiceID
                                 ;";
 
-            var args = new Args();
+            var args = new StatementParameters();
             args.Add("@CompanyServiceCode", newServiceCode);
             args.Add("@CompanyServiceDescription", newServiceDescription);
             args.Add("@CarrierAbbreviation", carrierAbbreviation);
@@ -2239,28 +2243,28 @@ where
             args.Add("@CarrierAbbreviationSS", carrierAbbreviation);
             args.Add("@CarrierServiceCodeSS", carrierServiceCode);
 
-            DataAccess.Transact(DataSources.WeltaZo, query, args, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, args, true, IsolationLevel.Serializable);
         }
 
         public static void DeleteCompanyCarrierService(string carrierAbbreviation, string serviceCode)
         {
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (string.IsNullOrEmpty(serviceCode))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
             }
 
-            var args = new Args();
+            var args = new StatementParameters();
             args.Add("@carrierAbbreviation", carrierAbbreviation);
             args.Add("@serviceCode", serviceCode);
 
-            using (var data = new DataAccess(DataSources.WeltaZo))
+            using (var data = new DatabaseClient(DataSources.WeltaZo))
             {
-                data.ExecuteSprocNonQuery("pelreto_RemoveServiceCode", args);
+                data.ExecuteNonQueryProcedure("pelreto_RemoveServiceCode", args);
             }
         }
 
@@ -2272,17 +2276,17 @@ where
         {
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (string.IsNullOrEmpty(serviceCode))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
             }
 
             if (string.IsNullOrEmpty(specialServiceName))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
             }
 
             var query = @"
@@ -2308,7 +2312,7 @@ where
                                         inner join rstSpecialServices on SpecialServiceId = SpecialService_Id and SpecialServiceName = ?
                                     ";
 
-            var args = new Args();
+            var args = new StatementParameters();
             args.Add("@ServiceCode", serviceCode);
             args.Add("@CarrierAbbreviation", carrierAbbreviation);
             args.Add("@SpecialServiceName", specialServiceName);
@@ -2316,7 +2320,7 @@ where
             args.Add("@CarrierAbbreviationForSite", carrierAbbreviation);
             args.Add("@SpecialServiceNameForSite", specialServiceName);
 
-            DataAccess.Transact(DataSources.WeltaZo, query, args, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, args, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -2327,17 +2331,17 @@ where
         {
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (string.IsNullOrEmpty(serviceCode))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
             }
 
             if (string.IsNullOrEmpty(specialServiceName))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
             }
 
             var query = @"
@@ -2358,12 +2362,12 @@ where
 	                                rstCompanySpecialServices.CompanySpecialServiceId is null
                                     ";
 
-            var args = new Args();
+            var args = new StatementParameters();
             args.Add("@ServiceCode", serviceCode);
             args.Add("@CarrierAbbreviation", carrierAbbreviation);
             args.Add("@SpecialServiceName", specialServiceName);
 
-            DataAccess.Transact(DataSources.WeltaZo, query, args, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, args, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -2374,22 +2378,22 @@ where
         {
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "CarrierAbbreviation");
             }
 
             if (string.IsNullOrEmpty(serviceCode))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
             }
 
             if (string.IsNullOrEmpty(newServiceCode))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "NewServiceCode");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "NewServiceCode");
             }
 
             if (!DoesCompanyCarrierServiceExist(carrierAbbreviation, serviceCode))
             {
-                throw Helpers.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "ServiceCode", serviceCode);
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "ServiceCode", serviceCode);
             }
 
             var query = @"
@@ -2403,14 +2407,14 @@ where
 	                            inner join rstCarrierServices on CarrierId = rstCarrierServices.Carrier_Id and CarrierServiceId = rstCompanyServices.CarrierService_Id 
                             ";
 
-            var args = new Args();
+            var args = new StatementParameters();
             args.Add("@NewServiceCode", newServiceCode);
             args.Add("@NewDescriptionTest", newServiceDescription);
             args.Add("@NewDescription", newServiceDescription);
             args.Add("@ServiceCode", serviceCode);
             args.Add("@CarrierAbbreviation", carrierAbbreviation);
 
-            DataAccess.Transact(DataSources.WeltaZo, query, args, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, args, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -2427,12 +2431,12 @@ where
 	                            inner join rstCarriers on CarrierId = Carrier_ID and CarrierAbbreviation = ?
                             ";
 
-            var args = new Args();
+            var args = new StatementParameters();
             args.Add("@serviceCode", serviceCode);
             args.Add("@carrierAbbreviation", carrierAbbreviation);
 
-            object result = DataAccess.ExecuteScalar(DataSources.WeltaZo, query, args);
-            if (DataAccess.IsNull(result))
+            object result = Database.ExecuteScalar(DataSources.WeltaZo, query, args);
+            if (Database.IsNull(result))
             {
                 return false;
             }
@@ -2445,21 +2449,21 @@ where
         /// </summary>
         public static List<FuelSurchargeRate> GetFuelSurchargeRates(string carrierAbbreviation)
         {
-            var args = new Args();
+            var args = new StatementParameters();
             args.Add("@carrierAbbreviation", carrierAbbreviation ?? string.Empty);
 
-            using (var data = new DataAccess(DataSources.WeltaZo))
+            using (var data = new DatabaseClient(DataSources.WeltaZo))
             {
                 var list = new List<FuelSurchargeRate>();
 
-                using (var r = data.ExecuteSprocReader("pelreto_FuelSurchargeSelect", args))
+                using (var r = data.ExecuteReaderProcedure("pelreto_FuelSurchargeSelect", args))
                 {
                     while (r.Read())
                     {
                         var item = new FuelSurchargeRate();
                         item.CarrierAbbreviation = r["CarrierAbbreviation"].ToString();
                         // An unknown category is read as International.
-                        item.FuelSurchargeType = Helpers.ParseEnum<FuelSurchargeType>(r["Category"].ToString(), FuelSurchargeType.International);
+                        item.FuelSurchargeType = ShipmentHelpers.ParseEnum<FuelSurchargeType>(r["Category"].ToString(), FuelSurchargeType.International);
                         item.FuelSurchargePercent = Convert.ToDecimal(r["FuelSurchargePercent"]);
 
                         // An empty date leaves the property null. DBNull gives an empty string

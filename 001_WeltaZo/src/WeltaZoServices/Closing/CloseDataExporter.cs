@@ -3,7 +3,8 @@ namespace WeltaZoServices.Closing
     using WeltaZo.Integration.DataObjects.Management;
     using WeltaZo.Integration.Resources;
     using WeltaZoServices.Common;
-    using WeltaZoServices.Data;
+    using App.Shipping.Support;
+    using WeltaZo.Data;
     using System;
     using System.Data;
     using System.IO;
@@ -119,10 +120,10 @@ namespace WeltaZoServices.Closing
             // A close with no matching rows writes no file at all, not even a header-only one.
             if (data.Rows.Count > 0)
             {
-                DelimitedFileWriter writer = new DelimitedFileWriter();
-                // The third argument is passed as true to the DelimitedFileWriter; the CSV column
+                CsvWriter writer = new CsvWriter();
+                // The third argument is passed as true to the CsvWriter; the CSV column
                 // order is the SELECT order of each query.
-                writer.Write(path, data, true);
+                writer.Save(path, data, true);
             }
         }
 
@@ -135,11 +136,11 @@ namespace WeltaZoServices.Closing
         {
             if (string.IsNullOrEmpty(path))
             {
-                throw Helpers.GenerateException(MessageKeys.Exceptions.IsNotValid, new object[] { "Export File Path" });
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotValid, new object[] { "Export File Path" });
             }
             if (string.IsNullOrEmpty(fileName))
             {
-                throw Helpers.GenerateException(MessageKeys.Exceptions.IsNotValid, new object[] { "Export File Path" });
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotValid, new object[] { "Export File Path" });
             }
             // GetFullPath resolves relative segments against the process's current directory, so a
             // relative export path depends on where the host is running.
@@ -149,7 +150,7 @@ namespace WeltaZoServices.Closing
             // caught here as well.
             if (decodedFileName.IndexOfAny(System.IO.Path.GetInvalidFileNameChars()) > -1)
             {
-                throw Helpers.GenerateException(MessageKeys.Exceptions.IsNotValid, new object[] { "Export File Path" });
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotValid, new object[] { "Export File Path" });
             }
             string combinedPath = System.IO.Path.Combine(fullPath, decodedFileName);
             // Path.Combine returns the second argument alone when it is rooted, and this prefix
@@ -157,7 +158,7 @@ namespace WeltaZoServices.Closing
             // file-system behaviour.
             if (!combinedPath.StartsWith(fullPath, StringComparison.InvariantCultureIgnoreCase))
             {
-                throw Helpers.GenerateException(MessageKeys.Exceptions.IsNotValid, new object[] { "Export File Path" });
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotValid, new object[] { "Export File Path" });
             }
             return combinedPath;
         }
@@ -227,11 +228,11 @@ namespace WeltaZoServices.Closing
 	                            AccountNumber = ? AND
 	                            CloseNumber = ?
                             ";
-            QueryParameterCollection parameters = new QueryParameterCollection();
-            parameters.AddWithValue("@AccountNumber", account.AccountNumber);
-            parameters.AddWithValue("@CloseNumber", closeNumber);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@AccountNumber", account.AccountNumber);
+            parameters.Add("@CloseNumber", closeNumber);
             DataTable dst = new DataTable();
-            DataAccess.FillDataTable(DataSources.WeltaZo, dst, query, parameters);
+            Database.Fill(DataSources.WeltaZo, dst, query, parameters);
             return dst;
         }
     }
@@ -416,11 +417,11 @@ namespace WeltaZoServices.Closing
 	                            AccountNumber = ? AND
 	                            CloseNumber = ?
                             ";
-            QueryParameterCollection parameters = new QueryParameterCollection();
-            parameters.AddWithValue("@AccountNumber", account.AccountNumber);
-            parameters.AddWithValue("@CloseNumber", closeNumber);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@AccountNumber", account.AccountNumber);
+            parameters.Add("@CloseNumber", closeNumber);
             DataTable dst = new DataTable();
-            DataAccess.FillDataTable(DataSources.WeltaZo, dst, query, parameters);
+            Database.Fill(DataSources.WeltaZo, dst, query, parameters);
             return dst;
         }
     }
@@ -518,11 +519,11 @@ namespace WeltaZoServices.Closing
                                     ShippingUnitsUOM,
                                     bol.FreightClass
                             ";
-            QueryParameterCollection parameters = new QueryParameterCollection();
-            parameters.AddWithValue("@AccountNumber", account.AccountNumber);
-            parameters.AddWithValue("@CloseNumber", closeNumber);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@AccountNumber", account.AccountNumber);
+            parameters.Add("@CloseNumber", closeNumber);
             DataTable dst = new DataTable();
-            DataAccess.FillDataTable(DataSources.WeltaZo, dst, query, parameters);
+            Database.Fill(DataSources.WeltaZo, dst, query, parameters);
             return dst;
 
         }
@@ -614,11 +615,11 @@ namespace WeltaZoServices.Closing
                                 ShippingUnitsUOM,
                                 bol.FreightClass
                             ";
-            QueryParameterCollection parameters = new QueryParameterCollection();
-            parameters.AddWithValue("@AccountNumber", account.AccountNumber);
-            parameters.AddWithValue("@CloseNumber", closeNumber);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@AccountNumber", account.AccountNumber);
+            parameters.Add("@CloseNumber", closeNumber);
             DataTable dst = new DataTable();
-            DataAccess.FillDataTable(DataSources.WeltaZo, dst, query, parameters);
+            Database.Fill(DataSources.WeltaZo, dst, query, parameters);
             return dst;
 
         }
@@ -710,11 +711,11 @@ namespace WeltaZoServices.Closing
                                 ShippingUnitsUOM,
                                 bol.FreightClass
                             ";
-            QueryParameterCollection parameters = new QueryParameterCollection();
-            parameters.AddWithValue("@AccountNumber", account.AccountNumber);
-            parameters.AddWithValue("@CloseNumber", closeNumber);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@AccountNumber", account.AccountNumber);
+            parameters.Add("@CloseNumber", closeNumber);
             DataTable dst = new DataTable();
-            DataAccess.FillDataTable(DataSources.WeltaZo, dst, query, parameters);
+            Database.Fill(DataSources.WeltaZo, dst, query, parameters);
             return dst;
 
         }

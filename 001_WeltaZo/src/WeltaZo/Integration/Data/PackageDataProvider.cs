@@ -10,12 +10,14 @@ using WeltaZo.Integration.Resources;
 
 using MessageKeys = WeltaZo.Integration.Resources.MessageKeys;
 using App.Shipping.Support;
+using Bx;
+using WeltaZo.Data;
 
 namespace WeltaZo.Integration.Data
 {
     /// <summary>
     /// Static data access for packages and the rows hung off them: hazmat lines, commodities,
-    /// package special services and rstSwog split-order links. Each call opens its own DataAccess
+    /// package special services and rstSwog split-order links. Each call opens its own DatabaseClient
     /// on the WeltaZo source, so separate calls share no transaction.
     /// </summary>
     internal sealed class PackageDataProvider
@@ -54,21 +56,21 @@ end else begin
 end 
                     ";
 
-            var parms = new DataParameterCollection();
-            parms.Append("@siteName", identifier.SiteName);
+            var parms = new StatementParameters();
+            parms.Add("@siteName", identifier.SiteName);
             // The package's own order number is the master order. The order number on swog is the
             // linked order.
-            parms.Append("@primaryOrderNumber", identifier.OrderNumber);
-            parms.Append("@shipmentNumber", identifier.ShipmentNumber);
-            parms.Append("@packageNumber", identifier.PackageNumber);
-            parms.Append("@orderNumber", swog.OrderNumber);
-            parms.Append("@productCode", swog.ProductCode);
-            parms.Append("@swogRef1", swog.SwogRef1);
-            parms.Append("@swogRef2", swog.SwogRef2);
-            parms.Append("@swogRef3", swog.SwogRef3);
-            parms.Append("@swogRef4", swog.SwogRef4);
+            parms.Add("@primaryOrderNumber", identifier.OrderNumber);
+            parms.Add("@shipmentNumber", identifier.ShipmentNumber);
+            parms.Add("@packageNumber", identifier.PackageNumber);
+            parms.Add("@orderNumber", swog.OrderNumber);
+            parms.Add("@productCode", swog.ProductCode);
+            parms.Add("@swogRef1", swog.SwogRef1);
+            parms.Add("@swogRef2", swog.SwogRef2);
+            parms.Add("@swogRef3", swog.SwogRef3);
+            parms.Add("@swogRef4", swog.SwogRef4);
 
-            using (var db = new DataAccess(DataSources.WeltaZo))
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
                 db.ExecuteNonQuery(cmd, parms);
             }
@@ -91,13 +93,13 @@ end
                         PackageNumber = @packageNumber
                     ";
 
-            var parms = new DataParameterCollection();
-            parms.Append("@siteName", identifier.SiteName);
-            parms.Append("@orderNumber", swog.OrderNumber);
-            parms.Append("@productCode", swog.ProductCode);
-            parms.Append("@packageNumber", identifier.PackageNumber);
+            var parms = new StatementParameters();
+            parms.Add("@siteName", identifier.SiteName);
+            parms.Add("@orderNumber", swog.OrderNumber);
+            parms.Add("@productCode", swog.ProductCode);
+            parms.Add("@packageNumber", identifier.PackageNumber);
 
-            using (var db = new DataAccess(DataSources.WeltaZo))
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
                 db.ExecuteNonQuery(cmd, parms);
             }
@@ -130,14 +132,14 @@ end
                         rstPackageHazmat.ProperShippingName = @properShippingName
                     ";
 
-            var parms = new DataParameterCollection();
-            parms.Append("@siteName", identifier.SiteName);
-            parms.Append("@orderNumber", identifier.OrderNumber);
-            parms.Append("@shipmentNumber", identifier.ShipmentNumber);
-            parms.Append("@packageNumber", identifier.PackageNumber);
-            parms.Append("@properShippingName", properShippingName);
+            var parms = new StatementParameters();
+            parms.Add("@siteName", identifier.SiteName);
+            parms.Add("@orderNumber", identifier.OrderNumber);
+            parms.Add("@shipmentNumber", identifier.ShipmentNumber);
+            parms.Add("@packageNumber", identifier.PackageNumber);
+            parms.Add("@properShippingName", properShippingName);
 
-            using (var db = new DataAccess(DataSources.WeltaZo))
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
                 db.ExecuteNonQuery(cmd, parms);
             }
@@ -169,14 +171,14 @@ end
                         rstPackageCommodities.PartNumber = @partNumber
                     ";
 
-            var parms = new DataParameterCollection();
-            parms.Append("@siteName", identifier.SiteName);
-            parms.Append("@orderNumber", identifier.OrderNumber);
-            parms.Append("@shipmentNumber", identifier.ShipmentNumber);
-            parms.Append("@packageNumber", identifier.PackageNumber);
-            parms.Append("@partNumber", partNumber);
+            var parms = new StatementParameters();
+            parms.Add("@siteName", identifier.SiteName);
+            parms.Add("@orderNumber", identifier.OrderNumber);
+            parms.Add("@shipmentNumber", identifier.ShipmentNumber);
+            parms.Add("@packageNumber", identifier.PackageNumber);
+            parms.Add("@partNumber", partNumber);
 
-            using (var db = new DataAccess(DataSources.WeltaZo))
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
                 db.ExecuteNonQuery(cmd, parms);
             }
@@ -219,14 +221,14 @@ end
                             rstSpecialServices.SpecialServiceName = @SelectSpecialServiceName
                         ;";
 
-            var parms = new DataParameterCollection();
-            parms.Append("@SelectSiteName", identifier.SiteName);
-            parms.Append("@SelectOrderNumber", identifier.OrderNumber);
-            parms.Append("@SelectShipmentNumber", identifier.ShipmentNumber);
-            parms.Append("@SelectPackageNumber", identifier.PackageNumber);
-            parms.Append("@SelectSpecialServiceName", specialServiceName);
+            var parms = new StatementParameters();
+            parms.Add("@SelectSiteName", identifier.SiteName);
+            parms.Add("@SelectOrderNumber", identifier.OrderNumber);
+            parms.Add("@SelectShipmentNumber", identifier.ShipmentNumber);
+            parms.Add("@SelectPackageNumber", identifier.PackageNumber);
+            parms.Add("@SelectSpecialServiceName", specialServiceName);
 
-            using (var db = new DataAccess(DataSources.WeltaZo))
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
                 using (var reader = db.ExecuteReader(cmd, parms))
                 {
@@ -249,12 +251,12 @@ end
             if (!packageSpecialServiceId.HasValue)
                 return;
 
-            using (var db = new TransactionalDataAccess(DataSources.WeltaZo))
+            using (var db = new DataWriter(DataSources.WeltaZo))
             {
                 db.BeginTransaction();
 
-                var deleteParams = new DataParameterCollection();
-                deleteParams.Append("@pkgssid", packageSpecialServiceId);
+                var deleteParams = new StatementParameters();
+                deleteParams.Add("@pkgssid", packageSpecialServiceId);
                 db.ExecuteNonQuery("delete rstPackageSpecialServices where PackageSpecialServiceID = @pkgssid;", deleteParams);
 
                 // The totals are only adjusted when one of the charges is positive. A zero or
@@ -269,10 +271,10 @@ end
                                         where 
                                             rstPackages.PackageID = @pkgid;";
 
-                    var packageParams = new DataParameterCollection();
-                    packageParams.Append("@pub", pubCharge);
-                    packageParams.Append("@neg", negCharge);
-                    packageParams.Append("@pkgid", packageId.Value);
+                    var packageParams = new StatementParameters();
+                    packageParams.Add("@pub", pubCharge);
+                    packageParams.Add("@neg", negCharge);
+                    packageParams.Add("@pkgid", packageId.Value);
                     db.ExecuteNonQuery(packageCommand, packageParams);
 
                     // The same amounts are taken off both the shipment's package special service
@@ -286,16 +288,16 @@ end
                                         where 
                                             rstShipments.ShipmentID = @shpmtid;";
 
-                    var shipmentParams = new DataParameterCollection();
-                    shipmentParams.Append("@pub", pubCharge);
-                    shipmentParams.Append("@neg", negCharge);
-                    shipmentParams.Append("@shpmtid", shipmentId.Value);
+                    var shipmentParams = new StatementParameters();
+                    shipmentParams.Add("@pub", pubCharge);
+                    shipmentParams.Add("@neg", negCharge);
+                    shipmentParams.Add("@shpmtid", shipmentId.Value);
                     db.ExecuteNonQuery(shipmentCommand, shipmentParams);
                 }
 
                 // The delete and both total updates are committed together. If a step throws
                 // before this line, the commit is never reached.
-                db.CommitTransaction();
+                db.Commit();
             }
         }
 
@@ -341,18 +343,18 @@ end
                         "rstPackages.PackageNumber = @packageNumber) begin select 1 PE end else begin select 0 PE end" +
                     $"{Environment.NewLine}";
             
-            var parms = new DataParameterCollection();
-            parms.Append("@siteName", identifier.SiteName);
-            parms.Append("@orderNumber", identifier.OrderNumber);
-            parms.Append("@shipmentNumber", identifier.ShipmentNumber);
-            parms.Append("@packageNumber", identifier.PackageNumber);
+            var parms = new StatementParameters();
+            parms.Add("@siteName", identifier.SiteName);
+            parms.Add("@orderNumber", identifier.OrderNumber);
+            parms.Add("@shipmentNumber", identifier.ShipmentNumber);
+            parms.Add("@packageNumber", identifier.PackageNumber);
 
-            using (var db = new DataAccess(DataSources.WeltaZo))
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
-                var scalarResult = db.ExecuteId(cmd, parms);
+                var scalarResult = db.ExecuteScalar(cmd, parms);
 
                 // A null result counts as "not found".
-                if (DataAccess.IsNullResult(scalarResult))
+                if (DatabaseClient.IsNull(scalarResult))
                     return false;
 
                 return (int)scalarResult > 0;
@@ -371,7 +373,7 @@ end
                 return;
 
             string cmdTemplate = string.Empty;
-            DataParameterCollection parms = new DataParameterCollection();
+            StatementParameters parms = new StatementParameters();
             
             // The whole delete runs as one batch of statements on a plain DataAccess with no
             // explicit transaction opened here, so if a later statement fails, the earlier ones
@@ -504,39 +506,39 @@ end
                 // Every statement in the batch takes its own set of parameter names, so the same
                 // four identifier values are added once per statement. A statement added to the
                 // batch needs its own uniquely named parameters here.
-                parms.Append("@LogSiteName", identifier.SiteName);
-                parms.Append("@LogOrderNumber", identifier.OrderNumber);
-                parms.Append("@LogShipmentNumber", identifier.ShipmentNumber);
-                parms.Append("@LogPackageNumber", identifier.PackageNumber);
-                parms.Append("@HazMatSiteName", identifier.SiteName);
-                parms.Append("@HazMatOrderNumber", identifier.OrderNumber);
-                parms.Append("@HazMatShipmentNumber", identifier.ShipmentNumber);
-                parms.Append("@HazMatPackageNumber", identifier.PackageNumber);
-                parms.Append("@SpecialServicesSiteName", identifier.SiteName);
-                parms.Append("@SpecialServicesOrderNumber", identifier.OrderNumber);
-                parms.Append("@SpecialServicesShipmentNumber", identifier.ShipmentNumber);
-                parms.Append("@SpecialServicesPackageNumber", identifier.PackageNumber);
-                parms.Append("@CommoditiesSiteName", identifier.SiteName);
-                parms.Append("@CommoditiesOrderNumber", identifier.OrderNumber);
-                parms.Append("@CommoditiesShipmentNumber", identifier.ShipmentNumber);
-                parms.Append("@CommoditiesPackageNumber", identifier.PackageNumber);
+                parms.Add("@LogSiteName", identifier.SiteName);
+                parms.Add("@LogOrderNumber", identifier.OrderNumber);
+                parms.Add("@LogShipmentNumber", identifier.ShipmentNumber);
+                parms.Add("@LogPackageNumber", identifier.PackageNumber);
+                parms.Add("@HazMatSiteName", identifier.SiteName);
+                parms.Add("@HazMatOrderNumber", identifier.OrderNumber);
+                parms.Add("@HazMatShipmentNumber", identifier.ShipmentNumber);
+                parms.Add("@HazMatPackageNumber", identifier.PackageNumber);
+                parms.Add("@SpecialServicesSiteName", identifier.SiteName);
+                parms.Add("@SpecialServicesOrderNumber", identifier.OrderNumber);
+                parms.Add("@SpecialServicesShipmentNumber", identifier.ShipmentNumber);
+                parms.Add("@SpecialServicesPackageNumber", identifier.PackageNumber);
+                parms.Add("@CommoditiesSiteName", identifier.SiteName);
+                parms.Add("@CommoditiesOrderNumber", identifier.OrderNumber);
+                parms.Add("@CommoditiesShipmentNumber", identifier.ShipmentNumber);
+                parms.Add("@CommoditiesPackageNumber", identifier.PackageNumber);
                 // The rstSwog delete matches only site, master order and package number, with no
                 // shipment number. Links with the same package number under another shipment of
                 // that order are removed too.
-                parms.Append("@SwogSiteName", identifier.SiteName);
-                parms.Append("@SwogMasterOrderNumber", identifier.OrderNumber);
-                parms.Append("@SwogPackageNumber", identifier.PackageNumber);
+                parms.Add("@SwogSiteName", identifier.SiteName);
+                parms.Add("@SwogMasterOrderNumber", identifier.OrderNumber);
+                parms.Add("@SwogPackageNumber", identifier.PackageNumber);
                 // The last statement only deletes a package whose VoidNumber is null. A voided
                 // package keeps its rstPackages row even though its hazmat, special service,
                 // commodity and rstSwog rows are deleted above.
-                parms.Append("@PackagesSiteName", identifier.SiteName);
-                parms.Append("@PackagesOrderNumber", identifier.OrderNumber);
-                parms.Append("@PackagesShipmentNumber", identifier.ShipmentNumber);
-                parms.Append("@PackagesPackageNumber", identifier.PackageNumber);
+                parms.Add("@PackagesSiteName", identifier.SiteName);
+                parms.Add("@PackagesOrderNumber", identifier.OrderNumber);
+                parms.Add("@PackagesShipmentNumber", identifier.ShipmentNumber);
+                parms.Add("@PackagesPackageNumber", identifier.PackageNumber);
 
             // The log insert only copies a package that has a tracking number and no void number.
             // An unshipped package is deleted without leaving a row in rstPackageDeleteLog.
-            using (var db = new DataAccess(DataSources.WeltaZo))
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
                 db.ExecuteNonQuery(cmdTemplate, parms);
             }
@@ -575,40 +577,40 @@ end
                 shipWeight = attributes.ShipWeight.GetValueOrDefault();
             }
 
-            var parameters = new DataParameterCollection();
-            parameters.Append("@shipmentID", shipment.InternalShipmentId);
-            parameters.Append("@packageNumber", package.PackageIdentifier.PackageNumber.ToString());
-            parameters.Append("@packageStatus", package.Status.ToString().ToUpper());
+            var parameters = new StatementParameters();
+            parameters.Add("@shipmentID", shipment.InternalShipmentId);
+            parameters.Add("@packageNumber", package.PackageIdentifier.PackageNumber.ToString());
+            parameters.Add("@packageStatus", package.Status.ToString().ToUpper());
             // Every new package is added with sequence 1.
-            parameters.Append("@sequence", 1);
-            parameters.Append("@trackingNumber", trackingNumber);
-            parameters.Append("@actualWeight", package.ActualWeight);
-            parameters.Append("@shipWeight", shipWeight.GetValueOrDefault());
-            parameters.Append("@length", package.Length);
-            parameters.Append("@width", package.Width);
-            parameters.Append("@height", package.Height);
-            parameters.Append("@dimWeightFactor", package.DimWeightFactor);
-            parameters.Append("@freightClass", package.FreightClass);
-            parameters.Append("@shipPubRate", shipPubRate.GetValueOrDefault());
-            parameters.Append("@shipNegRate", shipNegRate.GetValueOrDefault());
-            parameters.Append("@invoiceNumber", package.Reference.InvoiceNumber);
-            parameters.Append("@voidNumber", voidNumber);
-            parameters.Append("@picker", package.Reference.Picker);
-            parameters.Append("@packer", package.Reference.Packer);
-            parameters.Append("@referenceP1", package.Reference.ReferenceP1);
-            parameters.Append("@referenceP2", package.Reference.ReferenceP2);
-            parameters.Append("@packageHandlingCharge", package.PackageHandlingCharge);
-            parameters.Append("@altShipPubRate", altShipPubRate.GetValueOrDefault());
-            parameters.Append("@altShipNegRate", altShipNegRate.GetValueOrDefault());
-            parameters.Append("@weightUOM", package.WeightUOM.ToString());
-            parameters.Append("@dimUOM", package.DimUOM);
-            parameters.Append("@shipper", package.Reference.Shipper);
+            parameters.Add("@sequence", 1);
+            parameters.Add("@trackingNumber", trackingNumber);
+            parameters.Add("@actualWeight", package.ActualWeight);
+            parameters.Add("@shipWeight", shipWeight.GetValueOrDefault());
+            parameters.Add("@length", package.Length);
+            parameters.Add("@width", package.Width);
+            parameters.Add("@height", package.Height);
+            parameters.Add("@dimWeightFactor", package.DimWeightFactor);
+            parameters.Add("@freightClass", package.FreightClass);
+            parameters.Add("@shipPubRate", shipPubRate.GetValueOrDefault());
+            parameters.Add("@shipNegRate", shipNegRate.GetValueOrDefault());
+            parameters.Add("@invoiceNumber", package.Reference.InvoiceNumber);
+            parameters.Add("@voidNumber", voidNumber);
+            parameters.Add("@picker", package.Reference.Picker);
+            parameters.Add("@packer", package.Reference.Packer);
+            parameters.Add("@referenceP1", package.Reference.ReferenceP1);
+            parameters.Add("@referenceP2", package.Reference.ReferenceP2);
+            parameters.Add("@packageHandlingCharge", package.PackageHandlingCharge);
+            parameters.Add("@altShipPubRate", altShipPubRate.GetValueOrDefault());
+            parameters.Add("@altShipNegRate", altShipNegRate.GetValueOrDefault());
+            parameters.Add("@weightUOM", package.WeightUOM.ToString());
+            parameters.Add("@dimUOM", package.DimUOM);
+            parameters.Add("@shipper", package.Reference.Shipper);
             // Today's local date as an int in yyyymmdd form, for example 20240315.
-            parameters.Append("@shippingDayID", Convert.ToInt32(DateTime.Today.ToString("yyyyMMdd")));
+            parameters.Add("@shippingDayID", Convert.ToInt32(DateTime.Today.ToString("yyyyMMdd")));
 
-            using (var db = new DataAccess(DataSources.WeltaZo))
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
-                int packageId = (int)db.ExecuteStoredProcedure("pelreto_AddPackage", parameters);
+                int packageId = (int)db.ExecuteScalarProcedure("pelreto_AddPackage", parameters);
 
                 // -1 from the procedure means the package is already there.
                 if (packageId == -1)
@@ -653,7 +655,7 @@ end
             if (shipmentResults.ShipmentShipResult.ShippingService == null)
                 throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForShipment.ShipmentShipResult.ShippingService");
 
-            using (var db = new TransactionalDataAccess(DataSources.WeltaZo))
+            using (var db = new DataWriter(DataSources.WeltaZo))
             {
                 db.BeginTransaction(SaveShipResultsIsolationLevel);
 
@@ -673,11 +675,11 @@ end
                         " from rstShipmentSpecialServices inner join rstSpecialservices on Shipment_Id = @shipmentId and SpecialServiceId = SpecialService_Id" +
                         " and SpecialServiceName = @specialServiceName";
 
-                    var shipSpecialServiceParams = new DataParameterCollection();
-                    shipSpecialServiceParams.Append("@pubCharge", specialService.PubCharge);
-                    shipSpecialServiceParams.Append("@negCharge", specialService.NegCharge);
-                    shipSpecialServiceParams.Append("@shipmentId", shipmentResults.ShipmentId);
-                    shipSpecialServiceParams.Append("@specialServiceName", specialService.SpecialServiceName);
+                    var shipSpecialServiceParams = new StatementParameters();
+                    shipSpecialServiceParams.Add("@pubCharge", specialService.PubCharge);
+                    shipSpecialServiceParams.Add("@negCharge", specialService.NegCharge);
+                    shipSpecialServiceParams.Add("@shipmentId", shipmentResults.ShipmentId);
+                    shipSpecialServiceParams.Add("@specialServiceName", specialService.SpecialServiceName);
 
                     db.ExecuteNonQuery(shipSpecialServiceCommand, shipSpecialServiceParams);
                 }
@@ -693,11 +695,11 @@ end
                         " from rstPackageSpecialServices inner join rstSpecialservices on Package_Id = @pkgId and SpecialServiceId = SpecialService_Id" +
                         " and SpecialServiceName = @specialServiceName";
 
-                    var pkgSpecialServiceParams = new DataParameterCollection();
-                    pkgSpecialServiceParams.Append("@pubCharge", specialService.PubCharge);
-                    pkgSpecialServiceParams.Append("@negCharge", specialService.NegCharge);
-                    pkgSpecialServiceParams.Append("@pkgId", packageResults.PackageId);
-                    pkgSpecialServiceParams.Append("@specialServiceName", specialService.SpecialServiceName);
+                    var pkgSpecialServiceParams = new StatementParameters();
+                    pkgSpecialServiceParams.Add("@pubCharge", specialService.PubCharge);
+                    pkgSpecialServiceParams.Add("@negCharge", specialService.NegCharge);
+                    pkgSpecialServiceParams.Add("@pkgId", packageResults.PackageId);
+                    pkgSpecialServiceParams.Add("@specialServiceName", specialService.SpecialServiceName);
 
                     db.ExecuteNonQuery(pkgSpecialServiceCommand, pkgSpecialServiceParams);
                 }
@@ -724,42 +726,42 @@ end
                                      "                        where PackageID = @PackageID\r\n" +
                                      "                        ;";
 
-                var packageParams = new DataParameterCollection();
+                var packageParams = new StatementParameters();
 
                 // A missing delivery date is sent as an empty string. In T-SQL COALESCE returns
                 // the first non-null value, so an empty string is used and not the existing
                 // DeliveryDateTime column value.
-                packageParams.Append("@DeliveryDateTime", packageResults.PackageShipResult.DeliveryDateTime == null
+                packageParams.Add("@DeliveryDateTime", packageResults.PackageShipResult.DeliveryDateTime == null
                                                               ? string.Empty
                                                               : packageResults.PackageShipResult.DeliveryDateTime.Date.ToString());
                 // -1 marks "no oversize code" and nullif turns it into NULL in the column. This
                 // means a real code of -1 cannot be stored.
-                packageParams.Append("@OversizeCode", packageResults.PackageShipResult.OversizeCode.GetValueOrDefault(-1));
-                packageParams.Append("@PackageHandlingCharge", packageResults.PackageShipResult.PackageHandlingCharge);
-                packageParams.Append("@PackageSpecialServiceNegRate", packageResults.PackageShipResult.PackageSpecialServiceNegRate);
-                packageParams.Append("@PackageSpecialServicePubRate", packageResults.PackageShipResult.PackageSpecialServicePubRate);
+                packageParams.Add("@OversizeCode", packageResults.PackageShipResult.OversizeCode.GetValueOrDefault(-1));
+                packageParams.Add("@PackageHandlingCharge", packageResults.PackageShipResult.PackageHandlingCharge);
+                packageParams.Add("@PackageSpecialServiceNegRate", packageResults.PackageShipResult.PackageSpecialServiceNegRate);
+                packageParams.Add("@PackageSpecialServicePubRate", packageResults.PackageShipResult.PackageSpecialServicePubRate);
                 // If the carrier gave no ship time, the current local time is used. A carrier time
                 // is cut to its date, so it is stored as midnight.
-                packageParams.Append("@ShipDateTime", packageResults.PackageShipResult.ShipDateTime == null
+                packageParams.Add("@ShipDateTime", packageResults.PackageShipResult.ShipDateTime == null
                                                           ? string.Format("{0:MM/dd/yyyy HH:mm:ss.fff}", DateTime.Now)
                                                           : string.Format("{0:MM/dd/yyyy HH:mm:ss.fff}", packageResults.PackageShipResult.ShipDateTime.Date));
-                packageParams.Append("@ShipNegRate", packageResults.PackageShipResult.ShipNegRate);
-                packageParams.Append("@ShipPubRate", packageResults.PackageShipResult.ShipPubRate);
-                packageParams.Append("@ShipWeight", packageResults.PackageShipResult.ShipWeight);
-                packageParams.Append("@DimWeight", packageResults.PackageShipResult.DimWeight);
-                packageParams.Append("@DimWeightFactor", packageResults.PackageShipResult.DimWeightFactor);
-                packageParams.Append("@ReturnTrackingNumber", packageResults.PackageShipResult.ReturnTrackingNumber == null
+                packageParams.Add("@ShipNegRate", packageResults.PackageShipResult.ShipNegRate);
+                packageParams.Add("@ShipPubRate", packageResults.PackageShipResult.ShipPubRate);
+                packageParams.Add("@ShipWeight", packageResults.PackageShipResult.ShipWeight);
+                packageParams.Add("@DimWeight", packageResults.PackageShipResult.DimWeight);
+                packageParams.Add("@DimWeightFactor", packageResults.PackageShipResult.DimWeightFactor);
+                packageParams.Add("@ReturnTrackingNumber", packageResults.PackageShipResult.ReturnTrackingNumber == null
                                                                   ? string.Empty
                                                                   : packageResults.PackageShipResult.ReturnTrackingNumber);
-                packageParams.Append("@TrackingNumber", packageResults.PackageShipResult.TrackingNumber);
-                packageParams.Append("@ActualWeight", packageResults.ActualWeight);
+                packageParams.Add("@TrackingNumber", packageResults.PackageShipResult.TrackingNumber);
+                packageParams.Add("@ActualWeight", packageResults.ActualWeight);
                 // ShippingDay_ID is the ship date in yyyymmdd form turned into an int, for example
                 // 20240315, built by style 112 in SQL. The value is passed as the current
                 // culture's DateTime string, so SQL Server has to be able to parse that format.
-                packageParams.Append("@ShippingDay", packageResults.PackageShipResult.ShipDateTime == null
+                packageParams.Add("@ShippingDay", packageResults.PackageShipResult.ShipDateTime == null
                                                          ? DateTime.Now.ToString()
                                                          : packageResults.PackageShipResult.ShipDateTime.Date.ToString());
-                packageParams.Append("@PackageID", packageResults.PackageId);
+                packageParams.Add("@PackageID", packageResults.PackageId);
 
                 db.ExecuteNonQuery(packageCommand, packageParams);
 
@@ -790,28 +792,28 @@ end
                                       "                        where \r\n" +
                                       "                            ShipmentID = @ShipmentID;";
 
-                var shipParams = new DataParameterCollection();
+                var shipParams = new StatementParameters();
 
-                shipParams.Append("@RequestedService", shipmentResults.ShipmentShipResult.ShippingService.SiteServiceCode);
-                shipParams.Append("@ActualService", shipmentResults.ShipmentShipResult.ShippingService.CarrierServiceCode);
+                shipParams.Add("@RequestedService", shipmentResults.ShipmentShipResult.ShippingService.SiteServiceCode);
+                shipParams.Add("@ActualService", shipmentResults.ShipmentShipResult.ShippingService.CarrierServiceCode);
                 // CarrierService is not checked for null above, so it has to be set by the caller.
-                shipParams.Append("@CarrierServiceID", shipmentResults.CarrierService.CarrierServiceId);
-                shipParams.Append("@GrandTotalNegRate", shipmentResults.ShipmentShipResult.GrandTotalNegRate);
-                shipParams.Append("@GrandTotalPubRate", shipmentResults.ShipmentShipResult.GrandTotalPubRate);
-                shipParams.Append("@MasterTrackingNumber", shipmentResults.ShipmentShipResult.MasterTrackingNumber ?? string.Empty);
-                shipParams.Append("@RouteCode", shipmentResults.ShipmentShipResult.RouteCode ?? string.Empty);
-                shipParams.Append("@ShipmentHandlingCharge", shipmentResults.ShipmentShipResult.ShipmentHandlingCharge);
-                shipParams.Append("@ShipmentSpecialServiceNegRate", shipmentResults.ShipmentShipResult.ShipmentSpecialServiceNegRate);
-                shipParams.Append("@ShipmentSpecialServicePubRate", shipmentResults.ShipmentShipResult.ShipmentSpecialServicePubRate);
-                shipParams.Append("@TotalPackages", shipmentResults.ShipmentShipResult.TotalPackages);
-                shipParams.Append("@TotalActualWeight", shipmentResults.ShipmentShipResult.TotalActualWeight);
-                shipParams.Append("@TotalShipWeight", shipmentResults.ShipmentShipResult.TotalShipWeight);
-                shipParams.Append("@TotalPackageSpecialServiceNegRate", shipmentResults.ShipmentShipResult.TotalPackageSpecialServiceNegRate);
-                shipParams.Append("@TotalPackageSpecialServicePubRate", shipmentResults.ShipmentShipResult.TotalPackageSpecialServicePubRate);
-                shipParams.Append("@TotalShipNegRate", shipmentResults.ShipmentShipResult.TotalShipNegRate);
-                shipParams.Append("@TotalShipPubRate", shipmentResults.ShipmentShipResult.TotalShipPubRate);
-                shipParams.Append("@Zone", shipmentResults.ShipmentShipResult.Zone);
-                shipParams.Append("@ShipmentID", shipmentResults.ShipmentId);
+                shipParams.Add("@CarrierServiceID", shipmentResults.CarrierService.CarrierServiceId);
+                shipParams.Add("@GrandTotalNegRate", shipmentResults.ShipmentShipResult.GrandTotalNegRate);
+                shipParams.Add("@GrandTotalPubRate", shipmentResults.ShipmentShipResult.GrandTotalPubRate);
+                shipParams.Add("@MasterTrackingNumber", shipmentResults.ShipmentShipResult.MasterTrackingNumber ?? string.Empty);
+                shipParams.Add("@RouteCode", shipmentResults.ShipmentShipResult.RouteCode ?? string.Empty);
+                shipParams.Add("@ShipmentHandlingCharge", shipmentResults.ShipmentShipResult.ShipmentHandlingCharge);
+                shipParams.Add("@ShipmentSpecialServiceNegRate", shipmentResults.ShipmentShipResult.ShipmentSpecialServiceNegRate);
+                shipParams.Add("@ShipmentSpecialServicePubRate", shipmentResults.ShipmentShipResult.ShipmentSpecialServicePubRate);
+                shipParams.Add("@TotalPackages", shipmentResults.ShipmentShipResult.TotalPackages);
+                shipParams.Add("@TotalActualWeight", shipmentResults.ShipmentShipResult.TotalActualWeight);
+                shipParams.Add("@TotalShipWeight", shipmentResults.ShipmentShipResult.TotalShipWeight);
+                shipParams.Add("@TotalPackageSpecialServiceNegRate", shipmentResults.ShipmentShipResult.TotalPackageSpecialServiceNegRate);
+                shipParams.Add("@TotalPackageSpecialServicePubRate", shipmentResults.ShipmentShipResult.TotalPackageSpecialServicePubRate);
+                shipParams.Add("@TotalShipNegRate", shipmentResults.ShipmentShipResult.TotalShipNegRate);
+                shipParams.Add("@TotalShipPubRate", shipmentResults.ShipmentShipResult.TotalShipPubRate);
+                shipParams.Add("@Zone", shipmentResults.ShipmentShipResult.Zone);
+                shipParams.Add("@ShipmentID", shipmentResults.ShipmentId);
 
                 db.ExecuteNonQuery(shipmentCommand, shipParams);
 
@@ -832,11 +834,11 @@ end
                                  "     ReservedField2 = IsNull(Nullif(ltrim(rtrim(@rf2)),''),ReservedField2)" +
                                  "     where PackageID = @pkgId;";
 
-                    var pkgParams = new DataParameterCollection();
+                    var pkgParams = new StatementParameters();
 
-                    pkgParams.Append("@rf1", rf1);
-                    pkgParams.Append("@rf2", rf2);
-                    pkgParams.Append("@pkgId", reservedField.PackageId);
+                    pkgParams.Add("@rf1", rf1);
+                    pkgParams.Add("@rf2", rf2);
+                    pkgParams.Add("@pkgId", reservedField.PackageId);
 
                     db.ExecuteNonQuery(pkgCmd, pkgParams);
                 }
@@ -846,15 +848,15 @@ end
                 if (shipmentResults.ShipmentReservedFields != null && shipmentResults.ShipmentReservedFields.ReservedField1 != null && !string.IsNullOrWhiteSpace(shipmentResults.ShipmentReservedFields.ReservedField1.ToString()))
                 {
                     var shipCmd = "update rstShipments set ReservedFieldS1 = IsNull(Nullif(ltrim(rtrim(@srf1)), ''), ReservedFieldS1) where ShipmentID = @shipmentID";
-                    var shipParm = new DataParameterCollection();
-                    shipParm.Append("@srf1", shipmentResults.ShipmentReservedFields.ReservedField1.ToString());
-                    shipParm.Append("@shipmentID", shipmentResults.ShipmentId);
+                    var shipParm = new StatementParameters();
+                    shipParm.Add("@srf1", shipmentResults.ShipmentReservedFields.ReservedField1.ToString());
+                    shipParm.Add("@shipmentID", shipmentResults.ShipmentId);
                     db.ExecuteNonQuery(shipCmd, shipParm);
                 }
 
                 // Everything above is committed together. An exception before this line means the
                 // commit never runs.
-                db.CommitTransaction();
+                db.Commit();
             }
         }
         #endregion
@@ -892,13 +894,13 @@ end
                             ;
 	                        ";
 
-            var parms = new DataParameterCollection();
-            parms.Append("@SiteName", identifier.SiteName);
-            parms.Append("@OrderNumber", identifier.OrderNumber);
-            parms.Append("@ShipmentNumber", identifier.ShipmentNumber);
-            parms.Append("@PackageNumber", identifier.PackageNumber);
+            var parms = new StatementParameters();
+            parms.Add("@SiteName", identifier.SiteName);
+            parms.Add("@OrderNumber", identifier.OrderNumber);
+            parms.Add("@ShipmentNumber", identifier.ShipmentNumber);
+            parms.Add("@PackageNumber", identifier.PackageNumber);
 
-            using (var db = new DataAccess(DataSources.WeltaZo))
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
                 using (var reader = db.ExecuteReader(cmd, parms))
                 {
@@ -1042,112 +1044,112 @@ end
                      "                            case when len(@RegulatoryQuantityCodeTest) = 0 then null else @RegulatoryQuantityCode end\r\n" +
                      "                            ";
 
-            var parms = new DataParameterCollection();
+            var parms = new StatementParameters();
 
-            parms.Append("@Package_ID", packageId);
+            parms.Add("@Package_ID", packageId);
             // Built the same way as the SQL key. A null name becomes empty, so "X" with no
             // technical name gives "X ".
-            parms.Append("@ItemDescription", (item.ProperShippingName ?? string.Empty) + " " + (item.TechnicalName ?? string.Empty));
+            parms.Add("@ItemDescription", (item.ProperShippingName ?? string.Empty) + " " + (item.TechnicalName ?? string.Empty));
             // No indicator is sent as a single space, not as NULL.
-            parms.Append("@RegulationIndicator", !item.RegulationIndicator.HasValue ? " " : item.RegulationIndicator.ToString());
-            parms.Append("@ProperShippingName", item.ProperShippingName);
+            parms.Add("@RegulationIndicator", !item.RegulationIndicator.HasValue ? " " : item.RegulationIndicator.ToString());
+            parms.Add("@ProperShippingName", item.ProperShippingName);
             // Each field is sent twice, and the Test copy decides NULL. len() ignores trailing
             // spaces, so an empty or all-space value is stored as NULL. A null Test value makes
             // len NULL, so the CASE falls through and stores the field itself.
-            parms.Append("@TechnicalNameTest", item.TechnicalName);
-            parms.Append("@TechnicalName", item.TechnicalName);
-            parms.Append("@ClassDivisionNumberTest", item.ClassDivisionNumber);
-            parms.Append("@ClassDivisionNumber", item.ClassDivisionNumber);
-            parms.Append("@SubriskClassTest", item.SubriskClass);
-            parms.Append("@SubriskClass", item.SubriskClass);
-            parms.Append("@UNIDNumberTest", item.UNIDNumber);
-            parms.Append("@UNIDNumber", item.UNIDNumber);
-            parms.Append("@ADRItemNumberTest", item.ADRItemNumber);
-            parms.Append("@ADRItemNumber", item.ADRItemNumber);
-            parms.Append("@Quantity", item.Quantity);
-            parms.Append("@UnitOfMeasure", item.UnitOfMeasure);
-            parms.Append("@ReportableQuantityTest", item.ReportableQuantity);
-            parms.Append("@ReportableQuantity", item.ReportableQuantity);
-            parms.Append("@PackingTypeTest", item.PackingType);
-            parms.Append("@PackingType", item.PackingType);
-            parms.Append("@PackingGroupTest", item.PackingGroup);
-            parms.Append("@PackingGroup", item.PackingGroup);
-            parms.Append("@PackingInstructionsTest", item.PackingInstructions);
-            parms.Append("@PackingInstructions", item.PackingInstructions);
-            parms.Append("@PackagingTypeTest", item.PackagingType);
-            parms.Append("@PackagingType", item.PackagingType);
-            parms.Append("@LabelsRequiredTest", item.LabelsRequired);
-            parms.Append("@LabelsRequired", item.LabelsRequired);
-            parms.Append("@TransportationModeTest", item.TransportationMode);
-            parms.Append("@TransportationMode", item.TransportationMode);
-            parms.Append("@HandlingInformationTest", item.HandlingInformation);
-            parms.Append("@HandlingInformation", item.HandlingInformation);
-            parms.Append("@AuthorizedContactNameTest", item.AuthorizedContactName);
-            parms.Append("@AuthorizedContactName", item.AuthorizedContactName);
-            parms.Append("@AuthorizedContactTitleTest", item.AuthorizedContactTitle);
-            parms.Append("@AuthorizedContactTitle", item.AuthorizedContactTitle);
-            parms.Append("@EmergencyPhoneTest", item.EmergencyPhone);
-            parms.Append("@EmergencyPhone", item.EmergencyPhone);
-            parms.Append("@PlaceOfSignatureTest", item.PlaceOfSignature);
-            parms.Append("@PlaceOfSignature", item.PlaceOfSignature);
-            parms.Append("@DGPackagesInShipmentTest", item.DGPackagesInShipment);
-            parms.Append("@DGPackagesInShipment", item.DGPackagesInShipment);
-            parms.Append("@CargoAircraftOnlyFlagTest", item.CargoAircraftOnlyFlag);
-            parms.Append("@CargoAircraftOnlyFlag", item.CargoAircraftOnlyFlag);
-            parms.Append("@ConcentrationPercentTest", item.ConcentrationPercent);
-            parms.Append("@ConcentrationPercent", item.ConcentrationPercent);
-            parms.Append("@AllPackedInOneFlagTest", item.AllPackedInOneFlag);
-            parms.Append("@AllPackedInOneFlag", item.AllPackedInOneFlag);
-            parms.Append("@OverpackFlagTest", item.OverpackFlag);
-            parms.Append("@OverpackFlag", item.OverpackFlag);
-            parms.Append("@NumberOfOverpacksTest", item.NumberOfOverpacks);
-            parms.Append("@NumberOfOverpacks", item.NumberOfOverpacks);
-            parms.Append("@ConsignOfOverpacksTest", item.ConsignOfOverpacks);
-            parms.Append("@ConsignOfOverpacks", item.ConsignOfOverpacks);
-            parms.Append("@OuterContPackingTypeTest", item.OuterContPackingType);
-            parms.Append("@OuterContPackingType", item.OuterContPackingType);
-            parms.Append("@DGAuthorizationTest", item.DGAuthorization);
-            parms.Append("@DGAuthorization", item.DGAuthorization);
-            parms.Append("@RARadionuclideNameTest", item.RARadionuclideName);
-            parms.Append("@RARadionuclideName", item.RARadionuclideName);
-            parms.Append("@RAActivityTest", item.RAActivity);
-            parms.Append("@RAActivity", item.RAActivity);
-            parms.Append("@RAActivityMeasurementTest", item.RAActivityMeasurement);
-            parms.Append("@RAActivityMeasurement", item.RAActivityMeasurement);
-            parms.Append("@TransportIndexTest", item.TransportIndex);
-            parms.Append("@TransportIndex", item.TransportIndex);
-            parms.Append("@SurfaceReadingTest", item.SurfaceReading);
-            parms.Append("@SurfaceReading", item.SurfaceReading);
-            parms.Append("@DimUnitsTest", item.DimUnits);
-            parms.Append("@DimUnits", item.DimUnits);
-            parms.Append("@PhysicalFormTest", item.PhysicalForm);
-            parms.Append("@PhysicalForm", item.PhysicalForm);
-            parms.Append("@ChemicalFormFormulaTest", item.ChemicalFormFormula);
-            parms.Append("@ChemicalFormFormula", item.ChemicalFormFormula);
-            parms.Append("@RAMaterialsIndicatorTest", item.RAMaterialsIndicator);
-            parms.Append("@RAMaterialsIndicator", item.RAMaterialsIndicator);
-            parms.Append("@ResponsiblePartyTest", item.ResponsibleParty);
-            parms.Append("@ResponsibleParty", item.ResponsibleParty);
-            parms.Append("@InfectiousPhoneTest", item.InfectiousPhone);
-            parms.Append("@InfectiousPhone", item.InfectiousPhone);
-            parms.Append("@A81FlagTest", item.A81Flag);
-            parms.Append("@A81Flag", item.A81Flag);
-            parms.Append("@DGPackageLengthTest", item.DGPackageLength);
-            parms.Append("@DGPackageLength", item.DGPackageLength);
-            parms.Append("@DGPackageWidthTest", item.DGPackageWidth);
-            parms.Append("@DGPackageWidth", item.DGPackageWidth);
-            parms.Append("@DGPackageHeightTest", item.DGPackageHeight);
-            parms.Append("@DGPackageHeight", item.DGPackageHeight);
-            parms.Append("@EmergencyPhoneContactTest", item.EmergencyPhoneContact);
-            parms.Append("@EmergencyPhoneContact", item.EmergencyPhoneContact);
-            parms.Append("@QValueTest", item.QValue);
-            parms.Append("@QValue", item.QValue);
-            parms.Append("@PackagingTypeQuantityTest", item.PackagingTypeQuantity);
-            parms.Append("@PackagingTypeQuantity", item.PackagingTypeQuantity);
-            parms.Append("@RegulatoryQuantityCodeTest", item.RegulatoryQuantityCode);
-            parms.Append("@RegulatoryQuantityCode", item.RegulatoryQuantityCode);
+            parms.Add("@TechnicalNameTest", item.TechnicalName);
+            parms.Add("@TechnicalName", item.TechnicalName);
+            parms.Add("@ClassDivisionNumberTest", item.ClassDivisionNumber);
+            parms.Add("@ClassDivisionNumber", item.ClassDivisionNumber);
+            parms.Add("@SubriskClassTest", item.SubriskClass);
+            parms.Add("@SubriskClass", item.SubriskClass);
+            parms.Add("@UNIDNumberTest", item.UNIDNumber);
+            parms.Add("@UNIDNumber", item.UNIDNumber);
+            parms.Add("@ADRItemNumberTest", item.ADRItemNumber);
+            parms.Add("@ADRItemNumber", item.ADRItemNumber);
+            parms.Add("@Quantity", item.Quantity);
+            parms.Add("@UnitOfMeasure", item.UnitOfMeasure);
+            parms.Add("@ReportableQuantityTest", item.ReportableQuantity);
+            parms.Add("@ReportableQuantity", item.ReportableQuantity);
+            parms.Add("@PackingTypeTest", item.PackingType);
+            parms.Add("@PackingType", item.PackingType);
+            parms.Add("@PackingGroupTest", item.PackingGroup);
+            parms.Add("@PackingGroup", item.PackingGroup);
+            parms.Add("@PackingInstructionsTest", item.PackingInstructions);
+            parms.Add("@PackingInstructions", item.PackingInstructions);
+            parms.Add("@PackagingTypeTest", item.PackagingType);
+            parms.Add("@PackagingType", item.PackagingType);
+            parms.Add("@LabelsRequiredTest", item.LabelsRequired);
+            parms.Add("@LabelsRequired", item.LabelsRequired);
+            parms.Add("@TransportationModeTest", item.TransportationMode);
+            parms.Add("@TransportationMode", item.TransportationMode);
+            parms.Add("@HandlingInformationTest", item.HandlingInformation);
+            parms.Add("@HandlingInformation", item.HandlingInformation);
+            parms.Add("@AuthorizedContactNameTest", item.AuthorizedContactName);
+            parms.Add("@AuthorizedContactName", item.AuthorizedContactName);
+            parms.Add("@AuthorizedContactTitleTest", item.AuthorizedContactTitle);
+            parms.Add("@AuthorizedContactTitle", item.AuthorizedContactTitle);
+            parms.Add("@EmergencyPhoneTest", item.EmergencyPhone);
+            parms.Add("@EmergencyPhone", item.EmergencyPhone);
+            parms.Add("@PlaceOfSignatureTest", item.PlaceOfSignature);
+            parms.Add("@PlaceOfSignature", item.PlaceOfSignature);
+            parms.Add("@DGPackagesInShipmentTest", item.DGPackagesInShipment);
+            parms.Add("@DGPackagesInShipment", item.DGPackagesInShipment);
+            parms.Add("@CargoAircraftOnlyFlagTest", item.CargoAircraftOnlyFlag);
+            parms.Add("@CargoAircraftOnlyFlag", item.CargoAircraftOnlyFlag);
+            parms.Add("@ConcentrationPercentTest", item.ConcentrationPercent);
+            parms.Add("@ConcentrationPercent", item.ConcentrationPercent);
+            parms.Add("@AllPackedInOneFlagTest", item.AllPackedInOneFlag);
+            parms.Add("@AllPackedInOneFlag", item.AllPackedInOneFlag);
+            parms.Add("@OverpackFlagTest", item.OverpackFlag);
+            parms.Add("@OverpackFlag", item.OverpackFlag);
+            parms.Add("@NumberOfOverpacksTest", item.NumberOfOverpacks);
+            parms.Add("@NumberOfOverpacks", item.NumberOfOverpacks);
+            parms.Add("@ConsignOfOverpacksTest", item.ConsignOfOverpacks);
+            parms.Add("@ConsignOfOverpacks", item.ConsignOfOverpacks);
+            parms.Add("@OuterContPackingTypeTest", item.OuterContPackingType);
+            parms.Add("@OuterContPackingType", item.OuterContPackingType);
+            parms.Add("@DGAuthorizationTest", item.DGAuthorization);
+            parms.Add("@DGAuthorization", item.DGAuthorization);
+            parms.Add("@RARadionuclideNameTest", item.RARadionuclideName);
+            parms.Add("@RARadionuclideName", item.RARadionuclideName);
+            parms.Add("@RAActivityTest", item.RAActivity);
+            parms.Add("@RAActivity", item.RAActivity);
+            parms.Add("@RAActivityMeasurementTest", item.RAActivityMeasurement);
+            parms.Add("@RAActivityMeasurement", item.RAActivityMeasurement);
+            parms.Add("@TransportIndexTest", item.TransportIndex);
+            parms.Add("@TransportIndex", item.TransportIndex);
+            parms.Add("@SurfaceReadingTest", item.SurfaceReading);
+            parms.Add("@SurfaceReading", item.SurfaceReading);
+            parms.Add("@DimUnitsTest", item.DimUnits);
+            parms.Add("@DimUnits", item.DimUnits);
+            parms.Add("@PhysicalFormTest", item.PhysicalForm);
+            parms.Add("@PhysicalForm", item.PhysicalForm);
+            parms.Add("@ChemicalFormFormulaTest", item.ChemicalFormFormula);
+            parms.Add("@ChemicalFormFormula", item.ChemicalFormFormula);
+            parms.Add("@RAMaterialsIndicatorTest", item.RAMaterialsIndicator);
+            parms.Add("@RAMaterialsIndicator", item.RAMaterialsIndicator);
+            parms.Add("@ResponsiblePartyTest", item.ResponsibleParty);
+            parms.Add("@ResponsibleParty", item.ResponsibleParty);
+            parms.Add("@InfectiousPhoneTest", item.InfectiousPhone);
+            parms.Add("@InfectiousPhone", item.InfectiousPhone);
+            parms.Add("@A81FlagTest", item.A81Flag);
+            parms.Add("@A81Flag", item.A81Flag);
+            parms.Add("@DGPackageLengthTest", item.DGPackageLength);
+            parms.Add("@DGPackageLength", item.DGPackageLength);
+            parms.Add("@DGPackageWidthTest", item.DGPackageWidth);
+            parms.Add("@DGPackageWidth", item.DGPackageWidth);
+            parms.Add("@DGPackageHeightTest", item.DGPackageHeight);
+            parms.Add("@DGPackageHeight", item.DGPackageHeight);
+            parms.Add("@EmergencyPhoneContactTest", item.EmergencyPhoneContact);
+            parms.Add("@EmergencyPhoneContact", item.EmergencyPhoneContact);
+            parms.Add("@QValueTest", item.QValue);
+            parms.Add("@QValue", item.QValue);
+            parms.Add("@PackagingTypeQuantityTest", item.PackagingTypeQuantity);
+            parms.Add("@PackagingTypeQuantity", item.PackagingTypeQuantity);
+            parms.Add("@RegulatoryQuantityCodeTest", item.RegulatoryQuantityCode);
+            parms.Add("@RegulatoryQuantityCode", item.RegulatoryQuantityCode);
 
-            using (var db = new DataAccess(DataSources.WeltaZo))
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
                 db.ExecuteNonQuery(cmd, parms);
             }
@@ -1161,53 +1163,53 @@ end
         /// </summary>
         public static void AddPackageCommodity(int packageId, PackageCommodity item)
         {
-            var parms = new DataParameterCollection();
+            var parms = new StatementParameters();
 
-            parms.Append("@Package_ID", packageId);
-            parms.Append("@PartNumber", item.PartNumber);
-            parms.Append("@InvoiceLineNumber", item.InvoiceLineNumber);
-            parms.Append("@CommodityDesc", item.CommodityDesc);
-            parms.Append("@CommodityQuantity", item.CommodityQuantity);
-            parms.Append("@CommodityUOM", item.CommodityUOM);
-            parms.Append("@CommodityWeight", item.CommodityWeight);
-            parms.Append("@CommodityValue", item.CommodityValue);
-            parms.Append("@CommodityRemarks", item.CommodityRemarks);
-            parms.Append("@CommodityCurrencyType", item.CommodityCurrencyType);
-            parms.Append("@CommodityCONumber", item.CommodityCONumber);
-            parms.Append("@CommodityCOType", item.CommodityCOType);
-            parms.Append("@MfrCountry", item.CountryOfManufacture);
-            parms.Append("@HarmonizedCode", item.HarmonizedCode);
-            parms.Append("@MarksAndNumbers", item.MarksAndNumbers);
-            parms.Append("@EECAgreement", item.EECAgreement);
-            parms.Append("@EFTAAgreement", item.EFTAAgreement);
-            parms.Append("@NAFTAAgreement", item.NAFTAAgreement);
-            parms.Append("@LicenseExceptionSymbol", item.LicenseExceptionSymbol);
-            parms.Append("@LicenseExportNumber", item.LicenseExportNumber);
-            parms.Append("@LicenseExpirationDate", item.LicenseExpirationDate);
-            parms.Append("@ECCN", item.ECCN);
-            parms.Append("@SEDRequired", item.SEDRequired);
-            parms.Append("@SEDLineAmount", item.SEDLineAmount);
-            parms.Append("@ScheduleBCode", item.ScheduleBCode);
-            parms.Append("@ScheduleB1UOM", item.ScheduleB1UOM);
-            parms.Append("@ScheduleB1Quantity", item.ScheduleB1Quantity);
-            parms.Append("@ScheduleB2UOM", item.ScheduleB2UOM);
-            parms.Append("@ScheduleB2Quantity", item.ScheduleB2Quantity);
-            parms.Append("@NAFTAPrefCriterion", item.NAFTAPrefCriterion);
-            parms.Append("@NAFTAProducer", item.NAFTAProducer);
-            parms.Append("@NAFTANetCost", item.NAFTANetCost);
+            parms.Add("@Package_ID", packageId);
+            parms.Add("@PartNumber", item.PartNumber);
+            parms.Add("@InvoiceLineNumber", item.InvoiceLineNumber);
+            parms.Add("@CommodityDesc", item.CommodityDesc);
+            parms.Add("@CommodityQuantity", item.CommodityQuantity);
+            parms.Add("@CommodityUOM", item.CommodityUOM);
+            parms.Add("@CommodityWeight", item.CommodityWeight);
+            parms.Add("@CommodityValue", item.CommodityValue);
+            parms.Add("@CommodityRemarks", item.CommodityRemarks);
+            parms.Add("@CommodityCurrencyType", item.CommodityCurrencyType);
+            parms.Add("@CommodityCONumber", item.CommodityCONumber);
+            parms.Add("@CommodityCOType", item.CommodityCOType);
+            parms.Add("@MfrCountry", item.CountryOfManufacture);
+            parms.Add("@HarmonizedCode", item.HarmonizedCode);
+            parms.Add("@MarksAndNumbers", item.MarksAndNumbers);
+            parms.Add("@EECAgreement", item.EECAgreement);
+            parms.Add("@EFTAAgreement", item.EFTAAgreement);
+            parms.Add("@NAFTAAgreement", item.NAFTAAgreement);
+            parms.Add("@LicenseExceptionSymbol", item.LicenseExceptionSymbol);
+            parms.Add("@LicenseExportNumber", item.LicenseExportNumber);
+            parms.Add("@LicenseExpirationDate", item.LicenseExpirationDate);
+            parms.Add("@ECCN", item.ECCN);
+            parms.Add("@SEDRequired", item.SEDRequired);
+            parms.Add("@SEDLineAmount", item.SEDLineAmount);
+            parms.Add("@ScheduleBCode", item.ScheduleBCode);
+            parms.Add("@ScheduleB1UOM", item.ScheduleB1UOM);
+            parms.Add("@ScheduleB1Quantity", item.ScheduleB1Quantity);
+            parms.Add("@ScheduleB2UOM", item.ScheduleB2UOM);
+            parms.Add("@ScheduleB2Quantity", item.ScheduleB2Quantity);
+            parms.Add("@NAFTAPrefCriterion", item.NAFTAPrefCriterion);
+            parms.Add("@NAFTAProducer", item.NAFTAProducer);
+            parms.Add("@NAFTANetCost", item.NAFTANetCost);
             // These three columns are always sent as empty strings, never from the item.
-            parms.Append("@PreferenceCriterionCode", string.Empty);
-            parms.Append("@ProducerOfGoodsCode", item.ProducerOfGoodsCode);
-            parms.Append("@NetCostCode", string.Empty);
-            parms.Append("@NetCostRVCBegDate", item.NetCostRVCBegDate);
-            parms.Append("@NetCostRVCEndDate", item.NetCostRVCEndDate);
-            parms.Append("@MultipleCountriesInd", string.Empty);
-            parms.Append("@SalesOrderNumber", item.SalesOrderNumber);
-            parms.Append("@SalesOrderQty", item.SalesOrderQuantity);
+            parms.Add("@PreferenceCriterionCode", string.Empty);
+            parms.Add("@ProducerOfGoodsCode", item.ProducerOfGoodsCode);
+            parms.Add("@NetCostCode", string.Empty);
+            parms.Add("@NetCostRVCBegDate", item.NetCostRVCBegDate);
+            parms.Add("@NetCostRVCEndDate", item.NetCostRVCEndDate);
+            parms.Add("@MultipleCountriesInd", string.Empty);
+            parms.Add("@SalesOrderNumber", item.SalesOrderNumber);
+            parms.Add("@SalesOrderQty", item.SalesOrderQuantity);
 
-            using (var db = new DataAccess(DataSources.WeltaZo))
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
-                db.ExecuteStoredProcedure("pelreto_AddPackageCommodity", parms);
+                db.ExecuteScalarProcedure("pelreto_AddPackageCommodity", parms);
             }
         }
         #endregion
@@ -1233,24 +1235,24 @@ end
                 throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Validation.SpecialService.NotValidForRequestedService,
                                item.SpecialServiceName + " with value " + item.SpecialServiceOptions[0].Value);
 
-            var parms = new DataParameterCollection();
-            parms.Append("@packageId", packageId);
-            parms.Append("@carrierServiceId", ss.CarrierServiceId);
-            parms.Append("@specialServiceId", ss.SpecialServiceId);
+            var parms = new StatementParameters();
+            parms.Add("@packageId", packageId);
+            parms.Add("@carrierServiceId", ss.CarrierServiceId);
+            parms.Add("@specialServiceId", ss.SpecialServiceId);
             // -1 marks "no type" and "no amount" for the procedure.
-            parms.Append("@specialServiceTypeId", ss.SpecialServiceTypeId.GetValueOrDefault(-1));
+            parms.Add("@specialServiceTypeId", ss.SpecialServiceTypeId.GetValueOrDefault(-1));
             // A non-empty amount that is not numeric makes Convert.ToDecimal throw before anything
             // is written.
-            parms.Append("@amount", string.IsNullOrEmpty(specialService.Amount) ? -1 : Convert.ToDecimal(specialService.Amount));
-            parms.Append("@value1", specialService.Value1);
-            parms.Append("@value2", specialService.Value2);
-            parms.Append("@value3", specialService.Value3);
-            parms.Append("@pubCharge", item.PubCharge);
-            parms.Append("@negCharge", item.NegCharge);
+            parms.Add("@amount", string.IsNullOrEmpty(specialService.Amount) ? -1 : Convert.ToDecimal(specialService.Amount));
+            parms.Add("@value1", specialService.Value1);
+            parms.Add("@value2", specialService.Value2);
+            parms.Add("@value3", specialService.Value3);
+            parms.Add("@pubCharge", item.PubCharge);
+            parms.Add("@negCharge", item.NegCharge);
 
-            using (var db = new DataAccess(DataSources.WeltaZo))
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
-                db.ExecuteStoredProcedureNonQuery("pelreto_AddPackageSpecialService", parms);
+                db.ExecuteNonQueryProcedure("pelreto_AddPackageSpecialService", parms);
             }
         }
         #endregion
@@ -1262,16 +1264,16 @@ end
         /// </summary>
         public static string VoidPackage(PackageIdentifier identifier)
         {
-            var parms = new DataParameterCollection();
+            var parms = new StatementParameters();
 
-            parms.Append("@siteName", identifier.SiteName);
-            parms.Append("@orderNumber", identifier.OrderNumber);
-            parms.Append("@shipmentNumber", identifier.ShipmentNumber);
-            parms.Append("@packageNumber", identifier.PackageNumber);
+            parms.Add("@siteName", identifier.SiteName);
+            parms.Add("@orderNumber", identifier.OrderNumber);
+            parms.Add("@shipmentNumber", identifier.ShipmentNumber);
+            parms.Add("@packageNumber", identifier.PackageNumber);
 
-            using (var db = new DataAccess(DataSources.WeltaZo))
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
-                var scalarResult = db.ExecuteStoredProcedure("pelreto_VoidPackage", parms);
+                var scalarResult = db.ExecuteScalarProcedure("pelreto_VoidPackage", parms);
 
                 if (!DbValue.IsNullOrEmpty(scalarResult))
                     return scalarResult.ToString();
@@ -1314,15 +1316,15 @@ end
                                     rstPackages.Status in ('SHIP','HOLD');
 	                        ";
 
-            var parms = new DataParameterCollection();
+            var parms = new StatementParameters();
 
-            parms.Append("@status", status.ToString().ToUpper());
-            parms.Append("@siteName", identifier.SiteName);
-            parms.Append("@orderNumber", identifier.OrderNumber);
-            parms.Append("@shipmentNumber", identifier.ShipmentNumber);
-            parms.Append("@packageNumber", identifier.PackageNumber);
+            parms.Add("@status", status.ToString().ToUpper());
+            parms.Add("@siteName", identifier.SiteName);
+            parms.Add("@orderNumber", identifier.OrderNumber);
+            parms.Add("@shipmentNumber", identifier.ShipmentNumber);
+            parms.Add("@packageNumber", identifier.PackageNumber);
 
-            using (var db = new DataAccess(DataSources.WeltaZo))
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
                 db.ExecuteNonQuery(cmd, parms);
             }
@@ -1386,18 +1388,18 @@ end
                             ) v
 	                        ";
 
-            var parms = new DataParameterCollection();
-            parms.Append("@v_siteName", identifier.SiteName);
-            parms.Append("@v_orderNumber", identifier.OrderNumber);
-            parms.Append("@v_shipmentNumber", identifier.ShipmentNumber);
-            parms.Append("@siteName", identifier.SiteName);
-            parms.Append("@orderNumber", identifier.OrderNumber);
-            parms.Append("@shipmentNumber", identifier.ShipmentNumber);
+            var parms = new StatementParameters();
+            parms.Add("@v_siteName", identifier.SiteName);
+            parms.Add("@v_orderNumber", identifier.OrderNumber);
+            parms.Add("@v_shipmentNumber", identifier.ShipmentNumber);
+            parms.Add("@siteName", identifier.SiteName);
+            parms.Add("@orderNumber", identifier.OrderNumber);
+            parms.Add("@shipmentNumber", identifier.ShipmentNumber);
 
-            using (var db = new DataAccess(DataSources.WeltaZo))
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
                 // The cast assumes the count comes back as an int, as count(*) does.
-                return (int)db.ExecuteId(cmd, parms);
+                return (int)db.ExecuteScalar(cmd, parms);
             }
         }
         #endregion

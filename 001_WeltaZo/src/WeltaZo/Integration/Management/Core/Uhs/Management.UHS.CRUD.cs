@@ -2,12 +2,11 @@ using System;
 using System.Data;
 
 using WeltaZo.Integration.Common.Reflection;
+using StatementParameters = WeltaZo.Data.StatementParameters;
 using WeltaZo.Integration.DataAccess;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
-using WeltaZo.Integration.Resources.Triggers;
-using WeltaZo.Integration.Security.Cryptography;
 
 namespace WeltaZo.Integration.Management.Core.Uhs
 {
@@ -53,12 +52,12 @@ from
 	inner join rstSiteCarriers on SiteId = rstSiteCarriers.Site_Id
 	inner join rstCarriers on CarrierId = Carrier_Id and CarrierAbbreviation = ?
                             ";
-            DataParameters parameters = new DataParameters();
+            StatementParameters parameters = new StatementParameters();
             parameters.Add("@AccountNumber", anAccount.AccountNumber);
             parameters.Add("@SiteName", anAccount.SiteName);
             parameters.Add("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
 
-            using (IDataReader reader = DataAccessor.ExecuteReader(DataSources.WeltaZo, sql, parameters))
+            using (IDataReader reader = WeltaZo.Data.Database.ExecuteReader(DataSources.WeltaZo, sql, parameters))
             {
 
                 // Only the first row is read; extra matches from the joins are ignored.
@@ -97,11 +96,11 @@ from
         {
             string sql = @"select SiteAccountId from rstSiteAccounts inner join rstSites on SiteId = Site_Id and SiteName = ? and AccountNumber = ?";
 
-            DataParameters parameters = new DataParameters();
+            StatementParameters parameters = new StatementParameters();
             parameters.Add("@SiteName", siteName);
             parameters.Add("@AccountNumber", accountNumber);
 
-            object result = DataAccessor.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
+            object result = WeltaZo.Data.Database.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
 
             if (result == null || result == DBNull.Value)
             {
@@ -128,11 +127,11 @@ from
 	                                inner join rstSiteAccountUhs on SiteAccountId = SiteAccount_Id 
                                 ";
 
-            DataParameters parameters = new DataParameters();
+            StatementParameters parameters = new StatementParameters();
             parameters.Add("@SiteName", siteName);
             parameters.Add("@AccountNumber", accountNumber);
 
-            object result = DataAccessor.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
+            object result = WeltaZo.Data.Database.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
 
             if (result == null || result == DBNull.Value)
             {
@@ -226,7 +225,7 @@ values
     ?
 )
 ";
-            DataParameters parameters = new DataParameters();
+            StatementParameters parameters = new StatementParameters();
             // Order must follow the column list, starting with SiteAccount_ID.
             parameters.Add("@SiteAccountId", siteAccountId);
             parameters.Add("@TransactionMode", accountProperties.TransactionMode.ToString());
@@ -244,7 +243,7 @@ values
             parameters.Add("@RefField5Field", accountProperties.RefField5Field);
             parameters.Add("@QVSubjectCode", accountProperties.QVSubjectCode);
 
-            DataAccessor.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
+            WeltaZo.Data.Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
         }
 
         private static void UpdateAccount(int siteAccountId, Account anAccount)
@@ -276,7 +275,7 @@ values
 where 
 	SiteAccount_ID = ?
                             ";
-            DataParameters parameters = new DataParameters();
+            StatementParameters parameters = new StatementParameters();
             parameters.Add("@TransactionMode", accountProperties.TransactionMode.ToString());
             parameters.Add("@ShipperNumber", accountProperties.ShipperNumber);
             parameters.Add("@SimpleRate", accountProperties.SimpleRate);
@@ -295,7 +294,7 @@ where
             // placeholders.
             parameters.Add("@SiteAccountId", siteAccountId);
 
-            DataAccessor.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
+            WeltaZo.Data.Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -313,14 +312,14 @@ where
 	                            inner join rstCarriers on CarrierID = Carrier_ID and CarrierAbbreviation = ? 
                             ;
                             ";
-            DataParameters parameters = new DataParameters();
+            StatementParameters parameters = new StatementParameters();
             // Positional order must follow the query: site name, account number, carrier
             // abbreviation.
             parameters.Add("@DelSiteName", anAccount.SiteName);
             parameters.Add("@DelAccountNumber", anAccount.AccountNumber);
             parameters.Add("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
 
-            DataAccessor.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
+            WeltaZo.Data.Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
         }
     }
 }

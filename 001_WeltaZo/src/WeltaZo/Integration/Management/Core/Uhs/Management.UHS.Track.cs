@@ -1,6 +1,6 @@
 using WeltaZo.Integration.Common.Reflection;
+using StatementParameters = WeltaZo.Data.StatementParameters;
 using WeltaZo.Integration.DataAccess;
-using WeltaZo.Integration.DataObjects.Payloads;
 using WeltaZo.Integration.Resources;
 
 namespace WeltaZo.Integration.Management.Core.Uhs
@@ -25,11 +25,11 @@ namespace WeltaZo.Integration.Management.Core.Uhs
             // writers queue instead of interleaving.
             string sql = @"update rstPackages WITH (UPDLOCK, HOLDLOCK) set TrackingNumber = ? where PackageID = ?";
 
-            DataParameters parameters = new DataParameters();
+            StatementParameters parameters = new StatementParameters();
             parameters.Add("@trackingNumber", trackingNumber);
             parameters.Add("@packageId", packageId);
 
-            DataAccessor.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true);
+            WeltaZo.Data.Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true);
         }
     }
 }
