@@ -23,48 +23,48 @@ namespace CarrierData {
         /// non-numeric stored value gives defaultValue, and that default is then cached too.
         /// </summary>
         public int GetIntProperty(string propertyName, int defaultValue) {
-            return br.bu<int>(new bP(carrierAbbreviation, propertyName, defaultValue), LoadIntProperty, DateTime.Now.AddMinutes(RefreshMinutes));
+            return CacheAccessor.GetOrLoadOrDefault<int>(new CarrierPropertyDefaultCacheKey(carrierAbbreviation, propertyName, defaultValue), LoadIntProperty, DateTime.Now.AddMinutes(RefreshMinutes));
         }
         /// <summary>
         /// The string is read through the same cache entry as GetProperty, and only then turned
         /// into a bool, so both methods share one cached value.
         /// </summary>
         public bool GetBoolProperty(string propertyName) {
-            return ShipmentHelpers.fz(br.bh<string>(new bL(carrierAbbreviation, propertyName), LoadProperty, DateTime.Now.AddMinutes(RefreshMinutes)));
+            return ShipmentHelpers.fz(CacheAccessor.GetOrLoad<string>(new CarrierPropertyCacheKey(carrierAbbreviation, propertyName), LoadProperty, DateTime.Now.AddMinutes(RefreshMinutes)));
         }
         public string GetProperty(string propertyName) {
-            return br.bh<string>(new bL(carrierAbbreviation, propertyName), LoadProperty, DateTime.Now.AddMinutes(RefreshMinutes));
+            return CacheAccessor.GetOrLoad<string>(new CarrierPropertyCacheKey(carrierAbbreviation, propertyName), LoadProperty, DateTime.Now.AddMinutes(RefreshMinutes));
         }
         /// <summary>
         /// This list is cached with no expiry given here, so it is not refreshed on RefreshMinutes.
         /// </summary>
         public IEnumerable<RegionalCarrierProperty> GetProperties() {
-            return br.bh<IEnumerable<RegionalCarrierProperty>>(new bH(carrierAbbreviation), LoadProperties);
+            return CacheAccessor.GetOrLoad<IEnumerable<RegionalCarrierProperty>>(new CarrierCacheKey(carrierAbbreviation), LoadProperties);
         }
-        protected virtual IEnumerable<RegionalCarrierProperty> LoadProperties(bB key) {
-            var cache = key as bH;
+        protected virtual IEnumerable<RegionalCarrierProperty> LoadProperties(CacheKey key) {
+            var cache = key as CarrierCacheKey;
             if (cache != null) {
-                return RegionalCarrierPropertyData.GetProperties(cache.bK);
+                return RegionalCarrierPropertyData.GetProperties(cache.CarrierAbbreviation);
             }
             return new RegionalCarrierProperty[0];
         }
-        protected virtual string LoadProperty(bB key) {
-            var cache = key as bL;
+        protected virtual string LoadProperty(CacheKey key) {
+            var cache = key as CarrierPropertyCacheKey;
             if (cache != null) {
-                return RegionalCarrierPropertyData.GetPropertyValue(cache.bK, cache.bO);
+                return RegionalCarrierPropertyData.GetPropertyValue(cache.CarrierAbbreviation, cache.PropertyName);
             }
             return null;
 
         }
-        protected virtual int LoadIntProperty(bB key) {
-            var cache = key as bP;
+        protected virtual int LoadIntProperty(CacheKey key) {
+            var cache = key as CarrierPropertyDefaultCacheKey;
             if (cache != null) {
-                var s = RegionalCarrierPropertyData.GetPropertyValue(cache.bK, cache.bO);
+                var s = RegionalCarrierPropertyData.GetPropertyValue(cache.CarrierAbbreviation, cache.PropertyName);
                 int value;
                 if (!string.IsNullOrEmpty(s) && int.TryParse(s, out value)) {
                     return value;
                 }
-                return cache.bS;
+                return cache.DefaultValue;
             }
             // This is reached only when the cache hands over a key of another type.
             throw new Exception("Unable to load numeric property.");

@@ -1,8 +1,8 @@
 using System.Data;
-using at;
 using Bx;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Data;
+using WeltaZo.Integration.DataObjects.Rating;
 
 namespace rN
 {
@@ -11,7 +11,7 @@ namespace rN
     /// </summary>
     internal sealed class CountryLookup
     {
-        public static jt FindCountry(string country)
+        public static Country FindCountry(string country)
         {
             string query = @"
                         select 
@@ -39,12 +39,12 @@ namespace rN
                 // which one comes back depends on database order.
                 if (reader.Read())
                 {
-                    return new jt(reader["CountryName"].ToString(), reader["IsoAlpha2"].ToString(), reader["IsoAlpha3"].ToString(), reader["IsoNumeric3"].ToString());
+                    return new Country { CountryName = reader["CountryName"].ToString(), IsoAlpha2 = reader["IsoAlpha2"].ToString(), IsoAlpha3 = reader["IsoAlpha3"].ToString(), IsoNumeric3 = reader["IsoNumeric3"].ToString() };
                 }
                 else
                 {
-                    // No match returns a jL instead of null, so callers get an object either way.
-                    return new jL();
+                    // No match returns an empty country instead of null, so callers get an object either way.
+                    return new Country();
                 }
             }
         }

@@ -5,6 +5,7 @@ using at;
 using Bx;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Data;
+using App.Shipping.Support;
 
 namespace rN
 {
@@ -24,18 +25,18 @@ namespace rN
         /// </summary>
         public static CustomerPreference Get(string siteName, string preferenceCode)
         {
-            return br.bu<CustomerPreference>(new bT(siteName, preferenceCode), LoadPreference, DateTime.Now.AddHours(1));
+            return CacheAccessor.GetOrLoadOrDefault<CustomerPreference>(new CustomerPreferenceCacheKey(siteName, preferenceCode), LoadPreference, DateTime.Now.AddHours(1));
         }
 
         /// <summary>
-        /// Keys of any type other than bT produce null rather than an exception.
+        /// Keys of any type other than CustomerPreferenceCacheKey produce null rather than an exception.
         /// </summary>
-        private static CustomerPreference LoadPreference(bB key)
+        private static CustomerPreference LoadPreference(CacheKey key)
         {
-            bT switchFromDefaultKey = key as bT;
+            CustomerPreferenceCacheKey switchFromDefaultKey = key as CustomerPreferenceCacheKey;
             if (switchFromDefaultKey != null)
             {
-                return CustomerPreferenceRepository.Get(switchFromDefaultKey.bX, switchFromDefaultKey.bZ);
+                return CustomerPreferenceRepository.Get(switchFromDefaultKey.SiteName, switchFromDefaultKey.PreferenceCode);
             }
             else
             {

@@ -2549,6 +2549,8 @@ namespace WeltaZo.Integration.DataObjects.Management {
         
         private string[] workstationNamesField;
         
+        private Account[] accountsField;
+        
         /// <remarks/>
         public string Name {
             get {
@@ -2796,6 +2798,17 @@ namespace WeltaZo.Integration.DataObjects.Management {
             }
             set {
                 this.workstationNamesField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlArrayItemAttribute(IsNullable=false)]
+        public Account[] Accounts {
+            get {
+                return this.accountsField;
+            }
+            set {
+                this.accountsField = value;
             }
         }
         

@@ -35,6 +35,11 @@ namespace App.Shipping.Support
             return new WeltaZoFaultException(MessageManager.GetMessage(key, args), MessageManager.GetMessageNumber(key));
         }
 
+        public static ManagementException CreateManagementException(MessageKey key, params object[] args)
+        {
+            return new ManagementException(MessageManager.GetMessage(key, args), MessageManager.GetMessageNumber(key));
+        }
+
         #endregion
 
         #region Parsing
@@ -49,7 +54,7 @@ namespace App.Shipping.Support
         public static int fr(object value, int defaultValue)
         {
             int result;
-            return value != null && int.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Integer, CultureInfo.InvariantCulture, out result) ? result : defaultValue;
+            return value != null && int.TryParse(System.Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Integer, CultureInfo.InvariantCulture, out result) ? result : defaultValue;
         }
 
         /// <summary>The text as an integer, or null when it is no integer.</summary>
@@ -63,7 +68,7 @@ namespace App.Shipping.Support
         public static decimal fs(object value, decimal defaultValue)
         {
             decimal result;
-            return value != null && decimal.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Number, CultureInfo.InvariantCulture, out result) ? result : defaultValue;
+            return value != null && decimal.TryParse(System.Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Number, CultureInfo.InvariantCulture, out result) ? result : defaultValue;
         }
 
         /// <summary>The value as an amount of money: a decimal rounded to cents, 0 when it is no number.</summary>
@@ -83,7 +88,7 @@ namespace App.Shipping.Support
             {
                 return (bool)value;
             }
-            var text = Convert.ToString(value, CultureInfo.InvariantCulture).Trim();
+            var text = System.Convert.ToString(value, CultureInfo.InvariantCulture).Trim();
             return string.Equals(text, bool.TrueString, StringComparison.OrdinalIgnoreCase) || text == "1"
                 || string.Equals(text, "yes", StringComparison.OrdinalIgnoreCase) || string.Equals(text, "y", StringComparison.OrdinalIgnoreCase);
         }
@@ -106,7 +111,7 @@ namespace App.Shipping.Support
             {
                 return defaultValue;
             }
-            return Enum.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), true, out result) && Enum.IsDefined(typeof(T), result) ? result : defaultValue;
+            return Enum.TryParse(System.Convert.ToString(value, CultureInfo.InvariantCulture), true, out result) && Enum.IsDefined(typeof(T), result) ? result : defaultValue;
         }
 
         /// <summary>Letters and digits of the text only.</summary>
@@ -186,6 +191,21 @@ namespace App.Shipping.Support
             };
         }
 
+        /// <summary>A new object of the target type with each property copied from the one of the same name and type.</summary>
+        public static TTo Convert<TFrom, TTo>(TFrom source) where TTo : new()
+        {
+            var target = new TTo();
+            foreach (var property in typeof(TFrom).GetProperties().Where(x => x.CanRead && x.GetIndexParameters().Length == 0))
+            {
+                var targetProperty = typeof(TTo).GetProperty(property.Name);
+                if (targetProperty != null && targetProperty.CanWrite && targetProperty.PropertyType.IsAssignableFrom(property.PropertyType))
+                {
+                    targetProperty.SetValue(target, property.GetValue(source, null), null);
+                }
+            }
+            return target;
+        }
+
         /// <summary>The first value that is not empty, or the last one given.</summary>
         public static string MatchFirst(params string[] values)
         {
@@ -237,7 +257,7 @@ namespace App.Shipping.Support
                 var property = source.GetType().GetProperty(field, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase);
                 if (property != null && property.GetIndexParameters().Length == 0)
                 {
-                    return Convert.ToString(property.GetValue(source, null), CultureInfo.InvariantCulture) ?? string.Empty;
+                    return System.Convert.ToString(property.GetValue(source, null), CultureInfo.InvariantCulture) ?? string.Empty;
                 }
             }
             return string.Empty;

@@ -7,6 +7,11 @@ namespace WeltaZo.Integration.Managers
     using System.Collections.Generic;
     using System.Linq;
     using System.Text;
+    using App.Shipping.Support;
+    using global::DataAccess;
+    using rN;
+    using WeltaZo.Integration.Management;
+    using WeltaZo.Management;
 
     /// <summary>
     /// Wraps one site record loaded from the database, together with its carrier accounts. Lists
@@ -26,7 +31,7 @@ namespace WeltaZo.Integration.Managers
 
         internal Site(string siteName)
         {
-            WeltaZo.Integration.DataObjects.Management.Site site = DatabaseHelper.GetSite(siteName);
+            WeltaZo.Integration.DataObjects.Management.Site site = ManagementDataManager.GetSite(siteName);
             AccountFilterParameter filter = new AccountFilterParameter {
                 AccountFilterAttribute = AccountFilterAttribute.SiteName,
                 AccountFilterValue = site.Name
@@ -65,21 +70,21 @@ namespace WeltaZo.Integration.Managers
 
         public string GetSiteCountryCode(WeltaZo.Integration.DataObjects.Rating.CountryIsoType countryIsoType)
         {
-            CountryNameHelper helper = new CountryNameHelper(this.SiteAddress.CountryName);
+            WeltaZo.Integration.DataObjects.Rating.Country helper = CountryLookup.FindCountry(this.SiteAddress.CountryName);
             switch (countryIsoType)
             {
                 case WeltaZo.Integration.DataObjects.Rating.CountryIsoType.CountryNumberCode:
-                    return helper.CountryNumberCode;
+                    return helper.IsoNumeric3;
 
                 case WeltaZo.Integration.DataObjects.Rating.CountryIsoType.CountryShortNameEnglish:
-                    return helper.CountryShortNameEnglish;
+                    return helper.CountryName;
 
                 case WeltaZo.Integration.DataObjects.Rating.CountryIsoType.CountryCode2Of2AlphaCharacter:
-                    return helper.CountryCode2Of2AlphaCharacter;
+                    return helper.IsoAlpha2;
             }
             // Any type not listed above, including the three-letter type, yields the three-letter
             // alpha code.
-            return helper.CountryCode3Of3AlphaCharacter;
+            return helper.IsoAlpha3;
         }
 
         public static List<WeltaZo.Integration.DataObjects.Management.Site> Sites =>
@@ -96,7 +101,7 @@ namespace WeltaZo.Integration.Managers
                 // null.
                 filter = new SiteFilterParameter[0];
             }
-            List<WeltaZo.Integration.DataObjects.Management.Site> sites = DatabaseHelper.GetSites(filter);
+            List<WeltaZo.Integration.DataObjects.Management.Site> sites = ManagementDataManager.GetSites(filter);
             if (includeAccounts)
             {
                 foreach (WeltaZo.Integration.DataObjects.Management.Site site in sites)
@@ -115,13 +120,13 @@ namespace WeltaZo.Integration.Managers
         {
             if (filter == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "AccountFilterParameter" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "AccountFilterParameter" });
             }
-            AccountsHelper helper = new AccountsHelper(DatabaseHelper.GetSiteAccounts(GetFilterSiteName(filter)));
+            AccountFilter helper = new AccountFilter(ManagementDataManager.GetAccounts(GetFilterSiteName(filter)));
             bool includeAccountProperties = IncludeAccountProperties(filter);
             // When no filter has a value, null is passed and every account returned for the site
             // name is kept. The site name is empty in that case.
-            List<WeltaZo.Integration.DataObjects.Management.Account> list = helper.GetSiteAccounts(includeAccountProperties ? filter : null);
+            List<WeltaZo.Integration.DataObjects.Management.Account> list = helper.Filter(includeAccountProperties ? filter : null);
             if (includeAccountProperties)
             {
                 foreach (WeltaZo.Integration.DataObjects.Management.Account account in list)
@@ -170,9 +175,9 @@ namespace WeltaZo.Integration.Managers
         {
             if (filter == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "RateShopGroupFilterParameter" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "RateShopGroupFilterParameter" });
             }
-            return DatabaseHelper.GetSiteRateShopGroups(filter);
+            return ManagementDataManager.GetRateShopGroups(filter);
         }
 
         public static void SetSiteService(string siteName, string carrierAbbreviation, string serviceCode, string specialServiceName, bool isActive, bool isRequired)
@@ -183,39 +188,39 @@ namespace WeltaZo.Integration.Managers
             }
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "CarrierAbbreviation" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "CarrierAbbreviation" });
             }
             if (string.IsNullOrEmpty(serviceCode))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "ServiceCode" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "ServiceCode" });
             }
             if (string.IsNullOrEmpty(specialServiceName))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "SpecialServiceName" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "SpecialServiceName" });
             }
             // A rate-shop option is only created for an active service at a named site. An empty
             // site name applies the change to all sites.
             if (!string.IsNullOrEmpty(siteName) && isActive)
             {
-                DatabaseHelper.CreateRateShopOption(siteName, carrierAbbreviation, serviceCode, specialServiceName);
+                ManagementDataManager.InsertSiteSpecialService(siteName, carrierAbbreviation, serviceCode, specialServiceName);
             }
-            ServiceDatabaseHelper.SetSiteService(siteName, carrierAbbreviation, serviceCode, specialServiceName, isActive, isRequired);
+            CarriersConfigurationServices.UpdateSpecialServiceActiveStatus(siteName, carrierAbbreviation, serviceCode, specialServiceName, isActive, isRequired);
             if (!string.IsNullOrEmpty(siteName))
             {
                 if (isActive)
                 {
                     // Cached options for this service are dropped only when it is being activated.
-                    ServiceCache.RemoveSiteOptions(siteName, carrierAbbreviation, serviceCode);
+                    at.ShippingService.ClearCache(siteName, carrierAbbreviation, serviceCode);
                 }
-                SiteServiceHelper helper = new SiteServiceHelper(siteName, carrierAbbreviation, serviceCode, specialServiceName);
+                at.ValidatingSpecialService helper = new at.ValidatingSpecialService(siteName, carrierAbbreviation, serviceCode, specialServiceName);
                 helper.SetActive(isActive);
             }
             else
             {
                 // An empty site name can affect every site, so both caches are cleared entirely
                 // instead of per entry.
-                GlobalCache.Clear<ServiceCache>();
-                GlobalCache.Clear<SiteServiceHelper>();
+                CacheAccessor.RemoveAllOfType<at.ShippingServiceCache>();
+                CacheAccessor.RemoveAllOfType<WeltaZo.Integration.DataObjects.Shipping.SpecialService>();
             }
         }
 
@@ -225,7 +230,7 @@ namespace WeltaZo.Integration.Managers
             {
                 filter = new SiteServiceFilterParameter[0];
             }
-            return DatabaseHelper.GetSiteServices(this._site.Name, filter);
+            return ManagementDataManager.GetSiteServices(this._site.Name, filter);
         }
 
         public void AddRateShopGroup(WeltaZo.Integration.DataObjects.Management.RateShopGroup group)
@@ -233,19 +238,19 @@ namespace WeltaZo.Integration.Managers
             this.ConfirmSite(group.SiteName);
             if (this.CheckRateShopGroupExists(group.Name))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Management.ItemAlreadyExists, new object[] { "RateShopGroup", group.Name });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Management.ItemAlreadyExists, new object[] { "RateShopGroup", group.Name });
             }
             // A group name may not equal a service code, and AddSiteService enforces the reverse.
             // This keeps one code from naming both a group and a service.
             if (this.CheckServiceExists(group.Name))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Management.ItemAlreadyExists, new object[] { "SiteService", group.Name });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Management.ItemAlreadyExists, new object[] { "SiteService", group.Name });
             }
             this.CheckRateShopGroupSiteServices(group);
-            DatabaseHelper.CreateSiteRateShopGroup(group);
+            ManagementDataManager.InsertRateShopGroup(group);
             // The cached name list is only extended after the database insert succeeds. A failed
             // insert therefore leaves it unchanged.
-            this._site.RateShopGroupNames = ExceptionHelper.Append<string>(this._site.RateShopGroupNames, group.Name);
+            this._site.RateShopGroupNames = ShipmentHelpers.AppendItem<string>(this._site.RateShopGroupNames, group.Name);
         }
 
         public void ModifyRateShopGroup(WeltaZo.Integration.DataObjects.Management.RateShopGroup group)
@@ -253,92 +258,92 @@ namespace WeltaZo.Integration.Managers
             this.ConfirmSite(group.SiteName);
             if (!this.CheckRateShopGroupExists(group.Name))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Management.ItemDoesNotExist, new object[] { "RateShopGroup", group.Name });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Management.ItemDoesNotExist, new object[] { "RateShopGroup", group.Name });
             }
             this.CheckRateShopGroupSiteServices(group);
-            DatabaseHelper.ModifySiteRateShopGroup(group);
+            ManagementDataManager.UpdateRateShopGroup(group);
             this.UpdateRateShopGroupCache(group.SiteName, group.Name);
         }
 
         public void UpdateRateShopGroupServiceConfigurations(WeltaZo.Integration.DataObjects.Management.RateShopGroup group)
         {
             this.ConfirmSite(group.SiteName);
-            DatabaseHelper.UpdateServiceConfigurationsOfRateShopGroup(group);
+            ManagementDataManager.DeleteRateShopGroupServices(group);
             this.UpdateRateShopGroupCache(group.SiteName, group.Name);
         }
 
         public void DeleteSiteRateShopGroup(string groupName)
         {
-            DatabaseHelper.DeleteRateShopGroup(this._site.Name, groupName);
+            ManagementDataManager.DeleteRateShopGroup(this._site.Name, groupName);
             this.UpdateRateShopGroupCache(this._site.Name, groupName);
             // Removal from the cached names ignores case, matching how CheckRateShopGroupExists
             // compares.
-            this._site.RateShopGroupNames = ExceptionHelper.Remove<string>(this._site.RateShopGroupNames, groupName, name => string.Compare(name, groupName, true) == 0);
+            this._site.RateShopGroupNames = ShipmentHelpers.RemoveItem<string>(this._site.RateShopGroupNames, groupName, name => string.Compare(name, groupName, true) == 0);
         }
 
         private void UpdateRateShopGroupCache(string siteName, string groupName)
         {
-            RateShopCenter.CacheManager.Flush<IEnumerable<WeltaZo.Integration.DataObjects.Rating.ServiceInfo>>(new RateShopCenter.RateShopGroupCacheKey(siteName, groupName));
+            CacheAccessor.Remove<IEnumerable<WeltaZo.Integration.DataObjects.Rating.ServiceInfo>>(new Fz.RateShopGroupCacheKey(siteName, groupName));
         }
 
         public void SetSiteRateShopGroupActive(string groupName, bool isActive)
         {
-            DatabaseHelper.SetSiteRateShopGroupActive(this._site.Name, groupName, isActive);
+            ManagementDataManager.UpdateRateShopGroupActive(this._site.Name, groupName, isActive);
             // Activating adds the name if it is missing. Deactivating leaves the cached name in
             // place.
             if (isActive && !this.CheckRateShopGroupExists(groupName))
             {
-                this._site.RateShopGroupNames = ExceptionHelper.Append<string>(this._site.RateShopGroupNames, groupName);
+                this._site.RateShopGroupNames = ShipmentHelpers.AppendItem<string>(this._site.RateShopGroupNames, groupName);
             }
         }
 
         public void SetSiteActive(bool isActive)
         {
-            DatabaseHelper.SetSiteActive(this._site.Name, isActive);
+            ManagementDataManager.UpdateSiteActive(this._site.Name, isActive);
             this._site.IsActive = isActive;
         }
 
         public void SetSiteCarrierAccountsValidationData(string data)
         {
-            DatabaseHelper.SetSiteAccountValidationData(this._site.Name, data);
+            ManagementDataManager.UpdateSiteInfo(this._site.Name, data);
         }
 
         public void AddSiteService(WeltaZo.Integration.DataObjects.Management.SiteService service)
         {
             if (service == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "SiteService" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "SiteService" });
             }
             if (string.IsNullOrEmpty(service.SiteName))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "SiteService.SiteName" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "SiteService.SiteName" });
             }
             if (string.IsNullOrEmpty(service.CarrierAbbreviation))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "SiteService.CarrierAbbreviation" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "SiteService.CarrierAbbreviation" });
             }
             if (string.IsNullOrEmpty(service.SiteServiceCode))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "SiteService.SiteServiceCode" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "SiteService.SiteServiceCode" });
             }
             this.ConfirmSite(service.SiteName);
             if (this.CheckRateShopGroupExists(service.SiteServiceCode))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Management.ItemAlreadyExists, new object[] { "RateShopGroup", service.SiteServiceCode });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Management.ItemAlreadyExists, new object[] { "RateShopGroup", service.SiteServiceCode });
             }
-            DatabaseHelper.CreateSiteService(service);
-            this._site.Services = ExceptionHelper.Append<WeltaZo.Integration.DataObjects.Management.SiteService>(this._site.Services, service);
+            ManagementDataManager.InsertSiteService(service);
+            this._site.Services = ShipmentHelpers.AppendItem<WeltaZo.Integration.DataObjects.Management.SiteService>(this._site.Services, service);
         }
 
         public void ModifySiteService(string carrierAbbreviation, string siteServiceCode, string newSiteServiceCode, string newSiteServiceDescription)
         {
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "CarrierAbbreviation" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "CarrierAbbreviation" });
             }
             if (string.IsNullOrEmpty(siteServiceCode))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "SiteServiceCode" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "SiteServiceCode" });
             }
             if (newSiteServiceCode == null)
             {
@@ -348,37 +353,37 @@ namespace WeltaZo.Integration.Managers
             {
                 newSiteServiceDescription = string.Empty;
             }
-            DatabaseHelper.ModifySiteService(this._site.Name, carrierAbbreviation, siteServiceCode, newSiteServiceCode, newSiteServiceDescription);
+            ManagementDataManager.UpdateSiteService(this._site.Name, carrierAbbreviation, siteServiceCode, newSiteServiceCode, newSiteServiceDescription);
         }
 
         public void RemoveSiteService(WeltaZo.Integration.DataObjects.Management.SiteService service)
         {
             if (service == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "SiteService" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "SiteService" });
             }
             if (string.IsNullOrEmpty(service.SiteName))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "SiteService.SiteName" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "SiteService.SiteName" });
             }
             this.ConfirmSite(service.SiteName);
-            DatabaseHelper.RemoveSiteService(this._site.Name, service.CarrierAbbreviation, service.SiteServiceCode);
-            this._site.Services = ExceptionHelper.Remove<WeltaZo.Integration.DataObjects.Management.SiteService>(this._site.Services, service, s => (string.Compare(s.CarrierAbbreviation, service.CarrierAbbreviation, true) == 0) && (string.Compare(s.SiteServiceCode, service.SiteServiceCode, true) == 0));
+            ManagementDataManager.DeleteSiteService(this._site.Name, service.CarrierAbbreviation, service.SiteServiceCode);
+            this._site.Services = ShipmentHelpers.RemoveItem<WeltaZo.Integration.DataObjects.Management.SiteService>(this._site.Services, service, s => (string.Compare(s.CarrierAbbreviation, service.CarrierAbbreviation, true) == 0) && (string.Compare(s.SiteServiceCode, service.SiteServiceCode, true) == 0));
         }
 
         public void SetSiteRateShopOptions(string carrierAbbreviation, string serviceCode, string specialServiceName)
         {
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "CarrierAbbreviation" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "CarrierAbbreviation" });
             }
             if (string.IsNullOrEmpty(serviceCode))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "ServiceCode" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "ServiceCode" });
             }
             if (string.IsNullOrEmpty(specialServiceName))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "SpecialServiceName" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "SpecialServiceName" });
             }
             // An unknown service code returns silently instead of throwing, and the same holds in
             // RemoveSiteRateShopOption.
@@ -386,49 +391,49 @@ namespace WeltaZo.Integration.Managers
             {
                 return;
             }
-            DatabaseHelper.CreateRateShopOption(this._site.Name, carrierAbbreviation, serviceCode, specialServiceName);
+            ManagementDataManager.InsertSiteSpecialService(this._site.Name, carrierAbbreviation, serviceCode, specialServiceName);
         }
 
         public void RemoveSiteRateShopOption(string carrierAbbreviation, string serviceCode, string specialServiceName)
         {
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "CarrierAbbreviation" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "CarrierAbbreviation" });
             }
             if (string.IsNullOrEmpty(serviceCode))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "ServiceCode" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "ServiceCode" });
             }
             if (string.IsNullOrEmpty(specialServiceName))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "SpecialServiceName" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "SpecialServiceName" });
             }
             if (!this.CheckServiceExists(serviceCode))
             {
                 return;
             }
-            DatabaseHelper.RemoveRateShopOption(this._site.Name, carrierAbbreviation, serviceCode, specialServiceName);
+            ManagementDataManager.DeleteSiteSpecialService(this._site.Name, carrierAbbreviation, serviceCode, specialServiceName);
         }
 
         public void AddSiteWorkstations(string[] workstations)
         {
             if (workstations == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "Workstations" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "Workstations" });
             }
-            DatabaseHelper.AddSiteWorkstations(this._site.Name, workstations);
+            ManagementDataManager.AssignSiteWorkstations(this._site.Name, workstations);
             // The database is updated first. The cached workstation lists on both sides are then
             // changed together under the shared lock.
             lock (_lock)
             {
-                this._site.WorkstationNames = ExceptionHelper.AppendRange<string>(this._site.WorkstationNames, workstations);
+                this._site.WorkstationNames = ShipmentHelpers.MergeItems<string>(this._site.WorkstationNames, workstations);
                 foreach (string str in workstations)
                 {
-                    WeltaZo.Integration.DataObjects.Management.Workstation translation = WorkstationCache.GetWorkstation(str);
+                    WeltaZo.Integration.DataObjects.Management.Workstation translation = CompanyController.Controller.Workstations.Get(str);
 
                     if (translation != null)
                     {
-                        translation.SiteNames = ExceptionHelper.Append<string>(translation.SiteNames, this._site.Name);
+                        translation.SiteNames = ShipmentHelpers.AppendItem<string>(translation.SiteNames, this._site.Name);
                     }
                 }
             }
@@ -438,20 +443,20 @@ namespace WeltaZo.Integration.Managers
         {
             if (workstations == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "Workstations" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "Workstations" });
             }
-            DatabaseHelper.RemoveSiteWorkstations(this._site.Name, workstations);
+            ManagementDataManager.UnassignSiteWorkstations(this._site.Name, workstations);
             lock (_lock)
             {
                 foreach (string str in workstations)
                 {
                     // Removal ignores case, matching CheckSiteWorkstations.
-                    this._site.WorkstationNames = ExceptionHelper.Remove<string>(this._site.WorkstationNames, str, name => string.Compare(name, str, true) == 0);
-                    WeltaZo.Integration.DataObjects.Management.Workstation translation = WorkstationCache.GetWorkstation(str);
+                    this._site.WorkstationNames = ShipmentHelpers.RemoveItem<string>(this._site.WorkstationNames, str, name => string.Compare(name, str, true) == 0);
+                    WeltaZo.Integration.DataObjects.Management.Workstation translation = CompanyController.Controller.Workstations.Get(str);
 
                     if (translation != null)
                     {
-                        translation.SiteNames = ExceptionHelper.Remove<string>(translation.SiteNames, this._site.Name, name => string.Compare(name, this._site.Name, true) == 0);
+                        translation.SiteNames = ShipmentHelpers.RemoveItem<string>(translation.SiteNames, this._site.Name, name => string.Compare(name, this._site.Name, true) == 0);
                     }
                 }
             }
@@ -517,11 +522,11 @@ namespace WeltaZo.Integration.Managers
             WeltaZo.Integration.DataObjects.Management.SiteService siteService = this.FindWSService(service.SiteServiceCode);
             if (siteService == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Management.ItemDoesNotExist, new object[] { "Site Service", service.SiteServiceCode });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Management.ItemDoesNotExist, new object[] { "Site Service", service.SiteServiceCode });
             }
             if (string.Compare(siteService.CarrierAbbreviation, service.CarrierAbbreviation, true) != 0)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Management.ItemDoesNotExist, new object[] { "Site Service", service.SiteServiceCode });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Management.ItemDoesNotExist, new object[] { "Site Service", service.SiteServiceCode });
             }
             // Returns a fresh copy built from the site's own service definition, not the caller's
             // object.
@@ -556,32 +561,32 @@ namespace WeltaZo.Integration.Managers
         {
             if (account == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "Account" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "Account" });
             }
             if (string.IsNullOrEmpty(account.SiteName))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "Account.SiteName" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "Account.SiteName" });
             }
             this.ConfirmSite(account.SiteName);
             if (CheckAccountName(this._site.Accounts, account.AccountName))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Management.ItemAlreadyExists, new object[] { "Account name", account.AccountName });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Management.ItemAlreadyExists, new object[] { "Account name", account.AccountName });
             }
             if (CheckAccountNumber(this._site.Accounts, account.AccountNumber))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Management.ItemAlreadyExists, new object[] { "Account number", account.AccountNumber });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Management.ItemAlreadyExists, new object[] { "Account number", account.AccountNumber });
             }
             CarrierClientFactory.GetCarrierClient(account.SiteName, account.CarrierAbbreviation).GetAccountWrapper().AddAccountWrapper(account);
-            this._site.Accounts = ExceptionHelper.Append<Account>(this._site.Accounts, account);
+            this._site.Accounts = ShipmentHelpers.AppendItem<Account>(this._site.Accounts, account);
         }
 
         public void RemoveSiteAccount(WeltaZo.Integration.DataObjects.Management.CarrierAccountIdentifier identifier)
         {
             if (identifier == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "AccountIdentifier" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "AccountIdentifier" });
             }
-            WeltaZo.Integration.DataObjects.Shipping.AccountIdentifier identifier2 = ExceptionHelper.Convert<WeltaZo.Integration.DataObjects.Management.CarrierAccountIdentifier, WeltaZo.Integration.DataObjects.Shipping.AccountIdentifier>(identifier);
+            WeltaZo.Integration.DataObjects.Shipping.AccountIdentifier identifier2 = ShipmentHelpers.Convert<WeltaZo.Integration.DataObjects.Management.CarrierAccountIdentifier, WeltaZo.Integration.DataObjects.Shipping.AccountIdentifier>(identifier);
             this.RemoveSiteAccount(identifier2);
         }
 
@@ -589,16 +594,16 @@ namespace WeltaZo.Integration.Managers
         {
             if (toDelete == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "Account" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "Account" });
             }
-            this.RemoveSiteAccount(ExceptionHelper.ToAccountIdentifier(toDelete));
+            this.RemoveSiteAccount(ShipmentHelpers.CreateAccountIdentifier(toDelete));
         }
 
         public void RemoveSiteAccount(WeltaZo.Integration.DataObjects.Shipping.AccountIdentifier identifier)
         {
             if (identifier == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "AccountIdentifier" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "AccountIdentifier" });
             }
             WeltaZo.Integration.DataObjects.Management.Account account = this.GetAccount(identifier);
             // An unknown account is not an error. Removal returns without doing anything.
@@ -606,12 +611,12 @@ namespace WeltaZo.Integration.Managers
             {
                 return;
             }
-            // The delete goes through ParcelManager first. Any failure there is rethrown as
+            // The delete goes through ManagementDataManager first. Any failure there is rethrown as
             // AccountCannotBeDeleted, with the cause as the inner exception. The carrier wrapper
             // and the in-memory list are only touched after it succeeds.
             try
             {
-                ParcelManager.DeleteSiteAccount(account);
+                ManagementDataManager.DeleteAccount(account);
             }
             catch (Exception exception)
             {
@@ -620,18 +625,18 @@ namespace WeltaZo.Integration.Managers
             CarrierClientFactory.GetCarrierClient(account.SiteName, account.CarrierAbbreviation).GetAccountWrapper().RemoveAccountWrapper(account);
             // Matching is on carrier and account number, ignoring case. The account name plays no
             // part.
-            this._site.Accounts = ExceptionHelper.Remove<Account>(this._site.Accounts, account, a => (string.Compare(a.CarrierAbbreviation, account.CarrierAbbreviation, true) == 0) && (string.Compare(a.AccountNumber, account.AccountNumber, true) == 0));
+            this._site.Accounts = ShipmentHelpers.RemoveItem<Account>(this._site.Accounts, account, a => (string.Compare(a.CarrierAbbreviation, account.CarrierAbbreviation, true) == 0) && (string.Compare(a.AccountNumber, account.AccountNumber, true) == 0));
         }
 
         public void SetSiteAccountStatus(WeltaZo.Integration.DataObjects.Management.Account account)
         {
             if (account == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "Account" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "Account" });
             }
             if (string.IsNullOrEmpty(account.SiteName))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "Account.SiteName" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "Account.SiteName" });
             }
             this.ConfirmSite(account.SiteName);
             CarrierClientFactory.GetCarrierClient(account.SiteName, account.CarrierAbbreviation).GetAccountWrapper().SetAccountStatusWrapper(account);
@@ -658,11 +663,11 @@ namespace WeltaZo.Integration.Managers
         {
             if (account == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "Account" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "Account" });
             }
             if (string.IsNullOrEmpty(account.SiteName))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "Account.SiteName" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "Account.SiteName" });
             }
             this.ConfirmSite(account.SiteName);
             AccountWrapper accountWrapper = CarrierClientFactory.GetCarrierClient(account.SiteName, account.CarrierAbbreviation).GetAccountWrapper();
@@ -678,7 +683,7 @@ namespace WeltaZo.Integration.Managers
                     bool flag = true;
                     try
                     {
-                        DatabaseHelper.SetSiteAccountName(account, newAccountName);
+                        ManagementDataManager.SetAccountName(account, newAccountName);
                     }
                     catch
                     {
@@ -710,23 +715,23 @@ namespace WeltaZo.Integration.Managers
         {
             if (account == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "Account" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "Account" });
             }
             if (string.IsNullOrEmpty(account.SiteName))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "Account.SiteName" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "Account.SiteName" });
             }
             if (service == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "SiteService" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "SiteService" });
             }
             if (configuration == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "CarrierServiceParameter" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "CarrierServiceParameter" });
             }
             if (!this.CheckServiceExists(service.SiteServiceCode))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Management.ItemDoesNotExist, new object[] { "SiteService", service.SiteServiceCode });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Management.ItemDoesNotExist, new object[] { "SiteService", service.SiteServiceCode });
             }
             // An account that isn't found at the site falls back to the carrier's default account.
             // The configuration is then stored under that account's number.
@@ -736,36 +741,36 @@ namespace WeltaZo.Integration.Managers
                 account = this.GetDefaultSiteAccount(service.CarrierAbbreviation);
                 if (account == null)
                 {
-                    throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.NotFound, new object[] { "Default site account" });
+                    throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.NotFound, new object[] { "Default site account" });
                 }
             }
-            ServiceConfigurationDatabaseHelper.SetSiteAccountServiceConfiguration(this._site.Name, service.CarrierAbbreviation, service.SiteServiceCode, account.AccountNumber, configuration);
+            ManagementApi.UpsertServiceConfiguration(this._site.Name, service.CarrierAbbreviation, service.SiteServiceCode, account.AccountNumber, configuration);
         }
 
         public void ConfirmSiteAccount(string serviceCode, WeltaZo.Integration.DataObjects.Management.Account account)
         {
             if (string.IsNullOrEmpty(serviceCode))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "serviceCode" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "serviceCode" });
             }
             if (account == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "SiteAccount" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "SiteAccount" });
             }
             WeltaZo.Integration.DataObjects.Management.SiteService service = this.FindWSService(serviceCode);
             if (service == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Management.ItemDoesNotExist, new object[] { "SiteService", serviceCode });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Management.ItemDoesNotExist, new object[] { "SiteService", serviceCode });
             }
             WeltaZo.Integration.DataObjects.Management.Account siteAccount = this.GetAccount(account);
             if (siteAccount == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.NotFound, new object[] { "SiteAccount" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.NotFound, new object[] { "SiteAccount" });
             }
             // The account's carrier must be the service's carrier, ignoring case.
             if (string.Compare(service.CarrierAbbreviation, siteAccount.CarrierAbbreviation, true) != 0)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Mismatched, new object[] { "Account.CarrierAbbreviation", "Service.CarrierAbbreviation" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Mismatched, new object[] { "Account.CarrierAbbreviation", "Service.CarrierAbbreviation" });
             }
         }
 
@@ -773,7 +778,7 @@ namespace WeltaZo.Integration.Managers
         {
             if (service == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "SiteService" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "SiteService" });
             }
             return this.GetDefaultSiteAccount(service.CarrierAbbreviation);
         }
@@ -782,7 +787,7 @@ namespace WeltaZo.Integration.Managers
         {
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "CarrierAbbreviation" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "CarrierAbbreviation" });
             }
             AccountFilterParameter parameter = new AccountFilterParameter {
                 AccountFilterAttribute = AccountFilterAttribute.CarrierAbbreviation,
@@ -792,7 +797,7 @@ namespace WeltaZo.Integration.Managers
                 AccountFilterAttribute = AccountFilterAttribute.Default,
                 AccountFilterValue = bool.TrueString
             };
-            List<WeltaZo.Integration.DataObjects.Management.Account> siteAccounts = AccountsHelper.GetSiteAccounts(this._site.Accounts, new AccountFilterParameter[] { parameter, parameter2 });
+            List<WeltaZo.Integration.DataObjects.Management.Account> siteAccounts = AccountFilter.Filter(this._site.Accounts, new AccountFilterParameter[] { parameter, parameter2 });
             if (siteAccounts.Count == 0)
             {
                 return null;
@@ -806,7 +811,7 @@ namespace WeltaZo.Integration.Managers
         {
             if (identifier == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "AccountIdentifier" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "AccountIdentifier" });
             }
             WeltaZo.Integration.DataObjects.Management.Account account = new WeltaZo.Integration.DataObjects.Management.Account {
                 CarrierAbbreviation = identifier.CarrierAbbreviation,
@@ -821,7 +826,7 @@ namespace WeltaZo.Integration.Managers
         {
             if (identifier == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "AccountIdentifier" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "AccountIdentifier" });
             }
             WeltaZo.Integration.DataObjects.Management.Account account = new WeltaZo.Integration.DataObjects.Management.Account {
                 CarrierAbbreviation = identifier.CarrierAbbreviation,
@@ -836,7 +841,7 @@ namespace WeltaZo.Integration.Managers
         {
             if (string.IsNullOrEmpty(serviceCode))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "serviceCode" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "serviceCode" });
             }
             WeltaZo.Integration.DataObjects.Management.Account siteAccount = this.GetAccount(account);
             if (siteAccount == null)
@@ -846,13 +851,13 @@ namespace WeltaZo.Integration.Managers
             WeltaZo.Integration.DataObjects.Management.SiteService serviceByCode = this.FindWSService(serviceCode);
             if (serviceByCode == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Management.ItemDoesNotExist, new object[] { "SiteService", serviceCode });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Management.ItemDoesNotExist, new object[] { "SiteService", serviceCode });
             }
             // An account that isn't found returns null before the service is checked. An unknown
             // service or a carrier mismatch throws.
             if (string.Compare(serviceByCode.CarrierAbbreviation, siteAccount.CarrierAbbreviation, true) != 0)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Mismatched, new object[] { "Account.CarrierAbbreviation", "Service.CarrierAbbreviation" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Mismatched, new object[] { "Account.CarrierAbbreviation", "Service.CarrierAbbreviation" });
             }
             return siteAccount;
         }
@@ -861,7 +866,7 @@ namespace WeltaZo.Integration.Managers
         {
             if (identifier == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "AccountIdentifier" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "AccountIdentifier" });
             }
             WeltaZo.Integration.DataObjects.Management.Account account = new WeltaZo.Integration.DataObjects.Management.Account {
                 CarrierAbbreviation = identifier.CarrierAbbreviation,
@@ -878,7 +883,7 @@ namespace WeltaZo.Integration.Managers
             List<WeltaZo.Integration.DataObjects.Management.Account> list = new List<WeltaZo.Integration.DataObjects.Management.Account>();
             lock (_lock)
             {
-                list = AccountsHelper.GetSiteAccounts(this._site.Accounts, parameters);
+                list = AccountFilter.Filter(this._site.Accounts, parameters);
             }
             if (list.Count == 0)
             {
@@ -890,11 +895,11 @@ namespace WeltaZo.Integration.Managers
             {
                 if (string.Compare(account.AccountName, list[0].AccountName, true) != 0)
                 {
-                    throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.IsNotValid, new object[] { "Requested Account Name" });
+                    throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.IsNotValid, new object[] { "Requested Account Name" });
                 }
                 if (string.Compare(account.AccountNumber, list[0].AccountNumber, true) != 0)
                 {
-                    throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.IsNotValid, new object[] { "Requested Account Number" });
+                    throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.IsNotValid, new object[] { "Requested Account Number" });
                 }
             }
             // If several accounts match, the first one in the list is returned.
@@ -923,7 +928,7 @@ namespace WeltaZo.Integration.Managers
             // account of the carrier at the site.
             if (string.IsNullOrEmpty(account.AccountName) && string.IsNullOrEmpty(account.AccountNumber))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Shipping.SiteAccountNameOrNumberRequired);
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Shipping.SiteAccountNameOrNumberRequired);
             }
             // The account number takes precedence over the name. For example, name "Main" with
             // number "123" filters on carrier, number "123" and site. The name is then checked
@@ -935,10 +940,10 @@ namespace WeltaZo.Integration.Managers
         {
             if (filter == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "AccountFilterParameter" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "AccountFilterParameter" });
             }
-            AccountsHelper helper = new AccountsHelper(this._site.Accounts);
-            List<WeltaZo.Integration.DataObjects.Management.Account> list = helper.GetSiteAccounts(filter);
+            AccountFilter helper = new AccountFilter(this._site.Accounts);
+            List<WeltaZo.Integration.DataObjects.Management.Account> list = helper.Filter(filter);
             foreach (WeltaZo.Integration.DataObjects.Management.Account account in list)
             {
                 // Properties are only fetched for accounts that lack them. An account whose
@@ -962,17 +967,17 @@ namespace WeltaZo.Integration.Managers
         {
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "CarrierAbbreviation" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "CarrierAbbreviation" });
             }
             AccountFilterParameter parameter = new AccountFilterParameter {
                 AccountFilterAttribute = AccountFilterAttribute.CarrierAbbreviation,
                 AccountFilterValue = carrierAbbreviation
             };
-            List<WeltaZo.Integration.DataObjects.Management.Account> siteAccounts = AccountsHelper.GetSiteAccounts(this._site.Accounts, new AccountFilterParameter[] { parameter });
+            List<WeltaZo.Integration.DataObjects.Management.Account> siteAccounts = AccountFilter.Filter(this._site.Accounts, new AccountFilterParameter[] { parameter });
             // An empty result is reported as NotFound rather than returned as an empty list.
             if (siteAccounts.Count == 0)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.NotFound, new object[] { "Carrier accounts" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.NotFound, new object[] { "Carrier accounts" });
             }
             return siteAccounts;
         }
@@ -981,9 +986,9 @@ namespace WeltaZo.Integration.Managers
         {
             if (string.IsNullOrEmpty(carrierAbbreviation))
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "CarrierAbbreviation" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "CarrierAbbreviation" });
             }
-            return this.GetSiteAccountsByCarrierAbbreviation(carrierAbbreviation).ConvertAll<WeltaZo.Integration.DataObjects.Shipping.AccountIdentifier>(new Converter<WeltaZo.Integration.DataObjects.Management.Account, WeltaZo.Integration.DataObjects.Shipping.AccountIdentifier>(ExceptionHelper.ToAccountIdentifier));
+            return this.GetSiteAccountsByCarrierAbbreviation(carrierAbbreviation).ConvertAll<WeltaZo.Integration.DataObjects.Shipping.AccountIdentifier>(new Converter<WeltaZo.Integration.DataObjects.Management.Account, WeltaZo.Integration.DataObjects.Shipping.AccountIdentifier>(ShipmentHelpers.CreateAccountIdentifier));
         }
 
         public WeltaZo.Integration.DataObjects.Management.Account GetAccountByIdentifier(WeltaZo.Integration.DataObjects.Shipping.AccountIdentifier identifier)
@@ -1002,7 +1007,7 @@ namespace WeltaZo.Integration.Managers
             WeltaZo.Integration.DataObjects.Management.Account account2 = this.GetAccount(account);
             if (account2 == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.NotFound, new object[] { "Account" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.NotFound, new object[] { "Account" });
             }
             return account2;
         }
@@ -1012,7 +1017,7 @@ namespace WeltaZo.Integration.Managers
             WeltaZo.Integration.DataObjects.Management.Account defaultSiteAccount = this.GetDefaultSiteAccount(service);
             if (defaultSiteAccount == null)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.NotFound, new object[] { "Account" });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.NotFound, new object[] { "Account" });
             }
             return defaultSiteAccount;
         }
@@ -1024,7 +1029,7 @@ namespace WeltaZo.Integration.Managers
             parameter.AccountFilterValue = carrierAbbreviation;
             // Reads AccountProperties.Item directly. The result depends on properties having been
             // loaded for each account.
-            return AccountsHelper.GetSiteAccounts(this._site.Accounts, new AccountFilterParameter[] { parameter }).Exists(x => x.AccountProperties.Item is GenAccountProperties);
+            return AccountFilter.Filter(this._site.Accounts, new AccountFilterParameter[] { parameter }).Exists(x => x.AccountProperties.Item is GenAccountProperties);
         }
 
         private static bool CheckAccountName(IEnumerable<WeltaZo.Integration.DataObjects.Management.Account> items, string name)
@@ -1034,7 +1039,7 @@ namespace WeltaZo.Integration.Managers
             parameter.AccountFilterValue = name;
             lock (_lock)
             {
-                return AccountsHelper.CheckAccount(items, parameter);
+                return AccountFilter.HasMatch(items, parameter);
             }
         }
 
@@ -1045,7 +1050,7 @@ namespace WeltaZo.Integration.Managers
             parameter.AccountFilterValue = number;
             lock (_lock)
             {
-                return AccountsHelper.CheckAccount(items, parameter);
+                return AccountFilter.HasMatch(items, parameter);
             }
         }
 
@@ -1058,7 +1063,7 @@ namespace WeltaZo.Integration.Managers
                 {
                     if (!this.CheckServiceExists(service.SiteServiceCode))
                     {
-                        throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Management.ItemDoesNotExist, new object[] { "SiteService", service.SiteServiceCode });
+                        throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Management.ItemDoesNotExist, new object[] { "SiteService", service.SiteServiceCode });
                     }
                     // With UseDefaultAccount set, the caller's group is filled in with the default
                     // account's name and number before it is saved. If the carrier has no default
@@ -1084,7 +1089,7 @@ namespace WeltaZo.Integration.Managers
             // The comparison ignores case, so "east" confirms a site named "East".
             if (string.Compare(this._site.Name, input, true) != 0)
             {
-                throw ExceptionHelper.CreateManagementException(MessageKeys.Exceptions.Management.SiteMismatch, new object[] { this._site.Name, input });
+                throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Management.SiteMismatch, new object[] { this._site.Name, input });
             }
         }
     }

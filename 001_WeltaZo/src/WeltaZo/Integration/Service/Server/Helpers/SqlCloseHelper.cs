@@ -8,6 +8,7 @@ using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Resources;
 using Bx;
 using WeltaZo.Data;
+using App.Shipping.Support;
 
 namespace WeltaZo.Integration.Service.Server.Helpers
 {
@@ -182,7 +183,7 @@ where
                     trackingNumberTable.LoadDataRow(columnData, true);
                 }
 
-                using (var connection = new SqlConnection(DatabaseFactoryRegistry.GetConnectionString(DataSources.WeltaZo)))
+                using (var connection = new SqlConnection(ConnectionStringConverter.ToSqlConnectionString(DataSources.WeltaZo)))
                 {
                     connection.Open();
                     using (var command = new SqlCommand("pelreto_CreateCloseSubset", connection))
@@ -225,7 +226,7 @@ where
                                 {
                                     if (subsetId == 0)
                                     {
-                                        subsetId = TypeConversionHelper.GetIntFromDbValue(reader["SubsetId"]);
+                                        subsetId = ShipmentHelpers.fr(reader["SubsetId"]);
                                     }
                                     accounts.Add(new AccountIdentifier { SiteName = siteName, CarrierAbbreviation = carrierAbbreviation, SiteAccountNumber = reader["AccountNumber"].ToString() });
                                 }
@@ -242,18 +243,18 @@ where
             // A null code is treated as empty and raises nothing.
             switch (code ?? string.Empty)
             {
-                case "100": throw ExceptionHelper.GetException(MessageKeys.Exceptions.Closing.ClosingTrackingNumbersMultipleCarriers, trackingField + " " + statusField);
-                case "110": throw ExceptionHelper.GetException(MessageKeys.Exceptions.Closing.ClosingTrackingNumbersCarrierMismatch, trackingField + " " + statusField);
-                case "200": throw ExceptionHelper.GetException(MessageKeys.Exceptions.Closing.ClosingTrackingNumbersMultipleSites, trackingField + " " + statusField);
-                case "210": throw ExceptionHelper.GetException(MessageKeys.Exceptions.Closing.ClosingTrackingNumbersSiteMistmatch, trackingField + " " + statusField);
+                case "100": throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Closing.ClosingTrackingNumbersMultipleCarriers, trackingField + " " + statusField);
+                case "110": throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Closing.ClosingTrackingNumbersCarrierMismatch, trackingField + " " + statusField);
+                case "200": throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Closing.ClosingTrackingNumbersMultipleSites, trackingField + " " + statusField);
+                case "210": throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Closing.ClosingTrackingNumbersSiteMistmatch, trackingField + " " + statusField);
                 // This message takes no details because no single tracking number applies to it.
-                case "300": throw ExceptionHelper.GetException(MessageKeys.Exceptions.Closing.ClosingTrackingNumbersNoTrackingNumbersFound);
-                case "310": throw ExceptionHelper.GetException(MessageKeys.Exceptions.Closing.ClosingTrackingNumbersNotValid, trackingField + " " + statusField);
+                case "300": throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Closing.ClosingTrackingNumbersNoTrackingNumbersFound);
+                case "310": throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Closing.ClosingTrackingNumbersNotValid, trackingField + " " + statusField);
                 case "":
                 case "000": break;  //no actual error - bracnh really should never be hit
                 // Any unknown code reports the code together with the database's description, so
                 // new codes still surface as errors.
-                default: throw ExceptionHelper.GetException(MessageKeys.Exceptions.Closing.ClosingTrackingNumbersUnexpectedError, code + " " + description);
+                default: throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Closing.ClosingTrackingNumbersUnexpectedError, code + " " + description);
             }
         }
 
