@@ -177,7 +177,7 @@ namespace ase
                 Address address = context.Shipment.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.ShipTo);
                 // Read as: there is no address, or it is in the US or Puerto Rico, and the state
                 // is blank. A null address always fails; other countries pass with no state.
-                if ((address == null || Fz.Hu.HD(address.CountryName) || Fz.Hu.Hv(address.CountryName).IsoAlpha2 == "PR") &&
+                if ((address == null || RatingLookups.CountryLookup.IsUnitedStates(address.CountryName) || RatingLookups.CountryLookup.IsPuertoRico(address.CountryName)) &&
                     (address == null || string.IsNullOrWhiteSpace(address.State)))
                 {
                     return false;
@@ -210,13 +210,13 @@ namespace ase
 
                 // A null state becomes an empty string before the list check, so a blank US or
                 // Puerto Rico state fails here as well as in the presence rule above.
-                if (Fz.Hu.HD(address.CountryName))
+                if (RatingLookups.CountryLookup.IsUnitedStates(address.CountryName))
                 {
-                    return Fz.Hu.dxw.dHF.dHK(address.State ?? string.Empty);
+                    return RatingLookups.CountryLookup.RegionCodes.UsStateCodes.IsUsStateOrTerritory(address.State ?? string.Empty);
                 }
-                else if (Fz.Hu.Hv(address.CountryName).IsoAlpha2 == "PR")
+                else if (RatingLookups.CountryLookup.IsPuertoRico(address.CountryName))
                 {
-                    return Fz.Hu.dxw.dHN.dHO(address.State ?? string.Empty);
+                    return RatingLookups.CountryLookup.IsPuertoRico(address.State ?? string.Empty);
                 }
             }
 

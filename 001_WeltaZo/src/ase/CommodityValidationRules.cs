@@ -45,7 +45,7 @@ namespace ase
             var siteService = new SiteServiceInspector(context.gC.ShipmentIdentifier.SiteName, ((SiteService)context.gC.RequestedService.Item).SiteServiceCode);
             // The five-commodity cap applies only when both the SurePost flag and the dHL check on the
             // ship-to state hold. Six commodities fail, and five pass.
-            if (siteService.IsSpDalsalorUsps && Fz.Hu.dxw.dHF.dHL(context.gC.ShipToAddress.State) && context.gE.PackageCommodityList.Count() > 5)
+            if (siteService.IsSpDalsalorUsps && RatingLookups.CountryLookup.RegionCodes.UsStateCodes.IsMilitaryOrTerritory(context.gC.ShipToAddress.State) && context.gE.PackageCommodityList.Count() > 5)
                 return false;
 
             return true;
@@ -507,7 +507,7 @@ namespace ase
                             return false;
                         // A country of manufacture that Hv cannot resolve fails the rule, in the
                         // same way an empty one does.
-                        if (Fz.Hu.Hv(commodity.CountryOfManufacture) == null)
+                        if (RatingLookups.CountryLookup.ResolveCountry(commodity.CountryOfManufacture) == null)
                             return false;
                     }
 

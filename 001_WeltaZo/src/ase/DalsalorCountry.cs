@@ -16,7 +16,7 @@ namespace ase
         public DalsalorCountry(string countryName)
         {
             this.countryName = countryName;
-            this.isoAlpha2 = Fz.Hu.Hv(countryName).IsoAlpha2;
+            this.isoAlpha2 = RatingLookups.CountryLookup.ResolveCountry(countryName).IsoAlpha2;
         }
 
         /// <summary>
@@ -24,13 +24,13 @@ namespace ase
         /// </summary>
         public bool IsValidState(string state)
         {
-            if (Fz.Hu.HD(this.countryName))
+            if (RatingLookups.CountryLookup.IsUsJurisdiction(this.countryName))
             {
-                return Fz.Hu.dxw.dHF.dHK(state);
+                return RatingLookups.CountryLookup.RegionCodes.UsStateCodes.IsUsStateOrTerritory(state);
             }
             if (this.isoAlpha2 == "PR")
             {
-                return Fz.Hu.dxw.dHN.dHO(state);
+                return RatingLookups.CountryLookup.IsPuertoRico(state ?? string.Empty);
             }
             return true;
         }

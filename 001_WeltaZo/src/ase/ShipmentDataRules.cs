@@ -182,7 +182,7 @@ namespace ase
                 {
                     // The country name is turned into a code before comparing against the
                     // two-letter list.
-                    var cod = Fz.Hu.Hv(context.Shipment.ShipToAddress.CountryName);
+                    var cod = RatingLookups.CountryLookup.ResolveCountry(context.Shipment.ShipToAddress.CountryName);
                     if (IBRARR.Contains(cod.IsoAlpha2))
                     {
                         if (context.Package.PackageHazmatList != null && context.Package.PackageHazmatList.Length > 0)

@@ -149,7 +149,7 @@ namespace ase
             // country. Otherwise the country-specific converter decides.
             if (siteServices.IsSpDalsalorUsps)
             {
-                return Fz.Hu.dxw.dHF.dHM(context.gC.ShipToAddress.State);
+                return RatingLookups.CountryLookup.RegionCodes.UsStateCodes.IsAnyUsRegionCode(context.gC.ShipToAddress.State);
             }
 
             var conver = new DalsalorCountry(context.gC.ShipToAddress.CountryName);
@@ -762,7 +762,7 @@ namespace ase
                         {
                             // A null country name falls back to "US". The loop returns on the
                             // first Address-type entry, so later entries are never checked.
-                            return Fz.Hu.HD(refAddress.CountryName ?? "US");
+                            return RatingLookups.CountryLookup.IsUsJurisdiction(refAddress.CountryName ?? "US");
                         }
                     }
                 }
@@ -791,7 +791,7 @@ namespace ase
 
                 if (address != null && !string.IsNullOrEmpty(address.CountryName) && address.CountryName.Equals("United States", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    return Fz.Hu.dxw.dHF.dHK(address.State);
+                    return RatingLookups.CountryLookup.RegionCodes.UsStateCodes.IsUsStateOrTerritory(address.State);
                 }
             }
 
@@ -818,7 +818,7 @@ namespace ase
 
                 if (address != null && !string.IsNullOrEmpty(address.CountryName) && address.CountryName.Equals("Canada", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    return Fz.Hu.dxw.dHN.dHO(address.State);
+                    return RatingLookups.CountryLookup.RegionCodes.CanadianProvinceCodes.IsCanadianProvinceCode(address.State);
                 }
             }
 
@@ -1182,7 +1182,7 @@ namespace ase
             {
                 // The country name is mapped to its ISO alpha-2 code, so the check does not depend
                 // on how the name is spelled or cased.
-                var countryName = Fz.Hu.Hv(context.gC.ShipToAddress.CountryName).IsoAlpha2;
+                var countryName = RatingLookups.CountryLookup.ResolveCountry(context.gC.ShipToAddress.CountryName).IsoAlpha2;
 
                 if (countryName == "CZ" || countryName == "HU" || countryName == "PT")
                 {
@@ -1554,7 +1554,7 @@ namespace ase
             {
                 // The ISO code comes from the ship-to country name, and ShipToAddress is
                 // dereferenced without a null test at this point.
-                switch (Fz.Hu.Hv(context.gC.ShipToAddress.CountryName).IsoAlpha2)
+                switch (RatingLookups.CountryLookup.ResolveCountry(context.gC.ShipToAddress.CountryName).IsoAlpha2)
                 {
                     case "AT": //Austria
                     case "BE": //Belgium

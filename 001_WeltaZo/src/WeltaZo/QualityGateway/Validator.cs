@@ -277,11 +277,11 @@ namespace WeltaZo.QualityGateway
             var serviceInfo = new at.kh(context.gC.ShipmentIdentifier.SiteName, siteService.CarrierAbbreviation, siteService.SiteServiceCode);
             // For LSO, a service whose kw is "M" is allowed to a destination whose ISO alpha-2
             // code is MX, ahead of the general check.
-            if (string.Compare("LSO", siteService.CarrierAbbreviation, true) == 0 && serviceInfo.kw == "M" && Fz.Hu.Hv(context.gC.ShipToAddress.CountryName).IsoAlpha2 == "MX")
+            if (string.Compare("LSO", siteService.CarrierAbbreviation, true) == 0 && serviceInfo.kw == "M" && RatingLookups.CountryLookup.ResolveCountry(context.gC.ShipToAddress.CountryName).IsoAlpha2 == "MX")
             {
                 return true;
             }
-            return Fz.Hu.HD(context.gC.ShipToAddress.CountryName) || serviceInfo.ky;
+            return RatingLookups.CountryLookup.IsUsJurisdiction(context.gC.ShipToAddress.CountryName) || serviceInfo.ky;
         }
 
         public static bool HasRequiredSpecialServices(qZ context)
