@@ -16,7 +16,7 @@ using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
-using WeltaZo.Integration.PluginManagement;
+using WeltaZo.Integration.Service.Server.Helpers;
 using App.Shipping.Support;
 
 namespace ShippingServices
@@ -98,7 +98,7 @@ namespace ShippingServices
             return _module.GetCloseDocumentProvider().GetCloseDocuments(closeDocumentsRequest);
         }
 
-        public AccountRepository GetAccountRepository()
+        public AccountManagerBase GetAccountRepository()
         {
             return _module.GetAccountRepository();
         }
@@ -220,7 +220,7 @@ namespace ShippingServices
         /// The base module has no account repository, and every CarrierModuleService close path
         /// goes through this call.
         /// </summary>
-        public virtual AccountRepository GetAccountRepository()
+        public virtual AccountManagerBase GetAccountRepository()
         {
             throw new NotSupportedException();
         }
@@ -357,11 +357,11 @@ namespace ShippingServices
             var accounts = new List<CloseAccountResponse>();
             // The batch is created before the try block, so a failure in CoordinateBatch leaves no
             // batch to mark as "Error".
-            var id = Persistence.BatchCoordinator.CoordinateBatch(siteName, carrierAbbreviation, "Reference", referenceValue, closeReference1, closeReference2);
+            var id = SqlCloseHelper.CreateCloseSubsetRequest(siteName, carrierAbbreviation, "Reference", referenceValue, closeReference1, closeReference2);
 
             try
             {
-                foreach (var account in Persistence.BatchCoordinator.GetBatchAccounts(id, siteName, carrierAbbreviation, referenceValue))
+                foreach (var account in SqlCloseHelper.GetCloseAccounts(id, siteName, carrierAbbreviation, referenceValue))
                 {
                     var close = CloseAccountBatch(id, account);
 
@@ -371,25 +371,25 @@ namespace ShippingServices
                     int? closeNumber = ShipmentHelpers.ParseInt(close.CloseNumber);
                     if (closeNumber.HasValue)
                     {
-                        Persistence.BatchCoordinator.UpdateCloseReference(account.SiteName, account.CarrierAbbreviation, account.SiteAccountNumber, closeNumber.Value, closeReference1, closeReference2);
+                        SqlCloseHelper.UpdateCloseSummary(account.SiteName, account.CarrierAbbreviation, account.SiteAccountNumber, closeNumber.Value, closeReference1, closeReference2);
                     }
                     accounts.Add(close);
                 }
 
                 // FinalizeBatch runs only after every account in the batch has been attempted, and
                 // before the batch gets its final status.
-                Persistence.BatchCoordinator.FinalizeBatch(id);
+                SqlCloseHelper.UpdateCloseAccountSubset(id);
 
                 // The batch is marked "Error" if any account's shipping response has Result false,
                 // even when the others closed. A response with no AccountResponse or no
                 // ShippingResponse does not count as a failure.
                 if (accounts != null && accounts.Any(x => x.AccountResponse != null && x.AccountResponse.ShippingResponse != null && !x.AccountResponse.ShippingResponse.Result))
                 {
-                    Persistence.BatchCoordinator.CompleteBatch(id, "Error");
+                    SqlCloseHelper.UpdateCloseAccountSubsetLog(id, "Error");
                 }
                 else
                 {
-                    Persistence.BatchCoordinator.CompleteBatch(id, "Complete");
+                    SqlCloseHelper.UpdateCloseAccountSubsetLog(id, "Complete");
                 }
 
                 return new CloseCarrierResponse
@@ -406,8 +406,8 @@ namespace ShippingServices
                 {
                     // On failure the status is set before the batch is finalized, the reverse of
                     // the success path, where FinalizeBatch runs before CompleteBatch.
-                    Persistence.BatchCoordinator.CompleteBatch(id, "Error");
-                    Persistence.BatchCoordinator.FinalizeBatch(id);
+                    SqlCloseHelper.UpdateCloseAccountSubsetLog(id, "Error");
+                    SqlCloseHelper.UpdateCloseAccountSubset(id);
                 }
                 catch { } //No op - this is an error handling condition
 
@@ -440,7 +440,7 @@ namespace ShippingServices
             int id;
             // GetSingleBatch sets id through its out parameter, and id is used after the loop to
             // complete the batch. That holds even when no accounts come back.
-            foreach(var account in Persistence.BatchCoordinator.GetSingleBatch(siteName, carrierAbbreviation, mode, closeReference1, closeReference2, trackingNumbers, out id))
+            foreach(var account in SqlCloseHelper.CreateCloseSubsetFromTrackingNumbers(siteName, carrierAbbreviation, mode, closeReference1, closeReference2, trackingNumbers, out id))
             {
                 var close = CloseAccountBatch(id, account);
 
@@ -451,7 +451,7 @@ namespace ShippingServices
                     // one of them is non-empty.
                     if (!String.IsNullOrEmpty(closeReference1) || !String.IsNullOrEmpty(closeReference2))
                     {
-                        Persistence.BatchCoordinator.UpdateCloseReference(account.SiteName, account.CarrierAbbreviation, account.SiteAccountNumber, closeNumber.Value, closeReference1, closeReference2);
+                        SqlCloseHelper.UpdateCloseSummary(account.SiteName, account.CarrierAbbreviation, account.SiteAccountNumber, closeNumber.Value, closeReference1, closeReference2);
                     }
                 }
                 accounts.Add(close);
@@ -462,11 +462,11 @@ namespace ShippingServices
             // escapes.
             if (accounts != null && accounts.Any(x => x.AccountResponse != null && x.AccountResponse.ShippingResponse != null && !x.AccountResponse.ShippingResponse.Result))
             {
-                Persistence.BatchCoordinator.CompleteBatch(id, "Error");
+                SqlCloseHelper.UpdateCloseAccountSubsetLog(id, "Error");
             }
             else
             {
-                Persistence.BatchCoordinator.CompleteBatch(id, "Complete");
+                SqlCloseHelper.UpdateCloseAccountSubsetLog(id, "Complete");
             }        
 
             // When no account was closed, the caller still gets one response: close number "0",
@@ -517,7 +517,7 @@ namespace ShippingServices
 
             try
             {
-                response.CloseNumber = DataAccessFactory.GetCloseDataAccess(identifier.SiteName, identifier.CarrierAbbreviation).CloseAccountBatch(subsetId, identifier);
+                response.CloseNumber = CarrierServiceFactory.CreateCarrier(identifier.SiteName, identifier.CarrierAbbreviation).CloseAccountBatch(subsetId, identifier);
 
                 // An empty or null close number from the data access means nothing was closed. It
                 // is reported as "0" with a success "no results" message, not as a fault.
@@ -543,7 +543,7 @@ namespace ShippingServices
         {
             var close = new List<CloseAccountResponse>();
 
-            var accounts = Accounts.AccountResolver.ForSite(siteName).GetAccounts(carrierAbbreviation);
+            var accounts = at.dD.dK.eA(siteName).GetSiteAccountIdentifier(carrierAbbreviation);
             foreach (var account in accounts)
             {
                 close.Add(CloseAccount(account));
@@ -575,7 +575,7 @@ namespace ShippingServices
             {
                 // The account is resolved first, so an unknown identifier comes back as a NotFound
                 // fault in the response rather than reaching the close data access.
-                var account = Accounts.AccountResolver.ForSite(identifier.SiteName).GetAccount(identifier);
+                var account = at.dD.dK.eA(identifier.SiteName).GetAccount(identifier);
                 if (account == null)
                 {
                     throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Account");
@@ -583,7 +583,7 @@ namespace ShippingServices
 
                 // The data access is chosen by the resolved account's site and carrier, but it is
                 // handed the caller's identifier.
-                response.CloseNumber = DataAccessFactory.GetCloseDataAccess(account.SiteName, account.CarrierAbbreviation).CloseAccount(identifier);
+                response.CloseNumber = CarrierServiceFactory.CreateCarrier(account.SiteName, account.CarrierAbbreviation).CloseAccount(identifier);
                 if (String.IsNullOrEmpty(response.CloseNumber))
                 {
                     response.CloseNumber = "0";
@@ -617,7 +617,7 @@ namespace ShippingServices
                 throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "CloseNumber");
             }
 
-            DataAccessFactory.GetCloseDataAccess(close.AccountIdentifier.SiteName, close.AccountIdentifier.CarrierAbbreviation).TransmitClose(close.AccountIdentifier, close.CloseNumber, sendCloseDataToCarrier, sendExisting);
+            CarrierServiceFactory.CreateCarrier(close.AccountIdentifier.SiteName, close.AccountIdentifier.CarrierAbbreviation).TransmitClose(close.AccountIdentifier, close.CloseNumber, sendCloseDataToCarrier, sendExisting);
         }
 
         public static List<ClosedAccount> GetClosedAccounts(AccountIdentifier identifier, DateFilter dates)
@@ -632,7 +632,7 @@ namespace ShippingServices
                 throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "DateFilter");
             }
 
-            return Persistence.CloseQueryService.GetClosedAccounts(identifier, dates);
+            return rN.xV.dB(identifier, dates);
         }
 
         /// <summary>
@@ -646,7 +646,7 @@ namespace ShippingServices
                 throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Site Name");
             }
 
-            return Persistence.CloseQueryService.GetCloseSummaries(siteName, carrierAbbreviation, accountNumber, closeNumber, closeDate, transmitStatus);
+            return rN.xV.dC(siteName, carrierAbbreviation, accountNumber, closeNumber, closeDate, transmitStatus);
         }
 
         public static IEnumerable<CloseCarrierDocument> GetCloseDocuments(GetCloseDocumentsRequest request)
@@ -676,7 +676,7 @@ namespace ShippingServices
                 throw ShipmentHelpers.CreateFault(MessageKeys.Exceptions.Parameters.Required, "Close Number");
             }
 
-            return DataAccessFactory.GetCloseDataAccess(request.SiteName, request.CarrierAbbreviation).GetCloseDocuments(request);
+            return CarrierServiceFactory.CreateCarrier(request.SiteName, request.CarrierAbbreviation).GetCloseDocuments(request);
         }
         #endregion
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using WeltaZo.Integration.Database;
 
 namespace WeltaZo.Data
 {
@@ -50,7 +51,7 @@ namespace WeltaZo.Data
         /// <param name="startColumn">The index of the first column to write.</param>
         /// <param name="columnDelimiter">The delimiter to use between columns on a row.</param>
         /// <param name="formatter">An action to take to format each row before writing.</param>
-        public static void WriteTable(StreamWriter writer, DataTable table, int startColumn, string columnDelimiter, Ct formatter)
+        public static void WriteTable(StreamWriter writer, DataTable table, int startColumn, string columnDelimiter, IDataRowFormatter formatter)
         {
             WriteTable(writer, table, startColumn, columnDelimiter, formatter, null);
         }
@@ -64,7 +65,7 @@ namespace WeltaZo.Data
         /// <param name="columnDelimiter">The delimiter to use between columns on a row.</param>
         /// <param name="formatter">An action to take to format each row before writing.</param>
         /// <param name="rowTerminator">The row terminator to use at the end of the line of data.</param>
-        public static void WriteTable(StreamWriter writer, DataTable table, int startColumn, string columnDelimiter, Ct formatter, string rowTerminator)
+        public static void WriteTable(StreamWriter writer, DataTable table, int startColumn, string columnDelimiter, IDataRowFormatter formatter, string rowTerminator)
         {
             // A null table writes nothing. The writer is neither flushed nor closed here, so that
             // stays with the caller.
@@ -78,7 +79,7 @@ namespace WeltaZo.Data
                 {
                     // The formatter runs before the row is written, so any change it makes to the
                     // row is what gets exported.
-                    formatter.Cu(row);
+                    formatter.Format(row);
                 }
                 WriteRow(writer, row, startColumn, columnDelimiter, rowTerminator);
             }

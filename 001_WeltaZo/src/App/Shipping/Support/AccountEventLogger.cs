@@ -30,7 +30,7 @@ namespace App.Shipping.Support
             {
                 // SiteAccountName is not passed on; entries carry the site, carrier and account
                 // number only.
-                rN.sv.sw(this.carrierAccount.SiteName, this.carrierAccount.CarrierAbbreviation, this.carrierAccount.SiteAccountNumber, description, message);
+                rN.CarriersConfigurationServices.CarrierConfigurationLogEvent(this.carrierAccount.SiteName, this.carrierAccount.CarrierAbbreviation, this.carrierAccount.SiteAccountNumber, description, message);
             }
             catch (Exception ex)
             {

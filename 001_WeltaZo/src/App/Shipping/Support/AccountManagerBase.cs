@@ -1,4 +1,3 @@
-using WeltaZo.Integration.Carriers;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Resources.Logging;
 
@@ -10,7 +9,7 @@ namespace App.Shipping.Support
         {
             // The returned account gets a new AccountProperties whose Item comes from
             // CreateProperties.
-            Account item = AccountManager.SiteRegistry.eA(siteName).mm(carrierAbbreviation, accountName, accountNumber);
+            Account item = at.dD.dK.eA(siteName).GetAccountByIdentifier(carrierAbbreviation, accountName, accountNumber);
             item.AccountProperties = new AccountProperties();
             item.AccountProperties.Item = this.GetProperties(item);
             return item;
@@ -18,9 +17,9 @@ namespace App.Shipping.Support
 
         public void AddAccount(Account account)
         {
-            // mb runs before SaveAccount. If saving throws, mc is tried, any error from it is
+            // InsertAccount runs before SaveAccount. If saving throws, DeleteAccount is tried, any error from it is
             // dropped, and the save exception is rethrown with its stack.
-            rN.vX.mb(account);
+            global::DataAccess.ManagementDataManager.InsertAccount(account);
             try
             {
                 this.SaveAccount(account);
@@ -29,7 +28,7 @@ namespace App.Shipping.Support
             {
                 try
                 {
-                    rN.vX.mc(account);
+                    global::DataAccess.ManagementDataManager.DeleteAccount(account);
                 }
                 catch { }
                 throw;
@@ -38,9 +37,9 @@ namespace App.Shipping.Support
 
         public void RemoveAccount(Account account)
         {
-            // DeleteAccount runs first, so an exception from it skips mc.
+            // The carrier DeleteAccount runs first, so an exception from it skips the account row delete.
             this.DeleteAccount(account);
-            rN.vX.mc(account);
+            global::DataAccess.ManagementDataManager.DeleteAccount(account);
         }
 
         public object GetProperties(Account account)
@@ -57,7 +56,7 @@ namespace App.Shipping.Support
 
         public void ValidateAccount(Account account)
         {
-            rN.vX.md(account);
+            global::DataAccess.ManagementDataManager.UpdateAccount(account);
         }
 
         protected abstract void SaveAccount(Account account);

@@ -1,7 +1,7 @@
 using System;
 using System.Configuration;
 using System.Net;
-using WeltaZo.Integration.Carriers;
+using ShippingServices;
 
 namespace App.Shipping.Support
 {
@@ -60,7 +60,7 @@ namespace App.Shipping.Support
         /// <summary>
         /// Codes match ignoring case; null is treated as empty and falls to the default case.
         /// </summary>
-        public static cI CreateCarrier(string siteName, string carrierAbbreviation)
+        public static CarrierModuleService CreateCarrier(string siteName, string carrierAbbreviation)
         {
             switch ((carrierAbbreviation ?? string.Empty).ToUpper())
             {
@@ -68,138 +68,138 @@ namespace App.Shipping.Support
                     {
                         // Each integration gets siteName and carrierAbbreviation as passed in, not
                         // upper-cased.
-                        return new cI(new AscShipping.duu() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new AscShipping.duu() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "CAL":
                     {
-                        return new cI(new drE.dsP() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new drE.dsP() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "DEL":
                     {
-                        return new cI(new dpo.dpz() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new dpo.dpz() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "DHL":
                     {
-                        return new cI(new DhlCarrierIntegration.DhlCarrierFactory() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new DhlCarrierIntegration.DhlCarrierFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "DLV":
                     {
-                        return new cI(new DeliveryTimeLogging.dam() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new DeliveryTimeLogging.dam() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "EAC":
                     {
-                        return new cI(new cXr.cYs() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new cXr.cYs() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "END":
                     {
-                        return new cI(new cUD.cVC() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new cUD.cVC() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "FDX":
                     {
-                        return new cI(new crw.ctc() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new crw.ctc() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "FIM":
                     {
-                        return new cI(new cjN.cjT() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new cjN.cjT() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "FSD":
                     {
-                        return new cI(new ceC.ciB() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new ceC.ciB() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "FXF":
                     {
-                        return new cI(new clh.clu() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new clh.clu() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 // GEN and the default case build the same integration type.
                 case "GEN":
                     {
-                        return new cI(new cbO.cch() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new cbO.cch() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "GGI":
                     {
-                        return new cI(new caM.cbd() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new caM.cbd() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "GSO":
                     {
-                        return new cI(new GsoAccounts.cas() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new GsoAccounts.cas() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "MIRETO":
                     {
-                        return new cI(new global::Shipping.Labels.bVW() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new global::Shipping.Labels.bVW() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "LSO":
                     {
-                        return new cI(new bRZ.bTe() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new bRZ.bTe() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "PBI":
                     {
-                        return new cI(new bNP.bPK() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new bNP.bPK() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "PDS":
                     {
-                        return new cI(new bpJ.bpT() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new bpJ.bpT() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "PIT":
                     {
-                        return new cI(new boy.bpy() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new boy.bpy() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "PMD":
                     {
-                        return new cI(new blO.bof() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new blO.bof() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "POS":
                     {
-                        return new cI(new ServiceCodes.bGs() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new ServiceCodes.bGs() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "PWT":
                     {
-                        return new cI(new bfo.bgY() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new bfo.bgY() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "RRD":
                     {
-                        return new cI(new bbW.beQ() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new bbW.beQ() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "RSD":
                     {
-                        return new cI(new aWR.aZy() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new aWR.aZy() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "SDD":
                     {
-                        return new cI(new aOv.aVN() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new aOv.aVN() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "SDS":
                     {
-                        return new cI(new bwj.bwA() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new bwj.bwA() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "STP":
                     {
-                        return new cI(new StpLabelMapping.StpCarrierFactory() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new StpLabelMapping.StpCarrierFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "UHS":
                     {
-                        return new cI(new aGK.aJr() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new aGK.aJr() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "UMI":
                     {
-                        return new cI(new bqc.bqm() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new bqc.bqm() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "UPG":
                     {
-                        return new cI(new aDE.UpgServiceFactory() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new aDE.UpgServiceFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "DALSALOR":
                     {
-                        return new cI(new Zd.adN() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new Zd.adN() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 case "XPO":
                     {
-                        return new cI(new UW.Ww() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new UW.Ww() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
                 // Unknown codes still get an integration, the same one as GEN; IsUnknownCarrier is
                 // what tells them apart.
                 default:
                     {
-                        return new cI(new cbO.cch() { bX = siteName, bK = carrierAbbreviation });
+                        return new CarrierModuleService(new cbO.cch() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
             }
         }

@@ -136,7 +136,7 @@ namespace WeltaZo.Integration.Managers
                     {
                         // A carrier that throws NotSupportedException leaves an empty
                         // AccountProperties with no Item. Other exceptions propagate.
-                        account.AccountProperties.Item = CarrierClientFactory.GetCarrierClient(account.SiteName, account.CarrierAbbreviation).GetAccountWrapper().GetAccountPropertiesWrapper(account);
+                        account.AccountProperties.Item = CarrierServiceFactory.CreateCarrier(account.SiteName, account.CarrierAbbreviation).GetAccountRepository().GetProperties(account);
                     }
                     catch (NotSupportedException)
                     {
@@ -576,7 +576,7 @@ namespace WeltaZo.Integration.Managers
             {
                 throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Management.ItemAlreadyExists, new object[] { "Account number", account.AccountNumber });
             }
-            CarrierClientFactory.GetCarrierClient(account.SiteName, account.CarrierAbbreviation).GetAccountWrapper().AddAccountWrapper(account);
+            CarrierServiceFactory.CreateCarrier(account.SiteName, account.CarrierAbbreviation).GetAccountRepository().AddAccount(account);
             this._site.Accounts = ShipmentHelpers.AppendItem<Account>(this._site.Accounts, account);
         }
 
@@ -622,7 +622,7 @@ namespace WeltaZo.Integration.Managers
             {
                 throw new ManagementException(MessageManager.GetMessage(MessageKeys.Exceptions.Management.AccountCannotBeDeleted), MessageManager.GetMessageNumber(MessageKeys.Exceptions.Management.AccountCannotBeDeleted), exception);
             }
-            CarrierClientFactory.GetCarrierClient(account.SiteName, account.CarrierAbbreviation).GetAccountWrapper().RemoveAccountWrapper(account);
+            CarrierServiceFactory.CreateCarrier(account.SiteName, account.CarrierAbbreviation).GetAccountRepository().RemoveAccount(account);
             // Matching is on carrier and account number, ignoring case. The account name plays no
             // part.
             this._site.Accounts = ShipmentHelpers.RemoveItem<Account>(this._site.Accounts, account, a => (string.Compare(a.CarrierAbbreviation, account.CarrierAbbreviation, true) == 0) && (string.Compare(a.AccountNumber, account.AccountNumber, true) == 0));
@@ -639,7 +639,7 @@ namespace WeltaZo.Integration.Managers
                 throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "Account.SiteName" });
             }
             this.ConfirmSite(account.SiteName);
-            CarrierClientFactory.GetCarrierClient(account.SiteName, account.CarrierAbbreviation).GetAccountWrapper().SetAccountStatusWrapper(account);
+            CarrierServiceFactory.CreateCarrier(account.SiteName, account.CarrierAbbreviation).GetAccountRepository().ValidateAccount(account);
             WeltaZo.Integration.DataObjects.Management.Account siteAccount = this.GetAccount(account);
             if (siteAccount != null)
             {
@@ -670,8 +670,8 @@ namespace WeltaZo.Integration.Managers
                 throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "Account.SiteName" });
             }
             this.ConfirmSite(account.SiteName);
-            AccountWrapper accountWrapper = CarrierClientFactory.GetCarrierClient(account.SiteName, account.CarrierAbbreviation).GetAccountWrapper();
-            accountWrapper.SetAccountPropertiesWrapper(account);
+            AccountManagerBase accountWrapper = CarrierServiceFactory.CreateCarrier(account.SiteName, account.CarrierAbbreviation).GetAccountRepository();
+            accountWrapper.ModifyAccount(account);
             WeltaZo.Integration.DataObjects.Management.Account account3 = this.GetAccount(account);
             if (account3 != null)
             {
@@ -697,7 +697,7 @@ namespace WeltaZo.Integration.Managers
                 }
                 // Properties are read back from the carrier wrapper after saving, so the cache
                 // holds what the carrier returns.
-                account3.AccountProperties.Item = accountWrapper.GetAccountPropertiesWrapper(account);
+                account3.AccountProperties.Item = accountWrapper.GetProperties(account);
                 account3.IsActive = account.IsActive;
                 if (account.IsDefault)
                 {
@@ -953,7 +953,7 @@ namespace WeltaZo.Integration.Managers
                     account.AccountProperties = new AccountProperties();
                     try
                     {
-                        account.AccountProperties.Item = CarrierClientFactory.GetCarrierClient(account.SiteName, account.CarrierAbbreviation).GetAccountWrapper().GetAccountPropertiesWrapper(account);
+                        account.AccountProperties.Item = CarrierServiceFactory.CreateCarrier(account.SiteName, account.CarrierAbbreviation).GetAccountRepository().GetProperties(account);
                     }
                     catch (NotSupportedException)
                     {
