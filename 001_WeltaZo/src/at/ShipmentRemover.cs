@@ -7,9 +7,9 @@ namespace at
    /// <summary>
    /// Voids a shipment's shipped packages with its carrier and clears its download data.
    /// </summary>
-   internal class ShipmentRemover : jg
+   internal class ShipmentRemover : ShippingServices.ShipmentProcessor
    {
-      public virtual void RemoveShipment(Shipment shipment)
+      public override void Process(Shipment shipment)
       {
          // A shipment that never received a carrier ship result has nothing to void at the
          // carrier.

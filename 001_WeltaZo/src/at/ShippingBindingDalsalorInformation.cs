@@ -15,7 +15,7 @@ namespace at
    /// Rates a shipment's accessorials and fuel surcharge, records it and its consolidation result
    /// after shipping.
    /// </summary>
-   internal class ShippingBindingDalsalorInformation : cZ
+   internal class ShippingBindingDalsalorInformation : ShippingServices.ShipmentShipper
    {
       private readonly WeltaZo.Core.Shipment shipment;
 
@@ -124,7 +124,7 @@ namespace at
       /// the shipped totals, prices adjusted and saved, then the consolidation result is built and
       /// saved.
       /// </summary>
-      public virtual void ProcessShipment(ShipShipmentBehavior behavior)
+      public override void Execute(ShipShipmentBehavior behavior)
       {
          var siteService = GetShippingService();
          cI api = cD.cG(Shipment.SiteName, siteService.CarrierAbbreviation);

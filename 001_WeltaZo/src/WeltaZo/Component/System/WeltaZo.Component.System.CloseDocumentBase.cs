@@ -11,7 +11,7 @@ namespace WeltaZo.Component.System
     /// Base for returning end-of-day close documents; subclasses override the lookup, validation
     /// and document steps.
     /// </summary>
-    internal class CloseDocumentBase : at.de
+    internal class CloseDocumentBase : ShippingServices.CloseDocumentProvider
     {
         #region Constructors and Destructors
 
@@ -27,7 +27,7 @@ namespace WeltaZo.Component.System
         /// Order matters: the summary is looked up first so validation can compare the document
         /// type against its carrier abbreviation.
         /// </summary>
-        public IEnumerable<CloseCarrierDocument> cR(GetCloseDocumentsRequest closeDocumentsRequest)
+        public override IEnumerable<CloseCarrierDocument> GetCloseDocuments(GetCloseDocumentsRequest closeDocumentsRequest)
         {
             var summary = this.GetCloseSummary(closeDocumentsRequest.SiteName, closeDocumentsRequest.CarrierAbbreviation, closeDocumentsRequest.AccountNumber, closeDocumentsRequest.CloseNumber);
             this.ValidateInput(summary, closeDocumentsRequest.CloseDocumentType);

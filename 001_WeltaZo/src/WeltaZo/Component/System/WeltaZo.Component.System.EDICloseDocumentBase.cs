@@ -16,7 +16,7 @@ namespace WeltaZo.Component.System
     /// Base for EDI close files: it builds the per-carrier directory, names and checks close files,
     /// and records transmit status.
     /// </summary>
-    internal class EdiCloseDocumentBase : at.dc
+    internal class EdiCloseDocumentBase : ShippingServices.CloseTransmitter
     {
         #region Constructors and Destructors
 
@@ -30,7 +30,7 @@ namespace WeltaZo.Component.System
         #endregion
 
         #region Public Methods
-        public virtual void dd(Account account, string closeNumber)
+        public override void Transmit(Account account, string closeNumber)
         {
             // Logs the close as successful at the current local time.
             this.WriteCloseLog(account, closeNumber, DateTime.Now, true);

@@ -8,7 +8,7 @@ using System.Configuration;
 
 namespace WeltaZo.Core.Processing
 {
-    internal class PackageShipper : PackageShipperBase
+    internal class PackageShipper : ShippingServices.PackageShipper
     {
         private PackageRate rate;
         private readonly WeltaZo.Core.Shipment shipment;
@@ -228,7 +228,7 @@ namespace WeltaZo.Core.Processing
         /// are read from it. Status becomes Shipped only after every carrier call has returned, so
         /// an exception leaves the package open for another attempt.
         /// </summary>
-        public virtual void Ship()
+        public override void Execute()
         {
             // A closed or shipped package cannot be shipped again, which keeps a second call from
             // assigning or charging twice.

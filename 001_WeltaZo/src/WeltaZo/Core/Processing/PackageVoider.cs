@@ -3,10 +3,15 @@ using WeltaZo.Integration.Resources;
 
 namespace WeltaZo.Core.Processing
 {
-    internal class PackageVoider : PackageVoiderBase
+    internal class PackageVoider : ShippingServices.PackageProcessor
     {
         public PackageVoider()
         {
+        }
+
+        public override void Process(WeltaZo.Core.Shipment shipment, int packageNumber)
+        {
+            VoidPackage(shipment, packageNumber);
         }
 
         /// <summary>
