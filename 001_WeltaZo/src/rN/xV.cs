@@ -15,6 +15,9 @@ using WeltaZo.Integration.Resources;
 using Fz;
 using WeltaZo.Data;
 using App.Shipping.Support;
+using WeltaZo.DataAccess;
+using Shipment = WeltaZo.Integration.DataObjects.Shipping.Shipment;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 
 namespace rN
 {
@@ -1079,13 +1082,13 @@ from
         {
             // The special service must be allowed for this site, carrier and site service before
             // anything is written.
-            if (!new kh(identifier.SiteName, service.CarrierAbbreviation, service.SiteServiceCode).kz(item.SpecialServiceName))
+            if (!new ShippingService(identifier.SiteName, service.CarrierAbbreviation, service.SiteServiceCode).IsSpecialServiceSupported(item.SpecialServiceName))
                 throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Validation.SpecialService.NotValidForRequestedService, item.SpecialServiceName);
 
-            // Only for carriers accepted by cD.cH: when the first option has a Value1 parameter
+            // Only for carriers CarrierServiceFactory does not know (generic ones): when the first option has a Value1 parameter
             // equal to "Amount is Flat Fee" (case-insensitive), its Amount parameter becomes the
             // item's PubCharge. This overwrites whatever PubCharge the caller supplied.
-            if (cD.cH(service.CarrierAbbreviation) && item.SpecialServiceOptions != null
+            if (CarrierServiceFactory.IsUnknownCarrier(service.CarrierAbbreviation) && item.SpecialServiceOptions != null
                 && item.SpecialServiceOptions.Length > 0 && item.SpecialServiceOptions[0].SpecialServiceParameters != null
                 && item.SpecialServiceOptions[0].SpecialServiceParameters.Length > 0)
             {
@@ -1101,22 +1104,22 @@ from
                 }
             }
 
-            au settings = new au(item);
+            ReferenceValue settings = new ReferenceValue(item);
             // Always reads SpecialServiceOptions[0], so the item must carry at least one option.
             // An item without options throws here, even when the flat-fee block above was skipped.
-            sd special = rY.rZ(service.CarrierAbbreviation, service.CarrierServiceCode, item.SpecialServiceName, item.SpecialServiceOptions[0].Value);
+            SpecialServiceKeys special = WeltaZo.DataAccess.SpecialServiceKeysRepository.GetSpecialServiceKeys(service.CarrierAbbreviation, service.CarrierServiceCode, item.SpecialServiceName, item.SpecialServiceOptions[0].Value);
             if (special == null)
                 throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Validation.SpecialService.NotValidForRequestedService, item.SpecialServiceName + " with value " + item.SpecialServiceOptions[0].Value);
             StatementParameters parameters = new StatementParameters();
             parameters.Add("@shipmentId", identifier.InternalShipmentId);
-            parameters.Add("@carrierServiceId", special.sj);
-            parameters.Add("@specialServiceId", special.sm);
+            parameters.Add("@carrierServiceId", special.CarrierServiceId);
+            parameters.Add("@specialServiceId", special.SpecialServiceId);
             // A missing special service type id is sent as -1 rather than NULL.
-            parameters.Add("@specialServiceTypeId", special.sp.GetValueOrDefault(-1));
-            parameters.Add("@amount", ShipmentHelpers.fs(settings.aC, decimal.MinusOne));
-            parameters.Add("@value1", settings.aE);
-            parameters.Add("@value2", settings.aG);
-            parameters.Add("@value3", settings.aI);
+            parameters.Add("@specialServiceTypeId", special.SpecialServiceTypeId.GetValueOrDefault(-1));
+            parameters.Add("@amount", ShipmentHelpers.fs(settings.Amount, decimal.MinusOne));
+            parameters.Add("@value1", settings.FirstValue);
+            parameters.Add("@value2", settings.SecondValue);
+            parameters.Add("@value3", settings.ThirdValue);
             parameters.Add("@pubCharge", item.PubCharge);
             parameters.Add("@negCharge", item.NegCharge);
             try
@@ -1690,11 +1693,11 @@ end";
             // first write.
             if (shipmentResults == null)
                 throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForShipment");
-            using (Bx.DO helper = new DO(DataSources.WeltaZo))
+            using (DataWriter helper = new DataWriter(DataSources.WeltaZo))
             {
                 // The isolation level comes from the SaveShipResultsShipment app setting, with
                 // ReadCommitted used when it is absent or unreadable.
-                helper.Dx(SaveIsolationLevel);
+                helper.BeginTransaction(SaveIsolationLevel);
                 foreach (ms svc in shipmentResults.iC)
                 {
                     // A service whose published and negotiated charges are both zero is skipped,
@@ -1707,14 +1710,14 @@ end";
                         ssParm.Add("@negCharge", svc.mA);
                         ssParm.Add("@shipmentId", shipmentResults.ng);
                         ssParm.Add("@specialServiceName", svc.lk);
-                        helper.Dy(ssSql, ssParm);
+                        helper.ExecuteNonQuery(ssSql, ssParm);
                     }
                 }
 
-                foreach (hr mResults in shipmentResults.nk)
+                foreach (PackageReservedFields mResults in shipmentResults.nk)
                 {
-                    var rf1 = mResults.hB == null ? string.Empty : mResults.hB.ToString();
-                    var rf2 = mResults.hE == null ? string.Empty : mResults.hE.ToString();
+                    var rf1 = mResults.ReservedField1 == null ? string.Empty : mResults.ReservedField1.ToString();
+                    var rf2 = mResults.ReservedField2 == null ? string.Empty : mResults.ReservedField2.ToString();
 
                     // Package reserved fields are written only when at least one has non-blank
                     // text. In the SQL, a blank or trimmed-empty value keeps the existing column,
@@ -1725,8 +1728,8 @@ end";
                         StatementParameters pkgParm = new StatementParameters();
                         pkgParm.Add("@rf1", rf1);
                         pkgParm.Add("@rf2", rf2);
-                        pkgParm.Add("@pkgId", mResults.hy);
-                        helper.Dy(pkgSql, pkgParm);
+                        pkgParm.Add("@pkgId", mResults.PackageId);
+                        helper.ExecuteNonQuery(pkgSql, pkgParm);
                     }
                 }
 
@@ -1739,7 +1742,7 @@ end";
 
                     shmptSqlParm.Add("@srf1", shipmentResults.nn.hB.ToString());
                     shmptSqlParm.Add("@shipmentID", shipmentResults.ng);
-                    helper.Dy(shmptSql, shmptSqlParm);
+                    helper.ExecuteNonQuery(shmptSql, shmptSqlParm);
                 }
                 // Overwrites every rated total on the shipment with the values from the rate
                 // result. Unlike the reserved fields, nulls and zeros here replace the stored
@@ -1787,7 +1790,7 @@ end";
                 parms.Add("@totalShipPubRate", shipmentResults.ni.TotalShipPubRate);
                 parms.Add("@zone", shipmentResults.ni.Zone);
                 parms.Add("@shipmentID", shipmentResults.ng);
-                helper.Dy(sql, parms);
+                helper.ExecuteNonQuery(sql, parms);
 
                 // For a single-package rating (ns set with a package id), the shipment totals are
                 // also copied onto that one package.
@@ -1798,7 +1801,7 @@ end";
                     pParms.Add("@shipPubRate", shipmentResults.ni.TotalShipPubRate);
                     pParms.Add("@shipNegRate", shipmentResults.ni.TotalShipNegRate);
                     pParms.Add("@packageID", shipmentResults.nv);
-                    helper.Dy(pSql, pParms);
+                    helper.ExecuteNonQuery(pSql, pParms);
                 }
 
                 // The BOL number is written to every freight detail row of the shipment, and only
@@ -1810,9 +1813,9 @@ end";
                     StatementParameters spParms = new StatementParameters();
                     spParms.Add("@bolId", shipmentResults.ny);
                     spParms.Add("@shipmentID", shipmentResults.ng);
-                    helper.Dy(sFStr, spParms);
+                    helper.ExecuteNonQuery(sFStr, spParms);
                 }
-                helper.Dz();
+                helper.Commit();
             }
         }
         /// <summary>
@@ -1839,14 +1842,14 @@ end";
             if (String.IsNullOrEmpty(result.ig.CarrierServiceCode))
             {
                 // load
-                IC ical = IC.rU(shipment.ShipmentIdentifier.SiteName, result.ig.SiteServiceCode);
+                CarrierServiceInfo ical = CarrierServiceInfo.GetCarrierService(shipment.ShipmentIdentifier.SiteName, result.ig.SiteServiceCode);
                 if (ical == null)
                     return;
-                result.ig.CarrierServiceCode = ical.kq;
+                result.ig.CarrierServiceCode = ical.ServiceCode;
             }
-            using (Bx.DO helper = new DO(DataSources.WeltaZo))
+            using (DataWriter helper = new DataWriter(DataSources.WeltaZo))
             {
-                helper.Dx(SaveIsolationLevel);
+                helper.BeginTransaction(SaveIsolationLevel);
                 // The consolidation tracking number goes to the shipment master only when im is
                 // set, and to the packages only when ip is set. An empty value keeps each existing
                 // tracking number through coalesce(NullIf(...)).
@@ -1880,7 +1883,7 @@ end";
                     clearParms.Add("@OrderNumber", shipment.ShipmentIdentifier.OrderNumber);
                     clearParms.Add("@ShipmentNumber", shipment.ShipmentIdentifier.ShipmentNumber);
                     clearParms.Add("@ActualService", result.ig.CarrierServiceCode);
-                    helper.Dy(clearSql, clearParms);
+                    helper.ExecuteNonQuery(clearSql, clearParms);
                 }
                 else
                 {
@@ -1900,7 +1903,7 @@ end";
                             ssParm.Add("@orderNumber", result.hH.OrderNumber);
                             ssParm.Add("@shipmentNumber", result.hH.ShipmentNumber);
                             ssParm.Add("@specialServiceName", svc.lk);
-                            helper.Dy(ssSql, ssParm);
+                            helper.ExecuteNonQuery(ssSql, ssParm);
                         }
                     }
                     // Only SHIP and HOLD packages receive the new rates. Per piece: the total is
@@ -1926,7 +1929,7 @@ end";
                         packageParams.Add("@PackagesSiteName", shipment.ShipmentIdentifier.SiteName);
                         packageParams.Add("@PackagesOrderNumber", shipment.ShipmentIdentifier.OrderNumber);
                         packageParams.Add("@PackagesShipmentNumber", shipment.ShipmentIdentifier.ShipmentNumber);
-                        helper.Dy(packagesSql, packageParams);
+                        helper.ExecuteNonQuery(packagesSql, packageParams);
                     }
                     else
                     {
@@ -1956,7 +1959,7 @@ end";
                         packageParams.Add("@PackagesSiteName", shipment.ShipmentIdentifier.SiteName);
                         packageParams.Add("@PackagesOrderNumber", shipment.ShipmentIdentifier.OrderNumber);
                         packageParams.Add("@PackagesShipmentNumber", shipment.ShipmentIdentifier.ShipmentNumber);
-                        helper.Dy(packagesSql, packageParams);
+                        helper.ExecuteNonQuery(packagesSql, packageParams);
                     }
 
                     // The grand totals add the new ship rate and the shipment special-service rate
@@ -2000,9 +2003,9 @@ end";
                     parms.Add("@OrderNumber", shipment.ShipmentIdentifier.OrderNumber);
                     parms.Add("@ShipmentNumber", shipment.ShipmentIdentifier.ShipmentNumber);
                     parms.Add("@ActualService", result.ig.CarrierServiceCode);
-                    helper.Dy(shipmentsSql, parms);
+                    helper.ExecuteNonQuery(shipmentsSql, parms);
                 }
-                helper.Dz();
+                helper.Commit();
             }
         }
 
@@ -2011,7 +2014,7 @@ end";
         /// </summary>
         /// <param name="identifier">The identifier.</param>
         /// <returns></returns>
-        public static hF ys(ShipmentIdentifier identifier)
+        public static ShipmentReservedFields ys(ShipmentIdentifier identifier)
         {
             // All three parts of the identifier are required, because the shipment is found by
             // them.
@@ -2038,14 +2041,14 @@ end";
             sqlParameters.Add("@siteName", identifier.SiteName);
             sqlParameters.Add("@orderNumber", identifier.OrderNumber);
             sqlParameters.Add("@shipmentNumber", identifier.ShipmentNumber);
-            var result = new hF(identifier);
+            var result = new ShipmentReservedFields(identifier);
             using (IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, sql, sqlParameters))
             {
-                // The reserved field always comes back as a 50-long hm. When no shipment row is
+                // The reserved field always comes back as a 50-long ReservedFieldValue. When no shipment row is
                 // read, it is returned without text set.
-                result.hB = new hm(50);
+                result.ReservedField1 = new ReservedFieldValue(50);
                 if (reader.Read())
-                    result.hB.ho(0, reader["ReservedFieldS1"].ToString());
+                    result.ReservedField1.SetValue(0, reader["ReservedFieldS1"].ToString());
             }
 
             return result;

@@ -1221,14 +1221,14 @@ end
         /// </summary>
         public static void AddPackageSpecialService(int packageId, SiteService service, PackageIdentifier identifier, SpecialService item)
         {
-            var lookupGroup = new LookupGroup(identifier.SiteName, service.CarrierAbbreviation, service.SiteServiceCode);
+            var lookupGroup = new at.ShippingService(identifier.SiteName, service.CarrierAbbreviation, service.SiteServiceCode);
 
-            if (!lookupGroup.IsSpecialServiceValid(item.SpecialServiceName))
+            if (!lookupGroup.IsSpecialServiceSupported(item.SpecialServiceName))
                 throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Validation.SpecialService.NotValidForRequestedService, item.SpecialServiceName);
 
-            var specialService = new SpecialServiceValues(item);
+            var specialService = new ReferenceValue(item);
             // Only the first option is used. An item with no options throws here.
-            var ss = SpecialServiceManager.FindSpecialService(service.CarrierAbbreviation, service.CarrierServiceCode,
+            var ss = WeltaZo.DataAccess.SpecialServiceKeysRepository.GetSpecialServiceKeys(service.CarrierAbbreviation, service.CarrierServiceCode,
                                              item.SpecialServiceName, item.SpecialServiceOptions[0].Value);
 
             if (ss == null)
@@ -1244,9 +1244,9 @@ end
             // A non-empty amount that is not numeric makes Convert.ToDecimal throw before anything
             // is written.
             parms.Add("@amount", string.IsNullOrEmpty(specialService.Amount) ? -1 : Convert.ToDecimal(specialService.Amount));
-            parms.Add("@value1", specialService.Value1);
-            parms.Add("@value2", specialService.Value2);
-            parms.Add("@value3", specialService.Value3);
+            parms.Add("@value1", specialService.FirstValue);
+            parms.Add("@value2", specialService.SecondValue);
+            parms.Add("@value3", specialService.ThirdValue);
             parms.Add("@pubCharge", item.PubCharge);
             parms.Add("@negCharge", item.NegCharge);
 
@@ -1275,7 +1275,7 @@ end
             {
                 var scalarResult = db.ExecuteScalarProcedure("pelreto_VoidPackage", parms);
 
-                if (!DbValue.IsNullOrEmpty(scalarResult))
+                if (!DatabaseClient.IsNullOrEmpty(scalarResult))
                     return scalarResult.ToString();
             }
 
