@@ -9,6 +9,10 @@ using WeltaZo.Integration.DataObjects.Management;
 
 using CommonManagement = WeltaZo.Integration.Common.Management;
 using App.Shipping.Support;
+using global::DataAccess;
+using rN;
+using WeltaZo.Management;
+using SiteController = WeltaZo.Integration.Managers.Site;
 
 namespace WeltaZo.Integration.Management
 {
@@ -102,7 +106,7 @@ namespace WeltaZo.Integration.Management
                 // This check is made outside objSync.
                 if (CompanyController.company == null)
                 {
-                    CompanyController.company = CommonManagement.ManagementController.LoadCompany();
+                    CompanyController.company = ManagementApi.GetCompanyFromDatabase();
                 }
 
                 return CompanyController.company;
@@ -124,7 +128,7 @@ namespace WeltaZo.Integration.Management
             }
 
             // wrap the site name in the cachekey; this allows to use the cache for this data load
-            return DataCache.Get<SiteController>(new SiteCacheKey(siteName), new DataCache.Load<SiteController>(this.LoadSiteController));
+            return CacheAccessor.GetOrLoad<SiteController>(new SiteCacheKey(siteName), new CacheAccessor.Load<SiteController>(this.LoadSiteController));
         }
 
         /// <summary>
@@ -134,7 +138,7 @@ namespace WeltaZo.Integration.Management
         {
             // This delegates to SiteController; ResetDataCache and DeleteSite both work over the
             // list it returns.
-            get { return SiteController.AllSites; }
+            get { return SiteController.Sites; }
         }
 
         /// <summary>
@@ -144,7 +148,7 @@ namespace WeltaZo.Integration.Management
         {
             // An empty filter array asks for every carrier, licensed or not. LicensedCarriers
             // instead goes through ListCarriers, which adds the licensed filter.
-            get { return CommonManagement.CarrierManagementController.GetCarriers(new CarrierFilterParameter[] { }); }
+            get { return CarriersConfigurationServices.GetCarriers(new CarrierFilterParameter[] { }); }
         }
 
         /// <summary>
@@ -166,7 +170,7 @@ namespace WeltaZo.Integration.Management
                 // The key is a fixed per-instance key, so all callers share one cached
                 // PeripheralController. Building it on a cache miss also reads Workstations, which
                 // may load the workstation controller first.
-                return DataCache.Get<PeripheralController>(this.peripherals, new DataCache.Load<PeripheralController>(this.LoadPeripheralController));
+                return CacheAccessor.GetOrLoad<PeripheralController>(this.peripherals, new CacheAccessor.Load<PeripheralController>(this.LoadPeripheralController));
             }
         }
 
@@ -179,7 +183,7 @@ namespace WeltaZo.Integration.Management
             // The controller is built on a cache miss, and its constructor reads every workstation
             // from the service. ResetDataCache only clears site entries, so this cached copy
             // outlives carrier and site changes.
-            get { return DataCache.Get<WorkstationController>(this.workstations, new DataCache.Load<WorkstationController>(this.LoadWorkstationController)); }
+            get { return CacheAccessor.GetOrLoad<WorkstationController>(this.workstations, new CacheAccessor.Load<WorkstationController>(this.LoadWorkstationController)); }
         }
 
         /// <summary>
@@ -192,14 +196,14 @@ namespace WeltaZo.Integration.Management
             lock (CompanyController.objSync)
             {
                 // save the contents of the company first
-                CommonManagement.ManagementController.SaveCompany(this.License.Company);
+                ManagementApi.ManageCompanyCarriers(this.License.Company);
 
                 // save the site by the individual site names passed on the license 
                 foreach (LicenseInfo site in this.License.Sites)
                 {
                     // Each license site entry is saved one at a time. If one save throws, the
                     // earlier sites stay saved and the cache is not reset.
-                    CommonManagement.ManagementController.SaveSite(site);
+                    ManagementApi.ManageSite(site);
                 }
 
                 // clear the cache by all the sites, so that it would be reloaded; better option would be to 
@@ -225,7 +229,7 @@ namespace WeltaZo.Integration.Management
             {
                 // The service delete runs first. The list removal below happens only if that call
                 // returns without throwing.
-                CommonManagement.ManagementController.DeleteSite(siteName);
+                ManagementApi.DeleteAllSiteRelatedData(siteName);
                 // Site names are matched ignoring case, so "Main" and "MAIN" are removed alike.
                 // This acts on the list returned by AllSites; no SiteController cache entry is
                 // cleared here.
@@ -264,7 +268,7 @@ namespace WeltaZo.Integration.Management
                         // GetSite may build and cache a new SiteController for a site not yet
                         // loaded.
                         SiteController site = this.GetSite(siteName);
-                        site.RemoveWorkstationsFromSite(new string[] { workstation.WorkstationName });
+                        site.RemoveSiteWorkstations(new string[] { workstation.WorkstationName });
                     }
                 }
 
@@ -288,7 +292,7 @@ namespace WeltaZo.Integration.Management
             }
 
             // the carrier will automatically be added to allof the licensed sites once the carrier is loaded in c# service implementation
-            CommonManagement.ManagementController.AddCarrier(carrier);
+            ManagementApi.AddGenericCarrier(carrier);
             // Every site controller is dropped from the cache so each reloads with the new carrier
             // on its next access.
             this.ResetDataCache();
@@ -317,7 +321,7 @@ namespace WeltaZo.Integration.Management
             }
 
             // The old and new abbreviation may be equal, which updates only the description.
-            CommonManagement.ManagementController.UpdateCarrier(carrierAbbreviation,
+            ManagementApi.UpdateGenericCarrier(carrierAbbreviation,
                                                                                             newCarrierAbbreviation, newCarrierDescription);
 
             // Cached site controllers may still hold the old abbreviation, so they are cleared.
@@ -338,7 +342,7 @@ namespace WeltaZo.Integration.Management
 
             // Per the summary this removes the carrier's services as well; the site caches are
             // cleared so none keep references to them.
-            CommonManagement.ManagementController.DeleteCarrier(carrierAbbreviation);
+            ManagementApi.DeleteGenericCarrier(carrierAbbreviation);
             this.ResetDataCache();
         }
 
@@ -369,7 +373,7 @@ namespace WeltaZo.Integration.Management
 
             // All listed sites are sent in one call; this method does not check that the names
             // exist.
-            CommonManagement.ManagementController.UpdateSiteCarrier(siteNames, carrierAbbreviation, isActive);
+            ManagementApi.UpdateCarrierStatus(siteNames, carrierAbbreviation, isActive);
             this.ResetDataCache();
         }
 
@@ -408,7 +412,7 @@ namespace WeltaZo.Integration.Management
 
             // The combined filter is passed as an array; the order is the caller's entries
             // followed by any added licensed entry.
-            return CommonManagement.CarrierManagementController.GetCarriers(cList.ToArray());
+            return CarriersConfigurationServices.GetCarriers(cList.ToArray());
         }
 
         /// <summary>
@@ -441,7 +445,7 @@ namespace WeltaZo.Integration.Management
             }
 
             // search for the carrier based on the carrier abbreviation
-            List<Carrier> cs = CommonManagement.CarrierManagementController.SearchCarriers(new CarrierFilterParameter[] { new CarrierFilterParameter {
+            List<Carrier> cs = CarriersConfigurationServices.GetCompanyCarriers(new CarrierFilterParameter[] { new CarrierFilterParameter {
                 // The existence check uses SearchCarriers, while the duplicate check below uses
                 // GetCarriers; both filter on the abbreviation alone.
                 CarrierFilterAttribute = CarrierFilterAttribute.CarrierAbbreviation, CarrierFilterValue = carrierAbbreviation }
@@ -471,7 +475,7 @@ namespace WeltaZo.Integration.Management
             }
 
             // make sure that ithe new service does not exist for the carrier
-            cs = CommonManagement.CarrierManagementController.GetCarriers(new CarrierFilterParameter[] { new CarrierFilterParameter {
+            cs = CarriersConfigurationServices.GetCarriers(new CarrierFilterParameter[] { new CarrierFilterParameter {
                 // The carrier is read a second time here for the duplicate check.
                 CarrierFilterAttribute = CarrierFilterAttribute.CarrierAbbreviation, CarrierFilterValue = carrierAbbreviation }
             });
@@ -493,7 +497,7 @@ namespace WeltaZo.Integration.Management
 
             // The update and the optional add-to-all-sites are separate service calls. If the
             // second throws, the rename stays in effect and the cache is not reset.
-            CommonManagement.ManagementController.UpdateCarrierService(carrierAbbreviation,
+            ManagementApi.UpdateCompanyCarrierServiceInformation(carrierAbbreviation,
                 carrierServiceCode, newServicecode, newServiceDescription);
 
             // set the service for all the sites
@@ -501,7 +505,7 @@ namespace WeltaZo.Integration.Management
             {
                 // This is only the code-based add for all sites; the service record itself was
                 // already updated above.
-                CommonManagement.ManagementController.AddCarrierService(carrierAbbreviation, newServicecode);
+                ManagementApi.AddGenericServiceInSites(carrierAbbreviation, newServicecode);
             }
 
             this.ResetDataCache();
@@ -526,7 +530,7 @@ namespace WeltaZo.Integration.Management
                 throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "ServiceCode");
             }
 
-            CommonManagement.ManagementController.DeleteCarrierService(carrierAbbreviation, serviceCode);
+            ManagementApi.DeleteCompanyCarrierService(carrierAbbreviation, serviceCode);
             this.ResetDataCache();
         }
 
@@ -556,7 +560,7 @@ namespace WeltaZo.Integration.Management
             }
 
             // The site caches are cleared afterwards so each site sees the new special service.
-            CommonManagement.ManagementController.AddCarrierSpecialService(carrierAbbreviation, serviceCode, specialServiceName);
+            ManagementApi.AddCarrierCompanySpecialServiceInformation(carrierAbbreviation, serviceCode, specialServiceName);
             this.ResetDataCache();
         }
 
@@ -645,7 +649,7 @@ namespace WeltaZo.Integration.Management
 
             // This takes the whole service object, unlike the code-only AddCarrierService used by
             // UpdateCarrierService.
-            CommonManagement.ManagementController.AddCarrierService(carrierAbbreviation, service);
+            ManagementApi.AddGenericCarrierService(carrierAbbreviation, service);
             this.ResetDataCache();
         }
 
@@ -697,7 +701,7 @@ namespace WeltaZo.Integration.Management
             }
 
             // Only one site is changed per call, unlike the array-based UpdateSiteCarrier.
-            CommonManagement.ManagementController.UpdateSiteCarrierService(siteName, carrierAbbreviation,
+            ManagementApi.UpdateCarrierServiceStatus(siteName, carrierAbbreviation,
                                                                                                 serviceCode, isActive);
 
             this.ResetDataCache();
@@ -738,7 +742,7 @@ namespace WeltaZo.Integration.Management
 
             // Unlike the other update methods, this one does not clear the site controller cache
             // afterwards.
-            CommonManagement.ManagementController.UpdateSiteCarrierAccountConfiguration(siteName, carrierAbbreviation,
+            ManagementApi.UpsertServiceConfiguration(siteName, carrierAbbreviation,
                             serviceCode, accountNumber, config);
         }
 
@@ -765,7 +769,7 @@ namespace WeltaZo.Integration.Management
 
             // The object overload is chosen here because the second argument is typed
             // CarrierSpecialService.
-            CommonManagement.ManagementController.UpdateCarrierSpecialService(carrierAbbreviation, service);
+            ManagementApi.AddGenericSpecialService(carrierAbbreviation, service);
             this.ResetDataCache();
         }
 
@@ -821,7 +825,7 @@ namespace WeltaZo.Integration.Management
             }
 
             // The change is applied to all listed sites in one service call.
-            CommonManagement.ManagementController.UpdateSiteCarrierSpecialService(siteNames, carrierAbbreviation,
+            ManagementApi.UpdateSpecialServiceStatus(siteNames, carrierAbbreviation,
                                                                 specialServiceName, isActive);
 
             this.ResetDataCache();
@@ -835,7 +839,7 @@ namespace WeltaZo.Integration.Management
         public List<FuelSurchargeRate> QueryFuelSurcharge(string carrierAbbreviation)
         {
             // No validation is done here; a null or empty abbreviation goes to the service as is.
-            return CommonManagement.ManagementController.QueryFuelSurcharge(carrierAbbreviation);
+            return ManagementApi.GetFuelSurchargeRates(carrierAbbreviation);
         }
 
         /// <summary>
@@ -865,7 +869,7 @@ namespace WeltaZo.Integration.Management
 
             // This goes through CarrierManagementController rather than ManagementController,
             // unlike the other site carrier updates.
-            CommonManagement.CarrierManagementController.UpdateSiteCarrierInformation(siteName, carrierAbbreviation, isActive);
+            CarriersConfigurationServices.UpdateCarrierActiveStatus(siteName, carrierAbbreviation, isActive);
             this.ResetDataCache();
         }
 
@@ -878,7 +882,7 @@ namespace WeltaZo.Integration.Management
         {
             // The filter is passed through unchanged; no licensed filter is added, unlike
             // ListCarriers.
-            return CommonManagement.CarrierManagementController.SearchCarriers(filter);
+            return CarriersConfigurationServices.GetCompanyCarriers(filter);
         }
 
         /// <summary>
@@ -890,7 +894,7 @@ namespace WeltaZo.Integration.Management
         {
             // No licensed filter is added here; callers wanting only licensed carriers use
             // ListCarriers.
-            return CommonManagement.CarrierManagementController.GetCarriers(filter);
+            return CarriersConfigurationServices.GetCarriers(filter);
         }
 
         /// <summary>
@@ -902,7 +906,7 @@ namespace WeltaZo.Integration.Management
         public List<SiteCarriers> GetSiteCarriers(string siteName, CarrierFilterParameter[] filter)
         {
             // Both arguments are passed through unvalidated.
-            return CommonManagement.CarrierManagementController.GetSiteCarriers(siteName, filter);
+            return CarriersConfigurationServices.GetSiteCarriers(siteName, filter);
         }
 
         #region Query Carrier
@@ -1094,7 +1098,7 @@ namespace WeltaZo.Integration.Management
             {
                 // A new key with the same site name is used, so removal depends on SiteCacheKey
                 // comparing by name.
-                DataCache.Remove<SiteController>(new SiteCacheKey(site.Name));
+                CacheAccessor.Remove<SiteController>(new SiteCacheKey(site.Name));
             }
         }
 
@@ -1225,7 +1229,7 @@ namespace WeltaZo.Integration.Management
                 }
 
                 // The service is saved first, so a failed save leaves the cache unchanged.
-                CommonManagement.WorkstationManagementController.SaveWorkstation(workstation);
+                ManagementDataManager.InsertWorkstation(workstation);
                 this.cache.Add(workstation.WorkstationName, workstation);
             }
 
@@ -1247,7 +1251,7 @@ namespace WeltaZo.Integration.Management
 
                 // The true argument selects the update form of the save, as opposed to the insert
                 // used in Add.
-                CommonManagement.WorkstationManagementController.SaveWorkstation(workstation, true);
+                ManagementDataManager.InsertWorkstation(workstation, true);
                 // The cached entry is replaced with the caller's object.
                 this.cache[workstation.WorkstationName] = workstation;
             }
@@ -1266,7 +1270,7 @@ namespace WeltaZo.Integration.Management
                 // Unknown names are ignored without contacting the service.
                 if (this.cache.ContainsKey(workstationName))
                 {
-                    CommonManagement.WorkstationManagementController.DeleteWorkstation(workstationName);
+                    ManagementDataManager.DeleteWorkstation(workstationName);
                     this.cache.Remove(workstationName);
                 }
             }
@@ -1285,7 +1289,7 @@ namespace WeltaZo.Integration.Management
                     return this.AllWorkstations;
                 }
 
-                return CommonManagement.WorkstationManagementController.ListWorkstations(filter);
+                return ManagementDataManager.GetWorkstations(filter);
             }
 
             /// <summary>
@@ -1311,7 +1315,7 @@ namespace WeltaZo.Integration.Management
                     throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Workstation", workstationName);
                 }
 
-                CommonManagement.WorkstationManagementController.AddUsersToWorkstation(workstationName, userNames);
+                ManagementDataManager.AssignWorkstationUsers(workstationName, userNames);
                 // The merged list is written back to the cached workstation after the service
                 // accepts the users. This write is made outside syncLock, unlike RemoveUsers.
                 this.cache[workstationName].UserNames = ShipmentHelpers.MergeItems<string>(this.cache[workstationName].UserNames, userNames);
@@ -1340,7 +1344,7 @@ namespace WeltaZo.Integration.Management
                 }
 
                 // The service call runs before the lock; only the cache edit is serialized.
-                CommonManagement.WorkstationManagementController.RemoveUsersFromWorkstation(workstationName, userNames);
+                ManagementDataManager.UnassignWorkstationUsers(workstationName, userNames);
 
                 lock (this.syncLock)
                 {
@@ -1427,7 +1431,7 @@ namespace WeltaZo.Integration.Management
 
                 // The service is saved first; workstation names not present in the cache are
                 // skipped below.
-                CommonManagement.WorkstationManagementController.SavePeripheral(peripheral, workstationNames);
+                ManagementDataManager.InsertWorkstationPeripheral(peripheral, workstationNames);
 
                 lock (this.syncLock)
                 {
@@ -1462,7 +1466,7 @@ namespace WeltaZo.Integration.Management
                 }
 
                 // The true argument selects the update form of the save.
-                CommonManagement.WorkstationManagementController.SavePeripheral(peripheral, workstationNames, true);
+                ManagementDataManager.InsertWorkstationPeripheral(peripheral, workstationNames, true);
 
                 lock (this.syncLock)
                 {
@@ -1502,7 +1506,7 @@ namespace WeltaZo.Integration.Management
 
                 // The service delete covers all listed workstations, whether or not they are
                 // cached.
-                CommonManagement.WorkstationManagementController.DeletePeripheral(peripheralName, workstationNames);
+                ManagementDataManager.DeleteWorkstationPeripheral(peripheralName, workstationNames);
 
                 lock (this.syncLock)
                 {
@@ -1537,7 +1541,7 @@ namespace WeltaZo.Integration.Management
                     filter = new PeripheralFilterParameter[] { };
                 }
 
-                return CommonManagement.WorkstationManagementController.ListPeripherals(filter);
+                return ManagementDataManager.GetPeripherals(filter);
             }
 
             /// <summary>
@@ -1585,7 +1589,7 @@ namespace WeltaZo.Integration.Management
 
                 // The service is saved before the cache so a failed save leaves the cache
                 // unchanged.
-                CommonManagement.WorkstationManagementController.SavePeripheralProfile(profile);
+                ManagementDataManager.InsertPeripheralProfile(profile);
                 this.profiles.Add(profile.Name, profile);
             }
 
@@ -1606,7 +1610,7 @@ namespace WeltaZo.Integration.Management
                 }
 
                 // The true argument selects the update form of the save.
-                CommonManagement.WorkstationManagementController.SavePeripheralProfile(profile, true);
+                ManagementDataManager.InsertPeripheralProfile(profile, true);
                 this.profiles[profile.Name] = profile;
             }
 
@@ -1627,7 +1631,7 @@ namespace WeltaZo.Integration.Management
                     return;
                 }
 
-                CommonManagement.WorkstationManagementController.DeletePeripheralProfile(profileName);
+                ManagementDataManager.DeletePeripheralProfile(profileName);
                 this.profiles.Remove(profileName);
             }
 
@@ -1644,7 +1648,7 @@ namespace WeltaZo.Integration.Management
                     filter = new ProfileFilterParameter[] { };
                 }
 
-                return CommonManagement.WorkstationManagementController.ListPeripheralProfiles(filter);
+                return ManagementDataManager.GetPeripheralProfiles(filter);
             }
         }
     }

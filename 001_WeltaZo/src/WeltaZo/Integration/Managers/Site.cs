@@ -10,7 +10,6 @@ namespace WeltaZo.Integration.Managers
     using App.Shipping.Support;
     using global::DataAccess;
     using rN;
-    using WeltaZo.Integration.Management;
     using WeltaZo.Management;
 
     /// <summary>
@@ -429,7 +428,7 @@ namespace WeltaZo.Integration.Managers
                 this._site.WorkstationNames = ShipmentHelpers.MergeItems<string>(this._site.WorkstationNames, workstations);
                 foreach (string str in workstations)
                 {
-                    WeltaZo.Integration.DataObjects.Management.Workstation translation = CompanyController.Controller.Workstations.Get(str);
+                    WeltaZo.Integration.DataObjects.Management.Workstation translation = at.dD.dK.ea.dwI(str);
 
                     if (translation != null)
                     {
@@ -452,7 +451,7 @@ namespace WeltaZo.Integration.Managers
                 {
                     // Removal ignores case, matching CheckSiteWorkstations.
                     this._site.WorkstationNames = ShipmentHelpers.RemoveItem<string>(this._site.WorkstationNames, str, name => string.Compare(name, str, true) == 0);
-                    WeltaZo.Integration.DataObjects.Management.Workstation translation = CompanyController.Controller.Workstations.Get(str);
+                    WeltaZo.Integration.DataObjects.Management.Workstation translation = at.dD.dK.ea.dwI(str);
 
                     if (translation != null)
                     {
