@@ -1085,10 +1085,10 @@ from
             if (!new ShippingService(identifier.SiteName, service.CarrierAbbreviation, service.SiteServiceCode).IsSpecialServiceSupported(item.SpecialServiceName))
                 throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Validation.SpecialService.NotValidForRequestedService, item.SpecialServiceName);
 
-            // Only for carriers CarrierServiceFactory does not know (generic ones): when the first option has a Value1 parameter
+            // Only for carriers accepted by RequiresAccountNumber: when the first option has a Value1 parameter
             // equal to "Amount is Flat Fee" (case-insensitive), its Amount parameter becomes the
             // item's PubCharge. This overwrites whatever PubCharge the caller supplied.
-            if (CarrierServiceFactory.IsUnknownCarrier(service.CarrierAbbreviation) && item.SpecialServiceOptions != null
+            if (CarrierRatingServiceFactory.RequiresAccountNumber(service.CarrierAbbreviation) && item.SpecialServiceOptions != null
                 && item.SpecialServiceOptions.Length > 0 && item.SpecialServiceOptions[0].SpecialServiceParameters != null
                 && item.SpecialServiceOptions[0].SpecialServiceParameters.Length > 0)
             {
