@@ -2215,6 +2215,12 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
                 this.descriptionField = value;
             }
         }
+        
+        /// <remarks/>
+        public bool IsRequired { get; set; }
+        
+        /// <remarks/>
+        public string MaximumLength { get; set; }
     }
     
     /// <remarks/>
