@@ -20,6 +20,7 @@ namespace ShippingServices
         CloseDocumentProvider GetCloseDocumentProvider();
         AccountManagerBase GetAccountRepository();
         Lookups.LookupResponse GetLookup(Lookups.LookupContext context);
+        qg.rh cT(qg.qZ context);
         PackageLabel GetPackageLabel(WeltaZo.Core.Shipment shipment, Package package, LabelType labelType);
         void InitializeAccount(AccountIdentifier account, bool reset);
         AccountInitializationStatus GetAccountInitializationStatus(AccountIdentifier account);

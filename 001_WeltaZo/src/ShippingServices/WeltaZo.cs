@@ -108,6 +108,11 @@ namespace ShippingServices
             return _module.GetLookup(context);
         }
 
+        public qg.rh cT(qg.qZ context)
+        {
+            return _module.cT(context);
+        }
+
         #region Account Utilities
 
         /// <summary>
@@ -228,6 +233,14 @@ namespace ShippingServices
         public virtual Lookups.LookupResponse GetLookup(Lookups.LookupContext context)
         {
             return new Lookups.LookupResponse();
+        }
+
+        /// <summary>
+        /// The carrier's own validation rules for a shipment or package; the base module has none.
+        /// </summary>
+        public virtual qg.rh cT(qg.qZ context)
+        {
+            return null;
         }
 
         public virtual PackageLabel GetPackageLabel(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, LabelType labelType)

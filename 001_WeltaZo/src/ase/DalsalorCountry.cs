@@ -16,7 +16,7 @@ namespace ase
         public DalsalorCountry(string countryName)
         {
             this.countryName = countryName;
-            this.isoAlpha2 = RatingLookups.CountryLookup.ResolveCountry(countryName).IsoAlpha2;
+            this.isoAlpha2 = RatingLookups.CountryLookup.ResolveCountry(countryName)?.IsoAlpha2;
         }
 
         /// <summary>

@@ -183,7 +183,7 @@ namespace ase
                     // The country name is turned into a code before comparing against the
                     // two-letter list.
                     var cod = RatingLookups.CountryLookup.ResolveCountry(context.Shipment.ShipToAddress.CountryName);
-                    if (IBRARR.Contains(cod.IsoAlpha2))
+                    if (IBRARR.Contains(cod?.IsoAlpha2))
                     {
                         if (context.Package.PackageHazmatList != null && context.Package.PackageHazmatList.Length > 0)
                         {

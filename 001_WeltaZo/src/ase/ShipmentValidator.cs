@@ -1182,7 +1182,7 @@ namespace ase
             {
                 // The country name is mapped to its ISO alpha-2 code, so the check does not depend
                 // on how the name is spelled or cased.
-                var countryName = RatingLookups.CountryLookup.ResolveCountry(context.gC.ShipToAddress.CountryName).IsoAlpha2;
+                var countryName = RatingLookups.CountryLookup.ResolveCountry(context.gC.ShipToAddress.CountryName)?.IsoAlpha2;
 
                 if (countryName == "CZ" || countryName == "HU" || countryName == "PT")
                 {
@@ -1554,7 +1554,7 @@ namespace ase
             {
                 // The ISO code comes from the ship-to country name, and ShipToAddress is
                 // dereferenced without a null test at this point.
-                switch (RatingLookups.CountryLookup.ResolveCountry(context.gC.ShipToAddress.CountryName).IsoAlpha2)
+                switch (RatingLookups.CountryLookup.ResolveCountry(context.gC.ShipToAddress.CountryName)?.IsoAlpha2)
                 {
                     case "AT": //Austria
                     case "BE": //Belgium

@@ -29,7 +29,7 @@ namespace at
       private decimal totalRateAmount;
       private decimal consolidatingFee;
       readonly ShipmentIdentifier shipmentIdentifier;
-      private List<ms> consolidatingFees = new List<ms>();
+      private List<WeltaZo.Integration.SpecialServiceCharge> consolidatingFees = new List<WeltaZo.Integration.SpecialServiceCharge>();
 
       internal ConsolidationResult(ShipmentIdentifier identifier)
       {
@@ -107,7 +107,7 @@ namespace at
          {
             if (this.ConsolidatingFees == null || this.ConsolidatingFees.Count() == 0) return decimal.Zero;
 
-            return this.ConsolidatingFees.Sum(x => x.mx);
+            return this.ConsolidatingFees.Sum(x => x.PubCharge);
          }
       }
 
@@ -120,14 +120,14 @@ namespace at
          {
             if (this.ConsolidatingFees == null || this.ConsolidatingFees.Count() == 0) return decimal.Zero;
 
-            return this.ConsolidatingFees.Sum(x => x.mA);
+            return this.ConsolidatingFees.Sum(x => x.NegCharge);
          }
       }
 
       /// <summary>
       /// The setter accepts null; the two sum properties above guard for that case.
       /// </summary>
-      public List<ms> ConsolidatingFees
+      public List<WeltaZo.Integration.SpecialServiceCharge> ConsolidatingFees
       {
          get { return this.consolidatingFees; }
          set { this.consolidatingFees = value; }

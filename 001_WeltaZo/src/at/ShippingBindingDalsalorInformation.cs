@@ -47,16 +47,16 @@ namespace at
          return new List<SpecialService>();
       }
 
-      protected virtual List<ms> DoGetAccessorialCharges(PackageRate rate)
+      protected virtual List<WeltaZo.Integration.SpecialServiceCharge> DoGetAccessorialCharges(PackageRate rate)
       {
-         if (Shipment.ShipmentInfo.SpecialServices == null) return new List<ms>();
+         if (Shipment.ShipmentInfo.SpecialServices == null) return new List<WeltaZo.Integration.SpecialServiceCharge>();
 
          var siteService = (Shipment.ShipmentInfo.RequestedService.Item as SiteService);
          // Accessorial rating needs the requested site service for its carrier; without one the
          // shipment cannot be rated.
          if (siteService == null) throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShippingServiceRequired, Shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber, Shipment.ShipmentInfo.ShipmentIdentifier.ShipmentNumber);
 
-         var result = new List<ms>();
+         var result = new List<WeltaZo.Integration.SpecialServiceCharge>();
 
          // Every special service except the fuel surcharge is rated here; the fuel surcharge is
          // rated separately below so subclasses can change how it is priced.
@@ -64,14 +64,14 @@ namespace at
          {
             var apiResult = Fz.CarrierRatingServiceFactory.Create(Shipment.SiteName, siteService.CarrierAbbreviation)
                                 .CreateSpecialServiceRatingService(
-                                  ShipmentHelpers.ga(Shipment.ShipmentInfo),
-                                   ShipmentHelpers.fY(specialServiceInfo),
+                                  ShipmentHelpers.ConvertShipment(Shipment.ShipmentInfo),
+                                   ShipmentHelpers.Convert(specialServiceInfo),
                                     rate,
-                                     ShipmentHelpers.fZ(Shipment.ShipmentInfo, true))
+                                     ShipmentHelpers.Convert(Shipment.ShipmentInfo, true))
                                 .GetRate();
 
 
-            var chargeAccessorial = ShipmentHelpers.fX(apiResult);
+            var chargeAccessorial = ShipmentHelpers.ConvertSpecialServiceRate(apiResult);
             if (chargeAccessorial != null) result.Add(chargeAccessorial);
          }
 
@@ -81,11 +81,11 @@ namespace at
          // present.
          if (fscSpecialService != null)
          {
-            var fscResult = this.DoRating(ShipmentHelpers.ga(Shipment.ShipmentInfo),
-                                              ShipmentHelpers.fY(fscSpecialService),
+            var fscResult = this.DoRating(ShipmentHelpers.ConvertShipment(Shipment.ShipmentInfo),
+                                              ShipmentHelpers.Convert(fscSpecialService),
                                               rate,
-                                              ShipmentHelpers.fZ(Shipment.ShipmentInfo, true));
-            if (fscResult != null) result.Add(ShipmentHelpers.fX(fscResult));
+                                              ShipmentHelpers.Convert(Shipment.ShipmentInfo, true));
+            if (fscResult != null) result.Add(ShipmentHelpers.ConvertSpecialServiceRate(fscResult));
          }
 
          return result;
@@ -99,24 +99,24 @@ namespace at
          return apiCallResult;
       }
 
-      protected virtual void SetTotalRateAccessorialAmounts(mT shipmentResults, ShipShipmentBehavior behavor)
+      protected virtual void SetTotalRateAccessorialAmounts(WeltaZo.Integration.ShipmentAuditData shipmentResults, ShipShipmentBehavior behavor)
       {
       }
 
-      protected virtual void SetConsolidatingFeesAccessorialAmount(mT shipmentResults, ConsolidationResult consolidationResult)
+      protected virtual void SetConsolidatingFeesAccessorialAmount(WeltaZo.Integration.ShipmentAuditData shipmentResults, ConsolidationResult consolidationResult)
       {
          consolidationResult.PrintManifest = false;
       }
 
-      protected virtual void DoRegisterConsolidation(mT shipmentResults, Package package, SiteService siteService)
+      protected virtual void DoRegisterConsolidation(WeltaZo.Integration.ShipmentAuditData shipmentResults, Package package, SiteService siteService)
       {
-         var newRegisteredShipment = new mG(package, siteService);
+         var newRegisteredShipment = new WeltaZo.Integration.PackageAuditData(package, siteService);
          rN.xc.hd(shipmentResults, newRegisteredShipment);
       }
 
-      protected virtual void DoAdjustAccountingPrices(mT shipmentResults)
+      protected virtual void DoAdjustAccountingPrices(WeltaZo.Integration.ShipmentAuditData shipmentResults)
       {
-         nz.he(shipmentResults, this.Shipment);
+         WeltaZo.Integration.ShipProcessor.FinalizeShipmentRating(shipmentResults, this.Shipment);
       }
 
       /// <summary>
@@ -139,15 +139,15 @@ namespace at
          var specialServices = GetMandatorySpecialServices();
          AddSpecialServices(specialServices);
 
-         var shipmentResults = new mT(Shipment, Shipment.ShipmentInfo.RequestedService.Item as SiteService);
-         shipmentResults.iC = DoGetAccessorialCharges(BuildPackageRate(Shipment.ShipmentInfo));
+         var shipmentResults = new WeltaZo.Integration.ShipmentAuditData(Shipment, Shipment.ShipmentInfo.RequestedService.Item as SiteService);
+         shipmentResults.SpecialServiceCharges = DoGetAccessorialCharges(BuildPackageRate(Shipment.ShipmentInfo));
          SetTotalRateAccessorialAmounts(shipmentResults, behavior);
          DoAdjustAccountingPrices(shipmentResults);
          rN.xV.hd(shipmentResults);
 
          var consolidationResult = new ConsolidationResult(Shipment.ShipmentInfo.ShipmentIdentifier);
          SetConsolidatingFeesAccessorialAmount(shipmentResults, consolidationResult);
-         nz.nA(consolidationResult, shipmentResults, Shipment);
+         WeltaZo.Integration.ShipProcessor.ApplyConsolidatedCharge(consolidationResult, shipmentResults, Shipment);
          rN.xV.yr(Shipment.ShipmentInfo, consolidationResult);
       }
 

@@ -21,10 +21,10 @@ namespace at
 
       public ValidatingSpecialService(string siteName, string carrierAbbreviation, string siteServiceCode, string accessorialName)
       {
-         var cacheKey = new cj(siteName, carrierAbbreviation, siteServiceCode, accessorialName);
+         var cacheKey = new AccessorialCacheKey(siteName, carrierAbbreviation, siteServiceCode, accessorialName);
          // The definition is cached per site, carrier, service code and accessorial name;
          // LoadSpecialService runs only on a cache miss.
-         this.specialService = br.bu<SpecialService>(cacheKey, new br.Load<SpecialService>(this.LoadSpecialService));
+         this.specialService = CacheAccessor.GetOrLoadOrDefault<SpecialService>(cacheKey, new CacheAccessor.Load<SpecialService>(this.LoadSpecialService));
 
          if (!HasParameters(this.specialService))
          {
@@ -38,33 +38,33 @@ namespace at
 
       public bool Validate(SpecialService item, SpecialServiceType level)
       {
-         return Validate(new au(item), level);
+         return Validate(new ReferenceValue(item), level);
       }
 
-      public bool Validate(au item, SpecialServiceType level)
+      public bool Validate(ReferenceValue item, SpecialServiceType level)
       {
          // An unknown special service is reported as invalid rather than thrown.
          if (this.specialService == null) return false;
 
          if (this.specialService.SpecialServiceType != level)
-            throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.SpecialServiceTypeIsNotValid, item.ay, level, this.specialService.SpecialServiceType);
+            throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.SpecialServiceTypeIsNotValid, item.ServiceName, level, this.specialService.SpecialServiceType);
 
          if (!this.specialService.IsActive)
-            throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotActive, "Special Service", item.ay);
+            throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotActive, "Special Service", item.ServiceName);
 
          if (HasParameters(item))
          {
-            var amountParameter = item.aO.FirstOrDefault(x => x.Name == "Amount");
+            var amountParameter = item.Parameters.FirstOrDefault(x => x.Name == "Amount");
             // A zero, blank or unparsable Amount is dropped when the configuration does not
             // require it, so it is not rejected below as an unknown field.
             if (amountParameter != null && IsZeroAmount(amountParameter.Value, true) && !IsParameterRequired(this.specialService, "Amount"))
-               item.aO.Remove(amountParameter);
+               item.Parameters.Remove(amountParameter);
 
             // Rechecked because removing Amount may have left the item with no parameters.
             if (HasParameters(item) && !HasParameters(this.specialService))
-               throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotValid, item.ay);
+               throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.IsNotValid, item.ServiceName);
 
-            foreach (var parameter in item.aO)
+            foreach (var parameter in item.Parameters)
             {
                // Parameter names match case-insensitively.
                int index = this.parameters.FindIndex(x => string.Compare(x.Name, parameter.Name, true) == 0);
@@ -84,7 +84,7 @@ namespace at
          {
             foreach (var requiredParameter in requiredParameters)
             {
-               if (item.aQ(requiredParameter.Name).Length == 0)
+               if (item.FindParameterByName(requiredParameter.Name).Length == 0)
                   throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, string.Format("Special Service field {0} ({1})", requiredParameter.Description, requiredParameter.Name));
             }
          }
@@ -113,9 +113,9 @@ namespace at
          if (this.specialService != null) this.specialService.IsActive = isActive;
       }
 
-      private static bool HasParameters(au item)
+      private static bool HasParameters(ReferenceValue item)
       {
-         return item != null && item.aO.Count > 0;
+         return item != null && item.Parameters.Count > 0;
       }
 
       private static bool HasParameters(SpecialService item)
@@ -154,14 +154,14 @@ namespace at
          return emptyOrNullIsZero;
       }
 
-      private SpecialService LoadSpecialService(bB key)
+      private SpecialService LoadSpecialService(CacheKey key)
       {
-         var cacheKey = key as cj;
+         var cacheKey = key as AccessorialCacheKey;
          // The loader is only meant for keys built in the constructor; any other key type is
          // rejected.
          if (cacheKey == null) throw new InvalidCastException("CacheKey is not a valid ShippingAccessorialCacheKey");
 
-         return rN.zl.kA(Fz.IC.rU(cacheKey.bX, cacheKey.cg), cacheKey.bX, cacheKey.cg, cacheKey.cm);
+         return WeltaZo.Integration.Resources.BusinessLogicLayers.SpecialServiceGateway.GetSpecialService(Fz.CarrierServiceInfo.GetCarrierService(cacheKey.SiteName, cacheKey.SiteServiceCode), cacheKey.SiteName, cacheKey.SiteServiceCode, cacheKey.AccessorialName);
       }
    }
 }

@@ -19,16 +19,23 @@ namespace at
 		// The cached data for this shipping service
 		private readonly ShippingServiceCache cache;
 
+		// The key the service was looked up by.
+		private readonly string siteName;
+		private readonly string siteServiceCode;
+
 		public ShippingService( string siteName, string carrierAbbreviation, string siteServiceCode )
 		{
+			this.siteName = siteName;
+			this.siteServiceCode = siteServiceCode;
+
 			// The key is made from the site, carrier and site service code together. ClearCache
 			// builds the same key from the same three values, so both must be given identically to
 			// reach the same entry.
-			var loaderKey = new cc( siteName, carrierAbbreviation, siteServiceCode );
+			var loaderKey = new App.Shipping.Support.SiteCarrierServiceCacheKey( siteName, carrierAbbreviation, siteServiceCode );
 
 			// LoadCache is passed as the loader for this key. The result is held for the life of
 			// this instance, so every property below reads from this one cache object.
-			this.cache = br.bh<ShippingServiceCache>( loaderKey, LoadCache );
+			this.cache = App.Shipping.Support.CacheAccessor.GetOrLoad<ShippingServiceCache>( loaderKey, LoadCache );
 		}
 	
         /// <summary>
@@ -199,27 +206,27 @@ namespace at
 	    	if( !this.IsSpecialServiceSupported( name ) )
 				return null;
 
-			// The lookup uses this service's cached name, abbreviation and carrier name. The
-			// special service name is passed exactly as the caller gave it, not as the cached
-			// entry spells it.
-			return mB.kA( this.Name, this.Abbreviation, this.CarrierName, name );
+			// The lookup uses the site and site service this service was built for. The special
+			// service name is passed exactly as the caller gave it, not as the cached entry spells
+			// it.
+			return WeltaZo.Integration.Resources.BusinessLogicLayers.SpecialServiceGateway.GetSpecialService( Fz.CarrierServiceInfo.GetCarrierService( this.siteName, this.siteServiceCode ), this.siteName, this.siteServiceCode, name );
         }
 
 		/// <summary>
-		/// The loader receives the key as the base type bB and needs a cc to read the three values
+		/// The loader receives the key as the base type CacheKey and needs a SiteCarrierServiceCacheKey to read the three values
 		/// back out.
 		/// </summary>
-		private ShippingServiceCache LoadCache( bB key )
+		private ShippingServiceCache LoadCache( App.Shipping.Support.CacheKey key )
 		{
-			var loaderKey = key as cc;
+			var loaderKey = key as App.Shipping.Support.SiteCarrierServiceCacheKey;
 			// A key of any other type, or null, fails here with InvalidCastException instead of
 			// loading data under the wrong key.
 			if( loaderKey == null )
 				throw new InvalidCastException( "CacheKey is not a valid ShippingServiceCacheKey" );
 
 			// The three values taken from the key are handed on in the order they are stored in
-			// cc.
-			return rN.sv.sy( loaderKey.bX, loaderKey.bK, loaderKey.cg );
+			// the key.
+			return rN.sv.sy( loaderKey.SiteName, loaderKey.CarrierAbbreviation, loaderKey.SiteServiceCode );
 		}
 		
 		public static void ClearCache( string siteName, string carrierAbbreviation, string siteServiceCode )
@@ -232,7 +239,7 @@ namespace at
 
 			// The key is built the same way as in the constructor, so it names the same cached
 			// entry that construction used.
-			br.by<ShippingServiceCache>(new cc(siteName, carrierAbbreviation, siteServiceCode));
+			App.Shipping.Support.CacheAccessor.Remove<ShippingServiceCache>(new App.Shipping.Support.SiteCarrierServiceCacheKey(siteName, carrierAbbreviation, siteServiceCode));
 		}
 	}
 	

@@ -61,10 +61,10 @@ namespace cbO
                 {
                     var account = at.dD.dK
                         .eA(labelShipment.ShipmentInfo.ShipmentIdentifier.SiteName)
-                        .mh(labelShipment.ShipmentInfo.SiteAccount);
+                        .GetAccount(labelShipment.ShipmentInfo.SiteAccount);
                     if (account.AccountProperties == null || account.AccountProperties.Item == null)
                     {
-                        return ceb.YS.ced(account);
+                        return WeltaZo.Management.GenAccountDataAccess.GetProperties(account);
                     }
                     accountSettings = account.AccountProperties.Item as GenAccountProperties;
                 }
@@ -74,8 +74,8 @@ namespace cbO
 
         private void ConvertAsLabelRequestV1(ThermalLabels.LabelTemplateFactory.ThermalLabelTemplate label)
         {
-            var shipmentAccessorials = new at.aR(labelShipment.ShipmentInfo);
-            var packageAccessorials = new at.aR(labelPackage);
+            var shipmentAccessorials = new App.Shipping.Support.ShipmentReferenceLookup(labelShipment.ShipmentInfo);
+            var packageAccessorials = new App.Shipping.Support.ShipmentReferenceLookup(labelPackage);
             // With "Return Service" set on the shipment or the package, the two addresses swap.
             // The printed sender becomes the ship-to address and the printed recipient becomes the
             // ship-from address.
@@ -101,7 +101,7 @@ namespace cbO
             label.ConsigneeCity = xShipToAddress.City;
             label.ConsigneeState = xShipToAddress.State;
             label.ConsigneeZip = xShipToAddress.PostalCode;
-            label.ConsigneeCountry = new at.jU(xShipToAddress.CountryName).cq;
+            label.ConsigneeCountry = RatingLookups.CountryLookup.ResolveCountry(xShipToAddress.CountryName)?.CountryName ?? xShipToAddress.CountryName;
             label.ConsigneePhone = xShipToAddress.PhoneNumber;
             label.PurchaseOrder = xShipToAddress.ReferenceNumber;
 
@@ -117,9 +117,9 @@ namespace cbO
             // Only the date part is printed, fixed as MM/dd/yyyy; for example, 7 March 2024 prints
             // as 03/07/2024.
             label.ShipDate = labelPackage.ShipDateTime.Date.ToString("MM/dd/yyyy");
-            var sortInfo = new at.kh(labelShipment.SiteName, labelShipment.ShipmentInfo.ShipResult.ShippingService.CarrierAbbreviation, labelShipment.ShipmentInfo.ShipResult.ShippingService.SiteServiceCode);
-            label.CarrierAbbreviation = sortInfo.bK;
-            label.ServiceSite = sortInfo.kk;
+            var sortInfo = new at.ShippingService(labelShipment.SiteName, labelShipment.ShipmentInfo.ShipResult.ShippingService.CarrierAbbreviation, labelShipment.ShipmentInfo.ShipResult.ShippingService.SiteServiceCode);
+            label.CarrierAbbreviation = sortInfo.CarrierName;
+            label.ServiceSite = sortInfo.Name;
             label.ServiceDescription = labelShipment.ShipmentInfo.ShipResult.ShippingService.CarrierServiceDescription;
 
             label.Reference1Label = AccountSettings.LabelRef1Text;
@@ -143,18 +143,18 @@ namespace cbO
             label.RoutingInstructions = ParcelRoutingInstructions(shipmentAccessorials, packageAccessorials);
         }
 
-        protected Address ParcelAddress(at.aR shipmentAccessorials, at.aR packageAccessorials)
+        protected Address ParcelAddress(App.Shipping.Support.ShipmentReferenceLookup shipmentAccessorials, App.Shipping.Support.ShipmentReferenceLookup packageAccessorials)
         {
-            if (shipmentAccessorials.aS("Return Service") || packageAccessorials.aS("Return Service"))
+            if (shipmentAccessorials.ContainsName("Return Service") || packageAccessorials.ContainsName("Return Service"))
             {
                 return labelShipment.ShipmentInfo.ShipFromAddress;
             }
             return labelShipment.ShipmentInfo.ShipToAddress;
         }
 
-        protected Address ParcelReturnAddress(at.aR shipmentAccessorials, at.aR packageAccessorials)
+        protected Address ParcelReturnAddress(App.Shipping.Support.ShipmentReferenceLookup shipmentAccessorials, App.Shipping.Support.ShipmentReferenceLookup packageAccessorials)
         {
-            if (shipmentAccessorials.aS("Return Service") || packageAccessorials.aS("Return Service"))
+            if (shipmentAccessorials.ContainsName("Return Service") || packageAccessorials.ContainsName("Return Service"))
             {
                 return labelShipment.ShipmentInfo.ShipToAddress;
             }
@@ -166,32 +166,32 @@ namespace cbO
         /// signature requirement on the package, then on the shipment. A signature requirement
         /// whose aM is "A" prints as an adult signature.
         /// </summary>
-        private string ParcelSpecialServices1(at.aR shipmentAccessorials, at.aR packageAccessorials)
+        private string ParcelSpecialServices1(App.Shipping.Support.ShipmentReferenceLookup shipmentAccessorials, App.Shipping.Support.ShipmentReferenceLookup packageAccessorials)
         {
-            if (packageAccessorials.aS("Adult Signature Required"))
+            if (packageAccessorials.ContainsName("Adult Signature Required"))
             {
                 return "Adult Signature Required";
             }
 
-            if (shipmentAccessorials.aS("Adult Signature Required"))
+            if (shipmentAccessorials.ContainsName("Adult Signature Required"))
             {
                 return "Adult Signature Required";
             }
 
-            var x = packageAccessorials.aU("Signature Required");
+            var x = packageAccessorials.FindByName("Signature Required");
             if (x != null)
             {
-                if (!string.IsNullOrEmpty(x.aM) && x.aM == "A")
+                if (!string.IsNullOrEmpty(x.OptionValue) && x.OptionValue == "A")
                 {
                     return "Adult Signature Required";
                 }
                 return "Signature Required";
             }
 
-            var y = shipmentAccessorials.aU("Signature Required");
+            var y = shipmentAccessorials.FindByName("Signature Required");
             if (y != null)
             {
-                if (!string.IsNullOrEmpty(y.aM) && y.aM == "A")
+                if (!string.IsNullOrEmpty(y.OptionValue) && y.OptionValue == "A")
                 {
                     return "Adult Signature Required";
                 }
@@ -200,13 +200,13 @@ namespace cbO
             return string.Empty;
         }
 
-        private string ParcelSpecialServices2(at.aR shipmentAccessorials, at.aR packageAccessorials)
+        private string ParcelSpecialServices2(App.Shipping.Support.ShipmentReferenceLookup shipmentAccessorials, App.Shipping.Support.ShipmentReferenceLookup packageAccessorials)
         {
-            if (packageAccessorials.aS("Saturday Delivery"))
+            if (packageAccessorials.ContainsName("Saturday Delivery"))
             {
                 return "Saturday Delivery";
             }
-            if (shipmentAccessorials.aS("Saturday Delivery"))
+            if (shipmentAccessorials.ContainsName("Saturday Delivery"))
             {
                 return "Saturday Delivery";
             }
@@ -218,25 +218,25 @@ namespace cbO
         /// amount is formatted as currency in the current culture, so 125 prints as "COD Secured
         /// $125.00" under en-US.
         /// </summary>
-        private string ParcelCodLabel(at.aR shipmentAccessorials, at.aR packageAccessorials)
+        private string ParcelCodLabel(App.Shipping.Support.ShipmentReferenceLookup shipmentAccessorials, App.Shipping.Support.ShipmentReferenceLookup packageAccessorials)
         {
-            var x = packageAccessorials.aU("Collect On Delivery");
+            var x = packageAccessorials.FindByName("Collect On Delivery");
             if (x != null)
             {
-                if (x.aM == "M")
+                if (x.OptionValue == "M")
                 {
-                    return string.Format("COD Secured {0:c}", ShipmentHelpers.ft(x.aC));
+                    return string.Format("COD Secured {0:c}", ShipmentHelpers.ft(x.Amount));
                 }
-                return string.Format("COD {0:c}", ShipmentHelpers.ft(x.aC));
+                return string.Format("COD {0:c}", ShipmentHelpers.ft(x.Amount));
             }
-            var y = shipmentAccessorials.aU("Collect On Delivery");
+            var y = shipmentAccessorials.FindByName("Collect On Delivery");
             if (y != null)
             {
-                if (y.aM == "M")
+                if (y.OptionValue == "M")
                 {
-                    return string.Format("COD Secured {0:c}", ShipmentHelpers.ft(y.aC));
+                    return string.Format("COD Secured {0:c}", ShipmentHelpers.ft(y.Amount));
                 }
-                return string.Format("COD {0:c}", ShipmentHelpers.ft(y.aC));
+                return string.Format("COD {0:c}", ShipmentHelpers.ft(y.Amount));
             }
             return string.Empty;
         }
@@ -245,17 +245,17 @@ namespace cbO
         /// The package value wins even when its text is empty or null, so an empty package entry
         /// hides the shipment's instructions.
         /// </summary>
-        private string ParcelShippingInstructions(at.aR shipmentAccessorials, at.aR packageAccessorials)
+        private string ParcelShippingInstructions(App.Shipping.Support.ShipmentReferenceLookup shipmentAccessorials, App.Shipping.Support.ShipmentReferenceLookup packageAccessorials)
         {
-            var x = packageAccessorials.aU("Shipping Instructions");
+            var x = packageAccessorials.FindByName("Shipping Instructions");
             if (x != null)
             {
-                return x.aI;
+                return x.ThirdValue;
             }
-            var y = shipmentAccessorials.aU("Shipping Instructions");
+            var y = shipmentAccessorials.FindByName("Shipping Instructions");
             if (y != null)
             {
-                return y.aI;
+                return y.ThirdValue;
             }
             return string.Empty;
         }
@@ -264,32 +264,32 @@ namespace cbO
         /// As with the instructions, the package entry wins even when empty. In that case the
         /// caller falls back to the account's QR field.
         /// </summary>
-        private string ParcelQrReference(at.aR shipmentAccessorials, at.aR packageAccessorials)
+        private string ParcelQrReference(App.Shipping.Support.ShipmentReferenceLookup shipmentAccessorials, App.Shipping.Support.ShipmentReferenceLookup packageAccessorials)
         {
-            var x = packageAccessorials.aU("QR Code");
+            var x = packageAccessorials.FindByName("QR Code");
             if (x != null)
             {
-                return x.aI;
+                return x.ThirdValue;
             }
-            var y = shipmentAccessorials.aU("QR Code");
+            var y = shipmentAccessorials.FindByName("QR Code");
             if (y != null)
             {
-                return y.aI;
+                return y.ThirdValue;
             }
             return string.Empty;
         }
 
-        private string ParcelRoutingInstructions(at.aR shipmentAccessorials, at.aR packageAccessorials)
+        private string ParcelRoutingInstructions(App.Shipping.Support.ShipmentReferenceLookup shipmentAccessorials, App.Shipping.Support.ShipmentReferenceLookup packageAccessorials)
         {
-            var x = packageAccessorials.aU("Routing Instructions");
+            var x = packageAccessorials.FindByName("Routing Instructions");
             if (x != null)
             {
-                return x.aI;
+                return x.ThirdValue;
             }
-            var y = shipmentAccessorials.aU("Routing Instructions");
+            var y = shipmentAccessorials.FindByName("Routing Instructions");
             if (y != null)
             {
-                return y.aI;
+                return y.ThirdValue;
             }
             return string.Empty;
         }

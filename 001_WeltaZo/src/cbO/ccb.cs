@@ -22,7 +22,7 @@ namespace cbO
     /// Freight carrier shipment. It rates the whole shipment as one freight quote when the account
     /// has freight rating active, and otherwise leaves rating to the base class.
     /// </summary>
-    internal class FreightCarrierShipment : at.iX
+    internal class FreightCarrierShipment : at.ShippingBindingDalsalorInformation
     {
         public FreightCarrierShipment(WeltaZo.Core.Shipment shipment)
             : base(shipment)
@@ -32,9 +32,9 @@ namespace cbO
         /// Returns list of special service pub and neg rates.
         /// </summary>
         /// <returns></returns>
-        protected override List<WeltaZo.Integration.DataObjects.Shipping.SpecialService> gR()
+        protected override List<WeltaZo.Integration.DataObjects.Shipping.SpecialService> GetMandatorySpecialServices()
         {
-            var specialServiceListProvider = new at.kh(this.gC.SiteName, this.gC.ShipmentInfo.SiteAccount.CarrierAbbreviation, this.gQ(this.gC));
+            var specialServiceListProvider = new at.ShippingService(this.Shipment.SiteName, this.Shipment.ShipmentInfo.SiteAccount.CarrierAbbreviation, this.GetCarrierServiceCode(this.Shipment));
 
             List<SpecialService> specialServices = new List<SpecialService>();
             // Only the automatic surcharges are added here. A name already on the shipment is
@@ -42,7 +42,7 @@ namespace cbO
             // is dropped.
             foreach (string special in this.GetAutomaticSpecialServiceNames())
             {
-                if (!this.gC.HasShipmentSpecialService(special))
+                if (!this.Shipment.HasShipmentSpecialService(special))
                 {
                     SpecialService specialService = specialServiceListProvider.kA(special);
 
@@ -76,16 +76,16 @@ namespace cbO
         {
             // The origin state comes from the site's own address and must match "CA" exactly,
             // including case.
-            return at.dD.dK.eA(this.gC.SiteName).lA.State == "CA";
+            return at.dD.dK.eA(this.Shipment.SiteName).SiteAddress.State == "CA";
         }
 
         protected bool IsDestinationInCalifornia()
         {
             // ZIP ranges are checked only when Hu.HD accepts the destination country. Every other
             // country is treated as outside California.
-            if (CountryLookup.IsUsJurisdiction(this.gC.ShipmentInfo.ShipToAddress.CountryName))
+            if (CountryLookup.IsUsJurisdiction(this.Shipment.ShipmentInfo.ShipToAddress.CountryName))
             {
-                int zip = this.ParseZip5(this.gC.ShipmentInfo.ShipToAddress.PostalCode);
+                int zip = this.ParseZip5(this.Shipment.ShipmentInfo.ShipToAddress.PostalCode);
 
                 // These three ranges cover 90000-96199 but leave out 90900-90999 and 92900-92999,
                 // so a ZIP such as 92950 returns false.
@@ -115,7 +115,7 @@ namespace cbO
         /// </summary>
         /// <param name="shipmentResults">The shipment results.</param>
         /// <param name="behavior">The behavior.</param>
-        protected override void gY(at.mT shipmentResults, ShipShipmentBehavior behavior)
+        protected override void SetTotalRateAccessorialAmounts(WeltaZo.Integration.ShipmentAuditData shipmentResults, ShipShipmentBehavior behavior)
         {
             GenAccountProperties properties = this.CarrierAccountProperties;
             // FAK mappings are read before the freight-active check, so a duplicate freight class
@@ -127,9 +127,9 @@ namespace cbO
                 List<PackageInfo> packages = new List<PackageInfo>();
 
                 // Use frieght details from shipment if exists, otherwise generate a freight detail based on information
-                if ((this.gC.ShipmentInfo.FreightDetail != null) && (this.gC.ShipmentInfo.FreightDetail.FreightItems != null) && (this.gC.ShipmentInfo.FreightDetail.FreightItems.Length > 0))
+                if ((this.Shipment.ShipmentInfo.FreightDetail != null) && (this.Shipment.ShipmentInfo.FreightDetail.FreightItems != null) && (this.Shipment.ShipmentInfo.FreightDetail.FreightItems.Length > 0))
                 {
-                    foreach (FreightItem freightItem in this.gC.ShipmentInfo.FreightDetail.FreightItems)
+                    foreach (FreightItem freightItem in this.Shipment.ShipmentInfo.FreightDetail.FreightItems)
                     {
                         PackageInfo packageInfo = new PackageInfo()
                         {
@@ -145,7 +145,7 @@ namespace cbO
                 }
                 else
                 {
-                    foreach (Package package in this.gC.ShipmentInfo.Packages)
+                    foreach (Package package in this.Shipment.ShipmentInfo.Packages)
                     {
                         PackageInfo packageInfo = new PackageInfo()
                         {
@@ -161,16 +161,16 @@ namespace cbO
                 }
 
                 AddressInfo destAddress = new AddressInfo();
-                destAddress.City = this.gC.ShipmentInfo.ShipToAddress.City;
-                destAddress.Country = this.gC.ShipmentInfo.ShipToAddress.CountryName;
+                destAddress.City = this.Shipment.ShipmentInfo.ShipToAddress.City;
+                destAddress.Country = this.Shipment.ShipmentInfo.ShipToAddress.CountryName;
                 destAddress.CountryIsoType = CountryIsoType.ThreeCharacter;
-                destAddress.State = this.gC.ShipmentInfo.ShipToAddress.State;
-                destAddress.Zip = this.gC.ShipmentInfo.ShipToAddress.PostalCode;
+                destAddress.State = this.Shipment.ShipmentInfo.ShipToAddress.State;
+                destAddress.Zip = this.Shipment.ShipmentInfo.ShipToAddress.PostalCode;
 
                 // The ship date is taken from the first package, so this requires at least one
                 // package even when freight items drive the rating.
-                PackageRate rate = new cbS(this.gC.SiteName, this.gC.ShipmentInfo.ShipResult.ShippingService.SiteServiceCode, this.gC.ShipmentInfo.ShipResult.ShippingService.CarrierAbbreviation,
-                                                               this.gC.ShipmentInfo.SiteAccount.SiteAccountName, this.gC.ShipmentInfo.SiteAccount.SiteAccountNumber, this.gC.ShipmentInfo.Packages[0].ShipDateTime.Date,
+                PackageRate rate = new cbS(this.Shipment.SiteName, this.Shipment.ShipmentInfo.ShipResult.ShippingService.SiteServiceCode, this.Shipment.ShipmentInfo.ShipResult.ShippingService.CarrierAbbreviation,
+                                                               this.Shipment.ShipmentInfo.SiteAccount.SiteAccountName, this.Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber, this.Shipment.ShipmentInfo.Packages[0].ShipDateTime.Date,
                                                                destAddress, packages, this.GetFreightCompany(properties, behavior),
                                                                this.GetFreightDiscount(properties, behavior), this.GetFreightMinimumRate(behavior))
                 { NT = false }.Og();
@@ -178,78 +178,78 @@ namespace cbO
 
                 // Special service results are computed from the freight rate first, so the
                 // shipment-level totals below sum the services just rated for this quote.
-                shipmentResults.iC = this.hc(rate);
-                shipmentResults.ni.TotalShipPubRate = rate.PubRate;
-                shipmentResults.ni.TotalShipNegRate = rate.NegRate;
-                shipmentResults.ni.TotalShipWeight = rate.PackageWeight.ShipWeight;
+                shipmentResults.SpecialServiceCharges = this.DoGetAccessorialCharges(rate);
+                shipmentResults.ShipResult.TotalShipPubRate = rate.PubRate;
+                shipmentResults.ShipResult.TotalShipNegRate = rate.NegRate;
+                shipmentResults.ShipResult.TotalShipWeight = rate.PackageWeight.ShipWeight;
                 // The shipment handling charge is copied unchanged and added to both the pub and
                 // neg grand totals.
-                shipmentResults.ni.ShipmentHandlingCharge = this.gC.ShipmentInfo.ShipmentHandlingCharge;
+                shipmentResults.ShipResult.ShipmentHandlingCharge = this.Shipment.ShipmentInfo.ShipmentHandlingCharge;
 
 
-                foreach (at.ms specialServiceResult in shipmentResults.iC)
+                foreach (WeltaZo.Integration.SpecialServiceCharge specialServiceResult in shipmentResults.SpecialServiceCharges)
                 {
-                    shipmentResults.ni.ShipmentSpecialServicePubRate += specialServiceResult.mx;
-                    shipmentResults.ni.ShipmentSpecialServiceNegRate += specialServiceResult.mA;
+                    shipmentResults.ShipResult.ShipmentSpecialServicePubRate += specialServiceResult.PubCharge;
+                    shipmentResults.ShipResult.ShipmentSpecialServiceNegRate += specialServiceResult.NegCharge;
                 }
 
                 decimal packageHandlingCharge = 0;
 
                 // Package totals are reset before summing, because a result object that is reused
                 // would otherwise double-count them.
-                shipmentResults.ni.TotalPackageSpecialServicePubRate = 0M;
-                shipmentResults.ni.TotalPackageSpecialServiceNegRate = 0M;
+                shipmentResults.ShipResult.TotalPackageSpecialServicePubRate = 0M;
+                shipmentResults.ShipResult.TotalPackageSpecialServiceNegRate = 0M;
 
                 // Only packages that have a ship result and are rated, rated-shipping or shipped
                 // contribute to the totals. The first of them supplies nv if it is still 0.
-                foreach (Package package in this.gC.ShipmentInfo.Packages.Where(x => (x.ShipResult != null) && ((x.Status == PackageStatus.Rated) || (x.Status == PackageStatus.RatedShipping) || (x.Status == PackageStatus.Shipped))))
+                foreach (Package package in this.Shipment.ShipmentInfo.Packages.Where(x => (x.ShipResult != null) && ((x.Status == PackageStatus.Rated) || (x.Status == PackageStatus.RatedShipping) || (x.Status == PackageStatus.Shipped))))
                 {
                     if (shipmentResults.nv == 0)
                     {
                         shipmentResults.nv = package.InternalIdentifier;
                     }
 
-                    shipmentResults.ni.TotalPackageSpecialServicePubRate += package.ShipResult.PackageSpecialServicePubRate;
-                    shipmentResults.ni.TotalPackageSpecialServiceNegRate += package.ShipResult.PackageSpecialServiceNegRate;
+                    shipmentResults.ShipResult.TotalPackageSpecialServicePubRate += package.ShipResult.PackageSpecialServicePubRate;
+                    shipmentResults.ShipResult.TotalPackageSpecialServiceNegRate += package.ShipResult.PackageSpecialServiceNegRate;
                     packageHandlingCharge += package.ShipResult.PackageHandlingCharge;
                 }
 
                 // Example: freight 500 + shipment services 40 + handling 10 + package services 5 +
                 // package handling 3 gives 558.
-                shipmentResults.ni.GrandTotalPubRate = shipmentResults.ni.TotalShipPubRate +
-                                                       shipmentResults.ni.ShipmentSpecialServicePubRate +
-                                                       shipmentResults.ni.ShipmentHandlingCharge +
-                                                       shipmentResults.ni.TotalPackageSpecialServicePubRate +
+                shipmentResults.ShipResult.GrandTotalPubRate = shipmentResults.ShipResult.TotalShipPubRate +
+                                                       shipmentResults.ShipResult.ShipmentSpecialServicePubRate +
+                                                       shipmentResults.ShipResult.ShipmentHandlingCharge +
+                                                       shipmentResults.ShipResult.TotalPackageSpecialServicePubRate +
                                                        packageHandlingCharge;
-                shipmentResults.ni.GrandTotalNegRate = shipmentResults.ni.TotalShipNegRate +
-                                                       shipmentResults.ni.ShipmentSpecialServiceNegRate +
-                                                       shipmentResults.ni.ShipmentHandlingCharge +
-                                                       shipmentResults.ni.TotalPackageSpecialServiceNegRate +
+                shipmentResults.ShipResult.GrandTotalNegRate = shipmentResults.ShipResult.TotalShipNegRate +
+                                                       shipmentResults.ShipResult.ShipmentSpecialServiceNegRate +
+                                                       shipmentResults.ShipResult.ShipmentHandlingCharge +
+                                                       shipmentResults.ShipResult.TotalPackageSpecialServiceNegRate +
                                                        packageHandlingCharge;
 
-                shipmentResults.ns = true;
+                shipmentResults.Processed = true;
             }
         }
 
         /// <summary>
         /// Apply additional customization to the pub rate assigned to a carrier during rating.
         /// </summary>
-        protected override void he(mT shipmentResults)
+        protected override void DoAdjustAccountingPrices(WeltaZo.Integration.ShipmentAuditData shipmentResults)
         {
             if (this.CarrierAccountProperties.FreightRateActive.GetValueOrDefault())
             {
                 return;
             }
 
-            base.he(shipmentResults);
+            base.DoAdjustAccountingPrices(shipmentResults);
         }
 
-        protected override void jc(mT shipmentResults, hK consolidationResult)
+        protected override void SetConsolidatingFeesAccessorialAmount(WeltaZo.Integration.ShipmentAuditData shipmentResults, ConsolidationResult consolidationResult)
         {
-            base.jc(shipmentResults, consolidationResult);
+            base.SetConsolidatingFeesAccessorialAmount(shipmentResults, consolidationResult);
         }
 
-        protected override SpecialServiceCharge jb(ServiceInfo serviceInfo, SpecialServiceInfo specialServiceInfo, PackageRate rate, List<SpecialServiceInfo> specialServiceInfoList)
+        protected override SpecialServiceCharge DoRating(ServiceInfo serviceInfo, SpecialServiceInfo specialServiceInfo, PackageRate rate, List<SpecialServiceInfo> specialServiceInfoList)
         {
             cci adjustmentsSpecialServices = new cci();
             // The adjustment surcharges are summed onto a copy of the rate. The requested service
@@ -385,12 +385,12 @@ namespace cbO
             get
             {
                 // The account is looked up again on every access, and nothing is cached.
-                Account account = dD.dK.eA(this.gC.SiteName).mh(this.gC.ShipmentInfo.SiteAccount);
+                Account account = dD.dK.eA(this.Shipment.SiteName).mh(this.Shipment.ShipmentInfo.SiteAccount);
 
                 // When the account carries no stored properties, ceb.YS.ced builds them from the
                 // account.
                 return ((account.AccountProperties == null) || (account.AccountProperties.Item == null))
-                       ? ceb.YS.ced(account)
+                       ? WeltaZo.Management.GenAccountDataAccess.GetProperties(account)
                        : account.AccountProperties.Item as GenAccountProperties;
             }
         }

@@ -1,45 +1,52 @@
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
+using Shipment = WeltaZo.Core.Shipment;
 
 namespace cbO
 {
-    internal class cch : at.dq
+    internal class cch : ShippingServices.CarrierModule
     {
-        public override at.db dn()
+#if PACKAGE_OTHER
+        public override ShippingServices.CloseProcessor GetCloseProcessor()
         {
-            return new cbR();
+            return new WeltaZo.AppModules.Gen.GenCloseAllocation();
+        }
+#endif
+
+        public override App.Shipping.Support.AccountManagerBase GetAccountRepository()
+        {
+            return new GenAccountRepository();
         }
 
-        public override at.df cS()
+#if PACKAGE_OTHER
+        public override ShippingServices.PackageShipper GetPackageShipper(Shipment shipment, Package package)
         {
-            return new cbN();
+            return new WeltaZo.AppModules.Gen.GenPackageRate(shipment, package);
+        }
+#endif
+
+        public override ShippingServices.ShipmentShipper GetShipmentShipper(Shipment shipment)
+        {
+            return new FreightCarrierShipment(shipment);
         }
 
-        public override at.gw dk(Shipment shipment, Package package)
-        {
-            return new cce(shipment, package);
-        }
-
-        public override at.cZ dj(Shipment shipment)
-        {
-            return new cck(shipment);
-        }
-
-        public override PackageLabel cY(Shipment shipment, Package package, LabelType labelType)
+        public override PackageLabel GetPackageLabel(Shipment shipment, Package package, LabelType labelType)
         {
             var xsoRequestPayload = new GenericLabelBuilder(shipment, package, labelType);
-            return dv(package.PackageIdentifier, xsoRequestPayload.BuildLabel());
+            return CreatePackageLabel(package.PackageIdentifier, xsoRequestPayload.BuildLabel());
         }
 
-        public override at.dc @do()
+#if PACKAGE_OTHER
+        public override ShippingServices.CloseTransmitter GetCloseTransmitter()
         {
-            return new cbP(bK);
+            return new WeltaZo.AppModules.Gen.GenCarrierClose(CarrierName);
         }
+#endif
 
         public override qg.rh cT(qg.qZ context)
         {
-            return new ccB.ccA(context);
+            return new ccB.FreightCarrierValidationCollection(context);
         }
 
         private const string NVCP_ResetLDH = "Reset";
@@ -51,7 +58,7 @@ namespace cbO
         /// the lowercase text "true"; any other value, or an empty key, leaves the account
         /// untouched.
         /// </summary>
-        public override void cX(AccountIdentifier account, string messageType, string messageKey)
+        public override void AcknowledgeAccountMessage(AccountIdentifier account, string messageType, string messageKey)
         {
             if (string.IsNullOrEmpty(messageKey))
             {
@@ -65,7 +72,7 @@ namespace cbO
 
             // The account must already carry GenAccountProperties. Otherwise nothing is reset, and
             // the Begin and End values are ignored.
-            var foundAccount = at.dD.dK.eA(account.SiteName).mh(account);
+            var foundAccount = at.dD.dK.eA(account.SiteName).GetAccount(account);
             if (foundAccount != null &&
                 foundAccount.AccountProperties != null &&
                 foundAccount.AccountProperties.Item != null &&
@@ -77,7 +84,7 @@ namespace cbO
                 {
                     // The new range goes to storage first. The cached account properties are then
                     // zeroed, so a stale Begin, Current or End is not reused after the reset.
-                    ceb.YS.cec(account.SiteName, account.SiteAccountNumber, reset[NVCP_BeginsAt], reset[NVCP_EndsAt]);
+                    WeltaZo.Management.GenAccountDataAccess.ResetProNumberRange(account.SiteName, account.SiteAccountNumber, reset[NVCP_BeginsAt], reset[NVCP_EndsAt]);
                     var xAccount = foundAccount.AccountProperties.Item as GenAccountProperties;
                     xAccount.ProNumberBegin = "0";
                     xAccount.ProNumberCurrent = "0";

@@ -208,10 +208,10 @@ namespace cbO
             accountIdentifier.SiteAccountName = siteAccountName;
             accountIdentifier.SiteAccountNumber = siteAccountNumber;
 
-            var account = at.dD.dK.eA(siteName).mh(accountIdentifier);
+            var account = at.dD.dK.eA(siteName).GetAccount(accountIdentifier);
             if (account.AccountProperties == null || account.AccountProperties.Item == null)
             {
-                return ceb.YS.ced(account);
+                return WeltaZo.Management.GenAccountDataAccess.GetProperties(account);
             }
             return account.AccountProperties.Item as GenAccountProperties;
         }

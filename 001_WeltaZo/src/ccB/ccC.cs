@@ -194,10 +194,10 @@ namespace ccB
             {
                 // The site name comes from the shipment identifier, and the account from the
                 // shipment's site account.
-                Account account = at.dD.dK.eA(context.gC.ShipmentIdentifier.SiteName).mh(context.gC.SiteAccount);
+                Account account = at.dD.dK.eA(context.gC.ShipmentIdentifier.SiteName).GetAccount(context.gC.SiteAccount);
 
                 return ((account.AccountProperties == null) || (account.AccountProperties.Item == null))
-                       ? ceb.YS.ced(account)
+                       ? WeltaZo.Management.GenAccountDataAccess.GetProperties(account)
                        : account.AccountProperties.Item as GenAccountProperties;
             }
 

@@ -133,7 +133,7 @@ namespace qg
             var siteService = context.gC == null || context.gC.RequestedService == null ? null : context.gC.RequestedService.Item as SiteService;
             if (siteService != null)
             {
-                var carrierRules = at.dq.Create(context.bX, siteService.CarrierAbbreviation).cT(context);
+                var carrierRules = App.Shipping.Support.CarrierServiceFactory.CreateCarrier(context.bX, siteService.CarrierAbbreviation).cT(context);
                 if (carrierRules != null)
                 {
                     rules.AddRange(carrierRules);

@@ -1687,7 +1687,7 @@ end";
         /// Updates the shipment.
         /// </summary>
         /// <param name="shipmentResults">Ship Results to be saved in Data Base</param>
-        public static void hd(mT shipmentResults)
+        public static void hd(WeltaZo.Integration.ShipmentAuditData shipmentResults)
         {
             // All statements below share one helper, which receives the isolation level before the
             // first write.
@@ -1698,18 +1698,18 @@ end";
                 // The isolation level comes from the SaveShipResultsShipment app setting, with
                 // ReadCommitted used when it is absent or unreadable.
                 helper.BeginTransaction(SaveIsolationLevel);
-                foreach (ms svc in shipmentResults.iC)
+                foreach (WeltaZo.Integration.SpecialServiceCharge svc in shipmentResults.SpecialServiceCharges)
                 {
                     // A service whose published and negotiated charges are both zero is skipped,
                     // so the stored charges it already has are kept.
-                    if (!(svc.mx == decimal.Zero && svc.mA == decimal.Zero))
+                    if (!(svc.PubCharge == decimal.Zero && svc.NegCharge == decimal.Zero))
                     {
                         const string ssSql = @"update rstShipmentSpecialServices set SSPubCharge = @pubCharge, SSNegCharge = @negCharge from rstShipmentSpecialServices inner join rstSpecialservices on Shipment_Id = @shipmentId and SpecialServiceId = SpecialService_Id and SpecialServiceName = @specialServiceName";
                         StatementParameters ssParm = new StatementParameters();
-                        ssParm.Add("@pubCharge", svc.mx);
-                        ssParm.Add("@negCharge", svc.mA);
-                        ssParm.Add("@shipmentId", shipmentResults.ng);
-                        ssParm.Add("@specialServiceName", svc.lk);
+                        ssParm.Add("@pubCharge", svc.PubCharge);
+                        ssParm.Add("@negCharge", svc.NegCharge);
+                        ssParm.Add("@shipmentId", shipmentResults.InternalShipmentId);
+                        ssParm.Add("@specialServiceName", svc.SpecialServiceName);
                         helper.ExecuteNonQuery(ssSql, ssParm);
                     }
                 }
@@ -1741,7 +1741,7 @@ end";
                     StatementParameters shmptSqlParm = new StatementParameters();
 
                     shmptSqlParm.Add("@srf1", shipmentResults.nn.hB.ToString());
-                    shmptSqlParm.Add("@shipmentID", shipmentResults.ng);
+                    shmptSqlParm.Add("@shipmentID", shipmentResults.InternalShipmentId);
                     helper.ExecuteNonQuery(shmptSql, shmptSqlParm);
                 }
                 // Overwrites every rated total on the shipment with the values from the rate
@@ -1771,35 +1771,35 @@ end";
                         ;
                         ";
                 StatementParameters parms = new StatementParameters();
-                parms.Add("@requestedService", shipmentResults.ni.ShippingService.SiteServiceCode);
-                parms.Add("@actualService", shipmentResults.ni.ShippingService.CarrierServiceCode);
+                parms.Add("@requestedService", shipmentResults.ShipResult.ShippingService.SiteServiceCode);
+                parms.Add("@actualService", shipmentResults.ShipResult.ShippingService.CarrierServiceCode);
                 parms.Add("@carrierService_Id", shipmentResults.np.GI);
-                parms.Add("@grandTotalNegRate", shipmentResults.ni.GrandTotalNegRate);
-                parms.Add("@grandTotalPubRate", shipmentResults.ni.GrandTotalPubRate);
-                parms.Add("@masterTrackingNumber", shipmentResults.ni.MasterTrackingNumber);
-                parms.Add("@routeCode", shipmentResults.ni.RouteCode);
-                parms.Add("@shipmentHandlingCharge", shipmentResults.ni.ShipmentHandlingCharge);
-                parms.Add("@shipmentSpecialServiceNegRate", shipmentResults.ni.ShipmentSpecialServiceNegRate);
-                parms.Add("@shipmentSpecialServicePubRate", shipmentResults.ni.ShipmentSpecialServicePubRate);
-                parms.Add("@totalPackages", shipmentResults.ni.TotalPackages);
-                parms.Add("@totalActualWeight", shipmentResults.ni.TotalActualWeight);
-                parms.Add("@totalShipWeight", shipmentResults.ni.TotalShipWeight);
-                parms.Add("@totalPackageSpecialServiceNegRate", shipmentResults.ni.TotalPackageSpecialServiceNegRate);
-                parms.Add("@totalPackageSpecialServicePubRate", shipmentResults.ni.TotalPackageSpecialServicePubRate);
-                parms.Add("@totalShipNegRate", shipmentResults.ni.TotalShipNegRate);
-                parms.Add("@totalShipPubRate", shipmentResults.ni.TotalShipPubRate);
-                parms.Add("@zone", shipmentResults.ni.Zone);
-                parms.Add("@shipmentID", shipmentResults.ng);
+                parms.Add("@grandTotalNegRate", shipmentResults.ShipResult.GrandTotalNegRate);
+                parms.Add("@grandTotalPubRate", shipmentResults.ShipResult.GrandTotalPubRate);
+                parms.Add("@masterTrackingNumber", shipmentResults.ShipResult.MasterTrackingNumber);
+                parms.Add("@routeCode", shipmentResults.ShipResult.RouteCode);
+                parms.Add("@shipmentHandlingCharge", shipmentResults.ShipResult.ShipmentHandlingCharge);
+                parms.Add("@shipmentSpecialServiceNegRate", shipmentResults.ShipResult.ShipmentSpecialServiceNegRate);
+                parms.Add("@shipmentSpecialServicePubRate", shipmentResults.ShipResult.ShipmentSpecialServicePubRate);
+                parms.Add("@totalPackages", shipmentResults.ShipResult.TotalPackages);
+                parms.Add("@totalActualWeight", shipmentResults.ShipResult.TotalActualWeight);
+                parms.Add("@totalShipWeight", shipmentResults.ShipResult.TotalShipWeight);
+                parms.Add("@totalPackageSpecialServiceNegRate", shipmentResults.ShipResult.TotalPackageSpecialServiceNegRate);
+                parms.Add("@totalPackageSpecialServicePubRate", shipmentResults.ShipResult.TotalPackageSpecialServicePubRate);
+                parms.Add("@totalShipNegRate", shipmentResults.ShipResult.TotalShipNegRate);
+                parms.Add("@totalShipPubRate", shipmentResults.ShipResult.TotalShipPubRate);
+                parms.Add("@zone", shipmentResults.ShipResult.Zone);
+                parms.Add("@shipmentID", shipmentResults.InternalShipmentId);
                 helper.ExecuteNonQuery(sql, parms);
 
                 // For a single-package rating (ns set with a package id), the shipment totals are
                 // also copied onto that one package.
-                if (shipmentResults.ns && shipmentResults.nv != 0)
+                if (shipmentResults.Processed && shipmentResults.nv != 0)
                 {
                     const string pSql = @"update rstPackages set  ShipPubRate = @shipPubRate, ShipNegRate = @shipNegRate where PackageID = @packageID";
                     StatementParameters pParms = new StatementParameters();
-                    pParms.Add("@shipPubRate", shipmentResults.ni.TotalShipPubRate);
-                    pParms.Add("@shipNegRate", shipmentResults.ni.TotalShipNegRate);
+                    pParms.Add("@shipPubRate", shipmentResults.ShipResult.TotalShipPubRate);
+                    pParms.Add("@shipNegRate", shipmentResults.ShipResult.TotalShipNegRate);
                     pParms.Add("@packageID", shipmentResults.nv);
                     helper.ExecuteNonQuery(pSql, pParms);
                 }
@@ -1812,7 +1812,7 @@ end";
                         @"update rstShipmentFreightDetail set  BOLNumber = @bolId where Shipment_ID = @shipmentID ";
                     StatementParameters spParms = new StatementParameters();
                     spParms.Add("@bolId", shipmentResults.ny);
-                    spParms.Add("@shipmentID", shipmentResults.ng);
+                    spParms.Add("@shipmentID", shipmentResults.InternalShipmentId);
                     helper.ExecuteNonQuery(sFStr, spParms);
                 }
                 helper.Commit();
@@ -1823,7 +1823,7 @@ end";
         /// </summary>
         /// <param name="shipment">The shipment.</param>
         /// <param name="result">The result.</param>
-        public static void yr(Shipment shipment, hK result)
+        public static void yr(Shipment shipment, ConsolidationResult result)
         {
             // A null result, one with id false, or one without a service saves nothing and returns
             // quietly. A null shipment with a usable result is an error.
@@ -1890,26 +1890,26 @@ end";
                     // Special service charges are matched by the site, order and shipment numbers
                     // in result.hH, not by the shipment argument. Services with both charges zero
                     // are skipped.
-                    foreach (ms svc in result.iC)
+                    foreach (WeltaZo.Integration.SpecialServiceCharge svc in result.iC)
                     {
-                        if (!(svc.mx == decimal.Zero && svc.mA == decimal.Zero))
+                        if (!(svc.PubCharge == decimal.Zero && svc.NegCharge == decimal.Zero))
                         {
                             const string ssSql =
                                 @"update rstShipmentSpecialServices set SSPubCharge = @pubCharge, SSNegCharge = @negCharge from rstSites inner join rstOrders on SiteId = Site_Id and SiteName = @siteName inner join rstShipments on OrderId = Order_Id and OrderNumber = @orderNumber and ShipmentNumber = @shipmentNumber inner join rstShipmentSpecialServices on ShipmentId = Shipment_ID inner join rstSpecialservices on SpecialServiceId = SpecialService_Id and SpecialServiceName = @specialServiceName";
                             StatementParameters ssParm = new StatementParameters();
-                            ssParm.Add("@pubCharge", svc.mx);
-                            ssParm.Add("@negCharge", svc.mA);
+                            ssParm.Add("@pubCharge", svc.PubCharge);
+                            ssParm.Add("@negCharge", svc.NegCharge);
                             ssParm.Add("@siteName", result.hH.SiteName);
                             ssParm.Add("@orderNumber", result.hH.OrderNumber);
                             ssParm.Add("@shipmentNumber", result.hH.ShipmentNumber);
-                            ssParm.Add("@specialServiceName", svc.lk);
+                            ssParm.Add("@specialServiceName", svc.SpecialServiceName);
                             helper.ExecuteNonQuery(ssSql, ssParm);
                         }
                     }
                     // Only SHIP and HOLD packages receive the new rates. Per piece: the total is
                     // split evenly by the shipment's TotalPackages, with 0 treated as 1. For
                     // example, 30.00 over 3 packages gives 10.00 each.
-                    if (result.hX == hK.ConsolidateRateType.PerPiece)
+                    if (result.hX == ConsolidationResult.ConsolidateRateType.PerPiece)
                     {
                         const string packagesSql =
                             @"update rstPackages set 

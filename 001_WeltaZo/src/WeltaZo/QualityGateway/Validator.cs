@@ -237,7 +237,7 @@ namespace WeltaZo.QualityGateway
             {
                 return true;
             }
-            return new at.jU(context.gC.ShipToAddress.CountryName).jZ;
+            return RatingLookups.CountryLookup.ResolveCountry(context.gC.ShipToAddress.CountryName) != null;
         }
 
         public static bool IsServiceAvailableForDestinationCountry(qZ context)
@@ -274,14 +274,14 @@ namespace WeltaZo.QualityGateway
             {
                 return true;
             }
-            var serviceInfo = new at.kh(context.gC.ShipmentIdentifier.SiteName, siteService.CarrierAbbreviation, siteService.SiteServiceCode);
+            var serviceInfo = new at.ShippingService(context.gC.ShipmentIdentifier.SiteName, siteService.CarrierAbbreviation, siteService.SiteServiceCode);
             // For LSO, a service whose kw is "M" is allowed to a destination whose ISO alpha-2
             // code is MX, ahead of the general check.
-            if (string.Compare("LSO", siteService.CarrierAbbreviation, true) == 0 && serviceInfo.kw == "M" && RatingLookups.CountryLookup.ResolveCountry(context.gC.ShipToAddress.CountryName).IsoAlpha2 == "MX")
+            if (string.Compare("LSO", siteService.CarrierAbbreviation, true) == 0 && serviceInfo.ServiceCode == "M" && RatingLookups.CountryLookup.ResolveCountry(context.gC.ShipToAddress.CountryName)?.IsoAlpha2 == "MX")
             {
                 return true;
             }
-            return RatingLookups.CountryLookup.IsUsJurisdiction(context.gC.ShipToAddress.CountryName) || serviceInfo.ky;
+            return RatingLookups.CountryLookup.IsUsJurisdiction(context.gC.ShipToAddress.CountryName) || serviceInfo.IsInternational;
         }
 
         public static bool HasRequiredSpecialServices(qZ context)
@@ -299,7 +299,7 @@ namespace WeltaZo.QualityGateway
             }
 
             // A site service with no required special services passes straight away.
-            var specialSyncType = at.mB.mD(context.gC.ShipmentIdentifier.SiteName, siteService);
+            var specialSyncType = WeltaZo.Integration.Resources.BusinessLogicLayers.SpecialServiceGateway.GetRequiredSpecialServices(context.gC.ShipmentIdentifier.SiteName, siteService.SiteServiceCode);
             if (specialSyncType.Count == 0)
             {
                 return true;

@@ -264,5 +264,81 @@ namespace App.Shipping.Support
         }
 
         #endregion
+
+        /// <summary>
+        /// The rating service information of a shipment: its site, the requested site service and
+        /// the shipment's account.
+        /// </summary>
+        public static ServiceInfo ConvertShipment(Shipment shipment)
+        {
+            var service = shipment.RequestedService == null ? null : shipment.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService;
+            var info = new ServiceInfo
+            {
+                SiteName = shipment.ShipmentIdentifier.SiteName,
+                CarrierAbbreviation = service == null ? null : service.CarrierAbbreviation,
+                RequestedService = service == null ? null : service.SiteServiceCode,
+                IsSaturdayDelivery = new ShipmentReferenceLookup(shipment).ContainsName("Saturday Delivery"),
+            };
+            if (shipment.SiteAccount != null)
+            {
+                info.AccountIdentifier = new WeltaZo.Integration.DataObjects.Rating.AccountIdentifier
+                {
+                    SiteName = shipment.SiteAccount.SiteName,
+                    CarrierAbbreviation = shipment.SiteAccount.CarrierAbbreviation,
+                    SiteAccountName = shipment.SiteAccount.SiteAccountName,
+                    SiteAccountNumber = shipment.SiteAccount.SiteAccountNumber,
+                };
+            }
+            return info;
+        }
+
+        /// <summary>
+        /// A special service as rating reads it: its name, amount and three values.
+        /// </summary>
+        public static WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo Convert(SpecialService specialService)
+        {
+            if (specialService.SpecialServiceOptions == null || specialService.SpecialServiceOptions.Length == 0)
+            {
+                return new WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo(specialService.SpecialServiceName, string.Empty, string.Empty, string.Empty, string.Empty);
+            }
+            var value = new ReferenceValue(specialService);
+            return new WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo(specialService.SpecialServiceName, value.Amount, value.FirstValue, value.SecondValue, value.ThirdValue);
+        }
+
+        /// <summary>
+        /// The special services of the shipment and of the package, shipment ones first.
+        /// </summary>
+        public static List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> Convert(Shipment shipment, Package package)
+        {
+            var services = new List<SpecialService>();
+            services.AddRange(shipment.SpecialServices ?? new SpecialService[0]);
+            services.AddRange(package == null || package.SpecialServices == null ? new SpecialService[0] : package.SpecialServices);
+            return services.Select(Convert).ToList();
+        }
+
+        /// <summary>
+        /// The special services of the shipment, with those of its packages when asked.
+        /// </summary>
+        public static List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> Convert(Shipment shipment, bool includePackages)
+        {
+            var services = new List<SpecialService>(shipment.SpecialServices ?? new SpecialService[0]);
+            if (includePackages && shipment.Packages != null)
+            {
+                services.AddRange(shipment.Packages.Where(x => x.SpecialServices != null).SelectMany(x => x.SpecialServices));
+            }
+            return services.Select(Convert).ToList();
+        }
+
+        /// <summary>
+        /// A rated special service charge as the ship results keep it; null stays null.
+        /// </summary>
+        public static WeltaZo.Integration.SpecialServiceCharge ConvertSpecialServiceRate(WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge charge)
+        {
+            if (charge == null)
+            {
+                return null;
+            }
+            return new WeltaZo.Integration.SpecialServiceCharge(charge.SpecialServiceName) { PubCharge = charge.PublicCharge, NegCharge = charge.NegotiatedCharge };
+        }
     }
 }

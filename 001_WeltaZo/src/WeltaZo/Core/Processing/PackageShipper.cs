@@ -2,6 +2,8 @@ using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Resources;
+using WeltaZo.Integration;
+using App.Shipping.Support;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -169,7 +171,7 @@ namespace WeltaZo.Core.Processing
             return string.Empty;
         }
 
-        protected virtual void ApplyCarrierResults(ShipmentResults shipmentResults, PackageResults packageResults)
+        protected virtual void ApplyCarrierResults(ShipmentAuditData shipmentResults, PackageAuditData packageResults)
 
         {
         }
@@ -187,15 +189,15 @@ namespace WeltaZo.Core.Processing
         {
             SiteService service = Shipment.ShipmentInfo.RequestedService.Item as SiteService;
             if (service == null)
-                throw ShippingUtil.CreateException(MessageKeys.Exceptions.Shipping.ShippingServiceRequired, Shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber, Shipment.ShipmentInfo.ShipmentIdentifier.ShipmentNumber);
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShippingServiceRequired, Shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber, Shipment.ShipmentInfo.ShipmentIdentifier.ShipmentNumber);
             bool residential = IsResidential();
-            return RatingProviders.Factory.Create(Shipment.SiteName, service.CarrierAbbreviation).RatePackage(Shipment.SiteName, service.CarrierAbbreviation, service.SiteServiceCode, Shipment.ShipmentInfo.SiteAccount.SiteAccountName, Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber, Shipment.ShipmentInfo.ShipToAddress.AddressLine1, Shipment.ShipmentInfo.ShipToAddress.City, Shipment.ShipmentInfo.ShipToAddress.State, Shipment.ShipmentInfo.ShipToAddress.PostalCode, Shipment.ShipmentInfo.ShipToAddress.CountryName, CountryIsoType.UnitedStates, Package.ActualWeight, Package.Length, Package.Width, Package.Height, Package.ShipDateTime.Date, Package.FreightClass, string.Empty, decimal.Zero, decimal.Zero, decimal.Zero, residential, false).GetResult();
+            return Fz.CarrierRatingServiceFactory.Create(Shipment.SiteName, service.CarrierAbbreviation).CreateSiteRatingService(Shipment.SiteName, service.CarrierAbbreviation, service.SiteServiceCode, Shipment.ShipmentInfo.SiteAccount.SiteAccountName, Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber, Shipment.ShipmentInfo.ShipToAddress.AddressLine1, Shipment.ShipmentInfo.ShipToAddress.City, Shipment.ShipmentInfo.ShipToAddress.State, Shipment.ShipmentInfo.ShipToAddress.PostalCode, Shipment.ShipmentInfo.ShipToAddress.CountryName, CountryIsoType.UnitedStates, Package.ActualWeight, Package.Length, Package.Width, Package.Height, Package.ShipDateTime.Date, Package.FreightClass, string.Empty, decimal.Zero, decimal.Zero, decimal.Zero, residential, false).GetRate();
         }
 
         protected virtual bool IsResidential()
         {
-            var router = new SpecialServiceChecker(Shipment.ShipmentInfo, Package);
-            return router.HasSpecialService("Residential Delivery");
+            var router = new ShipmentReferenceLookup(Shipment.ShipmentInfo, Package);
+            return router.ContainsName("Residential Delivery");
         }
 
         /// <summary>
@@ -203,19 +205,19 @@ namespace WeltaZo.Core.Processing
         /// called. Null rates from the provider are skipped, so the result can be shorter than the
         /// input.
         /// </summary>
-        protected virtual List<SpecialServiceRate> GetSpecialServiceRates(PackageRate rate)
+        protected virtual List<SpecialServiceCharge> GetSpecialServiceRates(PackageRate rate)
 
         {
             if (Package.SpecialServices == null)
-                return new List<SpecialServiceRate>();
+                return new List<SpecialServiceCharge>();
             SiteService service = Shipment.ShipmentInfo.RequestedService.Item as SiteService;
             if (service == null)
-                throw ShippingUtil.CreateException(MessageKeys.Exceptions.Shipping.ShippingServiceRequired, Shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber, Shipment.ShipmentInfo.ShipmentIdentifier.ShipmentNumber);
-            List<SpecialServiceRate> temp = new List<SpecialServiceRate>();
-            RatingProviders.Provider helper = RatingProviders.Factory.Create(this.Shipment.SiteName, service.CarrierAbbreviation);
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShippingServiceRequired, Shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber, Shipment.ShipmentInfo.ShipmentIdentifier.ShipmentNumber);
+            List<SpecialServiceCharge> temp = new List<SpecialServiceCharge>();
+            Fz.RatingServiceWrapper helper = Fz.CarrierRatingServiceFactory.Create(this.Shipment.SiteName, service.CarrierAbbreviation);
             foreach (var specailService in this.Package.SpecialServices)
             {
-                SpecialServiceRate result = ShippingUtil.ConvertSpecialServiceRate(helper.RateSpecialService(ShippingUtil.ConvertShipment(this.Shipment.ShipmentInfo), ShippingUtil.Convert(specailService), rate, ShippingUtil.Convert(this.Shipment.ShipmentInfo, this.Package)).GetResult());
+                SpecialServiceCharge result = ShipmentHelpers.ConvertSpecialServiceRate(helper.CreateSpecialServiceRatingService(ShipmentHelpers.ConvertShipment(this.Shipment.ShipmentInfo), ShipmentHelpers.Convert(specailService), rate, ShipmentHelpers.Convert(this.Shipment.ShipmentInfo, this.Package)).GetRate());
                 if (result != null)
                     temp.Add(result);
             }
@@ -233,7 +235,7 @@ namespace WeltaZo.Core.Processing
             // A closed or shipped package cannot be shipped again, which keeps a second call from
             // assigning or charging twice.
             if (Package.Status == PackageStatus.Closed || Package.Status == PackageStatus.Shipped)
-                throw ShippingUtil.CreateException(MessageKeys.Exceptions.Shipping.PackageCannotBeAltered, Package.PackageIdentifier.OrderNumber, Package.PackageIdentifier.ShipmentNumber, Package.PackageIdentifier.PackageNumber);
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.PackageCannotBeAltered, Package.PackageIdentifier.OrderNumber, Package.PackageIdentifier.ShipmentNumber, Package.PackageIdentifier.PackageNumber);
             // A missing ship date defaults to the local current time, because rating reads
             // Package.ShipDateTime.Date.
             if (Package.ShipDateTime == null)
@@ -241,22 +243,22 @@ namespace WeltaZo.Core.Processing
                 Package.ShipDateTime = new PackageShipDateTime();
                 Package.ShipDateTime.Date = DateTime.Now;
             }
-            PackageResults packageResults = new PackageResults(Package, Shipment.ShipmentInfo.RequestedService.Item as SiteService);
-            ShipmentResults shipmentResults = new ShipmentResults(Shipment, Shipment.ShipmentInfo.RequestedService.Item as SiteService);
+            PackageAuditData packageResults = new PackageAuditData(Package, Shipment.ShipmentInfo.RequestedService.Item as SiteService);
+            ShipmentAuditData shipmentResults = new ShipmentAuditData(Shipment, Shipment.ShipmentInfo.RequestedService.Item as SiteService);
             var specialServices = GetSpecialServices();
             AddSpecialServices(specialServices);
             Rate = this.GetRate();
             SetZone(shipmentResults, Rate.Zone);
             SetRouteCode(shipmentResults, Rate);
-            packageResults.Result.TrackingNumber = GetTrackingNumber();
-            packageResults.Result.ReturnTrackingNumber = GetReturnTrackingNumber();
-            packageResults.Result.DimWeightFactor = Rate.PackageWeight.DimWeightFactor;
-            packageResults.Result.DimWeight = Rate.PackageWeight.DimWeight;
-            packageResults.Result.ShipWeight = Rate.PackageWeight.ShipWeight;
-            packageResults.Result.ShipNegRate = Rate.NegRate;
-            packageResults.Result.ShipPubRate = Rate.PubRate;
-            packageResults.SpecialServiceRates = this.GetSpecialServiceRates(Rate);
-            shipmentResults.Result.MasterTrackingNumber = this.GetMasterTrackingNumber();
+            packageResults.ShipResult.TrackingNumber = GetTrackingNumber();
+            packageResults.ShipResult.ReturnTrackingNumber = GetReturnTrackingNumber();
+            packageResults.ShipResult.DimWeightFactor = Rate.PackageWeight.DimWeightFactor;
+            packageResults.ShipResult.DimWeight = Rate.PackageWeight.DimWeight;
+            packageResults.ShipResult.ShipWeight = Rate.PackageWeight.ShipWeight;
+            packageResults.ShipResult.ShipNegRate = Rate.NegRate;
+            packageResults.ShipResult.ShipPubRate = Rate.PubRate;
+            packageResults.SpecialServiceCharges = this.GetSpecialServiceRates(Rate);
+            shipmentResults.ShipResult.MasterTrackingNumber = this.GetMasterTrackingNumber();
             // Runs after all numbers and rates are set, so an override sees and may replace the
             // complete results before the totals are summed.
             this.ApplyCarrierResults(shipmentResults, packageResults);
@@ -282,12 +284,12 @@ namespace WeltaZo.Core.Processing
             private set { rate = value; }
         }
 
-        protected virtual void CreateShipmentResults(ShipmentResults shipmentResults, PackageResults packageResults)
+        protected virtual void CreateShipmentResults(ShipmentAuditData shipmentResults, PackageAuditData packageResults)
         {
             ShipmentStore.Instance.CreateShipmentResults(shipmentResults, packageResults);
         }
 
-        protected virtual void UpdateCarrierResults(ShipmentResults shipmentResults)
+        protected virtual void UpdateCarrierResults(ShipmentAuditData shipmentResults)
 
         {
             CarrierHelper.UpdateShipmentCarrierResults(shipmentResults, Shipment);
@@ -297,48 +299,48 @@ namespace WeltaZo.Core.Processing
         /// An existing route code is kept; otherwise the code from the rate is used, and only if
         /// both are empty is GetRouteCode asked.
         /// </summary>
-        private void SetRouteCode(ShipmentResults shipmentResults, PackageRate rate)
+        private void SetRouteCode(ShipmentAuditData shipmentResults, PackageRate rate)
 
         {
-            if (!string.IsNullOrEmpty(shipmentResults.Result.RouteCode))
+            if (!string.IsNullOrEmpty(shipmentResults.ShipResult.RouteCode))
                 return;
             if (!string.IsNullOrEmpty(rate.RouteCode))
             {
-                shipmentResults.Result.RouteCode = rate.RouteCode;
+                shipmentResults.ShipResult.RouteCode = rate.RouteCode;
                 return;
             }
-            shipmentResults.Result.RouteCode = this.GetRouteCode();
+            shipmentResults.ShipResult.RouteCode = this.GetRouteCode();
         }
 
         /// <summary>
         /// A null zone leaves the shipment's zone unchanged.
         /// </summary>
-        private void SetZone(ShipmentResults shipmentResults, Zone zone)
+        private void SetZone(ShipmentAuditData shipmentResults, Zone zone)
 
         {
             if (zone == null)
                 return;
-            shipmentResults.Result.Zone = zone.ZoneNumber;
+            shipmentResults.ShipResult.Zone = zone.ZoneNumber;
         }
 
         /// <summary>
         /// Sums negotiated and published rates separately, for example 2.50 + 1.25 = 3.75 for each
         /// total; an empty list gives 0 for both.
         /// </summary>
-        private void SumSpecialServiceRates(PackageResults packageResults)
+        private void SumSpecialServiceRates(PackageAuditData packageResults)
 
         {
             decimal negRate;
             negRate = default(decimal);
             decimal pubRate;
             pubRate = default(decimal);
-            foreach (SpecialServiceRate specialService in packageResults.SpecialServiceRates)
+            foreach (SpecialServiceCharge specialService in packageResults.SpecialServiceCharges)
             {
-                negRate += specialService.NegRate;
-                pubRate += specialService.PubRate;
+                negRate += specialService.NegCharge;
+                pubRate += specialService.PubCharge;
             }
-            packageResults.Result.PackageSpecialServiceNegRate = negRate;
-            packageResults.Result.PackageSpecialServicePubRate = pubRate;
+            packageResults.ShipResult.PackageSpecialServiceNegRate = negRate;
+            packageResults.ShipResult.PackageSpecialServicePubRate = pubRate;
         }
 
         /// <summary>

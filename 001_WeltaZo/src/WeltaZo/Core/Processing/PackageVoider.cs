@@ -25,7 +25,7 @@ namespace WeltaZo.Core.Processing
             WeltaZo.Integration.DataObjects.Shipping.Package package = shipment.GetPackage(packageNumber);
             string trackingNumber = ShipmentStore.Instance.FindAssignedTrackingNumber(package.PackageIdentifier);
             if (string.IsNullOrEmpty(trackingNumber))
-                throw ShippingUtil.CreateException(MessageKeys.Exceptions.Shipping.VoidPackageFailded, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
+                throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.VoidPackageFailded, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
             package.SpecialServices = null;
             package.PackageCommodityList = null;
             package.PackageHazmatList = null;
