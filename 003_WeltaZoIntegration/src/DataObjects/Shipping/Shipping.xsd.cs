@@ -1978,22 +1978,63 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Shipping.xsd")]
-    public enum ShipShipmentBehavior {
+    public partial class ShipShipmentBehavior {
         
         /// <remarks/>
-        FreightShipmentProperties,
+        public FreightShipmentProperties FreightShipmentProperties { get; set; }
         
         /// <remarks/>
-        ShipDateTime,
+        public ShipShipmentBehaviorShipDateTime ShipDateTime { get; set; }
         
         /// <remarks/>
-        ShipToHold,
+        public bool ShipToHold { get; set; }
         
         /// <remarks/>
-        IncludeLabels,
+        public bool IncludeLabels { get; set; }
         
         /// <remarks/>
-        LabelsAsPdf,
+        public bool LabelsAsPdf { get; set; }
+    }
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://WeltaZo.com/Shipping.xsd")]
+    public partial class ShipShipmentBehaviorShipDateTime {
+        
+        /// <remarks/>
+        public System.DateTime Date { get; set; }
+    }
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Shipping.xsd")]
+    public partial class FreightShipmentProperties {
+        
+        /// <remarks/>
+        public string FreightCompany { get; set; }
+        
+        /// <remarks/>
+        public FreightShipmentPropertiesFreightDiscount FreightDiscount { get; set; }
+        
+        /// <remarks/>
+        public FreightShipmentPropertiesFreightShipmentMinimumRate FreightShipmentMinimumRate { get; set; }
+        
+        /// <remarks/>
+        public FAK[] FAKs { get; set; }
+    }
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://WeltaZo.com/Shipping.xsd")]
+    public partial class FreightShipmentPropertiesFreightDiscount {
+        
+        /// <remarks/>
+        public decimal Amount { get; set; }
+    }
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://WeltaZo.com/Shipping.xsd")]
+    public partial class FreightShipmentPropertiesFreightShipmentMinimumRate {
+        
+        /// <remarks/>
+        public decimal Amount { get; set; }
     }
     
     /// <remarks/>
