@@ -8,7 +8,7 @@ namespace at
     {
         #region Dictionary<K,V>
 
-        public static V GetValueOrDefault<k, v>(this IDictionary<k, v> dict, k key, v defaultValue = default(v))
+        public static v GetValueOrDefault<k, v>(this IDictionary<k, v> dict, k key, v defaultValue = default(v))
         {
             v ret;
             // A missing key returns defaultValue without adding it to the dictionary.

@@ -127,6 +127,22 @@ namespace at
       /// <summary>
       /// The setter accepts null; the two sum properties above guard for that case.
       /// </summary>
+      /// <summary>
+      /// Set by a carrier that rated the shipment as one consolidation; the rates below then
+      /// replace the package rates.
+      /// </summary>
+      public bool IsConsolidated { get; set; }
+
+      public bool IsSuccessful { get; set; }
+
+      public decimal ShipPubRate { get; set; }
+
+      public decimal ShipNegRate { get; set; }
+
+      public decimal SpecialServicePubRate { get; set; }
+
+      public decimal SpecialServiceNegRate { get; set; }
+
       public List<WeltaZo.Integration.SpecialServiceCharge> ConsolidatingFees
       {
          get { return this.consolidatingFees; }

@@ -17,7 +17,7 @@ namespace at
          if (shipment.ShipmentInfo.ShipResult.ShippingService == null) return;
          if (string.IsNullOrEmpty(shipment.ShipmentInfo.ShipResult.ShippingService.CarrierAbbreviation)) return;
          
-         cI api = cD.cG(shipment.SiteName, shipment.ShipmentInfo.ShipResult.ShippingService.CarrierAbbreviation);
+         ShippingServices.CarrierModuleService api = App.Shipping.Support.CarrierServiceFactory.CreateCarrier(shipment.SiteName, shipment.ShipmentInfo.ShipResult.ShippingService.CarrierAbbreviation);
          WeltaZoInstructionException result = null;
 
          foreach (var package in shipment.ShipmentInfo.Packages)
@@ -26,7 +26,7 @@ namespace at
             {
                if (package.Status == WeltaZo.Integration.DataObjects.Shipping.PackageStatus.Shipped || package.Status == WeltaZo.Integration.DataObjects.Shipping.PackageStatus.ShippedVoid)
                {
-                  api.cL(shipment, package.PackageIdentifier.PackageNumber);
+                  api.ProcessPackage(shipment, package.PackageIdentifier.PackageNumber);
                }
             }
             catch (WeltaZoInstructionException ex)

@@ -3,7 +3,6 @@ using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.Exceptions;
-using Integration = WeltaZo.Integration;
 using App.Shipping.Support;
 
 namespace at
@@ -36,7 +35,7 @@ namespace at
       /// </summary>
       public static WeltaZo.Core.Shipment GetShipment(ShipmentIdentifier identifier, bool mustExist)
       {
-         var shipment = rN.rM.bh(identifier);
+         var shipment = WeltaZo.DataAccess.ShipmentCacheProvider.GetShipment(identifier);
          if (!mustExist) return shipment;
 
          if (shipment == null)
@@ -59,7 +58,7 @@ namespace at
          return GetShipment(new ShipmentIdentifier() { SiteName = identifier.SiteName, OrderNumber = identifier.OrderNumber, ShipmentNumber = identifier.ShipmentNumber }, mustExist);
       }
 
-      public static List<Integration.DataObjects.Shipping.Shipment> GetOpenShipments(string siteName, string closeNumber)
+      public static List<WeltaZo.Integration.DataObjects.Shipping.Shipment> GetOpenShipments(string siteName, string closeNumber)
       {
          return rN.yW.yY(siteName, closeNumber);
       }

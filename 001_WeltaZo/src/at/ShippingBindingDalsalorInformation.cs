@@ -127,12 +127,12 @@ namespace at
       public override void Execute(ShipShipmentBehavior behavior)
       {
          var siteService = GetShippingService();
-         cI api = cD.cG(Shipment.SiteName, siteService.CarrierAbbreviation);
+         ShippingServices.CarrierModuleService api = App.Shipping.Support.CarrierServiceFactory.CreateCarrier(Shipment.SiteName, siteService.CarrierAbbreviation);
 
          foreach (var package in Shipment.ShipmentInfo.Packages)
          {
             // Only packages still in the default status are handed to the carrier API.
-            if (package.Status == default(PackageStatus)) api.cM(Shipment, package);
+            if (package.Status == default(PackageStatus)) api.ShipPackage(Shipment, package);
          }
 
          // Mandatory services are added before accessorial rating so they are rated too.

@@ -44,7 +44,7 @@ namespace cbO
             {
                 if (!this.Shipment.HasShipmentSpecialService(special))
                 {
-                    SpecialService specialService = specialServiceListProvider.kA(special);
+                    SpecialService specialService = specialServiceListProvider.GetSpecialServiceByName(special);
 
                     if (specialService != null)
                     {
@@ -169,11 +169,19 @@ namespace cbO
 
                 // The ship date is taken from the first package, so this requires at least one
                 // package even when freight items drive the rating.
-                PackageRate rate = new cbS(this.Shipment.SiteName, this.Shipment.ShipmentInfo.ShipResult.ShippingService.SiteServiceCode, this.Shipment.ShipmentInfo.ShipResult.ShippingService.CarrierAbbreviation,
+#if PACKAGE_OTHER
+                PackageRate rate = new WeltaZo.AppModules.Gen.GenFreightRate(this.Shipment.SiteName, this.Shipment.ShipmentInfo.ShipResult.ShippingService.SiteServiceCode, this.Shipment.ShipmentInfo.ShipResult.ShippingService.CarrierAbbreviation,
                                                                this.Shipment.ShipmentInfo.SiteAccount.SiteAccountName, this.Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber, this.Shipment.ShipmentInfo.Packages[0].ShipDateTime.Date,
                                                                destAddress, packages, this.GetFreightCompany(properties, behavior),
                                                                this.GetFreightDiscount(properties, behavior), this.GetFreightMinimumRate(behavior))
-                { NT = false }.Og();
+                { IncludeSpecialServices = false }.GetRate();
+#else
+                PackageRate rate = new NE.WrappedRateManager(this.Shipment.SiteName, this.Shipment.ShipmentInfo.ShipResult.ShippingService.SiteServiceCode, this.Shipment.ShipmentInfo.ShipResult.ShippingService.CarrierAbbreviation,
+                                                               this.Shipment.ShipmentInfo.SiteAccount.SiteAccountName, this.Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber, this.Shipment.ShipmentInfo.Packages[0].ShipDateTime.Date,
+                                                               destAddress, packages, this.GetFreightCompany(properties, behavior),
+                                                               this.GetFreightDiscount(properties, behavior), 0M, this.GetFreightMinimumRate(behavior))
+                { IncludeSpecialServices = false }.GetRate();
+#endif
 
 
                 // Special service results are computed from the freight rate first, so the
@@ -201,12 +209,12 @@ namespace cbO
                 shipmentResults.ShipResult.TotalPackageSpecialServiceNegRate = 0M;
 
                 // Only packages that have a ship result and are rated, rated-shipping or shipped
-                // contribute to the totals. The first of them supplies nv if it is still 0.
+                // contribute to the totals. The first of them supplies ResultCode if it is still 0.
                 foreach (Package package in this.Shipment.ShipmentInfo.Packages.Where(x => (x.ShipResult != null) && ((x.Status == PackageStatus.Rated) || (x.Status == PackageStatus.RatedShipping) || (x.Status == PackageStatus.Shipped))))
                 {
-                    if (shipmentResults.nv == 0)
+                    if (shipmentResults.ResultCode == 0)
                     {
-                        shipmentResults.nv = package.InternalIdentifier;
+                        shipmentResults.ResultCode = package.InternalIdentifier;
                     }
 
                     shipmentResults.ShipResult.TotalPackageSpecialServicePubRate += package.ShipResult.PackageSpecialServicePubRate;
@@ -385,9 +393,9 @@ namespace cbO
             get
             {
                 // The account is looked up again on every access, and nothing is cached.
-                Account account = dD.dK.eA(this.Shipment.SiteName).mh(this.Shipment.ShipmentInfo.SiteAccount);
+                Account account = dD.dK.eA(this.Shipment.SiteName).GetAccount(this.Shipment.ShipmentInfo.SiteAccount);
 
-                // When the account carries no stored properties, ceb.YS.ced builds them from the
+                // When the account carries no stored properties, GenAccountDataAccess builds them from the
                 // account.
                 return ((account.AccountProperties == null) || (account.AccountProperties.Item == null))
                        ? WeltaZo.Management.GenAccountDataAccess.GetProperties(account)
@@ -404,7 +412,7 @@ namespace cbO
         public FreightCarrierWeightCalculator(string siteName, string siteServiceCode, string siteAccountNumber)
             : base(siteName, siteServiceCode, siteAccountNumber)
         {
-            Account account = dD.dK.eA(siteName).mm(serviceInfo.CarrierAbbreviation, string.Empty, siteAccountNumber);
+            Account account = dD.dK.eA(siteName).GetAccountByIdentifier(serviceInfo.CarrierAbbreviation, string.Empty, siteAccountNumber);
             // Properties are null when the account has none, and the override then always uses GetPublishedShipWeight.
             this.accountProperties = (account.AccountProperties != null) ? account.AccountProperties.Item as GenAccountProperties : null;
         }

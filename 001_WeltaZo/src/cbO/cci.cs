@@ -14,7 +14,7 @@ namespace cbO
     {
         public override IShipWeightCalculator CreateShipWeightCalculator(string siteName, string siteServiceCode, string siteAccountNumber)
         {
-            return new ccu(siteName, siteServiceCode, siteAccountNumber);
+            return new FreightCarrierWeightCalculator(siteName, siteServiceCode, siteAccountNumber);
         }
 
         public override IPackageRateCalculator CreateFreightPackageRateCalculator(
@@ -158,13 +158,24 @@ namespace cbO
                     : ParseFreightDiscount(account.FreightDiscount)
                     );
 
-                return new cbS(
+#if PACKAGE_OTHER
+                return new WeltaZo.AppModules.Gen.GenFreightRate(
                     siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber,
                     shipDate, shipTo, items,
                     xfreightCompany,
                     xfreightDiscount,
                     freightShipmentMinimumRate
                     );
+#else
+                return new NE.WrappedRateManager(
+                    siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber,
+                    shipDate, shipTo, items,
+                    xfreightCompany,
+                    xfreightDiscount,
+                    0M,
+                    freightShipmentMinimumRate
+                    );
+#endif
             }
 
             // Without active freight rating, all freight arguments are passed through as given,
@@ -188,11 +199,11 @@ namespace cbO
                PackageRate rate,
                List<SpecialServiceInfo> specialServiceInfoList)
         {
-            return new ccw(serviceInfo, specialServiceInfo, rate, specialServiceInfoList);
+            return new FreightCarrierSpecialServiceRate(serviceInfo, specialServiceInfo, rate, specialServiceInfoList);
         }
 
         /// <summary>
-        /// When the account has no stored properties, the properties returned by ceb.YS.ced are
+        /// When the account has no stored properties, the properties returned by GenAccountDataAccess are
         /// used instead. The cast returns null if the stored item is of another type.
         /// </summary>
         protected virtual GenAccountProperties GetAccountProperties(
@@ -202,7 +213,7 @@ namespace cbO
             string siteAccountNumber
             )
         {
-            var accountIdentifier = new AccountIdentifier();
+            var accountIdentifier = new WeltaZo.Integration.DataObjects.Shipping.AccountIdentifier();
             accountIdentifier.SiteName = siteName;
             accountIdentifier.CarrierAbbreviation = carrierAbbreviation;
             accountIdentifier.SiteAccountName = siteAccountName;

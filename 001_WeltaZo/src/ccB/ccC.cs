@@ -130,9 +130,9 @@ namespace ccB
 
             if (properties.ProNumberRequired.GetValueOrDefault())
             {
-                // The length must parse through eW.fn, and both begin and end must be non-blank.
+                // The length must parse through ShipmentHelpers.ParseInt, and both begin and end must be non-blank.
                 // These apply only when a pro number is required.
-                if (eW.fn(properties.ProNumberLength) == null)
+                if (App.Shipping.Support.ShipmentHelpers.ParseInt(properties.ProNumberLength) == null)
                 {
                     return false;
                 }

@@ -1714,7 +1714,7 @@ end";
                     }
                 }
 
-                foreach (PackageReservedFields mResults in shipmentResults.nk)
+                foreach (PackageReservedFields mResults in shipmentResults.AuditEntries)
                 {
                     var rf1 = mResults.ReservedField1 == null ? string.Empty : mResults.ReservedField1.ToString();
                     var rf2 = mResults.ReservedField2 == null ? string.Empty : mResults.ReservedField2.ToString();
@@ -1735,12 +1735,12 @@ end";
 
                 // The shipment reserved field is written only when it holds non-blank text, and
                 // blank text never clears the stored value.
-                if (shipmentResults.nn != null && shipmentResults.nn.hB != null && !string.IsNullOrWhiteSpace(shipmentResults.nn.hB.ToString()))
+                if (shipmentResults.AuditSummary != null && shipmentResults.AuditSummary.ReservedField1 != null && !string.IsNullOrWhiteSpace(shipmentResults.AuditSummary.ReservedField1.ToString()))
                 {
                     const string shmptSql = @"update rstShipments set ReservedFieldS1 = IsNull(Nullif(ltrim(rtrim(@srf1)), ''), ReservedFieldS1) where ShipmentID = @shipmentID";
                     StatementParameters shmptSqlParm = new StatementParameters();
 
-                    shmptSqlParm.Add("@srf1", shipmentResults.nn.hB.ToString());
+                    shmptSqlParm.Add("@srf1", shipmentResults.AuditSummary.ReservedField1.ToString());
                     shmptSqlParm.Add("@shipmentID", shipmentResults.InternalShipmentId);
                     helper.ExecuteNonQuery(shmptSql, shmptSqlParm);
                 }

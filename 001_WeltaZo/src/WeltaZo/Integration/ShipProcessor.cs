@@ -3,6 +3,7 @@ using WeltaZo.Integration.Resources;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using at;
 
 namespace WeltaZo.Integration
 {
@@ -135,12 +136,12 @@ namespace WeltaZo.Integration
 		private readonly int internalShipmentId;
 		private readonly SiteService siteService;
 		private readonly ShipmentShipResult shipResult;
-		private readonly List<AuditEntry> auditEntries = new List<AuditEntry>();
+		private readonly List<App.Shipping.Support.PackageReservedFields> auditEntries = new List<App.Shipping.Support.PackageReservedFields>();
 
-		private AuditSummary auditSummary;
+		private App.Shipping.Support.ShipmentReservedFields auditSummary;
 
 		private List<SpecialServiceCharge> specialServiceCharges = new List<SpecialServiceCharge>();
-		private readonly CarrierConfiguration.ServiceSettings serviceSettings;
+		private readonly LN.ServiceConfiguration serviceSettings;
 		private bool processed;
 		private int resultCode;
 		private string resultMessage;
@@ -151,16 +152,16 @@ namespace WeltaZo.Integration
 		/// </summary>
 		/// <param name="shipment">the <see cref="Core.Shipment" />.</param>
 		/// <param name="requestedService">the requested site service.</param>
-		/// <exception cref="CoreException">if requestedService is null.</exception>
+		/// <exception cref="WeltaZo.Integration.Exceptions.WeltaZoException">if requestedService is null.</exception>
 		internal ShipmentAuditData(Core.Shipment shipment, SiteService requestedService)
 		{
 			shipmentIdentifier = shipment.ShipmentInfo.ShipmentIdentifier;
 			internalShipmentId = shipment.InternalShipmentId.GetValueOrDefault();
 			// The identifiers are read before this check, so a null shipment fails with a
-			// NullReferenceException, not a CoreException.
+			// NullReferenceException, not a WeltaZoException.
 			if (requestedService == null)
 			{
-				throw CoreException.Create(MessageKeys.Exceptions.Shipping.ShippingServiceRequired, shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber,shipment.ShipmentInfo.ShipmentIdentifier.ShipmentNumber);
+				throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShippingServiceRequired, shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber,shipment.ShipmentInfo.ShipmentIdentifier.ShipmentNumber);
 			}
 			siteService = requestedService;
 			// The shipment's result object is shared as well, not copied.
@@ -169,7 +170,7 @@ namespace WeltaZo.Integration
 			shipResult.ShippingService = this.SiteService;
 			// Settings are looked up by CarrierServiceCode. SiteServiceCode is used only when
 			// CarrierServiceCode is null or empty.
-			serviceSettings = CarrierConfiguration.ServiceSettings.Get(shipment.ShipmentInfo.ShipmentIdentifier.SiteName, string.IsNullOrEmpty(requestedService.CarrierServiceCode) ? requestedService.SiteServiceCode : requestedService.CarrierServiceCode);
+			serviceSettings = App.ServiceCaching.SiteRateSettingsFactory.GetService(shipment.ShipmentInfo.ShipmentIdentifier.SiteName, string.IsNullOrEmpty(requestedService.CarrierServiceCode) ? requestedService.SiteServiceCode : requestedService.CarrierServiceCode, string.Empty);
 		}
 
 		public ShipmentIdentifier ShipmentIdentifier => shipmentIdentifier;
@@ -186,15 +187,15 @@ namespace WeltaZo.Integration
 			set => specialServiceCharges = value;
 		}
 
-		public List<AuditEntry> AuditEntries => auditEntries;
+		public List<App.Shipping.Support.PackageReservedFields> AuditEntries => auditEntries;
 
-		public AuditSummary AuditSummary
+		public App.Shipping.Support.ShipmentReservedFields AuditSummary
 		{
 			get => auditSummary;
 			set => auditSummary = value;
 		}
 
-		public CarrierConfiguration.ServiceSettings ServiceSettings => serviceSettings;
+		public LN.ServiceConfiguration ServiceSettings => serviceSettings;
 
 		public bool Processed
 		{
@@ -225,7 +226,7 @@ namespace WeltaZo.Integration
         /// </summary>
         /// <param name="shipmentResults">The shipment results.</param>
         /// <param name="shipment">the <see cref="Core.Shipment"/>.</param>
-        /// <exception cref="CoreException"/>
+        /// <exception cref="WeltaZo.Integration.Exceptions.WeltaZoException"/>
         public static void FinalizeShipmentRating(ShipmentAuditData shipmentResults, Core.Shipment shipment)
         {
             // When no results object exists, a new one is built from the requested service. This

@@ -38,7 +38,7 @@ namespace WeltaZo.Component.System
         {
             // Passes null and the default transmit status so the lookup is narrowed only by site,
             // carrier, account and close number.
-            List<CloseSummary> summary = at.dx.dC(siteName, carrierAbbreviation, accountNumber, closeNumber, null, default(CloseSummaryTransmitStatus));
+            List<CloseSummary> summary = rN.xV.dC(siteName, carrierAbbreviation, accountNumber, closeNumber, null, default(CloseSummaryTransmitStatus));
             // A null or empty result becomes a not-found error, so callers never receive a null
             // summary from here.
             if (summary == null || summary.Count == 0)
