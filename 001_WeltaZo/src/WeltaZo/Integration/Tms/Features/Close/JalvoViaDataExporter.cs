@@ -1,16 +1,18 @@
 namespace WeltaZo.Integration.Tms.Features.Close
 {
+    using WeltaZoServices.Closing;
+    using WeltaZoServices.Common;
+    using WeltaZo.Data;
     using System.Data;
     using WeltaZo.Integration.DataObjects.Management;
     using WeltaZo.Integration.Resources;
-    using WeltaZo.Integration.Data;
 
     /// <summary>
     /// Registered for the Pod close-data option; the base class turns the returned table into the
     /// export.
     /// </summary>
-    [CloseDataExporter(CloseDataOption.Pod)]
-    class JalvoViaDataExporter : ResourceDataExporter
+    [CloseDataOption(CloseDataOption.Pod)]
+    class JalvoViaDataExporter : CloseDataExporterBase
     {
         public JalvoViaDataExporter() : base() { }
 
@@ -99,15 +101,15 @@ namespace WeltaZo.Integration.Tms.Features.Close
                                     TrackingNumber
                             ";
 
-            QueryCommand oledbCommand = new QueryCommand();
+            StatementParameters oledbCommand = new StatementParameters();
             // The parameter names are labels only. Binding follows the order of addition, so
             // AccountNumber must come before CloseNumber.
-            oledbCommand.AddParameter("@AccountNumber", account.AccountNumber);
-            oledbCommand.AddParameter("@CloseNumber", closeNumber);
+            oledbCommand.Add("@AccountNumber", account.AccountNumber);
+            oledbCommand.Add("@CloseNumber", closeNumber);
 
             // If nothing matches, the table has columns but no rows.
             DataTable closeData = new DataTable();
-            QueryExecutor.FillDataTable(WeltaZo.Integration.Resources.DataSources.WeltaZo, closeData, strSQL, oledbCommand);
+            Database.Fill(WeltaZo.Integration.Resources.DataSources.WeltaZo, closeData, strSQL, oledbCommand);
 
 			return closeData;
         }

@@ -1,5 +1,7 @@
 namespace WeltaZo.Integration.Tms.Features.Close
 {
+    using WeltaZoServices.Closing;
+    using WeltaZoServices.Common;
     using System.IO;
 	using WeltaZo.Integration.DataObjects.Management;
 	using WeltaZo.Integration.Resources;
@@ -7,7 +9,7 @@ namespace WeltaZo.Integration.Tms.Features.Close
     /// <summary>
     /// Used when no close data is wanted. No file is written.
     /// </summary>
-    [CloseDataExporter(CloseDataOption.None)]
+    [CloseDataOption(CloseDataOption.None)]
     class NoneDataExporter : ICloseDataExporter
 	{
 		public NoneDataExporter() : base() { }
@@ -16,7 +18,7 @@ namespace WeltaZo.Integration.Tms.Features.Close
         /// Returns a path that this method never creates, so callers must not assume the file
         /// exists.
         /// </summary>
-        public FileInfo ExportCloseData(Account account, string closeNumber, string path)
+        public FileInfo Export(Account account, string closeNumber, string path)
 		{
             return new FileInfo(Path.Combine(path, "NoneDataExporter.txt"));
 		}

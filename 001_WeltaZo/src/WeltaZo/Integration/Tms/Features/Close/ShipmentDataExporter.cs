@@ -1,5 +1,7 @@
 namespace WeltaZo.Integration.Tms.Features.Close
 {
+    using WeltaZoServices.Closing;
+    using WeltaZoServices.Common;
     using System;
     using System.IO;
     using System.Linq;
@@ -13,7 +15,7 @@ namespace WeltaZo.Integration.Tms.Features.Close
     /// Writes every closed shipment of the site as one XML file. Serializing the Shipment type
     /// keeps it carrier-neutral.
     /// </summary>
-    [CloseDataExporter(CloseDataOption.Shipment)]
+    [CloseDataOption(CloseDataOption.Shipment)]
     class ShipmentDataExporter : ICloseDataExporter
     {
         public ShipmentDataExporter() : base() { }
@@ -32,7 +34,7 @@ namespace WeltaZo.Integration.Tms.Features.Close
                 );
         }
 
-        public FileInfo ExportCloseData(Account account, string closeNumber, string path)
+        public FileInfo Export(Account account, string closeNumber, string path)
         {
             // The lookup uses SiteName, not AccountNumber. An empty result still writes a file
             // containing only the root element.
