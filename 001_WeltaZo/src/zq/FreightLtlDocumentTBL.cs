@@ -6,6 +6,7 @@ using System.Data;
 using System.Linq;
 using System.Data.SqlClient;
 using WeltaZo.Integration.Resources;
+using WeltaZo.Integration.DataAccess;
 
 #endregion
 
@@ -52,8 +53,8 @@ namespace zq
 					{
 						document = new ShippingDocument()
 						{
-							Data = dr["Data"] as byte[],
-							ExpiresAt = DateTime.Parse(dr["ExpiresAt"].ToString()),
+							CompleteDocument = dr["Data"] as byte[],
+							ExpireAt = DateTime.Parse(dr["ExpiresAt"].ToString()),
 							OrderNumber = orderNumber,
 							PackageNumber = packageNumber,
 							ShipmentNumber = shipmentNumber,
@@ -65,11 +66,11 @@ namespace zq
 				}
 				if (document != null)
 				{
-					TimeSpan tsDiff = document.ExpiresAt.Subtract(DateTime.Now);
+					TimeSpan tsDiff = document.ExpireAt.Subtract(DateTime.Now);
 					// An expired document simply yields null here, with no error-log row written.
 					if (tsDiff.TotalMinutes > 0)
 					{
-						return document.Data;
+						return document.CompleteDocument;
 					}
 				}
 				return null;
@@ -169,10 +170,10 @@ namespace zq
 			shippingDocument.OrderNumber = orderNumber;
 			shippingDocument.ShipmentNumber = shipmentNumber;
 			shippingDocument.PackageNumber = packageNumber;
-			shippingDocument.Data = document;
+			shippingDocument.CompleteDocument = document;
 			shippingDocument.ShippingDocumentTypeId = sdt.ShippingDocumentTypeId;
 			// This value stays on the object. The row's ExpiresAt comes from the parameter below.
-			shippingDocument.ExpiresAt = shipDate.AddDays(30).AddSeconds(-1);
+			shippingDocument.ExpireAt = shipDate.AddDays(30).AddSeconds(-1);
 			using (var cmd = SqlRepository.Connection.CreateCommand())
 			{
 				cmd.CommandText = "insert FreightLtlDocument(SiteName,OrderNumber,ShipmentNumber,PackageNumber,ExpiresAt,ShippingDocumentTypeId,Data) values (@SiteName,@OrderNumber,@ShipmentNumber,@PackageNumber,@ExpiresAt,@ShippingDocumentTypeId,@Data);";

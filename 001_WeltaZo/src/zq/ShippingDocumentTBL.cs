@@ -9,6 +9,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Data.SqlClient;
 using WeltaZo.Integration.Resources;
+using WeltaZo.Integration.DataAccess;
 using WeltaZo.Integration.DataObjects.Shipping;
 
 #endregion
@@ -58,8 +59,8 @@ namespace zq
 					{
 						document = new ShippingDocument()
 						{
-							Data = dr["Data"] as byte[],
-							ExpiresAt = DateTime.Parse(dr["ExpiresAt"].ToString()),
+							CompleteDocument = dr["Data"] as byte[],
+							ExpireAt = DateTime.Parse(dr["ExpiresAt"].ToString()),
 							OrderNumber = orderNumber,
 							PackageNumber = packageNumber,
 							ShipmentNumber = shipmentNumber,
@@ -74,14 +75,14 @@ namespace zq
 					// A document counts as valid only while its expiry is strictly in the future.
 					// At zero minutes or less it is treated as expired, logged, and null is
 					// returned.
-					TimeSpan tsDiff = document.ExpiresAt.Subtract(DateTime.Now);
+					TimeSpan tsDiff = document.ExpireAt.Subtract(DateTime.Now);
 					if (tsDiff.TotalMinutes > 0)
 					{ 
-					return document.Data;
+					return document.CompleteDocument;
 					}
                     else
                     {
-                        RemoveDocument(siteName, orderNumber, shipmentNumber, packageNumber, document.ExpiresAt);
+                        RemoveDocument(siteName, orderNumber, shipmentNumber, packageNumber, document.ExpireAt);
                     }
 				}
                 return null;
@@ -122,8 +123,8 @@ namespace zq
 					{
 						document = new ShippingDocument()
 						{
-							Data = dr["Data"] as byte[],
-							ExpiresAt = DateTime.Parse(dr["ExpiresAt"].ToString()),
+							CompleteDocument = dr["Data"] as byte[],
+							ExpireAt = DateTime.Parse(dr["ExpiresAt"].ToString()),
 							OrderNumber = orderNumber,
 							PackageNumber = packageNumber,
 							ShipmentNumber = shipmentNumber,
@@ -135,7 +136,7 @@ namespace zq
 				}
                 if (document != null)
 				{
-					TimeSpan tsDiff = document.ExpiresAt.Subtract(DateTime.Now);
+					TimeSpan tsDiff = document.ExpireAt.Subtract(DateTime.Now);
 					// Same validity rule as getDocument, but this returns the whole record,
 					// including type id and expiry.
 					if (tsDiff.TotalMinutes > 0)
@@ -144,7 +145,7 @@ namespace zq
 					}
                     else
                     {
-                        RemoveDocument(siteName, orderNumber, shipmentNumber, packageNumber, document.ExpiresAt);
+                        RemoveDocument(siteName, orderNumber, shipmentNumber, packageNumber, document.ExpireAt);
                     }
 				}
                 return null;
