@@ -2186,6 +2186,10 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
         
         private string descriptionField;
         
+        private bool isRequiredField;
+        
+        private string maximumLengthField;
+        
         /// <remarks/>
         public string Name {
             get {
@@ -2213,6 +2217,26 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
             }
             set {
                 this.descriptionField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public bool IsRequired {
+            get {
+                return this.isRequiredField;
+            }
+            set {
+                this.isRequiredField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string MaximumLength {
+            get {
+                return this.maximumLengthField;
+            }
+            set {
+                this.maximumLengthField = value;
             }
         }
     }
