@@ -4,20 +4,20 @@ using System.Linq;
 using System.Text;
 using System.Dynamic;
 using WeltaZo.Integration.DataObjects.Shipping;
-using WeltaZo.Integration.DataObjects.Carriers;
 using WeltaZo.Integration.DataObjects;
-using WeltaZo.Integration.DataObjects.Carriers.Challenger;
 using System.Data;
 using WeltaZo.Integration.Data;
-using WeltaZo.Integration.Extensions;
 using WeltaZo.Integration.SpecialServices;
+using App.Shipping.Support;
+using Bx;
+using WeltaZo.Data;
 
 namespace WeltaZo.Integration.Resources.BusinessLogicLayers
 {
     /// <summary>
     /// Static lookups over the WeltaZo database for carrier special services (add-ons),
     /// their options, input fields and charges, plus the pairs of add-ons that must or must not go
-    /// together. Every method opens its own DataAccess on DataSources.WeltaZo and keeps no
+    /// together. Every method opens its own DatabaseClient on DataSources.WeltaZo and keeps no
     /// state between calls.
     /// </summary>
     internal sealed class SpecialServiceGateway
@@ -35,13 +35,13 @@ namespace WeltaZo.Integration.Resources.BusinessLogicLayers
         /// always false, and every parameter value is empty, because the first query supplies those
         /// as constants.
         /// </summary>
-        public static SpecialService GetSpecialService(CarrierInfo info, string siteName, string siteServiceCode, string specialServiceName)
+        public static SpecialService GetSpecialService(Fz.CarrierServiceInfo info, string siteName, string siteServiceCode, string specialServiceName)
         {
             // siteServiceCode is not checked here. A null or empty value still reaches the site
             // lookup, where it matches no site service, so IsActive ends up false.
             if (info == null ||
                 string.IsNullOrEmpty(info.CarrierAbbreviation) ||
-                string.IsNullOrEmpty(info.CarrierServiceCode) ||
+                string.IsNullOrEmpty(info.ServiceCode) ||
                 string.IsNullOrEmpty(siteName) ||
                 string.IsNullOrEmpty(specialServiceName))
             {
@@ -135,14 +135,14 @@ if exists(select 1
 ";
             // The parameter names must match the spellings in the SQL text exactly, including
             // "@carrierAbrreviation", or the batch fails on an undeclared variable.
-            SqlCommandData sqlCommandData = new SqlCommandData();
-            sqlCommandData.AddStoredKeyProperty("@carrierAbrreviation", info.CarrierAbbreviation);
-            sqlCommandData.AddStoredKeyProperty("@carrierServiceCode", info.CarrierServiceCode);
-            sqlCommandData.AddStoredKeyProperty("@specialServiceName", specialServiceName);
-            sqlCommandData.AddStoredKeyProperty("@activeSiteName", siteName);
-            sqlCommandData.AddStoredKeyProperty("@activeSiteServiceCode", siteServiceCode);
+            StatementParameters sqlCommandData = new StatementParameters();
+            sqlCommandData.Add("@carrierAbrreviation", info.CarrierAbbreviation);
+            sqlCommandData.Add("@carrierServiceCode", info.ServiceCode);
+            sqlCommandData.Add("@specialServiceName", specialServiceName);
+            sqlCommandData.Add("@activeSiteName", siteName);
+            sqlCommandData.Add("@activeSiteServiceCode", siteServiceCode);
 
-            using (IDataReader reader = new DataAccess(DataSources.WeltaZo).ExecuteReader(sqlCommandText, sqlCommandData))
+            using (IDataReader reader = new DatabaseClient(DataSources.WeltaZo).ExecuteReader(sqlCommandText, sqlCommandData))
             {
                 // The first query filters on a single SpecialServiceName, so at most one
                 // SpecialService is built. The list and name tracking below still group rows by
@@ -302,7 +302,7 @@ if exists(select 1
         {
             if (filter == null)
             {
-                throw MessageKeys.Exceptions.Parameters.Required.ToFormattedException("filter");
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "filter");
             }
 
             // Only the first entry for each attribute is used, so later duplicates are ignored.
@@ -320,19 +320,19 @@ if exists(select 1
                 shipmentPackageFlag = specialServiceType.Value == SpecialServiceType.Shipment ? "S" : "P";
             }
 
-            SqlCommandData sqlCommandData = new SqlCommandData();
+            StatementParameters sqlCommandData = new StatementParameters();
             // Attributes that are missing or null are sent as empty strings, never as DBNull.
-            sqlCommandData.AddStoredKeyProperty("@siteName", siteName != null ? siteName.SpecialServiceFilterValue ?? string.Empty : string.Empty);
-            sqlCommandData.AddStoredKeyProperty("@carrierAbbreviation", carrierAbbreviation != null ? carrierAbbreviation.SpecialServiceFilterValue ?? string.Empty : string.Empty);
-            sqlCommandData.AddStoredKeyProperty("@siteServiceCode", siteServiceCode != null ? siteServiceCode.SpecialServiceFilterValue ?? string.Empty : string.Empty);
-            sqlCommandData.AddStoredKeyProperty("@carrierServiceCode", carrierServiceCode != null ? carrierServiceCode.SpecialServiceFilterValue ?? string.Empty : string.Empty);
-            sqlCommandData.AddStoredKeyProperty("@specialServiceName", specialServiceName != null ? specialServiceName.SpecialServiceFilterValue ?? string.Empty : string.Empty);
-            sqlCommandData.AddStoredKeyProperty("@requiredOnly", requiredOnly);
-            sqlCommandData.AddStoredKeyProperty("@shipmentPackageFlag", shipmentPackageFlag);
+            sqlCommandData.Add("@siteName", siteName != null ? siteName.SpecialServiceFilterValue ?? string.Empty : string.Empty);
+            sqlCommandData.Add("@carrierAbbreviation", carrierAbbreviation != null ? carrierAbbreviation.SpecialServiceFilterValue ?? string.Empty : string.Empty);
+            sqlCommandData.Add("@siteServiceCode", siteServiceCode != null ? siteServiceCode.SpecialServiceFilterValue ?? string.Empty : string.Empty);
+            sqlCommandData.Add("@carrierServiceCode", carrierServiceCode != null ? carrierServiceCode.SpecialServiceFilterValue ?? string.Empty : string.Empty);
+            sqlCommandData.Add("@specialServiceName", specialServiceName != null ? specialServiceName.SpecialServiceFilterValue ?? string.Empty : string.Empty);
+            sqlCommandData.Add("@requiredOnly", requiredOnly);
+            sqlCommandData.Add("@shipmentPackageFlag", shipmentPackageFlag);
 
-            using (DataAccess dataAccessObject = new DataAccess(DataSources.WeltaZo))
+            using (DatabaseClient dataAccessObject = new DatabaseClient(DataSources.WeltaZo))
             {
-                using (IDataReader reader = dataAccessObject.ExecuteStoredProcedure("pelreto_ListSpecialServices", sqlCommandData))
+                using (IDataReader reader = dataAccessObject.ExecuteReaderProcedure("pelreto_ListSpecialServices", sqlCommandData))
                 {
                     Dictionary<string, SpecialService> dictionary = new Dictionary<string, SpecialService>();
 
@@ -589,11 +589,11 @@ end
 
             // Null arguments are passed straight to the SQL parameters. What they match depends on
             // how SqlCommandData sends them.
-            SqlCommandData sqlCommandData = new SqlCommandData();
-            sqlCommandData.AddStoredKeyProperty("@siteName", siteName);
-            sqlCommandData.AddStoredKeyProperty("@siteServiceCode", siteServiceCode);
+            StatementParameters sqlCommandData = new StatementParameters();
+            sqlCommandData.Add("@siteName", siteName);
+            sqlCommandData.Add("@siteServiceCode", siteServiceCode);
 
-            using (IDataReader reader = new DataAccess(DataSources.WeltaZo).ExecuteReader(sqlCommandText, sqlCommandData))
+            using (IDataReader reader = new DatabaseClient(DataSources.WeltaZo).ExecuteReader(sqlCommandText, sqlCommandData))
             {
 
                 // The ORDER BY in the query sets the order of the keys. Dictionary then keeps
@@ -683,11 +683,11 @@ end
 
                     // Each row adds one option to the service for its key. The array starts empty,
                     // so the first row gives one option.
-                    var specialService = specialServicesOrdered[specialServiceKey];
+                    var keyedService = specialServicesOrdered[specialServiceKey];
                     var options = new List<SpecialServiceOption>();
-                    options.AddRange(specialService.SpecialServiceOptions);
+                    options.AddRange(keyedService.SpecialServiceOptions);
                     options.Add(opt);
-                    specialService.SpecialServiceOptions = options.ToArray();
+                    keyedService.SpecialServiceOptions = options.ToArray();
                 }
 
                 return specialServicesOrdered.Values.ToList();
@@ -713,19 +713,19 @@ end
                     inner join rstCarriers (nolock) on CarrierID = Carrier_ID and CarrierAbbreviation = @carrierAbbreviation
 	            ";
 
-            SqlCommandData sqlCommandData = new SqlCommandData();
-            sqlCommandData.AddStoredKeyProperty("@siteName", siteName);
-            sqlCommandData.AddStoredKeyProperty("@siteServiceCode", siteServiceCode);
-            sqlCommandData.AddStoredKeyProperty("@specialServiceName", specialServiceName);
-            sqlCommandData.AddStoredKeyProperty("@carrierAbbreviation", carrierAbbreviation);
+            StatementParameters sqlCommandData = new StatementParameters();
+            sqlCommandData.Add("@siteName", siteName);
+            sqlCommandData.Add("@siteServiceCode", siteServiceCode);
+            sqlCommandData.Add("@specialServiceName", specialServiceName);
+            sqlCommandData.Add("@carrierAbbreviation", carrierAbbreviation);
 
-            using (DataAccess dataAccessObject = new DataAccess(DataSources.WeltaZo))
+            using (DatabaseClient dataAccessObject = new DatabaseClient(DataSources.WeltaZo))
             {
                 var result = dataAccessObject.ExecuteScalar(sqlCommandText, sqlCommandData);
                 // COUNT always returns a row with an int value, so the DBNull branch only applies
                 // if the scalar comes back empty. Casting with (int) relies on COUNT giving an
                 // Int32 rather than a bigint.
-                if (result.IsDBNull())
+                if (DatabaseClient.IsNull(result))
                 {
                     return false;
                 }
@@ -745,15 +745,15 @@ end
         {
             string sqlCommandText = @"if exists(select 1 from rstSites (nolock) inner join rstSiteServices (nolock) on SiteID = Site_ID and SiteName = @siteName and SiteServiceCode = @siteServiceCode  inner join rstSiteSpecialServices (nolock) on SiteServiceID = SiteService_ID and IsNull(rstSiteSpecialServices.Required,0) = 1 and IsNull(rstSiteSpecialServices.Active,0) = 1) begin select 1 HR end else begin select 0 HR end";
 
-            SqlCommandData sqlCommandData = new SqlCommandData();
-            sqlCommandData.AddStoredKeyProperty("@siteName", siteName);
-            sqlCommandData.AddStoredKeyProperty("@siteServiceCode", siteServiceCode);
+            StatementParameters sqlCommandData = new StatementParameters();
+            sqlCommandData.Add("@siteName", siteName);
+            sqlCommandData.Add("@siteServiceCode", siteServiceCode);
 
 
-            using (DataAccess dataAccessObject = new DataAccess(DataSources.WeltaZo))
+            using (DatabaseClient dataAccessObject = new DatabaseClient(DataSources.WeltaZo))
             {
                 var result = dataAccessObject.ExecuteScalar(sqlCommandText, sqlCommandData);
-                if (result.IsDBNull())
+                if (DatabaseClient.IsNull(result))
                 {
                     return false;
                 }
@@ -786,7 +786,7 @@ end
 	                        inner join rstCarriers on x.Carrier_Id = CarrierId and y.Carrier_Id = CarrierId
                         ";
 
-            using (var reader = new DataAccess(DataSources.WeltaZo).ExecuteReader(q, null))
+            using (var reader = new DatabaseClient(DataSources.WeltaZo).ExecuteReader(q, null))
             {
                 while (reader.Read())
                 {
