@@ -55,14 +55,14 @@ namespace ProNumbers
 
         protected string NextSequenceNumber()
         {
-            using (Bx.DataAccessClient db = new Bx.DataAccessClient(WeltaZo.Integration.Resources.DataSources.WeltaZo))
+            using (Bx.DatabaseClient db = new Bx.DatabaseClient(WeltaZo.Integration.Resources.DataSources.WeltaZo))
             {
-                Bx.SqlParameterSet args = new Bx.SqlParameterSet();
-                args.AddParameter("siteName", VendorProperties.SiteName);
-                args.AddParameter("@carrierAbbreviation", VendorProperties.CarrierAbbreviation);
-                args.AddParameter("accountNumber", VendorProperties.AccountNumber);
+                WeltaZo.Data.StatementParameters args = new WeltaZo.Data.StatementParameters();
+                args.Add("siteName", VendorProperties.SiteName);
+                args.Add("@carrierAbbreviation", VendorProperties.CarrierAbbreviation);
+                args.Add("accountNumber", VendorProperties.AccountNumber);
 
-                object proNumber =  db.RunCommandQueryScalar(
+                object proNumber =  db.ExecuteScalarProcedure(
                     "pelreto_Increment_Gen_ProNumber", args);
 
                 // A null, DBNull or empty scalar is taken to mean the account's sequence is full.
