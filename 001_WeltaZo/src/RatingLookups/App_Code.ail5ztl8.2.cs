@@ -1,41 +1,8 @@
-using WeltaZo.API.AspNet.IIS;
-using WeltaZo.API.AspNet.ServiceAccessObjects;
-using WeltaZo.API.DataObjects.Notify;
-using WeltaZo.API.DataObjects.Result;
-using WeltaZo.API.RateEngine;
-using WeltaZo.API.Resources;
-using WeltaZo.API.Results;
-using WeltaZo.API.Security;
-using WeltaZo.API.Tools;
-using WeltaZo.Integration.Address;
-using WeltaZo.Integration.Carriers.FedExLib.TrackService;
-using WeltaZo.Integration.Carriers.PurolatorLib2;
 using WeltaZo.Integration.Data;
-using WeltaZo.Integration.DataObjects.Api;
-using WeltaZo.Integration.DataObjects.Api.Collections;
-using WeltaZo.Integration.DataObjects.Api.Containers;
-using WeltaZo.Integration.DataObjects.Api.Items;
-using WeltaZo.Integration.DataObjects.File;
-using WeltaZo.Integration.DataObjects.File.Shippers;
-using WeltaZo.Integration.DataObjects.Location;
-using WeltaZo.Integration.DataObjects.Profiles;
-using WeltaZo.Integration.DataObjects.Profiles.Activity;
-using WeltaZo.Integration.DataObjects.Queues;
 using WeltaZo.Integration.DataObjects.Rating;
-using WeltaZo.Integration.DataObjects.Shared.Activity;
-using WeltaZo.Integration.DataObjects.Shared.Rates;
-using WeltaZo.Integration.DataObjects.Shared.Shipping;
-using WeltaZo.Integration.DataObjects.Shared.Tracking;
-using WeltaZo.Integration.DataObjects.Supertrans;
-using WeltaZo.Integration.DataObjects.DalsalorLinkObjects;
 using WeltaZo.Integration.Enumerations;
 using WeltaZo.Integration.Exceptions;
-using WeltaZo.Integration.Logging;
 using WeltaZo.Integration.Resources;
-using WeltaZo.Integration.Security;
-using WeltaZo.Integration.Tools;
-using WeltaZo.Integration.Tools.ExchangeRateTools;
-using WeltaZo.Integration.Tools.Tariffs;
 using RatingLookups;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
@@ -61,20 +28,15 @@ using System.Xml.Xsl;
 using System.Xml.Linq;
 using System.IO.Compression;
 using System.Xml.Schema;
-using WeltaZo.Integration.Carriers.DALSALOR;
-using WeltaZo.Integration.Data.Remote;
-using WeltaZo.API.Resources.API;
 using System.Data.Common;
-using WeltaZo.Common.Objects;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
-using WeltaZo.Integration.Resources.Sps;
-using WeltaZo.Integration.Carriers.PurolatorLib2.SoapRateService;
-using WeltaZo.DatabaseConnections.LocalSqlServer.KeyValuePairs;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Cryptography;
 using WeltaZo.Data;
+using App.Shipping.Support;
+using Fz;
 
 namespace RatingLookups {
     /// <summary>
@@ -99,24 +61,24 @@ namespace RatingLookups {
         /// </summary>
         public static WeltaZo.Integration.DataObjects.Rating.Country ResolveCountry(string input) {
             // просматриваем кеш
-            CountryNameKey dataKey = new CountryNameKey(input);
-            WeltaZo.Integration.DataObjects.Rating.Country result = CacheHelper.GetOrLoad<WeltaZo.Integration.DataObjects.Rating.Country>(dataKey, LoadCountry);
+            CountryRatingCacheKey dataKey = new CountryRatingCacheKey(input);
+            WeltaZo.Integration.DataObjects.Rating.Country result = CacheAccessor.GetOrLoad<WeltaZo.Integration.DataObjects.Rating.Country>(dataKey, LoadCountry);
             // LoadCountry returns an empty Country rather than null when nothing matches, and that
             // result is what GetOrLoad hands back. Evicting it here keeps unknown input out of the
             // cache, so each miss goes to the database again and callers always get null, never an
             // empty Country.
             if (result == null || string.IsNullOrEmpty(result.CountryName)) {
-                CacheHelper.Remove<WeltaZo.Integration.DataObjects.Rating.Country>(dataKey);
+                CacheAccessor.Remove<WeltaZo.Integration.DataObjects.Rating.Country>(dataKey);
                 return null;
             }
             return result;
         }
         /// <summary>
-        /// Cache loader for ResolveCountry. It expects the CountryNameKey built there, and any
+        /// Cache loader for ResolveCountry. It expects the CountryRatingCacheKey built there, and any
         /// other key type throws.
         /// </summary>
         private static WeltaZo.Integration.DataObjects.Rating.Country LoadCountry(CacheKey key) {
-            CountryNameKey cacheKey = key as CountryNameKey;
+            CountryRatingCacheKey cacheKey = key as CountryRatingCacheKey;
             if (cacheKey == null) {
                 throw new System.Exception("Invalid cache key for rating country info");
             }
@@ -126,9 +88,9 @@ namespace RatingLookups {
             // read and there is no ORDER BY, so if one value matches more than one country, which
             // one is returned is not fixed.
             string query = "\r\n                        select \r\n                            CountryName,\r\n\t                        IsoAlpha2,\r\n\t                        IsoAlpha3,\r\n\t                        IsoNumeric3\r\n                        from \r\n                            rstCountries \r\n                            inner join \r\n                            (\r\n                                select CountryId, CountryName as Target from rstCountries union\r\n                                select CountryId, IsoAlpha2 as Target from rstCountries union\r\n                                select CountryId, IsoAlpha3 as Target from rstCountries union \r\n                                select CountryId, IsoNumeric3 as Target from rstCountries\r\n                            ) v on rstCountries.CountryId = v.CountryId and v.Target = @Target\r\n\r\n                    ";
-            Bx.SqlParameterSet parameters = new Bx.SqlParameterSet();
-            parameters.Add("@Target", cacheKey.CountryName);
-            using (Bx.DataAccessClient dB = new Bx.DataAccessClient(WeltaZo.Integration.Resources.DataSources.WeltaZo)) {
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@Target", cacheKey.Input);
+            using (Bx.DatabaseClient dB = new Bx.DatabaseClient(WeltaZo.Integration.Resources.DataSources.WeltaZo)) {
                 using (System.Data.IDataReader reader = dB.ExecuteReader(query, parameters)) {
                     if (!reader.Read()) {
                         return new WeltaZo.Integration.DataObjects.Rating.Country();
@@ -145,14 +107,14 @@ namespace RatingLookups {
         public static CountryLookup.CountryPair ResolveCountryPair(string originName, string destinationName) {
             // Unlike ResolveCountry, nothing is checked or evicted here. A lookup failure reaches
             // the caller as an exception from LoadCountryPair.
-            return CacheHelper.GetOrLoad<CountryLookup.CountryPair>(new CountryPairKey(originName, destinationName), LoadCountryPair);
+            return CacheAccessor.GetOrLoad<CountryLookup.CountryPair>(new CountryToCountryCacheKey(originName, destinationName), LoadCountryPair);
         }
         /// <summary>
-        /// Cache loader for ResolveCountryPair. It expects the CountryPairKey built there, and any
+        /// Cache loader for ResolveCountryPair. It expects the CountryToCountryCacheKey built there, and any
         /// other key type throws.
         /// </summary>
         private static CountryLookup.CountryPair LoadCountryPair(CacheKey key) {
-            CountryPairKey cacheKey = key as CountryPairKey;
+            CountryToCountryCacheKey cacheKey = key as CountryToCountryCacheKey;
             if (cacheKey == null) {
                 throw new System.Exception("Invalid cache key for country 2 country info");
             }
@@ -161,15 +123,15 @@ namespace RatingLookups {
             // here; ResolveCountry also accepts ISO codes. The nolock hints let the read see
             // uncommitted rows.
             string query = "select (select CountryID from rstCountries (nolock) where CountryName = @origin) as Origin,(select CountryID Destination from rstCountries (nolock) where CountryName = @destination) as Destination";
-            Bx.SqlParameterSet parameters = new Bx.SqlParameterSet();
+            StatementParameters parameters = new StatementParameters();
             // Null names become empty strings so both parameters always carry a value. An empty
             // name matches only a row whose CountryName is empty.
             parameters.Add("@origin", (cacheKey.OriginName ?? string.Empty));
             parameters.Add("@destination", (cacheKey.DestinationName ?? string.Empty));
-            using (Bx.DataAccessClient dB = new Bx.DataAccessClient(WeltaZo.Integration.Resources.DataSources.WeltaZo)) {
+            using (Bx.DatabaseClient dB = new Bx.DatabaseClient(WeltaZo.Integration.Resources.DataSources.WeltaZo)) {
                 using (System.Data.IDataReader reader = dB.ExecuteReader(query, parameters)) {
                     if (!reader.Read()) {
-                        throw ExceptionFactory.Create(WeltaZo.Integration.Resources.MessageKeys.Exceptions.NotFound, "Country 2 Country Info");
+                        throw ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.NotFound, "Country 2 Country Info");
                     }
                     // A NULL in either column, from a name with no match, is not read as 0.
                     // GetInt32 fails on it, so an unknown origin or destination reaches the caller
