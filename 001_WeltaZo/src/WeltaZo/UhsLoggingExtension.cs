@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Configuration;
 using WeltaZo.Core;
+using App.Shipping.Support;
 
 namespace WeltaZo
 {
@@ -24,7 +25,7 @@ namespace WeltaZo
                 {
                     // A value that does not match a LogFileInterval name passes Day as the
                     // fallback, unlike the Week default for a missing setting.
-                    return appSettingValue.EnumValueFromName<LogFileInterval>(LogFileInterval.Day);
+                    return ShipmentHelpers.ParseEnum<LogFileInterval>(appSettingValue, LogFileInterval.Day);
                 }
                 else
                 {
@@ -45,10 +46,10 @@ namespace WeltaZo
                     case LogFileInterval.QuarterHour:
                         // Both the quarter-hour and half-hour names use the yyyyMMdd-HH_mm pattern
                         // of the time returned by the helper.
-                        DateTime quarterHourDateTime = DateTimeExtension.QuarterHourDateTime(DateTime.Now, TimeSpan.FromMinutes(15));
+                        DateTime quarterHourDateTime = ShipmentHelpers.gj(DateTime.Now, TimeSpan.FromMinutes(15));
                         return "UhsTimeTaken." + quarterHourDateTime.ToString("yyyyMMdd-HH_mm") + ".txt";
                     case LogFileInterval.HalfHour:
-                        DateTime halfHourDateTime = DateTimeExtension.QuarterHourDateTime(DateTime.Now, TimeSpan.FromMinutes(30));
+                        DateTime halfHourDateTime = ShipmentHelpers.gj(DateTime.Now, TimeSpan.FromMinutes(30));
                         return "UhsTimeTaken." + halfHourDateTime.ToString("yyyyMMdd-HH_mm") + ".txt";
                     case LogFileInterval.Hour:
                         // One file per clock hour, named by the yyyyMMdd-HH pattern.
