@@ -10,7 +10,6 @@ namespace WeltaZo.Integration.Managers
     using App.Shipping.Support;
     using global::DataAccess;
     using rN;
-    using WeltaZo.Integration.Management;
     using WeltaZo.Management;
 
     /// <summary>
@@ -136,7 +135,7 @@ namespace WeltaZo.Integration.Managers
                     {
                         // A carrier that throws NotSupportedException leaves an empty
                         // AccountProperties with no Item. Other exceptions propagate.
-                        account.AccountProperties.Item = CarrierClientFactory.GetCarrierClient(account.SiteName, account.CarrierAbbreviation).GetAccountWrapper().GetAccountPropertiesWrapper(account);
+                        account.AccountProperties.Item = CarrierServiceFactory.CreateCarrier(account.SiteName, account.CarrierAbbreviation).GetAccountRepository().GetProperties(account);
                     }
                     catch (NotSupportedException)
                     {
@@ -429,7 +428,7 @@ namespace WeltaZo.Integration.Managers
                 this._site.WorkstationNames = ShipmentHelpers.MergeItems<string>(this._site.WorkstationNames, workstations);
                 foreach (string str in workstations)
                 {
-                    WeltaZo.Integration.DataObjects.Management.Workstation translation = CompanyController.Controller.Workstations.Get(str);
+                    WeltaZo.Integration.DataObjects.Management.Workstation translation = at.dD.dK.ea.dwI(str);
 
                     if (translation != null)
                     {
@@ -452,7 +451,7 @@ namespace WeltaZo.Integration.Managers
                 {
                     // Removal ignores case, matching CheckSiteWorkstations.
                     this._site.WorkstationNames = ShipmentHelpers.RemoveItem<string>(this._site.WorkstationNames, str, name => string.Compare(name, str, true) == 0);
-                    WeltaZo.Integration.DataObjects.Management.Workstation translation = CompanyController.Controller.Workstations.Get(str);
+                    WeltaZo.Integration.DataObjects.Management.Workstation translation = at.dD.dK.ea.dwI(str);
 
                     if (translation != null)
                     {
@@ -576,7 +575,7 @@ namespace WeltaZo.Integration.Managers
             {
                 throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Management.ItemAlreadyExists, new object[] { "Account number", account.AccountNumber });
             }
-            CarrierClientFactory.GetCarrierClient(account.SiteName, account.CarrierAbbreviation).GetAccountWrapper().AddAccountWrapper(account);
+            CarrierServiceFactory.CreateCarrier(account.SiteName, account.CarrierAbbreviation).GetAccountRepository().AddAccount(account);
             this._site.Accounts = ShipmentHelpers.AppendItem<Account>(this._site.Accounts, account);
         }
 
@@ -622,7 +621,7 @@ namespace WeltaZo.Integration.Managers
             {
                 throw new ManagementException(MessageManager.GetMessage(MessageKeys.Exceptions.Management.AccountCannotBeDeleted), MessageManager.GetMessageNumber(MessageKeys.Exceptions.Management.AccountCannotBeDeleted), exception);
             }
-            CarrierClientFactory.GetCarrierClient(account.SiteName, account.CarrierAbbreviation).GetAccountWrapper().RemoveAccountWrapper(account);
+            CarrierServiceFactory.CreateCarrier(account.SiteName, account.CarrierAbbreviation).GetAccountRepository().RemoveAccount(account);
             // Matching is on carrier and account number, ignoring case. The account name plays no
             // part.
             this._site.Accounts = ShipmentHelpers.RemoveItem<Account>(this._site.Accounts, account, a => (string.Compare(a.CarrierAbbreviation, account.CarrierAbbreviation, true) == 0) && (string.Compare(a.AccountNumber, account.AccountNumber, true) == 0));
@@ -639,7 +638,7 @@ namespace WeltaZo.Integration.Managers
                 throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "Account.SiteName" });
             }
             this.ConfirmSite(account.SiteName);
-            CarrierClientFactory.GetCarrierClient(account.SiteName, account.CarrierAbbreviation).GetAccountWrapper().SetAccountStatusWrapper(account);
+            CarrierServiceFactory.CreateCarrier(account.SiteName, account.CarrierAbbreviation).GetAccountRepository().ValidateAccount(account);
             WeltaZo.Integration.DataObjects.Management.Account siteAccount = this.GetAccount(account);
             if (siteAccount != null)
             {
@@ -670,8 +669,8 @@ namespace WeltaZo.Integration.Managers
                 throw ShipmentHelpers.CreateManagementException(MessageKeys.Exceptions.Parameters.Required, new object[] { "Account.SiteName" });
             }
             this.ConfirmSite(account.SiteName);
-            AccountWrapper accountWrapper = CarrierClientFactory.GetCarrierClient(account.SiteName, account.CarrierAbbreviation).GetAccountWrapper();
-            accountWrapper.SetAccountPropertiesWrapper(account);
+            AccountManagerBase accountWrapper = CarrierServiceFactory.CreateCarrier(account.SiteName, account.CarrierAbbreviation).GetAccountRepository();
+            accountWrapper.ModifyAccount(account);
             WeltaZo.Integration.DataObjects.Management.Account account3 = this.GetAccount(account);
             if (account3 != null)
             {
@@ -697,7 +696,7 @@ namespace WeltaZo.Integration.Managers
                 }
                 // Properties are read back from the carrier wrapper after saving, so the cache
                 // holds what the carrier returns.
-                account3.AccountProperties.Item = accountWrapper.GetAccountPropertiesWrapper(account);
+                account3.AccountProperties.Item = accountWrapper.GetProperties(account);
                 account3.IsActive = account.IsActive;
                 if (account.IsDefault)
                 {
@@ -953,7 +952,7 @@ namespace WeltaZo.Integration.Managers
                     account.AccountProperties = new AccountProperties();
                     try
                     {
-                        account.AccountProperties.Item = CarrierClientFactory.GetCarrierClient(account.SiteName, account.CarrierAbbreviation).GetAccountWrapper().GetAccountPropertiesWrapper(account);
+                        account.AccountProperties.Item = CarrierServiceFactory.CreateCarrier(account.SiteName, account.CarrierAbbreviation).GetAccountRepository().GetProperties(account);
                     }
                     catch (NotSupportedException)
                     {
