@@ -127,11 +127,11 @@ end
 
             // The query uses positional "?" markers, so the ship date must be added before the
             // tracking number.
-            Bx.SqlParameterSet parameters = new Bx.SqlParameterSet();
-            parameters.bi("@ShipDate", shipDate);
-            parameters.bi("@TrackingNumber", trackingNumber);
+            WeltaZo.Data.StatementParameters parameters = new WeltaZo.Data.StatementParameters();
+            parameters.Add("@ShipDate", shipDate);
+            parameters.Add("@TrackingNumber", trackingNumber);
 
-            object records = Bx.DataAccess.Cm(DataSources.WeltaZo, sql, parameters);
+            object records = WeltaZo.Data.Database.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
             // A null or DBNull result counts as "not found".
             return ((records != null) && (records != DBNull.Value) && ((int)records > 0));
 

@@ -63,14 +63,14 @@ namespace ShippingIntegration
         public override string NextSequenceNumber()
         {
             // The using block disposes the client even when the call throws.
-            using (Bx.DataAccessClient dataInterface = new Bx.DataAccessClient(WeltaZo.Integration.Resources.DataSources.WeltaZo))
+            using (Bx.DatabaseClient dataInterface = new Bx.DatabaseClient(WeltaZo.Integration.Resources.DataSources.WeltaZo))
             {
-                Bx.SqlParameterSet parameters = new Bx.SqlParameterSet();
+                WeltaZo.Data.StatementParameters parameters = new WeltaZo.Data.StatementParameters();
                 // Only the date part is passed, so packages shipped at any time on the same day
                 // share one sequence.
-                parameters.bi("shipDate", gE.ShipDateTime.Date);
-                parameters.bi("stc", pe.kw);
-                return dataInterface.DJ("pelreto_DailySequenceAsendia_Next", parameters).ToString();
+                parameters.Add("shipDate", gE.ShipDateTime.Date);
+                parameters.Add("stc", pe.kw);
+                return dataInterface.ExecuteScalarProcedure("pelreto_DailySequenceAsendia_Next", parameters).ToString();
             }
         }
 

@@ -16,12 +16,12 @@ namespace App.Shipping
         /// </summary>
         public override string GenerateTrackingNumber()
         {
-            using (DataAccessClient dm = new DataAccessClient(WeltaZo.Integration.Resources.DataSources.WeltaZo))
+            using (DatabaseClient dm = new DatabaseClient(WeltaZo.Integration.Resources.DataSources.WeltaZo))
             {
-                SqlParameterSet parameters = new SqlParameterSet();
+                WeltaZo.Data.StatementParameters parameters = new WeltaZo.Data.StatementParameters();
                 parameters.Add("siteName", ShipperInfo.SiteName);
                 parameters.Add("accountNumber", ShipperInfo.AccountNumber);
-                string trackingNumber = dm.ExecuteScalarProc("pelreto_Increment_Cal_TrackingNumber", parameters).ToString().PadLeft(7, '0');
+                string trackingNumber = dm.ExecuteScalarProcedure("pelreto_Increment_Cal_TrackingNumber", parameters).ToString().PadLeft(7, '0');
                 return trackingNumber + CalCheckDigit(trackingNumber);
             }
         }

@@ -79,13 +79,13 @@ namespace Carriers.Rates {
         /// <returns></returns>
         protected string IncrementSequenceProNumber()
         {
-            using (Bx.DataAccessClient dbLinkage = new Bx.DataAccessClient(WeltaZo.Integration.Resources.DataSources.WeltaZo))
+            using (Bx.DatabaseClient dbLinkage = new Bx.DatabaseClient(WeltaZo.Integration.Resources.DataSources.WeltaZo))
             {
-                Bx.SqlParameterSet paramsToUse = new Bx.SqlParameterSet();
-                paramsToUse.AddParameter("siteName", m_AccountProperties.SiteName);
-                paramsToUse.AddParameter("@carrierAbbreviation", m_AccountProperties.CarrierAbbreviation);
-                paramsToUse.AddParameter("accountNumber", m_AccountProperties.AccountNumber);
-                object result = dbLinkage.ExecuteScalar("pelreto_Increment_Gen_ProNumber", paramsToUse);
+                WeltaZo.Data.StatementParameters paramsToUse = new WeltaZo.Data.StatementParameters();
+                paramsToUse.Add("siteName", m_AccountProperties.SiteName);
+                paramsToUse.Add("@carrierAbbreviation", m_AccountProperties.CarrierAbbreviation);
+                paramsToUse.Add("accountNumber", m_AccountProperties.AccountNumber);
+                object result = dbLinkage.ExecuteScalarProcedure("pelreto_Increment_Gen_ProNumber", paramsToUse);
 
                 // A null, DBNull or empty result from the procedure means the sequence has no
                 // number left to give, so it throws instead of returning an empty pro number.

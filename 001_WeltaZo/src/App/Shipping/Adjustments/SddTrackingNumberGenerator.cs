@@ -54,15 +54,15 @@ namespace App.Shipping.Adjustments
         protected string AllocateNextSddNumber(string candidate1, string candidate2, string candidate3)
         {
             string result;
-            using (DataAccessClient client = new DataAccessClient(DataSources.WeltaZo))
+            using (DatabaseClient client = new DatabaseClient(DataSources.WeltaZo))
             {
-                SqlParameterSet parameters = new SqlParameterSet();
+                WeltaZo.Data.StatementParameters parameters = new WeltaZo.Data.StatementParameters();
                 // The time is dropped so reservations are scoped to the ship day.
                 parameters.Add("shipDate", this.CurrentShipment.ShipDateTime.Date);
                 parameters.Add("candidate1", candidate1);
                 parameters.Add("candidate2", candidate2);
                 parameters.Add("candidate3", candidate3);
-                result = client.ExecuteScalar("pelreto_Allocate_Sdd_Next", parameters).ToString();
+                result = client.ExecuteScalarProcedure("pelreto_Allocate_Sdd_Next", parameters).ToString();
             }
             return result;
         }
