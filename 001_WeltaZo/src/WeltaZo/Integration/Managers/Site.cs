@@ -793,7 +793,7 @@ namespace WeltaZo.Integration.Managers
                 AccountFilterValue = carrierAbbreviation
             };
             AccountFilterParameter parameter2 = new AccountFilterParameter {
-                AccountFilterAttribute = AccountFilterAttribute.Default,
+                AccountFilterAttribute = AccountFilterAttribute.IsDefault,
                 AccountFilterValue = bool.TrueString
             };
             List<WeltaZo.Integration.DataObjects.Management.Account> siteAccounts = AccountFilter.Filter(this._site.Accounts, new AccountFilterParameter[] { parameter, parameter2 });
