@@ -5,6 +5,8 @@ using Bx;
 using System;
 using WeltaZo.Data;
 
+using App.Shipping.Support;
+
 namespace WeltaZo.DataAccess
 {
     internal sealed class SpecialServiceKeysRepository
@@ -22,12 +24,12 @@ namespace WeltaZo.DataAccess
         {
             if (string.IsNullOrEmpty(specialServiceTypeValue))
             {
-                return br.bh(new SpecialServiceKeysCacheKey(carrierAbbreviation, serviceCode, specialServiceName), LoadSpecialServiceKeys);
+                return CacheAccessor.GetOrLoad(new SpecialServiceKeysCacheKey(carrierAbbreviation, serviceCode, specialServiceName), LoadSpecialServiceKeys);
             }
             return QuerySpecialServiceKeysByType(carrierAbbreviation, serviceCode, specialServiceName, specialServiceTypeValue);
         }
 
-        private static SpecialServiceKeys LoadSpecialServiceKeys(bB key)
+        private static SpecialServiceKeys LoadSpecialServiceKeys(CacheKey key)
         {
             // The cache passes its key back through the base type, so anything other than this key
             // type is rejected.
@@ -167,7 +169,7 @@ where
         }
     }
 
-    internal class SpecialServiceKeysCacheKey : bB
+    internal class SpecialServiceKeysCacheKey : CacheKey
     {
         private readonly string carrierAbbreviation;
 

@@ -18,14 +18,14 @@ namespace WeltaZo.Integration.DataAccess
 
         private bool disposed;
         private IEnumerable<ShippingDocumentType> _documentTypes;
-        private readonly Aj database;
+        private readonly SqlRepository database;
 
 
         #endregion
 
         public ShippingDocumentStore()
         {
-            database = new Aj(WeltaZo.Integration.Resources.DataSources.WeltaZo);
+            database = new SqlRepository(WeltaZo.Integration.Resources.DataSources.WeltaZo);
         }
 
         /// <summary>
@@ -49,7 +49,7 @@ namespace WeltaZo.Integration.DataAccess
                             where 
                                 SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber and DocumentIndex = @DocumentIndex
                             ";
-            using (var cmd = database.Am.CreateCommand())
+            using (var cmd = database.Connection.CreateCommand())
             {
                 cmd.CommandText = sql;
                 cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -57,22 +57,22 @@ namespace WeltaZo.Integration.DataAccess
                 cmd.Parameters.Add(new SqlParameter("@ShipmentNumber", shipmentNumber));
                 cmd.Parameters.Add(new SqlParameter("@PackageNumber", packageNumber));
                 cmd.Parameters.Add(new SqlParameter("@DocumentIndex", documentIndex));
-                An document = null;
+                MultiPartShippingDocument document = null;
                 using (var rdr = cmd.ExecuteReader())
                 {
                     if (rdr.Read())
                     {
-                        document = new An
+                        document = new MultiPartShippingDocument
                         {
-                            zM = rdr["Data"] as byte[],
-                            AC = documentIndex,
-                            zF = DateTime.Parse(rdr["ExpiresAt"].ToString()),
-                            cx = orderNumber,
-                            cB = packageNumber,
-                            cz = shipmentNumber,
-                            Aw =(int)rdr["MultiPartShippingDocumentId"],
-                            AF =(int) rdr["ShippingDocumentTypeId"],
-                            bX = siteName
+                            CompleteDocument = rdr["Data"] as byte[],
+                            DocumentIndex = documentIndex,
+                            ExpireAt = DateTime.Parse(rdr["ExpiresAt"].ToString()),
+                            OrderNumber = orderNumber,
+                            PackageNumber = packageNumber,
+                            ShipmentNumber = shipmentNumber,
+                            MultiPartShippingDocumentId =(int)rdr["MultiPartShippingDocumentId"],
+                            ShippingDocumentTypeId =(int) rdr["ShippingDocumentTypeId"],
+                            SiteName = siteName
                         };
                     }
                 }
@@ -81,14 +81,14 @@ namespace WeltaZo.Integration.DataAccess
                     // Expiry is compared to local time. A document counts as current only while
                     // more than zero minutes remain. IsExpired uses the same boundary, so the two
                     // always agree.
-                    var timeSpan = document.zF.Subtract(DateTime.Now);
+                    var timeSpan = document.ExpireAt.Subtract(DateTime.Now);
                     if (timeSpan.TotalMinutes > 0)
                     {
-                        return document.zM;
+                        return document.CompleteDocument;
                     }
                     // Expired rows are not deleted here. Each read of an expired document adds
                     // another entry to rstErrorLog.
-                    LogError(siteName,orderNumber,shipmentNumber,packageNumber,document.zF);
+                    LogError(siteName,orderNumber,shipmentNumber,packageNumber,document.ExpireAt);
                 }
                 return null;
             }
@@ -100,7 +100,7 @@ namespace WeltaZo.Integration.DataAccess
         /// </summary>
         public string GetDocumentType(string siteName, string orderNumber, string shipmentNumber, int packageNumber)
         {
-            using (var cmd = database.Am.CreateCommand())
+            using (var cmd = database.Connection.CreateCommand())
             {
                 cmd.CommandText = @"select DocumentType from ShippingDocumentType where SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber";
                 cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -126,7 +126,7 @@ namespace WeltaZo.Integration.DataAccess
         /// </summary>
         public DateTime? GetExpirationDate(string siteName, string orderNumber, string shipmentNumber, int packageNumber)
         {
-            using (var cmd = database.Am.CreateCommand())
+            using (var cmd = database.Connection.CreateCommand())
             {
                 cmd.CommandText = @"select ExpiresAt from MultiPartShippingDocument where SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber";
                 cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -169,39 +169,39 @@ namespace WeltaZo.Integration.DataAccess
         public IEnumerable<byte[]> GetDocuments(string siteName, string orderNumber, string shipmentNumber, int packageNumber)
         {
             var lstDocuments = new List<byte[]>();
-            using (var cmd = database.Am.CreateCommand())
+            using (var cmd = database.Connection.CreateCommand())
             {
                 cmd.CommandText = "select * from MultiPartShippingDocument where SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber";
                 cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
                 cmd.Parameters.Add(new SqlParameter("@OrderNumber", orderNumber));
                 cmd.Parameters.Add(new SqlParameter("@ShipmentNumber", shipmentNumber));
                 cmd.Parameters.Add(new SqlParameter("@PackageNumber", packageNumber));
-                An document = null;
+                MultiPartShippingDocument document = null;
                 
                 using (var rdr = cmd.ExecuteReader())
                 {
                     if (rdr.Read())
                     {
-                        document = new An
+                        document = new MultiPartShippingDocument
                         {
-                            zM = rdr["Data"] as byte[],
-                            AC = (int)rdr["DocumentIndex"],
-                            zF = DateTime.Parse(rdr["ExpiresAt"].ToString()),
-                            cx = orderNumber,
-                            cB = packageNumber,
-                            cz = shipmentNumber,
-                            Aw = (int)rdr["MultiPartShippingDocumentId"],
-                            AF = (int)rdr["ShippingDocumentTypeId"],
-                            bX = siteName
+                            CompleteDocument = rdr["Data"] as byte[],
+                            DocumentIndex = (int)rdr["DocumentIndex"],
+                            ExpireAt = DateTime.Parse(rdr["ExpiresAt"].ToString()),
+                            OrderNumber = orderNumber,
+                            PackageNumber = packageNumber,
+                            ShipmentNumber = shipmentNumber,
+                            MultiPartShippingDocumentId = (int)rdr["MultiPartShippingDocumentId"],
+                            ShippingDocumentTypeId = (int)rdr["ShippingDocumentTypeId"],
+                            SiteName = siteName
                         };
                     }
                 }
                 if (document != null)
                 {
-                    var timeSpan = document.zF.Subtract(DateTime.Now);
+                    var timeSpan = document.ExpireAt.Subtract(DateTime.Now);
                     if (timeSpan.TotalMinutes > 0)
                     {
-                        lstDocuments.Add(document.zM);
+                        lstDocuments.Add(document.CompleteDocument);
                     }
                 }
                 return lstDocuments;
@@ -212,8 +212,8 @@ namespace WeltaZo.Integration.DataAccess
         {
             // remove the document if it already exists
             DeleteDocument(siteName, orderNumber, shipmentNumber, packageNumber, documentIndex);
-            var documentType = GetShippingDocumentType(Bu.Bv(labelType));
-            using (var cmd = database.Am.CreateCommand())
+            var documentType = GetShippingDocumentType(LabelHelper.ConvertLabelTypeToDocumentType(labelType));
+            using (var cmd = database.Connection.CreateCommand())
             {
                 cmd.CommandText =
                     @"insert MultiPartShippingDocument(SiteName,OrderNumber,ShipmentNumber,PackageNumber,DocumentIndex, ExpiresAt,ShippingDocumentTypeId,Data) values (@SiteName,@OrderNumber,@ShipmentNumber,@PackageNumber,@DocumentIndex,@ExpiresAt,@ShippingDocumentTypeId,@Data);";
@@ -237,7 +237,7 @@ namespace WeltaZo.Integration.DataAccess
             // remove the document if it already exists
             DeleteDocument(siteName, orderNumber, shipmentNumber, packageNumber, documentIndex);
             var documentType = GetShippingDocumentType("Pdf Document");
-            using (var cmd = database.Am.CreateCommand())
+            using (var cmd = database.Connection.CreateCommand())
             {
                 cmd.CommandText =
                     @"insert MultiPartShippingDocument(SiteName,OrderNumber,ShipmentNumber,PackageNumber,DocumentIndex, ExpiresAt,ShippingDocumentTypeId,Data) values (@SiteName,@OrderNumber,@ShipmentNumber,@PackageNumber,@DocumentIndex,@ExpiresAt,@ShippingDocumentTypeId,@Data);";
@@ -260,7 +260,7 @@ namespace WeltaZo.Integration.DataAccess
         public bool DocumentExists(string siteName, string orderNumber, string shipmentNumber, int packageNumber)
         {
             
-            using (var cmd = database.Am.CreateCommand())
+            using (var cmd = database.Connection.CreateCommand())
             {
                 cmd.CommandText = "select count(*) from MultiPartShippingDocument where SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber";
                 cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -276,7 +276,7 @@ namespace WeltaZo.Integration.DataAccess
         /// </summary>
         public void DeleteDocument(string siteName, string orderNumber, string shipmentNumber, int packageNumber, int documentIndex)
         {
-            using (var cmd = database.Am.CreateCommand())
+            using (var cmd = database.Connection.CreateCommand())
             {
                 cmd.CommandText = @"delete from MultiPartShippingDocument where SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber and DocumentIndex = @DocumentIndex";
                 cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -290,7 +290,7 @@ namespace WeltaZo.Integration.DataAccess
 
         public void DeleteDocuments(string siteName, string orderNumber, string shipmentNumber, int packageNumber)
         {
-            using (var cmd = database.Am.CreateCommand())
+            using (var cmd = database.Connection.CreateCommand())
             {
                 cmd.CommandText = @"delete from MultiPartShippingDocument where SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber";
                 cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -303,7 +303,7 @@ namespace WeltaZo.Integration.DataAccess
 
         public void DeleteExpiredDocuments(string siteName)
         {
-            using (var cmd = database.Am.CreateCommand())
+            using (var cmd = database.Connection.CreateCommand())
             {
                 // The purge compares against midnight today. A document expiring at D+7 23:59:59
                 // is therefore deleted only by runs on D+9 or later. Between its expiry and the
@@ -323,7 +323,7 @@ namespace WeltaZo.Integration.DataAccess
         {
             if (_documentTypes == null || _documentTypes.Count() == 0)
             {
-                using (var cmd = database.Am.CreateCommand())
+                using (var cmd = database.Connection.CreateCommand())
                 {
                     cmd.CommandText = @"select * from ShippingDocumentType";
                     using (var result = cmd.ExecuteReader())
@@ -365,7 +365,7 @@ namespace WeltaZo.Integration.DataAccess
 
         public void LogError(string siteName, string orderNumber, string shipmentNumber, int packageNumber, string errorMessage)
         {
-            using (var cmd = database.Am.CreateCommand())
+            using (var cmd = database.Connection.CreateCommand())
             {
                 cmd.CommandText = @"insert into rstErrorLog(ErrorDate,ErrorTime,SiteName, OrderNumber,ShipmentNumber,PackageNumber,ErrorMessage) values (@ErrorDate,@ErrorTime,@SiteName, @OrderNumber,@ShipmentNumber,@PackageNumber,@ErrorMessage)";
                 // ErrorDate and ErrorTime each hold a full timestamp from separate reads of the
@@ -493,6 +493,19 @@ namespace WeltaZo.Integration.DataAccess
         public string OrderNumber { get; set; }
         public string ShipmentNumber { get; set; }
         public int PackageNumber { get; set; }
+        public DateTime ExpireAt { get; set; }
+        public int ShippingDocumentTypeId { get; set; }
+        public byte[] CompleteDocument { get; set; }
+    }
+
+    internal class MultiPartShippingDocument
+    {
+        public int MultiPartShippingDocumentId { get; set; }
+        public string SiteName { get; set; }
+        public string OrderNumber { get; set; }
+        public string ShipmentNumber { get; set; }
+        public int PackageNumber { get; set; }
+        public int DocumentIndex { get; set; }
         public DateTime ExpireAt { get; set; }
         public int ShippingDocumentTypeId { get; set; }
         public byte[] CompleteDocument { get; set; }
