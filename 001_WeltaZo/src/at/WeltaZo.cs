@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
+using App.Shipping.Support;
 
 namespace at
 {
@@ -24,11 +25,11 @@ namespace at
 			// The key is made from the site, carrier and site service code together. ClearCache
 			// builds the same key from the same three values, so both must be given identically to
 			// reach the same entry.
-			var loaderKey = new cc( siteName, carrierAbbreviation, siteServiceCode );
+			var loaderKey = new SiteCarrierServiceCacheKey( siteName, carrierAbbreviation, siteServiceCode );
 
 			// LoadCache is passed as the loader for this key. The result is held for the life of
 			// this instance, so every property below reads from this one cache object.
-			this.cache = br.bh<ShippingServiceCache>( loaderKey, LoadCache );
+			this.cache = CacheAccessor.GetOrLoad<ShippingServiceCache>( loaderKey, LoadCache );
 		}
 	
         /// <summary>
@@ -206,20 +207,20 @@ namespace at
         }
 
 		/// <summary>
-		/// The loader receives the key as the base type bB and needs a cc to read the three values
+		/// The loader receives the key as the base type CacheKey and needs a SiteCarrierServiceCacheKey to read the three values
 		/// back out.
 		/// </summary>
-		private ShippingServiceCache LoadCache( bB key )
+		private ShippingServiceCache LoadCache( CacheKey key )
 		{
-			var loaderKey = key as cc;
+			var loaderKey = key as SiteCarrierServiceCacheKey;
 			// A key of any other type, or null, fails here with InvalidCastException instead of
 			// loading data under the wrong key.
 			if( loaderKey == null )
 				throw new InvalidCastException( "CacheKey is not a valid ShippingServiceCacheKey" );
 
 			// The three values taken from the key are handed on in the order they are stored in
-			// cc.
-			return rN.sv.sy( loaderKey.bX, loaderKey.bK, loaderKey.cg );
+			// the key.
+			return rN.CarriersConfigurationServices.GetShippingServiceCache( loaderKey.SiteName, loaderKey.CarrierAbbreviation, loaderKey.SiteServiceCode );
 		}
 		
 		public static void ClearCache( string siteName, string carrierAbbreviation, string siteServiceCode )
@@ -232,7 +233,7 @@ namespace at
 
 			// The key is built the same way as in the constructor, so it names the same cached
 			// entry that construction used.
-			br.by<ShippingServiceCache>(new cc(siteName, carrierAbbreviation, siteServiceCode));
+			CacheAccessor.Remove<ShippingServiceCache>(new SiteCarrierServiceCacheKey(siteName, carrierAbbreviation, siteServiceCode));
 		}
 	}
 	

@@ -1050,6 +1050,33 @@ from
 
                 return carrierServices;
             }
-        }        
+        }
+
+        /// <summary>
+        /// The cached form of a site service (see GetShippingServiceByCode): an unknown service
+        /// comes back as not supported by the site, with no special services.
+        /// </summary>
+        public static at.ShippingServiceCache GetShippingServiceCache(string siteName, string carrierAbbreviation, string siteServiceCode)
+        {
+            var info = GetShippingServiceByCode(siteName, carrierAbbreviation, siteServiceCode);
+            if (info == null)
+            {
+                return new at.ShippingServiceCache { SupportedBySite = false };
+            }
+            return new at.ShippingServiceCache
+            {
+                ServiceName = info.SiteServiceName,
+                ServiceAbbreviation = info.ServiceCode,
+                ServiceDescription = info.SiteServiceDescription,
+                SupportedBySite = true,
+                ServiceAvailableAtSite = info.CarrierIsActive,
+                CarrierName = info.CarrierName,
+                ShippingProviderServiceCode = info.ServiceTypeCode,
+                CarrierServiceType = info.ServiceType,
+                ServiceProvider = info.CarrierAbbreviation,
+                IsInternational = info.ServiceIsInternational,
+                SpecialServices = info.SpecialServices.Select(x => new at.SpecialServicesCache { ServiceName = x.Name, ServiceAvailableAtSite = x.IsActive }).ToList()
+            };
+        }
     }
 }
