@@ -2227,6 +2227,10 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
         
         private string descriptionField;
         
+        private bool isRequiredField;
+        
+        private string maximumLengthField;
+        
         /// <remarks/>
         public string Name {
             get {
@@ -2258,10 +2262,24 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
         }
         
         /// <remarks/>
-        public bool IsRequired { get; set; }
+        public bool IsRequired {
+            get {
+                return this.isRequiredField;
+            }
+            set {
+                this.isRequiredField = value;
+            }
+        }
         
         /// <remarks/>
-        public string MaximumLength { get; set; }
+        public string MaximumLength {
+            get {
+                return this.maximumLengthField;
+            }
+            set {
+                this.maximumLengthField = value;
+            }
+        }
     }
     
     /// <remarks/>

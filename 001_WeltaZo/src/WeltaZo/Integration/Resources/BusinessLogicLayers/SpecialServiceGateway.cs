@@ -11,14 +11,13 @@ using WeltaZo.Integration.SpecialServices;
 using App.Shipping.Support;
 using Bx;
 using WeltaZo.Data;
-using CarrierInfo = Fz.CarrierServiceInfo;
 
 namespace WeltaZo.Integration.Resources.BusinessLogicLayers
 {
     /// <summary>
     /// Static lookups over the WeltaZo database for carrier special services (add-ons),
     /// their options, input fields and charges, plus the pairs of add-ons that must or must not go
-    /// together. Every method opens its own DataAccess on DataSources.WeltaZo and keeps no
+    /// together. Every method opens its own DatabaseClient on DataSources.WeltaZo and keeps no
     /// state between calls.
     /// </summary>
     internal sealed class SpecialServiceGateway
@@ -36,7 +35,7 @@ namespace WeltaZo.Integration.Resources.BusinessLogicLayers
         /// always false, and every parameter value is empty, because the first query supplies those
         /// as constants.
         /// </summary>
-        public static SpecialService GetSpecialService(CarrierInfo info, string siteName, string siteServiceCode, string specialServiceName)
+        public static SpecialService GetSpecialService(Fz.CarrierServiceInfo info, string siteName, string siteServiceCode, string specialServiceName)
         {
             // siteServiceCode is not checked here. A null or empty value still reaches the site
             // lookup, where it matches no site service, so IsActive ends up false.
@@ -684,11 +683,11 @@ end
 
                     // Each row adds one option to the service for its key. The array starts empty,
                     // so the first row gives one option.
-                    var orderedService = specialServicesOrdered[specialServiceKey];
+                    var keyedService = specialServicesOrdered[specialServiceKey];
                     var options = new List<SpecialServiceOption>();
-                    options.AddRange(orderedService.SpecialServiceOptions);
+                    options.AddRange(keyedService.SpecialServiceOptions);
                     options.Add(opt);
-                    orderedService.SpecialServiceOptions = options.ToArray();
+                    keyedService.SpecialServiceOptions = options.ToArray();
                 }
 
                 return specialServicesOrdered.Values.ToList();
