@@ -5,6 +5,8 @@ using System.Text.RegularExpressions;
 using System.Xml.Serialization;
 using WeltaZo.Integration.DataObjects.Rating.SolmerenRating;
 using WeltaZo.Integration.Resources;
+using App.Shipping.Support;
+using Message = WeltaZo.Integration.DataObjects.Rating.SolmerenRating.Message;
 
 namespace WeltaZo
 {
@@ -20,7 +22,7 @@ namespace WeltaZo
 
         public static RatingResponse GetSuccess()
         {
-            return Integration.DataObjects.Rating.RatingResponseBuilder.GetSuccess().ConvertTo<Integration.DataObjects.Rating.RatingResponse, RatingResponse>();
+            return ShipmentHelpers.Convert<Integration.DataObjects.Rating.RatingResponse, RatingResponse>(Integration.DataObjects.Rating.RatingResponseBuilder.GetSuccess());
         }
         public static RatingResponse GetSuccessNoResults()
         {
@@ -49,7 +51,7 @@ namespace WeltaZo
             // Throws if the incoming response has a null Messages collection.
             foreach (var item in response.Messages)
             {
-                Message message = item.ConvertTo<Integration.DataObjects.Rating.Message, Message>();
+                Message message = ShipmentHelpers.Convert<Integration.DataObjects.Rating.Message, Message>(item);
                 list.Add(message);
             }
             solmeren.Messages = list.ToArray();
@@ -62,7 +64,7 @@ namespace WeltaZo
         #region Service Info
         public static ServiceInfo ConvertServiceInfo(Integration.DataObjects.Rating.ServiceInfo item)
         {
-            return item.ConvertTo<Integration.DataObjects.Rating.ServiceInfo, ServiceInfo>();
+            return ShipmentHelpers.Convert<Integration.DataObjects.Rating.ServiceInfo, ServiceInfo>(item);
         }
 
         #endregion
@@ -71,12 +73,12 @@ namespace WeltaZo
 
         public static SolmerenRateRequest ConvertToSolmerenRateRequest(SolmerenRateAvailableRequest item)
         {
-            return item.ConvertTo<SolmerenRateAvailableRequest, SolmerenRateRequest>();
+            return ShipmentHelpers.Convert<SolmerenRateAvailableRequest, SolmerenRateRequest>(item);
         }
 
         public static Integration.DataObjects.Rating.AddressInfo ConvertToRatingAddress(AddressInfo item)
         {
-            return item.ConvertTo<AddressInfo, Integration.DataObjects.Rating.AddressInfo>();
+            return ShipmentHelpers.Convert<AddressInfo, Integration.DataObjects.Rating.AddressInfo>(item);
         }
 
         /// <summary>
@@ -98,12 +100,12 @@ namespace WeltaZo
                 FreightRatePerHundred = item.FreightRatePerHundred,
                 FreightTotalWeight = item.FreightTotalWeight,
                 IsFreightRate = item.IsFreightRate,
-                PackageWeight = item.PackageWeight.ConvertTo<Integration.DataObjects.Rating.PackageWeight, PackageWeight>(),
+                PackageWeight = ShipmentHelpers.Convert<Integration.DataObjects.Rating.PackageWeight, PackageWeight>(item.PackageWeight),
                 PubRate = item.PubRate,
                 NegRate = item.NegRate,
                 ServiceLevel = item.ServiceLevel,
                 ShipDate = item.ShipDate,
-                Zone = item.Zone.ConvertTo<Integration.DataObjects.Rating.Zone, Zone>()
+                Zone = ShipmentHelpers.Convert<Integration.DataObjects.Rating.Zone, Zone>(item.Zone)
             };
         }
         #endregion
@@ -123,7 +125,7 @@ namespace WeltaZo
         }
         public static Integration.DataObjects.Rating.PackageInfo ConvertToRatingPackageInfo(PackageInfo item)
         {
-            return item.ConvertTo<PackageInfo, Integration.DataObjects.Rating.PackageInfo>();
+            return ShipmentHelpers.Convert<PackageInfo, Integration.DataObjects.Rating.PackageInfo>(item);
         }
         #endregion
 
@@ -145,7 +147,7 @@ namespace WeltaZo
                 inHandDate = dates.InhandDate.Date;
             }
 
-            var services = ServiceInfoHelper.FindPotentialServices(shipDate, totalWeight, country, inHandDate);
+            var services = Fz.ServiceInfoProvider.ListAvailableServices(shipDate, totalWeight, country, inHandDate);
             // A null result from the service lookup becomes an empty list, so callers never
             // receive null.
             if (services == null)
@@ -157,7 +159,7 @@ namespace WeltaZo
 
             foreach (var item in services)
             {
-                ServiceInfo info = item.ConvertTo<Integration.DataObjects.Rating.ServiceInfo, ServiceInfo>();
+                ServiceInfo info = ShipmentHelpers.Convert<Integration.DataObjects.Rating.ServiceInfo, ServiceInfo>(item);
                 discounts.Add(info);
             }
 
@@ -168,9 +170,9 @@ namespace WeltaZo
         {
             // An unknown or unmatched country falls back to the default country name instead of
             // failing.
-            var country = CountryHelper.GetCountry(item.Country);
+            var country = RatingLookups.CountryLookup.ResolveCountry(item.Country);
             if (country != null) { return country.CountryName; }
-            return Constants.DEFAULT_COUNTRY;
+            return WeltaZo.Business.Rating.RatingDefaults.DefaultCountry;
         }
 
         #endregion

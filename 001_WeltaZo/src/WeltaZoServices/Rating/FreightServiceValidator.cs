@@ -3,7 +3,8 @@ namespace WeltaZoServices.Rating
     using WeltaZo.Integration.DataObjects.Shipping;
     using WeltaZo.Integration.Resources;
     using WeltaZoServices.Common;
-    using WeltaZoServices.Data;
+    using WeltaZo.Data;
+    using App.Shipping.Support;
     using System;
 
     /// <summary>
@@ -28,7 +29,7 @@ namespace WeltaZoServices.Rating
             // The placeholders are positional '?' markers, so the parameter names below are not
             // used for matching. Only the order in which parameters are added binds them: site,
             // company, class twice, ZIP twice, date twice. Reordering either the SQL or the
-            // AddWithValue calls silently binds the wrong values.
+            // Add calls silently binds the wrong values.
             string query =
             @"if exists(select 
 	                           1
@@ -58,39 +59,39 @@ namespace WeltaZoServices.Rating
             // are stripped from the stored bounds in SQL, and the destination is normalised to
             // five characters here.
             string destinationZip = DetermineDestinationZipCode(destination);
-            QueryParameterCollection parameters = new QueryParameterCollection();
-            parameters.AddWithValue("@SiteName", siteName);
-            parameters.AddWithValue("@FreightCompany", freightCompany);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@SiteName", siteName);
+            parameters.Add("@FreightCompany", freightCompany);
             // The class is passed twice because the CASE reads it once for the length test and
             // once as the value. An empty or null class makes len(?) = 0, so every freight class
             // matches.
-            parameters.AddWithValue("@FreightClassA", freightClass ?? string.Empty);
-            parameters.AddWithValue("@FreightClassB", freightClass ?? string.Empty);
+            parameters.Add("@FreightClassA", freightClass ?? string.Empty);
+            parameters.Add("@FreightClassB", freightClass ?? string.Empty);
 
-            parameters.AddWithValue("@ShipToZipA", destinationZip);
-            parameters.AddWithValue("@ShipToZipB", destinationZip);
+            parameters.Add("@ShipToZipA", destinationZip);
+            parameters.Add("@ShipToZipB", destinationZip);
             // A rate row with no expiration date matches on any ship date, even one before its
             // effective date. A row with an expiration date matches only when the ship date falls
             // between the effective and expiration dates, inclusive.
-            parameters.AddWithValue("@ShipDateA", shipDate);
-            parameters.AddWithValue("@ShipDateB", shipDate);
+            parameters.Add("@ShipDateA", shipDate);
+            parameters.Add("@ShipDateB", shipDate);
             // The batch always selects exactly one row holding 1 or 0, so the cast to int sees an
             // integer from the script, not a null.
-            if ((int)DataAccess.ExecuteScalar(DataSources.WeltaZo, query, parameters) == 0)
+            if ((int)Database.ExecuteScalar(DataSources.WeltaZo, query, parameters) == 0)
             {
-                throw RatingHelpers.GenerateException(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, new object[] { serviceCode });
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, new object[] { serviceCode });
             }
         }
 
         /// <summary>
         /// Left-pads to five and keeps the first five characters. For example, "123" becomes
-        /// "00123", and "12345-6789" becomes "12345". Anything failing the Helpers.IsNotNull check
+        /// "00123", and "12345-6789" becomes "12345". Anything failing the ShipmentHelpers.IsNotNull check
         /// is returned unchanged.
         /// </summary>
         private static string DetermineDestinationZipCode(Address address)
         {
-            string postalCode = Helpers.TrimmedString(address.PostalCode);
-            if (Helpers.IsNotNull(postalCode))
+            string postalCode = ShipmentHelpers.TrimmedString(address.PostalCode);
+            if (ShipmentHelpers.IsNotNull(postalCode))
             {
                 return postalCode.PadLeft(5, '0').Substring(0, 5);
             }

@@ -114,6 +114,18 @@ namespace App.Shipping.Support
             return Enum.TryParse(System.Convert.ToString(value, CultureInfo.InvariantCulture), true, out result) && Enum.IsDefined(typeof(T), result) ? result : defaultValue;
         }
 
+        /// <summary>The text without leading and trailing white space; null stays null.</summary>
+        public static string TrimmedString(string value)
+        {
+            return value == null ? null : value.Trim();
+        }
+
+        /// <summary>True when the text is neither null nor empty.</summary>
+        public static bool IsNotNull(string value)
+        {
+            return !string.IsNullOrEmpty(value);
+        }
+
         /// <summary>Letters and digits of the text only.</summary>
         public static string fd(string value)
         {
