@@ -83,6 +83,7 @@ namespace ThermalLabels
 
             public string ConsigneeCompany { get; set; }
             public string ConsigneeName { get; set; }
+            public string ConsigneeAttention { get; set; }
             public string ConsigneeAddress1 { get; set; }
             public string ConsigneeAddress2 { get; set; }
             public string ConsigneeAddress3 { get; set; }

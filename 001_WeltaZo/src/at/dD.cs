@@ -23,6 +23,14 @@ namespace at
             get { return this.workstations; }
         }
 
+        /// <summary>
+        /// Drops what the store read from the licence, so the next read takes the new licence file.
+        /// </summary>
+        public void eb()
+        {
+            System.Configuration.ConfigurationManager.RefreshSection(WeltaZo.Integration.Resources.LicenseConfigSection.SectionName);
+        }
+
         internal class WorkstationAccess
         {
             /// <summary>

@@ -1,5 +1,3 @@
-using WeltaZo.Common.Helpers;
-using WeltaZo.Integration.Common.Helpers;
 using WeltaZo.Integration.DataObjects;
 using WeltaZo.Integration.DataObjects.Management;
 using System;
