@@ -633,26 +633,26 @@ end
         /// the package row, the shipment row, then reserved fields. The isolation level comes from
         /// SaveShipResultsIsolationLevel.
         /// </summary>
-        public static void SaveShipResults(TotalShipResultsForShipment shipmentResults, TotalShipResultsForPackage packageResults)
+        public static void SaveShipResults(ShipmentAuditData shipmentResults, PackageAuditData packageResults)
         {
             // The checks run before any connection is opened, so missing input never leaves a
             // partial write behind.
             if (packageResults == null)
                 throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForPackage");
 
-            if (packageResults.PackageShipResult == null)
+            if (packageResults.ShipResult == null)
                 throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForPackage.PackageShipResult");
 
-            if (packageResults.PackageShipResult.TrackingNumber == null)
+            if (packageResults.ShipResult.TrackingNumber == null)
                 throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForPackage.PackageShipResult.TrackingNumber");
 
             if (shipmentResults == null)
                 throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForShipment");
 
-            if (shipmentResults.ShipmentShipResult == null)
+            if (shipmentResults.ShipResult == null)
                 throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForShipment.ShipmentShipResult");
 
-            if (shipmentResults.ShipmentShipResult.ShippingService == null)
+            if (shipmentResults.ShipResult.ShippingService == null)
                 throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForShipment.ShipmentShipResult.ShippingService");
 
             using (var db = new DataWriter(DataSources.WeltaZo))
@@ -661,7 +661,7 @@ end
 
                 // A service whose published and negotiated charges are both 0 is skipped, so the
                 // stored charge is kept rather than replaced with zero.
-                foreach (var specialService in shipmentResults.SpecialServices)
+                foreach (var specialService in shipmentResults.SpecialServiceCharges)
                 {
                     if (specialService.PubCharge == 0 && specialService.NegCharge == 0)
                     {
@@ -678,13 +678,13 @@ end
                     var shipSpecialServiceParams = new StatementParameters();
                     shipSpecialServiceParams.Add("@pubCharge", specialService.PubCharge);
                     shipSpecialServiceParams.Add("@negCharge", specialService.NegCharge);
-                    shipSpecialServiceParams.Add("@shipmentId", shipmentResults.ShipmentId);
+                    shipSpecialServiceParams.Add("@shipmentId", shipmentResults.InternalShipmentId);
                     shipSpecialServiceParams.Add("@specialServiceName", specialService.SpecialServiceName);
 
                     db.ExecuteNonQuery(shipSpecialServiceCommand, shipSpecialServiceParams);
                 }
 
-                foreach (var specialService in packageResults.SpecialServices)
+                foreach (var specialService in packageResults.SpecialServiceCharges)
                 {
                     if (specialService.PubCharge == 0 && specialService.NegCharge == 0)
                     {
@@ -698,7 +698,7 @@ end
                     var pkgSpecialServiceParams = new StatementParameters();
                     pkgSpecialServiceParams.Add("@pubCharge", specialService.PubCharge);
                     pkgSpecialServiceParams.Add("@negCharge", specialService.NegCharge);
-                    pkgSpecialServiceParams.Add("@pkgId", packageResults.PackageId);
+                    pkgSpecialServiceParams.Add("@pkgId", packageResults.InternalIdentifier);
                     pkgSpecialServiceParams.Add("@specialServiceName", specialService.SpecialServiceName);
 
                     db.ExecuteNonQuery(pkgSpecialServiceCommand, pkgSpecialServiceParams);
@@ -731,37 +731,37 @@ end
                 // A missing delivery date is sent as an empty string. In T-SQL COALESCE returns
                 // the first non-null value, so an empty string is used and not the existing
                 // DeliveryDateTime column value.
-                packageParams.Add("@DeliveryDateTime", packageResults.PackageShipResult.DeliveryDateTime == null
+                packageParams.Add("@DeliveryDateTime", packageResults.ShipResult.DeliveryDateTime == null
                                                               ? string.Empty
-                                                              : packageResults.PackageShipResult.DeliveryDateTime.Date.ToString());
+                                                              : packageResults.ShipResult.DeliveryDateTime.Date.ToString());
                 // -1 marks "no oversize code" and nullif turns it into NULL in the column. This
                 // means a real code of -1 cannot be stored.
-                packageParams.Add("@OversizeCode", packageResults.PackageShipResult.OversizeCode.GetValueOrDefault(-1));
-                packageParams.Add("@PackageHandlingCharge", packageResults.PackageShipResult.PackageHandlingCharge);
-                packageParams.Add("@PackageSpecialServiceNegRate", packageResults.PackageShipResult.PackageSpecialServiceNegRate);
-                packageParams.Add("@PackageSpecialServicePubRate", packageResults.PackageShipResult.PackageSpecialServicePubRate);
+                packageParams.Add("@OversizeCode", packageResults.ShipResult.OversizeCode.GetValueOrDefault(-1));
+                packageParams.Add("@PackageHandlingCharge", packageResults.ShipResult.PackageHandlingCharge);
+                packageParams.Add("@PackageSpecialServiceNegRate", packageResults.ShipResult.PackageSpecialServiceNegRate);
+                packageParams.Add("@PackageSpecialServicePubRate", packageResults.ShipResult.PackageSpecialServicePubRate);
                 // If the carrier gave no ship time, the current local time is used. A carrier time
                 // is cut to its date, so it is stored as midnight.
-                packageParams.Add("@ShipDateTime", packageResults.PackageShipResult.ShipDateTime == null
+                packageParams.Add("@ShipDateTime", packageResults.ShipResult.ShipDateTime == null
                                                           ? string.Format("{0:MM/dd/yyyy HH:mm:ss.fff}", DateTime.Now)
-                                                          : string.Format("{0:MM/dd/yyyy HH:mm:ss.fff}", packageResults.PackageShipResult.ShipDateTime.Date));
-                packageParams.Add("@ShipNegRate", packageResults.PackageShipResult.ShipNegRate);
-                packageParams.Add("@ShipPubRate", packageResults.PackageShipResult.ShipPubRate);
-                packageParams.Add("@ShipWeight", packageResults.PackageShipResult.ShipWeight);
-                packageParams.Add("@DimWeight", packageResults.PackageShipResult.DimWeight);
-                packageParams.Add("@DimWeightFactor", packageResults.PackageShipResult.DimWeightFactor);
-                packageParams.Add("@ReturnTrackingNumber", packageResults.PackageShipResult.ReturnTrackingNumber == null
+                                                          : string.Format("{0:MM/dd/yyyy HH:mm:ss.fff}", packageResults.ShipResult.ShipDateTime.Date));
+                packageParams.Add("@ShipNegRate", packageResults.ShipResult.ShipNegRate);
+                packageParams.Add("@ShipPubRate", packageResults.ShipResult.ShipPubRate);
+                packageParams.Add("@ShipWeight", packageResults.ShipResult.ShipWeight);
+                packageParams.Add("@DimWeight", packageResults.ShipResult.DimWeight);
+                packageParams.Add("@DimWeightFactor", packageResults.ShipResult.DimWeightFactor);
+                packageParams.Add("@ReturnTrackingNumber", packageResults.ShipResult.ReturnTrackingNumber == null
                                                                   ? string.Empty
-                                                                  : packageResults.PackageShipResult.ReturnTrackingNumber);
-                packageParams.Add("@TrackingNumber", packageResults.PackageShipResult.TrackingNumber);
+                                                                  : packageResults.ShipResult.ReturnTrackingNumber);
+                packageParams.Add("@TrackingNumber", packageResults.ShipResult.TrackingNumber);
                 packageParams.Add("@ActualWeight", packageResults.ActualWeight);
                 // ShippingDay_ID is the ship date in yyyymmdd form turned into an int, for example
                 // 20240315, built by style 112 in SQL. The value is passed as the current
                 // culture's DateTime string, so SQL Server has to be able to parse that format.
-                packageParams.Add("@ShippingDay", packageResults.PackageShipResult.ShipDateTime == null
+                packageParams.Add("@ShippingDay", packageResults.ShipResult.ShipDateTime == null
                                                          ? DateTime.Now.ToString()
-                                                         : packageResults.PackageShipResult.ShipDateTime.Date.ToString());
-                packageParams.Add("@PackageID", packageResults.PackageId);
+                                                         : packageResults.ShipResult.ShipDateTime.Date.ToString());
+                packageParams.Add("@PackageID", packageResults.InternalIdentifier);
 
                 db.ExecuteNonQuery(packageCommand, packageParams);
 
@@ -794,31 +794,31 @@ end
 
                 var shipParams = new StatementParameters();
 
-                shipParams.Add("@RequestedService", shipmentResults.ShipmentShipResult.ShippingService.SiteServiceCode);
-                shipParams.Add("@ActualService", shipmentResults.ShipmentShipResult.ShippingService.CarrierServiceCode);
+                shipParams.Add("@RequestedService", shipmentResults.ShipResult.ShippingService.SiteServiceCode);
+                shipParams.Add("@ActualService", shipmentResults.ShipResult.ShippingService.CarrierServiceCode);
                 // CarrierService is not checked for null above, so it has to be set by the caller.
                 shipParams.Add("@CarrierServiceID", shipmentResults.CarrierService.CarrierServiceId);
-                shipParams.Add("@GrandTotalNegRate", shipmentResults.ShipmentShipResult.GrandTotalNegRate);
-                shipParams.Add("@GrandTotalPubRate", shipmentResults.ShipmentShipResult.GrandTotalPubRate);
-                shipParams.Add("@MasterTrackingNumber", shipmentResults.ShipmentShipResult.MasterTrackingNumber ?? string.Empty);
-                shipParams.Add("@RouteCode", shipmentResults.ShipmentShipResult.RouteCode ?? string.Empty);
-                shipParams.Add("@ShipmentHandlingCharge", shipmentResults.ShipmentShipResult.ShipmentHandlingCharge);
-                shipParams.Add("@ShipmentSpecialServiceNegRate", shipmentResults.ShipmentShipResult.ShipmentSpecialServiceNegRate);
-                shipParams.Add("@ShipmentSpecialServicePubRate", shipmentResults.ShipmentShipResult.ShipmentSpecialServicePubRate);
-                shipParams.Add("@TotalPackages", shipmentResults.ShipmentShipResult.TotalPackages);
-                shipParams.Add("@TotalActualWeight", shipmentResults.ShipmentShipResult.TotalActualWeight);
-                shipParams.Add("@TotalShipWeight", shipmentResults.ShipmentShipResult.TotalShipWeight);
-                shipParams.Add("@TotalPackageSpecialServiceNegRate", shipmentResults.ShipmentShipResult.TotalPackageSpecialServiceNegRate);
-                shipParams.Add("@TotalPackageSpecialServicePubRate", shipmentResults.ShipmentShipResult.TotalPackageSpecialServicePubRate);
-                shipParams.Add("@TotalShipNegRate", shipmentResults.ShipmentShipResult.TotalShipNegRate);
-                shipParams.Add("@TotalShipPubRate", shipmentResults.ShipmentShipResult.TotalShipPubRate);
-                shipParams.Add("@Zone", shipmentResults.ShipmentShipResult.Zone);
-                shipParams.Add("@ShipmentID", shipmentResults.ShipmentId);
+                shipParams.Add("@GrandTotalNegRate", shipmentResults.ShipResult.GrandTotalNegRate);
+                shipParams.Add("@GrandTotalPubRate", shipmentResults.ShipResult.GrandTotalPubRate);
+                shipParams.Add("@MasterTrackingNumber", shipmentResults.ShipResult.MasterTrackingNumber ?? string.Empty);
+                shipParams.Add("@RouteCode", shipmentResults.ShipResult.RouteCode ?? string.Empty);
+                shipParams.Add("@ShipmentHandlingCharge", shipmentResults.ShipResult.ShipmentHandlingCharge);
+                shipParams.Add("@ShipmentSpecialServiceNegRate", shipmentResults.ShipResult.ShipmentSpecialServiceNegRate);
+                shipParams.Add("@ShipmentSpecialServicePubRate", shipmentResults.ShipResult.ShipmentSpecialServicePubRate);
+                shipParams.Add("@TotalPackages", shipmentResults.ShipResult.TotalPackages);
+                shipParams.Add("@TotalActualWeight", shipmentResults.ShipResult.TotalActualWeight);
+                shipParams.Add("@TotalShipWeight", shipmentResults.ShipResult.TotalShipWeight);
+                shipParams.Add("@TotalPackageSpecialServiceNegRate", shipmentResults.ShipResult.TotalPackageSpecialServiceNegRate);
+                shipParams.Add("@TotalPackageSpecialServicePubRate", shipmentResults.ShipResult.TotalPackageSpecialServicePubRate);
+                shipParams.Add("@TotalShipNegRate", shipmentResults.ShipResult.TotalShipNegRate);
+                shipParams.Add("@TotalShipPubRate", shipmentResults.ShipResult.TotalShipPubRate);
+                shipParams.Add("@Zone", shipmentResults.ShipResult.Zone);
+                shipParams.Add("@ShipmentID", shipmentResults.InternalShipmentId);
 
                 db.ExecuteNonQuery(shipmentCommand, shipParams);
 
                 //reserved fields update
-                foreach (var reservedField in shipmentResults.ReservedFields)
+                foreach (var reservedField in shipmentResults.AuditEntries)
                 {
                     // A pair where both values are blank or whitespace is skipped. Inside the SQL,
                     // a blank single value keeps the existing column value, so reserved fields can
@@ -845,12 +845,12 @@ end
 
                 // Only ReservedField1 of the shipment is written, to ReservedFieldS1, and only
                 // when it is not blank.
-                if (shipmentResults.ShipmentReservedFields != null && shipmentResults.ShipmentReservedFields.ReservedField1 != null && !string.IsNullOrWhiteSpace(shipmentResults.ShipmentReservedFields.ReservedField1.ToString()))
+                if (shipmentResults.AuditSummary != null && shipmentResults.AuditSummary.ReservedField1 != null && !string.IsNullOrWhiteSpace(shipmentResults.AuditSummary.ReservedField1.ToString()))
                 {
                     var shipCmd = "update rstShipments set ReservedFieldS1 = IsNull(Nullif(ltrim(rtrim(@srf1)), ''), ReservedFieldS1) where ShipmentID = @shipmentID";
                     var shipParm = new StatementParameters();
-                    shipParm.Add("@srf1", shipmentResults.ShipmentReservedFields.ReservedField1.ToString());
-                    shipParm.Add("@shipmentID", shipmentResults.ShipmentId);
+                    shipParm.Add("@srf1", shipmentResults.AuditSummary.ReservedField1.ToString());
+                    shipParm.Add("@shipmentID", shipmentResults.InternalShipmentId);
                     db.ExecuteNonQuery(shipCmd, shipParm);
                 }
 
