@@ -20,7 +20,7 @@ namespace WeltaZo.RatingEngine
         
         protected virtual void ValidateLicense()
         {
-            if (!Ex.Ev.jl(Fz.Fy.FA))
+            if (!Ex.Ev.jl(WeltaZo.Business.Rating.RatingDefaults.ApplicationName))
             {
                 throw new WeltaZoException("License not valid for SOLMEREN Rating");
             }
@@ -46,7 +46,7 @@ namespace WeltaZo.RatingEngine
                     // A missing freight discount counts as zero.
                     var froDisAmount = (si.FreightDiscount != null)? si.FreightDiscount.Amount : 0;
 
-                    var rater = new NE.NC(Fz.Fy.FA, si.CarrierAbbreviation, si.RequestedService, si.FreightCompany, froDisAmount, shipDate, origin, destination, packages);
+                    var rater = new NE.NC(WeltaZo.Business.Rating.RatingDefaults.ApplicationName, si.CarrierAbbreviation, si.RequestedService, si.FreightCompany, froDisAmount, shipDate, origin, destination, packages);
                     rater.NT = true;
                     AddRate(available, rater, si);
                 }
@@ -82,11 +82,11 @@ namespace WeltaZo.RatingEngine
                 // Unavailable.
                 available.RemoveAll(item =>
                 {
-                    SG.SF m = new SG.SF(new Fz.IC() {bK = item.CarrierAbbreviation, kq = item.CarrierServiceCode, IL = item.ServiceLevel }, true, dates.ShipDate.Date);
+                    var m = new WeltaZo.Platform.Rating.TransitAggregator(new Fz.CarrierServiceInfo() {CarrierAbbreviation = item.CarrierAbbreviation, ServiceCode = item.CarrierServiceCode, ServiceLevel = item.ServiceLevel }, null, null, true, null, dates.ShipDate.Date);
 
                     try
                     {
-                        var sltRes = m.SL(shipFrom.City, shipFrom.State, fromCountryName, shipFrom.Zip, shipTo.City, shipTo.State, destinationCountryName, shipTo.Zip);
+                        var sltRes = m.Send(shipTo.City, shipTo.State, destinationCountryName, shipTo.Zip);
                         var sl = sltRes.Days;
                         item.ServiceLevel = sl;
 

@@ -9,6 +9,8 @@ using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.DataObjects;
 using Bx;
 using WeltaZo.Data;
+using App.Shipping.Support;
+using AccountIdentifier = WeltaZo.Integration.DataObjects.Rating.AccountIdentifier;
 
 namespace WeltaZo.Platform.Rating
 {
@@ -44,7 +46,7 @@ namespace WeltaZo.Platform.Rating
                 {
                     try
                     {
-                        siteService.AccountIdentifier = WeltaZo.Core.Business.Carrier.GetAccountByService(siteService.SiteName, siteService.CarrierAbbreviation, siteService.RequestedService);
+                        siteService.AccountIdentifier = WeltaZo.Business.Rating.RateSheetAccess.FindAccountIdentifier(siteService.SiteName, siteService.CarrierAbbreviation, siteService.RequestedService);
                     }
                     catch (RatingException)
                     {
@@ -84,7 +86,7 @@ namespace WeltaZo.Platform.Rating
             {
                 rates.RemoveAll(item =>
                     {
-                        var transitService = TransitServiceInfo.Create(item.SiteName, item.SiteServiceCode);
+                        var transitService = Fz.CarrierServiceInfo.GetCarrierService(item.SiteName, item.SiteServiceCode);
                         transitService.ServiceLevel = item.ServiceLevel;
                         var transitAggregator =
                             new TransitAggregator(transitService,
@@ -115,12 +117,12 @@ namespace WeltaZo.Platform.Rating
             }
 
             //This sort and sortMode applies to weight based rating as well
-            var comparator = new Comparator();
+            var comparator = new NE.PackageRateComparer();
             if (rateShopType == RateShopType.LowestNet)
             {
                 // LowestNet sorts on the negotiated rate; every other rate shop type uses the
                 // default comparator.
-                comparator = new Comparator(Comparator.RateToCompare.Neg, false);
+                comparator = new NE.PackageRateComparer(NE.PackageRateComparer.RateToCompare.Neg, false);
             }
 
             rates.Sort(comparator);
@@ -273,7 +275,7 @@ namespace WeltaZo.Platform.Rating
             return false;
         }
 
-        protected virtual PackageRateAggregator GetRateAggregator(ServiceInfo service, AddressInfo shipTo, IEnumerable<PackageInfo> items,
+        protected virtual NE.WrappedRateManager GetRateAggregator(ServiceInfo service, AddressInfo shipTo, IEnumerable<PackageInfo> items,
             RateShopDates dates)
         {
             var parcelShipDate = GetShipDate(dates);
@@ -288,12 +290,12 @@ namespace WeltaZo.Platform.Rating
             //When using direct API with rateshopping, RequestedService value is BASE for all the carriers like 
             // FedEx, DALSALOR, USPS, DAE and Post-Net, we need to pass CarrierServiceCode and CarrierAbbreviation to 
             // AddPackageRateAggregator in order to get the respective carrier in CarrierFactoryMethod
-            var udv = PackageRateAggregator.CarrierFactoryMethod(service.SiteName, service.CarrierAbbreviation, (service.FreightCompany.Length > 0));
+            var udv = Fz.CarrierRatingServiceFactory.Create(service.SiteName, service.CarrierAbbreviation, (service.FreightCompany.Length > 0));
             // AccountIdentifier must be set; GetRates either fills it from the service lookup or
             // skips the service first.
-            var currentRate = udv.CalculateRate(service.SiteName, service.RequestedService, service.CarrierAbbreviation, service.AccountIdentifier.SiteAccountName, service.AccountIdentifier.SiteAccountNumber, parcelShipDate,
+            var currentRate = udv.CreateBackgroundRatingService(service.SiteName, service.RequestedService, service.CarrierAbbreviation, service.AccountIdentifier.SiteAccountName, service.AccountIdentifier.SiteAccountNumber, parcelShipDate,
                                      shipTo, items, service.FreightCompany ?? String.Empty, freightDiscount, freightWeight, shipmentMinRate);
-            currentRate.IsRating = true;
+            currentRate.IncludeSpecialServices = true;
 
             return currentRate;
         }
@@ -302,7 +304,7 @@ namespace WeltaZo.Platform.Rating
         /// A null list or aggregator is ignored. A conversion failure is logged against the first
         /// package and that service simply gets no rate.
         /// </summary>
-        protected virtual void AddRate(List<PackageRate> rates, PackageRateAggregator aggregator, ServiceInfo service,
+        protected virtual void AddRate(List<PackageRate> rates, NE.WrappedRateManager aggregator, ServiceInfo service,
             AddressInfo shipTo, PackageInfo[] items)
         {
             if (rates == null)
@@ -315,7 +317,7 @@ namespace WeltaZo.Platform.Rating
             }
             try
             {
-                var rate = aggregator.ToPackageRate();
+                var rate = aggregator.GetRate();
                 rates.Add(rate);
             }
             catch (WeltaZoException exception)
@@ -326,20 +328,20 @@ namespace WeltaZo.Platform.Rating
                     // array, is swallowed so that one bad service does not stop rating of the
                     // rest.
                     var firstItem = items[0];
-                    ErrorParser.LogRatingError(exception, service.SiteName, shipTo, service, firstItem);
+                    NE.Qr.QB(exception, service.SiteName, shipTo, service, firstItem);
                 }
                 catch( Exception ){}
             }
         }
 
         /// <summary>
-        /// Results are cached per site and group through DataCache; a null load result becomes an
+        /// Results are cached per site and group through CacheAccessor; a null load result becomes an
         /// empty array.
         /// </summary>
         protected virtual ServiceInfo[] GetRateShopServices(string siteName, string rateShopGroup)
         {
-            var serviceRateInfo = DataCache.Load<IEnumerable<ServiceInfo>>(
-                new ServiceInfoDefinition(siteName, rateShopGroup),
+            var serviceRateInfo = CacheAccessor.GetOrLoad<IEnumerable<ServiceInfo>>(
+                new Fz.RateShopGroupCacheKey(siteName, rateShopGroup),
                 LoadRateShopServices);
 
             if( serviceRateInfo == null )
@@ -352,9 +354,9 @@ namespace WeltaZo.Platform.Rating
         /// <summary>
         /// Cache loader; the key must be a ServiceInfoDefinition.
         /// </summary>
-        private static IEnumerable<ServiceInfo> LoadRateShopServices(DataSourceKey key)
+        private static IEnumerable<ServiceInfo> LoadRateShopServices(CacheKey key)
         {
-            var def = key as ServiceInfoDefinition;
+            var def = key as Fz.RateShopGroupCacheKey;
 
             if (def == null)
             {
@@ -392,7 +394,7 @@ namespace WeltaZo.Platform.Rating
                             ";
 
             var parameters = new StatementParameters();
-            parameters.Add("@shopName", def.RateShopGroup);
+            parameters.Add("@shopName", def.RateShopGroupName);
             parameters.Add("@siteName", def.SiteName);
 
             using (var db = new DatabaseClient(DataSources.WeltaZo))
