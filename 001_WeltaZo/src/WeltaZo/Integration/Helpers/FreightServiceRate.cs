@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using WeltaZo.Integration.DataObjects.Rating;
-using clh;
 using NE;
 using WeltaZo.Carriers.Dalsalor.Services.RatingWorkers;
 
@@ -13,11 +12,11 @@ namespace WeltaZo.Integration.Helpers
 		}
 
 		/// <summary>
-		/// Returns a value built on RC.SpecialServiceName with both Sa and Sd set to zero.
+		/// Returns a value built on SpecialServiceInfo.SpecialServiceName with both charges set to zero.
 		/// </summary>
-		public override SpecialServiceCharge GetRate()
+		public override WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge GetRate()
 		{
-			return new SpecialServiceCharge(SpecialServiceInfo.SpecialServiceName)
+			return new WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge(SpecialServiceInfo.SpecialServiceName)
 			{
 				PublicCharge = decimal.Zero,
 				NegotiatedCharge = decimal.Zero
