@@ -135,6 +135,16 @@ namespace at
 
       public bool IsSuccessful { get; set; }
 
+      /// <summary>
+      /// The consolidation's tracking number; it replaces the shipment's master tracking number
+      /// when ApplyMasterTracking is set, and the packages' when ApplyPackageTracking is set.
+      /// </summary>
+      public string MasterTrackingNumber { get; set; }
+
+      public bool ApplyMasterTracking { get; set; }
+
+      public bool ApplyPackageTracking { get; set; }
+
       public decimal ShipPubRate { get; set; }
 
       public decimal ShipNegRate { get; set; }

@@ -1773,7 +1773,7 @@ end";
                 StatementParameters parms = new StatementParameters();
                 parms.Add("@requestedService", shipmentResults.ShipResult.ShippingService.SiteServiceCode);
                 parms.Add("@actualService", shipmentResults.ShipResult.ShippingService.CarrierServiceCode);
-                parms.Add("@carrierService_Id", shipmentResults.np.GI);
+                parms.Add("@carrierService_Id", shipmentResults.CarrierService.CarrierServiceId);
                 parms.Add("@grandTotalNegRate", shipmentResults.ShipResult.GrandTotalNegRate);
                 parms.Add("@grandTotalPubRate", shipmentResults.ShipResult.GrandTotalPubRate);
                 parms.Add("@masterTrackingNumber", shipmentResults.ShipResult.MasterTrackingNumber);
@@ -1792,26 +1792,26 @@ end";
                 parms.Add("@shipmentID", shipmentResults.InternalShipmentId);
                 helper.ExecuteNonQuery(sql, parms);
 
-                // For a single-package rating (ns set with a package id), the shipment totals are
+                // For a single-package rating (Processed set with a package id), the shipment totals are
                 // also copied onto that one package.
-                if (shipmentResults.Processed && shipmentResults.nv != 0)
+                if (shipmentResults.Processed && shipmentResults.InternalPackageId != 0)
                 {
                     const string pSql = @"update rstPackages set  ShipPubRate = @shipPubRate, ShipNegRate = @shipNegRate where PackageID = @packageID";
                     StatementParameters pParms = new StatementParameters();
                     pParms.Add("@shipPubRate", shipmentResults.ShipResult.TotalShipPubRate);
                     pParms.Add("@shipNegRate", shipmentResults.ShipResult.TotalShipNegRate);
-                    pParms.Add("@packageID", shipmentResults.nv);
+                    pParms.Add("@packageID", shipmentResults.InternalPackageId);
                     helper.ExecuteNonQuery(pSql, pParms);
                 }
 
                 // The BOL number is written to every freight detail row of the shipment, and only
                 // when one is supplied.
-                if (!string.IsNullOrEmpty(shipmentResults.ny))
+                if (!string.IsNullOrEmpty(shipmentResults.BolNumber))
                 {
                     const string sFStr =
                         @"update rstShipmentFreightDetail set  BOLNumber = @bolId where Shipment_ID = @shipmentID ";
                     StatementParameters spParms = new StatementParameters();
-                    spParms.Add("@bolId", shipmentResults.ny);
+                    spParms.Add("@bolId", shipmentResults.BolNumber);
                     spParms.Add("@shipmentID", shipmentResults.InternalShipmentId);
                     helper.ExecuteNonQuery(sFStr, spParms);
                 }
@@ -1825,37 +1825,37 @@ end";
         /// <param name="result">The result.</param>
         public static void yr(Shipment shipment, ConsolidationResult result)
         {
-            // A null result, one with id false, or one without a service saves nothing and returns
+            // A null result, one not consolidated, or one without a service saves nothing and returns
             // quietly. A null shipment with a usable result is an error.
             if (result == null)
                 return;
             if (shipment == null)
                 throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Shipment");
-            if (!result.id)
+            if (!result.IsConsolidated)
                 return;
-            if (result.ig == null)
+            if (result.SiteService == null)
                 return;
 
             // When the consolidated service has no carrier service code, it is looked up from the
             // site service. If that lookup fails, nothing is saved. A successful lookup writes the
             // code back onto the result.
-            if (String.IsNullOrEmpty(result.ig.CarrierServiceCode))
+            if (String.IsNullOrEmpty(result.SiteService.CarrierServiceCode))
             {
                 // load
-                CarrierServiceInfo ical = CarrierServiceInfo.GetCarrierService(shipment.ShipmentIdentifier.SiteName, result.ig.SiteServiceCode);
+                CarrierServiceInfo ical = CarrierServiceInfo.GetCarrierService(shipment.ShipmentIdentifier.SiteName, result.SiteService.SiteServiceCode);
                 if (ical == null)
                     return;
-                result.ig.CarrierServiceCode = ical.ServiceCode;
+                result.SiteService.CarrierServiceCode = ical.ServiceCode;
             }
             using (DataWriter helper = new DataWriter(DataSources.WeltaZo))
             {
                 helper.BeginTransaction(SaveIsolationLevel);
-                // The consolidation tracking number goes to the shipment master only when im is
-                // set, and to the packages only when ip is set. An empty value keeps each existing
+                // The consolidation tracking number goes to the shipment master only when ApplyMasterTracking is
+                // set, and to the packages only when ApplyPackageTracking is set. An empty value keeps each existing
                 // tracking number through coalesce(NullIf(...)).
-                string master = !String.IsNullOrEmpty(result.ij) && result.im ? result.ij : String.Empty;
-                string package = !String.IsNullOrEmpty(result.ij) && result.ip ? result.ij : String.Empty;
-                if (!result.ia)
+                string master = !String.IsNullOrEmpty(result.MasterTrackingNumber) && result.ApplyMasterTracking ? result.MasterTrackingNumber : String.Empty;
+                string package = !String.IsNullOrEmpty(result.MasterTrackingNumber) && result.ApplyPackageTracking ? result.MasterTrackingNumber : String.Empty;
+                if (!result.IsSuccessful)
                 {
                     // Switches the shipment to the consolidated service of the same carrier as its
                     // current service and sets ConsolFlag. The join starts from the current
@@ -1882,15 +1882,15 @@ end";
                     clearParms.Add("@SiteName", shipment.ShipmentIdentifier.SiteName);
                     clearParms.Add("@OrderNumber", shipment.ShipmentIdentifier.OrderNumber);
                     clearParms.Add("@ShipmentNumber", shipment.ShipmentIdentifier.ShipmentNumber);
-                    clearParms.Add("@ActualService", result.ig.CarrierServiceCode);
+                    clearParms.Add("@ActualService", result.SiteService.CarrierServiceCode);
                     helper.ExecuteNonQuery(clearSql, clearParms);
                 }
                 else
                 {
                     // Special service charges are matched by the site, order and shipment numbers
-                    // in result.hH, not by the shipment argument. Services with both charges zero
+                    // in result.Identifier, not by the shipment argument. Services with both charges zero
                     // are skipped.
-                    foreach (WeltaZo.Integration.SpecialServiceCharge svc in result.iC)
+                    foreach (WeltaZo.Integration.SpecialServiceCharge svc in result.ConsolidatingFees)
                     {
                         if (!(svc.PubCharge == decimal.Zero && svc.NegCharge == decimal.Zero))
                         {
@@ -1899,9 +1899,9 @@ end";
                             StatementParameters ssParm = new StatementParameters();
                             ssParm.Add("@pubCharge", svc.PubCharge);
                             ssParm.Add("@negCharge", svc.NegCharge);
-                            ssParm.Add("@siteName", result.hH.SiteName);
-                            ssParm.Add("@orderNumber", result.hH.OrderNumber);
-                            ssParm.Add("@shipmentNumber", result.hH.ShipmentNumber);
+                            ssParm.Add("@siteName", result.Identifier.SiteName);
+                            ssParm.Add("@orderNumber", result.Identifier.OrderNumber);
+                            ssParm.Add("@shipmentNumber", result.Identifier.ShipmentNumber);
                             ssParm.Add("@specialServiceName", svc.SpecialServiceName);
                             helper.ExecuteNonQuery(ssSql, ssParm);
                         }
@@ -1909,7 +1909,7 @@ end";
                     // Only SHIP and HOLD packages receive the new rates. Per piece: the total is
                     // split evenly by the shipment's TotalPackages, with 0 treated as 1. For
                     // example, 30.00 over 3 packages gives 10.00 each.
-                    if (result.hX == ConsolidationResult.ConsolidateRateType.PerPiece)
+                    if (result.RateType == ConsolidationResult.ConsolidateRateType.PerPiece)
                     {
                         const string packagesSql =
                             @"update rstPackages set 
@@ -1924,8 +1924,8 @@ end";
                                     ";
                         StatementParameters packageParams = new StatementParameters();
                         packageParams.Add("@PackageMaster", package);
-                        packageParams.Add("@ShipPubRate", result.@is);
-                        packageParams.Add("@ShipNegRate", result.iv);
+                        packageParams.Add("@ShipPubRate", result.ShipPubRate);
+                        packageParams.Add("@ShipNegRate", result.ShipNegRate);
                         packageParams.Add("@PackagesSiteName", shipment.ShipmentIdentifier.SiteName);
                         packageParams.Add("@PackagesOrderNumber", shipment.ShipmentIdentifier.OrderNumber);
                         packageParams.Add("@PackagesShipmentNumber", shipment.ShipmentIdentifier.ShipmentNumber);
@@ -1950,8 +1950,8 @@ end";
                         // ship weight of 20 gives 2.00, so a 5-unit package gets 10.00. A zero
                         // TotalShipWeight throws DivideByZeroException before the package update
                         // runs.
-                        decimal shippubRate = result.@is / shipment.ShipResult.TotalShipWeight;
-                        decimal shipNegRate = result.iv / shipment.ShipResult.TotalShipWeight;
+                        decimal shippubRate = result.ShipPubRate / shipment.ShipResult.TotalShipWeight;
+                        decimal shipNegRate = result.ShipNegRate / shipment.ShipResult.TotalShipWeight;
                         StatementParameters packageParams = new StatementParameters();
                         packageParams.Add("@PackageMaster", package);
                         packageParams.Add("@ShipPubRate", shippubRate);
@@ -1989,20 +1989,20 @@ end";
                                     ";
                     StatementParameters parms = new StatementParameters();
                     parms.Add("@Master", master);
-                    parms.Add("@TotalShipPubRate", result.@is);
-                    parms.Add("@TotalShipNegRate", result.iv);
-                    parms.Add("@TotalSpmtSSPubRateA", result.ix);
-                    parms.Add("@TotalSpmtSSNegRateA", result.iz);
+                    parms.Add("@TotalShipPubRate", result.ShipPubRate);
+                    parms.Add("@TotalShipNegRate", result.ShipNegRate);
+                    parms.Add("@TotalSpmtSSPubRateA", result.SpecialServicePubRate);
+                    parms.Add("@TotalSpmtSSNegRateA", result.SpecialServiceNegRate);
                     // The same values are bound under two names because each name can be used only
                     // once per statement. The A and B copies must always match.
-                    parms.Add("@GrandTotalShipPubRate", result.@is);
-                    parms.Add("@TotalSpmtSSPubRateB", result.ix);
-                    parms.Add("@GrandTotalShipNegRate", result.iv);
-                    parms.Add("@TotalSpmtSSNegRateB", result.iz);
+                    parms.Add("@GrandTotalShipPubRate", result.ShipPubRate);
+                    parms.Add("@TotalSpmtSSPubRateB", result.SpecialServicePubRate);
+                    parms.Add("@GrandTotalShipNegRate", result.ShipNegRate);
+                    parms.Add("@TotalSpmtSSNegRateB", result.SpecialServiceNegRate);
                     parms.Add("@SiteName", shipment.ShipmentIdentifier.SiteName);
                     parms.Add("@OrderNumber", shipment.ShipmentIdentifier.OrderNumber);
                     parms.Add("@ShipmentNumber", shipment.ShipmentIdentifier.ShipmentNumber);
-                    parms.Add("@ActualService", result.ig.CarrierServiceCode);
+                    parms.Add("@ActualService", result.SiteService.CarrierServiceCode);
                     helper.ExecuteNonQuery(shipmentsSql, parms);
                 }
                 helper.Commit();

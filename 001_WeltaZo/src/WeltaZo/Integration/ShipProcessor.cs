@@ -142,6 +142,7 @@ namespace WeltaZo.Integration
 
 		private List<SpecialServiceCharge> specialServiceCharges = new List<SpecialServiceCharge>();
 		private readonly LN.ServiceConfiguration serviceSettings;
+		private readonly Fz.CarrierServiceInfo carrierService;
 		private bool processed;
 		private int resultCode;
 		private string resultMessage;
@@ -171,6 +172,7 @@ namespace WeltaZo.Integration
 			// Settings are looked up by CarrierServiceCode. SiteServiceCode is used only when
 			// CarrierServiceCode is null or empty.
 			serviceSettings = App.ServiceCaching.SiteRateSettingsFactory.GetService(shipment.ShipmentInfo.ShipmentIdentifier.SiteName, string.IsNullOrEmpty(requestedService.CarrierServiceCode) ? requestedService.SiteServiceCode : requestedService.CarrierServiceCode, string.Empty);
+			carrierService = Fz.CarrierServiceInfo.GetCarrierService(shipment.ShipmentInfo.ShipmentIdentifier.SiteName, requestedService.SiteServiceCode);
 		}
 
 		public ShipmentIdentifier ShipmentIdentifier => shipmentIdentifier;
@@ -196,6 +198,15 @@ namespace WeltaZo.Integration
 		}
 
 		public LN.ServiceConfiguration ServiceSettings => serviceSettings;
+
+		public Fz.CarrierServiceInfo CarrierService => carrierService;
+
+		/// <summary>
+		///     The package rated alone, when the shipment is rated for one package (0 otherwise).
+		/// </summary>
+		public int InternalPackageId { get; set; }
+
+		public string BolNumber { get; set; }
 
 		public bool Processed
 		{
