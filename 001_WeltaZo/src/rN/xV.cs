@@ -1714,10 +1714,10 @@ end";
                     }
                 }
 
-                foreach (PackageReservedFields mResults in shipmentResults.AuditEntries)
+                foreach (WeltaZo.Core.Processing.PackagePrintInfo mResults in shipmentResults.AuditEntries)
                 {
-                    var rf1 = mResults.ReservedField1 == null ? string.Empty : mResults.ReservedField1.ToString();
-                    var rf2 = mResults.ReservedField2 == null ? string.Empty : mResults.ReservedField2.ToString();
+                    var rf1 = mResults.PrintFormatter == null ? string.Empty : mResults.PrintFormatter.ToString();
+                    var rf2 = mResults.SummaryFormatter == null ? string.Empty : mResults.SummaryFormatter.ToString();
 
                     // Package reserved fields are written only when at least one has non-blank
                     // text. In the SQL, a blank or trimmed-empty value keeps the existing column,
@@ -1735,12 +1735,12 @@ end";
 
                 // The shipment reserved field is written only when it holds non-blank text, and
                 // blank text never clears the stored value.
-                if (shipmentResults.AuditSummary != null && shipmentResults.AuditSummary.ReservedField1 != null && !string.IsNullOrWhiteSpace(shipmentResults.AuditSummary.ReservedField1.ToString()))
+                if (shipmentResults.AuditSummary != null && shipmentResults.AuditSummary.PrintFormatter != null && !string.IsNullOrWhiteSpace(shipmentResults.AuditSummary.PrintFormatter.ToString()))
                 {
                     const string shmptSql = @"update rstShipments set ReservedFieldS1 = IsNull(Nullif(ltrim(rtrim(@srf1)), ''), ReservedFieldS1) where ShipmentID = @shipmentID";
                     StatementParameters shmptSqlParm = new StatementParameters();
 
-                    shmptSqlParm.Add("@srf1", shipmentResults.AuditSummary.ReservedField1.ToString());
+                    shmptSqlParm.Add("@srf1", shipmentResults.AuditSummary.PrintFormatter.ToString());
                     shmptSqlParm.Add("@shipmentID", shipmentResults.InternalShipmentId);
                     helper.ExecuteNonQuery(shmptSql, shmptSqlParm);
                 }
@@ -2014,7 +2014,7 @@ end";
         /// </summary>
         /// <param name="identifier">The identifier.</param>
         /// <returns></returns>
-        public static ShipmentReservedFields ys(ShipmentIdentifier identifier)
+        public static WeltaZo.Core.Processing.ShipmentPrintInfo ys(ShipmentIdentifier identifier)
         {
             // All three parts of the identifier are required, because the shipment is found by
             // them.
@@ -2041,14 +2041,14 @@ end";
             sqlParameters.Add("@siteName", identifier.SiteName);
             sqlParameters.Add("@orderNumber", identifier.OrderNumber);
             sqlParameters.Add("@shipmentNumber", identifier.ShipmentNumber);
-            var result = new ShipmentReservedFields(identifier);
+            var result = new WeltaZo.Core.Processing.ShipmentPrintInfo(identifier);
             using (IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, sql, sqlParameters))
             {
-                // The reserved field always comes back as a 50-long ReservedFieldValue. When no shipment row is
+                // The reserved field always comes back as a 50-wide FixedWidthFormatter. When no shipment row is
                 // read, it is returned without text set.
-                result.ReservedField1 = new ReservedFieldValue(50);
+                result.PrintFormatter = new WeltaZo.Core.Processing.FixedWidthFormatter(50);
                 if (reader.Read())
-                    result.ReservedField1.SetValue(0, reader["ReservedFieldS1"].ToString());
+                    result.PrintFormatter.Insert(0, reader["ReservedFieldS1"].ToString());
             }
 
             return result;

@@ -150,7 +150,7 @@ namespace WeltaZo.Core
 			// check and the child lists that a live package gets.
 			if (package.Status == PackageStatus.Voided)
 			{
-				Db.Package.AddPackage(InternalShipmentIdentifier, package, attributes);
+				WeltaZo.Integration.Data.PackageDataProvider.AddPackage(InternalShipmentIdentifier, package, attributes);
 
 				shipmentInfo.Packages = shipmentInfo.Packages.FindAndRemove(package,
 					(item) => item.PackageIdentifier.PackageNumber == package.PackageIdentifier.PackageNumber &&
@@ -181,7 +181,7 @@ namespace WeltaZo.Core
 				ValidateIdentifiers(shipmentInfo.ShipmentIdentifier, package.PackageIdentifier);
 				// The package row is written before its hazmat, commodity, special service and
 				// SWOG rows, because those rows are keyed by the package's identifiers.
-				Db.Package.AddPackage(InternalShipmentIdentifier, package, attributes);
+				WeltaZo.Integration.Data.PackageDataProvider.AddPackage(InternalShipmentIdentifier, package, attributes);
 				// The package joins the in-memory list before its children are saved. If a later
 				// duplicate check throws, the package and any children already written stay in the
 				// data store and in the list.
@@ -210,7 +210,7 @@ namespace WeltaZo.Core
 							throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemAlreadyExists, "Package Hazmat", itemName);
 						}
 
-						Db.Package.AddPackageHazmat(package.InternalIdentifier, item);
+						WeltaZo.Integration.Data.PackageDataProvider.AddPackageHazmat(package.InternalIdentifier, item);
 					}
 				}
 
@@ -229,7 +229,7 @@ namespace WeltaZo.Core
 								item.InvoiceLineNumber, package.PackageIdentifier.PackageNumber);
 						}
 
-						Db.Package.AddPackageCommodity(package.InternalIdentifier, item);
+						WeltaZo.Integration.Data.PackageDataProvider.AddPackageCommodity(package.InternalIdentifier, item);
 					}
 				}
 
@@ -249,7 +249,7 @@ namespace WeltaZo.Core
 						if (siteService == null)
 							throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShippingServiceRequiredForSpecialService);
 
-						Db.Package.AddPackageSpecialService(package.InternalIdentifier, siteService, 
+						WeltaZo.Integration.Data.PackageDataProvider.AddPackageSpecialService(package.InternalIdentifier, siteService, 
 							package.PackageIdentifier, item);
 					}
 				}
@@ -266,7 +266,7 @@ namespace WeltaZo.Core
 							throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemAlreadyExists, "Swog Order", item.OrderNumber);
 						}
 
-						Db.Package.AddSwog(package.PackageIdentifier, item);
+						WeltaZo.Integration.Data.PackageDataProvider.SaveSwogOrder(package.PackageIdentifier, item);
 					}
 				}
 			}
@@ -298,7 +298,7 @@ namespace WeltaZo.Core
 				        + (hazmat.TechnicalName ?? string.Empty), itemName, StringComparison.CurrentCulture) == 0);
 			}
 
-			Db.Package.AddPackageHazmat(package.InternalIdentifier, item);
+			WeltaZo.Integration.Data.PackageDataProvider.AddPackageHazmat(package.InternalIdentifier, item);
 			package.PackageHazmatList = package.PackageHazmatList.Append(item);
 		}
 
@@ -324,7 +324,7 @@ namespace WeltaZo.Core
 																			  commodity.InvoiceLineNumber == item.InvoiceLineNumber);
 			}
 
-			Db.Package.AddPackageCommodity(package.InternalIdentifier, item);
+			WeltaZo.Integration.Data.PackageDataProvider.AddPackageCommodity(package.InternalIdentifier, item);
 			package.PackageCommodityList = package.PackageCommodityList.Append(item);
 		}
 
@@ -348,7 +348,7 @@ namespace WeltaZo.Core
 
 			CheckPackageForEdit(identifier.PackageNumber);
 
-			Db.Package.AddSwog(identifier, item);
+			WeltaZo.Integration.Data.PackageDataProvider.SaveSwogOrder(identifier, item);
 			package.SwogOrders = package.SwogOrders.Append(item);
 		}
 
@@ -394,7 +394,7 @@ namespace WeltaZo.Core
 			// nor added to the in-memory list.
 			if (InternalShipmentId != null)
 			{
-				Db.Shipment.AddReferenceAddresss((int) InternalShipmentId, address);
+				rN.xV.yo((int) InternalShipmentId, address);
 				shipmentInfo.ReferenceAddresses = shipmentInfo.ReferenceAddresses.Append(address);
 			}
 		}
@@ -430,7 +430,7 @@ namespace WeltaZo.Core
 
 			SiteService siteService = shipmentInfo.RequestedService.Item as SiteService;
 
-			Db.Package.AddPackageSpecialService(package.InternalIdentifier, siteService, package.PackageIdentifier, item);
+			WeltaZo.Integration.Data.PackageDataProvider.AddPackageSpecialService(package.InternalIdentifier, siteService, package.PackageIdentifier, item);
 			package.SpecialServices = package.SpecialServices.Append(item);
 		}
 
@@ -463,7 +463,7 @@ namespace WeltaZo.Core
 
 			SiteService siteService = shipmentInfo.RequestedService.Item as SiteService;
 
-			Db.Package.AddPackageSpecialService(package.InternalIdentifier, siteService, package.PackageIdentifier, item);
+			WeltaZo.Integration.Data.PackageDataProvider.AddPackageSpecialService(package.InternalIdentifier, siteService, package.PackageIdentifier, item);
 			package.SpecialServices = package.SpecialServices.Append(item);
 		}
 
@@ -567,7 +567,7 @@ namespace WeltaZo.Core
 			}
 
 			// The SiteService cast cannot be null here because string items were rejected above.
-			Db.Shipment.AddShipmentSpecialService(shipmentInfo.RequestedService.Item as SiteService,
+			rN.xV.yj(shipmentInfo.RequestedService.Item as SiteService,
 												  InternalShipmentIdentifier,
 												  specialService);
 			shipmentInfo.SpecialServices = shipmentInfo.SpecialServices.Append(specialService);
@@ -587,7 +587,7 @@ namespace WeltaZo.Core
 				{
 					if (package.SpecialServices.Any(x => x.SpecialServiceName.Equals(specialService.SpecialServiceName, StringComparison.InvariantCultureIgnoreCase)))
 					{
-						Db.Package.RemovePackageSpecialService(package.PackageIdentifier, specialService.SpecialServiceName);
+						WeltaZo.Integration.Data.PackageDataProvider.DeletePackageSpecialService(package.PackageIdentifier, specialService.SpecialServiceName);
 
 						package.SpecialServices = package.SpecialServices
 							.FindAndRemove(x => x.SpecialServiceName.Equals(specialService.SpecialServiceName, StringComparison.InvariantCultureIgnoreCase));
@@ -614,7 +614,7 @@ namespace WeltaZo.Core
 				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.PackageNotFound, OrderNumber, ShipmentNumber, identifier.PackageNumber);
 
 			CheckPackageForEdit(identifier.PackageNumber);
-			Db.Package.RemoveSwog(identifier, swog);
+			WeltaZo.Integration.Data.PackageDataProvider.DeleteSwogOrder(identifier, swog);
 			package.SwogOrders = package.SwogOrders.FindAndRemove(swog,
 				s => s.OrderNumber == swog.OrderNumber && s.PackageNumber == swog.PackageNumber && s.ProductCode == swog.ProductCode);
 		}
@@ -724,7 +724,7 @@ namespace WeltaZo.Core
 
 			// Marks the shipment as sent after shipping. It also runs when no labels were
 			// requested.
-			Db.Sent.Shipment(ShipmentInfo.ShipmentIdentifier);
+			WeltaZo.DataAccess.ShipmentCacheProvider.RemoveShipment(ShipmentInfo.ShipmentIdentifier);
 
 			return labels;
 		}
@@ -749,7 +749,7 @@ namespace WeltaZo.Core
 			// The data store decides the final shipment status from the Shipped request and the
 			// package status flags. The flags are taken before the in-memory Held packages are
 			// changed below.
-			shipmentInfo.ShipmentStatus = Db.Shipment.ShipmentStatusUpdate(InternalShipmentIdentifier,
+			shipmentInfo.ShipmentStatus = rN.xV.yt(InternalShipmentIdentifier,
 				shipmentInfo.PackageCountForLabels,
 				ShipmentStatus.Shipped,
 				hasClosedPackage,
@@ -786,7 +786,7 @@ namespace WeltaZo.Core
 
 			// The package flags are captured before the loop below, so hasShipmentPackage reflects
 			// the packages that are about to become Held.
-			shipmentInfo.ShipmentStatus = Db.Shipment.ShipmentStatusUpdate(InternalShipmentIdentifier,
+			shipmentInfo.ShipmentStatus = rN.xV.yt(InternalShipmentIdentifier,
 				shipmentInfo.PackageCountForLabels,
 				ShipmentStatus.Held,
 				hasClosedPackage,
@@ -864,7 +864,7 @@ namespace WeltaZo.Core
 				if (packageBehaviour != null && packageBehaviour.Hold)
 				{
 					package.Status = PackageStatus.Held;
-					Db.Package.PackageStatusUpdate(package.PackageIdentifier, package.Status);
+					WeltaZo.Integration.Data.PackageDataProvider.UpdatePackageStatus(package.PackageIdentifier, package.Status);
 					UpdateShipmentStatusForPackageStatusChange(package.Status);
 				}
 
@@ -881,7 +881,7 @@ namespace WeltaZo.Core
 			if (packageBehaviour != null)
 			{
 				package.Status = packageBehaviour.Hold ? PackageStatus.Held : package.Status;
-				Db.Package.PackageStatusUpdate(package.PackageIdentifier, package.Status);
+				WeltaZo.Integration.Data.PackageDataProvider.UpdatePackageStatus(package.PackageIdentifier, package.Status);
 				Hold();
 			}
 
@@ -901,7 +901,7 @@ namespace WeltaZo.Core
 			if (account != null && !account.HasShipment)
 			{
 				account.HasShipment = true;
-				Db.DataAccess.UpdateAccountHasShipment(account.SiteName, account.AccountNumber, true);
+				global::DataAccess.ManagementDataManager.UpdateAccountHasShipments(account.SiteName, account.AccountNumber, true);
 			}
 		}
 
@@ -928,11 +928,11 @@ namespace WeltaZo.Core
 					if (InternalShipmentIdentifier != null)
 					{
 						ShipmentInfo.ShipmentStatus =
-							Db.Shipment.ShipmentStatusDetermineHeld(InternalShipmentIdentifier);
+							rN.xV.xW(InternalShipmentIdentifier);
 					}
 					else
 					{
-						ShipmentInfo.ShipmentStatus = Db.Shipment.ShipmentStatusDetermineHeld(SiteName,
+						ShipmentInfo.ShipmentStatus = rN.xV.xX(SiteName,
 																							  OrderNumber,
 																							  ShipmentNumber);
 					}
@@ -952,18 +952,18 @@ namespace WeltaZo.Core
 					if (InternalShipmentIdentifier != null)
 					{
 						ShipmentInfo.ShipmentStatus =
-							Db.Shipment.ShipmentStatusDetermineHeld(InternalShipmentIdentifier);
+							rN.xV.xW(InternalShipmentIdentifier);
 					}
 					else
 					{
-						ShipmentInfo.ShipmentStatus = Db.Shipment.ShipmentStatusDetermineHeld(SiteName,
+						ShipmentInfo.ShipmentStatus = rN.xV.xX(SiteName,
 																							  OrderNumber,
 																							  ShipmentNumber);
 					}
 				}
 			}
 
-			Db.Sent.Shipment(ShipmentInfo.ShipmentIdentifier);
+			WeltaZo.DataAccess.ShipmentCacheProvider.RemoveShipment(ShipmentInfo.ShipmentIdentifier);
 		}
 
 		private void SetPackageStatusBehaviour(Package p, ShipPackageRequestBehaviour behaviour)
@@ -979,7 +979,7 @@ namespace WeltaZo.Core
 			if (behaviour.FromHold.Reprocess == false)
 			{
 				p.Status = behaviour.Hold ? PackageStatus.Held : PackageStatus.Shipped;
-				Db.Package.PackageStatusUpdate(p.PackageIdentifier, p.Status);
+				WeltaZo.Integration.Data.PackageDataProvider.UpdatePackageStatus(p.PackageIdentifier, p.Status);
 				return;
 			}
 
@@ -1133,7 +1133,7 @@ namespace WeltaZo.Core
 
 			// Unlike most setters, this checks only for Closed, not for New or Voided, so export
 			// data can change on a Shipped or Held shipment.
-			Db.Shipment.ShipmentExportSet(shipmentInfo.ShipmentIdentifier, exportInfo);
+			rN.xV.yn(shipmentInfo.ShipmentIdentifier, exportInfo);
 			shipmentInfo.ShipmentExport = exportInfo;
 		}
 
@@ -1143,7 +1143,7 @@ namespace WeltaZo.Core
 		public void RemoveShipmentExport()
 		{
 			CheckShipmentForEdit();
-			Db.Shipment.ShipmentExportRemove(shipmentInfo.ShipmentIdentifier);
+			rN.xV.ya(shipmentInfo.ShipmentIdentifier);
 			shipmentInfo.ShipmentExport = null;
 		}
 
@@ -1156,7 +1156,7 @@ namespace WeltaZo.Core
 			CheckShipmentForEdit();
 			// The data store removes the given address. The in-memory list drops the entry with
 			// the same address type, so one address per type is assumed.
-			Db.Shipment.ReferenceAddressRemove(InternalShipmentIdentifier, address);
+			rN.xV.yb(InternalShipmentIdentifier, address);
 
 			shipmentInfo.ReferenceAddresses =
 				shipmentInfo.ReferenceAddresses.FindAndRemove(address, item => item.AddressType == address.AddressType);
@@ -1169,7 +1169,7 @@ namespace WeltaZo.Core
 		public void RemoveShipmentSpecialService(SpecialService item)
 		{
 			CheckShipmentForEdit();
-			Db.Shipment.RemoveShipmentSpecialService(InternalShipmentIdentifier, item.SpecialServiceName);
+			rN.xV.yd(InternalShipmentIdentifier, item.SpecialServiceName);
 
 			shipmentInfo.SpecialServices =
 				shipmentInfo.SpecialServices.FindAndRemove(x => x.SpecialServiceName.Equals(item.SpecialServiceName, StringComparison.InvariantCultureIgnoreCase));
@@ -1206,7 +1206,7 @@ namespace WeltaZo.Core
 			if (forceRemove == false)
 				CheckPackageForEdit(identifier.PackageNumber);
 
-			Db.Package.RemovePackageSpecialService(package.PackageIdentifier, item.SpecialServiceName);
+			WeltaZo.Integration.Data.PackageDataProvider.DeletePackageSpecialService(package.PackageIdentifier, item.SpecialServiceName);
 			package.SpecialServices =
 				package.SpecialServices.FindAndRemove(x => x.SpecialServiceName.Equals(item.SpecialServiceName, StringComparison.InvariantCultureIgnoreCase));
 		}
@@ -1227,7 +1227,7 @@ namespace WeltaZo.Core
 			CheckPackageForEdit(identifier.PackageNumber);
 			// Hazmat is removed by proper shipping name only, ignoring case, so all entries with
 			// that name go even when their technical names differ.
-			Db.Package.RemovePackageHazmat(identifier, item.ProperShippingName);
+			WeltaZo.Integration.Data.PackageDataProvider.DeletePackageHazmat(identifier, item.ProperShippingName);
 			package.PackageHazmatList =
 				package.PackageHazmatList.FindAndRemove(
 					x => x.ProperShippingName.Equals(item.ProperShippingName, StringComparison.InvariantCultureIgnoreCase));
@@ -1248,7 +1248,7 @@ namespace WeltaZo.Core
 			CheckPackageForEdit(identifier.PackageNumber);
 			// Commodities are removed by part number only, so every line with that part number
 			// goes, whatever the sales order or invoice line.
-			Db.Package.RemovePackageCommodity(identifier, item.PartNumber);
+			WeltaZo.Integration.Data.PackageDataProvider.DeletePackageCommodity(identifier, item.PartNumber);
 			package.PackageCommodityList =
 				package.PackageCommodityList.FindAndRemove(
 					x => x.PartNumber.Equals(item.PartNumber, StringComparison.InvariantCultureIgnoreCase));
@@ -1266,7 +1266,7 @@ namespace WeltaZo.Core
 			if (package == null) return;
 			CheckPackageForEdit(identifier.PackageNumber);
 
-			Db.Package.PackageDelete(package.PackageIdentifier);
+			WeltaZo.Integration.Data.PackageDataProvider.DeleteOrderPackage(package.PackageIdentifier);
 			shipmentInfo.Packages =
 				shipmentInfo.Packages.FindAndRemove(x => x.PackageIdentifier.PackageNumber.Equals(package.PackageIdentifier.PackageNumber));
 		}
@@ -1294,7 +1294,7 @@ namespace WeltaZo.Core
 				if (site.DoesRateShopGroupExist(service.Item.ToString()) == false)
 					throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "RateShopGroup", service.Item);
 
-				Db.Shipment.SaveRateShopGroup(shipmentInfo.ShipmentIdentifier, service.Item.ToString());
+				rN.xV.ym(shipmentInfo.ShipmentIdentifier, service.Item.ToString());
 				return;
 			}
 
@@ -1316,7 +1316,7 @@ namespace WeltaZo.Core
 			shipmentInfo.RequestedService.Item = siteService;
 			shipmentInfo.SiteAccount = accountIdentifier;
 
-			Db.Shipment.SetShippingService(shipmentInfo.ShipmentIdentifier, siteService, accountIdentifier);
+			rN.xV.yk(shipmentInfo.ShipmentIdentifier, siteService, accountIdentifier);
 		}
 
 		/// <summary>
@@ -1483,7 +1483,7 @@ namespace WeltaZo.Core
 			// blocks creation, whatever the shipment number.
 			if (!behaviour.AllowDuplicateOrder)
 			{
-				if (Db.Shipment.ShippingOrderExists(shipmentInfo.ShipmentIdentifier.SiteName, shipmentInfo.ShipmentIdentifier.OrderNumber))
+				if (rN.xV.xY(shipmentInfo.ShipmentIdentifier.SiteName, shipmentInfo.ShipmentIdentifier.OrderNumber))
 					throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.OrderAlreadyExistsDuplicateNotPermitted, shipmentInfo.ShipmentIdentifier.OrderNumber);
 			}
 			
@@ -1557,11 +1557,11 @@ namespace WeltaZo.Core
 			shipmentInfo.ShipFromAddress = PrepareShipmentFromAddress(shipmentInfo.ShipFromAddress, site.ShippingFacilityAddress);
 
 			// The sent mark comes before the insert, so it happens even if the add below fails.
-			Db.Sent.Shipment(shipmentInfo.ShipmentIdentifier);
+			WeltaZo.DataAccess.ShipmentCacheProvider.RemoveShipment(shipmentInfo.ShipmentIdentifier);
 
 			// The remaining steps use the new id, because export, freight, reference addresses and
 			// packages are stored against the saved shipment.
-			int newId = Db.Shipment.Add(shipmentInfo);
+			int newId = rN.xV.yi(shipmentInfo);
 			var newShipment = new Shipment(shipmentInfo, newId);
 
 			if (shipmentInfo.ShipmentExport != null)
@@ -1591,7 +1591,7 @@ namespace WeltaZo.Core
 						throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Reference Address Country Name", anAddress.CountryName);
 
 					anAddress.CountryName = inCountry.CountryName;
-					Db.Shipment.AddReferenceAddresss(newId, anAddress);
+					rN.xV.yo(newId, anAddress);
 				}
 			}
 
@@ -1604,7 +1604,7 @@ namespace WeltaZo.Core
 					throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShippingServiceRequiredForSpecialService, shipmentInfo.ShipmentIdentifier.OrderNumber, shipmentInfo.ShipmentIdentifier.ShipmentNumber);
 
 				foreach (var specialService in shipmentInfo.SpecialServices)
-					Db.Shipment.AddShipmentSpecialService(siteService, newShipment.InternalShipmentIdentifier, specialService);
+					rN.xV.yj(siteService, newShipment.InternalShipmentIdentifier, specialService);
 			}
 
 			// Packages are added last, so AddPackage sees the saved shipment and its requested
@@ -2053,7 +2053,7 @@ namespace WeltaZo.Core
 		/// <returns>The number of voided packages not reshipped.</returns>
 		public int CountOfVoidedPackagesNotReShipped()
 		{
-			return Db.Package.VoidedPackages(shipmentInfo.ShipmentIdentifier);
+			return WeltaZo.Integration.Data.PackageDataProvider.HasAllPackages(shipmentInfo.ShipmentIdentifier);
 		}
 
 		public WeltaZo.Integration.DataObjects.Rating.AddressInfo RatingShipTo
@@ -2107,7 +2107,7 @@ namespace WeltaZo.Core
 			{
 				// Every read reloads the status from the data store and overwrites the cached
 				// status, so this getter has a side effect.
-				shipmentInfo.ShipmentStatus = Db.Shipment.ShipmentStatusDetermineHeld(shipmentInfo.ShipmentIdentifier.SiteName, 
+				shipmentInfo.ShipmentStatus = rN.xV.xX(shipmentInfo.ShipmentIdentifier.SiteName, 
 																 shipmentInfo.ShipmentIdentifier.OrderNumber,
 																 shipmentInfo.ShipmentIdentifier.ShipmentNumber);
 
@@ -2125,7 +2125,7 @@ namespace WeltaZo.Core
 		{
 			// The freight detail is stored first, then cached. A failed write leaves the cached
 			// value unchanged.
-			Db.Shipment.AddOrUpateFreightDetail(id, freightDetail);
+			rN.xV.yw(id, freightDetail);
 			shipmentInfo.FreightDetail = freightDetail;
 		}
 
@@ -2141,7 +2141,7 @@ namespace WeltaZo.Core
 			if (p.Status == PackageStatus.Closed)
 				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.PackageCannotBeAltered, OrderNumber, ShipmentNumber, identifier.PackageNumber);
 
-			Db.Package.PackageStatusUpdate(identifier, PackageStatus.Held);
+			WeltaZo.Integration.Data.PackageDataProvider.UpdatePackageStatus(identifier, PackageStatus.Held);
 			p.Status = PackageStatus.Held;
 			UpdateShipmentStatusForPackageStatusChange(p.Status);
 		}

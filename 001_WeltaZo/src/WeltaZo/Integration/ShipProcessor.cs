@@ -136,9 +136,9 @@ namespace WeltaZo.Integration
 		private readonly int internalShipmentId;
 		private readonly SiteService siteService;
 		private readonly ShipmentShipResult shipResult;
-		private readonly List<App.Shipping.Support.PackageReservedFields> auditEntries = new List<App.Shipping.Support.PackageReservedFields>();
+		private readonly List<WeltaZo.Core.Processing.PackagePrintInfo> auditEntries = new List<WeltaZo.Core.Processing.PackagePrintInfo>();
 
-		private App.Shipping.Support.ShipmentReservedFields auditSummary;
+		private WeltaZo.Core.Processing.ShipmentPrintInfo auditSummary;
 
 		private List<SpecialServiceCharge> specialServiceCharges = new List<SpecialServiceCharge>();
 		private readonly LN.ServiceConfiguration serviceSettings;
@@ -187,9 +187,9 @@ namespace WeltaZo.Integration
 			set => specialServiceCharges = value;
 		}
 
-		public List<App.Shipping.Support.PackageReservedFields> AuditEntries => auditEntries;
+		public List<WeltaZo.Core.Processing.PackagePrintInfo> AuditEntries => auditEntries;
 
-		public App.Shipping.Support.ShipmentReservedFields AuditSummary
+		public WeltaZo.Core.Processing.ShipmentPrintInfo AuditSummary
 		{
 			get => auditSummary;
 			set => auditSummary = value;

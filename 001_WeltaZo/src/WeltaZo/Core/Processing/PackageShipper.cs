@@ -286,13 +286,13 @@ namespace WeltaZo.Core.Processing
 
         protected virtual void CreateShipmentResults(ShipmentAuditData shipmentResults, PackageAuditData packageResults)
         {
-            ShipmentStore.Instance.CreateShipmentResults(shipmentResults, packageResults);
+            WeltaZo.Integration.Data.PackageDataProvider.SaveShipResults(shipmentResults, packageResults);
         }
 
         protected virtual void UpdateCarrierResults(ShipmentAuditData shipmentResults)
 
         {
-            CarrierHelper.UpdateShipmentCarrierResults(shipmentResults, Shipment);
+            rN.xV.hd(shipmentResults);
         }
 
         /// <summary>

@@ -23,7 +23,7 @@ namespace WeltaZo.Core.Processing
 
         {
             WeltaZo.Integration.DataObjects.Shipping.Package package = shipment.GetPackage(packageNumber);
-            string trackingNumber = ShipmentStore.Instance.FindAssignedTrackingNumber(package.PackageIdentifier);
+            string trackingNumber = WeltaZo.Integration.Data.PackageDataProvider.VoidPackage(package.PackageIdentifier);
             if (string.IsNullOrEmpty(trackingNumber))
                 throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.VoidPackageFailded, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
             package.SpecialServices = null;
@@ -34,7 +34,7 @@ namespace WeltaZo.Core.Processing
             if (package.ShipResult != null)
                 package.ShipResult.VoidResult = new PackageShipResultVoidResult()
                 {
-                    VoidNumber = ShippingUtil.ToVoidNumber(trackingNumber)
+                    VoidNumber = App.Shipping.Support.ShipmentHelpers.fr(trackingNumber)
                 };
         }
     }

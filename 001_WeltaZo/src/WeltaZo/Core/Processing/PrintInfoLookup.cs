@@ -21,7 +21,7 @@ namespace WeltaZo.Core.Processing
         public static PackagePrintInfo GetPackagePrintInfo(PackageIdentifier identifier)
 
         {
-            return ShipmentStore.Instance.GetPackagePrintInfo(identifier);
+            return WeltaZo.Integration.Data.PackageDataProvider.GetPackageIdAndReservedFields(identifier);
         }
     }
 }

@@ -823,8 +823,8 @@ end
                     // A pair where both values are blank or whitespace is skipped. Inside the SQL,
                     // a blank single value keeps the existing column value, so reserved fields can
                     // only be set here and never cleared.
-                    var rf1 = reservedField.ReservedField1 == null ? string.Empty : reservedField.ReservedField1.ToString();
-                    var rf2 = reservedField.ReservedField2 == null ? string.Empty : reservedField.ReservedField2.ToString();
+                    var rf1 = reservedField.PrintFormatter == null ? string.Empty : reservedField.PrintFormatter.ToString();
+                    var rf2 = reservedField.SummaryFormatter == null ? string.Empty : reservedField.SummaryFormatter.ToString();
                     if (string.IsNullOrWhiteSpace(rf1) && string.IsNullOrWhiteSpace(rf2))
                         continue;
 
@@ -845,11 +845,11 @@ end
 
                 // Only ReservedField1 of the shipment is written, to ReservedFieldS1, and only
                 // when it is not blank.
-                if (shipmentResults.AuditSummary != null && shipmentResults.AuditSummary.ReservedField1 != null && !string.IsNullOrWhiteSpace(shipmentResults.AuditSummary.ReservedField1.ToString()))
+                if (shipmentResults.AuditSummary != null && shipmentResults.AuditSummary.PrintFormatter != null && !string.IsNullOrWhiteSpace(shipmentResults.AuditSummary.PrintFormatter.ToString()))
                 {
                     var shipCmd = "update rstShipments set ReservedFieldS1 = IsNull(Nullif(ltrim(rtrim(@srf1)), ''), ReservedFieldS1) where ShipmentID = @shipmentID";
                     var shipParm = new StatementParameters();
-                    shipParm.Add("@srf1", shipmentResults.AuditSummary.ReservedField1.ToString());
+                    shipParm.Add("@srf1", shipmentResults.AuditSummary.PrintFormatter.ToString());
                     shipParm.Add("@shipmentID", shipmentResults.InternalShipmentId);
                     db.ExecuteNonQuery(shipCmd, shipParm);
                 }
@@ -867,7 +867,7 @@ end
         /// Returns the package id and both reserved fields, or null when no package matches.
         /// PackageNumber is not checked.
         /// </summary>
-        public static PackageReservedFields GetPackageIdAndReservedFields(PackageIdentifier identifier)
+        public static WeltaZo.Core.Processing.PackagePrintInfo GetPackageIdAndReservedFields(PackageIdentifier identifier)
         {
             if (identifier == null)
                 throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "PackageIdentifier");
@@ -906,15 +906,15 @@ end
                 {
                     if (reader.Read())
                     {
-                        var reservedFields = new PackageReservedFields(identifier, (int)reader["PackageId"])
+                        var reservedFields = new WeltaZo.Core.Processing.PackagePrintInfo(identifier, (int)reader["PackageId"])
                         {
-                            ReservedField1 = new ReservedFieldValue(),
-                            ReservedField2 = new ReservedFieldValue()
+                            PrintFormatter = new WeltaZo.Core.Processing.FixedWidthFormatter(),
+                            SummaryFormatter = new WeltaZo.Core.Processing.FixedWidthFormatter()
                         };
 
                         // A NULL column becomes an empty string, through DBNull.ToString.
-                        reservedFields.ReservedField1.SetValue(0, reader["ReservedField1"].ToString());
-                        reservedFields.ReservedField2.SetValue(0, reader["ReservedField2"].ToString());
+                        reservedFields.PrintFormatter.Insert(0, reader["ReservedField1"].ToString());
+                        reservedFields.SummaryFormatter.Insert(0, reader["ReservedField2"].ToString());
 
                         return reservedFields;
                     }
