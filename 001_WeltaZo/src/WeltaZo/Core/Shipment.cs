@@ -383,7 +383,7 @@ namespace WeltaZo.Core
 			{
 				// CountryName is known to be non-empty in this branch, so the "US" fallback is
 				// never used.
-				var country = QueryCountry.GetCountryByName(address.CountryName ?? "US");
+				var country = RatingLookups.CountryLookup.ResolveCountry(address.CountryName ?? "US");
 				if (country == null)
 					throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Reference Address Country Name", address.CountryName);
 
@@ -492,7 +492,7 @@ namespace WeltaZo.Core
 
 			// Labels come from the carrier adapter chosen by site and account carrier. The carrier
 			// comes from the shipment's site account, not from the requested service.
-			PackageLabel label = AdapterFactory.GetAdapter(SiteName,
+			PackageLabel label = App.Shipping.Support.CarrierServiceFactory.CreateCarrier(SiteName,
 													shipmentInfo.SiteAccount.CarrierAbbreviation).GetPackageLabel(shipment,
 																												  package,
 																												  labelType);
@@ -672,7 +672,7 @@ namespace WeltaZo.Core
 			// shopping here can change SiteAccount and therefore the carrier.
 			PreShipShipment();
 
-			Adapter adapter = AdapterFactory.GetAdapter(SiteName, shipmentInfo.SiteAccount.CarrierAbbreviation);
+			ShippingServices.CarrierModuleService adapter = App.Shipping.Support.CarrierServiceFactory.CreateCarrier(SiteName, shipmentInfo.SiteAccount.CarrierAbbreviation);
 
 			adapter.ShipShipment(this, behavior);
 			UpdateAccountForHasShipment();
@@ -813,9 +813,9 @@ namespace WeltaZo.Core
             if (shipmentInfo.ShipmentStatus == ShipmentStatus.Closed)
 				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShipmentCannotBeAltered, OrderNumber, ShipmentNumber);
 
-            Adapter adapter = AdapterFactory.GetAdapter(SiteName, shipmentInfo.SiteAccount.CarrierAbbreviation);
+            ShippingServices.CarrierModuleService adapter = App.Shipping.Support.CarrierServiceFactory.CreateCarrier(SiteName, shipmentInfo.SiteAccount.CarrierAbbreviation);
 
-			adapter.VoidShipment(this);
+			adapter.ProcessShipment(this);
 			// Recomputes the shipment status as for a single voided package. It also marks the
 			// shipment as sent.
 			UpdateShipmentStatusForPackageStatusChange(PackageStatus.Voided);
@@ -874,7 +874,7 @@ namespace WeltaZo.Core
 			// The ship date is set before validation so the pre-ship rules see the final date.
 			SetPackageShipDate(package, shipDate);
 			PreShipPackage(package);
-			AdapterFactory.GetAdapter(SiteName, shipmentInfo.SiteAccount.CarrierAbbreviation).ShipPackage(this, package);
+			App.Shipping.Support.CarrierServiceFactory.CreateCarrier(SiteName, shipmentInfo.SiteAccount.CarrierAbbreviation).ShipPackage(this, package);
 
 			// Passing any behaviour, even with Hold false, runs a shipment Hold afterwards, which
 			// turns Shipped packages into Held. Passing null skips this.
@@ -1094,7 +1094,7 @@ namespace WeltaZo.Core
 			if (GetPackage(packageNumber).Status == PackageStatus.Closed)
 				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.PackageCannotBeAltered, OrderNumber, ShipmentNumber, packageNumber);
 
-			AdapterFactory.GetAdapter(SiteName, shipmentInfo.SiteAccount.CarrierAbbreviation).VoidPackage(this, packageNumber);
+			App.Shipping.Support.CarrierServiceFactory.CreateCarrier(SiteName, shipmentInfo.SiteAccount.CarrierAbbreviation).ProcessPackage(this, packageNumber);
 			UpdateShipmentStatusForPackageStatusChange(PackageStatus.Voided);
 		}
 
@@ -1518,7 +1518,7 @@ namespace WeltaZo.Core
 			{
 				try
 				{
-					if (DataStore.Shared.DataAccess.WorkstationGet(shipmentInfo.ShippedAtWorkstation) == null)
+					if (at.dD.dK.ea.dwI(shipmentInfo.ShippedAtWorkstation) == null)
 					{
 						var newWorkstation = new Workstation()
 						{
@@ -1535,7 +1535,7 @@ namespace WeltaZo.Core
 							WorkstationName = shipmentInfo.ShippedAtWorkstation
 						};
 
-						DataStore.Shared.DataAccess.WorkstationAdd(newWorkstation);
+						global::DataAccess.ManagementDataManager.InsertWorkstation(newWorkstation);
 					}
 
 					site.AddWorkstations(new [] { shipmentInfo.ShippedAtWorkstation });
@@ -1586,7 +1586,7 @@ namespace WeltaZo.Core
 
 					// A null country name is looked up as "US". Unlike AddReferenceAddress, an
 					// empty string is looked up as it is.
-					var inCountry = QueryCountry.GetCountryByName(anAddress.CountryName ?? "US");
+					var inCountry = RatingLookups.CountryLookup.ResolveCountry(anAddress.CountryName ?? "US");
 					if (inCountry == null)
 						throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "Reference Address Country Name", anAddress.CountryName);
 
@@ -1627,7 +1627,7 @@ namespace WeltaZo.Core
 			if (shipment == null) return;
 			shipment.CheckShipmentForDelete();
 
-			PersistentStore.Shared(shipment).RemoveShipment();
+			rN.xV.yg(shipment.SiteName, shipment.OrderNumber, shipment.ShipmentNumber);
 		}
 
 		/// <summary>
@@ -1692,7 +1692,7 @@ namespace WeltaZo.Core
 
             // A null country falls back to the site country before lookup. An unknown name also
             // falls back to the site country.
-            var addr = QueryCountry.GetCountryByName(incomingFromAddress.CountryName ?? siteAddress.CountryName);
+            var addr = RatingLookups.CountryLookup.ResolveCountry(incomingFromAddress.CountryName ?? siteAddress.CountryName);
             if (addr != null)
             {
                 theAddress.CountryName = addr.CountryName;
