@@ -64,137 +64,199 @@ namespace App.Shipping.Support
         {
             switch ((carrierAbbreviation ?? string.Empty).ToUpper())
             {
+#if PACKAGE_OTHER
                 case "ASC":
                     {
                         // Each integration gets siteName and carrierAbbreviation as passed in, not
                         // upper-cased.
                         return new CarrierModuleService(new AscShipping.duu() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_OTHER
                 case "CAL":
                     {
                         return new CarrierModuleService(new drE.dsP() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_OTHER
                 case "DEL":
                     {
                         return new CarrierModuleService(new dpo.dpz() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_OTHER
                 case "DHL":
                     {
                         return new CarrierModuleService(new DhlCarrierIntegration.DhlCarrierFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_OTHER
                 case "DLV":
                     {
                         return new CarrierModuleService(new DeliveryTimeLogging.dam() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_OTHER
                 case "EAC":
                     {
                         return new CarrierModuleService(new cXr.cYs() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_POSTAL
                 case "END":
                     {
                         return new CarrierModuleService(new cUD.cVC() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_FEDEX
                 case "FDX":
                     {
                         return new CarrierModuleService(new crw.ctc() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_OTHER
                 case "FIM":
                     {
                         return new CarrierModuleService(new cjN.cjT() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_FEDEX
                 case "FSD":
                     {
                         return new CarrierModuleService(new ceC.ciB() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_FEDEX
                 case "FXF":
                     {
                         return new CarrierModuleService(new clh.clu() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
                 // GEN and the default case build the same integration type.
                 case "GEN":
                     {
                         return new CarrierModuleService(new cbO.cch() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#if PACKAGE_OTHER
                 case "GGI":
                     {
                         return new CarrierModuleService(new caM.cbd() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_OTHER
                 case "GSO":
                     {
                         return new CarrierModuleService(new GsoAccounts.cas() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_OTHER
                 case "MIRETO":
                     {
                         return new CarrierModuleService(new global::Shipping.Labels.bVW() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_OTHER
                 case "LSO":
                     {
                         return new CarrierModuleService(new bRZ.bTe() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_POSTAL
                 case "PBI":
                     {
                         return new CarrierModuleService(new bNP.bPK() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_OTHER
                 case "PDS":
                     {
                         return new CarrierModuleService(new bpJ.bpT() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_OTHER
                 case "PIT":
                     {
                         return new CarrierModuleService(new boy.bpy() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_OTHER
                 case "PMD":
                     {
                         return new CarrierModuleService(new blO.bof() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_POSTAL
                 case "POS":
                     {
                         return new CarrierModuleService(new ServiceCodes.bGs() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_POSTAL
                 case "PWT":
                     {
                         return new CarrierModuleService(new bfo.bgY() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_OTHER
                 case "RRD":
                     {
                         return new CarrierModuleService(new bbW.beQ() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_OTHER
                 case "RSD":
                     {
                         return new CarrierModuleService(new aWR.aZy() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_DALSALOR
                 case "SDD":
                     {
                         return new CarrierModuleService(new aOv.aVN() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_POSTAL
                 case "SDS":
                     {
                         return new CarrierModuleService(new bwj.bwA() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_POSTAL
                 case "STP":
                     {
                         return new CarrierModuleService(new StpLabelMapping.StpCarrierFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_DALSALOR
                 case "UHS":
                     {
                         return new CarrierModuleService(new aGK.aJr() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_POSTAL
                 case "UMI":
                     {
                         return new CarrierModuleService(new bqc.bqm() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_OTHER
                 case "UPG":
                     {
                         return new CarrierModuleService(new aDE.UpgServiceFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_DALSALOR
                 case "DALSALOR":
                     {
                         return new CarrierModuleService(new Zd.adN() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
+#if PACKAGE_OTHER
                 case "XPO":
                     {
                         return new CarrierModuleService(new UW.Ww() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
+#endif
                 // Unknown codes still get an integration, the same one as GEN; IsUnknownCarrier is
                 // what tells them apart.
                 default:
