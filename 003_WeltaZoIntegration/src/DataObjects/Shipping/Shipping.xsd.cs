@@ -1174,6 +1174,22 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     [System.Xml.Serialization.XmlRootAttribute("rateShopShipmentOptions", Namespace="http://WeltaZo.com/Shipping.xsd", IsNullable=false)]
     public partial class RateShopShipmentOptions {
         
+        /// <remarks/>
+        public PackageShipDateTime ShipDateTime { get; set; }
+        
+        /// <remarks/>
+        public ShipmentInhandDate InhandDate { get; set; }
+        
+        /// <remarks/>
+        public System.Nullable<bool> IsResidentialDelivery { get; set; }
+        
+        /// <remarks/>
+        public System.Nullable<bool> IsSaturdayDelivery { get; set; }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public System.Nullable<decimal> DeclaredValue { get; set; }
+        
         private RateShopShipmentMode modeField;
         
         private System.Nullable<bool> labelsAsPdfField;
@@ -1244,7 +1260,7 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
         
         private bool holdField;
         
-        private bool fromHoldField;
+        private ShipPackageRequestBehaviourFromHold fromHoldField;
         
         /// <remarks/>
         public bool Hold {
@@ -1257,7 +1273,7 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
         }
         
         /// <remarks/>
-        public bool FromHold {
+        public ShipPackageRequestBehaviourFromHold FromHold {
             get {
                 return this.fromHoldField;
             }
@@ -1266,6 +1282,18 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
             }
         }
         
+    }
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://WeltaZo.com/Shipping.xsd")]
+    public partial class ShipPackageRequestBehaviourFromHold {
+        
+        /// <remarks/>
+        public bool Reprocess { get; set; }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public System.Nullable<decimal> ReprocessWeight { get; set; }
     }
     
     /// <remarks/>
