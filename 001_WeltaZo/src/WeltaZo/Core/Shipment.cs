@@ -4,13 +4,15 @@ using System.Configuration;
 using System.Linq;
 using WeltaZo.Core.Countries;
 using WeltaZo.Core.RateShopping;
-using WeltaZo.Core.Validation;
-using WeltaZo.Core.Validation.Sites;
+using WeltaZo.QualityGateway;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Resources;
 using App.Shipping.Support;
+using AccountIdentifier = WeltaZo.Integration.DataObjects.Shipping.AccountIdentifier;
+using Country = WeltaZo.Core.Countries.Country;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 
 namespace WeltaZo.Core
 {
@@ -80,14 +82,14 @@ namespace WeltaZo.Core
 		/// </summary>
 		/// <value>The internal identifier if the shipment is in the data store;
 		/// otherwise it will be null.</value>
-		public WeltaZo.Integration.DataObjects.Shipping.InternalShipmentIdentifier
+		public WeltaZo.Core.InternalShipmentIdentifier
 			InternalShipmentIdentifier
 		{
 			get
 			{
 				if (shipmentInfo != null && shipmentInfo.ShipmentIdentifier != null)
 					if (InternalShipmentId != null)
-						return new WeltaZo.Integration.DataObjects.Shipping.InternalShipmentIdentifier
+						return new WeltaZo.Core.InternalShipmentIdentifier
 							       {
 								       SiteName = shipmentInfo.ShipmentIdentifier.SiteName,
 								       OrderNumber = shipmentInfo.ShipmentIdentifier.OrderNumber,
@@ -894,7 +896,7 @@ namespace WeltaZo.Core
 		/// </summary>
 		private void UpdateAccountForHasShipment()
 		{
-			ShippingFacility site = DataStore.Shared.Site(shipmentInfo.ShipmentIdentifier.SiteName);
+			WeltaZo.Integration.Managers.Site site = at.dD.dK.eA(shipmentInfo.ShipmentIdentifier.SiteName);
 			SiteService siteService = shipmentInfo.RequestedService.Item as SiteService;
 
 			Account account = site.GetAccount(siteService.SiteServiceCode, shipmentInfo.SiteAccount);
@@ -1037,16 +1039,16 @@ namespace WeltaZo.Core
 		}
 
 
-		private ShipmentRuleValidator SelectPackageShipRuleValidator(Package currentPackage)
+		private qg.rk SelectPackageShipRuleValidator(Package currentPackage)
 		{
 			// The first package shipped uses the first-package rules. Once any package is Shipped,
 			// Held or Closed, later packages use the follow-up rules.
 			if (HasShippedPackage == false)
 			{
-				return new FirstPackageShipmentRuleValidator(shipmentInfo, currentPackage);
+				return new ShipmentPackageValidator(shipmentInfo, currentPackage);
 			}
 
-			return new NonFirstPackageShipmentRuleValidator(shipmentInfo, currentPackage);
+			return new PackageValidator(shipmentInfo, currentPackage);
 		}
 
 		private void PreShipPackage(Package package)
@@ -1057,10 +1059,10 @@ namespace WeltaZo.Core
 			SiteService siteService = shipmentInfo.RequestedService.Item as SiteService;
 			// The returned validator is not used. Only the call's own side effects, such as
 			// throwing for an unknown site or carrier, can matter.
-			ShipmentSiteRuleValidator.GetShipmentSiteRuleValidator(shipmentInfo.ShipmentIdentifier.SiteName, siteService.CarrierAbbreviation);
-			PackageShipmentRuleValidator.Shared.PreShip(shipmentInfo, package);
+			CarrierServiceFactory.CreateCarrier(shipmentInfo.ShipmentIdentifier.SiteName, siteService.CarrierAbbreviation);
+			new PackageValidator(shipmentInfo, package).W();
 
-			SelectPackageShipRuleValidator(package).PreShip();
+			SelectPackageShipRuleValidator(package).W();
 		}
 
 		private void PreShipAssignService()
@@ -1285,13 +1287,13 @@ namespace WeltaZo.Core
 			if (HasSpecialServices)
 				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ServiceCannotBeAlteredItemExists, "Special Service");
 
-			ShippingFacility site = DataStore.Shared.Site(shipmentInfo.ShipmentIdentifier.SiteName);
+			WeltaZo.Integration.Managers.Site site = at.dD.dK.eA(shipmentInfo.ShipmentIdentifier.SiteName);
 
 			// A string is a rate-shop group name. It is checked and saved, and the in-memory
 			// RequestedService and account are not changed.
 			if (service.Item is string)
 			{
-				if (site.DoesRateShopGroupExist(service.Item.ToString()) == false)
+				if (site.CheckRateShopGroupExists(service.Item.ToString()) == false)
 					throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "RateShopGroup", service.Item);
 
 				rN.xV.ym(shipmentInfo.ShipmentIdentifier, service.Item.ToString());
@@ -1299,7 +1301,7 @@ namespace WeltaZo.Core
 			}
 
 			// Resolves the caller's service to the site's full SiteService record.
-			SiteService siteService = site.GetSiteServiceByCarrierAbbreviation(service.Item as SiteService);
+			SiteService siteService = site.CheckRequestedService(service.Item as SiteService);
 
 			// A given account is resolved against the site. Without one, the carrier's default
 			// account is used.
@@ -1309,7 +1311,7 @@ namespace WeltaZo.Core
 			}
 			else
 			{
-				accountIdentifier = ShipmentHelpers.CreateAccountIdentifier(site.GetAccount(siteService.CarrierAbbreviation));
+				accountIdentifier = ShipmentHelpers.CreateAccountIdentifier(site.GetDefaultSiteAccount(siteService.CarrierAbbreviation));
 			}
 
 			// RequestedService must already exist, because only its Item is replaced here.
@@ -1328,12 +1330,12 @@ namespace WeltaZo.Core
 			// CheckShipmentForEdit also runs here, so rate shopping from PreShipAssignService
 			// fails unless the shipment is New or Voided.
 			CheckShipmentForEdit();
-			ShippingFacility siteFacility = DataStore.Shared.Site(shipmentInfo.ShipmentIdentifier.SiteName);
+			WeltaZo.Integration.Managers.Site siteFacility = at.dD.dK.eA(shipmentInfo.ShipmentIdentifier.SiteName);
 
-			if (siteFacility.DoesRateShopGroupExist(rateShopGroupName) == false)
+			if (siteFacility.CheckRateShopGroupExists(rateShopGroupName) == false)
 				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "RateShopGroup", rateShopGroupName);
 
-			var rateShop = new RateShop();
+			var rateShop = new WeltaZo.Platform.Rating.RatingEngine();
 
 			RateShopDates dates = null;
 			// Dates are passed only when an in-hand date exists. The ship date comes from the
@@ -1349,7 +1351,7 @@ namespace WeltaZo.Core
 			
 			// The group name is read from RequestedService.Item, not from the parameter, so the
 			// caller's name is used only for the existence check.
-			var listPackageRate = rateShop.Rate(shipmentInfo.ShipmentIdentifier.SiteName,
+			var listPackageRate = rateShop.GetRates(shipmentInfo.ShipmentIdentifier.SiteName,
 												shipmentInfo.RequestedService.Item.ToString(),
 												RatingShipTo,
 												RatingPackageInfo,
@@ -1379,7 +1381,7 @@ namespace WeltaZo.Core
 													 };
 			shipmentInfo.RequestedService = new RequestedService()
 			                                {
-			                                    Item = siteFacility.GetSiteServiceByCarrierAbbreviation(siteService)
+			                                    Item = siteFacility.CheckRequestedService(siteService)
 			                                };
             
             // Saves the chosen service and account through the normal path. That path throws if
@@ -1393,12 +1395,12 @@ namespace WeltaZo.Core
 		/// </summary>
 		public static void RateShopShipment(WeltaZo.Integration.DataObjects.Shipping.Shipment shipmentInfo, string rateShopGroupName, RateShopShipmentOptions options)
 		{
-			ShippingFacility siteFacility = DataStore.Shared.Site(shipmentInfo.ShipmentIdentifier.SiteName);
+			WeltaZo.Integration.Managers.Site siteFacility = at.dD.dK.eA(shipmentInfo.ShipmentIdentifier.SiteName);
 
-			if (siteFacility.DoesRateShopGroupExist(rateShopGroupName) == false)
+			if (siteFacility.CheckRateShopGroupExists(rateShopGroupName) == false)
 				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "RateShopGroup", rateShopGroupName);
 
-			var rateShop = new RateShop();
+			var rateShop = new WeltaZo.Platform.Rating.RatingEngine();
 
 			// Unlike the instance overload, dates are always sent, with the ship date taken from
 			// the options rather than from a package.
@@ -1433,7 +1435,7 @@ namespace WeltaZo.Core
 				}
 			}
 
-			var listPackageRate = rateShop.Rate(shipmentInfo.ShipmentIdentifier.SiteName,
+			var listPackageRate = rateShop.GetRates(shipmentInfo.ShipmentIdentifier.SiteName,
 												rateShopGroupName,
 												addressInfo,
 												packageInfo,
@@ -1460,7 +1462,7 @@ namespace WeltaZo.Core
 			};
 			shipmentInfo.RequestedService = new RequestedService()
 			{
-				Item = siteFacility.GetSiteServiceByCarrierAbbreviation(siteService)
+				Item = siteFacility.CheckRequestedService(siteService)
 			};
 		}
 
@@ -1501,20 +1503,20 @@ namespace WeltaZo.Core
 				shipmentInfo.PackageCountForLabels = 1;
 			}
 
-			ShippingFacility site = DataStore.Shared.Site(shipmentInfo.ShipmentIdentifier.SiteName);
+			WeltaZo.Integration.Managers.Site site = at.dD.dK.eA(shipmentInfo.ShipmentIdentifier.SiteName);
 
 			// Only a concrete service is resolved and given an account here. A string rate-shop
 			// group is left for ship time.
 			if (shipmentInfo.RequestedService != null && shipmentInfo.RequestedService.Item is SiteService)
 			{
-				shipmentInfo.RequestedService.Item = site.GetSiteServiceByCarrierAbbreviation(shipmentInfo.RequestedService.Item as SiteService);
+				shipmentInfo.RequestedService.Item = site.CheckRequestedService(shipmentInfo.RequestedService.Item as SiteService);
 				SetShipmentSiteAccount(site, shipmentInfo);
 			}
 
 			// An unknown workstation is created if it exists nowhere and then linked to the site.
 			// Any failure is rethrown as ItemDoesNotExist with the original as the inner
 			// exception.
-			if (site.DoesWorkstationExist(shipmentInfo.ShippedAtWorkstation) == false)
+			if (site.CheckSiteWorkstations(shipmentInfo.ShippedAtWorkstation) == false)
 			{
 				try
 				{
@@ -1538,7 +1540,7 @@ namespace WeltaZo.Core
 						global::DataAccess.ManagementDataManager.InsertWorkstation(newWorkstation);
 					}
 
-					site.AddWorkstations(new [] { shipmentInfo.ShippedAtWorkstation });
+					site.AddSiteWorkstations(new [] { shipmentInfo.ShippedAtWorkstation });
 				}
 				catch (Exception ex)
 				{
@@ -1554,7 +1556,7 @@ namespace WeltaZo.Core
 
 			shipmentInfo.ShipToAddress.CountryName = country.Name;
 			// Missing from-address fields are filled from the site's facility address.
-			shipmentInfo.ShipFromAddress = PrepareShipmentFromAddress(shipmentInfo.ShipFromAddress, site.ShippingFacilityAddress);
+			shipmentInfo.ShipFromAddress = PrepareShipmentFromAddress(shipmentInfo.ShipFromAddress, site.SiteAddress);
 
 			// The sent mark comes before the insert, so it happens even if the add below fails.
 			WeltaZo.DataAccess.ShipmentCacheProvider.RemoveShipment(shipmentInfo.ShipmentIdentifier);
@@ -1623,7 +1625,7 @@ namespace WeltaZo.Core
 		{
 			// A missing shipment is a silent no-op. Deletion is refused once any package is
 			// Shipped, Held or Closed, or the shipment is not New or Voided.
-			var shipment = Shipping.Shipment(identifier, false);
+			var shipment = at.ShipmentService.GetShipment(identifier, false);
 			if (shipment == null) return;
 			shipment.CheckShipmentForDelete();
 
@@ -1779,8 +1781,8 @@ namespace WeltaZo.Core
 
 			SiteService siteService = shipmentInfo.RequestedService.Item as SiteService;
 
-			ShippingFacility site = DataStore.Shared.Site(shipmentInfo.ShipmentIdentifier.SiteName);
-			if (site.DoesSiteServiceExist(siteService) == false)
+			WeltaZo.Integration.Managers.Site site = at.dD.dK.eA(shipmentInfo.ShipmentIdentifier.SiteName);
+			if (site.CheckWSService(siteService) == false)
 				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "SiteService", siteService.SiteServiceCode);
 
 			SetShipmentSiteAccount(site, shipmentInfo);
@@ -1788,10 +1790,10 @@ namespace WeltaZo.Core
 
 		private static void SetShipmentSiteAccount(WeltaZo.Integration.DataObjects.Shipping.Shipment shipment)
 		{
-			SetShipmentSiteAccount(DataStore.Shared.Site(shipment.ShipmentIdentifier.SiteName), shipment);
+			SetShipmentSiteAccount(at.dD.dK.eA(shipment.ShipmentIdentifier.SiteName), shipment);
 		}
 
-		private static void SetShipmentSiteAccount(ShippingFacility site, WeltaZo.Integration.DataObjects.Shipping.Shipment shipment)
+		private static void SetShipmentSiteAccount(WeltaZo.Integration.Managers.Site site, WeltaZo.Integration.DataObjects.Shipping.Shipment shipment)
 		{
 			// A missing service or a string rate-shop group needs no account yet.
 			if (shipment.RequestedService == null || shipment.RequestedService.Item is string)
@@ -1799,14 +1801,14 @@ namespace WeltaZo.Core
 
 			SiteService siteService = shipment.RequestedService.Item as SiteService;
 
-			if (site.DoesSiteServiceExist(siteService) == false)
+			if (site.CheckWSService(siteService) == false)
 				throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.ItemDoesNotExist, "SiteService", siteService.SiteServiceCode);
 
 			// Without a usable account, meaning none at all, no carrier, or neither number nor
 			// name, the carrier's default account is used. It must exist and be active.
 			if (shipment.SiteAccount == null)
 			{
-				Account account = site.GetAccount(siteService.CarrierAbbreviation);
+				Account account = site.GetDefaultSiteAccount(siteService.CarrierAbbreviation);
 				if (account == null)
 					throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Default account for " + siteService.CarrierAbbreviation);
                 //make sure the account chosen, is actually active.
@@ -1819,7 +1821,7 @@ namespace WeltaZo.Core
 			{
 				if (string.IsNullOrEmpty(shipment.SiteAccount.CarrierAbbreviation))
 				{
-					Account account = site.GetAccount(siteService.CarrierAbbreviation);
+					Account account = site.GetDefaultSiteAccount(siteService.CarrierAbbreviation);
 					if (account == null)
 						throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Default account for " + siteService.CarrierAbbreviation);
 					//make sure the account chosen, is actually active.
@@ -1834,7 +1836,7 @@ namespace WeltaZo.Core
 					// checked.
 					if (String.IsNullOrEmpty(shipment.SiteAccount.SiteAccountNumber) & String.IsNullOrEmpty(shipment.SiteAccount.SiteAccountName))
 					{
-						Account account = site.GetAccount(siteService.CarrierAbbreviation);
+						Account account = site.GetDefaultSiteAccount(siteService.CarrierAbbreviation);
 						if (account == null)
 							throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Default account for " + siteService.CarrierAbbreviation);
 						//make sure the account chosen, is actually active.
