@@ -9,7 +9,7 @@ namespace WeltaZo.Core.Countries
 
 		public Country(string country)
 		{
-			this.country = rN.CountryLookup.FindCountry(country);
+			this.country = RatingLookups.CountryLookup.ResolveCountry(country);
 		}
 
 		/// <summary>
@@ -17,7 +17,7 @@ namespace WeltaZo.Core.Countries
 		/// </summary>
 		public bool OK
 		{
-			get { return !string.IsNullOrEmpty(country.CountryName); }
+			get { return country != null; }
 		}
 
 		/// <summary>
@@ -25,7 +25,7 @@ namespace WeltaZo.Core.Countries
 		/// </summary>
 		public string Name
 		{
-			get { return country.CountryName; }
+			get { return country == null ? null : country.CountryName; }
 		}
 	}
 }
