@@ -160,7 +160,7 @@ namespace ShipmentValidation
 
             // A shipment with a "Returns Service" reference is governed by StoreOffersFetches.
             // Every other shipment is governed by StoreOffersDelivery.
-            if (ar.aS("Returns Service"))
+            if (ar.ContainsName("Returns Service"))
             {
                 return acctProps.StoreOffersFetches;
             }
@@ -229,7 +229,7 @@ namespace ShipmentValidation
 
             var ar = new ShipmentReferenceLookup(context.gE);
 
-            var spcsrv = ar.aU("Product Detail");
+            var spcsrv = ar.FindByName("Product Detail");
 
             if (spcsrv == null)
             {

@@ -3,7 +3,7 @@ using WeltaZo.Integration.DataObjects.Shipping;
 
 namespace WeltaZo.Integration.Helpers
 {
-	internal class FreightServiceSurcharges : at.kh
+	internal class FreightServiceSurcharges : at.ShippingService
 	{
 		internal class SurchargeNames
 		{

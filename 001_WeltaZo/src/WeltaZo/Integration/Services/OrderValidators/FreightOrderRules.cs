@@ -46,20 +46,20 @@ namespace WeltaZo.Integration.Services.OrderValidators
                         {
                                 // A missing phone fails only when one of the four Direct delivery
                                 // services is selected.
-                                at.aR aR = new at.aR(context.gC, context.gE);
-                                if (aR.aS("FedEx Freight Direct Basic"))
+                                App.Shipping.Support.ShipmentReferenceLookup aR = new App.Shipping.Support.ShipmentReferenceLookup(context.gC, context.gE);
+                                if (aR.ContainsName("FedEx Freight Direct Basic"))
                                 {
                                         return false;
                                 }
-                                if (aR.aS("FedEx Freight Direct Basic by Appointment"))
+                                if (aR.ContainsName("FedEx Freight Direct Basic by Appointment"))
                                 {
                                         return false;
                                 }
-                                if (aR.aS("FedEx Freight Direct Standard"))
+                                if (aR.ContainsName("FedEx Freight Direct Standard"))
                                 {
                                         return false;
                                 }
-                                if (aR.aS("FedEx Freight Direct Premium"))
+                                if (aR.ContainsName("FedEx Freight Direct Premium"))
                                 {
                                         return false;
                                 }
@@ -154,8 +154,8 @@ namespace WeltaZo.Integration.Services.OrderValidators
                         {
                                 return true;
                         }
-                        at.au au = new at.au(specialService);
-                        if (string.IsNullOrEmpty(au.aG))
+                        App.Shipping.Support.ReferenceValue au = new App.Shipping.Support.ReferenceValue(specialService);
+                        if (string.IsNullOrEmpty(au.SecondValue))
                         {
                                 return false;
                         }
@@ -177,13 +177,13 @@ namespace WeltaZo.Integration.Services.OrderValidators
                         // otherwise validation fails.
                         if (string.Compare(context.gC.FreightDetail.FreightTerms, "collect", true) == 0)
                         {
-                                at.aR aR = new at.aR(context.gC);
-                                at.au au = aR.aU("Billing Options");
+                                App.Shipping.Support.ShipmentReferenceLookup aR = new App.Shipping.Support.ShipmentReferenceLookup(context.gC);
+                                App.Shipping.Support.ReferenceValue au = aR.FindByName("Billing Options");
                                 if (au == null)
                                 {
                                         return false;
                                 }
-                                return string.Compare(au.aM, "R", true) == 0;
+                                return string.Compare(au.OptionValue, "R", true) == 0;
                         }
                         return true;
                 }
