@@ -190,7 +190,7 @@ namespace WeltaZo.QualityGateway
             {
                 return true;
             }
-            return context.gC.ShipmentIdentifier.SiteName.Equals(Fz.Fy.FA, StringComparison.InvariantCultureIgnoreCase) == false ? true : false;
+            return context.gC.ShipmentIdentifier.SiteName.Equals(WeltaZo.Business.Rating.RatingDefaults.ApplicationName, StringComparison.InvariantCultureIgnoreCase) == false ? true : false;
         }
 
         public static bool IsShipToZipCodeValid(qZ context)
