@@ -260,8 +260,8 @@ namespace Fz
             using (di = new DatabaseClient(Resources.DataSources.WeltaZo))
             using (idr = di.ExecuteReader(sql, parameters))
             {
-                // Rows are matched against "D" when Hu.HD accepts the destination name and "I"
-                // otherwise; the ServiceIndicator comparison ignores case.
+                // Rows are matched against "D" when CountryLookup.IsUsJurisdiction accepts the
+                // destination name and "I" otherwise; the ServiceIndicator comparison ignores case.
                 string countryIndicator = RatingLookups.CountryLookup.IsUsJurisdiction(destinationCountryName) ? "D" : "I";
 
                 List<ServiceInfo> lServices = new List<ServiceInfo>();

@@ -76,8 +76,8 @@ namespace cbO
                     freightTotalWeight
                     );
             }
-            // The rated request gets a request built by Hk from the same site, service and
-            // account, while the unrated request below gets null in that position.
+            // The rated request gets a request built by CreateShipWeightCalculator from the same site,
+            // service and account, while the unrated request below gets null in that position.
             if (account.Rated.GetValueOrDefault())
             {
                 return new NE.Qd(
