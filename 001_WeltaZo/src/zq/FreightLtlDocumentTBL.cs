@@ -16,7 +16,7 @@ namespace zq
     {
         public FreightLtlDocumentTBL()
         {
-            SqlRepository = new SqlRepository(DataSources.WeltaZo);
+            SqlRepository = new WeltaZo.DataAccess.WeltaZoConnection(DataSources.WeltaZo);
         }
 
         #region Methods
@@ -38,7 +38,7 @@ namespace zq
                             where 
                                 SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber
                             ";
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = selectString;
 				cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -81,7 +81,7 @@ namespace zq
  
 		public string getDocumentType(string siteName, string orderNumber, string shipmentNumber, int packageNumber)
 		{
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = "select DocumentType from ShippingDocumentType where SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber";
 				cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -106,7 +106,7 @@ namespace zq
 
 		public DateTime? getDocumentExpiresAtTime(string siteName, string orderNumber, string shipmentNumber, int packageNumber)
 		{
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = "select ExpiresAt from FreightLtlDocument where SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber";
 				cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -174,7 +174,7 @@ namespace zq
 			shippingDocument.ShippingDocumentTypeId = sdt.ShippingDocumentTypeId;
 			// This value stays on the object. The row's ExpiresAt comes from the parameter below.
 			shippingDocument.ExpireAt = shipDate.AddDays(30).AddSeconds(-1);
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = "insert FreightLtlDocument(SiteName,OrderNumber,ShipmentNumber,PackageNumber,ExpiresAt,ShippingDocumentTypeId,Data) values (@SiteName,@OrderNumber,@ShipmentNumber,@PackageNumber,@ExpiresAt,@ShippingDocumentTypeId,@Data);";
 				cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -194,7 +194,7 @@ namespace zq
 
 		public void RemoveDocument(string siteName, string orderNumber, string shipmentNumber, int packageNumber)
 		{
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = "delete from FreightLtlDocument where SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber";
 				cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -207,7 +207,7 @@ namespace zq
 
 		public void CleanupShippingDocuments(string siteName)
 		{
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				// Removes rows whose expiry is before today's midnight. This runs with no
 				// configuration or weekday checks.
@@ -225,7 +225,7 @@ namespace zq
 			// again on the next call.
 			if (allShippingDocumentType == null || allShippingDocumentType.Count() == 0)
 			{
-				using (var cmd = SqlRepository.Connection.CreateCommand())
+				using (var cmd = SqlRepository.Data.CreateCommand())
 				{
 					cmd.CommandText = "select * from ShippingDocumentType";
 
@@ -275,7 +275,7 @@ namespace zq
         }
 
         private bool _disposed;
-        private readonly SqlRepository SqlRepository;
+        private readonly WeltaZo.DataAccess.WeltaZoConnection SqlRepository;
 
         private void Dispose(bool disposing)
         {

@@ -22,7 +22,7 @@ namespace zq
 
         public ShippingDocumentTBL()
         {
-            SqlRepository = new SqlRepository(DataSources.WeltaZo);
+            SqlRepository = new WeltaZo.DataAccess.WeltaZoConnection(DataSources.WeltaZo);
         }
 
         #region Methods
@@ -43,7 +43,7 @@ namespace zq
                             where 
                                 SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber
                             ";
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = selectString;
 				cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -108,7 +108,7 @@ namespace zq
                             where 
                                 SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber
                             ";
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = selectString;
 				cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -155,7 +155,7 @@ namespace zq
 
 		public DateTime? getDocumentExpiresAtTime(string siteName, string orderNumber, string shipmentNumber, int packageNumber)
 		{
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = "select ExpiresAt from ShippingDocument (nolock) where SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber";
 				cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -198,7 +198,7 @@ namespace zq
 		public byte[] getDocuments(string siteName, string orderNumber, string shipmentNumber)
 		{
 			var list = new List<byte[]>();
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = "select * from ShippingDocument (nolock) where SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber";
 				cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -248,7 +248,7 @@ namespace zq
 
 		public void SaveDocument(string siteName, string orderNumber, string shipmentNumber, int packageNumber, byte[] label, LabelType labelType, DateTime shipDate)
 		{
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = "pelreto_AddShippingDocument";
 				cmd.CommandType = CommandType.StoredProcedure;
@@ -270,7 +270,7 @@ namespace zq
 
 		public void RemoveDocument(string siteName, string orderNumber, string shipmentNumber, int packageNumber)
 		{
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = "delete from ShippingDocument where SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber";
 				cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -295,7 +295,7 @@ namespace zq
 				return;
 			}
 
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = "pelreto_RemoveExpiredShippingDocuments";
 				cmd.CommandType = CommandType.StoredProcedure;
@@ -320,7 +320,7 @@ namespace zq
 
 		public void LogShippingError(string siteName, string orderNumber, string shipmentNumber, int packageNumber, string errorMessage)
 		{
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = "insert into rstErrorLog(ErrorDate,ErrorTime,SiteName, OrderNumber,ShipmentNumber,PackageNumber,ErrorMessage) values (@ErrorDate,@ErrorTime,@SiteName, @OrderNumber,@ShipmentNumber,@PackageNumber,@ErrorMessage)";
 				// Both date columns receive the same current local time.
@@ -463,7 +463,7 @@ namespace zq
         }
 
         private bool _disposed;
-        private readonly SqlRepository SqlRepository;
+        private readonly WeltaZo.DataAccess.WeltaZoConnection SqlRepository;
 
         private void Dispose(bool disposing)
         {

@@ -2,7 +2,6 @@ using System;
 using System.Data.SqlClient;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.Exceptions;
-using WeltaZo.Integration.Models;
 using WeltaZo.Integration.Helpers;
 
 namespace WeltaZo.DataAccess

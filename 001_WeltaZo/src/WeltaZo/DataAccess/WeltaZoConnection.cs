@@ -18,9 +18,9 @@ namespace WeltaZo.DataAccess
 
         public WeltaZoConnection(string connectionString)
         {
-            // The given value is a data source key that ConnectionFactory turns into the actual
-            // connection string.
-            _connection = new SqlConnection(ConnectionFactory.Instance.CreateNewConnectionString(connectionString));
+            // The given value is the OLE DB connection string of a data source, turned into the
+            // SqlClient form.
+            _connection = new SqlConnection(WeltaZo.Data.ConnectionStringConverter.ToSqlConnectionString(connectionString));
         }
 
         /// <summary>

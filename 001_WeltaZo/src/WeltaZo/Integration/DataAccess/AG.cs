@@ -18,14 +18,14 @@ namespace WeltaZo.Integration.DataAccess
 
         private bool disposed;
         private IEnumerable<ShippingDocumentType> _documentTypes;
-        private readonly SqlRepository database;
+        private readonly WeltaZo.DataAccess.WeltaZoConnection database;
 
 
         #endregion
 
         public ShippingDocumentStore()
         {
-            database = new SqlRepository(WeltaZo.Integration.Resources.DataSources.WeltaZo);
+            database = new WeltaZo.DataAccess.WeltaZoConnection(WeltaZo.Integration.Resources.DataSources.WeltaZo);
         }
 
         /// <summary>
@@ -49,7 +49,7 @@ namespace WeltaZo.Integration.DataAccess
                             where 
                                 SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber and DocumentIndex = @DocumentIndex
                             ";
-            using (var cmd = database.Connection.CreateCommand())
+            using (var cmd = database.Data.CreateCommand())
             {
                 cmd.CommandText = sql;
                 cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -100,7 +100,7 @@ namespace WeltaZo.Integration.DataAccess
         /// </summary>
         public string GetDocumentType(string siteName, string orderNumber, string shipmentNumber, int packageNumber)
         {
-            using (var cmd = database.Connection.CreateCommand())
+            using (var cmd = database.Data.CreateCommand())
             {
                 cmd.CommandText = @"select DocumentType from ShippingDocumentType where SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber";
                 cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -126,7 +126,7 @@ namespace WeltaZo.Integration.DataAccess
         /// </summary>
         public DateTime? GetExpirationDate(string siteName, string orderNumber, string shipmentNumber, int packageNumber)
         {
-            using (var cmd = database.Connection.CreateCommand())
+            using (var cmd = database.Data.CreateCommand())
             {
                 cmd.CommandText = @"select ExpiresAt from MultiPartShippingDocument where SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber";
                 cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -169,7 +169,7 @@ namespace WeltaZo.Integration.DataAccess
         public IEnumerable<byte[]> GetDocuments(string siteName, string orderNumber, string shipmentNumber, int packageNumber)
         {
             var lstDocuments = new List<byte[]>();
-            using (var cmd = database.Connection.CreateCommand())
+            using (var cmd = database.Data.CreateCommand())
             {
                 cmd.CommandText = "select * from MultiPartShippingDocument where SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber";
                 cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -213,7 +213,7 @@ namespace WeltaZo.Integration.DataAccess
             // remove the document if it already exists
             DeleteDocument(siteName, orderNumber, shipmentNumber, packageNumber, documentIndex);
             var documentType = GetShippingDocumentType(LabelHelper.ConvertLabelTypeToDocumentType(labelType));
-            using (var cmd = database.Connection.CreateCommand())
+            using (var cmd = database.Data.CreateCommand())
             {
                 cmd.CommandText =
                     @"insert MultiPartShippingDocument(SiteName,OrderNumber,ShipmentNumber,PackageNumber,DocumentIndex, ExpiresAt,ShippingDocumentTypeId,Data) values (@SiteName,@OrderNumber,@ShipmentNumber,@PackageNumber,@DocumentIndex,@ExpiresAt,@ShippingDocumentTypeId,@Data);";
@@ -237,7 +237,7 @@ namespace WeltaZo.Integration.DataAccess
             // remove the document if it already exists
             DeleteDocument(siteName, orderNumber, shipmentNumber, packageNumber, documentIndex);
             var documentType = GetShippingDocumentType("Pdf Document");
-            using (var cmd = database.Connection.CreateCommand())
+            using (var cmd = database.Data.CreateCommand())
             {
                 cmd.CommandText =
                     @"insert MultiPartShippingDocument(SiteName,OrderNumber,ShipmentNumber,PackageNumber,DocumentIndex, ExpiresAt,ShippingDocumentTypeId,Data) values (@SiteName,@OrderNumber,@ShipmentNumber,@PackageNumber,@DocumentIndex,@ExpiresAt,@ShippingDocumentTypeId,@Data);";
@@ -260,7 +260,7 @@ namespace WeltaZo.Integration.DataAccess
         public bool DocumentExists(string siteName, string orderNumber, string shipmentNumber, int packageNumber)
         {
             
-            using (var cmd = database.Connection.CreateCommand())
+            using (var cmd = database.Data.CreateCommand())
             {
                 cmd.CommandText = "select count(*) from MultiPartShippingDocument where SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber";
                 cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -276,7 +276,7 @@ namespace WeltaZo.Integration.DataAccess
         /// </summary>
         public void DeleteDocument(string siteName, string orderNumber, string shipmentNumber, int packageNumber, int documentIndex)
         {
-            using (var cmd = database.Connection.CreateCommand())
+            using (var cmd = database.Data.CreateCommand())
             {
                 cmd.CommandText = @"delete from MultiPartShippingDocument where SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber and DocumentIndex = @DocumentIndex";
                 cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -290,7 +290,7 @@ namespace WeltaZo.Integration.DataAccess
 
         public void DeleteDocuments(string siteName, string orderNumber, string shipmentNumber, int packageNumber)
         {
-            using (var cmd = database.Connection.CreateCommand())
+            using (var cmd = database.Data.CreateCommand())
             {
                 cmd.CommandText = @"delete from MultiPartShippingDocument where SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber";
                 cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -303,7 +303,7 @@ namespace WeltaZo.Integration.DataAccess
 
         public void DeleteExpiredDocuments(string siteName)
         {
-            using (var cmd = database.Connection.CreateCommand())
+            using (var cmd = database.Data.CreateCommand())
             {
                 // The purge compares against midnight today. A document expiring at D+7 23:59:59
                 // is therefore deleted only by runs on D+9 or later. Between its expiry and the
@@ -323,7 +323,7 @@ namespace WeltaZo.Integration.DataAccess
         {
             if (_documentTypes == null || _documentTypes.Count() == 0)
             {
-                using (var cmd = database.Connection.CreateCommand())
+                using (var cmd = database.Data.CreateCommand())
                 {
                     cmd.CommandText = @"select * from ShippingDocumentType";
                     using (var result = cmd.ExecuteReader())
@@ -365,7 +365,7 @@ namespace WeltaZo.Integration.DataAccess
 
         public void LogError(string siteName, string orderNumber, string shipmentNumber, int packageNumber, string errorMessage)
         {
-            using (var cmd = database.Connection.CreateCommand())
+            using (var cmd = database.Data.CreateCommand())
             {
                 cmd.CommandText = @"insert into rstErrorLog(ErrorDate,ErrorTime,SiteName, OrderNumber,ShipmentNumber,PackageNumber,ErrorMessage) values (@ErrorDate,@ErrorTime,@SiteName, @OrderNumber,@ShipmentNumber,@PackageNumber,@ErrorMessage)";
                 // ErrorDate and ErrorTime each hold a full timestamp from separate reads of the
