@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Resources;
@@ -60,17 +61,17 @@ namespace at
 
       public static List<WeltaZo.Integration.DataObjects.Shipping.Shipment> GetOpenShipments(string siteName, string closeNumber)
       {
-         return rN.yW.yY(siteName, closeNumber);
+         return WeltaZo.Integration.Tms.Features.Close.ShipmentClosure.BySiteAccountNumberClose(siteName, closeNumber).ToList();
       }
 
       public static ShipmentSummaryResult GetShipments(string siteName, string closeNumber, int startPage, int maxRows, string carrierAbbreviation)
       {
-         return rN.xu.iG(siteName, closeNumber, startPage, maxRows, carrierAbbreviation);
+         return CarrierData.ShipmentSummaryData.GetShipmentSummariesByClose(siteName, closeNumber, startPage, maxRows, carrierAbbreviation);
       }
 
       public static ShipmentSummaryResult GetCloseShipment(string siteName, int year, int dayOfYear, int startPage, int maxRows, string carrierAbbreviation)
       {
-         return rN.xu.xv(siteName, year, dayOfYear, startPage, maxRows, carrierAbbreviation);
+         return CarrierData.ShipmentSummaryData.GetShipmentSummariesByShippingDay(siteName, year, dayOfYear, startPage, maxRows, carrierAbbreviation);
       }
    }
 }

@@ -111,7 +111,7 @@ namespace at
       protected virtual void DoRegisterConsolidation(WeltaZo.Integration.ShipmentAuditData shipmentResults, Package package, SiteService siteService)
       {
          var newRegisteredShipment = new WeltaZo.Integration.PackageAuditData(package, siteService);
-         rN.xc.hd(shipmentResults, newRegisteredShipment);
+         WeltaZo.Integration.Data.PackageDataProvider.SaveShipResults(shipmentResults, newRegisteredShipment);
       }
 
       protected virtual void DoAdjustAccountingPrices(WeltaZo.Integration.ShipmentAuditData shipmentResults)
