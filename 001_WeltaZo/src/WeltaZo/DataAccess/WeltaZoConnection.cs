@@ -18,8 +18,8 @@ namespace WeltaZo.DataAccess
 
         public WeltaZoConnection(string connectionString)
         {
-            // The given value is an OLE DB connection string (a data source) that is turned into the
-            // SqlClient connection string.
+            // The given value is the OLE DB connection string of a data source, turned into the
+            // SqlClient form.
             _connection = new SqlConnection(WeltaZo.Data.ConnectionStringConverter.ToSqlConnectionString(connectionString));
         }
 
