@@ -103,7 +103,7 @@ namespace ThermalLabels
             public string ProNumber { get; set; }
             public string ShipDate { get; set; }
             public string CarrierAbbreviation { get; set; }
-            public WeltaZo.Integration.DataObjects.Shipping.SiteService ServiceSite { get; set; }
+            public string ServiceSite { get; set; }
             public string ServiceLevel { get; set; }
             public string ServiceDescription { get; set; }
 

@@ -288,14 +288,14 @@ namespace ThermalLabels
                 builder1.AppendFormat("^FO020,0060^A0N,30,30^FD{0}^FS", this.ShipperPhone);
                 builder1.AppendFormat("^FO020,090^A0N,30,30^FD{0}^FS", this.ShipperAddress);
                 builder1.AppendFormat("^FO020,0120^A0N,30,30^FD{0} {1} {2}^FS", this.ShipperCity, this.ShipperState, this.ShipperZip);
-                // ServiceSite is dereferenced without a null check, so this template requires a
-                // ServiceSite to be set before building; the same code is printed both as a Code
+                // ShippingService is dereferenced without a null check, so this template requires a
+                // ShippingService to be set before building; the same code is printed both as a Code
                 // 128 barcode and as large text below it.
-                builder1.AppendFormat("^FO450,0020^BY3,2.0^BCN,105,N,N^FD{0}^FS", this.ServiceSite.SiteServiceCode);
+                builder1.AppendFormat("^FO450,0020^BY3,2.0^BCN,105,N,N^FD{0}^FS", this.ShippingService.SiteServiceCode);
                 // Domestic labels print the site code at 250 dots from y=190, so it ends near
                 // y=440 and overlaps the route code at y=420 only if the font fills its full cell;
                 // the international branch uses 300 dots from y=170 instead.
-                builder1.AppendFormat("^FO020,0190^A0N,250,250^FD{0}^FS", this.ServiceSite.SiteServiceCode);
+                builder1.AppendFormat("^FO020,0190^A0N,250,250^FD{0}^FS", this.ShippingService.SiteServiceCode);
                 builder1.AppendFormat("^FO020,0420^A0N,55,55^FD{0}^FS", this.RouteCode);
                 builder1.AppendFormat("^FO020,0530^A0N,50,50^FDShip To:^FS", new object[0]);
                 builder1.AppendFormat("^FO075,0590^A0N,40,33^FD{0}^FS", textArray1[0]);
@@ -323,10 +323,10 @@ namespace ThermalLabels
                 builder1.AppendFormat("^FO020,0060^A0N,30,30^FD{0}^FS", this.ShipperPhone);
                 builder1.AppendFormat("^FO020,0090^A0N,30,30^FD{0}^FS", this.ShipperAddress);
                 builder1.AppendFormat("^FO020,0120^A0N,30,30^FD{0} {1} {2}^FS", this.ShipperCity, this.ShipperState, this.ShipperZip);
-                builder1.AppendFormat("^FO450,0020^BY3,2.0^BCN,105,N,N^FD{0}^FS", this.ServiceSite.SiteServiceCode);
+                builder1.AppendFormat("^FO450,0020^BY3,2.0^BCN,105,N,N^FD{0}^FS", this.ShippingService.SiteServiceCode);
                 // The international site code is taller (300 dots) and starts higher (y=170);
                 // moving it lower than this risks colliding with the route code at y=420.
-                builder1.AppendFormat("^FO020,0170^A0N,300,300^FD{0}^FS", this.ServiceSite.SiteServiceCode);
+                builder1.AppendFormat("^FO020,0170^A0N,300,300^FD{0}^FS", this.ShippingService.SiteServiceCode);
                 builder1.AppendFormat("^FO020,0420^A0N,55,55^FD{0}^FS", this.RouteCode);
                 builder1.AppendFormat("^FO020,0530^A0N,50,50^FDShip To:^FS", new object[0]);
                 builder1.AppendFormat("^FO075,0590^A0N,40,33^FD{0}^FS", textArray1[0]);
@@ -370,8 +370,8 @@ namespace ThermalLabels
                 builder1.AppendFormat("A020,0060,0,2,1,1,N,\"{0}\"\n", this.ShipperPhone);
                 builder1.AppendFormat("A020,0090,0,2,1,1,N,\"{0}\"\n", this.ShipperAddress);
                 builder1.AppendFormat("A020,0120,0,2,1,1,N,\"{0} {1} {2}\"\n", this.ShipperCity, this.ShipperState, this.ShipperZip);
-                builder1.AppendFormat("B450,0020,0,1B,2,2,90,N,\"{0}\"\n", this.ServiceSite.SiteServiceCode);
-                builder1.AppendFormat("A020,0170,0,5,4,4,N,\"{0}\"\n", this.ServiceSite.SiteServiceCode);
+                builder1.AppendFormat("B450,0020,0,1B,2,2,90,N,\"{0}\"\n", this.ShippingService.SiteServiceCode);
+                builder1.AppendFormat("A020,0170,0,5,4,4,N,\"{0}\"\n", this.ShippingService.SiteServiceCode);
                 builder1.AppendFormat("A020,0420,0,4,2,2,N,\"{0}\"\n", this.RouteCode);
                 builder1.Append("A020,0530,0,3,2,2,N,\"SHIP TO:\"\n");
                 builder1.AppendFormat("A075,0590,0,4,1,1,N,\"{0}\"\n", textArray1[0]);
@@ -409,8 +409,8 @@ namespace ThermalLabels
                 builder1.AppendFormat("A020,0060,0,2,1,1,N,\"{0}\"\n", this.ShipperPhone);
                 builder1.AppendFormat("A020,0090,0,2,1,1,N,\"{0}\"\n", this.ShipperAddress);
                 builder1.AppendFormat("A020,0120,0,2,1,1,N,\"{0} {1} {2}\"\n", this.ShipperCity, this.ShipperState, this.ShipperZip);
-                builder1.AppendFormat("B450,0020,0,1B,2,2,90,N,\"{0}\"\n", this.ServiceSite.SiteServiceCode);
-                builder1.AppendFormat("A020,0170,0,5,4,4,N,\"{0}\"\n", this.ServiceSite.SiteServiceCode);
+                builder1.AppendFormat("B450,0020,0,1B,2,2,90,N,\"{0}\"\n", this.ShippingService.SiteServiceCode);
+                builder1.AppendFormat("A020,0170,0,5,4,4,N,\"{0}\"\n", this.ShippingService.SiteServiceCode);
                 builder1.AppendFormat("A020,0420,0,4,2,2,N,\"{0}\"\n", this.RouteCode);
                 builder1.Append("A020,0530,0,3,2,2,N,\"SHIP TO:\"\n");
                 builder1.AppendFormat("A075,0590,0,3,1,2,N,\"{0}\"\n", textArray1[0]);

@@ -22,13 +22,11 @@ namespace at
 
 		// The key the service was looked up by.
 		private readonly string siteName;
-		private readonly string carrierAbbreviation;
 		private readonly string siteServiceCode;
 
 		public ShippingService( string siteName, string carrierAbbreviation, string siteServiceCode )
 		{
 			this.siteName = siteName;
-			this.carrierAbbreviation = carrierAbbreviation;
 			this.siteServiceCode = siteServiceCode;
 
 			// The key is made from the site, carrier and site service code together. ClearCache
@@ -53,24 +51,6 @@ namespace at
 			}
         }
 	
-        /// <summary>
-        /// The site service this is: the site's code for it with the carrier's code and names.
-        /// </summary>
-        public WeltaZo.Integration.DataObjects.Shipping.SiteService SiteService
-        {
-			get
-			{
-				return new WeltaZo.Integration.DataObjects.Shipping.SiteService
-				{
-					CarrierAbbreviation = this.carrierAbbreviation,
-					CarrierServiceCode = this.Abbreviation,
-					CarrierServiceDescription = this.Name,
-					SiteServiceCode = this.siteServiceCode,
-					SiteServiceDescription = this.Description,
-				};
-			}
-        }
-
 		/// <summary>
         /// Returns the service abbreviation from the Cache
         /// </summary>

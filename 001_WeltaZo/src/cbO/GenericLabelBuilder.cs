@@ -119,7 +119,7 @@ namespace cbO
             label.ShipDate = labelPackage.ShipDateTime.Date.ToString("MM/dd/yyyy");
             var sortInfo = new at.ShippingService(labelShipment.SiteName, labelShipment.ShipmentInfo.ShipResult.ShippingService.CarrierAbbreviation, labelShipment.ShipmentInfo.ShipResult.ShippingService.SiteServiceCode);
             label.CarrierAbbreviation = sortInfo.CarrierName;
-            label.ServiceSite = sortInfo.SiteService;
+            label.ServiceSite = sortInfo.Name;
             label.ServiceDescription = labelShipment.ShipmentInfo.ShipResult.ShippingService.CarrierServiceDescription;
 
             label.Reference1Label = AccountSettings.LabelRef1Text;
