@@ -1,0 +1,208 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using App.Shipping.Support;
+using Bx;
+using WeltaZo.Data;
+using WeltaZo.Integration.DataObjects.Shipping;
+using WeltaZo.Integration.Resources;
+
+namespace rN
+{
+    /// <summary>
+    /// Loads a stored shipment: its order, addresses, service, account, status and rated totals,
+    /// its packages with their ship results, and its shipment-level special services.
+    /// </summary>
+    internal static class yW
+    {
+        /// <summary>The shipment, or null when the site has no such order and shipment.</summary>
+        public static WeltaZo.Core.Shipment yX(ShipmentIdentifier identifier)
+        {
+            const string shipmentSql = @"
+                        select 
+                            ShipmentId, ShipmentNumber, OrderNumber, SiteName, [Status], TotalPackages,
+                            ShipToCustomer, ShipToCompany, ShipToContact, ShipToAddress1, ShipToAddress2, ShipToAddress3,
+                            ShipToCity, ShipToState, ShipToZip, CountryName as ShipToCountryName, ShipToPhone, ShipToReference, EmailAddressTo,
+                            FromCompany, FromContact, FromAddress1, FromCity, FromState, FromZip, FromPhone, FromReference, EmailAddressFrom,
+                            RequestedService, ActualService, CarrierAbbreviation, AccountName, AccountNumber, WorkstationName,
+                            MasterTrackingNumber, RouteCode, Zone_Id, ShipmentHandlingCharge, TotalShipWeight, TotalActualWeight,
+                            TotalShipPubRate, TotalShipNegRate, SpmtSSPubRate, SpmtSSNegRate, TotalPkgSSPubRate, TotalPkgSSNegRate,
+                            GrandTotalPubRate, GrandTotalNegRate,
+                            ProductCode, InternalShipmentNumber, ReferenceS1, ReferenceS2, ReferenceS3, ReferenceS4
+                        from 
+                            rstSites 
+                            inner join rstOrders on SiteId = rstOrders.Site_Id and SiteName = @siteName
+                            inner join rstShipments on OrderId = Order_Id and OrderNumber = @orderNumber and ShipmentNumber = @shipmentNumber
+                            left join rstCountries on CountryId = ShipToCountry_Id
+                            left join rstSiteAccounts on SiteAccountId = SiteAccount_Id
+                            left join rstCarrierServices on CarrierServiceId = CarrierService_Id
+                            left join rstCarriers on CarrierId = rstCarrierServices.Carrier_Id
+                            left join rstWorkstations on WorkstationId = Workstation_Id
+                        ";
+            var parameters = new StatementParameters();
+            parameters.Add("@siteName", identifier.SiteName);
+            parameters.Add("@orderNumber", identifier.OrderNumber);
+            parameters.Add("@shipmentNumber", identifier.ShipmentNumber);
+
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
+            {
+                Shipment info;
+                int shipmentId;
+                using (IDataReader reader = db.ExecuteReader(shipmentSql, parameters))
+                {
+                    if (!reader.Read())
+                    {
+                        return null;
+                    }
+                    shipmentId = Convert.ToInt32(reader["ShipmentId"]);
+                    var service = new SiteService
+                    {
+                        CarrierAbbreviation = Text(reader, "CarrierAbbreviation"),
+                        SiteServiceCode = Text(reader, "RequestedService"),
+                        CarrierServiceCode = Text(reader, "ActualService")
+                    };
+                    info = new Shipment
+                    {
+                        ShipmentIdentifier = new ShipmentIdentifier { SiteName = Text(reader, "SiteName"), OrderNumber = Text(reader, "OrderNumber"), ShipmentNumber = Text(reader, "ShipmentNumber") },
+                        ShipmentStatus = ShipmentHelpers.ParseEnum(reader["Status"], default(ShipmentStatus)),
+                        PackageCountForLabels = ShipmentHelpers.fr(reader["TotalPackages"]),
+                        RequestedService = new RequestedService { Item = service },
+                        SiteAccount = new AccountIdentifier { SiteName = Text(reader, "SiteName"), CarrierAbbreviation = service.CarrierAbbreviation, SiteAccountName = Text(reader, "AccountName"), SiteAccountNumber = Text(reader, "AccountNumber") },
+                        ShipToAddress = new Address
+                        {
+                            CustomerName = Text(reader, "ShipToCustomer"), CompanyName = Text(reader, "ShipToCompany"), ContactName = Text(reader, "ShipToContact"),
+                            AddressLine1 = Text(reader, "ShipToAddress1"), AddressLine2 = Text(reader, "ShipToAddress2"), AddressLine3 = Text(reader, "ShipToAddress3"),
+                            City = Text(reader, "ShipToCity"), State = Text(reader, "ShipToState"), PostalCode = Text(reader, "ShipToZip"), CountryName = Text(reader, "ShipToCountryName"),
+                            PhoneNumber = Text(reader, "ShipToPhone"), ReferenceNumber = Text(reader, "ShipToReference"), EmailAddress = Text(reader, "EmailAddressTo")
+                        },
+                        ShipFromAddress = new Address
+                        {
+                            CompanyName = Text(reader, "FromCompany"), ContactName = Text(reader, "FromContact"), AddressLine1 = Text(reader, "FromAddress1"),
+                            City = Text(reader, "FromCity"), State = Text(reader, "FromState"), PostalCode = Text(reader, "FromZip"),
+                            PhoneNumber = Text(reader, "FromPhone"), ReferenceNumber = Text(reader, "FromReference"), EmailAddress = Text(reader, "EmailAddressFrom")
+                        },
+                        ShippedAtWorkstation = Text(reader, "WorkstationName"),
+                        ShipmentHandlingCharge = ShipmentHelpers.fs(reader["ShipmentHandlingCharge"], 0m),
+                        Reference = new ShipmentReference
+                        {
+                            ProductCode = Text(reader, "ProductCode"), InternalShipmentNumber = Text(reader, "InternalShipmentNumber"),
+                            ReferenceS1 = Text(reader, "ReferenceS1"), ReferenceS2 = Text(reader, "ReferenceS2"), ReferenceS3 = Text(reader, "ReferenceS3"), ReferenceS4 = Text(reader, "ReferenceS4")
+                        },
+                        ShipResult = new ShipmentShipResult
+                        {
+                            ShippingService = service,
+                            MasterTrackingNumber = Text(reader, "MasterTrackingNumber"),
+                            RouteCode = Text(reader, "RouteCode"),
+                            Zone = ShipmentHelpers.fr(reader["Zone_Id"]),
+                            TotalPackages = ShipmentHelpers.fr(reader["TotalPackages"]),
+                            ShipmentHandlingCharge = ShipmentHelpers.fs(reader["ShipmentHandlingCharge"], 0m),
+                            TotalShipWeight = ShipmentHelpers.fs(reader["TotalShipWeight"], 0m),
+                            TotalActualWeight = ShipmentHelpers.fs(reader["TotalActualWeight"], 0m),
+                            TotalShipPubRate = ShipmentHelpers.fs(reader["TotalShipPubRate"], 0m),
+                            TotalShipNegRate = ShipmentHelpers.fs(reader["TotalShipNegRate"], 0m),
+                            ShipmentSpecialServicePubRate = ShipmentHelpers.fs(reader["SpmtSSPubRate"], 0m),
+                            ShipmentSpecialServiceNegRate = ShipmentHelpers.fs(reader["SpmtSSNegRate"], 0m),
+                            TotalPackageSpecialServicePubRate = ShipmentHelpers.fs(reader["TotalPkgSSPubRate"], 0m),
+                            TotalPackageSpecialServiceNegRate = ShipmentHelpers.fs(reader["TotalPkgSSNegRate"], 0m),
+                            GrandTotalPubRate = ShipmentHelpers.fs(reader["GrandTotalPubRate"], 0m),
+                            GrandTotalNegRate = ShipmentHelpers.fs(reader["GrandTotalNegRate"], 0m)
+                        }
+                    };
+                }
+
+                info.Packages = LoadPackages(db, info.ShipmentIdentifier, shipmentId);
+                info.SpecialServices = LoadSpecialServices(db, info.ShipmentIdentifier.SiteName, service: info.ShipResult.ShippingService, shipmentId: shipmentId);
+                return new WeltaZo.Core.Shipment(info, shipmentId);
+            }
+        }
+
+        private static Package[] LoadPackages(DatabaseClient db, ShipmentIdentifier identifier, int shipmentId)
+        {
+            const string packageSql = @"
+                        select 
+                            PackageId, PackageNumber, [Status], TrackingNumber, ActualWeight, ShipWeight, Length, Width, Height,
+                            DimWeightFactor, FreightClass, ShipPubRate, ShipNegRate, PackageHandlingCharge, DimUOM,
+                            InvoiceNumber, Picker, Packer, ReferenceP1, ReferenceP2, Shipper, ShipDateTime
+                        from rstPackages 
+                        where Shipment_Id = @shipmentId
+                        order by PackageNumber
+                        ";
+            var parameters = new StatementParameters();
+            parameters.Add("@shipmentId", shipmentId);
+            var packages = new List<Package>();
+            using (IDataReader reader = db.ExecuteReader(packageSql, parameters))
+            {
+                while (reader.Read())
+                {
+                    var package = new Package
+                    {
+                        PackageIdentifier = new PackageIdentifier { SiteName = identifier.SiteName, OrderNumber = identifier.OrderNumber, ShipmentNumber = identifier.ShipmentNumber, PackageNumber = ShipmentHelpers.fr(reader["PackageNumber"]) },
+                        InternalIdentifier = Convert.ToInt32(reader["PackageId"]),
+                        Status = ShipmentHelpers.ParseEnum(reader["Status"], default(PackageStatus)),
+                        ActualWeight = ShipmentHelpers.fs(reader["ActualWeight"], 0m),
+                        Length = ShipmentHelpers.fr(reader["Length"]),
+                        Width = ShipmentHelpers.fr(reader["Width"]),
+                        Height = ShipmentHelpers.fr(reader["Height"]),
+                        DimWeightFactor = ShipmentHelpers.fr(reader["DimWeightFactor"]),
+                        FreightClass = Text(reader, "FreightClass"),
+                        DimUOM = Text(reader, "DimUOM"),
+                        PackageHandlingCharge = ShipmentHelpers.fs(reader["PackageHandlingCharge"], 0m),
+                        Reference = new PackageReference
+                        {
+                            InvoiceNumber = Text(reader, "InvoiceNumber"), Picker = Text(reader, "Picker"), Packer = Text(reader, "Packer"),
+                            ReferenceP1 = Text(reader, "ReferenceP1"), ReferenceP2 = Text(reader, "ReferenceP2"), Shipper = Text(reader, "Shipper")
+                        },
+                        ShipResult = new PackageShipResult
+                        {
+                            TrackingNumber = Text(reader, "TrackingNumber"),
+                            ShipWeight = ShipmentHelpers.fs(reader["ShipWeight"], 0m),
+                            ShipPubRate = ShipmentHelpers.fs(reader["ShipPubRate"], 0m),
+                            ShipNegRate = ShipmentHelpers.fs(reader["ShipNegRate"], 0m)
+                        }
+                    };
+                    if (!DatabaseClient.IsNull(reader["ShipDateTime"]))
+                    {
+                        package.ShipDateTime = new PackageShipDateTime { Date = Convert.ToDateTime(reader["ShipDateTime"]) };
+                    }
+                    packages.Add(package);
+                }
+            }
+            return packages.ToArray();
+        }
+
+        private static SpecialService[] LoadSpecialServices(DatabaseClient db, string siteName, SiteService service, int shipmentId)
+        {
+            const string specialServiceSql = @"
+                        select SpecialServiceName, SSPubCharge, SSNegCharge
+                        from 
+                            rstShipmentSpecialServices 
+                            inner join rstSpecialServices on SpecialServiceId = SpecialService_Id
+                        where Shipment_Id = @shipmentId
+                        ";
+            var parameters = new StatementParameters();
+            parameters.Add("@shipmentId", shipmentId);
+            var specialServices = new List<SpecialService>();
+            using (IDataReader reader = db.ExecuteReader(specialServiceSql, parameters))
+            {
+                while (reader.Read())
+                {
+                    specialServices.Add(new SpecialService
+                    {
+                        SiteName = siteName,
+                        SiteService = service,
+                        SpecialServiceName = Text(reader, "SpecialServiceName"),
+                        PubCharge = ShipmentHelpers.fs(reader["SSPubCharge"], 0m),
+                        NegCharge = ShipmentHelpers.fs(reader["SSNegCharge"], 0m),
+                        SpecialServiceType = SpecialServiceType.Shipment
+                    });
+                }
+            }
+            return specialServices.ToArray();
+        }
+
+        private static string Text(IDataReader reader, string column)
+        {
+            return reader[column].ToString();
+        }
+    }
+}
