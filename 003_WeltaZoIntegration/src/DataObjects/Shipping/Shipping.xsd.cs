@@ -2317,6 +2317,9 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     public enum SpecialServiceType {
         
         /// <remarks/>
+        Shipment,
+        
+        /// <remarks/>
         PackageSpecialService,
         
         /// <remarks/>
@@ -2336,9 +2339,6 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
         
         /// <remarks/>
         Item,
-        
-        /// <remarks/>
-        Shipment,
         
         /// <remarks/>
         Package,
