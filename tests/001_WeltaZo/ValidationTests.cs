@@ -70,6 +70,24 @@ namespace WeltaZo.Tests.Core
         }
 
         [Fact]
+        public void ShipmentSpecialServicesAreCheckedAsShipmentServices()
+        {
+            var package = NewPackage();
+            var shipment = NewShipment(package);
+            shipment.RequestedService.Item = new SiteService { CarrierAbbreviation = "GEN", SiteServiceCode = "G1" };
+            shipment.SpecialServices = new[] { new SpecialService { SpecialServiceName = "Inside Delivery", SpecialServiceOptions = new[] { new SpecialServiceOption() } } };
+            var context = new qg.qZ(qg.qX.qF, shipment, package);
+
+            // The site's definition of the service, as the special service lookup caches it.
+            var definition = new SpecialService { SpecialServiceName = "Inside Delivery", SpecialServiceType = SpecialServiceType.Shipment, IsActive = true };
+            CacheAccessor.Set(new AccessorialCacheKey("Main", "GEN", "G1", "Inside Delivery"), definition, DateTime.Now.AddMinutes(5));
+            Assert.True(WeltaZo.QualityGateway.ShipmentRules.AreSpecialServiceParametersValid(context));
+
+            definition.SpecialServiceType = SpecialServiceType.Package;
+            Assert.Throws<WeltaZoException>(() => WeltaZo.QualityGateway.ShipmentRules.AreSpecialServiceParametersValid(context));
+        }
+
+        [Fact]
         public void LengthMustBeTheLargestDimension()
         {
             var package = NewPackage();

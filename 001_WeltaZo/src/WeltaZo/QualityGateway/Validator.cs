@@ -363,7 +363,7 @@ namespace WeltaZo.QualityGateway
                 }
                 var specialServiceParameterKeys = new at.ValidatingSpecialService(context.gC.ShipmentIdentifier.SiteName, requestedService.CarrierAbbreviation, requestedService.SiteServiceCode, specialService.SpecialServiceName);
                 // The first special service whose parameters fail the check fails the whole rule.
-                if (!specialServiceParameterKeys.ValidatePackageLevel(specialService))
+                if (!specialServiceParameterKeys.ValidateShipmentLevel(specialService))
                 {
                     return false;
                 }
