@@ -1,12 +1,13 @@
 using System;
 using WeltaZo.Integration.Exceptions;
 using Xunit;
-using Management = WeltaZo.Integration.DataObjects.Management;
-using Rating = WeltaZo.Integration.DataObjects.Rating;
-using Shipping = WeltaZo.Integration.DataObjects.Shipping;
 
 namespace WeltaZo.Tests.Integration
 {
+    using Management = WeltaZo.Integration.DataObjects.Management;
+    using Rating = WeltaZo.Integration.DataObjects.Rating;
+    using Shipping = WeltaZo.Integration.DataObjects.Shipping;
+
     /// <summary>
     /// The web services turn every exception into a fault response through these builders.
     /// </summary>
