@@ -29,7 +29,7 @@ namespace at
       private decimal totalRateAmount;
       private decimal consolidatingFee;
       readonly ShipmentIdentifier shipmentIdentifier;
-      private List<ms> consolidatingFees = new List<ms>();
+      private List<WeltaZo.Integration.SpecialServiceCharge> consolidatingFees = new List<WeltaZo.Integration.SpecialServiceCharge>();
 
       internal ConsolidationResult(ShipmentIdentifier identifier)
       {
@@ -107,7 +107,7 @@ namespace at
          {
             if (this.ConsolidatingFees == null || this.ConsolidatingFees.Count() == 0) return decimal.Zero;
 
-            return this.ConsolidatingFees.Sum(x => x.mx);
+            return this.ConsolidatingFees.Sum(x => x.PubCharge);
          }
       }
 
@@ -120,14 +120,40 @@ namespace at
          {
             if (this.ConsolidatingFees == null || this.ConsolidatingFees.Count() == 0) return decimal.Zero;
 
-            return this.ConsolidatingFees.Sum(x => x.mA);
+            return this.ConsolidatingFees.Sum(x => x.NegCharge);
          }
       }
 
       /// <summary>
       /// The setter accepts null; the two sum properties above guard for that case.
       /// </summary>
-      public List<ms> ConsolidatingFees
+      /// <summary>
+      /// Set by a carrier that rated the shipment as one consolidation; the rates below then
+      /// replace the package rates.
+      /// </summary>
+      public bool IsConsolidated { get; set; }
+
+      public bool IsSuccessful { get; set; }
+
+      /// <summary>
+      /// The consolidation's tracking number; it replaces the shipment's master tracking number
+      /// when ApplyMasterTracking is set, and the packages' when ApplyPackageTracking is set.
+      /// </summary>
+      public string MasterTrackingNumber { get; set; }
+
+      public bool ApplyMasterTracking { get; set; }
+
+      public bool ApplyPackageTracking { get; set; }
+
+      public decimal ShipPubRate { get; set; }
+
+      public decimal ShipNegRate { get; set; }
+
+      public decimal SpecialServicePubRate { get; set; }
+
+      public decimal SpecialServiceNegRate { get; set; }
+
+      public List<WeltaZo.Integration.SpecialServiceCharge> ConsolidatingFees
       {
          get { return this.consolidatingFees; }
          set { this.consolidatingFees = value; }

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
+using System.Linq;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.Exceptions;
-using Integration = WeltaZo.Integration;
 using App.Shipping.Support;
 
 namespace at
@@ -36,7 +36,7 @@ namespace at
       /// </summary>
       public static WeltaZo.Core.Shipment GetShipment(ShipmentIdentifier identifier, bool mustExist)
       {
-         var shipment = rN.rM.bh(identifier);
+         var shipment = WeltaZo.DataAccess.ShipmentCacheProvider.GetShipment(identifier);
          if (!mustExist) return shipment;
 
          if (shipment == null)
@@ -59,19 +59,19 @@ namespace at
          return GetShipment(new ShipmentIdentifier() { SiteName = identifier.SiteName, OrderNumber = identifier.OrderNumber, ShipmentNumber = identifier.ShipmentNumber }, mustExist);
       }
 
-      public static List<Integration.DataObjects.Shipping.Shipment> GetOpenShipments(string siteName, string closeNumber)
+      public static List<WeltaZo.Integration.DataObjects.Shipping.Shipment> GetOpenShipments(string siteName, string closeNumber)
       {
-         return rN.yW.yY(siteName, closeNumber);
+         return WeltaZo.Integration.Tms.Features.Close.ShipmentClosure.BySiteAccountNumberClose(siteName, closeNumber).ToList();
       }
 
       public static ShipmentSummaryResult GetShipments(string siteName, string closeNumber, int startPage, int maxRows, string carrierAbbreviation)
       {
-         return rN.xu.iG(siteName, closeNumber, startPage, maxRows, carrierAbbreviation);
+         return CarrierData.ShipmentSummaryData.GetShipmentSummariesByClose(siteName, closeNumber, startPage, maxRows, carrierAbbreviation);
       }
 
       public static ShipmentSummaryResult GetCloseShipment(string siteName, int year, int dayOfYear, int startPage, int maxRows, string carrierAbbreviation)
       {
-         return rN.xu.xv(siteName, year, dayOfYear, startPage, maxRows, carrierAbbreviation);
+         return CarrierData.ShipmentSummaryData.GetShipmentSummariesByShippingDay(siteName, year, dayOfYear, startPage, maxRows, carrierAbbreviation);
       }
    }
 }

@@ -4,17 +4,20 @@ using System.Collections.Generic;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
+using WeltaZo.Carriers.Rating.Weights;
+using WeltaZo.Carriers.Rating.Calculators;
+using WeltaZo.Carriers.Dalsalor.Services.RatingWorkers;
 
 namespace cbO
 {
-    internal class cci : Fz.Ht
+    internal class cci : Fz.DefaultRatingModule
     {
-        public override LN.Mu Hk(string siteName, string siteServiceCode, string siteAccountNumber)
+        public override IShipWeightCalculator CreateShipWeightCalculator(string siteName, string siteServiceCode, string siteAccountNumber)
         {
-            return new ccu(siteName, siteServiceCode, siteAccountNumber);
+            return new FreightCarrierWeightCalculator(siteName, siteServiceCode, siteAccountNumber);
         }
 
-        public override NE.PJ Hl(
+        public override IPackageRateCalculator CreateFreightPackageRateCalculator(
             string siteName,
             string carrierAbbreviation,
             string siteServiceCode,
@@ -58,7 +61,7 @@ namespace cbO
                     );
                 // The freight request always takes the account's freight company; the
                 // freightCompany argument is not used in this method.
-                return new NE.Pq(
+                return new NE.FreightPackageRater(
                     siteName,
                     siteServiceCode,
                     carrierAbbreviation,
@@ -73,8 +76,8 @@ namespace cbO
                     freightTotalWeight
                     );
             }
-            // The rated request gets a request built by Hk from the same site, service and
-            // account, while the unrated request below gets null in that position.
+            // The rated request gets a request built by CreateShipWeightCalculator from the same site,
+            // service and account, while the unrated request below gets null in that position.
             if (account.Rated.GetValueOrDefault())
             {
                 return new NE.Qd(
@@ -95,7 +98,7 @@ namespace cbO
                     width,
                     height,
                     shipDate,
-                    Hk(siteName, siteServiceCode, siteAccountNumber),
+                    CreateShipWeightCalculator(siteName, siteServiceCode, siteAccountNumber),
                     declaredValue,
                     isResidential,
                     isSaturdayDelivery
@@ -123,7 +126,7 @@ namespace cbO
                 );
         }
 
-        public override NE.PL Hm(string siteName,
+        public override NE.WrappedRateManager CreatePackageSurchargeRate(string siteName,
            string siteServiceCode,
            string carrierAbbreviation,
            string siteAccountName,
@@ -155,18 +158,29 @@ namespace cbO
                     : ParseFreightDiscount(account.FreightDiscount)
                     );
 
-                return new cbS(
+#if PACKAGE_OTHER
+                return new WeltaZo.AppModules.Gen.GenFreightRate(
                     siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber,
                     shipDate, shipTo, items,
                     xfreightCompany,
                     xfreightDiscount,
                     freightShipmentMinimumRate
                     );
+#else
+                return new NE.WrappedRateManager(
+                    siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber,
+                    shipDate, shipTo, items,
+                    xfreightCompany,
+                    xfreightDiscount,
+                    0M,
+                    freightShipmentMinimumRate
+                    );
+#endif
             }
 
             // Without active freight rating, all freight arguments are passed through as given,
             // with no account defaults applied.
-            return new NE.PL(
+            return new NE.WrappedRateManager(
                 siteName,
                 siteServiceCode,
                 carrierAbbreviation,
@@ -180,16 +194,16 @@ namespace cbO
                 );
         }
 
-        public override NE.Rz Hn(ServiceInfo serviceInfo,
-               NE.Se specialServiceInfo,
+        public override ISpecialServiceRateCalculator CreateSpecialServiceRateCalculator(ServiceInfo serviceInfo,
+               SpecialServiceInfo specialServiceInfo,
                PackageRate rate,
-               List<NE.Se> specialServiceInfoList)
+               List<SpecialServiceInfo> specialServiceInfoList)
         {
-            return new ccw(serviceInfo, specialServiceInfo, rate, specialServiceInfoList);
+            return new FreightCarrierSpecialServiceRate(serviceInfo, specialServiceInfo, rate, specialServiceInfoList);
         }
 
         /// <summary>
-        /// When the account has no stored properties, the properties returned by ceb.YS.ced are
+        /// When the account has no stored properties, the properties returned by GenAccountDataAccess are
         /// used instead. The cast returns null if the stored item is of another type.
         /// </summary>
         protected virtual GenAccountProperties GetAccountProperties(
@@ -199,16 +213,16 @@ namespace cbO
             string siteAccountNumber
             )
         {
-            var accountIdentifier = new AccountIdentifier();
+            var accountIdentifier = new WeltaZo.Integration.DataObjects.Shipping.AccountIdentifier();
             accountIdentifier.SiteName = siteName;
             accountIdentifier.CarrierAbbreviation = carrierAbbreviation;
             accountIdentifier.SiteAccountName = siteAccountName;
             accountIdentifier.SiteAccountNumber = siteAccountNumber;
 
-            var account = at.dD.dK.eA(siteName).mh(accountIdentifier);
+            var account = at.dD.dK.eA(siteName).GetAccount(accountIdentifier);
             if (account.AccountProperties == null || account.AccountProperties.Item == null)
             {
-                return ceb.YS.ced(account);
+                return WeltaZo.Management.GenAccountDataAccess.GetProperties(account);
             }
             return account.AccountProperties.Item as GenAccountProperties;
         }

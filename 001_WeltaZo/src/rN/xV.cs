@@ -15,6 +15,9 @@ using WeltaZo.Integration.Resources;
 using Fz;
 using WeltaZo.Data;
 using App.Shipping.Support;
+using WeltaZo.DataAccess;
+using Shipment = WeltaZo.Integration.DataObjects.Shipping.Shipment;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 
 namespace rN
 {
@@ -1079,13 +1082,13 @@ from
         {
             // The special service must be allowed for this site, carrier and site service before
             // anything is written.
-            if (!new kh(identifier.SiteName, service.CarrierAbbreviation, service.SiteServiceCode).kz(item.SpecialServiceName))
+            if (!new ShippingService(identifier.SiteName, service.CarrierAbbreviation, service.SiteServiceCode).IsSpecialServiceSupported(item.SpecialServiceName))
                 throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Validation.SpecialService.NotValidForRequestedService, item.SpecialServiceName);
 
-            // Only for carriers accepted by cD.cH: when the first option has a Value1 parameter
+            // Only for carriers accepted by RequiresAccountNumber: when the first option has a Value1 parameter
             // equal to "Amount is Flat Fee" (case-insensitive), its Amount parameter becomes the
             // item's PubCharge. This overwrites whatever PubCharge the caller supplied.
-            if (cD.cH(service.CarrierAbbreviation) && item.SpecialServiceOptions != null
+            if (CarrierRatingServiceFactory.RequiresAccountNumber(service.CarrierAbbreviation) && item.SpecialServiceOptions != null
                 && item.SpecialServiceOptions.Length > 0 && item.SpecialServiceOptions[0].SpecialServiceParameters != null
                 && item.SpecialServiceOptions[0].SpecialServiceParameters.Length > 0)
             {
@@ -1101,22 +1104,22 @@ from
                 }
             }
 
-            au settings = new au(item);
+            ReferenceValue settings = new ReferenceValue(item);
             // Always reads SpecialServiceOptions[0], so the item must carry at least one option.
             // An item without options throws here, even when the flat-fee block above was skipped.
-            sd special = rY.rZ(service.CarrierAbbreviation, service.CarrierServiceCode, item.SpecialServiceName, item.SpecialServiceOptions[0].Value);
+            SpecialServiceKeys special = WeltaZo.DataAccess.SpecialServiceKeysRepository.GetSpecialServiceKeys(service.CarrierAbbreviation, service.CarrierServiceCode, item.SpecialServiceName, item.SpecialServiceOptions[0].Value);
             if (special == null)
                 throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Validation.SpecialService.NotValidForRequestedService, item.SpecialServiceName + " with value " + item.SpecialServiceOptions[0].Value);
             StatementParameters parameters = new StatementParameters();
             parameters.Add("@shipmentId", identifier.InternalShipmentId);
-            parameters.Add("@carrierServiceId", special.sj);
-            parameters.Add("@specialServiceId", special.sm);
+            parameters.Add("@carrierServiceId", special.CarrierServiceId);
+            parameters.Add("@specialServiceId", special.SpecialServiceId);
             // A missing special service type id is sent as -1 rather than NULL.
-            parameters.Add("@specialServiceTypeId", special.sp.GetValueOrDefault(-1));
-            parameters.Add("@amount", ShipmentHelpers.fs(settings.aC, decimal.MinusOne));
-            parameters.Add("@value1", settings.aE);
-            parameters.Add("@value2", settings.aG);
-            parameters.Add("@value3", settings.aI);
+            parameters.Add("@specialServiceTypeId", special.SpecialServiceTypeId.GetValueOrDefault(-1));
+            parameters.Add("@amount", ShipmentHelpers.fs(settings.Amount, decimal.MinusOne));
+            parameters.Add("@value1", settings.FirstValue);
+            parameters.Add("@value2", settings.SecondValue);
+            parameters.Add("@value3", settings.ThirdValue);
             parameters.Add("@pubCharge", item.PubCharge);
             parameters.Add("@negCharge", item.NegCharge);
             try
@@ -1684,37 +1687,37 @@ end";
         /// Updates the shipment.
         /// </summary>
         /// <param name="shipmentResults">Ship Results to be saved in Data Base</param>
-        public static void hd(mT shipmentResults)
+        public static void hd(WeltaZo.Integration.ShipmentAuditData shipmentResults)
         {
             // All statements below share one helper, which receives the isolation level before the
             // first write.
             if (shipmentResults == null)
                 throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "TotalShipResultsForShipment");
-            using (Bx.DO helper = new DO(DataSources.WeltaZo))
+            using (DataWriter helper = new DataWriter(DataSources.WeltaZo))
             {
                 // The isolation level comes from the SaveShipResultsShipment app setting, with
                 // ReadCommitted used when it is absent or unreadable.
-                helper.Dx(SaveIsolationLevel);
-                foreach (ms svc in shipmentResults.iC)
+                helper.BeginTransaction(SaveIsolationLevel);
+                foreach (WeltaZo.Integration.SpecialServiceCharge svc in shipmentResults.SpecialServiceCharges)
                 {
                     // A service whose published and negotiated charges are both zero is skipped,
                     // so the stored charges it already has are kept.
-                    if (!(svc.mx == decimal.Zero && svc.mA == decimal.Zero))
+                    if (!(svc.PubCharge == decimal.Zero && svc.NegCharge == decimal.Zero))
                     {
                         const string ssSql = @"update rstShipmentSpecialServices set SSPubCharge = @pubCharge, SSNegCharge = @negCharge from rstShipmentSpecialServices inner join rstSpecialservices on Shipment_Id = @shipmentId and SpecialServiceId = SpecialService_Id and SpecialServiceName = @specialServiceName";
                         StatementParameters ssParm = new StatementParameters();
-                        ssParm.Add("@pubCharge", svc.mx);
-                        ssParm.Add("@negCharge", svc.mA);
-                        ssParm.Add("@shipmentId", shipmentResults.ng);
-                        ssParm.Add("@specialServiceName", svc.lk);
-                        helper.Dy(ssSql, ssParm);
+                        ssParm.Add("@pubCharge", svc.PubCharge);
+                        ssParm.Add("@negCharge", svc.NegCharge);
+                        ssParm.Add("@shipmentId", shipmentResults.InternalShipmentId);
+                        ssParm.Add("@specialServiceName", svc.SpecialServiceName);
+                        helper.ExecuteNonQuery(ssSql, ssParm);
                     }
                 }
 
-                foreach (hr mResults in shipmentResults.nk)
+                foreach (WeltaZo.Core.Processing.PackagePrintInfo mResults in shipmentResults.AuditEntries)
                 {
-                    var rf1 = mResults.hB == null ? string.Empty : mResults.hB.ToString();
-                    var rf2 = mResults.hE == null ? string.Empty : mResults.hE.ToString();
+                    var rf1 = mResults.PrintFormatter == null ? string.Empty : mResults.PrintFormatter.ToString();
+                    var rf2 = mResults.SummaryFormatter == null ? string.Empty : mResults.SummaryFormatter.ToString();
 
                     // Package reserved fields are written only when at least one has non-blank
                     // text. In the SQL, a blank or trimmed-empty value keeps the existing column,
@@ -1725,21 +1728,21 @@ end";
                         StatementParameters pkgParm = new StatementParameters();
                         pkgParm.Add("@rf1", rf1);
                         pkgParm.Add("@rf2", rf2);
-                        pkgParm.Add("@pkgId", mResults.hy);
-                        helper.Dy(pkgSql, pkgParm);
+                        pkgParm.Add("@pkgId", mResults.PackageId);
+                        helper.ExecuteNonQuery(pkgSql, pkgParm);
                     }
                 }
 
                 // The shipment reserved field is written only when it holds non-blank text, and
                 // blank text never clears the stored value.
-                if (shipmentResults.nn != null && shipmentResults.nn.hB != null && !string.IsNullOrWhiteSpace(shipmentResults.nn.hB.ToString()))
+                if (shipmentResults.AuditSummary != null && shipmentResults.AuditSummary.PrintFormatter != null && !string.IsNullOrWhiteSpace(shipmentResults.AuditSummary.PrintFormatter.ToString()))
                 {
                     const string shmptSql = @"update rstShipments set ReservedFieldS1 = IsNull(Nullif(ltrim(rtrim(@srf1)), ''), ReservedFieldS1) where ShipmentID = @shipmentID";
                     StatementParameters shmptSqlParm = new StatementParameters();
 
-                    shmptSqlParm.Add("@srf1", shipmentResults.nn.hB.ToString());
-                    shmptSqlParm.Add("@shipmentID", shipmentResults.ng);
-                    helper.Dy(shmptSql, shmptSqlParm);
+                    shmptSqlParm.Add("@srf1", shipmentResults.AuditSummary.PrintFormatter.ToString());
+                    shmptSqlParm.Add("@shipmentID", shipmentResults.InternalShipmentId);
+                    helper.ExecuteNonQuery(shmptSql, shmptSqlParm);
                 }
                 // Overwrites every rated total on the shipment with the values from the rate
                 // result. Unlike the reserved fields, nulls and zeros here replace the stored
@@ -1768,51 +1771,51 @@ end";
                         ;
                         ";
                 StatementParameters parms = new StatementParameters();
-                parms.Add("@requestedService", shipmentResults.ni.ShippingService.SiteServiceCode);
-                parms.Add("@actualService", shipmentResults.ni.ShippingService.CarrierServiceCode);
-                parms.Add("@carrierService_Id", shipmentResults.np.GI);
-                parms.Add("@grandTotalNegRate", shipmentResults.ni.GrandTotalNegRate);
-                parms.Add("@grandTotalPubRate", shipmentResults.ni.GrandTotalPubRate);
-                parms.Add("@masterTrackingNumber", shipmentResults.ni.MasterTrackingNumber);
-                parms.Add("@routeCode", shipmentResults.ni.RouteCode);
-                parms.Add("@shipmentHandlingCharge", shipmentResults.ni.ShipmentHandlingCharge);
-                parms.Add("@shipmentSpecialServiceNegRate", shipmentResults.ni.ShipmentSpecialServiceNegRate);
-                parms.Add("@shipmentSpecialServicePubRate", shipmentResults.ni.ShipmentSpecialServicePubRate);
-                parms.Add("@totalPackages", shipmentResults.ni.TotalPackages);
-                parms.Add("@totalActualWeight", shipmentResults.ni.TotalActualWeight);
-                parms.Add("@totalShipWeight", shipmentResults.ni.TotalShipWeight);
-                parms.Add("@totalPackageSpecialServiceNegRate", shipmentResults.ni.TotalPackageSpecialServiceNegRate);
-                parms.Add("@totalPackageSpecialServicePubRate", shipmentResults.ni.TotalPackageSpecialServicePubRate);
-                parms.Add("@totalShipNegRate", shipmentResults.ni.TotalShipNegRate);
-                parms.Add("@totalShipPubRate", shipmentResults.ni.TotalShipPubRate);
-                parms.Add("@zone", shipmentResults.ni.Zone);
-                parms.Add("@shipmentID", shipmentResults.ng);
-                helper.Dy(sql, parms);
+                parms.Add("@requestedService", shipmentResults.ShipResult.ShippingService.SiteServiceCode);
+                parms.Add("@actualService", shipmentResults.ShipResult.ShippingService.CarrierServiceCode);
+                parms.Add("@carrierService_Id", shipmentResults.CarrierService.CarrierServiceId);
+                parms.Add("@grandTotalNegRate", shipmentResults.ShipResult.GrandTotalNegRate);
+                parms.Add("@grandTotalPubRate", shipmentResults.ShipResult.GrandTotalPubRate);
+                parms.Add("@masterTrackingNumber", shipmentResults.ShipResult.MasterTrackingNumber);
+                parms.Add("@routeCode", shipmentResults.ShipResult.RouteCode);
+                parms.Add("@shipmentHandlingCharge", shipmentResults.ShipResult.ShipmentHandlingCharge);
+                parms.Add("@shipmentSpecialServiceNegRate", shipmentResults.ShipResult.ShipmentSpecialServiceNegRate);
+                parms.Add("@shipmentSpecialServicePubRate", shipmentResults.ShipResult.ShipmentSpecialServicePubRate);
+                parms.Add("@totalPackages", shipmentResults.ShipResult.TotalPackages);
+                parms.Add("@totalActualWeight", shipmentResults.ShipResult.TotalActualWeight);
+                parms.Add("@totalShipWeight", shipmentResults.ShipResult.TotalShipWeight);
+                parms.Add("@totalPackageSpecialServiceNegRate", shipmentResults.ShipResult.TotalPackageSpecialServiceNegRate);
+                parms.Add("@totalPackageSpecialServicePubRate", shipmentResults.ShipResult.TotalPackageSpecialServicePubRate);
+                parms.Add("@totalShipNegRate", shipmentResults.ShipResult.TotalShipNegRate);
+                parms.Add("@totalShipPubRate", shipmentResults.ShipResult.TotalShipPubRate);
+                parms.Add("@zone", shipmentResults.ShipResult.Zone);
+                parms.Add("@shipmentID", shipmentResults.InternalShipmentId);
+                helper.ExecuteNonQuery(sql, parms);
 
-                // For a single-package rating (ns set with a package id), the shipment totals are
+                // For a single-package rating (Processed set with a package id), the shipment totals are
                 // also copied onto that one package.
-                if (shipmentResults.ns && shipmentResults.nv != 0)
+                if (shipmentResults.Processed && shipmentResults.InternalPackageId != 0)
                 {
                     const string pSql = @"update rstPackages set  ShipPubRate = @shipPubRate, ShipNegRate = @shipNegRate where PackageID = @packageID";
                     StatementParameters pParms = new StatementParameters();
-                    pParms.Add("@shipPubRate", shipmentResults.ni.TotalShipPubRate);
-                    pParms.Add("@shipNegRate", shipmentResults.ni.TotalShipNegRate);
-                    pParms.Add("@packageID", shipmentResults.nv);
-                    helper.Dy(pSql, pParms);
+                    pParms.Add("@shipPubRate", shipmentResults.ShipResult.TotalShipPubRate);
+                    pParms.Add("@shipNegRate", shipmentResults.ShipResult.TotalShipNegRate);
+                    pParms.Add("@packageID", shipmentResults.InternalPackageId);
+                    helper.ExecuteNonQuery(pSql, pParms);
                 }
 
                 // The BOL number is written to every freight detail row of the shipment, and only
                 // when one is supplied.
-                if (!string.IsNullOrEmpty(shipmentResults.ny))
+                if (!string.IsNullOrEmpty(shipmentResults.BolNumber))
                 {
                     const string sFStr =
                         @"update rstShipmentFreightDetail set  BOLNumber = @bolId where Shipment_ID = @shipmentID ";
                     StatementParameters spParms = new StatementParameters();
-                    spParms.Add("@bolId", shipmentResults.ny);
-                    spParms.Add("@shipmentID", shipmentResults.ng);
-                    helper.Dy(sFStr, spParms);
+                    spParms.Add("@bolId", shipmentResults.BolNumber);
+                    spParms.Add("@shipmentID", shipmentResults.InternalShipmentId);
+                    helper.ExecuteNonQuery(sFStr, spParms);
                 }
-                helper.Dz();
+                helper.Commit();
             }
         }
         /// <summary>
@@ -1820,39 +1823,39 @@ end";
         /// </summary>
         /// <param name="shipment">The shipment.</param>
         /// <param name="result">The result.</param>
-        public static void yr(Shipment shipment, hK result)
+        public static void yr(Shipment shipment, ConsolidationResult result)
         {
-            // A null result, one with id false, or one without a service saves nothing and returns
+            // A null result, one not consolidated, or one without a service saves nothing and returns
             // quietly. A null shipment with a usable result is an error.
             if (result == null)
                 return;
             if (shipment == null)
                 throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "Shipment");
-            if (!result.id)
+            if (!result.IsConsolidated)
                 return;
-            if (result.ig == null)
+            if (result.SiteService == null)
                 return;
 
             // When the consolidated service has no carrier service code, it is looked up from the
             // site service. If that lookup fails, nothing is saved. A successful lookup writes the
             // code back onto the result.
-            if (String.IsNullOrEmpty(result.ig.CarrierServiceCode))
+            if (String.IsNullOrEmpty(result.SiteService.CarrierServiceCode))
             {
                 // load
-                IC ical = IC.rU(shipment.ShipmentIdentifier.SiteName, result.ig.SiteServiceCode);
+                CarrierServiceInfo ical = CarrierServiceInfo.GetCarrierService(shipment.ShipmentIdentifier.SiteName, result.SiteService.SiteServiceCode);
                 if (ical == null)
                     return;
-                result.ig.CarrierServiceCode = ical.kq;
+                result.SiteService.CarrierServiceCode = ical.ServiceCode;
             }
-            using (Bx.DO helper = new DO(DataSources.WeltaZo))
+            using (DataWriter helper = new DataWriter(DataSources.WeltaZo))
             {
-                helper.Dx(SaveIsolationLevel);
-                // The consolidation tracking number goes to the shipment master only when im is
-                // set, and to the packages only when ip is set. An empty value keeps each existing
+                helper.BeginTransaction(SaveIsolationLevel);
+                // The consolidation tracking number goes to the shipment master only when ApplyMasterTracking is
+                // set, and to the packages only when ApplyPackageTracking is set. An empty value keeps each existing
                 // tracking number through coalesce(NullIf(...)).
-                string master = !String.IsNullOrEmpty(result.ij) && result.im ? result.ij : String.Empty;
-                string package = !String.IsNullOrEmpty(result.ij) && result.ip ? result.ij : String.Empty;
-                if (!result.ia)
+                string master = !String.IsNullOrEmpty(result.MasterTrackingNumber) && result.ApplyMasterTracking ? result.MasterTrackingNumber : String.Empty;
+                string package = !String.IsNullOrEmpty(result.MasterTrackingNumber) && result.ApplyPackageTracking ? result.MasterTrackingNumber : String.Empty;
+                if (!result.IsSuccessful)
                 {
                     // Switches the shipment to the consolidated service of the same carrier as its
                     // current service and sets ConsolFlag. The join starts from the current
@@ -1879,34 +1882,34 @@ end";
                     clearParms.Add("@SiteName", shipment.ShipmentIdentifier.SiteName);
                     clearParms.Add("@OrderNumber", shipment.ShipmentIdentifier.OrderNumber);
                     clearParms.Add("@ShipmentNumber", shipment.ShipmentIdentifier.ShipmentNumber);
-                    clearParms.Add("@ActualService", result.ig.CarrierServiceCode);
-                    helper.Dy(clearSql, clearParms);
+                    clearParms.Add("@ActualService", result.SiteService.CarrierServiceCode);
+                    helper.ExecuteNonQuery(clearSql, clearParms);
                 }
                 else
                 {
                     // Special service charges are matched by the site, order and shipment numbers
-                    // in result.hH, not by the shipment argument. Services with both charges zero
+                    // in result.Identifier, not by the shipment argument. Services with both charges zero
                     // are skipped.
-                    foreach (ms svc in result.iC)
+                    foreach (WeltaZo.Integration.SpecialServiceCharge svc in result.ConsolidatingFees)
                     {
-                        if (!(svc.mx == decimal.Zero && svc.mA == decimal.Zero))
+                        if (!(svc.PubCharge == decimal.Zero && svc.NegCharge == decimal.Zero))
                         {
                             const string ssSql =
                                 @"update rstShipmentSpecialServices set SSPubCharge = @pubCharge, SSNegCharge = @negCharge from rstSites inner join rstOrders on SiteId = Site_Id and SiteName = @siteName inner join rstShipments on OrderId = Order_Id and OrderNumber = @orderNumber and ShipmentNumber = @shipmentNumber inner join rstShipmentSpecialServices on ShipmentId = Shipment_ID inner join rstSpecialservices on SpecialServiceId = SpecialService_Id and SpecialServiceName = @specialServiceName";
                             StatementParameters ssParm = new StatementParameters();
-                            ssParm.Add("@pubCharge", svc.mx);
-                            ssParm.Add("@negCharge", svc.mA);
-                            ssParm.Add("@siteName", result.hH.SiteName);
-                            ssParm.Add("@orderNumber", result.hH.OrderNumber);
-                            ssParm.Add("@shipmentNumber", result.hH.ShipmentNumber);
-                            ssParm.Add("@specialServiceName", svc.lk);
-                            helper.Dy(ssSql, ssParm);
+                            ssParm.Add("@pubCharge", svc.PubCharge);
+                            ssParm.Add("@negCharge", svc.NegCharge);
+                            ssParm.Add("@siteName", result.Identifier.SiteName);
+                            ssParm.Add("@orderNumber", result.Identifier.OrderNumber);
+                            ssParm.Add("@shipmentNumber", result.Identifier.ShipmentNumber);
+                            ssParm.Add("@specialServiceName", svc.SpecialServiceName);
+                            helper.ExecuteNonQuery(ssSql, ssParm);
                         }
                     }
                     // Only SHIP and HOLD packages receive the new rates. Per piece: the total is
                     // split evenly by the shipment's TotalPackages, with 0 treated as 1. For
                     // example, 30.00 over 3 packages gives 10.00 each.
-                    if (result.hX == hK.ConsolidateRateType.PerPiece)
+                    if (result.RateType == ConsolidationResult.ConsolidateRateType.PerPiece)
                     {
                         const string packagesSql =
                             @"update rstPackages set 
@@ -1921,12 +1924,12 @@ end";
                                     ";
                         StatementParameters packageParams = new StatementParameters();
                         packageParams.Add("@PackageMaster", package);
-                        packageParams.Add("@ShipPubRate", result.@is);
-                        packageParams.Add("@ShipNegRate", result.iv);
+                        packageParams.Add("@ShipPubRate", result.ShipPubRate);
+                        packageParams.Add("@ShipNegRate", result.ShipNegRate);
                         packageParams.Add("@PackagesSiteName", shipment.ShipmentIdentifier.SiteName);
                         packageParams.Add("@PackagesOrderNumber", shipment.ShipmentIdentifier.OrderNumber);
                         packageParams.Add("@PackagesShipmentNumber", shipment.ShipmentIdentifier.ShipmentNumber);
-                        helper.Dy(packagesSql, packageParams);
+                        helper.ExecuteNonQuery(packagesSql, packageParams);
                     }
                     else
                     {
@@ -1947,8 +1950,8 @@ end";
                         // ship weight of 20 gives 2.00, so a 5-unit package gets 10.00. A zero
                         // TotalShipWeight throws DivideByZeroException before the package update
                         // runs.
-                        decimal shippubRate = result.@is / shipment.ShipResult.TotalShipWeight;
-                        decimal shipNegRate = result.iv / shipment.ShipResult.TotalShipWeight;
+                        decimal shippubRate = result.ShipPubRate / shipment.ShipResult.TotalShipWeight;
+                        decimal shipNegRate = result.ShipNegRate / shipment.ShipResult.TotalShipWeight;
                         StatementParameters packageParams = new StatementParameters();
                         packageParams.Add("@PackageMaster", package);
                         packageParams.Add("@ShipPubRate", shippubRate);
@@ -1956,7 +1959,7 @@ end";
                         packageParams.Add("@PackagesSiteName", shipment.ShipmentIdentifier.SiteName);
                         packageParams.Add("@PackagesOrderNumber", shipment.ShipmentIdentifier.OrderNumber);
                         packageParams.Add("@PackagesShipmentNumber", shipment.ShipmentIdentifier.ShipmentNumber);
-                        helper.Dy(packagesSql, packageParams);
+                        helper.ExecuteNonQuery(packagesSql, packageParams);
                     }
 
                     // The grand totals add the new ship rate and the shipment special-service rate
@@ -1986,23 +1989,23 @@ end";
                                     ";
                     StatementParameters parms = new StatementParameters();
                     parms.Add("@Master", master);
-                    parms.Add("@TotalShipPubRate", result.@is);
-                    parms.Add("@TotalShipNegRate", result.iv);
-                    parms.Add("@TotalSpmtSSPubRateA", result.ix);
-                    parms.Add("@TotalSpmtSSNegRateA", result.iz);
+                    parms.Add("@TotalShipPubRate", result.ShipPubRate);
+                    parms.Add("@TotalShipNegRate", result.ShipNegRate);
+                    parms.Add("@TotalSpmtSSPubRateA", result.SpecialServicePubRate);
+                    parms.Add("@TotalSpmtSSNegRateA", result.SpecialServiceNegRate);
                     // The same values are bound under two names because each name can be used only
                     // once per statement. The A and B copies must always match.
-                    parms.Add("@GrandTotalShipPubRate", result.@is);
-                    parms.Add("@TotalSpmtSSPubRateB", result.ix);
-                    parms.Add("@GrandTotalShipNegRate", result.iv);
-                    parms.Add("@TotalSpmtSSNegRateB", result.iz);
+                    parms.Add("@GrandTotalShipPubRate", result.ShipPubRate);
+                    parms.Add("@TotalSpmtSSPubRateB", result.SpecialServicePubRate);
+                    parms.Add("@GrandTotalShipNegRate", result.ShipNegRate);
+                    parms.Add("@TotalSpmtSSNegRateB", result.SpecialServiceNegRate);
                     parms.Add("@SiteName", shipment.ShipmentIdentifier.SiteName);
                     parms.Add("@OrderNumber", shipment.ShipmentIdentifier.OrderNumber);
                     parms.Add("@ShipmentNumber", shipment.ShipmentIdentifier.ShipmentNumber);
-                    parms.Add("@ActualService", result.ig.CarrierServiceCode);
-                    helper.Dy(shipmentsSql, parms);
+                    parms.Add("@ActualService", result.SiteService.CarrierServiceCode);
+                    helper.ExecuteNonQuery(shipmentsSql, parms);
                 }
-                helper.Dz();
+                helper.Commit();
             }
         }
 
@@ -2011,7 +2014,7 @@ end";
         /// </summary>
         /// <param name="identifier">The identifier.</param>
         /// <returns></returns>
-        public static hF ys(ShipmentIdentifier identifier)
+        public static WeltaZo.Core.Processing.ShipmentPrintInfo ys(ShipmentIdentifier identifier)
         {
             // All three parts of the identifier are required, because the shipment is found by
             // them.
@@ -2038,14 +2041,14 @@ end";
             sqlParameters.Add("@siteName", identifier.SiteName);
             sqlParameters.Add("@orderNumber", identifier.OrderNumber);
             sqlParameters.Add("@shipmentNumber", identifier.ShipmentNumber);
-            var result = new hF(identifier);
+            var result = new WeltaZo.Core.Processing.ShipmentPrintInfo(identifier);
             using (IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, sql, sqlParameters))
             {
-                // The reserved field always comes back as a 50-long hm. When no shipment row is
+                // The reserved field always comes back as a 50-wide FixedWidthFormatter. When no shipment row is
                 // read, it is returned without text set.
-                result.hB = new hm(50);
+                result.PrintFormatter = new WeltaZo.Core.Processing.FixedWidthFormatter(50);
                 if (reader.Read())
-                    result.hB.ho(0, reader["ReservedFieldS1"].ToString());
+                    result.PrintFormatter.Insert(0, reader["ReservedFieldS1"].ToString());
             }
 
             return result;

@@ -6,6 +6,7 @@ using System.Data;
 using System.Linq;
 using System.Data.SqlClient;
 using WeltaZo.Integration.Resources;
+using WeltaZo.Integration.DataAccess;
 
 #endregion
 
@@ -15,7 +16,7 @@ namespace zq
     {
         public FreightLtlDocumentTBL()
         {
-            SqlRepository = new SqlRepository(DataSources.WeltaZo);
+            SqlRepository = new WeltaZo.DataAccess.WeltaZoConnection(DataSources.WeltaZo);
         }
 
         #region Methods
@@ -37,7 +38,7 @@ namespace zq
                             where 
                                 SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber
                             ";
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = selectString;
 				cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -52,8 +53,8 @@ namespace zq
 					{
 						document = new ShippingDocument()
 						{
-							Data = dr["Data"] as byte[],
-							ExpiresAt = DateTime.Parse(dr["ExpiresAt"].ToString()),
+							CompleteDocument = dr["Data"] as byte[],
+							ExpireAt = DateTime.Parse(dr["ExpiresAt"].ToString()),
 							OrderNumber = orderNumber,
 							PackageNumber = packageNumber,
 							ShipmentNumber = shipmentNumber,
@@ -65,11 +66,11 @@ namespace zq
 				}
 				if (document != null)
 				{
-					TimeSpan tsDiff = document.ExpiresAt.Subtract(DateTime.Now);
+					TimeSpan tsDiff = document.ExpireAt.Subtract(DateTime.Now);
 					// An expired document simply yields null here, with no error-log row written.
 					if (tsDiff.TotalMinutes > 0)
 					{
-						return document.Data;
+						return document.CompleteDocument;
 					}
 				}
 				return null;
@@ -80,7 +81,7 @@ namespace zq
  
 		public string getDocumentType(string siteName, string orderNumber, string shipmentNumber, int packageNumber)
 		{
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = "select DocumentType from ShippingDocumentType where SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber";
 				cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -105,7 +106,7 @@ namespace zq
 
 		public DateTime? getDocumentExpiresAtTime(string siteName, string orderNumber, string shipmentNumber, int packageNumber)
 		{
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = "select ExpiresAt from FreightLtlDocument where SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber";
 				cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -169,11 +170,11 @@ namespace zq
 			shippingDocument.OrderNumber = orderNumber;
 			shippingDocument.ShipmentNumber = shipmentNumber;
 			shippingDocument.PackageNumber = packageNumber;
-			shippingDocument.Data = document;
+			shippingDocument.CompleteDocument = document;
 			shippingDocument.ShippingDocumentTypeId = sdt.ShippingDocumentTypeId;
 			// This value stays on the object. The row's ExpiresAt comes from the parameter below.
-			shippingDocument.ExpiresAt = shipDate.AddDays(30).AddSeconds(-1);
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			shippingDocument.ExpireAt = shipDate.AddDays(30).AddSeconds(-1);
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = "insert FreightLtlDocument(SiteName,OrderNumber,ShipmentNumber,PackageNumber,ExpiresAt,ShippingDocumentTypeId,Data) values (@SiteName,@OrderNumber,@ShipmentNumber,@PackageNumber,@ExpiresAt,@ShippingDocumentTypeId,@Data);";
 				cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -193,7 +194,7 @@ namespace zq
 
 		public void RemoveDocument(string siteName, string orderNumber, string shipmentNumber, int packageNumber)
 		{
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = "delete from FreightLtlDocument where SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber";
 				cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -206,7 +207,7 @@ namespace zq
 
 		public void CleanupShippingDocuments(string siteName)
 		{
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				// Removes rows whose expiry is before today's midnight. This runs with no
 				// configuration or weekday checks.
@@ -224,7 +225,7 @@ namespace zq
 			// again on the next call.
 			if (allShippingDocumentType == null || allShippingDocumentType.Count() == 0)
 			{
-				using (var cmd = SqlRepository.Connection.CreateCommand())
+				using (var cmd = SqlRepository.Data.CreateCommand())
 				{
 					cmd.CommandText = "select * from ShippingDocumentType";
 
@@ -274,7 +275,7 @@ namespace zq
         }
 
         private bool _disposed;
-        private readonly SqlRepository SqlRepository;
+        private readonly WeltaZo.DataAccess.WeltaZoConnection SqlRepository;
 
         private void Dispose(bool disposing)
         {

@@ -9,6 +9,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Data.SqlClient;
 using WeltaZo.Integration.Resources;
+using WeltaZo.Integration.DataAccess;
 using WeltaZo.Integration.DataObjects.Shipping;
 
 #endregion
@@ -21,7 +22,7 @@ namespace zq
 
         public ShippingDocumentTBL()
         {
-            SqlRepository = new SqlRepository(DataSources.WeltaZo);
+            SqlRepository = new WeltaZo.DataAccess.WeltaZoConnection(DataSources.WeltaZo);
         }
 
         #region Methods
@@ -42,7 +43,7 @@ namespace zq
                             where 
                                 SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber
                             ";
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = selectString;
 				cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -58,8 +59,8 @@ namespace zq
 					{
 						document = new ShippingDocument()
 						{
-							Data = dr["Data"] as byte[],
-							ExpiresAt = DateTime.Parse(dr["ExpiresAt"].ToString()),
+							CompleteDocument = dr["Data"] as byte[],
+							ExpireAt = DateTime.Parse(dr["ExpiresAt"].ToString()),
 							OrderNumber = orderNumber,
 							PackageNumber = packageNumber,
 							ShipmentNumber = shipmentNumber,
@@ -74,14 +75,14 @@ namespace zq
 					// A document counts as valid only while its expiry is strictly in the future.
 					// At zero minutes or less it is treated as expired, logged, and null is
 					// returned.
-					TimeSpan tsDiff = document.ExpiresAt.Subtract(DateTime.Now);
+					TimeSpan tsDiff = document.ExpireAt.Subtract(DateTime.Now);
 					if (tsDiff.TotalMinutes > 0)
 					{ 
-					return document.Data;
+					return document.CompleteDocument;
 					}
                     else
                     {
-                        RemoveDocument(siteName, orderNumber, shipmentNumber, packageNumber, document.ExpiresAt);
+                        RemoveDocument(siteName, orderNumber, shipmentNumber, packageNumber, document.ExpireAt);
                     }
 				}
                 return null;
@@ -107,7 +108,7 @@ namespace zq
                             where 
                                 SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber
                             ";
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = selectString;
 				cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -122,8 +123,8 @@ namespace zq
 					{
 						document = new ShippingDocument()
 						{
-							Data = dr["Data"] as byte[],
-							ExpiresAt = DateTime.Parse(dr["ExpiresAt"].ToString()),
+							CompleteDocument = dr["Data"] as byte[],
+							ExpireAt = DateTime.Parse(dr["ExpiresAt"].ToString()),
 							OrderNumber = orderNumber,
 							PackageNumber = packageNumber,
 							ShipmentNumber = shipmentNumber,
@@ -135,7 +136,7 @@ namespace zq
 				}
                 if (document != null)
 				{
-					TimeSpan tsDiff = document.ExpiresAt.Subtract(DateTime.Now);
+					TimeSpan tsDiff = document.ExpireAt.Subtract(DateTime.Now);
 					// Same validity rule as getDocument, but this returns the whole record,
 					// including type id and expiry.
 					if (tsDiff.TotalMinutes > 0)
@@ -144,7 +145,7 @@ namespace zq
 					}
                     else
                     {
-                        RemoveDocument(siteName, orderNumber, shipmentNumber, packageNumber, document.ExpiresAt);
+                        RemoveDocument(siteName, orderNumber, shipmentNumber, packageNumber, document.ExpireAt);
                     }
 				}
                 return null;
@@ -154,7 +155,7 @@ namespace zq
 
 		public DateTime? getDocumentExpiresAtTime(string siteName, string orderNumber, string shipmentNumber, int packageNumber)
 		{
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = "select ExpiresAt from ShippingDocument (nolock) where SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber";
 				cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -197,7 +198,7 @@ namespace zq
 		public byte[] getDocuments(string siteName, string orderNumber, string shipmentNumber)
 		{
 			var list = new List<byte[]>();
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = "select * from ShippingDocument (nolock) where SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber";
 				cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -247,7 +248,7 @@ namespace zq
 
 		public void SaveDocument(string siteName, string orderNumber, string shipmentNumber, int packageNumber, byte[] label, LabelType labelType, DateTime shipDate)
 		{
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = "pelreto_AddShippingDocument";
 				cmd.CommandType = CommandType.StoredProcedure;
@@ -269,7 +270,7 @@ namespace zq
 
 		public void RemoveDocument(string siteName, string orderNumber, string shipmentNumber, int packageNumber)
 		{
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = "delete from ShippingDocument where SiteName = @SiteName and OrderNumber = @OrderNumber and ShipmentNumber = @ShipmentNumber and PackageNumber = @PackageNumber";
 				cmd.Parameters.Add(new SqlParameter("@SiteName", siteName));
@@ -294,7 +295,7 @@ namespace zq
 				return;
 			}
 
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = "pelreto_RemoveExpiredShippingDocuments";
 				cmd.CommandType = CommandType.StoredProcedure;
@@ -319,7 +320,7 @@ namespace zq
 
 		public void LogShippingError(string siteName, string orderNumber, string shipmentNumber, int packageNumber, string errorMessage)
 		{
-			using (var cmd = SqlRepository.Connection.CreateCommand())
+			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = "insert into rstErrorLog(ErrorDate,ErrorTime,SiteName, OrderNumber,ShipmentNumber,PackageNumber,ErrorMessage) values (@ErrorDate,@ErrorTime,@SiteName, @OrderNumber,@ShipmentNumber,@PackageNumber,@ErrorMessage)";
 				// Both date columns receive the same current local time.
@@ -462,7 +463,7 @@ namespace zq
         }
 
         private bool _disposed;
-        private readonly SqlRepository SqlRepository;
+        private readonly WeltaZo.DataAccess.WeltaZoConnection SqlRepository;
 
         private void Dispose(bool disposing)
         {

@@ -1041,15 +1041,15 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
         
         private string trackingNumberField;
         
-        private decimal shipPubRateField;
+        private System.Nullable<decimal> shipPubRateField;
         
-        private decimal shipNegRateField;
+        private System.Nullable<decimal> shipNegRateField;
         
-        private decimal altShipPubRateField;
+        private System.Nullable<decimal> altShipPubRateField;
         
-        private decimal altShipNegRateField;
+        private System.Nullable<decimal> altShipNegRateField;
         
-        private decimal shipWeightField;
+        private System.Nullable<decimal> shipWeightField;
         
         /// <remarks/>
         public string TrackingNumber {
@@ -1062,7 +1062,8 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
         }
         
         /// <remarks/>
-        public decimal ShipPubRate {
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public System.Nullable<decimal> ShipPubRate {
             get {
                 return this.shipPubRateField;
             }
@@ -1072,7 +1073,8 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
         }
         
         /// <remarks/>
-        public decimal ShipNegRate {
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public System.Nullable<decimal> ShipNegRate {
             get {
                 return this.shipNegRateField;
             }
@@ -1082,7 +1084,8 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
         }
         
         /// <remarks/>
-        public decimal AltShipPubRate {
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public System.Nullable<decimal> AltShipPubRate {
             get {
                 return this.altShipPubRateField;
             }
@@ -1092,7 +1095,8 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
         }
         
         /// <remarks/>
-        public decimal AltShipNegRate {
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public System.Nullable<decimal> AltShipNegRate {
             get {
                 return this.altShipNegRateField;
             }
@@ -1102,7 +1106,8 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
         }
         
         /// <remarks/>
-        public decimal ShipWeight {
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public System.Nullable<decimal> ShipWeight {
             get {
                 return this.shipWeightField;
             }
@@ -1168,6 +1173,22 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Shipping.xsd")]
     [System.Xml.Serialization.XmlRootAttribute("rateShopShipmentOptions", Namespace="http://WeltaZo.com/Shipping.xsd", IsNullable=false)]
     public partial class RateShopShipmentOptions {
+        
+        /// <remarks/>
+        public PackageShipDateTime ShipDateTime { get; set; }
+        
+        /// <remarks/>
+        public ShipmentInhandDate InhandDate { get; set; }
+        
+        /// <remarks/>
+        public System.Nullable<bool> IsResidentialDelivery { get; set; }
+        
+        /// <remarks/>
+        public System.Nullable<bool> IsSaturdayDelivery { get; set; }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public System.Nullable<decimal> DeclaredValue { get; set; }
         
         private RateShopShipmentMode modeField;
         
@@ -1239,7 +1260,7 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
         
         private bool holdField;
         
-        private bool fromHoldField;
+        private ShipPackageRequestBehaviourFromHold fromHoldField;
         
         /// <remarks/>
         public bool Hold {
@@ -1252,7 +1273,7 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
         }
         
         /// <remarks/>
-        public bool FromHold {
+        public ShipPackageRequestBehaviourFromHold FromHold {
             get {
                 return this.fromHoldField;
             }
@@ -1261,6 +1282,18 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
             }
         }
         
+    }
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://WeltaZo.com/Shipping.xsd")]
+    public partial class ShipPackageRequestBehaviourFromHold {
+        
+        /// <remarks/>
+        public bool Reprocess { get; set; }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public System.Nullable<decimal> ReprocessWeight { get; set; }
     }
     
     /// <remarks/>
@@ -1973,38 +2006,98 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Shipping.xsd")]
-    public enum ShipShipmentBehavior {
+    public partial class ShipShipmentBehavior {
         
         /// <remarks/>
-        FreightShipmentProperties,
+        public FreightShipmentProperties FreightShipmentProperties { get; set; }
         
         /// <remarks/>
-        ShipDateTime,
+        public ShipShipmentBehaviorShipDateTime ShipDateTime { get; set; }
         
         /// <remarks/>
-        ShipToHold,
+        public bool ShipToHold { get; set; }
         
         /// <remarks/>
-        IncludeLabels,
+        public bool IncludeLabels { get; set; }
         
         /// <remarks/>
-        LabelsAsPdf,
+        public bool LabelsAsPdf { get; set; }
+    }
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://WeltaZo.com/Shipping.xsd")]
+    public partial class ShipShipmentBehaviorShipDateTime {
+        
+        /// <remarks/>
+        public System.DateTime Date { get; set; }
+    }
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Shipping.xsd")]
+    public partial class FreightShipmentProperties {
+        
+        /// <remarks/>
+        public string FreightCompany { get; set; }
+        
+        /// <remarks/>
+        public FreightShipmentPropertiesFreightDiscount FreightDiscount { get; set; }
+        
+        /// <remarks/>
+        public FreightShipmentPropertiesFreightShipmentMinimumRate FreightShipmentMinimumRate { get; set; }
+        
+        /// <remarks/>
+        public FAK[] FAKs { get; set; }
+    }
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://WeltaZo.com/Shipping.xsd")]
+    public partial class FreightShipmentPropertiesFreightDiscount {
+        
+        /// <remarks/>
+        public decimal Amount { get; set; }
+    }
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://WeltaZo.com/Shipping.xsd")]
+    public partial class FreightShipmentPropertiesFreightShipmentMinimumRate {
+        
+        /// <remarks/>
+        public decimal Amount { get; set; }
     }
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Shipping.xsd")]
-    public enum ShipmentExportCommodityOrigin {
+    public partial class ShipmentExportCommodityOrigin {
         
         /// <remarks/>
-        CountryName,
+        public string CountryName { get; set; }
         
         /// <remarks/>
-        Type,
+        public CommodityOriginType? Type { get; set; }
         
         /// <remarks/>
-        Code,
+        public string Code { get; set; }
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Shipping.xsd")]
+    public enum CommodityOriginType {
+        
+        /// <remarks/>
+        Unknown,
+        
+        /// <remarks/>
+        OfUSOrigin,
+        
+        /// <remarks/>
+        NotOfUSOrigin,
+        
+        /// <remarks/>
+        NotOfUSOriginCananda,
     }
     
     /// <remarks/>
@@ -2105,17 +2198,116 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
     [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Shipping.xsd")]
-    public enum SpecialServiceOption {
+    public partial class SpecialServiceOption {
+        
+        private string nameField;
+        
+        private string valueField;
+        
+        private SpecialServiceParameter[] specialServiceParametersField;
         
         /// <remarks/>
-        Value,
+        public string Name {
+            get {
+                return this.nameField;
+            }
+            set {
+                this.nameField = value;
+            }
+        }
         
         /// <remarks/>
-        SpecialServiceParameters,
+        public string Value {
+            get {
+                return this.valueField;
+            }
+            set {
+                this.valueField = value;
+            }
+        }
         
         /// <remarks/>
-        Name,
+        [System.Xml.Serialization.XmlElementAttribute("SpecialServiceParameters")]
+        public SpecialServiceParameter[] SpecialServiceParameters {
+            get {
+                return this.specialServiceParametersField;
+            }
+            set {
+                this.specialServiceParametersField = value;
+            }
+        }
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Shipping.xsd")]
+    public partial class SpecialServiceParameter {
+        
+        private string nameField;
+        
+        private string valueField;
+        
+        private string descriptionField;
+        
+        private bool isRequiredField;
+        
+        private string maximumLengthField;
+        
+        /// <remarks/>
+        public string Name {
+            get {
+                return this.nameField;
+            }
+            set {
+                this.nameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string Value {
+            get {
+                return this.valueField;
+            }
+            set {
+                this.valueField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string Description {
+            get {
+                return this.descriptionField;
+            }
+            set {
+                this.descriptionField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public bool IsRequired {
+            get {
+                return this.isRequiredField;
+            }
+            set {
+                this.isRequiredField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string MaximumLength {
+            get {
+                return this.maximumLengthField;
+            }
+            set {
+                this.maximumLengthField = value;
+            }
+        }
     }
     
     /// <remarks/>
@@ -2123,6 +2315,9 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Shipping.xsd")]
     public enum SpecialServiceType {
+        
+        /// <remarks/>
+        Shipment,
         
         /// <remarks/>
         PackageSpecialService,
@@ -2144,9 +2339,6 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
         
         /// <remarks/>
         Item,
-        
-        /// <remarks/>
-        Shipment,
         
         /// <remarks/>
         Package,

@@ -35,6 +35,11 @@ namespace App.Shipping.Support
             return new WeltaZoFaultException(MessageManager.GetMessage(key, args), MessageManager.GetMessageNumber(key));
         }
 
+        public static ManagementException CreateManagementException(MessageKey key, params object[] args)
+        {
+            return new ManagementException(MessageManager.GetMessage(key, args), MessageManager.GetMessageNumber(key));
+        }
+
         #endregion
 
         #region Parsing
@@ -42,8 +47,14 @@ namespace App.Shipping.Support
         /// <summary>The value as an integer; null, DBNull or text that is no integer gives 0.</summary>
         public static int fr(object value)
         {
+            return fr(value, 0);
+        }
+
+        /// <summary>The value as an integer, or the default when it is null, DBNull or no integer.</summary>
+        public static int fr(object value, int defaultValue)
+        {
             int result;
-            return value != null && int.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Integer, CultureInfo.InvariantCulture, out result) ? result : 0;
+            return value != null && int.TryParse(System.Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Integer, CultureInfo.InvariantCulture, out result) ? result : defaultValue;
         }
 
         /// <summary>The text as an integer, or null when it is no integer.</summary>
@@ -57,7 +68,7 @@ namespace App.Shipping.Support
         public static decimal fs(object value, decimal defaultValue)
         {
             decimal result;
-            return value != null && decimal.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Number, CultureInfo.InvariantCulture, out result) ? result : defaultValue;
+            return value != null && decimal.TryParse(System.Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Number, CultureInfo.InvariantCulture, out result) ? result : defaultValue;
         }
 
         /// <summary>The value as an amount of money: a decimal rounded to cents, 0 when it is no number.</summary>
@@ -77,7 +88,7 @@ namespace App.Shipping.Support
             {
                 return (bool)value;
             }
-            var text = Convert.ToString(value, CultureInfo.InvariantCulture).Trim();
+            var text = System.Convert.ToString(value, CultureInfo.InvariantCulture).Trim();
             return string.Equals(text, bool.TrueString, StringComparison.OrdinalIgnoreCase) || text == "1"
                 || string.Equals(text, "yes", StringComparison.OrdinalIgnoreCase) || string.Equals(text, "y", StringComparison.OrdinalIgnoreCase);
         }
@@ -100,7 +111,19 @@ namespace App.Shipping.Support
             {
                 return defaultValue;
             }
-            return Enum.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), true, out result) && Enum.IsDefined(typeof(T), result) ? result : defaultValue;
+            return Enum.TryParse(System.Convert.ToString(value, CultureInfo.InvariantCulture), true, out result) && Enum.IsDefined(typeof(T), result) ? result : defaultValue;
+        }
+
+        /// <summary>The text without leading and trailing white space; null stays null.</summary>
+        public static string TrimmedString(string value)
+        {
+            return value == null ? null : value.Trim();
+        }
+
+        /// <summary>True when the text is neither null nor empty.</summary>
+        public static bool IsNotNull(string value)
+        {
+            return !string.IsNullOrEmpty(value);
         }
 
         /// <summary>Letters and digits of the text only.</summary>
@@ -180,6 +203,21 @@ namespace App.Shipping.Support
             };
         }
 
+        /// <summary>A new object of the target type with each property copied from the one of the same name and type.</summary>
+        public static TTo Convert<TFrom, TTo>(TFrom source) where TTo : new()
+        {
+            var target = new TTo();
+            foreach (var property in typeof(TFrom).GetProperties().Where(x => x.CanRead && x.GetIndexParameters().Length == 0))
+            {
+                var targetProperty = typeof(TTo).GetProperty(property.Name);
+                if (targetProperty != null && targetProperty.CanWrite && targetProperty.PropertyType.IsAssignableFrom(property.PropertyType))
+                {
+                    targetProperty.SetValue(target, property.GetValue(source, null), null);
+                }
+            }
+            return target;
+        }
+
         /// <summary>The first value that is not empty, or the last one given.</summary>
         public static string MatchFirst(params string[] values)
         {
@@ -231,12 +269,88 @@ namespace App.Shipping.Support
                 var property = source.GetType().GetProperty(field, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase);
                 if (property != null && property.GetIndexParameters().Length == 0)
                 {
-                    return Convert.ToString(property.GetValue(source, null), CultureInfo.InvariantCulture) ?? string.Empty;
+                    return System.Convert.ToString(property.GetValue(source, null), CultureInfo.InvariantCulture) ?? string.Empty;
                 }
             }
             return string.Empty;
         }
 
         #endregion
+
+        /// <summary>
+        /// The rating service information of a shipment: its site, the requested site service and
+        /// the shipment's account.
+        /// </summary>
+        public static ServiceInfo ConvertShipment(Shipment shipment)
+        {
+            var service = shipment.RequestedService == null ? null : shipment.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService;
+            var info = new ServiceInfo
+            {
+                SiteName = shipment.ShipmentIdentifier.SiteName,
+                CarrierAbbreviation = service == null ? null : service.CarrierAbbreviation,
+                RequestedService = service == null ? null : service.SiteServiceCode,
+                IsSaturdayDelivery = new ShipmentReferenceLookup(shipment).ContainsName("Saturday Delivery"),
+            };
+            if (shipment.SiteAccount != null)
+            {
+                info.AccountIdentifier = new WeltaZo.Integration.DataObjects.Rating.AccountIdentifier
+                {
+                    SiteName = shipment.SiteAccount.SiteName,
+                    CarrierAbbreviation = shipment.SiteAccount.CarrierAbbreviation,
+                    SiteAccountName = shipment.SiteAccount.SiteAccountName,
+                    SiteAccountNumber = shipment.SiteAccount.SiteAccountNumber,
+                };
+            }
+            return info;
+        }
+
+        /// <summary>
+        /// A special service as rating reads it: its name, amount and three values.
+        /// </summary>
+        public static WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo Convert(SpecialService specialService)
+        {
+            if (specialService.SpecialServiceOptions == null || specialService.SpecialServiceOptions.Length == 0)
+            {
+                return new WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo(specialService.SpecialServiceName, string.Empty, string.Empty, string.Empty, string.Empty);
+            }
+            var value = new ReferenceValue(specialService);
+            return new WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo(specialService.SpecialServiceName, value.Amount, value.FirstValue, value.SecondValue, value.ThirdValue);
+        }
+
+        /// <summary>
+        /// The special services of the shipment and of the package, shipment ones first.
+        /// </summary>
+        public static List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> Convert(Shipment shipment, Package package)
+        {
+            var services = new List<SpecialService>();
+            services.AddRange(shipment.SpecialServices ?? new SpecialService[0]);
+            services.AddRange(package == null || package.SpecialServices == null ? new SpecialService[0] : package.SpecialServices);
+            return services.Select(Convert).ToList();
+        }
+
+        /// <summary>
+        /// The special services of the shipment, with those of its packages when asked.
+        /// </summary>
+        public static List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> Convert(Shipment shipment, bool includePackages)
+        {
+            var services = new List<SpecialService>(shipment.SpecialServices ?? new SpecialService[0]);
+            if (includePackages && shipment.Packages != null)
+            {
+                services.AddRange(shipment.Packages.Where(x => x.SpecialServices != null).SelectMany(x => x.SpecialServices));
+            }
+            return services.Select(Convert).ToList();
+        }
+
+        /// <summary>
+        /// A rated special service charge as the ship results keep it; null stays null.
+        /// </summary>
+        public static WeltaZo.Integration.SpecialServiceCharge ConvertSpecialServiceRate(WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge charge)
+        {
+            if (charge == null)
+            {
+                return null;
+            }
+            return new WeltaZo.Integration.SpecialServiceCharge(charge.SpecialServiceName) { PubCharge = charge.PublicCharge, NegCharge = charge.NegotiatedCharge };
+        }
     }
 }

@@ -6,6 +6,7 @@ using Fz;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Data;
+using App.Shipping.Support;
 
 namespace WeltaZo.Business.Rating
 {
@@ -278,24 +279,24 @@ namespace WeltaZo.Business.Rating
                     // No row means the site name itself did not match.
                     if (!reader.Read())
                     {
-                        throw eW.HV(MessageKeys.Exceptions.NotFound, "Site");
+                        throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Site");
                     }
 
                     // These checks run in order from carrier to service to account, so the error
                     // names the first missing link.
                     if (reader["CarrierAbbreviation"].ToString().Length == 0)
                     {
-                        throw eW.HV(MessageKeys.Exceptions.NotFound, "Carrier");
+                        throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Carrier");
                     }
 
                     if (reader["SiteServiceCode"].ToString().Length == 0)
                     {
-                        throw eW.HV(MessageKeys.Exceptions.NotFound, "Site Service");
+                        throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Site Service");
                     }
 
                     if (reader["AccountNumber"].ToString().Length == 0)
                     {
-                        throw eW.HV(MessageKeys.Exceptions.NotFound, "Account");
+                        throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Account");
                     }
 
                     return new AccountIdentifier

@@ -3,10 +3,15 @@ using WeltaZo.Integration.Resources;
 
 namespace WeltaZo.Core.Processing
 {
-    internal class PackageVoider : PackageVoiderBase
+    internal class PackageVoider : ShippingServices.PackageProcessor
     {
         public PackageVoider()
         {
+        }
+
+        public override void Process(WeltaZo.Core.Shipment shipment, int packageNumber)
+        {
+            VoidPackage(shipment, packageNumber);
         }
 
         /// <summary>
@@ -18,9 +23,9 @@ namespace WeltaZo.Core.Processing
 
         {
             WeltaZo.Integration.DataObjects.Shipping.Package package = shipment.GetPackage(packageNumber);
-            string trackingNumber = ShipmentStore.Instance.FindAssignedTrackingNumber(package.PackageIdentifier);
+            string trackingNumber = WeltaZo.Integration.Data.PackageDataProvider.VoidPackage(package.PackageIdentifier);
             if (string.IsNullOrEmpty(trackingNumber))
-                throw ShippingUtil.CreateException(MessageKeys.Exceptions.Shipping.VoidPackageFailded, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
+                throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.VoidPackageFailded, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
             package.SpecialServices = null;
             package.PackageCommodityList = null;
             package.PackageHazmatList = null;
@@ -29,7 +34,7 @@ namespace WeltaZo.Core.Processing
             if (package.ShipResult != null)
                 package.ShipResult.VoidResult = new PackageShipResultVoidResult()
                 {
-                    VoidNumber = ShippingUtil.ToVoidNumber(trackingNumber)
+                    VoidNumber = App.Shipping.Support.ShipmentHelpers.fr(trackingNumber)
                 };
         }
     }

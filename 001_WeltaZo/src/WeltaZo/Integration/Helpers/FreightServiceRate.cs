@@ -1,25 +1,25 @@
 using System.Collections.Generic;
 using WeltaZo.Integration.DataObjects.Rating;
-using clh;
 using NE;
+using WeltaZo.Carriers.Dalsalor.Services.RatingWorkers;
 
 namespace WeltaZo.Integration.Helpers
 {
-	internal class FreightServiceRate : RA
+	internal class FreightServiceRate : SpecialServiceWorker
 	{
-		public FreightServiceRate(ServiceInfo serviceInfo, Se specialServiceInfo, PackageRate rate, List<Se> specialServiceInfoList) : base(serviceInfo, specialServiceInfo, rate, specialServiceInfoList)
+		public FreightServiceRate(ServiceInfo serviceInfo, SpecialServiceInfo specialServiceInfo, PackageRate rate, List<SpecialServiceInfo> specialServiceInfoList) : base(serviceInfo, specialServiceInfo, rate, specialServiceInfoList)
 		{
 		}
 
 		/// <summary>
-		/// Returns a value built on RC.lk with both Sa and Sd set to zero.
+		/// Returns a value built on SpecialServiceInfo.SpecialServiceName with both charges set to zero.
 		/// </summary>
-		public override RV Og()
+		public override WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge GetRate()
 		{
-			return new RV(RC.lk)
+			return new WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge(SpecialServiceInfo.SpecialServiceName)
 			{
-				Sa = decimal.Zero,
-				Sd = decimal.Zero
+				PublicCharge = decimal.Zero,
+				NegotiatedCharge = decimal.Zero
 			};
 		}
 	}
