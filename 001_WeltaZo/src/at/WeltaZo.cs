@@ -87,6 +87,17 @@ namespace at
         }
 
         /// <summary>
+        /// The site service code the service was looked up by.
+        /// </summary>
+        public string SiteServiceCode
+        {
+			get
+			{
+				return this.siteServiceCode;
+			}
+        }
+
+        /// <summary>
         /// The carrier name
         /// </summary>
         public virtual string CarrierName
