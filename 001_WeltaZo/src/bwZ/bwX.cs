@@ -3,8 +3,9 @@ using at;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Resources;
-using WeltaZo.Integration.Validation;
 using qg;
+using App.Shipping.Support;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 
 namespace bwZ
 {
@@ -180,8 +181,8 @@ namespace bwZ
                 return false;
 
             // standardize metadata using looping helpers
-            aR helper = new aR(context.gC, context.gE);
-            return helper.aS("Delivery Detail");
+            ShipmentReferenceLookup helper = new ShipmentReferenceLookup(context.gC, context.gE);
+            return helper.ContainsName("Delivery Detail");
         }
 
         public static bool HasDeliveryContactOrShipToCustomer(qZ context)
@@ -189,8 +190,8 @@ namespace bwZ
             if (context == null || context.gC == null || context.gE == null)
                 return false;
 
-            aR helper = new aR(context.gC, context.gE);
-            if (helper.aS("Delivery Contact"))
+            ShipmentReferenceLookup helper = new ShipmentReferenceLookup(context.gC, context.gE);
+            if (helper.ContainsName("Delivery Contact"))
             {
                 return true;
             }
@@ -205,13 +206,13 @@ namespace bwZ
             if (context == null || context.gC == null || context.gC.ShipToAddress == null)
                 return false;
 
-            aR helper = new aR(context.gC, context.gE);
-            au dc = helper.aU("Delivery Contact");
+            ShipmentReferenceLookup helper = new ShipmentReferenceLookup(context.gC, context.gE);
+            ReferenceValue dc = helper.FindByName("Delivery Contact");
             if (dc != null)
             {
                 // A Delivery Contact entry passes with any one name present, including the ship-to
                 // contact name that SplitContactName falls back to.
-                return !string.IsNullOrEmpty(dc.aG) || !string.IsNullOrEmpty(dc.aI) || !string.IsNullOrEmpty(context.gC.ShipToAddress.ContactName);
+                return !string.IsNullOrEmpty(dc.SecondValue) || !string.IsNullOrEmpty(dc.ThirdValue) || !string.IsNullOrEmpty(context.gC.ShipToAddress.ContactName);
             }
 
             return !string.IsNullOrEmpty(context.gC.ShipToAddress.ContactName);
@@ -227,10 +228,10 @@ namespace bwZ
             if (requestedService == null)
                 return true;
 
-            aR helper = new aR(context.gC, context.gE);
-            au sds = helper.aU("Delivery By");
+            ShipmentReferenceLookup helper = new ShipmentReferenceLookup(context.gC, context.gE);
+            ReferenceValue sds = helper.FindByName("Delivery By");
 
-            if (sds != null && !string.IsNullOrEmpty(sds.aE))
+            if (sds != null && !string.IsNullOrEmpty(sds.FirstValue))
             {
                 string[] formats =
                 {
@@ -242,7 +243,7 @@ namespace bwZ
 
                 // Parsing uses the current culture, so the accepted separators and calendar follow
                 // the machine's settings.
-                return System.DateTime.TryParseExact(sds.aE, formats, CultureInfo.CurrentCulture, DateTimeStyles.None, out _);
+                return System.DateTime.TryParseExact(sds.FirstValue, formats, CultureInfo.CurrentCulture, DateTimeStyles.None, out _);
             }
 
             return true;

@@ -1,4 +1,4 @@
-using DS = WeltaZo.CarrierCoreServices;
+using WeltaZo.CarrierCoreServices;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.Managers;
 using WeltaZo.Integration.DataObjects.Management;
@@ -6,7 +6,7 @@ using System;
 
 namespace bwj
 {
-	internal class CompleteShipmentClose : DS.ShipmentClose
+	internal class CompleteShipmentClose : ShipmentClose
 	{
         /// <summary>
         /// The base close runs first. The SDS allocation procedure runs only after it returns.
@@ -25,9 +25,9 @@ namespace bwj
         {
             try
             {
-                using (var dbb = new Bx.DatabaseBroker(DataSources.WeltaZo))
+                using (var dbb = new Bx.DatabaseClient(DataSources.WeltaZo))
                 {                   
-                    dbb.ExecuteSP(@"pelreto_Allocate_Sds_Close", null);
+                    dbb.ExecuteNonQueryProcedure(@"pelreto_Allocate_Sds_Close", null);
                 }
             }
             catch (Exception ex)

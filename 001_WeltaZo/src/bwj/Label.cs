@@ -37,12 +37,12 @@ namespace bwj
         /// </summary>
         public static SdsAccountProperties GetShiptAccountPropertiesByAccount(WeltaZo.Core.Shipment shipment)
         {
-            var accountManager = WeltaZo.Integration.Managers.ManagerFactory.GetAccountManager(shipment.SiteName);
+            var accountManager = at.dD.dK.eA(shipment.SiteName);
             var account = accountManager.GetAccount(shipment.ShipmentInfo.SiteAccount);
 
             if (account.AccountProperties == null || account.AccountProperties.Item == null)
             {
-                return ShiptCarrierAccount.Singleton.GetShiptAccountProperties(account);
+                return WeltaZo.Carriers.Sds.Data.SdsAccountData.GetAccountProperties(account);
             }
             else
             {
@@ -56,15 +56,15 @@ namespace bwj
         /// </summary>
         public static PackageLabel GetLabel(WeltaZo.Core.Shipment shipment, Package package)
         {
-            using (var db = new DbPackageLabel())
+            using (var db = new ShippingDocumentTBL())
             {
-                var labelBuffer = db.GetLabelFromCache(shipment.SiteName, shipment.OrderNumber, shipment.ShipmentNumber, package.PackageIdentifier.PackageNumber);
+                var labelBuffer = db.getDocument(shipment.SiteName, shipment.OrderNumber, shipment.ShipmentNumber, package.PackageIdentifier.PackageNumber);
                 // A null or empty buffer is treated as no label. If an expiry time exists and has
                 // passed, the error names that time; otherwise it says the label was not found.
                 if (labelBuffer == null || labelBuffer.Length == 0)
                 {
                     // No label was found in the cache
-                    var expiredAt = db.GetLabelExpiration(package.PackageIdentifier.SiteName, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
+                    var expiredAt = db.getDocumentExpiresAtTime(package.PackageIdentifier.SiteName, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
                     if (expiredAt != null)
                     {
                         // Uses local time, so the stored expiry must also be local. A difference

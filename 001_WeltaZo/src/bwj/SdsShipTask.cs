@@ -14,99 +14,99 @@ using ShipPackage = WeltaZo.Integration.DataObjects.Shipping.Package;
 namespace bwj
 {
     /// <summary>
-    /// Extends <see cref="at.gx" /> to support SDS carrier task functionality.
+    /// Extends <see cref="WeltaZo.Core.Processing.PackageShipper" /> to support SDS carrier task functionality.
     /// </summary>
-    internal class SdsShipTask : at.gx
+    internal class SdsShipTask : WeltaZo.Core.Processing.PackageShipper
     {
         /// <summary>
         /// Structure used to send metadata.
         /// </summary>
-        protected readonly at.kh ServiceContext;
+        protected readonly at.ShippingService ServiceContext;
 
         /// <summary>
         /// Used to standardize metadata.
         /// </summary>
-        protected readonly at.aR MetadataHelper;
+        protected readonly App.Shipping.Support.ShipmentReferenceLookup MetadataHelper;
 
         /// <summary>
         /// Constructs an instance of this object.
         /// </summary>
-        public SdsShipTask(Shipment shipment, ShipPackage package)
+        public SdsShipTask(WeltaZo.Core.Shipment shipment, ShipPackage package)
             : base(shipment, package)
         {
             // create a data structure to make extracting the metadata easier
-            SiteService requestedService = gC.ShipmentInfo.RequestedService.Item as SiteService;
+            WeltaZo.Integration.DataObjects.Shipping.SiteService requestedService = Shipment.ShipmentInfo.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService;
             // The requested service must be a SiteService; any other item type leaves this null
             // and the constructor throws here.
-            ServiceContext = new at.kh(gC.SiteName, requestedService.CarrierAbbreviation, requestedService.SiteServiceCode);
+            ServiceContext = new at.ShippingService(Shipment.SiteName, requestedService.CarrierAbbreviation, requestedService.SiteServiceCode);
             // standardize the metadata collections
-            MetadataHelper = new at.aR(gC.ShipmentInfo, gE);
+            MetadataHelper = new App.Shipping.Support.ShipmentReferenceLookup(Shipment.ShipmentInfo, Package);
         }
 
         /// <summary>
         /// Packages a quote request into an object we the API can understand, sends it and converts
         /// the API response into D[s].
         /// </summary>
-        protected override PackageRate ha()
+        protected override PackageRate GetRate()
         {
             // stage the delivery date
             DateTime dd = DateTime.ParseExact(GetDeliverBy(), "yyyy-MM-dd", CultureInfo.InvariantCulture);
             // make the quote request DTO
-            bws quote = new bws(gC.SiteName, 
-                ServiceContext.bK, 
-                ServiceContext.cg, 
-                gC.ShipmentInfo.SiteAccount.SiteAccountName, 
-                gC.ShipmentInfo.SiteAccount.SiteAccountNumber, 
-                gC.ShipmentInfo.ShipToAddress.AddressLine1,
-                gC.ShipmentInfo.ShipToAddress.City, 
-                gC.ShipmentInfo.ShipToAddress.State, 
-                gC.ShipmentInfo.ShipToAddress.PostalCode, 
-                gC.ShipmentInfo.ShipToAddress.CountryName, 
+            ShiptShippingService quote = new ShiptShippingService(Shipment.SiteName, 
+                ServiceContext.ServiceProvider, 
+                ServiceContext.SiteServiceCode, 
+                Shipment.ShipmentInfo.SiteAccount.SiteAccountName, 
+                Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber, 
+                Shipment.ShipmentInfo.ShipToAddress.AddressLine1,
+                Shipment.ShipmentInfo.ShipToAddress.City, 
+                Shipment.ShipmentInfo.ShipToAddress.State, 
+                Shipment.ShipmentInfo.ShipToAddress.PostalCode, 
+                Shipment.ShipmentInfo.ShipToAddress.CountryName, 
                 CountryIsoType.USA, 
-                gE.ActualWeight, 
-                gE.Length, 
-                gE.Width, 
-                gE.Height, 
+                Package.ActualWeight, 
+                Package.Length, 
+                Package.Width, 
+                Package.Height, 
                 dd, 
                 decimal.Zero, 
                 false,
                 false);
             // Send the date and return the PackageRate DTO
-            return quote.Og();
+            return quote.GetRate();
         }
 
         /// <summary>
         /// Packages an order request into an object we the API can understand, sends it and converts
         /// the API response into D[s].
         /// </summary>
-        protected override void gY(at.mT shipmentResults, at.mG packageResults)
+        protected override void ApplyCarrierResults(WeltaZo.Integration.ShipmentAuditData shipmentResults, WeltaZo.Integration.PackageAuditData packageResults)
         {
             // get the account settings
             SdsAccountProperties accountProperties = at.dD.dK
-                .eA(gC.SiteName)
-                .mm(
-                    ServiceContext.bK, 
-                    gC.ShipmentInfo.SiteAccount.SiteAccountName, 
-                    gC.ShipmentInfo.SiteAccount.SiteAccountNumber)
+                .eA(Shipment.SiteName)
+                .GetAccountByIdentifier(
+                    ServiceContext.ServiceProvider, 
+                    Shipment.ShipmentInfo.SiteAccount.SiteAccountName, 
+                    Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber)
                 .AccountProperties.Item as SdsAccountProperties;
 
             // create driver to communicate with api
-            bxm.byb client = new bxm.byb(accountProperties.TransactionMode);
+            SdsApiClient client = new SdsApiClient(accountProperties.TransactionMode);
 
             // you need the tracking number before you can ship, but the tracking number requires an api result so we stage it
-            string trackingNumber = new bwt(gC, gE).gT();
+            string trackingNumber = new App.Shipping.Sds.SdsTrackingNumberAllocator(Shipment, Package).BuildProNumber();
             
             // package the request
             OrderRequest request = CreateOrderRequest(accountProperties.StoreNumber, trackingNumber);
             
             // send the replay the results
-            OrderDetail order = client.byg(request);
+            OrderDetail order = client.CreateOrder(request);
 
             // set the results
-            packageResults.mO.TrackingNumber = trackingNumber;
+            packageResults.ShipResult.TrackingNumber = trackingNumber;
             // The carrier's own order id is kept as the return tracking number because the void
             // task reads it back to cancel the order.
-            packageResults.mO.ReturnTrackingNumber = order.ExternalId;
+            packageResults.ShipResult.ReturnTrackingNumber = order.ExternalId;
 
             // BEGIN ticket DST-529 adding location data to shipment results
             string na = "N/A";
@@ -125,7 +125,7 @@ namespace bwj
                 // packages; the label text is Base64 and FromBase64String throws on malformed
                 // content.
                 byte[] label = System.Convert.FromBase64String(order.Packages.ElementAt(0).Label);
-                ArchiveLabel(gE, label);
+                ArchiveLabel(Package, label);
             }
         }
 
@@ -152,12 +152,12 @@ namespace bwj
             if (label == null || label.Length == 0)
                 return;
 
-            using (zq.Be archive = new zq.Be())
+            using (zq.ShippingDocumentTBL archive = new zq.ShippingDocumentTBL())
             {
                 // The archived label expires 14 days after the package ship date, counted from
                 // midnight of that date.
                 DateTime expires = p.ShipDateTime.Date.AddDays(14d);
-                archive.Bl(
+                archive.SaveDocument(
                     p.PackageIdentifier.SiteName, 
                     p.PackageIdentifier.OrderNumber, 
                     p.PackageIdentifier.ShipmentNumber,
@@ -176,7 +176,7 @@ namespace bwj
         {
             // Nothing is recorded unless a "Shipment Result" special service with at least one
             // option exists; each missing level exits quietly.
-            SpecialService iSpecialService = ServiceContext.kA("Shipment Result");
+            SpecialService iSpecialService = ServiceContext.GetSpecialServiceByName("Shipment Result");
             if (iSpecialService != null)
             {
                 if (iSpecialService.SpecialServiceOptions != null)
@@ -206,7 +206,7 @@ namespace bwj
 
                         // The service is moved to the shipment only after its parameters are
                         // filled, so the moved copy carries the order values.
-                        gC.MoveSpecialServiceToShipment(iSpecialService);
+                        Shipment.MoveSpecialServiceToShipment(iSpecialService);
                     }
                 }
             }
@@ -255,10 +255,10 @@ namespace bwj
                 {
                     Dimensions = new Dimensions()
                     {
-                        Height = gE.Height.ToString(),
-                        Length = gE.Length.ToString(),
-                        Weight = gE.ActualWeight.ToString(),
-                        Width = gE.Width.ToString()
+                        Height = Package.Height.ToString(),
+                        Length = Package.Length.ToString(),
+                        Weight = Package.ActualWeight.ToString(),
+                        Width = Package.Width.ToString()
                     }
                 }
             };
@@ -270,15 +270,15 @@ namespace bwj
         /// </summary>
         protected string GetDeliveryType()
         {
-            if (MetadataHelper.aS("Delivery Type - Same Day Delivery"))
+            if (MetadataHelper.ContainsName("Delivery Type - Same Day Delivery"))
             {
                 return "SDD";
             }
-            else if (MetadataHelper.aS("Delivery Type - Next Day Delivery"))
+            else if (MetadataHelper.ContainsName("Delivery Type - Next Day Delivery"))
             {
                 return "NDD";
             }
-            else if (MetadataHelper.aS("Delivery Type - On-demand Day Delivery"))
+            else if (MetadataHelper.ContainsName("Delivery Type - On-demand Day Delivery"))
             {
                 return "ODD";
             }
@@ -290,11 +290,11 @@ namespace bwj
         {
             return new DropoffAddress()
             {
-                Address = gC.ShipmentInfo.ShipToAddress.AddressLine1,
-                Address2 = gC.ShipmentInfo.ShipToAddress.AddressLine2,
-                City = gC.ShipmentInfo.ShipToAddress.City,
-                State = gC.ShipmentInfo.ShipToAddress.State,
-                ZipCode = new at.pU(gC.ShipmentInfo.ShipToAddress.PostalCode).pX
+                Address = Shipment.ShipmentInfo.ShipToAddress.AddressLine1,
+                Address2 = Shipment.ShipmentInfo.ShipToAddress.AddressLine2,
+                City = Shipment.ShipmentInfo.ShipToAddress.City,
+                State = Shipment.ShipmentInfo.ShipToAddress.State,
+                ZipCode = new at.PostalCodeParser(Shipment.ShipmentInfo.ShipToAddress.PostalCode).Zip5
             };
         }
 
@@ -302,10 +302,10 @@ namespace bwj
         {
             // The phone number is normalised through at.pr before it is sent, in both contact
             // branches.
-            string phone = at.pr.pQ(gC.ShipmentInfo.ShipToAddress.PhoneNumber).pG;
+            string phone = at.pr.pQ(Shipment.ShipmentInfo.ShipToAddress.PhoneNumber).pG;
 
             // try to use the delivery contact section first
-            at.au dcm = MetadataHelper.aU("Delivery Contact");
+            App.Shipping.Support.ReferenceValue dcm = MetadataHelper.FindByName("Delivery Contact");
             if (dcm != null)
             {
                 string fn;
@@ -313,10 +313,10 @@ namespace bwj
                 // Names given in the delivery contact take priority; the ship-to contact name is
                 // split only when both are empty. The bool result is ignored, so a single-word
                 // contact yields empty first and last names.
-                SplitContactName(gC.ShipmentInfo.ShipToAddress.ContactName, dcm.aG, dcm.aI, out fn, out ln);
+                SplitContactName(Shipment.ShipmentInfo.ShipToAddress.ContactName, dcm.SecondValue, dcm.ThirdValue, out fn, out ln);
                 return new DropoffCustomer()
                 {
-                    CustomerId = dcm.aE,
+                    CustomerId = dcm.FirstValue,
                     FirstName = fn, // in instances where the first and last name are missing, we have to focus on the ContactName attribute
                     LastName = ln,
                     PhoneNumber = phone
@@ -326,10 +326,10 @@ namespace bwj
             {
                 string fn;
                 string ln;
-                SplitContactName(gC.ShipmentInfo.ShipToAddress.ContactName, null, null, out fn, out ln);
+                SplitContactName(Shipment.ShipmentInfo.ShipToAddress.ContactName, null, null, out fn, out ln);
                 return new DropoffCustomer()
                 {
-                    CustomerId = gC.ShipmentInfo.ShipToAddress.CustomerName,
+                    CustomerId = Shipment.ShipmentInfo.ShipToAddress.CustomerName,
                     FirstName = fn, 
                     LastName = ln,
                     PhoneNumber = phone
@@ -341,11 +341,11 @@ namespace bwj
         {
             string result = null;
 
-            at.au d = MetadataHelper.aU("Delivery Detail");
+            App.Shipping.Support.ReferenceValue d = MetadataHelper.FindByName("Delivery Detail");
             if (d != null)
             {
                 // The amount is always formatted with two decimals, e.g. 12.5 becomes "12.50".
-                result = at.eW.ft(d.aC).ToString("0.00");
+                result = App.Shipping.Support.ShipmentHelpers.ft(d.Amount).ToString("0.00");
             }
 
             return result;
@@ -355,10 +355,10 @@ namespace bwj
         {
             string result = null;
 
-            at.au d = MetadataHelper.aU("Delivery Detail");
+            App.Shipping.Support.ReferenceValue d = MetadataHelper.FindByName("Delivery Detail");
             if (d != null)
             {
-                result = d.aE;
+                result = d.FirstValue;
             }
 
             return result;
@@ -368,10 +368,10 @@ namespace bwj
         {
             string result = null;
 
-            at.au d = MetadataHelper.aU("Delivery Detail");
+            App.Shipping.Support.ReferenceValue d = MetadataHelper.FindByName("Delivery Detail");
             if (d != null)
             {
-                result = d.aG;
+                result = d.SecondValue;
             }
 
             return result;
@@ -418,21 +418,21 @@ namespace bwj
         {
             DateTime sd;
 
-            at.au d = MetadataHelper.aU("Delivery By");
+            App.Shipping.Support.ReferenceValue d = MetadataHelper.FindByName("Delivery By");
             if (d != null)
             {
                 // A Delivery By value is parsed with the ship date as its fallback, and the result
                 // is always returned as yyyy-MM-dd because the quote step parses it back with
                 // exactly that format.
-                sd = at.eW.fq(d.aE, gE.ShipDateTime.Date);
+                sd = App.Shipping.Support.ShipmentHelpers.fq(d.FirstValue, Package.ShipDateTime.Date);
             }
-            else if (gC.ShipmentInfo.InhandDate != null)
+            else if (Shipment.ShipmentInfo.InhandDate != null)
             {
-                sd = gC.ShipmentInfo.InhandDate.Date;
+                sd = Shipment.ShipmentInfo.InhandDate.Date;
             }
             else
             {
-                sd = gE.ShipDateTime.Date;
+                sd = Package.ShipDateTime.Date;
             }
 
             return sd.ToString("yyyy-MM-dd");
@@ -440,32 +440,32 @@ namespace bwj
 
         protected bool IsSignatureRequired()
         {
-            return MetadataHelper.aS("Signature Required");
+            return MetadataHelper.ContainsName("Signature Required");
         }
 
         protected bool IsDoorDropoff()
         {
-            return MetadataHelper.aS("Door Drop off");
+            return MetadataHelper.ContainsName("Door Drop off");
         }
 
         protected bool IsHazmat()
         {
-            return MetadataHelper.aT("Delivery Contains Hazmat", "Content - Hazmat");
+            return MetadataHelper.ContainsAnyName("Delivery Contains Hazmat", "Content - Hazmat");
         }
 
         protected bool IsLithium()
         {
-            return MetadataHelper.aT("Delivery Contains Lithium", "Content - Lithium");
+            return MetadataHelper.ContainsAnyName("Delivery Contains Lithium", "Content - Lithium");
         }
 
         protected string GetDropoffInstructions()
         {
             string result = null;
 
-            at.au d = MetadataHelper.aU("Delivery Instructions");
+            App.Shipping.Support.ReferenceValue d = MetadataHelper.FindByName("Delivery Instructions");
             if (d != null)
             {
-                result = d.aI;
+                result = d.ThirdValue;
             }
 
             return result;
@@ -475,10 +475,10 @@ namespace bwj
         {
             string result = null;
 
-            at.au d = MetadataHelper.aU("Pickup Instructions");
+            App.Shipping.Support.ReferenceValue d = MetadataHelper.FindByName("Pickup Instructions");
             if (d != null)
             {
-                result = d.aI;
+                result = d.ThirdValue;
             }
 
             return result;
@@ -489,12 +489,12 @@ namespace bwj
             // Each restriction is added at most once, so the list holds zero, one or both codes.
             List<string> result = new List<string>(2);
 
-            if (this.MetadataHelper.aS("Delivery Contains Rx/Medicine"))
+            if (this.MetadataHelper.ContainsName("Delivery Contains Rx/Medicine"))
             {
                 result.Add("RX");
             }
 
-            if (this.MetadataHelper.aS("Delivery Contains Alcohol"))
+            if (this.MetadataHelper.ContainsName("Delivery Contains Alcohol"))
             {
                 result.Add("ALCOHOL");
             }

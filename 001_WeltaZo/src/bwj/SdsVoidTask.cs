@@ -1,4 +1,4 @@
-using bxm;
+using WeltaZo.Carriers.Sds.Api;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
@@ -11,40 +11,40 @@ namespace bwj
     /// Cancels the carrier order, then always records the void through the base task.
     /// </summary>
     internal class SdsVoidTask
-        : hl
+        : WeltaZo.Core.Processing.PackageVoider
     {
-        public override void hk(Shipment shipment, int packageNumber)
+        public override void Process(WeltaZo.Core.Shipment shipment, int packageNumber)
         {
-            var properties = dD.dK.eA(shipment.SiteName).mm(
+            var properties = dD.dK.eA(shipment.SiteName).GetAccountByIdentifier(
                 "SDS",
                 shipment.ShipmentInfo.SiteAccount.SiteAccountName,
                 shipment.ShipmentInfo.SiteAccount.SiteAccountNumber)
                 .AccountProperties.Item as
                 SdsAccountProperties;
 
-            Package package = shipment.GetPackage(packageNumber);
+            WeltaZo.Integration.DataObjects.Shipping.Package package = shipment.GetPackage(packageNumber);
             // Packages without a stored carrier order id are voided locally without calling the
             // carrier.
             if (package != null && package.ShipResult != null && !string.IsNullOrEmpty(package.ShipResult.ReturnTrackingNumber))
             {
-                byb client = new byb(properties.TransactionMode);
+                SdsApiClient client = new SdsApiClient(properties.TransactionMode);
                 try
                 {
-                    client.byf(package.ShipResult.ReturnTrackingNumber);
+                    client.CancelOrder(package.ShipResult.ReturnTrackingNumber);
                 }
                 catch (WeltaZoInstructionException)
                 {
                     // 1.) this is desigend to allow separate entities to still log the void even if they
                     //     are unauthorized to void the current shipment request. 
                     // 2.) this is assumed because there is no execption notificaiton provided by the external entity
-                    base.hk(shipment, packageNumber);
+                    base.Process(shipment, packageNumber);
                     // The void is recorded before rethrowing, so a rejected cancellation still
                     // leaves the package voided locally while the caller sees the error.
                     throw;
                 }
             }
 
-            base.hk(shipment, packageNumber);
+            base.Process(shipment, packageNumber);
         }
     }
 }

@@ -1,28 +1,29 @@
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.DataObjects.Shipping;
-using at;
+using App.Shipping.Support;
+using WeltaZo.Carriers.Sds.Data;
 
 namespace bwj
 {
-    internal class ShiptCarrierProvider : CarrierProvider
+    internal class ShiptCarrierProvider : AccountManagerBase
     {
         /// <summary>
         /// Update and save both just reload the account into the shared singleton. No separate save
         /// step happens here.
         /// </summary>
-        protected override void UpdateCarrierAccount(WeltaZo.Integration.DataObjects.Management.Account account)
+        protected override void UpdateAccount(WeltaZo.Integration.DataObjects.Management.Account account)
         {
-            ShiptCarrierAccount.Singleton.LoadShiptCarrierAccount(account);
+            SdsAccountData.SaveAccountProperties(account);
         }
 
-        protected override void ValidateCarrierAccount(WeltaZo.Integration.DataObjects.Management.Account account)
+        protected override void DeleteAccount(WeltaZo.Integration.DataObjects.Management.Account account)
         {
-            ShiptCarrierAccount.Singleton.ValidateShiptCarrierAccount(account);
+            SdsAccountData.DeleteAccountProperties(account);
         }
 
-        protected override object GetAccountProperties(WeltaZo.Integration.DataObjects.Management.Account account)
+        protected override object CreateProperties(WeltaZo.Integration.DataObjects.Management.Account account)
         {
-            return ShiptCarrierAccount.Singleton.GetShiptAccountProperties(account);
+            return SdsAccountData.GetAccountProperties(account);
         }
 
         /// <summary>
@@ -31,12 +32,12 @@ namespace bwj
         /// </summary>
         public static WeltaZo.Integration.DataObjects.Management.SdsAccountProperties GetShiptAccountPropertiesByAccount(WeltaZo.Integration.DataObjects.Management.Account account)
         {
-            return ShiptCarrierAccount.Singleton.GetShiptAccountProperties(account);
+            return SdsAccountData.GetAccountProperties(account);
         }
 
-        protected override void SaveCarrierAccount(WeltaZo.Integration.DataObjects.Management.Account account)
+        protected override void SaveAccount(WeltaZo.Integration.DataObjects.Management.Account account)
         {
-            ShiptCarrierAccount.Singleton.LoadShiptCarrierAccount(account);
+            SdsAccountData.SaveAccountProperties(account);
         }
     }
 }

@@ -13,20 +13,20 @@ namespace bwj
     /// </summary>
     internal class ShiptLabelBuilder
     {
-        protected Shipment shipment;
+        protected WeltaZo.Core.Shipment shipment;
         protected Package package;
         protected LabelType labelType;
-        protected at.aR shipmentOptions;
+        protected App.Shipping.Support.ShipmentReferenceLookup shipmentOptions;
         protected ShiptZplLabel label = new ShiptZplLabel();
 
-        public ShiptLabelBuilder(Shipment shipment, Package package, LabelType labelType)
+        public ShiptLabelBuilder(WeltaZo.Core.Shipment shipment, Package package, LabelType labelType)
         {
             this.shipment = shipment;
             this.package = package;
             this.labelType = labelType;
             // Must be created before PopulateLabel runs, because the signature, contact and
             // delivery-date lookups read shipmentOptions.
-            shipmentOptions = new at.aR(shipment.ShipmentInfo, package);
+            shipmentOptions = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, package);
             PopulateLabel();
         }
 
@@ -61,7 +61,7 @@ namespace bwj
             label.Weight = package.ShipResult.ShipWeight.ToString();
             label.TrackingNumber = package.ShipResult.TrackingNumber;
 
-            label.SignatureRequired = shipmentOptions.aS("Signature Required");
+            label.SignatureRequired = shipmentOptions.ContainsName("Signature Required");
 
             // Ship date uses only the date part of ShipDateTime, formatted MM/dd/yy. The same date
             // is passed on to GetDeliveryDate.
@@ -69,17 +69,17 @@ namespace bwj
             label.DeliveryDate = GetDeliveryDate(package.ShipDateTime.Date);
 
             SdsAccountProperties sdsAccountProperties = at.dD.dK.eA(shipment.SiteName)
-                .mh(shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as SdsAccountProperties;
+                .GetAccount(shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as SdsAccountProperties;
             // Without SdsAccountProperties the reference fields keep the label defaults: "REF n:"
             // captions with empty values.
             if (sdsAccountProperties != null)
             {
                 label.Reference1Label = sdsAccountProperties.LabelRef1Text;
-                label.Reference1Value = at.eW.gg(shipment.ShipmentInfo, package, sdsAccountProperties.LabelRef1Field);
+                label.Reference1Value = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, sdsAccountProperties.LabelRef1Field);
                 label.Reference2Label = sdsAccountProperties.LabelRef2Text;
-                label.Reference2Value = at.eW.gg(shipment.ShipmentInfo, package, sdsAccountProperties.LabelRef2Field);
+                label.Reference2Value = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, sdsAccountProperties.LabelRef2Field);
                 label.Reference3Label = sdsAccountProperties.LabelRef3Text;
-                label.Reference3Value = at.eW.gg(shipment.ShipmentInfo, package, sdsAccountProperties.LabelRef3Field);
+                label.Reference3Value = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, sdsAccountProperties.LabelRef3Field);
             }
         }
 
@@ -89,10 +89,10 @@ namespace bwj
         /// </summary>
         protected virtual string GetDeliveryContact()
         {
-            at.au contact = shipmentOptions.aU("Delivery Contact");
-            if (contact != null && !string.IsNullOrEmpty(contact.aG) && !string.IsNullOrEmpty(contact.aI))
+            App.Shipping.Support.ReferenceValue contact = shipmentOptions.FindByName("Delivery Contact");
+            if (contact != null && !string.IsNullOrEmpty(contact.SecondValue) && !string.IsNullOrEmpty(contact.ThirdValue))
             {
-                return contact.aG + " " + contact.aI;
+                return contact.SecondValue + " " + contact.ThirdValue;
             }
             return shipment.ShipmentInfo.ShipToAddress.ContactName;
         }
@@ -103,13 +103,13 @@ namespace bwj
         /// </summary>
         protected virtual string GetDeliveryDate(DateTime shipDate)
         {
-            at.au deliveryBy = shipmentOptions.aU("Delivery By");
-            if (deliveryBy != null && !string.IsNullOrEmpty(deliveryBy.aE))
+            App.Shipping.Support.ReferenceValue deliveryBy = shipmentOptions.FindByName("Delivery By");
+            if (deliveryBy != null && !string.IsNullOrEmpty(deliveryBy.FirstValue))
             {
                 DateTime parsed;
                 // A "Delivery By" value that does not parse is printed verbatim, not reformatted.
-                if (DateTime.TryParse(deliveryBy.aE, out parsed)) return parsed.ToString("MM/dd/yy");
-                return deliveryBy.aE;
+                if (DateTime.TryParse(deliveryBy.FirstValue, out parsed)) return parsed.ToString("MM/dd/yy");
+                return deliveryBy.FirstValue;
             }
             if (package.ShipResult.DeliveryDateTime != null)
             {

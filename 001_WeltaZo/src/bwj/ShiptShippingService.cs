@@ -9,11 +9,10 @@ using WeltaZo.Integration.DataObjects.Management;
 using Fz;
 
 using at;
-using bxm;
 
 namespace bwj
 {
-    internal class ShiptShippingService : NE.ShippingService
+    internal class ShiptShippingService : WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator
     {
         private readonly decimal _weight;
         private readonly int _length;
@@ -62,14 +61,14 @@ namespace bwj
             this._isResidential = isResidential;
             this._isSaturdayDelivery = isSaturdayDelivery;
 
-            var rateService = new LN.ShiptRateService(siteName, siteServiceCode, siteAccountNumber);
-            rateService.ValidateRatingParameters(shipDate, actualWeight, length, width, height, 0, false);
+            var rateService = new LN.WeightCalculator(siteName, siteServiceCode, siteAccountNumber);
+            rateService.CalculateShipWeight(shipDate, actualWeight, length, width, height, 0, false);
         }
 
         /// <summary>
         /// Ship weight rounds the actual weight up to a whole unit. For example, 2.1 becomes 3.
         /// </summary>
-        public new PackageWeight GetPackageWeight()
+        public PackageWeight GetShipWeight()
         {
             return new PackageWeight
             {
@@ -85,16 +84,16 @@ namespace bwj
         /// Each call sends a live estimate request with a new GUID as its reference. Repeated calls
         /// can therefore return different amounts.
         /// </summary>
-        public PackageRate GetPackageRate()
+        public PackageRate GetRate()
         {
-            var accountManager = WeltaZo.Integration.Managers.ManagerFactory.GetAccountManager(this._siteName);
-            var siteService = accountManager.GetSiteService(this._siteServiceCode);
+            var accountManager = at.dD.dK.eA(this._siteName);
+            var siteService = accountManager.FindWSService(this._siteServiceCode);
             if (siteService == null)
             {
-                throw ExceptionHelper.NotFound(MessageKeys.Exceptions.NotFound, "Site Service");
+                throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Site Service");
             }
 
-            var account = accountManager.GetAccount(this._carrierAbbreviation, this._siteAccountName, this._siteAccountNumber);
+            var account = accountManager.GetAccountByIdentifier(this._carrierAbbreviation, this._siteAccountName, this._siteAccountNumber);
             // A null AccountProperties throws here, before the type check below.
             var sdsAccountProperties = account.AccountProperties.Item as SdsAccountProperties;
             if (sdsAccountProperties == null)
@@ -124,10 +123,10 @@ namespace bwj
                 AccountIdentifier = new AccountIdentifier { CarrierAbbreviation = siteService.CarrierAbbreviation, SiteAccountName = account.AccountName, SiteAccountNumber = account.AccountNumber, SiteName = this._siteName },
                 IsFreightRate = false,
                 PackageWeight = new PackageWeight { ActualWeight = this._weight, DimLength = this._length, DimWidth = this._width, DimHeight = this._height, ShipWeight = Math.Ceiling(this._weight) },
-                NegRate = Utility.ToDecimal(estimateResponse.EstimateAmount),
-                PubRate = Utility.ToDecimal(estimateResponse.EstimateAmount),
+                NegRate = App.Shipping.Support.ShipmentHelpers.ft(estimateResponse.EstimateAmount),
+                PubRate = App.Shipping.Support.ShipmentHelpers.ft(estimateResponse.EstimateAmount),
                 Zone = new Zone { ZoneNumber = 0 },
-                ServiceLevel = ServiceLevel.Standard,
+                ServiceLevel = App.Shipping.Support.ShipmentHelpers.fr(siteService.ServiceLevel),
                 SiteName = this._siteName,
                 ShipDate = this._shipDate,
                 SiteServiceCode = this._siteServiceCode,

@@ -63,10 +63,10 @@ namespace App.Shipping.Sds
 {
     internal class SdsTrackingNumberAllocator : ShipmentPackageBase
     {
-        public SdsTrackingNumberAllocator(Shipment shipment, Package package): base (shipment, package)
+        public SdsTrackingNumberAllocator(WeltaZo.Core.Shipment shipment, Package package): base (shipment, package)
         {
         }
-        public override string AllocateTrackingNumber()
+        public override string BuildProNumber()
         {
             int maxRetry = 6;
             // i runs from 0 through maxRetry inclusive, so there are up to 7 attempts and 21
@@ -86,7 +86,7 @@ namespace App.Shipping.Sds
                     // attempt.
                     if (i > 2)
                     {
-                        AccountEventLogger log = new AccountEventLogger(pc);
+                        AccountEventLogger log = new AccountEventLogger(VendorProperties);
                         log.LogResult("Attempt count" + i.ToString(), true);
                     }
                     return trackingNumber;
@@ -98,18 +98,18 @@ namespace App.Shipping.Sds
         protected string AllocateNextTrackingNumber(string candidate1, string candidate2, string candidate3)
         {
             // The client is disposed after each attempt, so every retry opens a new one.
-            using (Bx.DataAccessClient instance = new Bx.DataAccessClient(DataSources.WeltaZo))
+            using (Bx.DatabaseClient instance = new Bx.DatabaseClient(DataSources.WeltaZo))
             {
-                Bx.SqlParameterSet solmeren = new Bx.SqlParameterSet();
+                WeltaZo.Data.StatementParameters solmeren = new WeltaZo.Data.StatementParameters();
                 // Only the date part is sent, so the time of day never affects which candidates
                 // are accepted.
-                solmeren.bi("shipDate"
-                  , gE.ShipDateTime.Date);
-                solmeren.bi("candidate1"
+                solmeren.Add("shipDate"
+                  , Package.ShipDateTime.Date);
+                solmeren.Add("candidate1"
                 , candidate1);
-                solmeren.bi("candidate2", candidate2);
-                solmeren.bi("candidate3", candidate3);
-                return instance.DJ("pelreto_Allocate_Sds_Next", solmeren).ToString();
+                solmeren.Add("candidate2", candidate2);
+                solmeren.Add("candidate3", candidate3);
+                return instance.ExecuteScalarProcedure("pelreto_Allocate_Sds_Next", solmeren).ToString();
             }
         }
     }

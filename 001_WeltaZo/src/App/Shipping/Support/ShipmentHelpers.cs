@@ -71,6 +71,13 @@ namespace App.Shipping.Support
             return value != null && decimal.TryParse(System.Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Number, CultureInfo.InvariantCulture, out result) ? result : defaultValue;
         }
 
+        /// <summary>The value as a date and time, or the default when it is empty or no date.</summary>
+        public static DateTime fq(object value, DateTime defaultValue)
+        {
+            DateTime result;
+            return value != null && DateTime.TryParse(System.Convert.ToString(value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture, DateTimeStyles.None, out result) ? result : defaultValue;
+        }
+
         /// <summary>The value as an amount of money: a decimal rounded to cents, 0 when it is no number.</summary>
         public static decimal ft(object value)
         {

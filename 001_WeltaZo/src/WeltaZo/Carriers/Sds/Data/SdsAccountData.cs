@@ -4,6 +4,8 @@ using System.Linq;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
+using WeltaZo.Data;
+using WeltaZo.Integration.Common.Reflection;
 
 namespace WeltaZo.Carriers.Sds.Data
 {
@@ -46,12 +48,12 @@ namespace WeltaZo.Carriers.Sds.Data
                             ";
             // The query uses positional "?" markers, so parameters bind by order, not by name:
             // account number, site name, carrier abbreviation, matching the joins top to bottom.
-            var @params = new SqlParameterList();
-            @params.AddWithValue("@AccountNumber", anAccount.AccountNumber);
-            @params.AddWithValue("@SiteName", anAccount.SiteName);
-            @params.AddWithValue("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
+            var @params = new StatementParameters();
+            @params.Add("@AccountNumber", anAccount.AccountNumber);
+            @params.Add("@SiteName", anAccount.SiteName);
+            @params.Add("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
 
-            using (var reader = SqlHelper.ExecuteReader(DataSources.WeltaZo, results, @params))
+            using (var reader = Database.ExecuteReader(DataSources.WeltaZo, results, @params))
             {
                 // Only the first row is read; if several rows match, the rest are ignored.
                 if (reader.Read())
@@ -82,11 +84,11 @@ namespace WeltaZo.Carriers.Sds.Data
             // Parameter order must stay SiteName then AccountNumber to line up with the positional
             // markers.
             var command = "select SiteAccountId from rstSiteAccounts inner join rstSites on SiteId = Site_Id and SiteName = ? and AccountNumber = ?";
-            var @params = new SqlParameterList();
-            @params.AddWithValue("@SiteName", siteName);
-            @params.AddWithValue("@AccountNumber", accountNumber);
+            var @params = new StatementParameters();
+            @params.Add("@SiteName", siteName);
+            @params.Add("@AccountNumber", accountNumber);
 
-            var value = SqlHelper.ExecuteScalar(DataSources.WeltaZo, command, @params);
+            var value = Database.ExecuteScalar(DataSources.WeltaZo, command, @params);
             // ExecuteScalar gives null when there is no row and DBNull when the column is null;
             // both count as not found.
             if (value == null || value == DBNull.Value)
@@ -108,11 +110,11 @@ namespace WeltaZo.Carriers.Sds.Data
                 " inner join rstSiteAccounts on SiteID = Site_ID and SiteName = ? and AccountNumber = ? " +
                 "inner join rstSiteAccountSds on SiteAccountId = SiteAccount_Id) begin select 1 end else begin select 0 end";
 
-            var @params = new SqlParameterList();
-            @params.AddWithValue("@SiteName", siteName);
-            @params.AddWithValue("@AccountNumber", accountNumber);
+            var @params = new StatementParameters();
+            @params.Add("@SiteName", siteName);
+            @params.Add("@AccountNumber", accountNumber);
 
-            var result = SqlHelper.ExecuteScalar(DataSources.WeltaZo, query, @params);
+            var result = Database.ExecuteScalar(DataSources.WeltaZo, query, @params);
 
             // Treats a missing or null scalar as "does not exist" instead of failing the cast.
             if (result == null || result == DBNull.Value)
@@ -192,19 +194,19 @@ namespace WeltaZo.Carriers.Sds.Data
                             ";
             // Parameters are added in the same order as the insert column list; reordering either
             // one shifts values into the wrong columns.
-            var @params = new SqlParameterList();
-            @params.AddWithValue("@SiteAccountId", siteAccountId);
-            @params.AddWithValue("@TransactionMode", anSdsAccProps.TransactionMode);
-            @params.AddWithValue("@StoreNumber", anSdsAccProps.StoreNumber);
-            @params.AddWithValue("@LabelRef1Text", anSdsAccProps.LabelRef1Text);
-            @params.AddWithValue("@LabelRef1Field", anSdsAccProps.LabelRef1Field);
-            @params.AddWithValue("@LabelRef2Text", anSdsAccProps.LabelRef2Text);
-            @params.AddWithValue("@LabelRef2Field", anSdsAccProps.LabelRef2Field);
-            @params.AddWithValue("@LabelRef3Text", anSdsAccProps.LabelRef3Text);
-            @params.AddWithValue("@LabelRef3Field", anSdsAccProps.LabelRef3Field);
-            @params.AddWithValue("@AccountTypeCode", anSdsAccProps.AccountTypeCode);
+            var @params = new StatementParameters();
+            @params.Add("@SiteAccountId", siteAccountId);
+            @params.Add("@TransactionMode", anSdsAccProps.TransactionMode);
+            @params.Add("@StoreNumber", anSdsAccProps.StoreNumber);
+            @params.Add("@LabelRef1Text", anSdsAccProps.LabelRef1Text);
+            @params.Add("@LabelRef1Field", anSdsAccProps.LabelRef1Field);
+            @params.Add("@LabelRef2Text", anSdsAccProps.LabelRef2Text);
+            @params.Add("@LabelRef2Field", anSdsAccProps.LabelRef2Field);
+            @params.Add("@LabelRef3Text", anSdsAccProps.LabelRef3Text);
+            @params.Add("@LabelRef3Field", anSdsAccProps.LabelRef3Field);
+            @params.Add("@AccountTypeCode", anSdsAccProps.AccountTypeCode);
 
-            SqlHelper.ExecuteNonQuery(DataSources.WeltaZo, query, @params, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, @params, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -235,19 +237,19 @@ namespace WeltaZo.Carriers.Sds.Data
                             ";
             // SiteAccountId comes last because its marker sits in the where clause after all the
             // set columns.
-            var @params = new SqlParameterList();
-            @params.AddWithValue("@TransactionMode", anSdsAccProps.TransactionMode);
-            @params.AddWithValue("@StoreNumber", anSdsAccProps.StoreNumber);
-            @params.AddWithValue("@LabelRef1Text", anSdsAccProps.LabelRef1Text);
-            @params.AddWithValue("@LabelRef1Field", anSdsAccProps.LabelRef1Field);
-            @params.AddWithValue("@LabelRef2Text", anSdsAccProps.LabelRef2Text);
-            @params.AddWithValue("@LabelRef2Field", anSdsAccProps.LabelRef2Field);
-            @params.AddWithValue("@LabelRef3Text", anSdsAccProps.LabelRef3Text);
-            @params.AddWithValue("@LabelRef3Field", anSdsAccProps.LabelRef3Field);
-            @params.AddWithValue("@AccountTypeCode", anSdsAccProps.AccountTypeCode);
-            @params.AddWithValue("@SiteAccountId", siteAccountId);
+            var @params = new StatementParameters();
+            @params.Add("@TransactionMode", anSdsAccProps.TransactionMode);
+            @params.Add("@StoreNumber", anSdsAccProps.StoreNumber);
+            @params.Add("@LabelRef1Text", anSdsAccProps.LabelRef1Text);
+            @params.Add("@LabelRef1Field", anSdsAccProps.LabelRef1Field);
+            @params.Add("@LabelRef2Text", anSdsAccProps.LabelRef2Text);
+            @params.Add("@LabelRef2Field", anSdsAccProps.LabelRef2Field);
+            @params.Add("@LabelRef3Text", anSdsAccProps.LabelRef3Text);
+            @params.Add("@LabelRef3Field", anSdsAccProps.LabelRef3Field);
+            @params.Add("@AccountTypeCode", anSdsAccProps.AccountTypeCode);
+            @params.Add("@SiteAccountId", siteAccountId);
 
-            SqlHelper.ExecuteNonQuery(DataSources.WeltaZo, query, @params, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, @params, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -268,12 +270,12 @@ namespace WeltaZo.Carriers.Sds.Data
                             ;
                             ";
             // Only the parameter order reaches the query; the "@Del" names do not change binding.
-            var @params = new SqlParameterList();
-            @params.AddWithValue("@DelSiteName", anAccount.SiteName);
-            @params.AddWithValue("@DelAccountNumber", anAccount.AccountNumber);
-            @params.AddWithValue("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
+            var @params = new StatementParameters();
+            @params.Add("@DelSiteName", anAccount.SiteName);
+            @params.Add("@DelAccountNumber", anAccount.AccountNumber);
+            @params.Add("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
 
-            SqlHelper.ExecuteNonQuery(DataSources.WeltaZo, query, @params, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, @params, true, IsolationLevel.Serializable);
         }
     }
 }
