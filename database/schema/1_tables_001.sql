@@ -812,7 +812,8 @@ CREATE TABLE `rstServiceConfigurations` (
     `CWTMinPackageWeight` DECIMAL(19,4) NULL,
     `OverrideMaxWeight` TINYINT(1) NOT NULL DEFAULT 0,
     `OverrideMaxDimensions` TINYINT(1) NOT NULL DEFAULT 0,
-    `CWTActive` TINYINT(1) NULL
+    `CWTActive` TINYINT(1) NULL,
+    `CubicFactor` DECIMAL(19,4) NULL
 );
 
 CREATE TABLE `rstServiceMapEnd` (

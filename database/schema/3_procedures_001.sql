@@ -567,7 +567,7 @@ BEGIN
            IFNULL(COALESCE(ss.DefCWTMinPackageRate, cs.DefCwtMinPackageRate), 0) AS CWTMinPackageRate,
            IFNULL(COALESCE(cfg.CWTMinPackageWeight, ss.DefCWTMinPackageWeight, cs.DefCwtMinPackageWeight), 0) AS CWTMinPackageWeight,
            CAST(IFNULL(COALESCE(ss.DefCWTWeightFactor, cs.DefCwtWeightFactor), 0) AS INT) AS CWTWeightFactor,
-           IFNULL(COALESCE(cfg.CWTActive, ss.CWTAvailable, cs.CwtAvailable), 0) AS CWTActive
+           IFNULL(COALESCE(cfg.CWTActive, ss.CWTAvailable, cs.CwtAvailable), 0) AS CWTActive, IFNULL(cfg.CubicFactor, -1) AS CubicFactor
     FROM rstCarrierServices cs
         INNER JOIN rstCarriers c ON c.CarrierID = cs.Carrier_ID
         LEFT JOIN (rstSiteServices ss

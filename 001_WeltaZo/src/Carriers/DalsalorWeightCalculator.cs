@@ -3,8 +3,8 @@ using System.Linq;
 
 using WeltaZo.Integration.DataObjects.Rating;
 
-using WeightRules;
-using Sites;
+using LN;
+using Fz;
 
 namespace Carriers
 {
@@ -14,13 +14,13 @@ namespace Carriers
             : base(siteName, siteServiceCode, siteAccountNumber)
         { }
         
-        public DalsalorWeightCalculator(SiteInfo info)
+        public DalsalorWeightCalculator(CarrierServiceInfo info)
             : base(info)
         { }
 
-        public override PackageWeight GetPackageWeight(DateTime shipDate, decimal actualWeight, int length, int width, int height, int zone, bool? packageIsUnboxed)
+        public override PackageWeight CalculateShipWeight(DateTime shipDate, decimal actualWeight, int length, int width, int height, int zone, bool? packageIsUnboxed)
         {
-            var pw = base.GetPackageWeight(shipDate, actualWeight, length, width, height, zone, packageIsUnboxed);
+            var pw = base.CalculateShipWeight(shipDate, actualWeight, length, width, height, zone, packageIsUnboxed);
 
             // When a dimensional weight applies, the billed weight is capped at 70; with no
             // dimensional weight, heavier actual weights pass through unchanged.
@@ -32,36 +32,36 @@ namespace Carriers
             return pw;
         }
 
-        protected override int GetCubicSize(int length, int width, int height)
+        protected override int CalculateVolume(int length, int width, int height)
         {
             // Only POS2N with a cubic factor of zero or more scales the volume; a factor of -1 or
             // below falls back to the base sizing. For example, 10x10x10 with factor 0.5 gives
             // 500.
-            if (ServiceInfo.ServiceCode == "POS2N" && Settings.CubicFactor > -1)
+            if (serviceInfo.ServiceCode == "POS2N" && serviceConfig.CubicFactor > -1)
             {
-                return Convert.ToInt32((length * width * height) * Settings.CubicFactor);
+                return Convert.ToInt32((length * width * height) * serviceConfig.CubicFactor);
             }
             else
             {
-                return base.GetCubicSize(length, width, height);
+                return base.CalculateVolume(length, width, height);
             }
         }
 
-        protected bool isDalsalorBasicPak { get { return ServiceInfo.PackageType == "BP"; } }
-        protected bool isDalsalorBasicPakOrUserOverride { get { return ServiceInfo.PackageType == "BP"; } }
-        protected bool isDalsalorPakService { get { return ServiceInfo.PackageType == "PS"; } }
-        protected bool isDalsalorV3 { get { return ServiceInfo.PackageType == "LW"; } }
-        protected bool isDalsalorEnvelope { get { return ServiceInfo.PackageType == "PM"; } }
-        protected bool isPostSaverService { get { return ServiceInfo.ServiceCode == "POS1"; } }
-        public bool isExpress { get { return ServiceInfo.PackageType == "EX" || ServiceInfo.PackageType == "EM"; } }
-        public bool isBoundPrintedMatter { get { return ServiceInfo.PackageType == "BB"; } }
-        public bool isGA { get { return ServiceInfo.PackageType == "GA"; } }
-        public bool isWithinCountyOrOutOfCountySAVER { get { if (isDalsalorPakService || isPostSaverService) return true; return ServiceInfo.PackageType == "GA"; } }
+        protected bool isDalsalorBasicPak { get { return serviceInfo.ServiceTypeCode == "BP"; } }
+        protected bool isDalsalorBasicPakOrUserOverride { get { return serviceInfo.ServiceTypeCode == "BP"; } }
+        protected bool isDalsalorPakService { get { return serviceInfo.ServiceTypeCode == "PS"; } }
+        protected bool isDalsalorV3 { get { return serviceInfo.ServiceTypeCode == "LW"; } }
+        protected bool isDalsalorEnvelope { get { return serviceInfo.ServiceTypeCode == "PM"; } }
+        protected bool isPostSaverService { get { return serviceInfo.ServiceCode == "POS1"; } }
+        public bool isExpress { get { return serviceInfo.ServiceTypeCode == "EX" || serviceInfo.ServiceTypeCode == "EM"; } }
+        public bool isBoundPrintedMatter { get { return serviceInfo.ServiceTypeCode == "BB"; } }
+        public bool isGA { get { return serviceInfo.ServiceTypeCode == "GA"; } }
+        public bool isWithinCountyOrOutOfCountySAVER { get { if (isDalsalorPakService || isPostSaverService) return true; return serviceInfo.ServiceTypeCode == "GA"; } }
         /// <summary>
-        /// A null ServiceInfo counts as not first class instead of throwing.
+        /// A null serviceInfo counts as not first class instead of throwing.
         /// </summary>
-        protected bool isFirstClass { get { if (ServiceInfo != null) { switch (ServiceInfo.ServiceCode) { case "POS2": case "POS2N": case "POS2R": case "POSPS": case "POSEMC": return true; default: return false; } } return false; } }
-        protected bool isOptionalCommercialZone { get { if (ServiceInfo.PackageType == "PM") return true; if (ServiceInfo.PackageType == "EM" || ServiceInfo.PackageType == "EX") return true; if (ServiceInfo.PackageType == "BL") return true; if (ServiceInfo.PackageType == "BS") return true; return false; } }
+        protected bool isFirstClass { get { if (serviceInfo != null) { switch (serviceInfo.ServiceCode) { case "POS2": case "POS2N": case "POS2R": case "POSPS": case "POSEMC": return true; default: return false; } } return false; } }
+        protected bool isOptionalCommercialZone { get { if (serviceInfo.ServiceTypeCode == "PM") return true; if (serviceInfo.ServiceTypeCode == "EM" || serviceInfo.ServiceTypeCode == "EX") return true; if (serviceInfo.ServiceTypeCode == "BL") return true; if (serviceInfo.ServiceTypeCode == "BS") return true; return false; } }
         protected decimal GetDalsalorBasicPakRate(decimal actualWeight)
         {
             // Rounds up to the next sixteenth of a pound; 0.3 becomes 0.3125. Weights above the
@@ -115,7 +115,7 @@ namespace Carriers
             // Half-pound steps up to 4.5; 0.7 becomes 1.0, 3.2 becomes 3.5, and 5.1 becomes 6.
             return Math.Ceiling(actualWeight);
         }
-        protected override decimal AdjustWeight(DateTime shipDate, string serviceCode, decimal actualWeight)
+        protected override decimal GetShipWeight(DateTime shipDate, string serviceCode, decimal actualWeight)
         {
             // Rules from this ship date onward; earlier dates take the else branch. The checks run
             // in order and the first match wins, so a package type matching several checks gets
@@ -154,10 +154,10 @@ namespace Carriers
                 // the minimum before the base adjustment applies.
                 if (isOptionalCommercialZone)
                 {
-                    return base.AdjustWeight(shipDate, serviceCode, actualWeight);
+                    return base.GetShipWeight(shipDate, serviceCode, actualWeight);
                 }
 
-                return AdjustWeightDefault(shipDate, serviceCode, actualWeight);
+                return GetContractShipWeight(shipDate, serviceCode, actualWeight);
             }
             else
             {
@@ -175,10 +175,10 @@ namespace Carriers
                         return .5M;
                     }
 
-                    return base.AdjustWeight(shipDate, serviceCode, actualWeight);
+                    return base.GetShipWeight(shipDate, serviceCode, actualWeight);
                 }
 
-                return AdjustWeightDefault(shipDate, serviceCode, actualWeight);
+                return GetContractShipWeight(shipDate, serviceCode, actualWeight);
             }
         }
     }

@@ -36,6 +36,7 @@ namespace LN
         public decimal CwtMinPackageWeight;
         public int CwtWeightFactor;
         public bool CwtActive;
+        public decimal CubicFactor;
         public ServiceConfiguration(string siteName, string siteServiceCode, string siteAccountNumber)
         {
             // The service is looked up by site name and site service code. The site values are
@@ -131,6 +132,7 @@ namespace LN
                     this.CwtMinPackageWeight = Convert.ToDecimal(reader["CWTMinPackageWeight"]);
                     this.CwtWeightFactor = (int) reader["CWTWeightFactor"];
                     this.CwtActive = Convert.ToBoolean(reader["CWTActive"]);
+                    this.CubicFactor = Convert.ToDecimal(reader["CubicFactor"]);
                 }
             }
         }

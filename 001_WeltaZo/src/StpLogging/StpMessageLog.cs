@@ -40,7 +40,7 @@ namespace StpLogging
                 {
                     // The rounded time picks the file name, so in certification mode a new log
                     // file starts each time the rounding step rolls over.
-                    var quarterHour = at.eW.gj(DateTime.Now, TimeSpan.FromMinutes(5));
+                    var quarterHour = App.Shipping.Support.ShipmentHelpers.gj(DateTime.Now, TimeSpan.FromMinutes(5));
                     var filename = "Swsim." + quarterHour.ToString("yyyyMMdd-HH_mm") + ".log";
                     return new FileInfo(Path.Combine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log\\STP"), filename));
                 }

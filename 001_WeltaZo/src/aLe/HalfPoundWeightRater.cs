@@ -1,13 +1,13 @@
 namespace aLe
 {
-    internal class HalfPoundWeightRater : LN.Mw
+    internal class HalfPoundWeightRater : LN.WeightCalculator
     {
         public HalfPoundWeightRater(string siteName, string siteServiceCode, string siteAccountNumber)
             : base(siteName, siteServiceCode, siteAccountNumber)
         {
         }
 
-        public HalfPoundWeightRater(Fz.IC info)
+        public HalfPoundWeightRater(Fz.CarrierServiceInfo info)
             : base(info)
         {
         }

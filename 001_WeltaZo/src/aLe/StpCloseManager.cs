@@ -39,7 +39,7 @@ namespace aLe
         {
             using (var stp = new zq.Aa())
             {
-                return stp.bh(summary.SiteName, summary.AccountNumber, at.eW.fr(summary.CloseNumber), aMK.aML);
+                return stp.bh(summary.SiteName, summary.AccountNumber, App.Shipping.Support.ShipmentHelpers.fr(summary.CloseNumber), aMK.aML);
             }
         }
         #endregion

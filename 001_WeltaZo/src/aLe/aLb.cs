@@ -154,7 +154,7 @@ namespace aLe
 	{
 		public override string cP(int subsetId, Account account)
 		{
-			throw at.eW.gi(MessageKeys.Exceptions.Closing.ClosingSubsetNotSupported);
+			throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.Closing.ClosingSubsetNotSupported);
 		}
 
 		protected override void En(Account account, int closeNumber, DateTime closeDateTime)
@@ -414,7 +414,7 @@ namespace aLe
 					MessageManager.GetMessage(MessageKeys.Exceptions.Parameters.Required, "Account.AccountProperties.StpAccountProperties"),
 					MessageManager.GetMessageNumber(MessageKeys.Exceptions.Parameters.Required));
 			}
-			ServiceMapping = Fz.IC.rU(siteName, siteServiceCode).bh();
+			ServiceMapping = Fz.CarrierServiceInfo.GetCarrierService(siteName, siteServiceCode).bh();
 		}
 
 		public PackageRate Og() => aME(PackageDetails.DeclaredValue.GetValueOrDefault()).aLV;

@@ -16,9 +16,9 @@ namespace aLe
 	/// <summary>
 	/// Summary description for StpShipping.
 	/// </summary>
-	internal class StpShipping : at.gx
+	internal class StpShipping : WeltaZo.Core.Processing.PackageShipper
 	{
-		protected at.aR packageSpecialServices;
+		protected App.Shipping.Support.ShipmentReferenceLookup packageSpecialServices;
 		protected readonly aLL addOnMappings = new aLL();
 		protected readonly aMT rateRequest;
 		protected readonly string referenceField;
@@ -113,7 +113,7 @@ namespace aLe
 			string signatureConfirmation = @"Signature Confirmation";
 
 			WeltaZo.Integration.DataObjects.Shipping.SiteService rs = gC.ShipmentInfo.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService;
-			at.kh ssh = new at.kh(gC.SiteName, rs.CarrierAbbreviation, rs.SiteServiceCode);
+			at.ShippingService ssh = new at.ShippingService(gC.SiteName, rs.CarrierAbbreviation, rs.SiteServiceCode);
 
 			//Process Special Services
 
@@ -129,9 +129,9 @@ namespace aLe
 			}
 
 			// Create a SpecialServicesHelper instance from the input PackageInfo
-			at.aR ssHelper = new at.aR(gE);
+			App.Shipping.Support.ShipmentReferenceLookup ssHelper = new App.Shipping.Support.ShipmentReferenceLookup(gE);
 			// Retrieve any SignatureRequired Special Service
-			at.au ssOrdinary = ssHelper.aU(signatureRequired);
+			App.Shipping.Support.ReferenceValue ssOrdinary = ssHelper.aU(signatureRequired);
 			// For service code "EM" the signature branch is skipped and the request falls through
 			// to the delivery confirmation check, which rejects "EM" anyway.
 			if (ssOrdinary != null && !ssh.kw.Equals("EM", System.StringComparison.InvariantCultureIgnoreCase))
@@ -144,7 +144,7 @@ namespace aLe
 				gC.RemovePackageSpecialService(gE.PackageIdentifier, ssOrdinary.aA, true);
 
 				// Also remove the DeliveryConfirmation special service
-				at.au ssSignature = ssHelper.aU(deliveryConfirmation);
+				App.Shipping.Support.ReferenceValue ssSignature = ssHelper.aU(deliveryConfirmation);
 				if (ssSignature != null)
 					gC.RemovePackageSpecialService(gE.PackageIdentifier, ssSignature.aA, true);
 
@@ -274,7 +274,7 @@ namespace aLe
 		/// </summary>
 		/// <param name="service">Service Information is effected by</param>
 		/// <returns>Bool -> True if service qualifies for DC</returns>
-		protected bool IsDeliveryConfirmationServiceAllowed(at.kh service)
+		protected bool IsDeliveryConfirmationServiceAllowed(at.ShippingService service)
 		{
 			//From Docs for the DC add on:
 			//Delivery confirmation service is available for Priority Mail and First-Class Mail. 
@@ -320,9 +320,9 @@ namespace aLe
 			return this.gC.ShipmentInfo.ShipFromAddress;
 		}
 
-		protected override void gY(at.mT shipmentResults, at.mG packageResults)
+		protected override void gY(WeltaZo.Integration.ShipmentAuditData shipmentResults, WeltaZo.Integration.PackageAuditData packageResults)
 		{
-			packageSpecialServices = new at.aR(gE);
+			packageSpecialServices = new App.Shipping.Support.ShipmentReferenceLookup(gE);
 
 			using (aLY client = new aLY(accountProperties))
 			{
@@ -341,7 +341,7 @@ namespace aLe
 
 				shipmentResults.ni.Zone = rr.aLV.Zone.ZoneNumber;
 
-				at.kh service = new at.kh(this.gC.SiteName, shipmentResults.mM.CarrierAbbreviation, shipmentResults.mM.SiteServiceCode);
+				at.ShippingService service = new at.ShippingService(this.gC.SiteName, shipmentResults.mM.CarrierAbbreviation, shipmentResults.mM.SiteServiceCode);
 				ImageType imageType = this.GetLabelImageType(this.gC.ShipmentInfo.ShippedAtWorkstation);
 
 				// Only a state that passes the dHL check gets the NormalCN22 print layout, and PR
@@ -366,9 +366,9 @@ namespace aLe
 				else
 					emailNotification = string.Empty;
 
-				string reference = at.eW.gg(this.gC.ShipmentInfo, this.gE, this.referenceField);
+				string reference = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, this.referenceField);
 				// The cost code is resolved through the client, and the result may be null.
-				int? custId = client.aMf(at.eW.gg(this.gC.ShipmentInfo, this.gE, this.costCodeField));
+				int? custId = client.aMf(App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, this.costCodeField));
 
 				CustomsV7 customs = this.BuildCustoms(service);
 				Proxy.Address shipFrom = GetShipFromProxyAddress(); //WE now allow shipmenfromaddress
@@ -493,21 +493,21 @@ namespace aLe
 			return null;
 		}
 
-		private bool RequiresPdfLabel(at.kh service, Proxy.Address shipTo)
+		private bool RequiresPdfLabel(at.ShippingService service, Proxy.Address shipTo)
 		{
 			//From Docs:
 			//Customers shipping Express Mail® International should be aware that payments for such pieces must be deposited with a USPS® MBD within 5 calendar days from the time the pieces are accepted for mailing. Information on national Express Mail® International payment MBDs is available from the MBD Coordinator in USPS Headquarters. Any customer with direct deposits must have a local on-call payment mailbox at that MBD in addition to the shipping payment mailbox at the time of deposit. Shipping payments may not be taken from deposits.
 			return false;
 		}
 
-		private bool IsHiddenPostageService(at.kh service)
+		private bool IsHiddenPostageService(at.ShippingService service)
 		{
 			return service.ky;
 		}
 
 		private bool UseNormalCn22Layout(Proxy.Address shipTo)
 		{
-			if (Fz.Hu.dxw.dHF.dHL(shipTo.State))
+			if (RatingLookups.CountryLookup.dxw.dHF.dHL(shipTo.State))
 			{
 				if (shipTo.State.Equals("PR", System.StringComparison.InvariantCultureIgnoreCase))
 				{
@@ -527,14 +527,14 @@ namespace aLe
 		}
 
 		private void AddAddOnCharges(RateV42 rate, IEnumerable<AddOnV18> addOns, 
-			List<at.ms> charges)
+			List<WeltaZo.Integration.SpecialServiceCharge> charges)
 		{
 			// Create an empty package charges object, if one doesn't exist
 			if (charges == null)
 			{
 				// A null list is replaced with a local list, so charges added to it are not seen
 				// by the caller.
-				charges = new List<at.ms>();
+				charges = new List<WeltaZo.Integration.SpecialServiceCharge>();
 			}
 
 			foreach (var addOn in addOns)
@@ -549,7 +549,7 @@ namespace aLe
 			}
 		}
 
-		private CustomsV7 BuildCustoms(at.kh service)
+		private CustomsV7 BuildCustoms(at.ShippingService service)
 		{
 			// No customs data is built unless there is export information and at least one
 			// commodity.
@@ -574,7 +574,7 @@ namespace aLe
 				CustomsLine customsLine = new CustomsLine
 				{
 					Description = commodity.CommodityDesc,
-					HSTariffNumber = at.eW.fe(commodity.HarmonizedCode, 6),
+					HSTariffNumber = App.Shipping.Support.ShipmentHelpers.fe(commodity.HarmonizedCode, 6),
 					Quantity = commodity.CommodityQuantity,
 					Value = commodity.CommodityValue,
 				};
@@ -592,7 +592,7 @@ namespace aLe
 					customsLine.WeightLb = System.Convert.ToDouble(commodity.CommodityWeight);
 				}
 
-				customsLine.CountryOfOrigin = Fz.Hu.Hv(commodity.CountryOfManufacture).IsoAlpha2;
+				customsLine.CountryOfOrigin = RatingLookups.CountryLookup.ResolveCountry(commodity.CountryOfManufacture).IsoAlpha2;
 				customsLines.Add(customsLine);
 			}
 
@@ -603,17 +603,17 @@ namespace aLe
 
 		private string GetSendersCustomsReference()
 		{
-			at.aR ssHelper = new at.aR(gC.ShipmentInfo);
+			App.Shipping.Support.ShipmentReferenceLookup ssHelper = new App.Shipping.Support.ShipmentReferenceLookup(gC.ShipmentInfo);
 
-			at.au metadata = ssHelper.aU(@"IOSS/VAT Number");
+			App.Shipping.Support.ReferenceValue metadata = ssHelper.aU(@"IOSS/VAT Number");
 			// The IOSS/VAT number takes precedence over the HMRC number; either one is passed
 			// through fd with 14 before use.
 			if (metadata != null && !string.IsNullOrEmpty(metadata.aE))
-				return at.eW.fd(metadata.aE, 14);
+				return App.Shipping.Support.ShipmentHelpers.fd(metadata.aE, 14);
 
 			metadata = ssHelper.aU(@"HM Revenue and Customs (HMRC)");
 			if (metadata != null && !string.IsNullOrEmpty(metadata.aE))
-				return at.eW.fd(metadata.aE, 14);
+				return App.Shipping.Support.ShipmentHelpers.fd(metadata.aE, 14);
 
 			return null;
 		}
@@ -645,7 +645,7 @@ namespace aLe
 			return ContentTypeV2.Other;
 		}
 
-		protected void SetPackageCharge(List<at.ms> charges, 
+		protected void SetPackageCharge(List<WeltaZo.Integration.SpecialServiceCharge> charges, 
 			string specialServiceName, decimal negRate)
 		{
 			// Matches by special service name, so a repeated add-on overwrites its earlier charge
@@ -658,7 +658,7 @@ namespace aLe
 			}
 			else
 			{
-				at.ms packageCharges = new at.ms(specialServiceName);
+				WeltaZo.Integration.SpecialServiceCharge packageCharges = new WeltaZo.Integration.SpecialServiceCharge(specialServiceName);
 				packageCharges.mA = negRate;
 				packageCharges.mx = negRate;
 				charges.Add(packageCharges);
@@ -754,7 +754,7 @@ namespace aLe
 			get
 			{
 				//Changed from InsuranceCost to Insurance Value in the below line
-				at.au ssiInsurance = packageSpecialServices.aU("Insurance");
+				App.Shipping.Support.ReferenceValue ssiInsurance = packageSpecialServices.aU("Insurance");
 
 				// USPS Insurance has the same code as STP Insurance, so lets check for it if we don't find the first one
 				if( ssiInsurance == null )
@@ -768,12 +768,12 @@ namespace aLe
 					// the declared value is used.
 					decimal commoditySum = gE.PackageCommodityList.Sum(x => x.CommodityValue);
 					//Changed from InsuranceCost to Insurance Value in the below line
-					if (ssiInsurance == null || commoditySum > at.eW.ft(ssiInsurance.aC))
+					if (ssiInsurance == null || commoditySum > App.Shipping.Support.ShipmentHelpers.ft(ssiInsurance.aC))
 						return commoditySum;
 				}
 
 				//Changed from InsuranceCost to Insurance Value in the below line
-				return ssiInsurance == null ? decimal.Zero : at.eW.ft(ssiInsurance.aC);
+				return ssiInsurance == null ? decimal.Zero : App.Shipping.Support.ShipmentHelpers.ft(ssiInsurance.aC);
 			}
 		}
 
@@ -782,8 +782,8 @@ namespace aLe
 			get
 			{
 				//Changed InsuranceCost to Insurance Value
-				at.au ssicod = packageSpecialServices.aU("Collect On Delivery");
-				return ssicod == null ? decimal.Zero : at.eW.ft(ssicod.aC);
+				App.Shipping.Support.ReferenceValue ssicod = packageSpecialServices.aU("Collect On Delivery");
+				return ssicod == null ? decimal.Zero : App.Shipping.Support.ShipmentHelpers.ft(ssicod.aC);
 			}
 		}
 
@@ -791,14 +791,14 @@ namespace aLe
 		{
 			get
 			{
-				at.au ssrm = packageSpecialServices.aU(@"Registered Mail");
+				App.Shipping.Support.ReferenceValue ssrm = packageSpecialServices.aU(@"Registered Mail");
 				if (ssrm != null)
 				{
 					return new RegisteredMailInfo
 					{
 						IsRegisteredMail = true,
 						//Changed InsuranceCost to insurance Value
-						Amount = at.eW.ft(ssrm.aC),
+						Amount = App.Shipping.Support.ShipmentHelpers.ft(ssrm.aC),
 						InternalTransactionNumber = ssrm.aI
 					};
 				}

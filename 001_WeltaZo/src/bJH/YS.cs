@@ -5,6 +5,7 @@ using Bx;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
+using WeltaZo.Data;
 
 namespace bJH
 {
@@ -105,12 +106,12 @@ namespace bJH
             // These three values are added in marker order: account number, site name, then
             // carrier abbreviation. This order differs from the order used by the payment account
             // query below.
-            CO selectDataItem = new();
-            _ = selectDataItem.bi("@AccountNumber", anAccount.AccountNumber);
-            _ = selectDataItem.bi("@SiteName", anAccount.SiteName);
-            _ = selectDataItem.bi("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
+            StatementParameters selectDataItem = new();
+            _ = selectDataItem.Add("@AccountNumber", anAccount.AccountNumber);
+            _ = selectDataItem.Add("@SiteName", anAccount.SiteName);
+            _ = selectDataItem.Add("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
 
-            using IDataReader rdr = BY.Cn(DataSources.WeltaZo, selectSignatureAccountInfo, selectDataItem);
+            using IDataReader rdr = Database.ExecuteReader(DataSources.WeltaZo, selectSignatureAccountInfo, selectDataItem);
 
             // Only the first matching row is read. If the joins return more than one row, the
             // extra rows are ignored.
@@ -149,13 +150,13 @@ namespace bJH
             accountProperties.ApiPaymentAccounts = new PosAccountApiPaymentInfo[] { };
             // The markers in this query come in the order site name, carrier abbreviation, account
             // number, and the values are added to match.
-            CO apiDataItem = new();
-            _ = apiDataItem.bi("@SiteName", anAccount.SiteName);
-            _ = apiDataItem.bi("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
-            _ = apiDataItem.bi("@AccountNumber", anAccount.AccountNumber);
+            StatementParameters apiDataItem = new();
+            _ = apiDataItem.Add("@SiteName", anAccount.SiteName);
+            _ = apiDataItem.Add("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
+            _ = apiDataItem.Add("@AccountNumber", anAccount.AccountNumber);
             // This second reader runs while the first reader is still open on its current row. The
             // columns of the first reader are read only after this block ends.
-            using (IDataReader rdr2 = BY.Cn(DataSources.WeltaZo, selectApiAccountInfo, apiDataItem))
+            using (IDataReader rdr2 = Database.ExecuteReader(DataSources.WeltaZo, selectApiAccountInfo, apiDataItem))
             {
                 while (rdr2.Read())
                 {
@@ -230,7 +231,7 @@ namespace bJH
             accountProperties.PreparedForCRID = rdr["PreparedForCRID"].ToString();
             // Each enum-valued column is passed along with a named default member. The same
             // default appears where the stored tracking number mode is compared on update.
-            accountProperties.TrackingNumberMode = at.eW.fv(rdr["TrackingNumberMode"].ToString(), UspsTrackingNumberMode.Intelligent);
+            accountProperties.TrackingNumberMode = App.Shipping.Support.ShipmentHelpers.ParseEnum(rdr["TrackingNumberMode"].ToString(), UspsTrackingNumberMode.Intelligent);
             accountProperties.LabelRef1Text = rdr["LabelRef1Text"].ToString();
             accountProperties.LabelRef1Field = rdr["LabelRef1Field"].ToString();
             accountProperties.LabelRef2Text = rdr["LabelRef2Text"].ToString();
@@ -238,20 +239,20 @@ namespace bJH
             accountProperties.LabelRef3Text = rdr["LabelRef3Text"].ToString();
             accountProperties.LabelRef3Field = rdr["LabelRef3Field"].ToString();
             accountProperties.CostCenterRefField = rdr["CostCenterRefField"].ToString();
-            accountProperties.PostageType = at.eW.fv(rdr["PostageType"].ToString(), UspsPostageType.Normal);
+            accountProperties.PostageType = App.Shipping.Support.ShipmentHelpers.ParseEnum(rdr["PostageType"].ToString(), UspsPostageType.Normal);
             accountProperties.CustomizedRateContractNumber = rdr["CustomizedRateContractNumber"].ToString();
-            accountProperties.PdxMode = at.eW.fv(rdr["PdxMode"].ToString(), UspsPdxMode.Production);
+            accountProperties.PdxMode = App.Shipping.Support.ShipmentHelpers.ParseEnum(rdr["PdxMode"].ToString(), UspsPdxMode.Production);
             accountProperties.CustomerRef2Field = rdr["CustomerRef2Field"].ToString();
             accountProperties.MasterMailerID = rdr["MasterMailerID"].ToString();
-            accountProperties.BarcodeConstruct = at.eW.fv(rdr["BarcodeConstruct"].ToString(), UspsBarcodeConstruct.mailerIDPlus);
-            accountProperties.ConfigurationMode = at.eW.fv(rdr["ConfigurationMode"].ToString(), UspsConfigurationMode.Advanced);
+            accountProperties.BarcodeConstruct = App.Shipping.Support.ShipmentHelpers.ParseEnum(rdr["BarcodeConstruct"].ToString(), UspsBarcodeConstruct.mailerIDPlus);
+            accountProperties.ConfigurationMode = App.Shipping.Support.ShipmentHelpers.ParseEnum(rdr["ConfigurationMode"].ToString(), UspsConfigurationMode.Advanced);
             // This column is coalesced to 1 in SQL, unlike the other flags, which default to 0.
             accountProperties.IgnoreBadAddress = Convert.ToBoolean(rdr["IgnoreBadAddress"]);
             // TransactionMode is read into an AccountType value, with USPSApi as the default
             // passed.
-            accountProperties.TransactionMode = at.eW.fv(rdr["TransactionMode"].ToString(), AccountType.USPSApi);
+            accountProperties.TransactionMode = App.Shipping.Support.ShipmentHelpers.ParseEnum(rdr["TransactionMode"].ToString(), AccountType.USPSApi);
             accountProperties.OverwriteMailDate = Convert.ToBoolean((rdr["OverwriteMailDate"]));
-            accountProperties.DestinationEntryFacilityType = at.eW.fv(rdr["DestinationEntryFacilityType"].ToString(), UspsDestinationEntryFacilityType.DESTINATION_SORTATION_FACILITY);
+            accountProperties.DestinationEntryFacilityType = App.Shipping.Support.ShipmentHelpers.ParseEnum(rdr["DestinationEntryFacilityType"].ToString(), UspsDestinationEntryFacilityType.DESTINATION_SORTATION_FACILITY);
 
             return accountProperties;
         }
@@ -442,140 +443,140 @@ namespace bJH
                                                                                                                                                MessageManager.GetMessageNumber(MessageKeys.Exceptions.Parameters.Required));
             // Site name and account number come first, because they fill the subquery markers at
             // the head of the select list.
-            CO insertData = new();
-            _ = insertData.bi("@SiteName", anAccount.SiteName);
-            _ = insertData.bi("@AccountNumber", anAccount.AccountNumber);
+            StatementParameters insertData = new();
+            _ = insertData.Add("@SiteName", anAccount.SiteName);
+            _ = insertData.Add("@AccountNumber", anAccount.AccountNumber);
             // From here on, each property is added twice: the first value feeds len(?) and the
             // second feeds the stored value. Dropping either copy shifts every later marker by
             // one.
-            _ = insertData.bi("@PermitCompanyTest", accountProperties.PermitCompany);
-            _ = insertData.bi("@PermitCompany", accountProperties.PermitCompany);
-            _ = insertData.bi("@PermitAddressTest", accountProperties.PermitAddress);
-            _ = insertData.bi("@PermitAddress", accountProperties.PermitAddress);
-            _ = insertData.bi("@PermitCityTest", accountProperties.PermitCity);
-            _ = insertData.bi("@PermitCity", accountProperties.PermitCity);
-            _ = insertData.bi("@PermitStateTest", accountProperties.PermitState);
-            _ = insertData.bi("@PermitState", accountProperties.PermitState);
-            _ = insertData.bi("@PermitZipTest", accountProperties.PermitZip);
-            _ = insertData.bi("@PermitZip", accountProperties.PermitZip);
-            _ = insertData.bi("@PermitPhoneTest", accountProperties.PermitPhone);
-            _ = insertData.bi("@PermitPhone", accountProperties.PermitPhone);
-            _ = insertData.bi("@PermitEmailTest", accountProperties.PermitEmail);
-            _ = insertData.bi("@PermitEmail", accountProperties.PermitEmail);
-            _ = insertData.bi("@EntryContactNameTest", accountProperties.EntryContactName);
-            _ = insertData.bi("@EntryContactName", accountProperties.EntryContactName);
-            _ = insertData.bi("@EntryCompanyNameTest", accountProperties.EntryCompanyName);
-            _ = insertData.bi("@EntryCompanyName", accountProperties.EntryCompanyName);
-            _ = insertData.bi("@EntryAddressTest", accountProperties.EntryAddress);
-            _ = insertData.bi("@EntryAddress", accountProperties.EntryAddress);
-            _ = insertData.bi("@EntryCityTest", accountProperties.EntryCity);
-            _ = insertData.bi("@EntryCity", accountProperties.EntryCity);
-            _ = insertData.bi("@EntryStateTest", accountProperties.EntryState);
-            _ = insertData.bi("@EntryState", accountProperties.EntryState);
-            _ = insertData.bi("@EntryZipTest", accountProperties.EntryZip);
-            _ = insertData.bi("@EntryZip", accountProperties.EntryZip);
-            _ = insertData.bi("@FtpServerNameTest", accountProperties.FtpServerName);
-            _ = insertData.bi("@FtpServerName", accountProperties.FtpServerName);
-            _ = insertData.bi("@FtpLoginTest", accountProperties.FtpLogin);
-            _ = insertData.bi("@FtpLogin", accountProperties.FtpLogin);
-            _ = insertData.bi("@FtpPasswordTest", accountProperties.FtpPassword);
-            _ = insertData.bi("@FtpPassword", accountProperties.FtpPassword);
-            _ = insertData.bi("@ManifestedTest", accountProperties.Manifested);
-            _ = insertData.bi("@Manifested", accountProperties.Manifested);
-            _ = insertData.bi("@PrintLandscapeLabelTest", accountProperties.PrintLandscapeLabel);
-            _ = insertData.bi("@PrintLandscapeLabel", accountProperties.PrintLandscapeLabel);
-            _ = insertData.bi("@PrintPostageOnLabelTest", accountProperties.PrintPostageOnLabel);
-            _ = insertData.bi("@PrintPostageOnLabel", accountProperties.PrintPostageOnLabel);
-            _ = insertData.bi("@ElectronicDCRTest", accountProperties.ElectronicDCR);
-            _ = insertData.bi("@ElectronicDCR", accountProperties.ElectronicDCR);
-            _ = insertData.bi("@DUNSNumberTest", accountProperties.DUNSNumber);
-            _ = insertData.bi("@DUNSNumber", accountProperties.DUNSNumber);
-            _ = insertData.bi("@SequenceNumberBeginTest", accountProperties.SequenceNumberBegin);
-            _ = insertData.bi("@SequenceNumberBegin", accountProperties.SequenceNumberBegin);
-            _ = insertData.bi("@SequenceNumberCurrentTest", accountProperties.SequenceNumberCurrent);
-            _ = insertData.bi("@SequenceNumberCurrent", accountProperties.SequenceNumberCurrent);
-            _ = insertData.bi("@SequenceNumberEndTest", accountProperties.SequenceNumberEnd);
-            _ = insertData.bi("@SequenceNumberEnd", accountProperties.SequenceNumberEnd);
-            _ = insertData.bi("@ReferenceFieldTest", accountProperties.ReferenceField);
-            _ = insertData.bi("@ReferenceField", accountProperties.ReferenceField);
-            _ = insertData.bi("@InvoiceBeginTest", accountProperties.InvoiceBegin);
-            _ = insertData.bi("@InvoiceBegin", accountProperties.InvoiceBegin);
-            _ = insertData.bi("@InvoiceCurrentTest", accountProperties.InvoiceCurrent);
-            _ = insertData.bi("@InvoiceCurrent", accountProperties.InvoiceCurrent);
-            _ = insertData.bi("@InvoiceEndTest", accountProperties.InvoiceEnd);
-            _ = insertData.bi("@InvoiceEnd", accountProperties.InvoiceEnd);
-            _ = insertData.bi("@IDCodeTest", accountProperties.IDCode);
-            _ = insertData.bi("@IDCode", accountProperties.IDCode);
-            _ = insertData.bi("@VersionTest", accountProperties.Version);
-            _ = insertData.bi("@Version", accountProperties.Version);
-            _ = insertData.bi("@CustomerRegistrationIDTest", accountProperties.CustomerRegistrationID);
-            _ = insertData.bi("@CustomerRegistrationID", accountProperties.CustomerRegistrationID);
+            _ = insertData.Add("@PermitCompanyTest", accountProperties.PermitCompany);
+            _ = insertData.Add("@PermitCompany", accountProperties.PermitCompany);
+            _ = insertData.Add("@PermitAddressTest", accountProperties.PermitAddress);
+            _ = insertData.Add("@PermitAddress", accountProperties.PermitAddress);
+            _ = insertData.Add("@PermitCityTest", accountProperties.PermitCity);
+            _ = insertData.Add("@PermitCity", accountProperties.PermitCity);
+            _ = insertData.Add("@PermitStateTest", accountProperties.PermitState);
+            _ = insertData.Add("@PermitState", accountProperties.PermitState);
+            _ = insertData.Add("@PermitZipTest", accountProperties.PermitZip);
+            _ = insertData.Add("@PermitZip", accountProperties.PermitZip);
+            _ = insertData.Add("@PermitPhoneTest", accountProperties.PermitPhone);
+            _ = insertData.Add("@PermitPhone", accountProperties.PermitPhone);
+            _ = insertData.Add("@PermitEmailTest", accountProperties.PermitEmail);
+            _ = insertData.Add("@PermitEmail", accountProperties.PermitEmail);
+            _ = insertData.Add("@EntryContactNameTest", accountProperties.EntryContactName);
+            _ = insertData.Add("@EntryContactName", accountProperties.EntryContactName);
+            _ = insertData.Add("@EntryCompanyNameTest", accountProperties.EntryCompanyName);
+            _ = insertData.Add("@EntryCompanyName", accountProperties.EntryCompanyName);
+            _ = insertData.Add("@EntryAddressTest", accountProperties.EntryAddress);
+            _ = insertData.Add("@EntryAddress", accountProperties.EntryAddress);
+            _ = insertData.Add("@EntryCityTest", accountProperties.EntryCity);
+            _ = insertData.Add("@EntryCity", accountProperties.EntryCity);
+            _ = insertData.Add("@EntryStateTest", accountProperties.EntryState);
+            _ = insertData.Add("@EntryState", accountProperties.EntryState);
+            _ = insertData.Add("@EntryZipTest", accountProperties.EntryZip);
+            _ = insertData.Add("@EntryZip", accountProperties.EntryZip);
+            _ = insertData.Add("@FtpServerNameTest", accountProperties.FtpServerName);
+            _ = insertData.Add("@FtpServerName", accountProperties.FtpServerName);
+            _ = insertData.Add("@FtpLoginTest", accountProperties.FtpLogin);
+            _ = insertData.Add("@FtpLogin", accountProperties.FtpLogin);
+            _ = insertData.Add("@FtpPasswordTest", accountProperties.FtpPassword);
+            _ = insertData.Add("@FtpPassword", accountProperties.FtpPassword);
+            _ = insertData.Add("@ManifestedTest", accountProperties.Manifested);
+            _ = insertData.Add("@Manifested", accountProperties.Manifested);
+            _ = insertData.Add("@PrintLandscapeLabelTest", accountProperties.PrintLandscapeLabel);
+            _ = insertData.Add("@PrintLandscapeLabel", accountProperties.PrintLandscapeLabel);
+            _ = insertData.Add("@PrintPostageOnLabelTest", accountProperties.PrintPostageOnLabel);
+            _ = insertData.Add("@PrintPostageOnLabel", accountProperties.PrintPostageOnLabel);
+            _ = insertData.Add("@ElectronicDCRTest", accountProperties.ElectronicDCR);
+            _ = insertData.Add("@ElectronicDCR", accountProperties.ElectronicDCR);
+            _ = insertData.Add("@DUNSNumberTest", accountProperties.DUNSNumber);
+            _ = insertData.Add("@DUNSNumber", accountProperties.DUNSNumber);
+            _ = insertData.Add("@SequenceNumberBeginTest", accountProperties.SequenceNumberBegin);
+            _ = insertData.Add("@SequenceNumberBegin", accountProperties.SequenceNumberBegin);
+            _ = insertData.Add("@SequenceNumberCurrentTest", accountProperties.SequenceNumberCurrent);
+            _ = insertData.Add("@SequenceNumberCurrent", accountProperties.SequenceNumberCurrent);
+            _ = insertData.Add("@SequenceNumberEndTest", accountProperties.SequenceNumberEnd);
+            _ = insertData.Add("@SequenceNumberEnd", accountProperties.SequenceNumberEnd);
+            _ = insertData.Add("@ReferenceFieldTest", accountProperties.ReferenceField);
+            _ = insertData.Add("@ReferenceField", accountProperties.ReferenceField);
+            _ = insertData.Add("@InvoiceBeginTest", accountProperties.InvoiceBegin);
+            _ = insertData.Add("@InvoiceBegin", accountProperties.InvoiceBegin);
+            _ = insertData.Add("@InvoiceCurrentTest", accountProperties.InvoiceCurrent);
+            _ = insertData.Add("@InvoiceCurrent", accountProperties.InvoiceCurrent);
+            _ = insertData.Add("@InvoiceEndTest", accountProperties.InvoiceEnd);
+            _ = insertData.Add("@InvoiceEnd", accountProperties.InvoiceEnd);
+            _ = insertData.Add("@IDCodeTest", accountProperties.IDCode);
+            _ = insertData.Add("@IDCode", accountProperties.IDCode);
+            _ = insertData.Add("@VersionTest", accountProperties.Version);
+            _ = insertData.Add("@Version", accountProperties.Version);
+            _ = insertData.Add("@CustomerRegistrationIDTest", accountProperties.CustomerRegistrationID);
+            _ = insertData.Add("@CustomerRegistrationID", accountProperties.CustomerRegistrationID);
             // TrackingNumberMode is added twice under the same name to fill its two markers.
-            _ = insertData.bi("@TrackingNumberMode", accountProperties.TrackingNumberMode);
-            _ = insertData.bi("@TrackingNumberMode", accountProperties.TrackingNumberMode);
-            _ = insertData.bi("@LabelRef1TextTest", accountProperties.LabelRef1Text);
-            _ = insertData.bi("@LabelRef1Text", accountProperties.LabelRef1Text);
-            _ = insertData.bi("@LabelRef1FieldTest", accountProperties.LabelRef1Field);
-            _ = insertData.bi("@LabelRef1Field", accountProperties.LabelRef1Field);
-            _ = insertData.bi("@LabelRef2TextTest", accountProperties.LabelRef2Text);
-            _ = insertData.bi("@LabelRef2Text", accountProperties.LabelRef2Text);
-            _ = insertData.bi("@LabelRef2FieldTest", accountProperties.LabelRef2Field);
-            _ = insertData.bi("@LabelRef2Field", accountProperties.LabelRef2Field);
-            _ = insertData.bi("@LabelRef3TextTest", accountProperties.LabelRef3Text);
-            _ = insertData.bi("@LabelRef3Text", accountProperties.LabelRef3Text);
-            _ = insertData.bi("@LabelRef3FieldTest", accountProperties.LabelRef3Field);
-            _ = insertData.bi("@LabelRef3Field", accountProperties.LabelRef3Field);
-            _ = insertData.bi("@AgentPhoneTest", accountProperties.AgentPhone);
-            _ = insertData.bi("@AgentPhone", accountProperties.AgentPhone);
-            _ = insertData.bi("@AgentCompanyTest", accountProperties.AgentCompany);
-            _ = insertData.bi("@AgentCompany", accountProperties.AgentCompany);
-            _ = insertData.bi("@AgentAddressTest", accountProperties.AgentAddress);
-            _ = insertData.bi("@AgentAddress", accountProperties.AgentAddress);
-            _ = insertData.bi("@AgentCityTest", accountProperties.AgentCity);
-            _ = insertData.bi("@AgentCity", accountProperties.AgentCity);
-            _ = insertData.bi("@AgentStateTest", accountProperties.AgentState);
-            _ = insertData.bi("@AgentState", accountProperties.AgentState);
-            _ = insertData.bi("@AgentZipTest", accountProperties.AgentZip);
-            _ = insertData.bi("@AgentZip", accountProperties.AgentZip);
-            _ = insertData.bi("@AgentCRIDTest", accountProperties.AgentCRID);
-            _ = insertData.bi("@AgentCRID", accountProperties.AgentCRID);
-            _ = insertData.bi("@PreparedForPhoneTest", accountProperties.PreparedForPhone);
-            _ = insertData.bi("@PreparedForPhone", accountProperties.PreparedForPhone);
-            _ = insertData.bi("@PreparedForCompanyTest", accountProperties.PreparedForCompany);
-            _ = insertData.bi("@PreparedForCompany", accountProperties.PreparedForCompany);
-            _ = insertData.bi("@PreparedForAddressTest", accountProperties.PreparedForAddress);
-            _ = insertData.bi("@PreparedForAddress", accountProperties.PreparedForAddress);
-            _ = insertData.bi("@PreparedForCityTest", accountProperties.PreparedForCity);
-            _ = insertData.bi("@PreparedForCity", accountProperties.PreparedForCity);
-            _ = insertData.bi("@PreparedForStateTest", accountProperties.PreparedForState);
-            _ = insertData.bi("@PreparedForState", accountProperties.PreparedForState);
-            _ = insertData.bi("@PreparedForZipTest", accountProperties.PreparedForZip);
-            _ = insertData.bi("@PreparedForZip", accountProperties.PreparedForZip);
-            _ = insertData.bi("@PreparedForCRIDTest", accountProperties.PreparedForCRID);
-            _ = insertData.bi("@PreparedForCRID", accountProperties.PreparedForCRID);
-            _ = insertData.bi("@CostCenterRefFieldTest", accountProperties.CostCenterRefField);
-            _ = insertData.bi("@CostCenterRefField", accountProperties.CostCenterRefField);
-            _ = insertData.bi("@PostageTypeTest", accountProperties.PostageType);
-            _ = insertData.bi("@PostageType", accountProperties.PostageType);
-            _ = insertData.bi("@CustomizedRateContractNumberTest", accountProperties.CustomizedRateContractNumber);
-            _ = insertData.bi("@CustomizedRateContractNumber", accountProperties.CustomizedRateContractNumber);
-            _ = insertData.bi("@PdxModeTest", accountProperties.PdxMode);
-            _ = insertData.bi("@PdxMode", accountProperties.PdxMode);
-            _ = insertData.bi("@CustomerRef2FieldTest", accountProperties.CustomerRef2Field);
-            _ = insertData.bi("@CustomerRef2Field", accountProperties.CustomerRef2Field);
-            _ = insertData.bi("@MasterMailerIDTest", accountProperties.MasterMailerID);
-            _ = insertData.bi("@MasterMailerIDField", accountProperties.MasterMailerID);
+            _ = insertData.Add("@TrackingNumberMode", accountProperties.TrackingNumberMode);
+            _ = insertData.Add("@TrackingNumberMode", accountProperties.TrackingNumberMode);
+            _ = insertData.Add("@LabelRef1TextTest", accountProperties.LabelRef1Text);
+            _ = insertData.Add("@LabelRef1Text", accountProperties.LabelRef1Text);
+            _ = insertData.Add("@LabelRef1FieldTest", accountProperties.LabelRef1Field);
+            _ = insertData.Add("@LabelRef1Field", accountProperties.LabelRef1Field);
+            _ = insertData.Add("@LabelRef2TextTest", accountProperties.LabelRef2Text);
+            _ = insertData.Add("@LabelRef2Text", accountProperties.LabelRef2Text);
+            _ = insertData.Add("@LabelRef2FieldTest", accountProperties.LabelRef2Field);
+            _ = insertData.Add("@LabelRef2Field", accountProperties.LabelRef2Field);
+            _ = insertData.Add("@LabelRef3TextTest", accountProperties.LabelRef3Text);
+            _ = insertData.Add("@LabelRef3Text", accountProperties.LabelRef3Text);
+            _ = insertData.Add("@LabelRef3FieldTest", accountProperties.LabelRef3Field);
+            _ = insertData.Add("@LabelRef3Field", accountProperties.LabelRef3Field);
+            _ = insertData.Add("@AgentPhoneTest", accountProperties.AgentPhone);
+            _ = insertData.Add("@AgentPhone", accountProperties.AgentPhone);
+            _ = insertData.Add("@AgentCompanyTest", accountProperties.AgentCompany);
+            _ = insertData.Add("@AgentCompany", accountProperties.AgentCompany);
+            _ = insertData.Add("@AgentAddressTest", accountProperties.AgentAddress);
+            _ = insertData.Add("@AgentAddress", accountProperties.AgentAddress);
+            _ = insertData.Add("@AgentCityTest", accountProperties.AgentCity);
+            _ = insertData.Add("@AgentCity", accountProperties.AgentCity);
+            _ = insertData.Add("@AgentStateTest", accountProperties.AgentState);
+            _ = insertData.Add("@AgentState", accountProperties.AgentState);
+            _ = insertData.Add("@AgentZipTest", accountProperties.AgentZip);
+            _ = insertData.Add("@AgentZip", accountProperties.AgentZip);
+            _ = insertData.Add("@AgentCRIDTest", accountProperties.AgentCRID);
+            _ = insertData.Add("@AgentCRID", accountProperties.AgentCRID);
+            _ = insertData.Add("@PreparedForPhoneTest", accountProperties.PreparedForPhone);
+            _ = insertData.Add("@PreparedForPhone", accountProperties.PreparedForPhone);
+            _ = insertData.Add("@PreparedForCompanyTest", accountProperties.PreparedForCompany);
+            _ = insertData.Add("@PreparedForCompany", accountProperties.PreparedForCompany);
+            _ = insertData.Add("@PreparedForAddressTest", accountProperties.PreparedForAddress);
+            _ = insertData.Add("@PreparedForAddress", accountProperties.PreparedForAddress);
+            _ = insertData.Add("@PreparedForCityTest", accountProperties.PreparedForCity);
+            _ = insertData.Add("@PreparedForCity", accountProperties.PreparedForCity);
+            _ = insertData.Add("@PreparedForStateTest", accountProperties.PreparedForState);
+            _ = insertData.Add("@PreparedForState", accountProperties.PreparedForState);
+            _ = insertData.Add("@PreparedForZipTest", accountProperties.PreparedForZip);
+            _ = insertData.Add("@PreparedForZip", accountProperties.PreparedForZip);
+            _ = insertData.Add("@PreparedForCRIDTest", accountProperties.PreparedForCRID);
+            _ = insertData.Add("@PreparedForCRID", accountProperties.PreparedForCRID);
+            _ = insertData.Add("@CostCenterRefFieldTest", accountProperties.CostCenterRefField);
+            _ = insertData.Add("@CostCenterRefField", accountProperties.CostCenterRefField);
+            _ = insertData.Add("@PostageTypeTest", accountProperties.PostageType);
+            _ = insertData.Add("@PostageType", accountProperties.PostageType);
+            _ = insertData.Add("@CustomizedRateContractNumberTest", accountProperties.CustomizedRateContractNumber);
+            _ = insertData.Add("@CustomizedRateContractNumber", accountProperties.CustomizedRateContractNumber);
+            _ = insertData.Add("@PdxModeTest", accountProperties.PdxMode);
+            _ = insertData.Add("@PdxMode", accountProperties.PdxMode);
+            _ = insertData.Add("@CustomerRef2FieldTest", accountProperties.CustomerRef2Field);
+            _ = insertData.Add("@CustomerRef2Field", accountProperties.CustomerRef2Field);
+            _ = insertData.Add("@MasterMailerIDTest", accountProperties.MasterMailerID);
+            _ = insertData.Add("@MasterMailerIDField", accountProperties.MasterMailerID);
             // These six values match the six single markers at the end of the insert, in column
             // order.
-            _ = insertData.bi("@BarcodeConstruct", accountProperties.BarcodeConstruct);
-            _ = insertData.bi("@ConfigurationMode", accountProperties.ConfigurationMode);
-            _ = insertData.bi("@IgnoreBadAddress", accountProperties.IgnoreBadAddress);
-            _ = insertData.bi("@TransactionMode", accountProperties.TransactionMode);
-            _ = insertData.bi("@OverwriteMailDate", accountProperties.OverwriteMailDate);
-            _ = insertData.bi("@DestinationEntryFacilityType", accountProperties.DestinationEntryFacilityType);
+            _ = insertData.Add("@BarcodeConstruct", accountProperties.BarcodeConstruct);
+            _ = insertData.Add("@ConfigurationMode", accountProperties.ConfigurationMode);
+            _ = insertData.Add("@IgnoreBadAddress", accountProperties.IgnoreBadAddress);
+            _ = insertData.Add("@TransactionMode", accountProperties.TransactionMode);
+            _ = insertData.Add("@OverwriteMailDate", accountProperties.OverwriteMailDate);
+            _ = insertData.Add("@DestinationEntryFacilityType", accountProperties.DestinationEntryFacilityType);
 
             // Runs the insert at serializable isolation.
-            _ = BY.Ck(DataSources.WeltaZo, insertApiAccounts, insertData, true, IsolationLevel.Serializable);
+            _ = Database.ExecuteNonQuery(DataSources.WeltaZo, insertApiAccounts, insertData, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -589,13 +590,13 @@ namespace bJH
                                                                                                                                                     MessageManager.GetMessageNumber(MessageKeys.Exceptions.Parameters.Required));
             // The array is passed as loaded or as edited. An empty array is still serialized and
             // sent.
-            var apiPaymentAccountsAsJson = bJQ.aij.ail(accountProperties.ApiPaymentAccounts);
-            var storedProcParams = new CO();
-            storedProcParams.bi("@sitename", anAccount.SiteName);
-            storedProcParams.bi("@carrierAbb", anAccount.CarrierAbbreviation);
-            storedProcParams.bi("@accountNumber", anAccount.AccountNumber);
-            storedProcParams.bi("@accountsAsJson", apiPaymentAccountsAsJson);
-            BY.Cl(DataSources.WeltaZo, "pelreto_UpdateUSPSApiPaymentAccounts", storedProcParams, true, IsolationLevel.Serializable);
+            var apiPaymentAccountsAsJson = App.Shipping.Support.JsonHelper.Serialize(accountProperties.ApiPaymentAccounts);
+            var storedProcParams = new StatementParameters();
+            storedProcParams.Add("@sitename", anAccount.SiteName);
+            storedProcParams.Add("@carrierAbb", anAccount.CarrierAbbreviation);
+            storedProcParams.Add("@accountNumber", anAccount.AccountNumber);
+            storedProcParams.Add("@accountsAsJson", apiPaymentAccountsAsJson);
+            Database.ExecuteStoredProcedure(DataSources.WeltaZo, "pelreto_UpdateUSPSApiPaymentAccounts", storedProcParams, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -628,16 +629,16 @@ namespace bJH
 
             // Six values fill the six markers: site name, account number and carrier for the first
             // statement, then the same three for the second.
-            CO deleteDataItem = new();
-            _ = deleteDataItem.bi("@DelSiteName", anAccount.SiteName);
-            _ = deleteDataItem.bi("@DelAccountNumber", anAccount.AccountNumber);
-            _ = deleteDataItem.bi("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
-            _ = deleteDataItem.bi("@DelSiteNameApi", anAccount.SiteName);
-            _ = deleteDataItem.bi("@DelAccountNumberApi", anAccount.AccountNumber);
-            _ = deleteDataItem.bi("@DelCarrierAbbreviationApi", anAccount.CarrierAbbreviation);
+            StatementParameters deleteDataItem = new();
+            _ = deleteDataItem.Add("@DelSiteName", anAccount.SiteName);
+            _ = deleteDataItem.Add("@DelAccountNumber", anAccount.AccountNumber);
+            _ = deleteDataItem.Add("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
+            _ = deleteDataItem.Add("@DelSiteNameApi", anAccount.SiteName);
+            _ = deleteDataItem.Add("@DelAccountNumberApi", anAccount.AccountNumber);
+            _ = deleteDataItem.Add("@DelCarrierAbbreviationApi", anAccount.CarrierAbbreviation);
 
             // Runs the delete at serializable isolation.
-            _ = BY.Ck(DataSources.WeltaZo, deleteApiAccounts, deleteDataItem, true, IsolationLevel.Serializable);
+            _ = Database.ExecuteNonQuery(DataSources.WeltaZo, deleteApiAccounts, deleteDataItem, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -735,154 +736,154 @@ namespace bJH
                             Where
 	                            SiteAccount_ID = ?";
 
-            CO updateData = new();
-            _ = updateData.bi("@PermitCompanyTest", accountProperties.PermitCompany);
-            _ = updateData.bi("@PermitCompany", accountProperties.PermitCompany);
-            _ = updateData.bi("@PermitAddressTest", accountProperties.PermitAddress);
-            _ = updateData.bi("@PermitAddress", accountProperties.PermitAddress);
-            _ = updateData.bi("@PermitCityTest", accountProperties.PermitCity);
-            _ = updateData.bi("@PermitCity", accountProperties.PermitCity);
-            _ = updateData.bi("@PermitStateTest", accountProperties.PermitState);
-            _ = updateData.bi("@PermitState", accountProperties.PermitState);
-            _ = updateData.bi("@PermitZipTest", accountProperties.PermitZip);
-            _ = updateData.bi("@PermitZip", accountProperties.PermitZip);
-            _ = updateData.bi("@PPermitPhoneTest", accountProperties.PermitPhone);
-            _ = updateData.bi("@PermitPhone", accountProperties.PermitPhone);
-            _ = updateData.bi("@PermitEmailTest", accountProperties.PermitEmail);
-            _ = updateData.bi("@PermitEmail", accountProperties.PermitEmail);
-            _ = updateData.bi("@EntryContactNameTest", accountProperties.EntryContactName);
-            _ = updateData.bi("@EntryContactName", accountProperties.EntryContactName);
-            _ = updateData.bi("@EntryCompanyNameTest", accountProperties.EntryCompanyName);
-            _ = updateData.bi("@EntryCompanyName", accountProperties.EntryCompanyName);
-            _ = updateData.bi("@EntryAddressTest", accountProperties.EntryAddress);
-            _ = updateData.bi("@EntryAddress", accountProperties.EntryAddress);
-            _ = updateData.bi("@EntryCityTest", accountProperties.EntryCity);
-            _ = updateData.bi("@EntryCity", accountProperties.EntryCity);
-            _ = updateData.bi("@EntryStateTest", accountProperties.EntryState);
-            _ = updateData.bi("@EntryState", accountProperties.EntryState);
-            _ = updateData.bi("@EntryZipTest", accountProperties.EntryZip);
-            _ = updateData.bi("@EntryZip", accountProperties.EntryZip);
-            _ = updateData.bi("@FtpServerNameTest", accountProperties.FtpServerName);
-            _ = updateData.bi("@FtpServerName", accountProperties.FtpServerName);
-            _ = updateData.bi("@FtpLoginTest", accountProperties.FtpLogin);
-            _ = updateData.bi("@FtpLogin", accountProperties.FtpLogin);
-            _ = updateData.bi("@FtpPasswordTest", accountProperties.FtpPassword);
-            _ = updateData.bi("@FtpPassword", accountProperties.FtpPassword);
-            _ = updateData.bi("@ManifestedTest", accountProperties.Manifested);
-            _ = updateData.bi("@Manifested", accountProperties.Manifested);
-            _ = updateData.bi("@PrintLandscapeLabelTest", accountProperties.PrintLandscapeLabel);
-            _ = updateData.bi("@PrintLandscapeLabel", accountProperties.PrintLandscapeLabel);
-            _ = updateData.bi("@PrintPostageOnLabelTest", accountProperties.PrintPostageOnLabel);
-            _ = updateData.bi("@PrintPostageOnLabel", accountProperties.PrintPostageOnLabel);
-            _ = updateData.bi("@ElectronicDCRTest", accountProperties.ElectronicDCR);
-            _ = updateData.bi("@ElectronicDCR", accountProperties.ElectronicDCR);
-            _ = updateData.bi("@DUNSNumberTest", accountProperties.DUNSNumber);
-            _ = updateData.bi("@DUNSNumber", accountProperties.DUNSNumber);
-            _ = updateData.bi("@SequenceNumberBeginTest", accountProperties.SequenceNumberBegin);
-            _ = updateData.bi("@SequenceNumberBegin", accountProperties.SequenceNumberBegin);
+            StatementParameters updateData = new();
+            _ = updateData.Add("@PermitCompanyTest", accountProperties.PermitCompany);
+            _ = updateData.Add("@PermitCompany", accountProperties.PermitCompany);
+            _ = updateData.Add("@PermitAddressTest", accountProperties.PermitAddress);
+            _ = updateData.Add("@PermitAddress", accountProperties.PermitAddress);
+            _ = updateData.Add("@PermitCityTest", accountProperties.PermitCity);
+            _ = updateData.Add("@PermitCity", accountProperties.PermitCity);
+            _ = updateData.Add("@PermitStateTest", accountProperties.PermitState);
+            _ = updateData.Add("@PermitState", accountProperties.PermitState);
+            _ = updateData.Add("@PermitZipTest", accountProperties.PermitZip);
+            _ = updateData.Add("@PermitZip", accountProperties.PermitZip);
+            _ = updateData.Add("@PPermitPhoneTest", accountProperties.PermitPhone);
+            _ = updateData.Add("@PermitPhone", accountProperties.PermitPhone);
+            _ = updateData.Add("@PermitEmailTest", accountProperties.PermitEmail);
+            _ = updateData.Add("@PermitEmail", accountProperties.PermitEmail);
+            _ = updateData.Add("@EntryContactNameTest", accountProperties.EntryContactName);
+            _ = updateData.Add("@EntryContactName", accountProperties.EntryContactName);
+            _ = updateData.Add("@EntryCompanyNameTest", accountProperties.EntryCompanyName);
+            _ = updateData.Add("@EntryCompanyName", accountProperties.EntryCompanyName);
+            _ = updateData.Add("@EntryAddressTest", accountProperties.EntryAddress);
+            _ = updateData.Add("@EntryAddress", accountProperties.EntryAddress);
+            _ = updateData.Add("@EntryCityTest", accountProperties.EntryCity);
+            _ = updateData.Add("@EntryCity", accountProperties.EntryCity);
+            _ = updateData.Add("@EntryStateTest", accountProperties.EntryState);
+            _ = updateData.Add("@EntryState", accountProperties.EntryState);
+            _ = updateData.Add("@EntryZipTest", accountProperties.EntryZip);
+            _ = updateData.Add("@EntryZip", accountProperties.EntryZip);
+            _ = updateData.Add("@FtpServerNameTest", accountProperties.FtpServerName);
+            _ = updateData.Add("@FtpServerName", accountProperties.FtpServerName);
+            _ = updateData.Add("@FtpLoginTest", accountProperties.FtpLogin);
+            _ = updateData.Add("@FtpLogin", accountProperties.FtpLogin);
+            _ = updateData.Add("@FtpPasswordTest", accountProperties.FtpPassword);
+            _ = updateData.Add("@FtpPassword", accountProperties.FtpPassword);
+            _ = updateData.Add("@ManifestedTest", accountProperties.Manifested);
+            _ = updateData.Add("@Manifested", accountProperties.Manifested);
+            _ = updateData.Add("@PrintLandscapeLabelTest", accountProperties.PrintLandscapeLabel);
+            _ = updateData.Add("@PrintLandscapeLabel", accountProperties.PrintLandscapeLabel);
+            _ = updateData.Add("@PrintPostageOnLabelTest", accountProperties.PrintPostageOnLabel);
+            _ = updateData.Add("@PrintPostageOnLabel", accountProperties.PrintPostageOnLabel);
+            _ = updateData.Add("@ElectronicDCRTest", accountProperties.ElectronicDCR);
+            _ = updateData.Add("@ElectronicDCR", accountProperties.ElectronicDCR);
+            _ = updateData.Add("@DUNSNumberTest", accountProperties.DUNSNumber);
+            _ = updateData.Add("@DUNSNumber", accountProperties.DUNSNumber);
+            _ = updateData.Add("@SequenceNumberBeginTest", accountProperties.SequenceNumberBegin);
+            _ = updateData.Add("@SequenceNumberBegin", accountProperties.SequenceNumberBegin);
             // The override flag is true only when the tracking number mode differs from the stored
             // one. That is the only case in which the sequence number may go backward.
-            _ = updateData.bi("@AllowSequenceCurrentOverride", allowSequencesNumberModification);
-            _ = updateData.bi("@OverrideSequenceNumberCurrent", accountProperties.SequenceNumberCurrent);
+            _ = updateData.Add("@AllowSequenceCurrentOverride", allowSequencesNumberModification);
+            _ = updateData.Add("@OverrideSequenceNumberCurrent", accountProperties.SequenceNumberCurrent);
             // Five copies fill the five sequence markers in the inner CASE: the empty case, the
             // numeric comparison, the numeric result, the string comparison and the fallback.
-            _ = updateData.bi("@SequenceNumberCurrentTest1", accountProperties.SequenceNumberCurrent);
-            _ = updateData.bi("@SequenceNumberCurrentTest2", accountProperties.SequenceNumberCurrent);
-            _ = updateData.bi("@SequenceNumberCurrentTest3", accountProperties.SequenceNumberCurrent);
-            _ = updateData.bi("@SequenceNumberCurrentTest4", accountProperties.SequenceNumberCurrent);
-            _ = updateData.bi("@SequenceNumberCurrentTest5", accountProperties.SequenceNumberCurrent);
-            _ = updateData.bi("@SequenceNumberEndTest", accountProperties.SequenceNumberEnd);
-            _ = updateData.bi("@SequenceNumberEnd", accountProperties.SequenceNumberEnd);
-            _ = updateData.bi("@ReferenceFieldTest", accountProperties.ReferenceField);
-            _ = updateData.bi("@ReferenceField", accountProperties.ReferenceField);
-            _ = updateData.bi("@InvoiceBeginTest", accountProperties.InvoiceBegin);
-            _ = updateData.bi("@InvoiceBegin", accountProperties.InvoiceBegin);
+            _ = updateData.Add("@SequenceNumberCurrentTest1", accountProperties.SequenceNumberCurrent);
+            _ = updateData.Add("@SequenceNumberCurrentTest2", accountProperties.SequenceNumberCurrent);
+            _ = updateData.Add("@SequenceNumberCurrentTest3", accountProperties.SequenceNumberCurrent);
+            _ = updateData.Add("@SequenceNumberCurrentTest4", accountProperties.SequenceNumberCurrent);
+            _ = updateData.Add("@SequenceNumberCurrentTest5", accountProperties.SequenceNumberCurrent);
+            _ = updateData.Add("@SequenceNumberEndTest", accountProperties.SequenceNumberEnd);
+            _ = updateData.Add("@SequenceNumberEnd", accountProperties.SequenceNumberEnd);
+            _ = updateData.Add("@ReferenceFieldTest", accountProperties.ReferenceField);
+            _ = updateData.Add("@ReferenceField", accountProperties.ReferenceField);
+            _ = updateData.Add("@InvoiceBeginTest", accountProperties.InvoiceBegin);
+            _ = updateData.Add("@InvoiceBegin", accountProperties.InvoiceBegin);
             // Five copies fill the five InvoiceCurrent markers, in the same pattern as the
             // sequence number.
-            _ = updateData.bi("@InvoiceCurrent1", accountProperties.InvoiceCurrent);
-            _ = updateData.bi("@InvoiceCurrent2", accountProperties.InvoiceCurrent);
-            _ = updateData.bi("@InvoiceCurrent3", accountProperties.InvoiceCurrent);
-            _ = updateData.bi("@InvoiceCurrent4", accountProperties.InvoiceCurrent);
-            _ = updateData.bi("@InvoiceCurrent5", accountProperties.InvoiceCurrent);
-            _ = updateData.bi("@InvoiceEndTest", accountProperties.InvoiceEnd);
-            _ = updateData.bi("@InvoiceEnd", accountProperties.InvoiceEnd);
-            _ = updateData.bi("@IDCodeTest", accountProperties.IDCode);
-            _ = updateData.bi("@IDCode", accountProperties.IDCode);
-            _ = updateData.bi("@VersionTest", accountProperties.Version);
-            _ = updateData.bi("@Version", accountProperties.Version);
-            _ = updateData.bi("@CustomerRegistrationIDTest", accountProperties.CustomerRegistrationID);
-            _ = updateData.bi("@CustomerRegistrationID", accountProperties.CustomerRegistrationID);
+            _ = updateData.Add("@InvoiceCurrent1", accountProperties.InvoiceCurrent);
+            _ = updateData.Add("@InvoiceCurrent2", accountProperties.InvoiceCurrent);
+            _ = updateData.Add("@InvoiceCurrent3", accountProperties.InvoiceCurrent);
+            _ = updateData.Add("@InvoiceCurrent4", accountProperties.InvoiceCurrent);
+            _ = updateData.Add("@InvoiceCurrent5", accountProperties.InvoiceCurrent);
+            _ = updateData.Add("@InvoiceEndTest", accountProperties.InvoiceEnd);
+            _ = updateData.Add("@InvoiceEnd", accountProperties.InvoiceEnd);
+            _ = updateData.Add("@IDCodeTest", accountProperties.IDCode);
+            _ = updateData.Add("@IDCode", accountProperties.IDCode);
+            _ = updateData.Add("@VersionTest", accountProperties.Version);
+            _ = updateData.Add("@Version", accountProperties.Version);
+            _ = updateData.Add("@CustomerRegistrationIDTest", accountProperties.CustomerRegistrationID);
+            _ = updateData.Add("@CustomerRegistrationID", accountProperties.CustomerRegistrationID);
             // TrackingNumberMode is added twice to fill its test marker and its value marker.
-            _ = updateData.bi("@TrackingNumberMode", accountProperties.TrackingNumberMode);
-            _ = updateData.bi("@TrackingNumberMode", accountProperties.TrackingNumberMode);
-            _ = updateData.bi("@LabelRef1TextTest", accountProperties.LabelRef1Text);
-            _ = updateData.bi("@LabelRef1Text", accountProperties.LabelRef1Text);
-            _ = updateData.bi("@LabelRef1FieldTest", accountProperties.LabelRef1Field);
-            _ = updateData.bi("@LabelRef1Field", accountProperties.LabelRef1Field);
-            _ = updateData.bi("@LabelRef2TextTest", accountProperties.LabelRef2Text);
-            _ = updateData.bi("@LabelRef2Text", accountProperties.LabelRef2Text);
-            _ = updateData.bi("@LabelRef2FieldTest", accountProperties.LabelRef2Field);
-            _ = updateData.bi("@LabelRef2Field", accountProperties.LabelRef2Field);
-            _ = updateData.bi("@LabelRef3TextTest", accountProperties.LabelRef3Text);
-            _ = updateData.bi("@LabelRef3Text", accountProperties.LabelRef3Text);
-            _ = updateData.bi("@LabelRef3FieldTest", accountProperties.LabelRef3Field);
-            _ = updateData.bi("@LabelRef3Field", accountProperties.LabelRef3Field);
-            _ = updateData.bi("@AgentPhoneTest", accountProperties.AgentPhone);
-            _ = updateData.bi("@AgentPhone", accountProperties.AgentPhone);
-            _ = updateData.bi("@AgentCompanyTest", accountProperties.AgentCompany);
-            _ = updateData.bi("@AgentCompany", accountProperties.AgentCompany);
-            _ = updateData.bi("@AgentAddressTest", accountProperties.AgentAddress);
-            _ = updateData.bi("@AgentAddress", accountProperties.AgentAddress);
-            _ = updateData.bi("@AgentCityTest", accountProperties.AgentCity);
-            _ = updateData.bi("@AgentCity", accountProperties.AgentCity);
-            _ = updateData.bi("@AgentStateTest", accountProperties.AgentState);
-            _ = updateData.bi("@AgentState", accountProperties.AgentState);
-            _ = updateData.bi("@AgentZipTest", accountProperties.AgentZip);
-            _ = updateData.bi("@AgentZip", accountProperties.AgentZip);
-            _ = updateData.bi("@AgentCRIDTest", accountProperties.AgentCRID);
-            _ = updateData.bi("@AgentCRID", accountProperties.AgentCRID);
-            _ = updateData.bi("@PreparedForPhoneTest", accountProperties.PreparedForPhone);
-            _ = updateData.bi("@PreparedForPhone", accountProperties.PreparedForPhone);
-            _ = updateData.bi("@PreparedForCompanyTest", accountProperties.PreparedForCompany);
-            _ = updateData.bi("@PreparedForCompany", accountProperties.PreparedForCompany);
-            _ = updateData.bi("@PreparedForAddressTest", accountProperties.PreparedForAddress);
-            _ = updateData.bi("@PreparedForAddress", accountProperties.PreparedForAddress);
-            _ = updateData.bi("@PreparedForCityTest", accountProperties.PreparedForCity);
-            _ = updateData.bi("@PreparedForCity", accountProperties.PreparedForCity);
-            _ = updateData.bi("@PreparedForStateTest", accountProperties.PreparedForState);
-            _ = updateData.bi("@PreparedForState", accountProperties.PreparedForState);
-            _ = updateData.bi("@PreparedForZipTest", accountProperties.PreparedForZip);
-            _ = updateData.bi("@PreparedForZip", accountProperties.PreparedForZip);
-            _ = updateData.bi("@PreparedForCRIDTest", accountProperties.PreparedForCRID);
-            _ = updateData.bi("@PreparedForCRID", accountProperties.PreparedForCRID);
-            _ = updateData.bi("@CostCenterRefFieldTest", accountProperties.CostCenterRefField);
-            _ = updateData.bi("@CostCenterRefField", accountProperties.CostCenterRefField);
-            _ = updateData.bi("@PostageTypeTest", accountProperties.PostageType);
-            _ = updateData.bi("@PostageType", accountProperties.PostageType);
-            _ = updateData.bi("@CustomizedRateContractNumberTest", accountProperties.CustomizedRateContractNumber);
-            _ = updateData.bi("@CustomizedRateContractNumber", accountProperties.CustomizedRateContractNumber);
-            _ = updateData.bi("@PdxModeTest", accountProperties.PdxMode);
-            _ = updateData.bi("@PdxMode", accountProperties.PdxMode);
-            _ = updateData.bi("@CustomerRef2FieldTest", accountProperties.CustomerRef2Field);
-            _ = updateData.bi("@CustomerRef2Field", accountProperties.CustomerRef2Field);
-            _ = updateData.bi("@MasterMailerIDTest", accountProperties.MasterMailerID);
-            _ = updateData.bi("@MasterMailerIDField", accountProperties.MasterMailerID);
+            _ = updateData.Add("@TrackingNumberMode", accountProperties.TrackingNumberMode);
+            _ = updateData.Add("@TrackingNumberMode", accountProperties.TrackingNumberMode);
+            _ = updateData.Add("@LabelRef1TextTest", accountProperties.LabelRef1Text);
+            _ = updateData.Add("@LabelRef1Text", accountProperties.LabelRef1Text);
+            _ = updateData.Add("@LabelRef1FieldTest", accountProperties.LabelRef1Field);
+            _ = updateData.Add("@LabelRef1Field", accountProperties.LabelRef1Field);
+            _ = updateData.Add("@LabelRef2TextTest", accountProperties.LabelRef2Text);
+            _ = updateData.Add("@LabelRef2Text", accountProperties.LabelRef2Text);
+            _ = updateData.Add("@LabelRef2FieldTest", accountProperties.LabelRef2Field);
+            _ = updateData.Add("@LabelRef2Field", accountProperties.LabelRef2Field);
+            _ = updateData.Add("@LabelRef3TextTest", accountProperties.LabelRef3Text);
+            _ = updateData.Add("@LabelRef3Text", accountProperties.LabelRef3Text);
+            _ = updateData.Add("@LabelRef3FieldTest", accountProperties.LabelRef3Field);
+            _ = updateData.Add("@LabelRef3Field", accountProperties.LabelRef3Field);
+            _ = updateData.Add("@AgentPhoneTest", accountProperties.AgentPhone);
+            _ = updateData.Add("@AgentPhone", accountProperties.AgentPhone);
+            _ = updateData.Add("@AgentCompanyTest", accountProperties.AgentCompany);
+            _ = updateData.Add("@AgentCompany", accountProperties.AgentCompany);
+            _ = updateData.Add("@AgentAddressTest", accountProperties.AgentAddress);
+            _ = updateData.Add("@AgentAddress", accountProperties.AgentAddress);
+            _ = updateData.Add("@AgentCityTest", accountProperties.AgentCity);
+            _ = updateData.Add("@AgentCity", accountProperties.AgentCity);
+            _ = updateData.Add("@AgentStateTest", accountProperties.AgentState);
+            _ = updateData.Add("@AgentState", accountProperties.AgentState);
+            _ = updateData.Add("@AgentZipTest", accountProperties.AgentZip);
+            _ = updateData.Add("@AgentZip", accountProperties.AgentZip);
+            _ = updateData.Add("@AgentCRIDTest", accountProperties.AgentCRID);
+            _ = updateData.Add("@AgentCRID", accountProperties.AgentCRID);
+            _ = updateData.Add("@PreparedForPhoneTest", accountProperties.PreparedForPhone);
+            _ = updateData.Add("@PreparedForPhone", accountProperties.PreparedForPhone);
+            _ = updateData.Add("@PreparedForCompanyTest", accountProperties.PreparedForCompany);
+            _ = updateData.Add("@PreparedForCompany", accountProperties.PreparedForCompany);
+            _ = updateData.Add("@PreparedForAddressTest", accountProperties.PreparedForAddress);
+            _ = updateData.Add("@PreparedForAddress", accountProperties.PreparedForAddress);
+            _ = updateData.Add("@PreparedForCityTest", accountProperties.PreparedForCity);
+            _ = updateData.Add("@PreparedForCity", accountProperties.PreparedForCity);
+            _ = updateData.Add("@PreparedForStateTest", accountProperties.PreparedForState);
+            _ = updateData.Add("@PreparedForState", accountProperties.PreparedForState);
+            _ = updateData.Add("@PreparedForZipTest", accountProperties.PreparedForZip);
+            _ = updateData.Add("@PreparedForZip", accountProperties.PreparedForZip);
+            _ = updateData.Add("@PreparedForCRIDTest", accountProperties.PreparedForCRID);
+            _ = updateData.Add("@PreparedForCRID", accountProperties.PreparedForCRID);
+            _ = updateData.Add("@CostCenterRefFieldTest", accountProperties.CostCenterRefField);
+            _ = updateData.Add("@CostCenterRefField", accountProperties.CostCenterRefField);
+            _ = updateData.Add("@PostageTypeTest", accountProperties.PostageType);
+            _ = updateData.Add("@PostageType", accountProperties.PostageType);
+            _ = updateData.Add("@CustomizedRateContractNumberTest", accountProperties.CustomizedRateContractNumber);
+            _ = updateData.Add("@CustomizedRateContractNumber", accountProperties.CustomizedRateContractNumber);
+            _ = updateData.Add("@PdxModeTest", accountProperties.PdxMode);
+            _ = updateData.Add("@PdxMode", accountProperties.PdxMode);
+            _ = updateData.Add("@CustomerRef2FieldTest", accountProperties.CustomerRef2Field);
+            _ = updateData.Add("@CustomerRef2Field", accountProperties.CustomerRef2Field);
+            _ = updateData.Add("@MasterMailerIDTest", accountProperties.MasterMailerID);
+            _ = updateData.Add("@MasterMailerIDField", accountProperties.MasterMailerID);
             // BarcodeConstruct, ConfigurationMode, TransactionMode and
             // DestinationEntryFacilityType have a single marker each, with no empty test.
-            _ = updateData.bi("@BarcodeConstruct", accountProperties.BarcodeConstruct);
-            _ = updateData.bi("@ConfigurationMode", accountProperties.ConfigurationMode);
-            _ = updateData.bi("@IgnoreBadAddressTest", accountProperties.IgnoreBadAddress);
-            _ = updateData.bi("@IgnoreBadAddress", accountProperties.IgnoreBadAddress);
-            _ = updateData.bi("@TransactionMode", accountProperties.TransactionMode);
-            _ = updateData.bi("@OverwriteMailDateTest", accountProperties.OverwriteMailDate);
-            _ = updateData.bi("@OverwriteMailDate", accountProperties.OverwriteMailDate);
-            _ = updateData.bi("@DestinationEntryFacilityType", accountProperties.DestinationEntryFacilityType);
+            _ = updateData.Add("@BarcodeConstruct", accountProperties.BarcodeConstruct);
+            _ = updateData.Add("@ConfigurationMode", accountProperties.ConfigurationMode);
+            _ = updateData.Add("@IgnoreBadAddressTest", accountProperties.IgnoreBadAddress);
+            _ = updateData.Add("@IgnoreBadAddress", accountProperties.IgnoreBadAddress);
+            _ = updateData.Add("@TransactionMode", accountProperties.TransactionMode);
+            _ = updateData.Add("@OverwriteMailDateTest", accountProperties.OverwriteMailDate);
+            _ = updateData.Add("@OverwriteMailDate", accountProperties.OverwriteMailDate);
+            _ = updateData.Add("@DestinationEntryFacilityType", accountProperties.DestinationEntryFacilityType);
             // The WHERE marker comes last, so this value must stay the final parameter.
-            _ = updateData.bi("@SiteAccountId", siteAccountId);
+            _ = updateData.Add("@SiteAccountId", siteAccountId);
 
             // Runs the update at serializable isolation. The payment account update below runs as
             // a separate call.
-            _ = BY.Ck(DataSources.WeltaZo, updateApiAccounts, updateData, true, IsolationLevel.Serializable);
+            _ = Database.ExecuteNonQuery(DataSources.WeltaZo, updateApiAccounts, updateData, true, IsolationLevel.Serializable);
 
             // Only meant for updates where configmode becomes Simple
             if (accountProperties.ConfigurationMode == UspsConfigurationMode.Simple)
@@ -908,14 +909,14 @@ namespace bJH
                             where 
                                 SiteAccount_Id = ?
                             ";
-            CO selectDataItem = new();
-            _ = selectDataItem.bi("@SiteAccount_Id", siteAccountId);
+            StatementParameters selectDataItem = new();
+            _ = selectDataItem.Add("@SiteAccount_Id", siteAccountId);
             // If no row matches, no value comes back. The check below treats that the same as a
             // NULL column.
-            object trackingNumberModeObject = BY.Cm(DataSources.WeltaZo, selectTrackingNumberMode, selectDataItem);
+            object trackingNumberModeObject = Database.ExecuteScalar(DataSources.WeltaZo, selectTrackingNumberMode, selectDataItem);
             // The stored text is read with Intelligent as the default passed, the same default
             // used when loading.
-            if (trackingNumberModeObject != null && trackingNumberModeObject != System.DBNull.Value && at.eW.fv(trackingNumberModeObject.ToString(), UspsTrackingNumberMode.Intelligent) != accountProperties.TrackingNumberMode)
+            if (trackingNumberModeObject != null && trackingNumberModeObject != System.DBNull.Value && App.Shipping.Support.ShipmentHelpers.ParseEnum(trackingNumberModeObject.ToString(), UspsTrackingNumberMode.Intelligent) != accountProperties.TrackingNumberMode)
             {
                 return true;
             }
@@ -934,13 +935,13 @@ namespace bJH
                                 rstSiteAccounts 
                                 inner join rstSites on SiteId = Site_Id and SiteName = ? and AccountNumber = ?";
 
-            CO selectParams = new();
-            _ = selectParams.bi("@SiteName", siteName);
-            _ = selectParams.bi("@AccountNumber", accountNumber);
+            StatementParameters selectParams = new();
+            _ = selectParams.Add("@SiteName", siteName);
+            _ = selectParams.Add("@AccountNumber", accountNumber);
 
             // The result is cast straight to int, so the column must come back as a 32-bit
             // integer.
-            object siteAccountIdObject = BY.Cm(DataSources.WeltaZo, selectSiteAccountId, selectParams);
+            object siteAccountIdObject = Database.ExecuteScalar(DataSources.WeltaZo, selectSiteAccountId, selectParams);
 
             if (siteAccountIdObject is not null && siteAccountIdObject != System.DBNull.Value) return ((int)siteAccountIdObject);
 
@@ -963,13 +964,13 @@ namespace bJH
 	                                inner join rstSiteAccountPos on SiteAccountId = SiteAccount_Id 
                                 ";
 
-            CO selectParams = new();
-            _ = selectParams.bi("@SiteName", siteName);
-            _ = selectParams.bi("@AccountNumber", accountNumber);
+            StatementParameters selectParams = new();
+            _ = selectParams.Add("@SiteName", siteName);
+            _ = selectParams.Add("@AccountNumber", accountNumber);
 
             // count(1) always returns one row, so null and DBNull are guarded only in case the
             // call returns nothing.
-            object siteCountObject = BY.Cm(DataSources.WeltaZo, selectAccountExists, selectParams);
+            object siteCountObject = Database.ExecuteScalar(DataSources.WeltaZo, selectAccountExists, selectParams);
 
             if (siteCountObject is null || siteCountObject is DBNull) return false;
 

@@ -11,12 +11,12 @@ using WeltaZo.Integration.DataObjects.Shipping;
 
 namespace bJQ
 {
-    internal class bKD : at.gx
+    internal class bKD : WeltaZo.Core.Processing.PackageShipper
     {
         private readonly at.lu site;
         private readonly bKc apiClient;
         private readonly byk.bGu service;
-        private readonly at.aR specialServices;
+        private readonly App.Shipping.Support.ShipmentReferenceLookup specialServices;
         private readonly Account account;
         private readonly PosAccountProperties accountProperties;
         private readonly bJS labelRules;
@@ -31,9 +31,9 @@ namespace bJQ
             // next line then fails on SiteServiceCode.
             SiteService siteService = this.gC.ShipmentInfo.RequestedService.Item as SiteService;
             this.service = new byk.bGu(this.gC.SiteName, siteService.SiteServiceCode);
-            this.specialServices = new at.aR(this.gC.ShipmentInfo, this.gE);
+            this.specialServices = new App.Shipping.Support.ShipmentReferenceLookup(this.gC.ShipmentInfo, this.gE);
             this.site = at.dD.dK.eA(this.gC.SiteName);
-            this.account = this.site.mm(this.service.bK, this.gC.ShipmentInfo.SiteAccount.SiteAccountName, this.gC.ShipmentInfo.SiteAccount.SiteAccountNumber);
+            this.account = this.site.GetAccountByIdentifier(this.service.bK, this.gC.ShipmentInfo.SiteAccount.SiteAccountName, this.gC.ShipmentInfo.SiteAccount.SiteAccountNumber);
             this.accountProperties = this.account.AccountProperties.Item as PosAccountProperties;
             this.apiClient = new bKc(this.accountProperties.TransactionMode);
             this.labelRules = new bJS();
@@ -69,8 +69,8 @@ namespace bJQ
         }
 
         protected override void gY(
-            at.mT shipmentResults,
-            at.mG packageResults)
+            WeltaZo.Integration.ShipmentAuditData shipmentResults,
+            WeltaZo.Integration.PackageAuditData packageResults)
         {
             // The payment roles JSON is built before the branch because every label endpoint sends
             // the same payment token. With no payment accounts configured it is an empty string.
@@ -82,7 +82,7 @@ namespace bJQ
                 rootObject.CustomsForm = this.BuildInternationalCustomsForm(this.gC.ShipmentInfo.ShipmentExport);
                 HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, "international-labels/v3/international-label")
                 {
-                    Content = new StringContent(aij.ail<bMb.bMl.RootObject>(rootObject), Encoding.UTF8, "application/json")
+                    Content = new StringContent(App.Shipping.Support.JsonHelper.Serialize<bMb.bMl.RootObject>(rootObject), Encoding.UTF8, "application/json")
                 };
                 request.Headers.Add("X-Payment-Authorization-Token", xTokenAuthorizationHeader);
                 // International labels come back as PDF and have no zone, so the zone is set to 0.
@@ -115,7 +115,7 @@ namespace bJQ
                     var rootObject = this.BuildReturnLabelRequest(this.accountProperties);
                     HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, "labels/v3/return-label")
                     {
-                        Content = new StringContent(aij.ail<bMb.bMi.RootObject>(rootObject), Encoding.UTF8, "application/json")
+                        Content = new StringContent(App.Shipping.Support.JsonHelper.Serialize<bMb.bMi.RootObject>(rootObject), Encoding.UTF8, "application/json")
                     };
                     request.Headers.Add("X-Payment-Authorization-Token", xTokenAuthorizationHeader);
                     bLE.bLC.RootResponse response = this.apiClient.byh<bLE.bLC.RootResponse>(request, bKc.ServiceAction.DomesticReturnLabel, false, this.accountProperties);
@@ -128,7 +128,7 @@ namespace bJQ
                     packageResults.mO.ShipNegRate = response.Postage;
                     packageResults.mO.TrackingNumber = response.TrackingNumber;
                     packageResults.mO.DeliveryDateTime = this.GetDeliveryDateTime(response);
-                    shipmentResults.ni.Zone = at.eW.fr(response.Zone);
+                    shipmentResults.ni.Zone = App.Shipping.Support.ShipmentHelpers.fr(response.Zone);
                     shipmentResults.ni.RouteCode = response.RoutingInformation;
                     bKD.SaveLabel(this.gE, response.LabelImage, LabelType.Zpl);
                     this.ApplyDomesticCharges(response, shipmentResults, packageResults);
@@ -142,7 +142,7 @@ namespace bJQ
                         rootObject.CustomsForm = this.BuildDomesticCustomsForm(this.gC.ShipmentInfo.ShipmentExport);
                     HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, "labels/v3/label")
                     {
-                        Content = new StringContent(aij.ail<bMb.bMi.RootObject>(rootObject), Encoding.UTF8, "application/json")
+                        Content = new StringContent(App.Shipping.Support.JsonHelper.Serialize<bMb.bMi.RootObject>(rootObject), Encoding.UTF8, "application/json")
                     };
                     request.Headers.Add("X-Payment-Authorization-Token", xTokenAuthorizationHeader);
                     // The third argument tells the client whether a pay-on-use return label was
@@ -157,7 +157,7 @@ namespace bJQ
                     packageResults.mO.ShipNegRate = response.Postage;
                     packageResults.mO.TrackingNumber = response.TrackingNumber;
                     packageResults.mO.DeliveryDateTime = this.GetDeliveryDateTime(response);
-                    shipmentResults.ni.Zone = at.eW.fr(response.Zone);
+                    shipmentResults.ni.Zone = App.Shipping.Support.ShipmentHelpers.fr(response.Zone);
                     shipmentResults.ni.RouteCode = response.RoutingInformation;
                     bKD.SaveLabel(this.gE, response.LabelImage, LabelType.Zpl);
                     this.ApplyDomesticCharges(response, shipmentResults, packageResults);
@@ -193,7 +193,7 @@ namespace bJQ
                     role.ManifestMID = accountInfo.ManifestMID;
                 rolesContainer.Roles.Add(role);
             }
-            return aij.ail<bMb.bMa.RolesContainer>(rolesContainer);
+            return App.Shipping.Support.JsonHelper.Serialize<bMb.bMa.RolesContainer>(rolesContainer);
         }
 
         private bMb.bMi.RootObject BuildDomesticLabelRequest(
@@ -214,16 +214,16 @@ namespace bJQ
                 FromAddress = this.BuildFromAddress(),
                 SenderAddress = new bMb.bMi.SenderAddress()
                 {
-                    StreetAddress = this.site.lA.AddressLine1,
-                    SecondaryAddress = this.site.lA.AddressLine2,
-                    City = this.site.lA.City,
-                    State = this.site.lA.State,
-                    ZIPCode = new at.pU(this.site.lA.PostalCode).pX,
-                    FirstName = this.GetFirstName(this.site.lA.ContactName),
-                    LastName = this.GetLastName(this.site.lA.ContactName),
-                    Firm = this.site.lA.CompanyName,
-                    Phone = this.FormatPhone(this.site.lA.PhoneNumber),
-                    Email = this.FormatEmail(this.site.lA.EmailAddress),
+                    StreetAddress = this.site.SiteAddress.AddressLine1,
+                    SecondaryAddress = this.site.SiteAddress.AddressLine2,
+                    City = this.site.SiteAddress.City,
+                    State = this.site.SiteAddress.State,
+                    ZIPCode = new at.pU(this.site.SiteAddress.PostalCode).pX,
+                    FirstName = this.GetFirstName(this.site.SiteAddress.ContactName),
+                    LastName = this.GetLastName(this.site.SiteAddress.ContactName),
+                    Firm = this.site.SiteAddress.CompanyName,
+                    Phone = this.FormatPhone(this.site.SiteAddress.PhoneNumber),
+                    Email = this.FormatEmail(this.site.SiteAddress.EmailAddress),
                     IgnoreBadAddress = Convert.ToBoolean(this.accountProperties.IgnoreBadAddress)
                 },
                 ReturnAddress = this.BuildReturnAddress()
@@ -316,15 +316,15 @@ namespace bJQ
                 },
                 SenderAddress = new bMb.bMl.SenderAddress()
                 {
-                    StreetAddress = this.site.lA.AddressLine1,
-                    SecondaryAddress = this.site.lA.AddressLine2,
-                    City = this.site.lA.City,
-                    State = this.site.lA.State,
-                    ZIPCode = new at.pU(this.site.lA.PostalCode).pX,
-                    FirstName = this.GetFirstName(this.site.lA.ContactName),
-                    LastName = this.GetLastName(this.site.lA.ContactName),
-                    Firm = this.site.lA.CompanyName,
-                    Phone = this.FormatPhone(this.site.lA.PhoneNumber),
+                    StreetAddress = this.site.SiteAddress.AddressLine1,
+                    SecondaryAddress = this.site.SiteAddress.AddressLine2,
+                    City = this.site.SiteAddress.City,
+                    State = this.site.SiteAddress.State,
+                    ZIPCode = new at.pU(this.site.SiteAddress.PostalCode).pX,
+                    FirstName = this.GetFirstName(this.site.SiteAddress.ContactName),
+                    LastName = this.GetLastName(this.site.SiteAddress.ContactName),
+                    Firm = this.site.SiteAddress.CompanyName,
+                    Phone = this.FormatPhone(this.site.SiteAddress.PhoneNumber),
                     IgnoreBadAddress = Convert.ToBoolean(this.accountProperties.IgnoreBadAddress)
                 }
             };
@@ -350,15 +350,15 @@ namespace bJQ
             {
                 labelRequest.FromAddress = new bMb.bMl.Address()
                 {
-                    StreetAddress = this.site.lA.AddressLine1,
-                    SecondaryAddress = this.site.lA.AddressLine2,
-                    City = this.site.lA.City,
-                    State = this.site.lA.State,
-                    ZIPCode = new at.pU(this.site.lA.PostalCode).pX,
-                    FirstName = this.GetFirstName(this.site.lA.ContactName),
-                    LastName = this.GetLastName(this.site.lA.ContactName),
-                    Firm = this.site.lA.CompanyName,
-                    Phone = this.FormatPhone(this.site.lA.PhoneNumber),
+                    StreetAddress = this.site.SiteAddress.AddressLine1,
+                    SecondaryAddress = this.site.SiteAddress.AddressLine2,
+                    City = this.site.SiteAddress.City,
+                    State = this.site.SiteAddress.State,
+                    ZIPCode = new at.pU(this.site.SiteAddress.PostalCode).pX,
+                    FirstName = this.GetFirstName(this.site.SiteAddress.ContactName),
+                    LastName = this.GetLastName(this.site.SiteAddress.ContactName),
+                    Firm = this.site.SiteAddress.CompanyName,
+                    Phone = this.FormatPhone(this.site.SiteAddress.PhoneNumber),
                     IgnoreBadAddress = Convert.ToBoolean(this.accountProperties.IgnoreBadAddress)
                 };
             }
@@ -373,7 +373,7 @@ namespace bJQ
                     FirstName = this.GetFirstName(this.accountProperties.EntryContactName),
                     LastName = this.GetLastName(this.accountProperties.EntryContactName),
                     Firm = this.accountProperties.EntryCompanyName,
-                    Phone = this.FormatPhone(this.site.lA.PhoneNumber),
+                    Phone = this.FormatPhone(this.site.SiteAddress.PhoneNumber),
                     IgnoreBadAddress = Convert.ToBoolean(this.accountProperties.IgnoreBadAddress)
                 };
             }
@@ -469,19 +469,19 @@ namespace bJQ
             // address.
             if (string.IsNullOrEmpty(this.accountProperties.EntryZip))
             {
-                at.pU zip = new at.pU(this.site.lA.PostalCode);
+                at.pU zip = new at.pU(this.site.SiteAddress.PostalCode);
                 address = new bMb.bMi.Address()
                 {
-                    StreetAddress = this.site.lA.AddressLine1,
-                    SecondaryAddress = this.site.lA.AddressLine2,
-                    City = this.site.lA.City,
-                    State = this.site.lA.State,
+                    StreetAddress = this.site.SiteAddress.AddressLine1,
+                    SecondaryAddress = this.site.SiteAddress.AddressLine2,
+                    City = this.site.SiteAddress.City,
+                    State = this.site.SiteAddress.State,
                     ZIPCode = zip.pX,
-                    FirstName = this.GetFirstName(this.site.lA.ContactName),
-                    LastName = this.GetLastName(this.site.lA.ContactName),
-                    Firm = this.site.lA.CompanyName,
-                    Phone = this.FormatPhone(this.site.lA.PhoneNumber),
-                    Email = this.FormatEmail(this.site.lA.EmailAddress),
+                    FirstName = this.GetFirstName(this.site.SiteAddress.ContactName),
+                    LastName = this.GetLastName(this.site.SiteAddress.ContactName),
+                    Firm = this.site.SiteAddress.CompanyName,
+                    Phone = this.FormatPhone(this.site.SiteAddress.PhoneNumber),
+                    Email = this.FormatEmail(this.site.SiteAddress.EmailAddress),
                     IgnoreBadAddress = Convert.ToBoolean(this.accountProperties.IgnoreBadAddress)
                 };
                 int result;
@@ -501,8 +501,8 @@ namespace bJQ
                     FirstName = this.GetFirstName(this.accountProperties.EntryContactName),
                     LastName = this.GetLastName(this.accountProperties.EntryContactName),
                     Firm = this.accountProperties.EntryCompanyName,
-                    Phone = this.FormatPhone(this.site.lA.PhoneNumber),
-                    Email = this.FormatEmail(this.site.lA.EmailAddress),
+                    Phone = this.FormatPhone(this.site.SiteAddress.PhoneNumber),
+                    Email = this.FormatEmail(this.site.SiteAddress.EmailAddress),
                     IgnoreBadAddress = Convert.ToBoolean(this.accountProperties.IgnoreBadAddress)
                 };
                 int result;
@@ -574,9 +574,9 @@ namespace bJQ
             bMb.bMi.PackageOptions packageOptions = new bMb.bMi.PackageOptions();
             // The insurance amount is sent as the package value only when insurance is among the
             // requested special services.
-            at.au insurance = this.specialServices.aU("Insurance");
+            App.Shipping.Support.ReferenceValue insurance = this.specialServices.FindByName("Insurance");
             if (insurance != null)
-                packageOptions.PackageValue = at.eW.fr(insurance.aC);
+                packageOptions.PackageValue = App.Shipping.Support.ShipmentHelpers.fr(insurance.Amount);
             packageOptions.ContentType = this.GetContentType();
             packageOptions.AncillaryServiceEndorsements = this.GetAncillaryServiceEndorsement();
             return packageOptions;
@@ -588,13 +588,13 @@ namespace bJQ
         /// </summary>
         private string GetContentType()
         {
-            if (this.specialServices.aS("Content - Hazmat"))
+            if (this.specialServices.ContainsName("Content - Hazmat"))
                 return "HAZMAT";
-            if (this.specialServices.aS("Content - Perishable"))
+            if (this.specialServices.ContainsName("Content - Perishable"))
                 return "PERISHABLE";
-            if (this.specialServices.aS("Content - Pharmaceuticals"))
+            if (this.specialServices.ContainsName("Content - Pharmaceuticals"))
                 return "PHARMACEUTICALS";
-            return this.specialServices.aS("Content - Medical Supplies") ? "MEDICAL_SUPPLIES" : (string)null;
+            return this.specialServices.ContainsName("Content - Medical Supplies") ? "MEDICAL_SUPPLIES" : (string)null;
         }
 
         /// <summary>
@@ -603,22 +603,22 @@ namespace bJQ
         /// </summary>
         private string GetAncillaryServiceEndorsement()
         {
-            if (this.specialServices.aS("Address Service Requested"))
+            if (this.specialServices.ContainsName("Address Service Requested"))
                 return "ADDRESS_SERVICE_REQUESTED";
-            if (this.specialServices.aS("Change Service Requested"))
+            if (this.specialServices.ContainsName("Change Service Requested"))
                 return "CHANGE_SERVICE_REQUESTED";
-            if (this.specialServices.aS("Forwarding Service Requested"))
+            if (this.specialServices.ContainsName("Forwarding Service Requested"))
                 return "FORWARDING_SERVICE_REQUESTED";
-            if (this.specialServices.aS("Return Service Requested"))
+            if (this.specialServices.ContainsName("Return Service Requested"))
                 return "RETURN_SERVICE_REQUESTED";
-            if (this.specialServices.aS("Electronic Service Requested"))
+            if (this.specialServices.ContainsName("Electronic Service Requested"))
                 return "ELECTRONIC_SERVICE_REQUESTED";
-            return this.specialServices.aS("Temp Return Service Requested") ? "TEMP_RETURN_SERVICE_REQUESTED" : null;
+            return this.specialServices.ContainsName("Temp Return Service Requested") ? "TEMP_RETURN_SERVICE_REQUESTED" : null;
         }
 
         private bool IncludeReturnLabel()
         {
-            return this.specialServices.aS("Include Pay On Use Return Label");
+            return this.specialServices.ContainsName("Include Pay On Use Return Label");
         }
 
         private bool RequiresDomesticCustomsForm(string state)
@@ -626,7 +626,7 @@ namespace bJQ
             // Returns true only when the state passes the check above and is neither PR nor VI;
             // both comparisons ignore case. A state that fails the check never gets a domestic
             // customs form.
-            if (Fz.Hu.dxw.dHF.dHL(state))
+            if (RatingLookups.CountryLookup.dxw.dHF.dHL(state))
             {
                 if (state.Equals("PR", StringComparison.InvariantCultureIgnoreCase))
                     return false;
@@ -643,17 +643,17 @@ namespace bJQ
             // The comment uses the description of goods when present, else the reason for export,
             // cut to 25 characters.
             if (customsFormDomestic.CustomsContentType == "OTHER")
-                customsFormDomestic.ContentComments = at.eW.fc(!string.IsNullOrEmpty(export.DescriptionOfGoods) ? export.DescriptionOfGoods : export.ReasonForExport, 25);
-            customsFormDomestic.AESITN = at.eW.fc(this.GetAesItn(export.AESExemptionLegend, export.AESTransNumber), 35);
-            customsFormDomestic.LicenseNumber = at.eW.fc(this.GetLicenseNumber(), 16);
+                customsFormDomestic.ContentComments = App.Shipping.Support.ShipmentHelpers.fc(!string.IsNullOrEmpty(export.DescriptionOfGoods) ? export.DescriptionOfGoods : export.ReasonForExport, 25);
+            customsFormDomestic.AESITN = App.Shipping.Support.ShipmentHelpers.fc(this.GetAesItn(export.AESExemptionLegend, export.AESTransNumber), 35);
+            customsFormDomestic.LicenseNumber = App.Shipping.Support.ShipmentHelpers.fc(this.GetLicenseNumber(), 16);
             customsFormDomestic.RestrictionType = "OTHER";
-            customsFormDomestic.RestrictionComments = at.eW.fc("No need", 25);
-            customsFormDomestic.InvoiceNumber = at.eW.fc(this.GetInvoiceNumber(export), 15);
-            customsFormDomestic.CertificateNumber = at.eW.fc(this.GetCertificateNumber(export), 12);
+            customsFormDomestic.RestrictionComments = App.Shipping.Support.ShipmentHelpers.fc("No need", 25);
+            customsFormDomestic.InvoiceNumber = App.Shipping.Support.ShipmentHelpers.fc(this.GetInvoiceNumber(export), 15);
+            customsFormDomestic.CertificateNumber = App.Shipping.Support.ShipmentHelpers.fc(this.GetCertificateNumber(export), 12);
             // The exporter number is cut to 40 characters with no null check on the identification
             // object, unlike the international path, which returns no reference when it is missing
             // or blank.
-            customsFormDomestic.ExportersReference = at.eW.fc(export.ExporterIdentificationNumber.Number, 40);
+            customsFormDomestic.ExportersReference = App.Shipping.Support.ShipmentHelpers.fc(export.ExporterIdentificationNumber.Number, 40);
             customsFormDomestic.Contents = this.BuildCustomsContents(this.gE.PackageCommodityList);
             return customsFormDomestic;
         }
@@ -664,13 +664,13 @@ namespace bJQ
             CustomsFormInternational customsFormInternational = new CustomsFormInternational();
             customsFormInternational.CustomsContentType = this.GetCustomsContentType(export.ReasonForExport, export.DescriptionOfGoods);
             if (customsFormInternational.CustomsContentType == "OTHER")
-                customsFormInternational.ContentComments = at.eW.fc(!string.IsNullOrEmpty(export.DescriptionOfGoods) ? export.DescriptionOfGoods : export.ReasonForExport, 25);
-            customsFormInternational.AESITN = at.eW.fc(this.GetAesItn(export.AESExemptionLegend, export.AESTransNumber), 35);
-            customsFormInternational.LicenseNumber = at.eW.fc(this.GetLicenseNumber(), 16);
+                customsFormInternational.ContentComments = App.Shipping.Support.ShipmentHelpers.fc(!string.IsNullOrEmpty(export.DescriptionOfGoods) ? export.DescriptionOfGoods : export.ReasonForExport, 25);
+            customsFormInternational.AESITN = App.Shipping.Support.ShipmentHelpers.fc(this.GetAesItn(export.AESExemptionLegend, export.AESTransNumber), 35);
+            customsFormInternational.LicenseNumber = App.Shipping.Support.ShipmentHelpers.fc(this.GetLicenseNumber(), 16);
             customsFormInternational.RestrictionType = "OTHER";
-            customsFormInternational.RestrictionComments = at.eW.fc("No need", 25);
-            customsFormInternational.InvoiceNumber = at.eW.fc(this.GetInvoiceNumber(export), 15);
-            customsFormInternational.CertificateNumber = at.eW.fc(this.GetCertificateNumber(export), 12);
+            customsFormInternational.RestrictionComments = App.Shipping.Support.ShipmentHelpers.fc("No need", 25);
+            customsFormInternational.InvoiceNumber = App.Shipping.Support.ShipmentHelpers.fc(this.GetInvoiceNumber(export), 15);
+            customsFormInternational.CertificateNumber = App.Shipping.Support.ShipmentHelpers.fc(this.GetCertificateNumber(export), 12);
             // The exporter reference is left out for first-class package international; every
             // other mail class sends it when an exporter number exists.
             if (byk.byj.byF(this.service.kw, true) != "FIRST-CLASS_PACKAGE_INTERNATIONAL_SERVICE")
@@ -731,7 +731,7 @@ namespace bJQ
         {
             if (string.IsNullOrEmpty(phone))
                 return "12345678";
-            phone = at.eW.fe(phone);
+            phone = App.Shipping.Support.ShipmentHelpers.fe(phone);
             if (phone.StartsWith("0"))
                 phone = phone.Substring(1);
             return phone;
@@ -745,7 +745,7 @@ namespace bJQ
         {
             string sourceStr;
             string destinationStr;
-            if (at.eW.fm(contactname, " ", out destinationStr, out sourceStr))
+            if (App.Shipping.Support.ShipmentHelpers.fm(contactname, " ", out destinationStr, out sourceStr))
                 return destinationStr;
             return contactname;
         }
@@ -758,7 +758,7 @@ namespace bJQ
         {
             string sourceStr;
             string destinationStr;
-            if (at.eW.fm(contactname, " ", out sourceStr, out destinationStr))
+            if (App.Shipping.Support.ShipmentHelpers.fm(contactname, " ", out sourceStr, out destinationStr))
                 return destinationStr;
             return "";
         }
@@ -772,8 +772,8 @@ namespace bJQ
                 CustomsFormContent customsFormContent = new CustomsFormContent()
                 {
                     CountryofOrigin = commodity.CountryOfManufacture == "UNITED STATES" ? "US" : rN.tU.tV(this.gC.ShipmentInfo.ShipToAddress.CountryName).jA,
-                    ItemDescription = at.eW.fc(commodity.CommodityDesc, 30),
-                    HSTariffNumber = at.eW.fd(commodity.HarmonizedCode, 14),
+                    ItemDescription = App.Shipping.Support.ShipmentHelpers.fc(commodity.CommodityDesc, 30),
+                    HSTariffNumber = App.Shipping.Support.ShipmentHelpers.fd(commodity.HarmonizedCode, 14),
                     ItemTotalWeight = commodity.CommodityWeight * commodity.CommodityQuantity,
                     ItemQuantity = commodity.CommodityQuantity,
                     ItemTotalValue = commodity.CommodityValue * (decimal)commodity.CommodityQuantity,
@@ -838,8 +838,8 @@ namespace bJQ
         /// so "Insurance Plus" matches an entry named "Insurance".
         /// </summary>
         private bool ApplySpecialServiceCharge(
-            at.mT shipmentResults,
-            at.mG packageResults,
+            WeltaZo.Integration.ShipmentAuditData shipmentResults,
+            WeltaZo.Integration.PackageAuditData packageResults,
             string ssName,
             decimal price,
             bool addToCurrentValue = false)
@@ -849,7 +849,7 @@ namespace bJQ
             {
                 // Only the first match is updated. When several entries share a prefix, the order
                 // of the list decides which one gets the charge.
-                at.ms match = ((IEnumerable<at.ms>)packageResults.iC).Where<at.ms>((Func<at.ms, bool>)(x => ssName.StartsWith(x.lk, StringComparison.InvariantCultureIgnoreCase))).FirstOrDefault<at.ms>();
+                WeltaZo.Integration.SpecialServiceCharge match = ((IEnumerable<WeltaZo.Integration.SpecialServiceCharge>)packageResults.iC).Where<WeltaZo.Integration.SpecialServiceCharge>((Func<WeltaZo.Integration.SpecialServiceCharge, bool>)(x => ssName.StartsWith(x.lk, StringComparison.InvariantCultureIgnoreCase))).FirstOrDefault<WeltaZo.Integration.SpecialServiceCharge>();
                 if (match != null)
                 {
                     match.mA = addToCurrentValue ? match.mA + price : price;
@@ -859,7 +859,7 @@ namespace bJQ
             }
             if (shipmentResults.iC != null)
             {
-                at.ms match = ((IEnumerable<at.ms>)shipmentResults.iC).Where<at.ms>((Func<at.ms, bool>)(x => ssName.StartsWith(x.lk, StringComparison.InvariantCultureIgnoreCase))).FirstOrDefault<at.ms>();
+                WeltaZo.Integration.SpecialServiceCharge match = ((IEnumerable<WeltaZo.Integration.SpecialServiceCharge>)shipmentResults.iC).Where<WeltaZo.Integration.SpecialServiceCharge>((Func<WeltaZo.Integration.SpecialServiceCharge, bool>)(x => ssName.StartsWith(x.lk, StringComparison.InvariantCultureIgnoreCase))).FirstOrDefault<WeltaZo.Integration.SpecialServiceCharge>();
                 if (match != null)
                 {
                     match.mA = addToCurrentValue ? match.mA + price : price;
@@ -872,8 +872,8 @@ namespace bJQ
 
         private void ApplyDomesticCharges(
             bLE.bLC.RootResponse response,
-            at.mT shipmentResults,
-            at.mG packageResults)
+            WeltaZo.Integration.ShipmentAuditData shipmentResults,
+            WeltaZo.Integration.PackageAuditData packageResults)
         {
             foreach (bLE.bLC.ExtraService extraService in response.ExtraServices)
             {
@@ -912,8 +912,8 @@ namespace bJQ
 
         private void ApplyInternationalCharges(
             bLE.bLY.RootResponse response,
-            at.mT shipmentResults,
-            at.mG packageResults)
+            WeltaZo.Integration.ShipmentAuditData shipmentResults,
+            WeltaZo.Integration.PackageAuditData packageResults)
         {
             foreach (bLE.bLY.ExtraService extraService in response.ExtraServices)
             {
@@ -947,21 +947,21 @@ namespace bJQ
             PosAccountProperties properties)
         {
             List<bMb.bMi.CustomerReference> customerReferenceList = new List<bMb.bMi.CustomerReference>();
-            string reference1 = at.eW.gg(this.gC.ShipmentInfo, this.gE, properties.LabelRef1Field);
+            string reference1 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, properties.LabelRef1Field);
             if (!string.IsNullOrWhiteSpace(reference1))
                 customerReferenceList.Add(new bMb.bMi.CustomerReference()
                 {
                     ReferenceNumber = reference1,
                     PrintReferenceNumber = true
                 });
-            string reference2 = at.eW.gg(this.gC.ShipmentInfo, this.gE, properties.LabelRef2Field);
+            string reference2 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, properties.LabelRef2Field);
             if (!string.IsNullOrWhiteSpace(reference2))
                 customerReferenceList.Add(new bMb.bMi.CustomerReference()
                 {
                     ReferenceNumber = reference2,
                     PrintReferenceNumber = true
                 });
-            string reference3 = at.eW.gg(this.gC.ShipmentInfo, this.gE, properties.LabelRef3Field);
+            string reference3 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, properties.LabelRef3Field);
             if (!string.IsNullOrWhiteSpace(reference3))
                 customerReferenceList.Add(new bMb.bMi.CustomerReference()
                 {
@@ -984,19 +984,19 @@ namespace bJQ
             PosAccountProperties properties)
         {
             List<bMb.bMl.CustomerReference> customerReferenceList = new List<bMb.bMl.CustomerReference>();
-            string reference1 = at.eW.gg(this.gC.ShipmentInfo, this.gE, properties.LabelRef1Field);
+            string reference1 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, properties.LabelRef1Field);
             if (!string.IsNullOrWhiteSpace(reference1))
                 customerReferenceList.Add(new bMb.bMl.CustomerReference()
                 {
                     ReferenceNumber = reference1
                 });
-            string reference2 = at.eW.gg(this.gC.ShipmentInfo, this.gE, properties.LabelRef2Field);
+            string reference2 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, properties.LabelRef2Field);
             if (!string.IsNullOrWhiteSpace(reference2))
                 customerReferenceList.Add(new bMb.bMl.CustomerReference()
                 {
                     ReferenceNumber = reference2
                 });
-            string reference3 = at.eW.gg(this.gC.ShipmentInfo, this.gE, properties.LabelRef3Field);
+            string reference3 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, properties.LabelRef3Field);
             if (!string.IsNullOrWhiteSpace(reference3))
                 customerReferenceList.Add(new bMb.bMl.CustomerReference()
                 {
@@ -1062,7 +1062,7 @@ namespace bJQ
             if (label == null || label.Length == 0)
                 return;
             byte[] byteArray = Convert.FromBase64String(label);
-            using (zq.Be archive = new zq.Be())
+            using (zq.ShippingDocumentTBL archive = new zq.ShippingDocumentTBL())
             {
                 DateTime expirationDate = p.ShipDateTime.Date.AddDays(14.0);
                 archive.Bl(p.PackageIdentifier.SiteName, p.PackageIdentifier.OrderNumber, p.PackageIdentifier.ShipmentNumber, p.PackageIdentifier.PackageNumber, byteArray, labelType, expirationDate);
@@ -1074,7 +1074,7 @@ namespace bJQ
             // A Non-Machinable special service, matched ignoring case, forces NON_MACHINABLE;
             // otherwise the category comes from the label rules using service, weight and
             // dimensions.
-            if (((IEnumerable<at.au>)this.specialServices).Any<at.au>((Func<at.au, bool>)(x => string.Compare(x.ay, "Non-Machinable", true) == 0)))
+            if (((IEnumerable<App.Shipping.Support.ReferenceValue>)this.specialServices).Any<App.Shipping.Support.ReferenceValue>((Func<App.Shipping.Support.ReferenceValue, bool>)(x => string.Compare(x.ServiceName, "Non-Machinable", true) == 0)))
                 return "NON_MACHINABLE";
             return this.labelRules.byE(this.service.kq, this.service.kw, this.gE.ActualWeight, this.gE.Length, this.gE.Width, this.gE.Height);
         }

@@ -57,7 +57,7 @@ namespace bJR
 
 		private void CreateScanForm(Account account, string closeNumber)
 		{
-			var fromAddress = at.dD.dK.eA(account.SiteName).lA;
+			var fromAddress = at.dD.dK.eA(account.SiteName).SiteAddress;
 
 			// Loads the carrier-specific properties when they are absent; the cast below relies on
 			// this having filled them.
@@ -90,7 +90,7 @@ namespace bJR
 			{
 				// closeNumber must parse as an Int32 or Convert throws; the image arrives
 				// Base64-encoded and is stored as raw bytes.
-				carrierLabelStore.bi(account.SiteName, account.AccountNumber, Convert.ToInt32(closeNumber),
+				carrierLabelStore.Add(account.SiteName, account.AccountNumber, Convert.ToInt32(closeNumber),
 				response.Form, Convert.FromBase64String(response.SCANFormImage), documentExpiration);
 			}
 		}

@@ -80,7 +80,7 @@ namespace bJR
     public override PackageRate NT()
     {
       var site = at.dD.dK.eA(_siteName);
-      var account = site.mm(_carrierAbbreviation, _siteAccountName, _siteAccountNumber);
+      var account = site.GetAccountByIdentifier(_carrierAbbreviation, _siteAccountName, _siteAccountNumber);
       var posAccountProperties = account.AccountProperties.Item as PosAccountProperties;
       if (posAccountProperties == null)
       {
@@ -93,12 +93,12 @@ namespace bJR
       BaseRateResponse rateResponse;
       if (Hu.HD(_shipToCountry))
       {
-        var request = CreateDomesticBaseRateRequest(posAccountProperties, site.lA.PostalCode, _serviceMapping.kw);
+        var request = CreateDomesticBaseRateRequest(posAccountProperties, site.SiteAddress.PostalCode, _serviceMapping.kw);
         rateResponse = _serviceClient.byh<BaseRateResponse>(request, bKd.ServiceAction.DomesticBaseRate, false, posAccountProperties);
       }
       else
       {
-        var request = CreateInternationalBaseRateRequest(posAccountProperties, site.lA.PostalCode, _serviceMapping.kw, _shipToCountryCode);
+        var request = CreateInternationalBaseRateRequest(posAccountProperties, site.SiteAddress.PostalCode, _serviceMapping.kw, _shipToCountryCode);
         rateResponse = _serviceClient.byh<BaseRateResponse>(request, bKd.ServiceAction.InternationalRate, false, posAccountProperties);
       }
 
@@ -154,7 +154,7 @@ namespace bJR
         },
         NegRate = rateResponse.TotalBasePrice + extraServiceCharge,
         PubRate = rateResponse.TotalBasePrice + extraServiceCharge,
-        Zone = new Zone { ZoneNumber = at.eW.fr(rateResponse.Rates[0].Zone) },
+        Zone = new Zone { ZoneNumber = App.Shipping.Support.ShipmentHelpers.fr(rateResponse.Rates[0].Zone) },
         SiteName = _siteName,
         ShipDate = _shipDate,
         SiteServiceCode = _siteServiceCode,

@@ -4,10 +4,10 @@ using System.Linq;
 
 namespace bNP
 {
-    internal class PbiPackageBroker : at.gx
+    internal class PbiPackageBroker : WeltaZo.Core.Processing.PackageShipper
     {
         protected readonly bPO service;
-        protected readonly at.aR serviceOptions;
+        protected readonly App.Shipping.Support.ShipmentReferenceLookup serviceOptions;
 
         public PbiPackageBroker(
             WeltaZo.Core.Shipment shipment,
@@ -20,7 +20,7 @@ namespace bNP
             this.service = new bPO(gC.SiteName, rs.SiteServiceCode);
 
             // Service options are read from the shipment info and this package.
-            this.serviceOptions = new at.aR(gC.ShipmentInfo, gE);
+            this.serviceOptions = new App.Shipping.Support.ShipmentReferenceLookup(gC.ShipmentInfo, gE);
         }
 
         protected override WeltaZo.Integration.DataObjects.Rating.PackageRate ha()
@@ -50,7 +50,7 @@ namespace bNP
             return transaction.Og();
         }
 
-        protected override void gY(at.mT shipmentResults, at.mG packageResults)
+        protected override void gY(WeltaZo.Integration.ShipmentAuditData shipmentResults, WeltaZo.Integration.PackageAuditData packageResults)
         {
             var credentials = at.dD.dK.eA(this.gC.SiteName);
             var props = credentials.mm(
@@ -305,14 +305,14 @@ namespace bNP
                 opts.Add(new WeltaZo.Carriers.Pbi.Api.Ship.Request.ShipmentOption
                 {
                     Name = "PRINT_CUSTOM_MESSAGE_1",
-                    Value = this.EncodeLabelReference(at.eW.gg(this.gC.ShipmentInfo, this.gE, props.LabelRef1Field)),
+                    Value = this.EncodeLabelReference(App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, props.LabelRef1Field)),
                 });
 
                 // Print Custom Message 2
                 opts.Add(new WeltaZo.Carriers.Pbi.Api.Ship.Request.ShipmentOption
                 {
                     Name = "PRINT_CUSTOM_MESSAGE_2",
-                    Value = this.EncodeLabelReference(at.eW.gg(this.gC.ShipmentInfo, this.gE, props.LabelRef2Field)),
+                    Value = this.EncodeLabelReference(App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, props.LabelRef2Field)),
                 });
             }
 
@@ -366,7 +366,7 @@ namespace bNP
                         var phone = new WeltaZo.Carriers.Pbi.Api.Ship.Request.InputParameter
                         {
                             Name = "RECIPIENT_NOTIFICATION_PHONE",
-                            Value = at.eW.fe(inTransit.aG),
+                            Value = App.Shipping.Support.ShipmentHelpers.fe(inTransit.aG),
                         };
                         notificationParams.Add(phone);
                     }
@@ -404,7 +404,7 @@ namespace bNP
                             var phone = new WeltaZo.Carriers.Pbi.Api.Ship.Request.InputParameter
                             {
                                 Name = "RECIPIENT_NOTIFICATION_PHONE",
-                                Value = at.eW.fe(onDelivery.aG),
+                                Value = App.Shipping.Support.ShipmentHelpers.fe(onDelivery.aG),
                             };
                             notificationParams.Add(phone);
                         }
@@ -427,9 +427,9 @@ namespace bNP
             // Minimal validation is requested only for destinations that pass the country check
             // and whose state passes the state check, and never when ky is set. A null state is
             // tested as an empty string.
-            if (!this.service.ky && Fz.Hu.HG(gC.ShipmentInfo.ShipToAddress.CountryName))
+            if (!this.service.ky && RatingLookups.CountryLookup.HG(gC.ShipmentInfo.ShipToAddress.CountryName))
             {
-                if (Fz.Hu.dxw.dHF.dHM(gC.ShipmentInfo.ShipToAddress.State ?? string.Empty))
+                if (RatingLookups.CountryLookup.dxw.dHF.dHM(gC.ShipmentInfo.ShipToAddress.State ?? string.Empty))
                 {
                     // An empty setting counts the same as one starting with "Minimal". Any other
                     // setting sends no option, leaving the carrier's default validation in place.
@@ -625,7 +625,7 @@ namespace bNP
                 return AESExemptionLegend;
             }
 
-            if (Fz.Hu.HD(this.gC.ShipmentInfo.ShipToAddress.CountryName))
+            if (RatingLookups.CountryLookup.IsUsJurisdiction(this.gC.ShipmentInfo.ShipToAddress.CountryName))
             {
                 return "NOEEI 30.37(a)";
             }
@@ -812,12 +812,12 @@ namespace bNP
             {
                 // Names that pass the HD check are sent as "US" directly. An unknown or empty
                 // country is sent as an empty string, not null.
-                if (Fz.Hu.HD(country))
+                if (RatingLookups.CountryLookup.IsUsJurisdiction(country))
                 {
                     return "US";
                 }
 
-                var result = Fz.Hu.Hv(country);
+                var result = RatingLookups.CountryLookup.ResolveCountry(country);
                 if (result != null)
                 {
                     return result.IsoAlpha2;
@@ -867,17 +867,17 @@ namespace bNP
             // Each reference is added only when it is not blank, so the list can be empty. The
             // name is tied to its position, so an empty ref1 does not shift ref2 into
             // ReferenceNumber.
-            var ref1 = at.eW.gg(this.gC.ShipmentInfo, this.gE, properties.TransRef1Field);
+            var ref1 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, properties.TransRef1Field);
             if (!string.IsNullOrWhiteSpace(ref1))
             {
                 references.Add(new WeltaZo.Carriers.Pbi.Api.Ship.Request.Reference { Name = "ReferenceNumber", Value = ref1 });
             }
-            var ref2 = at.eW.gg(this.gC.ShipmentInfo, this.gE, properties.TransRef2Field);
+            var ref2 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, properties.TransRef2Field);
             if (!string.IsNullOrWhiteSpace(ref2))
             {
                 references.Add(new WeltaZo.Carriers.Pbi.Api.Ship.Request.Reference { Name = "AddlRef1", Value = ref2 });
             }
-            var ref3 = at.eW.gg(this.gC.ShipmentInfo, this.gE, properties.TransRef3Field);
+            var ref3 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, properties.TransRef3Field);
             if (!string.IsNullOrWhiteSpace(ref3))
             {
                 references.Add(new WeltaZo.Carriers.Pbi.Api.Ship.Request.Reference { Name = "AddlRef2", Value = ref3 });
@@ -1034,7 +1034,7 @@ namespace bNP
                 case WeltaZo.Integration.DataObjects.Management.CarrierServiceType.GroundAdvantage:
                     // Ground Advantage sends LTR for destinations that fail the HD check and
                     // LETTER otherwise.
-                    if (!Fz.Hu.HD(this.gC.ShipmentInfo.ShipToAddress.CountryName))
+                    if (!RatingLookups.CountryLookup.IsUsJurisdiction(this.gC.ShipmentInfo.ShipToAddress.CountryName))
                     {
                         return "LTR";
                     }
@@ -1234,7 +1234,7 @@ namespace bNP
                 return;
             }
 
-            using (var labelSvc = new zq.Be())
+            using (var labelSvc = new zq.ShippingDocumentTBL())
             {
                 // A saved label expires 14 days after the ship date. For example, a ship date of
                 // the 1st expires on the 15th.

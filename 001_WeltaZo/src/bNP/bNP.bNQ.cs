@@ -291,7 +291,7 @@ namespace bNP
             // The client is disposed as soon as the scan form bytes are returned.
             using (var client = new zq.Aa())
             {
-                return client.bh(summary.SiteName, summary.AccountNumber, at.eW.fr(summary.CloseNumber), bfo.bkZ.blc);
+                return client.bh(summary.SiteName, summary.AccountNumber, App.Shipping.Support.ShipmentHelpers.fr(summary.CloseNumber), bfo.bkZ.blc);
             }
         }
     }

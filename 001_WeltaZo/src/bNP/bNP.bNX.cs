@@ -20,7 +20,7 @@ namespace bNP
     {
         public override string cP(int subsetId, Account account)
         {
-            throw at.eW.gi(MessageKeys.Exceptions.Closing.ClosingSubsetNotSupported);
+            throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.Closing.ClosingSubsetNotSupported);
         }
 
         protected override void En(Account account, int closeNumber, DateTime closeDateTime)
@@ -100,7 +100,7 @@ namespace bNP
 
             try
             {
-                using (var client = new zq.Be())
+                using (var client = new zq.ShippingDocumentTBL())
                 {
                     client.Af(siteName);
                 }

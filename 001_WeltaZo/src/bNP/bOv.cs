@@ -12,7 +12,7 @@ using WeltaZo.Integration.Resources;
 
 namespace bNP
 {
-	internal class bOv : NE.PJ
+	internal class bOv : WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator
 	{
 		#region Declarations
 
@@ -133,7 +133,7 @@ namespace bNP
 				throw new RatingException(MessageManager.GetMessage(MessageKeys.Exceptions.Parameters.Required, "Account.AccountProperties.PbiAccountProperties"), MessageManager.GetMessageNumber(MessageKeys.Exceptions.Parameters.Required));
 			}
 
-			Country country = Fz.Hu.Hv(this.shipToCountry);
+			Country country = RatingLookups.CountryLookup.ResolveCountry(this.shipToCountry);
 			string carrier = GetCarrier();
 
 			RateRequest req = new RateRequest
@@ -223,7 +223,7 @@ namespace bNP
 				PubRate = Convert.ToDecimal(matchingRates.ElementAt(0).TotalCarrierCharge),
 				Zone = new Zone
 				{
-					ZoneNumber = at.eW.fr(matchingRates.ElementAt(0).DestinationZone)
+					ZoneNumber = App.Shipping.Support.ShipmentHelpers.fr(matchingRates.ElementAt(0).DestinationZone)
 				},
 				ServiceLevel = this.GetServiceLevel(matchingRates.ElementAt(0)),
 				SiteName = this.siteName,
@@ -426,7 +426,7 @@ namespace bNP
 			{
 				// Certified mail uses "LETTER" when HD returns true for the destination country
 				// and "LTR" otherwise.
-				return !Fz.Hu.HD(this.shipToCountry) ? "LTR" : "LETTER";
+				return !RatingLookups.CountryLookup.IsUsJurisdiction(this.shipToCountry) ? "LTR" : "LETTER";
 			}
 			
 			if (this.serviceInfo.ku == CarrierServiceType.SoftPack)
@@ -441,7 +441,7 @@ namespace bNP
 		protected int GetServiceLevel(Response.Rate rate)
 		{
 			// A missing delivery commitment gives 0 days.
-			return rate != null && rate.DeliveryCommitment != null ? at.eW.fr(rate.DeliveryCommitment.MaxEstimatedNumberOfDays) : 0;
+			return rate != null && rate.DeliveryCommitment != null ? App.Shipping.Support.ShipmentHelpers.fr(rate.DeliveryCommitment.MaxEstimatedNumberOfDays) : 0;
 		}
 
 		#endregion

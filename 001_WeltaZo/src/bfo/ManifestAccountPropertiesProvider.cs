@@ -5,7 +5,7 @@ namespace bfo
 {
     using at = DS;
 
-    internal class ManifestAccountPropertiesProvider : at.bg
+    internal class ManifestAccountPropertiesProvider : App.Shipping.Support.AccountManagerBase
     {
         public ManifestAccountPropertiesProvider()
         { }

@@ -24,7 +24,7 @@ namespace bfo
         /// </param>
         public override string cP(int subsetId, Account account)
         {
-            throw at.eW.gi(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Closing.ClosingSubsetNotSupported);
+            throw App.Shipping.Support.ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Closing.ClosingSubsetNotSupported);
         }
 
         /// <summary>
@@ -100,7 +100,7 @@ namespace bfo
 
             try
             {
-                using (zq.Be temp = new zq.Be())
+                using (zq.ShippingDocumentTBL temp = new zq.ShippingDocumentTBL())
                 {
                     temp.Af(siteName);
                 }

@@ -56,7 +56,7 @@ namespace bfo
         {
             using (zq.Aa proc = new zq.Aa())
             {
-                return proc.bh(summary.SiteName, summary.AccountNumber, at.eW.fr(summary.CloseNumber), bkZ.blc);
+                return proc.bh(summary.SiteName, summary.AccountNumber, App.Shipping.Support.ShipmentHelpers.fr(summary.CloseNumber), bkZ.blc);
             }
         }
         

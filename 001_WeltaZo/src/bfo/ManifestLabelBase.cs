@@ -27,7 +27,7 @@ namespace bfo
         protected IEnumerable<string> fromLines;
         protected IEnumerable<string> toLines;
 
-        private at.aR specialServices;
+        private App.Shipping.Support.ShipmentReferenceLookup specialServices;
         private readonly Shipment shipment;
         private readonly Package package;
         private readonly at.lu site;
@@ -45,11 +45,11 @@ namespace bfo
             {
                 PermitHolder = properties.PermitHolderName;
                 LabelRef1Text = properties.LabelRef1Text;
-                LabelRef1Value = at.eW.gg(shipment.ShipmentInfo, package, properties.LabelRef1Field);
+                LabelRef1Value = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, properties.LabelRef1Field);
                 LabelRef2Text = properties.LabelRef2Text;
-                LabelRef2Value = at.eW.gg(shipment.ShipmentInfo, package, properties.LabelRef2Field);
+                LabelRef2Value = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, properties.LabelRef2Field);
                 LabelRef3Text = properties.LabelRef3Text;
-                LabelRef3Value = at.eW.gg(shipment.ShipmentInfo, package, properties.LabelRef3Field);
+                LabelRef3Value = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, properties.LabelRef3Field);
             }
 
             var from = shipment.ShipmentInfo.ShipFromAddress;
@@ -89,7 +89,7 @@ namespace bfo
             // This banner is fixed, so it does not vary by service.
             TrackingNumberBanner = "USPS TRACKING # EP";
             TrackingNumber = package.ShipResult.TrackingNumber;
-            specialServices = new at.aR(shipment.ShipmentInfo, package);
+            specialServices = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, package);
         }
 
         public virtual string GetLabel()
@@ -390,7 +390,7 @@ namespace bfo
                 return string.Empty;
             }
             // The text is upper-cased and trimmed between the two eW helpers.
-            return at.eW.fO(at.eW.ff(text).ToUpper().Trim(), true);
+            return App.Shipping.Support.ShipmentHelpers.fO(App.Shipping.Support.ShipmentHelpers.ff(text).ToUpper().Trim(), true);
         }
     }
 }

@@ -5,25 +5,25 @@ using WeltaZo.Integration.Exceptions;
 
 namespace bfo
 {
-    internal class ManifestPackageRater : NE.PJ
+    internal class ManifestPackageRater : WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator
     {
         protected readonly string siteName;
         protected readonly AddressInfo shipFrom;
         protected readonly AddressInfo shipTo;
         protected readonly PackageInfo package;
         protected readonly DateTime shipDate;
-        protected readonly Fz.IC service;
+        protected readonly Fz.CarrierServiceInfo service;
         protected readonly string serviceCode;
         protected readonly bhT rateRequest;
         protected readonly bhi packageRequest;
         protected readonly PackageWeight packageWeight;
-        protected readonly LN.Mu shipWeightCalculator;
+        protected readonly WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator shipWeightCalculator;
 
-        public ManifestPackageRater(string siteName, string carrierAbbreviation, string serviceCode, AddressInfo shipFrom, AddressInfo shipTo, PackageInfo package, DateTime shipDate, LN.Mu shipWeightCalculator)
+        public ManifestPackageRater(string siteName, string carrierAbbreviation, string serviceCode, AddressInfo shipFrom, AddressInfo shipTo, PackageInfo package, DateTime shipDate, WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator shipWeightCalculator)
         {
             this.siteName = siteName;
             this.serviceCode = serviceCode;
-            service = Fz.IC.rU(siteName, serviceCode);
+            service = Fz.CarrierServiceInfo.GetCarrierService(siteName, serviceCode);
             this.shipFrom = shipFrom;
             this.shipTo = shipTo;
             this.package = package;

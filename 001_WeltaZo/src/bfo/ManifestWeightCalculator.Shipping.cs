@@ -8,11 +8,11 @@ namespace bfo
 
     /// <summary>
     ///   Calculate the shipping weight for a package.</summary>
-    internal class ManifestWeightCalculator : NE.PJ
+    internal class ManifestWeightCalculator : WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator
     {
         #region constructors
 
-        public ManifestWeightCalculator(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry, string originCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, DateTime shipDate, LN.Mu shipWeightCalculator, decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
+        public ManifestWeightCalculator(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry, string originCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, DateTime shipDate, WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator shipWeightCalculator, decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
         {
             this.siteName = siteName;
             this.siteServiceCode = siteServiceCode;
@@ -36,7 +36,7 @@ namespace bfo
             this.isResidential = isResidential;
             this.isSaturdayDelivery = isSaturdayDelivery;
 
-            carrierService = Fz.IC.rU(siteName, siteServiceCode);
+            carrierService = Fz.CarrierServiceInfo.GetCarrierService(siteName, siteServiceCode);
             // The package weight is computed once, here, from the actual weight and dimensions. OD
             // and the fallback rate both reuse this same value.
             packageWeight = shipWeightCalculator.Mv(shipDate, actualWeight, length, width, height, 0, new bool?(false));
@@ -162,13 +162,13 @@ namespace bfo
         protected readonly int width;
         protected readonly int height;
         protected readonly DateTime shipDate;
-        protected readonly LN.Mu shipWeightCalculator;
+        protected readonly WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator shipWeightCalculator;
         protected readonly PackageWeight packageWeight;
         protected readonly decimal declaredValue;
         protected readonly bool isResidential;
         protected readonly bool isSaturdayDelivery;
 
-        protected readonly Fz.IC carrierService;
+        protected readonly Fz.CarrierServiceInfo carrierService;
         protected readonly WeltaZo.Integration.DataObjects.Shipping.Address origin;
         protected readonly bhT carrierServiceInput;
         protected readonly bhi bundleInput;

@@ -328,7 +328,7 @@ namespace bfo
                 return;
 
             byte[] bytes = CombineLabels(label, continuationPage);
-            using (zq.Be dal = new zq.Be())
+            using (zq.ShippingDocumentTBL dal = new zq.ShippingDocumentTBL())
             {
                 DateTime? expiresOn = p.ShipDateTime.Date.AddDays(ExpireAfterDays);
                 dal.Bl(p.PackageIdentifier.SiteName, p.PackageIdentifier.OrderNumber, p.PackageIdentifier.ShipmentNumber, p.PackageIdentifier.PackageNumber, bytes, WeltaZo.Integration.DataObjects.Shipping.LabelType.EPL, expiresOn.Value);
@@ -400,7 +400,7 @@ namespace bfo
                     // --if PWT; release the package label
                     if (PwtServiceInfo.IsPwtShipment(shipment.ShipmentInfo))
                     {
-                        using (zq.Be dal = new zq.Be())
+                        using (zq.ShippingDocumentTBL dal = new zq.ShippingDocumentTBL())
                         {
                             dal.cL(package.PackageIdentifier.SiteName, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
                         }
@@ -465,7 +465,7 @@ namespace bfo
             if (PwtServiceInfo.IsPwtShipment(shipment.ShipmentInfo))
             {
                 //--retrieve the label from the local database
-                using (zq.Be dao = new zq.Be())
+                using (zq.ShippingDocumentTBL dao = new zq.ShippingDocumentTBL())
                 {
                     byte[] label = dao.Bf(shipment.SiteName, shipment.OrderNumber, shipment.ShipmentNumber, package.PackageIdentifier.PackageNumber);
                     if (label == null || label.Length == 0)

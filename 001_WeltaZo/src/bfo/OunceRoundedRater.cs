@@ -8,7 +8,7 @@ namespace bfo
         public OunceRoundedRater(string siteName, string siteServiceCode, string siteAccountNumber) : base(siteName, siteServiceCode, siteAccountNumber)
         {
         }
-        public OunceRoundedRater(Fz.IC info) : base(info)
+        public OunceRoundedRater(Fz.CarrierServiceInfo info) : base(info)
         {
         }
 

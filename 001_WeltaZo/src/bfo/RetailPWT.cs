@@ -87,7 +87,7 @@ namespace bfo
                 return true;
 
             //Handle domestic US shipping (currently a limitation with USPS)
-            Fz.Hu configurationProvider = Fz.Hu.dxw;
+            RatingLookups.CountryLookup configurationProvider = RatingLookups.CountryLookup.dxw;
             Fz.Hs countries = configurationProvider.dHF;
             // A null ship-to state reaches dHL unchanged; the PR and VI checks run only after dHL
             // accepts the state.

@@ -67,7 +67,7 @@ namespace bfo
 
             // Adult Signature Required is checked after Signature Confirmation, so when both
             // options are chosen the adult wording overwrites the plain signature wording.
-            at.aR aRResolver = new at.aR(shipment.ShipmentInfo, package);
+            App.Shipping.Support.ShipmentReferenceLookup aRResolver = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, package);
             if (aRResolver != null && aRResolver.aS("Signature Confirmation"))
             {
                 satAllocator.bgi = "USPS SIGNATURE TRACKING # EP";

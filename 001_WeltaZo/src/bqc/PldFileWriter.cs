@@ -101,14 +101,14 @@ namespace bqc
             {
                 if (row.Table.Columns.Contains(column.Key)) row[column.Key] = FormatPhone(row[column.Key].ToString(), column.Value);
             }
-            string[] items = Array.ConvertAll(row.ItemArray, value => at.eW.eY(value, true));
+            string[] items = Array.ConvertAll(row.ItemArray, value => App.Shipping.Support.ShipmentHelpers.eY(value, true));
             // Writes the columns from startIndex to the end; an empty delimiter gives fixed-width
             // output.
             writer.Write(string.Join(delimiter, items, startIndex, row.Table.Columns.Count - startIndex));
         }
         private static string FormatPhone(string value, int length)
         {
-            string phone = at.eW.fe(value);
+            string phone = App.Shipping.Support.ShipmentHelpers.fe(value);
             if (phone.Length == 0) return phone.PadRight(length);
 
             // A ten-digit number gets a leading 1, so "5551234567" becomes "15551234567" before

@@ -2,7 +2,7 @@ using WeltaZo.Integration.DataObjects.Management;
 
 namespace bqc
 {
-    internal class UmiAccountManager : at.bg
+    internal class UmiAccountManager : App.Shipping.Support.AccountManagerBase
     {
         /// <summary>
         /// The bn and bp overrides both call the same method.

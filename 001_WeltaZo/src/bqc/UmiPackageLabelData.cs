@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace bqc
 {
-    class UmiPackageLabelData : at.gx
+    class UmiPackageLabelData : WeltaZo.Core.Processing.PackageShipper
     {
         bqo serviceProperties;
         public UmiPackageLabelData(Shipment shipment, Package package)

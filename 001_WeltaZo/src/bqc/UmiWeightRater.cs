@@ -8,12 +8,12 @@ namespace bqc
     /// <summary>
     /// This class provides access to UMI service specific rating.
     /// </summary>
-    internal class UmiWeightRater : LN.Mw
+    internal class UmiWeightRater : LN.WeightCalculator
     {
         #region Private Members
 
         private readonly string accountNumber;
-        private readonly Fz.IC serviceInfo;
+        private readonly Fz.CarrierServiceInfo serviceInfo;
 
         #endregion
 
@@ -21,14 +21,14 @@ namespace bqc
 
         public UmiWeightRater(string siteName, string siteServiceCode, string siteAccountNumber) : base(siteName, siteServiceCode, siteAccountNumber)
         {
-            serviceInfo = Fz.IC.rU(siteName, siteServiceCode);
+            serviceInfo = Fz.CarrierServiceInfo.GetCarrierService(siteName, siteServiceCode);
             accountNumber = siteAccountNumber;
         }
 
         /// <summary>
         /// This constructor is used to create a new object instance.
         /// </summary>
-        public UmiWeightRater(Fz.IC info) : base(info)
+        public UmiWeightRater(Fz.CarrierServiceInfo info) : base(info)
         {
             serviceInfo = info;
         }

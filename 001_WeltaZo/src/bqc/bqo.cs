@@ -11,7 +11,7 @@ namespace bqc
     /// <summary>
     /// This class is used to wrap UMI supported services operations.
     /// </summary>
-    internal class UmiService : at.kh
+    internal class UmiService : at.ShippingService
     {
         #region Semi-Constant Variables
         private readonly System.Collections.Generic.Dictionary<string, UmiServiceMapping> serviceMap;
@@ -44,7 +44,7 @@ namespace bqc
         /// </summary>
         /// <param name="key"></param>
         /// <returns></returns>
-        private static Dictionary<string, UmiServiceMapping> LoadServiceMap(Fz.bB key)
+        private static Dictionary<string, UmiServiceMapping> LoadServiceMap(App.Shipping.Support.CacheKey key)
         {
             return bsp.aCR.bsx();
         }
@@ -158,7 +158,7 @@ namespace bqc
                 if (packageInfo.ActualWeight > PeakWeightThreshold)
                     names.Add(SpecialServiceNames.PeakSeasonWeight);
 
-                if (Fz.Hu.dxw.dHF.dHH(shipTo.State) == false)
+                if (RatingLookups.CountryLookup.dxw.dHF.dHH(shipTo.State) == false)
                     names.Add(SpecialServiceNames.PeakSeasonZone);
             }
 
@@ -493,7 +493,7 @@ namespace bqc
         #endregion
     }
 
-    internal class UmiServiceMapCacheKey : Fz.bB
+    internal class UmiServiceMapCacheKey : App.Shipping.Support.CacheKey
     {
         #region Constructor(s)
         public UmiServiceMapCacheKey() : base(new string[] { "Umi.Usps.ServiceMap" }) { }
@@ -572,7 +572,7 @@ namespace bqc
     /// <summary>
     /// This class provides access to UMI service rates.
     /// </summary>
-    internal class UmiSpecialServiceRater : at.iX
+    internal class UmiSpecialServiceRater : at.ShippingBindingDalsalorInformation
     {
         #region Constructor(s)
         /// <summary>
@@ -595,14 +595,14 @@ namespace bqc
             return result;
         }
 
-        protected override NE.RV jb(ServiceInfo serviceInfo, NE.Se specialServiceInfo, PackageRate rate, List<NE.Se> specialServiceInfoList)
+        protected override WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge jb(ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
         {
             var calculator = new bqn();
-            var peakRate = at.eW.gb(rate);
+            var peakRate = App.Shipping.Support.ShipmentHelpers.gb(rate);
 
             var umiService = new UmiService(serviceInfo.SiteName, serviceInfo.RequestedService);
 
-            foreach (NE.Se service in specialServiceInfoList)
+            foreach (WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo service in specialServiceInfoList)
             {
                 if (umiService.IsPeakSpecialService(service.lk))
                 {

@@ -2,10 +2,10 @@ using System;
 using System.Xml;
 using System.Web;
 using System.Collections.Generic;
-using NE = WeltaZo.Integration.DataObjects.Rating;
+using WeltaZo.Integration.DataObjects.Rating;
 using MM = WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Exceptions;
-using WeltaZo.Integration.Logging;
+using SpecialServiceInfo = WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo;
 
 namespace byk
 {
@@ -15,10 +15,10 @@ namespace byk
     /// </summary>
     internal class SpecialRateCalculator
     {
-        protected readonly NE.ServiceInfo serviceInfo;
-        protected readonly NE.SpecialServiceInfo specialServiceInfo;
-        protected readonly List<NE.SpecialServiceInfo> specialServiceList;
-        protected readonly NE.PackageRate rate;
+        protected readonly ServiceInfo serviceInfo;
+        protected readonly SpecialServiceInfo specialServiceInfo;
+        protected readonly List<SpecialServiceInfo> specialServiceList;
+        protected readonly PackageRate rate;
         protected readonly MM.Account account;
         protected readonly bool isCalculable = false;
 
@@ -29,7 +29,7 @@ namespace byk
         protected Dictionary<string, Type> extensions = new Dictionary<string, Type>(10, StringComparer.InvariantCultureIgnoreCase);
         protected readonly XmlDocument doc = new XmlDocument();
         
-        public SpecialRateCalculator(NE.ServiceInfo serviceInfo, NE.SpecialServiceInfo specialServiceInfo, NE.PackageRate rate, List<NE.SpecialServiceInfo> specialServiceInfoList)
+        public SpecialRateCalculator(ServiceInfo serviceInfo, SpecialServiceInfo specialServiceInfo, PackageRate rate, List<SpecialServiceInfo> specialServiceInfoList)
         {
             this.serviceInfo = serviceInfo;
             this.specialServiceInfo = specialServiceInfo;
@@ -39,9 +39,9 @@ namespace byk
             // The account is looked up only when an account identifier is given; otherwise it
             // stays null, and the calculators that take it must allow for null.
             if ((serviceInfo.AccountIdentifier != null))
-            { account = AccountManager.Current.GetSite(serviceInfo.SiteName).GetAccount(serviceInfo.RequestedService, serviceInfo.AccountIdentifier); }
+            { account = at.dD.dK.eA(serviceInfo.SiteName).GetAccount(serviceInfo.RequestedService, serviceInfo.AccountIdentifier); }
 
-            doc = SpecialServiceRates.GetRateDocument(rate.ShipDate);
+            doc = PosRateDataSource.GetPosRateExtensions(rate.ShipDate);
             // When no rate document exists for the ship date, the map stays empty and no service
             // can be priced.
             if (doc != null)
@@ -58,13 +58,13 @@ namespace byk
                 extensions.Add("delivery confirmation", typeof(DeliveryConfirmationCalculator));
                 extensions.Add("collect on delivery", typeof(CollectOnDeliveryCalculator));
                 extensions.Add("collect on delivery restricted delivery", typeof(CollectOnDeliveryRestrictedDeliveryCalculator));
-                extensions.Add("parcel airlift", typeof(ParcelAirliftCalculator));
-                extensions.Add("insurance", typeof(InsuranceCalculator));
-                extensions.Add("insurance restricted delivery", typeof(InsuranceRestrictedDeliveryCalculator));
+                extensions.Add("parcel airlift", typeof(ParcelAirliftSurcharge));
+                extensions.Add("insurance", typeof(InsuranceSurcharge));
+                extensions.Add("insurance restricted delivery", typeof(InsuranceRestrictedDeliverySurcharge));
             }
             // This decision is made once in the constructor and does not change for the life of
             // the object.
-            isCalculable = extensions.ContainsKey(this.specialServiceInfo.Name);
+            isCalculable = extensions.ContainsKey(this.specialServiceInfo.SpecialServiceName);
         }
 
         public bool CalculateRate
@@ -76,19 +76,19 @@ namespace byk
         /// The result is changed only when a price is found. If the calculator returns the
         /// sentinel, the result is left exactly as it was.
         /// </summary>
-        public void ApplyRate(NE.RateResult result)
+        public void ApplyRate(WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge result)
         {
             if (!this.CalculateRate)
             { return; }
 
-            decimal value = this.CreateCalculator(this.extensions[this.specialServiceInfo.Name]).Calculate(this.account, this.serviceInfo, this.specialServiceInfo, this.rate, this.specialServiceList);
+            decimal value = this.CreateCalculator(this.extensions[this.specialServiceInfo.SpecialServiceName]).Calculate(this.account, this.serviceInfo, this.specialServiceInfo, this.rate, this.specialServiceList);
             if (value == SpecialServiceRateCalculator.SpecialServicePrice)
             { return; }
 
             // The service price replaces both the rate and the total charge, rather than being
             // added to them.
-            result.Rate = value;
-            result.TotalCharge = value;
+            result.PublicCharge = value;
+            result.NegotiatedCharge = value;
         }
 
         /// <summary>
@@ -141,7 +141,7 @@ namespace byk
             if ((nodes != null) && (nodes.Count > 0))
             { this.doc = nodes[0]; }
         }
-        public abstract decimal Calculate(MM.Account account, NE.ServiceInfo serviceInfo, NE.SpecialServiceInfo specialServiceInfo, NE.PackageRate rate, List<NE.SpecialServiceInfo> specialServiceInfoList);
+        public abstract decimal Calculate(MM.Account account, ServiceInfo serviceInfo, SpecialServiceInfo specialServiceInfo, PackageRate rate, List<SpecialServiceInfo> specialServiceInfoList);
 
         /// <summary>
         /// Computes (amount × unitfactor − offset) × amountfactor. For example, amount 10,
@@ -167,26 +167,26 @@ namespace byk
             return false;
         }
 
-        protected static string GetServiceCode (NE.ServiceInfo info)
+        protected static string GetServiceCode (ServiceInfo info)
         {
-            DalsalorServiceCodeMap map = new DalsalorServiceCodeMap(info.SiteName, info.CarrierAbbreviation, info.RequestedService);
-            return map.ServiceCode;
+            PosServiceProperties map = new PosServiceProperties(info.SiteName, info.RequestedService);
+            return map.Abbreviation;
         }
 
-        protected static bool IsInternational (NE.ServiceInfo info)
+        protected static bool IsInternational (ServiceInfo info)
         {
-            DalsalorNationalServiceMap map = new DalsalorNationalServiceMap(info.SiteName, info.RequestedService);
+            PosServiceProperties map = new PosServiceProperties(info.SiteName, info.RequestedService);
             return map.IsInternational;
         }
 
         /// <summary>
         /// Name comparison ignores case, matching the way service names are looked up in the map.
         /// </summary>
-        protected static bool Contains(List<NE.SpecialServiceInfo> items, string name)
+        protected static bool Contains(List<SpecialServiceInfo> items, string name)
         {
-            return items.Exists((NE.SpecialServiceInfo item) =>
+            return items.Exists((SpecialServiceInfo item) =>
             {
-                return String.Compare(item.Name, name, true) == 0;
+                return String.Compare(item.SpecialServiceName, name, true) == 0;
             });
         }
 
@@ -194,11 +194,11 @@ namespace byk
         /// When several items share a name, the first one in list order is returned; null means
         /// there is no match.
         /// </summary>
-        protected static NE.SpecialServiceInfo FindItem(List<NE.SpecialServiceInfo> items, string name)
+        protected static SpecialServiceInfo FindItem(List<SpecialServiceInfo> items, string name)
         {   // Get return first item
-            List<NE.SpecialServiceInfo> temporaryList = items.FindAll((NE.SpecialServiceInfo item) =>
+            List<SpecialServiceInfo> temporaryList = items.FindAll((SpecialServiceInfo item) =>
             {
-                return String.Compare(item.Name, name, true) == 0;
+                return String.Compare(item.SpecialServiceName, name, true) == 0;
             });
 
             if (temporaryList.Count == 0)
@@ -219,8 +219,8 @@ namespace byk
         public SpecialHandlingCalculator(XmlDocument doc) : base(doc, "specialhandling")
         {}
 
-        public override decimal Calculate(MM.Account account, NE.ServiceInfo serviceInfo, NE.SpecialServiceInfo specialServiceInfo, 
-            NE.PackageRate rate, List<NE.SpecialServiceInfo> specialServiceInfoList)
+        public override decimal Calculate(MM.Account account, ServiceInfo serviceInfo, SpecialServiceInfo specialServiceInfo, 
+            PackageRate rate, List<SpecialServiceInfo> specialServiceInfoList)
         {
             if (doc == null)
                 return SpecialServiceRateCalculator.SpecialServicePrice;
@@ -261,8 +261,8 @@ namespace byk
         public OversizeCalculator(XmlDocument doc): base(doc, "oversize")
         {}
 
-        public override decimal Calculate(MM.Account account, NE.ServiceInfo serviceInfo, NE.SpecialServiceInfo specialServiceInfo, 
-            NE.PackageRate rate, List<NE.SpecialServiceInfo> specialServiceInfoList)
+        public override decimal Calculate(MM.Account account, ServiceInfo serviceInfo, SpecialServiceInfo specialServiceInfo, 
+            PackageRate rate, List<SpecialServiceInfo> specialServiceInfoList)
         {
             if (rate.Zone == null)
             { throw new CarrierModuleException("Zone is required for Oversize"); }
@@ -286,8 +286,8 @@ namespace byk
         public SignatureConfirmationCalculator(XmlDocument doc) : base(doc, "signatureconfirmation")
         {}
 
-        public override decimal Calculate(MM.Account account, NE.ServiceInfo serviceInfo, NE.SpecialServiceInfo specialServiceInfo, 
-            NE.PackageRate rate, List<NE.SpecialServiceInfo> specialServiceInfoList)
+        public override decimal Calculate(MM.Account account, ServiceInfo serviceInfo, SpecialServiceInfo specialServiceInfo, 
+            PackageRate rate, List<SpecialServiceInfo> specialServiceInfoList)
         {
             // Signature confirmation always looks up the electronic rates, whatever the account's
             // setting.
@@ -312,8 +312,8 @@ namespace byk
         public RegisteredMailCalculator(XmlDocument doc) : base(doc, "registeredmail")
         {}
 
-        public override decimal Calculate(MM.Account account, NE.ServiceInfo serviceInfo, NE.SpecialServiceInfo specialServiceInfo, 
-            NE.PackageRate rate, List<NE.SpecialServiceInfo> specialServiceInfoList)
+        public override decimal Calculate(MM.Account account, ServiceInfo serviceInfo, SpecialServiceInfo specialServiceInfo, 
+            PackageRate rate, List<SpecialServiceInfo> specialServiceInfoList)
         {
             if (doc == null)
                 return SpecialServiceRateCalculator.SpecialServicePrice;
@@ -358,8 +358,8 @@ namespace byk
         public RegisteredMailRestrictedCalculator(XmlDocument doc) : base(doc, "registeredmailrestricteddelivery")
         {}
 
-        public override decimal Calculate(MM.Account account, NE.ServiceInfo serviceInfo, NE.SpecialServiceInfo specialServiceInfo, 
-            NE.PackageRate rate, List<NE.SpecialServiceInfo> specialServiceInfoList)
+        public override decimal Calculate(MM.Account account, ServiceInfo serviceInfo, SpecialServiceInfo specialServiceInfo, 
+            PackageRate rate, List<SpecialServiceInfo> specialServiceInfoList)
         {
             if (doc == null)
             { return SpecialServiceRateCalculator.SpecialServicePrice; }
@@ -413,8 +413,8 @@ namespace byk
         public DeliveryConfirmationCalculator(XmlDocument doc) : base(doc, "deliveryconfirmation")
         {}
 
-        public override decimal Calculate(MM.Account account, NE.ServiceInfo serviceInfo, NE.SpecialServiceInfo specialServiceInfo, 
-            NE.PackageRate rate, List<NE.SpecialServiceInfo> specialServiceInfoList)
+        public override decimal Calculate(MM.Account account, ServiceInfo serviceInfo, SpecialServiceInfo specialServiceInfo, 
+            PackageRate rate, List<SpecialServiceInfo> specialServiceInfoList)
         {
             // Unlike signature confirmation, the electronic flag here comes from the account, and
             // a null account means non-electronic.
@@ -437,8 +437,8 @@ namespace byk
         public CollectOnDeliveryCalculator(XmlDocument doc) : base(doc, "collectondelivery")
         {}
 
-        public override decimal Calculate(MM.Account account, NE.ServiceInfo serviceInfo, NE.SpecialServiceInfo specialServiceInfo, 
-            NE.PackageRate rate, List<NE.SpecialServiceInfo> specialServiceInfoList)
+        public override decimal Calculate(MM.Account account, ServiceInfo serviceInfo, SpecialServiceInfo specialServiceInfo, 
+            PackageRate rate, List<SpecialServiceInfo> specialServiceInfoList)
         {
             if (doc == null)
                 return SpecialServiceRateCalculator.SpecialServicePrice;
@@ -447,7 +447,7 @@ namespace byk
             // Check the required item.
             if (SpecialServiceRateCalculator.Contains(specialServiceInfoList, "Collect on delivery"))
             {
-                NE.SpecialServiceInfo cod = SpecialServiceRateCalculator.FindItem(specialServiceInfoList, "Collect on delivery");
+                SpecialServiceInfo cod = SpecialServiceRateCalculator.FindItem(specialServiceInfoList, "Collect on delivery");
                 if (cod == null)
                     throw new CarrierModuleException("Unable to find Collect On Delivery information");
 
@@ -507,8 +507,8 @@ namespace byk
         public CollectOnDeliveryRestrictedDeliveryCalculator(XmlDocument doc) : base(doc, "collectondeliveryrestricteddelivery")
         {}
 
-        public override decimal Calculate(MM.Account account, NE.ServiceInfo serviceInfo, NE.SpecialServiceInfo specialServiceInfo, 
-            NE.PackageRate rate, List<NE.SpecialServiceInfo> specialServiceInfoList)
+        public override decimal Calculate(MM.Account account, ServiceInfo serviceInfo, SpecialServiceInfo specialServiceInfo, 
+            PackageRate rate, List<SpecialServiceInfo> specialServiceInfoList)
         {
             if (doc == null)
             { return SpecialServiceRateCalculator.SpecialServicePrice; }
@@ -518,7 +518,7 @@ namespace byk
             // Check if COD value is more than DeliveryRestricted value
             if (SpecialServiceRateCalculator.Contains(specialServiceInfoList, "Collect on Delivery Restricted Delivery"))
             {
-                NE.SpecialServiceInfo cod = SpecialServiceRateCalculator.FindItem(specialServiceInfoList, "Collect on Delivery Restricted Delivery");
+                SpecialServiceInfo cod = SpecialServiceRateCalculator.FindItem(specialServiceInfoList, "Collect on Delivery Restricted Delivery");
                 if (cod == null)
                     throw new CarrierModuleException("Unable to find Collect on Delivery Restricted Delivery information");
 

@@ -22,7 +22,7 @@ namespace byk
         {
             get
             {
-                return Ex.EK.EW();
+                return Ex.IdentifierGenerator.EW();
             }
         }
     }

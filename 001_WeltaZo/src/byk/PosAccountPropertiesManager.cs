@@ -7,24 +7,24 @@ namespace byk
     /// Stores and loads POS account settings through the shared account store; the two overrides bn
     /// and bp make the same call.
     /// </summary>
-    internal class PosAccountPropertiesManager : at.bg
+    internal class PosAccountPropertiesManager : App.Shipping.Support.AccountManagerBase
     {
-        protected override void bn(WeltaZo.Integration.DataObjects.Management.Account account)
+        protected override void SaveAccount(WeltaZo.Integration.DataObjects.Management.Account account)
         {
             bJH.YS.bJJ(account);
         }
 
-        protected override void bq(WeltaZo.Integration.DataObjects.Management.Account account)
+        protected override void DeleteAccount(WeltaZo.Integration.DataObjects.Management.Account account)
         {
             bJH.YS.bJM(account);
         }
 
-        protected override object bo(WeltaZo.Integration.DataObjects.Management.Account account)
+        protected override object CreateProperties(WeltaZo.Integration.DataObjects.Management.Account account)
         {
             return bJH.YS.bJI(account);
         }
 
-        protected override void bp(WeltaZo.Integration.DataObjects.Management.Account account)
+        protected override void UpdateAccount(WeltaZo.Integration.DataObjects.Management.Account account)
         {
             bJH.YS.bJJ(account);
         }

@@ -8,6 +8,7 @@ using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.Exceptions;
 using at;
+using WeltaZo.Data;
 
 namespace byk
 {
@@ -48,11 +49,11 @@ namespace byk
                          "from rstSiteAccounts " +
                          "inner join rstSiteAccountPos on SiteAccountId = SiteAccount_Id and AccountNumber = ?";
 
-            CO parameters = new CO();
+            StatementParameters parameters = new StatementParameters();
             // The single "?" placeholder takes the account number.
-            parameters.bi("@UpdateAccountNumber", pc.AccountNumber);
+            parameters.Add("@UpdateAccountNumber", pc.AccountNumber);
 
-            using (IDataReader reader = BY.Cn(DataSources.WeltaZo, sql, parameters))
+            using (IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, sql, parameters))
             {
                 if (reader.Read())
                 {

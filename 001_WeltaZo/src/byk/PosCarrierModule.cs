@@ -2,72 +2,66 @@ using System;
 using System.Text;
 using System.IO.Compression;
 using WeltaZo.Core;
-using WeltaZo.Core.Management;
-using WeltaZo.Core.Rating;
-using WeltaZo.Core.Rating.SpecialServices;
-using WeltaZo.Core.Reporting;
-using WeltaZo.Core.Reporting.Generators;
-using WeltaZo.Core.Reporting.Interfaces;
-using WeltaZo.Core.Shipping;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
-using WeltaZo.Integration.Handlers.Ajax;
 using Newtonsoft.Json;
+using Shipment = WeltaZo.Core.Shipment;
+using AccountIdentifier = WeltaZo.Integration.DataObjects.Shipping.AccountIdentifier;
 namespace byk
 {
     /// <summary>
     /// Carrier module that creates the POS rating, label, tracking and account services.
     /// </summary>
-    internal class PosCarrierModule : at.dq
+    internal class PosCarrierModule : ShippingServices.CarrierModule
     {
-        public override at.db dn()
+        public override ShippingServices.CloseProcessor GetCloseProcessor()
         {
-            return new bAv();
+            return new PosCloseManager();
         }
 
-        public override at.df cS()
+        public override App.Shipping.Support.AccountManagerBase GetAccountRepository()
         {
-            return new bzz();
+            return new PosAccountPropertiesManager();
         }
 
-        public override at.dc @do()
+        public override ShippingServices.CloseTransmitter GetCloseTransmitter()
         {
-            return new bzA(this.bK);
+            return new bzA(this.CarrierName);
         }
 
         /// <summary>
         /// The tracking object depends on how the shipment's account is classified.
         /// </summary>
-        public override at.gw dk(Shipment shipment, Package package)
+        public override ShippingServices.PackageShipper GetPackageShipper(Shipment shipment, Package package)
         {
-            if (bJc.bJe(shipment))
+            if (PosHelper.UsesApi2Configuration(shipment))
             {
                 return new bJQ.bKD(shipment, package);
             }
             return new bGq(shipment, package);
         }
 
-        public override at.hj dm()
+        public override ShippingServices.PackageProcessor GetPackageProcessor()
         {
             return new bJQ.bJP();
         }
 
-        public override PackageLabel cY(Shipment shipment, Package package, LabelType labelType)
+        public override PackageLabel GetPackageLabel(Shipment shipment, Package package, LabelType labelType)
         {
             // For this kind of shipment the label is not requested again; the stored label data is
             // read back.
-            if (bJc.bJe(shipment))
+            if (PosHelper.UsesApi2Configuration(shipment))
             {
-                using (zq.Be uspsLabelData = new zq.Be())
+                using (zq.ShippingDocumentTBL uspsLabelData = new zq.ShippingDocumentTBL())
                 {
-                    zq.AV labelDetails = uspsLabelData.Bg(shipment.SiteName, shipment.OrderNumber, shipment.ShipmentNumber, package.PackageIdentifier.PackageNumber);
+                    zq.ShippingDocument labelDetails = uspsLabelData.getDocumentEx(shipment.SiteName, shipment.OrderNumber, shipment.ShipmentNumber, package.PackageIdentifier.PackageNumber);
                     // A missing record and an empty label byte array are both treated as "no
                     // label".
-                    if (labelDetails == null || labelDetails.zM == null || labelDetails.zM.Length == 0)
+                    if (labelDetails == null || labelDetails.CompleteDocument == null || labelDetails.CompleteDocument.Length == 0)
                     {
-                        DateTime? curfewTime = uspsLabelData.Bh(package.PackageIdentifier.SiteName, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
+                        DateTime? curfewTime = uspsLabelData.getDocumentExpiresAtTime(package.PackageIdentifier.SiteName, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
                         // If the curfew time has already passed, the error reports the expiry;
                         // otherwise, including when there is no curfew, it reports "not found".
                         if (curfewTime.HasValue == true)
@@ -86,40 +80,40 @@ namespace byk
                     }
                     PackageLabel existingPackageLabel = new PackageLabel()
                     {
-                        Encoding = labelDetails.AF == 8 ? LabelEncoding.Gif : LabelEncoding.Binary,
-                        Label = labelDetails.zM,
-                        LabelType = labelDetails.AF == 8 ? LabelType.Extended : LabelType.Normal,
+                        Encoding = labelDetails.ShippingDocumentTypeId == 8 ? LabelEncoding.Gif : LabelEncoding.Binary,
+                        Label = labelDetails.CompleteDocument,
+                        LabelType = labelDetails.ShippingDocumentTypeId == 8 ? LabelType.Extended : LabelType.Normal,
                         Package = package,
                         PackageIdentifier = package.PackageIdentifier
                     };
                     return existingPackageLabel;
                 }
             }
-            else if (bJc.bJd(shipment))
+            else if (PosHelper.UsesAccountTrackingNumbers(shipment))
             {
                 byQ bUsendLabelRequest = new byQ(shipment, package);
-                return this.dv(package.PackageIdentifier, bUsendLabelRequest.Wp());
+                return this.CreatePackageLabel(package.PackageIdentifier, bUsendLabelRequest.Wp());
             }
             // Any shipment that matches neither check uses this request, and it is the only path
             // that takes the requested label type into account.
             bFi bIsconLabelRequest = new bFi(shipment, package, labelType);
-            return this.dv(package.PackageIdentifier, bIsconLabelRequest.ToString());
+            return this.CreatePackageLabel(package.PackageIdentifier, bIsconLabelRequest.ToString());
         }
 
         public override qg.rh cT(qg.qZ context)
         {
-            return new bJg.bJf(context);
+            return new Pos.Domain.Services.Validation.USPSShipmentValidationRules(context);
         }
 
         /// <summary>
         /// Checks account connectivity. It does nothing when the message type or key is empty.
         /// </summary>
-        public override void cX(AccountIdentifier account, string messageType, string messageKey)
+        public override void AcknowledgeAccountMessage(AccountIdentifier account, string messageType, string messageKey)
         {
             if (string.IsNullOrEmpty(messageType) || string.IsNullOrEmpty(messageKey))
                 return;
 
-            bzz.Vf(account);
+            PosAccountPropertiesManager.GetAccountProperties(account);
 
             // The message type is compared without regard to case.
             if (string.Compare(messageType, "PingPdx", true) == 0)
@@ -131,16 +125,16 @@ namespace byk
                 {
                     // Only a case-insensitive match on "Test" selects the test pool; any other
                     // non-empty mode uses Production.
-                    bJj.bJi bUspsPdxSocketConnectionPool = new bJj.bJi(string.Compare(socketPoolName, UspsPdxMode.Test.ToString(), true) == 0 ? UspsPdxMode.Test : UspsPdxMode.Production);
+                    Pos.Domain.Services.Notification.PdxNotificationDataClient bUspsPdxSocketConnectionPool = new Pos.Domain.Services.Notification.PdxNotificationDataClient(string.Compare(socketPoolName, UspsPdxMode.Test.ToString(), true) == 0 ? UspsPdxMode.Test : UspsPdxMode.Production);
 
-                    bJj.bJB bConnectionResult = bUspsPdxSocketConnectionPool.bJw();
+                    Pos.Domain.Services.Notification.ConnectionStatus bConnectionResult = bUspsPdxSocketConnectionPool.GetConnectionStatusToPdxManifestUrl();
                     // Only the two failure results raise an exception; any other result returns
                     // normally.
-                    if (bConnectionResult == bJj.bJB.bJD)
+                    if (bConnectionResult == Pos.Domain.Services.Notification.ConnectionStatus.Unauthorised)
                     {
                         throw new CarrierModuleException("Invalid credentials");
                     }
-                    else if (bConnectionResult == bJj.bJB.bJE)
+                    else if (bConnectionResult == Pos.Domain.Services.Notification.ConnectionStatus.ConnectionFailed)
                     {
                         throw new CarrierModuleException("Connection failed");
                     }

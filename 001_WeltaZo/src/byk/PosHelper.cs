@@ -5,9 +5,9 @@ using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Management;
 using NE;
 
-using at.dD;
-
 using qg;
+using Shipment = WeltaZo.Core.Shipment;
+using AccountIdentifier = WeltaZo.Integration.DataObjects.Rating.AccountIdentifier;
 
 namespace byk
 {
@@ -97,7 +97,7 @@ namespace byk
         {
             // Looks the account up through its site. When the account has no properties,
             // bJH.YS.bJI supplies them.
-            Account account = dK.eA(shipment.SiteName).mh(shipment.ShipmentInfo.SiteAccount);
+            Account account = at.dD.dK.eA(shipment.SiteName).GetAccount(shipment.ShipmentInfo.SiteAccount);
             if (account.AccountProperties == null || account.AccountProperties.Item == null)
                 return bJH.YS.bJI(account);
 
@@ -114,7 +114,7 @@ namespace byk
                 return account.AccountProperties.Item as PosAccountProperties;
             }
 
-            Account cachedAccount = dK.eA(account.SiteName).mh(account);
+            Account cachedAccount = at.dD.dK.eA(account.SiteName).GetAccount(account);
             if (cachedAccount.AccountProperties == null || cachedAccount.AccountProperties.Item == null)
                 return bJH.YS.bJI(account);
 
@@ -123,12 +123,12 @@ namespace byk
 
         public static PosAccountProperties GetPosAccountProperties(string sitename, string carrierAbbreviation, string siteAccountName, string siteAccountNumber)
         {
-            return GetPosAccountProperties(dK.eA(sitename).mm(carrierAbbreviation, siteAccountName, siteAccountNumber));
+            return GetPosAccountProperties(at.dD.dK.eA(sitename).GetAccountByIdentifier(carrierAbbreviation, siteAccountName, siteAccountNumber));
         }
 
         public static PosAccountProperties GetPosAccountProperties(AccountIdentifier accountIdentifier)
         {
-            return GetPosAccountProperties(dK.eA(accountIdentifier.SiteName).mm(accountIdentifier.CarrierAbbreviation, accountIdentifier.SiteAccountName, accountIdentifier.SiteAccountNumber));
+            return GetPosAccountProperties(at.dD.dK.eA(accountIdentifier.SiteName).GetAccountByIdentifier(accountIdentifier.CarrierAbbreviation, accountIdentifier.SiteAccountName, accountIdentifier.SiteAccountNumber));
         }
 
         public static PosAccountProperties GetPosAccountProperties(qZ context)
@@ -136,7 +136,7 @@ namespace byk
             // A null context, or one without shipment data or a site account, gives null.
             if( context != null && context.gC != null && context.gC.SiteAccount != null )
             {
-                Account account = dK.eA(context.gC.ShipmentIdentifier.SiteName).mh(context.gC.SiteAccount);
+                Account account = at.dD.dK.eA(context.gC.ShipmentIdentifier.SiteName).GetAccount(context.gC.SiteAccount);
                 if (account.AccountProperties == null || account.AccountProperties.Item == null)
                     return bJH.YS.bJI(account);
 

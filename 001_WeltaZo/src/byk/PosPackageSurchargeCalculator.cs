@@ -6,8 +6,6 @@ using System.Net.Http;
 using WeltaZo.Core;
 using WeltaZo.Core.Rating;
 using WeltaZo.Core.Rating.Rates;
-using WeltaZo.Core.Rating.SpecialServices;
-using WeltaZo.Core.Rating.ZoneCharts;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
@@ -21,7 +19,7 @@ namespace byk
     /// </summary>
     internal class PosPackageSurchargeCalculator:NE.Qn
     {
-        public PosPackageSurchargeCalculator(ServiceInfo serviceInfo, PackageInfo packageInfo, AddressInfo shipFrom, AddressInfo shipTo, List<NE.Se> specialServiceInfoList, PackageSurchargeScope scope):base(serviceInfo, packageInfo, shipFrom, shipTo, specialServiceInfoList, scope)
+        public PosPackageSurchargeCalculator(ServiceInfo serviceInfo, PackageInfo packageInfo, AddressInfo shipFrom, AddressInfo shipTo, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList, PackageSurchargeScope scope):base(serviceInfo, packageInfo, shipFrom, shipTo, specialServiceInfoList, scope)
 		{
 		}
 
@@ -29,39 +27,39 @@ namespace byk
         /// Returns null, not an empty list, when no surcharge applies or the scope is neither
         /// NonTransportationCharge nor Default.
         /// </summary>
-        public override List<NE.Se> Ql(DateTime shipDate)
+        public override List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> GetSpecialServices(DateTime shipDate)
         {
             if (Qp == PackageSurchargeScope.NonTransportationCharge || Qp == PackageSurchargeScope.Default)
             {
-                List<NE.Se> list = new List<NE.Se>();
+                List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> list = new List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo>();
                 // Length 2 and length 1 test disjoint ranges (over 30, and over 22 up to 30), so
                 // at most one of these two surcharges is added.
                 if (PosServiceProperties.DimensionRules.IsNonStandardLength2(Qj))
                 {
-                    SpecialService specialService = at.mB.kA(MT.SiteName, MT.CarrierAbbreviation, MT.RequestedService, PosServiceProperties.SpecialServiceNames.NonStandardLength2);
+                    SpecialService specialService = new at.ShippingService(MT.SiteName, MT.CarrierAbbreviation, MT.RequestedService).GetSpecialServiceByName(PosServiceProperties.SpecialServiceNames.NonStandardLength2);
                     // A surcharge is skipped silently when the special service is not set up for
                     // this site, carrier and requested service.
                     if (specialService != null)
                     {
-                        NE.Se item = Qq(specialService);
+                        WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo item = Qq(specialService);
                         list.Add(item);
                     }
                 }
                 if (PosServiceProperties.DimensionRules.IsNonStandardLength1(Qj))
                 {
-                    SpecialService specialService = at.mB.kA(MT.SiteName, MT.CarrierAbbreviation, MT.RequestedService, PosServiceProperties.SpecialServiceNames.NonStandardLength1);
+                    SpecialService specialService = new at.ShippingService(MT.SiteName, MT.CarrierAbbreviation, MT.RequestedService).GetSpecialServiceByName(PosServiceProperties.SpecialServiceNames.NonStandardLength1);
                     if (specialService != null)
                     {
-                        NE.Se item = Qq(specialService);
+                        WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo item = Qq(specialService);
                         list.Add(item);
                     }
                 }
                 if (PosServiceProperties.DimensionRules.IsNonStandardVolume(Qj))
                 {
-                    SpecialService specialService = at.mB.kA(MT.SiteName, MT.CarrierAbbreviation, MT.RequestedService, PosServiceProperties.SpecialServiceNames.NonStandardVolume);
+                    SpecialService specialService = new at.ShippingService(MT.SiteName, MT.CarrierAbbreviation, MT.RequestedService).GetSpecialServiceByName(PosServiceProperties.SpecialServiceNames.NonStandardVolume);
                     if (specialService != null)
                     {
-                        NE.Se item = Qq(specialService);
+                        WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo item = Qq(specialService);
                         list.Add(item);
                     }
                 }
@@ -69,10 +67,10 @@ namespace byk
                 // only some services can get this surcharge.
                 if (PosServiceProperties.DimensionRules.IsOversize(MT, Qj))
                 {
-                    SpecialService specialService = at.mB.kA(MT.SiteName, MT.CarrierAbbreviation, MT.RequestedService, PosServiceProperties.SpecialServiceNames.Oversize);
+                    SpecialService specialService = new at.ShippingService(MT.SiteName, MT.CarrierAbbreviation, MT.RequestedService).GetSpecialServiceByName(PosServiceProperties.SpecialServiceNames.Oversize);
                     if (specialService != null)
                     {
-                        NE.Se item = Qq(specialService);
+                        WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo item = Qq(specialService);
                         list.Add(item);
                     }
                 }

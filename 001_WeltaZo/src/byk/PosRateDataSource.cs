@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using WeltaZo.Data;
 
 using Fz;
 using Bx;
@@ -43,10 +44,10 @@ namespace byk
                 throw new Exception("Invalid cache key for POS Rate Extension");
             }
 
-            using (DI dataProxy = new DI(DataSources.WeltaZo))
+            using (Bx.DatabaseClient dataProxy = new Bx.DatabaseClient(DataSources.WeltaZo))
             {
-                CO parameters = new CO();
-                parameters.bi("@shipDate", cacheKey.ShipDate);
+                StatementParameters parameters = new StatementParameters();
+                parameters.Add("@shipDate", cacheKey.ShipDate);
 
                 // A null ExpirationDate means the record is open-ended. If several records cover
                 // the date, the first row read is used.

@@ -5,42 +5,42 @@ using WeltaZo.Integration.Exceptions;
 
 namespace byk
 {
-    internal class PosSpecialServiceRateCalculator : NE.RA
+    internal class PosSpecialServiceRateCalculator : WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceWorker
     {
-        public PosSpecialServiceRateCalculator(ServiceInfo serviceInfo, NE.Se specialServiceInfo, PackageRate rate, List<NE.Se> specialServiceInfoList) : base(serviceInfo, specialServiceInfo, rate, specialServiceInfoList) { }
+        public PosSpecialServiceRateCalculator(ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList) : base(serviceInfo, specialServiceInfo, rate, specialServiceInfoList) { }
 
         /// <summary>
-        /// Returns the base result, or a result filled by the bIa handler when that handler
+        /// Returns the base result, or a result filled by the SpecialRateCalculator handler when that handler
         /// applies.
         /// </summary>
-        public override NE.RV Og()
+        public override WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge GetRate()
         {
-            NE.RV result = new NE.RV(RC.lk);
+            WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge result = new WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge(SpecialServiceInfo.SpecialServiceName);
             
             // From this ship date on, Registered mail without Insurance goes straight to the base
-            // calculation and never reaches the bIa handler.
-            if (RF.ShipDate >= DateTime.Parse("1/22/2012"))
+            // calculation and never reaches the SpecialRateCalculator handler.
+            if (PackageRate.ShipDate >= DateTime.Parse("1/22/2012"))
             {
-                if (RC.lk.Equals("Registered", StringComparison.InvariantCultureIgnoreCase) || RC.lk.Equals("Registered Mail", StringComparison.InvariantCultureIgnoreCase))
+                if (SpecialServiceInfo.SpecialServiceName.Equals("Registered", StringComparison.InvariantCultureIgnoreCase) || SpecialServiceInfo.SpecialServiceName.Equals("Registered Mail", StringComparison.InvariantCultureIgnoreCase))
                 {
                     // Detect the insurance service. If absent use the base calculation.
-                    if (!RD.Exists(x => x.lk.Equals("Insurance", StringComparison.InvariantCultureIgnoreCase)))
+                    if (!SpecialServiceInfoList.Exists(x => x.SpecialServiceName.Equals("Insurance", StringComparison.InvariantCultureIgnoreCase)))
                     {
-                        return base.Og();
+                        return base.GetRate();
                     }
                 }
             }
 
             // Now fallback to default.
-            var hfHandler = new bIa(base.RB, base.RC, base.RF, base.RD);
-            // The bIa result is used only when bIe is set. Otherwise the base calculation runs.
-            if (hfHandler.bIe)
+            var hfHandler = new SpecialRateCalculator(base.ServiceInfo, base.SpecialServiceInfo, base.PackageRate, base.SpecialServiceInfoList);
+            // The SpecialRateCalculator result is used only when CalculateRate is set. Otherwise the base calculation runs.
+            if (hfHandler.CalculateRate)
             {
-                hfHandler.bIf(result);
+                hfHandler.ApplyRate(result);
                 return result;
             }
 
-            return base.Og();
+            return base.GetRate();
         }
     }
 }

@@ -11,7 +11,7 @@ namespace byk
         {
             get
             {
-                return Ex.EK.ER(FormattedLength);
+                return Ex.IdentifierGenerator.ER(FormattedLength);
             }
         }
 
@@ -19,7 +19,7 @@ namespace byk
         {
             get
             {
-                return Ex.EK.EW();
+                return Ex.IdentifierGenerator.EW();
             }
         }
     }

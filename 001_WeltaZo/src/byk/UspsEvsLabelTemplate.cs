@@ -35,7 +35,7 @@ namespace byk
         protected IEnumerable<string> FromLines;
         protected IEnumerable<string> ToLines;
         protected IEnumerable<string> Endorsements;
-        protected at.aR ExtraServices;
+        protected App.Shipping.Support.ShipmentReferenceLookup ExtraServices;
 
         protected readonly bGu Service;
         protected readonly Shipment ShipmentData;
@@ -53,7 +53,7 @@ namespace byk
 
             this.Service = new bGu(shipment.ShipmentInfo.ShipmentIdentifier.SiteName, shipment.ShipmentInfo.ShipResult.ShippingService.SiteServiceCode);
 
-            this.ExtraServices = new at.aR(shipment.ShipmentInfo, package);
+            this.ExtraServices = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, package);
 
             // The tracking number must be set before SetServiceTypeInfo, and both before the
             // endorsements, because the waiver banner reads ServiceTypeInfo.
@@ -102,17 +102,17 @@ namespace byk
 
             // Reference lines and the permit holder are filled only when the account properties
             // are of the POS type; otherwise they stay null and their placeholders become empty.
-            var posAccountProperties = at.dD.dK.eA(shipment.SiteName).mh(shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as WeltaZo.Integration.DataObjects.Management.PosAccountProperties;
+            var posAccountProperties = at.dD.dK.eA(shipment.SiteName).GetAccount(shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as WeltaZo.Integration.DataObjects.Management.PosAccountProperties;
             if (posAccountProperties != null)
             {
                 this.LabelRef1Text = posAccountProperties.LabelRef1Text;
-                this.LabelRef1Field = at.eW.gg(shipment.ShipmentInfo, package, posAccountProperties.LabelRef1Field);
+                this.LabelRef1Field = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, posAccountProperties.LabelRef1Field);
 
                 this.LabelRef2Text = posAccountProperties.LabelRef2Text;
-                this.LabelRef2Field = at.eW.gg(shipment.ShipmentInfo, package, posAccountProperties.LabelRef2Field);
+                this.LabelRef2Field = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, posAccountProperties.LabelRef2Field);
 
                 this.LabelRef3Text = posAccountProperties.LabelRef3Text;
-                this.LabelRef3Field = at.eW.gg(shipment.ShipmentInfo, package, posAccountProperties.LabelRef3Field);
+                this.LabelRef3Field = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, posAccountProperties.LabelRef3Field);
 
                 this.PermitHolder = posAccountProperties.PermitCompany;
             }
@@ -515,7 +515,7 @@ namespace byk
                 }
             }
 
-            var ma = bHb.aU(this.Service.kw, this.ExtraServices, this.PackageData.ActualWeight);
+            var ma = ServiceCodes.ServiceCodeMapper.MapServiceCode(this.Service.kw, this.ExtraServices, this.PackageData.ActualWeight);
 
             ServiceTypeInfo = bHj.bHk(ma);
         }
@@ -561,7 +561,7 @@ namespace byk
 
                     foreach (var w in winServiceBanners)
                     {
-                        if (this.ExtraServices.aS(w))
+                        if (this.ExtraServices.ContainsName(w))
                         {
                             return w.ToUpper();
                         }
@@ -588,7 +588,7 @@ namespace byk
 
                     foreach (var w in winSignatureRequired)
                     {
-                        if (this.ExtraServices.aS(w))
+                        if (this.ExtraServices.ContainsName(w))
                         {
                             return "SIGNATURE REQUIRED";
                         }
@@ -603,7 +603,7 @@ namespace byk
         {
             get
             {
-                if (this.Service.bGJ && this.ExtraServices != null && this.ExtraServices.aS("Waiver of Signature"))
+                if (this.Service.bGJ && this.ExtraServices != null && this.ExtraServices.ContainsName("Waiver of Signature"))
                 {
                     return "WAIVER OF SIGNATURE";
                 }
@@ -626,7 +626,7 @@ namespace byk
         {
             get
             {
-                if (this.Service.bGJ && this.ExtraServices != null && this.ExtraServices.aS("No Weekend/Holiday Delivery"))
+                if (this.Service.bGJ && this.ExtraServices != null && this.ExtraServices.ContainsName("No Weekend/Holiday Delivery"))
                 {
                     return "NO SUNDAY/HOLIDAY DELIVERY";
                 }
@@ -639,7 +639,7 @@ namespace byk
         {
             get
             {
-                if (this.Service.bGJ && this.ExtraServices != null && this.ExtraServices.aS("10:30 AM Delivery"))
+                if (this.Service.bGJ && this.ExtraServices != null && this.ExtraServices.ContainsName("10:30 AM Delivery"))
                 {
                     return "SCHEDULED DELIVERY 10:30 AM";
                 }
@@ -782,14 +782,14 @@ namespace byk
                 return string.Empty;
             }
 
-            return at.eW.fO(at.eW.ff(text), true);
+            return App.Shipping.Support.ShipmentHelpers.fO(App.Shipping.Support.ShipmentHelpers.ff(text), true);
         }
 
         protected bool IsHazmat
         {
             get
             {
-                return this.ExtraServices != null && this.ExtraServices.aS("Content - Hazmat");
+                return this.ExtraServices != null && this.ExtraServices.ContainsName("Content - Hazmat");
             }
         }
 

@@ -61,7 +61,7 @@ namespace byk
         {
             // The site account must carry POS account properties; the permit, entry and reference
             // fields below all depend on them.
-            PosAccountProperties properties = at.dD.dK.eA(shipment.SiteName).mh(shipment.ShipmentInfo.SiteAccount)
+            PosAccountProperties properties = at.dD.dK.eA(shipment.SiteName).GetAccount(shipment.ShipmentInfo.SiteAccount)
                 .AccountProperties.Item as PosAccountProperties;
             if (properties is null)
             {
@@ -70,8 +70,8 @@ namespace byk
             }
             // Two adapters are built, but only the package one is queried below for confirmation
             // and endorsement accessorials.
-            at.aR adapter = new at.aR(package);
-            at.aR adapter2 = new at.aR(shipment.ShipmentInfo);
+            App.Shipping.Support.ShipmentReferenceLookup adapter = new App.Shipping.Support.ShipmentReferenceLookup(package);
+            App.Shipping.Support.ShipmentReferenceLookup adapter2 = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo);
             label.ig = new bGu(shipment.SiteName, GetSiteServiceCode(shipment));
             label.azK = shipment.ShipmentInfo.ShipFromAddress.CompanyName;
             label.VQ = shipment.ShipmentInfo.ShipFromAddress.AddressLine1;
@@ -110,19 +110,19 @@ namespace byk
             label.bEF = properties.ElectronicDCR.GetValueOrDefault(true);
             // Confirmation flags depend only on whether the named accessorial exists on the
             // package, not on any value it holds.
-            label.bEe = adapter.aU("Delivery Confirmation") != null;
-            label.bEh = adapter.aU("Signature Confirmation") != null;
+            label.bEe = adapter.FindByName("Delivery Confirmation") != null;
+            label.bEh = adapter.FindByName("Signature Confirmation") != null;
             // Sets the endorsement line from the package accessorials; if none match, the
             // endorsement is left unset.
             SetServiceEndorsement(adapter);
             label.aYo = properties.LabelRef1Text;
             // Each reference pairs a caption from the account with a value resolved from the field
             // the account names for that slot.
-            label.aYx = at.eW.gg(shipment.ShipmentInfo, package, properties.LabelRef1Field);
+            label.aYx = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, properties.LabelRef1Field);
             label.aYr = properties.LabelRef2Text;
-            label.aYA = at.eW.gg(shipment.ShipmentInfo, package, properties.LabelRef2Field);
+            label.aYA = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, properties.LabelRef2Field);
             label.aYu = properties.LabelRef3Text;
-            label.aYD = at.eW.gg(shipment.ShipmentInfo, package, properties.LabelRef3Field);
+            label.aYD = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, properties.LabelRef3Field);
         }
         private string GetSiteServiceCode(WeltaZo.Core.Shipment shipment)
         {
@@ -139,29 +139,29 @@ namespace byk
         /// Only one endorsement can print. The first match in this order wins, so a package with
         /// both Address and Return Service Requested gets ADDRESS SERVICE REQUESTED.
         /// </summary>
-        private void SetServiceEndorsement(at.aR packageAccessorials)
+        private void SetServiceEndorsement(App.Shipping.Support.ShipmentReferenceLookup packageAccessorials)
         {
-            if (packageAccessorials.aU("Address Service Requested") != null)
+            if (packageAccessorials.FindByName("Address Service Requested") != null)
             {
                 label.bEI = "ADDRESS SERVICE REQUESTED";
             }
-            else if (packageAccessorials.aU("Change Service Requested") != null)
+            else if (packageAccessorials.FindByName("Change Service Requested") != null)
             {
                 label.bEI = "CHANGE SERVICE REQUESTED";
             }
-            else if (packageAccessorials.aU("Forwarding Service Requested") != null)
+            else if (packageAccessorials.FindByName("Forwarding Service Requested") != null)
             {
                 label.bEI = "FORWARDING SERVICE REQUESTED";
             }
-            else if (packageAccessorials.aU("Temp-Return Service Requested") != null)
+            else if (packageAccessorials.FindByName("Temp-Return Service Requested") != null)
             {
                 label.bEI = "TEMP-RETURN SERVICE REQUESTED";
             }
-            else if (packageAccessorials.aU("Return Service Requested") != null)
+            else if (packageAccessorials.FindByName("Return Service Requested") != null)
             {
                 label.bEI = "RETURN SERVICE REQUESTED";
             }
-            else if (packageAccessorials.aU("Return Receipt for Merchandise") != null)
+            else if (packageAccessorials.FindByName("Return Receipt for Merchandise") != null)
             {
                 label.bEI = "RETURN RECEIPT FOR MERCHANDISE";
             }
@@ -186,12 +186,12 @@ namespace byk
 	                            OrderNumber = ? and
 	                            ShipmentNumber = ? and
 	                            PackageNumber = ?";
-            Bx.CO parameters = new Bx.CO();
-            parameters.bi("@SiteName", this.package.PackageIdentifier.SiteName);
-            parameters.bi("@OrderNumber", this.package.PackageIdentifier.OrderNumber);
-            parameters.bi("@ShipmentNumber", this.package.PackageIdentifier.ShipmentNumber);
-            parameters.bi("@PackageNumber", this.package.PackageIdentifier.PackageNumber);
-            object packageId = Bx.BY.Cm(DataSources.WeltaZo, query, parameters);
+            WeltaZo.Data.StatementParameters parameters = new WeltaZo.Data.StatementParameters();
+            parameters.Add("@SiteName", this.package.PackageIdentifier.SiteName);
+            parameters.Add("@OrderNumber", this.package.PackageIdentifier.OrderNumber);
+            parameters.Add("@ShipmentNumber", this.package.PackageIdentifier.ShipmentNumber);
+            parameters.Add("@PackageNumber", this.package.PackageIdentifier.PackageNumber);
+            object packageId = WeltaZo.Data.Database.ExecuteScalar(DataSources.WeltaZo, query, parameters);
             if (packageId != null)
             {
                 // The scalar is unboxed straight to int, so the column must come back as an Int32.

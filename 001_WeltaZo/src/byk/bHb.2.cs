@@ -1,10 +1,10 @@
-namespace byk
+namespace ServiceCodes
 {
-    internal sealed partial class bHb
+    internal sealed partial class ServiceCodeMapper
     {
         /// <summary>
         /// Empty constructor for this partial class; it sets no state.
         /// </summary>
-        public bHb() { }
+        public ServiceCodeMapper() { }
     }
 }

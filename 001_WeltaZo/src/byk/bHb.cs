@@ -3,16 +3,16 @@ using System.Collections.Generic;
 using System.Linq;
 using at;
 
-namespace byk
+namespace ServiceCodes
 {
-    internal sealed partial class bHb
+    internal sealed partial class ServiceCodeMapper
     {
         /// <summary>
         /// Resolves the service type code. The hazmat table wins over the general lookup when it
         /// yields a code; if nothing matches, a CarrierModuleException is thrown, also for a null
         /// or empty serviceTypeCode.
         /// </summary>
-        public static string aU(string serviceTypeCode, aR accessorials, decimal? packageActualWeight)
+        public static string MapServiceCode(string serviceTypeCode, App.Shipping.Support.ShipmentReferenceLookup accessorials, decimal? packageActualWeight)
         {
             // A null weight counts as one pound or more, so it picks the heavier hazmat codes for
             // "FC" and "GA".
@@ -37,7 +37,7 @@ namespace byk
                 // bHg adds tracking (920) by default, so bHi always sees 920 in the set.
                 var items = bHg(serviceType, accessorials);
 
-                var stc = bHi(serviceType, items, isLessThanOnePound);
+                var stc = GetServiceCode(serviceType, items, isLessThanOnePound);
 
                 if (!string.IsNullOrEmpty(stc))
                     return stc;
@@ -48,7 +48,7 @@ namespace byk
                 if (serviceType == "EX" && !items.Contains(986))
                 {
                     var newItems = new[] { 986 };
-                    var finalSTC = bHi(serviceType, newItems, isLessThanOnePound);
+                    var finalSTC = GetServiceCode(serviceType, newItems, isLessThanOnePound);
 
                     if (!string.IsNullOrEmpty(finalSTC))
                         return finalSTC;
@@ -59,27 +59,27 @@ namespace byk
                 "Transaction failed. Unable to determine STC");
         }
 
-        private static bool IsHazmat(aR accessorials)
+        private static bool IsHazmat(App.Shipping.Support.ShipmentReferenceLookup accessorials)
         {
-            return accessorials.aS("Content - Hazmat");
+            return accessorials.ContainsName("Content - Hazmat");
         }
 
-        private static string GetHazmatValue(aR accessorials)
+        private static string GetHazmatValue(App.Shipping.Support.ShipmentReferenceLookup accessorials)
         {
-            var hazmat = accessorials.aU("Content - Hazmat");
+            var hazmat = accessorials.FindByName("Content - Hazmat");
 
             if (hazmat != null)
-                return hazmat.aM ?? string.Empty;
+                return hazmat.OptionValue ?? string.Empty;
 
             return string.Empty;
         }
 
-        private static decimal GetInsuredValue(aR accessorials)
+        private static decimal GetInsuredValue(App.Shipping.Support.ShipmentReferenceLookup accessorials)
         {
-            var insurance = accessorials.aU("Insurance");
+            var insurance = accessorials.FindByName("Insurance");
 
             if (insurance != null)
-                return eW.ft(insurance.aC);
+                return eW.ft(insurance.Amount);
 
             return 0.00m;
         }
@@ -90,7 +90,7 @@ namespace byk
         /// signature confirmation comes before adult signature. Reordering changes the returned
         /// code.
         /// </summary>
-        private static string GetHazmatServiceTypeCode(string serviceTypeCode, bool isLessThanOnePound, aR accessorials)
+        private static string GetHazmatServiceTypeCode(string serviceTypeCode, bool isLessThanOnePound, App.Shipping.Support.ShipmentReferenceLookup accessorials)
         {
             if (string.IsNullOrEmpty(serviceTypeCode))
                 return string.Empty;
@@ -100,18 +100,18 @@ namespace byk
 
             if (serviceTypeCode == "EX")
             {
-                if (accessorials.aS("Adult Signature Required") ||
-                    accessorials.aS("Adult Signature Restricted Delivery"))
+                if (accessorials.ContainsName("Adult Signature Required") ||
+                    accessorials.ContainsName("Adult Signature Restricted Delivery"))
                     return "764";
 
-                if (accessorials.aS("Insurance Restricted Delivery"))
+                if (accessorials.ContainsName("Insurance Restricted Delivery"))
                     return "763";
 
-                if (accessorials.aS("Insurance"))
+                if (accessorials.ContainsName("Insurance"))
                     return "762";
 
-                if (accessorials.aS("Signature Confirmation") ||
-                    accessorials.aS("Signature Confirmation Restricted Delivery"))
+                if (accessorials.ContainsName("Signature Confirmation") ||
+                    accessorials.ContainsName("Signature Confirmation Restricted Delivery"))
                     return "761";
 
                 return "760";
@@ -119,17 +119,17 @@ namespace byk
 
             if (serviceTypeCode == "PM")
             {
-                if (accessorials.aS("Signature Confirmation") ||
-                    accessorials.aS("Signature Confirmation Restricted Delivery"))
+                if (accessorials.ContainsName("Signature Confirmation") ||
+                    accessorials.ContainsName("Signature Confirmation Restricted Delivery"))
                     return "063";
 
-                if (accessorials.aS("Adult Signature Required") ||
-                    accessorials.aS("Adult Signature Restricted Delivery"))
+                if (accessorials.ContainsName("Adult Signature Required") ||
+                    accessorials.ContainsName("Adult Signature Restricted Delivery"))
                     return "075";
 
                 // Insured value above 500.00 picks the higher code; exactly 500.00 stays on the
                 // lower one, e.g. 500.00 gives "120", 500.01 gives "323".
-                if (accessorials.aS("Insurance"))
+                if (accessorials.ContainsName("Insurance"))
                 {
                     if (GetInsuredValue(accessorials) > 500.00m)
                         return "323";
@@ -145,11 +145,11 @@ namespace byk
             {
                 if (isLessThanOnePound)
                 {
-                    if (accessorials.aT(new[] { "Signature Confirmation", "Signature Confirmation Restricted Delivery", "Adult Signature Required",
+                    if (accessorials.ContainsAnyName(new[] { "Signature Confirmation", "Signature Confirmation Restricted Delivery", "Adult Signature Required",
                             "Adult Signature Restricted Delivery" }))
                         return "166";
 
-                    if (accessorials.aS("Insurance"))
+                    if (accessorials.ContainsName("Insurance"))
                     {
                         if (GetInsuredValue(accessorials) > 500.00m)
                             return "186";
@@ -160,11 +160,11 @@ namespace byk
                     return "184";
                 }
 
-                if (accessorials.aT(new[] { "Signature Confirmation", "Signature Confirmation Restricted Delivery", "Adult Signature Required",
+                if (accessorials.ContainsAnyName(new[] { "Signature Confirmation", "Signature Confirmation Restricted Delivery", "Adult Signature Required",
                         "Adult Signature Restricted Delivery" }))
                     return "383";
 
-                if (accessorials.aS("Insurance"))
+                if (accessorials.ContainsName("Insurance"))
                 {
                     if (GetInsuredValue(accessorials) > 500.00m)
                         return "365";
@@ -178,7 +178,7 @@ namespace byk
             // "PS" does not split insurance by value, unlike the other classes.
             if (serviceTypeCode == "PS")
             {
-                if (accessorials.aS("Insurance"))
+                if (accessorials.ContainsName("Insurance"))
                     return "483";
 
                 return "395";
@@ -186,7 +186,7 @@ namespace byk
 
             if (serviceTypeCode == "LW")
             {
-                if (accessorials.aS("Insurance"))
+                if (accessorials.ContainsName("Insurance"))
                 {
                     if (GetInsuredValue(accessorials) > 500.00m)
                         return "787";
@@ -205,11 +205,11 @@ namespace byk
         /// Maps every accessorial to its extra-service code, skipping unknown names. Duplicates are
         /// kept, except that tracking 920 is added only when absent.
         /// </summary>
-        public static int[] bHg(string serviceTypeCode, aR accessorials, bool addTracking = true)
+        public static int[] bHg(string serviceTypeCode, App.Shipping.Support.ShipmentReferenceLookup accessorials, bool addTracking = true)
         {
             var list = new List<Int32>();
 
-            foreach (au acc in accessorials)
+            foreach (App.Shipping.Support.ReferenceValue acc in accessorials)
             {
                 var stcInt = GetExtraServiceCode(serviceTypeCode, acc);
 
@@ -236,28 +236,28 @@ namespace byk
         /// rules must stay ahead of the generic "Insurance" and "Signature Confirmation" rules, or
         /// Express would get 930/931 or 921 instead of 925 or 981.
         /// </summary>
-        private static Int32? GetExtraServiceCode(string serviceTypeCode, au item)
+        private static Int32? GetExtraServiceCode(string serviceTypeCode, App.Shipping.Support.ReferenceValue item)
         {
-            if (serviceTypeCode == "EX" && string.Compare(item.ay, "Signature Confirmation", true) == 0)
+            if (serviceTypeCode == "EX" && string.Compare(item.ServiceName, "Signature Confirmation", true) == 0)
             {
                 return 981;
             }
 
-            if (serviceTypeCode == "EX" && string.Compare(item.ay, "Insurance", true) == 0)
+            if (serviceTypeCode == "EX" && string.Compare(item.ServiceName, "Insurance", true) == 0)
             {
                 return 925;
             }
 
-            if (string.Compare(item.ay, "Delivery Confirmation", true) == 0)
+            if (string.Compare(item.ServiceName, "Delivery Confirmation", true) == 0)
             {
                 return 920;
             }
 
             // Outside Express, the amount on the item picks the tier: above 500.00 gives 931,
             // otherwise 930.
-            if (string.Compare(item.ay, "Insurance", true) == 0)
+            if (string.Compare(item.ServiceName, "Insurance", true) == 0)
             {
-                if (eW.ft(item.aC) > 500.00m)
+                if (eW.ft(item.Amount) > 500.00m)
                 {
                     return 931;
                 }
@@ -265,153 +265,153 @@ namespace byk
                 return 930;
             }
 
-            if (string.Compare(item.ay, "Adult Signature Required", true) == 0)
+            if (string.Compare(item.ServiceName, "Adult Signature Required", true) == 0)
             {
                 return 922;
             }
-            if (string.Compare(item.ay, "Adult Signature Restricted Delivery", true) == 0)
+            if (string.Compare(item.ServiceName, "Adult Signature Restricted Delivery", true) == 0)
             {
                 return 923;
             }
 
             // This name holds two spaces before "Mail", so a single-space spelling does not match
             // here and gets no code.
-            if (string.Compare(item.ay, "Certified  Mail Adult Signature Required", true) == 0)
+            if (string.Compare(item.ServiceName, "Certified  Mail Adult Signature Required", true) == 0)
             {
                 return 912;
             }
 
-            if (string.Compare(item.ay, "Certified Mail", true) == 0)
+            if (string.Compare(item.ServiceName, "Certified Mail", true) == 0)
             {
                 return 910;
             }
 
-            if (string.Compare(item.ay, "Certified Mail Adult Signature Restricted Delivery", true) == 0)
+            if (string.Compare(item.ServiceName, "Certified Mail Adult Signature Restricted Delivery", true) == 0)
             {
                 return 913;
             }
 
-            if (string.Compare(item.ay, "Certified Mail Restricted Delivery", true) == 0)
+            if (string.Compare(item.ServiceName, "Certified Mail Restricted Delivery", true) == 0)
             {
                 return 911;
             }
 
-            if (string.Compare(item.ay, "Collect on Delivery", true) == 0)
+            if (string.Compare(item.ServiceName, "Collect on Delivery", true) == 0)
             {
                 return 915;
             }
 
-            if (string.Compare(item.ay, "Collect on Delivery Restricted Delivery", true) == 0)
+            if (string.Compare(item.ServiceName, "Collect on Delivery Restricted Delivery", true) == 0)
             {
                 return 917;
             }
 
-            if (string.Compare(item.ay, "Cremated Remains", true) == 0)
+            if (string.Compare(item.ServiceName, "Cremated Remains", true) == 0)
             {
                 return 858;
             }
 
-            if (string.Compare(item.ay, "Hazardous Materials", true) == 0)
+            if (string.Compare(item.ServiceName, "Hazardous Materials", true) == 0)
             {
                 return 857;
             }
 
-            if (string.Compare(item.ay, "Hold For Pickup", true) == 0)
+            if (string.Compare(item.ServiceName, "Hold For Pickup", true) == 0)
             {
                 return 985;
             }
 
-            if (string.Compare(item.ay, "Insurance <= $500", true) == 0)
+            if (string.Compare(item.ServiceName, "Insurance <= $500", true) == 0)
             {
                 return 930;
             }
 
-            if (string.Compare(item.ay, "Insurance > $500", true) == 0)
+            if (string.Compare(item.ServiceName, "Insurance > $500", true) == 0)
             {
                 return 931;
             }
 
-            if (string.Compare(item.ay, "Insurance > $500 Restricted Delivery", true) == 0)
+            if (string.Compare(item.ServiceName, "Insurance > $500 Restricted Delivery", true) == 0)
             {
                 return 934;
             }
 
-            if (string.Compare(item.ay, "Live Animals", true) == 0)
+            if (string.Compare(item.ServiceName, "Live Animals", true) == 0)
             {
                 return 856;
             }
 
-            if (string.Compare(item.ay, "Open and Distribute", true) == 0)
+            if (string.Compare(item.ServiceName, "Open and Distribute", true) == 0)
             {
                 return 430;
             }
 
-            if (string.Compare(item.ay, "Parcel Return Service", true) == 0)
+            if (string.Compare(item.ServiceName, "Parcel Return Service", true) == 0)
             {
                 return 420;
             }
 
-            if (string.Compare(item.ay, "PO to Addressee", true) == 0)
+            if (string.Compare(item.ServiceName, "PO to Addressee", true) == 0)
             {
                 return 986;
             }
 
-            if (string.Compare(item.ay, "Priority Mail Express Insurance", true) == 0)
+            if (string.Compare(item.ServiceName, "Priority Mail Express Insurance", true) == 0)
             {
                 return 925;
             }
 
-            if (string.Compare(item.ay, "Restricted Delivery", true) == 0)
+            if (string.Compare(item.ServiceName, "Restricted Delivery", true) == 0)
             {
                 return 950;
             }
 
-            if (string.Compare(item.ay, "Return Receipt", true) == 0)
+            if (string.Compare(item.ServiceName, "Return Receipt", true) == 0)
             {
                 return 955;
             }
 
-            if (string.Compare(item.ay, "Return Receipt Electronic", true) == 0)
+            if (string.Compare(item.ServiceName, "Return Receipt Electronic", true) == 0)
             {
                 return 957;
             }
 
-            if (string.Compare(item.ay, "Return Receipt for Merchandise", true) == 0)
+            if (string.Compare(item.ServiceName, "Return Receipt for Merchandise", true) == 0)
             {
                 return 960;
             }
 
-            if (string.Compare(item.ay, "Signature Confirmation", true) == 0)
+            if (string.Compare(item.ServiceName, "Signature Confirmation", true) == 0)
             {
                 return 921;
             }
 
-            if (string.Compare(item.ay, "Signature Confirmation Restricted Delivery", true) == 0)
+            if (string.Compare(item.ServiceName, "Signature Confirmation Restricted Delivery", true) == 0)
             {
                 return 924;
             }
 
-            if (string.Compare(item.ay, "Signature Service", true) == 0)
+            if (string.Compare(item.ServiceName, "Signature Service", true) == 0)
             {
                 return 981;
             }
 
-            if (string.Compare(item.ay, "Special Handling", true) == 0)
+            if (string.Compare(item.ServiceName, "Special Handling", true) == 0)
             {
                 return 970;
             }
 
-            if (string.Compare(item.ay, "Special Handling - Fragile", true) == 0)
+            if (string.Compare(item.ServiceName, "Special Handling - Fragile", true) == 0)
             {
                 return 852;
             }
 
-            if (string.Compare(item.ay, "Special Handling - Perishable", true) == 0)
+            if (string.Compare(item.ServiceName, "Special Handling - Perishable", true) == 0)
             {
                 return 853;
             }
 
-            if (string.Compare(item.ay, "USPS Tracking", true) == 0)
+            if (string.Compare(item.ServiceName, "USPS Tracking", true) == 0)
             {
                 return 920;
             }

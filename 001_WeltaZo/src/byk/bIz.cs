@@ -12,7 +12,7 @@ namespace byk
 	//  <rate lower="0" amount=" " />
 	//  <rate lower="2" amount=" " />
 	//</parcelairlift>
-    internal class ParcelAirliftSurcharge : bIh
+    internal class ParcelAirliftSurcharge : SpecialServiceRateCalculator
     {
         /// <summary>
         /// Holds the rate rows picked by the latest bIk call. Each call overwrites it, so read it
@@ -28,9 +28,9 @@ namespace byk
 
         /// <summary>
         /// Returns the amount of the first rate row whose weight band holds the ship weight.
-        /// Returns the default bIj when there are no rules or no row matches.
+        /// Returns the default SpecialServicePrice when there are no rules or no row matches.
         /// </summary>
-        public override decimal bIk(Account account, ServiceInfo serviceInfo, NE.Se specialServiceInfo, PackageRate rate, List<NE.Se> specialServiceInfoList)
+        public override decimal Calculate(Account account, ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
         {
             // Both the girth check and the weight bands need the package weight, so a missing
             // weight throws instead of pricing at the default.
@@ -45,40 +45,40 @@ namespace byk
             decimal girth = rate.PackageWeight.DimLength + 2 * rate.PackageWeight.DimHeight + 2 * rate.PackageWeight.DimWidth;
 
             // See if we have any rules for this feature. If not return the default surcharge.
-            if (bIi == null) return bIj;
+            if (doc == null) return SpecialServicePrice;
 
             // Each limit is optional; an absent attribute skips its check. A value equal to the
             // limit passes, and only a larger one throws.
-            XmlNode maximumGirthNode = bIi.Attributes.GetNamedItem("maxlg");
+            XmlNode maximumGirthNode = doc.Attributes.GetNamedItem("maxlg");
             if (maximumGirthNode != null)
             {
-                if (girth > eU(maximumGirthNode.Value))
+                if (girth > ToDecimal(maximumGirthNode.Value))
                 {
                     throw new CarrierModuleException(string.Format("Length plus girth value exceeds the maximum amount: {0}", maximumGirthNode.Value));
                 }
             }
 
-            XmlNode maximumWeightNode = bIi.Attributes.GetNamedItem("maxw");
+            XmlNode maximumWeightNode = doc.Attributes.GetNamedItem("maxw");
             if (maximumWeightNode != null)
             {
-                if (packageWeight > eU(maximumWeightNode.Value))
+                if (packageWeight > ToDecimal(maximumWeightNode.Value))
                 {
                     throw new CarrierModuleException(string.Format("Ship weight value exceeds the maximum amount: {0}", maximumWeightNode.Value));
                 }
             }
             
             // Get the rates based on weight.
-            rateNodes = bIi.SelectNodes("./rate");
+            rateNodes = doc.SelectNodes("./rate");
 
             // An empty selection falls through the loop and also ends at the default.
-            if (rateNodes == null) return bIj;
+            if (rateNodes == null) return SpecialServicePrice;
 
             // Now compare the rates.
             foreach (XmlNode rateNode in rateNodes)
             {
                 // Every rate row must carry "lower". GetNamedItem returns null for an absent
                 // attribute, and reading its Value then throws.
-                decimal lower = eU(rateNode.Attributes.GetNamedItem("lower").Value);
+                decimal lower = ToDecimal(rateNode.Attributes.GetNamedItem("lower").Value);
 
                 // Both bounds are inclusive. A weight equal to one row's upper and the next row's
                 // lower goes to the earlier row.
@@ -86,21 +86,21 @@ namespace byk
                 {
                     if (rateNode.Attributes.GetNamedItem("upper") == null)
                     {
-                        return eU(rateNode.Attributes.GetNamedItem("amount").Value);
+                        return ToDecimal(rateNode.Attributes.GetNamedItem("amount").Value);
                     }
                     else
                     {
-                        decimal upper = eU(rateNode.Attributes.GetNamedItem("upper").Value);
+                        decimal upper = ToDecimal(rateNode.Attributes.GetNamedItem("upper").Value);
                         if (packageWeight <= upper)
                         {
-                            return eU(rateNode.Attributes.GetNamedItem("amount").Value);
+                            return ToDecimal(rateNode.Attributes.GetNamedItem("amount").Value);
                         }
                     }
                 }
             }
 
             // We did not find a match so just return the default.
-            return bIj;
+            return SpecialServicePrice;
         }
     }
 
@@ -129,7 +129,7 @@ namespace byk
 	//    <rate amount=" " />
 	//  </co-occurrence>
 	//</insurance>
-    internal class InsuranceSurcharge : bIh
+    internal class InsuranceSurcharge : SpecialServiceRateCalculator
     {
         protected XmlNodeList rateNodes;
 
@@ -139,14 +139,14 @@ namespace byk
         /// A matching co-occurrence row returns its flat amount and skips the value-based tiers
         /// entirely.
         /// </summary>
-        public override decimal bIk(Account account, ServiceInfo serviceInfo, NE.Se specialServiceInfo, PackageRate rate, List<NE.Se> specialServiceInfoList)
+        public override decimal Calculate(Account account, ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
         {
-            decimal declaredValue = eU(specialServiceInfo.aC);
+            decimal declaredValue = ToDecimal(specialServiceInfo.aC);
 
-            if (bIi == null) return bIj;
+            if (doc == null) return SpecialServicePrice;
 
             // Handle occurrences first.
-            XmlNodeList occurrenceNodes = bIi.SelectNodes("./co-occurrence");
+            XmlNodeList occurrenceNodes = doc.SelectNodes("./co-occurrence");
             if(occurrenceNodes != null)
             {
                 foreach(XmlNode occurrenceNode in occurrenceNodes)
@@ -154,7 +154,7 @@ namespace byk
                     // kz checks whether the named service is in the list. The first co-occurrence
                     // row that matches wins.
                     if(kz(specialServiceInfoList, occurrenceNode.Attributes.GetNamedItem("name").Value))
-                        return eU(occurrenceNode.SelectSingleNode("./rate").Attributes.GetNamedItem("amount").Value);
+                        return ToDecimal(occurrenceNode.SelectSingleNode("./rate").Attributes.GetNamedItem("amount").Value);
                 }
             }
 
@@ -165,32 +165,32 @@ namespace byk
             // never reaches the plain "em" rows.
             if (parameters.ky && parameters.bGJ)
             {
-                rateNodes = bIi.SelectNodes("./service[@type='em' and @ind='i']/rate");
+                rateNodes = doc.SelectNodes("./service[@type='em' and @ind='i']/rate");
             }
             else if (parameters.ky && parameters.bqu)
             {
-                rateNodes = bIi.SelectNodes("./service[@type='pm' and @ind='i']/rate");
+                rateNodes = doc.SelectNodes("./service[@type='pm' and @ind='i']/rate");
             }
             else if (parameters.bGJ)
             {
                 // "em" rows without an "ind" attribute count the same as ind='d'.
-                rateNodes = bIi.SelectNodes("./service[@type='em' and (not(@ind) or @ind='d')]/rate");
+                rateNodes = doc.SelectNodes("./service[@type='em' and (not(@ind) or @ind='d')]/rate");
             }
             else if (parameters.bqu && parameters.bGz)
             {
-                rateNodes = bIi.SelectNodes("./service[@type='pm' and @pricing='cp']/rate");
+                rateNodes = doc.SelectNodes("./service[@type='pm' and @pricing='cp']/rate");
             }
             else
             {
                 // Any combination not matched above uses the service marked default="true".
-                rateNodes = bIi.SelectNodes("./service[@default='true']/rate");
+                rateNodes = doc.SelectNodes("./service[@default='true']/rate");
             }
 
-            if (rateNodes == null) return bIj;
+            if (rateNodes == null) return SpecialServicePrice;
 
             foreach (XmlNode rateNode in rateNodes)
             {
-                decimal lower = eU(rateNode.Attributes.GetNamedItem("lower").Value);
+                decimal lower = ToDecimal(rateNode.Attributes.GetNamedItem("lower").Value);
 
                 // The declared value is compared unrounded here. Rounding to the next 100 happens
                 // only in CalculateCharge.
@@ -202,7 +202,7 @@ namespace byk
                     }
                     else
                     {
-                        decimal upper = eU(rateNode.Attributes.GetNamedItem("upper").Value);
+                        decimal upper = ToDecimal(rateNode.Attributes.GetNamedItem("upper").Value);
                         if (declaredValue <= upper)
                         {
                             return CalculateCharge(declaredValue, rateNode.Attributes.GetNamedItem("amount").Value, rateNode.Attributes.GetNamedItem("offset").Value, rateNode.Attributes.GetNamedItem("unitfactor").Value, rateNode.Attributes.GetNamedItem("amountfactor").Value);
@@ -211,13 +211,13 @@ namespace byk
                 }
             }
 
-            return bIj;
+            return SpecialServicePrice;
         }
 
         // The declared value is rounded up to the next 100 before the offset and factors apply.
         protected decimal CalculateCharge(decimal declaredValue, string amount, string offset, string unitfactor, string amountfactor)
         {
-            return (CeilDecimalValue(declaredValue) - eU(offset)) / eU(unitfactor) * eU(amountfactor) + eU(amount);
+            return (CeilDecimalValue(declaredValue) - ToDecimal(offset)) / ToDecimal(unitfactor) * ToDecimal(amountfactor) + ToDecimal(amount);
         } 
 
         protected decimal CeilDecimalValue(decimal declaredValue)
@@ -255,7 +255,7 @@ namespace byk
 	//    <rate amount=" " />
 	//  </co-occurrence>
 	//</insurancerestricteddelivery>
-    internal class InsuranceRestrictedDeliverySurcharge : bIh
+    internal class InsuranceRestrictedDeliverySurcharge : SpecialServiceRateCalculator
     {
         /// <summary>
         /// Holds the rate rows picked by the latest bIk call and is overwritten on each call.
@@ -268,33 +268,33 @@ namespace byk
         /// Prices like InsuranceSurcharge, but adds the sum of all add-on amounts to the
         /// co-occurrence or tier result.
         /// </summary>
-        public override decimal bIk(Account account, ServiceInfo serviceInfo, NE.Se specialServiceInfo, PackageRate rate, List<NE.Se> specialServiceInfoList)
+        public override decimal Calculate(Account account, ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
         {
-            decimal declaredValue = eU(specialServiceInfo.aC);
+            decimal declaredValue = ToDecimal(specialServiceInfo.aC);
 
-            if (bIi == null) return bIj;
+            if (doc == null) return SpecialServicePrice;
 
             // Add-ons.
             decimal value = new decimal();
             // Every add-on row is summed. Each one must have a rate child with "amount".
-            XmlNodeList addOnNodes = bIi.SelectNodes("./add-on");
+            XmlNodeList addOnNodes = doc.SelectNodes("./add-on");
             if(addOnNodes != null)
             {
                 foreach(XmlNode addOnNode in addOnNodes)
                 {
                     var rateNode = addOnNode.SelectSingleNode("./rate");
-                    value += eU(rateNode.Attributes.GetNamedItem("amount").Value);
+                    value += ToDecimal(rateNode.Attributes.GetNamedItem("amount").Value);
                 }
             }
 
             // Handle occurrences next.
-            XmlNodeList occurrenceNodes = bIi.SelectNodes("./co-occurrence");
+            XmlNodeList occurrenceNodes = doc.SelectNodes("./co-occurrence");
             if(occurrenceNodes != null)
             {
                 foreach(XmlNode occurrenceNode in occurrenceNodes)
                 {
                     if(kz(specialServiceInfoList, occurrenceNode.Attributes.GetNamedItem("name").Value))
-                        return eU(occurrenceNode.SelectSingleNode("./rate").Attributes.GetNamedItem("amount").Value) + value;
+                        return ToDecimal(occurrenceNode.SelectSingleNode("./rate").Attributes.GetNamedItem("amount").Value) + value;
                 }
             }
 
@@ -302,31 +302,31 @@ namespace byk
 
             if (parameters.ky && parameters.bGJ)
             {
-                rateNodes = bIi.SelectNodes("./service[@type='em' and @ind='i']/rate");
+                rateNodes = doc.SelectNodes("./service[@type='em' and @ind='i']/rate");
             }
             else if (parameters.ky && parameters.bqu)
             {
-                rateNodes = bIi.SelectNodes("./service[@type='pm' and @ind='i']/rate");
+                rateNodes = doc.SelectNodes("./service[@type='pm' and @ind='i']/rate");
             }
             else if (parameters.bGJ)
             {
-                rateNodes = bIi.SelectNodes("./service[@type='em' and (not(@ind) or @ind='d')]/rate");
+                rateNodes = doc.SelectNodes("./service[@type='em' and (not(@ind) or @ind='d')]/rate");
             }
             else if (parameters.bqu && parameters.bGz)
             {
-                rateNodes = bIi.SelectNodes("./service[@type='pm' and @pricing='cp']/rate");
+                rateNodes = doc.SelectNodes("./service[@type='pm' and @pricing='cp']/rate");
             }
             else
             {
-                rateNodes = bIi.SelectNodes("./service[@default='true']/rate");
+                rateNodes = doc.SelectNodes("./service[@default='true']/rate");
             }
 
-            // The default bIj is returned without the add-on total, here and after a failed match.
-            if (rateNodes == null) return bIj;
+            // The default SpecialServicePrice is returned without the add-on total, here and after a failed match.
+            if (rateNodes == null) return SpecialServicePrice;
 
             foreach (XmlNode rateNode in rateNodes)
             {
-                decimal lower = eU(rateNode.Attributes.GetNamedItem("lower").Value);
+                decimal lower = ToDecimal(rateNode.Attributes.GetNamedItem("lower").Value);
 
                 if (declaredValue >= lower)
                 {
@@ -337,7 +337,7 @@ namespace byk
                     }
                     else
                     {
-                        decimal upper = eU(rateNode.Attributes.GetNamedItem("upper").Value);
+                        decimal upper = ToDecimal(rateNode.Attributes.GetNamedItem("upper").Value);
                         if (declaredValue <= upper)
                         {
                             return value + CalculateCharge(declaredValue, rateNode.Attributes.GetNamedItem("amount").Value, rateNode.Attributes.GetNamedItem("offset").Value, rateNode.Attributes.GetNamedItem("unitfactor").Value, rateNode.Attributes.GetNamedItem("amountfactor").Value);
@@ -346,13 +346,13 @@ namespace byk
                 }
             }
 
-            return bIj;
+            return SpecialServicePrice;
         }
 
         // The declared value is rounded up to the next 100 before the offset and factors apply.
         protected decimal CalculateCharge(decimal declaredValue, string amount, string offset, string unitfactor, string amountfactor)
         {
-            return (CeilDecimalValue(declaredValue) - eU(offset)) / eU(unitfactor) * eU(amountfactor) + eU(amount);
+            return (CeilDecimalValue(declaredValue) - ToDecimal(offset)) / ToDecimal(unitfactor) * ToDecimal(amountfactor) + ToDecimal(amount);
         } 
 
         protected decimal CeilDecimalValue(decimal declaredValue)

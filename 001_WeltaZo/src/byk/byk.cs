@@ -291,7 +291,7 @@ namespace byk
 
 		protected static string Clean(string input)
 		{
-			return at.eW.fe(input);
+			return App.Shipping.Support.ShipmentHelpers.fe(input);
 		}
 	}
 
@@ -570,7 +570,7 @@ namespace byk
 	{
 		public override string cP(int subsetId, Account account)
 		{
-			throw at.eW.gi(MessageKeys.Exceptions.Closing.ClosingSubsetNotSupported);
+			throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.Closing.ClosingSubsetNotSupported);
 		}
 
 		protected override string El(Account account)
@@ -582,13 +582,13 @@ namespace byk
 				string invoiceNumber = "0";
 				return invoiceNumber;
 			}
-			Bx.CO parameters = new Bx.CO();
-			parameters.bi("@siteName", account.SiteName);
-			parameters.bi("@accountNumber", account.AccountNumber);
+			WeltaZo.Data.StatementParameters parameters = new WeltaZo.Data.StatementParameters();
+			parameters.Add("@siteName", account.SiteName);
+			parameters.Add("@accountNumber", account.AccountNumber);
 
-			using (Bx.DI dr = new Bx.DI(DataSources.WeltaZo))
+			using (Bx.DatabaseClient dr = new Bx.DatabaseClient(DataSources.WeltaZo))
 			{
-				return dr.DJ("pelreto_Increment_Pos_InvoiceNumber", parameters).ToString();
+				return dr.ExecuteScalarProcedure("pelreto_Increment_Pos_InvoiceNumber", parameters).ToString();
 			}
 		}
 
@@ -608,9 +608,9 @@ namespace byk
 				// A failure here is logged and swallowed so the close still completes.
 				try
 				{
-					using (Bx.DI dr = new Bx.DI(DataSources.WeltaZo))
+					using (Bx.DatabaseClient dr = new Bx.DatabaseClient(DataSources.WeltaZo))
 					{
-						dr.DJ("pelreto_Allocate_Pos_Close", null);
+						dr.ExecuteScalarProcedure("pelreto_Allocate_Pos_Close", null);
 					}
 				}
 				catch (Exception ex)
@@ -650,7 +650,7 @@ namespace byk
 			}
 			try
 			{
-				using (zq.Be repository = new zq.Be())
+				using (zq.ShippingDocumentTBL repository = new zq.ShippingDocumentTBL())
 				{
 					repository.Af(siteName);
 				}
@@ -701,12 +701,12 @@ namespace byk
 
 		protected virtual void Fill(DataSet ds, string siteName, string closeNumber, string accountNumber)
 		{
-			using (Bx.DI repository = new Bx.DI(DataSources.WeltaZo))
+			using (Bx.DatabaseClient repository = new Bx.DatabaseClient(DataSources.WeltaZo))
 			{
-				Bx.CO parameters = new Bx.CO();
-				parameters.bi("@siteName", siteName);
-				parameters.bi("@accountNumber", accountNumber);
-				parameters.bi("@closeNumber", closeNumber);
+				WeltaZo.Data.StatementParameters parameters = new WeltaZo.Data.StatementParameters();
+				parameters.Add("@siteName", siteName);
+				parameters.Add("@accountNumber", accountNumber);
+				parameters.Add("@closeNumber", closeNumber);
 				repository.DN("pelreto_ExtractPosCloseData", parameters, ds);
 			}
 

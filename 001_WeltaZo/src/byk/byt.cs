@@ -19,7 +19,7 @@ namespace byk
     /// Service properties for the carrier "POS". The code tests read from kq and kw decide the
     /// service group and the dimension surcharges.
     /// </summary>
-    internal class PosServiceProperties : at.kh
+    internal class PosServiceProperties : at.ShippingService
     {
         protected PosServiceCodeGroups serviceCodeGroups = null;
 

@@ -17,9 +17,9 @@ namespace cUD
     /// services, buys the label, then records fees, size surcharges and the label on the package
     /// results.
     /// </summary>
-    internal class EndPackageShipper : at.gx
+    internal class EndPackageShipper : WeltaZo.Core.Processing.PackageShipper
     {
-        private readonly at.kh requestedService;
+        private readonly at.ShippingService requestedService;
         private readonly WeltaZo.Integration.DataObjects.Management.EndAccountProperties endAccountProperties;
         private readonly cVI serviceMap;
 
@@ -43,7 +43,7 @@ namespace cUD
             var ss = gC.ShipmentInfo.RequestedService.Item as SiteService;
             // Assumes the requested service item is a SiteService; any other type leaves ss null
             // and this line throws NullReferenceException.
-            requestedService = new at.kh(gC.SiteName, ss.CarrierAbbreviation, ss.SiteServiceCode);
+            requestedService = new at.ShippingService(gC.SiteName, ss.CarrierAbbreviation, ss.SiteServiceCode);
             // Service module map
             serviceMap = GetServiceMap();
         }
@@ -97,7 +97,7 @@ namespace cUD
             string deliveryConfirmation = "Delivery Confirmation";
 
             var ss = gC.ShipmentInfo.RequestedService.Item as SiteService;
-            var service = new at.kh(gC.SiteName, ss.CarrierAbbreviation, ss.SiteServiceCode);
+            var service = new at.ShippingService(gC.SiteName, ss.CarrierAbbreviation, ss.SiteServiceCode);
 
             // The check keeps Stealth Postage from being added twice when the shipment already
             // requested it.
@@ -132,7 +132,7 @@ namespace cUD
         /// </summary>
         protected bool HasNoConfirmationService(WeltaZo.Integration.DataObjects.Shipping.Shipment shipment, Package package)
         {
-            var eh = new at.aR(shipment, package);
+            var eh = new App.Shipping.Support.ShipmentReferenceLookup(shipment, package);
             if (eh.aS("Delivery Confirmation")) return false;
             if (eh.aS("Signature Confirmation")) return false;
             if (eh.aS("Adult Signature")) return false;
@@ -142,7 +142,7 @@ namespace cUD
             return true;
         }
 
-        protected bool CanAddDeliveryConfirmation(at.kh service, Address destination)
+        protected bool CanAddDeliveryConfirmation(at.ShippingService service, Address destination)
         {
             // Don't add the service if it is a global service.  Global Envelopes can't have
             //  delivery confirmation.  Do the check here because the service may fall back to the
@@ -173,16 +173,16 @@ namespace cUD
         /// Buys the label and fills the results; the proxy client is disposed when the block ends,
         /// even if a step throws.
         /// </summary>
-        protected override void gY(at.mT shipmentResults, at.mG packageResults)
+        protected override void gY(WeltaZo.Integration.ShipmentAuditData shipmentResults, WeltaZo.Integration.PackageAuditData packageResults)
         {
             using (var c = new cUR(endAccountProperties))
             {
                 // Each postage request carries a new 9-character request id.
-                var adhocRequestId = Ex.EK.ES(9);
+                var adhocRequestId = Ex.IdentifierGenerator.ES(9);
 
                 // Uses the service that was actually shipped, taken from the shipment results,
                 // which may differ from the requested service.
-                var usedService = new at.kh(gC.SiteName, shipmentResults.mM.CarrierAbbreviation,
+                var usedService = new at.ShippingService(gC.SiteName, shipmentResults.mM.CarrierAbbreviation,
                     shipmentResults.mM.SiteServiceCode);
 
                 var labelType = GetLabelType(gC.ShipmentInfo.ShippedAtWorkstation);
@@ -206,7 +206,7 @@ namespace cUD
                 packageResults.mO.TrackingNumber = postageResponse.TrackingNumber ?? string.Empty;
                 // The carrier transaction id is stored in the return tracking number field.
                 packageResults.mO.ReturnTrackingNumber = postageResponse.TransactionID.ToString();
-                shipmentResults.ni.Zone = at.eW.fr(postageResponse.PostagePrice.Postage.Zone);
+                shipmentResults.ni.Zone = App.Shipping.Support.ShipmentHelpers.fr(postageResponse.PostagePrice.Postage.Zone);
 
                 // Fees are applied before surcharges. ApplySurcharges may subtract from the ship
                 // rates, and it needs the fee charges already in place.
@@ -234,7 +234,7 @@ namespace cUD
         /// surcharge is taken out of both ship rates so it is not billed twice. Example: postage
         /// 20.00 and a 4.00 Length 1 surcharge give rates of 16.00 plus a 4.00 charge.
         /// </summary>
-        private void ApplySurcharges(SpecialService[] packageSpecialServices, Surcharge surcharge, at.mG result, bool adjustTotal)
+        private void ApplySurcharges(SpecialService[] packageSpecialServices, Surcharge surcharge, WeltaZo.Integration.PackageAuditData result, bool adjustTotal)
         {
             // A response without a surcharge block leaves the results untouched.
             if (surcharge == null) return;
@@ -343,7 +343,7 @@ namespace cUD
             {
                 // Updates the CurrentPackage.SpecialServices array.
                 result.iC.AddRange(newSpecialServices.Select(x =>
-                    new at.ms(x.SpecialServiceName) { mA = (x.NegCharge == null ? x.PubCharge : x.NegCharge.Value), mx = x.PubCharge }));
+                    new WeltaZo.Integration.SpecialServiceCharge(x.SpecialServiceName) { mA = (x.NegCharge == null ? x.PubCharge : x.NegCharge.Value), mx = x.PubCharge }));
 
                 // Update the package special service array so it reflects the total override price.
                 List<SpecialService> sv = new List<SpecialService>(packageSpecialServices);
@@ -371,7 +371,7 @@ namespace cUD
                 : true;
         }
 
-        private bool IsGlobalService(at.kh service)
+        private bool IsGlobalService(at.ShippingService service)
         {
             return service.ky;
         }
@@ -382,13 +382,13 @@ namespace cUD
         /// <param name="specialServices">Array of Special Services specified for a Package</param>
         /// <param name="fees">Fees which were applied to the package after postage calculation</param>
         /// <param name="charges">The charges collection that will be updated to reflect the fees</param>
-        private void ApplyFees(SpecialService[] specialServices, Fees fees, List<at.ms> charges)
+        private void ApplyFees(SpecialService[] specialServices, Fees fees, List<WeltaZo.Integration.SpecialServiceCharge> charges)
         {
             // A null list is replaced with a local one, so fees applied in that case never reach
             // the caller.
             if (charges == null)
             {
-                charges = new List<at.ms>();
+                charges = new List<WeltaZo.Integration.SpecialServiceCharge>();
             }
 
             AddOrUpdateCharge(charges, "Certified Mail", fees.CertifiedMail);
@@ -460,7 +460,7 @@ namespace cUD
         /// <param name="charges">A collection of charges</param>
         /// <param name="specialServiceName">The name of the special service to add/update</param>
         /// <param name="rate">The rate associated with this charge; the amount to add/update</param>
-        protected void AddOrUpdateCharge(List<at.ms> charges, string specialServiceName, decimal rate)
+        protected void AddOrUpdateCharge(List<WeltaZo.Integration.SpecialServiceCharge> charges, string specialServiceName, decimal rate)
         {
             // Zero and negative amounts are ignored, so an existing charge is never lowered to
             // zero here. ZeroCharge does that instead.
@@ -475,7 +475,7 @@ namespace cUD
             }
             else
             {
-                var ch = new at.ms(specialServiceName) { mA = rate, mx = rate };
+                var ch = new WeltaZo.Integration.SpecialServiceCharge(specialServiceName) { mA = rate, mx = rate };
                 charges.Add(ch);
             }
         }
@@ -485,7 +485,7 @@ namespace cUD
         /// </summary>
         /// <param name="charges">A collection of charges</param>
         /// <param name="specialServiceName">The name of the special service to zero out</param>
-        protected void ZeroCharge(List<at.ms> charges, string specialServiceName)
+        protected void ZeroCharge(List<WeltaZo.Integration.SpecialServiceCharge> charges, string specialServiceName)
         {
             var charge = charges.FirstOrDefault(x => x.lk == specialServiceName);
             if (charge != null)
@@ -544,7 +544,7 @@ namespace cUD
                 LoadServiceMap);
         }
 
-        private cVI LoadServiceMap(Fz.bB key)
+        private cVI LoadServiceMap(App.Shipping.Support.CacheKey key)
         {
             ServiceMapCacheKey gmVendorServiceMapKey = key as ServiceMapCacheKey;
             if (gmVendorServiceMapKey == null)
@@ -554,7 +554,7 @@ namespace cUD
             return cXg.cXm.cVu(gmVendorServiceMapKey.ServiceCode);
         }
 
-        private sealed class ServiceMapCacheKey : Fz.bB
+        private sealed class ServiceMapCacheKey : App.Shipping.Support.CacheKey
         {
             private readonly string code;
 

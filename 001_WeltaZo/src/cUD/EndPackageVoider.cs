@@ -11,7 +11,7 @@ namespace cUD
     /// Voids an Endicia package by removing its stored label, running the base void, then asking
     /// the carrier to refund the postage.
     /// </summary>
-    internal class EndPackageVoider : at.hl
+    internal class EndPackageVoider : WeltaZo.Core.Processing.PackageVoider
     {
         #region Constructors
         public EndPackageVoider() { }

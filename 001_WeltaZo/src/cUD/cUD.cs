@@ -12,7 +12,7 @@ using System.Linq;
 using Address = WeltaZo.Integration.DataObjects.Shipping.Address;
 using AddressInfo = WeltaZo.Integration.DataObjects.Rating.AddressInfo;
 using AccountIdentifier = WeltaZo.Integration.DataObjects.Rating.AccountIdentifier;
-using Carrier = NE.PJ;
+using Carrier = WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator;
 using Country = WeltaZo.Integration.DataObjects.Rating.Country;
 using CountryIsoType = WeltaZo.Integration.DataObjects.Rating.CountryIsoType;
 using Package = WeltaZo.Integration.DataObjects.Shipping.Package;
@@ -285,7 +285,7 @@ namespace cUD
         protected readonly AccountIdentifier accountIdentifier;
         protected readonly EndAccountProperties accountProperties;
         private readonly cVI serviceType;
-        private readonly LN.Mu weightCalculator;
+        private readonly WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator weightCalculator;
 
         /// <summary>
         /// This overload takes the ship-from address from the site's cached record.
@@ -309,7 +309,7 @@ namespace cUD
 
             // The destination is normalized once here, and shipTo always carries the ISO alpha-2
             // code whatever isoType the caller passed.
-            this.destinationCountry = Fz.Hu.Hv(shipToCountry, countryIsoType);
+            this.destinationCountry = RatingLookups.CountryLookup.ResolveCountry(shipToCountry, countryIsoType);
 
             this.shipTo = new AddressInfo
             {
@@ -435,7 +435,7 @@ namespace cUD
             return Fz.br.bh<cVI>(new ServiceMapKey(service.CarrierServiceCode), LoadServiceType);
         }
 
-        private cVI LoadServiceType(Fz.bB key)
+        private cVI LoadServiceType(App.Shipping.Support.CacheKey key)
         {
             // The cast is done first, but serviceKey is used only after the type check below
             // confirms the key.
@@ -448,7 +448,7 @@ namespace cUD
               cXg.cXm.cVu(serviceKey.ServiceCode);
         }
 
-        private class ServiceMapKey : Fz.bB
+        private class ServiceMapKey : App.Shipping.Support.CacheKey
         {
             private readonly string serviceCode;
 

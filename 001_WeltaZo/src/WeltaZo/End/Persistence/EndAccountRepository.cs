@@ -92,7 +92,7 @@ namespace WeltaZo.End.Persistence
                 properties.SampleOnly = Convert.ToBoolean(dataReader["SampleOnly"]);
                 properties.SignupEndPoint = credentials.SignupEndPoint;
                 // An unparsable or empty FromAddressMode value falls back to ActorIsFrom.
-                properties.FromAddressMode = at.eW
+                properties.FromAddressMode = ShipmentHelpers
                     .fv<FromAddressMode>(
                         dataReader["FromAddressMode"].ToString(), FromAddressMode.ActorIsFrom);
 
