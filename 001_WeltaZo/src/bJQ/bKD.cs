@@ -15,7 +15,7 @@ namespace bJQ
     {
         private readonly at.lu site;
         private readonly bKc apiClient;
-        private readonly byk.bGu service;
+        private readonly byk.PosServiceProperties service;
         private readonly App.Shipping.Support.ShipmentReferenceLookup specialServices;
         private readonly Account account;
         private readonly PosAccountProperties accountProperties;
@@ -30,10 +30,10 @@ namespace bJQ
             // The requested service item is cast with "as". A non-site service gives null, and the
             // next line then fails on SiteServiceCode.
             SiteService siteService = this.gC.ShipmentInfo.RequestedService.Item as SiteService;
-            this.service = new byk.bGu(this.gC.SiteName, siteService.SiteServiceCode);
+            this.service = new byk.PosServiceProperties(this.gC.SiteName, siteService.SiteServiceCode);
             this.specialServices = new App.Shipping.Support.ShipmentReferenceLookup(this.gC.ShipmentInfo, this.gE);
             this.site = at.dD.dK.eA(this.gC.SiteName);
-            this.account = this.site.GetAccountByIdentifier(this.service.bK, this.gC.ShipmentInfo.SiteAccount.SiteAccountName, this.gC.ShipmentInfo.SiteAccount.SiteAccountNumber);
+            this.account = this.site.GetAccountByIdentifier(this.service.ServiceProvider, this.gC.ShipmentInfo.SiteAccount.SiteAccountName, this.gC.ShipmentInfo.SiteAccount.SiteAccountNumber);
             this.accountProperties = this.account.AccountProperties.Item as PosAccountProperties;
             this.apiClient = new bKc(this.accountProperties.TransactionMode);
             this.labelRules = new bJS();
@@ -44,7 +44,7 @@ namespace bJQ
 
         protected override PackageRate ha()
         {
-            return new NE.So(this.gC.SiteName, this.service.bK, this.service.cg, this.gC.ShipmentInfo.SiteAccount.SiteAccountName, this.gC.ShipmentInfo.SiteAccount.SiteAccountNumber, this.gC.ShipmentInfo.ShipToAddress.AddressLine1, this.gC.ShipmentInfo.ShipToAddress.City, this.gC.ShipmentInfo.ShipToAddress.State, this.gC.ShipmentInfo.ShipToAddress.PostalCode, this.gC.ShipmentInfo.ShipToAddress.CountryName, this.gC.ShipmentInfo.ShipFromAddress.CountryName, CountryIsoType.Default, this.gE.ActualWeight, this.gE.Length, this.gE.Width, this.gE.Height, this.gE.ShipDateTime.Date, (PackageRateLocation[])null).Og();
+            return new NE.So(this.gC.SiteName, this.service.ServiceProvider, this.service.SiteServiceCode, this.gC.ShipmentInfo.SiteAccount.SiteAccountName, this.gC.ShipmentInfo.SiteAccount.SiteAccountNumber, this.gC.ShipmentInfo.ShipToAddress.AddressLine1, this.gC.ShipmentInfo.ShipToAddress.City, this.gC.ShipmentInfo.ShipToAddress.State, this.gC.ShipmentInfo.ShipToAddress.PostalCode, this.gC.ShipmentInfo.ShipToAddress.CountryName, this.gC.ShipmentInfo.ShipFromAddress.CountryName, CountryIsoType.Default, this.gE.ActualWeight, this.gE.Length, this.gE.Width, this.gE.Height, this.gE.ShipDateTime.Date, (PackageRateLocation[])null).Og();
         }
 
         /// <summary>
@@ -54,9 +54,9 @@ namespace bJQ
         /// </summary>
         protected override List<SpecialService> gR()
         {
-            byk.bGu serviceInfo = new byk.bGu(this.gC.SiteName, gQ(this.gC));
+            byk.PosServiceProperties serviceInfo = new byk.PosServiceProperties(this.gC.SiteName, gQ(this.gC));
             List<SpecialService> siList = serviceInfo.aeX(this.gC, this.gE);
-            SpecialService specialService = serviceInfo.kA("Additional Charges and Fees");
+            SpecialService specialService = serviceInfo.GetSpecialServiceByName("Additional Charges and Fees");
             if (specialService != null)
                 siList.Add(specialService);
             List<SpecialService> specialServiceList = new List<SpecialService>();
@@ -76,7 +76,7 @@ namespace bJQ
             // the same payment token. With no payment accounts configured it is an empty string.
             string txId = this.BuildPaymentRolesJson(this.accountProperties);
             string xTokenAuthorizationHeader = bMK.Ty.dK.bNj(this.apiClient, this.account.AccountName, txId);
-            if (this.service.ky)
+            if (this.service.IsInternational)
             {
                 var rootObject = this.BuildInternationalLabelRequest();
                 rootObject.CustomsForm = this.BuildInternationalCustomsForm(this.gC.ShipmentInfo.ShipmentExport);
@@ -88,7 +88,7 @@ namespace bJQ
                 // International labels come back as PDF and have no zone, so the zone is set to 0.
                 // Domestic and return labels come back as ZPL and their zone is parsed from the
                 // response.
-                bLE.bLY.RootResponse response = this.apiClient.byh<bLE.bLY.RootResponse>(request, bKc.ServiceAction.InternationalLabel, false, this.accountProperties);
+                WeltaZo.Carriers.Pos.Api.Response.International.RootResponse response = this.apiClient.byh<WeltaZo.Carriers.Pos.Api.Response.International.RootResponse>(request, bKc.ServiceAction.InternationalLabel, false, this.accountProperties);
                 // A missing response and an empty label image both throw before any result field
                 // is written, so a failed call leaves the results untouched.
                 if (response == null)
@@ -110,7 +110,7 @@ namespace bJQ
             {
                 // The return-label path is chosen only by this exact, case-sensitive service code.
                 // All other domestic services use the label endpoint.
-                if (this.service.kq == "POSRS")
+                if (this.service.Abbreviation == "POSRS")
                 {
                     var rootObject = this.BuildReturnLabelRequest(this.accountProperties);
                     HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, "labels/v3/return-label")
@@ -118,7 +118,7 @@ namespace bJQ
                         Content = new StringContent(App.Shipping.Support.JsonHelper.Serialize<bMb.bMi.RootObject>(rootObject), Encoding.UTF8, "application/json")
                     };
                     request.Headers.Add("X-Payment-Authorization-Token", xTokenAuthorizationHeader);
-                    bLE.bLC.RootResponse response = this.apiClient.byh<bLE.bLC.RootResponse>(request, bKc.ServiceAction.DomesticReturnLabel, false, this.accountProperties);
+                    WeltaZo.Carriers.Pos.Api.ResponseModels.LabelResponse.RootResponse response = this.apiClient.byh<WeltaZo.Carriers.Pos.Api.ResponseModels.LabelResponse.RootResponse>(request, bKc.ServiceAction.DomesticReturnLabel, false, this.accountProperties);
                     if (response == null)
                         throw new bNz.bNM("Unable to complete transaction - no response");
                     if (string.IsNullOrEmpty(response.LabelImage))
@@ -147,7 +147,7 @@ namespace bJQ
                     request.Headers.Add("X-Payment-Authorization-Token", xTokenAuthorizationHeader);
                     // The third argument tells the client whether a pay-on-use return label was
                     // requested, so it must come from the built request and not be recomputed.
-                    bLE.bLC.RootResponse response = this.apiClient.byh<bLE.bLC.RootResponse>(request, bKc.ServiceAction.DomesticLabel, rootObject.ImageInfo.ReturnLabel, this.accountProperties);
+                    WeltaZo.Carriers.Pos.Api.ResponseModels.LabelResponse.RootResponse response = this.apiClient.byh<WeltaZo.Carriers.Pos.Api.ResponseModels.LabelResponse.RootResponse>(request, bKc.ServiceAction.DomesticLabel, rootObject.ImageInfo.ReturnLabel, this.accountProperties);
                     if (response == null)
                         throw new bNz.bNM("Unable to complete transaction - no response");
                     if (string.IsNullOrEmpty(response.LabelImage))
@@ -199,7 +199,7 @@ namespace bJQ
         private bMb.bMi.RootObject BuildDomesticLabelRequest(
             PosAccountProperties properties)
         {
-            string toAddress = byk.byj.byF(this.service.kw, false);
+            string toAddress = byk.byj.byF(this.service.ServiceCode, false);
             bMb.bMi.RootObject rootObject = new bMb.bMi.RootObject()
             {
                 ImageInfo = new bMb.bMi.ImageInfo()
@@ -237,7 +237,7 @@ namespace bJQ
             description.Width = this.gE.Width;
             description.Height = this.gE.Height;
             description.MailClass = toAddress;
-            description.RateIndicator = this.labelRules.bJU(toAddress, this.service.kq, this.gE.Length, this.gE.Width, this.gE.Height);
+            description.RateIndicator = this.labelRules.bJU(toAddress, this.service.Abbreviation, this.gE.Length, this.gE.Width, this.gE.Height);
             description.ProcessingCategory = this.GetProcessingCategory();
             description.DestinationEntryFacilityType = "NONE";
             description.MailingDate = this.gE.ShipDateTime.Date.ToString("yyyy-MM-dd");
@@ -245,7 +245,7 @@ namespace bJQ
             labelRequest.PackageDescription = description;
             // Extra services and options are set after PackageDescription is assigned, because
             // they are written through the root object's description.
-            rootObject.PackageDescription.ExtraServices = this.labelRules.bJT(this.service.kq, this.service.kw, this.specialServices, false);
+            rootObject.PackageDescription.ExtraServices = this.labelRules.bJT(this.service.Abbreviation, this.service.ServiceCode, this.specialServices, false);
             rootObject.PackageDescription.PackageOptions = this.BuildPackageOptions();
             return labelRequest;
         }
@@ -278,20 +278,20 @@ namespace bJQ
             description.Width = this.gE.Width;
             description.Height = this.gE.Height;
             description.MailClass = toAddress;
-            description.RateIndicator = this.labelRules.bJU(toAddress, this.service.kq, this.gE.Length, this.gE.Width, this.gE.Height);
+            description.RateIndicator = this.labelRules.bJU(toAddress, this.service.Abbreviation, this.gE.Length, this.gE.Width, this.gE.Height);
             description.ProcessingCategory = this.GetProcessingCategory();
             description.DestinationEntryFacilityType = "NONE";
             description.MailingDate = this.gE.ShipDateTime.Date.ToString("yyyy-MM-dd");
             description.CustomerReference = this.BuildDomesticCustomerReferences(properties);
             labelRequest.PackageDescription = description;
-            rootObject.PackageDescription.ExtraServices = this.labelRules.bJT(this.service.kq, this.service.kw, this.specialServices, false);
+            rootObject.PackageDescription.ExtraServices = this.labelRules.bJT(this.service.Abbreviation, this.service.ServiceCode, this.specialServices, false);
             rootObject.PackageDescription.PackageOptions = this.BuildPackageOptions();
             return labelRequest;
         }
 
         private bMb.bMl.RootObject BuildInternationalLabelRequest()
         {
-            string toAddress = byk.byj.byF(this.service.kw, true);
+            string toAddress = byk.byj.byF(this.service.ServiceCode, true);
             at.jt country = rN.tU.tV(this.gC.ShipmentInfo.ShipToAddress.CountryName);
             bMb.bMl.RootObject rootObject = new bMb.bMl.RootObject()
             {
@@ -337,7 +337,7 @@ namespace bJQ
             description.Width = this.gE.Width;
             description.Height = this.gE.Height;
             description.MailClass = toAddress;
-            description.RateIndicator = this.labelRules.bJU(toAddress, this.service.kq, this.gE.Length, this.gE.Width, this.gE.Height);
+            description.RateIndicator = this.labelRules.bJU(toAddress, this.service.Abbreviation, this.gE.Length, this.gE.Width, this.gE.Height);
             description.ProcessingCategory = this.GetProcessingCategory();
             description.DestinationEntryFacilityType = this.accountProperties.DestinationEntryFacilityType.ToString();
             description.MailingDate = this.gE.ShipDateTime.Date.ToString("yyyy-MM-dd");
@@ -673,7 +673,7 @@ namespace bJQ
             customsFormInternational.CertificateNumber = App.Shipping.Support.ShipmentHelpers.fc(this.GetCertificateNumber(export), 12);
             // The exporter reference is left out for first-class package international; every
             // other mail class sends it when an exporter number exists.
-            if (byk.byj.byF(this.service.kw, true) != "FIRST-CLASS_PACKAGE_INTERNATIONAL_SERVICE")
+            if (byk.byj.byF(this.service.ServiceCode, true) != "FIRST-CLASS_PACKAGE_INTERNATIONAL_SERVICE")
                 customsFormInternational.ExportersReference = this.BuildExportersReference(export);
             customsFormInternational.Contents = this.BuildCustomsContents(this.gE.PackageCommodityList);
             return customsFormInternational;
@@ -871,11 +871,11 @@ namespace bJQ
         }
 
         private void ApplyDomesticCharges(
-            bLE.bLC.RootResponse response,
+            WeltaZo.Carriers.Pos.Api.ResponseModels.LabelResponse.RootResponse response,
             WeltaZo.Integration.ShipmentAuditData shipmentResults,
             WeltaZo.Integration.PackageAuditData packageResults)
         {
-            foreach (bLE.bLC.ExtraService extraService in response.ExtraServices)
+            foreach (WeltaZo.Carriers.Pos.Api.ResponseModels.LabelResponse.ExtraService extraService in response.ExtraServices)
             {
                 string ssName = extraService.Name;
                 decimal price = extraService.Price;
@@ -886,7 +886,7 @@ namespace bJQ
                 if (!this.ApplySpecialServiceCharge(shipmentResults, packageResults, ssName, price) && !this.ApplySpecialServiceCharge(shipmentResults, packageResults, "Additional Charges and Fees", price, true))
                     ;
             }
-            foreach (bLE.bLC.Fee fee in response.Fees)
+            foreach (WeltaZo.Carriers.Pos.Api.ResponseModels.LabelResponse.Fee fee in response.Fees)
             {
                 // A fee name outside the three listed keeps an empty name. An empty string starts
                 // with an empty name in either results list, so such a fee can match an entry with
@@ -895,13 +895,13 @@ namespace bJQ
                 switch (fee.Name)
                 {
                     case "Nonstandard Length > 22":
-                        ssName = byk.bGu.dxO.dDz;
+                        ssName = byk.PosServiceProperties.SpecialServiceNames.NonStandardLength1;
                         break;
                     case "Nonstandard Length > 30":
-                        ssName = byk.bGu.dxO.dDA;
+                        ssName = byk.PosServiceProperties.SpecialServiceNames.NonStandardLength2;
                         break;
                     case "Nonstandard Volume > 2 cu ft":
-                        ssName = byk.bGu.dxO.dDB;
+                        ssName = byk.PosServiceProperties.SpecialServiceNames.NonStandardVolume;
                         break;
                 }
                 decimal price = fee.Price;
@@ -911,30 +911,30 @@ namespace bJQ
         }
 
         private void ApplyInternationalCharges(
-            bLE.bLY.RootResponse response,
+            WeltaZo.Carriers.Pos.Api.Response.International.RootResponse response,
             WeltaZo.Integration.ShipmentAuditData shipmentResults,
             WeltaZo.Integration.PackageAuditData packageResults)
         {
-            foreach (bLE.bLY.ExtraService extraService in response.ExtraServices)
+            foreach (WeltaZo.Carriers.Pos.Api.Response.International.ExtraService extraService in response.ExtraServices)
             {
                 string ssName = extraService.ServiceName;
                 decimal price = extraService.Price;
                 if (!this.ApplySpecialServiceCharge(shipmentResults, packageResults, ssName, price) && !this.ApplySpecialServiceCharge(shipmentResults, packageResults, "Additional Charges and Fees", price, true))
                     ;
             }
-            foreach (bLE.bLY.Fee fee in response.Fees)
+            foreach (WeltaZo.Carriers.Pos.Api.Response.International.Fee fee in response.Fees)
             {
                 string ssName = "";
                 switch (fee.Name)
                 {
                     case "Nonstandard Length > 22":
-                        ssName = byk.bGu.dxO.dDz;
+                        ssName = byk.PosServiceProperties.SpecialServiceNames.NonStandardLength1;
                         break;
                     case "Nonstandard Length > 30":
-                        ssName = byk.bGu.dxO.dDA;
+                        ssName = byk.PosServiceProperties.SpecialServiceNames.NonStandardLength2;
                         break;
                     case "Nonstandard Volume > 2 cu ft":
-                        ssName = byk.bGu.dxO.dDB;
+                        ssName = byk.PosServiceProperties.SpecialServiceNames.NonStandardVolume;
                         break;
                 }
                 decimal price = fee.Price;
@@ -1010,7 +1010,7 @@ namespace bJQ
         /// form, so a bad delivery date never fails the shipment.
         /// </summary>
         private PackageShipResultDeliveryDateTime GetDeliveryDateTime(
-            bLE.bLC.RootResponse rootResponse)
+            WeltaZo.Carriers.Pos.Api.ResponseModels.LabelResponse.RootResponse rootResponse)
         {
             if (rootResponse == null || rootResponse.Commitment == null)
                 return (PackageShipResultDeliveryDateTime)null;
@@ -1076,7 +1076,7 @@ namespace bJQ
             // dimensions.
             if (((IEnumerable<App.Shipping.Support.ReferenceValue>)this.specialServices).Any<App.Shipping.Support.ReferenceValue>((Func<App.Shipping.Support.ReferenceValue, bool>)(x => string.Compare(x.ServiceName, "Non-Machinable", true) == 0)))
                 return "NON_MACHINABLE";
-            return this.labelRules.byE(this.service.kq, this.service.kw, this.gE.ActualWeight, this.gE.Length, this.gE.Width, this.gE.Height);
+            return this.labelRules.byE(this.service.Abbreviation, this.service.ServiceCode, this.gE.ActualWeight, this.gE.Length, this.gE.Width, this.gE.Height);
         }
     }
 }

@@ -93,12 +93,12 @@ namespace bJR
       BaseRateResponse rateResponse;
       if (Hu.HD(_shipToCountry))
       {
-        var request = CreateDomesticBaseRateRequest(posAccountProperties, site.SiteAddress.PostalCode, _serviceMapping.kw);
+        var request = CreateDomesticBaseRateRequest(posAccountProperties, site.SiteAddress.PostalCode, _serviceMapping.ServiceCode);
         rateResponse = _serviceClient.byh<BaseRateResponse>(request, bKd.ServiceAction.DomesticBaseRate, false, posAccountProperties);
       }
       else
       {
-        var request = CreateInternationalBaseRateRequest(posAccountProperties, site.SiteAddress.PostalCode, _serviceMapping.kw, _shipToCountryCode);
+        var request = CreateInternationalBaseRateRequest(posAccountProperties, site.SiteAddress.PostalCode, _serviceMapping.ServiceCode, _shipToCountryCode);
         rateResponse = _serviceClient.byh<BaseRateResponse>(request, bKd.ServiceAction.InternationalRate, false, posAccountProperties);
       }
 
@@ -142,7 +142,7 @@ namespace bJR
       // surcharge gives 15.50 for both.
       return new PackageRate
       {
-        AccountIdentifier = new AccountIdentifier { CarrierAbbreviation = _serviceMapping.bK, SiteAccountName = account.AccountName, SiteAccountNumber = account.AccountNumber, SiteName = _siteName },
+        AccountIdentifier = new AccountIdentifier { CarrierAbbreviation = _serviceMapping.ServiceProvider, SiteAccountName = account.AccountName, SiteAccountNumber = account.AccountNumber, SiteName = _siteName },
         IsFreightRate = false,
         PackageWeight = new PackageWeight
         {
@@ -159,8 +159,8 @@ namespace bJR
         ShipDate = _shipDate,
         SiteServiceCode = _siteServiceCode,
         SiteServiceDescription = _serviceMapping.ko,
-        CarrierAbbreviation = _serviceMapping.bK,
-        CarrierServiceCode = _serviceMapping.kq,
+        CarrierAbbreviation = _serviceMapping.ServiceProvider,
+        CarrierServiceCode = _serviceMapping.Abbreviation,
         CarrierServiceDescription = _serviceMapping.ks,
       };
     }
@@ -211,7 +211,7 @@ namespace bJR
         MailingDate = _shipDate.ToString("yyyy-MM-dd"),
         PriceType = "COMMERCIAL",
         Weight = _packageWeight.ShipWeight,
-        RateIndicator = _packageClassifier.bJV(mailClass, _serviceMapping.kq, _length, _width, _height),
+        RateIndicator = _packageClassifier.bJV(mailClass, _serviceMapping.Abbreviation, _length, _width, _height),
         DestinationCountryCode = _shipToCountryCode
       };
 
@@ -247,8 +247,8 @@ namespace bJR
         MailingDate = _shipDate.ToString("yyyy-MM-dd"),
         MailClass = mailClass,
         DestinationEntryFacilityType = "NONE",
-        ProcessingCategory = _packageClassifier.byE(_serviceMapping.kq, serviceTypeCode, _actualWeight, _length, _width, _height),
-        RateIndicator = _packageClassifier.bJV(mailClass, _serviceMapping.kq, _length, _width, _height)
+        ProcessingCategory = _packageClassifier.byE(_serviceMapping.Abbreviation, serviceTypeCode, _actualWeight, _length, _width, _height),
+        RateIndicator = _packageClassifier.bJV(mailClass, _serviceMapping.Abbreviation, _length, _width, _height)
       };
 
       return new HttpRequestMessage(HttpMethod.Post, "prices/v3/base-rates/search")
@@ -283,8 +283,8 @@ namespace bJR
         MailingDate = _shipDate.ToString("yyyy-MM-dd"),
         MailClass = mailClass,
         DestinationEntryFacilityType = "NONE",
-        ProcessingCategory = _packageClassifier.byE(_serviceMapping.kq, serviceTypeCode, _actualWeight, _length, _width, _height),
-        RateIndicator = _packageClassifier.bJV(mailClass, _serviceMapping.kq, _length, _width, _height)
+        ProcessingCategory = _packageClassifier.byE(_serviceMapping.Abbreviation, serviceTypeCode, _actualWeight, _length, _width, _height),
+        RateIndicator = _packageClassifier.bJV(mailClass, _serviceMapping.Abbreviation, _length, _width, _height)
       };
 
       return new HttpRequestMessage(HttpMethod.Post, "international-prices/v3/base-rates/search")

@@ -199,7 +199,7 @@ namespace byk
         private string GetServiceTypeCode(kh service)
         {
             // An unlisted service code throws and stops tracking number creation.
-            switch (service.kw.ToUpper())
+            switch (service.ServiceCode.ToUpper())
             {
                 case "FC":
                     return "001";
@@ -286,7 +286,7 @@ namespace byk
 
         private string GetLegacyServiceCode()
         {
-            bool firstClassOrPriority = pe.kw == "FC" || pe.kw == "PM";
+            bool firstClassOrPriority = pe.ServiceCode == "FC" || pe.ServiceCode == "PM";
 
             // Only the combinations listed below give a code. Any other mix returns an empty
             // string.

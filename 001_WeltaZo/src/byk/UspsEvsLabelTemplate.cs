@@ -31,13 +31,13 @@ namespace byk
 
         #region protected members
 
-        protected bHm ServiceTypeInfo;
+        protected ServiceMap ServiceTypeInfo;
         protected IEnumerable<string> FromLines;
         protected IEnumerable<string> ToLines;
         protected IEnumerable<string> Endorsements;
         protected App.Shipping.Support.ShipmentReferenceLookup ExtraServices;
 
-        protected readonly bGu Service;
+        protected readonly PosServiceProperties Service;
         protected readonly Shipment ShipmentData;
         protected readonly Package PackageData;
         protected readonly bool IsGroundAdvantageEffective;
@@ -51,7 +51,7 @@ namespace byk
             this.ShipmentData = shipment;
             this.PackageData = package;
 
-            this.Service = new bGu(shipment.ShipmentInfo.ShipmentIdentifier.SiteName, shipment.ShipmentInfo.ShipResult.ShippingService.SiteServiceCode);
+            this.Service = new PosServiceProperties(shipment.ShipmentInfo.ShipmentIdentifier.SiteName, shipment.ShipmentInfo.ShipResult.ShippingService.SiteServiceCode);
 
             this.ExtraServices = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, package);
 
@@ -244,12 +244,12 @@ namespace byk
                     return "^FO0010,0040^FB210,,,C,^A0N,180,200^FDH\\&^FS";
                 }
 
-                if (this.Service.bGJ)
+                if (this.Service.IsExpressMail)
                 {
                     return "^FO0010,0040^FB210,,,C,^A0N,180,200^FDE\\&^FS";
                 }
 
-                if (this.Service.bGL)
+                if (this.Service.IsFirstClass)
                 {
                     if (IsGroundAdvantageEffective == true)
                     {
@@ -259,12 +259,12 @@ namespace byk
                     return "^FO0010,0040^FB210,,,C,^A0N,180,200^FDF\\&^FS";
                 }
 
-                if (this.Service.bqu)
+                if (this.Service.IsPriorityMail)
                 {
                     return "^FO0010,0040^FB210,,,C,^A0N,180,200^FDP\\&^FS";
                 }
 
-                if (this.Service.bqw || this.Service.bGH || this.Service.bGP || this.Service.bGN || this.Service.bGR)
+                if (this.Service.IsParcelSelect || this.Service.IsParcelSelectLightweight || this.Service.IsServiceTypeBS || this.Service.IsServiceTypeBB || this.Service.IsServiceTypeBL)
                 {
                     return "^FO010,0020^GD220,173,3,,R^FS^FO010,0020^GD220,173,3,,L^FS";
                 }
@@ -295,7 +295,7 @@ namespace byk
         {
             get
             {
-                if (Service.bGL)
+                if (Service.IsFirstClass)
                 {
                     if (IsGroundAdvantageEffective == true)
                     {
@@ -305,37 +305,37 @@ namespace byk
                     return "FIRST-CLASS PKG";
                 }
 
-                if (Service.bqu)
+                if (Service.IsPriorityMail)
                 {
                     return "PRIORITY MAIL";
                 }
 
-                if (Service.bGJ)
+                if (Service.IsExpressMail)
                 {
                     return "PRIORITY MAIL EXPRESS";
                 }
 
-                if (Service.bqw)
+                if (Service.IsParcelSelect)
                 {
                     return "PARCEL SELECT GND";
                 }
 
-                if (Service.bGH)
+                if (Service.IsParcelSelectLightweight)
                 {
                     return "PS LIGHTWEIGHT";
                 }
 
-                if (Service.bGP)
+                if (Service.IsServiceTypeBS)
                 {
                     return "MEDIA MAIL";
                 }
 
-                if (Service.bGN)
+                if (Service.IsServiceTypeBB)
                 {
                     return "BOUND PRINTED MATTER";
                 }
 
-                if (Service.bGR)
+                if (Service.IsServiceTypeBL)
                 {
                     return "LIBRARY MAIL";
                 }
@@ -354,7 +354,7 @@ namespace byk
         {
             get
             {
-                if (Service.bGL)
+                if (Service.IsFirstClass)
                 {
                     if (IsGroundAdvantageEffective == true)
                     {
@@ -364,37 +364,37 @@ namespace byk
                     return "^FO150,0205^A0N,60,38^FDUSPS FIRST-CLASS PKG^FS^FO550,0205^A0N,30,30^FDTM^FS";
                 }
 
-                if (Service.bqu)
+                if (Service.IsPriorityMail)
                 {
                     return "^FO200,0205^A0N,60,38^FDUSPS PRIORITY MAIL^FS^FO540,200^GFA,350,350,7,,::J01IF,J0JFC,I03KF,I0LFC,001LFE,003FF807FF,007FCI0FF8,00FFJ03FC,01FEK0FE,03F8K07F,03FL03F8,07E03FFC01F8,0FE03IF01FC,0FC03IF80FC,1FC03IF807E,1F803C07C07E,:1F003C03C03F,3F003C03C03F,:3F003C07C03F,3F003E1FC01F,3F003IF801F,3F003IF001F,3F003FFE003F,3F003E7E003F,3F003C3E003F,1F003C1F003F,1F803C1F003E,1F803C0F807E,:0FC03C07C0FC,0FE03C07C1FC,07E03C03C1F8,07FL03F8,03F8K07F,01FCK0FE,00FFJ03FC,007FCI0FFC,003FF003FF8,001LFE,I0LFC,I03KF8,I01JFE,J03IF,K01F,,^FS";
                 }
 
-                if (Service.bGJ)
+                if (Service.IsExpressMail)
                 {
                     return "^FO150,0205^A0N,60,38^FDUSPS PRIORITY MAIL EXPRESS^FS^FO640,200^GFA,350,350,7,,::J01IF,J0JFC,I03KF,I0LFC,001LFE,003FF807FF,007FCI0FF8,00FFJ03FC,01FEK0FE,03F8K07F,03FL03F8,07E03FFC01F8,0FE03IF01FC,0FC03IF80FC,1FC03IF807E,1F803C07C07E,:1F003C03C03F,3F003C03C03F,:3F003C07C03F,3F003E1FC01F,3F003IF801F,3F003IF001F,3F003FFE003F,3F003E7E003F,3F003C3E003F,1F003C1F003F,1F803C1F003E,1F803C0F807E,:0FC03C07C0FC,0FE03C07C1FC,07E03C03C1F8,07FL03F8,03F8K07F,01FCK0FE,00FFJ03FC,007FCI0FFC,003FF003FF8,001LFE,I0LFC,I03KF8,I01JFE,J03IF,K01F,,^FS";
                 }
 
-                if (Service.bqw)
+                if (Service.IsParcelSelect)
                 {
                     return "^FO100,0205^A0N,60,38^FDUSPS PARCEL SELECT GND^FS^FO530,0205^A0N,30,30^FDTM^FS";
                 }
 
-                if (Service.bGH)
+                if (Service.IsParcelSelectLightweight)
                 {
                     return "^FO200,0205^A0N,60,38^FDUSPS PS LIGHTWEIGHT^FS^FO580,200^GFA,350,350,7,,::J01IF,J0JFC,I03KF,I0LFC,001LFE,003FF807FF,007FCI0FF8,00FFJ03FC,01FEK0FE,03F8K07F,03FL03F8,07E03FFC01F8,0FE03IF01FC,0FC03IF80FC,1FC03IF807E,1F803C07C07E,:1F003C03C03F,3F003C03C03F,:3F003C07C03F,3F003E1FC01F,3F003IF801F,3F003IF001F,3F003FFE003F,3F003E7E003F,3F003C3E003F,1F003C1F003F,1F803C1F003E,1F803C0F807E,:0FC03C07C0FC,0FE03C07C1FC,07E03C03C1F8,07FL03F8,03F8K07F,01FCK0FE,00FFJ03FC,007FCI0FFC,003FF003FF8,001LFE,I0LFC,I03KF8,I01JFE,J03IF,K01F,,^FS";
                 }
 
-                if (Service.bGP)
+                if (Service.IsServiceTypeBS)
                 {
                     return "^FO250,0205^A0N,60,38^FDUSPS MEDIA MAIL^FS^FO540,200^GFA,350,350,7,,::J01IF,J0JFC,I03KF,I0LFC,001LFE,003FF807FF,007FCI0FF8,00FFJ03FC,01FEK0FE,03F8K07F,03FL03F8,07E03FFC01F8,0FE03IF01FC,0FC03IF80FC,1FC03IF807E,1F803C07C07E,:1F003C03C03F,3F003C03C03F,:3F003C07C03F,3F003E1FC01F,3F003IF801F,3F003IF001F,3F003FFE003F,3F003E7E003F,3F003C3E003F,1F003C1F003F,1F803C1F003E,1F803C0F807E,:0FC03C07C0FC,0FE03C07C1FC,07E03C03C1F8,07FL03F8,03F8K07F,01FCK0FE,00FFJ03FC,007FCI0FFC,003FF003FF8,001LFE,I0LFC,I03KF8,I01JFE,J03IF,K01F,,^FS";
                 }
 
-                if (Service.bGR)
+                if (Service.IsServiceTypeBL)
                 {
                     return "^FO100,0205^A0N,60,38^FDUSPS LIBRARY MAIL^FS";
                 }
 
-                if (Service.bGN)
+                if (Service.IsServiceTypeBB)
                 {
                     return "^FO100,0205^A0N,60,38^FDUSPS BOUND PRINTED MATTER^FS";
                 }
@@ -509,15 +509,15 @@ namespace byk
                     var startIndex = trackingNumber.StartsWith("420") ? 10 : 2;
                     var s = trackingNumber.Substring(startIndex, 3);
 
-                    ServiceTypeInfo = bHj.bHk(s);
+                    ServiceTypeInfo = ServiceMapFactory.GetServiceMap(s);
 
                     return;
                 }
             }
 
-            var ma = ServiceCodes.ServiceCodeMapper.MapServiceCode(this.Service.kw, this.ExtraServices, this.PackageData.ActualWeight);
+            var ma = ServiceCodes.ServiceCodeMapper.MapServiceCode(this.Service.ServiceCode, this.ExtraServices, this.PackageData.ActualWeight);
 
-            ServiceTypeInfo = bHj.bHk(ma);
+            ServiceTypeInfo = ServiceMapFactory.GetServiceMap(ma);
         }
 
         protected void SetFromLines(string[] lines)
@@ -576,7 +576,7 @@ namespace byk
         {
             get
             {
-                if (this.Service.bGJ && this.ExtraServices != null)
+                if (this.Service.IsExpressMail && this.ExtraServices != null)
                 {
                     var winSignatureRequired = new[]
                  {
@@ -603,7 +603,7 @@ namespace byk
         {
             get
             {
-                if (this.Service.bGJ && this.ExtraServices != null && this.ExtraServices.ContainsName("Waiver of Signature"))
+                if (this.Service.IsExpressMail && this.ExtraServices != null && this.ExtraServices.ContainsName("Waiver of Signature"))
                 {
                     return "WAIVER OF SIGNATURE";
                 }
@@ -626,7 +626,7 @@ namespace byk
         {
             get
             {
-                if (this.Service.bGJ && this.ExtraServices != null && this.ExtraServices.ContainsName("No Weekend/Holiday Delivery"))
+                if (this.Service.IsExpressMail && this.ExtraServices != null && this.ExtraServices.ContainsName("No Weekend/Holiday Delivery"))
                 {
                     return "NO SUNDAY/HOLIDAY DELIVERY";
                 }
@@ -639,7 +639,7 @@ namespace byk
         {
             get
             {
-                if (this.Service.bGJ && this.ExtraServices != null && this.ExtraServices.ContainsName("10:30 AM Delivery"))
+                if (this.Service.IsExpressMail && this.ExtraServices != null && this.ExtraServices.ContainsName("10:30 AM Delivery"))
                 {
                     return "SCHEDULED DELIVERY 10:30 AM";
                 }
@@ -677,7 +677,7 @@ namespace byk
         {
             get
             {
-                if (this.IsHazmat && this.Service.brG)
+                if (this.IsHazmat && this.Service.IsGroundService)
                 {
                     return "HAZMAT - SURFACE TRANSPORTATION ONLY";
                 }

@@ -8,7 +8,7 @@ namespace byk
     internal class UspsLabel
     {
         #region private
-        private bGu mMailService;
+        private PosServiceProperties mMailService;
         private string mShipFromName;
         private string mShipFromAddress1;
         private string mShipFromAddress2;
@@ -55,7 +55,7 @@ namespace byk
 
         #region public
 
-        public bGu MailService
+        public PosServiceProperties MailService
         {
             get { return mMailService; }
             set { mMailService = value; }
@@ -395,7 +395,7 @@ namespace byk
         {
             get
             {
-                if (MailService.bGL)
+                if (MailService.IsFirstClass)
                     return string.Format("{0:0.#} OZ", OuncesFromPounds(Weight));
                 return string.Format("{0} LBS", Weight);
             }
@@ -413,16 +413,16 @@ namespace byk
                 if (MailService == null)
                     return string.Empty;
 
-                if (MailService.ky)
+                if (MailService.IsInternational)
                     return string.Empty;
 
-                if (MailService.bGL)
+                if (MailService.IsFirstClass)
                     return "F";
 
-                if (MailService.bqu)
+                if (MailService.IsPriorityMail)
                     return "P";
 
-                if (MailService.bGJ)
+                if (MailService.IsExpressMail)
                     return "E";
 
                 return "BLACK SQUARE";
@@ -442,55 +442,55 @@ namespace byk
                     return string.Empty;
 
                 // First-Class
-                if (MailService.bGL)
+                if (MailService.IsFirstClass)
                 {
-                    if (MailService.ky)
+                    if (MailService.IsInternational)
                         return "USPS FIRST-CLASS MAIL INTERNATIONAL";
 
                     // kq is dereferenced without a null check, so it must be set whenever bGL is
                     // true.
-                    if (MailService.kq.Equals("POS1", StringComparison.InvariantCultureIgnoreCase))
+                    if (MailService.Abbreviation.Equals("POS1", StringComparison.InvariantCultureIgnoreCase))
                         return "USPS FIRST-CLASS PKG";
 
                     return "USPS FIRST-CLASS";
                 }
 
                 // Priority
-                if (MailService.bqu)
+                if (MailService.IsPriorityMail)
                 {
-                    if (MailService.ky)
+                    if (MailService.IsInternational)
                         return "USPS PRIORITY MAIL INTERNATIONAL";
 
                     return "USPS PRIORITY MAIL";
                 }
 
-                if (MailService.bGJ)
+                if (MailService.IsExpressMail)
                 {
-                    if (MailService.ky)
+                    if (MailService.IsInternational)
                         return "PRIORITY MAIL EXPRESS INTL";
 
                     return "PRIORITY MAIL EXPRESS";
                 }
 
-                if (MailService.bGB)
+                if (MailService.IsMBagService)
                     return "USPS FIRST-CLASS MAIL M-BAGS INTL";
 
-                if (MailService.bGF)
+                if (MailService.IsBoundPrintedMatter)
                     return "USPS PARCEL POST";
 
-                if (MailService.bGD)
+                if (MailService.IsStandardPost)
                     return "USPS STANDARD POST";
 
-                if (MailService.bqw)
+                if (MailService.IsParcelSelect)
                     return "USPS PARCEL SELECT";
 
-                if (MailService.bGN)
+                if (MailService.IsServiceTypeBB)
                     return "USPS BOUND PRINTED MATTER";
 
-                if (MailService.bGP)
+                if (MailService.IsServiceTypeBS)
                     return "USPS MEDIA MAIL";
 
-                if (MailService.bGR)
+                if (MailService.IsServiceTypeBL)
                     return "USPS LIBRARY MAIL";
 
                 return string.Empty;
@@ -503,7 +503,7 @@ namespace byk
             {
                 // Only the bGF service has an explanation line. It is otherwise left blank so the
                 // field prints as empty.
-                if (MailService.bGF)
+                if (MailService.IsBoundPrintedMatter)
                     return "NON-MACHINABLE";
 
                 return string.Empty;
@@ -518,7 +518,7 @@ namespace byk
         {
             get
             {
-                if (IsDeliveryConfirmation && IsPermitImprint && IsFeesPaid && !MailService.bqu)
+                if (IsDeliveryConfirmation && IsPermitImprint && IsFeesPaid && !MailService.IsPriorityMail)
                     return "US POSTAGE AND FEES PAID";
 
                 return "US POSTAGE PAID";
@@ -546,7 +546,7 @@ namespace byk
         {
             get
             {
-                if (IsPermitImprint && !MailService.bGJ)
+                if (IsPermitImprint && !MailService.IsExpressMail)
                     return Stamp;
 
                 if (!IsPostageDue)
@@ -560,7 +560,7 @@ namespace byk
         {
             get
             {
-                if (IsPermitImprint && !MailService.bGJ)
+                if (IsPermitImprint && !MailService.IsExpressMail)
                     return PermitCity;
 
                 if (!IsPostageDue)
@@ -574,7 +574,7 @@ namespace byk
         {
             get
             {
-                if (IsPermitImprint && !MailService.bGJ)
+                if (IsPermitImprint && !MailService.IsExpressMail)
                     return $"PERMIT NO. {PermitNumber}";
 
                 if (!IsPostageDue)
@@ -616,7 +616,7 @@ namespace byk
         /// </summary>
         public string Zpl()
         {
-            var addy = AddressLines(ShipToContact, ShipToName, ShipToAddress1, ShipToAddress2, ShipToAddress3, ShipToCityStateZip, ShipToCountry, !MailService.ky);
+            var addy = AddressLines(ShipToContact, ShipToName, ShipToAddress1, ShipToAddress2, ShipToAddress3, ShipToCityStateZip, ShipToCountry, !MailService.IsInternational);
 
             var zpl = new StringBuilder();
             zpl.Append("^XA^LH000,000^PRD");
@@ -647,7 +647,7 @@ namespace byk
 
             if (USPSServiceSymbol == "E")
             {
-                if (!MailService.ky)
+                if (!MailService.IsInternational)
                     zpl.Append("^FO500,205^ADN,24,10^FDTM^FS");
                 else
                     zpl.Append("^FO580,205^ADN,24,10^FDTM^FS");
@@ -677,7 +677,7 @@ namespace byk
             // The && operators bind before ||. The ZIP-only barcode is printed for bGL when there
             // is no delivery confirmation, or for bGL without a permit imprint unless ky is set.
             // Only when neither holds are the tracking branches considered.
-            if (MailService.bGL && IsDeliveryConfirmation == false || (MailService.bGL && IsPermitImprint == false && !MailService.ky))
+            if (MailService.IsFirstClass && IsDeliveryConfirmation == false || (MailService.IsFirstClass && IsPermitImprint == false && !MailService.IsInternational))
             {
                 zpl.AppendFormat("^FO150,0795^BY4,2.0^BZN,30^FD{0}^FS", ShipToZip);
             }
@@ -719,7 +719,7 @@ namespace byk
         /// </summary>
         public string Epl()
         {
-            var addy = AddressLines(ShipToContact, ShipToName, ShipToAddress1, ShipToAddress2, ShipToAddress3, ShipToCityStateZip, ShipToCountry, !MailService.ky);
+            var addy = AddressLines(ShipToContact, ShipToName, ShipToAddress1, ShipToAddress2, ShipToAddress3, ShipToCityStateZip, ShipToCountry, !MailService.IsInternational);
 
             var epl = new StringBuilder();
             epl.Append("M132,5,5\n");
@@ -777,7 +777,7 @@ namespace byk
             epl.AppendFormat("A110,575,0,2,1,2,N,\"{0}\"\n", addy.ElementAt(5));
             epl.AppendFormat("A110,615,0,2,1,3,N,\"{0}\"\n", addy.ElementAt(6));
 
-            if ((MailService.bGL && IsDeliveryConfirmation == false) || (MailService.bGL && IsPermitImprint == false && !MailService.ky))
+            if ((MailService.IsFirstClass && IsDeliveryConfirmation == false) || (MailService.IsFirstClass && IsPermitImprint == false && !MailService.IsInternational))
             {
                 epl.AppendFormat("B100,775,0,P,,7,210,N,\"{0}\"\n", ShipToZip);
             }
@@ -815,7 +815,7 @@ namespace byk
         /// </summary>
         public string Datamax()
         {
-            var addy = AddressLines(ShipToContact, ShipToName, ShipToAddress1, ShipToAddress2, ShipToAddress3, ShipToCityStateZip, ShipToCountry, !MailService.ky);
+            var addy = AddressLines(ShipToContact, ShipToName, ShipToAddress1, ShipToAddress2, ShipToAddress3, ShipToCityStateZip, ShipToCountry, !MailService.IsInternational);
 
             var datamax = new StringBuilder();
             datamax.Append("\u0002L\r");
@@ -888,7 +888,7 @@ namespace byk
 
             datamax.Append($"141100002570060{addy.ElementAt(6)}\r");
 
-            if ((MailService.bGL && IsDeliveryConfirmation == false) || (MailService.bGL && IsPermitImprint == false && !MailService.ky))
+            if ((MailService.IsFirstClass && IsDeliveryConfirmation == false) || (MailService.IsFirstClass && IsPermitImprint == false && !MailService.IsInternational))
             {
                 datamax.Append($"^FO168,0710^BY4,2.0^BZN,30^FD{ShipToZip}^FS");
             }

@@ -72,7 +72,7 @@ namespace byk
             // and endorsement accessorials.
             App.Shipping.Support.ShipmentReferenceLookup adapter = new App.Shipping.Support.ShipmentReferenceLookup(package);
             App.Shipping.Support.ShipmentReferenceLookup adapter2 = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo);
-            label.ig = new bGu(shipment.SiteName, GetSiteServiceCode(shipment));
+            label.ig = new PosServiceProperties(shipment.SiteName, GetSiteServiceCode(shipment));
             label.azK = shipment.ShipmentInfo.ShipFromAddress.CompanyName;
             label.VQ = shipment.ShipmentInfo.ShipFromAddress.AddressLine1;
             label.aSC = shipment.ShipmentInfo.ShipFromAddress.City;

@@ -79,7 +79,7 @@ namespace ServiceCodes
             var insurance = accessorials.FindByName("Insurance");
 
             if (insurance != null)
-                return eW.ft(insurance.Amount);
+                return App.Shipping.Support.ShipmentHelpers.ft(insurance.Amount);
 
             return 0.00m;
         }
@@ -257,7 +257,7 @@ namespace ServiceCodes
             // otherwise 930.
             if (string.Compare(item.ServiceName, "Insurance", true) == 0)
             {
-                if (eW.ft(item.Amount) > 500.00m)
+                if (App.Shipping.Support.ShipmentHelpers.ft(item.Amount) > 500.00m)
                 {
                     return 931;
                 }

@@ -141,7 +141,7 @@ namespace byk
         /// </summary>
         public override decimal Calculate(Account account, ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
         {
-            decimal declaredValue = ToDecimal(specialServiceInfo.aC);
+            decimal declaredValue = ToDecimal(specialServiceInfo.Amount);
 
             if (doc == null) return SpecialServicePrice;
 
@@ -153,30 +153,30 @@ namespace byk
                 {
                     // kz checks whether the named service is in the list. The first co-occurrence
                     // row that matches wins.
-                    if(kz(specialServiceInfoList, occurrenceNode.Attributes.GetNamedItem("name").Value))
+                    if(Contains(specialServiceInfoList, occurrenceNode.Attributes.GetNamedItem("name").Value))
                         return ToDecimal(occurrenceNode.SelectSingleNode("./rate").Attributes.GetNamedItem("amount").Value);
                 }
             }
 
             // Go through the services rules.
-            var parameters = new bGu(serviceInfo.SiteName, serviceInfo.RequestedService);
+            var parameters = new PosServiceProperties(serviceInfo.SiteName, serviceInfo.RequestedService);
 
             // The branch order matters. The ky checks run first, so a request with both ky and bGJ
             // never reaches the plain "em" rows.
-            if (parameters.ky && parameters.bGJ)
+            if (parameters.IsInternational && parameters.IsExpressMail)
             {
                 rateNodes = doc.SelectNodes("./service[@type='em' and @ind='i']/rate");
             }
-            else if (parameters.ky && parameters.bqu)
+            else if (parameters.IsInternational && parameters.IsPriorityMail)
             {
                 rateNodes = doc.SelectNodes("./service[@type='pm' and @ind='i']/rate");
             }
-            else if (parameters.bGJ)
+            else if (parameters.IsExpressMail)
             {
                 // "em" rows without an "ind" attribute count the same as ind='d'.
                 rateNodes = doc.SelectNodes("./service[@type='em' and (not(@ind) or @ind='d')]/rate");
             }
-            else if (parameters.bqu && parameters.bGz)
+            else if (parameters.IsPriorityMail && parameters.IsCommercialPlusService)
             {
                 rateNodes = doc.SelectNodes("./service[@type='pm' and @pricing='cp']/rate");
             }
@@ -270,7 +270,7 @@ namespace byk
         /// </summary>
         public override decimal Calculate(Account account, ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
         {
-            decimal declaredValue = ToDecimal(specialServiceInfo.aC);
+            decimal declaredValue = ToDecimal(specialServiceInfo.Amount);
 
             if (doc == null) return SpecialServicePrice;
 
@@ -293,26 +293,26 @@ namespace byk
             {
                 foreach(XmlNode occurrenceNode in occurrenceNodes)
                 {
-                    if(kz(specialServiceInfoList, occurrenceNode.Attributes.GetNamedItem("name").Value))
+                    if(Contains(specialServiceInfoList, occurrenceNode.Attributes.GetNamedItem("name").Value))
                         return ToDecimal(occurrenceNode.SelectSingleNode("./rate").Attributes.GetNamedItem("amount").Value) + value;
                 }
             }
 
-            var parameters = new bGu(serviceInfo.SiteName, serviceInfo.RequestedService);
+            var parameters = new PosServiceProperties(serviceInfo.SiteName, serviceInfo.RequestedService);
 
-            if (parameters.ky && parameters.bGJ)
+            if (parameters.IsInternational && parameters.IsExpressMail)
             {
                 rateNodes = doc.SelectNodes("./service[@type='em' and @ind='i']/rate");
             }
-            else if (parameters.ky && parameters.bqu)
+            else if (parameters.IsInternational && parameters.IsPriorityMail)
             {
                 rateNodes = doc.SelectNodes("./service[@type='pm' and @ind='i']/rate");
             }
-            else if (parameters.bGJ)
+            else if (parameters.IsExpressMail)
             {
                 rateNodes = doc.SelectNodes("./service[@type='em' and (not(@ind) or @ind='d')]/rate");
             }
-            else if (parameters.bqu && parameters.bGz)
+            else if (parameters.IsPriorityMail && parameters.IsCommercialPlusService)
             {
                 rateNodes = doc.SelectNodes("./service[@type='pm' and @pricing='cp']/rate");
             }

@@ -334,7 +334,7 @@ namespace byk
 
 			buffer.Append("D1");
 			buffer.Append(data.VZ.PadRight(34, ' '));
-			buffer.Append(data.kw, 2);
+			buffer.Append(data.ServiceCode, 2);
 			buffer.Append(data.bDg.PadRight(4, ' '));
 			buffer.Append(data.bDe.PadRight(4, ' '));
 			buffer.AppendCleaned(data.iU, 5);

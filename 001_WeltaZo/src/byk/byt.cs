@@ -4,19 +4,17 @@ using System.Data.SqlClient;
 using System.Xml.XPath;
 
 using WeltaZo.Core;
-using WeltaZo.Core.Management;
 using WeltaZo.Core.Rating;
-using WeltaZo.Core.Rating.PackageRateBuilders;
-using WeltaZo.Core.Rating.SpecialServices;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
+using Shipment = WeltaZo.Core.Shipment;
 
 namespace byk
 {
     /// <summary>
-    /// Service properties for the carrier "POS". The code tests read from kq and kw decide the
+    /// Service properties for the carrier "POS". The code tests read from Abbreviation and ServiceCode decide the
     /// service group and the dimension surcharges.
     /// </summary>
     internal class PosServiceProperties : at.ShippingService
@@ -26,9 +24,9 @@ namespace byk
         public PosServiceProperties(string siteName, string siteServiceCode)
             : base(siteName, "POS", siteServiceCode)
         {
-            // The code groups are built from kq, so group tests like IsPriorityService check kq,
-            // while the type tests below check kw.
-            serviceCodeGroups = new PosServiceCodeGroups(kq);
+            // The code groups are built from Abbreviation, so group tests like IsPriorityService check Abbreviation,
+            // while the type tests below check ServiceCode.
+            serviceCodeGroups = new PosServiceCodeGroups(Abbreviation);
         }
 
         public bool IsPriorityService
@@ -59,7 +57,7 @@ namespace byk
         {
             get
             {
-                return this.kw == "SP";
+                return this.ServiceCode == "SP";
             }
         }
 
@@ -67,7 +65,7 @@ namespace byk
         {
             get
             {
-                return this.kw == "BP";
+                return this.ServiceCode == "BP";
             }
         }
 
@@ -75,7 +73,7 @@ namespace byk
         {
             get
             {
-                return this.kw == "PS";
+                return this.ServiceCode == "PS";
             }
         }
 
@@ -83,7 +81,7 @@ namespace byk
         {
             get
             {
-                return this.kw == "LW";
+                return this.ServiceCode == "LW";
             }
         }
 
@@ -92,7 +90,7 @@ namespace byk
             get
             {
                 // Both "EX" and "EM" count as express.
-                return this.kw == "EX" || this.kw == "EM";
+                return this.ServiceCode == "EX" || this.ServiceCode == "EM";
             }
         }
 
@@ -100,7 +98,7 @@ namespace byk
         {
             get
             {
-                return this.kw == "PM";
+                return this.ServiceCode == "PM";
             }
         }
 
@@ -108,7 +106,7 @@ namespace byk
         {
             get
             {
-                return this.kw == "FC";
+                return this.ServiceCode == "FC";
             }
         }
 
@@ -116,7 +114,7 @@ namespace byk
         {
             get
             {
-                return this.kw == "BB";
+                return this.ServiceCode == "BB";
             }
         }
 
@@ -124,7 +122,7 @@ namespace byk
         {
             get
             {
-                return this.kw == "BS";
+                return this.ServiceCode == "BS";
             }
         }
 
@@ -132,7 +130,7 @@ namespace byk
         {
             get
             {
-                return this.kw == "BL";
+                return this.ServiceCode == "BL";
             }
         }
 
@@ -149,7 +147,7 @@ namespace byk
             get
             {
                 // Ground means service code "POS1" or type "GA".
-                return kq == "POS1" || kw == "GA";
+                return Abbreviation == "POS1" || ServiceCode == "GA";
             }
         }
 
@@ -170,24 +168,24 @@ namespace byk
             // RequiresDeliveryConfirmation.
             if (this.RequiresDeliveryConfirmation(shipment, package))
             {
-                SpecialService info = this.kA(SpecialServiceNames.DeliveryConfirmation);
+                SpecialService info = this.GetSpecialServiceByName(SpecialServiceNames.DeliveryConfirmation);
                 if (info != null) { infoList.Add(info); }
             }
 
             if (DimensionRules.IsNonStandardVolume(this, package))
             {
-                SpecialService info = this.kA(SpecialServiceNames.NonStandardVolume);
+                SpecialService info = this.GetSpecialServiceByName(SpecialServiceNames.NonStandardVolume);
                 if (info != null) { infoList.Add(info); }
             }
 
             if (DimensionRules.IsNonStandardLength2(this, package))
             {
-                SpecialService info = this.kA(SpecialServiceNames.NonStandardLength2);
+                SpecialService info = this.GetSpecialServiceByName(SpecialServiceNames.NonStandardLength2);
                 if (info != null) { infoList.Add(info); }
             }
             if (DimensionRules.IsNonStandardLength1(this, package))
             {
-                SpecialService info = this.kA(SpecialServiceNames.NonStandardLength1);
+                SpecialService info = this.GetSpecialServiceByName(SpecialServiceNames.NonStandardLength1);
                 if (info != null) { infoList.Add(info); }
             }
             // This outer check repeats the service test that IsOversize already makes, so removing
@@ -196,7 +194,7 @@ namespace byk
             {
                 if (DimensionRules.IsOversize(this, package))
                 {
-                    SpecialService info = this.kA(SpecialServiceNames.Oversize);
+                    SpecialService info = this.GetSpecialServiceByName(SpecialServiceNames.Oversize);
                     if (info != null) { infoList.Add(info); }
                 }
             }

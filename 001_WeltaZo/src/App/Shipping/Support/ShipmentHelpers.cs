@@ -139,6 +139,24 @@ namespace App.Shipping.Support
             return value == null ? null : new string(value.Where(char.IsLetterOrDigit).ToArray());
         }
 
+        /// <summary>The text with its accented letters as plain ones ("Zürich" gives "Zurich").</summary>
+        public static string ff(string value)
+        {
+            if (value == null) { return null; }
+            var folded = value.Normalize(System.Text.NormalizationForm.FormD).Where(c => CharUnicodeInfo.GetUnicodeCategory(c) != UnicodeCategory.NonSpacingMark);
+            return new string(folded.ToArray()).Normalize(System.Text.NormalizationForm.FormC);
+        }
+
+        /// <summary>
+        /// The text for a label printer: without the command characters of ZPL and EPL (^, ~ and
+        /// \); with printableOnly also without what is not printable ASCII.
+        /// </summary>
+        public static string fO(string value, bool printableOnly = false)
+        {
+            if (value == null) { return null; }
+            return new string(value.Where(c => c != '^' && c != '~' && c != '\\' && (!printableOnly || (c >= ' ' && c <= '~'))).ToArray());
+        }
+
         /// <summary>A name written in Pascal case, split into words ("ShipperNumber" gives "Shipper Number").</summary>
         public static string fj(string name)
         {
