@@ -1,6 +1,6 @@
 namespace AccountUtil
 {
-    using Db;
+    using WeltaZo.Data;
     using System;
     using System.Collections.Generic;
 	using System.Data;
@@ -39,10 +39,10 @@ namespace AccountUtil
 
             // The parameters are positional, so their order must match the ? marks in the SQL, not
             // the names given.
-            ParameterList ps = new ParameterList();
-            ps.Parameter("@AccountNumber", anAccount.AccountNumber);
-            ps.Parameter("@SiteName", anAccount.SiteName);
-            ps.Parameter("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
+            StatementParameters ps = new StatementParameters();
+            ps.Add("@AccountNumber", anAccount.AccountNumber);
+            ps.Add("@SiteName", anAccount.SiteName);
+            ps.Add("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
 
             using (IDataReader dr = Database.ExecuteReader(DataSources.WeltaZo, sql, ps))
             {
@@ -51,7 +51,7 @@ namespace AccountUtil
                 if (dr.Read()) {
                     // Falls back to EDeliveryConfirmation when the stored mode does not parse;
                     // TransactionType falls back to Commercial in the same way.
-                    result.TransactionMode = Core.Enums.Parse(dr["TransactionMode"].ToString(), PwtTransactionMode.EDeliveryConfirmation);
+                    result.TransactionMode = App.Shipping.Support.ShipmentHelpers.ParseEnum(dr["TransactionMode"].ToString(), PwtTransactionMode.EDeliveryConfirmation);
                     result.LabelRef1Text = dr["LabelRef1Text"].ToString();
                     result.LabelRef1Field = dr["LabelRef1Field"].ToString();
                     result.LabelRef2Text = dr["LabelRef2Text"].ToString();
@@ -59,7 +59,7 @@ namespace AccountUtil
                     result.LabelRef3Text = dr["LabelRef3Text"].ToString();
                     result.LabelRef3Field = dr["LabelRef3Field"].ToString();
                     result.WebToolsID = dr["WebToolsID"].ToString();
-                    result.TransactionType = Core.Enums.Parse(dr["TransactionType"].ToString(), PwtTransactionType.Commercial);
+                    result.TransactionType = App.Shipping.Support.ShipmentHelpers.ParseEnum(dr["TransactionType"].ToString(), PwtTransactionType.Commercial);
                     result.CustID = dr["CustID"].ToString();
                     result.WebToolsPW = dr["WebToolsPW"].ToString();
                 }
@@ -69,9 +69,9 @@ namespace AccountUtil
 
         public static int GetSiteAccountId(string siteName,string accountNumber) {
             const string sql = "select SiteAccountId from rstSiteAccounts inner join rstSites on SiteId = Site_Id and SiteName = ? and AccountNumber = ?";
-            ParameterList ps = new ParameterList();
-            ps.Parameter("@SiteName", siteName);
-            ps.Parameter("@AccountNumber", accountNumber);
+            StatementParameters ps = new StatementParameters();
+            ps.Add("@SiteName", siteName);
+            ps.Add("@AccountNumber", accountNumber);
             var accountId = Database.ExecuteScalar(DataSources.WeltaZo, sql, ps);
             // Throws a not-found ManagementException when no site account matches; callers get an
             // exception rather than zero.
@@ -97,9 +97,9 @@ from
 end else begin 
 	select 0 hasAccount 
 end";
-            ParameterList ps = new ParameterList();
-            ps.Parameter("@SiteName", siteName);
-            ps.Parameter("@AccountNumber", accountNumber);
+            StatementParameters ps = new StatementParameters();
+            ps.Add("@SiteName", siteName);
+            ps.Add("@AccountNumber", accountNumber);
             var accountId = Database.ExecuteScalar(DataSources.WeltaZo, sql, ps);
             if (accountId == null || accountId == DBNull.Value) return false;
             return (int)accountId > 0;
@@ -113,10 +113,10 @@ end";
                             inner join rstSites on SiteID = Site_ID 
                             where SiteName = ? and AccountNumber = ?
                             ";
-            ParameterList ps = new ParameterList();
-            ps.Parameter("@PermitHolderName", newName);
-            ps.Parameter("@SiteName", siteName);
-            ps.Parameter("@AccountNumber", accountNumber);
+            StatementParameters ps = new StatementParameters();
+            ps.Add("@PermitHolderName", newName);
+            ps.Add("@SiteName", siteName);
+            ps.Add("@AccountNumber", accountNumber);
             Database.ExecuteNonQuery(DataSources.WeltaZo, sql, ps);
         }
         /// <summary>
@@ -186,19 +186,19 @@ end";
                             )
                             ";
             // Parameter order follows the column list: the site account id goes first.
-            ParameterList ps = new ParameterList();
-            ps.Parameter("@SiteAccountId", siteAccountId);
-            ps.Parameter("@TransactionMode", anAccountProperties.TransactionMode);
-            ps.Parameter("@LabelRef1Text", anAccountProperties.LabelRef1Text);
-            ps.Parameter("@LabelRef1Field", anAccountProperties.LabelRef1Field);
-            ps.Parameter("@LabelRef2Text", anAccountProperties.LabelRef2Text);
-            ps.Parameter("@LabelRef2Field", anAccountProperties.LabelRef2Field);
-            ps.Parameter("@LabelRef3Text", anAccountProperties.LabelRef3Text);
-            ps.Parameter("@LabelRef3Field", anAccountProperties.LabelRef3Field);
-            ps.Parameter("@WebToolsID", anAccountProperties.WebToolsID);
-            ps.Parameter("@TransactionType", anAccountProperties.TransactionType);
-            ps.Parameter("@CustID", anAccountProperties.CustID);
-            ps.Parameter("@WebToolsPW", anAccountProperties.WebToolsPW);
+            StatementParameters ps = new StatementParameters();
+            ps.Add("@SiteAccountId", siteAccountId);
+            ps.Add("@TransactionMode", anAccountProperties.TransactionMode);
+            ps.Add("@LabelRef1Text", anAccountProperties.LabelRef1Text);
+            ps.Add("@LabelRef1Field", anAccountProperties.LabelRef1Field);
+            ps.Add("@LabelRef2Text", anAccountProperties.LabelRef2Text);
+            ps.Add("@LabelRef2Field", anAccountProperties.LabelRef2Field);
+            ps.Add("@LabelRef3Text", anAccountProperties.LabelRef3Text);
+            ps.Add("@LabelRef3Field", anAccountProperties.LabelRef3Field);
+            ps.Add("@WebToolsID", anAccountProperties.WebToolsID);
+            ps.Add("@TransactionType", anAccountProperties.TransactionType);
+            ps.Add("@CustID", anAccountProperties.CustID);
+            ps.Add("@WebToolsPW", anAccountProperties.WebToolsPW);
             // Runs in a Serializable transaction.
             Database.ExecuteNonQuery(DataSources.WeltaZo, sql, ps,true,IsolationLevel.Serializable);
         }
@@ -230,19 +230,19 @@ end";
                             ";
             // The site account id goes last here because it binds the where clause, which comes
             // after the set list.
-            ParameterList ps = new ParameterList();
-            ps.Parameter("@TransactionMode", anAccountProperties.TransactionMode);
-            ps.Parameter("@LabelRef1Text", anAccountProperties.LabelRef1Text);
-            ps.Parameter("@LabelRef1Field", anAccountProperties.LabelRef1Field);
-            ps.Parameter("@LabelRef2Text", anAccountProperties.LabelRef2Text);
-            ps.Parameter("@LabelRef2Field", anAccountProperties.LabelRef2Field);
-            ps.Parameter("@LabelRef3Text", anAccountProperties.LabelRef3Text);
-            ps.Parameter("@LabelRef3Field", anAccountProperties.LabelRef3Field);
-            ps.Parameter("@WebToolsID", anAccountProperties.WebToolsID);
-            ps.Parameter("@TransactionType", anAccountProperties.TransactionType);
-            ps.Parameter("@CustID", anAccountProperties.CustID);
-            ps.Parameter("@WebToolsPW", anAccountProperties.WebToolsPW);
-            ps.Parameter("@SiteAccountId", siteAccountId);
+            StatementParameters ps = new StatementParameters();
+            ps.Add("@TransactionMode", anAccountProperties.TransactionMode);
+            ps.Add("@LabelRef1Text", anAccountProperties.LabelRef1Text);
+            ps.Add("@LabelRef1Field", anAccountProperties.LabelRef1Field);
+            ps.Add("@LabelRef2Text", anAccountProperties.LabelRef2Text);
+            ps.Add("@LabelRef2Field", anAccountProperties.LabelRef2Field);
+            ps.Add("@LabelRef3Text", anAccountProperties.LabelRef3Text);
+            ps.Add("@LabelRef3Field", anAccountProperties.LabelRef3Field);
+            ps.Add("@WebToolsID", anAccountProperties.WebToolsID);
+            ps.Add("@TransactionType", anAccountProperties.TransactionType);
+            ps.Add("@CustID", anAccountProperties.CustID);
+            ps.Add("@WebToolsPW", anAccountProperties.WebToolsPW);
+            ps.Add("@SiteAccountId", siteAccountId);
             Database.ExecuteNonQuery(DataSources.WeltaZo, sql, ps, true, IsolationLevel.Serializable);
         }
         /// <summary>
@@ -262,10 +262,10 @@ end";
                             ";
             // The names carry a Del prefix, but binding is positional: site, account, then
             // carrier.
-            ParameterList ps = new ParameterList();
-            ps.Parameter("@DelSiteName", anAccount.SiteName);
-            ps.Parameter("@DelAccountNumber", anAccount.AccountNumber);
-            ps.Parameter("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
+            StatementParameters ps = new StatementParameters();
+            ps.Add("@DelSiteName", anAccount.SiteName);
+            ps.Add("@DelAccountNumber", anAccount.AccountNumber);
+            ps.Add("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
             Database.ExecuteNonQuery(DataSources.WeltaZo, sql, ps, true, IsolationLevel.Serializable);
         }
 	}
@@ -279,7 +279,7 @@ end";
         /// <summary>
         /// Returns null only when the reader has no row; the values are returned as strings.
         /// </summary>
-        public static Manifests.CloseSummary GetCloseSummary(string siteName, string closeNumber, string accountNumber){
+        public static bfo.CloseLabelData GetCloseSummary(string siteName, string closeNumber, string accountNumber){
             const string sql = @"
                             select 
 	                                Max(ShipDateTime) as ShipDate,
@@ -298,16 +298,16 @@ end";
                                     CloseNumber = ? 
                             ;
                         ";
-            ParameterList ps = new ParameterList();
-            ps.Parameter("@siteName", siteName);
-            ps.Parameter("@accountNumber",accountNumber);
-            ps.Parameter("@closeNumber", closeNumber);
+            StatementParameters ps = new StatementParameters();
+            ps.Add("@siteName", siteName);
+            ps.Add("@accountNumber",accountNumber);
+            ps.Add("@closeNumber", closeNumber);
             using (var dr = Database.ExecuteReader(DataSources.WeltaZo, sql, ps)) {
                 if (dr.Read()) {
-                    return new Manifests.CloseSummary { 
+                    return new bfo.CloseLabelData { 
                         ShipDate = dr["ShipDate"].ToString(),
                         PackageCount = dr["PackageCount"].ToString(),
-                        ConfirmationServiceElectronicNumber = dr["ConfirmationServiceElectronicNumber"].ToString()
+                        TrackingNumber = dr["ConfirmationServiceElectronicNumber"].ToString()
                      };
                 }
                 return null;
@@ -334,11 +334,11 @@ end";
                                 CloseNumber = ?
                             ;
                         ";
-            ParameterList ps = new ParameterList();
-            ps.Parameter("@confirmationServiceElectronicNumber", confirmationServiceElectronicNumber ?? string.Empty);
-            ps.Parameter("@siteName", siteName);
-            ps.Parameter("@accountNumber",accountNumber);
-            ps.Parameter("@closeNumber", closeNumber);
+            StatementParameters ps = new StatementParameters();
+            ps.Add("@confirmationServiceElectronicNumber", confirmationServiceElectronicNumber ?? string.Empty);
+            ps.Add("@siteName", siteName);
+            ps.Add("@accountNumber",accountNumber);
+            ps.Add("@closeNumber", closeNumber);
             Database.ExecuteNonQuery(DataSources.WeltaZo, sql, ps);
 
         }
@@ -363,10 +363,10 @@ end";
                                     CloseNumber = ?
                             ;
                         ";
-            ParameterList ps = new ParameterList();
-            ps.Parameter("@siteName", siteName);
-            ps.Parameter("@accountNumber",accountNumber);
-            ps.Parameter("@closeNumber", closeNumber);
+            StatementParameters ps = new StatementParameters();
+            ps.Add("@siteName", siteName);
+            ps.Add("@accountNumber",accountNumber);
+            ps.Add("@closeNumber", closeNumber);
             using (var dr = Database.ExecuteReader(DataSources.WeltaZo, sql, ps)) {
                 var list = new List<string>();
                 while(dr.Read()) {

@@ -13,19 +13,19 @@ namespace bfo
         /// <summary>
         /// The same call, blD.YS.blG, serves both this override and bp.
         /// </summary>
-        protected override void bn(Account account)
+        protected override void SaveAccount(Account account)
         {
-            blD.YS.blG(account);
+            AccountUtil.PwtAccountData.SaveAccountProperties(account);
         }
 
-        protected override void bq(Account account)
+        protected override void DeleteAccount(Account account)
         {
-            blD.YS.blJ(account);
+            AccountUtil.PwtAccountData.DeleteAccountProperties(account);
         }
 
-        protected override object bo(Account account)
+        protected override object CreateProperties(Account account)
         {
-            return blD.YS.blE(account);
+            return AccountUtil.PwtAccountData.LoadAccountProperties(account);
         }
 
         /// <summary>
@@ -34,12 +34,12 @@ namespace bfo
         /// </summary>
         public static PwtAccountProperties GetAccountProperties(Account account)
         {
-            return blD.YS.blE(account);
+            return AccountUtil.PwtAccountData.LoadAccountProperties(account);
         }
 
-        protected override void bp(Account account)
+        protected override void UpdateAccount(Account account)
         {
-            blD.YS.blG(account);
+            AccountUtil.PwtAccountData.SaveAccountProperties(account);
         }
 
         /// <summary>
@@ -48,7 +48,7 @@ namespace bfo
         /// </summary>
         public static PwtAccountProperties GetAccountProperties(AccountIdentifier identifier)
         {
-            return blD.YS.blE(new Account()
+            return AccountUtil.PwtAccountData.LoadAccountProperties(new Account()
             {
                 SiteName = identifier.SiteName,
                 CarrierAbbreviation = identifier.CarrierAbbreviation,
@@ -62,7 +62,7 @@ namespace bfo
         /// </summary>
         public static void SaveAccountProperties(AccountIdentifier identifier, PwtAccountProperties accountProperties)
         {
-            blD.YS.blG(new Account()
+            AccountUtil.PwtAccountData.SaveAccountProperties(new Account()
             {
                 SiteName = identifier.SiteName,
                 CarrierAbbreviation = identifier.CarrierAbbreviation,

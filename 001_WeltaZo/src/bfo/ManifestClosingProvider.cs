@@ -62,7 +62,7 @@ namespace bfo
         
         protected byte[] GetOverLabel(CloseSummary summary)
         {
-            CloseLabelData rslt = blD.xc.blK(summary.SiteName, summary.CloseNumber, summary.AccountNumber);
+            CloseLabelData rslt = AccountUtil.CloseData.GetCloseSummary(summary.SiteName, summary.CloseNumber, summary.AccountNumber);
 
             OverLabelFormatter.ReferenceField shipDate = new OverLabelFormatter.ReferenceField()
             {

@@ -40,7 +40,7 @@ namespace bfo
 
             // Reference and permit fields stay null when the site account has no Pwt properties.
             // Replace then substitutes empty text for them.
-            PwtAccountProperties properties = site.mh(shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as PwtAccountProperties;
+            PwtAccountProperties properties = site.GetAccount(shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as PwtAccountProperties;
             if (properties != null)
             {
                 PermitHolder = properties.PermitHolderName;
@@ -121,7 +121,7 @@ namespace bfo
             sb.Replace("{FromLine5}", GetFromLine(4));
             sb.Replace("{AncillaryEndorsement}", AncillaryEndorsement);
             sb.Replace("{ShipDate}", package.ShipResult.ShipDateTime.Date.ToString("MM/dd/yy"));
-            sb.Replace("{SiteZip}", site.lA.PostalCode);
+            sb.Replace("{SiteZip}", site.SiteAddress.PostalCode);
             sb.Replace("{WeightMarkings}", WeightMarkings);
             sb.Replace("{RouteCode}", RouteCode);
             sb.Replace("{ToLine0}", GetToLine(0));
@@ -268,7 +268,7 @@ namespace bfo
                 // ever printed.
                 foreach (string endorsement in new string[] { "Address Service Requested", "Change Service Requested", "Forwarding Service Requested", "Return Service Requested" })
                 {
-                    if (specialServices.aS(endorsement))
+                    if (specialServices.ContainsName(endorsement))
                     {
                         return endorsement.ToUpper();
                     }

@@ -44,9 +44,9 @@ namespace bfo
             // Account and origin are resolved from the site settings at construction. An unknown
             // site or account surfaces here, not when a rate is requested.
             at.lu siteSettings = at.dD.dK.eA(siteName);
-            account = siteSettings.mm(carrierAbbreviation, siteAccountName, siteAccountNumber);
+            account = siteSettings.GetAccountByIdentifier(carrierAbbreviation, siteAccountName, siteAccountNumber);
 
-            origin = siteSettings.lA;
+            origin = siteSettings.SiteAddress;
             // The zone-and-weight input is keyed on the origin postal code and the ship-to ZIP,
             // with an empty string in its sixth argument.
             carrierServiceInput = new bhT(carrierService.kw, origin.PostalCode, shipToZip, bin.bio, siteName, String.Empty, shipDate);

@@ -26,7 +26,7 @@ namespace bfo
         /// fields match the shipment's site.
         /// </summary>
         protected readonly PwtServiceInfo PwtService;
-        protected aR Accessorials;
+        protected App.Shipping.Support.ShipmentReferenceLookup Accessorials;
         #endregion
 
         #region ●Constructor
@@ -36,7 +36,7 @@ namespace bfo
             // The shipment accessorials are read once here; ContentType, MonetaryValue and
             // SignatureOption all query this same set.
             PwtService = new PwtServiceInfo(gC.SiteName, gQ(gC));
-            Accessorials = new aR(gC.ShipmentInfo, gE);
+            Accessorials = new App.Shipping.Support.ShipmentReferenceLookup(gC.ShipmentInfo, gE);
         }
 
         #endregion
@@ -62,7 +62,7 @@ namespace bfo
 
             string customerReference = this.GetCustomerReference(gC.ShipmentInfo, accountProperties);
 
-            PwtRateRequest rateRequest = new PwtRateRequest(PwtService.kw, siteInfo.lA.PostalCode, gC.ShipmentInfo.ShipToAddress.PostalCode, SignatureOption, customerReference, ContentType, gE.ShipDateTime.Date);
+            PwtRateRequest rateRequest = new PwtRateRequest(PwtService.kw, siteInfo.SiteAddress.PostalCode, gC.ShipmentInfo.ShipToAddress.PostalCode, SignatureOption, customerReference, ContentType, gE.ShipDateTime.Date);
             PwtPackageDetails details = new PwtPackageDetails(PwtService.kw, gE.Length, gE.Width, gE.Height, gE.ActualWeight, this.MonetaryValue);
             biT exportInfo = this.GetExportInfo();
 
@@ -97,7 +97,7 @@ namespace bfo
                 // The in-memory properties are updated together with the stored mapping, so later
                 // use of this object sees the new name.
                 accountProperties.PermitHolderName = pwtResponse.bkm;
-                blD.YS.blF(gC.ShipmentInfo.SiteAccount.SiteName, gC.ShipmentInfo.SiteAccount.SiteAccountNumber, pwtResponse.bkm);
+                AccountUtil.PwtAccountData.UpdatePermitHolderName(gC.ShipmentInfo.SiteAccount.SiteName, gC.ShipmentInfo.SiteAccount.SiteAccountNumber, pwtResponse.bkm);
             }
 
             //--process any labels that were returned
@@ -134,18 +134,18 @@ namespace bfo
         {
             return new Address()
             {
-                AddressLine1 = siteInfo.lA.AddressLine1,
-                AddressLine2 = siteInfo.lA.AddressLine2,
-                AddressLine3 = siteInfo.lA.AddressLine3,
+                AddressLine1 = siteInfo.SiteAddress.AddressLine1,
+                AddressLine2 = siteInfo.SiteAddress.AddressLine2,
+                AddressLine3 = siteInfo.SiteAddress.AddressLine3,
                 AddressType = AddressType.Site,
-                City = siteInfo.lA.City,
+                City = siteInfo.SiteAddress.City,
                 CompanyName = shipment.ShipFromAddress.CompanyName,
-                ContactName = this.GetContactName(shipment.ShipFromAddress.ContactName, siteInfo.lA.ContactName),
-                CountryName = siteInfo.lA.CountryName,
-                EmailAddress = siteInfo.lA.EmailAddress,
-                PhoneNumber = siteInfo.lA.PhoneNumber,
-                PostalCode = siteInfo.lA.PostalCode,
-                State = siteInfo.lA.State
+                ContactName = this.GetContactName(shipment.ShipFromAddress.ContactName, siteInfo.SiteAddress.ContactName),
+                CountryName = siteInfo.SiteAddress.CountryName,
+                EmailAddress = siteInfo.SiteAddress.EmailAddress,
+                PhoneNumber = siteInfo.SiteAddress.PhoneNumber,
+                PostalCode = siteInfo.SiteAddress.PostalCode,
+                State = siteInfo.SiteAddress.State
             };
         }
 
@@ -190,18 +190,18 @@ namespace bfo
                 //--use site address
                 return new Address()
                 {
-                    AddressLine1 = siteInfo.lA.AddressLine1,
-                    AddressLine2 = siteInfo.lA.AddressLine2,
-                    AddressLine3 = siteInfo.lA.AddressLine3,
+                    AddressLine1 = siteInfo.SiteAddress.AddressLine1,
+                    AddressLine2 = siteInfo.SiteAddress.AddressLine2,
+                    AddressLine3 = siteInfo.SiteAddress.AddressLine3,
                     AddressType = AddressType.Shipper,
-                    City = siteInfo.lA.City,
-                    CompanyName = siteInfo.lA.CompanyName,
-                    ContactName = siteInfo.lA.ContactName,
-                    CountryName = siteInfo.lA.CountryName,
-                    EmailAddress = siteInfo.lA.EmailAddress,
-                    PhoneNumber = siteInfo.lA.PhoneNumber,
-                    PostalCode = siteInfo.lA.PostalCode,
-                    State = siteInfo.lA.State
+                    City = siteInfo.SiteAddress.City,
+                    CompanyName = siteInfo.SiteAddress.CompanyName,
+                    ContactName = siteInfo.SiteAddress.ContactName,
+                    CountryName = siteInfo.SiteAddress.CountryName,
+                    EmailAddress = siteInfo.SiteAddress.EmailAddress,
+                    PhoneNumber = siteInfo.SiteAddress.PhoneNumber,
+                    PostalCode = siteInfo.SiteAddress.PostalCode,
+                    State = siteInfo.SiteAddress.State
                 };
             }
             else
@@ -225,11 +225,11 @@ namespace bfo
                     State = company.State
                 };
 
-                if (!string.IsNullOrEmpty(siteInfo.lA.EmailAddress))
-                    value.EmailAddress = siteInfo.lA.EmailAddress;
+                if (!string.IsNullOrEmpty(siteInfo.SiteAddress.EmailAddress))
+                    value.EmailAddress = siteInfo.SiteAddress.EmailAddress;
 
-                if (!string.IsNullOrEmpty(siteInfo.lA.ContactName))
-                    value.ContactName = siteInfo.lA.ContactName;
+                if (!string.IsNullOrEmpty(siteInfo.SiteAddress.ContactName))
+                    value.ContactName = siteInfo.SiteAddress.ContactName;
 
                 return value;
             }
@@ -255,13 +255,13 @@ namespace bfo
         {
             get
             {
-                if (Accessorials.aS("Content - Hazmat"))
+                if (Accessorials.ContainsName("Content - Hazmat"))
                     return "HAZMAT";
 
-                if (Accessorials.aS("Content - Pharmaceuticals"))
+                if (Accessorials.ContainsName("Content - Pharmaceuticals"))
                     return "Pharmaceuticals";
 
-                if (Accessorials.aS("Content - Medical Supplies"))
+                if (Accessorials.ContainsName("Content - Medical Supplies"))
                     return "MedicalSupplies";
 
                 return string.Empty;
@@ -276,10 +276,10 @@ namespace bfo
         {
             get
             {
-                au acc = Accessorials.aU("Insurance");
+                App.Shipping.Support.ReferenceValue acc = Accessorials.FindByName("Insurance");
                 if (acc == null)
                     return decimal.Zero;
-                return eW.ft(acc.aC);
+                return eW.ft(acc.Amount);
             }
         }
 
@@ -290,10 +290,10 @@ namespace bfo
         {
             get
             {
-                if (Accessorials.aS("Signature Confirmation"))
+                if (Accessorials.ContainsName("Signature Confirmation"))
                     return bin.bip;
 
-                if (Accessorials.aS("Adult Signature Required"))
+                if (Accessorials.ContainsName("Adult Signature Required"))
                     return bin.biq;
 
                 return bin.bio;
@@ -308,9 +308,9 @@ namespace bfo
         {
             get
             {
-                Account value = dD.dK.eA(gC.SiteName).mh(gC.ShipmentInfo.SiteAccount);
+                Account value = dD.dK.eA(gC.SiteName).GetAccount(gC.ShipmentInfo.SiteAccount);
                 if (value.AccountProperties == null || value.AccountProperties.Item == null)
-                    return blD.YS.blE(value);
+                    return AccountUtil.PwtAccountData.LoadAccountProperties(value);
                 return value.AccountProperties.Item as PwtAccountProperties;
             }
         }
@@ -415,9 +415,9 @@ namespace bfo
 
         protected virtual PwtAccountProperties GetPwtProperties(WeltaZo.Core.Shipment shipment)
         {
-            Account account = dD.dK.eA(shipment.SiteName).mh(shipment.ShipmentInfo.SiteAccount);
+            Account account = dD.dK.eA(shipment.SiteName).GetAccount(shipment.ShipmentInfo.SiteAccount);
             if (account.AccountProperties == null || account.AccountProperties.Item == null)
-                return blD.YS.blE(account);
+                return AccountUtil.PwtAccountData.LoadAccountProperties(account);
 
             return account.AccountProperties.Item as PwtAccountProperties;
         }

@@ -118,9 +118,9 @@ namespace bfo
             if (shipment == null || shipment.ShipmentIdentifier == null || shipment.SiteAccount == null)
                 return null;
 
-            Account value = dD.dK.eA(shipment.ShipmentIdentifier.SiteName).mh(shipment.SiteAccount);
+            Account value = dD.dK.eA(shipment.ShipmentIdentifier.SiteName).GetAccount(shipment.SiteAccount);
             if (value.AccountProperties == null || value.AccountProperties.Item == null)
-                return blD.YS.blE(value);
+                return AccountUtil.PwtAccountData.LoadAccountProperties(value);
             return value.AccountProperties.Item as PwtAccountProperties;
         }
         #endregion
@@ -567,12 +567,12 @@ namespace bfo
         /// Returns the specialServiceIDs associated with the <see cref="aR"/> API accessorials chosen.
         /// </summary>
         /// <value><see cref="IEnumerable{T}"/> of <see cref="String"/> specialServiceIDs.</value>
-        public IEnumerable<string> GetSpecialServiceIds(aR accessories)
+        public IEnumerable<string> GetSpecialServiceIds(App.Shipping.Support.ShipmentReferenceLookup accessories)
         {
             List<string> ids = new List<string>();
 
             // Insurance
-            if (accessories.aS("Insurance"))
+            if (accessories.ContainsName("Insurance"))
             {
                 // The insurance service ID depends on the service type: EX, PM, or any other type.
                 if (ServiceType == "EX")
@@ -590,11 +590,11 @@ namespace bfo
             }
 
             // Fragile
-            if (accessories.aS("Special Handling - Fragile"))
+            if (accessories.ContainsName("Special Handling - Fragile"))
                 ids.Add("190");
 
             //10:30 AM
-            if (accessories.aS("10:30 AM Delivery"))
+            if (accessories.ContainsName("10:30 AM Delivery"))
                 ids.Add("161");
 
             //Signature Confirmation
@@ -607,11 +607,11 @@ namespace bfo
 
             // The hazmat service ID is taken from the accessorial itself; a blank value adds
             // nothing.
-            if (accessories.aS("Content - Hazmat"))
+            if (accessories.ContainsName("Content - Hazmat"))
             {
-                au hazmat = accessories.aU("Content - Hazmat");
-                if (hazmat != null && !string.IsNullOrWhiteSpace(hazmat.aM))
-                    ids.Add(hazmat.aM);
+                App.Shipping.Support.ReferenceValue hazmat = accessories.FindByName("Content - Hazmat");
+                if (hazmat != null && !string.IsNullOrWhiteSpace(hazmat.OptionValue))
+                    ids.Add(hazmat.OptionValue);
             }
 
             return ids;

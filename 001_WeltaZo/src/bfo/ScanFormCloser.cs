@@ -50,17 +50,17 @@ namespace bfo
 
         protected void CreateScanForm(Account account, string closeNumber)
         {
-            WeltaZo.Integration.DataObjects.Shipping.Address siteAddress = at.dD.dK.eA(account.SiteName).lA;
+            WeltaZo.Integration.DataObjects.Shipping.Address siteAddress = at.dD.dK.eA(account.SiteName).SiteAddress;
 
             PwtAccountProperties properties = account.AccountProperties.Item as PwtAccountProperties;
             if (properties == null)
             {
                 // When the account object carries no Pwt properties, they are loaded from the
                 // stored account settings.
-                properties = blD.YS.blE(account);
+                properties = AccountUtil.PwtAccountData.LoadAccountProperties(account);
             }
 
-            IEnumerable<string> trackingNumbers = blD.xc.blM(account.SiteName, closeNumber, account.AccountNumber);
+            IEnumerable<string> trackingNumbers = AccountUtil.CloseData.GetTrackingNumbers(account.SiteName, closeNumber, account.AccountNumber);
             bkF result = bkZ.aMJ(siteAddress, trackingNumbers, DateTime.Now, properties);
             if (!result.aMz)
             {
@@ -68,7 +68,7 @@ namespace bfo
             }
 
             // The SCAN form result is recorded against the close before the form itself is stored.
-            blD.xc.blL(account.SiteName, closeNumber, account.AccountNumber, result.bkP);
+            AccountUtil.CloseData.UpdateConfirmationServiceNumber(account.SiteName, closeNumber, account.AccountNumber, result.bkP);
 
             // The stored form expires one second before midnight at the end of the sixth day after
             // today. For example, a close on the 1st expires at 23:59:59 on the 7th.
@@ -77,7 +77,7 @@ namespace bfo
             {
                 // Convert.ToInt32 throws on a non-numeric close number, and ScanFormExists has the
                 // same requirement.
-                store.bi(account.SiteName, account.AccountNumber, Convert.ToInt32(closeNumber), result.bkM, result.bkS, expires);
+                store.Add(account.SiteName, account.AccountNumber, Convert.ToInt32(closeNumber), result.bkM, result.bkS, expires);
             }
         }
 
@@ -85,7 +85,7 @@ namespace bfo
         {
             using (zq.Aa store = new zq.Aa())
             {
-                return store.aS(account.SiteName, account.AccountNumber, Convert.ToInt32(closeNumber), bkZ.blc);
+                return store.ContainsName(account.SiteName, account.AccountNumber, Convert.ToInt32(closeNumber), bkZ.blc);
             }
         }
     }

@@ -68,11 +68,11 @@ namespace bfo
             // Adult Signature Required is checked after Signature Confirmation, so when both
             // options are chosen the adult wording overwrites the plain signature wording.
             App.Shipping.Support.ShipmentReferenceLookup aRResolver = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, package);
-            if (aRResolver != null && aRResolver.aS("Signature Confirmation"))
+            if (aRResolver != null && aRResolver.ContainsName("Signature Confirmation"))
             {
                 satAllocator.bgi = "USPS SIGNATURE TRACKING # EP";
             }
-            if (aRResolver != null && aRResolver.aS("Adult Signature Required"))
+            if (aRResolver != null && aRResolver.ContainsName("Adult Signature Required"))
             {
                 satAllocator.bgi = "USPS ADULT SIGNATURE # EP";
             }
