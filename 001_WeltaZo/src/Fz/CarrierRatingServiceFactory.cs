@@ -215,13 +215,13 @@ namespace Fz
 #if PACKAGE_POSTAL
                 case "POS":
 
-                    return new RatingServiceWrapper(new byk.bGt());
+                    return new RatingServiceWrapper(new byk.PosRatingFactory());
 #endif
 
 #if PACKAGE_POSTAL
                 case "PWT":
 
-                    return new RatingServiceWrapper(new bfo.bgZ());
+                    return new RatingServiceWrapper(new bfo.PwtRateFactory());
 #endif
 
 #if PACKAGE_OTHER
@@ -263,7 +263,7 @@ namespace Fz
 #if PACKAGE_POSTAL
                 case "UMI":
 
-                    return new RatingServiceWrapper(new bqc.bqn());
+                    return new RatingServiceWrapper(new bqc.UmiRatingFactory());
 #endif
 
 #if PACKAGE_OTHER

@@ -1,7 +1,6 @@
 namespace UspsTransactions
 {
-    using Shared.Geography;
-    using Rules;
+    using qg;
     using WeltaZo.Integration.DataObjects;
     using WeltaZo.Integration.DataObjects.Management;
     using WeltaZo.Integration.DataObjects.Shipping;
@@ -14,28 +13,28 @@ namespace UspsTransactions
     /// </summary>
     internal sealed class ShipmentRules {
         private ShipmentRules() { }
-        public static bool LengthPresent(Rules.ValidationContext context) {
+        public static bool LengthPresent(qg.qZ context) {
             if (context == null || context.Shipment == null || context.Package == null) return true;
             // Dimensions are required only when the requested service item is a SiteService; any
             // other service passes.
-            if (!(context.Shipment.RequestedService.Item is SiteService)) return true;
+            if (!(context.Shipment.RequestedService.Item is WeltaZo.Integration.DataObjects.Shipping.SiteService)) return true;
             return context.Package.Length > 0;
         }
-        public static bool WidthPresent(Rules.ValidationContext context) {
+        public static bool WidthPresent(qg.qZ context) {
             if (context == null || context.Shipment == null || context.Package == null) return true;
-            if (!(context.Shipment.RequestedService.Item is SiteService)) return true;
+            if (!(context.Shipment.RequestedService.Item is WeltaZo.Integration.DataObjects.Shipping.SiteService)) return true;
             return context.Package.Width > 0;
         }
-        public static bool HeightPresent(Rules.ValidationContext context) {
+        public static bool HeightPresent(qg.qZ context) {
             if (context == null || context.Shipment == null || context.Package == null) return true;
-            if (!(context.Shipment.RequestedService.Item is SiteService)) return true;
+            if (!(context.Shipment.RequestedService.Item is WeltaZo.Integration.DataObjects.Shipping.SiteService)) return true;
             return context.Package.Height > 0;
         }
-        public static bool ExportPresent(Rules.ValidationContext context) {
+        public static bool ExportPresent(qg.qZ context) {
             if (context == null || context.Shipment == null) return true;
             // Export details are required only when the state counts as a US state, with PR and VI
             // exempt; any other state passes.
-            if (Regions.States.IsUSState(context.Shipment.ShipToAddress.State)) {
+            if (RatingLookups.CountryLookup.RegionCodes.UsStateCodes.IsValidUsStateCode(context.Shipment.ShipToAddress.State)) {
                 // The state comparison ignores case, so "pr" is exempt too.
                 if (context.Shipment.ShipToAddress.State.Equals("PR", System.StringComparison.InvariantCultureIgnoreCase)) return true;
                 if (context.Shipment.ShipToAddress.State.Equals("VI", System.StringComparison.InvariantCultureIgnoreCase)) return true;
@@ -43,11 +42,11 @@ namespace UspsTransactions
             }
             return true;
         }
-        public static bool DescriptionOfGoodsPresent(Rules.ValidationContext context) {
+        public static bool DescriptionOfGoodsPresent(qg.qZ context) {
             if (context == null || context.Shipment == null) return true;
             // Same destination rule as ExportPresent; an empty description fails just as a null
             // one does.
-            if (Regions.States.IsUSState(context.Shipment.ShipToAddress.State)) {
+            if (RatingLookups.CountryLookup.RegionCodes.UsStateCodes.IsValidUsStateCode(context.Shipment.ShipToAddress.State)) {
                 if (context.Shipment.ShipToAddress.State.Equals("PR", System.StringComparison.InvariantCultureIgnoreCase)) return true;
                 if (context.Shipment.ShipToAddress.State.Equals("VI", System.StringComparison.InvariantCultureIgnoreCase)) return true;
                 if (context.Shipment.ShipmentExport != null && !string.IsNullOrEmpty(context.Shipment.ShipmentExport.DescriptionOfGoods))
@@ -56,11 +55,11 @@ namespace UspsTransactions
             }
             return true;
         }
-        public static bool ExportReasonPresent(Rules.ValidationContext context) {
+        public static bool ExportReasonPresent(qg.qZ context) {
             if (context == null || context.Shipment == null) return true;
             // Same destination rule as ExportPresent; an empty export reason fails just as a null
             // one does.
-            if (Regions.States.IsUSState(context.Shipment.ShipToAddress.State)) {
+            if (RatingLookups.CountryLookup.RegionCodes.UsStateCodes.IsValidUsStateCode(context.Shipment.ShipToAddress.State)) {
                 if (context.Shipment.ShipToAddress.State.Equals("PR", System.StringComparison.InvariantCultureIgnoreCase)) return true;
                 if (context.Shipment.ShipToAddress.State.Equals("VI", System.StringComparison.InvariantCultureIgnoreCase)) return true;
                 if (context.Shipment.ShipmentExport != null && !string.IsNullOrEmpty(context.Shipment.ShipmentExport.ReasonForExport))
@@ -69,7 +68,7 @@ namespace UspsTransactions
             }
             return true;
         }
-        public static bool CommoditiesPresent(Rules.ValidationContext context) {
+        public static bool CommoditiesPresent(qg.qZ context) {
             if (context == null || context.Shipment == null || context.Package == null) return true;
             // Commodity lines are required only when the shipment carries export data.
             if (context.Shipment.ShipmentExport == null) return true;
@@ -78,7 +77,7 @@ namespace UspsTransactions
             return true;
         }
 
-        public static bool CommodityCountWithinLimit(Rules.ValidationContext context) {
+        public static bool CommodityCountWithinLimit(qg.qZ context) {
             if (context == null || context.Shipment == null || context.Package == null) return true;
             if (context.Shipment.ShipmentExport == null) return true;
             // An empty list passes here because CommoditiesPresent already reports it; this keeps
@@ -86,7 +85,7 @@ namespace UspsTransactions
             if (context.Package.PackageCommodityList == null || context.Package.PackageCommodityList.Length == 0) return true;
             // The 30-line cap applies only when the state counts as a US state; other destinations
             // have no cap. Example: 31 lines to such a state fails.
-            return !Regions.States.IsUSState(context.Shipment.ShipToAddress.State) || context.Package.PackageCommodityList.Count() <= 30;
+            return !RatingLookups.CountryLookup.RegionCodes.UsStateCodes.IsValidUsStateCode(context.Shipment.ShipToAddress.State) || context.Package.PackageCommodityList.Count() <= 30;
         }
     }
 }

@@ -2,16 +2,13 @@ using System;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
-using WeltaZo.Integration.DataObjects.Validation;
 
 namespace bfo
 {
-    using at = DS;
-
     /// <summary>
     /// Close provider for Manifest.
     /// </summary>
-    internal class ManifestCloseProvider : at.Eh
+    internal class ManifestCloseProvider : WeltaZo.CarrierCoreServices.ShipmentClose
     {
         /// <summary>
         /// Closing by subset is not supported for Manifest.
@@ -22,7 +19,7 @@ namespace bfo
         /// <param name="account">
         /// The account.
         /// </param>
-        public override string cP(int subsetId, Account account)
+        public override string CloseAccountBatch(int subsetId, Account account)
         {
             throw App.Shipping.Support.ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Closing.ClosingSubsetNotSupported);
         }
@@ -39,11 +36,11 @@ namespace bfo
         /// <param name="closeDateTime">
         /// The close date and time.
         /// </param>
-        protected override void En(Account account, int closeNumber, DateTime closeDateTime)
+        protected override void Close(Account account, int closeNumber, DateTime closeDateTime)
         {
             // Base close work runs first. The temp data is cleared only after it, and only if it
             // returns without throwing.
-            base.En(account, closeNumber, closeDateTime);
+            base.Close(account, closeNumber, closeDateTime);
 
             // The SCAN form store is cleared before the carrier temp data. Neither call can fail
             // the close, because both swallow their errors.
@@ -70,9 +67,9 @@ namespace bfo
 
             try
             {
-                using (zq.Aa temp = new zq.Aa())
+                using (WeltaZo.DataAccess.ClosingDocumentCollection temp = new WeltaZo.DataAccess.ClosingDocumentCollection())
                 {
-                    temp.Af(siteName);
+                    temp.DeleteClosingDocuments(siteName);
                 }
             }
             catch (Exception ex)
@@ -102,7 +99,7 @@ namespace bfo
             {
                 using (zq.ShippingDocumentTBL temp = new zq.ShippingDocumentTBL())
                 {
-                    temp.Af(siteName);
+                    temp.CleanupShippingDocuments(siteName);
                 }
             }
             catch (Exception ex)

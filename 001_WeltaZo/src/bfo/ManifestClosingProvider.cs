@@ -7,9 +7,7 @@ using WeltaZo.Integration.Resources.Logging;
 
 namespace bfo
 {
-    using at = DS;
-
-    internal class ManifestClosingProvider : DS.DR
+    internal class ManifestClosingProvider : WeltaZo.Component.System.CloseDocumentBase
     {
         protected readonly string emptyTrackingNumber = new string('0', 26);
 
@@ -21,7 +19,7 @@ namespace bfo
         /// gets an empty list. Both documents are always added, even when one of them has no
         /// content.
         /// </summary>
-        protected override IEnumerable<CloseCarrierDocument> cR(CloseSummary summary, CloseDocumentType closeDocumentType, IEnumerable<DocumentParameter> documentParameters)
+        protected override IEnumerable<CloseCarrierDocument> GetCloseDocuments(CloseSummary summary, CloseDocumentType closeDocumentType, IEnumerable<DocumentParameter> documentParameters)
         {
             List<CloseCarrierDocument> documents = new List<CloseCarrierDocument>();
 
@@ -31,7 +29,7 @@ namespace bfo
                 {
                     CloseSummary = summary,
 
-                    DocumentName = bkZ.blc,
+                    DocumentName = EllaVel.Shipping.USPS.Pwt.PwtScanResult.DocumentName,
                     Encoding = DocumentEncoding.Default,
                     Document = GetScanForm(summary) ?? new byte[0]
                 });
@@ -40,7 +38,7 @@ namespace bfo
                 {
                     CloseSummary = summary,
 
-                    DocumentName = string.Format("{0} {1}", bkZ.blc, "Over-Label"),         
+                    DocumentName = string.Format("{0} {1}", EllaVel.Shipping.USPS.Pwt.PwtScanResult.DocumentName, "Over-Label"),         
                     Encoding = DocumentEncoding.Text,
                     
                     // ZPL format expected
@@ -54,9 +52,9 @@ namespace bfo
         
         protected byte[] GetScanForm(CloseSummary summary)
         {
-            using (zq.Aa proc = new zq.Aa())
+            using (WeltaZo.DataAccess.ClosingDocumentCollection proc = new WeltaZo.DataAccess.ClosingDocumentCollection())
             {
-                return proc.bh(summary.SiteName, summary.AccountNumber, App.Shipping.Support.ShipmentHelpers.fr(summary.CloseNumber), bkZ.blc);
+                return proc.ReceiveClosingDocument(summary.SiteName, summary.AccountNumber, App.Shipping.Support.ShipmentHelpers.fr(summary.CloseNumber), EllaVel.Shipping.USPS.Pwt.PwtScanResult.DocumentName);
             }
         }
         

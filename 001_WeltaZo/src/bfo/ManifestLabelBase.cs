@@ -5,11 +5,10 @@ using System.Text;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
+using Shipment = WeltaZo.Core.Shipment;
 
 namespace bfo
 {
-    using at = DS;
-
     internal abstract class ManifestLabelBase
     {
         private string permitHolder;
@@ -30,7 +29,7 @@ namespace bfo
         private App.Shipping.Support.ShipmentReferenceLookup specialServices;
         private readonly Shipment shipment;
         private readonly Package package;
-        private readonly at.lu site;
+        private readonly WeltaZo.Integration.Managers.Site site;
 
         public ManifestLabelBase(Shipment shipment, Package package)
         {

@@ -14,8 +14,8 @@ namespace bfo
         protected readonly DateTime shipDate;
         protected readonly Fz.CarrierServiceInfo service;
         protected readonly string serviceCode;
-        protected readonly bhT rateRequest;
-        protected readonly bhi packageRequest;
+        protected readonly PwtRateRequest rateRequest;
+        protected readonly PwtPackageDetails packageRequest;
         protected readonly PackageWeight packageWeight;
         protected readonly WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator shipWeightCalculator;
 
@@ -29,19 +29,19 @@ namespace bfo
             this.package = package;
             this.shipDate = shipDate;
             this.shipWeightCalculator = shipWeightCalculator;
-            rateRequest = new bhT(service.kw, shipFrom.Zip, shipTo.Zip, bin.bio, string.Empty, string.Empty, shipDate);
-            packageRequest = new bhi(service.kw, package.DimLength, package.DimWidth, package.DimHeight, package.ActualWeight, package.DeclaredValue);
+            rateRequest = new PwtRateRequest(service.ServiceTypeCode, shipFrom.Zip, shipTo.Zip, PwtSignatureOption.None, string.Empty, string.Empty, shipDate);
+            packageRequest = new PwtPackageDetails(service.ServiceTypeCode, package.DimLength, package.DimWidth, package.DimHeight, package.ActualWeight, package.DeclaredValue);
             // The package weight is computed once here, from the constructor's ship date and
             // dimensions. OD returns this cached value for both the table rate and the service
             // rate.
-            packageWeight = shipWeightCalculator.Mv(shipDate, package.ActualWeight, package.DimLength, package.DimWidth, package.DimHeight, 0, false);
+            packageWeight = shipWeightCalculator.CalculateShipWeight(shipDate, package.ActualWeight, package.DimLength, package.DimWidth, package.DimHeight, 0, false);
         }
 
         /// <summary>
         /// Table rating is tried first. Only PackageRateNotFoundRatingException falls back to web
         /// rating; any other exception propagates.
         /// </summary>
-        public PackageRate Og()
+        public PackageRate GetRate()
         {
             try
             {
@@ -55,36 +55,36 @@ namespace bfo
 
         protected virtual PackageRate RateFromTables()
         {
-            return new NE.Oz(siteName, service.bK, service.kq, shipFrom, shipTo, package, shipDate, shipWeightCalculator).Og();
+            return new NE.Oz(siteName, service.CarrierAbbreviation, service.ServiceCode, shipFrom, shipTo, package, shipDate, shipWeightCalculator).GetRate();
         }
 
         protected virtual PackageRate RateFromService()
         {
-            bir result = bkZ.aEs(rateRequest, packageRequest, PwtTransactionMode.Production);
-            if (!result.aMz)
+            EllaVel.Shipping.USPS.Pwt.PwtRateResult result = EllaVel.Shipping.USPS.Pwt.PwtClient.CallRateApiV4(rateRequest, packageRequest, PwtTransactionMode.Production);
+            if (!result.IsSuccess)
             {
                 // A failed web rate is surfaced as a bfn exception carrying the service's message
                 // instead of returning a partial rate.
-                throw new bfn(result.biA);
+                throw new EllaVel.Shipping.USPS.Pwt.PwtApiException(result.ErrorDescription);
             }
 
             return new PackageRate()
             {
-                PubRate = result.biE,
-                NegRate = result.biE,
+                PubRate = App.Shipping.Support.ShipmentHelpers.ft(result.TotalPostage),
+                NegRate = App.Shipping.Support.ShipmentHelpers.ft(result.TotalPostage),
                 ShipDate = shipDate,
-                CarrierAbbreviation = service.bK,
-                CarrierServiceCode = service.kq,
-                CarrierServiceDescription = service.ks,
-                ServiceLevel = result.biC ? result.biJ.biS : service.IL,
+                CarrierAbbreviation = service.CarrierAbbreviation,
+                CarrierServiceCode = service.ServiceCode,
+                CarrierServiceDescription = service.ServiceName,
+                ServiceLevel = result.Commitment != null ? result.Commitment.Days : service.ServiceLevel,
                 SiteServiceCode = serviceCode,
                 SiteServiceDescription = string.Empty,
-                Zone = new Zone() { ZoneNumber = result.biG },
-                PackageWeight = OD()
+                Zone = new Zone() { ZoneNumber = App.Shipping.Support.ShipmentHelpers.fr(result.Zone) },
+                PackageWeight = GetShipWeight()
             };
         }
 
-        public PackageWeight OD()
+        public PackageWeight GetShipWeight()
         {
             return packageWeight;
         }

@@ -39,18 +39,18 @@ namespace bfo
             carrierService = Fz.CarrierServiceInfo.GetCarrierService(siteName, siteServiceCode);
             // The package weight is computed once, here, from the actual weight and dimensions. OD
             // and the fallback rate both reuse this same value.
-            packageWeight = shipWeightCalculator.Mv(shipDate, actualWeight, length, width, height, 0, new bool?(false));
+            packageWeight = shipWeightCalculator.CalculateShipWeight(shipDate, actualWeight, length, width, height, 0, new bool?(false));
 
             // Account and origin are resolved from the site settings at construction. An unknown
             // site or account surfaces here, not when a rate is requested.
-            at.lu siteSettings = at.dD.dK.eA(siteName);
+            WeltaZo.Integration.Managers.Site siteSettings = at.dD.dK.eA(siteName);
             account = siteSettings.GetAccountByIdentifier(carrierAbbreviation, siteAccountName, siteAccountNumber);
 
             origin = siteSettings.SiteAddress;
             // The zone-and-weight input is keyed on the origin postal code and the ship-to ZIP,
             // with an empty string in its sixth argument.
-            carrierServiceInput = new bhT(carrierService.kw, origin.PostalCode, shipToZip, bin.bio, siteName, String.Empty, shipDate);
-            bundleInput = new bhi(carrierService.kw, length, width, height, actualWeight, declaredValue);
+            carrierServiceInput = new PwtRateRequest(carrierService.ServiceTypeCode, origin.PostalCode, shipToZip, PwtSignatureOption.None, siteName, String.Empty, shipDate);
+            bundleInput = new PwtPackageDetails(carrierService.ServiceTypeCode, length, width, height, actualWeight, declaredValue);
         }
 
         #endregion constructors
@@ -62,7 +62,7 @@ namespace bfo
         /// </summary>
         /// <returns>
         ///   PackageRate</returns>
-        public PackageRate Og()
+        public PackageRate GetRate()
         {
             // The account properties are cast before the try block. If they are not
             // PwtAccountProperties, accountProperties is null and is passed to the fallback rater
@@ -74,17 +74,17 @@ namespace bfo
                 // The standard rate is tried first by a fresh NE.Qd built from the same inputs.
                 // Only PackageRateNotFoundRatingException falls through to the zone-and-weight
                 // rate. Any other exception propagates unchanged.
-                return new NE.Qd(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, originCountry, countryIsoType, actualWeight, length, width, height, shipDate, shipWeightCalculator, declaredValue, isResidential, isSaturdayDelivery).Og();
+                return new NE.Qd(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, originCountry, countryIsoType, actualWeight, length, width, height, shipDate, shipWeightCalculator, declaredValue, isResidential, isSaturdayDelivery).GetRate();
             }
             catch (PackageRateNotFoundRatingException)
             {
-                bir zoneAndWeightRate = bkZ.aEs(carrierServiceInput, bundleInput, accountProperties);
+                EllaVel.Shipping.USPS.Pwt.PwtRateResult zoneAndWeightRate = EllaVel.Shipping.USPS.Pwt.PwtClient.CallRateApiV4(carrierServiceInput, bundleInput, accountProperties);
 
                 // When the fallback rate is unsuccessful, its biA value is carried into a bfn
                 // exception, so the caller gets no rate at all.
-                if (!zoneAndWeightRate.aMz)
+                if (!zoneAndWeightRate.IsSuccess)
                 {
-                    throw new bfn(zoneAndWeightRate.biA);
+                    throw new EllaVel.Shipping.USPS.Pwt.PwtApiException(zoneAndWeightRate.ErrorDescription);
                 }
 
                 return CreatePackageRate(zoneAndWeightRate);
@@ -96,7 +96,7 @@ namespace bfo
         /// </summary>
         /// <returns>
         ///   PackageWeight</returns>
-        public PackageWeight OD()
+        public PackageWeight GetShipWeight()
         {
             return packageWeight;
         }
@@ -112,29 +112,29 @@ namespace bfo
         ///   ZoneAndWeightRateResult</param>
         /// <returns>
         ///   PackageRate</returns>
-        protected PackageRate CreatePackageRate(bir result)
+        protected PackageRate CreatePackageRate(EllaVel.Shipping.USPS.Pwt.PwtRateResult result)
         {
             // The published and negotiated rates are both set from the single fallback amount. The
             // site service description reuses the carrier service description.
             return new PackageRate
             {
-                PubRate = result.biE,
-                NegRate = result.biE,
-                CarrierAbbreviation = carrierService.bK,
-                CarrierServiceCode = carrierService.kq,
-                CarrierServiceDescription = carrierService.ks,
+                PubRate = App.Shipping.Support.ShipmentHelpers.ft(result.TotalPostage),
+                NegRate = App.Shipping.Support.ShipmentHelpers.ft(result.TotalPostage),
+                CarrierAbbreviation = carrierService.CarrierAbbreviation,
+                CarrierServiceCode = carrierService.ServiceCode,
+                CarrierServiceDescription = carrierService.ServiceName,
                 SiteServiceCode = siteServiceCode,
-                SiteServiceDescription = carrierService.ks,
+                SiteServiceDescription = carrierService.ServiceName,
                 SiteName = siteName,
                 ShipDate = shipDate,
-                ServiceLevel = result.biC ? result.biJ.biS : carrierService.IL,
-                Zone = new Zone { ZoneNumber = result.biG },
+                ServiceLevel = result.Commitment != null ? result.Commitment.Days : carrierService.ServiceLevel,
+                Zone = new Zone { ZoneNumber = App.Shipping.Support.ShipmentHelpers.fr(result.Zone) },
                 RouteCode = String.Empty,
-                PackageWeight = OD(),
-                AccountIdentifier = new AccountIdentifier
+                PackageWeight = GetShipWeight(),
+                AccountIdentifier = new WeltaZo.Integration.DataObjects.Rating.AccountIdentifier
                 {
                     SiteName = siteName,
-                    CarrierAbbreviation = carrierService.bK,
+                    CarrierAbbreviation = carrierService.CarrierAbbreviation,
                     SiteAccountNumber = siteAccountNumber,
                     SiteAccountName = siteAccountName
                 }
@@ -170,8 +170,8 @@ namespace bfo
 
         protected readonly Fz.CarrierServiceInfo carrierService;
         protected readonly WeltaZo.Integration.DataObjects.Shipping.Address origin;
-        protected readonly bhT carrierServiceInput;
-        protected readonly bhi bundleInput;
+        protected readonly PwtRateRequest carrierServiceInput;
+        protected readonly PwtPackageDetails bundleInput;
         protected readonly WeltaZo.Integration.DataObjects.Management.Account account;
         #endregion protected fields
     }

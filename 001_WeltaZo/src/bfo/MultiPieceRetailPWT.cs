@@ -10,6 +10,7 @@ using System;
 using System.Configuration;
 using System.Linq;
 using System.Text;
+using EllaVel.Shipping.USPS.Pwt;
 
 namespace bfo
 {
@@ -18,7 +19,7 @@ namespace bfo
     /// shipping builds its own request, saves any returned label locally, and keeps the stored
     /// permit holder name in step with the response.
     /// </summary>
-    internal class PwtPackageShipper : gx
+    internal class PwtPackageShipper : WeltaZo.Core.Processing.PackageShipper
     {
         #region ■Field
         /// <summary>
@@ -35,8 +36,8 @@ namespace bfo
         {
             // The shipment accessorials are read once here; ContentType, MonetaryValue and
             // SignatureOption all query this same set.
-            PwtService = new PwtServiceInfo(gC.SiteName, gQ(gC));
-            Accessorials = new App.Shipping.Support.ShipmentReferenceLookup(gC.ShipmentInfo, gE);
+            PwtService = new PwtServiceInfo(Shipment.SiteName, GetServiceCode(Shipment));
+            Accessorials = new App.Shipping.Support.ShipmentReferenceLookup(Shipment.ShipmentInfo, Package);
         }
 
         #endregion
@@ -45,64 +46,64 @@ namespace bfo
         /// Rates the package with the shipment's site account and the ship-to address, always as a
         /// domestic rate, using the package's actual weight, dimensions and ship date.
         /// </summary>
-        protected override PackageRate ha()
+        protected override PackageRate GetRate()
         {
-            bhe calculateShipWeightResults = new bhe(gC.SiteName, PwtService.cg, gC.ShipmentInfo.SiteAccount.SiteAccountNumber);
-            return new So(gC.SiteName, PwtService.cg, PwtService.bK, gC.ShipmentInfo.SiteAccount.SiteAccountName, gC.ShipmentInfo.SiteAccount.SiteAccountNumber, gC.ShipmentInfo.ShipToAddress.AddressLine1, gC.ShipmentInfo.ShipToAddress.City, gC.ShipmentInfo.ShipToAddress.State, gC.ShipmentInfo.ShipToAddress.PostalCode, gC.ShipmentInfo.ShipToAddress.CountryName, gC.ShipmentInfo.ShipFromAddress.CountryName, CountryIsoType.Domestic, gE.ActualWeight, gE.Length, gE.Width, gE.Height, gE.ShipDateTime.Date, calculateShipWeightResults).Og();
+            OunceRoundedRater calculateShipWeightResults = new OunceRoundedRater(Shipment.SiteName, PwtService.SiteServiceCode, Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber);
+            return new So(Shipment.SiteName, PwtService.SiteServiceCode, PwtService.ServiceProvider, Shipment.ShipmentInfo.SiteAccount.SiteAccountName, Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber, Shipment.ShipmentInfo.ShipToAddress.AddressLine1, Shipment.ShipmentInfo.ShipToAddress.City, Shipment.ShipmentInfo.ShipToAddress.State, Shipment.ShipmentInfo.ShipToAddress.PostalCode, Shipment.ShipmentInfo.ShipToAddress.CountryName, Shipment.ShipmentInfo.ShipFromAddress.CountryName, CountryIsoType.Domestic, Package.ActualWeight, Package.Length, Package.Width, Package.Height, Package.ShipDateTime.Date, calculateShipWeightResults).GetRate();
         }
 
         /// <summary>
         /// Submits the shipment and copies the response into the results. A failed response throws
         /// before any result, mapping or label is written, so a partial result is never recorded.
         /// </summary>
-        protected override void gY(mT shipmentResults, mG packageResults)
+        protected override void ApplyCarrierResults(WeltaZo.Integration.ShipmentAuditData shipmentResults, WeltaZo.Integration.PackageAuditData packageResults)
         {
             PwtAccountProperties accountProperties = this.PwtProperties;
-            lu siteInfo = dD.dK.eA(gC.SiteName);
+            WeltaZo.Integration.Managers.Site siteInfo = at.dD.dK.eA(Shipment.SiteName);
 
-            string customerReference = this.GetCustomerReference(gC.ShipmentInfo, accountProperties);
+            string customerReference = this.GetCustomerReference(Shipment.ShipmentInfo, accountProperties);
 
-            PwtRateRequest rateRequest = new PwtRateRequest(PwtService.kw, siteInfo.SiteAddress.PostalCode, gC.ShipmentInfo.ShipToAddress.PostalCode, SignatureOption, customerReference, ContentType, gE.ShipDateTime.Date);
-            PwtPackageDetails details = new PwtPackageDetails(PwtService.kw, gE.Length, gE.Width, gE.Height, gE.ActualWeight, this.MonetaryValue);
-            biT exportInfo = this.GetExportInfo();
+            PwtRateRequest rateRequest = new PwtRateRequest(PwtService.ServiceCode, siteInfo.SiteAddress.PostalCode, Shipment.ShipmentInfo.ShipToAddress.PostalCode, SignatureOption, customerReference, ContentType, Package.ShipDateTime.Date);
+            PwtPackageDetails details = new PwtPackageDetails(PwtService.ServiceCode, Package.Length, Package.Width, Package.Height, Package.ActualWeight, this.MonetaryValue);
+            PwtTransactionContents exportInfo = this.GetExportInfo();
 
             Address shipFromAddress = this.GetShipFromAddress(siteInfo);
-            Address siteAddress = this.GetSiteAddress(gC.ShipmentInfo, siteInfo);
+            Address siteAddress = this.GetSiteAddress(Shipment.ShipmentInfo, siteInfo);
 
             // The sender address and the site address are passed separately; the site address
             // carries the shipment's company name and may keep its own contact name.
-            bjD pwtResponse = bkZ.da(shipFromAddress, siteAddress, gC.ShipmentInfo.ShipToAddress, rateRequest, details, accountProperties, Accessorials, exportInfo);
-            if (!pwtResponse.aMz)
+            PwtTransactionResult pwtResponse = PwtClient.CallTransactionApi(shipFromAddress, siteAddress, Shipment.ShipmentInfo.ShipToAddress, rateRequest, details, accountProperties, Accessorials, exportInfo);
+            if (!pwtResponse.IsSuccess)
             {
-                throw new bfn(pwtResponse.biA);
+                throw new PwtApiException(pwtResponse.ErrorDescription);
             }
 
             // The ship weight is the calculated package weight, not the weight sent to the
             // service.
-            packageResults.mO.ShipWeight = gN.PackageWeight.ShipWeight;
+            packageResults.ShipResult.ShipWeight = Rate.PackageWeight.ShipWeight;
             // The service returns a single price, so both the published and the negotiated rate
             // are set to it.
-            packageResults.mO.ShipPubRate = pwtResponse.bko;
-            packageResults.mO.ShipNegRate = pwtResponse.bko;
-            packageResults.mO.TrackingNumber = pwtResponse.bjR;
+            packageResults.ShipResult.ShipPubRate = Convert.ToDecimal(pwtResponse.TotalPostage);
+            packageResults.ShipResult.ShipNegRate = Convert.ToDecimal(pwtResponse.TotalPostage);
+            packageResults.ShipResult.TrackingNumber = pwtResponse.TrackingNumber;
 
-            shipmentResults.ni.Zone = eW.fr(pwtResponse.Nm);
+            shipmentResults.ShipResult.Zone = App.Shipping.Support.ShipmentHelpers.fr(pwtResponse.Zone);
             // The route code holds two response fields joined by a comma, in that order; anything
             // that reads it splits on the comma.
-            shipmentResults.ni.RouteCode = pwtResponse.bkj + "," + pwtResponse.bgv;
+            shipmentResults.ShipResult.RouteCode = pwtResponse.CarrierRoute + "," + pwtResponse.PermitNumber;
 
             //--check to see if we need to update the PermitHolderName mapping
-            if (pwtResponse.bkm != accountProperties.PermitHolderName)
+            if (pwtResponse.PermitHolderName != accountProperties.PermitHolderName)
             {
                 // The in-memory properties are updated together with the stored mapping, so later
                 // use of this object sees the new name.
-                accountProperties.PermitHolderName = pwtResponse.bkm;
-                AccountUtil.PwtAccountData.UpdatePermitHolderName(gC.ShipmentInfo.SiteAccount.SiteName, gC.ShipmentInfo.SiteAccount.SiteAccountNumber, pwtResponse.bkm);
+                accountProperties.PermitHolderName = pwtResponse.PermitHolderName;
+                AccountUtil.PwtAccountData.UpdatePermitHolderName(Shipment.ShipmentInfo.SiteAccount.SiteName, Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber, pwtResponse.PermitHolderName);
             }
 
             //--process any labels that were returned
-            if (pwtResponse.bkB != null)
-                SaveLabel(gE, pwtResponse.bkB, pwtResponse.bkE);
+            if (pwtResponse.LabelBytes != null)
+                SaveLabel(Package, pwtResponse.LabelBytes, pwtResponse.LabelContinuationBytes);
         }
 
         #endregion
@@ -130,7 +131,7 @@ namespace bfo
         /// Builds the site address from the site record, but takes the company name from the
         /// shipment's ship-from address and prefers the shipment's contact name.
         /// </summary>
-        protected Address GetSiteAddress(WeltaZo.Integration.DataObjects.Shipping.Shipment shipment, lu siteInfo)
+        protected Address GetSiteAddress(WeltaZo.Integration.DataObjects.Shipping.Shipment shipment, WeltaZo.Integration.Managers.Site siteInfo)
         {
             return new Address()
             {
@@ -183,7 +184,7 @@ namespace bfo
         /// Either takes every field from the site, or takes the company address and overrides only
         /// the email and contact with site values that are not empty.
         /// </summary>
-        protected Address GetShipFromAddress(lu siteInfo)
+        protected Address GetShipFromAddress(WeltaZo.Integration.Managers.Site siteInfo)
         {
             if (this.UseSiteAddressForSender)
             {
@@ -207,7 +208,7 @@ namespace bfo
             else
             {
                 //--use company address
-                Company company = dD.dK.dQ;
+                Company company = WeltaZo.Management.ManagementApi.GetCompanyFromDatabase();
 
                 var value = new Address()
                 {
@@ -239,10 +240,10 @@ namespace bfo
         /// Export info is built only when the shipment has export data and the package has at least
         /// one commodity; otherwise null is passed on.
         /// </summary>
-        protected biT GetExportInfo()
+        protected PwtTransactionContents GetExportInfo()
         {
-            if (gC.ShipmentInfo.ShipmentExport != null && gE.PackageCommodityList != null && gE.PackageCommodityList.Length != 0)
-                return new biT(gC.ShipmentInfo.ShipmentExport, gE.PackageCommodityList);
+            if (Shipment.ShipmentInfo.ShipmentExport != null && Package.PackageCommodityList != null && Package.PackageCommodityList.Length != 0)
+                return new PwtTransactionContents(Shipment.ShipmentInfo.ShipmentExport, Package.PackageCommodityList);
 
             return null;
         }
@@ -279,24 +280,24 @@ namespace bfo
                 App.Shipping.Support.ReferenceValue acc = Accessorials.FindByName("Insurance");
                 if (acc == null)
                     return decimal.Zero;
-                return eW.ft(acc.Amount);
+                return App.Shipping.Support.ShipmentHelpers.ft(acc.Amount);
             }
         }
 
         /// <summary>
         /// Signature Confirmation takes priority when both signature accessorials are present.
         /// </summary>
-        protected bin SignatureOption
+        protected PwtSignatureOption SignatureOption
         {
             get
             {
                 if (Accessorials.ContainsName("Signature Confirmation"))
-                    return bin.bip;
+                    return PwtSignatureOption.Signature;
 
                 if (Accessorials.ContainsName("Adult Signature Required"))
-                    return bin.biq;
+                    return PwtSignatureOption.AdultSignature;
 
-                return bin.bio;
+                return PwtSignatureOption.None;
             }
         }
 
@@ -308,7 +309,7 @@ namespace bfo
         {
             get
             {
-                Account value = dD.dK.eA(gC.SiteName).GetAccount(gC.ShipmentInfo.SiteAccount);
+                Account value = at.dD.dK.eA(Shipment.SiteName).GetAccount(Shipment.ShipmentInfo.SiteAccount);
                 if (value.AccountProperties == null || value.AccountProperties.Item == null)
                     return AccountUtil.PwtAccountData.LoadAccountProperties(value);
                 return value.AccountProperties.Item as PwtAccountProperties;
@@ -331,7 +332,7 @@ namespace bfo
             using (zq.ShippingDocumentTBL dal = new zq.ShippingDocumentTBL())
             {
                 DateTime? expiresOn = p.ShipDateTime.Date.AddDays(ExpireAfterDays);
-                dal.Bl(p.PackageIdentifier.SiteName, p.PackageIdentifier.OrderNumber, p.PackageIdentifier.ShipmentNumber, p.PackageIdentifier.PackageNumber, bytes, WeltaZo.Integration.DataObjects.Shipping.LabelType.EPL, expiresOn.Value);
+                dal.SaveDocument(p.PackageIdentifier.SiteName, p.PackageIdentifier.OrderNumber, p.PackageIdentifier.ShipmentNumber, p.PackageIdentifier.PackageNumber, bytes, WeltaZo.Integration.DataObjects.Shipping.LabelType.EPL, expiresOn.Value);
             }
         }
 
@@ -374,13 +375,13 @@ namespace bfo
     /// <summary>
     /// Cancels a package with the service, then releases its stored label.
     /// </summary>
-    internal class PwtCancelHandler : hl
+    internal class PwtCancelHandler : WeltaZo.Core.Processing.PackageVoider
     {
 
         public PwtCancelHandler()
         { }
 
-        public override void hk(WeltaZo.Core.Shipment shipment, int packageNumber)
+        public override void Process(WeltaZo.Core.Shipment shipment, int packageNumber)
         {
             // The finally block runs the base cancel even when the service call throws or reports
             // a failure, so base handling is never skipped.
@@ -391,31 +392,31 @@ namespace bfo
                 // cancel runs.
                 if (package != null && package.ShipResult != null && !string.IsNullOrEmpty(package.ShipResult.TrackingNumber))
                 {
-                    var cancelResponse = bkZ.bbS(package.ShipResult.TrackingNumber, GetPwtProperties(shipment));
+                    var cancelResponse = PwtClient.CallCancelApi(package.ShipResult.TrackingNumber, GetPwtProperties(shipment));
                     // A failed cancel throws with code 900 and wraps the service message. The
                     // local label is then kept.
-                    if (!cancelResponse.aMz)
-                        throw new WeltaZoInstructionException("Cancel request was not completed.", 900, new bfn(cancelResponse.biA));
+                    if (!cancelResponse.IsSuccess)
+                        throw new WeltaZoInstructionException("Cancel request was not completed.", 900, new PwtApiException(cancelResponse.ErrorDescription));
 
                     // --if PWT; release the package label
                     if (PwtServiceInfo.IsPwtShipment(shipment.ShipmentInfo))
                     {
                         using (zq.ShippingDocumentTBL dal = new zq.ShippingDocumentTBL())
                         {
-                            dal.cL(package.PackageIdentifier.SiteName, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
+                            dal.RemoveDocument(package.PackageIdentifier.SiteName, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
                         }
                     }
                 }
             }
             finally
             {
-                base.hk(shipment, packageNumber);
+                base.Process(shipment, packageNumber);
             }
         }
 
         protected virtual PwtAccountProperties GetPwtProperties(WeltaZo.Core.Shipment shipment)
         {
-            Account account = dD.dK.eA(shipment.SiteName).GetAccount(shipment.ShipmentInfo.SiteAccount);
+            Account account = at.dD.dK.eA(shipment.SiteName).GetAccount(shipment.ShipmentInfo.SiteAccount);
             if (account.AccountProperties == null || account.AccountProperties.Item == null)
                 return AccountUtil.PwtAccountData.LoadAccountProperties(account);
 
@@ -423,35 +424,35 @@ namespace bfo
         }
     }
 
-    internal class PwtCarrierModule : dq
+    internal class PwtCarrierModule : ShippingServices.CarrierModule
     {
         #region ●Overrides
-        public override db dn()
+        public override ShippingServices.CloseProcessor GetCloseProcessor()
         {
-            return new bfF();
+            return new ManifestCloseProvider();
         }
 
-        public override hj dm()
+        public override ShippingServices.PackageProcessor GetPackageProcessor()
         {
             return new PwtCancelHandler();
         }
 
-        public override df cS()
+        public override App.Shipping.Support.AccountManagerBase GetAccountRepository()
         {
-            return new bfr();
+            return new ManifestAccountPropertiesProvider();
         }
 
-        public override dc @do()
+        public override ShippingServices.CloseTransmitter GetCloseTransmitter()
         {
-            return new bfE(bK);
+            return new ScanFormCloser(CarrierName);
         }
 
-        public override de dp()
+        public override ShippingServices.CloseDocumentProvider GetCloseDocumentProvider()
         {
-            return new bfy();
+            return new ManifestClosingProvider();
         }
 
-        public override gw dk(WeltaZo.Core.Shipment shipment, Package package)
+        public override ShippingServices.PackageShipper GetPackageShipper(WeltaZo.Core.Shipment shipment, Package package)
         {
             return new PwtPackageShipper(shipment, package);
         }
@@ -460,20 +461,20 @@ namespace bfo
         /// PWT shipments print the label stored at ship time; all other shipments build a label
         /// through bgC.
         /// </summary>
-        public override PackageLabel cY(WeltaZo.Core.Shipment shipment, Package package, LabelType labelType)
+        public override PackageLabel GetPackageLabel(WeltaZo.Core.Shipment shipment, Package package, LabelType labelType)
         {
             if (PwtServiceInfo.IsPwtShipment(shipment.ShipmentInfo))
             {
                 //--retrieve the label from the local database
                 using (zq.ShippingDocumentTBL dao = new zq.ShippingDocumentTBL())
                 {
-                    byte[] label = dao.Bf(shipment.SiteName, shipment.OrderNumber, shipment.ShipmentNumber, package.PackageIdentifier.PackageNumber);
+                    byte[] label = dao.getDocument(shipment.SiteName, shipment.OrderNumber, shipment.ShipmentNumber, package.PackageIdentifier.PackageNumber);
                     if (label == null || label.Length == 0)
                     {
                         // When no label is found, the stored expiry decides which error is raised.
                         // A past expiry reports the expiry time; otherwise the label is reported
                         // as not found.
-                        DateTime? expiresOn = dao.Bh(package.PackageIdentifier.SiteName, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
+                        DateTime? expiresOn = dao.getDocumentExpiresAtTime(package.PackageIdentifier.SiteName, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
                         if (expiresOn.HasValue)
                         {
                             DateTime expirationDate = expiresOn.Value;
@@ -500,14 +501,14 @@ namespace bfo
             }
             else
             {
-                bgC label = new bgC(shipment, package, labelType);
-                return dv(package.PackageIdentifier, label.ToString());
+                ShipSats label = new ShipSats(shipment, package, labelType);
+                return CreatePackageLabel(package.PackageIdentifier, label.ToString());
             }
         }
 
         public override rh cT(qZ context)
         {
-            return new bls.blr(context);
+            return new UspsTransactions.UspsRuleSet(context);
         }
         #endregion
     }

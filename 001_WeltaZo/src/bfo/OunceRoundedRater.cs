@@ -3,7 +3,7 @@ using System;
 
 namespace bfo
 {
-    internal class OunceRoundedRater : Mw
+    internal class OunceRoundedRater : WeightCalculator
     {
         public OunceRoundedRater(string siteName, string siteServiceCode, string siteAccountNumber) : base(siteName, siteServiceCode, siteAccountNumber)
         {
@@ -12,7 +12,7 @@ namespace bfo
         {
         }
 
-        protected override decimal MD(DateTime shipDate, string serviceCode, decimal actualWeight)
+        protected override decimal GetShipWeight(DateTime shipDate, string serviceCode, decimal actualWeight)
         {
             // Converts to ounces and rounds to a tenth: 2.34 lb is 37.44 oz, which becomes 37.4 oz
             // and is returned as 2.3375 lb.
@@ -31,7 +31,7 @@ namespace bfo
 
             // Applies only below one pound; heavier FC or PS weights fall through to the next
             // rule.
-            if (ki.kw == "FC" || ki.kw == "PS")
+            if (serviceInfo.ServiceTypeCode == "FC" || serviceInfo.ServiceTypeCode == "PS")
             {
                 if (actualWeight < decimal.One)
                 {
@@ -70,7 +70,7 @@ namespace bfo
             }
             // The match ignores case. Below 0.5 lb the weight is raised to 0.5; otherwise it
             // rounds up, so 0.5 becomes 1 and 2.1 becomes 3.
-            if (string.Compare(ki.kq, "PWTPMP", true) == 0)
+            if (string.Compare(serviceInfo.ServiceCode, "PWTPMP", true) == 0)
             {
                 if (actualWeight < new decimal(5, 0, 0, false, 1))
                 {

@@ -16,20 +16,20 @@ namespace bfo
     /// <summary>
     /// Creates the PWT-specific rating objects for the generic rating pipeline.
     /// </summary>
-    internal class PwtRateFactory : Ht
+    internal class PwtRateFactory : DefaultRatingModule
     {
 
-        public override Mu Hk(string siteName, string siteServiceCode, string siteAccountNumber)
+        public override WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator CreateShipWeightCalculator(string siteName, string siteServiceCode, string siteAccountNumber)
         {
-            return new bhe(siteName, siteServiceCode, siteAccountNumber);
+            return new OunceRoundedRater(siteName, siteServiceCode, siteAccountNumber);
         }
 
-        public override PJ Hq(string siteName, string carrierAbbreviation, string serviceCode, AddressInfo shipFrom, AddressInfo shipTo, PackageInfo package, DateTime shipDate, Mu shipWeightCalculator)
+        public override WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator CreatePackageRateCalculator(string siteName, string carrierAbbreviation, string serviceCode, AddressInfo shipFrom, AddressInfo shipTo, PackageInfo package, DateTime shipDate, WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator shipWeightCalculator)
         {
-            return new bfs(siteName, carrierAbbreviation, serviceCode, shipFrom, shipTo, package, shipDate, shipWeightCalculator);
+            return new ManifestPackageRater(siteName, carrierAbbreviation, serviceCode, shipFrom, shipTo, package, shipDate, shipWeightCalculator);
         }
 
-        public override Rz Hn(ServiceInfo serviceInfo, Se specialServiceInfo, PackageRate rate, List<Se> specialServiceInfoList)
+        public override WeltaZo.Carriers.Rating.Calculators.ISpecialServiceRateCalculator CreateSpecialServiceRateCalculator(ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
         {
             return new PwtSpecialServiceRate(serviceInfo, specialServiceInfo, rate, specialServiceInfoList);
         }
@@ -38,7 +38,7 @@ namespace bfo
         /// Uses the service's default account number when none is given. The freight parameters are
         /// accepted but not passed on.
         /// </summary>
-        public override PJ Hl(string siteName, string carrierAbbreviation, string siteServiceCode, string siteAccountName, string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, DateTime shipDate, string freightClass, string freightCompany, decimal freightDiscount, decimal freightTotalWeight, decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
+        public override WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator CreateFreightPackageRateCalculator(string siteName, string carrierAbbreviation, string siteServiceCode, string siteAccountName, string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, DateTime shipDate, string freightClass, string freightCompany, decimal freightDiscount, decimal freightTotalWeight, decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
         {
             PS serviceInfo = new PS(siteName, siteServiceCode);
             string shipperServiceCode = serviceInfo.Qc(countryIsoType);
@@ -46,7 +46,7 @@ namespace bfo
             if (string.IsNullOrEmpty(siteAccountNumber))
                 siteAccountNumber = serviceInfo.PW.SiteAccountNumber;
 
-            return new bgJ(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, shipperServiceCode, countryIsoType, actualWeight, length, width, height, shipDate, Hk(siteName, siteServiceCode, siteAccountNumber), declaredValue, isResidential, isSaturdayDelivery);
+            return new ManifestWeightCalculator(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, shipperServiceCode, countryIsoType, actualWeight, length, width, height, shipDate, CreateShipWeightCalculator(siteName, siteServiceCode, siteAccountNumber), declaredValue, isResidential, isSaturdayDelivery);
         }
     }
 
@@ -54,7 +54,7 @@ namespace bfo
     /// Service info under the carrier abbreviation "PWT", with static checks that decide whether a
     /// shipment goes through PWT.
     /// </summary>
-    internal class PwtServiceInfo : kh
+    internal class PwtServiceInfo : at.ShippingService
     {
         #region ●Constructor
         public PwtServiceInfo(string siteName, string siteServiceCode)
@@ -87,11 +87,9 @@ namespace bfo
                 return true;
 
             //Handle domestic US shipping (currently a limitation with USPS)
-            RatingLookups.CountryLookup configurationProvider = RatingLookups.CountryLookup.dxw;
-            Fz.Hs countries = configurationProvider.dHF;
             // A null ship-to state reaches dHL unchanged; the PR and VI checks run only after dHL
             // accepts the state.
-            if (countries.dHL(shipment.ShipToAddress.State))
+            if (RatingLookups.CountryLookup.RegionCodes.UsStateCodes.IsMilitaryOrTerritory(shipment.ShipToAddress.State))
             {
                 if (shipment.ShipToAddress.State.Equals("PR", StringComparison.InvariantCultureIgnoreCase))
                 {
@@ -118,7 +116,7 @@ namespace bfo
             if (shipment == null || shipment.ShipmentIdentifier == null || shipment.SiteAccount == null)
                 return null;
 
-            Account value = dD.dK.eA(shipment.ShipmentIdentifier.SiteName).GetAccount(shipment.SiteAccount);
+            Account value = at.dD.dK.eA(shipment.ShipmentIdentifier.SiteName).GetAccount(shipment.SiteAccount);
             if (value.AccountProperties == null || value.AccountProperties.Item == null)
                 return AccountUtil.PwtAccountData.LoadAccountProperties(value);
             return value.AccountProperties.Item as PwtAccountProperties;
@@ -129,26 +127,26 @@ namespace bfo
     /// <summary>
     /// A PWT special service carries no separate price; every special service rates at zero.
     /// </summary>
-    internal class PwtSpecialServiceRate : Rz
+    internal class PwtSpecialServiceRate : WeltaZo.Carriers.Rating.Calculators.ISpecialServiceRateCalculator
     {
         #region ■Members
-        protected readonly Se SpecialServiceInfo;
+        protected readonly WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo SpecialServiceInfo;
         #endregion
 
         #region ●Constructor
         /// <summary>
         /// Only the special service info is kept; the other arguments are ignored.
         /// </summary>
-        public PwtSpecialServiceRate(ServiceInfo serviceInfo, Se specialServiceInfo, PackageRate rate, List<Se> specialServiceInfoList)
+        public PwtSpecialServiceRate(ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
         {
             SpecialServiceInfo = specialServiceInfo;
         }
         #endregion
 
         #region ●Implementation Mbrs
-        public RV Og()
+        public WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge GetRate()
         {
-            return new RV(SpecialServiceInfo.lk, decimal.Zero, decimal.Zero);
+            return new WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge(SpecialServiceInfo.SpecialServiceName, decimal.Zero, decimal.Zero);
         }
         #endregion
     }
@@ -455,7 +453,7 @@ namespace bfo
         
 
         #region ●Constructor
-        public PwtRateRequest(string serviceTypeCode, string originZip, string destinationZip, bin signatureOption, string customerReference, string contentType, DateTime shipDate)
+        public PwtRateRequest(string serviceTypeCode, string originZip, string destinationZip, PwtSignatureOption signatureOption, string customerReference, string contentType, DateTime shipDate)
         {
             //--make sure that the zip codes are really 5 digits
             OriginZip = originZip.PadLeft(5, '0').Substring(0, 5);
@@ -534,15 +532,15 @@ namespace bfo
         /// <summary>
         /// Gets/Sets a determination for how the mailer would like the package to be handled if signature confirmation has been requested.
         /// </summary>
-        /// <value><see cref="bin"/> Best option option parameter set by the constructor.</value>
-        public bin SignatureOption
+        /// <value><see cref="PwtSignatureOption"/> Best option option parameter set by the constructor.</value>
+        public PwtSignatureOption SignatureOption
         {
             get { return signatureOption; }
             private set { signatureOption = value; }
         }
 
         /// <summary>
-        /// Returns the specialServiceIDs associated with the <see cref="bin"/> chosen.
+        /// Returns the specialServiceIDs associated with the <see cref="PwtSignatureOption"/> chosen.
         /// </summary>
         /// <value><see cref="IEnumerable{T}"/> of <see cref="String"/> specialServiceIDs.</value>
         public IEnumerable<string> SignatureServiceIds
@@ -552,11 +550,11 @@ namespace bfo
                 List<string> ids = new List<string>();
 
                 // Signature Confirmation
-                if (SignatureOption == bin.bip)
+                if (SignatureOption == PwtSignatureOption.Signature)
                     ids.Add("156");
 
                 // Adult Signature
-                if (SignatureOption == bin.biq)
+                if (SignatureOption == PwtSignatureOption.AdultSignature)
                     ids.Add("119");
 
                 return ids;
@@ -598,11 +596,11 @@ namespace bfo
                 ids.Add("161");
 
             //Signature Confirmation
-            if (SignatureOption == bin.bip)
+            if (SignatureOption == PwtSignatureOption.Signature)
                 ids.Add("156");
 
             //Adult Signature
-            if (SignatureOption == bin.biq)
+            if (SignatureOption == PwtSignatureOption.AdultSignature)
                 ids.Add("119");
 
             // The hazmat service ID is taken from the accessorial itself; a blank value adds
@@ -678,7 +676,7 @@ namespace bfo
         }
         #endregion
         #region ●Variables
-        private bin signatureOption;
+        private PwtSignatureOption signatureOption;
         private string contentType;
         private string customerReference;
         private string serviceType;

@@ -5,14 +5,12 @@ using WeltaZo.Integration.Exceptions;
 
 namespace bfo
 {
-    using at = DS;
-
-    internal class ScanFormCloser : DS.DU
+    internal class ScanFormCloser : WeltaZo.Component.System.EdiCloseDocumentBase
     {
         public ScanFormCloser(string carrierAbbreviation) : base(carrierAbbreviation)
         { }
 
-        public override void dd(Account account, string closeNumber)
+        public override void Transmit(Account account, string closeNumber)
         {
             // The finally block reports this flag, so it must be cleared before the rethrow for a
             // failed close to be recorded as failed.
@@ -32,7 +30,7 @@ namespace bfo
                 {
                     // The user notice is best-effort. A failure while posting it must not replace
                     // the original error.
-                    new at.aW(account).aZ("SCAN Form unavailable", ex.Message);
+                    new App.Shipping.Support.AccountEventLogger(account).LogMessage("SCAN Form unavailable", ex.Message);
                 }
                 catch
                 {
@@ -44,13 +42,13 @@ namespace bfo
             {
                 // Eb runs whether or not the form was created, recording the outcome with the
                 // current time.
-                Eb(account, closeNumber, DateTime.Now, succeeded);
+                WriteCloseLog(account, closeNumber, DateTime.Now, succeeded);
             }
         }
 
         protected void CreateScanForm(Account account, string closeNumber)
         {
-            WeltaZo.Integration.DataObjects.Shipping.Address siteAddress = at.dD.dK.eA(account.SiteName).SiteAddress;
+            WeltaZo.Integration.DataObjects.Shipping.Address siteAddress = global::at.dD.dK.eA(account.SiteName).SiteAddress;
 
             PwtAccountProperties properties = account.AccountProperties.Item as PwtAccountProperties;
             if (properties == null)
@@ -61,31 +59,31 @@ namespace bfo
             }
 
             IEnumerable<string> trackingNumbers = AccountUtil.CloseData.GetTrackingNumbers(account.SiteName, closeNumber, account.AccountNumber);
-            bkF result = bkZ.aMJ(siteAddress, trackingNumbers, DateTime.Now, properties);
-            if (!result.aMz)
+            EllaVel.Shipping.USPS.Pwt.PwtScanResult result = EllaVel.Shipping.USPS.Pwt.PwtClient.CallScanApi(siteAddress, trackingNumbers, DateTime.Now, properties);
+            if (!result.IsSuccess)
             {
-                throw new bfn(result.biA);
+                throw new EllaVel.Shipping.USPS.Pwt.PwtApiException(result.ErrorDescription);
             }
 
             // The SCAN form result is recorded against the close before the form itself is stored.
-            AccountUtil.CloseData.UpdateConfirmationServiceNumber(account.SiteName, closeNumber, account.AccountNumber, result.bkP);
+            AccountUtil.CloseData.UpdateConfirmationServiceNumber(account.SiteName, closeNumber, account.AccountNumber, result.ScanFormNumber);
 
             // The stored form expires one second before midnight at the end of the sixth day after
             // today. For example, a close on the 1st expires at 23:59:59 on the 7th.
             DateTime expires = DateTime.Today.AddDays(7d).AddSeconds(-1d);
-            using (zq.Aa store = new zq.Aa())
+            using (WeltaZo.DataAccess.ClosingDocumentCollection store = new WeltaZo.DataAccess.ClosingDocumentCollection())
             {
                 // Convert.ToInt32 throws on a non-numeric close number, and ScanFormExists has the
                 // same requirement.
-                store.Add(account.SiteName, account.AccountNumber, Convert.ToInt32(closeNumber), result.bkM, result.bkS, expires);
+                store.StoreClosingDocument(account.SiteName, account.AccountNumber, Convert.ToInt32(closeNumber), EllaVel.Shipping.USPS.Pwt.PwtScanResult.DocumentName, result.ScanFormBytes, expires);
             }
         }
 
         protected bool ScanFormExists(Account account, string closeNumber)
         {
-            using (zq.Aa store = new zq.Aa())
+            using (WeltaZo.DataAccess.ClosingDocumentCollection store = new WeltaZo.DataAccess.ClosingDocumentCollection())
             {
-                return store.ContainsName(account.SiteName, account.AccountNumber, Convert.ToInt32(closeNumber), bkZ.blc);
+                return store.ClosingDocumentExists(account.SiteName, account.AccountNumber, Convert.ToInt32(closeNumber), EllaVel.Shipping.USPS.Pwt.PwtScanResult.DocumentName);
             }
         }
     }

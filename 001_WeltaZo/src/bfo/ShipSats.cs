@@ -14,12 +14,12 @@ namespace bfo
         /// Builds the extra-service text source once, at construction, so ToString always reflects
         /// the shipment and package as they were passed in.
         /// </summary>
-        public ShipSats(Shipment shipment, Package package, LabelType labelType)
+        public ShipSats(WeltaZo.Core.Shipment shipment, Package package, LabelType labelType)
         {
             this.shipment = shipment;
             this.package = package;
             this.labelType = labelType;
-            service = new bha(shipment.ShipmentInfo.ShipmentIdentifier.SiteName, shipment.ShipmentInfo.ShipResult.ShippingService.SiteServiceCode);
+            service = new PwtServiceInfo(shipment.ShipmentInfo.ShipmentIdentifier.SiteName, shipment.ShipmentInfo.ShipResult.ShippingService.SiteServiceCode);
             SetSatAllocator();
         }
 
@@ -35,34 +35,34 @@ namespace bfo
             // The checks are independent ifs with case-insensitive matching. A code that matches
             // none of them leaves satAllocator null, and the signature assignments below or
             // ToString would then throw NullReferenceException.
-            if (string.Compare(service.kw, "FC", true) == 0)
+            if (string.Compare(service.ServiceCode, "FC", true) == 0)
             {
-                satAllocator = new bgE(shipment, package);
+                satAllocator = new FirstClassManifestLabel(shipment, package);
             }
-            if (string.Compare(service.kw, "PM", true) == 0)
+            if (string.Compare(service.ServiceCode, "PM", true) == 0)
             {
-                satAllocator = new bgI(shipment, package);
+                satAllocator = new PriorityMailManifestLabel(shipment, package);
             }
-            if (string.Compare(service.kw, "EX", true) == 0)
+            if (string.Compare(service.ServiceCode, "EX", true) == 0)
             {
-                satAllocator = new blq(shipment, package);
+                satAllocator = new ExpressMailManifestLabel(shipment, package);
             }
             // BP and BPM share one allocator.
-            if (string.Compare(service.kw, "BP", true) == 0 || string.Compare(service.kw, "BPM", true) == 0)
+            if (string.Compare(service.ServiceCode, "BP", true) == 0 || string.Compare(service.ServiceCode, "BPM", true) == 0)
             {
-                satAllocator = new bgB(shipment, package);
+                satAllocator = new BoundPrintedMatterManifestLabel(shipment, package);
             }
-            if (string.Compare(service.kw, "MM", true) == 0)
+            if (string.Compare(service.ServiceCode, "MM", true) == 0)
             {
-                satAllocator = new bgG(shipment, package);
+                satAllocator = new MediaMailManifestLabel(shipment, package);
             }
-            if (string.Compare(service.kw, "LM", true) == 0)
+            if (string.Compare(service.ServiceCode, "LM", true) == 0)
             {
-                satAllocator = new bgF(shipment, package);
+                satAllocator = new LibraryMailManifestLabel(shipment, package);
             }
-            if (string.Compare(service.kw, "PS", true) == 0)
+            if (string.Compare(service.ServiceCode, "PS", true) == 0)
             {
-                satAllocator = new bgH(shipment, package);
+                satAllocator = new ParcelSelectManifestLabel(shipment, package);
             }
 
             // Adult Signature Required is checked after Signature Confirmation, so when both
@@ -70,11 +70,11 @@ namespace bfo
             App.Shipping.Support.ShipmentReferenceLookup aRResolver = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, package);
             if (aRResolver != null && aRResolver.ContainsName("Signature Confirmation"))
             {
-                satAllocator.bgi = "USPS SIGNATURE TRACKING # EP";
+                satAllocator.TrackingNumberBanner = "USPS SIGNATURE TRACKING # EP";
             }
             if (aRResolver != null && aRResolver.ContainsName("Adult Signature Required"))
             {
-                satAllocator.bgi = "USPS ADULT SIGNATURE # EP";
+                satAllocator.TrackingNumberBanner = "USPS ADULT SIGNATURE # EP";
             }
         }
 
@@ -86,7 +86,7 @@ namespace bfo
             // text.
             if (labelType == LabelType.ZPL)
             {
-                return satAllocator.Wp();
+                return satAllocator.GetLabel();
             }
             else
             {
@@ -101,8 +101,8 @@ namespace bfo
         private readonly WeltaZo.Core.Shipment shipment;
         private readonly WeltaZo.Integration.DataObjects.Shipping.Package package;
         private readonly LabelType labelType;
-        private bfT satAllocator = null;
-        private bha service = null;
+        private ManifestLabelBase satAllocator = null;
+        private PwtServiceInfo service = null;
 
         #endregion private fields
     }

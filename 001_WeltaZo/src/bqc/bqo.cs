@@ -597,7 +597,7 @@ namespace bqc
 
         protected override WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge jb(ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
         {
-            var calculator = new bqn();
+            var calculator = new UmiRatingFactory();
             var peakRate = App.Shipping.Support.ShipmentHelpers.gb(rate);
 
             var umiService = new UmiService(serviceInfo.SiteName, serviceInfo.RequestedService);

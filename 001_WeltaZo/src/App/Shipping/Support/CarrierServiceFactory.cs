@@ -188,13 +188,13 @@ namespace App.Shipping.Support
 #if PACKAGE_POSTAL
                 case "POS":
                     {
-                        return new CarrierModuleService(new ServiceCodes.bGs() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new byk.PosCarrierModule() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_POSTAL
                 case "PWT":
                     {
-                        return new CarrierModuleService(new bfo.bgY() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new bfo.PwtCarrierModule() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_OTHER
@@ -236,7 +236,7 @@ namespace App.Shipping.Support
 #if PACKAGE_POSTAL
                 case "UMI":
                     {
-                        return new CarrierModuleService(new bqc.bqm() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new bqc.UmiCarrierFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_OTHER

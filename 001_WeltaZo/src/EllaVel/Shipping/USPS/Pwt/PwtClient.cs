@@ -11,6 +11,7 @@ using System.Xml;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Resources;
+using bfo;
 
 namespace EllaVel.Shipping.USPS.Pwt
 {
@@ -55,7 +56,7 @@ namespace EllaVel.Shipping.USPS.Pwt
         /// </summary>
         public static PwtRateResult CallRateApiV4(
             PwtRateRequest request,
-            PwtPiece piece,
+            PwtPackageDetails piece,
             PwtTransactionMode mode)
         {
             return CallRateApiV4Internal(request, piece, mode, null, null);
@@ -63,7 +64,7 @@ namespace EllaVel.Shipping.USPS.Pwt
 
         public static PwtRateResult CallRateApiV4(
             PwtRateRequest request,
-            PwtPiece piece,
+            PwtPackageDetails piece,
             PwtAccountProperties properties)
         {
             return CallRateApiV4Internal(request, piece, properties.TransactionMode, properties.WebToolsID, properties.WebToolsPW);
@@ -71,7 +72,7 @@ namespace EllaVel.Shipping.USPS.Pwt
 
         private static PwtRateResult CallRateApiV4Internal(
             PwtRateRequest request,
-            PwtPiece piece,
+            PwtPackageDetails piece,
             PwtTransactionMode mode,
             string webToolsId,
             string webToolsPw)
@@ -105,19 +106,19 @@ namespace EllaVel.Shipping.USPS.Pwt
             // attribute 1. Reordering the attributes would swap the credentials.
             doc.FirstChild.Attributes[0].Value = ValidateWebToolsId(webToolsId);
             doc.FirstChild.Attributes[1].Value = ValidateWebToolsPw(webToolsPw);
-            doc.GetElementsByTagName("Service")[0].InnerText = request.ServiceName;
-            doc.GetElementsByTagName("FirstClassMailType")[0].InnerText = request.FirstClassMailType;
-            doc.GetElementsByTagName("ZipOrigination")[0].InnerText = request.OriginPostalCode;
-            doc.GetElementsByTagName("ZipDestination")[0].InnerText = request.DestinationPostalCode;
-            doc.GetElementsByTagName("Pounds")[0].InnerText = piece.Pounds;
-            doc.GetElementsByTagName("Ounces")[0].InnerText = piece.Ounces;
-            doc.GetElementsByTagName("Container")[0].InnerText = piece.ContainerName;
-            doc.GetElementsByTagName("Size")[0].InnerText = piece.Size;
-            doc.GetElementsByTagName("Width")[0].InnerText = piece.Width;
-            doc.GetElementsByTagName("Length")[0].InnerText = piece.Length;
-            doc.GetElementsByTagName("Height")[0].InnerText = piece.Height;
+            doc.GetElementsByTagName("Service")[0].InnerText = request.MailPieceDescription;
+            doc.GetElementsByTagName("FirstClassMailType")[0].InnerText = request.MailPieceShape;
+            doc.GetElementsByTagName("ZipOrigination")[0].InnerText = request.OriginZip;
+            doc.GetElementsByTagName("ZipDestination")[0].InnerText = request.DestinationZip;
+            doc.GetElementsByTagName("Pounds")[0].InnerText = piece.WholePounds;
+            doc.GetElementsByTagName("Ounces")[0].InnerText = piece.RemainingOunces;
+            doc.GetElementsByTagName("Container")[0].InnerText = piece.PriorityShape;
+            doc.GetElementsByTagName("Size")[0].InnerText = piece.PackageSize;
+            doc.GetElementsByTagName("Width")[0].InnerText = piece.PackageWidth;
+            doc.GetElementsByTagName("Length")[0].InnerText = piece.PackageLength;
+            doc.GetElementsByTagName("Height")[0].InnerText = piece.PackageHeight;
             doc.GetElementsByTagName("Girth")[0].InnerText = piece.Girth;
-            doc.GetElementsByTagName("Value")[0].InnerText = piece.InsuredAmount;
+            doc.GetElementsByTagName("Value")[0].InnerText = piece.MonetaryValue;
 
             // A null result produces the -1 "no response" result below.
             XmlDocument result = CallWebToolsApi2(PwtCommand.RateV4, doc, mode);
@@ -163,9 +164,9 @@ namespace EllaVel.Shipping.USPS.Pwt
             Address from,
             Address to,
             PwtRateRequest request,
-            PwtPiece piece,
+            PwtPackageDetails piece,
             PwtAccountProperties properties,
-            PwtAccessorialCollection accessorial,
+            App.Shipping.Support.ShipmentReferenceLookup accessorial,
             PwtTransactionContents contents)
         {
             var serviceRequest = "<eVSRequest  xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" USERID=\"\" PASSWORD=\"\">";
@@ -282,7 +283,7 @@ namespace EllaVel.Shipping.USPS.Pwt
             // "2134" becomes "02134", and "02134-1234" becomes "02134".
             doc.GetElementsByTagName("FromZip5")[0].InnerText = CleanupString(from.PostalCode.PadLeft(5, '0').Substring(0, 5));
             doc.GetElementsByTagName("FromZip4")[0].InnerText = string.Empty;
-            doc.GetElementsByTagName("FromPhone")[0].InnerText = from.PhoneNumber.ParsePhoneNumber().FlattenedNumber;
+            doc.GetElementsByTagName("FromPhone")[0].InnerText = at.pr.pQ(from.PhoneNumber).pz;
             doc.GetElementsByTagName("ToName")[0].InnerText = CleanupString(to.ContactName);
             doc.GetElementsByTagName("ToFirm")[0].InnerText = CleanupString(to.CompanyName);
             doc.GetElementsByTagName("ToAddress1")[0].InnerText = CleanupString(to.AddressLine2);
@@ -291,27 +292,27 @@ namespace EllaVel.Shipping.USPS.Pwt
             doc.GetElementsByTagName("ToState")[0].InnerText = CleanupString(to.State);
             doc.GetElementsByTagName("ToZip5")[0].InnerText = CleanupString(to.PostalCode.PadLeft(5, '0').Substring(0, 5));
             doc.GetElementsByTagName("ToZip4")[0].InnerText = string.Empty;
-            doc.GetElementsByTagName("WeightInOunces")[0].InnerText = piece.WeightInOunces;
-            doc.GetElementsByTagName("ServiceType")[0].InnerText = request.ServiceName;
-            doc.GetElementsByTagName("Container")[0].InnerText = piece.ContainerType;
-            doc.GetElementsByTagName("Width")[0].InnerText = piece.Width;
-            doc.GetElementsByTagName("Length")[0].InnerText = piece.Length;
-            doc.GetElementsByTagName("Height")[0].InnerText = piece.Height;
-            doc.GetElementsByTagName("Machinable")[0].InnerText = piece.Machinable;
-            doc.GetElementsByTagName("InsuredAmount")[0].InnerText = piece.InsuredAmount;
-            doc.GetElementsByTagName("ShipDate")[0].InnerText = request.PickupDate;
-            doc.GetElementsByTagName("CustomerRefNo")[0].InnerText = CleanupString(request.ReferenceNumber);
+            doc.GetElementsByTagName("WeightInOunces")[0].InnerText = piece.OunceWeight;
+            doc.GetElementsByTagName("ServiceType")[0].InnerText = request.MailPieceDescription;
+            doc.GetElementsByTagName("Container")[0].InnerText = piece.Shape;
+            doc.GetElementsByTagName("Width")[0].InnerText = piece.PackageWidth;
+            doc.GetElementsByTagName("Length")[0].InnerText = piece.PackageLength;
+            doc.GetElementsByTagName("Height")[0].InnerText = piece.PackageHeight;
+            doc.GetElementsByTagName("Machinable")[0].InnerText = piece.MeetsRequirements;
+            doc.GetElementsByTagName("InsuredAmount")[0].InnerText = piece.MonetaryValue;
+            doc.GetElementsByTagName("ShipDate")[0].InnerText = request.ShipDate;
+            doc.GetElementsByTagName("CustomerRefNo")[0].InnerText = CleanupString(request.CustomerReference);
 
-            doc.GetElementsByTagName("ContentType")[0].InnerText = request.ContentName;
+            doc.GetElementsByTagName("ContentType")[0].InnerText = request.ContentType;
             //Currently we do not collect any other description than package type when constructing the RateRequest/
-            doc.GetElementsByTagName("ContentDescription")[0].InnerText = string.IsNullOrWhiteSpace(request.ContentName) ? "" : "Other";
+            doc.GetElementsByTagName("ContentDescription")[0].InnerText = string.IsNullOrWhiteSpace(request.ContentType) ? "" : "Other";
 
             XmlNode extraService = doc.GetElementsByTagName("ExtraServices")[0];
             XmlNode extraServiceTemplate = extraService.FirstChild;
             // The empty ExtraService element acts as a template. One copy is made per code, and
             // the template itself is removed afterwards, so if there are no codes an empty
             // ExtraServices element is sent.
-            foreach (string code in request.ExtraServices(accessorial))
+            foreach (string code in request.GetSpecialServiceIds(accessorial))
             {
                 XmlNode newExtraServiceCode = extraServiceTemplate.Clone();
                 newExtraServiceCode.InnerText = code;
@@ -322,15 +323,15 @@ namespace EllaVel.Shipping.USPS.Pwt
 
             // Only the "EX" service keeps ExpressMailOptions. For every other service the block is
             // removed, because an empty block is not accepted.
-            if (request.ServiceCode == "EX")
+            if (request.ServiceType == "EX")
             {
-                PwtAccessorial option = accessorial.FindByName("Delivery Option");
+                App.Shipping.Support.ReferenceValue option = accessorial.FindByName("Delivery Option");
                 if (option != null)
                 {
-                    doc.GetElementsByTagName("DeliveryOption")[0].InnerText = option.Value;
+                    doc.GetElementsByTagName("DeliveryOption")[0].InnerText = option.FirstValue;
                 }
-                doc.GetElementsByTagName("WaiverOfSignature")[0].InnerText = accessorial.HasName("No Signature Required for Delivery") ? "true" : "false";
-                doc.GetElementsByTagName("eSOFAllowed")[0].InnerText = accessorial.HasName("Electronic Signature On File Allowed") ? "true" : "false";
+                doc.GetElementsByTagName("WaiverOfSignature")[0].InnerText = accessorial.ContainsName("No Signature Required for Delivery") ? "true" : "false";
+                doc.GetElementsByTagName("eSOFAllowed")[0].InnerText = accessorial.ContainsName("Electronic Signature On File Allowed") ? "true" : "false";
             }
             else
             {
@@ -385,7 +386,7 @@ namespace EllaVel.Shipping.USPS.Pwt
                 doc.GetElementsByTagName("SenderCity")[0].InnerText = CleanupString(sender.City);
                 doc.GetElementsByTagName("SenderState")[0].InnerText = CleanupString(sender.State);
                 doc.GetElementsByTagName("SenderZip5")[0].InnerText = CleanupString(sender.PostalCode.PadLeft(5, '0').Substring(0, 5));
-                doc.GetElementsByTagName("SenderPhone")[0].InnerText = sender.PhoneNumber.ParsePhoneNumber().FlattenedNumber;
+                doc.GetElementsByTagName("SenderPhone")[0].InnerText = at.pr.pQ(sender.PhoneNumber).pz;
             }
 
             if (contents != null)
@@ -424,8 +425,8 @@ namespace EllaVel.Shipping.USPS.Pwt
                 }
 
                 doc.GetElementsByTagName("AESITN")[0].InnerText = contents.AESITN;
-                doc.GetElementsByTagName("ImportersContact")[0].InnerText = to.PhoneNumber.ParsePhoneNumber().FlattenedNumber;
-                doc.GetElementsByTagName("ExportersContact")[0].InnerText = from.PhoneNumber.ParsePhoneNumber().FlattenedNumber;
+                doc.GetElementsByTagName("ImportersContact")[0].InnerText = at.pr.pQ(to.PhoneNumber).pz;
+                doc.GetElementsByTagName("ExportersContact")[0].InnerText = at.pr.pQ(from.PhoneNumber).pz;
                 doc.GetElementsByTagName("LicenseNumber")[0].InnerText = contents.CustomsLicense;
             }
 
@@ -470,7 +471,7 @@ namespace EllaVel.Shipping.USPS.Pwt
             }
 
             //PostmarkedPostage.Gross
-            if (request.Shape == PackageShape.Postcard)
+            if (request.MailPieceShape == "POSTCARD")
             {                
                 // For postcards and letters, the gross postage is the last child of the matching
                 // ExtraService entry, which the code takes to be its amount.
@@ -481,7 +482,7 @@ namespace EllaVel.Shipping.USPS.Pwt
                 }
             }
 
-            if (request.Shape == PackageShape.Letter)
+            if (request.MailPieceShape == "LETTER")
             {
                 System.Xml.XmlNode node = result.SelectSingleNode("//ExtraServices/ExtraService[ServiceID='119']");
                 if (node != null && node.HasChildNodes)
@@ -976,7 +977,7 @@ namespace EllaVel.Shipping.USPS.Pwt
                     {
                         // A value that is set but cannot be turned into an interval falls back to
                         // Day, while a missing value falls back to Week.
-                        return interval.GetValue<LogFileInterval>(LogFileInterval.Day);
+                        return App.Shipping.Support.ShipmentHelpers.ParseEnum<LogFileInterval>(interval, LogFileInterval.Day);
                     }
 
                     // With no setting, one file is written per ISO week.
@@ -992,11 +993,11 @@ namespace EllaVel.Shipping.USPS.Pwt
                         case LogFileInterval.QuarterHour:
                             // Truncating to 15 minutes starts one file per quarter hour. Example:
                             // 10:37 becomes 10:30 and is written as "yyyyMMdd-10_30".
-                            var truncatedQuarterHourDateTime = EnumExtensions.TruncateDateTime(DateTime.Now, TimeSpan.FromMinutes(15));
+                            var truncatedQuarterHourDateTime = App.Shipping.Support.ShipmentHelpers.gj(DateTime.Now, TimeSpan.FromMinutes(15));
                             return "PwtTimeTaken." + truncatedQuarterHourDateTime.ToString("yyyyMMdd-HH_mm") + ".txt";
 
                         case LogFileInterval.HalfHour:
-                            var truncatedHalfHourDateTime = EnumExtensions.TruncateDateTime(DateTime.Now, TimeSpan.FromMinutes(30));
+                            var truncatedHalfHourDateTime = App.Shipping.Support.ShipmentHelpers.gj(DateTime.Now, TimeSpan.FromMinutes(30));
                             return "PwtTimeTaken." + truncatedHalfHourDateTime.ToString("yyyyMMdd-HH_mm") + ".txt";
 
                         case LogFileInterval.Hour:

@@ -1,0 +1,12 @@
+namespace bfo
+{
+    /// <summary>
+    /// The signature a PWT package asks for at delivery.
+    /// </summary>
+    internal enum PwtSignatureOption
+    {
+        None,
+        Signature,
+        AdultSignature
+    }
+}
