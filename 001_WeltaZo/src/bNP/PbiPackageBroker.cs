@@ -53,14 +53,14 @@ namespace bNP
         protected override void gY(WeltaZo.Integration.ShipmentAuditData shipmentResults, WeltaZo.Integration.PackageAuditData packageResults)
         {
             var credentials = at.dD.dK.eA(this.gC.SiteName);
-            var props = credentials.mm(
+            var props = credentials.GetAccountByIdentifier(
                 this.service.bK,
                 this.gC.ShipmentInfo.SiteAccount.SiteAccountName,
                 this.gC.ShipmentInfo.SiteAccount.SiteAccountNumber).AccountProperties.Item as
                     WeltaZo.Integration.DataObjects.Management.PbiAccountProperties;
 
             // The credentials object supplies the site address that may serve as the from address.
-            var request = this.BuildShipmentRequest(props, credentials.lA);
+            var request = this.BuildShipmentRequest(props, credentials.SiteAddress);
 
             // A fresh short GUID identifies this request message, so every call gets a unique id.
             var message = new WeltaZo.Core.Resources.ShortGuid(Guid.NewGuid());
@@ -340,7 +340,7 @@ namespace bNP
             if (this.service.bPQ)
             {
                 // Notifications are built only when bPQ is set.
-                var inTransit = this.serviceOptions.aU("Notification - In Transit");
+                var inTransit = this.serviceOptions.FindByName("Notification - In Transit");
                 if (inTransit != null)
                 {
                     var notificationParams = new List<WeltaZo.Carriers.Pbi.Api.Ship.Request.InputParameter>
@@ -352,21 +352,21 @@ namespace bNP
                             Value = "ON_INTRANSIT",
                         }
                     };
-                    if (!string.IsNullOrWhiteSpace(inTransit.aE))
+                    if (!string.IsNullOrWhiteSpace(inTransit.FirstValue))
                     {
                         var email = new WeltaZo.Carriers.Pbi.Api.Ship.Request.InputParameter
                         {
                             Name = "RECIPIENT_NOTIFICATION_EMAIL",
-                            Value = inTransit.aE,
+                            Value = inTransit.FirstValue,
                         };
                         notificationParams.Add(email);
                     }
-                    if (!string.IsNullOrWhiteSpace(inTransit.aG))
+                    if (!string.IsNullOrWhiteSpace(inTransit.SecondValue))
                     {
                         var phone = new WeltaZo.Carriers.Pbi.Api.Ship.Request.InputParameter
                         {
                             Name = "RECIPIENT_NOTIFICATION_PHONE",
-                            Value = App.Shipping.Support.ShipmentHelpers.fe(inTransit.aG),
+                            Value = App.Shipping.Support.ShipmentHelpers.fe(inTransit.SecondValue),
                         };
                         notificationParams.Add(phone);
                     }
@@ -380,7 +380,7 @@ namespace bNP
                 }
                 else
                 {
-                    var onDelivery = this.serviceOptions.aU("Notification - In Transit");
+                    var onDelivery = this.serviceOptions.FindByName("Notification - In Transit");
                     if (onDelivery != null)
                     {
                         var notificationParams = new List<WeltaZo.Carriers.Pbi.Api.Ship.Request.InputParameter>
@@ -390,21 +390,21 @@ namespace bNP
                                 Value = "ON_DELIVER",
                             }
                         };
-                        if (!string.IsNullOrWhiteSpace(inTransit.aE))
+                        if (!string.IsNullOrWhiteSpace(inTransit.FirstValue))
                         {
                             var email = new WeltaZo.Carriers.Pbi.Api.Ship.Request.InputParameter
                             {
                                 Name = "RECIPIENT_NOTIFICATION_EMAIL",
-                                Value = onDelivery.aE,
+                                Value = onDelivery.FirstValue,
                             };
                             notificationParams.Add(email);
                         }
-                        if (!string.IsNullOrWhiteSpace(onDelivery.aG))
+                        if (!string.IsNullOrWhiteSpace(onDelivery.SecondValue))
                         {
                             var phone = new WeltaZo.Carriers.Pbi.Api.Ship.Request.InputParameter
                             {
                                 Name = "RECIPIENT_NOTIFICATION_PHONE",
-                                Value = App.Shipping.Support.ShipmentHelpers.fe(onDelivery.aG),
+                                Value = App.Shipping.Support.ShipmentHelpers.fe(onDelivery.SecondValue),
                             };
                             notificationParams.Add(phone);
                         }
@@ -463,7 +463,7 @@ namespace bNP
             if (this.service.bPQ)
             {
                 // Only the first matching option in this order is sent. Later matches are ignored.
-                if (this.serviceOptions.aS("Address Service Requested"))
+                if (this.serviceOptions.ContainsName("Address Service Requested"))
                 {
                     return new WeltaZo.Carriers.Pbi.Api.Ship.Request.ShipmentOption
                     {
@@ -471,7 +471,7 @@ namespace bNP
                         Value = "AddressServiceRequested"
                     };
                 }
-                else if (this.serviceOptions.aS("Return Service Requested"))
+                else if (this.serviceOptions.ContainsName("Return Service Requested"))
                 {
                     return new WeltaZo.Carriers.Pbi.Api.Ship.Request.ShipmentOption
                     {
@@ -479,7 +479,7 @@ namespace bNP
                         Value = "ReturnServiceRequested"
                     };
                 }
-                else if (this.serviceOptions.aS("Change Service Requested"))
+                else if (this.serviceOptions.ContainsName("Change Service Requested"))
                 {
                     return new WeltaZo.Carriers.Pbi.Api.Ship.Request.ShipmentOption
                     {
@@ -487,7 +487,7 @@ namespace bNP
                         Value = "ChangeServiceRequested"
                     };
                 }
-                else if (this.serviceOptions.aS("Forwarding Service Requested"))
+                else if (this.serviceOptions.ContainsName("Forwarding Service Requested"))
                 {
                     return new WeltaZo.Carriers.Pbi.Api.Ship.Request.ShipmentOption
                     {
@@ -495,7 +495,7 @@ namespace bNP
                         Value = "ForwardingServiceRequested"
                     };
                 }
-                else if (this.serviceOptions.aS("Electronic Service Requested"))
+                else if (this.serviceOptions.ContainsName("Electronic Service Requested"))
                 {
                     return new WeltaZo.Carriers.Pbi.Api.Ship.Request.ShipmentOption
                     {
@@ -635,10 +635,10 @@ namespace bNP
 
         protected double? GetInsuranceValue()
         {
-            var sso = this.serviceOptions.aU("Insurance");
+            var sso = this.serviceOptions.FindByName("Insurance");
             if (sso != null)
             {
-                var amt = System.Convert.ToDouble(sso.aC);
+                var amt = System.Convert.ToDouble(sso.Amount);
                 if (amt > 0)
                 {
                     return amt;
@@ -652,30 +652,30 @@ namespace bNP
         {
             // The reference value checks VAT, then IOSS, then Reference Number. The type covers
             // only VAT and IOSS, so a Reference Number value is sent with a null type.
-            if (this.serviceOptions.aS("Importer Customs Reference - VAT Number"))
+            if (this.serviceOptions.ContainsName("Importer Customs Reference - VAT Number"))
             {
-                var sso = this.serviceOptions.aU("Importer Customs Reference - VAT Number");
+                var sso = this.serviceOptions.FindByName("Importer Customs Reference - VAT Number");
                 if (sso != null)
                 {
-                    return sso.aE;
+                    return sso.FirstValue;
                 }
             }
 
-            if (this.serviceOptions.aS("Importer Customs Reference - IOSS Number"))
+            if (this.serviceOptions.ContainsName("Importer Customs Reference - IOSS Number"))
             {
-                var sso = this.serviceOptions.aU("Importer Customs Reference - IOSS Number");
+                var sso = this.serviceOptions.FindByName("Importer Customs Reference - IOSS Number");
                 if (sso != null)
                 {
-                    return sso.aE;
+                    return sso.FirstValue;
                 }
             }
 
-            if (this.serviceOptions.aS("Importer Customs Reference - Reference Number"))
+            if (this.serviceOptions.ContainsName("Importer Customs Reference - Reference Number"))
             {
-                var sso = this.serviceOptions.aU("Importer Customs Reference - Reference Number");
+                var sso = this.serviceOptions.FindByName("Importer Customs Reference - Reference Number");
                 if (sso != null)
                 {
-                    return sso.aE;
+                    return sso.FirstValue;
                 }
             }
 
@@ -683,11 +683,11 @@ namespace bNP
         }
         protected string GetImporterCustomsReferenceType()
         {
-            if (this.serviceOptions.aS("Importer Customs Reference - VAT Number"))
+            if (this.serviceOptions.ContainsName("Importer Customs Reference - VAT Number"))
             {
                 return "VAT_NUMBER";
             }
-            else if (this.serviceOptions.aS("Importer Customs Reference - IOSS Number"))
+            else if (this.serviceOptions.ContainsName("Importer Customs Reference - IOSS Number"))
             {
                 return "IOSS_NUMBER";
             }
@@ -921,7 +921,7 @@ namespace bNP
         protected IEnumerable<WeltaZo.Carriers.Pbi.Api.Ship.Request.SpecialService> GetContentServices()
         {
             var services = new List<WeltaZo.Carriers.Pbi.Api.Ship.Request.SpecialService>();
-            if (this.serviceOptions.aS("Hazardous Materials Restricted Electronic Device"))
+            if (this.serviceOptions.ContainsName("Hazardous Materials Restricted Electronic Device"))
             {
                 services.Add(new WeltaZo.Carriers.Pbi.Api.Ship.Request.SpecialService
                 {
@@ -931,7 +931,7 @@ namespace bNP
             }
 
             // The hazmat type is taken from the option's aK value.
-            var hazmat = this.serviceOptions.aU("Content - Hazmat");
+            var hazmat = this.serviceOptions.FindByName("Content - Hazmat");
             if (hazmat != null)
             {
                 services.Add(new WeltaZo.Carriers.Pbi.Api.Ship.Request.SpecialService
@@ -942,7 +942,7 @@ namespace bNP
                         new WeltaZo.Carriers.Pbi.Api.Ship.Request.InputParameter
                         {
                             Name = "HAZMAT_TYPE",
-                            Value = hazmat.aK,
+                            Value = hazmat.OptionName,
                         }
                     }
                 });
@@ -955,7 +955,7 @@ namespace bNP
         {
             // Insurance is sent whenever the option exists, even with a zero amount. The customs
             // value is set only when the amount is positive.
-            var sso = this.serviceOptions.aU("Insurance");
+            var sso = this.serviceOptions.FindByName("Insurance");
             if (sso != null)
             {
                 return new WeltaZo.Carriers.Pbi.Api.Ship.Request.SpecialService
@@ -966,7 +966,7 @@ namespace bNP
                         new WeltaZo.Carriers.Pbi.Api.Ship.Request.InputParameter
                         {
                             Name = "INPUT_VALUE",
-                            Value = sso.aC,
+                            Value = sso.Amount,
                         }
                     }
                 };
@@ -979,7 +979,7 @@ namespace bNP
         {
             // At most one signature service is sent. An explicit signature option takes precedence
             // over adult signature, and both take precedence over DelCon.
-            if (this.serviceOptions.aS("Signature Confirmation"))
+            if (this.serviceOptions.ContainsName("Signature Confirmation"))
             {
                 return new WeltaZo.Carriers.Pbi.Api.Ship.Request.SpecialService
                 {
@@ -987,7 +987,7 @@ namespace bNP
                     InputParameters = null,
                 };
             }
-            else if (this.serviceOptions.aS("Adult Signature Required"))
+            else if (this.serviceOptions.ContainsName("Adult Signature Required"))
             {
                 return new WeltaZo.Carriers.Pbi.Api.Ship.Request.SpecialService
                 {
@@ -1044,7 +1044,7 @@ namespace bNP
                     return "SOFTPACK";
             }
 
-            if (this.serviceOptions.aS("Parcel Type - Letter"))
+            if (this.serviceOptions.ContainsName("Parcel Type - Letter"))
             {
                 if (this.service.bQc == "FCMI")
                 {
@@ -1053,7 +1053,7 @@ namespace bNP
 
                 return "LETTER";
             }
-            else if (this.serviceOptions.aS("Parcel Type - Flat"))
+            else if (this.serviceOptions.ContainsName("Parcel Type - Flat"))
             {
                 // The same option maps to FLAT for FCM and to LGENV for other services.
                 if (this.service.bQc == "FCM")
@@ -1063,27 +1063,27 @@ namespace bNP
 
                 return "LGENV";
             }
-            else if (this.serviceOptions.aS("Parcel Type - Soft Pack Envelope"))
+            else if (this.serviceOptions.ContainsName("Parcel Type - Soft Pack Envelope"))
             {
                 return "SOFTPACK";
             }
-            else if (this.serviceOptions.aS("Parcel Type - Military Large Flat Rate Box"))
+            else if (this.serviceOptions.ContainsName("Parcel Type - Military Large Flat Rate Box"))
             {
                 return "MLFRB";
             }
-            else if (this.serviceOptions.aS("Parcel Type - Medium Flat Rate Box 1"))
+            else if (this.serviceOptions.ContainsName("Parcel Type - Medium Flat Rate Box 1"))
             {
                 return "FRB";
             }
-            else if (this.serviceOptions.aS("Parcel Type - Medium Flat Rate Box 2"))
+            else if (this.serviceOptions.ContainsName("Parcel Type - Medium Flat Rate Box 2"))
             {
                 return "FRB";
             }
-            else if (this.serviceOptions.aS("Parcel Type - Flat Rate Envelope"))
+            else if (this.serviceOptions.ContainsName("Parcel Type - Flat Rate Envelope"))
             {
                 return "FRE";
             }
-            else if (this.serviceOptions.aS("Parcel Type - Large Envelope"))
+            else if (this.serviceOptions.ContainsName("Parcel Type - Large Envelope"))
             {
                 if (this.service.bQc == "FCM")
                 {
@@ -1091,23 +1091,23 @@ namespace bNP
                 }
                 return "LGENV";
             }
-            else if (this.serviceOptions.aS("Parcel Type - Legal Flat Rate Envelope"))
+            else if (this.serviceOptions.ContainsName("Parcel Type - Legal Flat Rate Envelope"))
             {
                 return "LGLFRENV";
             }
-            else if (this.serviceOptions.aS("Parcel Type - Padded Flat Rate Envelope"))
+            else if (this.serviceOptions.ContainsName("Parcel Type - Padded Flat Rate Envelope"))
             {
                 return "PFRENV";
             }
-            else if (this.serviceOptions.aS("Parcel Type - Medium Flat Rate Box"))
+            else if (this.serviceOptions.ContainsName("Parcel Type - Medium Flat Rate Box"))
             {
                 return "FRB";
             }
-            else if (this.serviceOptions.aS("Parcel Type - Large Flat Rate Box"))
+            else if (this.serviceOptions.ContainsName("Parcel Type - Large Flat Rate Box"))
             {
                 return "LFRB";
             }
-            else if (this.serviceOptions.aS("Parcel Type - Small Flat Rate Box"))
+            else if (this.serviceOptions.ContainsName("Parcel Type - Small Flat Rate Box"))
             {
                 return "SFRB";
             }

@@ -86,7 +86,7 @@ namespace bNP
                 SiteAccountNumber = summary.AccountNumber
             };
 
-            var account = at.dD.dK.eA(summary.SiteName).mh(accountIdentifier);
+            var account = at.dD.dK.eA(summary.SiteName).GetAccount(accountIdentifier);
 
             // When the account's stored properties are not the carrier-specific type, they are
             // loaded through a separate lookup instead.

@@ -124,7 +124,7 @@ namespace bNP
 				throw Fz.eW.HV(MessageKeys.Exceptions.NotFound, "Site Service");
 			}
 
-			Account account = siteAccount.mm(this.carrierAbbreviation, this.siteAccountName, this.siteAccountNumber);
+			Account account = siteAccount.GetAccountByIdentifier(this.carrierAbbreviation, this.siteAccountName, this.siteAccountNumber);
 			PbiAccountProperties props = account.AccountProperties.Item as PbiAccountProperties;
 			// Only accounts carrying PbiAccountProperties can be rated. These properties supply
 			// the transaction mode, the rate plan and the shipment options.
@@ -140,9 +140,9 @@ namespace bNP
 			{
 				FromAddress = new FromAddress
 				{
-					AddressLines = new List<string>() { siteAccount.lA.AddressLine1 },
+					AddressLines = new List<string>() { siteAccount.SiteAddress.AddressLine1 },
 					CountryCode = "US",
-					PostalCode = siteAccount.lA.PostalCode
+					PostalCode = siteAccount.SiteAddress.PostalCode
 				},
 				Parcel = new Parcel {
 					Dimension = GetDimension(), 					
@@ -165,7 +165,7 @@ namespace bNP
 				ToAddress = new ToAddress
 				{
 					AddressLines = new List<string>() { this.shipToStreetAddress },
-					Name = !string.IsNullOrEmpty(siteAccount.lA.ContactName) ? siteAccount.lA.ContactName : "DSQR",
+					Name = !string.IsNullOrEmpty(siteAccount.SiteAddress.ContactName) ? siteAccount.SiteAddress.ContactName : "DSQR",
 					CityTown = this.shipToCity,
 					StateProvince = this.shipToState,
 					CountryCode = country.IsoAlpha2,

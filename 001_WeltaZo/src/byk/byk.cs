@@ -13,10 +13,10 @@ namespace byk
 {
 	#region POSCarrierModule
 
-	internal class PosCarrierModule : DS.DU
+	internal class bzA : DS.DU
 	{
 		protected bool validateRecordLengths;
-		public PosCarrierModule(string carrierAbbreviation)
+		public bzA(string carrierAbbreviation)
 			: base(carrierAbbreviation)
 		{
 			// Read once at construction, so a change to the certification setting applies only to

@@ -6,6 +6,7 @@ using WeltaZo.DataAccess;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.DataObjects.Management;
+using WeltaZo.Data;
 
 namespace PbiCarrier.Data
 {

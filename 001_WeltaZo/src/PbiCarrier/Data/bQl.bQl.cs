@@ -6,6 +6,7 @@ using WeltaZo.Integration.Resources;
 using System;
 using System.Data;
 using System.Linq;
+using WeltaZo.Data;
 
 namespace PbiCarrier.Data
 {
