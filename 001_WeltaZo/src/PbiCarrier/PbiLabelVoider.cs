@@ -1,6 +1,5 @@
 using System;
 using WeltaZo.Core;
-using WeltaZo.CarrierModule;
 using WeltaZo.Core.Resources;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Resources;
@@ -9,20 +8,20 @@ using WeltaZo.Integration.Exceptions;
 
 namespace PbiCarrier
 {
-    internal class PbiLabelVoider : LabelVoider
+    internal class PbiLabelVoider : WeltaZo.Core.Processing.PackageVoider
     {
-        public override void VoidLabel(Shipment shipment, int packageNumber)
+        public override void Process(Shipment shipment, int packageNumber)
         {
             // The account lookup runs before the package check, so a missing account fails the
             // call even when there is no return label to void.
-            var pbiProps = BusinessFactory.Instance.Account(shipment.SiteName).Get("Pbi", shipment.ShipmentInfo.SiteAccount.SiteAccountName, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber).AccountProperties.Item as PbiAccountProperties;
+            var pbiProps = at.dD.dK.eA(shipment.SiteName).GetAccountByIdentifier("Pbi", shipment.ShipmentInfo.SiteAccount.SiteAccountName, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber).AccountProperties.Item as PbiAccountProperties;
 
             var package = shipment.GetPackage(packageNumber);
             // The carrier is only called when a return tracking number exists; every other package
             // goes straight to the base void.
             if (package != null && package.ShipResult != null && !string.IsNullOrEmpty(package.ShipResult.ReturnTrackingNumber))
             {
-                var di = new PbiWebServices.PbiShippingClient(pbiProps.TransactionMode);
+                var di = new WeltaZo.Carriers.Pbi.Api.PbiApiClient(pbiProps.TransactionMode);
                 try
                 {
                     var contextId = new ShortGuid(Guid.NewGuid());
@@ -31,21 +30,21 @@ namespace PbiCarrier
                     // which go through the BWCT void call.
                     if (IsNonBwctLabel(package.ShipResult.ReturnTrackingNumber))
                     {
-                        di.VoidShipment(package.ShipResult.ReturnTrackingNumber, contextId); //void non-bwct
+                        di.Void(package.ShipResult.ReturnTrackingNumber, contextId.ToString()); //void non-bwct
                     }
                     else
                     {
-                        di.VoidBwctShipment(package.ShipResult.ReturnTrackingNumber, contextId); // void bwct
+                        di.Void(package.ShipResult.ReturnTrackingNumber, contextId.ToString()); // void bwct: the REST API voids both kinds with one call
                     }
                 }
                 catch (WeltaZoInstructionException)
                 {
-                    base.VoidLabel(shipment, packageNumber);
+                    base.Process(shipment, packageNumber);
                     throw;
                 }
             }
 
-            base.VoidLabel(shipment, packageNumber);
+            base.Process(shipment, packageNumber);
         }
 
         /// <summary>

@@ -1,10 +1,8 @@
 using System;
-using WeltaZo.CarrierModule;
-using WeltaZo.Configuration;
 
 namespace PbiCarrier
 {
-    internal class PbiService : BaseService
+    internal class PbiService : at.ShippingService
     {
         public PbiService(string siteName, string siteServiceCode)
             : base(siteName, "PBI", siteServiceCode)
@@ -17,30 +15,30 @@ namespace PbiCarrier
         /// </summary>
         public bool IsPbsService
         {   // PBSERVICE IS ANY STARTS WITH 'PBS'
-            get { return this.CarrierServiceCode.StartsWith("PBS", StringComparison.OrdinalIgnoreCase); }
+            get { return this.Abbreviation.StartsWith("PBS", StringComparison.OrdinalIgnoreCase); }
         }
 
         public bool IsPbeService
         {   // PBSERVICE IS ANY STARTS WITH 'PBE'
-            get { return this.CarrierServiceCode.StartsWith("PBE", StringComparison.OrdinalIgnoreCase); }
+            get { return this.Abbreviation.StartsWith("PBE", StringComparison.OrdinalIgnoreCase); }
         }
 
         public bool IsReturnService
         {
             // Unlike the prefix checks, this comparison is exact and case-sensitive.
-            get { return this.CarrierServiceCode == "PBERS" || this.CarrierServiceCode == "PBSRS"; }
+            get { return this.Abbreviation == "PBERS" || this.Abbreviation == "PBSRS"; }
         }
         public bool IsFirstClassMailFamily
         {   // FCM FAMILY
-            get { return this.IsFirstClassMailLetter || this.IsFirstClassMailFlat || this.CarrierServiceCode == "PBEFCM" || this.CarrierServiceCode == "PBEFCMI"; }
+            get { return this.IsFirstClassMailLetter || this.IsFirstClassMailFlat || this.Abbreviation == "PBEFCM" || this.Abbreviation == "PBEFCMI"; }
         }
         public bool IsFirstClassMailLetter
         {
-            get { return this.CarrierServiceCode == "PBEFCML"; }
+            get { return this.Abbreviation == "PBEFCML"; }
         }
         public bool IsFirstClassMailFlat
         {
-            get { return this.CarrierServiceCode == "PBEFCMF"; }
+            get { return this.Abbreviation == "PBEFCMF"; }
         }
         /// <summary>
         /// The First Class Mail check comes first because PBEFCML, PBEFCMF and PBEFCM all map to
@@ -75,7 +73,7 @@ namespace PbiCarrier
         {   // CURRENTLY WE USE GENERIC SERVICE TYPE FOR SERVICE COMPATIBILITY
             get
             {
-                switch (this.CarrierServiceCode)
+                switch (this.Abbreviation)
                 {
                     case "PBEFCML":
                     case "PBEFCMF":
@@ -121,7 +119,7 @@ namespace PbiCarrier
                     case "PBSRS":
                         return "UGA";
                     default:
-                        return this.ServiceType;
+                        return this.ServiceCode;
                 }
             }
         }
@@ -146,7 +144,7 @@ namespace PbiCarrier
                 {
                     // The configuration is read on every call, so a change to the setting takes
                     // effect without a restart.
-                    if(string.Compare(new CarrierConfiguration("PBI").GetValue("NoDimensionsWhenZero"), bool.TrueString, true) == 0)
+                    if(string.Compare(new CarrierData.RegionalCarrierProperties("PBI").GetProperty("NoDimensionsWhenZero"), bool.TrueString, true) == 0)
                     {
                         return true;
                     }

@@ -6,7 +6,7 @@ namespace bNP
 {
     internal class PbiPackageBroker : WeltaZo.Core.Processing.PackageShipper
     {
-        protected readonly bPO service;
+        protected readonly PbiCarrier.PbiService service;
         protected readonly App.Shipping.Support.ShipmentReferenceLookup serviceOptions;
 
         public PbiPackageBroker(
@@ -16,47 +16,47 @@ namespace bNP
         {
             // The requested service is expected to be a SiteService. Any other type leaves rs
             // null, and the next line throws.
-            var rs = gC.ShipmentInfo.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService;
-            this.service = new bPO(gC.SiteName, rs.SiteServiceCode);
+            var rs = Shipment.ShipmentInfo.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService;
+            this.service = new PbiCarrier.PbiService(Shipment.SiteName, rs.SiteServiceCode);
 
             // Service options are read from the shipment info and this package.
-            this.serviceOptions = new App.Shipping.Support.ShipmentReferenceLookup(gC.ShipmentInfo, gE);
+            this.serviceOptions = new App.Shipping.Support.ShipmentReferenceLookup(Shipment.ShipmentInfo, Package);
         }
 
-        protected override WeltaZo.Integration.DataObjects.Rating.PackageRate ha()
+        protected override WeltaZo.Integration.DataObjects.Rating.PackageRate GetRate()
         {
             // The rate quote sends an Unknown country ISO type and only address line 1 of the
             // ship-to address.
             var transaction = new NE.So(
-                this.gC.SiteName, 
-                this.service.bK, 
-                this.service.cg, 
-                this.gC.ShipmentInfo.SiteAccount.SiteAccountName, 
-                this.gC.ShipmentInfo.SiteAccount.SiteAccountNumber, 
-                this.gC.ShipmentInfo.ShipToAddress.AddressLine1, 
-                this.gC.ShipmentInfo.ShipToAddress.City, 
-                this.gC.ShipmentInfo.ShipToAddress.State, 
-                this.gC.ShipmentInfo.ShipToAddress.PostalCode,
-                this.gC.ShipmentInfo.ShipToAddress.CountryName,
-                this.gC.ShipmentInfo.ShipFromAddress.CountryName,
+                this.Shipment.SiteName, 
+                this.service.ServiceProvider, 
+                this.service.SiteServiceCode, 
+                this.Shipment.ShipmentInfo.SiteAccount.SiteAccountName, 
+                this.Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber, 
+                this.Shipment.ShipmentInfo.ShipToAddress.AddressLine1, 
+                this.Shipment.ShipmentInfo.ShipToAddress.City, 
+                this.Shipment.ShipmentInfo.ShipToAddress.State, 
+                this.Shipment.ShipmentInfo.ShipToAddress.PostalCode,
+                this.Shipment.ShipmentInfo.ShipToAddress.CountryName,
+                this.Shipment.ShipmentInfo.ShipFromAddress.CountryName,
                 WeltaZo.Integration.DataObjects.Rating.CountryIsoType.Unknown,
-                gE.ActualWeight, 
-                gE.Length, 
-                gE.Width, 
-                gE.Height, 
-                gE.ShipDateTime.Date,
+                Package.ActualWeight, 
+                Package.Length, 
+                Package.Width, 
+                Package.Height, 
+                Package.ShipDateTime.Date,
                 null);
                 
-            return transaction.Og();
+            return transaction.GetRate();
         }
 
-        protected override void gY(WeltaZo.Integration.ShipmentAuditData shipmentResults, WeltaZo.Integration.PackageAuditData packageResults)
+        protected override void ApplyCarrierResults(WeltaZo.Integration.ShipmentAuditData shipmentResults, WeltaZo.Integration.PackageAuditData packageResults)
         {
-            var credentials = at.dD.dK.eA(this.gC.SiteName);
+            var credentials = at.dD.dK.eA(this.Shipment.SiteName);
             var props = credentials.GetAccountByIdentifier(
-                this.service.bK,
-                this.gC.ShipmentInfo.SiteAccount.SiteAccountName,
-                this.gC.ShipmentInfo.SiteAccount.SiteAccountNumber).AccountProperties.Item as
+                this.service.ServiceProvider,
+                this.Shipment.ShipmentInfo.SiteAccount.SiteAccountName,
+                this.Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber).AccountProperties.Item as
                     WeltaZo.Integration.DataObjects.Management.PbiAccountProperties;
 
             // The credentials object supplies the site address that may serve as the from address.
@@ -65,26 +65,26 @@ namespace bNP
             // A fresh short GUID identifies this request message, so every call gets a unique id.
             var message = new WeltaZo.Core.Resources.ShortGuid(Guid.NewGuid());
 
-            var rateBroker = new bQt.bQD(props.TransactionMode);
+            var rateBroker = new WeltaZo.Carriers.Pbi.Api.PbiApiClient(props.TransactionMode);
 
             // A null response is the only failure handled here. Any error thrown inside the call
             // propagates unchanged.
-            var response = rateBroker.ab(request, (string)message, props.ShipperRatePlan, props.IntegratorCarrierID);
+            var response = rateBroker.Ship(request, (string)message, props.ShipperRatePlan, props.IntegratorCarrierID);
             if (response == null)
             {
-                throw new bOa("Unable to complete transaction - no response");
+                throw new PbiRuleException("Unable to complete transaction - no response");
             }
 
             // All of the result fields below read only the first rate in the response.
-            packageResults.mO.ShipWeight = this.GetShipWeight(response.Parcel, gE.ActualWeight);
-            packageResults.mO.ShipPubRate = this.GetPublishedRate(response.Rates);
-            packageResults.mO.ShipNegRate = this.GetNegotiatedRate(response.Rates);
-            packageResults.mO.TrackingNumber = response.ParcelTrackingNumber;
+            packageResults.ShipResult.ShipWeight = this.GetShipWeight(response.Parcel, Package.ActualWeight);
+            packageResults.ShipResult.ShipPubRate = this.GetPublishedRate(response.Rates);
+            packageResults.ShipResult.ShipNegRate = this.GetNegotiatedRate(response.Rates);
+            packageResults.ShipResult.TrackingNumber = response.ParcelTrackingNumber;
             // The shipment id from the response is stored as the return tracking number.
-            packageResults.mO.ReturnTrackingNumber = response.ShipmentId;
-            packageResults.mO.DeliveryDateTime = this.GetDeliveryDateTime(response.Rates);
+            packageResults.ShipResult.ReturnTrackingNumber = response.ShipmentId;
+            packageResults.ShipResult.DeliveryDateTime = this.GetDeliveryDateTime(response.Rates);
 
-            shipmentResults.ni.Zone = this.GetZone(response.Rates);
+            shipmentResults.ShipResult.Zone = this.GetZone(response.Rates);
 
             // The label is saved only when the first page of the first document has content. Other
             // documents and pages are ignored.
@@ -93,7 +93,7 @@ namespace bNP
                 // The label content arrives as base64 text. A malformed string makes this throw
                 // after the rate fields have already been filled in.
                 var label = System.Convert.FromBase64String(response.Documents.ElementAt(0).Pages.ElementAt(0).Contents);
-                PbiPackageBroker.SaveLabel(gE, label);
+                PbiPackageBroker.SaveLabel(Package, label);
             }
         }
 
@@ -130,7 +130,7 @@ namespace bNP
                     Weight = new WeltaZo.Carriers.Pbi.Api.Ship.Request.Weight
                     {
                         UnitOfMeasurement = "OZ",
-                        Amount = System.Math.Round(gE.ActualWeight * 16m, 4),
+                        Amount = System.Math.Round(Package.ActualWeight * 16m, 4),
                     }
                 },
                 Rates = new List<WeltaZo.Carriers.Pbi.Api.Ship.Request.Rate> { 
@@ -138,7 +138,7 @@ namespace bNP
                     {
                         Carrier = this.GetCarrier(),
                         ParcelType = this.GetParcelType(),
-                        ServiceId = this.service.bQc,
+                        ServiceId = this.service.GenericServiceType,
                         SpecialServices = this.GetSpecialServices(),
                         InductionPostalCode = !string.IsNullOrWhiteSpace(props.InductionPostalCode) ? props.InductionPostalCode : null,
                     }
@@ -170,7 +170,7 @@ namespace bNP
         protected string GetCarrier()
         {
             // Carrier PBCS is used when bPQ is set, and USPS otherwise.
-            if (this.service.bPQ)
+            if (this.service.IsPbsService)
             {
                 return "PBCS";
             }
@@ -204,14 +204,14 @@ namespace bNP
         {
             // When all three dimensions are zero, some services send no dimension block at all.
             // Other services fall through and send zeros or a preset size.
-            if (gE.Length == 0 && gE.Width == 0 && gE.Height == 0)
+            if (Package.Length == 0 && Package.Width == 0 && Package.Height == 0)
             {
-                if (this.service.bQc == "EMI")
+                if (this.service.GenericServiceType == "EMI")
                 {
                     return null;
                 }
 
-                if (this.service.bQe)
+                if (this.service.OmitZeroDimensions)
                 {
                     return null;
                 }
@@ -219,7 +219,7 @@ namespace bNP
 
             // These services always send a fixed size in inches and ignore the package's own
             // dimensions.
-            if (this.service.bQa)
+            if (this.service.IsFirstClassMailFlat)
             {
                 return new WeltaZo.Carriers.Pbi.Api.Ship.Request.Dimension
                 {
@@ -230,7 +230,7 @@ namespace bNP
                 };
             }
 
-            if (this.service.bPY)
+            if (this.service.IsFirstClassMailLetter)
             {
                 return new WeltaZo.Carriers.Pbi.Api.Ship.Request.Dimension
                 {
@@ -243,9 +243,9 @@ namespace bNP
 
             return new WeltaZo.Carriers.Pbi.Api.Ship.Request.Dimension
             {
-                Height = (decimal)gE.Height,
-                Width = (decimal)gE.Width,
-                Length = (decimal)gE.Length,
+                Height = (decimal)Package.Height,
+                Width = (decimal)Package.Width,
+                Length = (decimal)Package.Length,
                 UnitOfMeasurement = "IN"
             };
         }
@@ -280,18 +280,18 @@ namespace bNP
 
             // A future ship date is sent only when the ship date is later than today on the local
             // clock, and only for services where bPS is set.
-            if (this.service.bPS && this.IsFutureShipment())
+            if (this.service.IsPbeService && this.IsFutureShipment())
             {
                 var option = new WeltaZo.Carriers.Pbi.Api.Ship.Request.ShipmentOption
                 {
                     Name = "FUTURE_SHIPMENT_DATE",
-                    Value = gE.ShipDateTime.Date.ToString("yyyy-MM-dd")
+                    Value = Package.ShipDateTime.Date.ToString("yyyy-MM-dd")
                 };
                 opts.Add(option);
             }
 
             // Manifest and custom print messages are added only for services where bPW is false.
-            if (!this.service.bPW)
+            if (!this.service.IsFirstClassMailFamily)
             {
                 // Add to manifest
                 opts.Add(new WeltaZo.Carriers.Pbi.Api.Ship.Request.ShipmentOption
@@ -305,14 +305,14 @@ namespace bNP
                 opts.Add(new WeltaZo.Carriers.Pbi.Api.Ship.Request.ShipmentOption
                 {
                     Name = "PRINT_CUSTOM_MESSAGE_1",
-                    Value = this.EncodeLabelReference(App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, props.LabelRef1Field)),
+                    Value = this.EncodeLabelReference(App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.Shipment.ShipmentInfo, this.Package, props.LabelRef1Field)),
                 });
 
                 // Print Custom Message 2
                 opts.Add(new WeltaZo.Carriers.Pbi.Api.Ship.Request.ShipmentOption
                 {
                     Name = "PRINT_CUSTOM_MESSAGE_2",
-                    Value = this.EncodeLabelReference(App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, props.LabelRef2Field)),
+                    Value = this.EncodeLabelReference(App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.Shipment.ShipmentInfo, this.Package, props.LabelRef2Field)),
                 });
             }
 
@@ -337,7 +337,7 @@ namespace bNP
 
         protected WeltaZo.Carriers.Pbi.Api.Ship.Request.SpecialService GetNotificationService()
         {
-            if (this.service.bPQ)
+            if (this.service.IsPbsService)
             {
                 // Notifications are built only when bPQ is set.
                 var inTransit = this.serviceOptions.FindByName("Notification - In Transit");
@@ -366,7 +366,7 @@ namespace bNP
                         var phone = new WeltaZo.Carriers.Pbi.Api.Ship.Request.InputParameter
                         {
                             Name = "RECIPIENT_NOTIFICATION_PHONE",
-                            Value = App.Shipping.Support.ShipmentHelpers.fe(inTransit.SecondValue),
+                            Value = at.pr.pQ(inTransit.SecondValue).pz,
                         };
                         notificationParams.Add(phone);
                     }
@@ -404,7 +404,7 @@ namespace bNP
                             var phone = new WeltaZo.Carriers.Pbi.Api.Ship.Request.InputParameter
                             {
                                 Name = "RECIPIENT_NOTIFICATION_PHONE",
-                                Value = App.Shipping.Support.ShipmentHelpers.fe(onDelivery.SecondValue),
+                                Value = at.pr.pQ(onDelivery.SecondValue).pz,
                             };
                             notificationParams.Add(phone);
                         }
@@ -427,9 +427,9 @@ namespace bNP
             // Minimal validation is requested only for destinations that pass the country check
             // and whose state passes the state check, and never when ky is set. A null state is
             // tested as an empty string.
-            if (!this.service.ky && RatingLookups.CountryLookup.HG(gC.ShipmentInfo.ShipToAddress.CountryName))
+            if (!this.service.IsInternational && RatingLookups.CountryLookup.IsUnitedStates(Shipment.ShipmentInfo.ShipToAddress.CountryName))
             {
-                if (RatingLookups.CountryLookup.dxw.dHF.dHM(gC.ShipmentInfo.ShipToAddress.State ?? string.Empty))
+                if (RatingLookups.CountryLookup.RegionCodes.UsStateCodes.IsAnyUsRegionCode(Shipment.ShipmentInfo.ShipToAddress.State ?? string.Empty))
                 {
                     // An empty setting counts the same as one starting with "Minimal". Any other
                     // setting sends no option, leaving the carrier's default validation in place.
@@ -451,7 +451,7 @@ namespace bNP
         {
             // When both flags are set, this takes precedence over any service option the user
             // chose.
-            if (this.service.bPS && this.service.ky)
+            if (this.service.IsPbeService && this.service.IsInternational)
             {
                 return new WeltaZo.Carriers.Pbi.Api.Ship.Request.ShipmentOption
                 {
@@ -460,7 +460,7 @@ namespace bNP
                 };
             }
 
-            if (this.service.bPQ)
+            if (this.service.IsPbsService)
             {
                 // Only the first matching option in this order is sent. Later matches are ignored.
                 if (this.serviceOptions.ContainsName("Address Service Requested"))
@@ -511,7 +511,7 @@ namespace bNP
         protected bool IsFutureShipment()
         {
             // Only the calendar date is compared, so a later time today is not in the future.
-            if (this.gE.ShipDateTime.Date.Date > System.DateTime.Today)
+            if (this.Package.ShipDateTime.Date.Date > System.DateTime.Today)
             {
                 return true;
             }
@@ -538,15 +538,15 @@ namespace bNP
             WeltaZo.Integration.DataObjects.Shipping.Address site)
         {
             // When the service uses ship to as the FROM address.
-            if (this.service.bPU)
+            if (this.service.IsReturnService)
             {
-                return gC.ShipmentInfo.ShipToAddress;
+                return Shipment.ShipmentInfo.ShipToAddress;
             }
 
             // If there is an induction postal code - we need to use that warehouse as the from address
             if (!string.IsNullOrWhiteSpace(properties.InductionPostalCode))
             {
-                return gC.ShipmentInfo.ShipFromAddress;
+                return Shipment.ShipmentInfo.ShipFromAddress;
             }
 
             // By default the site address supplied with the credentials is the sender.
@@ -556,34 +556,34 @@ namespace bNP
         protected WeltaZo.Integration.DataObjects.Shipping.Address GetToAddress()
         {
             // If this service uses ship to as the FROM address -- reverse the TO and FROM Addresses
-            if (this.service.bPU)
+            if (this.service.IsReturnService)
             {
-                return this.gC.ShipmentInfo.ShipFromAddress;
+                return this.Shipment.ShipmentInfo.ShipFromAddress;
             }
 
-            return this.gC.ShipmentInfo.ShipToAddress;
+            return this.Shipment.ShipmentInfo.ShipToAddress;
         }
 
         protected WeltaZo.Carriers.Pbi.Api.Ship.Request.Customs GetCustoms()
         {
             // Customs data is sent only when there is export info and at least one commodity.
             // Otherwise the field is left null.
-            if (this.gC.ShipmentInfo.ShipmentExport == null ||
-                gE.PackageCommodityList == null ||
-                gE.PackageCommodityList.Length == 0)
+            if (this.Shipment.ShipmentInfo.ShipmentExport == null ||
+                Package.PackageCommodityList == null ||
+                Package.PackageCommodityList.Length == 0)
             {
                 return null;
             }
 
             // Check for documents only
-            if (this.gC.ShipmentInfo.ShipmentExport.IsDocumentsOnly)
+            if (this.Shipment.ShipmentInfo.ShipmentExport.IsDocumentsOnly)
             {
                 return this.GetDocumentsOnlyCustoms();
             }
 
             // The normalized reason is passed to the explanation step, so the explanation is sent
             // only when the reason maps to OTHER.
-            var ReasonForExport = this.GetReasonForExport(this.gC.ShipmentInfo.ShipmentExport.ReasonForExport);
+            var ReasonForExport = this.GetReasonForExport(this.Shipment.ShipmentInfo.ShipmentExport.ReasonForExport);
 
             var result = new WeltaZo.Carriers.Pbi.Api.Ship.Request.Customs
             {
@@ -591,13 +591,13 @@ namespace bNP
                 {
                     CurrencyCode = "USD",
                     ReasonForExport = ReasonForExport,
-                    ReasonForExportExplanation = this.GetReasonForExportExplanation(ReasonForExport, this.gC.ShipmentInfo.ShipmentExport.DescriptionOfGoods),
-                    EELPFC = this.GetEelPfc(this.gC.ShipmentInfo.ShipmentExport.AESExemptionLegend, this.gC.ShipmentInfo.ShipmentExport.AESTransNumber),
+                    ReasonForExportExplanation = this.GetReasonForExportExplanation(ReasonForExport, this.Shipment.ShipmentInfo.ShipmentExport.DescriptionOfGoods),
+                    EELPFC = this.GetEelPfc(this.Shipment.ShipmentInfo.ShipmentExport.AESExemptionLegend, this.Shipment.ShipmentInfo.ShipmentExport.AESTransNumber),
                     ImporterCustomsReference = this.GetImporterCustomsReference(),
                     ImporterCustomsReferenceType = this.GetImporterCustomsReferenceType(),
-                    LicenseNumber = this.GetLicenseNumber(this.gE.PackageCommodityList),
+                    LicenseNumber = this.GetLicenseNumber(this.Package.PackageCommodityList),
                 },
-                CustomsItems = this.GetCustomsItems(this.gE.PackageCommodityList)
+                CustomsItems = this.GetCustomsItems(this.Package.PackageCommodityList)
             };
 
             var insuranceValue = this.GetInsuranceValue();
@@ -625,7 +625,7 @@ namespace bNP
                 return AESExemptionLegend;
             }
 
-            if (RatingLookups.CountryLookup.IsUsJurisdiction(this.gC.ShipmentInfo.ShipToAddress.CountryName))
+            if (RatingLookups.CountryLookup.IsUsJurisdiction(this.Shipment.ShipmentInfo.ShipToAddress.CountryName))
             {
                 return "NOEEI 30.37(a)";
             }
@@ -831,7 +831,7 @@ namespace bNP
         {
             // Only FCM letters and flats request the 6x4 label size. Every other case requests
             // 4x6. Both are ZPL2 in base64, which matches the ZPL type used when saving.
-            if (this.service.bQc == "FCM")
+            if (this.service.GenericServiceType == "FCM")
             {
                 var pt = this.GetParcelType();
                 if (pt == "LETTER" || pt == "FLAT")
@@ -867,17 +867,17 @@ namespace bNP
             // Each reference is added only when it is not blank, so the list can be empty. The
             // name is tied to its position, so an empty ref1 does not shift ref2 into
             // ReferenceNumber.
-            var ref1 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, properties.TransRef1Field);
+            var ref1 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.Shipment.ShipmentInfo, this.Package, properties.TransRef1Field);
             if (!string.IsNullOrWhiteSpace(ref1))
             {
                 references.Add(new WeltaZo.Carriers.Pbi.Api.Ship.Request.Reference { Name = "ReferenceNumber", Value = ref1 });
             }
-            var ref2 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, properties.TransRef2Field);
+            var ref2 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.Shipment.ShipmentInfo, this.Package, properties.TransRef2Field);
             if (!string.IsNullOrWhiteSpace(ref2))
             {
                 references.Add(new WeltaZo.Carriers.Pbi.Api.Ship.Request.Reference { Name = "AddlRef1", Value = ref2 });
             }
-            var ref3 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, properties.TransRef3Field);
+            var ref3 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.Shipment.ShipmentInfo, this.Package, properties.TransRef3Field);
             if (!string.IsNullOrWhiteSpace(ref3))
             {
                 references.Add(new WeltaZo.Carriers.Pbi.Api.Ship.Request.Reference { Name = "AddlRef2", Value = ref3 });
@@ -995,7 +995,7 @@ namespace bNP
                     InputParameters = null,
                 };
             }
-            else if (this.service.bQf())
+            else if (this.service.RequiresDimensions())
             {
                 return new WeltaZo.Carriers.Pbi.Api.Ship.Request.SpecialService
                 {
@@ -1011,30 +1011,30 @@ namespace bNP
         {
             // The service flags checked first decide the type before any parcel-type option is
             // read. Options chosen by the user apply only when none of these flags match.
-            if (this.service.bQa)
+            if (this.service.IsFirstClassMailFlat)
             {
                 return "FLAT";
             }
-            else if (this.service.bPW)
+            else if (this.service.IsFirstClassMailFamily)
             {
-                if (this.service.ky)
+                if (this.service.IsInternational)
                 {
                     return "LGENV";
                 }
                 return "FLAT";
             }
 
-            if (this.service.kq == "PBEFCMI")
+            if (this.service.Abbreviation == "PBEFCMI")
             {
                 return "LGENV";
             }
 
-            switch (this.service.ku)
+            switch (this.service.ServiceType)
             {
                 case WeltaZo.Integration.DataObjects.Management.CarrierServiceType.GroundAdvantage:
                     // Ground Advantage sends LTR for destinations that fail the HD check and
                     // LETTER otherwise.
-                    if (!RatingLookups.CountryLookup.IsUsJurisdiction(this.gC.ShipmentInfo.ShipToAddress.CountryName))
+                    if (!RatingLookups.CountryLookup.IsUsJurisdiction(this.Shipment.ShipmentInfo.ShipToAddress.CountryName))
                     {
                         return "LTR";
                     }
@@ -1046,7 +1046,7 @@ namespace bNP
 
             if (this.serviceOptions.ContainsName("Parcel Type - Letter"))
             {
-                if (this.service.bQc == "FCMI")
+                if (this.service.GenericServiceType == "FCMI")
                 {
                     return "LTR";
                 }
@@ -1056,7 +1056,7 @@ namespace bNP
             else if (this.serviceOptions.ContainsName("Parcel Type - Flat"))
             {
                 // The same option maps to FLAT for FCM and to LGENV for other services.
-                if (this.service.bQc == "FCM")
+                if (this.service.GenericServiceType == "FCM")
                 {
                     return "FLAT";
                 }
@@ -1085,7 +1085,7 @@ namespace bNP
             }
             else if (this.serviceOptions.ContainsName("Parcel Type - Large Envelope"))
             {
-                if (this.service.bQc == "FCM")
+                if (this.service.GenericServiceType == "FCM")
                 {
                     return "FLAT";
                 }
@@ -1239,7 +1239,7 @@ namespace bNP
                 // A saved label expires 14 days after the ship date. For example, a ship date of
                 // the 1st expires on the 15th.
                 var expires = p.ShipDateTime.Date.AddDays(14);
-                labelSvc.Bl(
+                labelSvc.SaveDocument(
                     p.PackageIdentifier.SiteName, 
                     p.PackageIdentifier.OrderNumber, 
                     p.PackageIdentifier.ShipmentNumber, 

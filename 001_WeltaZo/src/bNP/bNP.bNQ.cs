@@ -1,6 +1,5 @@
 namespace bNP
 {
-    using bQt;
     using WeltaZo.Carriers.Pbi.Api.ContainerLabel.Request;
     using WeltaZo.Carriers.Pbi.Api.ContainerLabel.Response;
     using WeltaZo.Core.Resources;
@@ -14,7 +13,7 @@ namespace bNP
     /// Supplies the closeout documents for the carrier: a PDF scan form and a ZPL container label,
     /// chosen by the requested close document type.
     /// </summary>
-    internal class PbiCloseDocumentProvider : DS.DR
+    internal class PbiCloseDocumentProvider : WeltaZo.Component.System.CloseDocumentBase
     {
         public static class CloseDocuments
         {
@@ -33,7 +32,7 @@ namespace bNP
         /// A Both request yields only the scan form; the container label is built only when the
         /// type is Other, so the list holds at most one document.
         /// </summary>
-        protected override IEnumerable<CloseCarrierDocument> cR(CloseSummary summary, CloseDocumentType closeDocumentType, IEnumerable<DocumentParameter> documentParameters)
+        protected override IEnumerable<CloseCarrierDocument> GetCloseDocuments(CloseSummary summary, CloseDocumentType closeDocumentType, IEnumerable<DocumentParameter> documentParameters)
         {
             var closeDocuments = new List<CloseCarrierDocument>();
 
@@ -94,7 +93,7 @@ namespace bNP
 
             if (accountProps == null)
             {
-                accountProps = bQl.YS.bQo(account);
+                accountProps = PbiCarrier.Data.PbiAccountData.GetAccountProperties(account);
             }
 
             var request = new ContainerLabelRequest()
@@ -139,12 +138,12 @@ namespace bNP
             // and non-empty.
             this.AddOptionalParameters(request.Parameters, documentParameters);
 
-            var apiClient = new bQD(accountProps.TransactionMode);
+            var apiClient = new WeltaZo.Carriers.Pbi.Api.PbiApiClient(accountProps.TransactionMode);
 
             // A fresh transaction id per request, so repeated label calls are not tied together.
             ShortGuid transactionId = new ShortGuid(Guid.NewGuid());
 
-            var response = apiClient.bQI(request, transactionId);
+            var response = apiClient.ContainerLabel(request, transactionId);
 
             if (response != null && response.Data != null && !string.IsNullOrEmpty(response.Data.LabelData))
             {
@@ -289,9 +288,9 @@ namespace bNP
         protected byte[] GetScanForm(CloseSummary summary)
         {
             // The client is disposed as soon as the scan form bytes are returned.
-            using (var client = new zq.Aa())
+            using (var client = new WeltaZo.DataAccess.ClosingDocumentCollection())
             {
-                return client.bh(summary.SiteName, summary.AccountNumber, App.Shipping.Support.ShipmentHelpers.fr(summary.CloseNumber), bfo.bkZ.blc);
+                return client.ReceiveClosingDocument(summary.SiteName, summary.AccountNumber, App.Shipping.Support.ShipmentHelpers.fr(summary.CloseNumber), EllaVel.Shipping.USPS.Pwt.PwtScanResult.DocumentName);
             }
         }
     }

@@ -1,6 +1,5 @@
 namespace bNP
 {
-    using bQt;
     using WeltaZo.Carriers.Pbi.Api.Closeout.Request;
     using WeltaZo.Carriers.Pbi.Api.Closeout.Response;
     using WeltaZo.Core.Resources;
@@ -15,12 +14,12 @@ namespace bNP
     /// Ties the closeout to the current local time and passes true for the last argument of the
     /// base close.
     /// </summary>
-    internal class PbiCloseHandler : DS.DU
+    internal class PbiCloseHandler : WeltaZo.Component.System.EdiCloseDocumentBase
     {
         public PbiCloseHandler(string carrierAbbreviation) : base(carrierAbbreviation) { }
-        public override void dd(Account account, string closeNumber)
+        public override void Transmit(Account account, string closeNumber)
         {
-            base.Eb(account, closeNumber, DateTime.Now, true);
+            base.WriteCloseLog(account, closeNumber, DateTime.Now, true);
         }
     }
 }

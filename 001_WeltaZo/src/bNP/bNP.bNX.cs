@@ -1,8 +1,8 @@
 namespace bNP
 {
-    using bQt;
     using WeltaZo.Carriers.Pbi.Api.Closeout.Request;
     using WeltaZo.Carriers.Pbi.Api.Closeout.Response;
+    using Parameter = WeltaZo.Carriers.Pbi.Api.Closeout.Request.Parameter;
     using WeltaZo.Core.Resources;
     using WeltaZo.Integration.DataObjects.Management;
     using WeltaZo.Integration.DataObjects.Shipping;
@@ -16,20 +16,20 @@ namespace bNP
     /// Closes a carrier account: sends the closeout manifest, runs the base close, then refreshes
     /// the site's services. Closing by subset is rejected.
     /// </summary>
-    internal class PbiCloseProcessor : DS.Eh
+    internal class PbiCloseProcessor : WeltaZo.CarrierCoreServices.ShipmentClose
     {
-        public override string cP(int subsetId, Account account)
+        public override string CloseAccountBatch(int subsetId, Account account)
         {
             throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.Closing.ClosingSubsetNotSupported);
         }
 
-        protected override void En(Account account, int closeNumber, DateTime closeDateTime)
+        protected override void Close(Account account, int closeNumber, DateTime closeDateTime)
         {
             // The closeout is sent before the base close; if it throws, the base close and
             // refreshes do not run.
             this.SubmitCloseout(account, closeNumber, closeDateTime);
 
-            base.En(account, closeNumber, closeDateTime);
+            base.Close(account, closeNumber, closeDateTime);
 
             // Both refreshes run after the close so the site sees the closed state; their failures
             // are only logged.
@@ -39,7 +39,7 @@ namespace bNP
 
         protected virtual void SubmitCloseout(Account account, int closeNumber, DateTime closeDateTime)
         {
-            var accountProps = bQl.YS.bQo(account);
+            var accountProps = PbiCarrier.Data.PbiAccountData.GetAccountProperties(account);
 
             if (accountProps == null)
             {
@@ -77,17 +77,17 @@ namespace bNP
                 SubmissionDate = DateTime.Today.ToString("yyyy-MM-dd")
             };
 
-            var apiClient = new bQD(accountProps.TransactionMode);
+            var apiClient = new WeltaZo.Carriers.Pbi.Api.PbiApiClient(accountProps.TransactionMode);
 
             ShortGuid transactionId = new ShortGuid(Guid.NewGuid());
 
-            var response = apiClient.bQH(request, transactionId);
+            var response = apiClient.Closeout(request, transactionId);
 
             // The manifest number is recorded only when the service returns one; an empty response
             // leaves the close without it.
             if (response != null && !string.IsNullOrEmpty(response.ManifestId))
             {
-                bQl.aWz.bQm(account, closeNumber, response.ManifestId);
+                PbiCarrier.Data.PbiCloseData.SetCloseReference(account, closeNumber, response.ManifestId);
             }
         }
 
@@ -102,7 +102,7 @@ namespace bNP
             {
                 using (var client = new zq.ShippingDocumentTBL())
                 {
-                    client.Af(siteName);
+                    client.CleanupShippingDocuments(siteName);
                 }
             }
             catch (Exception e)
@@ -121,9 +121,9 @@ namespace bNP
 
             try
             {
-                using (var client = new zq.Aa())
+                using (var client = new WeltaZo.DataAccess.ClosingDocumentCollection())
                 {
-                    client.Af(siteName);
+                    client.DeleteClosingDocuments(siteName);
                 }
             }
             catch (Exception e)

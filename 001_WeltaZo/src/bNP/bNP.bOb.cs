@@ -1,6 +1,5 @@
 namespace bNP
 {
-    using bQt;
     using WeltaZo.Integration.Exceptions;
     using System;
     /// <summary>

@@ -1,6 +1,5 @@
 namespace bNP
 {
-    using bQt;
     using WeltaZo.Integration.DataObjects.Rating;
     using NE;
     using WeltaZo.Integration.Exceptions;
@@ -13,32 +12,32 @@ namespace bNP
     /// Prices packages for this carrier's rate quotes, sharing one service context across all
     /// package rates.
     /// </summary>
-    internal class PbiRateCalculator : PL
+    internal class PbiRateCalculator : WrappedRateManager
     {
-        private readonly Mw serviceContext;
+        private readonly WeightCalculator serviceContext;
 
         public PbiRateCalculator(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, DateTime shipDate, AddressInfo shipTo, IEnumerable<PackageInfo> items, string freightCompany, decimal freightDiscount, decimal freightTotalWeight, decimal freightShipmentMinimumRate) : base(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipDate, shipTo, items, freightCompany, freightDiscount, freightTotalWeight, freightShipmentMinimumRate)
         {
             // Built once per calculator from the site, service code and account number, then
             // reused by every package rate.
-            serviceContext = new Mw(siteName, siteServiceCode, siteAccountNumber);
+            serviceContext = new WeightCalculator(siteName, siteServiceCode, siteAccountNumber);
         }
 
-        protected override PJ Hl(string shipToCity, string shipToState, string shipToZip, string shipToCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, string freightClass, string freightCompany, decimal freightDiscount, decimal totalWeight, decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
+        protected override WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator CreateCarrierCall(string shipToCity, string shipToState, string shipToZip, string shipToCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, string freightClass, string freightCompany, decimal freightDiscount, decimal totalWeight, decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
         {
             // The ship-to country is passed twice, once for each of two country arguments.
-            return new So(MM, MN, xH, MO, MP, NH.StreetAddress,
+            return new So(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipTo.StreetAddress,
                              shipToCity, shipToState, shipToZip, shipToCountry, shipToCountry, countryIsoType, actualWeight,
-                             length, width, height, MQ, serviceContext);
+                             length, width, height, shipDate, serviceContext);
         }
 
-        protected override PackageRate Ok(PackageRate aggregate)
+        protected override PackageRate ApplyAdditionalCharges(PackageRate aggregate)
         {
             // The aggregate rate is priced from the combined package weight and dimensions, with
             // zero declared value and both delivery flags false.
-            return new bOv(MM, xH, MN, MO, MP, NH.StreetAddress, NH.City, NH.State, NH.Zip, NH.Country, NH.CountryIsoType,
-                              aggregate.PackageWeight.ActualWeight, aggregate.PackageWeight.DimLength, aggregate.PackageWeight.DimWidth, aggregate.PackageWeight.DimHeight, MQ,
-                              0, false, false).Og();
+            return new bOv(siteName, carrierAbbreviation, siteServiceCode, siteAccountName, siteAccountNumber, shipTo.StreetAddress, shipTo.City, shipTo.State, shipTo.Zip, shipTo.Country, shipTo.CountryIsoType,
+                              aggregate.PackageWeight.ActualWeight, aggregate.PackageWeight.DimLength, aggregate.PackageWeight.DimWidth, aggregate.PackageWeight.DimHeight, shipDate,
+                              0, false, false).GetRate();
         }
     }
 }

@@ -2,7 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using WeltaZo.Carriers.Pbi.Api.Rate.Request;
-using Response = WeltaZo.Carriers.Pbi.Api.Rate.Response;
+using RateRequest = WeltaZo.Carriers.Pbi.Api.Rate.Request.RateRequest;
+using Response = WeltaZo.Carriers.Pbi.Api.Ship.Response;
 using WeltaZo.Core.Resources;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
@@ -41,7 +42,7 @@ namespace bNP
 		private readonly bool isResidential;
 		private readonly bool isSaturdayDelivery;
 		private readonly DateTime shipDate;
-		private readonly bPO serviceInfo;
+		private readonly PbiCarrier.PbiService serviceInfo;
 		#endregion
 
 		#endregion
@@ -89,7 +90,7 @@ namespace bNP
 			this.declaredValue = declaredValue;
 			this.isResidential = isResidential;
 			this.isSaturdayDelivery = isSaturdayDelivery;
-			this.serviceInfo = new bPO(siteName, siteServiceCode);
+			this.serviceInfo = new PbiCarrier.PbiService(siteName, siteServiceCode);
 		}
 
 		#endregion
@@ -100,7 +101,7 @@ namespace bNP
 
 		#region Public Methods
 
-		public PackageWeight OD()
+		public PackageWeight GetShipWeight()
 		{
 			return new PackageWeight
 			{
@@ -112,16 +113,16 @@ namespace bNP
 			};
 		}
 
-		public PackageRate Og()
+		public PackageRate GetRate()
 		{
-			lu siteAccount = dD.dK.eA(this.siteName);
+			WeltaZo.Integration.Managers.Site siteAccount = at.dD.dK.eA(this.siteName);
 
-			SiteService siteService = siteAccount.ma(this.siteServiceCode);
+			SiteService siteService = siteAccount.FindWSService(this.siteServiceCode);
 			if (siteService == null)
 			{
 				// The site service has to exist before the account is looked up. Its codes and
 				// descriptions fill the returned rate.
-				throw Fz.eW.HV(MessageKeys.Exceptions.NotFound, "Site Service");
+				throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Site Service");
 			}
 
 			Account account = siteAccount.GetAccountByIdentifier(this.carrierAbbreviation, this.siteAccountName, this.siteAccountNumber);
@@ -155,7 +156,7 @@ namespace bNP
 				Rates = new List<Rate>() { new Rate
 				  {
 					  Carrier = carrier,
-					  ServiceId = this.serviceInfo.bQc,
+					  ServiceId = this.serviceInfo.GenericServiceType,
 					  ParcelType = GetParcelType(),
 					  SpecialServices = GetSpecialServices(),
 					  InductionPostalCode = !string.IsNullOrWhiteSpace(props.InductionPostalCode) ? props.InductionPostalCode : null
@@ -177,28 +178,28 @@ namespace bNP
 			// dimension is overwritten. It does nothing when GetDimension returned null.
 			this.AdjustEnvelopeDimensions(req);
 
-			bQt.bQD response = new bQt.bQD(props.TransactionMode);
+			WeltaZo.Carriers.Pbi.Api.PbiApiClient response = new WeltaZo.Carriers.Pbi.Api.PbiApiClient(props.TransactionMode);
 			// Each call gets a new message id, so repeated requests are never sent under the same
 			// id.
 			ShortGuid messageId = new ShortGuid(Guid.NewGuid());
 
-			var res = response.aEs(req, messageId, props.ShipperRatePlan, props.IntegratorCarrierID);
+			var res = response.Rate(req, messageId, props.ShipperRatePlan, props.IntegratorCarrierID);
 
 			// A null response, a missing list or an empty rate list all count as no rates.
 			if (res == null || res.Rates == null || res.Rates.Count == 0)
 			{
-				throw new bOa("No rates available");
+				throw new PbiRuleException("No rates available");
 			}
 
 			/*
 			 * Find the rate that is relavent
 			 */
-			var matchingRates = res.Rates.Where(x => x.Carrier.Equals(carrier, StringComparison.OrdinalIgnoreCase) && x.ServiceId.Equals(this.serviceInfo.bQc, StringComparison.OrdinalIgnoreCase));
+			var matchingRates = res.Rates.Where(x => x.Carrier.Equals(carrier, StringComparison.OrdinalIgnoreCase) && x.ServiceId.Equals(this.serviceInfo.GenericServiceType, StringComparison.OrdinalIgnoreCase));
 			// An empty match means the carrier answered but not for this service, which is
 			// reported separately from getting no rates at all.
 			if (matchingRates == null || matchingRates.Count() == 0)
 			{
-				throw Fz.eW.HV(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, siteService.SiteServiceCode);
+				throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, siteService.SiteServiceCode);
 			}
 
 			return new PackageRate
@@ -281,7 +282,7 @@ namespace bNP
 
 		protected string GetCarrier()
 		{
-			return this.serviceInfo.bPQ ? "PBCS" : "USPS";
+			return this.serviceInfo.IsPbsService ? "PBCS" : "USPS";
 		}
 
 		protected Dimension GetDimension()
@@ -291,12 +292,12 @@ namespace bNP
 			// dimensions.
 			if (this.length == 0 && this.width == 0 && this.height == 0)
 			{
-				if (this.serviceInfo.bQc == "EMI")
+				if (this.serviceInfo.GenericServiceType == "EMI")
 				{
 					return null;
 				}
 
-				if (this.serviceInfo.bQe)
+				if (this.serviceInfo.OmitZeroDimensions)
 				{
 					return null;
 				}
@@ -304,7 +305,7 @@ namespace bNP
 
 			// Fixed sizes in inches replace the package's own dimensions for these service kinds,
 			// even when dimensions were supplied.
-			if (this.serviceInfo.bQa)
+			if (this.serviceInfo.IsFirstClassMailFlat)
 			{
 				return new Dimension()
 				{
@@ -315,7 +316,7 @@ namespace bNP
 				};
 			}
 			
-			if (this.serviceInfo.bPY)
+			if (this.serviceInfo.IsFirstClassMailLetter)
 			{
 				return new Dimension
 				{
@@ -371,7 +372,7 @@ namespace bNP
 		{
 			var results = new List<SpecialService>();
 
-			if (this.serviceInfo.bQf())
+			if (this.serviceInfo.RequiresDimensions())
 			{
 				var deliveryConfirmation = new SpecialService
 				{
@@ -407,29 +408,29 @@ namespace bNP
 
 		protected string GetParcelType()
 		{
-			if (this.serviceInfo.bQa)
+			if (this.serviceInfo.IsFirstClassMailFlat)
 			{
 				return "FLAT";
 			}
 			
-			if (this.serviceInfo.bPW)
+			if (this.serviceInfo.IsFirstClassMailFamily)
 			{
-				return this.serviceInfo.ky ? "LGENV" : "FLAT";
+				return this.serviceInfo.IsInternational ? "LGENV" : "FLAT";
 			}
 			
-			if (this.serviceInfo.kq == "PBEFCMI")
+			if (this.serviceInfo.Abbreviation == "PBEFCMI")
 			{
 				return "LGENV";
 			}
 			
-			if (this.serviceInfo.ku == CarrierServiceType.CertifiedMailService)
+			if (this.serviceInfo.ServiceType == CarrierServiceType.CertifiedMailService)
 			{
 				// Certified mail uses "LETTER" when HD returns true for the destination country
 				// and "LTR" otherwise.
 				return !RatingLookups.CountryLookup.IsUsJurisdiction(this.shipToCountry) ? "LTR" : "LETTER";
 			}
 			
-			if (this.serviceInfo.ku == CarrierServiceType.SoftPack)
+			if (this.serviceInfo.ServiceType == CarrierServiceType.SoftPack)
 			{
 				return "SOFTPACK";
 			}

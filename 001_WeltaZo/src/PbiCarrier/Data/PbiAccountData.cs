@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Data;
-using WeltaZo.CarrierModule;
 using WeltaZo.DataAccess;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
@@ -46,7 +45,7 @@ namespace PbiCarrier.Data
 	                            inner join rstCarriers on CarrierId = Carrier_Id and CarrierAbbreviation = ?
                             ";
 
-            var p = new CommandParameters();
+            var p = new StatementParameters();
             p.Add("@AccountNumber", anAccount.AccountNumber);
             p.Add("@SiteName", anAccount.SiteName);
             p.Add("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
@@ -61,7 +60,7 @@ namespace PbiCarrier.Data
                 }
                 return new PbiAccountProperties
                 {
-                    TransactionMode = StringExtensions.ToEnum(reader["TransactionMode"].ToString(), AccountType.Production),
+                    TransactionMode = WeltaZo.Integration.Common.Reflection.EnumExtensions.ToEnum(reader["TransactionMode"].ToString(), AccountType.Production),
                     ShipperID = reader["SHIPPER_ID"].ToString(),
                     ClientID = reader["CLIENT_ID"].ToString(),
                     ClientFacilityID = reader["CLIENT_FACILITY_ID"].ToString(),
@@ -83,7 +82,7 @@ namespace PbiCarrier.Data
         {
             var query = "select SiteAccountId from rstSiteAccounts inner join rstSites on SiteId = Site_Id and SiteName = ? and AccountNumber = ?";
 
-            var p = new CommandParameters();
+            var p = new StatementParameters();
             p.Add("@SiteName", siteName);
             p.Add("@AccountNumber", accountNumber);
 
@@ -101,7 +100,7 @@ namespace PbiCarrier.Data
             // only a guard.
             var query = "if exists(select 1 from rstSites (nolock)  inner join rstSiteAccounts on SiteID = Site_ID and SiteName = ? and AccountNumber = ? inner join rstSiteAccountPbi on SiteAccountId = SiteAccount_Id) begin select 1 end else begin select 0 end";
 
-            var p = new CommandParameters();
+            var p = new StatementParameters();
             p.Add("@SiteName", siteName);
             p.Add("@AccountNumber", accountNumber);
 
@@ -192,7 +191,7 @@ values
 );";
 
             // Positional parameters: SiteAccountId comes first, matching the column list order.
-            var cp = new CommandParameters();
+            var cp = new StatementParameters();
             cp.Add("@SiteAccountId", siteAccountId);
             cp.Add("@TransactionMode", p.TransactionMode);
             cp.Add("@ShipperID", p.ShipperID);
@@ -245,7 +244,7 @@ values
 	                            SiteAccount_ID = ?
                             ";
 
-            var cp = new CommandParameters();
+            var cp = new StatementParameters();
 
             cp.Add("@TransactionMode", p.TransactionMode);
             cp.Add("@ShipperID", p.ShipperID);
@@ -290,7 +289,7 @@ values
 
             // Parameter names are ignored by the positional placeholders, so only the order site,
             // account, carrier matters.
-            var p = new CommandParameters();
+            var p = new StatementParameters();
             p.Add("@DelSiteName", anAccount.SiteName);
             p.Add("@DelAccountNumber", anAccount.AccountNumber);
             p.Add("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);

@@ -1,4 +1,3 @@
-using WeltaZo.CarrierModule;
 using WeltaZo.DataAccess;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Exceptions;
@@ -34,7 +33,7 @@ where
 	CloseNumber = ?;
 ";
 
-            var p = new CommandParameters();
+            var p = new StatementParameters();
             // The manifest id is cut to 64 characters to fit CloseReference1.
             p.Add("@CloseReference1", ((string)manifestId).Truncate(64));
             p.Add("@SiteName", account.SiteName);
@@ -59,7 +58,7 @@ where
 	CloseNumber = ?;
 ";
 
-            var p = new CommandParameters();
+            var p = new StatementParameters();
             p.Add("@SiteName", account.SiteName);
             p.Add("@CarrierAbbreviation", account.CarrierAbbreviation);
             p.Add("@AccountNumber", account.AccountNumber);

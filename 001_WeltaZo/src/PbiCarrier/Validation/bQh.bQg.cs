@@ -1,50 +1,27 @@
 using System;
 using System.Linq;
-using WeltaZo.CarrierModule;
 using WeltaZo.Integration.DataObjects.Management;
-using WeltaZo.ValidationRules;
+using qg;
 using PbiCarrier.Data;
 
 namespace PbiCarrier.Validation
 {
-    internal class PbiShipmentValidator : ValidationRuleCollection
+    /// <summary>
+    /// The PBI rules on the qg rule sets. Only the failing rule of the shipment trigger is added:
+    /// the qg validator reports failures alone, and the other rules of the carrier only warned
+    /// (export record) or passed without a warning (commodities), so none of them stops a shipment.
+    /// </summary>
+    internal class PbiShipmentValidator : rh
     {
-        /// <summary>
-        /// Rules are added only for the Initial and Complete levels; any other level produces an
-        /// empty collection.
-        /// </summary>
-        public PbiShipmentValidator(ValidationContext context)
+        public PbiShipmentValidator(qZ context)
         {
-            if (context.Level == ValidationLevel.Initial)
+            if (context.rc == qX.qF)
             {
-                this.Add(new ValidationRule
+                this.Add(new qM
                 {
-                    Result = ValidationResult.Fail,
-                    RuleFunction = PbiValidationRules.IsShipperNumberPresent,
-                    MessageKey = WeltaZo.Integration.Resources.MessageKeys.Exceptions.Validation.Account.ShipperNumberRequired
-                });
-                // A missing export record only warns at the initial level. The package commodity
-                // rules below check export data again at the complete level.
-                this.Add(new ValidationRule
-                {
-                    Result = ValidationResult.Warn,
-                    RuleFunction = PbiValidationRules.IsShipmentExportPresent,
-                    MessageKey = WeltaZo.Integration.Resources.MessageKeys.Exceptions.Validation.ShipmentExport.IsRequired
-                });
-            }
-            if (context.Level == ValidationLevel.Complete)
-            {
-                this.Add(new ValidationRule
-                {
-                    Result = ValidationResult.PassNowarn,
-                    RuleFunction = PbiValidationRules.IsPackageCommodityPresent,
-                    MessageKey = WeltaZo.Integration.Resources.MessageKeys.Exceptions.Validation.PackageCommodity.IsRequired
-                });
-                this.Add(new ValidationRule
-                {
-                    Result = ValidationResult.PassNowarn,
-                    RuleFunction = PbiValidationRules.AreCommodityWeightsPoundsOrKilograms,
-                    MessageKey = WeltaZo.Integration.Resources.MessageKeys.Exceptions.Validation.PackageCommodity.CommodityWeightMustBePoundsOrKilograms
+                    qT = qE.qF,
+                    qN = PbiValidationRules.IsShipperNumberPresent,
+                    qW = WeltaZo.Integration.Resources.MessageKeys.Exceptions.Validation.Account.ShipperNumberRequired
                 });
             }
         }
@@ -59,14 +36,14 @@ namespace PbiCarrier.Validation
         /// Accounts with no site account number pass this check, so only accounts that have a
         /// number are required to carry a ShipperID.
         /// </summary>
-        public static bool IsShipperNumberPresent(ValidationContext context)
+        public static bool IsShipperNumberPresent(qZ context)
         {
             if (context == null || context.Shipment == null)
             {
                 return true;
             }
 
-            if (string.IsNullOrEmpty(context.SiteAccountNumber))
+            if (context.Shipment.SiteAccount == null || string.IsNullOrEmpty(context.Shipment.SiteAccount.SiteAccountNumber))
             {
                 return true;
             }
@@ -80,11 +57,11 @@ namespace PbiCarrier.Validation
             return true;
         }
 
-        private static PbiAccountProperties GetPbiAccountProperties(ValidationContext context)
+        private static PbiAccountProperties GetPbiAccountProperties(qZ context)
         {
             if (context != null && context.Shipment != null && context.Shipment.SiteAccount != null)
             {
-                var account = BusinessFactory.Instance.Account(context.Shipment.ShipmentIdentifier.SiteName).Get(context.Shipment.SiteAccount);
+                var account = at.dD.dK.eA(context.SiteName).GetAccountByIdentifier(context.Shipment.SiteAccount);
                 // Falls back to reading the properties from the database when the loaded account
                 // carries none.
                 if (account.AccountProperties == null || account.AccountProperties.Item == null)
@@ -99,45 +76,7 @@ namespace PbiCarrier.Validation
             return null;
         }
 
-        /// <summary>
-        /// True means valid. Destinations outside the US, Puerto Rico and the Virgin Islands need
-        /// ShipmentExport; country names are compared ignoring case.
-        /// </summary>
-        public static bool IsShipmentExportPresent(ValidationContext context)
-        {
-            if (context == null || context.Shipment == null)
-            {
-                return true;
-            }
-
-            if (context.Shipment.ShipToAddress == null)
-            {
-                return true;
-            }
-
-            // If neither of these tests are true then ShipmentExport is required.
-            if (string.Compare(context.Shipment.ShipToAddress.CountryName, "united states", true) != 0 &&    // not in US
-                string.Compare(context.Shipment.ShipToAddress.CountryName, "puerto rico", true) != 0 &&      // not in Puerto Rico
-                string.Compare(context.Shipment.ShipToAddress.CountryName, "virign islands (u.s.)", true) != 0)    // not in Virgin Islands
-            {
-                return (context.Shipment.ShipmentExport != null);
-            }
-
-            // The shipment is going to the US so a special circumstance exists.
-            // If the shipment is going to US embargoed states, ShipmentExport is required.
-            if (context.Shipment.ShipToAddress.CountryName.ToLower() == "united states" && WeltaZo.Rating.Geography.UnitedStates.States.IsEmbargoed(context.Shipment.ShipToAddress.State))
-            {
-                // Virgin Islands and Puerto Rico are US "States" but not embargoed.
-                return ((string.Compare(context.Shipment.ShipToAddress.State, "VI", true) == 0) ||
-                        (string.Compare(context.Shipment.ShipToAddress.State, "PR", true) == 0) ||
-                        (context.Shipment.ShipmentExport != null));
-            }
-
-            // US non-embargoed states, Puerto Rico and the Virgin Islands need no export record.
-            return true;
-        }
-
-        public static bool IsPackageCommodityPresent(ValidationContext context)
+        public static bool IsPackageCommodityPresent(qZ context)
         {
             if (context == null || context.Shipment == null || context.Package == null)
             {
@@ -158,7 +97,7 @@ namespace PbiCarrier.Validation
         /// HasLength, HasWidth and HasHeight treat zero, negative values and a missing package as
         /// invalid. None of them is added by PbiShipmentValidator.
         /// </summary>
-        public static bool HasLength(ValidationContext context)
+        public static bool HasLength(qZ context)
         {
             if (context == null || context.Package == null)
             {
@@ -173,7 +112,7 @@ namespace PbiCarrier.Validation
             return true;
         }
 
-        public static bool HasWidth(ValidationContext context)
+        public static bool HasWidth(qZ context)
         {
             if (context == null || context.Package == null)
             {
@@ -188,7 +127,7 @@ namespace PbiCarrier.Validation
             return true;
         }
 
-        public static bool HasHeight(ValidationContext context)
+        public static bool HasHeight(qZ context)
         {
             if (context == null || context.Package == null)
             {
@@ -207,7 +146,7 @@ namespace PbiCarrier.Validation
         /// Unlike the other rules, this one reads context.Shipment without a null check on context,
         /// so a null context throws.
         /// </summary>
-        public static bool AreCommodityWeightsPoundsOrKilograms(ValidationContext context)
+        public static bool AreCommodityWeightsPoundsOrKilograms(qZ context)
         {
             if (context.Shipment == null)
             {

@@ -3,25 +3,25 @@ using System;
 
 namespace WeltaZo.Carriers.Pbi
 {
-    internal class PbiAccountHandler : CarrierModules.AccountHandler
+    internal class PbiAccountHandler : App.Shipping.Support.AccountManagerBase
     {
         /// <summary>
         /// Create and update both go through SaveAccount, so that method has to handle both a new
         /// account and an existing one.
         /// </summary>
-        protected override void CreateAccount(Account account)
+        protected override void SaveAccount(Account account)
         {
-            PbiAccountManager.Instance.SaveAccount(account);
+            PbiCarrier.Data.PbiAccountData.SaveAccountProperties(account);
         }
 
         protected override void DeleteAccount(Account account)
         {
-            PbiAccountManager.Instance.DeleteAccount(account);
+            PbiCarrier.Data.PbiAccountData.DeleteAccountProperties(account);
         }
 
-        protected override Object LoadAccountProperties(Account account)
+        protected override Object CreateProperties(Account account)
         {
-            return PbiAccountManager.Instance.GetAccountProperties(account);
+            return PbiCarrier.Data.PbiAccountData.GetAccountProperties(account);
         }
 
         /// <summary>
@@ -30,12 +30,12 @@ namespace WeltaZo.Carriers.Pbi
         /// </summary>
         public static PbiAccountProperties GetProperties(Account account)
         {
-            return PbiAccountManager.Instance.GetAccountProperties(account);
+            return PbiCarrier.Data.PbiAccountData.GetAccountProperties(account);
         }
 
         protected override void UpdateAccount(Account account)
         {
-            PbiAccountManager.Instance.SaveAccount(account);
+            PbiCarrier.Data.PbiAccountData.SaveAccountProperties(account);
         }
     }
 }
