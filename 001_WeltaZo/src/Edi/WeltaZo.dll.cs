@@ -2,10 +2,8 @@
 
 namespace Edi
 {
-    using Common;
     using WeltaZo.Integration.DataObjects.Management;
     using WeltaZo.Integration.DataObjects.Shipping;
-    using Validation;
     using System;
     using System.Collections.Generic;
     using System.Data;
@@ -69,7 +67,7 @@ namespace Edi
             this.properties = properties;
             this.shipmentIndex = shipmentIndex;
             this.packageIndex = packageIndex;
-            this.siteAddress = SiteCatalog.Current.GetSite(account.SiteName).Address;
+            this.siteAddress = at.dD.dK.eA(account.SiteName).SiteAddress;
             this.serviceFlags = this.codeTables.ServiceFlags;
             this.processingCategories = this.codeTables.ProcessingCategories;
             this.rateIndicators = this.codeTables.RateIndicators;
@@ -291,14 +289,14 @@ namespace Edi
                     barcode[3] = string.Format("{0}{1:d3}", (closeDateTime.Year % 10), closeDateTime.DayOfYear);
                     barcode[4] = invoiceNumber.PadLeft(zeroPadLength, '0');
                     string fullBarcode = string.Join(string.Empty, barcode);
-                    int calculatedCheckDigit = CheckDigit.ForImpb(fullBarcode);
+                    int calculatedCheckDigit = byk.PosBarcodeGenerator.CalculateCheckDigit(fullBarcode);
                     return fullBarcode + calculatedCheckDigit;
                 }
                 // This branch is for accounts that do not use IMpb tracking. It builds 4 + 9 + 8 =
                 // 21 digits, and the check digit brings it to 22. A DUNS number or invoice longer
                 // than its pad width is not cut.
                 string barcode2 = ("9150" + (this.properties.DUNSNumber.PadLeft(9, '0') + this.properties.InvoiceCurrent.PadLeft(8, '0')));
-                int barcodeCheckDigit = CheckDigit.ForLegacy(barcode2);
+                int barcodeCheckDigit = byk.PosBarcodeGenerator.CalculateLegacyCheckDigit(barcode2);
                 return barcode2 + barcodeCheckDigit;
             }
         }
@@ -329,7 +327,7 @@ namespace Edi
                 barcode[3] = calculatedDate;
                 barcode[4] = invoiceNumber.PadLeft(zeroPadLength, '0');
                 string fullBarcode = string.Join(string.Empty, barcode);
-                int calculatedCheckDigit = CheckDigit.ForImpb(fullBarcode);
+                int calculatedCheckDigit = byk.PosBarcodeGenerator.CalculateCheckDigit(fullBarcode);
                 return fullBarcode + calculatedCheckDigit;
             }
         }
@@ -338,11 +336,11 @@ namespace Edi
         {
             get
             {
-                if ((this.edi.Tables[EdiTables.Header].Rows.Count > 0))
+                if ((this.edi.Tables[byk.PosCloseTables.Other].Rows.Count > 0))
                 {
                     // The sender id comes from the first column of the first header row. If it is
                     // missing or empty, 12 spaces are used.
-                    string senderId = this.edi.Tables[EdiTables.Header].Rows[0][0].ToString();
+                    string senderId = this.edi.Tables[byk.PosCloseTables.Other].Rows[0][0].ToString();
                     if (!string.IsNullOrEmpty(senderId))
                     {
                         return senderId;
@@ -372,7 +370,7 @@ namespace Edi
         {
             get
             {
-                return edi.Tables[EdiTables.Shipments].Rows.Count;
+                return edi.Tables[byk.PosCloseTables.Shipments].Rows.Count;
             }
         }
         
@@ -428,7 +426,7 @@ namespace Edi
                 {
                     return true;
                 }
-                if ((UsStates.Default.IsValidState(this.ShipToAddress.State) && (this.ShipToAddress.State != "PR")))
+                if ((RatingLookups.CountryLookup.RegionCodes.UsStateCodes.IsUsStateOrTerritory(this.ShipToAddress.State) && (this.ShipToAddress.State != "PR")))
                 {
                     return true;
                 }
@@ -450,7 +448,7 @@ namespace Edi
                 {
                     return defaultZip;
                 }
-                var rawZipCode = new ZipCode(Shipment["ShipToZip"].ToString());
+                var rawZipCode = new at.PostalCodeParser(Shipment["ShipToZip"].ToString());
                 if (!rawZipCode.IsValid()) 
                 {
                     return defaultZip;
@@ -471,13 +469,13 @@ namespace Edi
                 {
                     return defaultPlusFour;
                 }
-                var rawZipCode = new ZipCode(Shipment["ShipToZip"].ToString());
+                var rawZipCode = new at.PostalCodeParser(Shipment["ShipToZip"].ToString());
                 if (!rawZipCode.IsValid()) 
                 {
                     return defaultPlusFour;
                 }
                 // A valid ZIP without a +4 part falls back to four zeros.
-                return (rawZipCode.PlusFour ?? defaultPlusFour);
+                return (string.IsNullOrEmpty(rawZipCode.Plus4) ? defaultPlusFour : rawZipCode.Plus4);
             }
         }
         
@@ -1425,7 +1423,7 @@ namespace Edi
             {
                 // shipmentIndex must be a valid row of the shipments table, or every shipment
                 // field throws.
-                return this.edi.Tables[EdiTables.Shipments].Rows[this.shipmentIndex];
+                return this.edi.Tables[byk.PosCloseTables.Shipments].Rows[this.shipmentIndex];
             }
         }
         

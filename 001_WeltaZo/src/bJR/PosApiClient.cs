@@ -17,14 +17,14 @@ namespace bJR
 		/// </summary>
 		private static HttpClient productionClient;
 		private static HttpClient testClient;
-		private readonly bKr apiInfo;
+		private readonly UspsApiInfo apiInfo;
 
 		public PosApiClient(AccountType mode)
 		{
-			apiInfo = new bKr(mode);
+			apiInfo = new UspsApiInfo(mode);
 		}
 
-		public PosApiClient(bKr uspsApiInfo)
+		public PosApiClient(UspsApiInfo uspsApiInfo)
 		{
 			apiInfo = uspsApiInfo;
 		}
@@ -68,15 +68,15 @@ namespace bJR
 							Exception error;
 							if (!this.TryParseMultipart(responseString.Result, action, addReturnLabel, boundary, out result, out error))
 							{
-								throw new bNA.bNN("Unable to deserialize POS  response", error);
+								throw new WeltaZo.Carriers.Pos.PosApiException("Unable to deserialize POS  response", error);
 							}
 						}
 						else
 						{
 							Exception error;
-							if (!aik.Yj(responseString.Result, out result, out error))
+							if (!WeltaZo.Common.Serialization.JsonSerialization.TryDeserialize(responseString.Result, out result, out error))
 							{
-								throw new bNA.bNN("Unable to deserialize POS  response", error);
+								throw new WeltaZo.Carriers.Pos.PosApiException("Unable to deserialize POS  response", error);
 							}
 						}
 					}
@@ -86,21 +86,21 @@ namespace bJR
 						{
 							// On 401 the cached token for this mode is dropped so the next call
 							// fetches a new one; this call still fails below.
-							bML.Ty.dK.TB(apiInfo.bKz);
+							WeltaZo.Carriers.Pos.Api.OAuth.TokenService.Instance.ClearAccessToken(apiInfo.Mode);
 						}
 						else
 						{
 							ErrorResponse errorResponse;
 							Exception error;
-							if (aik.Yj(responseString.Result, out errorResponse, out error) && errorResponse.Error != null)
+							if (WeltaZo.Common.Serialization.JsonSerialization.TryDeserialize(responseString.Result, out errorResponse, out error) && errorResponse.Error != null)
 							{
-								throw new bNA.bNz(errorResponse);
+								throw new WeltaZo.Carriers.Pos.PosApiException(errorResponse);
 							}
 						}
 
 						// Reached for 401, for errors without a parsable Error body, and for plain
 						// failures.
-						throw new bNA.bNF("POS Api transaction failed. " + ((int)responseMessage.StatusCode) + " " + responseMessage.ReasonPhrase);
+						throw new WeltaZo.Carriers.Pos.PosApiException("POS Api transaction failed. " + ((int)responseMessage.StatusCode) + " " + responseMessage.ReasonPhrase);
 					}
 				}
 
@@ -108,11 +108,11 @@ namespace bJR
 				{
 					// A threshold of zero or less turns off slow-call logging; logging failures
 					// never affect the result.
-					var millisecondThreshold = apiInfo.bbA;
+					var millisecondThreshold = apiInfo.TimeTakenLogThreshold;
 
 					if (millisecondThreshold > 0 && timeSpan.TotalMilliseconds > millisecondThreshold)
 					{
-						Ub.hp(string.Format("{0:s}, {1}, {2}, {3:###0}", DateTime.Now, string.Empty,
+						UspsTimeTakenLogger.WriteLog(string.Format("{0:s}, {1}, {2}, {3:###0}", DateTime.Now, string.Empty,
 						                    string.Format("{0}", action), timeSpan.TotalMilliseconds));
 					}
 				}
@@ -126,7 +126,7 @@ namespace bJR
 			{
 				if (e.Status == WebExceptionStatus.Timeout)
 				{
-					throw new bNA.bNO();
+					throw new UspsPosExceptions.PosCarrierTimeoutException();
 				}
 
 				throw;
@@ -135,7 +135,7 @@ namespace bJR
 			{
 				if (e.InnerExceptions.Any(x => x is TaskCanceledException))
 				{
-					throw new bNA.bNO();
+					throw new UspsPosExceptions.PosCarrierTimeoutException();
 				}
 
 				throw;
@@ -164,7 +164,7 @@ namespace bJR
 						labelImageTypeString = "SCANFormImage";
 						break;
 					default:
-						throw new bNA.bNN("Unable to deserialize POS  response",
+						throw new WeltaZo.Carriers.Pos.PosApiException("Unable to deserialize POS  response",
 										  new Exception("Invalid action"));
 				}
 
@@ -205,7 +205,7 @@ namespace bJR
 				// Needs metadata and at least one image; otherwise the parse fails.
 				if (String.IsNullOrEmpty(jsonMetadataString) || (String.IsNullOrEmpty(content1) && String.IsNullOrEmpty(returnLabelString)))
 				{
-					throw new bNA.bNN("Unable to deserialize POS  response", new Exception("Can not read json in response."));
+					throw new WeltaZo.Carriers.Pos.PosApiException("Unable to deserialize POS  response", new Exception("Can not read json in response."));
 				}
 
 				// When asked, the return label image is appended straight onto the main image
@@ -223,9 +223,9 @@ namespace bJR
 				// becomes {"LabelImage":"...","a":1}; the image text is not escaped.
 				jsonMetadataString = "{\"" + labelImageTypeString + "\":\"" + content1 + "\"," + jsonMetadataString.Substring(1);
 
-				if (!aik.Yj(jsonMetadataString, out result, out conversionError))
+				if (!WeltaZo.Common.Serialization.JsonSerialization.TryDeserialize(jsonMetadataString, out result, out conversionError))
 				{
-					throw new bNA.bNN("Unable to deserialize POS  response", conversionError);
+					throw new WeltaZo.Carriers.Pos.PosApiException("Unable to deserialize POS  response", conversionError);
 				}
 
 				return true;
@@ -240,16 +240,16 @@ namespace bJR
 
 		private HttpClient GetClient()
 		{
-			if (apiInfo.bKz == AccountType.Production_By_DEVELOPER)
+			if (apiInfo.Mode == AccountType.Production_By_DEVELOPER)
 			{
 				if (productionClient == null)
 				{
 					var httpClientHandler = new HttpClientHandler { UseCookies = false };
 
-					productionClient = new HttpClient(new Ua(httpClientHandler))
+					productionClient = new HttpClient(new UspsPosClientLoggingHandler(httpClientHandler))
 						  {
-							  BaseAddress = apiInfo.aLr,
-							  Timeout = TimeSpan.FromMilliseconds(apiInfo.UF)
+							  BaseAddress = apiInfo.BaseUri,
+							  Timeout = TimeSpan.FromMilliseconds(apiInfo.TimeoutMilliseconds)
 						  };
 
 					productionClient.DefaultRequestHeaders.Add("Accept", "application/json");
@@ -263,10 +263,10 @@ namespace bJR
 			{
 				var httpClientHandler = new HttpClientHandler { UseCookies = false };
 
-				testClient = new HttpClient(new Ua(httpClientHandler))
+				testClient = new HttpClient(new UspsPosClientLoggingHandler(httpClientHandler))
 					  {
-						  BaseAddress = apiInfo.aLr,
-						  Timeout = TimeSpan.FromMilliseconds(apiInfo.UF)
+						  BaseAddress = apiInfo.BaseUri,
+						  Timeout = TimeSpan.FromMilliseconds(apiInfo.TimeoutMilliseconds)
 					  };
 				testClient.DefaultRequestHeaders.Add("Accept", "application/json");
 				testClient.DefaultRequestHeaders.Add("Cache-Control", "no-cache");
@@ -275,7 +275,7 @@ namespace bJR
 			return testClient;
 		}
 
-		private string GetToken(ServiceAction action, bKr uspsApiInfo, bool isRateHolderMerchant)
+		private string GetToken(ServiceAction action, UspsApiInfo uspsApiInfo, bool isRateHolderMerchant)
 		{
 			switch (action)
 			{
@@ -286,24 +286,24 @@ namespace bJR
 					// account differs from this API account.
 					if (isRateHolderMerchant)
 					{
-						return bML.Ty.dK.bNl(uspsApiInfo);
+						return WeltaZo.Carriers.Pos.Api.OAuth.TokenService.Instance.GetMerchantToken(uspsApiInfo);
 					}
 
-					return bML.Ty.dK.TC(uspsApiInfo);
+					return WeltaZo.Carriers.Pos.Api.OAuth.TokenService.Instance.GetAccessToken(uspsApiInfo);
 				case ServiceAction.PaymentAuthorization:
-					return bML.Ty.dK.bNl(uspsApiInfo);
+					return WeltaZo.Carriers.Pos.Api.OAuth.TokenService.Instance.GetMerchantToken(uspsApiInfo);
 				case ServiceAction.DomesticLabel:
 				case ServiceAction.InternationalLabel:
 				case ServiceAction.SCANForm:
 				case ServiceAction.Void:
 				case ServiceAction.DomesticReturnLabel:
-					return bML.Ty.dK.TC(uspsApiInfo);
+					return WeltaZo.Carriers.Pos.Api.OAuth.TokenService.Instance.GetAccessToken(uspsApiInfo);
 				default:
-					throw new bNA.bNN("Invalid action");
+					throw new WeltaZo.Carriers.Pos.PosApiException("Invalid action");
 			}
 		}
 
-		private bool IsRateHolderMerchant(bKr uspsApiInfo, PosAccountProperties posAccountProperties)
+		private bool IsRateHolderMerchant(UspsApiInfo uspsApiInfo, PosAccountProperties posAccountProperties)
 		{
 			if (posAccountProperties == null)
 			{
@@ -319,7 +319,7 @@ namespace bJR
 
 			// A merchant is a rate holder when its RATE_HOLDER payment account is not the account
 			// configured for this API.
-			return uspsApiInfo.bKB != paymentAccount.AccountNumber;
+			return uspsApiInfo.PaymentAccountNumber != paymentAccount.AccountNumber;
 		}
 
 		public enum ServiceAction

@@ -13,13 +13,13 @@ using Shipment = WeltaZo.Carriers.Pos.Api.RequestModels.Shipment;
 
 namespace bJR
 {
-	internal class PosScanFormCloseout : DS.DU
+	internal class PosScanFormCloseout : WeltaZo.Component.System.EdiCloseDocumentBase
 	{
 		public PosScanFormCloseout(string carrierAbbreviation) : base(carrierAbbreviation)
 		{
 		}
 
-		public override void dd(Account account, string closeNumber)
+		public override void Transmit(Account account, string closeNumber)
 		{
 			var success = true;
 
@@ -38,7 +38,7 @@ namespace bJR
 				// exception below still surfaces.
 				try
 				{
-					new at.aW(account).aZ("SCAN Form unavailable", e.Message);
+					new App.Shipping.Support.AccountEventLogger(account).LogMessage("SCAN Form unavailable", e.Message);
 				}
 				catch
 				{
@@ -51,7 +51,7 @@ namespace bJR
 			{
 				// Runs on success and on failure; success is false only when the catch block ran,
 				// so the close is recorded either way.
-				Eb(account, closeNumber, DateTime.Now, success);
+				WriteCloseLog(account, closeNumber, DateTime.Now, success);
 			}
 		}
 
@@ -63,10 +63,10 @@ namespace bJR
 			// this having filled them.
 			if (!(account.AccountProperties.Item is PosAccountProperties))
 			{
-				bJI.YS.bJJ(account);
+				account.AccountProperties.Item = byk.PosAccountPropertiesManager.GetAccountProperties(account);
 			}
 
-			var trackingNumbers = bJI.xc.blN(account.SiteName, closeNumber, account.AccountNumber);
+			var trackingNumbers = AccountUtil.CloseData.GetTrackingNumbers(account.SiteName, closeNumber, account.AccountNumber);
 			var json = new PosApiClient((account.AccountProperties.Item as PosAccountProperties).TransactionMode);
 			var requestMessage = CreateScanFormRequest(fromAddress, trackingNumbers.ToList());
 
@@ -74,32 +74,32 @@ namespace bJR
 
 			if (response == null)
 			{
-				throw new bNA.bNF("Unable to complete transaction - no response");
+				throw new WeltaZo.Carriers.Pos.PosApiException("Unable to complete transaction - no response");
 			}
 
 			if (string.IsNullOrEmpty(response.SCANFormImage))
 			{
-				throw new bNA.bNF("Unable to complete transaction - no content");
+				throw new WeltaZo.Carriers.Pos.PosApiException("Unable to complete transaction - no content");
 			}
 
 			// The stored PDF expires one second before midnight at the end of the sixth day after
 			// today, e.g. today 1 March gives 6 March 23:59:59.
 			var documentExpiration = DateTime.Today.AddDays(7d).AddSeconds(-1d);
 
-			using (var carrierLabelStore = new zp.zZ())
+			using (var carrierLabelStore = new WeltaZo.DataAccess.ClosingDocumentCollection())
 			{
 				// closeNumber must parse as an Int32 or Convert throws; the image arrives
 				// Base64-encoded and is stored as raw bytes.
-				carrierLabelStore.Add(account.SiteName, account.AccountNumber, Convert.ToInt32(closeNumber),
+				carrierLabelStore.StoreClosingDocument(account.SiteName, account.AccountNumber, Convert.ToInt32(closeNumber),
 				response.Form, Convert.FromBase64String(response.SCANFormImage), documentExpiration);
 			}
 		}
 
 		private bool ScanFormExists(Account account, string closeNumber)
 		{
-			using (var carrierLabelStore = new zp.zZ())
+			using (var carrierLabelStore = new WeltaZo.DataAccess.ClosingDocumentCollection())
 			{
-				return carrierLabelStore.aS(account.SiteName, account.AccountNumber, Convert.ToInt32(closeNumber), "5630");
+				return carrierLabelStore.ClosingDocumentExists(account.SiteName, account.AccountNumber, Convert.ToInt32(closeNumber), "5630");
 			}
 		}
 
@@ -129,7 +129,7 @@ namespace bJR
 					                          },
 				            };
 
-			var serialized = aik.aim(model);
+			var serialized = WeltaZo.Common.Serialization.JsonSerialization.Serialize<SCANFormRequest>(model);
 
 			// Relative URI; it resolves against the BaseAddress of the shared HttpClient.
 			var requestMessage = new HttpRequestMessage(HttpMethod.Post, "scan-forms/v3/scan-form");

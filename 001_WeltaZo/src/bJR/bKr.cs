@@ -11,15 +11,15 @@ namespace bJR
   /// Settings for the postal API: the credentials picked by account mode, the base endpoint, the
   /// timeouts, the logging flags and the payment account.
   /// </summary>
-  internal class bKr
+  internal class UspsApiInfo
   {
     private AccountType _accountType;
     private string _accessKey = string.Empty;
     private string _secret = string.Empty;
 
-    public bKr(AccountType mode)
+    public UspsApiInfo(AccountType mode)
     {
-      bKz = mode;
+      Mode = mode;
       LoadCredentials();
     }
 
@@ -38,15 +38,15 @@ namespace bJR
 
       // Only the pair for the current mode is read, and an empty value leaves the previous empty
       // string in place.
-      if (bKz == AccountType.Testing)
+      if (Mode == AccountType.Testing)
       {
-        if (!string.IsNullOrEmpty(creds["TestAccessKey"])) XF = creds["TestAccessKey"];
-        if (!string.IsNullOrEmpty(creds["TestSecret"])) UC = creds["TestSecret"];
+        if (!string.IsNullOrEmpty(creds["TestAccessKey"])) ClientId = creds["TestAccessKey"];
+        if (!string.IsNullOrEmpty(creds["TestSecret"])) ClientSecret = creds["TestSecret"];
       }
       else
       {
-        if (!string.IsNullOrEmpty(creds["ProdAccessKey"])) XF = creds["ProdAccessKey"];
-        if (!string.IsNullOrEmpty(creds["ProdSecret"])) UC = creds["ProdSecret"];
+        if (!string.IsNullOrEmpty(creds["ProdAccessKey"])) ClientId = creds["ProdAccessKey"];
+        if (!string.IsNullOrEmpty(creds["ProdSecret"])) ClientSecret = creds["ProdSecret"];
       }
     }
 
@@ -55,14 +55,14 @@ namespace bJR
     private static readonly string TestingPaymentAccountNumber = "YOUR_TEST_PAYMENT_ACCOUNT_NUMBER";
     private static readonly string ProductionPaymentAccountNumber = "YOUR_PRODUCTION_PAYMENT_ACCOUNT_NUMBER";
 
-    public AccountType bKz { get => _accountType; private set => _accountType = value; }
-    public string XF { get => _accessKey; private set => _accessKey = value; }
-    public string UC { get => _secret; private set => _secret = value; }
+    public AccountType Mode { get => _accountType; private set => _accountType = value; }
+    public string ClientId { get => _accessKey; private set => _accessKey = value; }
+    public string ClientSecret { get => _secret; private set => _secret = value; }
 
     /// <summary>
     /// Any missing, unparsable or unreadable setting turns message logging off.
     /// </summary>
-    public static bool bby
+    public static bool LogMessages
     {
       get
       {
@@ -81,7 +81,7 @@ namespace bJR
     /// <summary>
     /// The default is 90000 ms; zero, negative or non-numeric settings fall back to it.
     /// </summary>
-    public int UF
+    public int TimeoutMilliseconds
     {
       get
       {
@@ -98,7 +98,7 @@ namespace bJR
     /// Zero is returned when the setting is unset or non-numeric; negative values are passed
     /// through unchanged.
     /// </summary>
-    public int bbA
+    public int TimeTakenLogThreshold
     {
       get
       {
@@ -110,7 +110,7 @@ namespace bJR
       }
     }
 
-    public static string bbC
+    public static string TimeTakenLogFileInterval
     {
       get
       {
@@ -118,11 +118,11 @@ namespace bJR
       }
     }
 
-    public Uri aLr
+    public Uri BaseUri
     {
       get
       {
-        var baseUri = bKz == AccountType.Testing ? TestingBaseUri : ProductionBaseUri;
+        var baseUri = Mode == AccountType.Testing ? TestingBaseUri : ProductionBaseUri;
         return baseUri;
       }
     }
@@ -131,7 +131,7 @@ namespace bJR
     /// The configured account number is stored Base64-encoded; with no setting, the mode's built-in
     /// value is used.
     /// </summary>
-    public string bKB
+    public string PaymentAccountNumber
     {
       get
       {
@@ -139,7 +139,7 @@ namespace bJR
         if (!string.IsNullOrEmpty(appSetting))
           return System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(appSetting));
 
-        return bKz == AccountType.Testing ? TestingPaymentAccountNumber : ProductionPaymentAccountNumber;
+        return Mode == AccountType.Testing ? TestingPaymentAccountNumber : ProductionPaymentAccountNumber;
       }
     }
   }

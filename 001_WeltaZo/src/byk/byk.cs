@@ -13,7 +13,7 @@ namespace byk
 {
 	#region POSCarrierModule
 
-	internal class bzA : DS.DU
+	internal class bzA : WeltaZo.Component.System.EdiCloseDocumentBase
 	{
 		protected bool validateRecordLengths;
 		public bzA(string carrierAbbreviation)
@@ -26,13 +26,13 @@ namespace byk
 
 		protected CloseFileResult CreateCloseFile(Account account, string closeNumber)
 		{
-			PosAccountProperties properties = bzz.Vf(account);
+			PosAccountProperties properties = PosAccountPropertiesManager.GetAccountProperties(account);
 
 			if (properties == null)
 				throw new ManagementException(MessageManager.GetMessage(MessageKeys.Exceptions.Parameters.Required, "Account.AccountProperties.PosAccountProperties"),
 				  MessageManager.GetMessageNumber(MessageKeys.Exceptions.Parameters.Required));
 
-			bAb builder = this.CreateBuilder(properties);
+			ShippingServicesFileBuilder builder = this.CreateBuilder(properties);
 			var buffer = new RecordBuffer();
 			CloseFileResult rv;
 
@@ -43,13 +43,13 @@ namespace byk
 				// transmitting.
 				if (data.Tables[(int)PosCloseTables.Shipments].Rows.Count > 0)
 				{
-					bAD properties2 = new bAD(account, properties, data, 0, 0);
-					builder.bAh(buffer, properties2);
+					Edi.Edi36Accessor properties2 = new Edi.Edi36Accessor(account, properties, data, 0, 0);
+					builder.WriteHeader(buffer, properties2);
 					// The header is checked before any newline is appended, so the line break is
 					// never counted in the header length.
-					if (this.validateRecordLengths && buffer.Length != builder.bAd)
+					if (this.validateRecordLengths && buffer.Length != builder.HeaderLength)
 					{
-						throw new CarrierModuleException(String.Format("Header Record length must be {0}", builder.bAd));
+						throw new CarrierModuleException(String.Format("Header Record length must be {0}", builder.HeaderLength));
 					}
 					buffer.NewLine();
 
@@ -60,18 +60,18 @@ namespace byk
 						// writes nothing.
 						for (int j = 0; j < data.Tables[(int)PosCloseTables.Shipments].Rows[i].GetChildRows("Packages").Length; j++)
 						{
-							bAD properties3 = new bAD(account, properties, data, i, j);
+							Edi.Edi36Accessor properties3 = new Edi.Edi36Accessor(account, properties, data, i, j);
 							// The length is captured before the package's records are appended;
 							// the check below depends on that order.
 							int bufferLength = buffer.Length;
-							builder.bAg(buffer, properties3);
+							builder.WriteDetail(buffer, properties3);
 							// The detail length is measured as a difference of buffer lengths
-							// because the buffer already holds the header and earlier lines. bAf
-							// is read after bAg has run, since bAg decides whether the customs
+							// because the buffer already holds the header and earlier lines. DetailLength
+							// is read after WriteDetail has run, since WriteDetail decides whether the customs
 							// records were written and so which length applies.
-							if (this.validateRecordLengths && buffer.Length - bufferLength != builder.bAf)
+							if (this.validateRecordLengths && buffer.Length - bufferLength != builder.DetailLength)
 							{
-								throw new CarrierModuleException(String.Format("Detail Record length must be {0}", builder.bAf));
+								throw new CarrierModuleException(String.Format("Detail Record length must be {0}", builder.DetailLength));
 							}
 							buffer.NewLine();
 						}
@@ -79,7 +79,7 @@ namespace byk
 
 					// The file name is built from the account and the close number, so a second
 					// run for the same close overwrites the earlier file.
-					FileInfo file = new FileInfo(Ea(du.FullName, DZ(account, closeNumber, "txt")));
+					FileInfo file = new FileInfo(CloseFilePath(ediDirectory.FullName, GetCloseFileName(account, closeNumber, "txt")));
 					File.WriteAllText(file.FullName, buffer.ToString());
 
 					// The mailing date and transmission reference come from the header data (row
@@ -87,8 +87,8 @@ namespace byk
 					rv = new CloseFileResult
 					{
 						DataFile = file,
-						MailingDate = properties2.bzQ,
-						TransmissionReference = properties2.bzT
+						MailingDate = properties2.AcceptanceDate,
+						TransmissionReference = properties2.ElectronicFileNumber
 					};
 				}
 				else
@@ -99,14 +99,14 @@ namespace byk
 			return rv;
 		}
 
-		public override void dd(Account account, string closeNumber)
+		public override void Transmit(Account account, string closeNumber)
 		{
-			if (bJc.bJe(account))
+			if (PosHelper.UsesApi2Configuration(account))
 			{
-				new bJQ.bJV("POS").dd(account, closeNumber);
+				new bJR.PosScanFormCloseout("POS").Transmit(account, closeNumber);
 				return;
 			}
-			PosAccountProperties properties = bzz.Vf(account);
+			PosAccountProperties properties = PosAccountPropertiesManager.GetAccountProperties(account);
 
 			if (properties == null)
 				throw new ManagementException(MessageManager.GetMessage(MessageKeys.Exceptions.Parameters.Required, "Account.AccountProperties.PosAccountProperties"),
@@ -132,8 +132,8 @@ namespace byk
 			// recorded as unsuccessful and then rethrown.
 			try
 			{
-				bJj.bJi POSFTP = new bJj.bJi(properties.PdxMode);
-				POSFTP.bJv(data.DataFile.FullName, data.MailingDate, data.TransmissionReference);
+				Pos.Domain.Services.Notification.PdxNotificationDataClient POSFTP = new Pos.Domain.Services.Notification.PdxNotificationDataClient(properties.PdxMode);
+				POSFTP.SendPdxManifest(data.DataFile.FullName, data.MailingDate, data.TransmissionReference);
 			}
 			catch (Exception ex)
 			{
@@ -142,7 +142,7 @@ namespace byk
 			}
 			finally
 			{
-				this.Eb(account, closeNumber, DateTime.Now, successfulTransmission);
+				this.WriteCloseLog(account, closeNumber, DateTime.Now, successfulTransmission);
 			}
 
 			//Cleanup
@@ -150,7 +150,7 @@ namespace byk
 			{
 				// The file is deleted only when Ed() returns false, and only after a successful
 				// transmission, because a failed one has already thrown.
-				if (!this.Ed())
+				if (!this.IsDoNotDeleteCarrierEnabled())
 				{
 					data.DataFile.Delete();
 				}
@@ -169,7 +169,7 @@ namespace byk
 			return false;
 		}
 
-		private bAb CreateBuilder(PosAccountProperties properties)
+		private ShippingServicesFileBuilder CreateBuilder(PosAccountProperties properties)
 		{
             return new ShippingServicesFileBuilder();
         }
@@ -295,7 +295,7 @@ namespace byk
 		}
 	}
 
-	internal class ShippingServicesFileBuilder : bAb
+	internal class ShippingServicesFileBuilder
 	{
 		private bool hasCustomsRecords;
 		private const int HeaderRecordLength = 130;
@@ -303,44 +303,44 @@ namespace byk
 		{
 		}
 
-		public void bAh(RecordBuffer buffer, bAD data)
+		public void WriteHeader(RecordBuffer buffer, Edi.Edi36Accessor data)
 		{
 			buffer.Append("H1", 2);
-			buffer.Append(data.bBe.PadRight(34, ' '));
-			buffer.Append(data.bBc);
-			buffer.Append(data.bzQ, 8);
-			buffer.Append(data.bBI, 6);
+			buffer.Append(data.ElectronicFileNumber.PadRight(34, ' '));
+			buffer.Append(data.PostageTypeCode);
+			buffer.Append(data.AcceptanceDate, 8);
+			buffer.Append(data.AcceptanceTime, 6);
 			buffer.Append(new string(' ', 1));
-			buffer.Append(data.bBi, 5);
+			buffer.Append(data.EntryZip, 5);
 			buffer.Append("0000", 4);
 			buffer.Append(new string(' ', 2));
 			buffer.Append(new string(' ', 3));
 			buffer.Append(new string('0', 6));
 			buffer.Append(new string(' ', 2));
 			buffer.Append("017");
-			buffer.Append(data.bBg);
+			buffer.Append(data.SenderId);
 			buffer.Append("8910");
 			buffer.Append("05.02.00");
 			buffer.Append(GetRecordCount(data), 9);
-			buffer.Append(data.bBa, 9);
+			buffer.Append(data.MasterMailerId, 9);
 			buffer.Append(new string(' ', 11));
 		}
 
-		public void bAg(RecordBuffer buffer, bAD data)
+		public void WriteDetail(RecordBuffer buffer, Edi.Edi36Accessor data)
 		{
-			// The flag is reset for each package so that bAf reports the length of this package's
+			// The flag is reset for each package so that DetailLength reports the length of this package's
 			// records only.
 			hasCustomsRecords = false;
 
 			buffer.Append("D1");
-			buffer.Append(data.VZ.PadRight(34, ' '));
+			buffer.Append(data.TrackingNumber.PadRight(34, ' '));
 			buffer.Append(data.ServiceCode, 2);
-			buffer.Append(data.bDg.PadRight(4, ' '));
-			buffer.Append(data.bDe.PadRight(4, ' '));
-			buffer.AppendCleaned(data.iU, 5);
-			buffer.AppendCleaned(data.bBq, 4);
+			buffer.Append(data.BarcodeServiceCode.PadRight(4, ' '));
+			buffer.Append(data.BarcodeConstructCode.PadRight(4, ' '));
+			buffer.AppendCleaned(data.DestinationZip, 5);
+			buffer.AppendCleaned(data.DestinationZipPlus4, 4);
 			buffer.Append(new string(' ', 1));
-			buffer.Append(data.bBu.PadRight(2, ' '));
+			buffer.Append(data.ForeignCountryCode.PadRight(2, ' '));
 			buffer.Append(new string(' ', 11));
 			buffer.Append(new string(' ', 5));
 			buffer.Append(new string(' ', 9));
@@ -352,46 +352,46 @@ namespace byk
 			buffer.Append(new string(' ', 34));
 			buffer.Append(new string(' ', 2));
 			buffer.Append(new string(' ', 15));
-			buffer.Append(data.bDq, 30);
+			buffer.Append(data.CustomerReference, 30);
 			buffer.Append(new string(' ', 15));
 			buffer.Append("00000000");
 			buffer.Append("000000");
-			buffer.Append(data.bAS, 10);
-			buffer.Append(data.bAU, 2);
-			buffer.Append(data.bAW, 5);
+			buffer.Append(data.MailerAccountNumber, 10);
+			buffer.Append(data.FormatVersion, 2);
+			buffer.Append(data.EntryFacilityZip, 5);
 			buffer.Append(new string(' ', 20));
-			buffer.Append(data.bDu.PadRight(6, ' '), 6);
-			buffer.Append(data.bjU, 7);
-			buffer.Append(data.bDa, 1);
+			buffer.Append(data.CostCenter.PadRight(6, ' '), 6);
+			buffer.Append(data.PostageAmount, 7);
+			buffer.Append(data.RateType, 1);
 			buffer.Append(new string(' ', 22));
 			buffer.Append(new string(' ', 14));
-			buffer.Append(data.bCo);
-			buffer.Append(data.aED, 9);
-			buffer.Append(data.bBw, 1);
-			buffer.Append(data.bAQ, 2);
-			buffer.Append(data.bBA, 1);
-			buffer.Append(data.Nm, 2);
-			buffer.Append(data.bCg, 5);
-			buffer.Append(data.bCi, 5);
-			buffer.Append(data.bCk, 5);
-			buffer.Append(data.bCm, 6);
-			buffer.AppendFirstNonEmpty(data.bCw, new string(' ', 3), 3);
-			buffer.Append(data.bCy, 6);
-			buffer.AppendFirstNonEmpty(data.bCA, new string(' ', 3), 3);
-			buffer.Append(data.bCC, 6);
-			buffer.AppendFirstNonEmpty(data.bCE, new string(' ', 3), 3);
-			buffer.Append(data.bCG, 6);
-			buffer.AppendFirstNonEmpty(data.bCI, new string(' ', 3), 3);
-			buffer.Append(data.bCK, 6);
-			buffer.AppendFirstNonEmpty(data.bCM, new string(' ', 3), 3);
-			buffer.Append(data.bCO, 6);
-			buffer.Append(data.bCQ, 7);
+			buffer.Append(data.DimensionalWeightTypeCode);
+			buffer.Append(data.ShippingWeight, 9);
+			buffer.Append(data.PackageSizeCode, 1);
+			buffer.Append(data.RateIndicator, 2);
+			buffer.Append(data.ServiceFlag, 1);
+			buffer.Append(data.ZoneCode, 2);
+			buffer.Append(data.LengthHundredths, 5);
+			buffer.Append(data.WidthHundredths, 5);
+			buffer.Append(data.HeightHundredths, 5);
+			buffer.Append(data.DimensionalWeight, 6);
+			buffer.AppendFirstNonEmpty(data.ExtraServiceCode1, new string(' ', 3), 3);
+			buffer.Append(data.ExtraServiceFee1, 6);
+			buffer.AppendFirstNonEmpty(data.ExtraServiceCode2, new string(' ', 3), 3);
+			buffer.Append(data.ExtraServiceFee2, 6);
+			buffer.AppendFirstNonEmpty(data.ExtraServiceCode3, new string(' ', 3), 3);
+			buffer.Append(data.ExtraServiceFee3, 6);
+			buffer.AppendFirstNonEmpty(data.ExtraServiceCode4, new string(' ', 3), 3);
+			buffer.Append(data.ExtraServiceFee4, 6);
+			buffer.AppendFirstNonEmpty(data.ExtraServiceCode5, new string(' ', 3), 3);
+			buffer.Append(data.ExtraServiceFee5, 6);
+			buffer.Append(data.InsuredValue, 7);
 			buffer.Append("000000");
 			buffer.Append("0000");
-			buffer.Append(data.bCW.PadRight(2, ' '), 2);
-			buffer.Append(data.bCY);
-			buffer.Append(data.bCS.PadRight(2, ' '));
-			buffer.Append(data.bCU);
+			buffer.Append(data.PremiumCode.PadRight(2, ' '), 2);
+			buffer.Append(data.PremiumAmount);
+			buffer.Append(data.ReservedCode.PadRight(2, ' '));
+			buffer.Append(data.ReservedAmount);
 			buffer.Append(new string(' ', 2));
 			buffer.Append(new string(' ', 2));
 			buffer.Append("0000000");
@@ -400,23 +400,23 @@ namespace byk
 			buffer.Append("1");
 			buffer.Append(new string(' ', 2));
 			buffer.Append("N");
-			buffer.Append(data.bBC, 1);
-			buffer.Append(data.bBE, 1);
+			buffer.Append(data.WaiverOfSignature, 1);
+			buffer.Append(data.DeliveryRestrictionCode, 1);
 			buffer.Append("00");
 			buffer.Append(new string(' ', 1));
 			buffer.Append(new string(' ', 2));
 			buffer.Append(new string(' ', 4));
 			buffer.Append(new string(' ', 34));
-			buffer.Append(data.bDs.PadRight(30, ' '), 30);
-			buffer.Append(data.bBM.PadRight(48, ' '), 48);
-			buffer.Append(data.bBY.AddressLine1.PadRight(48, ' '), 48);
+			buffer.Append(data.CustomerReference2.PadRight(30, ' '), 30);
+			buffer.Append(data.ForeignRecipientName.PadRight(48, ' '), 48);
+			buffer.Append(data.ShipToAddress.AddressLine1.PadRight(48, ' '), 48);
 			buffer.Append(new string(' ', 3));
 			buffer.Append(new string(' ', 9));
 			buffer.Append(new string(' ', 16));
-			buffer.Append(data.PY.AddressLine1.PadRight(48, ' '), 48);
-			buffer.Append(data.PY.City.PadRight(28, ' '), 28);
-			buffer.Append(data.PY.State.PadRight(2, ' '), 2);
-			buffer.AppendCleaned(data.PY.PostalCode, 5);
+			buffer.Append(data.FromAddress.AddressLine1.PadRight(48, ' '), 48);
+			buffer.Append(data.FromAddress.City.PadRight(28, ' '), 28);
+			buffer.Append(data.FromAddress.State.PadRight(2, ' '), 2);
+			buffer.AppendCleaned(data.FromAddress.PostalCode, 5);
 			buffer.Append(new string(' ', 15));
 			buffer.Append(new string(' ', 88));
 			// The D2 record starts on a new line, and the newline characters between D1, D2, D3
@@ -424,12 +424,12 @@ namespace byk
 			buffer.NewLine();
 
 			buffer.Append("D2");
-			buffer.Append(data.VZ.PadRight(34, ' '), 34);
+			buffer.Append(data.TrackingNumber.PadRight(34, ' '), 34);
 			buffer.Append(new string(' ', 96));
-			buffer.Append(data.bBY.City.PadRight(28, ' '), 28);
-			buffer.Append(data.bBY.State.PadRight(2, ' '), 2);
-			buffer.AppendCleaned(data.iU, 5);
-			buffer.AppendCleaned(data.bBq, 4);
+			buffer.Append(data.ShipToAddress.City.PadRight(28, ' '), 28);
+			buffer.Append(data.ShipToAddress.State.PadRight(2, ' '), 2);
+			buffer.AppendCleaned(data.DestinationZip, 5);
+			buffer.AppendCleaned(data.DestinationZipPlus4, 4);
 			buffer.Append(new string(' ', 64));
 			buffer.Append(new string(' ', 64));
 			buffer.Append(new string(' ', 48));
@@ -439,7 +439,7 @@ namespace byk
 			// Without customs data the package ends after D2, and the caller expects
 			// DetailRecordLength; otherwise D3 and D4 follow and CustomsDetailRecordLength
 			// applies.
-			if (!data.bBo)
+			if (!data.IsInternational)
 				return;
 
 			hasCustomsRecords = true;
@@ -447,36 +447,36 @@ namespace byk
 			buffer.NewLine();
 
 			buffer.Append("D3");
-			buffer.Append(data.VZ.PadRight(34, ' '), 34);
+			buffer.Append(data.TrackingNumber.PadRight(34, ' '), 34);
 			buffer.Append(new string(' ', 34));
-			buffer.Append(data.bBU.PadRight(75, ' '));
-			buffer.Append(data.bBS.PadRight(49, ' '));
+			buffer.Append(data.SenderLastName.PadRight(75, ' '));
+			buffer.Append(data.SenderFirstName.PadRight(49, ' '));
 			buffer.Append(new string(' ', 1));
-			buffer.Append(data.bBW.CompanyName.PadRight(100, ' '), 100);
-			buffer.Append(data.bBW.AddressLine1.PadRight(148, ' '), 148);
-			buffer.Append(data.bBW.City.PadRight(50, ' '), 50);
-			buffer.Append(data.bBW.State, 2);
-			buffer.Append(data.bBW.PostalCode, 5);
+			buffer.Append(data.SiteAddress.CompanyName.PadRight(100, ' '), 100);
+			buffer.Append(data.SiteAddress.AddressLine1.PadRight(148, ' '), 148);
+			buffer.Append(data.SiteAddress.City.PadRight(50, ' '), 50);
+			buffer.Append(data.SiteAddress.State, 2);
+			buffer.Append(data.SiteAddress.PostalCode, 5);
 			buffer.Append("0000");
 			buffer.Append(new string(' ', 2));
-			buffer.Append(data.bBW.PhoneNumber.PadRight(30, ' '), 30);
+			buffer.Append(data.SiteAddress.PhoneNumber.PadRight(30, ' '), 30);
 			buffer.Append("US");
-			buffer.Append(data.bBQ.PadRight(75, ' '));
-			buffer.Append(data.bBO.PadRight(49, ' '));
+			buffer.Append(data.RecipientLastName.PadRight(75, ' '));
+			buffer.Append(data.RecipientFirstName.PadRight(49, ' '));
 			buffer.Append(new string(' ', 1));
-			buffer.Append(data.bBY.CompanyName.PadRight(100, ' '), 100);
-			buffer.Append(data.bBY.AddressLine1.PadRight(148, ' '), 148);
-			buffer.Append(data.bBY.City.PadRight(50, ' '), 50);
+			buffer.Append(data.ShipToAddress.CompanyName.PadRight(100, ' '), 100);
+			buffer.Append(data.ShipToAddress.AddressLine1.PadRight(148, ' '), 148);
+			buffer.Append(data.ShipToAddress.City.PadRight(50, ' '), 50);
 			buffer.Append(new string(' ', 40));
-			buffer.Append(data.bBY.PostalCode.PadRight(25, ' '), 25);
-			buffer.Append(data.bBs);
+			buffer.Append(data.ShipToAddress.PostalCode.PadRight(25, ' '), 25);
+			buffer.Append(data.DestinationCountryCode);
 			buffer.Append(new string(' ', 1));
 			buffer.Append(new string(' ', 40));
 			buffer.Append(new string(' ', 30));
 			buffer.Append(new string(' ', 30));
 			buffer.Append(new string(' ', 40));
-			buffer.Append(data.bCu, 9);
-			buffer.Append(data.bCq, 5);
+			buffer.Append(data.TotalPostageAmount, 9);
+			buffer.Append(data.PieceWeight, 5);
 			buffer.Append("00");
 			buffer.Append(new string('0', 9));
 			buffer.Append(new string(' ', 1));
@@ -506,7 +506,7 @@ namespace byk
 			buffer.NewLine();
 
 			buffer.Append("D4");
-			buffer.Append(data.VZ.PadRight(34, ' '), 34);
+			buffer.Append(data.TrackingNumber.PadRight(34, ' '), 34);
 			buffer.Append(new string(' ', 3));
 			buffer.Append(new string(' ', 12));
 			buffer.Append(new string(' ', 30));
@@ -518,12 +518,12 @@ namespace byk
 			buffer.Append(new string(' ', 18));
 		}
 
-		public int bAd
+		public int HeaderLength
 		{
 			get { return HeaderRecordLength; }
 		}
 
-		public int bAf
+		public int DetailLength
 		{
 			get
 			{
@@ -545,16 +545,16 @@ namespace byk
 		}
 
 
-		public string GetRecordCount(bAD data)
+		public string GetRecordCount(Edi.Edi36Accessor data)
 		{
 			if (data != null)
 			{
 				// Every package adds a D1 and a D2 record, and two more (D3, D4) when customs
-				// records apply, plus one for the header. Example: bBm = 3 with customs gives 1 +
+				// records apply, plus one for the header. Example: ShipmentCount = 3 with customs gives 1 +
 				// 3 + 3 + 3 + 3 = 13.
-				int i = 1 + data.bBm + data.bBm;
-				if (data.bBo)
-					i += data.bBm + data.bBm;
+				int i = 1 + data.ShipmentCount + data.ShipmentCount;
+				if (data.IsInternational)
+					i += data.ShipmentCount + data.ShipmentCount;
 				return i.ToString();
 			}
 			else
@@ -566,16 +566,16 @@ namespace byk
 
 
 
-	internal class PosCloseManager : DS.Eh
+	internal class PosCloseManager : WeltaZo.CarrierCoreServices.ShipmentClose
 	{
-		public override string cP(int subsetId, Account account)
+		public override string CloseAccountBatch(int subsetId, Account account)
 		{
 			throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.Closing.ClosingSubsetNotSupported);
 		}
 
-		protected override string El(Account account)
+		protected override string GetInvoiceNumber(Account account)
 		{
-			if (bJc.bJe(account))
+			if (PosHelper.UsesApi2Configuration(account))
 			{
 				// These accounts get the fixed invoice number "0" instead of incrementing the
 				// stored counter.
@@ -592,18 +592,18 @@ namespace byk
 			}
 		}
 
-		protected override void En(Account account, int closeNumber, DateTime closeDateTime)
+		protected override void Close(Account account, int closeNumber, DateTime closeDateTime)
 		{
 			// The base post-close steps always run first; the steps below come after them.
-			base.En(account, closeNumber, closeDateTime);
+			base.Close(account, closeNumber, closeDateTime);
 
-			if (bJc.bJe(account))
+			if (PosHelper.UsesApi2Configuration(account))
 			{
 				this.RunFirstSiteUpdate(account.SiteName);
 				this.RunSecondSiteUpdate(account.SiteName);
 				return;
 			}
-			else if (bJc.bJd(account))
+			else if (PosHelper.UsesAccountTrackingNumbers(account))
 			{
 				// A failure here is logged and swallowed so the close still completes.
 				try
@@ -630,9 +630,9 @@ namespace byk
 			}
 			try
 			{
-				using (zq.Aa repository = new zq.Aa())
+				using (WeltaZo.DataAccess.ClosingDocumentCollection repository = new WeltaZo.DataAccess.ClosingDocumentCollection())
 				{
-					repository.Af(siteName);
+					repository.DeleteClosingDocuments(siteName);
 				}
 			}
 			catch (Exception ex)
@@ -652,7 +652,7 @@ namespace byk
 			{
 				using (zq.ShippingDocumentTBL repository = new zq.ShippingDocumentTBL())
 				{
-					repository.Af(siteName);
+					repository.CleanupShippingDocuments(siteName);
 				}
 			}
 			catch (Exception ex)
@@ -707,7 +707,7 @@ namespace byk
 				parameters.Add("@siteName", siteName);
 				parameters.Add("@accountNumber", accountNumber);
 				parameters.Add("@closeNumber", closeNumber);
-				repository.DN("pelreto_ExtractPosCloseData", parameters, ds);
+				repository.FillProcedure("pelreto_ExtractPosCloseData", parameters, ds);
 			}
 
 			// These relations use the table order returned by the stored procedure, so the result

@@ -139,6 +139,12 @@ namespace App.Shipping.Support
             return value == null ? null : new string(value.Where(char.IsLetterOrDigit).ToArray());
         }
 
+        /// <summary>The digits of the text only ("(555) 123-4567" gives "5551234567").</summary>
+        public static string fe(string value)
+        {
+            return value == null ? null : new string(value.Where(char.IsDigit).ToArray());
+        }
+
         /// <summary>The text with its accented letters as plain ones ("Zürich" gives "Zurich").</summary>
         public static string ff(string value)
         {

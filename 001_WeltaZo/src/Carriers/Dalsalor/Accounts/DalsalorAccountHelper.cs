@@ -19,13 +19,13 @@ namespace Carriers.Dalsalor.Accounts
             {
                 // The lookup is scoped by the shipment's site name, not the site account's own
                 // site name.
-                var account = at.dD.dK.eA(context.gC.ShipmentIdentifier.SiteName).mh(context.gC.SiteAccount);
+                var account = at.dD.dK.eA(context.gC.ShipmentIdentifier.SiteName).GetAccount(context.gC.SiteAccount);
 
                 // When no properties are stored on the account, bsp.YS.bqh builds the result from
                 // the account itself.
                 if (account.AccountProperties == null || account.AccountProperties.Item == null)
                 {
-                    return bsp.YS.bqh(account);
+                    return WeltaZo.DataAccess.UmiAccountDataAccess.GetAccountProperties(account);
                 }
 
                 return account.AccountProperties.Item as WeltaZo.Integration.DataObjects.Management.UmiAccountProperties;
@@ -53,7 +53,7 @@ namespace Carriers.Dalsalor.Accounts
                         SiteName = context.gC.SiteAccount.SiteName
                     };
 
-                var account = at.dD.dK.eA(context.gC.ShipmentIdentifier.SiteName).mh(identifier);
+                var account = at.dD.dK.eA(context.gC.ShipmentIdentifier.SiteName).GetAccount(identifier);
                 // Returns null if the linked account is absent or its properties aren't
                 // DalsalorAccountProperties.
                 if (account != null && account.AccountProperties != null && account.AccountProperties.Item != null)

@@ -1,4 +1,6 @@
-using WeltaZo.Carriers.Usps.Api;
+using bJR;
+using WeltaZo.Carriers.Pos.Tokens;
+using WeltaZo.Common.Serialization;
 using WeltaZo.Data;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Resources;
@@ -46,7 +48,7 @@ namespace WeltaZo.Carriers.Pos.Api.OAuth
         private static TokenService instance = null;
         private static readonly object instanceLock = new object();
 
-        private static readonly ConcurrentDictionary<string, CachedAccessToken> accessTokens = new ConcurrentDictionary<string, CachedAccessToken>();
+        private static readonly ConcurrentDictionary<string, OAuthTokenState> accessTokens = new ConcurrentDictionary<string, OAuthTokenState>();
 
         public string GetAccessToken(UspsApiInfo apiInfo)
         {
@@ -88,12 +90,12 @@ namespace WeltaZo.Carriers.Pos.Api.OAuth
         public void ClearAccessToken(AccountType mode)
         {
             var cacheKey = GetCacheKey(mode);
-            CachedAccessToken accessToken;
+            OAuthTokenState accessToken;
             accessTokens.TryRemove(cacheKey, out accessToken);
         }
 
         private static readonly ConcurrentDictionary<string, string> paymentTokens = new ConcurrentDictionary<string, string>();
-        public string GetPaymentToken(UspsApiClient uspsApiClient,
+        public string GetPaymentToken(PosApiClient uspsApiClient,
             string accountName,
             string jsonRequestContent)
         {
@@ -119,11 +121,11 @@ namespace WeltaZo.Carriers.Pos.Api.OAuth
             }
         }
 
-        private static readonly ConcurrentDictionary<string, MerchantToken> merchantTokens = new ConcurrentDictionary<string, MerchantToken>();
+        private static readonly ConcurrentDictionary<string, OAuthTokenPair> merchantTokens = new ConcurrentDictionary<string, OAuthTokenPair>();
 
         public string GetMerchantToken(UspsApiInfo apiInfo)
         {
-            MerchantToken merchantToken = null;
+            OAuthTokenPair merchantToken = null;
 
             // The merchant cache key uses "Prod", while the database row is selected with
             // "Production".
@@ -151,7 +153,7 @@ namespace WeltaZo.Carriers.Pos.Api.OAuth
                 throw new Exception("COP Merchant authorization is required.");
             }
 
-            if (!merchantToken.IsValid)
+            if (!merchantToken.IsAccessTokenValid)
             {
                 // Refresh runs before save so the new token and refresh token reach the database
                 // before the cache, and the next process start loads the renewed pair.
@@ -165,7 +167,7 @@ namespace WeltaZo.Carriers.Pos.Api.OAuth
                 });
             }
 
-            return merchantToken.Token;
+            return merchantToken.AccessToken;
         }
 
         private string GetCacheKey(AccountType mode) => mode == AccountType.Test ? testCacheKey : prodCacheKey;
@@ -173,7 +175,7 @@ namespace WeltaZo.Carriers.Pos.Api.OAuth
         /// <summary>
         /// Client-credentials grant. A new HttpClient and handler are built for each call.
         /// </summary>
-        private CachedAccessToken RequestAccessToken(UspsApiInfo uspsApiInfo)
+        private OAuthTokenState RequestAccessToken(UspsApiInfo uspsApiInfo)
         {
             var client = new HttpClient(new UspsPosClientLoggingHandler(new HttpClientHandler()))
             {
@@ -210,7 +212,7 @@ namespace WeltaZo.Carriers.Pos.Api.OAuth
                     {
                         ClearAccessToken(uspsApiInfo.Mode);
                     }
-                    else if (JsonHelper.TryDeserialize(responseContentAsString.Result, out WeltaZo.Carriers.Pos.Api.ResponseModels.ErrorResponse errorResponseObj, out Exception deserializeException))
+                    else if (JsonSerialization.TryDeserialize(responseContentAsString.Result, out WeltaZo.Carriers.Pos.Api.ResponseModels.ErrorResponse errorResponseObj, out Exception deserializeException))
                     {
                         if (errorResponseObj.Error != null)
                         {
@@ -221,30 +223,30 @@ namespace WeltaZo.Carriers.Pos.Api.OAuth
                     throw new PosApiException($"POS Api transaction failed. {(int)responseMessage.StatusCode} {responseMessage.ReasonPhrase}");
                 }
 
-                if (!JsonHelper.TryDeserialize(responseContentAsString.Result, out WeltaZo.Carriers.Pos.Api.OAuth.AccessToken accessTokenObj, out Exception accessTokenException))
+                if (!JsonSerialization.TryDeserialize(responseContentAsString.Result, out WeltaZo.Carriers.Pos.Api.OAuth.AccessToken accessTokenObj, out Exception accessTokenException))
                 {
                     throw new PosApiException("Unable to deserialize POS Auth response", accessTokenException);
                 }
-                return new CachedAccessToken(accessTokenObj);
+                return new OAuthTokenState(accessTokenObj);
             }
         }
         
-        private string RequestPaymentToken(UspsApiClient uspsApiClient, string jsonRequestContent)
+        private string RequestPaymentToken(PosApiClient uspsApiClient, string jsonRequestContent)
         {
             var requestMessage = new HttpRequestMessage(HttpMethod.Post, "payments/v3/payment-authorization")
             {
                 Content = new StringContent(jsonRequestContent, System.Text.Encoding.UTF8, "application/json")
             };
-            var paymentAuthResponse = uspsApiClient.SendRequest<WeltaZo.Carriers.Pos.Api.OAuth.PaymentTokenObjects.PaymentTokenResponse>(requestMessage, UspsApiClient.ServiceAction.PaymentAuthorization, false);
+            var paymentAuthResponse = uspsApiClient.Send<WeltaZo.Carriers.Pos.Api.OAuth.PaymentTokenObjects.PaymentTokenResponse>(requestMessage, PosApiClient.ServiceAction.PaymentAuthorization, false);
             return paymentAuthResponse.PaymentAuthorizationToken;
         }
 
         private bool TryLoadMerchantToken(UspsApiInfo uspsApiInfo,
-                        out MerchantToken merchantToken)
+                        out OAuthTokenPair merchantToken)
         {
             // Always returns a non-null instance, even when no row is found and the method returns
             // false.
-            merchantToken = new MerchantToken();
+            merchantToken = new OAuthTokenPair();
 
             var sql =
             @"
@@ -255,7 +257,7 @@ namespace WeltaZo.Carriers.Pos.Api.OAuth
                   FROM rstAPITokens
                   WHERE Carrier = @carrier AND Mode = @mode
             ";
-            using (var con = new SqlConnection(DataSource.UseReading(DataSources.WeltaZo)))
+            using (var con = new SqlConnection(ConnectionStringConverter.ToSqlConnectionString(DataSources.WeltaZo)))
             {
                 con.Open();
                 using (var cmd = new SqlCommand(sql, con))
@@ -268,12 +270,12 @@ namespace WeltaZo.Carriers.Pos.Api.OAuth
                         // mode are ignored.
                         while (reader.Read())
                         {
-                            merchantToken.Token = reader.GetString(reader.GetOrdinal("MerchantToken"));
+                            merchantToken.AccessToken = reader.GetString(reader.GetOrdinal("MerchantToken"));
                             // Expiry columns are read as 64-bit integers and must be non-null, or
                             // GetInt64 throws.
-                            merchantToken.TokenExpiresAt = reader.GetInt64(reader.GetOrdinal("MerchantTokenExpiresAt"));
+                            merchantToken.AccessTokenExpiry = reader.GetInt64(reader.GetOrdinal("MerchantTokenExpiresAt"));
                             merchantToken.RefreshToken = reader.GetString(reader.GetOrdinal("RefreshToken"));
-                            merchantToken.RefreshTokenExpiresAt = reader.GetInt64(reader.GetOrdinal("RefreshTokenExpiresAt"));
+                            merchantToken.RefreshTokenExpiry = reader.GetInt64(reader.GetOrdinal("RefreshTokenExpiresAt"));
 
                             return true;
                         }
@@ -284,10 +286,10 @@ namespace WeltaZo.Carriers.Pos.Api.OAuth
             return false;
         }
 
-        private MerchantToken RefreshMerchantToken(MerchantToken currentToken, UspsApiInfo uspsApiInfo)
+        private OAuthTokenPair RefreshMerchantToken(OAuthTokenPair currentToken, UspsApiInfo uspsApiInfo)
         {
             // Fields stay at their defaults if the response body deserializes to null.
-            var merchantToken = new MerchantToken();
+            var merchantToken = new OAuthTokenPair();
 
             var client = new HttpClient(new UspsPosClientLoggingHandler(new HttpClientHandler()))
             {
@@ -325,13 +327,13 @@ namespace WeltaZo.Carriers.Pos.Api.OAuth
                     var data = Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, string>>(responseContentAsString.Result);
                     if (data != null)
                     {
-                        merchantToken.Token = data["access_token"];
+                        merchantToken.AccessToken = data["access_token"];
                         // issued_at is in milliseconds and expires_in is in seconds, so the expiry
                         // ends up in epoch seconds; for example 1700000000000 / 1000 + 3600 =
                         // 1700003600.
-                        merchantToken.TokenExpiresAt = (long.Parse(data["issued_at"]) / 1000) + long.Parse(data["expires_in"]);
+                        merchantToken.AccessTokenExpiry = (long.Parse(data["issued_at"]) / 1000) + long.Parse(data["expires_in"]);
                         merchantToken.RefreshToken = data["refresh_token"];
-                        merchantToken.RefreshTokenExpiresAt = (long.Parse(data["refresh_token_issued_at"]) / 1000) + long.Parse(data["refresh_token_expires_in"]);
+                        merchantToken.RefreshTokenExpiry = (long.Parse(data["refresh_token_issued_at"]) / 1000) + long.Parse(data["refresh_token_expires_in"]);
                     }
                 }
                 catch
@@ -347,7 +349,7 @@ namespace WeltaZo.Carriers.Pos.Api.OAuth
         /// Updates the existing row only; it never inserts one. Returns false when no row matched
         /// the carrier and mode.
         /// </summary>
-        private bool SaveMerchantToken(MerchantToken merchantToken, UspsApiInfo uspsApiInfo)
+        private bool SaveMerchantToken(OAuthTokenPair merchantToken, UspsApiInfo uspsApiInfo)
         {
             var sql =
             @"
@@ -359,7 +361,7 @@ namespace WeltaZo.Carriers.Pos.Api.OAuth
                           RefreshTokenExpiresAt = @refreshExpiresAt
                       WHERE Carrier = @carrier AND Mode = @mode
             ";
-            using (var con = new SqlConnection(DataSource.UseReading(DataSources.WeltaZo)))
+            using (var con = new SqlConnection(ConnectionStringConverter.ToSqlConnectionString(DataSources.WeltaZo)))
             {
                 con.Open();
 
@@ -367,10 +369,10 @@ namespace WeltaZo.Carriers.Pos.Api.OAuth
                 {
                     cmd.Parameters.AddWithValue("@carrier", "POS");
                     cmd.Parameters.AddWithValue("@mode", uspsApiInfo.Mode == AccountType.Test ? "Test" : "Production");
-                    cmd.Parameters.AddWithValue("@merchanttoken", merchantToken.Token);
-                    cmd.Parameters.AddWithValue("@merchantExpiresAt", merchantToken.TokenExpiresAt);
+                    cmd.Parameters.AddWithValue("@merchanttoken", merchantToken.AccessToken);
+                    cmd.Parameters.AddWithValue("@merchantExpiresAt", merchantToken.AccessTokenExpiry);
                     cmd.Parameters.AddWithValue("@refreshToken", merchantToken.RefreshToken);
-                    cmd.Parameters.AddWithValue("@refreshExpiresAt", merchantToken.RefreshTokenExpiresAt);
+                    cmd.Parameters.AddWithValue("@refreshExpiresAt", merchantToken.RefreshTokenExpiry);
 
                     var rowsAffected = cmd.ExecuteNonQuery();
                     return rowsAffected > 0;
