@@ -68,16 +68,12 @@ namespace Edi
         }
 
         /// <summary>
-        /// The processing category a piece's size gives: "5" (non-machinable) over 35 lb or longer
-        /// than 27 in or wider or higher than 17 in, else "3" (machinable parcel).
+        /// The processing category a piece's size gives: "3" (machinable parcel) within the
+        /// machinable limits (bJQ.PosPackageClassifier.IsMachinable), else "5" (non-machinable).
         /// </summary>
         public string GetPackageSizeCode(string serviceCode, string serviceTypeCode, decimal weight, int length, int width, int height)
         {
-            if (weight > 35m || length > 27 || width > 17 || height > 17)
-            {
-                return "5";
-            }
-            return "3";
+            return bJQ.PosPackageClassifier.IsMachinable(weight, length, width, height) ? "3" : "5";
         }
     }
 }

@@ -13,13 +13,13 @@ namespace bJQ
 {
     internal class bKD : WeltaZo.Core.Processing.PackageShipper
     {
-        private readonly at.lu site;
-        private readonly bKc apiClient;
+        private readonly WeltaZo.Integration.Managers.Site site;
+        private readonly bJR.PosApiClient apiClient;
         private readonly byk.PosServiceProperties service;
         private readonly App.Shipping.Support.ShipmentReferenceLookup specialServices;
         private readonly Account account;
         private readonly PosAccountProperties accountProperties;
-        private readonly bJS labelRules;
+        private readonly PosPackageClassifier labelRules;
         private readonly PackageWeight packageWeight;
 
         public bKD(
@@ -29,22 +29,22 @@ namespace bJQ
         {
             // The requested service item is cast with "as". A non-site service gives null, and the
             // next line then fails on SiteServiceCode.
-            SiteService siteService = this.gC.ShipmentInfo.RequestedService.Item as SiteService;
-            this.service = new byk.PosServiceProperties(this.gC.SiteName, siteService.SiteServiceCode);
-            this.specialServices = new App.Shipping.Support.ShipmentReferenceLookup(this.gC.ShipmentInfo, this.gE);
-            this.site = at.dD.dK.eA(this.gC.SiteName);
-            this.account = this.site.GetAccountByIdentifier(this.service.ServiceProvider, this.gC.ShipmentInfo.SiteAccount.SiteAccountName, this.gC.ShipmentInfo.SiteAccount.SiteAccountNumber);
+            WeltaZo.Integration.DataObjects.Shipping.SiteService siteService = this.Shipment.ShipmentInfo.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService;
+            this.service = new byk.PosServiceProperties(this.Shipment.SiteName, siteService.SiteServiceCode);
+            this.specialServices = new App.Shipping.Support.ShipmentReferenceLookup(this.Shipment.ShipmentInfo, this.Package);
+            this.site = at.dD.dK.eA(this.Shipment.SiteName);
+            this.account = this.site.GetAccountByIdentifier(this.service.ServiceProvider, this.Shipment.ShipmentInfo.SiteAccount.SiteAccountName, this.Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber);
             this.accountProperties = this.account.AccountProperties.Item as PosAccountProperties;
-            this.apiClient = new bKc(this.accountProperties.TransactionMode);
-            this.labelRules = new bJS();
+            this.apiClient = new bJR.PosApiClient(this.accountProperties.TransactionMode);
+            this.labelRules = new PosPackageClassifier();
             // The ship weight used in every request is computed once here from the actual weight
             // and dimensions on the ship date.
-            this.packageWeight = new byk.bHP(this.gC.SiteName, siteService.SiteServiceCode, this.account.AccountNumber).Mv(this.gE.ShipDateTime.Date, this.gE.ActualWeight, this.gE.Length, this.gE.Width, this.gE.Height, 0, new bool?(false));
+            this.packageWeight = new Carriers.DalsalorWeightCalculator(this.Shipment.SiteName, siteService.SiteServiceCode, this.account.AccountNumber).CalculateShipWeight(this.Package.ShipDateTime.Date, this.Package.ActualWeight, this.Package.Length, this.Package.Width, this.Package.Height, 0, new bool?(false));
         }
 
-        protected override PackageRate ha()
+        protected override PackageRate GetRate()
         {
-            return new NE.So(this.gC.SiteName, this.service.ServiceProvider, this.service.SiteServiceCode, this.gC.ShipmentInfo.SiteAccount.SiteAccountName, this.gC.ShipmentInfo.SiteAccount.SiteAccountNumber, this.gC.ShipmentInfo.ShipToAddress.AddressLine1, this.gC.ShipmentInfo.ShipToAddress.City, this.gC.ShipmentInfo.ShipToAddress.State, this.gC.ShipmentInfo.ShipToAddress.PostalCode, this.gC.ShipmentInfo.ShipToAddress.CountryName, this.gC.ShipmentInfo.ShipFromAddress.CountryName, CountryIsoType.Default, this.gE.ActualWeight, this.gE.Length, this.gE.Width, this.gE.Height, this.gE.ShipDateTime.Date, (PackageRateLocation[])null).Og();
+            return new NE.So(this.Shipment.SiteName, this.service.ServiceProvider, this.service.SiteServiceCode, this.Shipment.ShipmentInfo.SiteAccount.SiteAccountName, this.Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber, this.Shipment.ShipmentInfo.ShipToAddress.AddressLine1, this.Shipment.ShipmentInfo.ShipToAddress.City, this.Shipment.ShipmentInfo.ShipToAddress.State, this.Shipment.ShipmentInfo.ShipToAddress.PostalCode, this.Shipment.ShipmentInfo.ShipToAddress.CountryName, this.Shipment.ShipmentInfo.ShipFromAddress.CountryName, CountryIsoType.Default, this.Package.ActualWeight, this.Package.Length, this.Package.Width, this.Package.Height, this.Package.ShipDateTime.Date, null).GetRate();
         }
 
         /// <summary>
@@ -52,58 +52,58 @@ namespace bJQ
         /// an entry to collect into. It then drops services the package already has, so none is
         /// offered twice.
         /// </summary>
-        protected override List<SpecialService> gR()
+        protected override List<SpecialService> GetSpecialServices()
         {
-            byk.PosServiceProperties serviceInfo = new byk.PosServiceProperties(this.gC.SiteName, gQ(this.gC));
-            List<SpecialService> siList = serviceInfo.aeX(this.gC, this.gE);
+            byk.PosServiceProperties serviceInfo = new byk.PosServiceProperties(this.Shipment.SiteName, GetServiceCode(this.Shipment));
+            List<SpecialService> siList = serviceInfo.GetSpecialServices(this.Shipment, this.Package);
             SpecialService specialService = serviceInfo.GetSpecialServiceByName("Additional Charges and Fees");
             if (specialService != null)
                 siList.Add(specialService);
             List<SpecialService> specialServiceList = new List<SpecialService>();
             foreach (SpecialService candidate in siList)
             {
-                if (!this.gC.HasPackageSpecialService(this.gE.PackageIdentifier.PackageNumber, candidate.SpecialServiceName))
+                if (!this.Shipment.HasPackageSpecialService(this.Package.PackageIdentifier.PackageNumber, candidate.SpecialServiceName))
                     specialServiceList.Add(candidate);
             }
             return specialServiceList;
         }
 
-        protected override void gY(
+        protected override void ApplyCarrierResults(
             WeltaZo.Integration.ShipmentAuditData shipmentResults,
             WeltaZo.Integration.PackageAuditData packageResults)
         {
             // The payment roles JSON is built before the branch because every label endpoint sends
             // the same payment token. With no payment accounts configured it is an empty string.
             string txId = this.BuildPaymentRolesJson(this.accountProperties);
-            string xTokenAuthorizationHeader = bMK.Ty.dK.bNj(this.apiClient, this.account.AccountName, txId);
+            string xTokenAuthorizationHeader = WeltaZo.Carriers.Pos.Api.OAuth.TokenService.Instance.GetPaymentToken(this.apiClient, this.account.AccountName, txId);
             if (this.service.IsInternational)
             {
                 var rootObject = this.BuildInternationalLabelRequest();
-                rootObject.CustomsForm = this.BuildInternationalCustomsForm(this.gC.ShipmentInfo.ShipmentExport);
+                rootObject.CustomsForm = this.BuildInternationalCustomsForm(this.Shipment.ShipmentInfo.ShipmentExport);
                 HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, "international-labels/v3/international-label")
                 {
-                    Content = new StringContent(App.Shipping.Support.JsonHelper.Serialize<bMb.bMl.RootObject>(rootObject), Encoding.UTF8, "application/json")
+                    Content = new StringContent(App.Shipping.Support.JsonHelper.Serialize<LabelRequests.InternationalLabelRequest.RootObject>(rootObject), Encoding.UTF8, "application/json")
                 };
                 request.Headers.Add("X-Payment-Authorization-Token", xTokenAuthorizationHeader);
                 // International labels come back as PDF and have no zone, so the zone is set to 0.
                 // Domestic and return labels come back as ZPL and their zone is parsed from the
                 // response.
-                WeltaZo.Carriers.Pos.Api.Response.International.RootResponse response = this.apiClient.byh<WeltaZo.Carriers.Pos.Api.Response.International.RootResponse>(request, bKc.ServiceAction.InternationalLabel, false, this.accountProperties);
+                WeltaZo.Carriers.Pos.Api.Response.International.RootResponse response = this.apiClient.Send<WeltaZo.Carriers.Pos.Api.Response.International.RootResponse>(request, bJR.PosApiClient.ServiceAction.InternationalLabel, false, this.accountProperties);
                 // A missing response and an empty label image both throw before any result field
                 // is written, so a failed call leaves the results untouched.
                 if (response == null)
-                    throw new bNz.bNE("Unable to complete transaction - no response");
+                    throw new WeltaZo.Carriers.Pos.PosApiException("Unable to complete transaction - no response");
                 if (string.IsNullOrEmpty(response.LabelImage))
-                    throw new bNz.bNE("Unable to complete transaction - no content");
-                packageResults.mO.ShipWeight = response.Weight;
-                packageResults.mO.DimWeight = response.DimensionalWeight;
+                    throw new WeltaZo.Carriers.Pos.PosApiException("Unable to complete transaction - no content");
+                packageResults.ShipResult.ShipWeight = response.Weight;
+                packageResults.ShipResult.DimWeight = response.DimensionalWeight;
                 // The same postage amount fills both the published and the negotiated rate,
                 // because the response gives only one postage figure.
-                packageResults.mO.ShipPubRate = response.Postage;
-                packageResults.mO.ShipNegRate = response.Postage;
-                packageResults.mO.TrackingNumber = response.InternationalTrackingNumber;
-                shipmentResults.ni.Zone = 0;
-                bKD.SaveLabel(this.gE, response.LabelImage, LabelType.Pdf);
+                packageResults.ShipResult.ShipPubRate = response.Postage;
+                packageResults.ShipResult.ShipNegRate = response.Postage;
+                packageResults.ShipResult.TrackingNumber = response.InternationalTrackingNumber;
+                shipmentResults.ShipResult.Zone = 0;
+                bKD.SaveLabel(this.Package, response.LabelImage, LabelType.Pdf);
                 this.ApplyInternationalCharges(response, shipmentResults, packageResults);
             }
             else
@@ -115,22 +115,22 @@ namespace bJQ
                     var rootObject = this.BuildReturnLabelRequest(this.accountProperties);
                     HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, "labels/v3/return-label")
                     {
-                        Content = new StringContent(App.Shipping.Support.JsonHelper.Serialize<bMb.bMi.RootObject>(rootObject), Encoding.UTF8, "application/json")
+                        Content = new StringContent(App.Shipping.Support.JsonHelper.Serialize<WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.RootObject>(rootObject), Encoding.UTF8, "application/json")
                     };
                     request.Headers.Add("X-Payment-Authorization-Token", xTokenAuthorizationHeader);
-                    WeltaZo.Carriers.Pos.Api.ResponseModels.LabelResponse.RootResponse response = this.apiClient.byh<WeltaZo.Carriers.Pos.Api.ResponseModels.LabelResponse.RootResponse>(request, bKc.ServiceAction.DomesticReturnLabel, false, this.accountProperties);
+                    WeltaZo.Carriers.Pos.Api.ResponseModels.LabelResponse.RootResponse response = this.apiClient.Send<WeltaZo.Carriers.Pos.Api.ResponseModels.LabelResponse.RootResponse>(request, bJR.PosApiClient.ServiceAction.DomesticReturnLabel, false, this.accountProperties);
                     if (response == null)
-                        throw new bNz.bNM("Unable to complete transaction - no response");
+                        throw new WeltaZo.Carriers.Pos.PosApiException("Unable to complete transaction - no response");
                     if (string.IsNullOrEmpty(response.LabelImage))
-                        throw new bNz.bNM("Unable to complete transaction - no content");
-                    packageResults.mO.ShipWeight = response.Weight;
-                    packageResults.mO.ShipPubRate = response.Postage;
-                    packageResults.mO.ShipNegRate = response.Postage;
-                    packageResults.mO.TrackingNumber = response.TrackingNumber;
-                    packageResults.mO.DeliveryDateTime = this.GetDeliveryDateTime(response);
-                    shipmentResults.ni.Zone = App.Shipping.Support.ShipmentHelpers.fr(response.Zone);
-                    shipmentResults.ni.RouteCode = response.RoutingInformation;
-                    bKD.SaveLabel(this.gE, response.LabelImage, LabelType.Zpl);
+                        throw new WeltaZo.Carriers.Pos.PosApiException("Unable to complete transaction - no content");
+                    packageResults.ShipResult.ShipWeight = response.Weight;
+                    packageResults.ShipResult.ShipPubRate = response.Postage;
+                    packageResults.ShipResult.ShipNegRate = response.Postage;
+                    packageResults.ShipResult.TrackingNumber = response.TrackingNumber;
+                    packageResults.ShipResult.DeliveryDateTime = this.GetDeliveryDateTime(response);
+                    shipmentResults.ShipResult.Zone = App.Shipping.Support.ShipmentHelpers.fr(response.Zone);
+                    shipmentResults.ShipResult.RouteCode = response.RoutingInformation;
+                    bKD.SaveLabel(this.Package, response.LabelImage, LabelType.Zpl);
                     this.ApplyDomesticCharges(response, shipmentResults, packageResults);
                 }
                 else
@@ -138,28 +138,28 @@ namespace bJQ
                     var rootObject = this.BuildDomesticLabelRequest(this.accountProperties);
                     // The customs form is attached after the request is built and before it is
                     // serialized, so it must be set here and not inside the builder.
-                    if (this.RequiresDomesticCustomsForm(this.gC.ShipmentInfo.ShipToAddress.State))
-                        rootObject.CustomsForm = this.BuildDomesticCustomsForm(this.gC.ShipmentInfo.ShipmentExport);
+                    if (this.RequiresDomesticCustomsForm(this.Shipment.ShipmentInfo.ShipToAddress.State))
+                        rootObject.CustomsForm = this.BuildDomesticCustomsForm(this.Shipment.ShipmentInfo.ShipmentExport);
                     HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, "labels/v3/label")
                     {
-                        Content = new StringContent(App.Shipping.Support.JsonHelper.Serialize<bMb.bMi.RootObject>(rootObject), Encoding.UTF8, "application/json")
+                        Content = new StringContent(App.Shipping.Support.JsonHelper.Serialize<WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.RootObject>(rootObject), Encoding.UTF8, "application/json")
                     };
                     request.Headers.Add("X-Payment-Authorization-Token", xTokenAuthorizationHeader);
                     // The third argument tells the client whether a pay-on-use return label was
                     // requested, so it must come from the built request and not be recomputed.
-                    WeltaZo.Carriers.Pos.Api.ResponseModels.LabelResponse.RootResponse response = this.apiClient.byh<WeltaZo.Carriers.Pos.Api.ResponseModels.LabelResponse.RootResponse>(request, bKc.ServiceAction.DomesticLabel, rootObject.ImageInfo.ReturnLabel, this.accountProperties);
+                    WeltaZo.Carriers.Pos.Api.ResponseModels.LabelResponse.RootResponse response = this.apiClient.Send<WeltaZo.Carriers.Pos.Api.ResponseModels.LabelResponse.RootResponse>(request, bJR.PosApiClient.ServiceAction.DomesticLabel, rootObject.ImageInfo.ReturnLabel, this.accountProperties);
                     if (response == null)
-                        throw new bNz.bNM("Unable to complete transaction - no response");
+                        throw new WeltaZo.Carriers.Pos.PosApiException("Unable to complete transaction - no response");
                     if (string.IsNullOrEmpty(response.LabelImage))
-                        throw new bNz.bNM("Unable to complete transaction - no content");
-                    packageResults.mO.ShipWeight = response.Weight;
-                    packageResults.mO.ShipPubRate = response.Postage;
-                    packageResults.mO.ShipNegRate = response.Postage;
-                    packageResults.mO.TrackingNumber = response.TrackingNumber;
-                    packageResults.mO.DeliveryDateTime = this.GetDeliveryDateTime(response);
-                    shipmentResults.ni.Zone = App.Shipping.Support.ShipmentHelpers.fr(response.Zone);
-                    shipmentResults.ni.RouteCode = response.RoutingInformation;
-                    bKD.SaveLabel(this.gE, response.LabelImage, LabelType.Zpl);
+                        throw new WeltaZo.Carriers.Pos.PosApiException("Unable to complete transaction - no content");
+                    packageResults.ShipResult.ShipWeight = response.Weight;
+                    packageResults.ShipResult.ShipPubRate = response.Postage;
+                    packageResults.ShipResult.ShipNegRate = response.Postage;
+                    packageResults.ShipResult.TrackingNumber = response.TrackingNumber;
+                    packageResults.ShipResult.DeliveryDateTime = this.GetDeliveryDateTime(response);
+                    shipmentResults.ShipResult.Zone = App.Shipping.Support.ShipmentHelpers.fr(response.Zone);
+                    shipmentResults.ShipResult.RouteCode = response.RoutingInformation;
+                    bKD.SaveLabel(this.Package, response.LabelImage, LabelType.Zpl);
                     this.ApplyDomesticCharges(response, shipmentResults, packageResults);
                 }
             }
@@ -174,10 +174,10 @@ namespace bJQ
             if (properties.ApiPaymentAccounts == null || properties.ApiPaymentAccounts.Length == 0)
                 return "";
 
-            var rolesContainer = new bMb.bMa.RolesContainer();
+            var rolesContainer = new WeltaZo.Carriers.Pos.Api.Response.LoginResponse.RolesContainer();
             foreach (var accountInfo in properties.ApiPaymentAccounts)
             {
-                var role = new bMb.bMa.Role()
+                var role = new WeltaZo.Carriers.Pos.Api.Response.LoginResponse.Role()
                 {
                     RoleName = accountInfo.Role,
                     CRID = accountInfo.CRID,
@@ -193,16 +193,16 @@ namespace bJQ
                     role.ManifestMID = accountInfo.ManifestMID;
                 rolesContainer.Roles.Add(role);
             }
-            return App.Shipping.Support.JsonHelper.Serialize<bMb.bMa.RolesContainer>(rolesContainer);
+            return App.Shipping.Support.JsonHelper.Serialize<WeltaZo.Carriers.Pos.Api.Response.LoginResponse.RolesContainer>(rolesContainer);
         }
 
-        private bMb.bMi.RootObject BuildDomesticLabelRequest(
+        private WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.RootObject BuildDomesticLabelRequest(
             PosAccountProperties properties)
         {
-            string toAddress = byk.byj.byF(this.service.ServiceCode, false);
-            bMb.bMi.RootObject rootObject = new bMb.bMi.RootObject()
+            string toAddress = PosPackageClassifier.GetMailClass(this.service.ServiceCode, false);
+            WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.RootObject rootObject = new WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.RootObject()
             {
-                ImageInfo = new bMb.bMi.ImageInfo()
+                ImageInfo = new WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.ImageInfo()
                 {
                     ImageType = "ZPL203DPI",
                     LabelType = "4X6LABEL",
@@ -212,13 +212,13 @@ namespace bJQ
                 },
                 ToAddress = this.BuildToAddress(),
                 FromAddress = this.BuildFromAddress(),
-                SenderAddress = new bMb.bMi.SenderAddress()
+                SenderAddress = new WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.SenderAddress()
                 {
                     StreetAddress = this.site.SiteAddress.AddressLine1,
                     SecondaryAddress = this.site.SiteAddress.AddressLine2,
                     City = this.site.SiteAddress.City,
                     State = this.site.SiteAddress.State,
-                    ZIPCode = new at.pU(this.site.SiteAddress.PostalCode).pX,
+                    ZIPCode = new at.PostalCodeParser(this.site.SiteAddress.PostalCode).Zip5,
                     FirstName = this.GetFirstName(this.site.SiteAddress.ContactName),
                     LastName = this.GetLastName(this.site.SiteAddress.ContactName),
                     Firm = this.site.SiteAddress.CompanyName,
@@ -228,37 +228,37 @@ namespace bJQ
                 },
                 ReturnAddress = this.BuildReturnAddress()
             };
-            bMb.bMi.RootObject labelRequest = rootObject;
-            bMb.bMi.PackageDescription description = new bMb.bMi.PackageDescription();
+            WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.RootObject labelRequest = rootObject;
+            WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.PackageDescription description = new WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.PackageDescription();
             description.Weight = this.packageWeight.ShipWeight;
             description.WeightUOM = "lb";
             description.DimensionsUOM = "in";
-            description.Length = this.gE.Length;
-            description.Width = this.gE.Width;
-            description.Height = this.gE.Height;
+            description.Length = this.Package.Length;
+            description.Width = this.Package.Width;
+            description.Height = this.Package.Height;
             description.MailClass = toAddress;
-            description.RateIndicator = this.labelRules.bJU(toAddress, this.service.Abbreviation, this.gE.Length, this.gE.Width, this.gE.Height);
+            description.RateIndicator = this.labelRules.GetRateIndicator(toAddress, this.service.Abbreviation, this.Package.Length, this.Package.Width, this.Package.Height);
             description.ProcessingCategory = this.GetProcessingCategory();
             description.DestinationEntryFacilityType = "NONE";
-            description.MailingDate = this.gE.ShipDateTime.Date.ToString("yyyy-MM-dd");
+            description.MailingDate = this.Package.ShipDateTime.Date.ToString("yyyy-MM-dd");
             description.CustomerReference = this.BuildDomesticCustomerReferences(properties);
             labelRequest.PackageDescription = description;
             // Extra services and options are set after PackageDescription is assigned, because
             // they are written through the root object's description.
-            rootObject.PackageDescription.ExtraServices = this.labelRules.bJT(this.service.Abbreviation, this.service.ServiceCode, this.specialServices, false);
+            rootObject.PackageDescription.ExtraServices = this.labelRules.GetExtraServices(this.service.Abbreviation, this.service.ServiceCode, this.specialServices, false);
             rootObject.PackageDescription.PackageOptions = this.BuildPackageOptions();
             return labelRequest;
         }
 
-        private bMb.bMi.RootObject BuildReturnLabelRequest(
+        private WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.RootObject BuildReturnLabelRequest(
             PosAccountProperties properties)
         {
             // Return labels always use this mail class, whatever the service's mail-class field
             // holds.
             string toAddress = "USPS_GROUND_ADVANTAGE_RETURN_SERVICE";
-            bMb.bMi.RootObject rootObject = new bMb.bMi.RootObject()
+            WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.RootObject rootObject = new WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.RootObject()
             {
-                ImageInfo = new bMb.bMi.ImageInfo()
+                ImageInfo = new WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.ImageInfo()
                 {
                     ImageType = "ZPL203DPI",
                     LabelType = "4X6LABEL",
@@ -269,58 +269,58 @@ namespace bJQ
                 FromAddress = this.BuildReturnFromAddress(),
                 ToAddress = this.BuildReturnToAddress()
             };
-            bMb.bMi.RootObject labelRequest = rootObject;
-            bMb.bMi.PackageDescription description = new bMb.bMi.PackageDescription();
+            WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.RootObject labelRequest = rootObject;
+            WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.PackageDescription description = new WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.PackageDescription();
             description.Weight = this.packageWeight.ShipWeight;
             description.WeightUOM = "lb";
             description.DimensionsUOM = "in";
-            description.Length = this.gE.Length;
-            description.Width = this.gE.Width;
-            description.Height = this.gE.Height;
+            description.Length = this.Package.Length;
+            description.Width = this.Package.Width;
+            description.Height = this.Package.Height;
             description.MailClass = toAddress;
-            description.RateIndicator = this.labelRules.bJU(toAddress, this.service.Abbreviation, this.gE.Length, this.gE.Width, this.gE.Height);
+            description.RateIndicator = this.labelRules.GetRateIndicator(toAddress, this.service.Abbreviation, this.Package.Length, this.Package.Width, this.Package.Height);
             description.ProcessingCategory = this.GetProcessingCategory();
             description.DestinationEntryFacilityType = "NONE";
-            description.MailingDate = this.gE.ShipDateTime.Date.ToString("yyyy-MM-dd");
+            description.MailingDate = this.Package.ShipDateTime.Date.ToString("yyyy-MM-dd");
             description.CustomerReference = this.BuildDomesticCustomerReferences(properties);
             labelRequest.PackageDescription = description;
-            rootObject.PackageDescription.ExtraServices = this.labelRules.bJT(this.service.Abbreviation, this.service.ServiceCode, this.specialServices, false);
+            rootObject.PackageDescription.ExtraServices = this.labelRules.GetExtraServices(this.service.Abbreviation, this.service.ServiceCode, this.specialServices, false);
             rootObject.PackageDescription.PackageOptions = this.BuildPackageOptions();
             return labelRequest;
         }
 
-        private bMb.bMl.RootObject BuildInternationalLabelRequest()
+        private LabelRequests.InternationalLabelRequest.RootObject BuildInternationalLabelRequest()
         {
-            string toAddress = byk.byj.byF(this.service.ServiceCode, true);
-            at.jt country = rN.tU.tV(this.gC.ShipmentInfo.ShipToAddress.CountryName);
-            bMb.bMl.RootObject rootObject = new bMb.bMl.RootObject()
+            string toAddress = PosPackageClassifier.GetMailClass(this.service.ServiceCode, true);
+            WeltaZo.Integration.DataObjects.Rating.Country country = rN.CountryLookup.FindCountry(this.Shipment.ShipmentInfo.ShipToAddress.CountryName);
+            LabelRequests.InternationalLabelRequest.RootObject rootObject = new LabelRequests.InternationalLabelRequest.RootObject()
             {
-                ImageInfo = new bMb.bMl.ImageInfo()
+                ImageInfo = new LabelRequests.InternationalLabelRequest.ImageInfo()
                 {
                     ImageType = "PDF",
                     LabelType = "4X6LABEL",
                     HoldForManifest = false
                 },
-                ToAddress = new bMb.bMl.IntToAddress()
+                ToAddress = new LabelRequests.InternationalLabelRequest.IntToAddress()
                 {
-                    StreetAddress = this.gC.ShipmentInfo.ShipToAddress.AddressLine1,
-                    SecondaryAddress = this.gC.ShipmentInfo.ShipToAddress.AddressLine2,
-                    City = this.gC.ShipmentInfo.ShipToAddress.City,
-                    PostalCode = this.gC.ShipmentInfo.ShipToAddress.PostalCode,
-                    Country = country.cq,
-                    CountryISOAlpha2Code = country.jA,
-                    Firm = this.gC.ShipmentInfo.ShipToAddress.CompanyName,
-                    FirstName = this.GetFirstName(this.gC.ShipmentInfo.ShipToAddress.ContactName),
-                    LastName = this.GetLastName(this.gC.ShipmentInfo.ShipToAddress.ContactName),
-                    Phone = this.FormatInternationalPhone(this.gC.ShipmentInfo.ShipToAddress.PhoneNumber)
+                    StreetAddress = this.Shipment.ShipmentInfo.ShipToAddress.AddressLine1,
+                    SecondaryAddress = this.Shipment.ShipmentInfo.ShipToAddress.AddressLine2,
+                    City = this.Shipment.ShipmentInfo.ShipToAddress.City,
+                    PostalCode = this.Shipment.ShipmentInfo.ShipToAddress.PostalCode,
+                    Country = country.CountryName,
+                    CountryISOAlpha2Code = country.IsoAlpha2,
+                    Firm = this.Shipment.ShipmentInfo.ShipToAddress.CompanyName,
+                    FirstName = this.GetFirstName(this.Shipment.ShipmentInfo.ShipToAddress.ContactName),
+                    LastName = this.GetLastName(this.Shipment.ShipmentInfo.ShipToAddress.ContactName),
+                    Phone = this.FormatInternationalPhone(this.Shipment.ShipmentInfo.ShipToAddress.PhoneNumber)
                 },
-                SenderAddress = new bMb.bMl.SenderAddress()
+                SenderAddress = new LabelRequests.InternationalLabelRequest.SenderAddress()
                 {
                     StreetAddress = this.site.SiteAddress.AddressLine1,
                     SecondaryAddress = this.site.SiteAddress.AddressLine2,
                     City = this.site.SiteAddress.City,
                     State = this.site.SiteAddress.State,
-                    ZIPCode = new at.pU(this.site.SiteAddress.PostalCode).pX,
+                    ZIPCode = new at.PostalCodeParser(this.site.SiteAddress.PostalCode).Zip5,
                     FirstName = this.GetFirstName(this.site.SiteAddress.ContactName),
                     LastName = this.GetLastName(this.site.SiteAddress.ContactName),
                     Firm = this.site.SiteAddress.CompanyName,
@@ -328,19 +328,19 @@ namespace bJQ
                     IgnoreBadAddress = Convert.ToBoolean(this.accountProperties.IgnoreBadAddress)
                 }
             };
-            bMb.bMl.RootObject labelRequest = rootObject;
-            bMb.bMl.PackageDescription description = new bMb.bMl.PackageDescription();
+            LabelRequests.InternationalLabelRequest.RootObject labelRequest = rootObject;
+            LabelRequests.InternationalLabelRequest.PackageDescription description = new LabelRequests.InternationalLabelRequest.PackageDescription();
             description.Weight = this.packageWeight.ShipWeight;
             description.WeightUOM = "lb";
             description.DimensionsUOM = "in";
-            description.Length = this.gE.Length;
-            description.Width = this.gE.Width;
-            description.Height = this.gE.Height;
+            description.Length = this.Package.Length;
+            description.Width = this.Package.Width;
+            description.Height = this.Package.Height;
             description.MailClass = toAddress;
-            description.RateIndicator = this.labelRules.bJU(toAddress, this.service.Abbreviation, this.gE.Length, this.gE.Width, this.gE.Height);
+            description.RateIndicator = this.labelRules.GetRateIndicator(toAddress, this.service.Abbreviation, this.Package.Length, this.Package.Width, this.Package.Height);
             description.ProcessingCategory = this.GetProcessingCategory();
             description.DestinationEntryFacilityType = this.accountProperties.DestinationEntryFacilityType.ToString();
-            description.MailingDate = this.gE.ShipDateTime.Date.ToString("yyyy-MM-dd");
+            description.MailingDate = this.Package.ShipDateTime.Date.ToString("yyyy-MM-dd");
             description.CustomerReference = this.BuildInternationalCustomerReferences(this.accountProperties);
             labelRequest.PackageDescription = description;
             // With no entry ZIP configured, the from-address is the site address. Otherwise it is
@@ -348,13 +348,13 @@ namespace bJQ
             // from the site.
             if (string.IsNullOrEmpty(this.accountProperties.EntryZip))
             {
-                labelRequest.FromAddress = new bMb.bMl.Address()
+                labelRequest.FromAddress = new LabelRequests.InternationalLabelRequest.Address()
                 {
                     StreetAddress = this.site.SiteAddress.AddressLine1,
                     SecondaryAddress = this.site.SiteAddress.AddressLine2,
                     City = this.site.SiteAddress.City,
                     State = this.site.SiteAddress.State,
-                    ZIPCode = new at.pU(this.site.SiteAddress.PostalCode).pX,
+                    ZIPCode = new at.PostalCodeParser(this.site.SiteAddress.PostalCode).Zip5,
                     FirstName = this.GetFirstName(this.site.SiteAddress.ContactName),
                     LastName = this.GetLastName(this.site.SiteAddress.ContactName),
                     Firm = this.site.SiteAddress.CompanyName,
@@ -364,12 +364,12 @@ namespace bJQ
             }
             else
             {
-                labelRequest.FromAddress = new bMb.bMl.Address()
+                labelRequest.FromAddress = new LabelRequests.InternationalLabelRequest.Address()
                 {
                     StreetAddress = this.accountProperties.EntryAddress,
                     City = this.accountProperties.EntryCity,
                     State = this.accountProperties.EntryState,
-                    ZIPCode = new at.pU(this.accountProperties.EntryZip).pX,
+                    ZIPCode = new at.PostalCodeParser(this.accountProperties.EntryZip).Zip5,
                     FirstName = this.GetFirstName(this.accountProperties.EntryContactName),
                     LastName = this.GetLastName(this.accountProperties.EntryContactName),
                     Firm = this.accountProperties.EntryCompanyName,
@@ -380,103 +380,103 @@ namespace bJQ
             return labelRequest;
         }
 
-        private bMb.bMi.Address BuildReturnToAddress()
+        private WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.Address BuildReturnToAddress()
         {
-            new bMb.bMi.Address();
-            at.pU zip = new at.pU(this.gC.ShipmentInfo.ShipFromAddress.PostalCode);
-            bMb.bMi.Address address = new bMb.bMi.Address()
+            new WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.Address();
+            at.PostalCodeParser zip = new at.PostalCodeParser(this.Shipment.ShipmentInfo.ShipFromAddress.PostalCode);
+            WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.Address address = new WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.Address()
             {
-                StreetAddress = this.gC.ShipmentInfo.ShipFromAddress.AddressLine1,
-                SecondaryAddress = this.gC.ShipmentInfo.ShipFromAddress.AddressLine2,
-                City = this.gC.ShipmentInfo.ShipFromAddress.City,
-                State = this.gC.ShipmentInfo.ShipFromAddress.State,
-                ZIPCode = zip.pX,
-                FirstName = this.GetFirstName(this.gC.ShipmentInfo.ShipFromAddress.ContactName),
-                LastName = this.GetLastName(this.gC.ShipmentInfo.ShipFromAddress.ContactName),
-                Firm = this.gC.ShipmentInfo.ShipFromAddress.CompanyName,
-                Phone = this.FormatPhone(this.gC.ShipmentInfo.ShipFromAddress.PhoneNumber),
-                Email = this.FormatEmail(this.gC.ShipmentInfo.ShipFromAddress.EmailAddress),
+                StreetAddress = this.Shipment.ShipmentInfo.ShipFromAddress.AddressLine1,
+                SecondaryAddress = this.Shipment.ShipmentInfo.ShipFromAddress.AddressLine2,
+                City = this.Shipment.ShipmentInfo.ShipFromAddress.City,
+                State = this.Shipment.ShipmentInfo.ShipFromAddress.State,
+                ZIPCode = zip.Zip5,
+                FirstName = this.GetFirstName(this.Shipment.ShipmentInfo.ShipFromAddress.ContactName),
+                LastName = this.GetLastName(this.Shipment.ShipmentInfo.ShipFromAddress.ContactName),
+                Firm = this.Shipment.ShipmentInfo.ShipFromAddress.CompanyName,
+                Phone = this.FormatPhone(this.Shipment.ShipmentInfo.ShipFromAddress.PhoneNumber),
+                Email = this.FormatEmail(this.Shipment.ShipmentInfo.ShipFromAddress.EmailAddress),
                 IgnoreBadAddress = Convert.ToBoolean(this.accountProperties.IgnoreBadAddress)
             };
-            bMb.bMi.Address toAdr = address;
+            WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.Address toAdr = address;
             int result;
             // A ZIP+4 suffix is used only when it parses as an int; an empty or non-numeric suffix
             // is sent as "0000". For example, suffix "12AB" becomes "0000" and "6789" is kept.
-            bool hasZipPlus4 = !string.IsNullOrEmpty(zip.pZ) && int.TryParse(zip.pZ, out result)
+            bool hasZipPlus4 = !string.IsNullOrEmpty(zip.Plus4) && int.TryParse(zip.Plus4, out result)
                 ;
-            toAdr.ZIPPlus4 = hasZipPlus4 ? zip.pZ : "0000";
+            toAdr.ZIPPlus4 = hasZipPlus4 ? zip.Plus4 : "0000";
             return toAdr;
         }
 
-        private bMb.bMi.Address BuildReturnFromAddress()
+        private WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.Address BuildReturnFromAddress()
         {
-            new bMb.bMi.Address();
-            at.pU zip = new at.pU(this.gC.ShipmentInfo.ShipToAddress.PostalCode);
-            bMb.bMi.Address address = new bMb.bMi.Address()
+            new WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.Address();
+            at.PostalCodeParser zip = new at.PostalCodeParser(this.Shipment.ShipmentInfo.ShipToAddress.PostalCode);
+            WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.Address address = new WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.Address()
             {
-                StreetAddress = this.gC.ShipmentInfo.ShipToAddress.AddressLine1,
-                SecondaryAddress = this.gC.ShipmentInfo.ShipToAddress.AddressLine2,
-                City = this.gC.ShipmentInfo.ShipToAddress.City,
-                State = this.gC.ShipmentInfo.ShipToAddress.State,
-                ZIPCode = zip.pX,
-                FirstName = this.GetFirstName(this.gC.ShipmentInfo.ShipToAddress.ContactName),
-                LastName = this.GetLastName(this.gC.ShipmentInfo.ShipToAddress.ContactName),
-                Firm = this.gC.ShipmentInfo.ShipToAddress.CompanyName,
-                Phone = this.FormatPhone(this.gC.ShipmentInfo.ShipToAddress.PhoneNumber),
-                Email = this.FormatEmail(this.gC.ShipmentInfo.ShipToAddress.EmailAddress),
+                StreetAddress = this.Shipment.ShipmentInfo.ShipToAddress.AddressLine1,
+                SecondaryAddress = this.Shipment.ShipmentInfo.ShipToAddress.AddressLine2,
+                City = this.Shipment.ShipmentInfo.ShipToAddress.City,
+                State = this.Shipment.ShipmentInfo.ShipToAddress.State,
+                ZIPCode = zip.Zip5,
+                FirstName = this.GetFirstName(this.Shipment.ShipmentInfo.ShipToAddress.ContactName),
+                LastName = this.GetLastName(this.Shipment.ShipmentInfo.ShipToAddress.ContactName),
+                Firm = this.Shipment.ShipmentInfo.ShipToAddress.CompanyName,
+                Phone = this.FormatPhone(this.Shipment.ShipmentInfo.ShipToAddress.PhoneNumber),
+                Email = this.FormatEmail(this.Shipment.ShipmentInfo.ShipToAddress.EmailAddress),
                 IgnoreBadAddress = Convert.ToBoolean(this.accountProperties.IgnoreBadAddress)
             };
-            bMb.bMi.Address toAdr = address;
+            WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.Address toAdr = address;
             int result;
-            bool hasZipPlus4 = !string.IsNullOrEmpty(zip.pZ) && int.TryParse(zip.pZ, out result)
+            bool hasZipPlus4 = !string.IsNullOrEmpty(zip.Plus4) && int.TryParse(zip.Plus4, out result)
                 ;
-            toAdr.ZIPPlus4 = hasZipPlus4 ? zip.pZ : "0000";
+            toAdr.ZIPPlus4 = hasZipPlus4 ? zip.Plus4 : "0000";
             return toAdr;
         }
 
-        private bMb.bMi.Address BuildToAddress()
+        private WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.Address BuildToAddress()
         {
-            new bMb.bMi.Address();
-            at.pU zip = new at.pU(this.gC.ShipmentInfo.ShipToAddress.PostalCode);
-            bMb.bMi.Address address = new bMb.bMi.Address()
+            new WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.Address();
+            at.PostalCodeParser zip = new at.PostalCodeParser(this.Shipment.ShipmentInfo.ShipToAddress.PostalCode);
+            WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.Address address = new WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.Address()
             {
-                StreetAddress = this.gC.ShipmentInfo.ShipToAddress.AddressLine1,
-                SecondaryAddress = this.gC.ShipmentInfo.ShipToAddress.AddressLine2,
-                City = this.gC.ShipmentInfo.ShipToAddress.City,
-                State = this.gC.ShipmentInfo.ShipToAddress.State,
-                ZIPCode = zip.pX,
-                FirstName = this.GetFirstName(this.gC.ShipmentInfo.ShipToAddress.ContactName),
-                LastName = this.GetLastName(this.gC.ShipmentInfo.ShipToAddress.ContactName),
-                Firm = this.gC.ShipmentInfo.ShipToAddress.CompanyName,
-                Phone = this.FormatPhone(this.gC.ShipmentInfo.ShipToAddress.PhoneNumber),
-                Email = this.FormatEmail(this.gC.ShipmentInfo.ShipToAddress.EmailAddress),
+                StreetAddress = this.Shipment.ShipmentInfo.ShipToAddress.AddressLine1,
+                SecondaryAddress = this.Shipment.ShipmentInfo.ShipToAddress.AddressLine2,
+                City = this.Shipment.ShipmentInfo.ShipToAddress.City,
+                State = this.Shipment.ShipmentInfo.ShipToAddress.State,
+                ZIPCode = zip.Zip5,
+                FirstName = this.GetFirstName(this.Shipment.ShipmentInfo.ShipToAddress.ContactName),
+                LastName = this.GetLastName(this.Shipment.ShipmentInfo.ShipToAddress.ContactName),
+                Firm = this.Shipment.ShipmentInfo.ShipToAddress.CompanyName,
+                Phone = this.FormatPhone(this.Shipment.ShipmentInfo.ShipToAddress.PhoneNumber),
+                Email = this.FormatEmail(this.Shipment.ShipmentInfo.ShipToAddress.EmailAddress),
                 IgnoreBadAddress = Convert.ToBoolean(this.accountProperties.IgnoreBadAddress)
             };
-            bMb.bMi.Address toAdr = address;
+            WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.Address toAdr = address;
             int result;
-            bool hasZipPlus4 = !string.IsNullOrEmpty(zip.pZ) && int.TryParse(zip.pZ, out result)
+            bool hasZipPlus4 = !string.IsNullOrEmpty(zip.Plus4) && int.TryParse(zip.Plus4, out result)
                 ;
-            toAdr.ZIPPlus4 = hasZipPlus4 ? zip.pZ : "0000";
+            toAdr.ZIPPlus4 = hasZipPlus4 ? zip.Plus4 : "0000";
             return toAdr;
         }
 
-        private bMb.bMi.Address BuildFromAddress()
+        private WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.Address BuildFromAddress()
         {
-            bMb.bMi.Address address = new bMb.bMi.Address();
+            WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.Address address = new WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.Address();
 
             // Same choice as for the international from-address: an entry ZIP switches the sender
             // to the account's entry facility, but the phone and email still come from the site
             // address.
             if (string.IsNullOrEmpty(this.accountProperties.EntryZip))
             {
-                at.pU zip = new at.pU(this.site.SiteAddress.PostalCode);
-                address = new bMb.bMi.Address()
+                at.PostalCodeParser zip = new at.PostalCodeParser(this.site.SiteAddress.PostalCode);
+                address = new WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.Address()
                 {
                     StreetAddress = this.site.SiteAddress.AddressLine1,
                     SecondaryAddress = this.site.SiteAddress.AddressLine2,
                     City = this.site.SiteAddress.City,
                     State = this.site.SiteAddress.State,
-                    ZIPCode = zip.pX,
+                    ZIPCode = zip.Zip5,
                     FirstName = this.GetFirstName(this.site.SiteAddress.ContactName),
                     LastName = this.GetLastName(this.site.SiteAddress.ContactName),
                     Firm = this.site.SiteAddress.CompanyName,
@@ -485,19 +485,19 @@ namespace bJQ
                     IgnoreBadAddress = Convert.ToBoolean(this.accountProperties.IgnoreBadAddress)
                 };
                 int result;
-                bool hasZipPlus4 = !string.IsNullOrEmpty(zip.pZ) && int.TryParse(zip.pZ, out result)
+                bool hasZipPlus4 = !string.IsNullOrEmpty(zip.Plus4) && int.TryParse(zip.Plus4, out result)
                     ;
-                address.ZIPPlus4 = hasZipPlus4 ? zip.pZ : "0000";
+                address.ZIPPlus4 = hasZipPlus4 ? zip.Plus4 : "0000";
             }
             else
             {
-                at.pU zip = new at.pU(this.accountProperties.EntryZip);
-                address = new bMb.bMi.Address()
+                at.PostalCodeParser zip = new at.PostalCodeParser(this.accountProperties.EntryZip);
+                address = new WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.Address()
                 {
                     StreetAddress = this.accountProperties.EntryAddress,
                     City = this.accountProperties.EntryCity,
                     State = this.accountProperties.EntryState,
-                    ZIPCode = zip.pX,
+                    ZIPCode = zip.Zip5,
                     FirstName = this.GetFirstName(this.accountProperties.EntryContactName),
                     LastName = this.GetLastName(this.accountProperties.EntryContactName),
                     Firm = this.accountProperties.EntryCompanyName,
@@ -506,26 +506,26 @@ namespace bJQ
                     IgnoreBadAddress = Convert.ToBoolean(this.accountProperties.IgnoreBadAddress)
                 };
                 int result;
-                bool hasZipPlus4 = !string.IsNullOrEmpty(zip.pZ) && int.TryParse(zip.pZ, out result)
+                bool hasZipPlus4 = !string.IsNullOrEmpty(zip.Plus4) && int.TryParse(zip.Plus4, out result)
                     ;
-                address.ZIPPlus4 = hasZipPlus4 ? zip.pZ : "0000";
+                address.ZIPPlus4 = hasZipPlus4 ? zip.Plus4 : "0000";
             }
             return address;
         }
 
-        private bMb.bMi.Address BuildReturnAddress()
+        private WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.Address BuildReturnAddress()
         {
-            bMb.bMi.Address address = new bMb.bMi.Address();
+            WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.Address address = new WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.Address();
 
             // Uses the first reference address marked ReturnTo. If there are none, the ship-from
             // address is the return address.
             WeltaZo.Integration.DataObjects.Shipping.Address returnTo = (WeltaZo.Integration.DataObjects.Shipping.Address)null;
-            if (this.gC.ShipmentInfo.ReferenceAddresses != null)
-                returnTo = ((IEnumerable<WeltaZo.Integration.DataObjects.Shipping.Address>)this.gC.ShipmentInfo.ReferenceAddresses).FirstOrDefault<WeltaZo.Integration.DataObjects.Shipping.Address>((Func<WeltaZo.Integration.DataObjects.Shipping.Address, bool>)(x => x.AddressType == AddressType.ReturnTo));
+            if (this.Shipment.ShipmentInfo.ReferenceAddresses != null)
+                returnTo = ((IEnumerable<WeltaZo.Integration.DataObjects.Shipping.Address>)this.Shipment.ShipmentInfo.ReferenceAddresses).FirstOrDefault<WeltaZo.Integration.DataObjects.Shipping.Address>((Func<WeltaZo.Integration.DataObjects.Shipping.Address, bool>)(x => x.AddressType == AddressType.ReturnTo));
             if (returnTo != null)
             {
-                at.pU zip = new at.pU(returnTo.PostalCode);
-                address = new bMb.bMi.Address()
+                at.PostalCodeParser zip = new at.PostalCodeParser(returnTo.PostalCode);
+                address = new WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.Address()
                 {
                     FirstName = this.GetFirstName(returnTo.ContactName),
                     LastName = this.GetLastName(returnTo.ContactName),
@@ -534,44 +534,44 @@ namespace bJQ
                     SecondaryAddress = returnTo.AddressLine2,
                     City = returnTo.City,
                     State = returnTo.State,
-                    ZIPCode = zip.pX,
+                    ZIPCode = zip.Zip5,
                     Phone = this.FormatPhone(returnTo.PhoneNumber),
                     Email = this.FormatEmail(returnTo.EmailAddress),
                     IgnoreBadAddress = Convert.ToBoolean(this.accountProperties.IgnoreBadAddress)
                 };
                 int result;
-                bool hasZipPlus4 = !string.IsNullOrEmpty(zip.pZ) && int.TryParse(zip.pZ, out result)
+                bool hasZipPlus4 = !string.IsNullOrEmpty(zip.Plus4) && int.TryParse(zip.Plus4, out result)
                     ;
-                address.ZIPPlus4 = hasZipPlus4 ? zip.pZ : "0000";
+                address.ZIPPlus4 = hasZipPlus4 ? zip.Plus4 : "0000";
             }
             else
             {
-                at.pU zip = new at.pU(this.gC.ShipmentInfo.ShipFromAddress.PostalCode);
-                address = new bMb.bMi.Address()
+                at.PostalCodeParser zip = new at.PostalCodeParser(this.Shipment.ShipmentInfo.ShipFromAddress.PostalCode);
+                address = new WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.Address()
                 {
-                    StreetAddress = this.gC.ShipmentInfo.ShipFromAddress.AddressLine1,
-                    SecondaryAddress = this.gC.ShipmentInfo.ShipFromAddress.AddressLine2,
-                    City = this.gC.ShipmentInfo.ShipFromAddress.City,
-                    State = this.gC.ShipmentInfo.ShipFromAddress.State,
-                    ZIPCode = zip.pX,
-                    FirstName = this.GetFirstName(this.gC.ShipmentInfo.ShipFromAddress.ContactName),
-                    LastName = this.GetLastName(this.gC.ShipmentInfo.ShipFromAddress.ContactName),
-                    Firm = this.gC.ShipmentInfo.ShipFromAddress.CompanyName,
-                    Phone = this.FormatPhone(this.gC.ShipmentInfo.ShipFromAddress.PhoneNumber),
-                    Email = this.FormatEmail(this.gC.ShipmentInfo.ShipFromAddress.EmailAddress),
+                    StreetAddress = this.Shipment.ShipmentInfo.ShipFromAddress.AddressLine1,
+                    SecondaryAddress = this.Shipment.ShipmentInfo.ShipFromAddress.AddressLine2,
+                    City = this.Shipment.ShipmentInfo.ShipFromAddress.City,
+                    State = this.Shipment.ShipmentInfo.ShipFromAddress.State,
+                    ZIPCode = zip.Zip5,
+                    FirstName = this.GetFirstName(this.Shipment.ShipmentInfo.ShipFromAddress.ContactName),
+                    LastName = this.GetLastName(this.Shipment.ShipmentInfo.ShipFromAddress.ContactName),
+                    Firm = this.Shipment.ShipmentInfo.ShipFromAddress.CompanyName,
+                    Phone = this.FormatPhone(this.Shipment.ShipmentInfo.ShipFromAddress.PhoneNumber),
+                    Email = this.FormatEmail(this.Shipment.ShipmentInfo.ShipFromAddress.EmailAddress),
                     IgnoreBadAddress = Convert.ToBoolean(this.accountProperties.IgnoreBadAddress)
                 };
                 int result;
-                bool hasZipPlus4 = !string.IsNullOrEmpty(zip.pZ) && int.TryParse(zip.pZ, out result)
+                bool hasZipPlus4 = !string.IsNullOrEmpty(zip.Plus4) && int.TryParse(zip.Plus4, out result)
                     ;
-                address.ZIPPlus4 = hasZipPlus4 ? zip.pZ : "0000";
+                address.ZIPPlus4 = hasZipPlus4 ? zip.Plus4 : "0000";
             }
             return address;
         }
 
-        private bMb.bMi.PackageOptions BuildPackageOptions()
+        private WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.PackageOptions BuildPackageOptions()
         {
-            bMb.bMi.PackageOptions packageOptions = new bMb.bMi.PackageOptions();
+            WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.PackageOptions packageOptions = new WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.PackageOptions();
             // The insurance amount is sent as the package value only when insurance is among the
             // requested special services.
             App.Shipping.Support.ReferenceValue insurance = this.specialServices.FindByName("Insurance");
@@ -626,7 +626,7 @@ namespace bJQ
             // Returns true only when the state passes the check above and is neither PR nor VI;
             // both comparisons ignore case. A state that fails the check never gets a domestic
             // customs form.
-            if (RatingLookups.CountryLookup.dxw.dHF.dHL(state))
+            if (RatingLookups.CountryLookup.RegionCodes.UsStateCodes.IsMilitaryOrTerritory(state))
             {
                 if (state.Equals("PR", StringComparison.InvariantCultureIgnoreCase))
                     return false;
@@ -635,10 +635,10 @@ namespace bJQ
             return false;
         }
 
-        private bMb.bMi.CustomsFormDomestic BuildDomesticCustomsForm(
+        private WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.CustomsFormDomestic BuildDomesticCustomsForm(
             ShipmentExport export)
         {
-            bMb.bMi.CustomsFormDomestic customsFormDomestic = new bMb.bMi.CustomsFormDomestic();
+            WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.CustomsFormDomestic customsFormDomestic = new WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.CustomsFormDomestic();
             customsFormDomestic.CustomsContentType = this.GetCustomsContentType(export.ReasonForExport, export.DescriptionOfGoods);
             // The comment uses the description of goods when present, else the reason for export,
             // cut to 25 characters.
@@ -654,7 +654,7 @@ namespace bJQ
             // object, unlike the international path, which returns no reference when it is missing
             // or blank.
             customsFormDomestic.ExportersReference = App.Shipping.Support.ShipmentHelpers.fc(export.ExporterIdentificationNumber.Number, 40);
-            customsFormDomestic.Contents = this.BuildCustomsContents(this.gE.PackageCommodityList);
+            customsFormDomestic.Contents = this.BuildCustomsContents(this.Package.PackageCommodityList);
             return customsFormDomestic;
         }
 
@@ -673,17 +673,17 @@ namespace bJQ
             customsFormInternational.CertificateNumber = App.Shipping.Support.ShipmentHelpers.fc(this.GetCertificateNumber(export), 12);
             // The exporter reference is left out for first-class package international; every
             // other mail class sends it when an exporter number exists.
-            if (byk.byj.byF(this.service.ServiceCode, true) != "FIRST-CLASS_PACKAGE_INTERNATIONAL_SERVICE")
+            if (PosPackageClassifier.GetMailClass(this.service.ServiceCode, true) != "FIRST-CLASS_PACKAGE_INTERNATIONAL_SERVICE")
                 customsFormInternational.ExportersReference = this.BuildExportersReference(export);
-            customsFormInternational.Contents = this.BuildCustomsContents(this.gE.PackageCommodityList);
+            customsFormInternational.Contents = this.BuildCustomsContents(this.Package.PackageCommodityList);
             return customsFormInternational;
         }
 
-        private bMb.bMl.ImporterExporterReference BuildExportersReference(ShipmentExport export)
+        private LabelRequests.InternationalLabelRequest.ImporterExporterReference BuildExportersReference(ShipmentExport export)
         {
             if (export.ExporterIdentificationNumber == null || string.IsNullOrWhiteSpace(export.ExporterIdentificationNumber.Number))
-                return (bMb.bMl.ImporterExporterReference)null;
-            bMb.bMl.ImporterExporterReference exporterReference = new bMb.bMl.ImporterExporterReference();
+                return (LabelRequests.InternationalLabelRequest.ImporterExporterReference)null;
+            LabelRequests.InternationalLabelRequest.ImporterExporterReference exporterReference = new LabelRequests.InternationalLabelRequest.ImporterExporterReference();
             // An identification type other than CNPJ, TaxCode or VAT leaves ReferenceType unset,
             // but the reference number is still sent.
             switch (export.ExporterIdentificationNumber.Type)
@@ -711,8 +711,8 @@ namespace bJQ
         {
             // Only the first commodity's license number is used. This indexes element 0, so it
             // needs at least one commodity in the list.
-            if (!string.IsNullOrEmpty(this.gE.PackageCommodityList[0].LicenseExportNumber))
-                return this.gE.PackageCommodityList[0].LicenseExportNumber;
+            if (!string.IsNullOrEmpty(this.Package.PackageCommodityList[0].LicenseExportNumber))
+                return this.Package.PackageCommodityList[0].LicenseExportNumber;
             return "ln";
         }
 
@@ -720,7 +720,7 @@ namespace bJQ
         {
             if (export.CommercialInvoice != null && !string.IsNullOrEmpty(export.CommercialInvoice.InvoiceNumber))
                 return export.CommercialInvoice.InvoiceNumber;
-            return this.gC.OrderNumber;
+            return this.Shipment.OrderNumber;
         }
 
         /// <summary>
@@ -771,7 +771,7 @@ namespace bJQ
             {
                 CustomsFormContent customsFormContent = new CustomsFormContent()
                 {
-                    CountryofOrigin = commodity.CountryOfManufacture == "UNITED STATES" ? "US" : rN.tU.tV(this.gC.ShipmentInfo.ShipToAddress.CountryName).jA,
+                    CountryofOrigin = commodity.CountryOfManufacture == "UNITED STATES" ? "US" : rN.CountryLookup.FindCountry(this.Shipment.ShipmentInfo.ShipToAddress.CountryName).IsoAlpha2,
                     ItemDescription = App.Shipping.Support.ShipmentHelpers.fc(commodity.CommodityDesc, 30),
                     HSTariffNumber = App.Shipping.Support.ShipmentHelpers.fd(commodity.HarmonizedCode, 14),
                     ItemTotalWeight = commodity.CommodityWeight * commodity.CommodityQuantity,
@@ -845,25 +845,25 @@ namespace bJQ
             bool addToCurrentValue = false)
         {
             bool applied = false;
-            if (packageResults.iC != null)
+            if (packageResults.SpecialServiceCharges != null)
             {
                 // Only the first match is updated. When several entries share a prefix, the order
                 // of the list decides which one gets the charge.
-                WeltaZo.Integration.SpecialServiceCharge match = ((IEnumerable<WeltaZo.Integration.SpecialServiceCharge>)packageResults.iC).Where<WeltaZo.Integration.SpecialServiceCharge>((Func<WeltaZo.Integration.SpecialServiceCharge, bool>)(x => ssName.StartsWith(x.lk, StringComparison.InvariantCultureIgnoreCase))).FirstOrDefault<WeltaZo.Integration.SpecialServiceCharge>();
+                WeltaZo.Integration.SpecialServiceCharge match = ((IEnumerable<WeltaZo.Integration.SpecialServiceCharge>)packageResults.SpecialServiceCharges).Where<WeltaZo.Integration.SpecialServiceCharge>((Func<WeltaZo.Integration.SpecialServiceCharge, bool>)(x => ssName.StartsWith(x.SpecialServiceName, StringComparison.InvariantCultureIgnoreCase))).FirstOrDefault<WeltaZo.Integration.SpecialServiceCharge>();
                 if (match != null)
                 {
-                    match.mA = addToCurrentValue ? match.mA + price : price;
-                    match.mx = addToCurrentValue ? match.mx + price : price;
+                    match.NegCharge = addToCurrentValue ? match.NegCharge + price : price;
+                    match.PubCharge = addToCurrentValue ? match.PubCharge + price : price;
                     applied = true;
                 }
             }
-            if (shipmentResults.iC != null)
+            if (shipmentResults.SpecialServiceCharges != null)
             {
-                WeltaZo.Integration.SpecialServiceCharge match = ((IEnumerable<WeltaZo.Integration.SpecialServiceCharge>)shipmentResults.iC).Where<WeltaZo.Integration.SpecialServiceCharge>((Func<WeltaZo.Integration.SpecialServiceCharge, bool>)(x => ssName.StartsWith(x.lk, StringComparison.InvariantCultureIgnoreCase))).FirstOrDefault<WeltaZo.Integration.SpecialServiceCharge>();
+                WeltaZo.Integration.SpecialServiceCharge match = ((IEnumerable<WeltaZo.Integration.SpecialServiceCharge>)shipmentResults.SpecialServiceCharges).Where<WeltaZo.Integration.SpecialServiceCharge>((Func<WeltaZo.Integration.SpecialServiceCharge, bool>)(x => ssName.StartsWith(x.SpecialServiceName, StringComparison.InvariantCultureIgnoreCase))).FirstOrDefault<WeltaZo.Integration.SpecialServiceCharge>();
                 if (match != null)
                 {
-                    match.mA = addToCurrentValue ? match.mA + price : price;
-                    match.mx = addToCurrentValue ? match.mx + price : price;
+                    match.NegCharge = addToCurrentValue ? match.NegCharge + price : price;
+                    match.PubCharge = addToCurrentValue ? match.PubCharge + price : price;
                     applied = true;
                 }
             }
@@ -943,62 +943,62 @@ namespace bJQ
             }
         }
 
-        private List<bMb.bMi.CustomerReference> BuildDomesticCustomerReferences(
+        private List<WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.CustomerReference> BuildDomesticCustomerReferences(
             PosAccountProperties properties)
         {
-            List<bMb.bMi.CustomerReference> customerReferenceList = new List<bMb.bMi.CustomerReference>();
-            string reference1 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, properties.LabelRef1Field);
+            List<WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.CustomerReference> customerReferenceList = new List<WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.CustomerReference>();
+            string reference1 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.Shipment.ShipmentInfo, this.Package, properties.LabelRef1Field);
             if (!string.IsNullOrWhiteSpace(reference1))
-                customerReferenceList.Add(new bMb.bMi.CustomerReference()
+                customerReferenceList.Add(new WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.CustomerReference()
                 {
                     ReferenceNumber = reference1,
                     PrintReferenceNumber = true
                 });
-            string reference2 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, properties.LabelRef2Field);
+            string reference2 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.Shipment.ShipmentInfo, this.Package, properties.LabelRef2Field);
             if (!string.IsNullOrWhiteSpace(reference2))
-                customerReferenceList.Add(new bMb.bMi.CustomerReference()
+                customerReferenceList.Add(new WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.CustomerReference()
                 {
                     ReferenceNumber = reference2,
                     PrintReferenceNumber = true
                 });
-            string reference3 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, properties.LabelRef3Field);
+            string reference3 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.Shipment.ShipmentInfo, this.Package, properties.LabelRef3Field);
             if (!string.IsNullOrWhiteSpace(reference3))
-                customerReferenceList.Add(new bMb.bMi.CustomerReference()
+                customerReferenceList.Add(new WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.CustomerReference()
                 {
                     ReferenceNumber = reference3,
                     PrintReferenceNumber = true
                 });
-            return ((IEnumerable<bMb.bMi.CustomerReference>)((IEnumerable<bMb.bMi.CustomerReference>)customerReferenceList).Where<bMb.bMi.CustomerReference>((Func<bMb.bMi.CustomerReference, bool>)(x =>
+            return ((IEnumerable<WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.CustomerReference>)((IEnumerable<WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.CustomerReference>)customerReferenceList).Where<WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.CustomerReference>((Func<WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.CustomerReference, bool>)(x =>
             {
                 if (x != null)
                     return !string.IsNullOrWhiteSpace(x.ReferenceNumber);
                 return false;
-            }))).Take<bMb.bMi.CustomerReference>(2).ToList<bMb.bMi.CustomerReference>();
+            }))).Take<WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.CustomerReference>(2).ToList<WeltaZo.Carriers.Pos.IntegratorApis.RequestModels.RequestDomestic.CustomerReference>();
         }
 
         /// <summary>
         /// International references have no cap and no print flag, so all three non-empty reference
         /// fields are sent as they are.
         /// </summary>
-        private List<bMb.bMl.CustomerReference> BuildInternationalCustomerReferences(
+        private List<LabelRequests.InternationalLabelRequest.CustomerReference> BuildInternationalCustomerReferences(
             PosAccountProperties properties)
         {
-            List<bMb.bMl.CustomerReference> customerReferenceList = new List<bMb.bMl.CustomerReference>();
-            string reference1 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, properties.LabelRef1Field);
+            List<LabelRequests.InternationalLabelRequest.CustomerReference> customerReferenceList = new List<LabelRequests.InternationalLabelRequest.CustomerReference>();
+            string reference1 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.Shipment.ShipmentInfo, this.Package, properties.LabelRef1Field);
             if (!string.IsNullOrWhiteSpace(reference1))
-                customerReferenceList.Add(new bMb.bMl.CustomerReference()
+                customerReferenceList.Add(new LabelRequests.InternationalLabelRequest.CustomerReference()
                 {
                     ReferenceNumber = reference1
                 });
-            string reference2 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, properties.LabelRef2Field);
+            string reference2 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.Shipment.ShipmentInfo, this.Package, properties.LabelRef2Field);
             if (!string.IsNullOrWhiteSpace(reference2))
-                customerReferenceList.Add(new bMb.bMl.CustomerReference()
+                customerReferenceList.Add(new LabelRequests.InternationalLabelRequest.CustomerReference()
                 {
                     ReferenceNumber = reference2
                 });
-            string reference3 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, properties.LabelRef3Field);
+            string reference3 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.Shipment.ShipmentInfo, this.Package, properties.LabelRef3Field);
             if (!string.IsNullOrWhiteSpace(reference3))
-                customerReferenceList.Add(new bMb.bMl.CustomerReference()
+                customerReferenceList.Add(new LabelRequests.InternationalLabelRequest.CustomerReference()
                 {
                     ReferenceNumber = reference3
                 });
@@ -1065,7 +1065,7 @@ namespace bJQ
             using (zq.ShippingDocumentTBL archive = new zq.ShippingDocumentTBL())
             {
                 DateTime expirationDate = p.ShipDateTime.Date.AddDays(14.0);
-                archive.Bl(p.PackageIdentifier.SiteName, p.PackageIdentifier.OrderNumber, p.PackageIdentifier.ShipmentNumber, p.PackageIdentifier.PackageNumber, byteArray, labelType, expirationDate);
+                archive.SaveDocument(p.PackageIdentifier.SiteName, p.PackageIdentifier.OrderNumber, p.PackageIdentifier.ShipmentNumber, p.PackageIdentifier.PackageNumber, byteArray, labelType, expirationDate);
             }
         }
 
@@ -1076,7 +1076,7 @@ namespace bJQ
             // dimensions.
             if (((IEnumerable<App.Shipping.Support.ReferenceValue>)this.specialServices).Any<App.Shipping.Support.ReferenceValue>((Func<App.Shipping.Support.ReferenceValue, bool>)(x => string.Compare(x.ServiceName, "Non-Machinable", true) == 0)))
                 return "NON_MACHINABLE";
-            return this.labelRules.byE(this.service.Abbreviation, this.service.ServiceCode, this.gE.ActualWeight, this.gE.Length, this.gE.Width, this.gE.Height);
+            return this.labelRules.GetProcessingCategory(this.service.Abbreviation, this.service.ServiceCode, this.Package.ActualWeight, this.Package.Length, this.Package.Width, this.Package.Height);
         }
     }
 }

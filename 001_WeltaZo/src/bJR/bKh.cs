@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Net.Http;
 using System.Text;
-using bNA;
 using WeltaZo.Carriers.Pos.Api.RequestModels;
 using WeltaZo.Carriers.Pos.Api.ResponseModels;
 using WeltaZo.Integration.DataObjects.Management;
@@ -10,9 +9,7 @@ using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
 using Fz;
-using Nr;
 using byk;
-using LF;
 using rN;
 
 namespace bJR
@@ -22,7 +19,7 @@ namespace bJR
   /// endpoints from the destination country and adding an insurance charge when the declared value
   /// is over 100.
   /// </summary>
-  internal class bKh : PJ
+  internal class bKh : WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator
   {
     private readonly decimal _actualWeight;
     private readonly int _length, _width, _height;
@@ -30,16 +27,16 @@ namespace bJR
     private readonly decimal _declaredValue;
     private readonly bool _isResidential, _isSaturdayDelivery;
     private readonly DateTime _shipDate;
-    private bKd _serviceClient;
-    private readonly bJT _packageClassifier;
+    private PosApiClient _serviceClient;
+    private readonly bJQ.PosPackageClassifier _packageClassifier;
     private readonly PackageWeight _packageWeight;
-    private readonly bGv _serviceMapping;
+    private readonly PosServiceProperties _serviceMapping;
 
-    public bKh(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry, string originCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, DateTime shipDate, Mh shipWeightCalculator, decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
+    public bKh(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry, string originCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, DateTime shipDate, WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator shipWeightCalculator, decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
     {
       // Ship weight is computed once here, and every request below sends this value rather than
       // the raw actual weight.
-      _packageWeight = shipWeightCalculator.Mi(shipDate, actualWeight, length, width, height, 0, false);
+      _packageWeight = shipWeightCalculator.CalculateShipWeight(shipDate, actualWeight, length, width, height, 0, false);
       _actualWeight = actualWeight;
       _length = length;
       _width = width;
@@ -58,26 +55,26 @@ namespace bJR
       _declaredValue = declaredValue;
       _isResidential = isResidential;
       _isSaturdayDelivery = isSaturdayDelivery;
-      _packageClassifier = new bJT();
+      _packageClassifier = new bJQ.PosPackageClassifier();
 
       // When the country lookup fails, the country code stays null and the country name keeps the
       // caller's raw value.
-      var country = tU.tV(shipToCountry);
+      var country = rN.CountryLookup.FindCountry(shipToCountry);
       if (country != null)
       {
-        _shipToCountryCode = country.jA;
-        _shipToCountry = country.cq;
+        _shipToCountryCode = country.IsoAlpha2;
+        _shipToCountry = country.CountryName;
       }
 
-      _serviceMapping = new bGv(siteName, siteServiceCode);
+      _serviceMapping = new PosServiceProperties(siteName, siteServiceCode);
     }
 
-    public override PackageWeight OD()
+    public PackageWeight GetShipWeight()
     {
       return _packageWeight;
     }
 
-    public override PackageRate NT()
+    public PackageRate GetRate()
     {
       var site = at.dD.dK.eA(_siteName);
       var account = site.GetAccountByIdentifier(_carrierAbbreviation, _siteAccountName, _siteAccountNumber);
@@ -89,23 +86,23 @@ namespace bJR
 
       // The client is created per rating call because the transaction mode comes from the account,
       // which is only resolved here.
-      _serviceClient = new bKd(posAccountProperties.TransactionMode);
+      _serviceClient = new PosApiClient(posAccountProperties.TransactionMode);
       BaseRateResponse rateResponse;
-      if (Hu.HD(_shipToCountry))
+      if (RatingLookups.CountryLookup.IsUsJurisdiction(_shipToCountry))
       {
         var request = CreateDomesticBaseRateRequest(posAccountProperties, site.SiteAddress.PostalCode, _serviceMapping.ServiceCode);
-        rateResponse = _serviceClient.byh<BaseRateResponse>(request, bKd.ServiceAction.DomesticBaseRate, false, posAccountProperties);
+        rateResponse = _serviceClient.Send<BaseRateResponse>(request, PosApiClient.ServiceAction.DomesticBaseRate, false, posAccountProperties);
       }
       else
       {
         var request = CreateInternationalBaseRateRequest(posAccountProperties, site.SiteAddress.PostalCode, _serviceMapping.ServiceCode, _shipToCountryCode);
-        rateResponse = _serviceClient.byh<BaseRateResponse>(request, bKd.ServiceAction.InternationalRate, false, posAccountProperties);
+        rateResponse = _serviceClient.Send<BaseRateResponse>(request, PosApiClient.ServiceAction.InternationalRate, false, posAccountProperties);
       }
 
       // Every later step reads Rates[0], so an empty or missing rate list must stop here.
       if (rateResponse == null || rateResponse.Rates == null || rateResponse.Rates.Count == 0)
       {
-        throw new bNN("No rates available");
+        throw new WeltaZo.Carriers.Pos.PosApiException("No rates available");
       }
 
       decimal extraServiceCharge = 0m;
@@ -117,7 +114,7 @@ namespace bJR
         if (_declaredValue > 100)
         {
           ExtraServiceRateResponse extraServiceRate;
-          if (Hu.HD(_shipToCountry))
+          if (RatingLookups.CountryLookup.IsUsJurisdiction(_shipToCountry))
           {
             // Domestic always requests code 930, whatever the value above 100.
             extraServiceRate = GetDomesticExtraServiceRate(posAccountProperties, 930, rateResponse.Rates[0].MailClass);
@@ -158,10 +155,10 @@ namespace bJR
         SiteName = _siteName,
         ShipDate = _shipDate,
         SiteServiceCode = _siteServiceCode,
-        SiteServiceDescription = _serviceMapping.ko,
+        SiteServiceDescription = _serviceMapping.Description,
         CarrierAbbreviation = _serviceMapping.ServiceProvider,
         CarrierServiceCode = _serviceMapping.Abbreviation,
-        CarrierServiceDescription = _serviceMapping.ks,
+        CarrierServiceDescription = _serviceMapping.Name,
       };
     }
 
@@ -186,12 +183,12 @@ namespace bJR
       var request = new HttpRequestMessage(HttpMethod.Post, "prices/v3/extra-service-rates/search")
       {
         Content = new StringContent(
-            aik.aim<DomesticExtraServiceRequest>(payload),
+            WeltaZo.Common.Serialization.JsonSerialization.Serialize<DomesticExtraServiceRequest>(payload),
             Encoding.UTF8,
             "application/json")
       };
 
-      return _serviceClient.byh<ExtraServiceRateResponse>(request, bKd.ServiceAction.ExtraServiceRate, false, accountProperties);
+      return _serviceClient.Send<ExtraServiceRateResponse>(request, PosApiClient.ServiceAction.ExtraServiceRate, false, accountProperties);
     }
 
     /// <summary>
@@ -211,19 +208,19 @@ namespace bJR
         MailingDate = _shipDate.ToString("yyyy-MM-dd"),
         PriceType = "COMMERCIAL",
         Weight = _packageWeight.ShipWeight,
-        RateIndicator = _packageClassifier.bJV(mailClass, _serviceMapping.Abbreviation, _length, _width, _height),
+        RateIndicator = _packageClassifier.GetRateIndicator(mailClass, _serviceMapping.Abbreviation, _length, _width, _height),
         DestinationCountryCode = _shipToCountryCode
       };
 
       var request = new HttpRequestMessage(HttpMethod.Post, "international-prices/v3/extra-service-rates/search")
       {
         Content = new StringContent(
-            aik.aim<IntExtraServiceRequest>(payload),
+            WeltaZo.Common.Serialization.JsonSerialization.Serialize<IntExtraServiceRequest>(payload),
             Encoding.UTF8,
             "application/json")
       };
 
-      return _serviceClient.byh<IntExtraServiceRateResponse>(request, bKd.ServiceAction.ExtraServiceRate, false, accountProperties).ExtraServices.First();
+      return _serviceClient.Send<IntExtraServiceRateResponse>(request, PosApiClient.ServiceAction.ExtraServiceRate, false, accountProperties).ExtraServices.First();
     }
 
     /// <summary>
@@ -232,7 +229,7 @@ namespace bJR
     /// </summary>
     private HttpRequestMessage CreateDomesticBaseRateRequest(PosAccountProperties posAccountProperties, string originZipCode, string serviceTypeCode, string priceType = "COMMERCIAL")
     {
-      var mailClass = byj.byF(serviceTypeCode, false);
+      var mailClass = bJQ.PosPackageClassifier.GetMailClass(serviceTypeCode, false);
       var payload = new DomesticBaseRateRequest
       {
         AccountNumber = posAccountProperties.ApiPaymentAccounts.Where(x => x.Role == "RATE_HOLDER").First().AccountNumber,
@@ -247,14 +244,14 @@ namespace bJR
         MailingDate = _shipDate.ToString("yyyy-MM-dd"),
         MailClass = mailClass,
         DestinationEntryFacilityType = "NONE",
-        ProcessingCategory = _packageClassifier.byE(_serviceMapping.Abbreviation, serviceTypeCode, _actualWeight, _length, _width, _height),
-        RateIndicator = _packageClassifier.bJV(mailClass, _serviceMapping.Abbreviation, _length, _width, _height)
+        ProcessingCategory = _packageClassifier.GetProcessingCategory(_serviceMapping.Abbreviation, serviceTypeCode, _actualWeight, _length, _width, _height),
+        RateIndicator = _packageClassifier.GetRateIndicator(mailClass, _serviceMapping.Abbreviation, _length, _width, _height)
       };
 
       return new HttpRequestMessage(HttpMethod.Post, "prices/v3/base-rates/search")
       {
         Content = new StringContent(
-            aik.aim<DomesticBaseRateRequest>(payload),
+            WeltaZo.Common.Serialization.JsonSerialization.Serialize<DomesticBaseRateRequest>(payload),
             Encoding.UTF8,
             "application/json")
       };
@@ -267,7 +264,7 @@ namespace bJR
     private HttpRequestMessage CreateInternationalBaseRateRequest(PosAccountProperties posAccountProperties, string originZipCode, string serviceTypeCode, string shipToCountryCode, string priceType = "COMMERCIAL")
     {
       // The true flag selects the international mail class mapping for the same service code.
-      var mailClass = byj.byF(serviceTypeCode, true);
+      var mailClass = bJQ.PosPackageClassifier.GetMailClass(serviceTypeCode, true);
       var payload = new IntBaseRateRequest
       {
         AccountNumber = posAccountProperties.ApiPaymentAccounts.Where(x => x.Role == "PAYER").First().AccountNumber,
@@ -283,14 +280,14 @@ namespace bJR
         MailingDate = _shipDate.ToString("yyyy-MM-dd"),
         MailClass = mailClass,
         DestinationEntryFacilityType = "NONE",
-        ProcessingCategory = _packageClassifier.byE(_serviceMapping.Abbreviation, serviceTypeCode, _actualWeight, _length, _width, _height),
-        RateIndicator = _packageClassifier.bJV(mailClass, _serviceMapping.Abbreviation, _length, _width, _height)
+        ProcessingCategory = _packageClassifier.GetProcessingCategory(_serviceMapping.Abbreviation, serviceTypeCode, _actualWeight, _length, _width, _height),
+        RateIndicator = _packageClassifier.GetRateIndicator(mailClass, _serviceMapping.Abbreviation, _length, _width, _height)
       };
 
       return new HttpRequestMessage(HttpMethod.Post, "international-prices/v3/base-rates/search")
       {
         Content = new StringContent(
-            aik.aim<IntBaseRateRequest>(payload),
+            WeltaZo.Common.Serialization.JsonSerialization.Serialize<IntBaseRateRequest>(payload),
             Encoding.UTF8,
             "application/json")
       };

@@ -25,11 +25,11 @@ namespace byk
 
         /// <summary>
         /// Returns null, not an empty list, when no surcharge applies or the scope is neither
-        /// NonTransportationCharge nor Default.
+        /// NonTransportationCharge nor Any.
         /// </summary>
         public override List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> GetSpecialServices(DateTime shipDate)
         {
-            if (Qp == PackageSurchargeScope.NonTransportationCharge || Qp == PackageSurchargeScope.Default)
+            if (Qp == PackageSurchargeScope.NonTransportationCharge || Qp == PackageSurchargeScope.Any)
             {
                 List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> list = new List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo>();
                 // Length 2 and length 1 test disjoint ranges (over 30, and over 22 up to 30), so

@@ -32,10 +32,10 @@ namespace byk
             // cached document. The query still receives the full ship date and time.
             var key = new CacheKey(shipDate);
             // The entry expires at the end of the ship date. A cache miss runs BuildPosRateCache.
-            return br.bh<XmlDocument>(key, new br.Load<XmlDocument>(BuildPosRateCache), key.ExpiresOn);
+            return App.Shipping.Support.CacheAccessor.GetOrLoad<XmlDocument>(key, BuildPosRateCache, key.ExpiresOn);
         }
 
-        private static XmlDocument BuildPosRateCache(bB key)
+        private static XmlDocument BuildPosRateCache(App.Shipping.Support.CacheKey key)
         {
             var cacheKey = key as CacheKey;
 
@@ -51,7 +51,7 @@ namespace byk
 
                 // A null ExpirationDate means the record is open-ended. If several records cover
                 // the date, the first row read is used.
-                using (System.Data.IDataReader reader = dataProxy.Cn("select [Data] from PosRateExtension where @shipDate between EffectiveDate and IsNull(ExpirationDate, @shipDate);", parameters))
+                using (System.Data.IDataReader reader = dataProxy.ExecuteReader("select [Data] from PosRateExtension where @shipDate between EffectiveDate and IsNull(ExpirationDate, @shipDate);", parameters))
                 {
                     if (reader.Read())
                     {
@@ -70,7 +70,7 @@ namespace byk
         }
 
         #region SubClasses
-        internal class CacheKey : bB
+        internal class CacheKey : App.Shipping.Support.CacheKey
         {
             private readonly DateTime _shipDate;
 

@@ -2,8 +2,8 @@ using System;
 using System.Data;
 
 using WeltaZo.Integration.Resources;
-using Bx = WeltaZo.Integration.Utilities;
-using Fz = WeltaZo.Integration.Cache.Runtime;
+using App.Shipping.Support;
+using WeltaZo.Data;
 
 namespace byk
 {
@@ -23,14 +23,14 @@ namespace byk
         /// </summary>
         public static ServiceMap GetServiceMap(string stc)
         {
-            return Fz.CacheManager.Get<ServiceMap>(new PosServiceMapCacheKey(stc), new Fz.CacheManager.Load<ServiceMap>(GetServiceMap));
+            return CacheAccessor.GetOrLoad<ServiceMap>(new PosServiceMapCacheKey(stc), GetServiceMap);
         }
 
         /// <summary>
         /// Cache loader passed to the cache manager. It only accepts a PosServiceMapCacheKey and
         /// throws for any other key type.
         /// </summary>
-        private static ServiceMap GetServiceMap(Fz.CacheManager.Key key)
+        private static ServiceMap GetServiceMap(CacheKey key)
         {
             PosServiceMapCacheKey mapKey = key as PosServiceMapCacheKey;
             if (mapKey == null)
@@ -40,9 +40,9 @@ namespace byk
             // there must be exactly one parameter.
             string query = @"SELECT * FROM USPS_STC WHERE STC = ?";
 
-            Bx.ParameterCollection pc = new Bx.ParameterCollection();
+            StatementParameters pc = new StatementParameters();
             pc.Add(@"@STC", mapKey.STC);
-            using (IDataReader reader = Bx.QueryManager.ExecuteReader(
+            using (IDataReader reader = Database.ExecuteReader(
                 DataSources.WeltaZo, query, pc))
             {
                 // Only the first matching row is used; any further rows with the same code are
@@ -145,12 +145,12 @@ namespace byk
     /// The cache key combines the code with a fixed suffix, so service maps stay separate from
     /// other entries cached under the same code.
     /// </summary>
-    internal class PosServiceMapCacheKey : Fz.CacheManager.Key
+    internal class PosServiceMapCacheKey : CacheKey
     {
         private readonly string _stc;
 
         public PosServiceMapCacheKey(string stc) 
-			: base(new string[] { stc, @"pos.servicemap" })
+			: base(stc, @"pos.servicemap")
         {
             _stc = stc;
         }

@@ -139,6 +139,36 @@ namespace App.Shipping.Support
             return value == null ? null : new string(value.Where(char.IsLetterOrDigit).ToArray());
         }
 
+        /// <summary>Letters and digits of the text only, at most maxLength of them.</summary>
+        public static string fd(string value, int maxLength)
+        {
+            return fc(fd(value), maxLength);
+        }
+
+        /// <summary>The text cut to at most maxLength characters (null stays null).</summary>
+        public static string fc(string value, int maxLength)
+        {
+            return value == null || value.Length <= maxLength ? value : value.Substring(0, maxLength);
+        }
+
+        /// <summary>
+        /// Splits the text at the first separator: true with the parts before and after it, false
+        /// (the text and an empty after part) when the separator is not in the text.
+        /// </summary>
+        public static bool fm(string value, string separator, out string before, out string after)
+        {
+            int index = string.IsNullOrEmpty(value) ? -1 : value.IndexOf(separator, StringComparison.Ordinal);
+            if (index < 0)
+            {
+                before = value;
+                after = string.Empty;
+                return false;
+            }
+            before = value.Substring(0, index);
+            after = value.Substring(index + separator.Length);
+            return true;
+        }
+
         /// <summary>The digits of the text only ("(555) 123-4567" gives "5551234567").</summary>
         public static string fe(string value)
         {

@@ -1,4 +1,4 @@
-using Shipping = WeltaZo.Integration.DataObjects.Shipping;
+using ShippingObjects = WeltaZo.Integration.DataObjects.Shipping;
 
 namespace Carriers.Dalsalor.Accounts
 {
@@ -46,7 +46,7 @@ namespace Carriers.Dalsalor.Accounts
 
                 // The linked account is looked up under carrier "DALSALOR", using the site name from
                 // SiteAccount.
-                var identifier = new Shipping.AccountIdentifier
+                var identifier = new ShippingObjects.AccountIdentifier
                     {
                         CarrierAbbreviation = "DALSALOR",
                         SiteAccountNumber = umiAccount.DalsalorReadyAccountNumber,

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using bMb.bMl;
 
 namespace WeltaZo.Carriers.Pos.Api.RequestModels
 {
@@ -20,8 +19,8 @@ namespace WeltaZo.Carriers.Pos.Api.RequestModels
         private string licenseNumber;
         private string certificateNumber;
         private string customsContentType;
-        private ImporterExporterReference importersReference;
-        private ImporterExporterReference exportersReference;
+        private LabelRequests.InternationalLabelRequest.ImporterExporterReference importersReference;
+        private LabelRequests.InternationalLabelRequest.ImporterExporterReference exportersReference;
         private List<CustomsFormContent> contents;
         /// <summary>
         /// EmitDefaultValue = false leaves this key out entirely while the value is null. Members
@@ -91,14 +90,14 @@ namespace WeltaZo.Carriers.Pos.Api.RequestModels
         /// Both references are left out of the payload while null, so either one may be omitted.
         /// </summary>
         [DataMember(Name = "importersReference", EmitDefaultValue = false)]
-        internal ImporterExporterReference ImportersReference
+        internal LabelRequests.InternationalLabelRequest.ImporterExporterReference ImportersReference
         {
             get => importersReference;
             set => importersReference = value;
         }
 
         [DataMember(Name = "exportersReference", EmitDefaultValue = false)]
-        internal ImporterExporterReference ExportersReference
+        internal LabelRequests.InternationalLabelRequest.ImporterExporterReference ExportersReference
         {
             get => exportersReference;
             set => exportersReference = value;

@@ -587,7 +587,7 @@ namespace WeltaZo.Carriers.Pos.IntegratorApis.RequestModels
         /// base type's members serialize before this one.
         /// </summary>
         [DataContract]
-        internal class CustomerReference : RequestInternational.CustomerReference
+        internal class CustomerReference : LabelRequests.InternationalLabelRequest.CustomerReference
         {
             /// <summary>
             /// Only written when true, so false and unset look the same to the receiver.
