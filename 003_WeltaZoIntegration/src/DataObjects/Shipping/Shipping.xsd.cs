@@ -1782,6 +1782,9 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     public enum PackageStatus {
         
         /// <remarks/>
+        New,
+        
+        /// <remarks/>
         Shipped,
         
         /// <remarks/>
@@ -1855,9 +1858,6 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
         
         /// <remarks/>
         FailedVerification,
-        
-        /// <remarks/>
-        New,
         
         /// <remarks/>
         Error,
@@ -2107,6 +2107,9 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     public enum ShipmentStatus {
         
         /// <remarks/>
+        New,
+        
+        /// <remarks/>
         Shipped,
         
         /// <remarks/>
@@ -2144,9 +2147,6 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
         
         /// <remarks/>
         Held,
-        
-        /// <remarks/>
-        New,
         
         /// <remarks/>
         GeneratedCloseManifest,
