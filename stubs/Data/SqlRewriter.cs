@@ -277,10 +277,11 @@ namespace SqlServerStandIn
                 if (i == before) i++;
             }
             if (!steers) return output;
-            var block = new List<Token> { W("batch: BEGIN NOT ATOMIC"), S(" ") };
+            // MariaDB takes no label on the top-level block; RETURN leaves the labelled block inside it.
+            var block = new List<Token> { W("BEGIN NOT ATOMIC batch: BEGIN"), S(" ") };
             block.AddRange(output);
             block.Add(S(" "));
-            block.Add(W("END"));
+            block.Add(W("END; END"));
             return block;
         }
 

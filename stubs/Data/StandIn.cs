@@ -340,12 +340,22 @@ namespace SqlServerStandIn
 
         public override void Prepare() { }
 
+        /// <summary>
+        /// SQL Server turns an empty string into a date (1900-01-01) or a number (0) where a column takes one; MariaDB in
+        /// strict mode refuses it. A text command that passes an empty string runs without strict mode.
+        /// </summary>
         public override int ExecuteNonQuery()
         {
             return Run(cmd => {
-                int rows = cmd.ExecuteNonQuery();
-                CopyOutputs(cmd);
-                return rows;
+                bool lenient = CommandType == CommandType.Text && AllParameters.Items.Any(p => p.Direction == ParameterDirection.Input && "".Equals(p.Value));
+                if (lenient) Exec(cmd, "SET @standin_mode = @@SESSION.sql_mode, SESSION sql_mode = REPLACE(REPLACE(@@SESSION.sql_mode, 'STRICT_TRANS_TABLES', ''), 'STRICT_ALL_TABLES', '')");
+                try {
+                    int rows = cmd.ExecuteNonQuery();
+                    CopyOutputs(cmd);
+                    return rows;
+                } finally {
+                    if (lenient) Exec(cmd, "SET SESSION sql_mode = @standin_mode");
+                }
             });
         }
 
@@ -395,6 +405,7 @@ namespace SqlServerStandIn
             } else {
                 cmd.CommandText = SqlRewriter.Rewrite(commandText, this);
                 BindText(cmd);
+                foreach (MySqlParameter mp in cmd.Parameters) mp.Value = DateText(mp.Value);
             }
             return cmd;
         }
@@ -498,6 +509,21 @@ namespace SqlServerStandIn
                 if (pair.Value != null && pair.Value.Direction != ParameterDirection.Input) pair.Value.Value = value;
             }
             foreach (DbParameter p in AllParameters.Items.Where(x => x.Direction == ParameterDirection.ReturnValue && x.Value == null)) p.Value = 0;
+        }
+
+        static readonly System.Text.RegularExpressions.Regex UsDateText = new System.Text.RegularExpressions.Regex(
+            @"^\s*\d{1,2}/\d{1,2}/\d{4}(\s+\d{1,2}:\d{2}(:\d{2}(\.\d{1,7})?)?(\s*[AaPp][Mm])?)?\s*$");
+
+        /// <summary>
+        /// A date that a command passes as text in SQL Server's month/day/year form (which SQL Server reads where a date
+        /// is taken) is passed in the form MariaDB reads.
+        /// </summary>
+        static object DateText(object value)
+        {
+            var text = value as string;
+            DateTime date;
+            if (text == null || !UsDateText.IsMatch(text) || !DateTime.TryParse(text, CultureInfo.GetCultureInfo("en-US"), DateTimeStyles.None, out date)) return value;
+            return date.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
         }
 
         static MySqlParameter ToMySql(DbParameter p, string name, ParameterDirection direction)
