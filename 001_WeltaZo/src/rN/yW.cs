@@ -20,7 +20,7 @@ namespace rN
         {
             const string shipmentSql = @"
                         select 
-                            ShipmentId, ShipmentNumber, OrderNumber, SiteName, [Status], TotalPackages,
+                            ShipmentId, ShipmentNumber, OrderNumber, SiteName, ShipmentStatus, TotalPackages,
                             ShipToCustomer, ShipToCompany, ShipToContact, ShipToAddress1, ShipToAddress2, ShipToAddress3,
                             ShipToCity, ShipToState, ShipToZip, CountryName as ShipToCountryName, ShipToPhone, ShipToReference, EmailAddressTo,
                             FromCompany, FromContact, FromAddress1, FromCity, FromState, FromZip, FromPhone, FromReference, EmailAddressFrom,
@@ -36,7 +36,8 @@ namespace rN
                             left join rstCountries on CountryId = ShipToCountry_Id
                             left join rstSiteAccounts on SiteAccountId = SiteAccount_Id
                             left join rstCarrierServices on CarrierServiceId = CarrierService_Id
-                            left join rstCarriers on CarrierId = rstCarrierServices.Carrier_Id
+                            left join rstSiteCarriers on SiteCarrierId = rstSiteAccounts.SiteCarrier_Id
+                            left join rstCarriers on CarrierId = coalesce(rstCarrierServices.Carrier_Id, rstSiteCarriers.Carrier_Id)
                             left join rstWorkstations on WorkstationId = Workstation_Id
                         ";
             var parameters = new StatementParameters();
@@ -64,7 +65,7 @@ namespace rN
                     info = new Shipment
                     {
                         ShipmentIdentifier = new ShipmentIdentifier { SiteName = Text(reader, "SiteName"), OrderNumber = Text(reader, "OrderNumber"), ShipmentNumber = Text(reader, "ShipmentNumber") },
-                        ShipmentStatus = ShipmentHelpers.ParseEnum(reader["Status"], default(ShipmentStatus)),
+                        ShipmentStatus = ShipmentHelpers.ParseEnum(StatusName(reader["ShipmentStatus"]), default(ShipmentStatus)),
                         PackageCountForLabels = ShipmentHelpers.fr(reader["TotalPackages"]),
                         RequestedService = new RequestedService { Item = service },
                         SiteAccount = new AccountIdentifier { SiteName = Text(reader, "SiteName"), CarrierAbbreviation = service.CarrierAbbreviation, SiteAccountName = Text(reader, "AccountName"), SiteAccountNumber = Text(reader, "AccountNumber") },
@@ -138,7 +139,7 @@ namespace rN
                     {
                         PackageIdentifier = new PackageIdentifier { SiteName = identifier.SiteName, OrderNumber = identifier.OrderNumber, ShipmentNumber = identifier.ShipmentNumber, PackageNumber = ShipmentHelpers.fr(reader["PackageNumber"]) },
                         InternalIdentifier = Convert.ToInt32(reader["PackageId"]),
-                        Status = ShipmentHelpers.ParseEnum(reader["Status"], default(PackageStatus)),
+                        Status = ShipmentHelpers.ParseEnum(StatusName(reader["Status"]), default(PackageStatus)),
                         ActualWeight = ShipmentHelpers.fs(reader["ActualWeight"], 0m),
                         Length = ShipmentHelpers.fr(reader["Length"]),
                         Width = ShipmentHelpers.fr(reader["Width"]),
@@ -198,6 +199,22 @@ namespace rN
                 }
             }
             return specialServices.ToArray();
+        }
+
+        /// <summary>
+        /// The data store keeps the statuses its procedures set as codes (SHIP, HOLD, CLOSE, VOID); other statuses by their
+        /// name.
+        /// </summary>
+        private static string StatusName(object status)
+        {
+            switch (status.ToString().Trim().ToUpperInvariant())
+            {
+                case "SHIP": return "Shipped";
+                case "HOLD": return "Held";
+                case "CLOSE": return "Closed";
+                case "VOID": return "Voided";
+                default: return status.ToString();
+            }
         }
 
         private static string Text(IDataReader reader, string column)
