@@ -82,6 +82,42 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     [System.Xml.Serialization.XmlRootAttribute("setShippingServiceRequest", Namespace="http://WeltaZo.com/Shipping.xsd", IsNullable=false)]
     public partial class SetShippingServiceRequest {
         
+        private ShipmentIdentifier shipmentIdentifierField;
+        
+        private RequestedService requestedServiceField;
+        
+        private AccountIdentifier accountIdentifierField;
+        
+        /// <remarks/>
+        public ShipmentIdentifier ShipmentIdentifier {
+            get {
+                return this.shipmentIdentifierField;
+            }
+            set {
+                this.shipmentIdentifierField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public RequestedService RequestedService {
+            get {
+                return this.requestedServiceField;
+            }
+            set {
+                this.requestedServiceField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public AccountIdentifier AccountIdentifier {
+            get {
+                return this.accountIdentifierField;
+            }
+            set {
+                this.accountIdentifierField = value;
+            }
+        }
+        
     }
     
     /// <remarks/>
@@ -92,6 +128,18 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Shipping.xsd")]
     [System.Xml.Serialization.XmlRootAttribute("rateShopShipmentRequest", Namespace="http://WeltaZo.com/Shipping.xsd", IsNullable=false)]
     public partial class RateShopShipmentRequest {
+        
+        private Shipment shipmentField;
+        
+        /// <remarks/>
+        public Shipment Shipment {
+            get {
+                return this.shipmentField;
+            }
+            set {
+                this.shipmentField = value;
+            }
+        }
         
         private RateShopShipmentOptions rateShopShipmentOptionsField;
         
@@ -198,6 +246,18 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     [System.Xml.Serialization.XmlRootAttribute("deletePackageRequest", Namespace="http://WeltaZo.com/Shipping.xsd", IsNullable=false)]
     public partial class DeletePackageRequest {
         
+        private PackageIdentifier packageIdentifierField;
+        
+        /// <remarks/>
+        public PackageIdentifier PackageIdentifier {
+            get {
+                return this.packageIdentifierField;
+            }
+            set {
+                this.packageIdentifierField = value;
+            }
+        }
+        
     }
     
     /// <remarks/>
@@ -208,6 +268,18 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Shipping.xsd")]
     [System.Xml.Serialization.XmlRootAttribute("deleteShipmentRequest", Namespace="http://WeltaZo.com/Shipping.xsd", IsNullable=false)]
     public partial class DeleteShipmentRequest {
+        
+        private ShipmentIdentifier shipmentIdentifierField;
+        
+        /// <remarks/>
+        public ShipmentIdentifier ShipmentIdentifier {
+            get {
+                return this.shipmentIdentifierField;
+            }
+            set {
+                this.shipmentIdentifierField = value;
+            }
+        }
         
     }
     
@@ -384,6 +456,66 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     [System.Xml.Serialization.XmlRootAttribute("listShipmentSummariesByCloseRequest", Namespace="http://WeltaZo.com/Shipping.xsd", IsNullable=false)]
     public partial class ListShipmentSummariesByCloseRequest {
         
+        private string siteNameField;
+        
+        private string carrierAbbreviationField;
+        
+        private string closeNumberField;
+        
+        private int startPageField;
+        
+        private int maxRowsField;
+        
+        /// <remarks/>
+        public string SiteName {
+            get {
+                return this.siteNameField;
+            }
+            set {
+                this.siteNameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string CarrierAbbreviation {
+            get {
+                return this.carrierAbbreviationField;
+            }
+            set {
+                this.carrierAbbreviationField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string CloseNumber {
+            get {
+                return this.closeNumberField;
+            }
+            set {
+                this.closeNumberField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public int StartPage {
+            get {
+                return this.startPageField;
+            }
+            set {
+                this.startPageField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public int MaxRows {
+            get {
+                return this.maxRowsField;
+            }
+            set {
+                this.maxRowsField = value;
+            }
+        }
+        
     }
     
     /// <remarks/>
@@ -394,6 +526,66 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Shipping.xsd")]
     [System.Xml.Serialization.XmlRootAttribute("listShipmentSummariesByDateRequest", Namespace="http://WeltaZo.com/Shipping.xsd", IsNullable=false)]
     public partial class ListShipmentSummariesByDateRequest {
+        
+        private string siteNameField;
+        
+        private string carrierAbbreviationField;
+        
+        private System.DateTime shippingDayField;
+        
+        private int startPageField;
+        
+        private int maxRowsField;
+        
+        /// <remarks/>
+        public string SiteName {
+            get {
+                return this.siteNameField;
+            }
+            set {
+                this.siteNameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string CarrierAbbreviation {
+            get {
+                return this.carrierAbbreviationField;
+            }
+            set {
+                this.carrierAbbreviationField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public System.DateTime ShippingDay {
+            get {
+                return this.shippingDayField;
+            }
+            set {
+                this.shippingDayField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public int StartPage {
+            get {
+                return this.startPageField;
+            }
+            set {
+                this.startPageField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public int MaxRows {
+            get {
+                return this.maxRowsField;
+            }
+            set {
+                this.maxRowsField = value;
+            }
+        }
         
     }
     
@@ -406,6 +598,30 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     [System.Xml.Serialization.XmlRootAttribute("listShipmentSummariesResponse", Namespace="http://WeltaZo.com/Shipping.xsd", IsNullable=false)]
     public partial class ListShipmentSummariesResponse {
         
+        private ShippingResponse shippingResponseField;
+        
+        private ShipmentSummaryResult shipmentSummaryResultField;
+        
+        /// <remarks/>
+        public ShippingResponse ShippingResponse {
+            get {
+                return this.shippingResponseField;
+            }
+            set {
+                this.shippingResponseField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public ShipmentSummaryResult ShipmentSummaryResult {
+            get {
+                return this.shipmentSummaryResultField;
+            }
+            set {
+                this.shipmentSummaryResultField = value;
+            }
+        }
+        
     }
     
     /// <remarks/>
@@ -417,6 +633,30 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     [System.Xml.Serialization.XmlRootAttribute("listShipmentsRequest", Namespace="http://WeltaZo.com/Shipping.xsd", IsNullable=false)]
     public partial class ListShipmentsRequest {
         
+        private string siteNameField;
+        
+        private string closeNumberField;
+        
+        /// <remarks/>
+        public string SiteName {
+            get {
+                return this.siteNameField;
+            }
+            set {
+                this.siteNameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string CloseNumber {
+            get {
+                return this.closeNumberField;
+            }
+            set {
+                this.closeNumberField = value;
+            }
+        }
+        
     }
     
     /// <remarks/>
@@ -427,6 +667,31 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Shipping.xsd")]
     [System.Xml.Serialization.XmlRootAttribute("listShipmentsResponse", Namespace="http://WeltaZo.com/Shipping.xsd", IsNullable=false)]
     public partial class ListShipmentsResponse {
+        
+        private ShippingResponse shippingResponseField;
+        
+        private Shipment[] shipmentsField;
+        
+        /// <remarks/>
+        public ShippingResponse ShippingResponse {
+            get {
+                return this.shippingResponseField;
+            }
+            set {
+                this.shippingResponseField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("Shipments")]
+        public Shipment[] Shipments {
+            get {
+                return this.shipmentsField;
+            }
+            set {
+                this.shipmentsField = value;
+            }
+        }
         
     }
     
@@ -672,6 +937,18 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Shipping.xsd")]
     [System.Xml.Serialization.XmlRootAttribute("removeShipmentExportRequest", Namespace="http://WeltaZo.com/Shipping.xsd", IsNullable=false)]
     public partial class RemoveShipmentExportRequest {
+        
+        private ShipmentIdentifier shipmentIdentifierField;
+        
+        /// <remarks/>
+        public ShipmentIdentifier ShipmentIdentifier {
+            get {
+                return this.shipmentIdentifierField;
+            }
+            set {
+                this.shipmentIdentifierField = value;
+            }
+        }
         
     }
     
