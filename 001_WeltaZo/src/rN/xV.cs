@@ -2097,7 +2097,8 @@ end";
 	                        ";
             StatementParameters sqlParameters = new StatementParameters();
 
-            sqlParameters.Add("@pkgStatus", status.ToString().ToUpper());
+            // Packages keep the codes that the readers count (SHIP, HOLD).
+            sqlParameters.Add("@pkgStatus", status == ShipmentStatus.Held ? "HOLD" : status == ShipmentStatus.Shipped ? "SHIP" : status.ToString().ToUpper());
             sqlParameters.Add("@pkgShipmentID", identifier.InternalShipmentId);
             sqlParameters.Add("@shpmtStatus", resi.ToString().ToUpper());
             sqlParameters.Add("@shpmtHasClose", calcHasClose);
