@@ -48,5 +48,22 @@ namespace WeltaZo.Tests.Services
                 Assert.Equal(ShipmentStatus.Voided, service.GetShipment(new GetShipmentRequest { ShipmentIdentifier = fixture.Identifier("O2") }).Shipment.ShipmentStatus);
             }
         }
+        [Fact]
+        public void AShippedShipmentIsHeldAndReleased()
+        {
+            using (var service = new ShippingServiceFacade())
+            {
+                service.CreateShipment(new CreateShipmentRequest { Shipment = fixture.NewShipment("O3"), CreateShipmentBehavior = new CreateShipmentBehavior() });
+                service.ShipShipment(new ShipShipmentRequest { ShipmentIdentifier = fixture.Identifier("O3") });
+
+                service.HoldShipment(new HoldShipmentRequest { ShipmentIdentifier = fixture.Identifier("O3") });
+                Assert.Equal(ShipmentStatus.Held, service.GetShipment(new GetShipmentRequest { ShipmentIdentifier = fixture.Identifier("O3") }).Shipment.ShipmentStatus);
+
+                service.ReleaseShipment(new ReleaseShipmentRequest { ShipmentIdentifier = fixture.Identifier("O3") });
+                var released = service.GetShipment(new GetShipmentRequest { ShipmentIdentifier = fixture.Identifier("O3") }).Shipment;
+                Assert.Equal(ShipmentStatus.Shipped, released.ShipmentStatus);
+                Assert.Equal(PackageStatus.Shipped, released.Packages.Single().Status);
+            }
+        }
     }
 }
