@@ -70,6 +70,38 @@ namespace ThermalLabels
                 throw new WeltaZo.Integration.Exceptions.CarrierModuleException("Label Type not supported.");
             }
 
+            /// <summary>The label's fields as data, one element a field.</summary>
+            public string BuildXmlLabel()
+            {
+                return new System.Xml.Linq.XElement("Label", LabelFields().Select(x => new System.Xml.Linq.XElement(x.Key, x.Value))).ToString();
+            }
+
+            /// <summary>The label's fields as data, one property a field.</summary>
+            public string BuildJsonLabel()
+            {
+                return Newtonsoft.Json.JsonConvert.SerializeObject(LabelFields().ToDictionary(x => x.Key, x => x.Value));
+            }
+
+            /// <summary>The label's fields as data: a line of their names, then a line of their values.</summary>
+            public string BuildCsvLabel()
+            {
+                var fields = LabelFields().ToList();
+                return string.Join(",", fields.Select(x => CsvValue(x.Key))) + Environment.NewLine + string.Join(",", fields.Select(x => CsvValue(x.Value)));
+            }
+
+            /// <summary>The text and amount fields in their order, as invariant text (empty for none).</summary>
+            private IEnumerable<KeyValuePair<string, string>> LabelFields()
+            {
+                return typeof(ThermalLabelTemplate).GetProperties()
+                    .Where(x => x.CanWrite && (x.PropertyType == typeof(string) || x.PropertyType == typeof(decimal)))
+                    .Select(x => new KeyValuePair<string, string>(x.Name, Convert.ToString(x.GetValue(this), System.Globalization.CultureInfo.InvariantCulture) ?? string.Empty));
+            }
+
+            private static string CsvValue(string value)
+            {
+                return "\"" + value.Replace("\"", "\"\"") + "\"";
+            }
+
             public string OrderNumber { get; set; }
             public string AccountNumber { get; set; }
 

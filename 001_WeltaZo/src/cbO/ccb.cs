@@ -169,19 +169,11 @@ namespace cbO
 
                 // The ship date is taken from the first package, so this requires at least one
                 // package even when freight items drive the rating.
-#if PACKAGE_OTHER
                 PackageRate rate = new WeltaZo.AppModules.Gen.GenFreightRate(this.Shipment.SiteName, this.Shipment.ShipmentInfo.ShipResult.ShippingService.SiteServiceCode, this.Shipment.ShipmentInfo.ShipResult.ShippingService.CarrierAbbreviation,
                                                                this.Shipment.ShipmentInfo.SiteAccount.SiteAccountName, this.Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber, this.Shipment.ShipmentInfo.Packages[0].ShipDateTime.Date,
                                                                destAddress, packages, this.GetFreightCompany(properties, behavior),
                                                                this.GetFreightDiscount(properties, behavior), this.GetFreightMinimumRate(behavior))
                 { IncludeSpecialServices = false }.GetRate();
-#else
-                PackageRate rate = new NE.WrappedRateManager(this.Shipment.SiteName, this.Shipment.ShipmentInfo.ShipResult.ShippingService.SiteServiceCode, this.Shipment.ShipmentInfo.ShipResult.ShippingService.CarrierAbbreviation,
-                                                               this.Shipment.ShipmentInfo.SiteAccount.SiteAccountName, this.Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber, this.Shipment.ShipmentInfo.Packages[0].ShipDateTime.Date,
-                                                               destAddress, packages, this.GetFreightCompany(properties, behavior),
-                                                               this.GetFreightDiscount(properties, behavior), 0M, this.GetFreightMinimumRate(behavior))
-                { IncludeSpecialServices = false }.GetRate();
-#endif
 
 
                 // Special service results are computed from the freight rate first, so the

@@ -7,24 +7,20 @@ namespace cbO
 {
     internal class cch : ShippingServices.CarrierModule
     {
-#if PACKAGE_OTHER
         public override ShippingServices.CloseProcessor GetCloseProcessor()
         {
             return new WeltaZo.AppModules.Gen.GenCloseAllocation();
         }
-#endif
 
         public override App.Shipping.Support.AccountManagerBase GetAccountRepository()
         {
             return new GenAccountRepository();
         }
 
-#if PACKAGE_OTHER
         public override ShippingServices.PackageShipper GetPackageShipper(Shipment shipment, Package package)
         {
             return new WeltaZo.AppModules.Gen.GenPackageRate(shipment, package);
         }
-#endif
 
         public override ShippingServices.ShipmentShipper GetShipmentShipper(Shipment shipment)
         {
@@ -33,16 +29,19 @@ namespace cbO
 
         public override PackageLabel GetPackageLabel(Shipment shipment, Package package, LabelType labelType)
         {
+            // The data label types are written by the GEN data label; the printer languages by the thermal one.
+            if (labelType == LabelType.Xml || labelType == LabelType.Json || labelType == LabelType.Csv)
+            {
+                return CreatePackageLabel(package.PackageIdentifier, new WeltaZo.AppModules.Gen.GenLabel(shipment, package, labelType).CreateLabel());
+            }
             var xsoRequestPayload = new GenericLabelBuilder(shipment, package, labelType);
             return CreatePackageLabel(package.PackageIdentifier, xsoRequestPayload.BuildLabel());
         }
 
-#if PACKAGE_OTHER
         public override ShippingServices.CloseTransmitter GetCloseTransmitter()
         {
             return new WeltaZo.AppModules.Gen.GenCarrierClose(CarrierName);
         }
-#endif
 
         public override qg.rh cT(qg.qZ context)
         {

@@ -158,7 +158,6 @@ namespace cbO
                     : ParseFreightDiscount(account.FreightDiscount)
                     );
 
-#if PACKAGE_OTHER
                 return new WeltaZo.AppModules.Gen.GenFreightRate(
                     siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber,
                     shipDate, shipTo, items,
@@ -166,16 +165,6 @@ namespace cbO
                     xfreightDiscount,
                     freightShipmentMinimumRate
                     );
-#else
-                return new NE.WrappedRateManager(
-                    siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber,
-                    shipDate, shipTo, items,
-                    xfreightCompany,
-                    xfreightDiscount,
-                    0M,
-                    freightShipmentMinimumRate
-                    );
-#endif
             }
 
             // Without active freight rating, all freight arguments are passed through as given,

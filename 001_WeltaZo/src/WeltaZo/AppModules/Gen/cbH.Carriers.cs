@@ -10,7 +10,7 @@ namespace WeltaZo.AppModules.Gen
 {
     #region GenCarrierClose
 
-    internal class GenCarrierClose : DS.DU
+    internal class GenCarrierClose : WeltaZo.Component.System.EdiCloseDocumentBase
     {
         public GenCarrierClose(string carrierAbbreviation) :
             base("GEN\\" + GetSafeDirectoryName(carrierAbbreviation)) { }
@@ -20,30 +20,30 @@ namespace WeltaZo.AppModules.Gen
         /// working directory by the formatter that matches the account's close data option.
         /// </summary>
         protected FileInfo CreateCloseFile(Mg.Account account, string closeNumber) {
-            var acctProps = cbG.Vf(account);
+            var acctProps = WeltaZo.Management.GenAccountDataAccess.GetProperties(account);
             if (acctProps == null)
                 throw new Integration.Exceptions.ManagementException(Integration.Resources.MessageManager.GetMessage(Integration.Resources.MessageKeys.Exceptions.Parameters.Required, "Account.AccountProperties.GenAccountProperties"), Integration.Resources.MessageManager.GetMessageNumber(Integration.Resources.MessageKeys.Exceptions.Parameters.Required));
-            var formatter = cel.cen.aU(acctProps.CloseDataOption);
-            return formatter.boB(account, closeNumber, du.FullName);
+            var formatter = WeltaZoServices.Closing.CloseDataExporterFactory.Create(acctProps.CloseDataOption);
+            return formatter.Export(account, closeNumber, ediDirectory.FullName);
         }
         
-        public override void dd(Mg.Account account, string closeNumber)
+        public override void Transmit(Mg.Account account, string closeNumber)
         {
-            var acctProps = cbG.Vf(account);
+            var acctProps = WeltaZo.Management.GenAccountDataAccess.GetProperties(account);
             if (acctProps == null)
                 throw new Integration.Exceptions.ManagementException(Integration.Resources.MessageManager.GetMessage(Integration.Resources.MessageKeys.Exceptions.Parameters.Required, "Account.AccountProperties.GenAccountProperties"), Integration.Resources.MessageManager.GetMessageNumber(Integration.Resources.MessageKeys.Exceptions.Parameters.Required));
 
             // With no close data option, no file is built and the close is recorded as successful
             // at once.
             if (acctProps.CloseDataOption == Mg.CloseDataOption.Undefined) {
-                Eb(account, closeNumber, DateTime.Now, true);
+                WriteCloseLog(account, closeNumber, DateTime.Now, true);
                 return;
             }
 
             // When the account has no transmission type, the file step is skipped and the close is
             // recorded as successful.
             if (acctProps.TransmissionType == Integration.DataObjects.Management.TransmissionType.None) {
-                Eb(account, closeNumber, DateTime.Now, true);
+                WriteCloseLog(account, closeNumber, DateTime.Now, true);
                 return;
             }
 
@@ -91,12 +91,12 @@ namespace WeltaZo.AppModules.Gen
                 // The close is recorded whether or not the transfer succeeded; success is false
                 // only when the catch block ran, and the record is written before the wrapped
                 // exception leaves the method.
-                Eb(account, closeNumber, DateTime.Now, success);
+                WriteCloseLog(account, closeNumber, DateTime.Now, success);
             }
 
             try
             {
-                if (!Ed())
+                if (!IsDoNotDeleteCarrierEnabled())
                     fileInfo.Delete();
             } catch (Exception) { }
         }
@@ -174,12 +174,12 @@ namespace WeltaZo.AppModules.Gen
 
     #region GenCloseAllocation
 
-    internal class GenCloseAllocation : DS.Eh
+    internal class GenCloseAllocation : WeltaZo.CarrierCoreServices.ShipmentClose
     {
         /// <summary>
         /// Close number and time are not used here; the close only runs the allocation step.
         /// </summary>
-        protected override void En(Mg.Account account, int closeNumber, DateTime closeDateTime)
+        protected override void Close(Mg.Account account, int closeNumber, DateTime closeDateTime)
         {
             AllocateSddClose();
         }
@@ -192,9 +192,9 @@ namespace WeltaZo.AppModules.Gen
         {
             try
             {
-                using (Bx.DI resultsManager = new Bx.DI(WeltaZo.Integration.Resources.DataSources.WeltaZo))
+                using (Bx.DatabaseClient resultsManager = new Bx.DatabaseClient(WeltaZo.Integration.Resources.DataSources.WeltaZo))
                 {
-                    resultsManager.DJ("pelreto_Allocate_Sdd_Close", null);
+                    resultsManager.ExecuteScalarProcedure("pelreto_Allocate_Sdd_Close", null);
                 }
             }
             catch (Exception x)
@@ -209,7 +209,7 @@ namespace WeltaZo.AppModules.Gen
     #endregion
 
     #region GenFreightRate
-    internal class GenFreightRate : Nr.Px
+    internal class GenFreightRate : NE.WrappedRateManager
     {
         protected readonly string defaultFreightCompany;
         protected readonly decimal defaultFreightDiscount;
@@ -232,7 +232,7 @@ namespace WeltaZo.AppModules.Gen
             defaultFreightDiscount = freightDiscount;
         }
 
-        protected override Nr.PJ Hl(
+        protected override WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator CreateCarrierCall(
             string shipToCity,
             string shipToState,
             string shipToZip,
@@ -254,10 +254,10 @@ namespace WeltaZo.AppModules.Gen
             // default.
             var fc = string.IsNullOrEmpty(freightCompany) ? defaultFreightCompany : freightCompany;
             var fd = freightDiscount == 0 ? defaultFreightDiscount : freightDiscount;
-            return new Nr.Pq(
-                       Mz, MA, xH, MB, MC,
+            return new NE.FreightPackageRater(
+                       siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber,
                        shipToZip,
-                       MD,
+                       shipDate,
                        fc,
                        freightClass,
                        fd,
@@ -266,18 +266,18 @@ namespace WeltaZo.AppModules.Gen
         }
 
         /// <summary>
-        /// Charges are added in a fixed order: the first amounts go in, then NY runs on the
-        /// aggregate, then the second amounts go in. Changing this order changes what NY receives.
+        /// Charges are added in a fixed order: the first amounts go in, then ApplyShipmentCharge runs on the
+        /// aggregate, then the second amounts go in. Changing this order changes what ApplyShipmentCharge receives.
         /// </summary>
-        protected override Nx.PackageRate NX(Nx.PackageRate aggregate)
+        protected override Nx.PackageRate ApplyAdditionalCharges(Nx.PackageRate aggregate)
         {
-            aggregate.PubRate += NJ;
-            aggregate.NegRate += NM;
+            aggregate.PubRate += InclusionPubRate;
+            aggregate.NegRate += InclusionNegRate;
            
-            NY(MG, aggregate);
+            ApplyShipmentCharge(serviceInfo, aggregate);
             
-            aggregate.PubRate += NP;
-            aggregate.NegRate += NS;
+            aggregate.PubRate += SurchargePubRate;
+            aggregate.NegRate += SurchargeNegRate;
                       
             return aggregate;
         }
@@ -305,21 +305,21 @@ namespace WeltaZo.AppModules.Gen
         /// </summary>
         public string CreateLabel()
         {
-            var template = ccF.cdo.aU(AccountProperties.LabelTemplateOption);
+            var template = ThermalLabels.LabelTemplateFactory.Create(AccountProperties.LabelTemplateOption);
 
             FillLabel(template);
 
             if (labelType == Px.LabelType.Xml)
             {
-                return template.cdk();
+                return template.BuildXmlLabel();
             }
             if (labelType == Px.LabelType.Json)
             {
-                return template.cdl();
+                return template.BuildJsonLabel();
             }
             if (labelType == Px.LabelType.Csv)
             {
-                return template.cdm();
+                return template.BuildCsvLabel();
             }
 
             throw new Integration.Exceptions.CarrierModuleException("Label Type not supported.");
@@ -335,9 +335,9 @@ namespace WeltaZo.AppModules.Gen
             {
                 if (this.accountProperties == null)
                 {
-                    var acct = at.dD.dK.eA(shipment.ShipmentInfo.ShipmentIdentifier.SiteName).mh(shipment.ShipmentInfo.SiteAccount);
+                    var acct = at.dD.dK.eA(shipment.ShipmentInfo.ShipmentIdentifier.SiteName).GetAccount(shipment.ShipmentInfo.SiteAccount);
                     if (acct.AccountProperties == null || acct.AccountProperties.Item == null)
-                        return ceb.YS.ced(acct);
+                        return WeltaZo.Management.GenAccountDataAccess.GetProperties(acct);
 
                     this.accountProperties = acct.AccountProperties.Item as Mg.GenAccountProperties;
                 }
@@ -346,10 +346,10 @@ namespace WeltaZo.AppModules.Gen
             }
         }
 
-        private void FillLabel(ccF.ccD label)
+        private void FillLabel(ThermalLabels.LabelTemplateFactory.ThermalLabelTemplate label)
         {
-            var pkgAccessorials = new at.aR(package);
-            var shipmentAccessorials = new at.aR(shipment.ShipmentInfo);
+            var pkgAccessorials = new App.Shipping.Support.ShipmentReferenceLookup(package);
+            var shipmentAccessorials = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo);
 
             // The two resolvers mirror each other. Without a return service, the label's "ship
             // from" is the shipment's ship-to address and its "ship to" is the shipment's
@@ -358,72 +358,72 @@ namespace WeltaZo.AppModules.Gen
             var shipFrom = ResolveShipFrom(shipmentAccessorials, pkgAccessorials);
             var shipTo = ResolveShipTo(shipmentAccessorials, pkgAccessorials);
 
-            label.cx = shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber;
-            label.uK = shipment.ShipmentInfo.SiteAccount.SiteAccountNumber;
+            label.OrderNumber = shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber;
+            label.AccountNumber = shipment.ShipmentInfo.SiteAccount.SiteAccountNumber;
 
-            label.azL = shipTo.CompanyName;
-            label.aXR = shipTo.ContactName;
-            label.VQ = shipTo.AddressLine1;
-            label.aSD = shipTo.City;
-            label.aSF = shipTo.State;
-            label.aSH = shipTo.PostalCode;
-            label.aSJ = shipTo.PhoneNumber;
+            label.ShipperName = shipTo.CompanyName;
+            label.ShipperContact = shipTo.ContactName;
+            label.ShipperAddress = shipTo.AddressLine1;
+            label.ShipperCity = shipTo.City;
+            label.ShipperState = shipTo.State;
+            label.ShipperZip = shipTo.PostalCode;
+            label.ShipperPhone = shipTo.PhoneNumber;
 
-            label.aSL = shipFrom.CompanyName;
-            label.aSN = shipFrom.ContactName;
-            label.aSP = shipFrom.AddressLine1;
-            label.aSR = shipFrom.AddressLine2;
-            label.aST = shipFrom.AddressLine3;
-            label.aSV = shipFrom.City;
-            label.aSX = shipFrom.State;
-            label.aSZ = shipFrom.PostalCode;
-            label.aGa = new at.jU(shipFrom.CountryName).cq;
-            label.aTb = shipFrom.PhoneNumber;
+            label.ConsigneeCompany = shipFrom.CompanyName;
+            label.ConsigneeName = shipFrom.ContactName;
+            label.ConsigneeAddress1 = shipFrom.AddressLine1;
+            label.ConsigneeAddress2 = shipFrom.AddressLine2;
+            label.ConsigneeAddress3 = shipFrom.AddressLine3;
+            label.ConsigneeCity = shipFrom.City;
+            label.ConsigneeState = shipFrom.State;
+            label.ConsigneeZip = shipFrom.PostalCode;
+            label.ConsigneeCountry = new WeltaZo.Core.Countries.Country(shipFrom.CountryName).Name;
+            label.ConsigneePhone = shipFrom.PhoneNumber;
 
-            label.bEb = shipFrom.ReferenceNumber;
+            label.PurchaseOrder = shipFrom.ReferenceNumber;
 
-            label.aTd = this.package.PackageIdentifier.PackageNumber.ToString();
+            label.PieceNumber = this.package.PackageIdentifier.PackageNumber.ToString();
 
-            label.ayB = this.shipment.ShipmentInfo.PackageCountForLabels.ToString();
+            label.PieceCount = this.shipment.ShipmentInfo.PackageCountForLabels.ToString();
 
-            label.aEE = package.ShipResult.ShipWeight;
-            label.mR = package.ActualWeight;
+            label.ShipWeight = package.ShipResult.ShipWeight;
+            label.ActualWeight = package.ActualWeight;
 
-            label.aTf = shipment.ShipmentInfo.ShipResult.RouteCode;
-            label.ig = shipment.ShipmentInfo.ShipResult.ShippingService;
-            label.VZ = package.ShipResult.TrackingNumber;
+            label.RouteCode = shipment.ShipmentInfo.ShipResult.RouteCode;
+            label.ShippingService = shipment.ShipmentInfo.ShipResult.ShippingService;
+            label.ProNumber = package.ShipResult.TrackingNumber;
 
             // The date is formatted with an explicit pattern, so it always reads as month/day/year
             // with the current culture's date separator.
-            label.Hj = package.ShipDateTime.Date.ToString("MM/dd/yyyy");
+            label.ShipDate = package.ShipDateTime.Date.ToString("MM/dd/yyyy");
 
-            var sds = new at.kh(shipment.SiteName, shipment.ShipmentInfo.ShipResult.ShippingService.CarrierAbbreviation, shipment.ShipmentInfo.ShipResult.ShippingService.SiteServiceCode);
-            label.bK = sds.bK;
-            label.kk = sds.kk;
-            label.Hf = shipment.ShipmentInfo.ShipResult.ShippingService.CarrierServiceDescription;
+            var sds = new at.ShippingService(shipment.SiteName, shipment.ShipmentInfo.ShipResult.ShippingService.CarrierAbbreviation, shipment.ShipmentInfo.ShipResult.ShippingService.SiteServiceCode);
+            label.CarrierAbbreviation = sds.CarrierName;
+            label.ServiceSite = sds.Name;
+            label.ServiceDescription = shipment.ShipmentInfo.ShipResult.ShippingService.CarrierServiceDescription;
 
-            label.aYp = AccountProperties.LabelRef1Text;
-            label.aYy = at.eW.gg(shipment.ShipmentInfo, package, AccountProperties.LabelRef1Field);
-            label.aYs = AccountProperties.LabelRef2Text;
-            label.aYB = at.eW.gg(shipment.ShipmentInfo, package, AccountProperties.LabelRef2Field);
-            label.aYv = AccountProperties.LabelRef3Text;
-            label.aYE = at.eW.gg(shipment.ShipmentInfo, package, AccountProperties.LabelRef3Field);
+            label.Reference1Label = AccountProperties.LabelRef1Text;
+            label.Reference1Value = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, AccountProperties.LabelRef1Field);
+            label.Reference2Label = AccountProperties.LabelRef2Text;
+            label.Reference2Value = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, AccountProperties.LabelRef2Field);
+            label.Reference3Label = AccountProperties.LabelRef3Text;
+            label.Reference3Value = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, AccountProperties.LabelRef3Field);
 
             var qrReference = GetQrCode(shipmentAccessorials, pkgAccessorials);
             // A QR Code accessorial takes precedence; the configured reference field is used only
             // when that accessorial is missing or its value is empty.
-            label.cdj = !string.IsNullOrEmpty(qrReference) ? qrReference : at.eW.gg(shipment.ShipmentInfo, package, AccountProperties.QRReferenceField);
+            label.QrCodeData = !string.IsNullOrEmpty(qrReference) ? qrReference : App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, AccountProperties.QRReferenceField);
 
-            label.ayT = this.GetCodText(shipmentAccessorials, pkgAccessorials);
-            label.ccZ = this.GetSaturdayDeliveryText(shipmentAccessorials, pkgAccessorials);
-            label.bmI = this.GetSignatureText(shipmentAccessorials, pkgAccessorials);
-            label.cdd = this.GetShippingInstructions(shipmentAccessorials, pkgAccessorials);
-            label.cdg = this.GetRoutingInstructions(shipmentAccessorials, pkgAccessorials);
+            label.CodText = this.GetCodText(shipmentAccessorials, pkgAccessorials);
+            label.SpecialServices2 = this.GetSaturdayDeliveryText(shipmentAccessorials, pkgAccessorials);
+            label.SpecialServices1 = this.GetSignatureText(shipmentAccessorials, pkgAccessorials);
+            label.ShippingInstructions = this.GetShippingInstructions(shipmentAccessorials, pkgAccessorials);
+            label.RoutingInstructions = this.GetRoutingInstructions(shipmentAccessorials, pkgAccessorials);
         }
 
-        protected Px.Address ResolveShipFrom(at.aR shipmentAccessorials, at.aR packageAccessorials)
+        protected Px.Address ResolveShipFrom(App.Shipping.Support.ShipmentReferenceLookup shipmentAccessorials, App.Shipping.Support.ShipmentReferenceLookup packageAccessorials)
         {
-            if (shipmentAccessorials.aS("Return Service") || packageAccessorials.aS("Return Service"))
+            if (shipmentAccessorials.ContainsName("Return Service") || packageAccessorials.ContainsName("Return Service"))
             {
                 return shipment.ShipmentInfo.ShipFromAddress;
             }
@@ -431,9 +431,9 @@ namespace WeltaZo.AppModules.Gen
             return shipment.ShipmentInfo.ShipToAddress;
         }
 
-        protected Px.Address ResolveShipTo(at.aR shipmentAccessorials, at.aR packageAccessorials)
+        protected Px.Address ResolveShipTo(App.Shipping.Support.ShipmentReferenceLookup shipmentAccessorials, App.Shipping.Support.ShipmentReferenceLookup packageAccessorials)
         {
-            if (shipmentAccessorials.aS("Return Service") || packageAccessorials.aS("Return Service"))
+            if (shipmentAccessorials.ContainsName("Return Service") || packageAccessorials.ContainsName("Return Service"))
             {
                 return shipment.ShipmentInfo.ShipToAddress;
             }
@@ -447,25 +447,25 @@ namespace WeltaZo.AppModules.Gen
         /// either level, or a Signature Required option of "A", wins over a plain signature. The
         /// result is empty when none is set.
         /// </summary>
-        private string GetSignatureText(at.aR shipmentAccessorials, at.aR packageAccessorials)
+        private string GetSignatureText(App.Shipping.Support.ShipmentReferenceLookup shipmentAccessorials, App.Shipping.Support.ShipmentReferenceLookup packageAccessorials)
         {
-            if (packageAccessorials.aS("Adult Signature Required"))
+            if (packageAccessorials.ContainsName("Adult Signature Required"))
                 return "Adult Signature Required";
-            if (shipmentAccessorials.aS("Adult Signature Required"))
+            if (shipmentAccessorials.ContainsName("Adult Signature Required"))
                 return "Adult Signature Required";
 
-            var ss = packageAccessorials.aU("Signature Required");
+            var ss = packageAccessorials.FindByName("Signature Required");
             if (ss != null)
             {
-                if (!string.IsNullOrEmpty(ss.aM) && ss.aM == "A")
+                if (!string.IsNullOrEmpty(ss.OptionValue) && ss.OptionValue == "A")
                     return "Adult Signature Required";
                 return "Signature Required";
             }
 
-            ss = shipmentAccessorials.aU("Signature Required");
+            ss = shipmentAccessorials.FindByName("Signature Required");
             if (ss != null)
             {
-                if (!string.IsNullOrEmpty(ss.aM) && ss.aM == "A")
+                if (!string.IsNullOrEmpty(ss.OptionValue) && ss.OptionValue == "A")
                     return "Adult Signature Required";
                 return "Signature Required";
             }
@@ -473,11 +473,11 @@ namespace WeltaZo.AppModules.Gen
             return string.Empty;
         }
 
-        private string GetSaturdayDeliveryText(at.aR shipmentAccessorials, at.aR packageAccessorials)
+        private string GetSaturdayDeliveryText(App.Shipping.Support.ShipmentReferenceLookup shipmentAccessorials, App.Shipping.Support.ShipmentReferenceLookup packageAccessorials)
         {
-            if (packageAccessorials.aS("Saturday Delivery"))
+            if (packageAccessorials.ContainsName("Saturday Delivery"))
                 return "Saturday Delivery";
-            if (shipmentAccessorials.aS("Saturday Delivery"))
+            if (shipmentAccessorials.ContainsName("Saturday Delivery"))
                 return "Saturday Delivery";
 
             return string.Empty;
@@ -487,22 +487,22 @@ namespace WeltaZo.AppModules.Gen
         /// The package-level COD wins over the shipment-level COD. Option "M" marks it secured, and
         /// the amount uses the current culture's currency format.
         /// </summary>
-        private string GetCodText(at.aR shipmentAccessorials, at.aR packageAccessorials)
+        private string GetCodText(App.Shipping.Support.ShipmentReferenceLookup shipmentAccessorials, App.Shipping.Support.ShipmentReferenceLookup packageAccessorials)
         {
-            var cc = packageAccessorials.aU("Collect On Delivery");
+            var cc = packageAccessorials.FindByName("Collect On Delivery");
             if (cc != null)
             {
-                if (cc.aM == "M")
-                    return $"COD Secured {at.eW.ft(cc.aC):c}";
-                return $"COD {at.eW.ft(cc.aC):c}";
+                if (cc.OptionValue == "M")
+                    return $"COD Secured {App.Shipping.Support.ShipmentHelpers.ft(cc.Amount):c}";
+                return $"COD {App.Shipping.Support.ShipmentHelpers.ft(cc.Amount):c}";
             }
 
-            cc = shipmentAccessorials.aU("Collect On Delivery");
+            cc = shipmentAccessorials.FindByName("Collect On Delivery");
             if (cc != null)
             {
-                if (cc.aM == "M")
-                    return $"COD Secured {at.eW.ft(cc.aC):c}";
-                return $"COD {at.eW.ft(cc.aC):c}";
+                if (cc.OptionValue == "M")
+                    return $"COD Secured {App.Shipping.Support.ShipmentHelpers.ft(cc.Amount):c}";
+                return $"COD {App.Shipping.Support.ShipmentHelpers.ft(cc.Amount):c}";
             }
 
             return string.Empty;
@@ -513,41 +513,41 @@ namespace WeltaZo.AppModules.Gen
         /// empty when neither is present. A value found on the package is returned even when it is
         /// null or empty.
         /// </summary>
-        private string GetShippingInstructions(at.aR shipmentAccessorials, at.aR packageAccessorials)
+        private string GetShippingInstructions(App.Shipping.Support.ShipmentReferenceLookup shipmentAccessorials, App.Shipping.Support.ShipmentReferenceLookup packageAccessorials)
         {
-            var pkgInstr = packageAccessorials.aU("Shipping Instructions");
+            var pkgInstr = packageAccessorials.FindByName("Shipping Instructions");
             if (pkgInstr != null)
-                return pkgInstr.aI;
+                return pkgInstr.ThirdValue;
 
-            pkgInstr = shipmentAccessorials.aU("Shipping Instructions");
+            pkgInstr = shipmentAccessorials.FindByName("Shipping Instructions");
             if (pkgInstr != null)
-                return pkgInstr.aI;
+                return pkgInstr.ThirdValue;
 
             return string.Empty;
         }
 
-        private string GetQrCode(at.aR shipmentAccessorials, at.aR packageAccessorials)
+        private string GetQrCode(App.Shipping.Support.ShipmentReferenceLookup shipmentAccessorials, App.Shipping.Support.ShipmentReferenceLookup packageAccessorials)
         {
-            var accr = packageAccessorials.aU("QR Code");
+            var accr = packageAccessorials.FindByName("QR Code");
             if (accr != null)
-                return accr.aI;
+                return accr.ThirdValue;
 
-            accr = shipmentAccessorials.aU("QR Code");
+            accr = shipmentAccessorials.FindByName("QR Code");
             if (accr != null)
-                return accr.aI;
+                return accr.ThirdValue;
 
             return string.Empty;
         }
 
-        private string GetRoutingInstructions(at.aR shipmentAccessorials, at.aR packageAccessorials)
+        private string GetRoutingInstructions(App.Shipping.Support.ShipmentReferenceLookup shipmentAccessorials, App.Shipping.Support.ShipmentReferenceLookup packageAccessorials)
         {
-            var rtInstr = packageAccessorials.aU("Routing Instructions");
+            var rtInstr = packageAccessorials.FindByName("Routing Instructions");
             if (rtInstr != null)
-                return rtInstr.aI;
+                return rtInstr.ThirdValue;
 
-            rtInstr = shipmentAccessorials.aU("Routing Instructions");
+            rtInstr = shipmentAccessorials.FindByName("Routing Instructions");
             if (rtInstr != null)
-                return rtInstr.aI;
+                return rtInstr.ThirdValue;
 
             return string.Empty;
         }
@@ -557,34 +557,34 @@ namespace WeltaZo.AppModules.Gen
 
     #region GenPackageRate
 
-    internal class GenPackageRate : at.gx
+    internal class GenPackageRate : WeltaZo.Core.Processing.PackageShipper
     {
         public GenPackageRate(Ps shipment, Px.Package package) : base(shipment, package) { }
 
-        protected override string gT()
+        protected override string AssignTrackingNumber()
         {
-            return new ccr(this.gC, this.gE).gT();
+            return new ProNumbers.ProNumberGenerator(this.Shipment, this.Package).BuildProNumber();
         }
 
-        protected override string gZ()
+        protected override string GetRouteCode()
         {
-            var ss = (this.gC.ShipmentInfo.RequestedService.Item as Px.SiteService);
+            var ss = (this.Shipment.ShipmentInfo.RequestedService.Item as Px.SiteService);
 
-            var gm = new Mx.My(
-                    this.gC.SiteName,
+            var gm = new MK.RouteLookup(
+                    this.Shipment.SiteName,
                     ss.SiteServiceCode,
                     ss.CarrierAbbreviation,
-                    this.gC.ShipmentInfo.SiteAccount.SiteAccountName,
-                    this.gC.ShipmentInfo.SiteAccount.SiteAccountNumber,
-                    this.gC.ShipmentInfo.ShipToAddress.City,
-                    this.gC.ShipmentInfo.ShipToAddress.State,
-                    this.gC.ShipmentInfo.ShipToAddress.PostalCode,
-                    this.gC.ShipmentInfo.ShipToAddress.CountryName,
-                    this.gC.ShipmentInfo.ShipFromAddress.CountryName,
+                    this.Shipment.ShipmentInfo.SiteAccount.SiteAccountName,
+                    this.Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber,
+                    this.Shipment.ShipmentInfo.ShipToAddress.City,
+                    this.Shipment.ShipmentInfo.ShipToAddress.State,
+                    this.Shipment.ShipmentInfo.ShipToAddress.PostalCode,
+                    this.Shipment.ShipmentInfo.ShipToAddress.CountryName,
+                    this.Shipment.ShipmentInfo.ShipFromAddress.CountryName,
                     Nx.CountryIsoType.Undefind,
-                    this.gE.ShipDateTime.Date);
+                    this.Package.ShipDateTime.Date);
 
-            return gm.gZ();
+            return gm.GetZone();
         }
 
         /// <summary>
@@ -592,50 +592,50 @@ namespace WeltaZo.AppModules.Gen
         /// and the per-package weight. Otherwise the base rate is used, and for accounts not marked
         /// Rated it is replaced by the amounts from the ship result.
         /// </summary>
-        protected override Nx.PackageRate ha()
+        protected override Nx.PackageRate GetRate()
         {
             var freightdMinimum = this.GetAccountProperties();
 
             if (freightdMinimum.FreightRateActive == true)
             {
-                var ss = (this.gC.ShipmentInfo.RequestedService.Item as Px.SiteService);
-                var fc = GetFreightClass(this.gC.ShipmentInfo, this.gE);
+                var ss = (this.Shipment.ShipmentInfo.RequestedService.Item as Px.SiteService);
+                var fc = GetFreightClass(this.Shipment.ShipmentInfo, this.Package);
                 // This step runs before freight rating and uses the account's freight company and
                 // the package's freight class.
-                ceb.aCS.cei(this.gC.SiteName, ss.SiteServiceCode, freightdMinimum.FreightCompany, this.gC.ShipmentInfo.ShipToAddress, this.gE.ShipDateTime.Date, fc);
-                var actualWeight = this.GetActualWeight(this.gE);
+                WeltaZoServices.Rating.FreightServiceValidator.EnsureServiceAvailable(this.Shipment.SiteName, ss.SiteServiceCode, freightdMinimum.FreightCompany, this.Shipment.ShipmentInfo.ShipToAddress, this.Package.ShipDateTime.Date, fc);
+                var actualWeight = this.GetActualWeight(this.Package);
 
-                return new Nr.So(this.gC.SiteName,
+                return new NE.So(this.Shipment.SiteName,
                                 ss.SiteServiceCode,
                                 ss.CarrierAbbreviation,
-                                this.gC.ShipmentInfo.SiteAccount.SiteAccountName,
-                                this.gC.ShipmentInfo.SiteAccount.SiteAccountNumber,
-                                this.gC.ShipmentInfo.ShipToAddress.AddressLine1,
-                                this.gC.ShipmentInfo.ShipToAddress.City,
-                                this.gC.ShipmentInfo.ShipToAddress.State,
-                                this.gC.ShipmentInfo.ShipToAddress.PostalCode,
-                                this.gC.ShipmentInfo.ShipToAddress.CountryName,
-                                this.gC.ShipmentInfo.ShipFromAddress.CountryName,
+                                this.Shipment.ShipmentInfo.SiteAccount.SiteAccountName,
+                                this.Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber,
+                                this.Shipment.ShipmentInfo.ShipToAddress.AddressLine1,
+                                this.Shipment.ShipmentInfo.ShipToAddress.City,
+                                this.Shipment.ShipmentInfo.ShipToAddress.State,
+                                this.Shipment.ShipmentInfo.ShipToAddress.PostalCode,
+                                this.Shipment.ShipmentInfo.ShipToAddress.CountryName,
+                                this.Shipment.ShipmentInfo.ShipFromAddress.CountryName,
                                 Nx.CountryIsoType.Undefind,
                                 actualWeight,
-                                this.gE.Length,
-                                this.gE.Width,
-                                this.gE.Height,
-                                this.gE.ShipDateTime.Date).NT();
+                                this.Package.Length,
+                                this.Package.Width,
+                                this.Package.Height,
+                                this.Package.ShipDateTime.Date, null).GetRate();
             }
             else
             {
-                var pkgRate = base.ha();
+                var pkgRate = base.GetRate();
 
-                if (freightdMinimum.Rated != true && this.gE.ShipResult != null)
+                if (freightdMinimum.Rated != true && this.Package.ShipResult != null)
                 {
                     // Each rate falls back to the other when it is not positive. For example, pub
                     // 0 and neg 12.50 give both as 12.50, and 0 is returned when neither is
                     // positive.
-                    pkgRate.PubRate = this.GetFirstPositive(this.gE.ShipResult.ShipPubRate, this.gE.ShipResult.ShipNegRate);
-                    pkgRate.NegRate = this.GetFirstPositive(this.gE.ShipResult.ShipNegRate, this.gE.ShipResult.ShipPubRate);
-                    if (this.gE.ShipResult.ShipWeight > 0)
-                        pkgRate.PackageWeight.ShipWeight = this.gE.ShipResult.ShipWeight;
+                    pkgRate.PubRate = this.GetFirstPositive(this.Package.ShipResult.ShipPubRate, this.Package.ShipResult.ShipNegRate);
+                    pkgRate.NegRate = this.GetFirstPositive(this.Package.ShipResult.ShipNegRate, this.Package.ShipResult.ShipPubRate);
+                    if (this.Package.ShipResult.ShipWeight > 0)
+                        pkgRate.PackageWeight.ShipWeight = this.Package.ShipResult.ShipWeight;
                 }
 
                 return pkgRate;
@@ -658,13 +658,13 @@ namespace WeltaZo.AppModules.Gen
 
         protected decimal GetActualWeight(Px.Package p)
         {
-            if (this.gC.ShipmentInfo.FreightDetail != null && this.gC.ShipmentInfo.FreightDetail.FreightItems != null && this.gC.ShipmentInfo.FreightDetail.FreightItems.Length > 0)
+            if (this.Shipment.ShipmentInfo.FreightDetail != null && this.Shipment.ShipmentInfo.FreightDetail.FreightItems != null && this.Shipment.ShipmentInfo.FreightDetail.FreightItems.Length > 0)
             {
                 // The total freight weight, plus the additional weight, is split over the label
                 // package count and rounded up to a whole number. For example, (250 + 10) / 3 =
                 // 86.67 becomes 87. A package count of zero gives an infinite value, and the
                 // conversion then throws.
-                return Convert.ToInt32(Math.Ceiling(Convert.ToDouble((from x in this.gC.ShipmentInfo.FreightDetail.FreightItems select x.Weight).Sum() + this.gC.ShipmentInfo.FreightDetail.AdditionalWeight) / this.gC.ShipmentInfo.PackageCountForLabels));
+                return Convert.ToInt32(Math.Ceiling(Convert.ToDouble((from x in this.Shipment.ShipmentInfo.FreightDetail.FreightItems select x.Weight).Sum() + this.Shipment.ShipmentInfo.FreightDetail.AdditionalWeight) / this.Shipment.ShipmentInfo.PackageCountForLabels));
             }
             return p.ActualWeight;
         }
@@ -684,9 +684,9 @@ namespace WeltaZo.AppModules.Gen
         /// </summary>
         protected Mg.GenAccountProperties GetAccountProperties()
         {
-            var acct = at.dD.dK.eA(this.gC.SiteName).mh(this.gC.ShipmentInfo.SiteAccount);
+            var acct = at.dD.dK.eA(this.Shipment.SiteName).GetAccount(this.Shipment.ShipmentInfo.SiteAccount);
             if (acct.AccountProperties == null || acct.AccountProperties.Item == null)
-                return ceb.YS.ced(acct);
+                return WeltaZo.Management.GenAccountDataAccess.GetProperties(acct);
 
             return acct.AccountProperties.Item as Mg.GenAccountProperties;
         }
