@@ -197,13 +197,13 @@ namespace Fz
 #if PACKAGE_OTHER
                 case "PDS":
 
-                    return new RatingServiceWrapper(new bpJ.bpU());
+                    return new RatingServiceWrapper(new cbO.cci());
 #endif
 
 #if PACKAGE_OTHER
                 case "PIT":
 
-                    return new RatingServiceWrapper(new boy.bpz());
+                    return new RatingServiceWrapper(new boy.PittOhioRatingFactory());
 #endif
 
 #if PACKAGE_OTHER

@@ -57,13 +57,13 @@ namespace PdsCarrier
 	                            CloseNumber = ? 
                             ";
 
-            Bx.CO parameters = new Bx.CO();
-            parameters.bi("@SiteName", siteName);
-            parameters.bi("@AccountNumber", accountNumber);
-            parameters.bi("@CloseNumber", closeNumber);
+            WeltaZo.Data.StatementParameters parameters = new WeltaZo.Data.StatementParameters();
+            parameters.Add("@SiteName", siteName);
+            parameters.Add("@AccountNumber", accountNumber);
+            parameters.Add("@CloseNumber", closeNumber);
 
             var dt = new DataTable();
-            Bx.BY.Cj(WeltaZo.Integration.Resources.DataSources.WeltaZo, dt, query, parameters);
+            WeltaZo.Data.Database.Fill(WeltaZo.Integration.Resources.DataSources.WeltaZo, dt, query, parameters);
             WriteFile(dt, path.FullName);
         }
 
@@ -102,7 +102,7 @@ namespace PdsCarrier
             }
         }
     }
-    internal class PdsCarrierModule : DS.DU
+    internal class PdsCarrierModule : WeltaZo.Component.System.EdiCloseDocumentBase
     {
         public PdsCarrierModule(string carrierAbbreviation)
             : base(carrierAbbreviation)
@@ -114,14 +114,14 @@ namespace PdsCarrier
             PdsManualFileCreator pdsManualFileCreator = new PdsManualFileCreator(account.SiteName, account.AccountNumber, closeNumber);
             // The file is written under the module's working directory, with a name built from the
             // account and close number and a "txt" extension.
-            FileInfo file = new FileInfo(this.Ea(this.du.FullName, this.DZ(account, closeNumber, "txt")));
+            FileInfo file = new FileInfo(this.CloseFilePath(this.ediDirectory.FullName, this.GetCloseFileName(account, closeNumber, "txt")));
             pdsManualFileCreator.CreateFile(file);
             return file;
         }
 
-        public override void dd(WeltaZo.Integration.DataObjects.Management.Account account, string closeNumber)
+        public override void Transmit(WeltaZo.Integration.DataObjects.Management.Account account, string closeNumber)
         {
-            var accountProperties = this.cbO.cbN.Vf(account);
+            var accountProperties = WeltaZo.Management.GenAccountDataAccess.GetProperties(account);
             if (accountProperties == null)
             {
                 throw new WeltaZo.Integration.Exceptions.ManagementException(
@@ -194,14 +194,14 @@ namespace PdsCarrier
                 // Runs whether the upload succeeded, failed or was skipped for a missing FtpUrl,
                 // so a close is always recorded once the file exists. The result is false only
                 // when the transfer threw.
-                this.Eb(account, closeNumber, DateTime.Now, result);
+                this.WriteCloseLog(account, closeNumber, DateTime.Now, result);
             }
 
             try
             {
-                // The local file is kept only when Ed() is true. A failed delete is swallowed so
+                // The local file is kept only when IsDoNotDeleteCarrierEnabled() is true. A failed delete is swallowed so
                 // cleanup never hides the completed transmission.
-                if (!this.Ed())
+                if (!this.IsDoNotDeleteCarrierEnabled())
                 {
                     // Reached only after a successful or skipped transfer, because a failed one
                     // has already thrown.

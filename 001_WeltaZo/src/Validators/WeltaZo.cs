@@ -41,7 +41,7 @@ namespace Routing
         {
             // The ship-to ZIP is normalized first, and that one value feeds all three ZIP
             // placeholders.
-            var zip = new at.iK(shipToZip).iU;
+            var zip = new at.ZipCodeInfo(shipToZip).Base;
 
             // Parameters bind by position, so values must be added in placeholder order. A null
             // EndZip makes a range open-ended upward, and a null ExpirationDate means the route

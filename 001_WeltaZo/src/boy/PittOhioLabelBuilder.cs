@@ -66,7 +66,7 @@ internal class PittOhioLabelBuilder
 		
 		// The sender comes from the first site whose name matches the shipment's site, ignoring
 		// case. If no site matches, site is null and the next line throws.
-		var site = System.Linq.Enumerable.FirstOrDefault(at.dD.dK.dS, (WeltaZo.Integration.DataObjects.Management.Site x) => x.Name.Equals(shipment.SiteName, StringComparison.InvariantCultureIgnoreCase));
+		var site = System.Linq.Enumerable.FirstOrDefault(WeltaZo.Integration.Managers.Site.Sites, (WeltaZo.Integration.DataObjects.Management.Site x) => x.Name.Equals(shipment.SiteName, StringComparison.InvariantCultureIgnoreCase));
 		
 		label.ShipFromAddress = site.AddressLine1;
 		label.ShipFromContact = site.ContactName;
@@ -90,8 +90,8 @@ internal class PittOhioLabelBuilder
 	{
 		string[] result = new string[]{string.Empty,string.Empty};
 		
-		var shipInfo = new at.aR(shipment.ShipmentInfo, package);
-		var accessorialCOD = shipInfo.Find((x) => x.ay.Equals("Collect On Delivery", StringComparison.InvariantCultureIgnoreCase));
+		var shipInfo = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, package);
+		var accessorialCOD = shipInfo.Find((x) => x.ServiceName.Equals("Collect On Delivery", StringComparison.InvariantCultureIgnoreCase));
 		if (accessorialCOD == null)
 		{
 			return result;
@@ -99,10 +99,10 @@ internal class PittOhioLabelBuilder
 		
 		// Rounded to two decimals with at least one integer digit, for example 125.5 gives
 		// "COD:125.50".
-		result[0] = "COD:" + System.Math.Round(Convert.ToDouble(accessorialCOD.aC), 2).ToString("#0.00");
+		result[0] = "COD:" + System.Math.Round(Convert.ToDouble(accessorialCOD.Amount), 2).ToString("#0.00");
 		// Only the first special-service option is used, so the option list must hold at least one
 		// entry.
-		result[1] = accessorialCOD.aA.SpecialServiceOptions[0].Name;
+		result[1] = accessorialCOD.Service.SpecialServiceOptions[0].Name;
 		return result;
 	}
 }

@@ -4,7 +4,7 @@ namespace boy;
 
 #pragma warning restore 436
 
-internal class PittOhioServiceCharges : at.kh
+internal class PittOhioServiceCharges : at.ShippingService
 {
 	/// <summary>
 	/// Charges are looked up under the carrier abbreviation "PIT" for the given site and service
@@ -22,9 +22,9 @@ internal class PittOhioServiceCharges : at.kh
 	{
 		var ss = new System.Collections.Generic.List<SpecialService>();
 		const string strFSC = "Fuel Surcharge";
-		if (kz(strFSC))
+		if (IsSpecialServiceSupported(strFSC))
 		{
-			var fsc = kA(strFSC);
+			var fsc = GetSpecialServiceByName(strFSC);
 			if (fsc.PubCharge > 0)
 				ss.Add(fsc);
 		}

@@ -2,14 +2,14 @@ namespace boy;
 
 #pragma warning restore 436
 
-internal class PittOhioServiceCode : at.iI
+internal class PittOhioServiceCode : at.ShippingBindingInformation
 {
 	public PittOhioServiceCode(WeltaZo.Integration.DataObjects.Shipping.Shipment shipment) : base(shipment)
 	{
 	}
 
-	public override string gZ()
+	public override string GetDefaultManifestType()
 	{
-		return bpI.aBP.gZ(iJ().iU, G());
+		return Routing.SameDayRouteLookup.GetRouteCode(GetZip5WithFiller().Base, GetDefaultShipDate());
 	}
 }

@@ -1,7 +1,7 @@
 namespace boy;
 
 #pragma warning restore 436
-internal class PittOhioSpecialServices : at.iX
+internal class PittOhioSpecialServices : at.ShippingBindingDalsalorInformation
 {
 	public PittOhioSpecialServices(WeltaZo.Core.Shipment shipment) : base(shipment)
 	{
@@ -11,14 +11,14 @@ internal class PittOhioSpecialServices : at.iX
 	/// Returns the base carrier charges, leaving out any service the shipment already carries, so a
 	/// surcharge is not added twice.
 	/// </summary>
-	protected override System.Collections.Generic.List<WeltaZo.Integration.DataObjects.Shipping.SpecialService> gR()
+	protected override System.Collections.Generic.List<WeltaZo.Integration.DataObjects.Shipping.SpecialService> GetMandatorySpecialServices()
 	{
-		var shipmentBaseService = new PittOhioServiceCharges(gC.SiteName, gQ(gC)).GetShipmentSpecialServices(gC);
+		var shipmentBaseService = new PittOhioServiceCharges(Shipment.SiteName, GetCarrierServiceCode(Shipment)).GetShipmentSpecialServices(Shipment);
 		
 		var additionalSpecialServices = new System.Collections.Generic.List<WeltaZo.Integration.DataObjects.Shipping.SpecialService>();
 		foreach (var shipmentBaseSpecialService in shipmentBaseService)
 		{
-			if ( !gC.HasShipmentSpecialService((shipmentBaseSpecialService.SpecialServiceName)))
+			if ( !Shipment.HasShipmentSpecialService((shipmentBaseSpecialService.SpecialServiceName)))
 			{
 				additionalSpecialServices.Add(shipmentBaseSpecialService);
 			}

@@ -170,13 +170,13 @@ namespace App.Shipping.Support
 #if PACKAGE_OTHER
                 case "PDS":
                     {
-                        return new CarrierModuleService(new bpJ.bpT() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new PdsCarrier.PdsModule() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_OTHER
                 case "PIT":
                     {
-                        return new CarrierModuleService(new boy.bpy() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new boy.PittOhioCarrierModule() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_OTHER

@@ -5,21 +5,17 @@ using System.Configuration;
 using System.Data.SqlTypes;
 using System.IO;
 using WeltaZo.Integration;
-using WeltaZo.Integration.DataObjects.Format;
 using WeltaZo.Integration.DataObjects.Management;
-using WeltaZo.Integration.DataObjects.Ship;
-using WeltaZo.Integration.DataObjects.Tracking;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.Resources.Ftp;
-using hpw;
 
 using Newtonsoft.Json;
 
 #endregion
 namespace WeltaZo.Carrier.DTT
 {
-    internal class DttCarrier : DS.DU
+    internal class DttCarrier : WeltaZo.Component.System.EdiCloseDocumentBase
     {
         public DttCarrier(string carrierAbbreviation) : base(carrierAbbreviation)
         {
@@ -32,7 +28,7 @@ namespace WeltaZo.Carrier.DTT
             PitFileBuilder pit = new PitFileBuilder(account.SiteName, account.AccountNumber, closeNumber);
 
             // Prepare the file
-            var pitPath = new FileInfo(Ea(this.du.FullName, this.DZ(account, closeNumber, "txt")));
+            var pitPath = new FileInfo(CloseFilePath(this.ediDirectory.FullName, this.GetCloseFileName(account, closeNumber, "txt")));
             
             // Get the data
             pit.WritePitFile(pitPath);
@@ -40,9 +36,9 @@ namespace WeltaZo.Carrier.DTT
             return pitPath;
         }
 
-        public override void dd(Account account, string closeNumber)
+        public override void Transmit(Account account, string closeNumber)
         {
-            var accountProps = this.cbO.cbN.Vf(account);
+            var accountProps = WeltaZo.Management.GenAccountDataAccess.GetProperties(account);
             if (accountProps == null)
             {
                 throw new ManagementException(MessageManager.GetMessage(
@@ -106,14 +102,14 @@ namespace WeltaZo.Carrier.DTT
             finally
             {
                 // The transfer is logged with its outcome whether the upload succeeded or threw.
-                Eb(account, closeNumber, DateTime.Now, transferSuccessful);
+                WriteCloseLog(account, closeNumber, DateTime.Now, transferSuccessful);
             }
 
             // Errors while deleting are swallowed, so cleanup never fails a completed transfer.
-            // Ed() returning true keeps the file.
+            // IsDoNotDeleteCarrierEnabled() returning true keeps the file.
             try
             {
-                if (!Ed())
+                if (!IsDoNotDeleteCarrierEnabled())
                 {
                     // Delete the files
                     pitFile.Delete();

@@ -18,32 +18,32 @@ namespace WeltaZo.Carrier.DTT
             // as the markers in the SQL text. The names are labels only. Reordering a line here,
             // or adding a marker to the query without adding a value at the matching position,
             // binds the wrong value to a filter.
-            Bx.CO parameters = new Bx.CO();
-            parameters.bi("@HeaderSiteName", this.siteName);
-            parameters.bi("@HeaderAccountNumber", this.accountNumber);
-            parameters.bi("@HeaderDetailSiteName", this.siteName);
-            parameters.bi("@HeaderDetailCloseNumber", this.closeNumber);
-            parameters.bi("@HeaderDetailAccountNumber", this.accountNumber);
-            parameters.bi("@DetailSiteName", this.siteName);
-            parameters.bi("@DetailCloseNumber", this.closeNumber);
-            parameters.bi("@DetailAccountNumber", this.accountNumber);
-            parameters.bi("@DetailPackageSiteName", this.siteName);
-            parameters.bi("@DetailPackageCloseNumber", this.closeNumber);
-            parameters.bi("@DetailPackageAccountNumber", this.accountNumber);
-            parameters.bi("@DetailShipmentSiteName", this.siteName);
-            parameters.bi("@DetailShipmentCloseNumber", this.closeNumber);
-            parameters.bi("@DetailShipmentAccountNumber", this.accountNumber);
-            parameters.bi("@DetailBolSiteName", this.siteName);
-            parameters.bi("@DetailBolCloseNumber", this.closeNumber);
-            parameters.bi("@DetailBolAccountNumber", this.accountNumber);
-            parameters.bi("@FooterSiteName", this.siteName);
-            parameters.bi("@FooterCloseNumber", this.closeNumber);
-            parameters.bi("@FooterAccountNumber", this.accountNumber);
+            WeltaZo.Data.StatementParameters parameters = new WeltaZo.Data.StatementParameters();
+            parameters.Add("@HeaderSiteName", this.siteName);
+            parameters.Add("@HeaderAccountNumber", this.accountNumber);
+            parameters.Add("@HeaderDetailSiteName", this.siteName);
+            parameters.Add("@HeaderDetailCloseNumber", this.closeNumber);
+            parameters.Add("@HeaderDetailAccountNumber", this.accountNumber);
+            parameters.Add("@DetailSiteName", this.siteName);
+            parameters.Add("@DetailCloseNumber", this.closeNumber);
+            parameters.Add("@DetailAccountNumber", this.accountNumber);
+            parameters.Add("@DetailPackageSiteName", this.siteName);
+            parameters.Add("@DetailPackageCloseNumber", this.closeNumber);
+            parameters.Add("@DetailPackageAccountNumber", this.accountNumber);
+            parameters.Add("@DetailShipmentSiteName", this.siteName);
+            parameters.Add("@DetailShipmentCloseNumber", this.closeNumber);
+            parameters.Add("@DetailShipmentAccountNumber", this.accountNumber);
+            parameters.Add("@DetailBolSiteName", this.siteName);
+            parameters.Add("@DetailBolCloseNumber", this.closeNumber);
+            parameters.Add("@DetailBolAccountNumber", this.accountNumber);
+            parameters.Add("@FooterSiteName", this.siteName);
+            parameters.Add("@FooterCloseNumber", this.closeNumber);
+            parameters.Add("@FooterAccountNumber", this.accountNumber);
 
             System.Data.DataSet dataSet = new System.Data.DataSet();
             // The three statements in the query fill Tables[0] (header), Tables[1] (details) and
             // Tables[2] (footer), in that order.
-            Bx.BY.Cj(WeltaZo.Integration.Resources.DataSources.WeltaZo, dataSet, this.query, parameters);
+            WeltaZo.Data.Database.Fill(WeltaZo.Integration.Resources.DataSources.WeltaZo, dataSet, this.query, parameters);
 
             WriteFile(dataSet, path.FullName);
         }
