@@ -7,27 +7,19 @@ namespace App.Shipping.Support
 {
     /// <summary>
     /// Base of the number generators a carrier runs for one package of a shipment: it gives the
-    /// shipment's account and its carrier properties, and the check digit of a number.
+    /// shipment's account and its carrier properties, and the check digit of a number. As a package
+    /// shipper it gives the package its number as the tracking number.
     /// </summary>
-    internal abstract class ShipmentPackageBase
+    internal abstract class ShipmentPackageBase : WeltaZo.Core.Processing.PackageShipper
     {
-        private readonly WeltaZo.Core.Shipment shipment;
-        private readonly Package package;
-
         protected ShipmentPackageBase(WeltaZo.Core.Shipment shipment, Package package)
+            : base(shipment, package)
         {
-            this.shipment = shipment;
-            this.package = package;
         }
 
-        public WeltaZo.Core.Shipment Shipment
+        protected override string AssignTrackingNumber()
         {
-            get { return shipment; }
-        }
-
-        public Package Package
-        {
-            get { return package; }
+            return BuildProNumber();
         }
 
         /// <summary>
@@ -35,7 +27,7 @@ namespace App.Shipping.Support
         /// </summary>
         protected Account VendorProperties
         {
-            get { return at.dD.dK.eA(shipment.SiteName).GetAccount(shipment.ShipmentInfo.SiteAccount); }
+            get { return at.dD.dK.eA(Shipment.SiteName).GetAccount(Shipment.ShipmentInfo.SiteAccount); }
         }
 
         /// <summary>
