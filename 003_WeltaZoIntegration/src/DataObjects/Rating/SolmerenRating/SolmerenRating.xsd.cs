@@ -12,6 +12,19 @@ namespace WeltaZo.Integration.DataObjects.Rating.SolmerenRating {
     [System.Xml.Serialization.XmlRootAttribute("solmerenRateAvailableRequest", Namespace="http://WeltaZo.com/SolmerenRating.xsd", IsNullable=false)]
     public partial class SolmerenRateAvailableRequest {
         
+        /// <remarks/>
+        public AddressInfo ShipFrom { get; set; }
+        
+        /// <remarks/>
+        public AddressInfo ShipTo { get; set; }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("PackageInfo")]
+        public PackageInfo[] PackageInfo { get; set; }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public RatingDates Dates { get; set; }
     }
     
     /// <remarks/>
@@ -22,6 +35,14 @@ namespace WeltaZo.Integration.DataObjects.Rating.SolmerenRating {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/SolmerenRating.xsd")]
     [System.Xml.Serialization.XmlRootAttribute("solmerenRateResponse", Namespace="http://WeltaZo.com/SolmerenRating.xsd", IsNullable=false)]
     public partial class SolmerenRateResponse {
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("Rate")]
+        public SolmerenRate[] Rates { get; set; }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("UnavailableRate")]
+        public UnavailableRate[] UnavailableRates { get; set; }
         
         private RatingResponse ratingResponseField;
         
@@ -56,6 +77,10 @@ namespace WeltaZo.Integration.DataObjects.Rating.SolmerenRating {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/SolmerenRating.xsd")]
     [System.Xml.Serialization.XmlRootAttribute("listServiceInfoResponse", Namespace="http://WeltaZo.com/SolmerenRating.xsd", IsNullable=false)]
     public partial class ListServiceInfoResponse {
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("ServiceInfo")]
+        public ServiceInfo[] ServiceInfo { get; set; }
         
         private RatingResponse ratingResponseField;
         
