@@ -1,7 +1,11 @@
 using System;
+using System.Configuration;
 using System.IO;
+using System.Linq;
 using System.Xml.Linq;
+using App.Shipping.Support;
 using WeltaZo.Integration.DataObjects.Management;
+using WeltaZo.Integration.Resources;
 
 namespace WeltaZo.Licensing
 {
@@ -38,6 +42,44 @@ namespace WeltaZo.Licensing
 
             // The extraction directory is removed whether or not a license was installed.
             directory.Delete(true);
+        }
+
+        /// <summary>
+        /// The installed licence must name the product (appSettings ProductName) with an expiration
+        /// that has not passed: no licence or no such product is not valid, a passed date expired.
+        /// </summary>
+        public static void ValidateLicense()
+        {
+            var license = ConfigurationManager.GetSection(LicenseConfigSection.SectionName) as LicenseConfigSection;
+            var product = license == null || license.Products == null ? null : license.Products.Get(WeltaZoConfig.GetProductName());
+            if (product == null)
+            {
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.LicenseNotValid);
+            }
+            if (!Ex.Ev.jl(product.Name))
+            {
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.LicenseExpired);
+            }
+        }
+
+        /// <summary>
+        /// A valid licence whose entry for the site (else its company entry) lists the carrier. GEN
+        /// and the generic carriers (ID 9000 and up) are never listed: the licence sync leaves them
+        /// out.
+        /// </summary>
+        public static void ValidateCarrier(string siteName, string carrierAbbreviation)
+        {
+            ValidateLicense();
+            if (string.Equals(carrierAbbreviation, "GEN", StringComparison.OrdinalIgnoreCase) || global::DataAccess.ManagementDataManager.IsGenericCarrier(siteName, carrierAbbreviation))
+            {
+                return;
+            }
+            var license = WeltaZoConfig.GetLicenseInfo();
+            var site = license.Sites.FirstOrDefault(x => string.Equals(x.Address.CompanyName, siteName, StringComparison.OrdinalIgnoreCase));
+            if (!(site ?? license.Company).CarrierAbbreviations.Contains(carrierAbbreviation ?? string.Empty, StringComparer.OrdinalIgnoreCase))
+            {
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.CarrierNotLicensed, carrierAbbreviation, siteName);
+            }
         }
 
         private static bool IsValidLicense(byte[] content)
