@@ -135,6 +135,10 @@ namespace SqlServerStandIn
                     list.Add(new Token(TokenKind.Param, "?"));
                 } else {
                     string two = i + 1 < n ? s.Substring(i, 2) : null;
+                    // T-SQL takes "> =" and "< =" (white space inside the operator) as ">=" and "<=".
+                    int k = i + 1;
+                    while ((c == '<' || c == '>') && k < n && (s[k] == ' ' || s[k] == '\t')) k++;
+                    if (k > i + 1 && k < n && s[k] == '=') { two = c + "="; i = k - 1; }
                     if (two == "<=" || two == ">=" || two == "<>" || two == "!=" || two == ":=" || two == "+=" || two == "-=") {
                         i += 2;
                         list.Add(new Token(TokenKind.Punct, two));
