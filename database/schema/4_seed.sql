@@ -292,6 +292,10 @@ INSERT INTO rstCountries (CountryName, IsoAlpha2, IsoAlpha3, IsoNumeric3) VALUES
     ('Zimbabwe', 'ZW', 'ZWE', '716'),
     ('Åland Islands', 'AX', 'ALA', '248');
 
+-- The freight rate tables name the United States by its id, 223 (NE.FreightPackageRater's query): it takes that id.
+UPDATE rstCountries SET CountryId = 1000 WHERE CountryId = 223;
+UPDATE rstCountries SET CountryId = 223 WHERE IsoAlpha2 = 'US';
+
 -- The object types that settings are kept under (013's ObjectType names).
 INSERT INTO rstObjectTypes (ObjectTypeCode) VALUES ('Address'), ('Commodity'), ('OrderInfo'), ('Package'), ('PackageDetailLine'),
     ('ApplicationSetting'), ('DHL'), ('FDXPackageCommodity'), ('PackageCommodities'), ('PackageCommodity'), ('ServiceClient'),
