@@ -351,6 +351,42 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.Xml.Serialization.XmlRootAttribute("setCarrierServiceConfigurationRequest", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public partial class SetCarrierServiceConfigurationRequest {
         
+        private Account accountField;
+        
+        private string serviceCodeField;
+        
+        private CarrierServiceParameter[] carrierServiceConfigurationField;
+        
+        /// <remarks/>
+        public Account Account {
+            get {
+                return this.accountField;
+            }
+            set {
+                this.accountField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string ServiceCode {
+            get {
+                return this.serviceCodeField;
+            }
+            set {
+                this.serviceCodeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public CarrierServiceParameter[] CarrierServiceConfiguration {
+            get {
+                return this.carrierServiceConfigurationField;
+            }
+            set {
+                this.carrierServiceConfigurationField = value;
+            }
+        }
+        
     }
     
     /// <remarks/>
@@ -396,6 +432,30 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
     [System.Xml.Serialization.XmlRootAttribute("editPeripheralRequest", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public partial class EditPeripheralRequest {
+        
+        private Peripheral peripheralField;
+        
+        private string[] workstationNamesField;
+        
+        /// <remarks/>
+        public Peripheral Peripheral {
+            get {
+                return this.peripheralField;
+            }
+            set {
+                this.peripheralField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string[] WorkstationNames {
+            get {
+                return this.workstationNamesField;
+            }
+            set {
+                this.workstationNamesField = value;
+            }
+        }
         
     }
     
@@ -443,6 +503,18 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.Xml.Serialization.XmlRootAttribute("listPeripheralsRequest", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public partial class ListPeripheralsRequest {
         
+        private PeripheralFilterParameter[] peripheralFilterField;
+        
+        /// <remarks/>
+        public PeripheralFilterParameter[] PeripheralFilter {
+            get {
+                return this.peripheralFilterField;
+            }
+            set {
+                this.peripheralFilterField = value;
+            }
+        }
+        
     }
     
     /// <remarks/>
@@ -477,6 +549,18 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.Xml.Serialization.XmlRootAttribute("listPeripheralTypesResponse", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public partial class ListPeripheralTypesResponse {
         
+        private PeripheralType[] peripheralTypesField;
+        
+        /// <remarks/>
+        public PeripheralType[] PeripheralTypes {
+            get {
+                return this.peripheralTypesField;
+            }
+            set {
+                this.peripheralTypesField = value;
+            }
+        }
+        
     }
     
     /// <remarks/>
@@ -487,6 +571,18 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
     [System.Xml.Serialization.XmlRootAttribute("addPeripheralProfileRequest", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public partial class AddPeripheralProfileRequest {
+        
+        private PeripheralProfile peripheralProfileField;
+        
+        /// <remarks/>
+        public PeripheralProfile PeripheralProfile {
+            get {
+                return this.peripheralProfileField;
+            }
+            set {
+                this.peripheralProfileField = value;
+            }
+        }
         
     }
     
@@ -499,6 +595,18 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.Xml.Serialization.XmlRootAttribute("editPeripheralProfileRequest", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public partial class EditPeripheralProfileRequest {
         
+        private PeripheralProfile peripheralProfileField;
+        
+        /// <remarks/>
+        public PeripheralProfile PeripheralProfile {
+            get {
+                return this.peripheralProfileField;
+            }
+            set {
+                this.peripheralProfileField = value;
+            }
+        }
+        
     }
     
     /// <remarks/>
@@ -510,6 +618,18 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.Xml.Serialization.XmlRootAttribute("deletePeripheralProfileRequest", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public partial class DeletePeripheralProfileRequest {
         
+        private string peripheralProfileNameField;
+        
+        /// <remarks/>
+        public string PeripheralProfileName {
+            get {
+                return this.peripheralProfileNameField;
+            }
+            set {
+                this.peripheralProfileNameField = value;
+            }
+        }
+        
     }
     
     /// <remarks/>
@@ -520,6 +640,18 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
     [System.Xml.Serialization.XmlRootAttribute("listPeripheralProfilesRequest", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public partial class ListPeripheralProfilesRequest {
+        
+        private ProfileFilterParameter[] profileFilterField;
+        
+        /// <remarks/>
+        public ProfileFilterParameter[] ProfileFilter {
+            get {
+                return this.profileFilterField;
+            }
+            set {
+                this.profileFilterField = value;
+            }
+        }
         
     }
     
@@ -3308,6 +3440,30 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.Xml.Serialization.XmlRootAttribute("carrierInfoResult", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public partial class CarrierInfoResult {
         
+        private CarrierInfo[] carrierInfoField;
+        
+        private int totalRecordsField;
+        
+        /// <remarks/>
+        public CarrierInfo[] CarrierInfo {
+            get {
+                return this.carrierInfoField;
+            }
+            set {
+                this.carrierInfoField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public int TotalRecords {
+            get {
+                return this.totalRecordsField;
+            }
+            set {
+                this.totalRecordsField = value;
+            }
+        }
+        
     }
     
     /// <remarks/>
@@ -3412,6 +3568,30 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
     [System.Xml.Serialization.XmlRootAttribute("carrierServiceInfoResult", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public partial class CarrierServiceInfoResult {
+        
+        private CarrierServiceInfo[] carrierServiceInfoField;
+        
+        private int totalRecordsField;
+        
+        /// <remarks/>
+        public CarrierServiceInfo[] CarrierServiceInfo {
+            get {
+                return this.carrierServiceInfoField;
+            }
+            set {
+                this.carrierServiceInfoField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public int TotalRecords {
+            get {
+                return this.totalRecordsField;
+            }
+            set {
+                this.totalRecordsField = value;
+            }
+        }
         
     }
     
@@ -3530,6 +3710,30 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
     [System.Xml.Serialization.XmlRootAttribute("siteInfoResult", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public partial class SiteInfoResult {
+        
+        private SiteInfo[] siteInfoField;
+        
+        private int totalRecordsField;
+        
+        /// <remarks/>
+        public SiteInfo[] SiteInfo {
+            get {
+                return this.siteInfoField;
+            }
+            set {
+                this.siteInfoField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public int TotalRecords {
+            get {
+                return this.totalRecordsField;
+            }
+            set {
+                this.totalRecordsField = value;
+            }
+        }
         
     }
     
@@ -3660,6 +3864,30 @@ namespace WeltaZo.Integration.DataObjects.Management {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
     [System.Xml.Serialization.XmlRootAttribute("siteAccountInfoResult", Namespace="http://WeltaZo.com/Management.xsd", IsNullable=false)]
     public partial class SiteAccountInfoResult {
+        
+        private SiteAccountInfo[] siteAccountInfoField;
+        
+        private int totalRecordsField;
+        
+        /// <remarks/>
+        public SiteAccountInfo[] SiteAccountInfo {
+            get {
+                return this.siteAccountInfoField;
+            }
+            set {
+                this.siteAccountInfoField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public int TotalRecords {
+            get {
+                return this.totalRecordsField;
+            }
+            set {
+                this.totalRecordsField = value;
+            }
+        }
         
     }
     
@@ -5674,6 +5902,286 @@ namespace WeltaZo.Integration.DataObjects.Management {
         public override int GetHashCode() {
             return this.TypeName == null ? 0 : this.TypeName.GetHashCode();
         }
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
+    public partial class CarrierInfo {
+        
+        private string carrierAbbreviationField;
+        
+        private bool isActiveField;
+        
+        private bool isGenericField;
+        
+        /// <remarks/>
+        public string CarrierAbbreviation {
+            get {
+                return this.carrierAbbreviationField;
+            }
+            set {
+                this.carrierAbbreviationField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public bool IsActive {
+            get {
+                return this.isActiveField;
+            }
+            set {
+                this.isActiveField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public bool IsGeneric {
+            get {
+                return this.isGenericField;
+            }
+            set {
+                this.isGenericField = value;
+            }
+        }
+        
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
+    public partial class CarrierServiceInfo {
+        
+        private string carrierAbbreviationField;
+        
+        private string carrierServiceCodeField;
+        
+        private string carrierServiceNameField;
+        
+        private string serviceCodeField;
+        
+        private string serviceDescriptionField;
+        
+        private bool isActiveField;
+        
+        private bool isInternationalField;
+        
+        /// <remarks/>
+        public string CarrierAbbreviation {
+            get {
+                return this.carrierAbbreviationField;
+            }
+            set {
+                this.carrierAbbreviationField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string CarrierServiceCode {
+            get {
+                return this.carrierServiceCodeField;
+            }
+            set {
+                this.carrierServiceCodeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string CarrierServiceName {
+            get {
+                return this.carrierServiceNameField;
+            }
+            set {
+                this.carrierServiceNameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string ServiceCode {
+            get {
+                return this.serviceCodeField;
+            }
+            set {
+                this.serviceCodeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string ServiceDescription {
+            get {
+                return this.serviceDescriptionField;
+            }
+            set {
+                this.serviceDescriptionField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public bool IsActive {
+            get {
+                return this.isActiveField;
+            }
+            set {
+                this.isActiveField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public bool IsInternational {
+            get {
+                return this.isInternationalField;
+            }
+            set {
+                this.isInternationalField = value;
+            }
+        }
+        
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
+    public partial class SiteInfo {
+        
+        private string siteNameField;
+        
+        private bool isActiveField;
+        
+        private string[] carrierAbbreviationsField;
+        
+        /// <remarks/>
+        public string SiteName {
+            get {
+                return this.siteNameField;
+            }
+            set {
+                this.siteNameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public bool IsActive {
+            get {
+                return this.isActiveField;
+            }
+            set {
+                this.isActiveField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string[] CarrierAbbreviations {
+            get {
+                return this.carrierAbbreviationsField;
+            }
+            set {
+                this.carrierAbbreviationsField = value;
+            }
+        }
+        
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Management.xsd")]
+    public partial class SiteAccountInfo {
+        
+        private string siteNameField;
+        
+        private string carrierAbbreviationField;
+        
+        private string accountNameField;
+        
+        private string accountNumberField;
+        
+        private bool isActiveField;
+        
+        private bool isDefaultField;
+        
+        private bool hasShipmentField;
+        
+        /// <remarks/>
+        public string SiteName {
+            get {
+                return this.siteNameField;
+            }
+            set {
+                this.siteNameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string CarrierAbbreviation {
+            get {
+                return this.carrierAbbreviationField;
+            }
+            set {
+                this.carrierAbbreviationField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string AccountName {
+            get {
+                return this.accountNameField;
+            }
+            set {
+                this.accountNameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string AccountNumber {
+            get {
+                return this.accountNumberField;
+            }
+            set {
+                this.accountNumberField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public bool IsActive {
+            get {
+                return this.isActiveField;
+            }
+            set {
+                this.isActiveField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public bool IsDefault {
+            get {
+                return this.isDefaultField;
+            }
+            set {
+                this.isDefaultField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public bool HasShipment {
+            get {
+                return this.hasShipmentField;
+            }
+            set {
+                this.hasShipmentField = value;
+            }
+        }
+        
     }
 }
 
