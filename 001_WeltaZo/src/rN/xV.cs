@@ -18,6 +18,7 @@ using App.Shipping.Support;
 using WeltaZo.DataAccess;
 using Shipment = WeltaZo.Integration.DataObjects.Shipping.Shipment;
 using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
+using CarrierServiceInfo = Fz.CarrierServiceInfo;
 
 namespace rN
 {

@@ -28,12 +28,17 @@ namespace WeltaZo.Licensing
 
             // The extracted file is copied over the application's license only when it is present,
             // non-empty, under the size limit and structurally valid; otherwise the upload is
-            // silently ignored.
+            // refused.
             if (file.Exists && file.Length > 0 && file.Length < MaximumLicenseSize && IsValidLicense(File.ReadAllBytes(file.FullName)))
             {
                 File.Copy(file.FullName, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "license.config"), true);
                 // Runs only after the copy, so it sees the newly installed license.
                 at.dD.dK.eb();
+            }
+            else
+            {
+                directory.Delete(true);
+                throw App.Shipping.Support.ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.LicenseNotValid);
             }
 
             // The extraction directory is removed whether or not a license was installed.

@@ -592,7 +592,7 @@ namespace WeltaZo.Integration.Management
 
             // This string-based overload replaces the service code. The three-argument overload
             // below takes a special service name instead.
-            CommonManagement.ManagementController.UpdateCarrierSpecialService(carrierAbbreviation, serviceCode,
+            ManagementApi.UpdateCompanyCarrierServiceInformation(carrierAbbreviation, serviceCode,
                                                                                 newServiceCode, newServiceDescription);
 
             this.ResetDataCache();
@@ -623,7 +623,7 @@ namespace WeltaZo.Integration.Management
                 throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
             }
 
-            CommonManagement.ManagementController.UpdateCarrierSpecialService(carrierAbbreviation, serviceCode,
+            ManagementApi.AddCarrierCompanySpecialServiceInformation(carrierAbbreviation, serviceCode,
                                                                                                           specialServiceName);
 
             this.ResetDataCache();
