@@ -248,6 +248,7 @@ namespace SqlServerStandIn
             RemoveTableHints(level);
             Functions(level);
             Concatenations(level, types);
+            NullIfNumber(level, types);
             Top(level);
             Variables(level);
             List<Token> output = Output(level);
@@ -656,6 +657,21 @@ namespace SqlServerStandIn
             string unit;
             if (words.Count == 1 && DateParts.TryGetValue(words[0].Kind == TokenKind.Str ? words[0].Text.Trim('\'') : words[0].Text, out unit)) return unit;
             return null;
+        }
+
+        /// <summary>
+        /// T-SQL turns the '' of NULLIF(?, '') into 0 when the parameter is a number; MariaDB's strict mode refuses
+        /// that conversion in an insert or update, so the 0 is written.
+        /// </summary>
+        static void NullIfNumber(List<Token> level, IParameterTypes types)
+        {
+            for (int i = 0; i + 1 < level.Count; i++) {
+                if (!level[i].Is("NULLIF") || level[i + 1].Kind != TokenKind.Group) continue;
+                var parts = SplitCommas(level[i + 1].Kids);
+                if (parts.Count == 2 && parts[0].Count == 1 && parts[0][0].Kind == TokenKind.Var && !IsString(parts[0], types)
+                    && parts[1].Count == 1 && parts[1][0].Kind == TokenKind.Str && parts[1][0].Text == "''")
+                    parts[1][0].Text = "0";
+            }
         }
 
         static void Functions(List<Token> level)
