@@ -1238,7 +1238,7 @@ CREATE TABLE `rstSiteAccountGen` (
     `ProNumberRequired` TINYINT(1) NULL,
     `ProNumberRollover` TINYINT(1) NULL,
     `ProNumberAlgorithm` VARCHAR(255) NULL,
-    `ProLevel` INT NULL,
+    `ProLevel` VARCHAR(255) NULL,
     `ProFixedPrefix` VARCHAR(255) NULL,
     `ProFixedSuffix` VARCHAR(255) NULL,
     `ProLength` VARCHAR(255) NULL,
@@ -1494,7 +1494,7 @@ CREATE TABLE `rstSiteAccounts` (
     `Site_Id` INT NULL,
     `DefaultAccount` TINYINT(1) NULL,
     `Active` TINYINT(1) NULL,
-    `HasShipment` TINYINT(1) NULL,
+    `HasShipment` TINYINT(1) NULL DEFAULT 0,
     `SiteAccountId` INT AUTO_INCREMENT PRIMARY KEY,
     `RatingOriginZip` VARCHAR(255) NULL,
     `SiteCarrier_ID` INT NULL

@@ -572,6 +572,7 @@ internal sealed class GenAccountDataAccess
                                 case when len(?) = 0 then null else ? end,
                                 case when len(?) = 0 then null else ? end,
                                 case when len(?) = 0 then null else ? end,
+                                case when len(?) = 0 then null else ? end,
                                 NullIf(?,''),
                                 NullIf(?,''),
                                 NullIf(?,''),

@@ -610,12 +610,15 @@ namespace WeltaZo.Integration.Managers
             {
                 return;
             }
-            // The delete goes through ManagementDataManager first. Any failure there is rethrown as
-            // AccountCannotBeDeleted, with the cause as the inner exception. The carrier wrapper
-            // and the in-memory list are only touched after it succeeds.
+            // An account with shipments is refused first, as AccountCannotBeDeleted with the cause as
+            // the inner exception. The carrier wrapper then deletes its own rows and the account row,
+            // which its rows join on, and the in-memory list is only touched after it succeeds.
             try
             {
-                ManagementDataManager.DeleteAccount(account);
+                if (account.HasShipment)
+                {
+                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.AccountCannotBeDeleted, account.AccountNumber);
+                }
             }
             catch (Exception exception)
             {
