@@ -16,6 +16,9 @@ using SiteController = WeltaZo.Integration.Managers.Site;
 
 namespace WeltaZo.Integration.Management
 {
+    // Inside the namespace, so that it names the management type before the namespace WeltaZo.Carrier.
+    using Carrier = WeltaZo.Integration.DataObjects.Management.Carrier;
+
     /// <summary>
     /// Company Controller is the main interface to the management object master class
     /// </summary>
