@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using WeltaZo.Integration.DataObjects.Shipping;
 using ShippingServices;
@@ -7,8 +8,8 @@ namespace WeltaZo.Services
     /// <summary>
     /// The closing operations over CloseService: closing a carrier's accounts (all, one, by
     /// reference or by tracking numbers), the closed accounts, the transmit of a close and its
-    /// summaries and documents. Faults are thrown; the web services turn them into the typed fault
-    /// responses.
+    /// summaries and documents. An account's failure to close is answered in its account response
+    /// (CloseService); the other answers hold their fault in the same response type.
     /// </summary>
     public class ClosingService : IClosingService
     {
@@ -34,39 +35,66 @@ namespace WeltaZo.Services
 
         public ListCloseNumbersResponse ListCloseNumbers(ListCloseNumbersRequest request)
         {
-            return new ListCloseNumbersResponse
+            return Answer(() =>
             {
-                ShippingResponse = ShippingResponseBuilder.GetSuccess(),
-                CloseNumbers = CloseService.GetClosedAccounts(request.AccountIdentifier, request.DateFilter).ToArray()
-            };
+                return new ListCloseNumbersResponse
+                {
+                    ShippingResponse = ShippingResponseBuilder.GetSuccess(),
+                    CloseNumbers = CloseService.GetClosedAccounts(request.AccountIdentifier, request.DateFilter).ToArray()
+                };
+            });
         }
 
         public ShippingResponse CreateCloseEdi(CreateCloseEdiRequest request)
         {
-            CloseService.TransmitClose(request.ClosedAccount, request.SendEdiToCarrier, request.SendExistingEdi);
-            return ShippingResponseBuilder.GetSuccess();
+            return Answer(() =>
+            {
+                CloseService.TransmitClose(request.ClosedAccount, request.SendEdiToCarrier, request.SendExistingEdi);
+                return ShippingResponseBuilder.GetSuccess();
+            });
         }
 
         public CloseSummaryResponse GetCloseSummary(CloseSummaryRequest request)
         {
-            return new CloseSummaryResponse
+            return Answer(() =>
             {
-                ShippingResponse = ShippingResponseBuilder.GetSuccess(),
-                CloseSummaries = CloseService.GetCloseSummaries(request.SiteName, request.CarrierAbbreviation, request.AccountNumber, request.CloseNumber, request.CloseDate, request.CloseSummaryTransmitStatus).ToArray()
-            };
+                return new CloseSummaryResponse
+                {
+                    ShippingResponse = ShippingResponseBuilder.GetSuccess(),
+                    CloseSummaries = CloseService.GetCloseSummaries(request.SiteName, request.CarrierAbbreviation, request.AccountNumber, request.CloseNumber, request.CloseDate, request.CloseSummaryTransmitStatus).ToArray()
+                };
+            });
         }
 
         public GetCloseDocumentsResponse GetCloseDocuments(GetCloseDocumentsRequest request)
         {
-            return new GetCloseDocumentsResponse
+            return Answer(() =>
             {
-                ShippingResponse = ShippingResponseBuilder.GetSuccess(),
-                Documents = CloseService.GetCloseDocuments(request).ToArray()
-            };
+                return new GetCloseDocumentsResponse
+                {
+                    ShippingResponse = ShippingResponseBuilder.GetSuccess(),
+                    Documents = CloseService.GetCloseDocuments(request).ToArray()
+                };
+            });
         }
 
         public void Dispose()
         {
+        }
+
+        /// <summary>
+        /// The answer of the operation, or on a failure the same response type holding the fault.
+        /// </summary>
+        private static T Answer<T>(Func<T> operation)
+        {
+            try
+            {
+                return operation();
+            }
+            catch (Exception ex)
+            {
+                return ShippingResponseBuilder.CreateFaultResponse<T>(ex);
+            }
         }
     }
 }

@@ -10,15 +10,18 @@ namespace WeltaZo.Services
 {
     /// <summary>
     /// The shipping operations over the core shipment (WeltaZo.Core.Shipment): each call loads the
-    /// shipment the request names, runs the operation and answers with a success response. Faults
-    /// are thrown; the web services turn them into the typed fault responses.
+    /// shipment the request names, runs the operation and answers with a success response; a
+    /// failure gives the same response type holding the fault.
     /// </summary>
     public class ShippingService : IShippingService
     {
         public ShippingResponse AddPackage(PackageRequest request)
         {
-            ShipmentService.GetShipment(request.Package.PackageIdentifier).AddPackage(request.Package, request.PackageShippingAttributes);
-            return ShippingResponseBuilder.GetSuccess();
+            return Answer(() =>
+            {
+                ShipmentService.GetShipment(request.Package.PackageIdentifier).AddPackage(request.Package, request.PackageShippingAttributes);
+                return ShippingResponseBuilder.GetSuccess();
+            });
         }
 
         /// <summary>
@@ -26,19 +29,25 @@ namespace WeltaZo.Services
         /// </summary>
         public ShippingResponse CreateShipment(CreateShipmentRequest request)
         {
-            if (request.CreateShipmentBehavior != null && request.CreateShipmentBehavior.ReplaceExistingShipment)
+            return Answer(() =>
             {
-                Shipment.Delete(request.Shipment.ShipmentIdentifier);
-            }
+                if (request.CreateShipmentBehavior != null && request.CreateShipmentBehavior.ReplaceExistingShipment)
+                {
+                    Shipment.Delete(request.Shipment.ShipmentIdentifier);
+                }
 
-            Shipment.Create(request.Shipment, request.CreateShipmentBehavior);
-            return ShippingResponseBuilder.GetSuccess();
+                Shipment.Create(request.Shipment, request.CreateShipmentBehavior);
+                return ShippingResponseBuilder.GetSuccess();
+            });
         }
 
         public ShippingResponse SetShippingService(SetShippingServiceRequest request)
         {
-            ShipmentService.GetShipment(request.ShipmentIdentifier).SetShippingService(request.RequestedService, request.AccountIdentifier);
-            return ShippingResponseBuilder.GetSuccess();
+            return Answer(() =>
+            {
+                ShipmentService.GetShipment(request.ShipmentIdentifier).SetShippingService(request.RequestedService, request.AccountIdentifier);
+                return ShippingResponseBuilder.GetSuccess();
+            });
         }
 
         /// <summary>
@@ -47,46 +56,61 @@ namespace WeltaZo.Services
         /// </summary>
         public RateShopShipmentResponse RateShopShipment(RateShopShipmentRequest request)
         {
-            Shipment.RateShopShipment(request.Shipment, request.Shipment.RequestedService.Item as string, request.RateShopShipmentOptions);
-
-            var shipment = Shipment.Create(request.Shipment, new CreateShipmentBehavior { AllowDuplicateOrder = true });
-            var labels = shipment.Ship(new ShipShipmentBehavior
+            return Answer(() =>
             {
-                ShipDateTime = new ShipShipmentBehaviorShipDateTime { Date = request.RateShopShipmentOptions.ShipDateTime.Date },
-                IncludeLabels = true,
-                LabelsAsPdf = request.RateShopShipmentOptions.LabelsAsPdf == true
+                Shipment.RateShopShipment(request.Shipment, request.Shipment.RequestedService.Item as string, request.RateShopShipmentOptions);
+
+                var shipment = Shipment.Create(request.Shipment, new CreateShipmentBehavior { AllowDuplicateOrder = true });
+                var labels = shipment.Ship(new ShipShipmentBehavior
+                {
+                    ShipDateTime = new ShipShipmentBehaviorShipDateTime { Date = request.RateShopShipmentOptions.ShipDateTime.Date },
+                    IncludeLabels = true,
+                    LabelsAsPdf = request.RateShopShipmentOptions.LabelsAsPdf == true
+                });
+
+                return new RateShopShipmentResponse
+                {
+                    ShippingResponse = ShippingResponseBuilder.GetSuccess(),
+                    ShippingService = shipment.ShipmentInfo.RequestedService.Item as SiteService,
+                    CarrierLabel = labels.ToArray()
+                };
             });
-
-            return new RateShopShipmentResponse
-            {
-                ShippingResponse = ShippingResponseBuilder.GetSuccess(),
-                ShippingService = shipment.ShipmentInfo.RequestedService.Item as SiteService,
-                CarrierLabel = labels.ToArray()
-            };
         }
 
         public ShippingResponse AddSwog(SwogRequest request)
         {
-            ShipmentService.GetShipment(request.PackageIdentifier).AddSwog(request.PackageIdentifier, request.SwogOrder);
-            return ShippingResponseBuilder.GetSuccess();
+            return Answer(() =>
+            {
+                ShipmentService.GetShipment(request.PackageIdentifier).AddSwog(request.PackageIdentifier, request.SwogOrder);
+                return ShippingResponseBuilder.GetSuccess();
+            });
         }
 
         public ShippingResponse DeletePackage(DeletePackageRequest request)
         {
-            ShipmentService.GetShipment(request.PackageIdentifier).DeletePackage(request.PackageIdentifier);
-            return ShippingResponseBuilder.GetSuccess();
+            return Answer(() =>
+            {
+                ShipmentService.GetShipment(request.PackageIdentifier).DeletePackage(request.PackageIdentifier);
+                return ShippingResponseBuilder.GetSuccess();
+            });
         }
 
         public ShippingResponse DeleteShipment(DeleteShipmentRequest request)
         {
-            Shipment.Delete(request.ShipmentIdentifier);
-            return ShippingResponseBuilder.GetSuccess();
+            return Answer(() =>
+            {
+                Shipment.Delete(request.ShipmentIdentifier);
+                return ShippingResponseBuilder.GetSuccess();
+            });
         }
 
         public ShippingResponse RemoveSwog(SwogRequest request)
         {
-            ShipmentService.GetShipment(request.PackageIdentifier).RemoveSwog(request.PackageIdentifier, request.SwogOrder);
-            return ShippingResponseBuilder.GetSuccess();
+            return Answer(() =>
+            {
+                ShipmentService.GetShipment(request.PackageIdentifier).RemoveSwog(request.PackageIdentifier, request.SwogOrder);
+                return ShippingResponseBuilder.GetSuccess();
+            });
         }
 
         /// <summary>
@@ -95,16 +119,19 @@ namespace WeltaZo.Services
         /// </summary>
         public ShipResponse Ship(ShipRequest request)
         {
-            Shipment.Delete(request.Shipment.ShipmentIdentifier);
-            var shipment = Shipment.Create(request.Shipment, new CreateShipmentBehavior { AllowDuplicateOrder = true });
-            var labels = shipment.Ship(request.ShipBehavior);
-
-            return new ShipResponse
+            return Answer(() =>
             {
-                ShippingResponse = ShippingResponseBuilder.GetSuccess(),
-                Shipment = ShipmentService.GetShipment(request.Shipment.ShipmentIdentifier).ShipmentInfo,
-                CarrierLabel = labels.ToArray()
-            };
+                Shipment.Delete(request.Shipment.ShipmentIdentifier);
+                var shipment = Shipment.Create(request.Shipment, new CreateShipmentBehavior { AllowDuplicateOrder = true });
+                var labels = shipment.Ship(request.ShipBehavior);
+
+                return new ShipResponse
+                {
+                    ShippingResponse = ShippingResponseBuilder.GetSuccess(),
+                    Shipment = ShipmentService.GetShipment(request.Shipment.ShipmentIdentifier).ShipmentInfo,
+                    CarrierLabel = labels.ToArray()
+                };
+            });
         }
 
         /// <summary>
@@ -112,65 +139,89 @@ namespace WeltaZo.Services
         /// </summary>
         public InspectResponse Inspect(ShipRequest request)
         {
-            new WeltaZo.QualityGateway.ShipmentValidator(request.Shipment).W();
-            return new InspectResponse { ShippingResponse = ShippingResponseBuilder.GetSuccess() };
+            return Answer(() =>
+            {
+                new WeltaZo.QualityGateway.ShipmentValidator(request.Shipment).W();
+                return new InspectResponse { ShippingResponse = ShippingResponseBuilder.GetSuccess() };
+            });
         }
 
         public ShipPackageResponse ShipPackage(ShipPackageRequest request)
         {
-            var shipment = ShipmentService.GetShipment(request.PackageIdentifier);
-            shipment.ShipPackage(request.PackageIdentifier.PackageNumber, request.ShipDateTime, request.ShipPackageRequestBehaviour);
-
-            return new ShipPackageResponse
+            return Answer(() =>
             {
-                ShippingResponse = ShippingResponseBuilder.GetSuccess(),
-                Shipment = ShipmentService.GetShipment(request.PackageIdentifier).ShipmentInfo
-            };
+                var shipment = ShipmentService.GetShipment(request.PackageIdentifier);
+                shipment.ShipPackage(request.PackageIdentifier.PackageNumber, request.ShipDateTime, request.ShipPackageRequestBehaviour);
+
+                return new ShipPackageResponse
+                {
+                    ShippingResponse = ShippingResponseBuilder.GetSuccess(),
+                    Shipment = ShipmentService.GetShipment(request.PackageIdentifier).ShipmentInfo
+                };
+            });
         }
 
         public ShipShipmentResponse ShipShipment(ShipShipmentRequest request)
         {
-            var labels = ShipmentService.GetShipment(request.ShipmentIdentifier).Ship(request.ShipShipmentBehavior);
-
-            return new ShipShipmentResponse
+            return Answer(() =>
             {
-                ShippingResponse = ShippingResponseBuilder.GetSuccess(),
-                Shipment = ShipmentService.GetShipment(request.ShipmentIdentifier).ShipmentInfo,
-                CarrierLabel = labels.ToArray()
-            };
+                var labels = ShipmentService.GetShipment(request.ShipmentIdentifier).Ship(request.ShipShipmentBehavior);
+
+                return new ShipShipmentResponse
+                {
+                    ShippingResponse = ShippingResponseBuilder.GetSuccess(),
+                    Shipment = ShipmentService.GetShipment(request.ShipmentIdentifier).ShipmentInfo,
+                    CarrierLabel = labels.ToArray()
+                };
+            });
         }
 
         public ShippingResponse VoidPackage(VoidPackageRequest request)
         {
-            ShipmentService.GetShipment(request.PackageIdentifier).VoidPackage(request.PackageIdentifier.PackageNumber);
-            return ShippingResponseBuilder.GetSuccess();
+            return Answer(() =>
+            {
+                ShipmentService.GetShipment(request.PackageIdentifier).VoidPackage(request.PackageIdentifier.PackageNumber);
+                return ShippingResponseBuilder.GetSuccess();
+            });
         }
 
         public ShippingResponse VoidShipment(VoidShipmentRequest request)
         {
-            ShipmentService.GetShipment(request.ShipmentIdentifier).Void();
-            return ShippingResponseBuilder.GetSuccess();
+            return Answer(() =>
+            {
+                ShipmentService.GetShipment(request.ShipmentIdentifier).Void();
+                return ShippingResponseBuilder.GetSuccess();
+            });
         }
 
         public ShippingResponse HoldShipment(HoldShipmentRequest request)
         {
-            ShipmentService.GetShipment(request.ShipmentIdentifier).Hold();
-            return ShippingResponseBuilder.GetSuccess();
+            return Answer(() =>
+            {
+                ShipmentService.GetShipment(request.ShipmentIdentifier).Hold();
+                return ShippingResponseBuilder.GetSuccess();
+            });
         }
 
         public ShippingResponse ReleaseShipment(ReleaseShipmentRequest request)
         {
-            ShipmentService.GetShipment(request.ShipmentIdentifier).Release();
-            return ShippingResponseBuilder.GetSuccess();
+            return Answer(() =>
+            {
+                ShipmentService.GetShipment(request.ShipmentIdentifier).Release();
+                return ShippingResponseBuilder.GetSuccess();
+            });
         }
 
         public GetShipmentResponse GetShipment(GetShipmentRequest request)
         {
-            return new GetShipmentResponse
+            return Answer(() =>
             {
-                ShippingResponse = ShippingResponseBuilder.GetSuccess(),
-                Shipment = ShipmentService.GetShipment(request.ShipmentIdentifier).ShipmentInfo
-            };
+                return new GetShipmentResponse
+                {
+                    ShippingResponse = ShippingResponseBuilder.GetSuccess(),
+                    Shipment = ShipmentService.GetShipment(request.ShipmentIdentifier).ShipmentInfo
+                };
+            });
         }
 
         /// <summary>
@@ -178,20 +229,26 @@ namespace WeltaZo.Services
         /// </summary>
         public ListShipmentSummariesResponse ListShipmentSummariesByCloseNumber(ListShipmentSummariesByCloseRequest request)
         {
-            return new ListShipmentSummariesResponse
+            return Answer(() =>
             {
-                ShippingResponse = ShippingResponseBuilder.GetSuccess(),
-                ShipmentSummaryResult = ShipmentService.GetShipments(request.SiteName, request.CloseNumber, FirstRow(request.StartPage, request.MaxRows), request.MaxRows, request.CarrierAbbreviation)
-            };
+                return new ListShipmentSummariesResponse
+                {
+                    ShippingResponse = ShippingResponseBuilder.GetSuccess(),
+                    ShipmentSummaryResult = ShipmentService.GetShipments(request.SiteName, request.CloseNumber, FirstRow(request.StartPage, request.MaxRows), request.MaxRows, request.CarrierAbbreviation)
+                };
+            });
         }
 
         public ListShipmentSummariesResponse ListShipmentSummariesByDate(ListShipmentSummariesByDateRequest request)
         {
-            return new ListShipmentSummariesResponse
+            return Answer(() =>
             {
-                ShippingResponse = ShippingResponseBuilder.GetSuccess(),
-                ShipmentSummaryResult = ShipmentService.GetCloseShipment(request.SiteName, request.ShippingDay.Year, request.ShippingDay.DayOfYear, FirstRow(request.StartPage, request.MaxRows), request.MaxRows, request.CarrierAbbreviation)
-            };
+                return new ListShipmentSummariesResponse
+                {
+                    ShippingResponse = ShippingResponseBuilder.GetSuccess(),
+                    ShipmentSummaryResult = ShipmentService.GetCloseShipment(request.SiteName, request.ShippingDay.Year, request.ShippingDay.DayOfYear, FirstRow(request.StartPage, request.MaxRows), request.MaxRows, request.CarrierAbbreviation)
+                };
+            });
         }
 
         /// <summary>
@@ -199,11 +256,14 @@ namespace WeltaZo.Services
         /// </summary>
         public ListShipmentsResponse ListShipments(ListShipmentsRequest request)
         {
-            return new ListShipmentsResponse
+            return Answer(() =>
             {
-                ShippingResponse = ShippingResponseBuilder.GetSuccess(),
-                Shipments = ShipmentService.GetOpenShipments(request.SiteName, request.CloseNumber).ToArray()
-            };
+                return new ListShipmentsResponse
+                {
+                    ShippingResponse = ShippingResponseBuilder.GetSuccess(),
+                    Shipments = ShipmentService.GetOpenShipments(request.SiteName, request.CloseNumber).ToArray()
+                };
+            });
         }
 
         /// <summary>
@@ -211,124 +271,172 @@ namespace WeltaZo.Services
         /// </summary>
         public GetShipmentLabelsResponse GetShipmentLabels(GetShipmentLabelsRequest request)
         {
-            var shipment = ShipmentService.GetShipment(request.ShipmentIdentifier);
-            var labels = new List<PackageLabel>();
-            foreach (var package in shipment.ShipmentInfo.Packages ?? new Package[0])
+            return Answer(() =>
             {
-                if (package.Status == PackageStatus.Shipped || package.Status == PackageStatus.Held || package.Status == PackageStatus.Closed)
+                var shipment = ShipmentService.GetShipment(request.ShipmentIdentifier);
+                var labels = new List<PackageLabel>();
+                foreach (var package in shipment.ShipmentInfo.Packages ?? new Package[0])
                 {
-                    labels.Add(shipment.GetPackageLabel(shipment, package.PackageIdentifier, request.LabelType));
+                    if (package.Status == PackageStatus.Shipped || package.Status == PackageStatus.Held || package.Status == PackageStatus.Closed)
+                    {
+                        labels.Add(shipment.GetPackageLabel(shipment, package.PackageIdentifier, request.LabelType));
+                    }
                 }
-            }
 
-            return new GetShipmentLabelsResponse
-            {
-                ShippingResponse = ShippingResponseBuilder.GetSuccess(),
-                PackageLabel = labels.ToArray(),
-                ShippingService = ShippedService(shipment)
-            };
+                return new GetShipmentLabelsResponse
+                {
+                    ShippingResponse = ShippingResponseBuilder.GetSuccess(),
+                    PackageLabel = labels.ToArray(),
+                    ShippingService = ShippedService(shipment)
+                };
+            });
         }
 
         public GetPackageLabelResponse GetPackageLabel(GetPackageLabelRequest request)
         {
-            var shipment = ShipmentService.GetShipment(request.PackageIdentifier);
-
-            return new GetPackageLabelResponse
+            return Answer(() =>
             {
-                ShippingResponse = ShippingResponseBuilder.GetSuccess(),
-                PackageLabel = shipment.GetPackageLabel(shipment, request.PackageIdentifier, request.LabelType),
-                ShippingService = ShippedService(shipment)
-            };
+                var shipment = ShipmentService.GetShipment(request.PackageIdentifier);
+
+                return new GetPackageLabelResponse
+                {
+                    ShippingResponse = ShippingResponseBuilder.GetSuccess(),
+                    PackageLabel = shipment.GetPackageLabel(shipment, request.PackageIdentifier, request.LabelType),
+                    ShippingService = ShippedService(shipment)
+                };
+            });
         }
 
         public ShippingResponse AddPackageCommodity(PackageCommodityRequest request)
         {
-            ShipmentService.GetShipment(request.PackageIdentifier).AddPackageCommodity(request.PackageIdentifier, request.PackageCommodity);
-            return ShippingResponseBuilder.GetSuccess();
+            return Answer(() =>
+            {
+                ShipmentService.GetShipment(request.PackageIdentifier).AddPackageCommodity(request.PackageIdentifier, request.PackageCommodity);
+                return ShippingResponseBuilder.GetSuccess();
+            });
         }
 
         public ShippingResponse SetShipmentExport(ShipmentExportRequest request)
         {
-            ShipmentService.GetShipment(request.ShipmentIdentifier).SetShipmentExport(request.ShipmentExport);
-            return ShippingResponseBuilder.GetSuccess();
+            return Answer(() =>
+            {
+                ShipmentService.GetShipment(request.ShipmentIdentifier).SetShipmentExport(request.ShipmentExport);
+                return ShippingResponseBuilder.GetSuccess();
+            });
         }
 
         public ShippingResponse RemovePackageCommodity(PackageCommodityRequest request)
         {
-            ShipmentService.GetShipment(request.PackageIdentifier).RemovePackageCommodity(request.PackageIdentifier, request.PackageCommodity);
-            return ShippingResponseBuilder.GetSuccess();
+            return Answer(() =>
+            {
+                ShipmentService.GetShipment(request.PackageIdentifier).RemovePackageCommodity(request.PackageIdentifier, request.PackageCommodity);
+                return ShippingResponseBuilder.GetSuccess();
+            });
         }
 
         public ShippingResponse RemoveShipmentExport(RemoveShipmentExportRequest request)
         {
-            ShipmentService.GetShipment(request.ShipmentIdentifier).RemoveShipmentExport();
-            return ShippingResponseBuilder.GetSuccess();
+            return Answer(() =>
+            {
+                ShipmentService.GetShipment(request.ShipmentIdentifier).RemoveShipmentExport();
+                return ShippingResponseBuilder.GetSuccess();
+            });
         }
 
         public ShippingResponse AddPackageHazmat(PackageHazmatRequest request)
         {
-            ShipmentService.GetShipment(request.PackageIdentifier).AddPackageHazmat(request.PackageIdentifier, request.PackageHazmat);
-            return ShippingResponseBuilder.GetSuccess();
+            return Answer(() =>
+            {
+                ShipmentService.GetShipment(request.PackageIdentifier).AddPackageHazmat(request.PackageIdentifier, request.PackageHazmat);
+                return ShippingResponseBuilder.GetSuccess();
+            });
         }
 
         public ShippingResponse AddReferenceAddress(ReferenceAddressRequest request)
         {
-            ShipmentService.GetShipment(request.ShipmentIdentifier).AddReferenceAddress(request.Address);
-            return ShippingResponseBuilder.GetSuccess();
+            return Answer(() =>
+            {
+                ShipmentService.GetShipment(request.ShipmentIdentifier).AddReferenceAddress(request.Address);
+                return ShippingResponseBuilder.GetSuccess();
+            });
         }
 
         public ShippingResponse AddShipmentSpecialService(ShipmentSpecialServiceRequest request)
         {
-            ShipmentService.GetShipment(request.ShipmentIdentifier).AddShipmentSpecialService(request.SpecialService);
-            return ShippingResponseBuilder.GetSuccess();
+            return Answer(() =>
+            {
+                ShipmentService.GetShipment(request.ShipmentIdentifier).AddShipmentSpecialService(request.SpecialService);
+                return ShippingResponseBuilder.GetSuccess();
+            });
         }
 
         public ShippingResponse AddPackageSpecialService(PackageSpecialServiceRequest request)
         {
-            ShipmentService.GetShipment(request.PackageIdentifier).AddPackageSpecialService(request.PackageIdentifier, request.SpecialService);
-            return ShippingResponseBuilder.GetSuccess();
+            return Answer(() =>
+            {
+                ShipmentService.GetShipment(request.PackageIdentifier).AddPackageSpecialService(request.PackageIdentifier, request.SpecialService);
+                return ShippingResponseBuilder.GetSuccess();
+            });
         }
 
         public ShippingResponse RemovePackageHazmat(PackageHazmatRequest request)
         {
-            ShipmentService.GetShipment(request.PackageIdentifier).RemovePackageHazmat(request.PackageIdentifier, request.PackageHazmat);
-            return ShippingResponseBuilder.GetSuccess();
+            return Answer(() =>
+            {
+                ShipmentService.GetShipment(request.PackageIdentifier).RemovePackageHazmat(request.PackageIdentifier, request.PackageHazmat);
+                return ShippingResponseBuilder.GetSuccess();
+            });
         }
 
         public ShippingResponse RemoveReferenceAddress(ReferenceAddressRequest request)
         {
-            ShipmentService.GetShipment(request.ShipmentIdentifier).RemoveReferenceAddress(request.Address);
-            return ShippingResponseBuilder.GetSuccess();
+            return Answer(() =>
+            {
+                ShipmentService.GetShipment(request.ShipmentIdentifier).RemoveReferenceAddress(request.Address);
+                return ShippingResponseBuilder.GetSuccess();
+            });
         }
 
         public ShippingResponse RemoveShipmentSpecialService(ShipmentSpecialServiceRequest request)
         {
-            ShipmentService.GetShipment(request.ShipmentIdentifier).RemoveShipmentSpecialService(request.SpecialService);
-            return ShippingResponseBuilder.GetSuccess();
+            return Answer(() =>
+            {
+                ShipmentService.GetShipment(request.ShipmentIdentifier).RemoveShipmentSpecialService(request.SpecialService);
+                return ShippingResponseBuilder.GetSuccess();
+            });
         }
 
         public ShippingResponse RemovePackageSpecialService(PackageSpecialServiceRequest request)
         {
-            ShipmentService.GetShipment(request.PackageIdentifier).RemovePackageSpecialService(request.PackageIdentifier, request.SpecialService);
-            return ShippingResponseBuilder.GetSuccess();
+            return Answer(() =>
+            {
+                ShipmentService.GetShipment(request.PackageIdentifier).RemovePackageSpecialService(request.PackageIdentifier, request.SpecialService);
+                return ShippingResponseBuilder.GetSuccess();
+            });
         }
 
         public GetSpecialServiceResponse GetSpecialService(GetSpecialServiceRequest request)
         {
-            return new GetSpecialServiceResponse
+            return Answer(() =>
             {
-                ShippingResponse = ShippingResponseBuilder.GetSuccess(),
-                SpecialService = SpecialServiceGateway.GetSpecialService(Fz.CarrierServiceInfo.GetCarrierService(request.SiteName, request.SiteServiceCode), request.SiteName, request.SiteServiceCode, request.SpecialServiceName)
-            };
+                return new GetSpecialServiceResponse
+                {
+                    ShippingResponse = ShippingResponseBuilder.GetSuccess(),
+                    SpecialService = SpecialServiceGateway.GetSpecialService(Fz.CarrierServiceInfo.GetCarrierService(request.SiteName, request.SiteServiceCode), request.SiteName, request.SiteServiceCode, request.SpecialServiceName)
+                };
+            });
         }
 
         public ListSpecialServicesResponse ListSpecialServices(ListSpecialServicesRequest request)
         {
-            return new ListSpecialServicesResponse
+            return Answer(() =>
             {
-                ShippingResponse = ShippingResponseBuilder.GetSuccess(),
-                SpecialServices = SpecialServiceGateway.GetSpecialServices(request.SpecialServiceFilter, request.ListRequiredOnly, request.IncludeInactiveSpecialServices, request.SpecialServiceType).ToArray()
-            };
+                return new ListSpecialServicesResponse
+                {
+                    ShippingResponse = ShippingResponseBuilder.GetSuccess(),
+                    SpecialServices = SpecialServiceGateway.GetSpecialServices(request.SpecialServiceFilter, request.ListRequiredOnly, request.IncludeInactiveSpecialServices, request.SpecialServiceType).ToArray()
+                };
+            });
         }
 
         /// <summary>
@@ -348,6 +456,21 @@ namespace WeltaZo.Services
 
         public void Dispose()
         {
+        }
+
+        /// <summary>
+        /// The answer of the operation, or on a failure the same response type holding the fault.
+        /// </summary>
+        private static T Answer<T>(Func<T> operation)
+        {
+            try
+            {
+                return operation();
+            }
+            catch (Exception ex)
+            {
+                return ShippingResponseBuilder.CreateFaultResponse<T>(ex);
+            }
         }
 
         private static int FirstRow(int page, int rows)
