@@ -19,31 +19,34 @@ namespace WeltaZo.Tests.Services
             // The core caches in HttpRuntime.Cache, whose first use hands the configuration over to the web's.
             System.Web.HttpRuntime.Cache.Get(Site);
             ClientConfiguration.Restore();
-            Execute(@"insert into rstCompany (CompanyName) select 'WeltaZo Tests' from dual where not exists (select 1 from rstCompany);
-                insert into rstCarriers (CarrierID, CarrierName, CarrierAbbreviation) select 90, 'Generic Carrier', 'GEN' from dual where not exists (select 1 from rstCarriers where CarrierAbbreviation = 'GEN');
-                insert into rstCarrierServices (Carrier_ID, ServiceCode, ServiceName, ServiceIndicator, ServiceLevel, ServiceType, MaxWeight)
-                    select CarrierID, 'GENGND', 'Generic Ground', 'D', 1, 'Package', 150 from rstCarriers where CarrierAbbreviation = 'GEN' and not exists (select 1 from rstCarrierServices where ServiceCode = 'GENGND');
-                insert into rstCompanyCarriers (Company_Id, Carrier_Id, Active) select CompanyID, CarrierID, 1 from rstCompany, rstCarriers where CarrierAbbreviation = 'GEN' and not exists (select 1 from rstCompanyCarriers where Carrier_Id = CarrierID);
-                insert into rstCompanyServices (CompanyServiceCode, Active, Company_Id, Description, CompanyCarrier_ID, CarrierService_ID)
-                    select 'GENGND', 1, Company_Id, 'Generic Ground', CompanyCarrierId, CarrierServiceID from rstCompanyCarriers, rstCarrierServices where rstCompanyCarriers.Carrier_Id = rstCarrierServices.Carrier_ID and ServiceCode = 'GENGND' and not exists (select 1 from rstCompanyServices where CompanyServiceCode = 'GENGND');
+            Execute(@"set @site = ?;
+                insert into rstCompany (CompanyID, CompanyName, CompanyAlias, CompanyCity, CompanyCountry_ID)
+                    select 1, 'Test Company', 'TC', 'Dayton', CountryID from rstCountries where CountryName = 'United States' and not exists (select 1 from rstCompany where CompanyID = 1);
+                insert into rstCarriers (CarrierName, CarrierAbbreviation) select 'Generic', 'GEN' from dual where not exists (select 1 from rstCarriers where CarrierAbbreviation = 'GEN');
+                set @gen = (select min(CarrierID) from rstCarriers where CarrierAbbreviation = 'GEN');
+                set @us = (select CountryId from rstCountries where IsoAlpha2 = 'US');
+                insert into rstCarrierServices (Carrier_ID, ServiceCode, ServiceName, ServiceIndicator, ServiceLevel, ServiceType, EffectiveDate, MaxWeight)
+                    select @gen, 'GENGND', 'Generic Ground', 'D', 1, 'Package', '2000-01-01', 150 from dual where not exists (select 1 from rstCarrierServices where ServiceCode = 'GENGND');
+                set @cs = (select min(CarrierServiceID) from rstCarrierServices where ServiceCode = 'GENGND');
+                insert into rstCompanyCarriers (Company_Id, Carrier_Id, Active) values (1, @gen, 1);
+                insert into rstCompanyServices (CompanyServiceCode, Active, Company_Id, Description, CompanyCarrier_ID, CarrierService_ID) values ('GENGND', 1, 1, 'Generic Ground', last_insert_id(), @cs);
+                set @cps = last_insert_id();
                 insert into rstRateGroups (Carrier_Id, RatingType, OriginCountry_ID, ShipToCountry_ID)
-                    select CarrierID, 'Zone', CountryID, CountryID from rstCarriers, rstCountries where CarrierAbbreviation = 'GEN' and IsoAlpha2 = 'US' and not exists (select 1 from rstRateGroups where Carrier_Id = CarrierID);
+                    select @gen, 'ZONE', @us, @us from dual where not exists (select 1 from rstRateGroups where Carrier_Id = @gen and OriginCountry_ID = @us and ShipToCountry_ID = @us);
                 insert into rstZones (CarrierService_ID, OriginCountry_ID, ShipToCountry_ID, OriginZipStart, OriginZipEnd, ShipToZipStart, ShipToZipEnd)
-                    select CarrierServiceID, CountryID, CountryID, '00000', '99999', '00000', '99999' from rstCarrierServices, rstCountries where ServiceCode = 'GENGND' and IsoAlpha2 = 'US' and not exists (select 1 from rstZones where CarrierService_ID = CarrierServiceID);
+                    select @cs, @us, @us, '00000', '99999', '00000', '99999' from dual where not exists (select 1 from rstZones where CarrierService_ID = @cs);
+                set @zone = (select min(ZoneId) from rstZones where CarrierService_ID = @cs);
                 insert into rstPubRates (ShipWeight, EffectiveDate, CarrierService_id, Zone_Id, PubRate)
-                    select 150, '2000-01-01', CarrierService_ID, ZoneId, 12.5 from rstZones inner join rstCarrierServices on CarrierServiceID = CarrierService_ID where ServiceCode = 'GENGND' and not exists (select 1 from rstPubRates where CarrierService_id = CarrierServiceID);
-                insert into rstSites (SiteName, Company_Id, SiteAddress1, SiteCity, SiteState, SiteZip, SiteCountry_Id, Active)
-                    select ?, CompanyID, '1 Main Street', 'Columbus', 'OH', '43215', CountryID, 1 from rstCompany, rstCountries where CountryName = 'United States';
-                insert into rstSiteCarriers (Active, Site_Id, Carrier_Id) select 1, SiteId, CarrierID from rstSites, rstCarriers where SiteName = ? and CarrierAbbreviation = 'GEN';
-                insert into rstSiteServices (SiteServiceCode, Site_Id, Active, Description, SiteCarrier_ID, CompanyService_ID)
-                    select 'GND', SiteId, 1, 'Ground', SiteCarrierID, CompanyServiceId from rstSites, rstSiteCarriers, rstCompanyServices where SiteName = ? and Site_Id = SiteId and CompanyServiceCode = 'GENGND';
-                insert into rstSiteAccounts (AccountName, AccountNumber, Site_Id, DefaultAccount, Active, HasShipment, RatingOriginZip, SiteCarrier_ID)
-                    select 'Main', 'A1', SiteId, 1, 1, 0, '43215', SiteCarrierID from rstSites, rstSiteCarriers where SiteName = ? and Site_Id = SiteId;
-                insert into rstSiteAccountGen (SiteAccount_Id, Rated, LabelTemplateOption, ProNumberBegin, ProNumberCurrent, ProNumberEnd)
-                    select SiteAccountId, 1, 'Paper4x6AndEPLDirect', '100000', '100000', '999999' from rstSiteAccounts inner join rstSites on SiteId = Site_Id where SiteName = ?;
-                insert into rstNegRates (ShipWeight, EffectiveDate, CarrierService_id, SiteAccount_ID, Zone_Id, NegRate)
-                    select 150, '2000-01-01', CarrierService_ID, SiteAccountId, ZoneId, 10 from rstZones, rstSiteAccounts inner join rstSites on SiteId = Site_Id where SiteName = ? and CarrierService_ID = (select CarrierServiceID from rstCarrierServices where ServiceCode = 'GENGND');",
-                Site, Site, Site, Site, Site, Site);
+                    select 150, '2000-01-01', @cs, @zone, 12.5 from dual where not exists (select 1 from rstPubRates where CarrierService_id = @cs);
+                insert into rstSites (SiteName, Company_Id, SiteAddress1, SiteCity, SiteState, SiteZip, SiteCountry_Id, Active) values (@site, 1, '1 Main Street', 'Columbus', 'OH', '43215', @us, 1);
+                set @siteId = last_insert_id();
+                insert into rstSiteCarriers (Active, Site_Id, Carrier_Id) values (1, @siteId, @gen);
+                set @sc = last_insert_id();
+                insert into rstSiteServices (SiteServiceCode, Site_Id, Active, Description, SiteCarrier_ID, CompanyService_ID) values ('GND', @siteId, 1, 'Ground', @sc, @cps);
+                insert into rstSiteAccounts (AccountName, AccountNumber, Site_Id, DefaultAccount, Active, HasShipment, RatingOriginZip, SiteCarrier_ID) values ('Main', 'A1', @siteId, 1, 1, 0, '43215', @sc);
+                set @sa = last_insert_id();
+                insert into rstSiteAccountGen (SiteAccount_Id, Rated, LabelTemplateOption, ProNumberBegin, ProNumberCurrent, ProNumberEnd) values (@sa, 1, 'Paper4x6AndEPLDirect', '100000', '100000', '999999');
+                insert into rstNegRates (ShipWeight, EffectiveDate, CarrierService_id, SiteAccount_ID, Zone_Id, NegRate) values (150, '2000-01-01', @cs, @sa, @zone, 10);", Site);
         }
 
         /// <summary>
