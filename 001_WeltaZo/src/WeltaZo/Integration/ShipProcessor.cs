@@ -264,11 +264,12 @@ namespace WeltaZo.Integration
 
             decimal packageHandlingCharges = default(decimal);
 
-            // Only packages that have a result and are Manifested, Entered or Staged count.
+            // Only packages that have a result and are rated, rated-shipping or shipped count (as in the GEN
+            // shipment shipper).
             // Packages in other states add nothing to the totals.
             foreach (var packageResult in shipment.ShipmentInfo.Packages
                 .Where(x => x.ShipResult != null
-                            && (x.Status == PackageStatus.Manifested || x.Status == PackageStatus.Entered || x.Status == PackageStatus.Staged)))
+                            && (x.Status == PackageStatus.Rated || x.Status == PackageStatus.RatedShipping || x.Status == PackageStatus.Shipped)))
             {
                 shipmentResults.ShipResult.TotalShipPubRate += packageResult.ShipResult.ShipPubRate;
                 shipmentResults.ShipResult.TotalShipNegRate += packageResult.ShipResult.ShipNegRate;
@@ -369,7 +370,7 @@ namespace WeltaZo.Integration
                     // packages share the rate.
                     foreach (var package in shipment.ShipmentInfo.Packages
                         .Where(x => x.ShipResult != null
-                                    && (x.Status == PackageStatus.Manifested || x.Status == PackageStatus.Entered || x.Status == PackageStatus.Staged)))
+                                    && (x.Status == PackageStatus.Rated || x.Status == PackageStatus.RatedShipping || x.Status == PackageStatus.Shipped)))
                     {
                         package.ShipResult.ShipPubRate =
                             Math.Round(allPubRate / shipmentResults.ShipResult.TotalPackages, 4);
@@ -390,7 +391,7 @@ namespace WeltaZo.Integration
                 {
                     foreach (var package in shipment.ShipmentInfo.Packages
                         .Where(x => x.ShipResult != null
-                                    && (x.Status == PackageStatus.Manifested || x.Status == PackageStatus.Entered || x.Status == PackageStatus.Staged)))
+                                    && (x.Status == PackageStatus.Rated || x.Status == PackageStatus.RatedShipping || x.Status == PackageStatus.Shipped)))
                     {
                         // Each package's share is its ShipWeight divided by the shipment total.
                         // TotalShipWeight must already be set by FinalizeShipmentRating, and a
