@@ -7,7 +7,9 @@ namespace WeltaZo.Tests.Services
 {
     /// <summary>
     /// A site of its own with the generic carrier GEN (a site carrier as the licence gives it), its
-    /// ground service GND, a default account and GEN's rate table rows, in the database that
+    /// ground service GND with the shipment special service Liftgate, a default account, the rate shop
+    /// group Cheapest of that service and account and GEN's
+    /// rate table rows (12.50 published and 10.00 negotiated up to 150 lb), in the database that
     /// database/start.sh loads; and shipments for it.
     /// </summary>
     internal class ShippingFixture
@@ -43,8 +45,16 @@ namespace WeltaZo.Tests.Services
                 insert into rstSiteCarriers (Active, Site_Id, Carrier_Id) values (1, @siteId, @gen);
                 set @sc = last_insert_id();
                 insert into rstSiteServices (SiteServiceCode, Site_Id, Active, Description, SiteCarrier_ID, CompanyService_ID) values ('GND', @siteId, 1, 'Ground', @sc, @cps);
+                set @ss = last_insert_id();
+                insert into rstSpecialServices (SpecialServiceName, Carrier_ID) select 'Liftgate', @gen from dual where not exists (select 1 from rstSpecialServices where SpecialServiceName = 'Liftgate' and Carrier_ID = @gen);
+                insert into rstCarrierServicesSpecialServices (ShipmentPackageFlag, SpecialService_ID, CarrierService_ID)
+                    select 'S', SpecialServiceID, @cs from rstSpecialServices where SpecialServiceName = 'Liftgate' and Carrier_ID = @gen and not exists (select 1 from rstCarrierServicesSpecialServices where CarrierService_ID = @cs);
+                insert into rstSiteSpecialServices (Active, Required, CarrierServiceSpecialService_Id, SiteService_ID)
+                    select 1, 0, min(CarrierServiceSpecialServiceID), @ss from rstCarrierServicesSpecialServices where CarrierService_ID = @cs;
                 insert into rstSiteAccounts (AccountName, AccountNumber, Site_Id, DefaultAccount, Active, HasShipment, RatingOriginZip, SiteCarrier_ID) values ('Main', 'A1', @siteId, 1, 1, 0, '43215', @sc);
                 set @sa = last_insert_id();
+                insert into rstRateShopGroups (GroupName, Site_Id, Active) values ('Cheapest', @siteId, 1);
+                insert into rstRateShopGroupServices (RateShopGroup_ID, SiteService_ID, SiteAccount_ID) values (last_insert_id(), @ss, @sa);
                 insert into rstSiteAccountGen (SiteAccount_Id, Rated, LabelTemplateOption, ProNumberBegin, ProNumberCurrent, ProNumberEnd) values (@sa, 1, 'Paper4x6AndEPLDirect', '100000', '100000', '999999');
                 insert into rstNegRates (ShipWeight, EffectiveDate, CarrierService_id, SiteAccount_ID, Zone_Id, NegRate) values (150, '2000-01-01', @cs, @sa, @zone, 10);", Site);
         }
