@@ -281,6 +281,15 @@ namespace SqlServerStandIn
                 i = Statement(level, i, output, types);
                 if (i == before) i++;
             }
+            // A statement that a rewrite ended with its own ";" is not followed by an empty one, which a compound statement refuses.
+            var kept = new List<Token>();
+            Token last = null;
+            foreach (Token t in output) {
+                if (t.IsPunct(";") && last != null && last.IsPunct(";")) continue;
+                kept.Add(t);
+                if (t.Kind != TokenKind.Space) last = t;
+            }
+            output = kept;
             if (!steers) return output;
             // MariaDB takes no label on the top-level block; RETURN leaves the labelled block inside it.
             var block = new List<Token> { W("BEGIN NOT ATOMIC batch: BEGIN"), S(" ") };
@@ -703,8 +712,9 @@ namespace SqlServerStandIn
                     case "SCOPE_IDENTITY": case "IDENT_CURRENT": ReplaceWith(level, i, 2, "CAST(LAST_INSERT_ID() AS DECIMAL(38,0))"); break;
                     case "STR": t.Text = "CAST"; args.Add(W(" AS CHAR")); break;
                     case "ISNUMERIC":
-                        level[i + 1].Kids = new List<Token> { Token.Group(args), W(" REGEXP '^ *[-+]?[0-9]+([.][0-9]*)? *$'") };
-                        level.RemoveAt(i);
+                        // ISNUMERIC(NULL) is 0 in T-SQL.
+                        t.Text = "IFNULL";
+                        level[i + 1].Kids = new List<Token> { Token.Group(args), W(" REGEXP '^ *[-+]?[0-9]+([.][0-9]*)? *$', 0") };
                         break;
                     case "CONVERT": {
                         var parts = SplitCommas(args);

@@ -483,6 +483,8 @@ namespace SqlServerStandIn
                     mp = new MySqlParameter(d.Name, MySqlDbType.Int32) { Direction = ParameterDirection.Output };
                 } else if (bound.TryGetValue(d, out p)) {
                     mp = ToMySql(p, d.Name, d.Direction);
+                    // An empty string for a number or a date (the code's null) arrives as NULL, which MariaDB's strict mode takes.
+                    if (!d.TakesText && "".Equals(mp.Value)) mp.Value = DBNull.Value;
                 } else {
                     mp = new MySqlParameter(d.Name, DBNull.Value) { Direction = d.Direction };
                 }
@@ -588,7 +590,7 @@ namespace SqlServerStandIn
             {
                 var list = new List<ProcedureParameter>();
                 using (var cmd = inner.CreateCommand()) {
-                    cmd.CommandText = "SELECT PARAMETER_NAME, PARAMETER_MODE FROM information_schema.PARAMETERS WHERE SPECIFIC_SCHEMA = DATABASE() "
+                    cmd.CommandText = "SELECT PARAMETER_NAME, PARAMETER_MODE, DATA_TYPE FROM information_schema.PARAMETERS WHERE SPECIFIC_SCHEMA = DATABASE() "
                         + "AND SPECIFIC_NAME = @name AND ROUTINE_TYPE = 'PROCEDURE' ORDER BY ORDINAL_POSITION";
                     cmd.Parameters.AddWithValue("@name", name);
                     using (var reader = cmd.ExecuteReader()) {
@@ -597,6 +599,7 @@ namespace SqlServerStandIn
                             list.Add(new ProcedureParameter {
                                 Name = reader.GetString(0),
                                 Direction = mode == "OUT" ? ParameterDirection.Output : mode == "INOUT" ? ParameterDirection.InputOutput : ParameterDirection.Input,
+                                TakesText = reader.GetString(2).IndexOf("char", StringComparison.OrdinalIgnoreCase) >= 0 || reader.GetString(2).IndexOf("text", StringComparison.OrdinalIgnoreCase) >= 0,
                             });
                         }
                     }
@@ -635,6 +638,7 @@ namespace SqlServerStandIn
 
         public string Name;
         public ParameterDirection Direction;
+        public bool TakesText;
 
         public bool IsReturnValue { get { return Direction == ParameterDirection.Output && string.Equals(Name, ReturnValueName, StringComparison.OrdinalIgnoreCase); } }
     }
