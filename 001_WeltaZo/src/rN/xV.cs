@@ -79,7 +79,7 @@ namespace rN
             // Gives one row per distinct package status, each carrying the shipment's
             // TotalPackages and the number of packages in that status. Because of the inner join,
             // a shipment with no package rows returns nothing, and the method then reports
-            // Notstarted. The nolock hints mean the counts can include uncommitted changes.
+            // New. The nolock hints mean the counts can include uncommitted changes.
             const string sql = @"
                         select 
 	                        rstPackages.[Status],
@@ -115,7 +115,7 @@ namespace rN
                         totalPackages = Convert.ToInt32(reader["TotalPackages"]);
                         // Statuses other than CLOSE, HOLD, SHIP and VOID are read but not counted.
                         // They still count toward TotalPackages, so they keep the shipment from
-                        // being Closed or OnHold.
+                        // being Closed or Held.
                         switch (status.ToUpper())
                         {
                             case "CLOSE":
@@ -133,25 +133,25 @@ namespace rN
                         }
                     }
                     if (totalPackages == 0)
-                        return ShipmentStatus.Notstarted;
+                        return ShipmentStatus.New;
                     // The checks run in this order, and the first match wins. With TotalPackages
-                    // 3: three CLOSE gives Closed; three HOLD gives OnHold; three VOID and nothing
-                    // else gives Void; two CLOSE and one SHIP gives InProgress.
+                    // 3: three CLOSE gives Closed; three HOLD gives Held; three VOID and nothing
+                    // else gives Voided; two CLOSE and one SHIP gives Shipped.
                     if (closeCount > 0 && closeCount == totalPackages)
                         return ShipmentStatus.Closed;
                     if (holdCount > 0 && holdCount == totalPackages)
-                        return ShipmentStatus.OnHold;
-                    // Void needs every package voided and none in SHIP, CLOSE or HOLD. A mix such
-                    // as two VOID and one SHIP falls through to the InProgress check below.
+                        return ShipmentStatus.Held;
+                    // Voided needs every package voided and none in SHIP, CLOSE or HOLD. A mix such
+                    // as two VOID and one SHIP falls through to the Shipped check below.
                     if (voidCount > 0 && voidCount >= totalPackages && shipCount == 0 && closeCount == 0 && holdCount == 0)
-                        return ShipmentStatus.Void;
+                        return ShipmentStatus.Voided;
                     // Reached when the packages are mixed or only partly present. Any SHIP, HOLD
-                    // or CLOSE package makes the shipment InProgress. Packages that are only VOID
-                    // but fewer than TotalPackages fall through to Notstarted.
+                    // or CLOSE package makes the shipment Shipped. Packages that are only VOID
+                    // but fewer than TotalPackages fall through to New.
                     if (shipCount > 0 || holdCount > 0 || closeCount > 0)
-                        return ShipmentStatus.InProgress;
+                        return ShipmentStatus.Shipped;
 
-                    return ShipmentStatus.Notstarted;
+                    return ShipmentStatus.New;
                 }
             }
         }
@@ -167,7 +167,7 @@ namespace rN
         {
             // Uses the same status rules as xW, but finds the shipment by site name, order number
             // and shipment number instead of the internal id. A key that matches no shipment
-            // returns no rows and gives Notstarted.
+            // returns no rows and gives New.
             const string sql = @"
                         select 
 	                        rstPackages.[Status],
@@ -223,17 +223,17 @@ namespace rN
                     // The decision order must stay identical to xW, so that both overloads report
                     // the same status for the same shipment.
                     if (totalPackages == 0)
-                        return ShipmentStatus.Notstarted;
+                        return ShipmentStatus.New;
                     if (closeCount > 0 && closeCount == totalPackages)
                         return ShipmentStatus.Closed;
                     if (holdCount > 0 && holdCount == totalPackages)
-                        return ShipmentStatus.OnHold;
+                        return ShipmentStatus.Held;
                     if (voidCount > 0 && voidCount >= totalPackages && shipCount == 0 && closeCount == 0 && holdCount == 0)
-                        return ShipmentStatus.Void;
+                        return ShipmentStatus.Voided;
                     if (shipCount > 0 || holdCount > 0 || closeCount > 0)
-                        return ShipmentStatus.InProgress;
+                        return ShipmentStatus.Shipped;
 
-                    return ShipmentStatus.Notstarted;
+                    return ShipmentStatus.New;
                 }
             }
         }
@@ -2116,7 +2116,7 @@ end";
             // When it differs from what was just written, only ShipmentStatus is overwritten. The
             // Has flags and the returned value stay as PrepareStatus gave them. For example,
             // closing one of three packages writes Closed, then xW sees mixed packages and stores
-            // InProgress.
+            // Shipped.
             if (totalPackages > 1)
             {
                 ShipmentStatus sts = xW(identifier);
@@ -2172,8 +2172,8 @@ end";
             calcHasShip = hasShip;
             calcHasVoid = hasVoid;
 
-            // Closed sets HasClose and clears HasShip. InProgress sets HasShip and clears HasHold.
-            // OnHold sets HasHold and clears HasShip. Void sets HasVoid and clears HasShip and
+            // Closed sets HasClose and clears HasShip. Shipped sets HasShip and clears HasHold.
+            // Held sets HasHold and clears HasShip. Voided sets HasVoid and clears HasShip and
             // HasHold. Any other status leaves all four flags as passed. The requested status is
             // always returned unchanged.
             if (requestedStatus == ShipmentStatus.Closed)
@@ -2182,19 +2182,19 @@ end";
                 calcHasShip = false;
                 return requestedStatus;
             }
-            if (requestedStatus == ShipmentStatus.InProgress)
+            if (requestedStatus == ShipmentStatus.Shipped)
             {
                 calcHasShip = true;
                 calcHasHold = false;
                 return requestedStatus;
             }
-            if (requestedStatus == ShipmentStatus.OnHold)
+            if (requestedStatus == ShipmentStatus.Held)
             {
                 calcHasShip = false;
                 calcHasHold = true;
                 return requestedStatus;
             }
-            if (requestedStatus == ShipmentStatus.Void)
+            if (requestedStatus == ShipmentStatus.Voided)
             {
                 calcHasShip = false;
                 calcHasHold = false;
