@@ -10,8 +10,10 @@ using WeltaZo.Integration.Resources;
 namespace rN
 {
     /// <summary>
-    /// Loads a stored shipment: its order, addresses, service, account, status and rated totals,
-    /// its packages with their ship results, and its shipment-level special services.
+    /// Loads a stored shipment: its order, addresses, service (the carrier's code of the requested
+    /// site service until it ships), account, status and rated totals,
+    /// its packages with their ship results and special services, its shipment-level special
+    /// services and its reference addresses.
     /// </summary>
     internal static class yW
     {
@@ -24,7 +26,7 @@ namespace rN
                             ShipToCustomer, ShipToCompany, ShipToContact, ShipToAddress1, ShipToAddress2, ShipToAddress3,
                             ShipToCity, ShipToState, ShipToZip, CountryName as ShipToCountryName, ShipToPhone, ShipToReference, EmailAddressTo,
                             FromCompany, FromContact, FromAddress1, FromCity, FromState, FromZip, FromPhone, FromReference, EmailAddressFrom,
-                            RequestedService, ActualService, CarrierAbbreviation, AccountName, AccountNumber, WorkstationName,
+                            RequestedService, coalesce(ActualService, RequestedCarrierService.ServiceCode) as ActualService, CarrierAbbreviation, AccountName, AccountNumber, WorkstationName,
                             MasterTrackingNumber, RouteCode, Zone_Id, ShipmentHandlingCharge, TotalShipWeight, TotalActualWeight,
                             TotalShipPubRate, TotalShipNegRate, SpmtSSPubRate, SpmtSSNegRate, TotalPkgSSPubRate, TotalPkgSSNegRate,
                             GrandTotalPubRate, GrandTotalNegRate,
@@ -39,6 +41,9 @@ namespace rN
                             left join rstSiteCarriers on SiteCarrierId = rstSiteAccounts.SiteCarrier_Id
                             left join rstCarriers on CarrierId = coalesce(rstCarrierServices.Carrier_Id, rstSiteCarriers.Carrier_Id)
                             left join rstWorkstations on WorkstationId = Workstation_Id
+                            left join rstSiteServices RequestedSiteService on RequestedSiteService.Site_Id = SiteId and RequestedSiteService.SiteServiceCode = RequestedService
+                            left join rstCompanyServices RequestedCompanyService on CompanyServiceId = RequestedSiteService.CompanyService_ID
+                            left join rstCarrierServices RequestedCarrierService on RequestedCarrierService.CarrierServiceID = RequestedCompanyService.CarrierService_ID
                         ";
             var parameters = new StatementParameters();
             parameters.Add("@siteName", identifier.SiteName);
@@ -113,6 +118,11 @@ namespace rN
 
                 info.Packages = LoadPackages(db, info.ShipmentIdentifier, shipmentId);
                 info.SpecialServices = LoadSpecialServices(db, info.ShipmentIdentifier.SiteName, service: info.ShipResult.ShippingService, shipmentId: shipmentId);
+                foreach (var package in info.Packages)
+                {
+                    package.SpecialServices = LoadPackageSpecialServices(db, info.ShipmentIdentifier.SiteName, info.ShipResult.ShippingService, package.InternalIdentifier);
+                }
+                info.ReferenceAddresses = LoadReferenceAddresses(db, shipmentId);
                 return new WeltaZo.Core.Shipment(info, shipmentId);
             }
         }
@@ -199,6 +209,70 @@ namespace rN
                 }
             }
             return specialServices.ToArray();
+        }
+
+        private static SpecialService[] LoadPackageSpecialServices(DatabaseClient db, string siteName, SiteService service, int packageId)
+        {
+            const string specialServiceSql = @"
+                        select SpecialServiceName, SSPubCharge, SSNegCharge
+                        from 
+                            rstPackageSpecialServices 
+                            inner join rstSpecialServices on SpecialServiceId = SpecialService_Id
+                        where Package_Id = @packageId
+                        ";
+            var parameters = new StatementParameters();
+            parameters.Add("@packageId", packageId);
+            var specialServices = new List<SpecialService>();
+            using (IDataReader reader = db.ExecuteReader(specialServiceSql, parameters))
+            {
+                while (reader.Read())
+                {
+                    specialServices.Add(new SpecialService
+                    {
+                        SiteName = siteName,
+                        SiteService = service,
+                        SpecialServiceName = Text(reader, "SpecialServiceName"),
+                        PubCharge = ShipmentHelpers.fs(reader["SSPubCharge"], 0m),
+                        NegCharge = ShipmentHelpers.fs(reader["SSNegCharge"], 0m),
+                        SpecialServiceType = SpecialServiceType.Package
+                    });
+                }
+            }
+            return specialServices.ToArray();
+        }
+
+        /// <summary>
+        /// The shipment's reference addresses, their type from the stored code (xV.yq).
+        /// </summary>
+        private static Address[] LoadReferenceAddresses(DatabaseClient db, int shipmentId)
+        {
+            const string addressSql = @"
+                        select 
+                            ReferenceType, ReferenceCustomer, ReferenceCompany, ReferenceContact, ReferenceAddress1, ReferenceAddress2, ReferenceAddress3,
+                            ReferenceCity, ReferenceState, ReferenceZip, CountryName, ReferencePhone, ReferenceNumber, ReferenceFax, ReferenceEmail
+                        from 
+                            rstShipmentReferenceAddresses 
+                            left join rstCountries on CountryId = ReferenceCountry_ID
+                        where Shipment_Id = @shipmentId
+                        ";
+            var parameters = new StatementParameters();
+            parameters.Add("@shipmentId", shipmentId);
+            var addresses = new List<Address>();
+            using (IDataReader reader = db.ExecuteReader(addressSql, parameters))
+            {
+                while (reader.Read())
+                {
+                    addresses.Add(new Address
+                    {
+                        AddressType = xV.yq(Text(reader, "ReferenceType")),
+                        CustomerName = Text(reader, "ReferenceCustomer"), CompanyName = Text(reader, "ReferenceCompany"), ContactName = Text(reader, "ReferenceContact"),
+                        AddressLine1 = Text(reader, "ReferenceAddress1"), AddressLine2 = Text(reader, "ReferenceAddress2"), AddressLine3 = Text(reader, "ReferenceAddress3"),
+                        City = Text(reader, "ReferenceCity"), State = Text(reader, "ReferenceState"), PostalCode = Text(reader, "ReferenceZip"), CountryName = Text(reader, "CountryName"),
+                        PhoneNumber = Text(reader, "ReferencePhone"), ReferenceNumber = Text(reader, "ReferenceNumber"), FaxNumber = Text(reader, "ReferenceFax"), EmailAddress = Text(reader, "ReferenceEmail")
+                    });
+                }
+            }
+            return addresses.ToArray();
         }
 
         /// <summary>
