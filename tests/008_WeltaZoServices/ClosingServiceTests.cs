@@ -37,5 +37,24 @@ namespace WeltaZo.Tests.Services
                 Assert.Equal("C1", summaries.ShipmentSummaries.Single().OrderNumber);
             }
         }
+        [Fact]
+        public void ThePackagesOfAReferenceAreClosedAlone()
+        {
+            using (var shipping = new ShippingServiceFacade())
+            using (var closing = new ClosingServiceFacade())
+            {
+                foreach (var order in new[] { "C2", "C3" })
+                {
+                    var shipment = fixture.NewShipment(order);
+                    shipment.Packages[0].Reference = new PackageReference { ReferenceP1 = "Dock " + order };
+                    shipping.Ship(new ShipRequest { Shipment = shipment, ShipBehavior = new ShipShipmentBehavior() });
+                }
+
+                var close = closing.CloseCarrierReference(new CloseCarrierReferenceRequest { SiteName = fixture.Site, CarrierAbbreviation = "GEN", ReferenceField = CloseCarrierReferenceField.CloseReference, ReferenceValue = "Dock C2" }).CloseAccountResponses.Single();
+
+                Assert.Equal("C2", shipping.ListShipments(new ListShipmentsRequest { SiteName = fixture.Site, CloseNumber = close.CloseNumber }).Shipments.Single().ShipmentIdentifier.OrderNumber);
+                Assert.Equal(PackageStatus.Shipped, shipping.GetShipment(new GetShipmentRequest { ShipmentIdentifier = fixture.Identifier("C3") }).Shipment.Packages.Single().Status);
+            }
+        }
     }
 }

@@ -162,5 +162,21 @@ namespace WeltaZo.Tests.Services
                 Assert.Equal("Site Service: UNLGND does not exist.", Fault(service.CreateShipment(new CreateShipmentRequest { Shipment = shipment, CreateShipmentBehavior = new CreateShipmentBehavior() })));
             }
         }
+        [Fact]
+        public void ANewShipmentIsEditedAndAShippedOneRefusesIt()
+        {
+            using (var service = new ShippingServiceFacade())
+            {
+                service.CreateShipment(new CreateShipmentRequest { Shipment = fixture.NewShipment("O8"), CreateShipmentBehavior = new CreateShipmentBehavior() });
+                var address = new Address { AddressType = AddressType.ShipTo, CompanyName = "Reference", City = "Dayton", CountryName = "United States" };
+
+                Assert.True(service.SetShippingService(new SetShippingServiceRequest { ShipmentIdentifier = fixture.Identifier("O8"), RequestedService = new RequestedService { Item = new SiteService { CarrierAbbreviation = "GEN", SiteServiceCode = "GND" } } }).Result);
+                Assert.True(service.AddReferenceAddress(new ReferenceAddressRequest { ShipmentIdentifier = fixture.Identifier("O8"), Address = address }).Result);
+                Assert.Equal("Reference", service.GetShipment(new GetShipmentRequest { ShipmentIdentifier = fixture.Identifier("O8") }).Shipment.ReferenceAddresses.Single().CompanyName);
+
+                service.ShipShipment(new ShipShipmentRequest { ShipmentIdentifier = fixture.Identifier("O8") });
+                Assert.StartsWith("Shipment cannot be altered.", Fault(service.AddReferenceAddress(new ReferenceAddressRequest { ShipmentIdentifier = fixture.Identifier("O8"), Address = address })));
+            }
+        }
     }
 }
