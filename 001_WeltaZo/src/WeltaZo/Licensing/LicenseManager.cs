@@ -63,18 +63,21 @@ namespace WeltaZo.Licensing
         }
 
         /// <summary>
-        /// A valid licence whose entry for the site (else its company entry) lists the carrier. GEN
-        /// and the generic carriers (ID 9000 and up) are never listed: the licence sync leaves them
-        /// out.
+        /// The licence's entry for the site (else its company entry) must list the carrier; without
+        /// a licence it is not valid. GEN and the generic carriers (ID 9000 and up) are never
+        /// listed: the licence sync leaves them out. The expiration is ValidateLicense's.
         /// </summary>
         public static void ValidateCarrier(string siteName, string carrierAbbreviation)
         {
-            ValidateLicense();
             if (string.Equals(carrierAbbreviation, "GEN", StringComparison.OrdinalIgnoreCase) || global::DataAccess.ManagementDataManager.IsGenericCarrier(siteName, carrierAbbreviation))
             {
                 return;
             }
             var license = WeltaZoConfig.GetLicenseInfo();
+            if (license == null)
+            {
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.LicenseNotValid);
+            }
             var site = license.Sites.FirstOrDefault(x => string.Equals(x.Address.CompanyName, siteName, StringComparison.OrdinalIgnoreCase));
             if (!(site ?? license.Company).CarrierAbbreviations.Contains(carrierAbbreviation ?? string.Empty, StringComparer.OrdinalIgnoreCase))
             {

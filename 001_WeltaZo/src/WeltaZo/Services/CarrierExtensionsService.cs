@@ -8,8 +8,9 @@ namespace WeltaZo.Services
     /// <summary>
     /// The account operations a carrier module offers beside shipping: setting up an account with
     /// the carrier, its setup state, and the carrier's messages for it. The module is the one of
-    /// the account's carrier; a carrier that is not licensed for the site gets none. A failure
-    /// gives the response holding the fault.
+    /// the account's carrier; a carrier that is not licensed for the site gets none (an expired
+    /// licence still names its carriers, so that accounts stay manageable and the licence
+    /// readable). A failure gives the response holding the fault.
     /// </summary>
     public class CarrierExtensionsService : ICarrierExtensionsService
     {
