@@ -1,3 +1,4 @@
+using System.Linq;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
@@ -47,6 +48,25 @@ namespace cbO
         public override qg.rh cT(qg.qZ context)
         {
             return new ccB.FreightCarrierValidationCollection(context);
+        }
+
+        /// <summary>
+        /// The installed licence of the configured product, which the console and the site read
+        /// from a GEN account's messages: ED its expiration (Unix milliseconds), SN its serial
+        /// number, PN its name and CD its code. None when the licence does not name the product.
+        /// </summary>
+        public override MessageProperties[] GetAccountMessages(AccountIdentifier account)
+        {
+            var license = System.Configuration.ConfigurationManager.GetSection(WeltaZo.Integration.Resources.LicenseConfigSection.SectionName) as WeltaZo.Integration.Resources.LicenseConfigSection;
+            var product = license == null || license.Products == null ? null : license.Products.Get(WeltaZo.Integration.Resources.WeltaZoConfig.GetProductName());
+            if (product == null)
+            {
+                return new MessageProperties[0];
+            }
+            System.DateTime expiration;
+            System.DateTime.TryParse(product.Expiration, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out expiration);
+            return new[] { "ED" + new System.DateTimeOffset(expiration).ToUnixTimeMilliseconds(), "SN" + product.SerialNumber, "PN" + product.Name, "CD" + WeltaZo.Integration.Resources.WeltaZoConfig.GetProductCode(product.Name) }
+                .Select(x => new MessageProperties { Item = new GenMessageProperties { Message = x } }).ToArray();
         }
 
         private const string NVCP_ResetLDH = "Reset";

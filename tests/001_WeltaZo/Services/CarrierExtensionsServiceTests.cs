@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Services;
 using WeltaZo.Tests.Database;
@@ -51,17 +52,29 @@ namespace WeltaZo.Tests.Services
         }
 
         [Fact]
-        public void TheGenericModuleNeedsNoSetupAndHasNoMessages()
+        public void TheGenericModuleNeedsNoSetup()
         {
             var initialized = service.InitializeAccount(new InitializeAccountRequest { CarrierAccountIdentifier = Account(), Reset = true });
             var status = service.CheckAccountStatus(new CheckAccountStatusRequest { CarrierAccountIdentifier = Account() });
-            var messages = service.GetMessages(new GetMessagesRequest { CarrierAccountIdentifier = Account() });
 
             Assert.True(initialized.Result);
             Assert.True(status.ManagementResponse.Result);
             Assert.Equal(AccountInitializationStatus.FailedToInitialize, status.AccountInitializationStatus);
-            Assert.True(messages.ManagementResponse.Result);
-            Assert.Empty(messages.Messages);
+        }
+
+        [Fact]
+        public void TheMessagesOfAGenAccountTellTheLicenceEvenWhenItHasExpired()
+        {
+            license.Dispose();
+            var expiration = DateTime.Today.AddDays(-1);
+            using (new TestLicense(rows.Site, "GEN", expiration))
+            {
+                var response = service.GetMessages(new GetMessagesRequest { CarrierAccountIdentifier = Account() });
+
+                Assert.True(response.ManagementResponse.Result);
+                Assert.Equal(new[] { "ED" + new DateTimeOffset(expiration).ToUnixTimeMilliseconds(), "SNT-WeltaZo.Web.Express", "PNWeltaZo.Web.Express", "CDExpress" },
+                    response.Messages.Select(x => ((GenMessageProperties)x.Item).Message));
+            }
         }
 
         [Fact]
