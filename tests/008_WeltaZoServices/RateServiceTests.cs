@@ -8,14 +8,14 @@ using Xunit;
 namespace WeltaZo.Tests.Services
 {
     /// <summary>
-    /// The rating service against the database (MariaDB, started by database/start.sh) with rows and a licence of the
-    /// test's own.
+    /// The rating service through its facade, as the web service joins it, against the database (MariaDB, started by
+    /// database/start.sh) with rows and a licence of the test's own.
     /// </summary>
     public class RateServiceTests : IDisposable
     {
         readonly RatingFixture rows = new RatingFixture();
         readonly TestLicense license;
-        readonly IRateService service = new RateService();
+        readonly IRateService service = new RateServiceFacade();
 
         public RateServiceTests()
         {

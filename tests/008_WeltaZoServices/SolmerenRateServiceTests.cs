@@ -8,14 +8,14 @@ using Xunit;
 namespace WeltaZo.Tests.Services
 {
     /// <summary>
-    /// SOLMEREN rating (rating by rate table between any two addresses) against the database, with the rows of
+    /// SOLMEREN rating (rating by rate table between any two addresses) through its facade against the database, with the rows of
     /// RatingFixture and a licence of the test's own for the SOLMEREN Rating product.
     /// </summary>
     public class SolmerenRateServiceTests : IDisposable
     {
         readonly RatingFixture rows = new RatingFixture();
         readonly TestLicense license;
-        readonly ISolmerenRating service = new SolmerenRateService();
+        readonly ISolmerenRating service = new SolmerenRateServiceFacade();
 
         public SolmerenRateServiceTests()
         {

@@ -9,13 +9,13 @@ namespace WeltaZo.Tests.Services
 {
     /// <summary>
     /// The carrier extensions of an account of the generic carrier (GEN), whose module keeps its pro number range,
-    /// against the database with the rows of RatingFixture and a licence of the test's own.
+    /// through the facade against the database with the rows of RatingFixture and a licence of the test's own.
     /// </summary>
     public class CarrierExtensionsServiceTests : IDisposable
     {
         readonly RatingFixture rows = new RatingFixture();
         readonly TestLicense license;
-        readonly ICarrierExtensionsService service = new CarrierExtensionsService();
+        readonly ICarrierExtensionsService service = new CarrierExtensionsServiceFacade();
 
         public CarrierExtensionsServiceTests()
         {
