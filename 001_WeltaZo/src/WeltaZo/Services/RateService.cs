@@ -64,9 +64,10 @@ namespace WeltaZo.Services
         {
             return Answer(() =>
             {
+                LicenseManager.ValidateLicense();
                 foreach (var service in request.ServiceInfo)
                 {
-                    GetLicensedService(service.SiteName, service.RequestedService);
+                    LicenseManager.ValidateCarrier(service.SiteName, service.CarrierAbbreviation);
                 }
                 var dates = request.Dates;
                 RateShopDatesValidator.Validate(ref dates);
