@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Services;
 using WeltaZo.Tests.Database;
@@ -8,13 +9,13 @@ namespace WeltaZo.Tests.Services
 {
     /// <summary>
     /// The carrier extensions of an account of the generic carrier (GEN), whose module keeps its pro number range,
-    /// against the database with the rows of RatingFixture and a licence of the test's own.
+    /// through the facade against the database with the rows of RatingFixture and a licence of the test's own.
     /// </summary>
     public class CarrierExtensionsServiceTests : IDisposable
     {
         readonly RatingFixture rows = new RatingFixture();
         readonly TestLicense license;
-        readonly ICarrierExtensionsService service = new CarrierExtensionsService();
+        readonly ICarrierExtensionsService service = new CarrierExtensionsServiceFacade();
 
         public CarrierExtensionsServiceTests()
         {
@@ -51,17 +52,29 @@ namespace WeltaZo.Tests.Services
         }
 
         [Fact]
-        public void TheGenericModuleNeedsNoSetupAndHasNoMessages()
+        public void TheGenericModuleNeedsNoSetup()
         {
             var initialized = service.InitializeAccount(new InitializeAccountRequest { CarrierAccountIdentifier = Account(), Reset = true });
             var status = service.CheckAccountStatus(new CheckAccountStatusRequest { CarrierAccountIdentifier = Account() });
-            var messages = service.GetMessages(new GetMessagesRequest { CarrierAccountIdentifier = Account() });
 
             Assert.True(initialized.Result);
             Assert.True(status.ManagementResponse.Result);
             Assert.Equal(AccountInitializationStatus.FailedToInitialize, status.AccountInitializationStatus);
-            Assert.True(messages.ManagementResponse.Result);
-            Assert.Empty(messages.Messages);
+        }
+
+        [Fact]
+        public void TheMessagesOfAGenAccountTellTheLicenceEvenWhenItHasExpired()
+        {
+            license.Dispose();
+            var expiration = DateTime.Today.AddDays(-1);
+            using (new TestLicense(rows.Site, "GEN", expiration))
+            {
+                var response = service.GetMessages(new GetMessagesRequest { CarrierAccountIdentifier = Account() });
+
+                Assert.True(response.ManagementResponse.Result);
+                Assert.Equal(new[] { "ED" + new DateTimeOffset(expiration).ToUnixTimeMilliseconds(), "SNT-WeltaZo.Web.Express", "PNWeltaZo.Web.Express", "CDExpress" },
+                    response.Messages.Select(x => ((GenMessageProperties)x.Item).Message));
+            }
         }
 
         [Fact]
