@@ -554,13 +554,6 @@ CREATE TABLE `rstPackageSpecialServices` (
 CREATE TABLE `rstPeripheralProfilePeripherals` (
     `PeripheralProfile_ID` INT NULL,
     `Peripheral_Id` INT NULL,
-    `ConnectMode` VARCHAR(255) NULL
-);
-
-CREATE TABLE `rstPeripheralProfiles` (
-    `PeripheralProfileName` VARCHAR(255) NULL,
-    `PeripheralProfileDesc` VARCHAR(255) NULL,
-    `PeripheralProfileId` INT AUTO_INCREMENT PRIMARY KEY,
     `Port` VARCHAR(255) NULL,
     `BitRate` INT NULL,
     `Parity` VARCHAR(255) NULL,
@@ -575,12 +568,20 @@ CREATE TABLE `rstPeripheralProfiles` (
     `ProductID` VARCHAR(255) NULL
 );
 
+CREATE TABLE `rstPeripheralProfiles` (
+    `PeripheralProfileName` VARCHAR(255) NULL,
+    `PeripheralProfileDesc` VARCHAR(255) NULL,
+    `PeripheralProfileId` INT AUTO_INCREMENT PRIMARY KEY,
+    `Company_Id` INT NULL
+);
+
 CREATE TABLE `rstPeripherals` (
     `PeripheralName` VARCHAR(255) NULL,
     `PeripheralType` VARCHAR(255) NULL,
     `Manufacturer` VARCHAR(255) NULL,
     `PeripheralId` INT AUTO_INCREMENT PRIMARY KEY,
-    `ModelNumber` VARCHAR(255) NULL
+    `ModelNumber` VARCHAR(255) NULL,
+    `ConnectMode` VARCHAR(255) NULL
 );
 
 CREATE TABLE `rstPubRates` (
@@ -1770,7 +1771,7 @@ CREATE TABLE `rstWorkstationPeripherals` (
     `CmdSuffix` VARCHAR(255) NULL,
     `VendorID` VARCHAR(255) NULL,
     `ProductID` VARCHAR(255) NULL,
-    `ConnectMode` VARCHAR(255) NULL
+    `Active` TINYINT(1) NULL
 );
 
 CREATE TABLE `rstZones` (
