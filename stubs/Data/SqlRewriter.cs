@@ -278,10 +278,11 @@ namespace SqlServerStandIn
                 if (i == before) i++;
             }
             if (!steers) return output;
-            var block = new List<Token> { W("batch: BEGIN NOT ATOMIC"), S(" ") };
+            // MariaDB labels no anonymous block, so the label RETURN leaves is on a block inside it.
+            var block = new List<Token> { W("BEGIN NOT ATOMIC batch: BEGIN"), S(" ") };
             block.AddRange(output);
             block.Add(S(" "));
-            block.Add(W("END"));
+            block.Add(W("END; END"));
             return block;
         }
 
