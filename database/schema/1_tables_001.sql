@@ -269,7 +269,7 @@ CREATE TABLE `rstCustomerPreference` (
     `NotificationEmailsSpecified` TINYINT(1) NULL,
     `PreferenceDesc` VARCHAR(255) NULL,
     `SiteService_Id` INT NULL,
-    `SiteServiceCode` VARCHAR(255) NULL,
+    `PreferenceServiceCode` VARCHAR(255) NULL,
     `CarrierAbbreviationOrRateShop` VARCHAR(255) NULL,
     `BillingAccount` VARCHAR(255) NULL,
     `BillingType` VARCHAR(255) NULL,
@@ -619,7 +619,8 @@ CREATE TABLE `rstRateShopGroupServices` (
 );
 
 CREATE TABLE `rstReportSettings` (
-    `ReportSettingsId` INT NULL,
+    `ReportSettingsId` INT AUTO_INCREMENT PRIMARY KEY,
+    `SiteService_Id` INT NULL,
     `ReportName` VARCHAR(255) NULL
 );
 

@@ -15,7 +15,7 @@ BEGIN
     DECLARE pattern VARCHAR(260) DEFAULT CONCAT('%', IFNULL(criteria, ''), '%');
     DROP TEMPORARY TABLE IF EXISTS preferenceRows;
     CREATE TEMPORARY TABLE preferenceRows AS
-        SELECT s.SiteName, p.PreferenceCode, p.PreferenceDesc, COALESCE(ss.SiteServiceCode, p.SiteServiceCode) AS SiteServiceCode,
+        SELECT s.SiteName, p.PreferenceCode, p.PreferenceDesc, COALESCE(ss.SiteServiceCode, p.PreferenceServiceCode) AS SiteServiceCode,
                p.CarrierAbbreviationOrRateShop, p.BillingAccount, p.BillingType, p.BillingCompany, p.BillingAddress1,
                p.BillingAddress2, p.BillingCity, p.BillingState, p.BillingZip, p.BillingCountryName, p.BillingPhone,
                p.ShipFromCompany, p.ShipFromContact, p.ShipFromAddress1, p.ShipFromAddress2, p.ShipFromCity, p.ShipFromState,
@@ -27,7 +27,7 @@ BEGIN
             LEFT JOIN rstSiteServices ss ON ss.SiteServiceID = p.SiteService_Id
         WHERE s.SiteName = siteName
           AND (CASE WHEN exactCode IS NOT NULL THEN p.PreferenceCode = exactCode
-                    ELSE CONCAT_WS(' ', p.PreferenceCode, p.PreferenceDesc, ss.SiteServiceCode, p.SiteServiceCode,
+                    ELSE CONCAT_WS(' ', p.PreferenceCode, p.PreferenceDesc, ss.SiteServiceCode, p.PreferenceServiceCode,
                                    p.CarrierAbbreviationOrRateShop, p.BillingAccount, p.ShipFromCompany) LIKE pattern END);
     SELECT * FROM preferenceRows WHERE RowNum BETWEEN pageBegin AND pageEnd ORDER BY RowNum;
     SELECT COUNT(*) AS Total FROM preferenceRows;
@@ -57,7 +57,7 @@ BEGIN
         ORDER BY c.CarrierAbbreviation = CarrierAbbreviationOrRateShopGroup DESC
         LIMIT 1);
     DELETE p FROM rstCustomerPreference p WHERE p.Site_Id = siteId AND p.PreferenceCode = PreferenceCode;
-    INSERT INTO rstCustomerPreference (Site_Id, PreferenceCode, PreferenceDesc, SiteService_Id, SiteServiceCode,
+    INSERT INTO rstCustomerPreference (Site_Id, PreferenceCode, PreferenceDesc, SiteService_Id, PreferenceServiceCode,
         CarrierAbbreviationOrRateShop, BillingAccount, BillingType, BillingCompany, BillingAddress1, BillingAddress2, BillingCity,
         BillingState, BillingZip, BillingCountryName, BillingPhone, ShipFromCompany, ShipFromContact, ShipFromAddress1,
         ShipFromAddress2, ShipFromCity, ShipFromState, ShipFromZip, ShipFromCountryName, ShipFromPhone, ShippingMethodSpecified,
