@@ -42,6 +42,18 @@ namespace WeltaZo.Tests.Services
                 "Carrier " + Id, Carrier, Carrier, Carrier, Carrier, Site, Site, Carrier, Site);
         }
 
+        /// <summary>
+        /// Gives the carrier's service GND a special service of that name.
+        /// </summary>
+        public void AddSpecialService(string name)
+        {
+            Execute(@"insert into rstSpecialServices (SpecialServiceName, Carrier_ID) select ?, CarrierID from rstCarriers where CarrierAbbreviation = ?;
+                insert into rstCarrierServicesSpecialServices (ShipmentPackageFlag, SpecialService_ID, CarrierService_ID)
+                    select 'S', SpecialServiceID, CarrierServiceID from rstSpecialServices, rstCarrierServices, rstCarriers
+                    where SpecialServiceName = ? and rstSpecialServices.Carrier_ID = CarrierID and rstCarrierServices.Carrier_ID = CarrierID and CarrierAbbreviation = ?",
+                name, Carrier, name, Carrier);
+        }
+
         public string Site { get { return "S-" + Id; } }
 
         public string Carrier { get { return "C" + Id; } }

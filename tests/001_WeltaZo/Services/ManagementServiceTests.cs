@@ -164,5 +164,93 @@ namespace WeltaZo.Tests.Services
             ManagementFixture.Ok(service.DeletePeripheralProfile(new DeletePeripheralProfileRequest { PeripheralProfileName = profile.Name }));
             Assert.Empty(service.ListPeripheralProfiles(new ListPeripheralProfilesRequest { ProfileFilter = filter }).PeripheralProfiles);
         }
+
+        CarrierFilterParameter[] CarrierFilter()
+        {
+            return new[] { new CarrierFilterParameter { CarrierFilterAttribute = CarrierFilterAttribute.CarrierAbbreviation, CarrierFilterValue = data.Carrier } };
+        }
+
+        Carrier SiteCarrier()
+        {
+            return Assert.Single(Assert.Single(service.ListSiteCarriers(new ListSiteCarriersRequest { SiteName = data.Site, CarrierFilter = CarrierFilter() }).SiteCarriers).Carriers);
+        }
+
+        [Fact]
+        public void ACarrierIsListedForTheSystemTheCompanyAndTheSiteAndSetInactiveAtTheSite()
+        {
+            Assert.Equal("Ground", Assert.Single(Assert.Single(service.ListSystemCarriers(new ListSystemCarriersRequest { CarrierFilter = CarrierFilter() }).Carriers).CarrierServices).CarrierServiceDescription);
+            Assert.Equal("GND", Assert.Single(Assert.Single(service.ListCompanyCarriers(new ListCompanyCarriersRequest { CarrierFilter = CarrierFilter() }).Carriers).CarrierServices).ServiceCode);
+            Assert.True(SiteCarrier().IsActive);
+
+            ManagementFixture.Ok(service.SetCarrierStatus(new SetCarrierStatusRequest { SiteName = data.Site, CarrierAbbreviation = data.Carrier, IsActive = false }));
+            Assert.False(SiteCarrier().IsActive);
+        }
+
+        [Fact]
+        public void ServicesAreAddedRenamedAndDeletedForTheCompanyAndTheSite()
+        {
+            ManagementFixture.Ok(service.AddServiceCode(new AddServiceCodeRequest { CarrierAbbreviation = data.Carrier, CarrierServiceCode = "GND", NewServiceCode = "HOME", NewServiceDescription = "Home", AddToAllSites = true }));
+            ManagementFixture.Ok(service.EditCompanyService(new EditCompanyServiceRequest { CarrierAbbreviation = data.Carrier, CompanyServiceCode = "HOME", NewCompanyServiceCode = "RES", NewCompanyServiceDescription = "Residential" }));
+            ManagementFixture.Ok(service.AddSiteService(new AddSiteServiceRequest { SiteService = new SiteService { SiteName = data.Site, CarrierAbbreviation = data.Carrier, CarrierServiceCode = "GND", SiteServiceCode = "EXP" } }));
+            ManagementFixture.Ok(service.EditSiteService(new EditSiteServiceRequest { SiteName = data.Site, CarrierAbbreviation = data.Carrier, SiteServiceCode = "EXP", NewSiteServiceCode = "EXP2", NewSiteServiceDescription = "Expedited" }));
+
+            var company = Assert.Single(service.ListCompanyCarriers(new ListCompanyCarriersRequest { CarrierFilter = CarrierFilter() }).Carriers);
+            Assert.Equal(new[] { "GND", "RES" }, company.CarrierServices.Select(x => x.ServiceCode).OrderBy(x => x));
+            var services = service.ListSiteServices(new ListSiteServicesRequest { SiteName = data.Site, SiteServiceFilter = new SiteServiceFilterParameter[0] }).SiteServices;
+            Assert.Equal(new[] { "EXP2", "GND", "HOME" }, services.Select(x => x.SiteServiceCode).OrderBy(x => x));
+
+            ManagementFixture.Ok(service.DeleteSiteService(new DeleteSiteServiceRequest { SiteService = new SiteService { SiteName = data.Site, CarrierAbbreviation = data.Carrier, SiteServiceCode = "EXP2" } }));
+            ManagementFixture.Ok(service.DeleteServiceCode(new DeleteServiceCodeRequest { CarrierAbbreviation = data.Carrier, ServiceCode = "RES" }));
+            company = Assert.Single(service.ListCompanyCarriers(new ListCompanyCarriersRequest { CarrierFilter = CarrierFilter() }).Carriers);
+            Assert.Equal("GND", Assert.Single(company.CarrierServices).ServiceCode);
+            Assert.Equal("GND", Assert.Single(SiteCarrier().CarrierServices).ServiceCode);
+        }
+
+        [Fact]
+        public void ASpecialServiceIsAddedToTheServicesSetRequiredAtTheSiteAndRemoved()
+        {
+            data.AddSpecialService("COD");
+
+            ManagementFixture.Ok(service.AddSpecialServiceToCompanyService(new AddSpecialServiceToCompanyServiceRequest { CarrierAbbreviation = data.Carrier, CompanyServiceCode = "GND", SpecialServiceName = "COD" }));
+            ManagementFixture.Ok(service.AddSpecialServiceToSiteService(new AddSpecialServiceToSiteServiceRequest { SiteName = data.Site, CarrierAbbreviation = data.Carrier, SiteServiceCode = "GND", SpecialServiceName = "COD" }));
+            ManagementFixture.Ok(service.SetSpecialServiceStatus(new SetSpecialServiceStatusRequest { SiteName = data.Site, CarrierAbbreviation = data.Carrier, ServiceCode = "GND", SpecialServiceName = "COD", IsActive = true, IsRequired = true }));
+
+            var cod = Assert.Single(Assert.Single(SiteCarrier().CarrierServices).CarrierSpecialServices);
+            Assert.Equal("COD", cod.Name);
+            Assert.True(cod.IsActive && cod.IsRequired);
+
+            ManagementFixture.Ok(service.DeleteSpecialServiceFromSiteService(new DeleteSpecialServiceFromSiteServiceRequest { SiteName = data.Site, CarrierAbbreviation = data.Carrier, SiteServiceCode = "GND", SpecialServiceName = "COD" }));
+            ManagementFixture.Ok(service.DeleteSpecialServiceFromCompanyService(new DeleteSpecialServiceFromCompanyServiceRequest { CarrierAbbreviation = data.Carrier, CompanyServiceCode = "GND", SpecialServiceName = "COD" }));
+            Assert.Null(Assert.Single(SiteCarrier().CarrierServices).CarrierSpecialServices);
+        }
+
+        [Fact]
+        public void ThePagedSearchesFindTheCarrierItsServicesTheSiteAndItsAccounts()
+        {
+            ManagementFixture.Ok(service.AddAccount(new AddAccountRequest { Account = NewAccount("4001") }));
+            ManagementFixture.Ok(service.AddAccount(new AddAccountRequest { Account = NewAccount("4002") }));
+
+            var carriers = service.GetCarrierInfo(new GetCarrierInfoRequest { CarrierAbbreviation = data.Carrier, StartElementAt = 1, TakeSize = 10 }).CarrierInfoResult;
+            Assert.False(Assert.Single(carriers.CarrierInfo).IsGeneric);
+            var services = service.GetCarrierServiceInfo(new GetCarrierServiceInfoRequest { SiteName = data.Site, CarrierAbbreviation = data.Carrier, StartElementAt = 1, TakeSize = 10, Scope = CarrierServiceInfoScope.Site }).CarrierServiceInfoResult;
+            Assert.Equal("GND", Assert.Single(services.CarrierServiceInfo).ServiceCode);
+            var site = Assert.Single(service.GetSiteInfo(new GetSiteInfoRequest { SiteName = data.Site, StartElementAt = 1, TakeSize = 10 }).SiteInfoResult.SiteInfo);
+            Assert.Equal(new[] { data.Carrier }, site.CarrierAbbreviations);
+
+            // The second page of one holds the second account; the total counts both.
+            var accounts = service.GetSiteAccountInfo(new GetSiteAccountInfoRequest { SiteName = data.Site, StartElementAt = 2, TakeSize = 1 }).SiteAccountInfoResult;
+            Assert.Equal(2, accounts.TotalRecords);
+            Assert.Equal("4002", Assert.Single(accounts.SiteAccountInfo).AccountNumber);
+        }
+
+        [Fact]
+        public void TheFuelSurchargeRatesOfACarrierAreListed()
+        {
+            ManagementFixture.Execute(@"insert into rstFuelSurcharges (CarrierAbbreviation, Category, FuelSurchargePercent, EffectiveDate) values (?, 'Ground', 7.5, '2024-01-01')", data.Carrier);
+
+            var rate = Assert.Single(service.ListFuelSurchargeRates(new ListFuelSurchargeRatesRequest { CarrierAbbreviation = data.Carrier }).FuelSurchargeRates);
+            Assert.Equal(7.5m, rate.FuelSurchargePercent);
+            Assert.Equal(FuelSurchargeType.Ground, rate.FuelSurchargeType);
+        }
 }
 }
