@@ -268,6 +268,7 @@ namespace SqlServerStandIn
         /// </summary>
         static List<Token> Statements(List<Token> level, IParameterTypes types)
         {
+            TableVariables(level);
             bool steers = level.Any(t => t.Is("IF") || t.Is("WHILE") || t.Is("RETURN")
                 || t.Is("BEGIN") && Next(level, level.IndexOf(t)) >= 0 && !IsTransactionWord(level[Next(level, level.IndexOf(t))]));
             var output = new List<Token>();
@@ -1060,6 +1061,41 @@ namespace SqlServerStandIn
                 level.RemoveRange(i, nextStatement - i);
                 level.InsertRange(i, replacement);
                 i += replacement.Count - 1;
+            }
+        }
+
+        /// <summary>
+        /// DECLARE @t TABLE (...) becomes the temporary table tv_t, made afresh (an identity column counts up from 1), and
+        /// every @t of the batch names it.
+        /// </summary>
+        static void TableVariables(List<Token> level)
+        {
+            for (int i = 0; i < level.Count; i++) {
+                if (!level[i].Is("DECLARE")) continue;
+                int name = Next(level, i), kind = name < 0 ? -1 : Next(level, name), columns = kind < 0 ? -1 : Next(level, kind);
+                if (columns < 0 || level[name].Kind != TokenKind.Var || !level[kind].Is("TABLE") || level[columns].Kind != TokenKind.Group) continue;
+                string table = "tv_" + level[name].Text.TrimStart('@');
+                var kids = level[columns].Kids;
+                for (int k = 0; k < kids.Count; k++) {
+                    if (!kids[k].Is("IDENTITY")) continue;
+                    kids[k] = W("AUTO_INCREMENT PRIMARY KEY");
+                    int seed = Next(kids, k);
+                    if (seed >= 0 && kids[seed].Kind == TokenKind.Group) kids.RemoveRange(k + 1, seed - k);
+                }
+                RenameVariable(level, level[name].Text, table);
+                var create = new List<Token> { W("DROP TEMPORARY TABLE IF EXISTS " + table), P(";"), S(" "),
+                    W("CREATE"), S(" "), W("TEMPORARY"), S(" "), W("TABLE"), S(" "), W(table), S(" "), level[columns], P(";"), S(" ") };
+                level.RemoveRange(i, columns - i + 1);
+                level.InsertRange(i, create);
+                i += create.Count - 1;
+            }
+        }
+
+        static void RenameVariable(List<Token> level, string variable, string table)
+        {
+            foreach (Token t in level) {
+                if (t.Kind == TokenKind.Var && string.Equals(t.Text, variable, StringComparison.OrdinalIgnoreCase)) { t.Kind = TokenKind.Word; t.Text = table; }
+                else if (t.Kind == TokenKind.Group) RenameVariable(t.Kids, variable, table);
             }
         }
 
