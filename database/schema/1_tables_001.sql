@@ -137,15 +137,15 @@ CREATE TABLE `rstCarrierServices` (
     `EffectiveDate` DATETIME NULL,
     `DefCwtMinShipmentWeight` DECIMAL(19,4) NULL,
     `DefCwtMinPackageWeight` DECIMAL(19,4) NULL,
-    `DimWeightFactor` INT NULL,
+    `DefDimWeightFactor` INT NULL,
     `DimWeightExpr` VARCHAR(255) NULL,
     `MaxWeight` DECIMAL(19,4) NULL,
     `MaxLength` INT NULL,
     `MaxWidth` INT NULL,
     `MaxHeight` INT NULL,
     `MaxLengthGirth` INT NULL,
-    `DimMinVolume` INT NULL,
-    `DimMinWeight` INT NULL,
+    `DefDimMinVolume` INT NULL,
+    `DefDimMinWeight` INT NULL,
     `DefCwtMinShipmentRate` DECIMAL(19,4) NULL,
     `DefCwtMaxShipmentWeight` DECIMAL(19,4) NULL,
     `DefCwtMinPackageRate` DECIMAL(19,4) NULL,
@@ -814,7 +814,14 @@ CREATE TABLE `rstServiceConfigurations` (
     `CWTMinPackageWeight` DECIMAL(19,4) NULL,
     `OverrideMaxWeight` TINYINT(1) NOT NULL DEFAULT 0,
     `OverrideMaxDimensions` TINYINT(1) NOT NULL DEFAULT 0,
-    `CWTActive` TINYINT(1) NULL
+    `CWTActive` TINYINT(1) NULL,
+    `DimWeightFactor` INT NULL,
+    `DimMinVolume` INT NULL,
+    `DimMinWeight` INT NULL,
+    `CWTMinShipmentRate` DECIMAL(19,4) NULL,
+    `CWTMaxShipmentWeight` DECIMAL(19,4) NULL,
+    `CWTMinPackageRate` DECIMAL(19,4) NULL,
+    `CWTWeightFactor` INT NULL
 );
 
 CREATE TABLE `rstServiceMapEnd` (
@@ -1624,21 +1631,11 @@ CREATE TABLE `rstSiteAccountXpo` (
 CREATE TABLE `rstSiteServices` (
     `SiteServiceCode` VARCHAR(255) NULL,
     `Site_Id` INT NULL,
-    `DefDimWeightFactor` VARCHAR(255) NULL,
     `Active` TINYINT(1) NULL,
     `Description` VARCHAR(255) NULL,
     `SiteServiceID` INT AUTO_INCREMENT PRIMARY KEY,
     `SiteCarrier_ID` INT NULL,
-    `CompanyService_ID` INT NULL,
-    `DefDimMinVolume` VARCHAR(255) NULL,
-    `CWTAvailable` TINYINT(1) NULL,
-    `DefDimMinWeight` DECIMAL(19,4) NULL,
-    `DefCWTMinShipmentRate` DECIMAL(19,4) NULL,
-    `DefCWTMaxShipmentWeight` DECIMAL(19,4) NULL,
-    `DefCWTMinPackageRate` DECIMAL(19,4) NULL,
-    `DefCWTWeightFactor` VARCHAR(255) NULL,
-    `DefCWTMinShipmentWeight` DECIMAL(19,4) NULL,
-    `DefCWTMinPackageWeight` DECIMAL(19,4) NULL
+    `CompanyService_ID` INT NULL
 );
 
 CREATE TABLE `rstSiteSpecialServices` (

@@ -272,7 +272,8 @@ BEGIN
     END IF;
 END$$
 
--- Takes a carrier from the company and from its sites.
+-- Takes a carrier from the company and from its sites; a generic carrier (9000 and up), which only the company has, goes
+-- with its services and special services.
 CREATE PROCEDURE pelreto_DeleteCompanyCarrier(IN carrierAbbreviation VARCHAR(255))
 BEGIN
     DECLARE carrierId INT DEFAULT (SELECT c.CarrierID FROM rstCarriers c WHERE c.CarrierAbbreviation = carrierAbbreviation LIMIT 1);
@@ -288,6 +289,13 @@ BEGIN
     WHERE cc.Carrier_Id = carrierId;
     DELETE cps FROM rstCompanyServices cps INNER JOIN rstCompanyCarriers cc ON cc.CompanyCarrierId = cps.CompanyCarrier_ID WHERE cc.Carrier_Id = carrierId;
     DELETE cc FROM rstCompanyCarriers cc WHERE cc.Carrier_Id = carrierId;
+    IF carrierId >= 9000 THEN
+        DELETE css FROM rstCarrierServicesSpecialServices css INNER JOIN rstCarrierServices cs ON cs.CarrierServiceID = css.CarrierService_ID
+        WHERE cs.Carrier_ID = carrierId;
+        DELETE cs FROM rstCarrierServices cs WHERE cs.Carrier_ID = carrierId;
+        DELETE ss FROM rstSpecialServices ss WHERE ss.Carrier_ID = carrierId;
+        DELETE c FROM rstCarriers c WHERE c.CarrierID = carrierId;
+    END IF;
 END$$
 
 -- Takes a service code from the company's services of a carrier, with the sites' services built on it.
@@ -388,7 +396,7 @@ BEGIN
            cs.ServiceCode AS CarrierServiceCode, cs.ServiceName AS CarrierServiceDescription,
            IF(cs.ExpirationDate IS NULL OR cs.ExpirationDate >= CURDATE(), 1, 0) AS ServiceIsActive, cs.ServiceLevel, cs.ServiceTypeCode,
            cs.ServiceType, cs.ServiceIndicator, cs.EffectiveDate, cs.ExpirationDate, cs.MaxWeight, cs.MaxLength, cs.MaxWidth, cs.MaxHeight,
-           cs.MaxLengthGirth, cs.DimWeightFactor AS DefDimWeightFactor, cs.DimMinVolume AS DefDimMinVolume, cs.DimMinWeight AS DefDimMinWeight,
+           cs.MaxLengthGirth, cs.DefDimWeightFactor, cs.DefDimMinVolume, cs.DefDimMinWeight,
            cs.DefCwtMinShipmentRate AS DefCWTMinShipmentRate, cs.DefCwtMinShipmentWeight AS DefCWTMinShipmentWeight,
            cs.DefCwtMaxShipmentWeight AS DefCWTMaxShipmentWeight, cs.DefCwtMinPackageRate AS DefCWTMinPackageRate,
            cs.DefCwtMinPackageWeight AS DefCWTMinPackageWeight, cs.DefCwtWeightFactor AS DefCWTWeightFactor, IFNULL(cs.CwtAvailable, 0) AS CWTAvailable,
@@ -418,7 +426,7 @@ BEGIN
            cps.CompanyServiceCode AS ServiceCode, cps.Description AS ServiceDescription, cs.ServiceCode AS CarrierServiceCode,
            cs.ServiceName AS CarrierServiceDescription, IFNULL(cps.Active, 0) AS ServiceIsActive, cs.ServiceLevel, cs.ServiceTypeCode,
            cs.ServiceType, cs.ServiceIndicator, cs.EffectiveDate, cs.ExpirationDate, cs.MaxWeight, cs.MaxLength, cs.MaxWidth, cs.MaxHeight,
-           cs.MaxLengthGirth, cs.DimWeightFactor AS DefDimWeightFactor, cs.DimMinVolume AS DefDimMinVolume, cs.DimMinWeight AS DefDimMinWeight,
+           cs.MaxLengthGirth, cs.DefDimWeightFactor, cs.DefDimMinVolume, cs.DefDimMinWeight,
            cs.DefCwtMinShipmentRate AS DefCWTMinShipmentRate, cs.DefCwtMinShipmentWeight AS DefCWTMinShipmentWeight,
            cs.DefCwtMaxShipmentWeight AS DefCWTMaxShipmentWeight, cs.DefCwtMinPackageRate AS DefCWTMinPackageRate,
            cs.DefCwtMinPackageWeight AS DefCWTMinPackageWeight, cs.DefCwtWeightFactor AS DefCWTWeightFactor, IFNULL(cs.CwtAvailable, 0) AS CWTAvailable,
@@ -454,14 +462,14 @@ BEGIN
            ss.SiteServiceCode AS ServiceCode, ss.Description AS ServiceDescription, cs.ServiceCode AS CarrierServiceCode,
            cs.ServiceName AS CarrierServiceDescription, IFNULL(ss.Active, 0) AS ServiceIsActive, cs.ServiceLevel, cs.ServiceTypeCode,
            cs.ServiceType, cs.ServiceIndicator, cs.EffectiveDate, cs.ExpirationDate, cs.MaxWeight, cs.MaxLength, cs.MaxWidth, cs.MaxHeight,
-           cs.MaxLengthGirth, COALESCE(ss.DefDimWeightFactor, cs.DimWeightFactor) AS DefDimWeightFactor,
-           COALESCE(ss.DefDimMinVolume, cs.DimMinVolume) AS DefDimMinVolume, COALESCE(ss.DefDimMinWeight, cs.DimMinWeight) AS DefDimMinWeight,
-           COALESCE(ss.DefCWTMinShipmentRate, cs.DefCwtMinShipmentRate) AS DefCWTMinShipmentRate,
-           COALESCE(ss.DefCWTMinShipmentWeight, cs.DefCwtMinShipmentWeight) AS DefCWTMinShipmentWeight,
-           COALESCE(ss.DefCWTMaxShipmentWeight, cs.DefCwtMaxShipmentWeight) AS DefCWTMaxShipmentWeight,
-           COALESCE(ss.DefCWTMinPackageRate, cs.DefCwtMinPackageRate) AS DefCWTMinPackageRate,
-           COALESCE(ss.DefCWTMinPackageWeight, cs.DefCwtMinPackageWeight) AS DefCWTMinPackageWeight,
-           COALESCE(ss.DefCWTWeightFactor, cs.DefCwtWeightFactor) AS DefCWTWeightFactor, IFNULL(COALESCE(ss.CWTAvailable, cs.CwtAvailable), 0) AS CWTAvailable,
+           cs.MaxLengthGirth, cs.DefDimWeightFactor,
+           cs.DefDimMinVolume, cs.DefDimMinWeight,
+           cs.DefCwtMinShipmentRate AS DefCWTMinShipmentRate,
+           cs.DefCwtMinShipmentWeight AS DefCWTMinShipmentWeight,
+           cs.DefCwtMaxShipmentWeight AS DefCWTMaxShipmentWeight,
+           cs.DefCwtMinPackageRate AS DefCWTMinPackageRate,
+           cs.DefCwtMinPackageWeight AS DefCWTMinPackageWeight,
+           cs.DefCwtWeightFactor AS DefCWTWeightFactor, IFNULL(cs.CwtAvailable, 0) AS CWTAvailable,
            spec.SpecialServiceName, t.TypeValue, t.TypeDescription, css.ShipmentPackageFlag, IFNULL(sss.Active, 0) AS SpecialServiceIsActive,
            IFNULL(sss.Required, 0) AS RequiredSpecialService,
            IFNULL((SELECT r.ChargeFee FROM rstSpecialServicesPubRates r WHERE r.CarrierServiceSpecialService_ID = css.CarrierServiceSpecialServiceID
@@ -550,7 +558,7 @@ END$$
 -- ---------------------------------------------------------------------------------------------------------
 
 -- The limits, dimensional weight and hundredweight settings of a carrier service at a site for an account: the
--- account's settings before the site service's defaults before the carrier service's; a missing limit is -1.
+-- account's settings before the carrier service's defaults; a missing limit is -1.
 CREATE PROCEDURE pelreto_SelectServiceConfig(IN carrierAbbreviation VARCHAR(255), IN serviceCode VARCHAR(255), IN siteName VARCHAR(255),
     IN siteServiceCode VARCHAR(255), IN accountNumber VARCHAR(255))
 BEGIN
@@ -558,16 +566,16 @@ BEGIN
            CAST(IFNULL(cs.MaxHeight, -1) AS INT) AS MaxHeight, CAST(IFNULL(cs.MaxLengthGirth, -1) AS INT) AS MaxLengthGirth, cs.ServiceCode,
            cs.ServiceType, cs.ServiceIndicator, IFNULL(cfg.OverrideMaxWeight, 0) AS OverrideMaxWeight,
            IFNULL(cfg.OverrideMaxDimensions, 0) AS OverrideMaxDimensions,
-           CAST(IFNULL(COALESCE(ss.DefDimWeightFactor, cs.DimWeightFactor), 0) AS INT) AS DimWeightFactor, IFNULL(cs.DimWeightExpr, '') AS DimWeightExpr,
-           CAST(IFNULL(COALESCE(ss.DefDimMinVolume, cs.DimMinVolume), 0) AS INT) AS DimMinVolume,
-           CAST(IFNULL(COALESCE(ss.DefDimMinWeight, cs.DimMinWeight), 0) AS INT) AS DimMinWeight,
-           IFNULL(COALESCE(ss.DefCWTMinShipmentRate, cs.DefCwtMinShipmentRate), 0) AS CWTMinShipmentRate,
-           IFNULL(COALESCE(cfg.CWTMinShipmentWeight, ss.DefCWTMinShipmentWeight, cs.DefCwtMinShipmentWeight), 0) AS CWTMinShipmentWeight,
-           IFNULL(COALESCE(ss.DefCWTMaxShipmentWeight, cs.DefCwtMaxShipmentWeight), 0) AS CWTMaxShipmentWeight,
-           IFNULL(COALESCE(ss.DefCWTMinPackageRate, cs.DefCwtMinPackageRate), 0) AS CWTMinPackageRate,
-           IFNULL(COALESCE(cfg.CWTMinPackageWeight, ss.DefCWTMinPackageWeight, cs.DefCwtMinPackageWeight), 0) AS CWTMinPackageWeight,
-           CAST(IFNULL(COALESCE(ss.DefCWTWeightFactor, cs.DefCwtWeightFactor), 0) AS INT) AS CWTWeightFactor,
-           IFNULL(COALESCE(cfg.CWTActive, ss.CWTAvailable, cs.CwtAvailable), 0) AS CWTActive
+           CAST(IFNULL(COALESCE(cfg.DimWeightFactor, cs.DefDimWeightFactor), 0) AS INT) AS DimWeightFactor, IFNULL(cs.DimWeightExpr, '') AS DimWeightExpr,
+           CAST(IFNULL(COALESCE(cfg.DimMinVolume, cs.DefDimMinVolume), 0) AS INT) AS DimMinVolume,
+           CAST(IFNULL(COALESCE(cfg.DimMinWeight, cs.DefDimMinWeight), 0) AS INT) AS DimMinWeight,
+           IFNULL(COALESCE(cfg.CWTMinShipmentRate, cs.DefCwtMinShipmentRate), 0) AS CWTMinShipmentRate,
+           IFNULL(COALESCE(cfg.CWTMinShipmentWeight, cs.DefCwtMinShipmentWeight), 0) AS CWTMinShipmentWeight,
+           IFNULL(COALESCE(cfg.CWTMaxShipmentWeight, cs.DefCwtMaxShipmentWeight), 0) AS CWTMaxShipmentWeight,
+           IFNULL(COALESCE(cfg.CWTMinPackageRate, cs.DefCwtMinPackageRate), 0) AS CWTMinPackageRate,
+           IFNULL(COALESCE(cfg.CWTMinPackageWeight, cs.DefCwtMinPackageWeight), 0) AS CWTMinPackageWeight,
+           CAST(IFNULL(COALESCE(cfg.CWTWeightFactor, cs.DefCwtWeightFactor), 0) AS INT) AS CWTWeightFactor,
+           IFNULL(COALESCE(cfg.CWTActive, cs.CwtAvailable), 0) AS CWTActive
     FROM rstCarrierServices cs
         INNER JOIN rstCarriers c ON c.CarrierID = cs.Carrier_ID
         LEFT JOIN (rstSiteServices ss

@@ -155,7 +155,7 @@ END$$
 
 CREATE PROCEDURE pelreto_DimWeightFactor_Get(IN carrierAbbreviation VARCHAR(255))
 BEGIN
-    SELECT c.CarrierAbbreviation, cs.ServiceCode, cs.ServiceName, cs.DimWeightFactor, cs.DimWeightExpr,
+    SELECT c.CarrierAbbreviation, cs.ServiceCode, cs.ServiceName, cs.DefDimWeightFactor AS DimWeightFactor, cs.DimWeightExpr,
            COALESCE((SELECT MAX(cps.Description) FROM rstCompanyServices cps WHERE cps.CarrierService_ID = cs.CarrierServiceID), cs.ServiceName) AS ServiceDesc
     FROM rstCarrierServices cs
         INNER JOIN rstCarriers c ON c.CarrierID = cs.Carrier_ID
@@ -171,7 +171,7 @@ BEGIN
     WHILE i <= items DO
         UPDATE rstCarrierServices cs
             INNER JOIN rstCarriers c ON c.CarrierID = cs.Carrier_ID
-           SET cs.DimWeightFactor = dimWeightFactor, cs.DimWeightExpr = NULLIF(dimWeightFactorExpr, '')
+           SET cs.DefDimWeightFactor = dimWeightFactor, cs.DimWeightExpr = NULLIF(dimWeightFactorExpr, '')
          WHERE c.CarrierAbbreviation = ExtractValue(services, CONCAT('/root/item[', i, ']/@ca'))
            AND cs.ServiceCode = ExtractValue(services, CONCAT('/root/item[', i, ']/@cs'));
         SET i = i + 1;
