@@ -252,5 +252,36 @@ namespace WeltaZo.Tests.Services
             Assert.Equal(7.5m, rate.FuelSurchargePercent);
             Assert.Equal(FuelSurchargeType.Ground, rate.FuelSurchargeType);
         }
+
+        [Fact]
+        public void AGenericCarrierAndItsServicesAreAddedListedSetInactiveAndDeleted()
+        {
+            string carrier = "G" + data.Id;
+            var standard = new CarrierService { ServiceCode = "STD", ServiceDescription = "Standard", ServiceType = CarrierServiceType.Package, ServiceLevel = "1" };
+            var filter = new[] { new CarrierFilterParameter { CarrierFilterAttribute = CarrierFilterAttribute.CarrierAbbreviation, CarrierFilterValue = carrier } };
+            Carrier listed;
+
+            ManagementFixture.Ok(service.AddGenericCarrier(new AddGenericCarrierRequest { GenericCarrier = new Carrier { CarrierAbbreviation = carrier, CarrierName = "Local", IsActive = true, CarrierServices = new[] { standard } } }));
+            ManagementFixture.Ok(service.AddGenericCarrierService(new AddGenericCarrierServiceRequest { CarrierAbbreviation = carrier, CarrierService = new CarrierService { ServiceCode = "EXP", ServiceDescription = "Express", ServiceType = CarrierServiceType.Package, ServiceLevel = "2" } }));
+            ManagementFixture.Ok(service.AddGenericCarrierSpecialService(new AddGenericCarrierSpecialServiceRequest { CarrierAbbreviation = carrier, CarrierSpecialService = new CarrierSpecialService { Name = "COD", Type = string.Empty, Description = "Collect" } }));
+            ManagementFixture.Ok(service.EditGenericCarrier(new EditGenericCarrierRequest { CarrierAbbreviation = carrier, NewCarrierAbbreviation = carrier, NewCarrierDescription = "Local Courier" }));
+            ManagementFixture.Ok(service.SetGenericCarrierServiceStatus(new SetGenericCarrierServiceStatusRequest { SiteName = data.Site, CarrierAbbreviation = carrier, ServiceCode = "EXP", IsActive = false }));
+            ManagementFixture.Ok(service.SetGenericCarrierStatus(new SetGenericCarrierStatusRequest { SiteNames = new[] { data.Site }, CarrierAbbreviation = carrier, IsActive = false }));
+
+            listed = Assert.Single(service.ListGenericCarriers(new ListGenericCarriersRequest { GenericCarrierFilter = filter }).GenericCarriers);
+            Assert.Equal("Local Courier", listed.CarrierName);
+            Assert.Equal(new[] { "EXP", "STD" }, listed.CarrierServices.Select(x => x.ServiceCode).OrderBy(x => x));
+            Assert.Contains(listed.CarrierServices.SelectMany(x => x.CarrierSpecialServices ?? new CarrierSpecialService[0]), x => x.Name == "COD");
+            var atSite = Assert.Single(Assert.Single(service.ListSiteCarriers(new ListSiteCarriersRequest { SiteName = data.Site, CarrierFilter = filter }).SiteCarriers).Carriers);
+            Assert.False(atSite.IsActive);
+            Assert.False(atSite.CarrierServices.Single(x => x.ServiceCode == "EXP").IsActive);
+
+            ManagementFixture.Ok(service.DeleteGenericCarrierSpecialService(new DeleteGenericCarrierSpecialServiceRequest { CarrierAbbreviation = carrier, CarrierSpecialServiceName = "COD" }));
+            ManagementFixture.Ok(service.DeleteGenericCarrierService(new DeleteGenericCarrierServiceRequest { CarrierAbbreviation = carrier, CarrierService = new CarrierService { ServiceCode = "EXP" } }));
+            listed = Assert.Single(service.ListGenericCarriers(new ListGenericCarriersRequest { GenericCarrierFilter = filter }).GenericCarriers);
+            Assert.Equal("STD", Assert.Single(listed.CarrierServices).ServiceCode);
+            ManagementFixture.Ok(service.DeleteGenericCarrier(new DeleteGenericCarrierRequest { CarrierAbbreviation = carrier }));
+            Assert.Empty(service.ListGenericCarriers(new ListGenericCarriersRequest { GenericCarrierFilter = filter }).GenericCarriers);
+        }
 }
 }
