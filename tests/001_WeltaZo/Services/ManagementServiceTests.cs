@@ -18,7 +18,7 @@ namespace WeltaZo.Tests.Services
             var response = service.GetCompany();
 
             Assert.True(response.ManagementResponse.Result);
-            Assert.Equal("Test Company", response.Company.Name);
+            Assert.Equal(ManagementFixture.Scalar("select CompanyName from rstCompany"), response.Company.Name);
             Assert.Contains(data.Site, response.Company.SiteNames);
         }
 
@@ -282,6 +282,30 @@ namespace WeltaZo.Tests.Services
             Assert.Equal("STD", Assert.Single(listed.CarrierServices).ServiceCode);
             ManagementFixture.Ok(service.DeleteGenericCarrier(new DeleteGenericCarrierRequest { CarrierAbbreviation = carrier }));
             Assert.Empty(service.ListGenericCarriers(new ListGenericCarriersRequest { GenericCarrierFilter = filter }).GenericCarriers);
+        }
+
+        [Fact]
+        public void AddLicenseRefusesALicenceItCannotValidateAndTakesAValidOneWithItsSitesAndCarriers()
+        {
+            string carrier = "L" + data.Id, site = "L-" + data.Id;
+            ManagementFixture.Execute("insert into rstCarriers (CarrierID, CarrierName, CarrierAbbreviation) select coalesce(max(CarrierID), 0) + 1, 'Licensed', ? from rstCarriers where CarrierID < 9000", carrier);
+            string licence = string.Format(@"<license.config>
+                <company companyName=""Licensed Company"" city=""Dayton"" countryName=""United States"" carriers=""{0}"" />
+                <sites><add companyName=""{1}"" city=""Dayton"" postalCode=""45402"" countryName=""United States"" carriers=""{0}"" /></sites>
+                <product><add name=""WeltaZo.Web.Express"" expiration=""{2:yyyy-MM-dd}"" serialnumber=""T-1"" /></product>
+                </license.config>", carrier, site, System.DateTime.Today.AddYears(1));
+
+            using (new LicenceSection())
+            {
+                var refused = service.AddLicense(new AddLicenseRequest { License = LicenceSection.Zip(licence.Replace("serialnumber=\"T-1\"", "serialnumber=\"\"")), LicenseType = LicenseType.File });
+                Assert.Equal(109, Assert.Single(refused.Messages).Number);
+
+                ManagementFixture.Ok(service.AddLicense(new AddLicenseRequest { License = LicenceSection.Zip(licence), LicenseType = LicenseType.File }));
+            }
+
+            var filter = new[] { new SiteFilterParameter { SiteFilterAttribute = SiteFilterAttribute.SiteName, SiteFilterValue = site } };
+            Assert.Equal(new[] { carrier }, Assert.Single(service.ListSites(new ListSitesRequest { SiteFilter = filter }).Sites).CarrierAbbreviations);
+            Assert.Equal("Licensed Company", ManagementFixture.Scalar("select CompanyName from rstCompany"));
         }
 }
 }
