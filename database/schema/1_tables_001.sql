@@ -1768,8 +1768,7 @@ CREATE TABLE `rstWorkstationPeripherals` (
     `Cmd` VARCHAR(255) NULL,
     `CmdSuffix` VARCHAR(255) NULL,
     `VendorID` VARCHAR(255) NULL,
-    `ProductID` VARCHAR(255) NULL,
-    `Active` TINYINT(1) NULL
+    `ProductID` VARCHAR(255) NULL
 );
 
 CREATE TABLE `rstZones` (
