@@ -1,14 +1,10 @@
 using System;
 using System.Linq;
 using global::DataAccess;
-using rN;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Management;
-using WeltaZo.Integration.Resources;
 using WeltaZo.Licensing;
 using WeltaZo.Management;
-using App.Shipping.Support;
-using CommonManagement = WeltaZo.Integration.Common.Management;
 using SiteController = WeltaZo.Integration.Managers.Site;
 
 namespace WeltaZo.Services
@@ -41,7 +37,7 @@ namespace WeltaZo.Services
             return Run(() =>
             {
                 SiteController site = Company.GetSite(request.Account.SiteName);
-                CheckCarrierLicensed(request.Account.SiteName, request.Account.CarrierAbbreviation);
+                LicenseManager.ValidateCarrier(request.Account.SiteName, request.Account.CarrierAbbreviation);
                 site.AddSiteAccount(request.Account);
             });
         }
@@ -339,23 +335,14 @@ namespace WeltaZo.Services
 
         /// <summary>
         /// Installs the licence that LicenseManager validates, then brings the company, its sites
-        /// and their carriers in line with it. An expired licence is refused.
+        /// and their carriers in line with it. A licence without the product, or expired, is refused.
         /// </summary>
         public ManagementResponse AddLicense(AddLicenseRequest request)
         {
             return Run(() =>
             {
                 LicenseManager.InstallLicense(request.License, request.LicenseType);
-                if (!Company.HasLicense)
-                {
-                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.LicenseNotFound);
-                }
-
-                if (!Ex.Ev.jl(WeltaZoConfig.GetProductName()))
-                {
-                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.LicenseExpired);
-                }
-
+                LicenseManager.ValidateLicense();
                 Company.Save();
             });
         }
@@ -469,18 +456,6 @@ namespace WeltaZo.Services
         }
 
         #endregion
-
-        /// <summary>
-        /// A site takes accounts of the carriers it has, which are the ones the licence gives it.
-        /// </summary>
-        private static void CheckCarrierLicensed(string siteName, string carrierAbbreviation)
-        {
-            var filter = new CarrierFilterParameter { CarrierFilterAttribute = CarrierFilterAttribute.CarrierAbbreviation, CarrierFilterValue = carrierAbbreviation };
-            if (!CarriersConfigurationServices.GetSiteCarriers(siteName, filter).Any(x => x.Carriers != null && x.Carriers.Length > 0))
-            {
-                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.CarrierNotLicensed, carrierAbbreviation, siteName);
-            }
-        }
 
         private static ManagementResponse Run(Action action)
         {
