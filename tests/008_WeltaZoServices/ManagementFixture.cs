@@ -10,16 +10,19 @@ namespace WeltaZo.Tests.Services
     /// <summary>
     /// The rows a management test stands on (MariaDB, started by database/start.sh), each test with its own names:
     /// the company (id 1, which the management SQL names), a site with a carrier of its own that the company has
-    /// (ids below 9000, where the generic carriers begin) and that carrier's service GND as company and site service.
+    /// (ids below 9000, where the generic carriers begin) and that carrier's service GND as company and site service;
+    /// and a licence that gives the site that carrier.
     /// </summary>
-    internal class ManagementFixture
+    internal class ManagementFixture : IDisposable
     {
+        TestLicense licence;
+
         public readonly string Id = Guid.NewGuid().ToString("N").Substring(0, 10);
 
         public ManagementFixture()
         {
-            // The management controllers cache in HttpRuntime.Cache, whose start hands the configuration to the web.
-            System.Web.HttpRuntime.Cache.Get(string.Empty);
+            // The management controllers cache in HttpRuntime.Cache, whose first use hands the configuration to the web's.
+            System.Web.HttpRuntime.Cache.Get(Id);
             ClientConfiguration.Restore();
             Execute(@"insert into rstCompany (CompanyID, CompanyName, CompanyAlias, CompanyCity, CompanyCountry_ID)
                     select 1, 'Test Company', 'TC', 'Dayton', CountryID from rstCountries where CountryName = 'United States'
@@ -40,6 +43,12 @@ namespace WeltaZo.Tests.Services
                     where SiteId = rstSiteCarriers.Site_Id and rstSiteCarriers.Carrier_Id = rstCompanyCarriers.Carrier_Id
                     and CompanyCarrierId = CompanyCarrier_ID and SiteName = ?;",
                 "Carrier " + Id, Carrier, Carrier, Carrier, Carrier, Site, Site, Carrier, Site);
+            licence = new TestLicense(Site, Carrier, DateTime.Today.AddYears(1));
+        }
+
+        public void Dispose()
+        {
+            licence.Dispose();
         }
 
         /// <summary>

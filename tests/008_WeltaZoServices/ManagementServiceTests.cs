@@ -1,16 +1,31 @@
+using System;
+using System.IO;
+using System.IO.Compression;
 using System.Linq;
+using System.Text;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Services;
 using Xunit;
 
 namespace WeltaZo.Tests.Services
 {
+    using Carrier = WeltaZo.Integration.DataObjects.Management.Carrier;
     using Workstation = WeltaZo.Integration.DataObjects.Management.Workstation;
 
-    public class ManagementServiceTests
+    /// <summary>
+    /// The management and generic carrier jobs through the facade as the web services (017) join it, against the
+    /// database.
+    /// </summary>
+    public class ManagementServiceTests : IDisposable
     {
         readonly ManagementFixture data = new ManagementFixture();
-        readonly ManagementService service = new ManagementService();
+        readonly ManagementServiceFacade service = new ManagementServiceFacade();
+
+        public void Dispose()
+        {
+            service.Dispose();
+            data.Dispose();
+        }
 
         [Fact]
         public void TheCompanyIsGotWithItsSites()
@@ -293,19 +308,32 @@ namespace WeltaZo.Tests.Services
                 <company companyName=""Licensed Company"" city=""Dayton"" countryName=""United States"" carriers=""{0}"" />
                 <sites><add companyName=""{1}"" city=""Dayton"" postalCode=""45402"" countryName=""United States"" carriers=""{0}"" /></sites>
                 <product><add name=""WeltaZo.Web.Express"" expiration=""{2:yyyy-MM-dd}"" serialnumber=""T-1"" /></product>
-                </license.config>", carrier, site, System.DateTime.Today.AddYears(1));
+                </license.config>", carrier, site, DateTime.Today.AddYears(1));
 
-            using (new LicenceSection())
-            {
-                var refused = service.AddLicense(new AddLicenseRequest { License = LicenceSection.Zip(licence.Replace("serialnumber=\"T-1\"", "serialnumber=\"\"")), LicenseType = LicenseType.File });
-                Assert.Equal(109, Assert.Single(refused.Messages).Number);
+            var refused = service.AddLicense(new AddLicenseRequest { License = Zip(licence.Replace("serialnumber=\"T-1\"", "serialnumber=\"\"")), LicenseType = LicenseType.File });
+            Assert.Equal(109, Assert.Single(refused.Messages).Number);
 
-                ManagementFixture.Ok(service.AddLicense(new AddLicenseRequest { License = LicenceSection.Zip(licence), LicenseType = LicenseType.File }));
-            }
+            ManagementFixture.Ok(service.AddLicense(new AddLicenseRequest { License = Zip(licence), LicenseType = LicenseType.File }));
 
-            var filter = new[] { new SiteFilterParameter { SiteFilterAttribute = SiteFilterAttribute.SiteName, SiteFilterValue = site } };
-            Assert.Equal(new[] { carrier }, Assert.Single(service.ListSites(new ListSitesRequest { SiteFilter = filter }).Sites).CarrierAbbreviations);
+            var filter = new[] { new CarrierFilterParameter { CarrierFilterAttribute = CarrierFilterAttribute.CarrierAbbreviation, CarrierFilterValue = carrier } };
+            Assert.Equal(site, Assert.Single(service.ListSiteCarriers(new ListSiteCarriersRequest { SiteName = site, CarrierFilter = filter }).SiteCarriers).SiteName);
             Assert.Equal("Licensed Company", ManagementFixture.Scalar("select CompanyName from rstCompany"));
+        }
+
+        /// <summary>
+        /// A zip archive holding the licence as license.config, as a licence is uploaded.
+        /// </summary>
+        static byte[] Zip(string licence)
+        {
+            using (var stream = new MemoryStream())
+            {
+                using (var archive = new ZipArchive(stream, ZipArchiveMode.Create))
+                using (var writer = new StreamWriter(archive.CreateEntry("license.config").Open(), Encoding.UTF8))
+                {
+                    writer.Write(licence);
+                }
+                return stream.ToArray();
+            }
         }
 }
 }

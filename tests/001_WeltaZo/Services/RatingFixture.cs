@@ -31,7 +31,7 @@ namespace WeltaZo.Tests.Services
                 insert into rstCarriers (CarrierName, CarrierAbbreviation) select 'Generic', 'GEN' from dual where not exists (select 1 from rstCarriers where CarrierAbbreviation = 'GEN');
                 set @gen = (select min(CarrierID) from rstCarriers where CarrierAbbreviation = 'GEN');
                 set @us = (select CountryId from rstCountries where IsoAlpha2 = 'US');
-                insert into rstCarrierServices (Carrier_ID, ServiceCode, ServiceName, ServiceIndicator, ServiceLevel, ServiceType, EffectiveDate, DimWeightFactor, MaxWeight)
+                insert into rstCarrierServices (Carrier_ID, ServiceCode, ServiceName, ServiceIndicator, ServiceLevel, ServiceType, EffectiveDate, DefDimWeightFactor, MaxWeight)
                     values (@gen, concat('G', @u), 'Ground', 'D', 2, 'PKG', '2000-01-01', 166, 150);
                 set @cs = last_insert_id();
                 insert into rstCompanyCarriers (Company_Id, Carrier_Id, Active) values (1, @gen, 1);
@@ -59,8 +59,8 @@ namespace WeltaZo.Tests.Services
                 set @css = last_insert_id();
                 insert into rstSiteSpecialServices (Active, Required, CarrierServiceSpecialService_Id, SiteService_ID) values (1, 0, @css, @ss);
                 insert into rstSpecialServicesPubRates (CarrierServiceSpecialService_ID, ChargeFee, EffectiveDate, ChargeType, ChargeUnit) values (@css, 7.50, '2000-01-01', 'FLAT', 'SHIPMENT');
-                insert into rstCarriers (CarrierName, CarrierAbbreviation) values ('Other', concat('C', left(@u, 6)));
-                insert into rstCarrierServices (Carrier_ID, ServiceCode, ServiceName, ServiceIndicator, ServiceLevel, ServiceType, EffectiveDate) values (last_insert_id(), concat('O', @u), 'Other', 'D', 1, 'PKG', '2000-01-01');
+                insert into rstCarriers (CarrierID, CarrierName, CarrierAbbreviation) select coalesce(max(CarrierID), 0) + 1, 'Other', concat('C', left(@u, 6)) from rstCarriers where CarrierID < 9000;
+                insert into rstCarrierServices (Carrier_ID, ServiceCode, ServiceName, ServiceIndicator, ServiceLevel, ServiceType, EffectiveDate) select CarrierID, concat('O', @u), 'Other', 'D', 1, 'PKG', '2000-01-01' from rstCarriers where CarrierAbbreviation = concat('C', left(@u, 6));
                 insert into rstCompanyServices (CompanyServiceCode, Active, Company_Id, CarrierService_ID) values (concat('O', @u), 1, 1, last_insert_id());
                 insert into rstSiteServices (SiteServiceCode, Site_Id, Active, CompanyService_ID) values (concat('OS', @u), @site, 1, last_insert_id());", Id);
             Zone = Convert.ToInt32(Scalar("select ZoneId from rstZones inner join rstCarrierServices on CarrierServiceID = CarrierService_ID where ServiceCode = ?", CarrierService));
