@@ -50,6 +50,9 @@ namespace WeltaZo.Tests.Services
             Assert.Equal("Kettering", site.City);
             Assert.Equal(new[] { data.Carrier }, site.CarrierAbbreviations);
             Assert.Equal("GND", Assert.Single(site.Services).SiteServiceCode);
+
+            ManagementFixture.Ok(service.DeleteSite(new DeleteSiteRequest { SiteName = data.Site }));
+            Assert.Empty(service.ListSites(new ListSitesRequest { SiteFilter = filter }).Sites);
         }
 
         Account NewAccount(string number)
@@ -87,6 +90,18 @@ namespace WeltaZo.Tests.Services
             Assert.Empty(SiteAccounts());
             // The generic carrier's own account row goes with it.
             Assert.Equal(genRows, ManagementFixture.Scalar("select count(*) from rstSiteAccountGen"));
+        }
+
+        [Fact]
+        public void TheServiceSettingsOfAnAccountAreSet()
+        {
+            ManagementFixture.Ok(service.AddAccount(new AddAccountRequest { Account = NewAccount("5001") }));
+            var settings = new[] { new CarrierServiceParameter { CarrierServiceAttribute = CarrierServiceAttribute.DefDimWeightFactor, ServiceValue = "139" } };
+
+            ManagementFixture.Ok(service.SetCarrierServiceConfiguration(new SetCarrierServiceConfigurationRequest { Account = NewAccount("5001"), ServiceCode = "GND", CarrierServiceConfiguration = settings }));
+
+            Assert.Equal(139, Convert.ToInt32(ManagementFixture.Scalar(@"select DimWeightFactor from rstServiceConfigurations
+                inner join rstSiteAccounts on SiteAccountId = SiteAccount_Id inner join rstSites on SiteId = Site_Id where SiteName = ? and AccountNumber = '5001'", data.Site)));
         }
 
         [Fact]
