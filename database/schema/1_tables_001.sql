@@ -137,15 +137,15 @@ CREATE TABLE `rstCarrierServices` (
     `EffectiveDate` DATETIME NULL,
     `DefCwtMinShipmentWeight` DECIMAL(19,4) NULL,
     `DefCwtMinPackageWeight` DECIMAL(19,4) NULL,
-    `DimWeightFactor` INT NULL,
+    `DefDimWeightFactor` INT NULL,
     `DimWeightExpr` VARCHAR(255) NULL,
     `MaxWeight` DECIMAL(19,4) NULL,
     `MaxLength` INT NULL,
     `MaxWidth` INT NULL,
     `MaxHeight` INT NULL,
     `MaxLengthGirth` INT NULL,
-    `DimMinVolume` INT NULL,
-    `DimMinWeight` INT NULL,
+    `DefDimMinVolume` INT NULL,
+    `DefDimMinWeight` INT NULL,
     `DefCwtMinShipmentRate` DECIMAL(19,4) NULL,
     `DefCwtMaxShipmentWeight` DECIMAL(19,4) NULL,
     `DefCwtMinPackageRate` DECIMAL(19,4) NULL,
@@ -269,7 +269,7 @@ CREATE TABLE `rstCustomerPreference` (
     `NotificationEmailsSpecified` TINYINT(1) NULL,
     `PreferenceDesc` VARCHAR(255) NULL,
     `SiteService_Id` INT NULL,
-    `SiteServiceCode` VARCHAR(255) NULL,
+    `PreferenceServiceCode` VARCHAR(255) NULL,
     `CarrierAbbreviationOrRateShop` VARCHAR(255) NULL,
     `BillingAccount` VARCHAR(255) NULL,
     `BillingType` VARCHAR(255) NULL,
@@ -554,13 +554,6 @@ CREATE TABLE `rstPackageSpecialServices` (
 CREATE TABLE `rstPeripheralProfilePeripherals` (
     `PeripheralProfile_ID` INT NULL,
     `Peripheral_Id` INT NULL,
-    `ConnectMode` VARCHAR(255) NULL
-);
-
-CREATE TABLE `rstPeripheralProfiles` (
-    `PeripheralProfileName` VARCHAR(255) NULL,
-    `PeripheralProfileDesc` VARCHAR(255) NULL,
-    `PeripheralProfileId` INT AUTO_INCREMENT PRIMARY KEY,
     `Port` VARCHAR(255) NULL,
     `BitRate` INT NULL,
     `Parity` VARCHAR(255) NULL,
@@ -575,12 +568,20 @@ CREATE TABLE `rstPeripheralProfiles` (
     `ProductID` VARCHAR(255) NULL
 );
 
+CREATE TABLE `rstPeripheralProfiles` (
+    `PeripheralProfileName` VARCHAR(255) NULL,
+    `PeripheralProfileDesc` VARCHAR(255) NULL,
+    `PeripheralProfileId` INT AUTO_INCREMENT PRIMARY KEY,
+    `Company_Id` INT NULL
+);
+
 CREATE TABLE `rstPeripherals` (
     `PeripheralName` VARCHAR(255) NULL,
     `PeripheralType` VARCHAR(255) NULL,
     `Manufacturer` VARCHAR(255) NULL,
     `PeripheralId` INT AUTO_INCREMENT PRIMARY KEY,
-    `ModelNumber` VARCHAR(255) NULL
+    `ModelNumber` VARCHAR(255) NULL,
+    `ConnectMode` VARCHAR(255) NULL
 );
 
 CREATE TABLE `rstPubRates` (
@@ -618,7 +619,8 @@ CREATE TABLE `rstRateShopGroupServices` (
 );
 
 CREATE TABLE `rstReportSettings` (
-    `ReportSettingsId` INT NULL,
+    `ReportSettingsId` INT AUTO_INCREMENT PRIMARY KEY,
+    `SiteService_Id` INT NULL,
     `ReportName` VARCHAR(255) NULL
 );
 
@@ -812,7 +814,14 @@ CREATE TABLE `rstServiceConfigurations` (
     `CWTMinPackageWeight` DECIMAL(19,4) NULL,
     `OverrideMaxWeight` TINYINT(1) NOT NULL DEFAULT 0,
     `OverrideMaxDimensions` TINYINT(1) NOT NULL DEFAULT 0,
-    `CWTActive` TINYINT(1) NULL
+    `CWTActive` TINYINT(1) NULL,
+    `DimWeightFactor` INT NULL,
+    `DimMinVolume` INT NULL,
+    `DimMinWeight` INT NULL,
+    `CWTMinShipmentRate` DECIMAL(19,4) NULL,
+    `CWTMaxShipmentWeight` DECIMAL(19,4) NULL,
+    `CWTMinPackageRate` DECIMAL(19,4) NULL,
+    `CWTWeightFactor` INT NULL
 );
 
 CREATE TABLE `rstServiceMapEnd` (
@@ -1622,21 +1631,11 @@ CREATE TABLE `rstSiteAccountXpo` (
 CREATE TABLE `rstSiteServices` (
     `SiteServiceCode` VARCHAR(255) NULL,
     `Site_Id` INT NULL,
-    `DefDimWeightFactor` VARCHAR(255) NULL,
     `Active` TINYINT(1) NULL,
     `Description` VARCHAR(255) NULL,
     `SiteServiceID` INT AUTO_INCREMENT PRIMARY KEY,
     `SiteCarrier_ID` INT NULL,
-    `CompanyService_ID` INT NULL,
-    `DefDimMinVolume` VARCHAR(255) NULL,
-    `CWTAvailable` TINYINT(1) NULL,
-    `DefDimMinWeight` DECIMAL(19,4) NULL,
-    `DefCWTMinShipmentRate` DECIMAL(19,4) NULL,
-    `DefCWTMaxShipmentWeight` DECIMAL(19,4) NULL,
-    `DefCWTMinPackageRate` DECIMAL(19,4) NULL,
-    `DefCWTWeightFactor` VARCHAR(255) NULL,
-    `DefCWTMinShipmentWeight` DECIMAL(19,4) NULL,
-    `DefCWTMinPackageWeight` DECIMAL(19,4) NULL
+    `CompanyService_ID` INT NULL
 );
 
 CREATE TABLE `rstSiteSpecialServices` (
@@ -1769,8 +1768,7 @@ CREATE TABLE `rstWorkstationPeripherals` (
     `Cmd` VARCHAR(255) NULL,
     `CmdSuffix` VARCHAR(255) NULL,
     `VendorID` VARCHAR(255) NULL,
-    `ProductID` VARCHAR(255) NULL,
-    `ConnectMode` VARCHAR(255) NULL
+    `ProductID` VARCHAR(255) NULL
 );
 
 CREATE TABLE `rstZones` (
