@@ -227,7 +227,7 @@ namespace Fz
 #if PACKAGE_OTHER
                 case "RRD":
 
-                    return new RatingServiceWrapper(new bbW.beR());
+                    return new RatingServiceWrapper(new bbW.RrdRatingProvider());
 #endif
 
 #if PACKAGE_OTHER

@@ -7,7 +7,7 @@ namespace bbW
 	/// The carrier module for the RR Donnelley carrier.
 	/// </summary>
 	/// ---
-	internal class RrdCarrierModule : at.dq
+	internal class RrdCarrierModule : ShippingServices.CarrierModule
 	{
 		#region Methods (6) 
 
@@ -16,18 +16,18 @@ namespace bbW
 		/// <summary>
 		///   Gets an instance used to query for services.
 		/// </summary>
-		public override at.db dn()
+		public override ShippingServices.CloseProcessor GetCloseProcessor()
 		{
 			// A new instance is returned on every call, and none is cached.
-			return new bdP();
+			return new WeltaZo.Modules.RrdGeneric.RrdDispatchSystem();
 		}
 
 		/// <summary>
 		///   Gets the instance for the RR Donnelley implementation.
 		/// </summary>
-		public override at.df cS()
+		public override App.Shipping.Support.AccountManagerBase GetAccountRepository()
 		{
-			return new bdL();
+			return new WeltaZo.Modules.RrdGeneric.RrdAccountModule();
 		}
 
 
@@ -35,10 +35,10 @@ namespace bbW
 		/// <summary>
 		///   Gets the instance for the RR Donnelley implementation.
 		/// </summary>
-		public override at.dc @do()
+		public override ShippingServices.CloseTransmitter GetCloseTransmitter()
 		{
-			// The bK value is passed to the bdM constructor.
-			return new bdM(bK);
+			// The CarrierName value is passed to the RrdCloseModule constructor.
+			return new WeltaZo.Modules.RrdGeneric.RrdCloseModule(CarrierName);
 		}
 
 
@@ -59,11 +59,11 @@ namespace bbW
 		/// <returns>
 		///   The carrier service.
 		/// </returns>
-		public override at.gw dk(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package)
+		public override ShippingServices.PackageShipper GetPackageShipper(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package)
 		{
 			// Each shipment and package pair gets its own carrier service. The RrdCarrierService
 			// constructor throws when the account has no RRD properties.
-			return new beP(shipment, package);
+			return new RrdCarrierService(shipment, package);
 		}
 
 
@@ -105,7 +105,7 @@ namespace bbW
 		/// A label.
 		/// </returns>
 		/// ---
-		public override WeltaZo.Integration.DataObjects.Shipping.PackageLabel cY(
+		public override WeltaZo.Integration.DataObjects.Shipping.PackageLabel GetPackageLabel(
 			WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package,
 			WeltaZo.Integration.DataObjects.Shipping.LabelType labelType)
 		{
@@ -114,7 +114,7 @@ namespace bbW
 			// The RrdLabel constructor builds the whole label. ToString only picks the layout, and
 			// it throws for label types other than ZPLII.
 			var label = new RrdLabel(shipment, package, labelType);
-			return dv(package.PackageIdentifier, label.ToString());
+			return CreatePackageLabel(package.PackageIdentifier, label.ToString());
 		}
 		#endregion Methods 
 	}

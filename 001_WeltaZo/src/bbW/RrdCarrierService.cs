@@ -12,7 +12,7 @@ namespace bbW
 	///	Carrier service for the RR Donnelley Postal Service.
 	///</summary>
 	///-------------------------------------------------------------------------------------------------
-	internal class RrdCarrierService : at.oY
+	internal class RrdCarrierService : App.Shipping.Support.ShipmentPackageBase
 	{
 		#region Instance Fields (2) 
 
@@ -37,22 +37,22 @@ namespace bbW
 		///	WeltaZo.Integration.DataObjects.Shipping.Package.
 		///</param>
 		///-------------------------------------------------------------------------------------------------
-		public RrdCarrierService(Shipment shipment, Package package) : base(shipment, package)
+		public RrdCarrierService(WeltaZo.Core.Shipment shipment, Package package) : base(shipment, package)
 		{
 			// The requested service must be a SiteService. Any other item type makes siteService
 			// null, and the next line would then throw.
-			var siteService = shipment.ShipmentInfo.RequestedService.Item as SiteService;
+			var siteService = shipment.ShipmentInfo.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService;
 			service = new RrdService(shipment.SiteName, siteService.SiteServiceCode);
 			// Both a missing properties wrapper and properties of the wrong type raise the same
 			// "required" error.
-			if (pc.AccountProperties == null || pc.AccountProperties.Item == null)
+			if (VendorProperties.AccountProperties == null || VendorProperties.AccountProperties.Item == null)
 			{
 				throw new WeltaZoException(
 					MessageManager.GetMessage(MessageKeys.Exceptions.Parameters.Required,
 											  "Account.AccountProperties.RrdAccountProperties"),
 					MessageManager.GetMessageNumber(MessageKeys.Exceptions.Parameters.Required));
 			}
-			accountProperties = pc.AccountProperties.Item as RrdAccountProperties;
+			accountProperties = VendorProperties.AccountProperties.Item as RrdAccountProperties;
 			if (accountProperties == null)
 			{
 				throw new WeltaZoException(
@@ -77,7 +77,7 @@ namespace bbW
 		/// A tracking number.
 		/// </returns>
 		/// ---
-		public override string gT()
+		public override string BuildProNumber()
 		{
 			// USPS International services take their tracking numbers from a separate allocation
 			// procedure. The other services build them from the sequence below.
@@ -86,18 +86,18 @@ namespace bbW
 				return BuildIelfTrackingNumber();
 			}
 
-			using (var connection = new Bx.DI(DataSources.WeltaZo))
+			using (var connection = new Bx.DatabaseClient(DataSources.WeltaZo))
 			{
-				var arguments = new Bx.CO();
-				arguments.bi("siteName", pc.SiteName);
-				arguments.bi("accountNumber", pc.AccountNumber);
+				var arguments = new WeltaZo.Data.StatementParameters();
+				arguments.Add("siteName", VendorProperties.SiteName);
+				arguments.Add("accountNumber", VendorProperties.AccountNumber);
 				// The stored procedure increments the sequence for each site and account, so every
 				// call uses up one number.
-				var sequence = connection.DJ("pelreto_Increment_Rrd_Sequence", arguments);
+				var sequence = connection.ExecuteScalarProcedure("pelreto_Increment_Rrd_Sequence", arguments);
 				// The shipper id is padded to 5 digits and the sequence to 7. For example, a
 				// shipper id of 12 and a sequence of 345 give "00012" and "0000345" after the kw
 				// prefix. Values longer than these widths are not truncated.
-				var number = service.kw + accountProperties.ShipperId.PadLeft(5, '0') + sequence.ToString().PadLeft(7, '0');
+				var number = service.ServiceCode + accountProperties.ShipperId.PadLeft(5, '0') + sequence.ToString().PadLeft(7, '0');
 				// The check digit is worked out from the number without the "RRD" prefix.
 				return "RRD" + number + BuildFicoCheckSum(number);
 			}
@@ -107,13 +107,13 @@ namespace bbW
 
 		protected string BuildIelfTrackingNumber()
 		{
-			using (var connection = new Bx.DI(DataSources.WeltaZo))
+			using (var connection = new Bx.DatabaseClient(DataSources.WeltaZo))
 			{
-				var arguments = new Bx.CO();
+				var arguments = new WeltaZo.Data.StatementParameters();
 				// Only the date part of the ship date is sent, so the time of day does not affect
 				// allocation.
-				arguments.bi("shipDate", gE.ShipDateTime.Date);
-				var result = connection.DJ("pelreto_Allocate_Pos_LM_Next", arguments);
+				arguments.Add("shipDate", Package.ShipDateTime.Date);
+				var result = connection.ExecuteScalarProcedure("pelreto_Allocate_Pos_LM_Next", arguments);
 				return result.ToString();
 			}
 		}

@@ -21,7 +21,7 @@ namespace bbW
 				   string siteAccountName, string siteAccountNumber, string shipToStreetAddress,
 				   string shipToCity, string shipToState, string shipToZip, string shipToCountry,
 				   string originCountry, CountryIsoType countryIsoType, decimal actualWeight, int length,
-				   int width, int height, DateTime shipDate, LN.Mu shipWeightCalculator, decimal declaredValue,
+				   int width, int height, DateTime shipDate, WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator shipWeightCalculator, decimal declaredValue,
 				   bool isResidential, bool isSaturdayDelivery) :
 					   base(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber,
 							shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, originCountry,
@@ -37,11 +37,11 @@ namespace bbW
 		/// This rates the package through the base implementation. When no rate is found and RRD
 		/// certification is enabled, it falls back to a rate built from local geography data.
 		/// </summary>
-		public override PackageRate Og()
+		public override PackageRate GetRate()
 		{
 			try
 			{
-				return base.Og();
+				return base.GetRate();
 			}
 			catch (WeltaZo.Integration.Exceptions.PackageRateNotFoundRatingException pre)
 			{
@@ -51,10 +51,10 @@ namespace bbW
 					{
 						// Any error while building the fallback rate is swallowed, so the caller
 						// always sees the original not-found exception.
-						var localGeographyData = Fz.IC.rU(MM, MN);
+						var localGeographyData = Fz.CarrierServiceInfo.GetCarrierService(MM, MN);
 						return OI(decimal.Zero, decimal.Zero, OC.ShipWeight, xH, MN,
-										   localGeographyData.ks, localGeographyData.kq, localGeographyData.ks,
-										   MP, localGeographyData.IL);
+										   localGeographyData.ServiceName, localGeographyData.ServiceCode, localGeographyData.ServiceName,
+										   MP, localGeographyData.ServiceLevel);
 					}
 					catch
 					{

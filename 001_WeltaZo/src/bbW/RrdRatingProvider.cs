@@ -9,7 +9,7 @@ namespace bbW
     /// Provides the rating used to query RR Donnelley services.
     /// </summary>
     /// ---
-    internal class RrdRatingProvider : Fz.Ht
+    internal class RrdRatingProvider : Fz.DefaultRatingModule
     {
         #region Methods (1) 
 
@@ -169,7 +169,7 @@ namespace bbW
         /// whether or not the package needs </para>
         /// <para>a saturday delivery quote.</para>
         /// </param>
-        public override NE.PJ Hl(
+        public override WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator CreateFreightPackageRateCalculator(
             string siteName, string carrierAbbreviation, string siteServiceCode, string siteAccountName,
             string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState,
             string shipToZip, string shipToCountry, WeltaZo.Integration.DataObjects.Rating.CountryIsoType countryIsoType,
@@ -191,7 +191,7 @@ namespace bbW
 
             // The ship-weight calculator is looked up with the account number resolved above, so
             // the default account applies when none was passed.
-            var shipWeight = Hk(
+            var shipWeight = CreateShipWeightCalculator(
                 siteName, siteServiceCode, siteAccountNumber);
             
             // The freight parameters are accepted but never passed on. This carrier rates only by

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Shipping;
+using Shipment = WeltaZo.Core.Shipment;
 
 namespace bbW
 {
@@ -10,7 +11,7 @@ namespace bbW
 	///	Provider.
 	///</summary>
 	///-------------------------------------------------------------------------------------------------
-	internal class RrdService : at.kh
+	internal class RrdService : at.ShippingService
 	{
 		#region Constant Fields (1) 
 
@@ -56,10 +57,10 @@ namespace bbW
 		/// object represents USPS Priority Mail International.
 		/// </summary>
 		/// ---
-		public bool IsPriorityMailInternational => kq == "RRDEPND" ||
-		                   kq == "RRDPPNDU" ||
-		                   kq == "RRDPMI"   ||
-		                   kq == "RRDEMI";
+		public bool IsPriorityMailInternational => Abbreviation == "RRDEPND" ||
+		                   Abbreviation == "RRDPPNDU" ||
+		                   Abbreviation == "RRDPMI"   ||
+		                   Abbreviation == "RRDEMI";
 
 		/// ---
 		/// <summary>
@@ -67,9 +68,9 @@ namespace bbW
 		/// object represents USPS International
 		/// </summary>
 		/// ---
-		public bool IsUspsInternational => kq == "RRDEPS" ||
-						   kq == "RRDISAL" ||
-						   kq == "RRDIPA";
+		public bool IsUspsInternational => Abbreviation == "RRDEPS" ||
+						   Abbreviation == "RRDISAL" ||
+						   Abbreviation == "RRDIPA";
 
 		#endregion Properties 
 
@@ -88,8 +89,8 @@ namespace bbW
 			var services = new List<SpecialService>();
 
 			// Fuel Surcharge
-			var fuelSurcharge = kA(SpecialServiceNames.FuelSurcharge);
-			// kA can return null when the service has no such special service, and a null entry
+			var fuelSurcharge = GetSpecialServiceByName(SpecialServiceNames.FuelSurcharge);
+			// GetSpecialServiceByName can return null when the service has no such special service, and a null entry
 			// must never go into the list.
 			if (fuelSurcharge != null)
 			{

@@ -49,7 +49,7 @@ namespace bfb
 			}
 
 			// Only SiteService requests are checked, and any other requested item passes.
-			var siteService = context.gC.RequestedService.Item as SiteService;
+			var siteService = context.gC.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService;
 			if (siteService == null)
 			{
 				return true;
@@ -65,7 +65,7 @@ namespace bfb
 
 
 			// This fails when the named field resolves to empty for this shipment and package.
-			if (string.IsNullOrEmpty(at.eW.gg(context.gC, context.gE, properties.CostCenterRefField)))
+			if (string.IsNullOrEmpty(App.Shipping.Support.ShipmentHelpers.GetFieldValue(context.gC, context.gE, properties.CostCenterRefField)))
 			{
 				return false;
 			}
@@ -102,7 +102,7 @@ namespace bfb
 			// Every other country passes.
 			if (string.Compare(context.gC.ShipToAddress.CountryName, "United States", StringComparison.CurrentCultureIgnoreCase) == 0)
 			{
-				if (Fz.Hu.dxw.dHF.dHM(context.gC.ShipToAddress.State))
+				if (RatingLookups.CountryLookup.RegionCodes.UsStateCodes.IsAnyUsRegionCode(context.gC.ShipToAddress.State))
 					return true;
 				return false;
 			}
@@ -199,7 +199,7 @@ namespace bfb
 				return true;
 			}
 
-			var service = context.gC.RequestedService.Item as SiteService;
+			var service = context.gC.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService;
 			if (service == null)
 			{
 				return true;
@@ -211,7 +211,7 @@ namespace bfb
 			// when dHL accepts the destination state.
 			if (ser.IsPriorityMailInternational)
 			{
-				if (Fz.Hu.dxw.dHF.dHL(context.gC.ShipToAddress.State))
+				if (RatingLookups.CountryLookup.RegionCodes.UsStateCodes.IsMilitaryOrTerritory(context.gC.ShipToAddress.State))
 				{
 					if (context.gE.PackageCommodityList.Count() > 5)
 					{

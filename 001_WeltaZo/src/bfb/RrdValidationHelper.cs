@@ -45,12 +45,12 @@ namespace bfb
 			{
 				// Get the account information.
 				var acc = at.dD.dK.eA(context.gC.ShipmentIdentifier.SiteName)
-					.mh(context.gC.SiteAccount);
+					.GetAccount(context.gC.SiteAccount);
 
-				// When the account has no stored properties, bfh supplies them.
+				// When the account has no stored properties, the RRD data supplies them.
 				if (acc.AccountProperties == null || acc.AccountProperties.Item == null)
 				{
-					return bfg.YS.bfh(acc);
+					return WeltaZo.Modules.RrdGeneric.RrdData.Instance.GetAccountProperties(acc);
 				}
 
 				// The "as" cast gives null when the account stores properties of another carrier

@@ -200,7 +200,7 @@ namespace App.Shipping.Support
 #if PACKAGE_OTHER
                 case "RRD":
                     {
-                        return new CarrierModuleService(new bbW.beQ() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new bbW.RrdCarrierModule() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_OTHER

@@ -32,7 +32,7 @@ namespace WeltaZo.Modules.RrdGeneric
                     content.Description = c.CommodityDesc;
                     // A commodity with no country of manufacture is recorded with the code looked
                     // up for "United States".
-                    content.CountryOfOrigin = Countries.LookupByName(c.CountryOfManufacture ?? "United States").IsoAlpha2;
+                    content.CountryOfOrigin = RatingLookups.CountryLookup.ResolveCountry(c.CountryOfManufacture ?? "United States").IsoAlpha2;
                     content.Value = c.CommodityValue.ToString("c");
                     // Weights in KG are converted to pounds (2 kg becomes 4.4092); any other unit
                     // is taken as pounds already.

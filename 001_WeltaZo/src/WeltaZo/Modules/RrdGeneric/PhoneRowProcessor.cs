@@ -9,7 +9,7 @@ namespace WeltaZo.Modules.RrdGeneric
     /// Cleans listed columns before a row is written, currently only RecipientPhone, limited to 20
     /// characters.
     /// </summary>
-    class PhoneRowProcessor : IRowProcessor
+    class PhoneRowProcessor : WeltaZo.Integration.Database.IDataRowFormatter
     {
         private Dictionary<string, int> maxLengths = new Dictionary<string, int>();
 
@@ -18,7 +18,7 @@ namespace WeltaZo.Modules.RrdGeneric
             maxLengths.Add("RecipientPhone", 20);
         }
 
-        public void Process(DataRow row)
+        public void Format(DataRow row)
         {
             if (row == null) return;
 

@@ -6,19 +6,19 @@ namespace WeltaZo.Modules.RrdGeneric
     /// Account settings for this carrier; insert and update both go through the same save call, so
     /// both write the whole property set.
     /// </summary>
-    class RrdAccountModule : AccountModule
+    class RrdAccountModule : App.Shipping.Support.AccountManagerBase
     {
-        protected override void InsertProperties(Account account)
+        protected override void SaveAccount(Account account)
         {
             RrdData.Instance.SaveAccountProperties(account);
         }
 
-        protected override void DeleteProperties(Account account)
+        protected override void DeleteAccount(Account account)
         {
             RrdData.Instance.DeleteAccountProperties(account);
         }
 
-        protected override object GetProperties(Account account)
+        protected override object CreateProperties(Account account)
         {
             return RrdData.Instance.GetAccountProperties(account);
         }
@@ -32,7 +32,7 @@ namespace WeltaZo.Modules.RrdGeneric
             return RrdData.Instance.GetAccountProperties(account);
         }
 
-        protected override void UpdateProperties(Account account)
+        protected override void UpdateAccount(Account account)
         {
             RrdData.Instance.SaveAccountProperties(account);
         }

@@ -7,11 +7,10 @@ using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources.Ftp;
 using WeltaZo.Integration.Resources;
-using WeltaZo.Processing;
 
 namespace WeltaZo.Modules.RrdGeneric
 {
-    class RrdCloseModule : CloseModule
+    class RrdCloseModule : WeltaZo.Component.System.EdiCloseDocumentBase
     {
         public RrdCloseModule(string carrierAbbreviation) : base(carrierAbbreviation)
         {
@@ -27,11 +26,11 @@ namespace WeltaZo.Modules.RrdGeneric
             {
                 RrdData.Close.GetPackageInformation(closeData, account.SiteName, closeNumber, account.AccountNumber);
                 string fileName = GetCloseFileName(account, closeNumber);
-                FileInfo file = new FileInfo(GetFullClosePath(CloseDir.FullName, fileName));
+                FileInfo file = new FileInfo(CloseFilePath(ediDirectory.FullName, fileName));
                 using (StreamWriter writer = new StreamWriter(file.FullName, false))
                 {
                     PhoneRowProcessor processor = new PhoneRowProcessor();
-                    DataTableWriter.Write(writer, closeData, 0, "|", processor);
+                    WeltaZo.Data.DelimitedExporter.WriteTable(writer, closeData, 0, "|", processor);
                 }
                 return file;
             }
@@ -44,7 +43,7 @@ namespace WeltaZo.Modules.RrdGeneric
             return string.Format("{0}_{1}_parcel.dat", Convert.ToInt32(closeNumber), DateTime.Now.ToString("yyyyMMddHHmmss"));
         }
 
-        public override void ProcessClose(Account account, string closeNumber)
+        public override void Transmit(Account account, string closeNumber)
         {
             RrdAccountProperties props = RrdAccountModule.GetAccountProperties(account);
 
@@ -96,13 +95,13 @@ namespace WeltaZo.Modules.RrdGeneric
             {
                 // The handoff time is recorded whether or not the transfer succeeded, together
                 // with the outcome.
-                UpdateHandOffDateTime(account, closeNumber, System.DateTime.Now, succeed);
+                WriteCloseLog(account, closeNumber, System.DateTime.Now, succeed);
             }
 
             // Cleanup failures are ignored, so a successful transfer is never reported as failed.
             try
             {
-                if (!DeleteHandOffFiles())
+                if (!IsDoNotDeleteCarrierEnabled())
                 {
                     file.Delete();
                 }

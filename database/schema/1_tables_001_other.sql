@@ -1,0 +1,22 @@
+-- Tables of 001's other carrier package that the code names through data access written for it.
+
+-- An RR Donnelley account's properties (WeltaZo.Modules.RrdGeneric.RrdData).
+CREATE TABLE `rstSiteAccountRrd` (
+    `SiteAccount_Id` INT NOT NULL PRIMARY KEY,
+    `ShipperId` VARCHAR(255) NULL,
+    `TrackingNumberBegin` VARCHAR(255) NULL,
+    `TrackingNumberCurrent` VARCHAR(255) NULL,
+    `TrackingNumberEnd` VARCHAR(255) NULL,
+    `CostCenterRefField` VARCHAR(255) NULL,
+    `CustomerRefText` VARCHAR(255) NULL,
+    `CustomerRefField` VARCHAR(255) NULL,
+    `FtpServerName` VARCHAR(255) NULL,
+    `FtpLogin` VARCHAR(255) NULL,
+    `FtpPassword` VARCHAR(255) NULL,
+    `LabelRef1Text` VARCHAR(255) NULL,
+    `LabelRef1Field` VARCHAR(255) NULL,
+    `LabelRef2Text` VARCHAR(255) NULL,
+    `LabelRef2Field` VARCHAR(255) NULL,
+    `LabelRef3Text` VARCHAR(255) NULL,
+    `LabelRef3Field` VARCHAR(255) NULL
+);
