@@ -1,3 +1,5 @@
+using Bx;
+using WeltaZo.Data;
 using WeltaZo.Integration;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
@@ -24,8 +26,8 @@ namespace DalsalorAccounts
                                 [Prop_Value]
                             from
                                 [DALSALOR_MAILBOX_SYSTEM];";
-            var parms = new Bx.CO();
-            using (var reader = Bx.BY.Cn(DataSources.WeltaZo, query, parms))
+            var parms = new StatementParameters();
+            using (var reader = Database.ExecuteReader(DataSources.WeltaZo, query, parms))
             {
                 while (reader.Read())
                 {
@@ -47,8 +49,8 @@ namespace DalsalorAccounts
                                 [Prop_Value]
                             from
                                 [DALSALOR_MAILBOX_SYSTEM];";
-            var parms = new Bx.CO();
-            using (var reader = Bx.BY.Cn(DataSources.WeltaZo, query, parms))
+            var parms = new StatementParameters();
+            using (var reader = Database.ExecuteReader(DataSources.WeltaZo, query, parms))
             {
                 while (reader.Read())
                 {
@@ -69,9 +71,9 @@ namespace DalsalorAccounts
                                 [DALSALOR_MAILBOX_SHIPPER]
                             where
                                 [SHIPPER_NUM] = ?;";
-            var parms = new Bx.CO();
-            parms.bi("@SHIPPER_NUM", shipperNumber);
-            using (var reader = Bx.BY.Cn(DataSources.WeltaZo, query, parms))
+            var parms = new StatementParameters();
+            parms.Add("@SHIPPER_NUM", shipperNumber);
+            using (var reader = Database.ExecuteReader(DataSources.WeltaZo, query, parms))
             {
                 while (reader.Read())
                 {
@@ -96,9 +98,9 @@ namespace DalsalorAccounts
                                 [DALSALOR_MAILBOX_SHIPPER]
                             where
                                 [SHIPPER_NUM] = ?;";
-            var parms = new Bx.CO();
-            parms.bi("@SHIPPER_NUM", shipperNumber);
-            using (var reader = Bx.BY.Cn(DataSources.WeltaZo, query, parms))
+            var parms = new StatementParameters();
+            parms.Add("@SHIPPER_NUM", shipperNumber);
+            using (var reader = Database.ExecuteReader(DataSources.WeltaZo, query, parms))
             {
                 while (reader.Read())
                 {
@@ -121,9 +123,9 @@ namespace DalsalorAccounts
                         from DALSALOR_SEQUENCE_SHIPPER
                         where
                             SHIPPER_NUM = @SHIPPER_NUM";
-            var parms = new Bx.CO();
-            parms.bi("@SHIPPER_NUM", shipperNumber);
-            using (var db = new Bx.DI(DataSources.WeltaZo))
+            var parms = new StatementParameters();
+            parms.Add("@SHIPPER_NUM", shipperNumber);
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
                 using (var reader = db.Cn(query, parms))
                 {
@@ -149,9 +151,9 @@ namespace DalsalorAccounts
                         from DALSALOR_SEQUENCE_SHIPPER
                         where
                             SHIPPER_NUM = @SHIPPER_NUM";
-            var parms = new Bx.CO();
-            parms.bi("@SHIPPER_NUM", shipperNumber);
-            using (var db = new Bx.DI(DataSources.WeltaZo))
+            var parms = new StatementParameters();
+            parms.Add("@SHIPPER_NUM", shipperNumber);
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
                 using (var reader = db.Cn(query, parms))
                 {
@@ -175,9 +177,9 @@ namespace DalsalorAccounts
                         select
                             *
                         from DALSALOR_SEQUENCE_SYSTEM";
-            using (var db = new Bx.DI(DataSources.WeltaZo))
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
-                using (var reader = db.Cn(query, new Bx.CO()))
+                using (var reader = db.ExecuteReader(query, new StatementParameters()))
                 {
                     while (reader.Read())
                     {
@@ -199,9 +201,9 @@ namespace DalsalorAccounts
                         select
                             *
                         from DALSALOR_SEQUENCE_SYSTEM";
-            using (var db = new Bx.DI(DataSources.WeltaZo))
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
-                using (var reader = db.Cn(query, new Bx.CO()))
+                using (var reader = db.ExecuteReader(query, new StatementParameters()))
                 {
                     while (reader.Read())
                     {
@@ -221,10 +223,10 @@ namespace DalsalorAccounts
         {
             var result = new DalsalorAccountProperties();
             var query = @"select * from  rstSites (nolock) t1 inner join rstSiteAccounts (nolock) t2 on t1.SiteID = t2.Site_ID and t1.SiteName = @SiteName and AccountNumber = @AccountNumber inner join rstSiteAccountDALSALOR (nolock) t3 on t2.SiteAccountID = t3.SiteAccount_ID;";
-            var parms = new Bx.CO();
-            parms.bi("@SiteName", siteName);
-            parms.bi("@AccountNumber", accountNumber);
-            using (var db = new Bx.DI(DataSources.WeltaZo))
+            var parms = new StatementParameters();
+            parms.Add("@SiteName", siteName);
+            parms.Add("@AccountNumber", accountNumber);
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
                 using (var reader = db.Cn(query, parms))
                 {
@@ -284,11 +286,11 @@ from
 where     
     rstPubRates.ExpirationDate is null
 ";
-            using (var db = new Bx.DI(DataSources.WeltaZo))
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
                 // Throws if the query returns no row, because the scalar result is then null and
                 // ToString is called on it.
-                return db.Cm(query, new Bx.CO()).ToString();
+                return db.Cm(query, new StatementParameters()).ToString();
             }
         }
         /// <summary>
@@ -337,12 +339,12 @@ where
         {
             var query =
                 "select SEQ_VALUE from DALSALOR_SEQUENCE_SHIPPER (nolock) where SHIPPER_NUM=@shipperNum and SEQ_NAME='SurePostCurrentSeqNum'";
-            var parms = new Bx.CO();
-            parms.bi("@shipperNum", shipperNumber);
-            using (var db = new Bx.DI(DataSources.WeltaZo))
+            var parms = new StatementParameters();
+            parms.Add("@shipperNum", shipperNumber);
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
                 var result = db.Cm(query, parms);
-                if (Bx.DI.Co(result)) return string.Empty;
+                if (DatabaseClient.IsNull(result)) return string.Empty;
                 return result.ToString();
             }
         }
@@ -353,12 +355,12 @@ where
         {
             var query =
                 "select SEQ_VALUE from DALSALOR_SEQUENCE_SHIPPER (nolock) where SHIPPER_NUM=@shipperNum and SEQ_NAME='CurrentSeqNum'";
-            var parms = new Bx.CO();
-            parms.bi("@shipperNum", shipperNumber);
-            using (var db = new Bx.DI(DataSources.WeltaZo))
+            var parms = new StatementParameters();
+            parms.Add("@shipperNum", shipperNumber);
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
                 var result = db.Cm(query, parms);
-                if (Bx.DI.Co(result)) return string.Empty;
+                if (DatabaseClient.IsNull(result)) return string.Empty;
                 return result.ToString();
             }
         }
@@ -370,41 +372,41 @@ where
         {
             var query =
                 "select SEQ_VALUE from DALSALOR_SEQUENCE_SYSTEM (nolock) where SEQ_NAME='UMICN22CurrentSeqNum'";
-            using (var db = new Bx.DI(DataSources.WeltaZo))
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
                 var result = db.Cm(query, null);
-                if (Bx.DI.Co(result)) return string.Empty;
+                if (DatabaseClient.IsNull(result)) return string.Empty;
                 return result.ToString();
             }
         }
         public static void SetMailboxSystemProperty(string property, string value)
         {
-            var parms = new Bx.CO();
-            parms.bi("@propName", property);
-            parms.bi("@propValue", value);
-            using (var db = new Bx.DI(DataSources.WeltaZo))
+            var parms = new StatementParameters();
+            parms.Add("@propName", property);
+            parms.Add("@propValue", value);
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
-                db.DK("pelreto_SetDalsalorMailboxSystemProperty", parms);
+                db.ExecuteNonQueryProcedure("pelreto_SetDalsalorMailboxSystemProperty", parms);
             }
         }
         public static void SetWwvImportComplete(string message)
         {
-            var parms = new Bx.CO();
-            parms.bi("@message", message);
-            using (var db = new Bx.DI(DataSources.WeltaZo))
+            var parms = new StatementParameters();
+            parms.Add("@message", message);
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
-                db.DK("pelreto_SetDalsalorWwvImportComplete", parms);
+                db.ExecuteNonQueryProcedure("pelreto_SetDalsalorWwvImportComplete", parms);
             }
         }
         public static void SetMailboxShipperProperty(string shipperNumber, string property, string value)
         {
-            var parms = new Bx.CO();
-            parms.bi("@shipperNumber", shipperNumber);
-            parms.bi("@propName", property);
-            parms.bi("@propValue", value);
-            using (var db = new Bx.DI(DataSources.WeltaZo))
+            var parms = new StatementParameters();
+            parms.Add("@shipperNumber", shipperNumber);
+            parms.Add("@propName", property);
+            parms.Add("@propValue", value);
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
-                db.DK("pelreto_SetDalsalorMailboxShipperProperty", parms);
+                db.ExecuteNonQueryProcedure("pelreto_SetDalsalorMailboxShipperProperty", parms);
             }
         }
         public static void UpdateCommissionStatus(AccountIdentifier account, string statusCode)
@@ -428,11 +430,11 @@ where
     AccountNumber = ?
 ;";
             // These three bi calls must stay in the same order as the ? markers in the query.
-            var parms = new Bx.CO();
-            parms.bi("@commissionStatus", statusCode);
-            parms.bi("@siteName", account.SiteName);
-            parms.bi("@accountNumber", account.SiteAccountNumber);
-            Bx.BY.Ck(DataSources.WeltaZo, query, parms, true, IsolationLevel.Serializable);
+            var parms = new StatementParameters();
+            parms.Add("@commissionStatus", statusCode);
+            parms.Add("@siteName", account.SiteName);
+            parms.Add("@accountNumber", account.SiteAccountNumber);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, parms, true, IsolationLevel.Serializable);
         }
         /// <summary>
         /// Writes a fixed value for each state of the lwsTestMode property of the shipper.
@@ -445,11 +447,11 @@ where
         {
             var query =
                 "select SiteAccountId from rstSiteAccounts inner join rstSites on SiteId = Site_Id and SiteName = ? and AccountNumber = ?";
-            var parms = new Bx.CO();
-            parms.bi("@SiteName", siteName);
-            parms.bi("@AccountNumber", accountNumber);
+            var parms = new StatementParameters();
+            parms.Add("@SiteName", siteName);
+            parms.Add("@AccountNumber", accountNumber);
             // Only the first matching row is returned when several exist.
-            object result = Bx.BY.Cm(DataSources.WeltaZo, query, parms);
+            object result = Database.ExecuteScalar(DataSources.WeltaZo, query, parms);
             if (result == null || result == DBNull.Value)
             {
                 throw new ManagementException(
@@ -469,12 +471,12 @@ where
 	                                inner join rstSiteAccounts on SiteId= Site_Id and SiteName = ? and AccountNumber = ?
 	                                inner join rstSiteAccountDALSALOR on SiteAccountId = SiteAccount_Id 
                                 ";
-            var parms = new Bx.CO();
-            parms.bi("@SiteName", siteName);
-            parms.bi("@AccountNumber", accountNumber);
+            var parms = new StatementParameters();
+            parms.Add("@SiteName", siteName);
+            parms.Add("@AccountNumber", accountNumber);
             // count(1) always yields one row, so the null check only guards against an unexpected
             // driver result.
-            object result = Bx.BY.Cm(DataSources.WeltaZo, query, parms);
+            object result = Database.ExecuteScalar(DataSources.WeltaZo, query, parms);
             if (result == null || result == DBNull.Value)
             {
                 return false;
@@ -592,37 +594,37 @@ where
                             ";
             // Binding order must match the column list above; reordering one pair puts values into
             // the wrong columns.
-            var parms = new Bx.CO();
-            parms.bi("@SiteAccountId", siteAccountId);
-            parms.bi("@ShipperNumber", dalsalorAccountProperties.ShipperNumber);
-            parms.bi("@BookNumberCurrent", dalsalorAccountProperties.BookNumberCurrent);
-            parms.bi("@PageNumberCurrent", dalsalorAccountProperties.PageNumberCurrent);
-            parms.bi("@RefType1", dalsalorAccountProperties.RefType1);
-            parms.bi("@RefField1", dalsalorAccountProperties.RefField1);
-            parms.bi("@RefType2", dalsalorAccountProperties.RefType2);
-            parms.bi("@RefField2", dalsalorAccountProperties.RefField2);
-            parms.bi("@RefType3", dalsalorAccountProperties.RefType3);
-            parms.bi("@RefField3", dalsalorAccountProperties.RefField3);
-            parms.bi("@RefType4", dalsalorAccountProperties.RefType4);
-            parms.bi("@RefField4", dalsalorAccountProperties.RefField4);
-            parms.bi("@RefType5", dalsalorAccountProperties.RefType5);
-            parms.bi("@RefField5", dalsalorAccountProperties.RefField5);
-            parms.bi("@RefType6", dalsalorAccountProperties.RefType6);
-            parms.bi("@RefField6", dalsalorAccountProperties.RefField6);
-            parms.bi("@RefType7", dalsalorAccountProperties.RefType7);
-            parms.bi("@RefField7", dalsalorAccountProperties.RefField7);
-            parms.bi("@CwtConsolidationMode", dalsalorAccountProperties.CwtConsolidationMode);
-            parms.bi("@CwtConsolidationType", dalsalorAccountProperties.CwtConsolidationType);
-            parms.bi("@SurePostSeqRefreshCount", dalsalorAccountProperties.SurePostSeqRefreshCount);
-            parms.bi("QuantumViewSubjectCode", dalsalorAccountProperties.QuantumViewSubjectCode);
-            parms.bi("@LabelRef1Text", dalsalorAccountProperties.LabelRef1Text);
-            parms.bi("@LabelRef1Field", dalsalorAccountProperties.LabelRef1Field);
-            parms.bi("@LabelRef2Text", dalsalorAccountProperties.LabelRef2Text);
-            parms.bi("@LabelRef2Field", dalsalorAccountProperties.LabelRef2Field);
-            parms.bi("@LabelRef3Text", dalsalorAccountProperties.LabelRef3Text);
-            parms.bi("@LabelRef3Field", dalsalorAccountProperties.LabelRef3Field);
-            parms.bi("@UmiSeqRefreshCount", dalsalorAccountProperties.UmiSeqRefreshCount);
-            Bx.BY.Ck(DataSources.WeltaZo, insert, parms, true, IsolationLevel.Serializable);
+            var parms = new StatementParameters();
+            parms.Add("@SiteAccountId", siteAccountId);
+            parms.Add("@ShipperNumber", dalsalorAccountProperties.ShipperNumber);
+            parms.Add("@BookNumberCurrent", dalsalorAccountProperties.BookNumberCurrent);
+            parms.Add("@PageNumberCurrent", dalsalorAccountProperties.PageNumberCurrent);
+            parms.Add("@RefType1", dalsalorAccountProperties.RefType1);
+            parms.Add("@RefField1", dalsalorAccountProperties.RefField1);
+            parms.Add("@RefType2", dalsalorAccountProperties.RefType2);
+            parms.Add("@RefField2", dalsalorAccountProperties.RefField2);
+            parms.Add("@RefType3", dalsalorAccountProperties.RefType3);
+            parms.Add("@RefField3", dalsalorAccountProperties.RefField3);
+            parms.Add("@RefType4", dalsalorAccountProperties.RefType4);
+            parms.Add("@RefField4", dalsalorAccountProperties.RefField4);
+            parms.Add("@RefType5", dalsalorAccountProperties.RefType5);
+            parms.Add("@RefField5", dalsalorAccountProperties.RefField5);
+            parms.Add("@RefType6", dalsalorAccountProperties.RefType6);
+            parms.Add("@RefField6", dalsalorAccountProperties.RefField6);
+            parms.Add("@RefType7", dalsalorAccountProperties.RefType7);
+            parms.Add("@RefField7", dalsalorAccountProperties.RefField7);
+            parms.Add("@CwtConsolidationMode", dalsalorAccountProperties.CwtConsolidationMode);
+            parms.Add("@CwtConsolidationType", dalsalorAccountProperties.CwtConsolidationType);
+            parms.Add("@SurePostSeqRefreshCount", dalsalorAccountProperties.SurePostSeqRefreshCount);
+            parms.Add("QuantumViewSubjectCode", dalsalorAccountProperties.QuantumViewSubjectCode);
+            parms.Add("@LabelRef1Text", dalsalorAccountProperties.LabelRef1Text);
+            parms.Add("@LabelRef1Field", dalsalorAccountProperties.LabelRef1Field);
+            parms.Add("@LabelRef2Text", dalsalorAccountProperties.LabelRef2Text);
+            parms.Add("@LabelRef2Field", dalsalorAccountProperties.LabelRef2Field);
+            parms.Add("@LabelRef3Text", dalsalorAccountProperties.LabelRef3Text);
+            parms.Add("@LabelRef3Field", dalsalorAccountProperties.LabelRef3Field);
+            parms.Add("@UmiSeqRefreshCount", dalsalorAccountProperties.UmiSeqRefreshCount);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, insert, parms, true, IsolationLevel.Serializable);
         }
         static void UpdateDalsalorAccount(int siteAccountId, Account anAccount)
         {
@@ -671,39 +673,39 @@ where
                             where 
 	                            SiteAccount_ID = ?
                             ";
-            var parms = new Bx.CO();
+            var parms = new StatementParameters();
             // Binding order must match the ? order in the update statement above; the names given
             // here do not drive the binding.
-            parms.bi("@ShipperNumber", dalsalorAccountProperties.ShipperNumber);
-            parms.bi("@BookNumberCurrent", dalsalorAccountProperties.BookNumberCurrent);
-            parms.bi("@PageNumberCurrent", dalsalorAccountProperties.PageNumberCurrent);
-            parms.bi("@QuantumViewSubjectCode", dalsalorAccountProperties.QuantumViewSubjectCode);
-            parms.bi("@RefType1", dalsalorAccountProperties.RefType1);
-            parms.bi("@RefField1", dalsalorAccountProperties.RefField1);
-            parms.bi("@RefType2", dalsalorAccountProperties.RefType2);
-            parms.bi("@RefField2", dalsalorAccountProperties.RefField2);
-            parms.bi("@RefType3", dalsalorAccountProperties.RefType3);
-            parms.bi("@RefField3", dalsalorAccountProperties.RefField3);
-            parms.bi("@RefType4", dalsalorAccountProperties.RefType4);
-            parms.bi("@RefField4", dalsalorAccountProperties.RefField4);
-            parms.bi("@RefType5", dalsalorAccountProperties.RefType5);
-            parms.bi("@RefField5", dalsalorAccountProperties.RefField5);
-            parms.bi("@RefType6", dalsalorAccountProperties.RefType6);
-            parms.bi("@RefField6", dalsalorAccountProperties.RefField6);
-            parms.bi("@RefType7", dalsalorAccountProperties.RefType7);
-            parms.bi("@RefField7", dalsalorAccountProperties.RefField7);
-            parms.bi("@CwtConsolidationMode", dalsalorAccountProperties.CwtConsolidationMode);
-            parms.bi("@CwtConsolidationType", dalsalorAccountProperties.CwtConsolidationType);
-            parms.bi("@SurePostSeqRefreshCount", dalsalorAccountProperties.SurePostSeqRefreshCount);
-            parms.bi("@LabelRef1Text", dalsalorAccountProperties.LabelRef1Text);
-            parms.bi("@LabelRef1Field", dalsalorAccountProperties.LabelRef1Field);
-            parms.bi("@LabelRef2Text", dalsalorAccountProperties.LabelRef2Text);
-            parms.bi("@LabelRef2Field", dalsalorAccountProperties.LabelRef2Field);
-            parms.bi("@LabelRef3Text", dalsalorAccountProperties.LabelRef3Text);
-            parms.bi("@LabelRef3Field", dalsalorAccountProperties.LabelRef3Field);
-            parms.bi("@UmiSeqRefreshCount", dalsalorAccountProperties.UmiSeqRefreshCount);
-            parms.bi("@SiteAccountId", siteAccountId);
-            Bx.BY.Ck(DataSources.WeltaZo, update, parms, true, IsolationLevel.Serializable);
+            parms.Add("@ShipperNumber", dalsalorAccountProperties.ShipperNumber);
+            parms.Add("@BookNumberCurrent", dalsalorAccountProperties.BookNumberCurrent);
+            parms.Add("@PageNumberCurrent", dalsalorAccountProperties.PageNumberCurrent);
+            parms.Add("@QuantumViewSubjectCode", dalsalorAccountProperties.QuantumViewSubjectCode);
+            parms.Add("@RefType1", dalsalorAccountProperties.RefType1);
+            parms.Add("@RefField1", dalsalorAccountProperties.RefField1);
+            parms.Add("@RefType2", dalsalorAccountProperties.RefType2);
+            parms.Add("@RefField2", dalsalorAccountProperties.RefField2);
+            parms.Add("@RefType3", dalsalorAccountProperties.RefType3);
+            parms.Add("@RefField3", dalsalorAccountProperties.RefField3);
+            parms.Add("@RefType4", dalsalorAccountProperties.RefType4);
+            parms.Add("@RefField4", dalsalorAccountProperties.RefField4);
+            parms.Add("@RefType5", dalsalorAccountProperties.RefType5);
+            parms.Add("@RefField5", dalsalorAccountProperties.RefField5);
+            parms.Add("@RefType6", dalsalorAccountProperties.RefType6);
+            parms.Add("@RefField6", dalsalorAccountProperties.RefField6);
+            parms.Add("@RefType7", dalsalorAccountProperties.RefType7);
+            parms.Add("@RefField7", dalsalorAccountProperties.RefField7);
+            parms.Add("@CwtConsolidationMode", dalsalorAccountProperties.CwtConsolidationMode);
+            parms.Add("@CwtConsolidationType", dalsalorAccountProperties.CwtConsolidationType);
+            parms.Add("@SurePostSeqRefreshCount", dalsalorAccountProperties.SurePostSeqRefreshCount);
+            parms.Add("@LabelRef1Text", dalsalorAccountProperties.LabelRef1Text);
+            parms.Add("@LabelRef1Field", dalsalorAccountProperties.LabelRef1Field);
+            parms.Add("@LabelRef2Text", dalsalorAccountProperties.LabelRef2Text);
+            parms.Add("@LabelRef2Field", dalsalorAccountProperties.LabelRef2Field);
+            parms.Add("@LabelRef3Text", dalsalorAccountProperties.LabelRef3Text);
+            parms.Add("@LabelRef3Field", dalsalorAccountProperties.LabelRef3Field);
+            parms.Add("@UmiSeqRefreshCount", dalsalorAccountProperties.UmiSeqRefreshCount);
+            parms.Add("@SiteAccountId", siteAccountId);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, update, parms, true, IsolationLevel.Serializable);
         }
         public static void DeleteDalsalorAccount(Account anAccount)
         {
@@ -719,11 +721,11 @@ where
 	                            inner join rstCarriers on CarrierID = Carrier_ID and CarrierAbbreviation = ? 
                             ;
                             ";
-            var parms = new Bx.CO();
-            parms.bi("@DelSiteName", anAccount.SiteName);
-            parms.bi("@DelAccountNumber", anAccount.AccountNumber);
-            parms.bi("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
-            Bx.BY.Ck(DataSources.WeltaZo, delete, parms, true, IsolationLevel.Serializable);
+            var parms = new StatementParameters();
+            parms.Add("@DelSiteName", anAccount.SiteName);
+            parms.Add("@DelAccountNumber", anAccount.AccountNumber);
+            parms.Add("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, delete, parms, true, IsolationLevel.Serializable);
         }
         static string NormalizeVersion(string version)
         {
@@ -746,11 +748,11 @@ where
                                 inner join rstSiteAccountDALSALOR on SiteAccount_id = siteAccountid
                             where CommissionStatus = ?
                             ";
-            var parms = new Bx.CO();
-            parms.bi("@CommissionStatus", "M");
-            object result = Bx.BY.Cm(DataSources.WeltaZo, query, parms);
+            var parms = new StatementParameters();
+            parms.Add("@CommissionStatus", "M");
+            object result = Database.ExecuteScalar(DataSources.WeltaZo, query, parms);
             // A null or DBNull result counts as no master account.
-            if (Bx.BY.Co(result))
+            if (Database.IsNull(result))
             {
                 return false;
             }
@@ -764,12 +766,12 @@ where
             {
                 foreach (var prop in configInfo.alT)
                 {
-                    var parms = new Bx.CO();
-                    parms.bi("@propName", prop.Key);
-                    parms.bi("@propValue", prop.Value);
-                    using (var db = new Bx.DI(DataSources.WeltaZo))
+                    var parms = new StatementParameters();
+                    parms.Add("@propName", prop.Key);
+                    parms.Add("@propValue", prop.Value);
+                    using (var db = new DatabaseClient(DataSources.WeltaZo))
                     {
-                        db.DK("pelreto_SetDalsalorMailboxSystemProperty", parms);
+                        db.ExecuteNonQueryProcedure("pelreto_SetDalsalorMailboxSystemProperty", parms);
                     }
                 }
             }
@@ -779,13 +781,13 @@ where
             {
                 foreach (var prop in configInfo.alR)
                 {
-                    var parms = new Bx.CO();
-                    parms.bi("@shipperNumber", configInfo.uK);
-                    parms.bi("@propName", prop.Key);
-                    parms.bi("@propValue", prop.Value);
-                    using (var db = new Bx.DI(DataSources.WeltaZo))
+                    var parms = new StatementParameters();
+                    parms.Add("@shipperNumber", configInfo.uK);
+                    parms.Add("@propName", prop.Key);
+                    parms.Add("@propValue", prop.Value);
+                    using (var db = new DatabaseClient(DataSources.WeltaZo))
                     {
-                        db.DK("pelreto_SetDalsalorMailboxShipperProperty", parms);
+                        db.ExecuteNonQueryProcedure("pelreto_SetDalsalorMailboxShipperProperty", parms);
                     }
                 }
             }
@@ -797,11 +799,11 @@ set CommissionStatus = case when NullIf(CommissionStatus, 'P') is null then 'A' 
 from rstSiteAccountDALSALOR
 inner join rstSiteAccounts on SiteAccount_id = siteAccountId
 where AccountNumber = ?";
-            var parms2 = new Bx.CO();
+            var parms2 = new StatementParameters();
             // Binds an empty account number when uK is null, so that no row matches instead of
             // binding a null.
-            parms2.bi("@AccountNumber", configInfo.uK ?? string.Empty);
-            Bx.BY.Ck(DataSources.WeltaZo, query, parms2);
+            parms2.Add("@AccountNumber", configInfo.uK ?? string.Empty);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, query, parms2);
         }
         /// <summary>
         /// Maps true to 1, false to 0 and null to -1.
@@ -820,7 +822,7 @@ where AccountNumber = ?";
             mailboxPassword = string.Empty;
             var query =
                 "select (select PROP_VALUE from DALSALOR_MAILBOX_SYSTEM where PROP_NAME = 'mailboxID') as MailboxID, (select PROP_VALUE from DALSALOR_MAILBOX_SYSTEM where PROP_NAME = 'mailboxPassword') as MailboxPassword;";
-            using (var reader = Bx.BY.Cn(DataSources.WeltaZo, query))
+            using (var reader = Database.ExecuteReader(DataSources.WeltaZo, query))
             {
                 if (reader.Read())
                 {
@@ -835,20 +837,20 @@ where AccountNumber = ?";
         /// </summary>
         public static void ResetCommission()
         {
-            var mailboxParms = new Bx.CO();
-            mailboxParms.bi("@propName", "mailboxID");
-            mailboxParms.bi("@propValue", "PC_COMMISSION_REQ");
-            var passwordParms = new Bx.CO();
-            passwordParms.bi("@propName", "mailboxPassword");
-            passwordParms.bi("@propValue", "<MAILBOX_PASSWORD>");
-            using (var db = new Bx.DO(DataSources.WeltaZo))
+            var mailboxParms = new StatementParameters();
+            mailboxParms.Add("@propName", "mailboxID");
+            mailboxParms.Add("@propValue", "PC_COMMISSION_REQ");
+            var passwordParms = new StatementParameters();
+            passwordParms.Add("@propName", "mailboxPassword");
+            passwordParms.Add("@propValue", "<MAILBOX_PASSWORD>");
+            using (var db = new DataWriter(DataSources.WeltaZo))
             {
-                db.Dx(IsolationLevel.ReadCommitted);
-                db.DP("pelreto_SetDalsalorMailboxSystemProperty", mailboxParms);
-                db.DP("pelreto_SetDalsalorMailboxSystemProperty", passwordParms);
+                db.BeginTransaction(IsolationLevel.ReadCommitted);
+                db.ExecuteNonQueryProcedure("pelreto_SetDalsalorMailboxSystemProperty", mailboxParms);
+                db.ExecuteNonQueryProcedure("pelreto_SetDalsalorMailboxSystemProperty", passwordParms);
                 // Sets every DALSALOR account to 'R', including the 'M' account.
-                db.Dy("update rstSiteAccountDalsalor set CommissionStatus='R';");
-                db.Dz();
+                db.ExecuteNonQuery("update rstSiteAccountDalsalor set CommissionStatus='R';");
+                db.Commit();
             }
         }
         /// <summary>
@@ -857,15 +859,15 @@ where AccountNumber = ?";
         /// </summary>
         public static void SetCommissionStatus(string commissionStatus, AccountIdentifier account, string mailboxId, string password)
         {
-            var parms = new Bx.CO();
-            parms.bi("@siteName", account.SiteName);
-            parms.bi("@accountNumber", account.SiteAccountNumber);
-            parms.bi("@mailboxId", mailboxId);
-            parms.bi("@mailboxpassword", password);
-            parms.bi("@commissionStatus", commissionStatus);
-            using (var db = new Bx.DI(DataSources.WeltaZo))
+            var parms = new StatementParameters();
+            parms.Add("@siteName", account.SiteName);
+            parms.Add("@accountNumber", account.SiteAccountNumber);
+            parms.Add("@mailboxId", mailboxId);
+            parms.Add("@mailboxpassword", password);
+            parms.Add("@commissionStatus", commissionStatus);
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
-                db.DK("pelreto_SetDalsalorCommissionStatus", parms);
+                db.ExecuteNonQueryProcedure("pelreto_SetDalsalorCommissionStatus", parms);
             }
         }
         /// <summary>

@@ -4,38 +4,37 @@ using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.Resources.Ftp;
 
 using at;
-using aLn;
 
 namespace SddCarrier
 {
 	/// <summary>
-	/// Every account operation is passed to aWt.YS; bn and bp both call aWv.
+	/// Every account operation is passed to WeltaZoProcessor.Accounts.SddAccountManager; SaveAccount and UpdateAccount both call SaveAccountProperties.
 	/// </summary>
-	class SddAccountManager : bg
+	class SddAccountManager : App.Shipping.Support.AccountManagerBase
 	{
-		protected override void bn(Account account)
+		protected override void SaveAccount(Account account)
 		{
-			aWt.YS.aWv(account);
+			WeltaZoProcessor.Accounts.SddAccountManager.SaveAccountProperties(account);
 		}
 
-		protected override void bq(Account account)
+		protected override void DeleteAccount(Account account)
 		{
-			aWt.YS.aWy(account);
+			WeltaZoProcessor.Accounts.SddAccountManager.DeleteAccountProperties(account);
 		}
 
-		protected override object bo(Account account)
+		protected override object CreateProperties(Account account)
 		{
-			return aWt.YS.aWu(account);
+			return WeltaZoProcessor.Accounts.SddAccountManager.GetAccountProperties(account);
 		}
 
-		protected override void bp(Account account)
+		protected override void UpdateAccount(Account account)
 		{
-			aWt.YS.aWv(account);
+			WeltaZoProcessor.Accounts.SddAccountManager.SaveAccountProperties(account);
 		}
 
 		public static SddAccountProperties GetAccountProperties(WeltaZo.Integration.DataObjects.Shipping.AccountIdentifier identifier)
 		{
-			return aWt.YS.aWu(new Account
+			return WeltaZoProcessor.Accounts.SddAccountManager.GetAccountProperties(new Account
 			{
 				SiteName = identifier.SiteName,
 				CarrierAbbreviation = identifier.CarrierAbbreviation,

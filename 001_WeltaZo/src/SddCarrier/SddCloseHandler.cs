@@ -25,9 +25,9 @@ namespace SddCarrier
 			try
 			{
 				// Allocation errors are logged and swallowed so they never fail the close itself.
-				using (var connection = new DI(DataSources.WeltaZo))
+				using (var connection = new DatabaseClient(DataSources.WeltaZo))
 				{
-					connection.DJ("pelreto_Allocate_Sdd_Close", null);
+					connection.ExecuteScalarProcedure("pelreto_Allocate_Sdd_Close", null);
 				}
 			}
 			catch (Exception ex)

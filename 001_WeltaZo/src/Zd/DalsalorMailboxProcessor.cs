@@ -508,26 +508,26 @@ namespace Zd
 
                         if (dataTable.Rows.Count > 0)
                         {
-                            using Dh loader = new Dh(DataSources.WeltaZo);
+                            using BulkDataLoader loader = new BulkDataLoader(DataSources.WeltaZo);
 
                             try
                             {
-                                loader.Dx();
+                                loader.BeginTransaction();
                                 if (this.UseTruncateForWwvLoad)
                                 {
-                                    loader.Dy(@"truncate table rstRouteDalsalorWWVSrv");
+                                    loader.ExecuteNonQuery(@"truncate table rstRouteDalsalorWWVSrv");
                                 }
                                 else
                                 {
-                                    loader.Dy(@"delete from rstRouteDalsalorWWVSrv");
+                                    loader.ExecuteNonQuery(@"delete from rstRouteDalsalorWWVSrv");
                                 }
 
-                                loader.sa("", dataTable);
-                                loader.Dz();
+                                loader.WriteToServer("", dataTable);
+                                loader.Commit();
                             }
                             catch (Exception ex)
                             {
-                                loader.DA();
+                                loader.Rollback();
                                 SimpleLogging simpleLogging = new SimpleLogging();
                                 simpleLogging.Log(ex);
                             }
@@ -591,26 +591,26 @@ namespace Zd
 
                         if (dataTable.Rows.Count > 0)
                         {
-                            using Dh loader = new Dh(DataSources.WeltaZo);
+                            using BulkDataLoader loader = new BulkDataLoader(DataSources.WeltaZo);
 
                             try
                             {
-                                loader.Dx();
+                                loader.BeginTransaction();
                                 if (this.UseTruncateForWwvLoad)
                                 {
-                                    loader.Dy(@"truncate table rstRouteDalsalorWWVBaseService");
+                                    loader.ExecuteNonQuery(@"truncate table rstRouteDalsalorWWVBaseService");
                                 }
                                 else
                                 {
-                                    loader.Dy(@"delete from rstRouteDalsalorWWVBaseService");
+                                    loader.ExecuteNonQuery(@"delete from rstRouteDalsalorWWVBaseService");
                                 }
 
-                                loader.sa("rstRouteDalsalorWWVBaseService", dataTable);
-                                loader.Dz();
+                                loader.WriteToServer("rstRouteDalsalorWWVBaseService", dataTable);
+                                loader.Commit();
                             }
                             catch (Exception ex)
                             {
-                                loader.DA();
+                                loader.Rollback();
                                 SimpleLogging simpleLogging = new SimpleLogging();
                                 simpleLogging.Log(ex);
                             }
@@ -659,26 +659,26 @@ namespace Zd
 
                         if (dataTable.Rows.Count > 0)
                         {
-                            using Dh loader = new Dh(DataSources.WeltaZo);
+                            using BulkDataLoader loader = new BulkDataLoader(DataSources.WeltaZo);
 
                             try
                             {
-                                loader.Dx();
+                                loader.BeginTransaction();
                                 if (this.UseTruncateForWwvLoad)
                                 {
-                                    loader.Dy(@"truncate table rstRouteDalsalorWWVCommit");
+                                    loader.ExecuteNonQuery(@"truncate table rstRouteDalsalorWWVCommit");
                                 }
                                 else
                                 {
-                                    loader.Dy(@"delete from rstRouteDalsalorWWVCommit");
+                                    loader.ExecuteNonQuery(@"delete from rstRouteDalsalorWWVCommit");
                                 }
 
-                                loader.sa("rstRouteDalsalorWWVCommit", dataTable);
-                                loader.Dz();
+                                loader.WriteToServer("rstRouteDalsalorWWVCommit", dataTable);
+                                loader.Commit();
                             }
                             catch (Exception ex)
                             {
-                                loader.DA();
+                                loader.Rollback();
                                 SimpleLogging simpleLogging = new SimpleLogging();
                                 simpleLogging.Log(ex);
                             }
@@ -713,26 +713,26 @@ namespace Zd
 
                         if (dataTable.Rows.Count > 0)
                         {
-                            using Dh loader = new Dh(DataSources.WeltaZo);
+                            using BulkDataLoader loader = new BulkDataLoader(DataSources.WeltaZo);
 
                             try
                             {
-                                loader.Dx();
+                                loader.BeginTransaction();
                                 if (this.UseTruncateForWwvLoad)
                                 {
-                                    loader.Dy(@"truncate table rstRouteDalsalorWWVAcc");
+                                    loader.ExecuteNonQuery(@"truncate table rstRouteDalsalorWWVAcc");
                                 }
                                 else
                                 {
-                                    loader.Dy(@"delete from rstRouteDalsalorWWVAcc");
+                                    loader.ExecuteNonQuery(@"delete from rstRouteDalsalorWWVAcc");
                                 }
 
-                                loader.sa("rstRouteDalsalorWWVAcc", dataTable);
-                                loader.Dz();
+                                loader.WriteToServer("rstRouteDalsalorWWVAcc", dataTable);
+                                loader.Commit();
                             }
                             catch (Exception ex)
                             {
-                                loader.DA();
+                                loader.Rollback();
                                 SimpleLogging simpleLogging = new SimpleLogging();
                                 simpleLogging.Log(ex);
                             }
@@ -767,26 +767,26 @@ namespace Zd
 
                         if (dataTable.Rows.Count > 0)
                         {
-                            using Dh loader = new Dh(DataSources.WeltaZo);
+                            using BulkDataLoader loader = new BulkDataLoader(DataSources.WeltaZo);
 
                             try
                             {
-                                loader.Dx();
+                                loader.BeginTransaction();
                                 if (this.UseTruncateForWwvLoad)
                                 {
-                                    loader.Dy(@"truncate table rstRouteDalsalorWWVBill");
+                                    loader.ExecuteNonQuery(@"truncate table rstRouteDalsalorWWVBill");
                                 }
                                 else
                                 {
-                                    loader.Dy(@"delete from rstRouteDalsalorWWVBill");
+                                    loader.ExecuteNonQuery(@"delete from rstRouteDalsalorWWVBill");
                                 }
 
-                                loader.sa("rstRouteDalsalorWWVBill", dataTable);
-                                loader.Dz();
+                                loader.WriteToServer("rstRouteDalsalorWWVBill", dataTable);
+                                loader.Commit();
                             }
                             catch (Exception ex)
                             {
-                                loader.DA();
+                                loader.Rollback();
                                 SimpleLogging simpleLogging = new SimpleLogging();
                                 simpleLogging.Log(ex);
                             }
@@ -827,26 +827,26 @@ namespace Zd
 
                         if (dataTable.Rows.Count > 0)
                         {
-                            using Dh loader = new Dh(DataSources.WeltaZo);
+                            using BulkDataLoader loader = new BulkDataLoader(DataSources.WeltaZo);
 
                             try
                             {
-                                loader.Dx();
+                                loader.BeginTransaction();
                                 if (this.UseTruncateForWwvLoad)
                                 {
-                                    loader.Dy(@"truncate table rstRouteDalsalorWWVBillTerm");
+                                    loader.ExecuteNonQuery(@"truncate table rstRouteDalsalorWWVBillTerm");
                                 }
                                 else
                                 {
-                                    loader.Dy(@"delete from rstRouteDalsalorWWVBillTerm");
+                                    loader.ExecuteNonQuery(@"delete from rstRouteDalsalorWWVBillTerm");
                                 }
 
-                                loader.sa("rstRouteDalsalorWWVBillTerm", dataTable);
-                                loader.Dz();
+                                loader.WriteToServer("rstRouteDalsalorWWVBillTerm", dataTable);
+                                loader.Commit();
                             }
                             catch (Exception ex)
                             {
-                                loader.DA();
+                                loader.Rollback();
                                 SimpleLogging simpleLogging = new SimpleLogging();
                                 simpleLogging.Log(ex);
                             }
@@ -881,26 +881,26 @@ namespace Zd
 
                         if (dataTable.Rows.Count > 0)
                         {
-                            using Dh loader = new Dh(DataSources.WeltaZo);
+                            using BulkDataLoader loader = new BulkDataLoader(DataSources.WeltaZo);
 
                             try
                             {
-                                loader.Dx();
+                                loader.BeginTransaction();
                                 if (this.UseTruncateForWwvLoad)
                                 {
-                                    loader.Dy(@"truncate table rstRouteDalsalorWWVPkg");
+                                    loader.ExecuteNonQuery(@"truncate table rstRouteDalsalorWWVPkg");
                                 }
                                 else
                                 {
-                                    loader.Dy(@"delete from rstRouteDalsalorWWVPkg");
+                                    loader.ExecuteNonQuery(@"delete from rstRouteDalsalorWWVPkg");
                                 }
 
-                                loader.sa("", dataTable);
-                                loader.Dz();
+                                loader.WriteToServer("", dataTable);
+                                loader.Commit();
                             }
                             catch (Exception ex)
                             {
-                                loader.DA();
+                                loader.Rollback();
                                 SimpleLogging simpleLogging = new SimpleLogging();
                                 simpleLogging.Log(ex);
                             }
@@ -1048,18 +1048,18 @@ namespace Zd
 
                         if (dataTable.Rows.Count > 0)
                         {
-                            using Dh loader = new Dh(DataSources.WeltaZo);
-                            loader.Dx();
+                            using BulkDataLoader loader = new BulkDataLoader(DataSources.WeltaZo);
+                            loader.BeginTransaction();
 
                             try
                             {
-                                loader.Dy(@"delete from rstRouteDalsalorPID");
-                                loader.sa("rstRouteDalsalorPID", dataTable);
-                                loader.Dz();
+                                loader.ExecuteNonQuery(@"delete from rstRouteDalsalorPID");
+                                loader.WriteToServer("rstRouteDalsalorPID", dataTable);
+                                loader.Commit();
                             }
                             catch (Exception ex)
                             {
-                                loader.DA();
+                                loader.Rollback();
                                 SimpleLogging simpleLogging = new SimpleLogging();
                                 simpleLogging.Log(ex);
                             }
@@ -1231,18 +1231,18 @@ namespace Zd
 
                         if (dataTable.Rows.Count > 0)
                         {
-                            using Dh loader = new Dh(DataSources.WeltaZo);
-                            loader.Dx();
+                            using BulkDataLoader loader = new BulkDataLoader(DataSources.WeltaZo);
+                            loader.BeginTransaction();
 
                             try
                             {
-                                loader.Dy(@"delete from rstRouteDalsalorCIR");
-                                loader.sa("rstRouteDalsalorCIR", dataTable);
-                                loader.Dz();
+                                loader.ExecuteNonQuery(@"delete from rstRouteDalsalorCIR");
+                                loader.WriteToServer("rstRouteDalsalorCIR", dataTable);
+                                loader.Commit();
                             }
                             catch (Exception ex)
                             {
-                                loader.DA();
+                                loader.Rollback();
                                 SimpleLogging simpleLogging = new SimpleLogging();
                                 simpleLogging.Log(ex);
                             }
@@ -1423,18 +1423,18 @@ namespace Zd
                     }
                     else
                     {
-                        using Dh loader = new Dh(DataSources.WeltaZo);
-                        loader.Dx();
+                        using BulkDataLoader loader = new BulkDataLoader(DataSources.WeltaZo);
+                        loader.BeginTransaction();
 
                         try
                         {
-                            loader.Dy(@"delete from rstRouteDalsalorFMD");
-                            loader.sa("rstRouteDalsalorFMD", dataTable);
-                            loader.Dz();
+                            loader.ExecuteNonQuery(@"delete from rstRouteDalsalorFMD");
+                            loader.WriteToServer("rstRouteDalsalorFMD", dataTable);
+                            loader.Commit();
                         }
                         catch (Exception ex)
                         {
-                            loader.DA();
+                            loader.Rollback();
                             SimpleLogging simpleLogging = new SimpleLogging();
                             simpleLogging.Log(ex);
                             throw;
@@ -1533,18 +1533,18 @@ namespace Zd
 
                     if (dataTable.Rows.Count > 0)
                     {
-                        using Dh loader = new Dh(DataSources.WeltaZo);
+                        using BulkDataLoader loader = new BulkDataLoader(DataSources.WeltaZo);
 
                         try
                         {
-                            loader.Dx();
-                            loader.Dy(@"delete from rstRouteDalsalorVciType");
-                            loader.sa("rstRouteDalsalorVciType", dataTable);
-                            loader.Dz();
+                            loader.BeginTransaction();
+                            loader.ExecuteNonQuery(@"delete from rstRouteDalsalorVciType");
+                            loader.WriteToServer("rstRouteDalsalorVciType", dataTable);
+                            loader.Commit();
                         }
                         catch (Exception ex)
                         {
-                            loader.DA();
+                            loader.Rollback();
                             WeltaZoException exception = new WeltaZoException("Unable to load DALSALOR VCI Type", ex);
                             SimpleLogging simpleLogging = new SimpleLogging();
                             simpleLogging.Log(exception);
@@ -1583,18 +1583,18 @@ namespace Zd
 
                     if (dataTable2.Rows.Count > 0)
                     {
-                        using Dh loader = new Dh(DataSources.WeltaZo);
+                        using BulkDataLoader loader = new BulkDataLoader(DataSources.WeltaZo);
 
                         try
                         {
-                            loader.Dx();
-                            loader.Dy(@"delete from rstRouteDalsalorVciThreshold");
-                            loader.sa("rstRouteDalsalorVciThreshold", dataTable2);
-                            loader.Dz();
+                            loader.BeginTransaction();
+                            loader.ExecuteNonQuery(@"delete from rstRouteDalsalorVciThreshold");
+                            loader.WriteToServer("rstRouteDalsalorVciThreshold", dataTable2);
+                            loader.Commit();
                         }
                         catch (Exception ex)
                         {
-                            loader.DA();
+                            loader.Rollback();
                             WeltaZoException exception2 = new WeltaZoException("Unable to load DALSALOR VCI Threshold", ex);
                             SimpleLogging simpleLogging2 = new SimpleLogging();
                             simpleLogging2.Log(exception2);

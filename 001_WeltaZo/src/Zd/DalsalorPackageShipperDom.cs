@@ -1,3 +1,4 @@
+using WeltaZo.Data;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -236,11 +237,11 @@ namespace Zd
             // records are written.
             if (specialServices.aeG && adZ.aea(AccountProperties, "lwsTestMode"))
             {
-                CO mDalsalorSurepostLink_data = new CO();
-                mDalsalorSurepostLink_data.bi("@shipmentID", gC.InternalShipmentId);
-                using (DI database = new DI(DataSources.WeltaZo))
+                StatementParameters mDalsalorSurepostLink_data = new StatementParameters();
+                mDalsalorSurepostLink_data.Add("@shipmentID", gC.InternalShipmentId);
+                using (DatabaseClient database = new DatabaseClient(DataSources.WeltaZo))
                 {
-                    database.DK("pelreto_RecordSurepostTestModeShipment", mDalsalorSurepostLink_data);
+                    database.ExecuteNonQueryProcedure("pelreto_RecordSurepostTestModeShipment", mDalsalorSurepostLink_data);
                 }
             }
             aR accessorialList = new aR(gC.ShipmentInfo, gE);
@@ -310,18 +311,18 @@ namespace Zd
                         // addresses. A single address is not recorded.
                         if (!String.IsNullOrEmpty(subjectCode) || emailAddressCount > 1)
                         {
-                            CO mDalsalorQvpackage_data = new CO();
-                            mDalsalorQvpackage_data.bi("@packageID", gE.InternalIdentifier);
-                            mDalsalorQvpackage_data.bi("@specialServiceName", accessorial.ay);
-                            mDalsalorQvpackage_data.bi("@subjectCode", subjectCode ?? String.Empty);
-                            mDalsalorQvpackage_data.bi("@email1", emailAddressCount > 0 ? emailAddressList.ElementAt(0) : String.Empty);
-                            mDalsalorQvpackage_data.bi("@email2", emailAddressCount > 1 ? emailAddressList.ElementAt(1) : String.Empty);
-                            mDalsalorQvpackage_data.bi("@email3", emailAddressCount > 2 ? emailAddressList.ElementAt(2) : String.Empty);
-                            mDalsalorQvpackage_data.bi("@email4", emailAddressCount > 3 ? emailAddressList.ElementAt(3) : String.Empty);
-                            mDalsalorQvpackage_data.bi("@email5", emailAddressCount > 4 ? emailAddressList.ElementAt(4) : String.Empty);
-                            using (DI database = new DI(DataSources.WeltaZo))
+                            StatementParameters mDalsalorQvpackage_data = new StatementParameters();
+                            mDalsalorQvpackage_data.Add("@packageID", gE.InternalIdentifier);
+                            mDalsalorQvpackage_data.Add("@specialServiceName", accessorial.ay);
+                            mDalsalorQvpackage_data.Add("@subjectCode", subjectCode ?? String.Empty);
+                            mDalsalorQvpackage_data.Add("@email1", emailAddressCount > 0 ? emailAddressList.ElementAt(0) : String.Empty);
+                            mDalsalorQvpackage_data.Add("@email2", emailAddressCount > 1 ? emailAddressList.ElementAt(1) : String.Empty);
+                            mDalsalorQvpackage_data.Add("@email3", emailAddressCount > 2 ? emailAddressList.ElementAt(2) : String.Empty);
+                            mDalsalorQvpackage_data.Add("@email4", emailAddressCount > 3 ? emailAddressList.ElementAt(3) : String.Empty);
+                            mDalsalorQvpackage_data.Add("@email5", emailAddressCount > 4 ? emailAddressList.ElementAt(4) : String.Empty);
+                            using (DatabaseClient database = new DatabaseClient(DataSources.WeltaZo))
                             {
-                                database.DK("pelreto_RecordDalsalorQvPackage", mDalsalorQvpackage_data);
+                                database.ExecuteNonQueryProcedure("pelreto_RecordDalsalorQvPackage", mDalsalorQvpackage_data);
                             }
                         }
                         break;
@@ -353,20 +354,20 @@ namespace Zd
 
                         if (!String.IsNullOrEmpty(subjectCode) || emailAddressCount > 1)
                         {
-                            CO mDalsalorQVshipment_data = new CO();
+                            StatementParameters mDalsalorQVshipment_data = new StatementParameters();
                             // The value given as "@shipmentID" is the package's internal
                             // identifier.
-                            mDalsalorQVshipment_data.bi("@shipmentID", gE.InternalIdentifier);
-                            mDalsalorQVshipment_data.bi("@specialServiceName", accessorial.ay);
-                            mDalsalorQVshipment_data.bi("@subjectCode", subjectCode ?? String.Empty);
-                            mDalsalorQVshipment_data.bi("@email1", emailAddressCount > 0 ? emailAddressList.ElementAt(0) : String.Empty);
-                            mDalsalorQVshipment_data.bi("@email2", emailAddressCount > 1 ? emailAddressList.ElementAt(1) : String.Empty);
-                            mDalsalorQVshipment_data.bi("@email3", emailAddressCount > 2 ? emailAddressList.ElementAt(2) : String.Empty);
-                            mDalsalorQVshipment_data.bi("@email4", emailAddressCount > 3 ? emailAddressList.ElementAt(3) : String.Empty);
-                            mDalsalorQVshipment_data.bi("@email5", emailAddressCount > 4 ? emailAddressList.ElementAt(4) : String.Empty);
-                            using (DI database = new DI(DataSources.WeltaZo))
+                            mDalsalorQVshipment_data.Add("@shipmentID", gE.InternalIdentifier);
+                            mDalsalorQVshipment_data.Add("@specialServiceName", accessorial.ay);
+                            mDalsalorQVshipment_data.Add("@subjectCode", subjectCode ?? String.Empty);
+                            mDalsalorQVshipment_data.Add("@email1", emailAddressCount > 0 ? emailAddressList.ElementAt(0) : String.Empty);
+                            mDalsalorQVshipment_data.Add("@email2", emailAddressCount > 1 ? emailAddressList.ElementAt(1) : String.Empty);
+                            mDalsalorQVshipment_data.Add("@email3", emailAddressCount > 2 ? emailAddressList.ElementAt(2) : String.Empty);
+                            mDalsalorQVshipment_data.Add("@email4", emailAddressCount > 3 ? emailAddressList.ElementAt(3) : String.Empty);
+                            mDalsalorQVshipment_data.Add("@email5", emailAddressCount > 4 ? emailAddressList.ElementAt(4) : String.Empty);
+                            using (DatabaseClient database = new DatabaseClient(DataSources.WeltaZo))
                             {
-                                database.DK("pelreto_RecordDalsalorQvShipment", mDalsalorQVshipment_data);
+                                database.ExecuteNonQueryProcedure("pelreto_RecordDalsalorQvShipment", mDalsalorQVshipment_data);
                             }
                         }
                         break;

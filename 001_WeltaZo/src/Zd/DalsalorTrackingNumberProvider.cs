@@ -1,3 +1,5 @@
+using Bx;
+using WeltaZo.Data;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -89,18 +91,18 @@ namespace Zd
         {
             // The allocation is scoped to the ship date, so a number is unique only among
             // candidates for the same date.
-            using (var dbmgr = new Bx.DI(DataSources.WeltaZo))
+            using (var dbmgr = new DatabaseClient(DataSources.WeltaZo))
             {
-                var sp = new Bx.CO();
+                var sp = new StatementParameters();
 
-                sp.bi("shipDate", gE.ShipDateTime.Date);
-                sp.bi("candidate1", candidate1);
-                sp.bi("candidate2", candidate2);
-                sp.bi("candidate3", candidate3);
+                sp.Add("shipDate", gE.ShipDateTime.Date);
+                sp.Add("candidate1", candidate1);
+                sp.Add("candidate2", candidate2);
+                sp.Add("candidate3", candidate3);
 
                 // The stored procedure picks one of the candidates. ToString() on its scalar turns
                 // a DBNull into an empty string, which the caller reads as "none allocated".
-                return dbmgr.DJ("pelreto_Allocate_Dalsalor_Next", sp).ToString();
+                return dbmgr.ExecuteScalarProcedure("pelreto_Allocate_Dalsalor_Next", sp).ToString();
             }
         }
 
@@ -128,16 +130,16 @@ namespace Zd
         /// <returns>SurePost tracking number</returns>
         public string GetSurePostTrackingNumber(string accountNumber, DalsalorAccountProperties accountProperties)
         {
-            var parameters = new Bx.CO();
-            parameters.bi("@shipperNumber", accountProperties.ShipperNumber);
-            parameters.bi("@sequenceCode", "sp");
+            var parameters = new StatementParameters();
+            parameters.Add("@shipperNumber", accountProperties.ShipperNumber);
+            parameters.Add("@sequenceCode", "sp");
 
             // The sequence number must be eight digits; it is left-padded with zeros below, so 123
             // becomes "00000123".
             var sequenceNumber = "00000000";
-            using (var dbmgr = new Bx.DI(DataSources.WeltaZo))
+            using (var dbmgr = new DatabaseClient(DataSources.WeltaZo))
             {
-                var nextTrackNum = dbmgr.DJ("pelreto_Increment_Dalsalor_Sequence_Shipper", parameters);
+                var nextTrackNum = dbmgr.ExecuteScalarProcedure("pelreto_Increment_Dalsalor_Sequence_Shipper", parameters);
                 // A null, DBNull or empty value means the shipper's SurePost sequence has run out.
                 if (nextTrackNum == null || nextTrackNum == DBNull.Value || nextTrackNum.ToString().Length == 0)
                 {

@@ -1,5 +1,6 @@
 namespace Zd
 {
+    using WeltaZo.Data;
     using WeltaZo.Integration.DataObjects.Rating;
     using LN;
     using Bx;
@@ -143,24 +144,24 @@ namespace Zd
 
                     ";
 
-            CO parameters = new CO();
-            parameters.bi("@ServiceCode", (object)this.ServiceCode);
-            parameters.bi("@ShipToCountry", this.gC.ShipToAddress.CountryName);
-            parameters.bi("@Date", (object)DateTime.Today);
-            parameters.bi("@Date2", (object)DateTime.Today);
-            parameters.bi("@Date3", (object)DateTime.Today);
-            parameters.bi("@EndZipCode", (object)TruncateZip(this.gC.ShipToAddress.PostalCode, 5));
-            parameters.bi("@BeginZipCode", (object)TruncateZip(this.gC.ShipToAddress.PostalCode, 5));
-            parameters.bi("@CityA", (object)this.gC.ShipToAddress.City);
-            parameters.bi("@CityB", (object)this.gC.ShipToAddress.City);
-            parameters.bi("@ServiceCodeB", (object)this.ServiceCode);
-            parameters.bi("@ShipToCountryB", this.gC.ShipToAddress.CountryName);
-            parameters.bi("@DateB", (object)DateTime.Today);
-            parameters.bi("@Date2B", (object)DateTime.Today);
-            parameters.bi("@Date3B", (object)DateTime.Today);
-            parameters.bi("@EndZipCodeB", (object)TruncateZip(this.gC.ShipToAddress.PostalCode, 5));
-            parameters.bi("@BeginZipCodeB", (object)TruncateZip(this.gC.ShipToAddress.PostalCode, 5));
-            using (IDataReader reader = BY.Cn(DataSources.WeltaZo, sqlSatCommitTime, parameters))
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@ServiceCode", (object)this.ServiceCode);
+            parameters.Add("@ShipToCountry", this.gC.ShipToAddress.CountryName);
+            parameters.Add("@Date", (object)DateTime.Today);
+            parameters.Add("@Date2", (object)DateTime.Today);
+            parameters.Add("@Date3", (object)DateTime.Today);
+            parameters.Add("@EndZipCode", (object)TruncateZip(this.gC.ShipToAddress.PostalCode, 5));
+            parameters.Add("@BeginZipCode", (object)TruncateZip(this.gC.ShipToAddress.PostalCode, 5));
+            parameters.Add("@CityA", (object)this.gC.ShipToAddress.City);
+            parameters.Add("@CityB", (object)this.gC.ShipToAddress.City);
+            parameters.Add("@ServiceCodeB", (object)this.ServiceCode);
+            parameters.Add("@ShipToCountryB", this.gC.ShipToAddress.CountryName);
+            parameters.Add("@DateB", (object)DateTime.Today);
+            parameters.Add("@Date2B", (object)DateTime.Today);
+            parameters.Add("@Date3B", (object)DateTime.Today);
+            parameters.Add("@EndZipCodeB", (object)TruncateZip(this.gC.ShipToAddress.PostalCode, 5));
+            parameters.Add("@BeginZipCodeB", (object)TruncateZip(this.gC.ShipToAddress.PostalCode, 5));
+            using (IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, sqlSatCommitTime, parameters))
             {
                 // No matching route counts as Saturday delivery being available. A blank
                 // SatCommitTime on the first row counts as unavailable.

@@ -1,3 +1,4 @@
+using Bx;
 using System;
 using System.Configuration;
 using System.Data;
@@ -188,7 +189,7 @@ namespace Zd
                 if (ratesFile == null)
                     throw new FileNotFoundException("DALSALOR PSS PeakSeasonSurchargeRate.txt");
 
-                var loader = new Bx.Dh(
+                var loader = new BulkDataLoader(
                     DataSources.WeltaZo,
                     this.CommandTimeout,
                     this.BulkCopyTimeout,
@@ -196,7 +197,7 @@ namespace Zd
 
                 // Both tables are emptied and reloaded inside one loader transaction, so a failure
                 // part way rolls back to the previous data instead of leaving one table empty.
-                loader.Dx(IsolationLevel.ReadUncommitted);
+                loader.BeginTransaction(IsolationLevel.ReadUncommitted);
                 this.StartTiming();
 
                 try
@@ -205,11 +206,11 @@ namespace Zd
                     {
                         // With UseTruncate, the table is cleared by truncate rather than delete.
                         // Whether that can be rolled back depends on the database.
-                        loader.Dy("truncate table rstRouteDalsalorPSSDate;");
+                        loader.ExecuteNonQuery("truncate table rstRouteDalsalorPSSDate;");
                     }
                     else
                     {
-                        loader.Dy("delete rstRouteDalsalorPSSDate;");
+                        loader.ExecuteNonQuery("delete rstRouteDalsalorPSSDate;");
                     }
 
                     using (DalsalorPssFileReader reader = new DalsalorPssFileReader(datesFile))
@@ -217,31 +218,31 @@ namespace Zd
                         pssDatesVersion = reader.Version;
                         // The reader has already used the header row as the version, so only data
                         // rows reach the table.
-                        loader.sa("rstRouteDalsalorPSSDate", reader);
+                        loader.WriteToServer("rstRouteDalsalorPSSDate", reader);
                         reader.Close();
                     }
 
                     if (this.UseTruncate)
                     {
-                        loader.Dy("truncate table rstRouteDalsalorPSSRate;");
+                        loader.ExecuteNonQuery("truncate table rstRouteDalsalorPSSRate;");
                     }
                     else
                     {
-                        loader.Dy("delete rstRouteDalsalorPSSRate;");
+                        loader.ExecuteNonQuery("delete rstRouteDalsalorPSSRate;");
                     }
 
                     using (DalsalorPssFileReader reader = new DalsalorPssFileReader(ratesFile))
                     {
                         pssRatesVersion = reader.Version;
-                        loader.sa("rstRouteDalsalorPSSRate", reader);
+                        loader.WriteToServer("rstRouteDalsalorPSSRate", reader);
                         reader.Close();
                     }
 
-                    loader.Dz();
+                    loader.Commit();
                 }
                 catch (Exception ex)
                 {
-                    loader.DA();
+                    loader.Rollback();
                     SimpleLogging logger = new SimpleLogging();
                     logger.Log(ex);
                 }

@@ -1,3 +1,4 @@
+using WeltaZo.Data;
 using System;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Resources;
@@ -259,27 +260,27 @@ order by ShipToGroupKey,ConsolidationRate
             #endregion
 
             // Create a parameter collection to pass to the query.
-            var parameters = new Bx.CO();
+            var parameters = new StatementParameters();
             // The query uses positional '?' markers, so these calls must stay in marker order. The
             // order is deficit view (site, account), deficit (site, close, account), shipment view
             // (site, account), shipment (site, close, account), metro (close, account), then
             // package (close, account). The names do not select the marker.
-            parameters.bi("@DeficitRateViewSiteName", anAccount.SiteName);
-            parameters.bi("@DeficitRateViewAccountNumber", anAccount.AccountNumber);
-            parameters.bi("@DeficitSiteName", anAccount.SiteName);
-            parameters.bi("@DeficitCloseNumber", closeNumber);
-            parameters.bi("@DeficitAccountNumber", anAccount.AccountNumber);
-            parameters.bi("@ShipmentRateViewSiteName", anAccount.SiteName);
-            parameters.bi("@ShipmentRateViewAccountNumber", anAccount.AccountNumber);
-            parameters.bi("@ShipmentSiteName", anAccount.SiteName);
-            parameters.bi("@ShipmentCloseNumber",closeNumber);
-            parameters.bi("@ShipmentAccountNumber", anAccount.AccountNumber);
-            parameters.bi("@MetroCloseNumber", closeNumber);
-            parameters.bi("@MetroAccountNumber",anAccount.AccountNumber);
-            parameters.bi("@PackageCloseNumber",  closeNumber);
-            parameters.bi("@PackageAccountNumber", anAccount.AccountNumber);
+            parameters.Add("@DeficitRateViewSiteName", anAccount.SiteName);
+            parameters.Add("@DeficitRateViewAccountNumber", anAccount.AccountNumber);
+            parameters.Add("@DeficitSiteName", anAccount.SiteName);
+            parameters.Add("@DeficitCloseNumber", closeNumber);
+            parameters.Add("@DeficitAccountNumber", anAccount.AccountNumber);
+            parameters.Add("@ShipmentRateViewSiteName", anAccount.SiteName);
+            parameters.Add("@ShipmentRateViewAccountNumber", anAccount.AccountNumber);
+            parameters.Add("@ShipmentSiteName", anAccount.SiteName);
+            parameters.Add("@ShipmentCloseNumber",closeNumber);
+            parameters.Add("@ShipmentAccountNumber", anAccount.AccountNumber);
+            parameters.Add("@MetroCloseNumber", closeNumber);
+            parameters.Add("@MetroAccountNumber",anAccount.AccountNumber);
+            parameters.Add("@PackageCloseNumber",  closeNumber);
+            parameters.Add("@PackageAccountNumber", anAccount.AccountNumber);
 
-            using(var iDataReader = Bx.BY.Cn(DataSources.WeltaZo, dlDeficitShipmentQuery,parameters))
+            using(var iDataReader = Database.ExecuteReader(DataSources.WeltaZo, dlDeficitShipmentQuery,parameters))
             {
                 var currentShipToGroupKey = string.Empty;
                 while (iDataReader.Read())
@@ -368,22 +369,22 @@ order by ShipToGroupKey,ConsolidationRate
             #endregion
 
             // Create a parameter collection to pass to the query.
-            var updateRateForPackageQueryParameters = new Bx.CO();
+            var updateRateForPackageQueryParameters = new StatementParameters();
             // These bind by position, in this order: code, rate, weight, rate, weight for the
             // package update, then site, close, key twice.
-            updateRateForPackageQueryParameters.bi("@consolidationCode", consolidationCode);
-            updateRateForPackageQueryParameters.bi("@consolidationRatePub", consolidationRate);
-            updateRateForPackageQueryParameters.bi("@consolidationWeightPub", consolidationWeight);
-            updateRateForPackageQueryParameters.bi("@consolidationRateNeg", consolidationRate);
-            updateRateForPackageQueryParameters.bi("@consolidationWeightNeg", consolidationWeight);
-            updateRateForPackageQueryParameters.bi("@SiteNamePkg", siteName);
-            updateRateForPackageQueryParameters.bi("@CloseNumberPkg", closeNumber);
-            updateRateForPackageQueryParameters.bi("@shipToGroupKeyPkg", shipToGroupKey);
-            updateRateForPackageQueryParameters.bi("@SiteName", siteName);
-            updateRateForPackageQueryParameters.bi("@CloseNumber", closeNumber);
-            updateRateForPackageQueryParameters.bi("@shipToGroupKey", shipToGroupKey);
+            updateRateForPackageQueryParameters.Add("@consolidationCode", consolidationCode);
+            updateRateForPackageQueryParameters.Add("@consolidationRatePub", consolidationRate);
+            updateRateForPackageQueryParameters.Add("@consolidationWeightPub", consolidationWeight);
+            updateRateForPackageQueryParameters.Add("@consolidationRateNeg", consolidationRate);
+            updateRateForPackageQueryParameters.Add("@consolidationWeightNeg", consolidationWeight);
+            updateRateForPackageQueryParameters.Add("@SiteNamePkg", siteName);
+            updateRateForPackageQueryParameters.Add("@CloseNumberPkg", closeNumber);
+            updateRateForPackageQueryParameters.Add("@shipToGroupKeyPkg", shipToGroupKey);
+            updateRateForPackageQueryParameters.Add("@SiteName", siteName);
+            updateRateForPackageQueryParameters.Add("@CloseNumber", closeNumber);
+            updateRateForPackageQueryParameters.Add("@shipToGroupKey", shipToGroupKey);
 
-            Bx.BY.Ck(DataSources.WeltaZo, updateRateForPackageQuery, updateRateForPackageQueryParameters);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, updateRateForPackageQuery, updateRateForPackageQueryParameters);
         }
 
         /// <summary>
@@ -408,11 +409,11 @@ order by ShipToGroupKey,ConsolidationRate
             #endregion
 
             // Create a parameter collection to pass to the query.
-            var parameters = new Bx.CO();
-            parameters.bi("@siteName", anAccount.SiteName);
-            parameters.bi("@closeNumber", closeNumber);
-            parameters.bi("@accountNumber", anAccount.AccountNumber);
-            var queryResult = Bx.BY.Cm(DataSources.WeltaZo, muQuery, parameters);
+            var parameters = new StatementParameters();
+            parameters.Add("@siteName", anAccount.SiteName);
+            parameters.Add("@closeNumber", closeNumber);
+            parameters.Add("@accountNumber", anAccount.AccountNumber);
+            var queryResult = Database.ExecuteScalar(DataSources.WeltaZo, muQuery, parameters);
 
             // Max over no rows comes back as a database null rather than a missing row.
             if (queryResult == null || queryResult == DBNull.Value)

@@ -1,3 +1,4 @@
+using WeltaZo.Data;
 using System;
 using WeltaZo.Integration.Resources;
 using NE;
@@ -26,16 +27,16 @@ namespace aWt
                     ";
             {
 
-                var parameters = new Bx.CO();
+                var parameters = new StatementParameters();
                 // Positional markers, in this order: zip, then the ship date twice. The date is
                 // bound twice to test both the effective date and the expiration date, and a null
                 // expiration date means the row stays open.
-                parameters.bi("@ZipCode", strZip);
-                parameters.bi("@Date", shipDate);
-                parameters.bi("@Date2", shipDate);
-                var strReturn = Bx.BY.Cm(DataSources.WeltaZo, strQuery,parameters);
+                parameters.Add("@ZipCode", strZip);
+                parameters.Add("@Date", shipDate);
+                parameters.Add("@Date2", shipDate);
+                var strReturn = Database.ExecuteScalar(DataSources.WeltaZo, strQuery,parameters);
 
-                return !Bx.BY.Co(strReturn) ? strReturn.ToString() : string.Empty;
+                return !Database.IsNull(strReturn) ? strReturn.ToString() : string.Empty;
             }
         }
 
@@ -47,12 +48,12 @@ namespace aWt
         {
             const string oversizeRateQuery = "select PubRate,IsNull(CorpRate,PubRate) CorpRate from rstRouteSddOversize where ServiceCode = 'SDD1' and Zone = ? and ? between EffectiveDate and IsNull(ExpirationDate,?);";
 
-            var parms = new Bx.CO();
+            var parms = new StatementParameters();
             // The zone is held to the range 2 through 6, so 1 looks up 2 and 8 looks up 6.
-            parms.bi("@zone", zone < 2 ? 2 : zone > 6 ? 6 : zone);
-            parms.bi("@d1",shipDate);
-            parms.bi("@d2",shipDate);
-            using (var dr = Bx.BY.Cn(DataSources.WeltaZo,oversizeRateQuery, parms))
+            parms.Add("@zone", zone < 2 ? 2 : zone > 6 ? 6 : zone);
+            parms.Add("@d1",shipDate);
+            parms.Add("@d2",shipDate);
+            using (var dr = Database.ExecuteReader(DataSources.WeltaZo,oversizeRateQuery, parms))
             {
                 if (dr.Read()) return new RV(aWh.aWi,dr.GetDecimal(0),dr.GetDecimal(1));
             }

@@ -268,7 +268,7 @@ namespace ajy
 					}
 					// The finalizer path releases nothing, since touching COM wrappers from the
 					// finalizer thread is not reliable.
-					if (this.dalsalorLink != null)
+					if (this.dalsalorLink != null && System.Runtime.InteropServices.Marshal.IsComObject(this.dalsalorLink))
 						System.Runtime.InteropServices.Marshal.ReleaseComObject(this.dalsalorLink);
 				}
 			}

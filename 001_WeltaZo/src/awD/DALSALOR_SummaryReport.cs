@@ -1,3 +1,4 @@
+using WeltaZo.Data;
 using System;
 using System.Data;
 using awD;
@@ -116,16 +117,16 @@ namespace awD
         {
             // Loads one close summary; throws when the stored query returns no row. Only the first
             // row is read.
-            using (var db = new DI(DataSources.WeltaZo))
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
                 // Query database for Pickup summary report
-                var parameters = new CO();
-                parameters.bi("@siteName", siteName);
+                var parameters = new StatementParameters();
+                parameters.Add("@siteName", siteName);
                 // The close number is converted before binding, so it is sent as a number, not as
                 // text.
-                parameters.bi("@closeNumber", at.eW.fr(closeNumber));
-                parameters.bi("@accountNumber", accountNumber);
-                using (IDataReader r = db.DL("pelreto_ExtractDalsalorPickupSummary", parameters))
+                parameters.Add("@closeNumber", at.eW.fr(closeNumber));
+                parameters.Add("@accountNumber", accountNumber);
+                using (IDataReader r = db.ExecuteReaderProcedure("pelreto_ExtractDalsalorPickupSummary", parameters))
                 {
                     PickupSummaryReport report = new PickupSummaryReport();
                     if (!r.Read())

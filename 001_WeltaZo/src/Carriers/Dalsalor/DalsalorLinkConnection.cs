@@ -221,7 +221,7 @@ namespace Carriers.Dalsalor
                         catch { }
                     }
 
-                    if (link != null)
+                    if (link != null && Marshal.IsComObject(link))
                     {
                         // The link is released even if releasing the connection failed; that
                         // earlier failure is swallowed so cleanup continues.

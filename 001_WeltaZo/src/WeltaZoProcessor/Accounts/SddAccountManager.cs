@@ -1,5 +1,6 @@
 namespace WeltaZoProcessor.Accounts
 {
+    using WeltaZo.Data;
     using Bx;
     using WeltaZo.Integration.DataObjects.Management;
     using System;
@@ -65,12 +66,12 @@ namespace WeltaZoProcessor.Accounts
 
             // The order must stay account number, site name, carrier, the same order as the
             // markers in the joins above.
-            var parameters = new CO();
-            parameters.bi("@AccountNumber", anAccount.AccountNumber);
-            parameters.bi("@SiteName", anAccount.SiteName);
-            parameters.bi("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
+            var parameters = new StatementParameters();
+            parameters.Add("@AccountNumber", anAccount.AccountNumber);
+            parameters.Add("@SiteName", anAccount.SiteName);
+            parameters.Add("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
 
-            using (var dataReader = BY.Cn(WeltaZo.Integration.Resources.DataSources.WeltaZo, getSqlCommand, parameters))
+            using (var dataReader = Database.ExecuteReader(WeltaZo.Integration.Resources.DataSources.WeltaZo, getSqlCommand, parameters))
             {
                 // When no row matches, a new, empty properties object is returned, never null.
                 // Callers cannot tell "no settings" from "default settings" by a null check.
@@ -213,63 +214,63 @@ namespace WeltaZoProcessor.Accounts
                                 ?
                             ";
 
-            var parameters = new CO();
-            parameters.bi("@SiteName", anAccount.SiteName);
-            parameters.bi("@AccountNumber", anAccount.AccountNumber);
+            var parameters = new StatementParameters();
+            parameters.Add("@SiteName", anAccount.SiteName);
+            parameters.Add("@AccountNumber", anAccount.AccountNumber);
             // Tracking numbers always start at seven zero digits: {0:D7} of 0 gives "0000000". The
             // caller's tracking values are not used on insert.
-            parameters.bi("@TrackingNumberBegin", string.Format("{0:D7}", 0));
-            parameters.bi("@TrackingNumberCurrent", string.Format("{0:D7}", 0));
-            parameters.bi("@TrackingNumberEnd", string.Format("{0:D7}", 0));
-            parameters.bi("@LabelRef1TextTest", accountProperties.LabelRef1Text);
-            parameters.bi("@LabelRef1Text", accountProperties.LabelRef1Text);
-            parameters.bi("@LabelRef1FieldTest", accountProperties.LabelRef1Field);
-            parameters.bi("@LabelRef1Field", accountProperties.LabelRef1Field);
-            parameters.bi("@LabelRef2TextTest", accountProperties.LabelRef2Text);
-            parameters.bi("@LabelRef2Text", accountProperties.LabelRef2Text);
-            parameters.bi("@LabelRef2FieldTest", accountProperties.LabelRef2Field);
-            parameters.bi("@LabelRef2Field", accountProperties.LabelRef2Field);
-            parameters.bi("@TransmitionTypeTest", accountProperties.TransmissionType);
-            parameters.bi("@TransmitionType", accountProperties.TransmissionType);
-            parameters.bi("@FtpServerTest", accountProperties.FtpServer);
-            parameters.bi("@FtpServer", accountProperties.FtpServer);
-            parameters.bi("@FtpUserNameTest", accountProperties.FtpUserName);
-            parameters.bi("@FtpUserName", accountProperties.FtpUserName);
-            parameters.bi("@FtpPasswordTest", accountProperties.FtpPassword);
-            parameters.bi("@FtpPassword", accountProperties.FtpPassword);
-            parameters.bi("@EdiReferenceField1Test", accountProperties.EdiRef1Field);
-            parameters.bi("@EdiReferenceField1", accountProperties.EdiRef1Field);
-            parameters.bi("@EdiReferenceField2Test", accountProperties.EdiRef2Field);
-            parameters.bi("@EdiReferenceField2", accountProperties.EdiRef2Field);
-            parameters.bi("@EdiReferenceField3Test", accountProperties.EdiRef3Field);
-            parameters.bi("@EdiReferenceField3", accountProperties.EdiRef3Field);
-            parameters.bi("@EdiReferenceField4Test", accountProperties.EdiRef4Field);
-            parameters.bi("@EdiReferenceField4", accountProperties.EdiRef4Field);
-            parameters.bi("@IsInductionAddressTest", accountProperties.IsInductionAddress);
-            parameters.bi("@IsInductionAddress", accountProperties.IsInductionAddress);
-            parameters.bi("@NameTest", accountProperties.InductionCompanyName);
-            parameters.bi("@Name", accountProperties.InductionCompanyName);
-            parameters.bi("@ContactNameTest", accountProperties.InductionContactName);
-            parameters.bi("@ContactName", accountProperties.InductionContactName);
-            parameters.bi("@AddressLine1Test", accountProperties.InductionAddress1);
-            parameters.bi("@AddressLine1", accountProperties.InductionAddress1);
-            parameters.bi("@AddressLine2Test", accountProperties.InductionAddress2);
-            parameters.bi("@AddressLine2", accountProperties.InductionAddress2);
-            parameters.bi("@AddressLine3Test", accountProperties.InductionAddress3);
-            parameters.bi("@AddressLine3", accountProperties.InductionAddress3);
-            parameters.bi("@CityTest", accountProperties.InductionCity);
-            parameters.bi("@City", accountProperties.InductionCity);
-            parameters.bi("@StateTest", accountProperties.InductionState);
-            parameters.bi("@State", accountProperties.InductionState);
-            parameters.bi("@PostalCodeTest", accountProperties.InductionZip);
-            parameters.bi("@PostalCode", accountProperties.InductionZip);
-            parameters.bi("@PhoneNumberTest", accountProperties.InductionPhone);
-            parameters.bi("@PhoneNumber", accountProperties.InductionPhone);
-            parameters.bi("@AllowEZR", accountProperties.AllowEZR);
+            parameters.Add("@TrackingNumberBegin", string.Format("{0:D7}", 0));
+            parameters.Add("@TrackingNumberCurrent", string.Format("{0:D7}", 0));
+            parameters.Add("@TrackingNumberEnd", string.Format("{0:D7}", 0));
+            parameters.Add("@LabelRef1TextTest", accountProperties.LabelRef1Text);
+            parameters.Add("@LabelRef1Text", accountProperties.LabelRef1Text);
+            parameters.Add("@LabelRef1FieldTest", accountProperties.LabelRef1Field);
+            parameters.Add("@LabelRef1Field", accountProperties.LabelRef1Field);
+            parameters.Add("@LabelRef2TextTest", accountProperties.LabelRef2Text);
+            parameters.Add("@LabelRef2Text", accountProperties.LabelRef2Text);
+            parameters.Add("@LabelRef2FieldTest", accountProperties.LabelRef2Field);
+            parameters.Add("@LabelRef2Field", accountProperties.LabelRef2Field);
+            parameters.Add("@TransmitionTypeTest", accountProperties.TransmissionType);
+            parameters.Add("@TransmitionType", accountProperties.TransmissionType);
+            parameters.Add("@FtpServerTest", accountProperties.FtpServer);
+            parameters.Add("@FtpServer", accountProperties.FtpServer);
+            parameters.Add("@FtpUserNameTest", accountProperties.FtpUserName);
+            parameters.Add("@FtpUserName", accountProperties.FtpUserName);
+            parameters.Add("@FtpPasswordTest", accountProperties.FtpPassword);
+            parameters.Add("@FtpPassword", accountProperties.FtpPassword);
+            parameters.Add("@EdiReferenceField1Test", accountProperties.EdiRef1Field);
+            parameters.Add("@EdiReferenceField1", accountProperties.EdiRef1Field);
+            parameters.Add("@EdiReferenceField2Test", accountProperties.EdiRef2Field);
+            parameters.Add("@EdiReferenceField2", accountProperties.EdiRef2Field);
+            parameters.Add("@EdiReferenceField3Test", accountProperties.EdiRef3Field);
+            parameters.Add("@EdiReferenceField3", accountProperties.EdiRef3Field);
+            parameters.Add("@EdiReferenceField4Test", accountProperties.EdiRef4Field);
+            parameters.Add("@EdiReferenceField4", accountProperties.EdiRef4Field);
+            parameters.Add("@IsInductionAddressTest", accountProperties.IsInductionAddress);
+            parameters.Add("@IsInductionAddress", accountProperties.IsInductionAddress);
+            parameters.Add("@NameTest", accountProperties.InductionCompanyName);
+            parameters.Add("@Name", accountProperties.InductionCompanyName);
+            parameters.Add("@ContactNameTest", accountProperties.InductionContactName);
+            parameters.Add("@ContactName", accountProperties.InductionContactName);
+            parameters.Add("@AddressLine1Test", accountProperties.InductionAddress1);
+            parameters.Add("@AddressLine1", accountProperties.InductionAddress1);
+            parameters.Add("@AddressLine2Test", accountProperties.InductionAddress2);
+            parameters.Add("@AddressLine2", accountProperties.InductionAddress2);
+            parameters.Add("@AddressLine3Test", accountProperties.InductionAddress3);
+            parameters.Add("@AddressLine3", accountProperties.InductionAddress3);
+            parameters.Add("@CityTest", accountProperties.InductionCity);
+            parameters.Add("@City", accountProperties.InductionCity);
+            parameters.Add("@StateTest", accountProperties.InductionState);
+            parameters.Add("@State", accountProperties.InductionState);
+            parameters.Add("@PostalCodeTest", accountProperties.InductionZip);
+            parameters.Add("@PostalCode", accountProperties.InductionZip);
+            parameters.Add("@PhoneNumberTest", accountProperties.InductionPhone);
+            parameters.Add("@PhoneNumber", accountProperties.InductionPhone);
+            parameters.Add("@AllowEZR", accountProperties.AllowEZR);
 
 
             // The insert runs under Serializable isolation.
-            BY.Ck(WeltaZo.Integration.Resources.DataSources.WeltaZo, insertSqlCommand, parameters, true, System.Data.IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(WeltaZo.Integration.Resources.DataSources.WeltaZo, insertSqlCommand, parameters, true, System.Data.IsolationLevel.Serializable);
 
         }
 
@@ -312,58 +313,58 @@ namespace WeltaZoProcessor.Accounts
                             Where
 	                            SiteAccount_ID = ?";
 
-            var parameters = new CO();
-            parameters.bi("@LabelRef1TextTest", accountProperties.LabelRef1Text);
-            parameters.bi("@LabelRef1Text", accountProperties.LabelRef1Text);
-            parameters.bi("@LabelRef1FieldTest", accountProperties.LabelRef1Field);
-            parameters.bi("@LabelRef1Field", accountProperties.LabelRef1Field);
-            parameters.bi("@LabelRef2TextTest", accountProperties.LabelRef2Text);
-            parameters.bi("@LabelRef2Text", accountProperties.LabelRef2Text);
-            parameters.bi("@LabelRef2FieldTest", accountProperties.LabelRef2Field);
-            parameters.bi("@LabelRef2Field", accountProperties.LabelRef2Field);
-            parameters.bi("@TransmitionTypeTest", accountProperties.TransmissionType);
-            parameters.bi("@TransmitionType", accountProperties.TransmissionType);
-            parameters.bi("@FtpServerTest", accountProperties.FtpServer);
-            parameters.bi("@FtpServer", accountProperties.FtpServer);
-            parameters.bi("@FtpUserNameTest", accountProperties.FtpUserName);
-            parameters.bi("@FtpUserName", accountProperties.FtpUserName);
-            parameters.bi("@FtpPasswordTest", accountProperties.FtpPassword);
-            parameters.bi("@FtpPassword", accountProperties.FtpPassword);
-            parameters.bi("@EdiReferenceField1Test", accountProperties.EdiRef1Field);
-            parameters.bi("@EdiReferenceField1", accountProperties.EdiRef1Field);
-            parameters.bi("@EdiReferenceField2Test", accountProperties.EdiRef2Field);
-            parameters.bi("@EdiReferenceField2", accountProperties.EdiRef2Field);
-            parameters.bi("@EdiReferenceField3Test", accountProperties.EdiRef3Field);
-            parameters.bi("@EdiReferenceField3", accountProperties.EdiRef3Field);
-            parameters.bi("@EdiReferenceField4Test", accountProperties.EdiRef4Field);
-            parameters.bi("@EdiReferenceField4", accountProperties.EdiRef4Field);
-            parameters.bi("@IsInductionAddressTest", accountProperties.IsInductionAddress);
-            parameters.bi("@IsInductionAddress", accountProperties.IsInductionAddress);
-            parameters.bi("@NameTest", accountProperties.InductionCompanyName);
-            parameters.bi("@Name", accountProperties.InductionCompanyName);
-            parameters.bi("@ContactNameTest", accountProperties.InductionContactName);
-            parameters.bi("@ContactName", accountProperties.InductionContactName);
-            parameters.bi("@AddressLine1Test", accountProperties.InductionAddress1);
-            parameters.bi("@AddressLine1", accountProperties.InductionAddress1);
-            parameters.bi("@AddressLine2Test", accountProperties.InductionAddress2);
-            parameters.bi("@AddressLine2", accountProperties.InductionAddress2);
-            parameters.bi("@AddressLine3Test", accountProperties.InductionAddress3);
-            parameters.bi("@AddressLine3", accountProperties.InductionAddress3);
-            parameters.bi("@CityTest", accountProperties.InductionCity);
-            parameters.bi("@City", accountProperties.InductionCity);
-            parameters.bi("@StateTest", accountProperties.InductionState);
-            parameters.bi("@State", accountProperties.InductionState);
-            parameters.bi("@PostalCodeTest", accountProperties.InductionZip);
-            parameters.bi("@PostalCode", accountProperties.InductionZip);
-            parameters.bi("@PhoneNumberTest", accountProperties.InductionPhone);
-            parameters.bi("@PhoneNumber", accountProperties.InductionPhone);
-            parameters.bi("@AllowEZR", accountProperties.AllowEZR);
+            var parameters = new StatementParameters();
+            parameters.Add("@LabelRef1TextTest", accountProperties.LabelRef1Text);
+            parameters.Add("@LabelRef1Text", accountProperties.LabelRef1Text);
+            parameters.Add("@LabelRef1FieldTest", accountProperties.LabelRef1Field);
+            parameters.Add("@LabelRef1Field", accountProperties.LabelRef1Field);
+            parameters.Add("@LabelRef2TextTest", accountProperties.LabelRef2Text);
+            parameters.Add("@LabelRef2Text", accountProperties.LabelRef2Text);
+            parameters.Add("@LabelRef2FieldTest", accountProperties.LabelRef2Field);
+            parameters.Add("@LabelRef2Field", accountProperties.LabelRef2Field);
+            parameters.Add("@TransmitionTypeTest", accountProperties.TransmissionType);
+            parameters.Add("@TransmitionType", accountProperties.TransmissionType);
+            parameters.Add("@FtpServerTest", accountProperties.FtpServer);
+            parameters.Add("@FtpServer", accountProperties.FtpServer);
+            parameters.Add("@FtpUserNameTest", accountProperties.FtpUserName);
+            parameters.Add("@FtpUserName", accountProperties.FtpUserName);
+            parameters.Add("@FtpPasswordTest", accountProperties.FtpPassword);
+            parameters.Add("@FtpPassword", accountProperties.FtpPassword);
+            parameters.Add("@EdiReferenceField1Test", accountProperties.EdiRef1Field);
+            parameters.Add("@EdiReferenceField1", accountProperties.EdiRef1Field);
+            parameters.Add("@EdiReferenceField2Test", accountProperties.EdiRef2Field);
+            parameters.Add("@EdiReferenceField2", accountProperties.EdiRef2Field);
+            parameters.Add("@EdiReferenceField3Test", accountProperties.EdiRef3Field);
+            parameters.Add("@EdiReferenceField3", accountProperties.EdiRef3Field);
+            parameters.Add("@EdiReferenceField4Test", accountProperties.EdiRef4Field);
+            parameters.Add("@EdiReferenceField4", accountProperties.EdiRef4Field);
+            parameters.Add("@IsInductionAddressTest", accountProperties.IsInductionAddress);
+            parameters.Add("@IsInductionAddress", accountProperties.IsInductionAddress);
+            parameters.Add("@NameTest", accountProperties.InductionCompanyName);
+            parameters.Add("@Name", accountProperties.InductionCompanyName);
+            parameters.Add("@ContactNameTest", accountProperties.InductionContactName);
+            parameters.Add("@ContactName", accountProperties.InductionContactName);
+            parameters.Add("@AddressLine1Test", accountProperties.InductionAddress1);
+            parameters.Add("@AddressLine1", accountProperties.InductionAddress1);
+            parameters.Add("@AddressLine2Test", accountProperties.InductionAddress2);
+            parameters.Add("@AddressLine2", accountProperties.InductionAddress2);
+            parameters.Add("@AddressLine3Test", accountProperties.InductionAddress3);
+            parameters.Add("@AddressLine3", accountProperties.InductionAddress3);
+            parameters.Add("@CityTest", accountProperties.InductionCity);
+            parameters.Add("@City", accountProperties.InductionCity);
+            parameters.Add("@StateTest", accountProperties.InductionState);
+            parameters.Add("@State", accountProperties.InductionState);
+            parameters.Add("@PostalCodeTest", accountProperties.InductionZip);
+            parameters.Add("@PostalCode", accountProperties.InductionZip);
+            parameters.Add("@PhoneNumberTest", accountProperties.InductionPhone);
+            parameters.Add("@PhoneNumber", accountProperties.InductionPhone);
+            parameters.Add("@AllowEZR", accountProperties.AllowEZR);
             // The site account id goes last because its marker is in the WHERE clause after all
             // the SET markers.
-            parameters.bi("@SiteAccountId", siteAccountId);
+            parameters.Add("@SiteAccountId", siteAccountId);
 
 
-            BY.Ck(WeltaZo.Integration.Resources.DataSources.WeltaZo, updateSqlCommand, parameters, true, System.Data.IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(WeltaZo.Integration.Resources.DataSources.WeltaZo, updateSqlCommand, parameters, true, System.Data.IsolationLevel.Serializable);
 
         }
 
@@ -386,14 +387,14 @@ namespace WeltaZoProcessor.Accounts
                             ;
                             ";
 
-            var parameters = new CO();
+            var parameters = new StatementParameters();
             // The names carry a Del prefix, but binding is still by position: site name, account
             // number, carrier.
-            parameters.bi("@DelSiteName", anAccount.SiteName);
-            parameters.bi("@DelAccountNumber", anAccount.AccountNumber);
-            parameters.bi("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
+            parameters.Add("@DelSiteName", anAccount.SiteName);
+            parameters.Add("@DelAccountNumber", anAccount.AccountNumber);
+            parameters.Add("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
 
-            BY.Ck(WeltaZo.Integration.Resources.DataSources.WeltaZo, deleteSqlCommand, parameters, true, System.Data.IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(WeltaZo.Integration.Resources.DataSources.WeltaZo, deleteSqlCommand, parameters, true, System.Data.IsolationLevel.Serializable);
 
         }
 
@@ -413,10 +414,10 @@ namespace WeltaZoProcessor.Accounts
                                 rstSiteAccounts 
                                 inner join rstSites on SiteId = Site_Id and SiteName = ? and AccountNumber = ?";
 
-            var parameters = new CO();
-            parameters.bi("@SiteName", siteName);
-            parameters.bi("@AccountNumber", accountNumber);
-            var result = BY.Cm(WeltaZo.Integration.Resources.DataSources.WeltaZo, sqlCommand, parameters);
+            var parameters = new StatementParameters();
+            parameters.Add("@SiteName", siteName);
+            parameters.Add("@AccountNumber", accountNumber);
+            var result = Database.ExecuteScalar(WeltaZo.Integration.Resources.DataSources.WeltaZo, sqlCommand, parameters);
             if (result == null || result == System.DBNull.Value) throw new WeltaZo.Integration.Exceptions.ManagementException(WeltaZo.Integration.Resources.MessageManager.GetMessage(WeltaZo.Integration.Resources.MessageKeys.Exceptions.NotFound, "SDD Account"), WeltaZo.Integration.Resources.MessageManager.GetMessageNumber(WeltaZo.Integration.Resources.MessageKeys.Exceptions.NotFound));
             return (int)result;
         }
@@ -431,10 +432,10 @@ namespace WeltaZoProcessor.Accounts
             const string sqlCommand =
                 @"if exists(select 1 from rstSites (nolock)  inner join rstSiteAccounts on SiteID = Site_ID and SiteName = ? and AccountNumber = ? inner join rstSiteAccountSdd on SiteAccountId = SiteAccount_Id) begin select 1 end else begin select 0 end";
 
-            var parameters = new CO();
-            parameters.bi("@SiteName", siteName);
-            parameters.bi("@AccountNumber", accountNumber);
-            var result = BY.Cm(WeltaZo.Integration.Resources.DataSources.WeltaZo, sqlCommand, parameters);
+            var parameters = new StatementParameters();
+            parameters.Add("@SiteName", siteName);
+            parameters.Add("@AccountNumber", accountNumber);
+            var result = Database.ExecuteScalar(WeltaZo.Integration.Resources.DataSources.WeltaZo, sqlCommand, parameters);
             if (result == null || result == System.DBNull.Value) return false;
             return (int)result > 0;
         }

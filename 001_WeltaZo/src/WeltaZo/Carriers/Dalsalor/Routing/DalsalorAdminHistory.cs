@@ -1,5 +1,6 @@
 namespace WeltaZo.Carriers.Dalsalor.Routing
 {
+    using WeltaZo.Data;
     using System;
     using Bx;
     using WeltaZo.Integration.Resources;
@@ -28,12 +29,12 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
 	                            ObjectType = ? and ObjectName = ? and EventType = ?
                             ";
 
-            var parameters = new CO();
-            parameters.bi("@ObjectType", "SiteAccount");
-            parameters.bi("@ObjectName", "DalsalorReadyVersion");
-            parameters.bi("@EventType", "Changed");
+            var parameters = new StatementParameters();
+            parameters.Add("@ObjectType", "SiteAccount");
+            parameters.Add("@ObjectName", "DalsalorReadyVersion");
+            parameters.Add("@EventType", "Changed");
 
-            object result = BY.Cm(DataSources.WeltaZo, Command, parameters);
+            object result = Database.ExecuteScalar(DataSources.WeltaZo, Command, parameters);
             // A null or DBNull scalar is treated as "nothing pending".
             if (result == null || result == DBNull.Value) return false;
 
@@ -56,10 +57,10 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
 	                        ObjectType = 'SiteAccount' and ObjectName = 'DalsalorReadyVersion' and EventType = 'Changed'
                         ";
 
-            var parameters = new CO();
-            parameters.bi("@version", version);
+            var parameters = new StatementParameters();
+            parameters.Add("@version", version);
 
-            BY.Ck(DataSources.WeltaZo, Command, parameters);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, Command, parameters);
         }
 
         /// <summary>
@@ -84,10 +85,10 @@ where
 ;
                         ";
 
-            var parameters = new CO();
-            parameters.bi("@accountNumber", accountNumber);
+            var parameters = new StatementParameters();
+            parameters.Add("@accountNumber", accountNumber);
 
-            BY.Ck(DataSources.WeltaZo, commandStr, parameters);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, commandStr, parameters);
         }
 
         /// <summary>
@@ -115,10 +116,10 @@ where
                         ;
                         ";
 
-            var parameters = new CO();
-            parameters.bi("@accountNumber", accountNumber);
+            var parameters = new StatementParameters();
+            parameters.Add("@accountNumber", accountNumber);
 
-            BY.Ck(DataSources.WeltaZo, Command, parameters);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, Command, parameters);
         }
 
         /// <summary>
@@ -140,10 +141,10 @@ where
                         ;
                         ";
 
-            var parameters = new CO();
-            parameters.bi("@accountNumber", accountNumber);
+            var parameters = new StatementParameters();
+            parameters.Add("@accountNumber", accountNumber);
 
-            object result = BY.Cm(DataSources.WeltaZo, Command, parameters);
+            object result = Database.ExecuteScalar(DataSources.WeltaZo, Command, parameters);
             if (result == null || result == DBNull.Value) return false;
 
             return ((int)result > 0);
@@ -170,10 +171,10 @@ where
                         ;
                         ";
 
-            var parameters = new CO();
-            parameters.bi("@accountNumber", accountNumber);
+            var parameters = new StatementParameters();
+            parameters.Add("@accountNumber", accountNumber);
 
-            BY.Ck(DataSources.WeltaZo, Command, parameters);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, Command, parameters);
         }
 
         /// <summary>
@@ -198,10 +199,10 @@ where
 ;
                         ";
 
-            var parameters = new CO();
-            parameters.bi("@accountNumber", accountNumber);
+            var parameters = new StatementParameters();
+            parameters.Add("@accountNumber", accountNumber);
 
-            BY.Ck(DataSources.WeltaZo, commandStr, parameters);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, commandStr, parameters);
         }
 
         /// <summary>
@@ -228,10 +229,10 @@ where
                         ;
                         ";
 
-            var parameters = new CO();
-            parameters.bi("@accountNumber", accountNumber);
+            var parameters = new StatementParameters();
+            parameters.Add("@accountNumber", accountNumber);
 
-            BY.Ck(DataSources.WeltaZo, Command, parameters);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, Command, parameters);
         }
 
         public static bool IsMiSequenceRefreshActive(string accountNumber)
@@ -249,10 +250,10 @@ where
                         ;
                         ";
 
-            var parameters = new CO();
-            parameters.bi("@accountNumber", accountNumber);
+            var parameters = new StatementParameters();
+            parameters.Add("@accountNumber", accountNumber);
 
-            object result = BY.Cm(DataSources.WeltaZo, Command, parameters);
+            object result = Database.ExecuteScalar(DataSources.WeltaZo, Command, parameters);
             if (result == null || result == DBNull.Value) return false;
 
             return ((int)result > 0);
@@ -277,10 +278,10 @@ where
                         ;
                         ";
 
-            var parameters = new CO();
-            parameters.bi("@accountNumber", accountNumber);
+            var parameters = new StatementParameters();
+            parameters.Add("@accountNumber", accountNumber);
 
-            BY.Ck(DataSources.WeltaZo, Command, parameters);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, Command, parameters);
         }
 
         /// <summary>
@@ -291,7 +292,7 @@ where
         {
             string Command = "insert into rstAdminHistory([DateTime],ObjectType, ObjectName, EventType) values (GETDATE(),'Route Data','DALSALOR DAS INDEX REBUILD','Changed');";
 
-            BY.Ck(DataSources.WeltaZo, Command, null);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, Command, null);
         }
 
     }

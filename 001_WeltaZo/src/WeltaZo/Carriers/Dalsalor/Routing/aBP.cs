@@ -1,5 +1,6 @@
 namespace WeltaZo.Carriers.Dalsalor.Routing
 {
+    using WeltaZo.Data;
     using System;
     using System.Collections.Generic;
     using System.Configuration;
@@ -53,18 +54,18 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
             // A key of any other type yields true without querying.
             if (localKey == null) return true;
 
-            using (var database = new DI(DataSources.WeltaZo))
+            using (var database = new DatabaseClient(DataSources.WeltaZo))
             {
                 // Assign parameter values
-                var parameters = new CO();
-                parameters.bi("@serviceTypeCode", localKey.ServiceTypeCode);
-                parameters.bi("@destinationZip", localKey.DestinationZip);
+                var parameters = new StatementParameters();
+                parameters.Add("@serviceTypeCode", localKey.ServiceTypeCode);
+                parameters.Add("@destinationZip", localKey.DestinationZip);
                 // DestinationArea never returns null, so Trim is always safe to call here.
-                parameters.bi("@destinationArea", localKey.DestinationArea.Trim());
+                parameters.Add("@destinationArea", localKey.DestinationArea.Trim());
 
                 // Call
-                object result = database.DJ("pelreto_RouteDalsalorDomesticAllowSaturdayCommit", parameters);
-                if (BY.Co(result)) return false;
+                object result = database.ExecuteScalarProcedure("pelreto_RouteDalsalorDomesticAllowSaturdayCommit", parameters);
+                if (Database.IsNull(result)) return false;
 
                 return Convert.ToInt32(result) > 0;
             }
@@ -102,13 +103,13 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
                             ) v where replace(?,space(1),space(0)) between replace(BeginZip,space(1),space(0)) and replace(EndZip,space(1),space(0)) or coalesce(EndZip,space(0)) = space(0)
                     ";
 
-            CO parameters = new CO();
+            StatementParameters parameters = new StatementParameters();
             // Only three '?' markers follow CountryName after the dates. The prefix and zip
             // parameters added below are bound positionally after them.
-            parameters.bi("@ShipToCountry", countryName);
-            parameters.bi("@Date", shipDate);
-            parameters.bi("@Date2", shipDate);
-            parameters.bi("@Date3", shipDate);
+            parameters.Add("@ShipToCountry", countryName);
+            parameters.Add("@Date", shipDate);
+            parameters.Add("@Date2", shipDate);
+            parameters.Add("@Date3", shipDate);
 
             if (countryName.Equals("United States", StringComparison.CurrentCultureIgnoreCase))
             {
@@ -118,8 +119,8 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
                 // Get first 5 digits  of the postal code
                 string zipCode = FormatZip(postalCode, 5);
 
-                parameters.bi("@PrefixZipCode", preFixZipCode);
-                parameters.bi("@ZipCode", zipCode);
+                parameters.Add("@PrefixZipCode", preFixZipCode);
+                parameters.Add("@ZipCode", zipCode);
             }
             else
                 if (countryName.Equals("United Kingdom", StringComparison.CurrentCultureIgnoreCase))
@@ -130,16 +131,16 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
                     // the string is shorter than 3 characters.
                     string preFixZipCode = reformatedPostalCode.Substring(0, 3);
 
-                    parameters.bi("@PrefixZipCode", preFixZipCode);
-                    parameters.bi("@ZipCode", reformatedPostalCode);
+                    parameters.Add("@PrefixZipCode", preFixZipCode);
+                    parameters.Add("@ZipCode", reformatedPostalCode);
                 }
             else
             {
-                parameters.bi("@PrefixZipCode", FormatZip(postalCode, 3));
-                parameters.bi("@ZipCode", postalCode);
+                parameters.Add("@PrefixZipCode", FormatZip(postalCode, 3));
+                parameters.Add("@ZipCode", postalCode);
             }
 
-            using (IDataReader reader = BY.Cn(DataSources.WeltaZo, Command, parameters))
+            using (IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, Command, parameters))
             {
                 if (reader.Read() == false) return string.Empty;
                 return ((IDataRecord)reader)["DALSALORRouteCode"].ToString();
@@ -281,10 +282,10 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
         {
             const string Command = "select BeginZip, EndZip, DALSALORRouteCode FROM rstRouteDALSALOR (nolock) inner join rstCountries (nolock) on CountryName = ? and ShipToCountry_ID = CountryID and StateCode = IsoAlpha2 order by BeginZip";
 
-            var sqlParameters = new CO();
-            sqlParameters.bi("@ShipToCountry", "United States");
+            var sqlParameters = new StatementParameters();
+            sqlParameters.Add("@ShipToCountry", "United States");
 
-            using (IDataReader reader = BY.Cn(DataSources.WeltaZo, Command, sqlParameters))
+            using (IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, Command, sqlParameters))
             {
                 var sortedDictionary = new SortedDictionary<int, KeyValuePair<int, string>>();
 
