@@ -240,8 +240,8 @@ namespace DalsalorAccounts
                         result.UmiSeqRefreshCount = reader["UmiSeqRefreshCount"].ToString();
                         // Falls back to 0 when the stored consolidation value cannot be read as
                         // the enum.
-                        result.CwtConsolidationMode = at.eW.fH<CwtConsolidationMode>(reader["CwtConsolidationMode"], 0);
-                        result.CwtConsolidationType = at.eW.fH<CwtConsolidationType>(reader["CwtConsolidationType"], 0);
+                        result.CwtConsolidationMode = App.Shipping.Support.ShipmentHelpers.fH<CwtConsolidationMode>(reader["CwtConsolidationMode"], 0);
+                        result.CwtConsolidationType = App.Shipping.Support.ShipmentHelpers.fH<CwtConsolidationType>(reader["CwtConsolidationType"], 0);
                         result.LabelRef1Text = reader["LabelRef1Text"].ToString();
                         result.LabelRef1Field = reader["LabelRef1Field"].ToString();
                         result.LabelRef2Text = reader["LabelRef2Text"].ToString();

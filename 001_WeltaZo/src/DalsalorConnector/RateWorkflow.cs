@@ -7,9 +7,9 @@ namespace DalsalorConnector
     /// <summary>
     /// DALSALOR workflow for rating.
     /// </summary>
-    internal class RateWorkflow : at.gx
+    internal class RateWorkflow : WeltaZo.Core.Processing.PackageShipper
     {
-        protected readonly at.kh rateParameter;
+        protected readonly at.ShippingService rateParameter;
 
         public RateWorkflow(Shipment shipment, Package package) : base(shipment, package)
         {
@@ -17,12 +17,12 @@ namespace DalsalorConnector
             // line then throws NullReferenceException.
             var requestedService = this.gC.ShipmentInfo.RequestedService.Item as SiteService;
 
-            this.rateParameter = new at.kh(this.gC.SiteName, requestedService.CarrierAbbreviation, requestedService.SiteServiceCode);
+            this.rateParameter = new at.ShippingService(this.gC.SiteName, requestedService.CarrierAbbreviation, requestedService.SiteServiceCode);
         }
 
         protected override PackageRate ha()
         {
-            var accessPoint = new LN.Mw(gC.SiteName, this.rateParameter.cg, gC.ShipmentInfo.SiteAccount.SiteAccountNumber);
+            var accessPoint = new LN.WeightCalculator(gC.SiteName, this.rateParameter.cg, gC.ShipmentInfo.SiteAccount.SiteAccountNumber);
 
             // Rating uses the first ship-to address line, the package's actual weight and
             // dimensions, and only the date part of the ship time.

@@ -5,7 +5,7 @@ namespace DalsalorConnector
     /// <summary>
     /// Account UHS properties updater.
     /// </summary>
-    internal class UhsAccountProviderWrapper : at.bg
+    internal class UhsAccountProviderWrapper : App.Shipping.Support.AccountManagerBase
     {
         /// <summary>
         /// bn and bp both call aKY with the account.

@@ -203,7 +203,7 @@ namespace DalsalorLinkExport {
             if (!string.IsNullOrEmpty(shipment.ShipmentExport.CommercialInvoice.MiscCharge)) {
                 // The misc charge is held as text; a record follows only when the parsed amount is
                 // above zero, unlike the other charges.
-                decimal dec = at.eW.ft(shipment.ShipmentExport.CommercialInvoice.MiscCharge);
+                decimal dec = App.Shipping.Support.ShipmentHelpers.ft(shipment.ShipmentExport.CommercialInvoice.MiscCharge);
                 if (dec > 0) {
                     record.Add("06");  //// 1.	Record Type     2    N(2)
                     record.Add("O");  //// 2.	Monetary Code Type    5    AN(1)
@@ -373,7 +373,7 @@ namespace DalsalorLinkExport {
         protected string ReferenceNumber1 {
             get {
                 if (!string.IsNullOrEmpty(dalsalorAccountProperties.RefField1)) {
-                    return at.eW.gg(shipment, package, dalsalorAccountProperties.RefField1);
+                    return App.Shipping.Support.ShipmentHelpers.gg(shipment, package, dalsalorAccountProperties.RefField1);
                 }
                 return string.Empty;
             }
@@ -382,7 +382,7 @@ namespace DalsalorLinkExport {
         protected string ReferenceNumber2 {
             get {
                 if (!string.IsNullOrEmpty(dalsalorAccountProperties.RefField2)) {
-                    return at.eW.gg(shipment, package, dalsalorAccountProperties.RefField2);
+                    return App.Shipping.Support.ShipmentHelpers.gg(shipment, package, dalsalorAccountProperties.RefField2);
                 }
                 return string.Empty;
             }
@@ -539,7 +539,7 @@ namespace DalsalorLinkExport {
         /// </summary>
         protected string PackageCount {
             get {
-                var wa = new at.aR(shipment);
+                var wa = new App.Shipping.Support.ShipmentReferenceLookup(shipment);
                 if (wa != null && wa.Count() > 0) {
                     var item = wa.FirstOrDefault(x => string.Compare(x.ay, "Pallet Package Count", true) == 0);
                     if (item != null)
@@ -634,7 +634,7 @@ namespace DalsalorLinkExport {
         }
 
         protected string GetTradeDirect() {
-            var wa = new at.aR(shipment);
+            var wa = new App.Shipping.Support.ShipmentReferenceLookup(shipment);
 
             var spl = wa.aU("DALSALOR Trade Direct");
             if (spl != null)
@@ -643,7 +643,7 @@ namespace DalsalorLinkExport {
         }
 
         protected bool HasSpecialService(params string[] specialServiceNames) {
-            var wa = new at.aR(shipment, package);
+            var wa = new App.Shipping.Support.ShipmentReferenceLookup(shipment, package);
             return wa.aT(specialServiceNames);
         }
 
@@ -653,7 +653,7 @@ namespace DalsalorLinkExport {
         protected int GetCountForService(params string[] specialServiceNames) {
             int count = 0;
             if (specialServiceNames != null && specialServiceNames.Count() > 0) {
-                var wa = new at.aR(shipment, package);
+                var wa = new App.Shipping.Support.ShipmentReferenceLookup(shipment, package);
                 foreach (var specialServiceName in specialServiceNames) {
                     var spl = wa.aV(specialServiceName);
                     count += spl.Count();
@@ -663,7 +663,7 @@ namespace DalsalorLinkExport {
         }
 
         protected decimal GetSumOfValuesForService(string specialServiceName) {
-            var wa = new at.aR(shipment, package);
+            var wa = new App.Shipping.Support.ShipmentReferenceLookup(shipment, package);
             var spl = wa.aV(specialServiceName);
             return spl.Sum(x => Convert.ToDecimal(x.aC));
         }
@@ -762,12 +762,12 @@ namespace DalsalorLinkExport {
             }
 
             protected static string NormalizePhoneNumber(string input) {
-                return at.eW.fe(input);
+                return App.Shipping.Support.ShipmentHelpers.fe(input);
             }
 
             protected static string Sanitize(string input) {
                 // The text is upper-cased and trimmed between the two helper passes.
-                return at.eW.fO(at.eW.fg(input).ToUpper().Trim());
+                return App.Shipping.Support.ShipmentHelpers.fO(App.Shipping.Support.ShipmentHelpers.fg(input).ToUpper().Trim());
             }
         }
     }

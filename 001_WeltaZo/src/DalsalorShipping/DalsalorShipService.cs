@@ -4,13 +4,13 @@ using WeltaZo.Integration.Resources;
 
 namespace DalsalorShipping
 {
-    internal class DalsalorShipService : LN.Mw
+    internal class DalsalorShipService : LN.WeightCalculator
     {
         public DalsalorShipService(string siteName, string siteServiceCode, string siteAccountNumber) : base(siteName, siteServiceCode, siteAccountNumber)
         {
         }
 
-        public DalsalorShipService(Fz.IC info) : base(info)
+        public DalsalorShipService(Fz.CarrierServiceInfo info) : base(info)
         {
         }
 

@@ -90,9 +90,9 @@ namespace OneDalsalorCarrier
         #endregion CreateObjectMethods
     }
 
-    internal class _OneDalsalorFedExRateServiceShippingAddress : Fz.Ht
+    internal class _OneDalsalorFedExRateServiceShippingAddress : Fz.DefaultRatingModule
     {
-        public override PJ Hl(string siteName,
+        public override WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator Hl(string siteName,
             string carrierAbbreviation,
             string siteServiceCode,
             string siteAccountName,
@@ -118,28 +118,28 @@ namespace OneDalsalorCarrier
                 , countryIsoType, actualWeight, length, width, height, shipDate, new _DalsalorRateServiceSelection(siteName, siteServiceCode, siteAccountNumber), declaredValue, isResidential, isSaturdayDelivery);
         }
 
-        public override Mu Hk(string siteName, string siteServiceCode, string siteAccountNumber)
+        public override WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator Hk(string siteName, string siteServiceCode, string siteAccountNumber)
         {
             return new _DalsalorRateServiceSelection(siteName, siteServiceCode, siteAccountNumber);
         }
 
-        public override Rz Hn(ServiceInfo serviceInfo, Se specialServiceInfo, PackageRate rate, List<Se> specialServiceInfoList)
+        public override WeltaZo.Carriers.Rating.Calculators.ISpecialServiceRateCalculator Hn(ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
         {
             return new _DalsalorPackageRateResponse(serviceInfo, specialServiceInfo, rate, specialServiceInfoList);
         }
     }
 
-    internal class _DalsalorPackageRateResponse : RA
+    internal class _DalsalorPackageRateResponse : WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceWorker
     {
-        public _DalsalorPackageRateResponse(ServiceInfo serviceInfo, Se specialServiceInfo, PackageRate rate, List<Se> specialServiceInfoList) : base(serviceInfo, specialServiceInfo, rate, specialServiceInfoList)
+        public _DalsalorPackageRateResponse(ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList) : base(serviceInfo, specialServiceInfo, rate, specialServiceInfoList)
         {
         }
 
-        public override RV Og()
+        public override WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge Og()
         {
             // The adjustment fields Sa and Sd are both forced to zero, so every rate response
             // carries no surcharge or discount.
-            return new RV(RC.lk)
+            return new WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge(RC.lk)
             {
                 Sa = Decimal.Zero,
                 Sd = Decimal.Zero

@@ -11,7 +11,7 @@ using aLn;
 
 namespace SddCarrier
 {
-	class SddCloseTransmitter : DS.DU
+	class SddCloseTransmitter : WeltaZo.Component.System.EdiCloseDocumentBase
 	{
 		public SddCloseTransmitter(string carrierAbbreviation) : base(carrierAbbreviation) { }
 

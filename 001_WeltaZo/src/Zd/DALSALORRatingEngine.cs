@@ -201,11 +201,11 @@ namespace Zd
         /// <summary>
         /// The zone is not used here; overrides may use it.
         /// </summary>
-        protected virtual bool AppliesMinimumWeight(Fz.IC info, int zone)
+        protected virtual bool AppliesMinimumWeight(Fz.CarrierServiceInfo info, int zone)
         {
             return IsMinimumWeightService(info);
         }
-        protected virtual bool IsMinimumWeightService(Fz.IC info)
+        protected virtual bool IsMinimumWeightService(Fz.CarrierServiceInfo info)
         {
             if (info != null)
             {

@@ -915,7 +915,7 @@ namespace Zd
                     using StreamReader streamReader = new StreamReader(fileInfo.FullName);
                     aed version = new aed
                     {
-                        UL = at.eW.fd(streamReader.ReadToEnd()),
+                        UL = App.Shipping.Support.ShipmentHelpers.fd(streamReader.ReadToEnd()),
                         GP = DateTime.Now
                     };
                     YS.aBd("versionNumSV", version.UL);
@@ -957,7 +957,7 @@ namespace Zd
                         using StreamReader streamReader = new StreamReader(fileInfo.FullName);
                         aed version = new aed
                         {
-                            UL = at.eW.fd(streamReader.ReadToEnd()),
+                            UL = App.Shipping.Support.ShipmentHelpers.fd(streamReader.ReadToEnd()),
                             GP = DateTime.Now
                         };
                         YS.aBd("versionNumSV", version.UL);
@@ -1317,7 +1317,7 @@ namespace Zd
                 if (versionFile != null)
                 {
                     using StreamReader streamReader = new StreamReader(versionFile.FullName);
-                    result.UL = at.eW.fd(streamReader.ReadToEnd());
+                    result.UL = App.Shipping.Support.ShipmentHelpers.fd(streamReader.ReadToEnd());
                 }
 
                 using DataTable dataTable = new DataTable();
@@ -1476,7 +1476,7 @@ namespace Zd
                 {
                     var result = new aed
                     {
-                        UL = at.eW.fd(File.ReadAllText(versionFile.FullName)),
+                        UL = App.Shipping.Support.ShipmentHelpers.fd(File.ReadAllText(versionFile.FullName)),
                         GP = DateTime.Now
                     };
                     YS.aBd("shippingTermsDataVer", result.UL);
@@ -1505,7 +1505,7 @@ namespace Zd
                 if (versionFile != null)
                 {
                     using StreamReader streamReader = new StreamReader(versionFile.FullName);
-                    result.UL = at.eW.fd(streamReader.ReadToEnd());
+                    result.UL = App.Shipping.Support.ShipmentHelpers.fd(streamReader.ReadToEnd());
                 }
 
                 var typeFile = files.FirstOrDefault((FileInfo x) => x.Name.StartsWith("VCI", StringComparison.OrdinalIgnoreCase) && x.Name.EndsWith("Type.csv", StringComparison.OrdinalIgnoreCase));

@@ -13,7 +13,7 @@ namespace Zd
     /// </summary>
     internal class DalsalorPackageRaterDom : Qd
     {
-        public DalsalorPackageRaterDom(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry, string originCountry, WeltaZo.Integration.DataObjects.Rating.CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, DateTime shipDate, Mu shipWeightCalculator, decimal declaredValue,
+        public DalsalorPackageRaterDom(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry, string originCountry, WeltaZo.Integration.DataObjects.Rating.CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, DateTime shipDate, WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator shipWeightCalculator, decimal declaredValue,
              bool isResidential, bool isSaturdayDelivery)
             : base(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, originCountry, countryIsoType, actualWeight, length, width, height, shipDate, shipWeightCalculator, declaredValue, isResidential, isSaturdayDelivery)
         {
@@ -25,7 +25,7 @@ namespace Zd
             // goes ahead even if the service and destination do not support Saturday delivery.
             if (Qi && !IsSaturdayDeliveryValidationDisabled)
             {
-                IC service = IC.rU(MM, MN);
+                Fz.CarrierServiceInfo service = Fz.CarrierServiceInfo.GetCarrierService(MM, MN);
                 if (service.IO == "D" && !aAN.aBP.afZ(service.kw, KX, Jz))
                 {
                     throw eW.HV(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Validation.SpecialService.SaturdayDeliveryNotValidForServiceAndDestination);
@@ -37,7 +37,7 @@ namespace Zd
             }
             catch (PackageRateNotFoundRatingException)
             {
-                IC service = IC.rU(MM, MN);
+                Fz.CarrierServiceInfo service = Fz.CarrierServiceInfo.GetCarrierService(MM, MN);
                 // Only services "72" and "17" fall back to a zero published and negotiated rate
                 // when no rate is found; every other service rethrows the original exception.
                 if (service.kw == "72" || service.kw == "17")

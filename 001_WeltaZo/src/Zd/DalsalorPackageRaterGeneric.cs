@@ -10,7 +10,7 @@ namespace Zd
 {
     internal class DalsalorPackageRaterGeneric : Qn
     {
-        public DalsalorPackageRaterGeneric(WeltaZo.Integration.DataObjects.Rating.ServiceInfo serviceInfo, WeltaZo.Integration.DataObjects.Rating.PackageInfo packageInfo, WeltaZo.Integration.DataObjects.Rating.AddressInfo shipFrom, WeltaZo.Integration.DataObjects.Rating.AddressInfo shipTo, List<Se> specialServiceInfoList, PackageSurchargeScope scope)
+        public DalsalorPackageRaterGeneric(WeltaZo.Integration.DataObjects.Rating.ServiceInfo serviceInfo, WeltaZo.Integration.DataObjects.Rating.PackageInfo packageInfo, WeltaZo.Integration.DataObjects.Rating.AddressInfo shipFrom, WeltaZo.Integration.DataObjects.Rating.AddressInfo shipTo, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList, PackageSurchargeScope scope)
             : base(serviceInfo, packageInfo, shipFrom, shipTo, specialServiceInfoList, scope)
         {
         }
@@ -19,10 +19,10 @@ namespace Zd
         /// Fuel and other surcharges from aco apply only when aco.act allows the service on the
         /// ship date. Service type "I" uses the acv table and all others use acw.
         /// </summary>
-        public override List<Se> Qm(DateTime shipDate, bool isResidential, IEnumerable<Se> surcharges)
+        public override List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> Qm(DateTime shipDate, bool isResidential, IEnumerable<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> surcharges)
         {
             aen specialServices = new aen(MT.SiteName, MT.RequestedService);
-            List<Se> results = new List<Se>();
+            List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> results = new List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo>();
             // Non-transportation scope never gets these surcharges, so an empty list comes back.
             if (Qp == PackageSurchargeScope.NonTransportationCharge)
                 return results;
@@ -32,7 +32,7 @@ namespace Zd
             bool hasFedAdditionalHandling = surcharges != null && surcharges.Any(x => x.lk.StartsWith(aen.dxO.dxR));
             bool hasDemandHandling = surcharges != null && surcharges.Any(x => x.lk.StartsWith(aen.dxO.dxP));
             
-            IC service = IC.rU(MT.SiteName, MT.RequestedService);
+            Fz.CarrierServiceInfo service = Fz.CarrierServiceInfo.GetCarrierService(MT.SiteName, MT.RequestedService);
             if (aco.act(service.kw, shipDate))
             {
                 if (service.IO == "I")
@@ -41,7 +41,7 @@ namespace Zd
                     {
                         // Surcharges with no matching special service for this site, carrier and
                         // service are dropped without error.
-                        Se specialService = SpecialServices(result.lk);
+                        WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialService = SpecialServices(result.lk);
                         if (specialService != null)
                         {
                             specialService.Sn = result.adx;
@@ -53,7 +53,7 @@ namespace Zd
                 {
                     foreach (var result in aco.acw(NG, NH, service.kw, shipDate, isResidential, hasFedAdditionalHandling, hasDemandHandling))
                     {
-                        Se specialService = SpecialServices(result.lk);
+                        WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialService = SpecialServices(result.lk);
                         if (specialService != null)
                         {
                             specialService.Sn = result.adx;
@@ -70,7 +70,7 @@ namespace Zd
         /// Returns at most one seasonal surcharge, or null when none applies. When aey is set, no
         /// surcharge is returned.
         /// </summary>
-        public override List<Se> Ql(DateTime shipDate)
+        public override List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> Ql(DateTime shipDate)
         {
             aen specialServices = new aen(MT.SiteName, MT.RequestedService);
 
@@ -83,8 +83,8 @@ namespace Zd
                 // A scope of 0 counts as both transportation and non-transportation.
                 if (Qp == PackageSurchargeScope.TransportationCharge || Qp == 0)
                 {
-                    Se specialService = SpecialServices(aen.dxO.dxP);
-                    if (specialService != null) return new List<Se> { specialService };
+                    WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialService = SpecialServices(aen.dxO.dxP);
+                    if (specialService != null) return new List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> { specialService };
                 }
             }
             else
@@ -94,8 +94,8 @@ namespace Zd
                 {
                     if (Qp == PackageSurchargeScope.TransportationCharge || Qp == 0)
                     {
-                        Se specialService = SpecialServices(specialServiceName);
-                        if (specialService != null) return new List<Se> { specialService };
+                        WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialService = SpecialServices(specialServiceName);
+                        if (specialService != null) return new List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> { specialService };
                     }
                 }
             }
@@ -106,11 +106,11 @@ namespace Zd
             {
                 if (Qp == PackageSurchargeScope.NonTransportationCharge || Qp == 0)
                 {
-                    List<Se> results = new List<Se>();
+                    List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> results = new List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo>();
                     string specialServiceName = afv.afD(MT.RequestedService, Qj, shipDate);
                     if (!String.IsNullOrEmpty(specialServiceName))
                     {
-                        Se specialService = SpecialServices(specialServiceName);
+                        WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialService = SpecialServices(specialServiceName);
                         if (specialService != null) results.Add(specialService);
                     }
 
@@ -121,7 +121,7 @@ namespace Zd
             return null;
         }
 
-        protected Se SpecialServices(string specialServiceName)
+        protected WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo SpecialServices(string specialServiceName)
         {
             SpecialService specialService = at.mB.kA(MT.SiteName, MT.CarrierAbbreviation, MT.RequestedService, specialServiceName);
             return specialService != null ? Qq(specialService) : null;

@@ -391,25 +391,25 @@ namespace Zd
                 switch (dalsalorAccountProperties.QuantumViewSubjectCode)
                 {
                     case "01":
-                        subjectValue = at.eW.gg(gC.ShipmentInfo, gE, dalsalorAccountProperties.RefField1);
+                        subjectValue = App.Shipping.Support.ShipmentHelpers.gg(gC.ShipmentInfo, gE, dalsalorAccountProperties.RefField1);
                         break;
                     case "02":
-                        subjectValue = at.eW.gg(gC.ShipmentInfo, gE, dalsalorAccountProperties.RefField2);
+                        subjectValue = App.Shipping.Support.ShipmentHelpers.gg(gC.ShipmentInfo, gE, dalsalorAccountProperties.RefField2);
                         break;
                     case "03":
-                        subjectValue = at.eW.gg(gC.ShipmentInfo, gE, dalsalorAccountProperties.RefField3);
+                        subjectValue = App.Shipping.Support.ShipmentHelpers.gg(gC.ShipmentInfo, gE, dalsalorAccountProperties.RefField3);
                         break;
                     case "04":
-                        subjectValue = at.eW.gg(gC.ShipmentInfo, gE, dalsalorAccountProperties.RefField4);
+                        subjectValue = App.Shipping.Support.ShipmentHelpers.gg(gC.ShipmentInfo, gE, dalsalorAccountProperties.RefField4);
                         break;
                     case "05":
-                        subjectValue = at.eW.gg(gC.ShipmentInfo, gE, dalsalorAccountProperties.RefField5);
+                        subjectValue = App.Shipping.Support.ShipmentHelpers.gg(gC.ShipmentInfo, gE, dalsalorAccountProperties.RefField5);
                         break;
                     case "06":
-                        subjectValue = at.eW.gg(gC.ShipmentInfo, gE, dalsalorAccountProperties.RefField6);
+                        subjectValue = App.Shipping.Support.ShipmentHelpers.gg(gC.ShipmentInfo, gE, dalsalorAccountProperties.RefField6);
                         break;
                     case "07":
-                        subjectValue = at.eW.gg(gC.ShipmentInfo, gE, dalsalorAccountProperties.RefField7);
+                        subjectValue = App.Shipping.Support.ShipmentHelpers.gg(gC.ShipmentInfo, gE, dalsalorAccountProperties.RefField7);
                         break;
                 }
             }

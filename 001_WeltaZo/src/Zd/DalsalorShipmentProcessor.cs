@@ -13,7 +13,7 @@ namespace Zd
     /// DALSALOR-specific shipment rules: which optional services can still be added, how they are
     /// priced, and how surcharges move when packages are consolidated.
     /// </summary>
-    internal class DalsalorShipmentProcessor : at.iX
+    internal class DalsalorShipmentProcessor : at.ShippingBindingDalsalorInformation
     {
         public DalsalorShipmentProcessor(WeltaZo.Core.Shipment shipment)
             : base(shipment)
@@ -43,18 +43,18 @@ namespace Zd
         /// Prices one optional service on top of the package rate plus every listed service the
         /// data layer flags, so charges that depend on other charges see the raised total.
         /// </summary>
-        protected override NE.RV jb(WeltaZo.Integration.DataObjects.Rating.ServiceInfo serviceInfo, NE.Se specialServiceInfo, Sj.PackageRate rate, List<NE.Se> specialServiceInfoList)
+        protected override WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge jb(WeltaZo.Integration.DataObjects.Rating.ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, Sj.PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
         {
             adW response = new adW();
             // The rate is copied here so the additions below never change the caller's rate.
-            Sj.PackageRate _rate = at.eW.gb(rate);
+            Sj.PackageRate _rate = App.Shipping.Support.ShipmentHelpers.gb(rate);
             aen _dataLayer = new aen(serviceInfo.SiteName, serviceInfo.RequestedService);
-            foreach (NE.Se info in specialServiceInfoList)
+            foreach (WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo info in specialServiceInfoList)
             {
                 // Only flagged services are added into the base; the others are left out of it.
                 if (_dataLayer.afd(info.lk))
                 {
-                    NE.RV tmpResponse = response.Hn(serviceInfo, info, _rate, specialServiceInfoList).Og();
+                    WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge tmpResponse = response.Hn(serviceInfo, info, _rate, specialServiceInfoList).Og();
 
                     _rate.PubRate += tmpResponse.Sa;
                     _rate.NegRate += tmpResponse.Sd;
@@ -95,7 +95,7 @@ namespace Zd
                 // present.
                 if (gC.HasPackageSpecialService("Large Package Surcharge"))
                 {
-                    bool found = new at.aR(gC.ShipmentInfo).Any(x => x.aA.SpecialServiceName.StartsWith("Returns") || x.aA.SpecialServiceName.StartsWith("Import Control"));
+                    bool found = new App.Shipping.Support.ShipmentReferenceLookup(gC.ShipmentInfo).Any(x => x.aA.SpecialServiceName.StartsWith("Returns") || x.aA.SpecialServiceName.StartsWith("Import Control"));
                     if (found)
                     {
                         sW.SpecialService specialService = new aen(gC.SiteName, gQ(gC)).kA("Large Package Surcharge");
@@ -166,7 +166,7 @@ namespace Zd
 
                 // Snapshot of the shipment, restored after rating so that the stripping below is
                 // undone.
-                sW.Shipment shipment = at.eW.fK<sW.Shipment>(gC.ShipmentInfo);
+                sW.Shipment shipment = App.Shipping.Support.ShipmentHelpers.fK<sW.Shipment>(gC.ShipmentInfo);
 
                 List<at.ms> moved = new List<at.ms>();
                 // Only shipped packages that carry services are stripped.
@@ -197,12 +197,12 @@ namespace Zd
                             specialService.NegCharge = 0.0M;
                         }
                     }
-                    package.SpecialServices = at.eW.fD(package.SpecialServices, x => x.SpecialServiceName.Equals("Residential Delivery", StringComparison.InvariantCultureIgnoreCase));
-                    package.SpecialServices = at.eW.fD(package.SpecialServices, x => x.SpecialServiceName.Equals("Delivery Area Surcharge", StringComparison.InvariantCultureIgnoreCase));
-                    package.SpecialServices = at.eW.fD(package.SpecialServices, x => x.SpecialServiceName.Equals("Extended Area Surcharge", StringComparison.InvariantCultureIgnoreCase));
-                    package.SpecialServices = at.eW.fD(package.SpecialServices, x => x.SpecialServiceName.Equals("Delivery Area Surcharge Residential", StringComparison.InvariantCultureIgnoreCase));
-                    package.SpecialServices = at.eW.fD(package.SpecialServices, x => x.SpecialServiceName.Equals("Extended Area Surcharge Residential", StringComparison.InvariantCultureIgnoreCase));
-                    package.SpecialServices = at.eW.fD(package.SpecialServices, x => x.SpecialServiceName.Equals("Remote Area Surcharge", StringComparison.InvariantCultureIgnoreCase));
+                    package.SpecialServices = App.Shipping.Support.ShipmentHelpers.fD(package.SpecialServices, x => x.SpecialServiceName.Equals("Residential Delivery", StringComparison.InvariantCultureIgnoreCase));
+                    package.SpecialServices = App.Shipping.Support.ShipmentHelpers.fD(package.SpecialServices, x => x.SpecialServiceName.Equals("Delivery Area Surcharge", StringComparison.InvariantCultureIgnoreCase));
+                    package.SpecialServices = App.Shipping.Support.ShipmentHelpers.fD(package.SpecialServices, x => x.SpecialServiceName.Equals("Extended Area Surcharge", StringComparison.InvariantCultureIgnoreCase));
+                    package.SpecialServices = App.Shipping.Support.ShipmentHelpers.fD(package.SpecialServices, x => x.SpecialServiceName.Equals("Delivery Area Surcharge Residential", StringComparison.InvariantCultureIgnoreCase));
+                    package.SpecialServices = App.Shipping.Support.ShipmentHelpers.fD(package.SpecialServices, x => x.SpecialServiceName.Equals("Extended Area Surcharge Residential", StringComparison.InvariantCultureIgnoreCase));
+                    package.SpecialServices = App.Shipping.Support.ShipmentHelpers.fD(package.SpecialServices, x => x.SpecialServiceName.Equals("Remote Area Surcharge", StringComparison.InvariantCultureIgnoreCase));
                 }
 
                 // Totals of the negotiated charges per surcharge; a surcharge is re-added only
@@ -219,32 +219,32 @@ namespace Zd
                     sW.SpecialService specialService = dataLayer.kA("Residential Delivery");
                     // Each surcharge is added once at shipment level, however many packages
                     // carried it.
-                    gC.ShipmentInfo.SpecialServices = at.eW.fB(gC.ShipmentInfo.SpecialServices, specialService);
+                    gC.ShipmentInfo.SpecialServices = App.Shipping.Support.ShipmentHelpers.fB(gC.ShipmentInfo.SpecialServices, specialService);
                 }
                 if (surcharge > 0.0M)
                 {
                     sW.SpecialService specialService = dataLayer.kA("Delivery Area Surcharge");
-                    gC.ShipmentInfo.SpecialServices = at.eW.fB(gC.ShipmentInfo.SpecialServices, specialService);
+                    gC.ShipmentInfo.SpecialServices = App.Shipping.Support.ShipmentHelpers.fB(gC.ShipmentInfo.SpecialServices, specialService);
                 }
                 if (extended > 0.0M)
                 {
                     sW.SpecialService specialService = dataLayer.kA("Extended Area Surcharge");
-                    gC.ShipmentInfo.SpecialServices = at.eW.fB(gC.ShipmentInfo.SpecialServices, specialService);
+                    gC.ShipmentInfo.SpecialServices = App.Shipping.Support.ShipmentHelpers.fB(gC.ShipmentInfo.SpecialServices, specialService);
                 }
                 if (residentialSurcharge > 0.0M)
                 {
                     sW.SpecialService specialService = dataLayer.kA("Delivery Area Surcharge Residential");
-                    gC.ShipmentInfo.SpecialServices = at.eW.fB(gC.ShipmentInfo.SpecialServices, specialService);
+                    gC.ShipmentInfo.SpecialServices = App.Shipping.Support.ShipmentHelpers.fB(gC.ShipmentInfo.SpecialServices, specialService);
                 }
                 if (residentialExtendedSurcharge > 0.0M)
                 {
                     sW.SpecialService specialService = dataLayer.kA("Extended Area Surcharge Residential");
-                    gC.ShipmentInfo.SpecialServices = at.eW.fB(gC.ShipmentInfo.SpecialServices, specialService);
+                    gC.ShipmentInfo.SpecialServices = App.Shipping.Support.ShipmentHelpers.fB(gC.ShipmentInfo.SpecialServices, specialService);
                 }
                 if (remote > 0.0M)
                 {
                     sW.SpecialService specialService = dataLayer.kA("Remote Area Surcharge");
-                    gC.ShipmentInfo.SpecialServices = at.eW.fB(gC.ShipmentInfo.SpecialServices, specialService);
+                    gC.ShipmentInfo.SpecialServices = App.Shipping.Support.ShipmentHelpers.fB(gC.ShipmentInfo.SpecialServices, specialService);
                 }
 
                 // The requested service is switched to the consolidated one before rating.
@@ -253,7 +253,7 @@ namespace Zd
 
                 // Restores the snapshot, so the changes made above only affect how the
                 // consolidated rate is built.
-                gC.SetShipmentInfo(at.eW.fK<sW.Shipment>(shipment));
+                gC.SetShipmentInfo(App.Shipping.Support.ShipmentHelpers.fK<sW.Shipment>(shipment));
 
                 // Example: consolidated charge 50 + allowances 10 + remaining package services 5 =
                 // 65, which is rejected if the current negotiated total is 60.

@@ -16,7 +16,7 @@ namespace Zd
     /// Builds DALSALOR 1Z tracking numbers, SurePost numbers and master tracking numbers for one package
     /// of a shipment.
     /// </summary>
-    internal class DalsalorTrackingNumberProvider : at.oY
+    internal class DalsalorTrackingNumberProvider : App.Shipping.Support.ShipmentPackageBase
     {
         public DalsalorTrackingNumberProvider(Shipment shipment, Package package): base(shipment, package)
         {
@@ -113,7 +113,7 @@ namespace Zd
 
         protected virtual string GetTrackingSequence(Shipment shipment, Package package, DalsalorAccountProperties dalsalor)
         {
-            var accessorials = new at.aR(gC.ShipmentInfo, gE);
+            var accessorials = new App.Shipping.Support.ShipmentReferenceLookup(gC.ShipmentInfo, gE);
 
             var accessorialCodes = new HashSet<string>(accessorials.ConvertAll(x => x.ay));
 
@@ -171,7 +171,7 @@ namespace Zd
 
         private string GetServiceTypeCode()
         {
-            var accessorials = new at.aR(gE);
+            var accessorials = new App.Shipping.Support.ShipmentReferenceLookup(gE);
 
             // Hazmat content takes priority over every service-based code.
             if (accessorials.Any(x => x.ay.StartsWith("Content - Hazmat")))

@@ -58,7 +58,7 @@ namespace Zd
                 return;
             }
 
-            at.aR specialServices = new at.aR(currentShipment.ShipmentInfo);
+            App.Shipping.Support.ShipmentReferenceLookup specialServices = new App.Shipping.Support.ShipmentReferenceLookup(currentShipment.ShipmentInfo);
             if (specialServices.aS("Hundredweight SinglePiece Rating")
                 || specialServices.aS("Hundredweight MultiPiece Rating"))
             {
@@ -164,7 +164,7 @@ namespace Zd
                 return;
             }
 
-            int tier = at.eW.fr(adZ.eU(DalsalorProperties, "cwtTier"));
+            int tier = App.Shipping.Support.ShipmentHelpers.fr(adZ.eU(DalsalorProperties, "cwtTier"));
             if (!adZ.aea(DalsalorProperties, "cwtEnabled") || tier == 0)
             {
                 return;

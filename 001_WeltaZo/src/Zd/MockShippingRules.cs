@@ -18,7 +18,7 @@ namespace Zd
     /// Rates by actual weight alone, rounded up to a whole pound (12.1 becomes 13). All dimensional
     /// fields are zero.
     /// </summary>
-    internal class ActualWeightCalculator : Mu
+    internal class ActualWeightCalculator : WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator
     {
         public PackageWeight Mv(DateTime shipDateTime, decimal actualWeight, int length, int width, int height, int zone, bool? packageIsUnboxed)
         {

@@ -118,7 +118,7 @@ namespace Zd
             }
 
             // A shipment with no billing accessorial is checked as prepaid ("P/P").
-            var billingPaymentCode = GetBillingPaymentCode(new at.aR(shipment));
+            var billingPaymentCode = GetBillingPaymentCode(new App.Shipping.Support.ShipmentReferenceLookup(shipment));
             return ValidateBillingOption(shipment.ShipFromAddress.CountryName, shipment.ShipToAddress.CountryName,
                                             billingPaymentCode).IsValid;
         }
@@ -135,7 +135,7 @@ namespace Zd
                 return false;
             }
 
-            var accessorials = new at.aR(shipment);
+            var accessorials = new App.Shipping.Support.ShipmentReferenceLookup(shipment);
 
             // The first special commodity that fails validation stops the loop. Accessorials
             // without a mapped code are skipped.
@@ -156,7 +156,7 @@ namespace Zd
             return true;
         }
 
-        private static string GetAccessorialCode(at.au selected)
+        private static string GetAccessorialCode(App.Shipping.Support.ReferenceValue selected)
         {
             if (selected.ay.Equals("International Special Commodities", StringComparison.OrdinalIgnoreCase)
                         && !string.IsNullOrEmpty(selected.aM))
@@ -202,7 +202,7 @@ namespace Zd
             return aAO.aCS.aCY(originRegion, destinationRegion, accessoryCode);
         }
 
-        private static string GetBillingPaymentCode(at.aR accessorials)
+        private static string GetBillingPaymentCode(App.Shipping.Support.ShipmentReferenceLookup accessorials)
         {
             // Because this uses ||, a null collection reaches Count and throws instead of
             // skipping.
@@ -255,10 +255,10 @@ namespace Zd
             // Results are cached per origin, destination and service. The enforcement switch is
             // applied when an entry is loaded, so a changed setting does not affect entries
             // already cached.
-            return br.bh(new LaneCacheKey(origin, destination, serviceTypeCode), LoadLaneValidation);
+            return App.Shipping.Support.CacheAccessor.GetOrLoad(new LaneCacheKey(origin, destination, serviceTypeCode), LoadLaneValidation);
         }
 
-        private static LaneValidation LoadLaneValidation(bB key)
+        private static LaneValidation LoadLaneValidation(App.Shipping.Support.CacheKey key)
         {
             // The loader works only with LaneCacheKey, which it needs to rebuild the query.
             if (!(key is LaneCacheKey cacheKey))
@@ -342,10 +342,10 @@ namespace Zd
             var destination = Hu.Hv(destinationCountry).IsoAlpha2;
 
             // Cached like lanes, under a key with the ".wv.bill" suffix.
-            return br.bh(new BillingCacheKey(origin, destination, billingCode), LoadBillingValidation);
+            return App.Shipping.Support.CacheAccessor.GetOrLoad(new BillingCacheKey(origin, destination, billingCode), LoadBillingValidation);
         }
 
-        private static BillingValidation LoadBillingValidation(bB key)
+        private static BillingValidation LoadBillingValidation(App.Shipping.Support.CacheKey key)
         {
             if (!(key is BillingCacheKey cacheKey))
             {
@@ -365,7 +365,7 @@ namespace Zd
             return ship;
         }
 
-        private class LaneCacheKey : bB
+        private class LaneCacheKey : App.Shipping.Support.CacheKey
         {
             private readonly string origin;
             private readonly string destination;
@@ -390,7 +390,7 @@ namespace Zd
             public string ServiceTypeCode => serviceTypeCode;
         }
 
-        private class BillingCacheKey : bB
+        private class BillingCacheKey : App.Shipping.Support.CacheKey
         {
             private readonly string origin;
             private readonly string destination;

@@ -97,13 +97,13 @@ namespace Zd
         {
             pssVersion = this.ReadPssVersion(extractDirectory);
 
-            // Staging lives under <base>/Carrier/Messages/<at.eW.fd(version)>, so each distinct
+            // Staging lives under <base>/Carrier/Messages/<App.Shipping.Support.ShipmentHelpers.fd(version)>, so each distinct
             // version gets its own folder.
             string pssStagingDir = Path.Combine(
                 AppDomain.CurrentDomain.BaseDirectory,
                 "Carrier",
                 "Messages",
-                at.eW.fd(pssVersion));
+                App.Shipping.Support.ShipmentHelpers.fd(pssVersion));
 
             DirectoryInfo stagingDirectory = new DirectoryInfo(pssStagingDir);
 
@@ -372,7 +372,7 @@ namespace Zd
 
                 if (!string.IsNullOrEmpty(loadModeStr))
                 {
-                    return at.eW.fv<abz>(loadModeStr, abz.abD);
+                    return App.Shipping.Support.ShipmentHelpers.fv<abz>(loadModeStr, abz.abD);
                 }
 
                 return abz.abD;

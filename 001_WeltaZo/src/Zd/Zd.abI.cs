@@ -6,7 +6,7 @@ namespace Zd
     /// Cache key for peak-season status. It carries the ship date at day precision only, as
     /// yyyyMMdd.
     /// </summary>
-    class PeakSeasonDateKey : bB
+    class PeakSeasonDateKey : App.Shipping.Support.CacheKey
     {
         string _serviceTypeCode;
         System.DateTime _shipDate;

@@ -6,7 +6,7 @@ namespace Zd
     /// Cache key for a surcharge lookup. Two lookups share a cache entry only when all seven parts
     /// match.
     /// </summary>
-    class PeakSeasonSurchargeKey : bB
+    class PeakSeasonSurchargeKey : App.Shipping.Support.CacheKey
     {
         string _originCode;
         string _destinationCode;

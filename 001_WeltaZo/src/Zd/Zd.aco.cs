@@ -60,10 +60,10 @@ namespace Zd
         {
             // Cached per service code and calendar day; the time of day on shipDate does not split
             // the cache.
-            return br.bh(new PeakSeasonDateKey(serviceTypeCode, shipDate), LoadIsPeakSeasonActive, CacheExpiration);
+            return App.Shipping.Support.CacheAccessor.GetOrLoad(new PeakSeasonDateKey(serviceTypeCode, shipDate), LoadIsPeakSeasonActive, CacheExpiration);
         }
 
-        static bool LoadIsPeakSeasonActive(bB key)
+        static bool LoadIsPeakSeasonActive(App.Shipping.Support.CacheKey key)
         {
             PeakSeasonDateKey syo = key as PeakSeasonDateKey;
             // A key of any other type yields false rather than throwing.
@@ -110,7 +110,7 @@ namespace Zd
             string originCode = aAN.aCR.aCZ(shipFrom);
             string destinationCode = aAN.aCR.aCZ(shipTo);
 
-            return br.bh(new PeakSeasonSurchargeKey(originCode,
+            return App.Shipping.Support.CacheAccessor.GetOrLoad(new PeakSeasonSurchargeKey(originCode,
                 destinationCode,
                 serviceTypeCode,
                 shipDate,
@@ -122,7 +122,7 @@ namespace Zd
                 );
         }
 
-        static IEnumerable<PeakSeasonSurcharge> LoadSurcharges(bB key)
+        static IEnumerable<PeakSeasonSurcharge> LoadSurcharges(App.Shipping.Support.CacheKey key)
         {
             PeakSeasonSurchargeKey pss = key as PeakSeasonSurchargeKey;
             if (pss == null)

@@ -6,7 +6,7 @@ namespace aGK
     /// DalsalorService is an encapsulated version of DigitalSiteService,
     /// that is tasked the knowledge of DALSALOR services.
     /// </summary>
-    internal class DalsalorService : at.kh
+    internal class DalsalorService : at.ShippingService
     {
         /// <summary>
         /// Instantiate a new instance of the DALSALORService.

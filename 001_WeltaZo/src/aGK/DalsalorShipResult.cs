@@ -18,7 +18,7 @@ namespace aGK
         private string globallyUniqueIdentifierNumber;
         private readonly ShipmentResultsType results;
         private List<DalsalorShipPackageResult> dalsalorPackageResults;
-        private readonly at.aR shipment;
+        private readonly App.Shipping.Support.ShipmentReferenceLookup shipment;
         private DalsalorShipmentConfirmRequestContext request;
 
         /// <summary>
@@ -28,8 +28,8 @@ namespace aGK
         public DalsalorShipResult(ShipmentResultsType results, WeltaZo.Integration.DataObjects.Shipping.Shipment shipment, DalsalorShipmentConfirmRequestContext shipRequest)
         {
             this.results = results;
-            // Wraps the shipment info into the at.aR type when the result is built.
-            this.shipment = new at.aR(shipment);
+            // Wraps the shipment info into the App.Shipping.Support.ShipmentReferenceLookup type when the result is built.
+            this.shipment = new App.Shipping.Support.ShipmentReferenceLookup(shipment);
             this.dalsalorPackageResults = new List<DalsalorShipPackageResult>();
             this.request = shipRequest;
             // Packages are handled before the guid is set; both read results, so a null results

@@ -1,22 +1,22 @@
 namespace aGK
 {
     /// <summary>
-    /// Binds each at.dq factory member to the UHS type that implements it; it only creates objects
+    /// Binds each ShippingServices.CarrierModule factory member to the UHS type that implements it; it only creates objects
     /// and keeps no state.
     /// </summary>
-    internal class UhsCarrierFactory : at.dq
+    internal class UhsCarrierFactory : ShippingServices.CarrierModule
     {
-        public override at.df cS()
+        public override App.Shipping.Support.AccountManagerBase cS()
         {
             return new aIl();
         }
 
-        public override at.cZ dj(WeltaZo.Core.Shipment shipment)
+        public override ShippingServices.ShipmentShipper dj(WeltaZo.Core.Shipment shipment)
         {
             return new aJD(shipment);
         }
 
-        public override at.gw dk(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package)
+        public override ShippingServices.PackageShipper dk(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package)
         {
             return new aIo(
                shipment: shipment,
@@ -28,12 +28,12 @@ namespace aGK
             return new aKR.aKQ(context);
         }
 
-        public override at.jg dl()
+        public override ShippingServices.ShipmentProcessor dl()
         {
             return new aJH();
         }
 
-        public override at.hj dm()
+        public override ShippingServices.PackageProcessor dm()
         {
             return new aIp();
         }
@@ -46,7 +46,7 @@ namespace aGK
             return aIn.cY(shipment, package, labelType);
         }
 
-        public override at.db dn()
+        public override ShippingServices.CloseProcessor dn()
         {
             return new aId();
         }

@@ -4,13 +4,13 @@ namespace aGK
     using WeltaZo.Integration.Exceptions;
     using rN;
 
-    internal class UhsRatingFactory : Fz.Ht
+    internal class UhsRatingFactory : Fz.DefaultRatingModule
     {
         /// <summary>
         /// Freight class, company, discount and total weight are accepted but not passed on, so UHS
         /// rating ignores them.
         /// </summary>
-        public override NE.PJ Hl(
+        public override WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator Hl(
             string siteName,
             string carrierAbbreviation,
             string siteServiceCode,
@@ -35,9 +35,9 @@ namespace aGK
             bool isResidential,
             bool isSaturdayDelivery)
         {
-            // LN.Mw is built from site, service code and account number and passed in as
+            // LN.WeightCalculator is built from site, service code and account number and passed in as
             // dalsalorService.
-            LN.Mw serviceCode = new LN.Mw(siteName, siteServiceCode, siteAccountNumber);
+            LN.WeightCalculator serviceCode = new LN.WeightCalculator(siteName, siteServiceCode, siteAccountNumber);
             return new aHa(
                 siteName: siteName, 
                 siteServiceCode: siteServiceCode, 
@@ -65,7 +65,7 @@ namespace aGK
         /// <summary>
         /// Passes the service, special services and rate straight to aKH.
         /// </summary>
-        public override NE.Rz Hn(WeltaZo.Integration.DataObjects.Rating.ServiceInfo serviceInfo, NE.Se specialServiceInfo, WeltaZo.Integration.DataObjects.Rating.PackageRate rate, List<NE.Se> specialServiceInfoList)
+        public override WeltaZo.Carriers.Rating.Calculators.ISpecialServiceRateCalculator Hn(WeltaZo.Integration.DataObjects.Rating.ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, WeltaZo.Integration.DataObjects.Rating.PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
         {
             return new aKH(serviceInfo, specialServiceInfo, rate, specialServiceInfoList);
         }

@@ -8,9 +8,9 @@ namespace aGK
     /// <summary>
     /// A rated package used for transit-time-only lookups, which reports no cost.
     /// </summary>
-    class UhsTransitRatedPackage : RA
+    class UhsTransitRatedPackage : WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceWorker
     {
-        public UhsTransitRatedPackage(ServiceInfo serviceInfo, Se specialServiceInfo, PackageRate rate, List<Se> specialServiceInfoList)
+        public UhsTransitRatedPackage(ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
             : base(serviceInfo, specialServiceInfo, rate, specialServiceInfoList)
         {
         }
@@ -18,9 +18,9 @@ namespace aGK
         /// <summary>
         /// Both amounts are fixed at zero, so a transit-only result never carries a price.
         /// </summary>
-        public override RV Og()
+        public override WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge Og()
         {
-            return new RV(RC.lk)
+            return new WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge(RC.lk)
             {
                 Sa = decimal.Zero,
                 Sd = decimal.Zero

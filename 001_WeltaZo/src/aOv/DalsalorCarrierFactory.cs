@@ -6,33 +6,33 @@ namespace aOv
     /// <summary>
     /// DALSALOR CarrierFacotry for DalsalorModule
     /// </summary>
-    class DalsalorCarrierFactory : at.dq
+    class DalsalorCarrierFactory : ShippingServices.CarrierModule
     {
 
         /// <summary>
         /// Facotry method for create CarrierVoid instance.
         /// </summary>
         /// <returns></returns>
-        public override at.db dn() { return new aOA(); }
+        public override ShippingServices.CloseProcessor dn() { return new aOA(); }
 
         /// <summary>
         /// Facotry method for create CarrierShip instance
         /// </summary>
         /// <returns></returns>
-        public override at.df cS() { return new aOu(); }
+        public override App.Shipping.Support.AccountManagerBase cS() { return new aOu(); }
 
 
         /// <summary>
         /// Facotry method for create CarrierShip instance
         /// </summary>
         /// <returns></returns>
-        public override at.gw dk(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package)
+        public override ShippingServices.PackageShipper dk(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package)
         {
             return new aUn(shipment, package);
         }
 
 
-        public override at.cZ dj(WeltaZo.Core.Shipment shipment)
+        public override ShippingServices.ShipmentShipper dj(WeltaZo.Core.Shipment shipment)
         {
             return new DalsalorShipmentRater(shipment);
         }
@@ -46,7 +46,7 @@ namespace aOv
         {
             // The special services are read from both the shipment info and the package, so a Call
             // Tag set at either level selects the call-tag label.
-            var specialService = new at.aR(shipment.ShipmentInfo, package);
+            var specialService = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, package);
             if (specialService.aS("Call Tag"))
             {
                 DalsalorCallTagPackageLabel aDalsalorPackageLabelRevolution = new DalsalorCallTagPackageLabel(shipment, package, labelType);
@@ -67,7 +67,7 @@ namespace aOv
         /// <summary>
         /// The carrier abbreviation bK is passed on to aOw.
         /// </summary>
-        public override at.dc @do() { return new aOw(this.bK); }
+        public override ShippingServices.CloseTransmitter @do() { return new aOw(this.bK); }
 
         /// <summary>
         /// Validation rules are built for the context given; see DalsalorValidationRules for which rules

@@ -17,7 +17,7 @@ namespace aOv
     /// <summary>
     /// Package surcharge with its own oversize rate and weight charge.
     /// </summary>
-    class DalsalorPackageSurcharge : NE.RA
+    class DalsalorPackageSurcharge : WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceWorker
     {
         #region Static Constants
 
@@ -34,7 +34,7 @@ namespace aOv
         /// <param name="specialServiceInfo"></param>
         /// <param name="rate"></param>
         /// <param name="specialServiceInfoList"></param>
-        public DalsalorPackageSurcharge(ServiceInfo serviceInfo, NE.Se specialServiceInfo, PackageRate rate, List<NE.Se> specialServiceInfoList)
+        public DalsalorPackageSurcharge(ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
             : base(serviceInfo, specialServiceInfo, rate, specialServiceInfoList)
         {
         }
@@ -44,7 +44,7 @@ namespace aOv
         /// Rates the Oversize surcharge by zone and ship date, any other surcharge by the base rating.
         /// </summary>
         /// <returns></returns>
-        public override NE.RV Og()
+        public override WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge Og()
         {
             // The name is matched ignoring case; an oversize surcharge is rated from the zone and
             // ship date alone.

@@ -14,7 +14,7 @@ namespace aOv
     /// A site service under the fixed carrier code "SDD"; it holds the special-service and
     /// service-code rules for one service.
     /// </summary>
-    class DalsalorService : at.kh
+    class DalsalorService : at.ShippingService
     {
         public DalsalorService(string siteName, string siteServiceCode)
             : base(siteName, "SDD", siteServiceCode)
@@ -114,7 +114,7 @@ namespace aOv
         /// </summary>
         protected virtual IEnumerable<string> GetServiceSurcharges(Address address, DateTime? shipDate)
         {
-            AddressInfo info = at.eW.fS(address);
+            AddressInfo info = App.Shipping.Support.ShipmentHelpers.fS(address);
 
             // Look up the surcharges for the address.
             var result = NE.QP.QW(this.bX, bK, this.kq, info, shipDate);
@@ -171,7 +171,7 @@ namespace aOv
         /// Any of the three signature services or a hard copy signature card counts; a null or
         /// empty list gives false.
         /// </summary>
-        public virtual bool HasSignature(at.aR accessorials)
+        public virtual bool HasSignature(App.Shipping.Support.ShipmentReferenceLookup accessorials)
         {
             /// If no accessorials passed in, return false.
             if (accessorials == null || accessorials.Count == 0)
@@ -199,7 +199,7 @@ namespace aOv
         /// Checked in the order Adult, Direct, Indirect, so the first one found wins; a hard copy
         /// card alone gives None.
         /// </summary>
-        protected virtual ServiceCodes.AodSignatureType GetSignatureType(at.aR accessorials)
+        protected virtual ServiceCodes.AodSignatureType GetSignatureType(App.Shipping.Support.ShipmentReferenceLookup accessorials)
         {
             /// Find RequiredSignature, return Adult if found.
             if (accessorials.Exists(x => x.ay.Equals(SpecialServiceNames.Signatures.AdultSignatureRequired)))
@@ -224,7 +224,7 @@ namespace aOv
         {
             if ((package.SpecialServices != null) && (package.SpecialServices.Length > 0))
             {
-                var specialServices = new at.aR(package);
+                var specialServices = new App.Shipping.Support.ShipmentReferenceLookup(package);
                 // Only an Oversize that is the sole special service gives "51"; Oversize together
                 // with other services falls through to the later checks.
                 if (specialServices.Count == 1 && specialServices[0].ay.Equals(SpecialServiceNames.Oversize, StringComparison.InvariantCultureIgnoreCase))

@@ -10,7 +10,7 @@ namespace aOv
     /// <summary>
     /// Service surcharge request whose key is built by aWt.aBP.gZ from two of its base values.
     /// </summary>
-    class DalsalorServiceSurchargeRequest : MK.ML
+    class DalsalorServiceSurchargeRequest : MK.RouteLookup
     {
 
         public DalsalorServiceSurchargeRequest(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber,

@@ -9,7 +9,7 @@ using NE;
 
 namespace aOv
 {
-    class DalsalorShipmentRater : at.iX
+    class DalsalorShipmentRater : at.ShippingBindingDalsalorInformation
     {
         public DalsalorShipmentRater(WeltaZo.Core.Shipment shipment) 
             : base(shipment) {}
@@ -40,12 +40,12 @@ namespace aOv
             return ls;
         }
 
-        protected override NE.RV jb(ServiceInfo serviceInfo, NE.Se specialServiceInfo, PackageRate rate, List<NE.Se> specialServiceInfoList)
+        protected override WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge jb(ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
         {
             var rateFactory = new DalsalorRateFactory();
             // Works on the copy that gb returns, so the delivery-area amounts added below go into
             // baseRate, which is a separate object from the rate passed in.
-            PackageRate baseRate = at.eW.gb(rate);
+            PackageRate baseRate = App.Shipping.Support.ShipmentHelpers.gb(rate);
             var service = new DalsalorService(serviceInfo.SiteName, serviceInfo.RequestedService);
 
             // add the Delivery Area Surcharges to the base rate first

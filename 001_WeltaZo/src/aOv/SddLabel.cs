@@ -62,8 +62,8 @@ namespace aOv
             {
                 throw new ManagementException(MessageManager.GetMessage(MessageKeys.Exceptions.Parameters.Required, "Account.AccountProperties.SddAccountProperties"), MessageManager.GetMessageNumber(MessageKeys.Exceptions.Parameters.Required));
             }
-            at.aR packageAccessorials = new at.aR(this.package);
-            at.aR shipmentAccessorials = new at.aR(this.shipment.ShipmentInfo);
+            App.Shipping.Support.ShipmentReferenceLookup packageAccessorials = new App.Shipping.Support.ShipmentReferenceLookup(this.package);
+            App.Shipping.Support.ShipmentReferenceLookup shipmentAccessorials = new App.Shipping.Support.ShipmentReferenceLookup(this.shipment.ShipmentInfo);
             this.labelData.azK = this.shipment.ShipmentInfo.ShipFromAddress.CompanyName;
             this.labelData.VQ = this.shipment.ShipmentInfo.ShipFromAddress.AddressLine1;
             this.labelData.aSC = this.shipment.ShipmentInfo.ShipFromAddress.City;
@@ -89,7 +89,7 @@ namespace aOv
             // COD amount is parsed with decimal.Parse under the current culture, so a value that
             // is not a number throws here. The option code is taken from the first special service
             // option, so an empty option list also throws.
-            at.au cod = packageAccessorials.aU("Collect On Delivery");
+            App.Shipping.Support.ReferenceValue cod = packageAccessorials.aU("Collect On Delivery");
             if (cod != null)
             {
                 this.labelData.aTk = true;
@@ -105,7 +105,7 @@ namespace aOv
             }
             this.labelData.aTy = packageAccessorials.aS("Hazardous Materials");
             this.labelData.aTE = packageAccessorials.aS("Oversize");
-            at.au instructions = packageAccessorials.aU("Shipping Instructions");
+            App.Shipping.Support.ReferenceValue instructions = packageAccessorials.aU("Shipping Instructions");
             if (instructions == null)
             {
                 instructions = shipmentAccessorials.aU("Shipping Instructions");
@@ -158,8 +158,8 @@ namespace aOv
             // The reference values are resolved from the fields configured on the account. Only
             // when both come back empty is the shipment's reference number printed, under a fixed
             // "REF #: " caption that replaces the first reference label.
-            this.labelData.aTP = at.eW.gg(this.shipment.ShipmentInfo, this.package, accountProperties.LabelRef1Field);
-            this.labelData.aTS = at.eW.gg(this.shipment.ShipmentInfo, this.package, accountProperties.LabelRef2Field);
+            this.labelData.aTP = App.Shipping.Support.ShipmentHelpers.gg(this.shipment.ShipmentInfo, this.package, accountProperties.LabelRef1Field);
+            this.labelData.aTS = App.Shipping.Support.ShipmentHelpers.gg(this.shipment.ShipmentInfo, this.package, accountProperties.LabelRef2Field);
             if (string.IsNullOrEmpty(this.labelData.aTP) && string.IsNullOrEmpty(this.labelData.aTS))
             {
                 this.labelData.aTK = "REF #: ";
@@ -214,7 +214,7 @@ namespace aOv
         /// one code is ever returned. A null or empty accessorial set means no signature is
         /// required.
         /// </summary>
-        private SignatureOption GetSignatureOption(at.aR accessorials)
+        private SignatureOption GetSignatureOption(App.Shipping.Support.ShipmentReferenceLookup accessorials)
         {
             if (accessorials != null && accessorials.Count > 0)
             {

@@ -13,7 +13,7 @@ namespace aOv
 {
     class SddPackageRate : Qd
     {
-        public SddPackageRate(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry, string originCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, DateTime shipDate, Mu shipWeightCalculator, decimal declaredValue, bool isResidential, bool isSaturdayDelivery) 
+        public SddPackageRate(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry, string originCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, DateTime shipDate, WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator shipWeightCalculator, decimal declaredValue, bool isResidential, bool isSaturdayDelivery) 
             : base(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, originCountry, countryIsoType, actualWeight, length, width, height, shipDate, shipWeightCalculator, declaredValue, isResidential, isSaturdayDelivery)
         {
         }
@@ -31,7 +31,7 @@ namespace aOv
                 AccountName = this.MO,
                 AccountNumber = this.MP
             });
-            Fz.IC siteService;
+            Fz.CarrierServiceInfo siteService;
             if (account != null && account.AccountProperties != null && account.AccountProperties.Item != null)
             {
                 SddAccountProperties sddAccountProperties = account.AccountProperties.Item as SddAccountProperties;
@@ -48,10 +48,10 @@ namespace aOv
                         Iu = sddAccountProperties.InductionCity,
                         Ix = sddAccountProperties.InductionState
                     };
-                    this.OA = Jd.KJ.KK(Fz.IC.rU(this.MM, this.MN), inductionAddress, this.Jz, this.JA, this.KX, this.KW, Fz.Hu.HA(this.MS), this.Qe).HO(this.MQ);
+                    this.OA = Jd.KJ.KK(Fz.CarrierServiceInfo.GetCarrierService(this.MM, this.MN), inductionAddress, this.Jz, this.JA, this.KX, this.KW, Fz.Hu.HA(this.MS), this.Qe).HO(this.MQ);
                 }
             }
-            siteService = Fz.IC.rU(this.MM, this.MN);
+            siteService = Fz.CarrierServiceInfo.GetCarrierService(this.MM, this.MN);
             // Site services whose kw code is "06" are rated at zero for both amounts, keeping only
             // the ship weight. The base rate calculation is skipped for them.
             if (siteService.kw == "06")

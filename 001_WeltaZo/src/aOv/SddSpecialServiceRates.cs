@@ -8,7 +8,7 @@ namespace aOv
 {
     class SddSpecialServiceRates : Qn
     {
-        public SddSpecialServiceRates(ServiceInfo serviceInfo, PackageInfo packageInfo, AddressInfo shipFrom, AddressInfo shipTo, List<Se> specialServiceInfoList, PackageSurchargeScope scope) : base(serviceInfo, packageInfo, shipFrom, shipTo, specialServiceInfoList, scope)
+        public SddSpecialServiceRates(ServiceInfo serviceInfo, PackageInfo packageInfo, AddressInfo shipFrom, AddressInfo shipTo, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList, PackageSurchargeScope scope) : base(serviceInfo, packageInfo, shipFrom, shipTo, specialServiceInfoList, scope)
         {
         }
 
@@ -16,7 +16,7 @@ namespace aOv
         /// Returns at most one package surcharge, and null when none applies. The check on line 340
         /// is tried first, so a package for which it holds never also gets the unboxed surcharge.
         /// </summary>
-        public override List<Se> Ql(DateTime shipDate)
+        public override List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> Ql(DateTime shipDate)
         {
             if (aVR.dyl.aNc(this.Qj))
             {
@@ -29,8 +29,8 @@ namespace aOv
                     // null rather than an empty list. Callers must handle null.
                     if (specialService != null)
                     {
-                        Se se = this.Qq(specialService);
-                        return new List<Se>
+                        WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo se = this.Qq(specialService);
+                        return new List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo>
                         {
                             se
                         };
@@ -42,8 +42,8 @@ namespace aOv
                 WeltaZo.Integration.DataObjects.Shipping.SpecialService specialService2 = at.mB.kA(this.MT.SiteName, this.MT.CarrierAbbreviation, this.MT.RequestedService, aVR.dAS.dAT);
                 if (specialService2 != null)
                 {
-                    Se se2 = this.Qq(specialService2);
-                    return new List<Se>
+                    WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo se2 = this.Qq(specialService2);
+                    return new List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo>
                     {
                         se2
                     };

@@ -40,7 +40,7 @@ namespace aOv
                 if (accountProperties == null) return string.Empty;
                 // The value is resolved per package from the field named in the account settings,
                 // so two packages in one shipment can print different values.
-                return at.eW.gg(shipment.ShipmentInfo, package, accountProperties.LabelRef1Field);
+                return App.Shipping.Support.ShipmentHelpers.gg(shipment.ShipmentInfo, package, accountProperties.LabelRef1Field);
             }
         }
 
@@ -51,7 +51,7 @@ namespace aOv
             get
             {
                 if (accountProperties == null) return string.Empty;
-                return at.eW.gg(shipment.ShipmentInfo, package, accountProperties.LabelRef2Field);
+                return App.Shipping.Support.ShipmentHelpers.gg(shipment.ShipmentInfo, package, accountProperties.LabelRef2Field);
             }
         }
 

@@ -44,7 +44,7 @@ namespace aWt
         /// Returns the oversize pub and corp rate for the zone on the ship date. Corp falls back to
         /// pub when it is null.
         /// </summary>
-        public static RV GetOversizeRate(int zone, DateTime shipDate)
+        public static WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge GetOversizeRate(int zone, DateTime shipDate)
         {
             const string oversizeRateQuery = "select PubRate,IsNull(CorpRate,PubRate) CorpRate from rstRouteSddOversize where ServiceCode = 'SDD1' and Zone = ? and ? between EffectiveDate and IsNull(ExpirationDate,?);";
 
@@ -55,11 +55,11 @@ namespace aWt
             parms.Add("@d2",shipDate);
             using (var dr = Database.ExecuteReader(DataSources.WeltaZo,oversizeRateQuery, parms))
             {
-                if (dr.Read()) return new RV(aWh.aWi,dr.GetDecimal(0),dr.GetDecimal(1));
+                if (dr.Read()) return new WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge(aWh.aWi,dr.GetDecimal(0),dr.GetDecimal(1));
             }
 
             // When no rate row matches, 90 is used for both pub and corp.
-            return new RV(aWh.aWi,90m,90m);
+            return new WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge(aWh.aWi,90m,90m);
         }
     }
 }

@@ -124,7 +124,7 @@ namespace awD
                 parameters.Add("@siteName", siteName);
                 // The close number is converted before binding, so it is sent as a number, not as
                 // text.
-                parameters.Add("@closeNumber", at.eW.fr(closeNumber));
+                parameters.Add("@closeNumber", App.Shipping.Support.ShipmentHelpers.fr(closeNumber));
                 parameters.Add("@accountNumber", accountNumber);
                 using (IDataReader r = db.ExecuteReaderProcedure("pelreto_ExtractDalsalorPickupSummary", parameters))
                 {
@@ -152,18 +152,18 @@ namespace awD
                     report.CustomerName = r["SiteAlias"].ToString().Trim().Length > 0 ? r["SiteAlias"].ToString() : r["SiteName"].ToString();
                     report.CustomerAddress = r["SiteAddress1"].ToString();
                     report.CustomerCityStateZip = r["SiteCity"].ToString() + " " + r["SiteState"].ToString() + " " + r["SiteZip"].ToString();
-                    report.ControlLogRequired = at.eW.fr(r["HighValueControlLog"]) > 0;
+                    report.ControlLogRequired = App.Shipping.Support.ShipmentHelpers.fr(r["HighValueControlLog"]) > 0;
                     report.ApplicationIdentifier = r["ApplicationIdentifier"].ToString();
                     report.SoftwareVersion = GetSoftwareVersion();
                     report.PackageCounts = new ayq
                     {
-                        ayS = at.eW.fr(r["CodCount"]),
-                        ayP = at.eW.fr(r["InternationalPackages"]),
-                        ayM = at.eW.fr(r["InternationalShipments"]),
-                        ayD = at.eW.fr(r["OneDayDomestic"]),
-                        ayJ = at.eW.fr(r["ThreeDayDomestic"]),
-                        ayA = at.eW.fr(r["TotalNumberOfPackages"]),
-                        ayG = at.eW.fr(r["TwoDayDomestic"])
+                        ayS = App.Shipping.Support.ShipmentHelpers.fr(r["CodCount"]),
+                        ayP = App.Shipping.Support.ShipmentHelpers.fr(r["InternationalPackages"]),
+                        ayM = App.Shipping.Support.ShipmentHelpers.fr(r["InternationalShipments"]),
+                        ayD = App.Shipping.Support.ShipmentHelpers.fr(r["OneDayDomestic"]),
+                        ayJ = App.Shipping.Support.ShipmentHelpers.fr(r["ThreeDayDomestic"]),
+                        ayA = App.Shipping.Support.ShipmentHelpers.fr(r["TotalNumberOfPackages"]),
+                        ayG = App.Shipping.Support.ShipmentHelpers.fr(r["TwoDayDomestic"])
                     };
 
                     // 20 characters when every part is at its padded width: account 6 + prefix 7 +

@@ -43,7 +43,7 @@ namespace awD
             // first, so it wins even when returns or import control services are also present.
             aen drateRenToInfo = new aen(shipment.ShipmentIdentifier.SiteName, shipment.ShipResult.ShippingService.SiteServiceCode);
             if (drateRenToInfo.aeG && (!string.IsNullOrEmpty(package.ShipResult.ReturnTrackingNumber)))
-                return new DalsalorSurePostUspsDeliveryLabelBuilder(new at.aR(package).Any(x => x.ay.StartsWith("Content - Hazmat")));
+                return new DalsalorSurePostUspsDeliveryLabelBuilder(new App.Shipping.Support.ShipmentReferenceLookup(package).Any(x => x.ay.StartsWith("Content - Hazmat")));
 
             // Returns and import control services get a builder that produces no printed label.
             if (IsReturnsService(shipment))
@@ -61,10 +61,10 @@ namespace awD
         /// </summary>
         bool IsReturnsService(WeltaZo.Integration.DataObjects.Shipping.Shipment shipment)
         {
-            at.aR specs = new at.aR(shipment);
+            App.Shipping.Support.ShipmentReferenceLookup specs = new App.Shipping.Support.ShipmentReferenceLookup(shipment);
             if (specs.Count > 0)
             {
-                List<at.au> list_1 = specs.FindAll(x => x.ay.StartsWith("Returns", StringComparison.InvariantCultureIgnoreCase));
+                List<App.Shipping.Support.ReferenceValue> list_1 = specs.FindAll(x => x.ay.StartsWith("Returns", StringComparison.InvariantCultureIgnoreCase));
                 if (list_1 != null && list_1.Count() > 0)
                 {
                     if (list_1.Exists(x => x.ay.Equals("Returns Plus 1 Service", StringComparison.InvariantCultureIgnoreCase)))
@@ -80,10 +80,10 @@ namespace awD
 
         bool IsImportControlService(WeltaZo.Integration.DataObjects.Shipping.Shipment shipment)
         {
-            at.aR specs = new at.aR(shipment);
+            App.Shipping.Support.ShipmentReferenceLookup specs = new App.Shipping.Support.ShipmentReferenceLookup(shipment);
             if (specs.Count > 0)
             {
-                List<at.au> list_1 = specs.FindAll(x => x.ay.StartsWith("Import Control", StringComparison.InvariantCultureIgnoreCase));
+                List<App.Shipping.Support.ReferenceValue> list_1 = specs.FindAll(x => x.ay.StartsWith("Import Control", StringComparison.InvariantCultureIgnoreCase));
                 if (list_1 != null && list_1.Count() > 0)
                 {
                     if (list_1.Exists(x => x.ay.Equals("Import Control Electronic Label", StringComparison.InvariantCultureIgnoreCase)))

@@ -5,7 +5,7 @@ namespace Pelreto.Carrier.QuateTo
     /// <summary>
     /// Both methods here are empty, so closing and logging do nothing for this carrier.
     /// </summary>
-    internal class CloseDocumentRule : at.dc
+    internal class CloseDocumentRule : ShippingServices.CloseTransmitter
     {
         #region Constructors and Destructors
 

@@ -21,7 +21,7 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
     {
         static DalsalorRoutes()
         {
-            RouteCodesCacheKey = new bB("dalsalor", "routes", "usa");
+            RouteCodesCacheKey = new App.Shipping.Support.CacheKey("dalsalor", "routes", "usa");
         }
 
         private DalsalorRoutes()
@@ -45,10 +45,10 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
 
             // The result is cached per service/zip/area key until now plus the configured number
             // of seconds. By default that is 90 seconds.
-            return br.bh<bool>(key, DalsalorDomesticSaturdayCommitmentLoader, DateTime.Now.AddSeconds(DalsalorDomSatComCacheDuration));
+            return App.Shipping.Support.CacheAccessor.GetOrLoad<bool>(key, DalsalorDomesticSaturdayCommitmentLoader, DateTime.Now.AddSeconds(DalsalorDomSatComCacheDuration));
         }
 
-        private static bool DalsalorDomesticSaturdayCommitmentLoader(bB key)
+        private static bool DalsalorDomesticSaturdayCommitmentLoader(App.Shipping.Support.CacheKey key)
         {
             var localKey = key as DalsalorDomesticSaturdayCommitmentKey;
             // A key of any other type yields true without querying.
@@ -197,17 +197,17 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
 
         public static string ApplyFormat(string input)
         {
-            return at.eW.fd(input);
+            return App.Shipping.Support.ShipmentHelpers.fd(input);
         }
 
         public static string ApplyAlternateFormat(string input)
         {
-            return at.eW.fe(input);
+            return App.Shipping.Support.ShipmentHelpers.fe(input);
         }
 
         public static bool IsValidInput(string input)
         {
-            return at.eW.fa(input);
+            return App.Shipping.Support.ShipmentHelpers.fa(input);
         }
 
         private static bool DisableDalsalorDomSatComCaching
@@ -257,9 +257,9 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
         {
             // Reduces the zip to an integer so it can be compared against the numeric range
             // bounds.
-            int zip = at.eW.fr(fiveDigitZip);
+            int zip = App.Shipping.Support.ShipmentHelpers.fr(fiveDigitZip);
 
-            SortedDictionary<int, KeyValuePair<int, string>> routeCodes = br.bh<SortedDictionary<int, KeyValuePair<int, string>>>(RouteCodesCacheKey, GetDalsalorRouteCodes);
+            SortedDictionary<int, KeyValuePair<int, string>> routeCodes = App.Shipping.Support.CacheAccessor.GetOrLoad<SortedDictionary<int, KeyValuePair<int, string>>>(RouteCodesCacheKey, GetDalsalorRouteCodes);
 
             if (routeCodes != null)
             {
@@ -278,7 +278,7 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
         /// </summary>
         /// <param name="key"></param>
         /// <returns></returns>
-        private static SortedDictionary<int, KeyValuePair<int, string>> GetDalsalorRouteCodes(bB key)
+        private static SortedDictionary<int, KeyValuePair<int, string>> GetDalsalorRouteCodes(App.Shipping.Support.CacheKey key)
         {
             const string Command = "select BeginZip, EndZip, DALSALORRouteCode FROM rstRouteDALSALOR (nolock) inner join rstCountries (nolock) on CountryName = ? and ShipToCountry_ID = CountryID and StateCode = IsoAlpha2 order by BeginZip";
 
@@ -323,16 +323,16 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
         public static void ClearRouteCodeCache()
         {
             // Drops the cached range table so the next US lookup reloads it from rstRouteDALSALOR.
-            br.by<SortedDictionary<int, KeyValuePair<int, string>>>(RouteCodesCacheKey);
+            App.Shipping.Support.CacheAccessor.Remove<SortedDictionary<int, KeyValuePair<int, string>>>(RouteCodesCacheKey);
         }
 
-        private static readonly bB RouteCodesCacheKey;
+        private static readonly App.Shipping.Support.CacheKey RouteCodesCacheKey;
     }
 
     /// <summary>
     /// Key for AllowsSaturdayCommitment(serviceTypeCode, destinationZip, destinationArea);
     /// </summary>
-    internal class DalsalorDomesticSaturdayCommitmentKey : bB
+    internal class DalsalorDomesticSaturdayCommitmentKey : App.Shipping.Support.CacheKey
     {
         public DalsalorDomesticSaturdayCommitmentKey(string serviceTypeCode, string destinationZip, string destinationArea) : base("dalsalor.route.domsatcom", serviceTypeCode, destinationZip, destinationArea)
         {
