@@ -6,16 +6,15 @@ using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.Resources.Logging;
 
 using Bx;
-using aLn;
 
 namespace SddCarrier
 {
-	class SddCloseHandler : DS.Eh
+	class SddCloseHandler : WeltaZo.CarrierCoreServices.ShipmentClose
 	{
-		protected override void En(Account account, int closeNumber, DateTime closeDateTime)
+		protected override void Close(Account account, int closeNumber, DateTime closeDateTime)
 		{
 			// Records the close first, then runs the day's allocation.
-			aWt.aWz.aWA(account, closeNumber);
+			aWt.SddCszConsolidation.ApplyConsolidationRates(account, closeNumber);
 			AllocateCloses();
 		}
 

@@ -7,8 +7,6 @@ using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.Resources.Ftp;
 
-using aLn;
-
 namespace SddCarrier
 {
 	class SddCloseTransmitter : WeltaZo.Component.System.EdiCloseDocumentBase
@@ -17,28 +15,28 @@ namespace SddCarrier
 
 		protected FileInfo CreateCloseFile(Account account, string closeNumber)
 		{
-			var accountProperties = aWt.YS.aWu(account);
+			var accountProperties = WeltaZoProcessor.Accounts.SddAccountManager.GetAccountProperties(account);
 			if (accountProperties == null)
 			{
 				throw new ManagementException(MessageManager.GetMessage(MessageKeys.Exceptions.Parameters.Required, "Account.AccountProperties.SddAccountProperties"), MessageManager.GetMessageNumber(MessageKeys.Exceptions.Parameters.Required));
 			}
 
-			// The local file sits in the du folder, named by DZ for this account and close.
-			var file = new FileInfo(Ea(du.FullName, DZ(account, closeNumber, "csv")));
-			var service = new aOM();
-			service.aOP(account, accountProperties, closeNumber, file.FullName);
+			// The local file sits in the ediDirectory folder, named by GetCloseFileName for this account and close.
+			var file = new FileInfo(CloseFilePath(ediDirectory.FullName, GetCloseFileName(account, closeNumber, "csv")));
+			var service = new WeltaZo.Integration.Shipping.DE.Destinations.SimpleDispatch.StandardFormat.StandardFormat();
+			service.Build(account, accountProperties, closeNumber, file.FullName);
 			return file;
 		}
 
 		protected string GetRemoteFileName(Account account, string closeNumber)
 		{
-			var accountProperties = aWt.YS.aWu(account);
+			var accountProperties = WeltaZoProcessor.Accounts.SddAccountManager.GetAccountProperties(account);
 			if (accountProperties == null)
 			{
 				throw new ManagementException(MessageManager.GetMessage(MessageKeys.Exceptions.Parameters.Required, "Account.AccountProperties.SddAccountProperties"), MessageManager.GetMessageNumber(MessageKeys.Exceptions.Parameters.Required));
 			}
 
-			var closeDate = aWt.aWz.aWC(account, closeNumber);
+			var closeDate = aWt.SddCszConsolidation.GetLastCloseDate(account, closeNumber);
 
 			var name = new[]
 				{
@@ -51,9 +49,9 @@ namespace SddCarrier
 			return string.Join(".", name);
 		}
 
-		public override void dd(Account account, string closeNumber)
+		public override void Transmit(Account account, string closeNumber)
 		{
-			var accountProperties = aWt.YS.aWu(account);
+			var accountProperties = WeltaZoProcessor.Accounts.SddAccountManager.GetAccountProperties(account);
 			if (accountProperties == null)
 			{
 				throw new ManagementException(MessageManager.GetMessage(MessageKeys.Exceptions.Parameters.Required, "Account.AccountProperties.SddAccountProperties"), MessageManager.GetMessageNumber(MessageKeys.Exceptions.Parameters.Required));
@@ -128,14 +126,14 @@ namespace SddCarrier
 			{
 				// The attempt is recorded, success or not, before the exception leaves this
 				// method.
-				Eb(account, closeNumber, DateTime.Now, success);
+				WriteCloseLog(account, closeNumber, DateTime.Now, success);
 			}
 
 			try
 			{
-				// The local copy is removed only after a successful upload and only when Ed
+				// The local copy is removed only after a successful upload and only when IsDoNotDeleteCarrierEnabled
 				// returns false; a failed delete is ignored so the close still counts as sent.
-				if (Ed() == false)
+				if (IsDoNotDeleteCarrierEnabled() == false)
 				{
 					file.Delete();
 				}

@@ -13,61 +13,61 @@ namespace aOv
         /// Facotry method for create CarrierVoid instance.
         /// </summary>
         /// <returns></returns>
-        public override ShippingServices.CloseProcessor dn() { return new aOA(); }
+        public override ShippingServices.CloseProcessor GetCloseProcessor() { return new SddCarrier.SddCloseHandler(); }
 
         /// <summary>
         /// Facotry method for create CarrierShip instance
         /// </summary>
         /// <returns></returns>
-        public override App.Shipping.Support.AccountManagerBase cS() { return new aOu(); }
+        public override App.Shipping.Support.AccountManagerBase GetAccountRepository() { return new SddCarrier.SddAccountManager(); }
 
 
         /// <summary>
         /// Facotry method for create CarrierShip instance
         /// </summary>
         /// <returns></returns>
-        public override ShippingServices.PackageShipper dk(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package)
+        public override ShippingServices.PackageShipper GetPackageShipper(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package)
         {
-            return new aUn(shipment, package);
+            return new App.Shipping.Adjustments.LightPackageRateAdjuster(shipment, package);
         }
 
 
-        public override ShippingServices.ShipmentShipper dj(WeltaZo.Core.Shipment shipment)
+        public override ShippingServices.ShipmentShipper GetShipmentShipper(WeltaZo.Core.Shipment shipment)
         {
             return new DalsalorShipmentRater(shipment);
         }
 
         /// <summary>
         /// The first match picks the label: a package with the Call Tag special service gets the
-        /// call-tag label, an Express service gets the aRA label, and everything else gets the base
-        /// aUi label.
+        /// call-tag label, an Express service gets the SpeeDeeLabel label, and everything else gets the base
+        /// SddLabel label.
         /// </summary>
-        public override PackageLabel cY(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, LabelType labelType)
+        public override PackageLabel GetPackageLabel(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, LabelType labelType)
         {
             // The special services are read from both the shipment info and the package, so a Call
             // Tag set at either level selects the call-tag label.
             var specialService = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, package);
-            if (specialService.aS("Call Tag"))
+            if (specialService.ContainsName("Call Tag"))
             {
                 DalsalorCallTagPackageLabel aDalsalorPackageLabelRevolution = new DalsalorCallTagPackageLabel(shipment, package, labelType);
-                return dv(package.PackageIdentifier, aDalsalorPackageLabelRevolution.ToString());
+                return CreatePackageLabel(package.PackageIdentifier, aDalsalorPackageLabelRevolution.ToString());
             }
             else if (shipment.ShipmentInfo.ShipResult != null && new DalsalorService(shipment.SiteName, shipment.ShipmentInfo.ShipResult.ShippingService.SiteServiceCode).IsExpress)
             {
-                aRA aDalsalorPackageLabelRevolution = new aRA(shipment, package);
-                return dv(package.PackageIdentifier, aDalsalorPackageLabelRevolution.ToString());
+                SpeeDeeLabel aDalsalorPackageLabelRevolution = new SpeeDeeLabel(shipment, package);
+                return CreatePackageLabel(package.PackageIdentifier, aDalsalorPackageLabelRevolution.ToString());
             }
             else
             {
-                aUi aDalsalorPackageLabelRevolution = new aUi(shipment, package, labelType);
-                return dv(package.PackageIdentifier, aDalsalorPackageLabelRevolution.ToString());
+                SddLabel aDalsalorPackageLabelRevolution = new SddLabel(shipment, package, labelType);
+                return CreatePackageLabel(package.PackageIdentifier, aDalsalorPackageLabelRevolution.ToString());
             }
         }
 
         /// <summary>
-        /// The carrier abbreviation bK is passed on to aOw.
+        /// The carrier abbreviation CarrierName is passed on to SddCloseTransmitter.
         /// </summary>
-        public override ShippingServices.CloseTransmitter @do() { return new aOw(this.bK); }
+        public override ShippingServices.CloseTransmitter GetCloseTransmitter() { return new SddCarrier.SddCloseTransmitter(this.CarrierName); }
 
         /// <summary>
         /// Validation rules are built for the context given; see DalsalorValidationRules for which rules

@@ -44,15 +44,15 @@ namespace aOv
         /// Rates the Oversize surcharge by zone and ship date, any other surcharge by the base rating.
         /// </summary>
         /// <returns></returns>
-        public override WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge Og()
+        public override WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge GetRate()
         {
             // The name is matched ignoring case; an oversize surcharge is rated from the zone and
             // ship date alone.
-            if (string.Compare(this.RC.lk, OversizeCode, true) == 0)
+            if (string.Compare(this.SpecialServiceInfo.SpecialServiceName, OversizeCode, true) == 0)
             {
-                return aWt.aBP.aWD(this.RF.Zone.ZoneNumber, this.RF.ShipDate);
+                return aWt.SddRoute.GetOversizeRate(this.PackageRate.Zone.ZoneNumber, this.PackageRate.ShipDate);
             }
-            return base.Og();
+            return base.GetRate();
         }
 
 
@@ -60,9 +60,9 @@ namespace aOv
         /// No charge at 100 or below; above that, the excess is rounded up to 100 blocks. For
         /// example, 250 gives ceil(150/100) = 2 blocks, so 200.
         /// </summary>
-        protected override decimal RM()
+        protected override decimal CalculateAssetProtectionInsured()
         {
-            decimal weight = this.eU(this.RC.aC);
+            decimal weight = this.GetDecimal(this.SpecialServiceInfo.Amount);
             if (weight <= 100)
                 return 0;
             decimal staticWeight = 100;

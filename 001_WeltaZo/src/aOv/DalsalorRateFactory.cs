@@ -30,7 +30,7 @@ namespace aOv {
         /// <param name="rate"></param>
         /// <param name="specialServiceInfoList"></param>
         /// <returns></returns>
-        public override WeltaZo.Carriers.Rating.Calculators.ISpecialServiceRateCalculator Hn(ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
+        public override WeltaZo.Carriers.Rating.Calculators.ISpecialServiceRateCalculator CreateSpecialServiceRateCalculator(ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
         {
             // Every package surcharge is built as DalsalorPackageSurcharge, so the oversize and weight
             // rules in that class apply to all of them.
@@ -56,7 +56,7 @@ namespace aOv {
         /// <param name="countryIsoType"></param>
         /// <param name="shipDate"></param>
         /// <returns></returns>
-        public override WeltaZo.Carriers.Rating.Zones.IZoneCalculator Ho(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, string shipToCity, string shipToState, string shipToZip, string shipToCountry, string originCountry, CountryIsoType countryIsoType, DateTime shipDate)
+        public override WeltaZo.Carriers.Rating.Zones.IZoneCalculator CreateZoneCalculator(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, string shipToCity, string shipToState, string shipToZip, string shipToCountry, string originCountry, CountryIsoType countryIsoType, DateTime shipDate)
         {
             // The request object only changes how its key is built; the arguments are passed
             // through unchanged.
@@ -74,11 +74,11 @@ namespace aOv {
         /// <param name="specialServiceInfoList"></param>
         /// <param name="scope"></param>
         /// <returns></returns>
-        public override WeltaZo.Carriers.Rating.Calculators.ISpecialServiceCalculator Hp(ServiceInfo serviceInfo, PackageInfo packageInfo, AddressInfo shipFrom, AddressInfo shipTo, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList, PackageSurchargeScope scope)
+        public override WeltaZo.Carriers.Rating.Calculators.ISpecialServiceCalculator CreateSpecialServiceCalculator(ServiceInfo serviceInfo, PackageInfo packageInfo, AddressInfo shipFrom, AddressInfo shipTo, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList, PackageSurchargeScope scope)
         {
-            // The package surcharge request is built as aUo, with every argument passed through
+            // The package surcharge request is built as SddSpecialServiceRates, with every argument passed through
             // unchanged.
-            return new aUo(serviceInfo, packageInfo, shipFrom, shipTo, specialServiceInfoList, scope);
+            return new SddSpecialServiceRates(serviceInfo, packageInfo, shipFrom, shipTo, specialServiceInfoList, scope);
         }
 
 
@@ -105,7 +105,7 @@ namespace aOv {
         /// <param name="isResidential"></param>
         /// <param name="isSaturdayDelivery"></param>
         /// <returns></returns>
-        public override WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator Hl(string siteName, string carrierAbbreviation, string siteServiceCode, string siteAccountName, string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry,
+        public override WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator CreateFreightPackageRateCalculator(string siteName, string carrierAbbreviation, string siteServiceCode, string siteAccountName, string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry,
                                                                         CountryIsoType countryIsoType,
                                                                         decimal actualWeight, int length, int width, int height,
                                                                         DateTime shipDate,
@@ -127,10 +127,10 @@ namespace aOv {
 
             // The contract service is looked up with the account number after that replacement, so
             // it must come after the default above.
-            WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator contractService = this.Hk(siteName, siteServiceCode, siteAccountNumber);
+            WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator contractService = this.CreateShipWeightCalculator(siteName, siteServiceCode, siteAccountNumber);
             // The freight arguments (class, company, discount and total weight) are not passed on,
             // so they have no effect on this carrier's charges.
-            return new aUm(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber,
+            return new SddPackageRate(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber,
                             shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, originCountry, countryIsoType,
                             actualWeight, length, width, height,
                             shipDate, contractService,

@@ -25,7 +25,7 @@ namespace aOv
         /// <summary>
         /// Is this an Express service class 06
         /// </summary>
-        public bool IsExpress { get { return kw == "06"; } }
+        public bool IsExpress { get { return ServiceCode == "06"; } }
 
         /// <summary>
         /// Return Shipment level Special Services the apply to the DALSALOR Service Type
@@ -42,7 +42,7 @@ namespace aOv
             else
             {
                 // Non-Express shipments always get the fuel surcharge at shipment level.
-                return new List<SpecialService> { kA(ServiceSurcharges.FuelSurcharge) };
+                return new List<SpecialService> { GetSpecialServiceByName(ServiceSurcharges.FuelSurcharge) };
             }
 
         }
@@ -62,7 +62,7 @@ namespace aOv
 
                 if (this.IsOversize(package))
                 {
-                    specialServiceList.Add(kA(ServiceSurcharges.Oversize));
+                    specialServiceList.Add(GetSpecialServiceByName(ServiceSurcharges.Oversize));
                 }
 
                 // ShipDateTime is compared with null; if it is null, today's date is used for the
@@ -82,7 +82,7 @@ namespace aOv
         }
 
         /// <summary>
-        /// Keeps only the address surcharges that this service knows (kz) and whose type matches
+        /// Keeps only the address surcharges that this service knows (IsSpecialServiceSupported) and whose type matches
         /// appliesTo, so shipment-level ones are left out of the package list.
         /// </summary>
         protected virtual List<SpecialService> GetAddressSpecialServices(WeltaZo.Core.Shipment shipment, SpecialServiceType appliesTo, DateTime? shipDate)
@@ -92,14 +92,14 @@ namespace aOv
             IEnumerable<string> surcharges = this.GetServiceSurcharges(shipment.ShipmentInfo.ShipToAddress, shipDate);
             foreach (string rateType in surcharges)
             {
-                // Surcharge names this service does not know are skipped before kA is called.
-                if (kz(rateType))
+                // Surcharge names this service does not know are skipped before GetSpecialServiceByName is called.
+                if (IsSpecialServiceSupported(rateType))
                 {
-                    SpecialService sds = kA(rateType);
+                    SpecialService sds = GetSpecialServiceByName(rateType);
                     if ((sds != null) && (sds.SpecialServiceType == appliesTo))
                     {
-                        // A new kA result is added here, not the sds already checked above.
-                        ussList.Add(kA(rateType));
+                        // A new GetSpecialServiceByName result is added here, not the sds already checked above.
+                        ussList.Add(GetSpecialServiceByName(rateType));
                     }
 
                 }
@@ -110,16 +110,16 @@ namespace aOv
         }
 
         /// <summary>
-        /// Returns the surcharge names (lk) found for the ship-to address on the ship date.
+        /// Returns the surcharge names found for the ship-to address on the ship date.
         /// </summary>
         protected virtual IEnumerable<string> GetServiceSurcharges(Address address, DateTime? shipDate)
         {
-            AddressInfo info = App.Shipping.Support.ShipmentHelpers.fS(address);
+            AddressInfo info = App.Shipping.Support.ShipmentHelpers.ConvertAddress(address);
 
             // Look up the surcharges for the address.
-            var result = NE.QP.QW(this.bX, bK, this.kq, info, shipDate);
+            var result = NE.AddressSurcharges.GetSurcharges(this.SiteName, ServiceProvider, this.Abbreviation, info, shipDate);
 
-            var surchargeList = result.ConvertAll(x => x.lk);
+            var surchargeList = result.ConvertAll(x => x.SpecialServiceName);
 
             return surchargeList;
         }
@@ -146,7 +146,7 @@ namespace aOv
             // package's special services.
             if (this.IsExpress)
             {
-                return kw;
+                return ServiceCode;
             }
 
             return this.GetPackageServiceCode(package);
@@ -178,18 +178,18 @@ namespace aOv
                 return false;
 
             /// Find RequiredSignature, return true if found.
-            if (accessorials.Exists(x => x.ay.Equals(SpecialServiceNames.Signatures.AdultSignatureRequired)))
+            if (accessorials.Exists(x => x.ServiceName.Equals(SpecialServiceNames.Signatures.AdultSignatureRequired)))
                 return true;
 
             /// Find DirectSignature, return true if found.
-            if (accessorials.Exists(x => x.ay.Equals(SpecialServiceNames.Signatures.DirectSignatureRequired)))
+            if (accessorials.Exists(x => x.ServiceName.Equals(SpecialServiceNames.Signatures.DirectSignatureRequired)))
                 return true;
 
             /// Find IndirectSignature, return true if found.
-            if (accessorials.Exists(x => x.ay.Equals(SpecialServiceNames.Signatures.SignatureRequired)))
+            if (accessorials.Exists(x => x.ServiceName.Equals(SpecialServiceNames.Signatures.SignatureRequired)))
                 return true;
 
-            if (accessorials.Exists(x => x.ay.Equals(SpecialServiceNames.Signatures.HardCopySignatureCard)))
+            if (accessorials.Exists(x => x.ServiceName.Equals(SpecialServiceNames.Signatures.HardCopySignatureCard)))
                 return true;
 
             return false;
@@ -202,15 +202,15 @@ namespace aOv
         protected virtual ServiceCodes.AodSignatureType GetSignatureType(App.Shipping.Support.ShipmentReferenceLookup accessorials)
         {
             /// Find RequiredSignature, return Adult if found.
-            if (accessorials.Exists(x => x.ay.Equals(SpecialServiceNames.Signatures.AdultSignatureRequired)))
+            if (accessorials.Exists(x => x.ServiceName.Equals(SpecialServiceNames.Signatures.AdultSignatureRequired)))
                 return ServiceCodes.AodSignatureType.Adult;
 
             /// Find DirectSignature, return Direct if found.
-            if (accessorials.Exists(x => x.ay.Equals(SpecialServiceNames.Signatures.DirectSignatureRequired)))
+            if (accessorials.Exists(x => x.ServiceName.Equals(SpecialServiceNames.Signatures.DirectSignatureRequired)))
                 return ServiceCodes.AodSignatureType.Direct;
 
             /// Find IndirectSignature, return Indirect if found.
-            if (accessorials.Exists(x => x.ay.Equals(SpecialServiceNames.Signatures.SignatureRequired)))
+            if (accessorials.Exists(x => x.ServiceName.Equals(SpecialServiceNames.Signatures.SignatureRequired)))
                 return ServiceCodes.AodSignatureType.Indirect;
 
             return ServiceCodes.AodSignatureType.None;
@@ -227,30 +227,30 @@ namespace aOv
                 var specialServices = new App.Shipping.Support.ShipmentReferenceLookup(package);
                 // Only an Oversize that is the sole special service gives "51"; Oversize together
                 // with other services falls through to the later checks.
-                if (specialServices.Count == 1 && specialServices[0].ay.Equals(SpecialServiceNames.Oversize, StringComparison.InvariantCultureIgnoreCase))
+                if (specialServices.Count == 1 && specialServices[0].ServiceName.Equals(SpecialServiceNames.Oversize, StringComparison.InvariantCultureIgnoreCase))
                 {
                     return ServiceCodes.Oversize;
                 }
 
-                var collectOnDelivery = specialServices.Exists(x => x.ay.Equals(SpecialServiceNames.CollectOnDelivery));
+                var collectOnDelivery = specialServices.Exists(x => x.ServiceName.Equals(SpecialServiceNames.CollectOnDelivery));
                 var hasAod = HasSignature(specialServices);
-                var withCard = specialServices.Exists(x => x.ay.Equals(SpecialServiceNames.Signatures.HardCopySignatureCard));
+                var withCard = specialServices.Exists(x => x.ServiceName.Equals(SpecialServiceNames.Signatures.HardCopySignatureCard));
 
 
                 // "Secured" here means an adult signature; the COD branch below instead gets its
                 // secured flag from the COD option.
-                var secured = specialServices.Exists(x => x.ay.Equals(SpecialServiceNames.Signatures.AdultSignatureRequired));
-                var direct = specialServices.Exists(x => x.ay.Equals(SpecialServiceNames.Signatures.DirectSignatureRequired));
+                var secured = specialServices.Exists(x => x.ServiceName.Equals(SpecialServiceNames.Signatures.AdultSignatureRequired));
+                var direct = specialServices.Exists(x => x.ServiceName.Equals(SpecialServiceNames.Signatures.DirectSignatureRequired));
 
                 var aodSig = GetSignatureType(specialServices);
 
                 if (collectOnDelivery)
                 {
-                    var cod = specialServices.aU(SpecialServiceNames.CollectOnDelivery);
+                    var cod = specialServices.FindByName(SpecialServiceNames.CollectOnDelivery);
 
                     // The COD's first option value "M" sets IsSecured for the table search; this
                     // needs at least one option to be present.
-                    var mode = (cod.aA.SpecialServiceOptions[0].Value == "M") ? true : false;
+                    var mode = (cod.Service.SpecialServiceOptions[0].Value == "M") ? true : false;
 
                     /// search the Surcharge table
                     var surcharge = ServiceCodes.CodSurcharges.FirstOrDefault(x => x.IsCod == true 
@@ -279,11 +279,11 @@ namespace aOv
                     }
 
                 }
-                else if (specialServices.Exists(x => x.ay.Equals(SpecialServiceNames.HazardousMaterials)))
+                else if (specialServices.Exists(x => x.ServiceName.Equals(SpecialServiceNames.HazardousMaterials)))
                 {
                     return ServiceCodes.HazardousMaterials;
                 }
-                else if (specialServices.Exists(x => x.ay.Equals(SpecialServiceNames.CallTag)))
+                else if (specialServices.Exists(x => x.ServiceName.Equals(SpecialServiceNames.CallTag)))
                 {
                     return ServiceCodes.CallTag;
                 }

@@ -8,7 +8,7 @@ using WeltaZo.Integration.DataObjects.Rating;
 namespace aOv
 {
     /// <summary>
-    /// Service surcharge request whose key is built by aWt.aBP.gZ from two of its base values.
+    /// Service surcharge request whose key is built by aWt.SddRoute.GetSortCode from two of its base values.
     /// </summary>
     class DalsalorServiceSurchargeRequest : MK.RouteLookup
     {
@@ -23,11 +23,11 @@ namespace aOv
 
         }
 
-        public override string gZ()
+        public override string GetZone()
         {
-            // The key is built from KX and MQ only, so two requests that match on those two values
+            // The key is built from the ship-to zip and ship date only, so two requests that match on those two values
             // give the same key.
-            return aWt.aBP.gZ(this.KX, this.MQ);
+            return aWt.SddRoute.GetSortCode(this.shipToZip, this.shipDate);
         }
 
     }

@@ -10,16 +10,16 @@ using NE;
 namespace aOv
 {
     /// <summary>
-    /// Shipment data whose key is built from iJ().iU and G().
+    /// Shipment data whose key is built from the ship-to Zip5 and the ship date.
     /// </summary>
-    class DalsalorShipmentData : at.iI
+    class DalsalorShipmentData : at.ShipmentZoneData
     {
         public DalsalorShipmentData(WeltaZo.Integration.DataObjects.Shipping.Shipment shipment)
               : base(shipment) { }
 
-        public override string gZ()
+        public override string GetZone()
         {
-            return aWt.aBP.gZ(this.iJ().iU, this.G());
+            return aWt.SddRoute.GetSortCode(this.GetShipToPostalCode().Zip5, this.GetShipDate());
         }
 
     }

@@ -18,16 +18,16 @@ namespace aOv
         /// Gets the shipment-level special services for the service, then drops those already on
         /// the shipment, so each one is counted only once.
         /// </summary>
-        protected override List<SpecialService> gR()
+        protected override List<SpecialService> GetMandatorySpecialServices()
         {
             // get the DALSALOR special services
-            var specialServices = new DalsalorService(this.gC.SiteName, this.gQ(this.gC)).GetSpecialServices(gC);
+            var specialServices = new DalsalorService(this.Shipment.SiteName, this.GetCarrierServiceCode(this.Shipment)).GetSpecialServices(Shipment);
 
             var ls = new List<SpecialService>();
             // filter out any already in dynamics
             foreach(var item in  specialServices)
             {
-                if(gC.HasShipmentSpecialService(item.SpecialServiceName))
+                if(Shipment.HasShipmentSpecialService(item.SpecialServiceName))
                 {
                     //skip
                 }
@@ -40,27 +40,27 @@ namespace aOv
             return ls;
         }
 
-        protected override WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge jb(ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
+        protected override WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge DoRating(ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
         {
             var rateFactory = new DalsalorRateFactory();
-            // Works on the copy that gb returns, so the delivery-area amounts added below go into
+            // Works on the copy that fK returns, so the delivery-area amounts added below go into
             // baseRate, which is a separate object from the rate passed in.
-            PackageRate baseRate = App.Shipping.Support.ShipmentHelpers.gb(rate);
+            PackageRate baseRate = App.Shipping.Support.ShipmentHelpers.fK(rate);
             var service = new DalsalorService(serviceInfo.SiteName, serviceInfo.RequestedService);
 
             // add the Delivery Area Surcharges to the base rate first
             foreach (var item in specialServiceInfoList)
             {
-                if (service.IsDeliveryAreaSurcharge(item.lk))
+                if (service.IsDeliveryAreaSurcharge(item.SpecialServiceName))
                 {
-                    var deliveryAreaVector = rateFactory.Hn(serviceInfo, item, baseRate, specialServiceInfoList).Og();
-                    baseRate.PubRate += deliveryAreaVector.Sa;
-                    baseRate.NegRate += deliveryAreaVector.Sd;
+                    var deliveryAreaVector = rateFactory.CreateSpecialServiceRateCalculator(serviceInfo, item, baseRate, specialServiceInfoList).GetRate();
+                    baseRate.PubRate += deliveryAreaVector.PublicCharge;
+                    baseRate.NegRate += deliveryAreaVector.NegotiatedCharge;
                 }
             }
 
             // do Fuel Surcharge here
-            var rateVector = rateFactory.Hn(serviceInfo, specialServiceInfo, baseRate, specialServiceInfoList).Og();
+            var rateVector = rateFactory.CreateSpecialServiceRateCalculator(serviceInfo, specialServiceInfo, baseRate, specialServiceInfoList).GetRate();
 
             return rateVector;
 

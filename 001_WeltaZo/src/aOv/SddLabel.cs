@@ -1,6 +1,7 @@
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
+using Shipment = WeltaZo.Core.Shipment;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
 using System;
@@ -19,7 +20,7 @@ namespace aOv
 
         private readonly LabelType labelType;
 
-        private aRK labelData = new aRK();
+        private Integration.ShippingTripManager.SpeeDeeLabel labelData = new Integration.ShippingTripManager.SpeeDeeLabel();
 
         public SddLabel(Shipment shipment, Package package, LabelType labelType)
         {
@@ -40,11 +41,11 @@ namespace aOv
             switch (this.labelType)
             {
                 case LabelType.Standard4X6:
-                    return this.labelData.aUf();
+                    return this.labelData.GetZplLabel();
                 case LabelType.Datamatrix4X6:
-                    return this.labelData.aUe();
+                    return this.labelData.GetDatamaxLabel();
                 case LabelType.Qr4X6:
-                    return this.labelData.aUg();
+                    return this.labelData.GetEplLabel();
                 default:
                     throw new CarrierModuleException("Label Type not supported.");
             }
@@ -57,113 +58,113 @@ namespace aOv
         /// </summary>
         private void BuildLabel()
         {
-            SddAccountProperties accountProperties = at.dD.dK.eA(this.shipment.SiteName).mh(this.shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as SddAccountProperties;
+            SddAccountProperties accountProperties = at.dD.dK.eA(this.shipment.SiteName).GetAccount(this.shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as SddAccountProperties;
             if (accountProperties == null)
             {
                 throw new ManagementException(MessageManager.GetMessage(MessageKeys.Exceptions.Parameters.Required, "Account.AccountProperties.SddAccountProperties"), MessageManager.GetMessageNumber(MessageKeys.Exceptions.Parameters.Required));
             }
             App.Shipping.Support.ShipmentReferenceLookup packageAccessorials = new App.Shipping.Support.ShipmentReferenceLookup(this.package);
             App.Shipping.Support.ShipmentReferenceLookup shipmentAccessorials = new App.Shipping.Support.ShipmentReferenceLookup(this.shipment.ShipmentInfo);
-            this.labelData.azK = this.shipment.ShipmentInfo.ShipFromAddress.CompanyName;
-            this.labelData.VQ = this.shipment.ShipmentInfo.ShipFromAddress.AddressLine1;
-            this.labelData.aSC = this.shipment.ShipmentInfo.ShipFromAddress.City;
-            this.labelData.aSE = this.shipment.ShipmentInfo.ShipFromAddress.State;
-            this.labelData.aSG = this.shipment.ShipmentInfo.ShipFromAddress.PostalCode;
-            this.labelData.aSI = this.shipment.ShipmentInfo.ShipFromAddress.PhoneNumber;
-            this.labelData.aSK = this.shipment.ShipmentInfo.ShipToAddress.CompanyName;
-            this.labelData.aSM = this.shipment.ShipmentInfo.ShipToAddress.ContactName;
-            this.labelData.aSO = this.shipment.ShipmentInfo.ShipToAddress.AddressLine1;
-            this.labelData.aSQ = this.shipment.ShipmentInfo.ShipToAddress.AddressLine2;
-            this.labelData.aSS = this.shipment.ShipmentInfo.ShipToAddress.AddressLine3;
-            this.labelData.aSU = this.shipment.ShipmentInfo.ShipToAddress.City;
-            this.labelData.aSW = this.shipment.ShipmentInfo.ShipToAddress.State;
-            this.labelData.aSY = this.shipment.ShipmentInfo.ShipToAddress.PostalCode;
-            this.labelData.aTa = this.shipment.ShipmentInfo.ShipToAddress.PhoneNumber;
-            this.labelData.aTc = this.package.PackageIdentifier.PackageNumber.ToString();
-            this.labelData.ayA = this.shipment.ShipmentInfo.PackageCountForLabels.ToString();
-            this.labelData.aED = this.package.ShipResult.ShipWeight.ToString();
-            this.labelData.aTe = this.shipment.ShipmentInfo.ShipResult.RouteCode;
-            this.labelData.VZ = this.package.ShipResult.TrackingNumber;
-            this.labelData.aTK = accountProperties.LabelRef1Text;
-            this.labelData.aTM = accountProperties.LabelRef2Text;
+            this.labelData.ShipperName = this.shipment.ShipmentInfo.ShipFromAddress.CompanyName;
+            this.labelData.ShipperAddress = this.shipment.ShipmentInfo.ShipFromAddress.AddressLine1;
+            this.labelData.ShipperCity = this.shipment.ShipmentInfo.ShipFromAddress.City;
+            this.labelData.ShipperState = this.shipment.ShipmentInfo.ShipFromAddress.State;
+            this.labelData.ShipperZip = this.shipment.ShipmentInfo.ShipFromAddress.PostalCode;
+            this.labelData.ShipperPhone = this.shipment.ShipmentInfo.ShipFromAddress.PhoneNumber;
+            this.labelData.RecipientLine1 = this.shipment.ShipmentInfo.ShipToAddress.CompanyName;
+            this.labelData.RecipientLine2 = this.shipment.ShipmentInfo.ShipToAddress.ContactName;
+            this.labelData.RecipientLine3 = this.shipment.ShipmentInfo.ShipToAddress.AddressLine1;
+            this.labelData.RecipientLine4 = this.shipment.ShipmentInfo.ShipToAddress.AddressLine2;
+            this.labelData.RecipientLine5 = this.shipment.ShipmentInfo.ShipToAddress.AddressLine3;
+            this.labelData.RecipientCity = this.shipment.ShipmentInfo.ShipToAddress.City;
+            this.labelData.RecipientState = this.shipment.ShipmentInfo.ShipToAddress.State;
+            this.labelData.RecipientZip = this.shipment.ShipmentInfo.ShipToAddress.PostalCode;
+            this.labelData.RecipientPhone = this.shipment.ShipmentInfo.ShipToAddress.PhoneNumber;
+            this.labelData.PackageNumber = this.package.PackageIdentifier.PackageNumber.ToString();
+            this.labelData.PackageCount = this.shipment.ShipmentInfo.PackageCountForLabels.ToString();
+            this.labelData.Weight = this.package.ShipResult.ShipWeight.ToString();
+            this.labelData.RouteCode = this.shipment.ShipmentInfo.ShipResult.RouteCode;
+            this.labelData.TrackingNumber = this.package.ShipResult.TrackingNumber;
+            this.labelData.ReferenceCaption1 = accountProperties.LabelRef1Text;
+            this.labelData.ReferenceCaption2 = accountProperties.LabelRef2Text;
             // COD amount is parsed with decimal.Parse under the current culture, so a value that
             // is not a number throws here. The option code is taken from the first special service
             // option, so an empty option list also throws.
-            App.Shipping.Support.ReferenceValue cod = packageAccessorials.aU("Collect On Delivery");
+            App.Shipping.Support.ReferenceValue cod = packageAccessorials.FindByName("Collect On Delivery");
             if (cod != null)
             {
-                this.labelData.aTk = true;
-                this.labelData.aTn = decimal.Parse(cod.aC);
-                this.labelData.aTq = cod.aA.SpecialServiceOptions[0].Value;
+                this.labelData.IsCod = true;
+                this.labelData.CodAmount = decimal.Parse(cod.Amount);
+                this.labelData.CodPaymentType = cod.Service.SpecialServiceOptions[0].Value;
             }
-            this.labelData.aTh = packageAccessorials.aS("Unboxed Parcel");
+            this.labelData.IsUnb = packageAccessorials.ContainsName("Unboxed Parcel");
             SddLabel.SignatureOption signature = GetSignatureOption(packageAccessorials);
             if (signature.IsRequired)
             {
-                this.labelData.aTt = true;
-                this.labelData.aTw = signature.Code;
+                this.labelData.IsAod = true;
+                this.labelData.AodInfo = signature.Code;
             }
-            this.labelData.aTy = packageAccessorials.aS("Hazardous Materials");
-            this.labelData.aTE = packageAccessorials.aS("Oversize");
-            App.Shipping.Support.ReferenceValue instructions = packageAccessorials.aU("Shipping Instructions");
+            this.labelData.IsHazardous = packageAccessorials.ContainsName("Hazardous Materials");
+            this.labelData.IsOversize = packageAccessorials.ContainsName("Oversize");
+            App.Shipping.Support.ReferenceValue instructions = packageAccessorials.FindByName("Shipping Instructions");
             if (instructions == null)
             {
-                instructions = shipmentAccessorials.aU("Shipping Instructions");
+                instructions = shipmentAccessorials.FindByName("Shipping Instructions");
             }
             if (instructions != null)
             {
                 // Instructions are split at 37 characters. For example, 50 characters gives 37 on
                 // line 1 and the remaining 13 on line 2. The second line is never shortened, so a
                 // very long text is printed in full after "SHIP INST 2:".
-                if (instructions.aI.Length <= 37)
+                if (instructions.ThirdValue.Length <= 37)
                 {
-                    this.labelData.aTA = "SHIP INST 1:" + instructions.aI;
+                    this.labelData.RecipientExtraLine1 = "SHIP INST 1:" + instructions.ThirdValue;
                 }
                 else
                 {
-                    this.labelData.aTA = "SHIP INST 1:" + instructions.aI.Substring(0, 37);
-                    this.labelData.aTC = "SHIP INST 2:" + instructions.aI.Substring(37);
+                    this.labelData.RecipientExtraLine1 = "SHIP INST 1:" + instructions.ThirdValue.Substring(0, 37);
+                    this.labelData.RecipientExtraLine2 = "SHIP INST 2:" + instructions.ThirdValue.Substring(37);
                 }
             }
             // The three branches below cover COD only, COD with signature, and signature only.
-            // With neither, aTG and aTI stay unset. When there is a signature, aTI holds the
+            // With neither, ReferenceLine1 and ReferenceLine2 stay unset. When there is a signature, ReferenceLine2 holds the
             // signature text, so the money-order note moves onto the COD line instead.
-            if (this.labelData.aTk & !this.labelData.aTt)
+            if (this.labelData.IsCod & !this.labelData.IsAod)
             {
                 // The format gives grouped thousands and two decimals. For example, 1234.5 is
                 // shown as "COD $1,234.50".
-                this.labelData.aTG = "COD $" + this.labelData.aTn.ToString("##,##0.00");
-                if (this.labelData.aTq == "M")
+                this.labelData.ReferenceLine1 = "COD $" + this.labelData.CodAmount.ToString("##,##0.00");
+                if (this.labelData.CodPaymentType == "M")
                 {
-                    this.labelData.aTI = "CASHIERS CK/MO ONLY";
+                    this.labelData.ReferenceLine2 = "CASHIERS CK/MO ONLY";
                 }
             }
-            if (this.labelData.aTk & this.labelData.aTt)
+            if (this.labelData.IsCod & this.labelData.IsAod)
             {
-                if (this.labelData.aTq == "M")
+                if (this.labelData.CodPaymentType == "M")
                 {
-                    this.labelData.aTG = "COD $" + this.labelData.aTn.ToString("##,##0.00") + " CASHIERS CK/MO ONLY";
+                    this.labelData.ReferenceLine1 = "COD $" + this.labelData.CodAmount.ToString("##,##0.00") + " CASHIERS CK/MO ONLY";
                 }
                 else
                 {
-                    this.labelData.aTG = "COD $" + this.labelData.aTn.ToString("##,##0.00");
+                    this.labelData.ReferenceLine1 = "COD $" + this.labelData.CodAmount.ToString("##,##0.00");
                 }
-                this.labelData.aTI = GetSignatureText(signature, isCod: true);
+                this.labelData.ReferenceLine2 = GetSignatureText(signature, isCod: true);
             }
-            if (!this.labelData.aTk & this.labelData.aTt)
+            if (!this.labelData.IsCod & this.labelData.IsAod)
             {
-                this.labelData.aTG = "AOD";
-                this.labelData.aTI = GetSignatureText(signature, isCod: false);
+                this.labelData.ReferenceLine1 = "AOD";
+                this.labelData.ReferenceLine2 = GetSignatureText(signature, isCod: false);
             }
             // The reference values are resolved from the fields configured on the account. Only
             // when both come back empty is the shipment's reference number printed, under a fixed
             // "REF #: " caption that replaces the first reference label.
-            this.labelData.aTP = App.Shipping.Support.ShipmentHelpers.gg(this.shipment.ShipmentInfo, this.package, accountProperties.LabelRef1Field);
-            this.labelData.aTS = App.Shipping.Support.ShipmentHelpers.gg(this.shipment.ShipmentInfo, this.package, accountProperties.LabelRef2Field);
-            if (string.IsNullOrEmpty(this.labelData.aTP) && string.IsNullOrEmpty(this.labelData.aTS))
+            this.labelData.ReferenceValue1 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.shipment.ShipmentInfo, this.package, accountProperties.LabelRef1Field);
+            this.labelData.ReferenceValue2 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.shipment.ShipmentInfo, this.package, accountProperties.LabelRef2Field);
+            if (string.IsNullOrEmpty(this.labelData.ReferenceValue1) && string.IsNullOrEmpty(this.labelData.ReferenceValue2))
             {
-                this.labelData.aTK = "REF #: ";
-                this.labelData.aTP = this.shipment.ShipmentInfo.ShipToAddress.ReferenceNumber;
+                this.labelData.ReferenceCaption1 = "REF #: ";
+                this.labelData.ReferenceValue1 = this.shipment.ShipmentInfo.ShipToAddress.ReferenceNumber;
             }
         }
 
@@ -218,8 +219,8 @@ namespace aOv
         {
             if (accessorials != null && accessorials.Count > 0)
             {
-                bool hardCopyCard = accessorials.aS("Hard Copy Signature Card");
-                if (accessorials.aS("Adult Signature Required"))
+                bool hardCopyCard = accessorials.ContainsName("Hard Copy Signature Card");
+                if (accessorials.ContainsName("Adult Signature Required"))
                 {
                     return new SignatureOption
                     {
@@ -228,7 +229,7 @@ namespace aOv
                         HasSignatureCard = hardCopyCard
                     };
                 }
-                if (accessorials.aS("Direct Signature Required"))
+                if (accessorials.ContainsName("Direct Signature Required"))
                 {
                     return new SignatureOption
                     {
@@ -237,7 +238,7 @@ namespace aOv
                         HasSignatureCard = hardCopyCard
                     };
                 }
-                if (accessorials.aS("Signature Required"))
+                if (accessorials.ContainsName("Signature Required"))
                 {
                     return new SignatureOption
                     {

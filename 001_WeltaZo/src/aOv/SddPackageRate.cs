@@ -23,9 +23,9 @@ namespace aOv
         /// city, state and zip instead of the account's own origin. The result is stored in OA
         /// before the base rating runs.
         /// </summary>
-        public override PackageRate Og()
+        public override PackageRate GetRate()
         {
-            Account account = at.dD.dK.eA(this.MM).mh(new Account
+            Account account = at.dD.dK.eA(this.MM).GetAccount(new Account
             {
                 SiteName = this.MM,
                 AccountName = this.MO,
@@ -41,24 +41,24 @@ namespace aOv
                 {
                     // The induction country is always set to United States, so an induction
                     // address abroad cannot be expressed here.
-                    Fz.In inductionAddress = new Fz.In
+                    Fz.OriginAddress inductionAddress = new Fz.OriginAddress
                     {
                         cq = "United States",
                         IA = sddAccountProperties.InductionZip,
                         Iu = sddAccountProperties.InductionCity,
                         Ix = sddAccountProperties.InductionState
                     };
-                    this.OA = Jd.KJ.KK(Fz.CarrierServiceInfo.GetCarrierService(this.MM, this.MN), inductionAddress, this.Jz, this.JA, this.KX, this.KW, Fz.Hu.HA(this.MS), this.Qe).HO(this.MQ);
+                    this.OA = Jd.KJ.KK(Fz.CarrierServiceInfo.GetCarrierService(this.MM, this.MN), inductionAddress, this.Jz, this.JA, this.KX, this.KW, RatingLookups.CountryLookup.CodeToIsoType(this.MS), this.Qe).GetZone(this.MQ);
                 }
             }
             siteService = Fz.CarrierServiceInfo.GetCarrierService(this.MM, this.MN);
-            // Site services whose kw code is "06" are rated at zero for both amounts, keeping only
+            // Site services whose ServiceTypeCode is "06" are rated at zero for both amounts, keeping only
             // the ship weight. The base rate calculation is skipped for them.
-            if (siteService.kw == "06")
+            if (siteService.ServiceTypeCode == "06")
             {
-                return OI(0m, 0m, this.OC.ShipWeight, siteService.bK, this.MN, siteService.ks, siteService.kq, siteService.ks, this.MP, siteService.IL);
+                return OI(0m, 0m, this.OC.ShipWeight, siteService.CarrierAbbreviation, this.MN, siteService.ServiceName, siteService.ServiceCode, siteService.ServiceName, this.MP, siteService.ServiceLevel);
             }
-            return base.Og();
+            return base.GetRate();
         }
     }
 }

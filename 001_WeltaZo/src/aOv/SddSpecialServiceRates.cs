@@ -13,18 +13,18 @@ namespace aOv
         }
 
         /// <summary>
-        /// Returns at most one package surcharge, and null when none applies. The check on line 340
+        /// Returns at most one package surcharge, and null when none applies. The oversize check
         /// is tried first, so a package for which it holds never also gets the unboxed surcharge.
         /// </summary>
-        public override List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> Ql(DateTime shipDate)
+        public override List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> GetSpecialServices(DateTime shipDate)
         {
-            if (aVR.dyl.aNc(this.Qj))
+            if (DalsalorService.OversizeRule.IsOversize(this.Qj))
             {
                 // Both surcharges are non-transportation charges. A request scoped only to
                 // transportation charges therefore gets null.
                 if (this.Qp == PackageSurchargeScope.NonTransportationCharge || this.Qp == PackageSurchargeScope.Any)
                 {
-                    WeltaZo.Integration.DataObjects.Shipping.SpecialService specialService = at.mB.kA(this.MT.SiteName, this.MT.CarrierAbbreviation, this.MT.RequestedService, aVR.dxO.cKY);
+                    WeltaZo.Integration.DataObjects.Shipping.SpecialService specialService = new at.ShippingService(this.MT.SiteName, this.MT.CarrierAbbreviation, this.MT.RequestedService).GetSpecialServiceByName(DalsalorService.ServiceSurcharges.Oversize);
                     // If the service has no matching special service configured, the result is
                     // null rather than an empty list. Callers must handle null.
                     if (specialService != null)
@@ -39,7 +39,7 @@ namespace aOv
             }
             else if (this.Qj != null && this.Qj.IsUnboxed == true && (this.Qp == PackageSurchargeScope.NonTransportationCharge || this.Qp == PackageSurchargeScope.Any))
             {
-                WeltaZo.Integration.DataObjects.Shipping.SpecialService specialService2 = at.mB.kA(this.MT.SiteName, this.MT.CarrierAbbreviation, this.MT.RequestedService, aVR.dAS.dAT);
+                WeltaZo.Integration.DataObjects.Shipping.SpecialService specialService2 = new at.ShippingService(this.MT.SiteName, this.MT.CarrierAbbreviation, this.MT.RequestedService).GetSpecialServiceByName(DalsalorService.UnboxedSurcharges.UnboxedParcel);
                 if (specialService2 != null)
                 {
                     WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo se2 = this.Qq(specialService2);

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Shipping;
+using Shipment = WeltaZo.Core.Shipment;
 
 namespace aOv
 {
@@ -40,7 +41,7 @@ namespace aOv
                 if (accountProperties == null) return string.Empty;
                 // The value is resolved per package from the field named in the account settings,
                 // so two packages in one shipment can print different values.
-                return App.Shipping.Support.ShipmentHelpers.gg(shipment.ShipmentInfo, package, accountProperties.LabelRef1Field);
+                return App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, accountProperties.LabelRef1Field);
             }
         }
 
@@ -51,7 +52,7 @@ namespace aOv
             get
             {
                 if (accountProperties == null) return string.Empty;
-                return App.Shipping.Support.ShipmentHelpers.gg(shipment.ShipmentInfo, package, accountProperties.LabelRef2Field);
+                return App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, accountProperties.LabelRef2Field);
             }
         }
 

@@ -16,14 +16,14 @@ namespace aWo
             switch (context.rc)
             {
                 case qg.qX.qF:
-                    this.Add(new qg.qM { qT = qg.qE.qF, qN = aWq.aWr, qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled });
+                    this.Add(new qg.qM { qT = qg.qE.qF, qN = WeltaZoProcessor.Validation.ShipmentRules.IsEzrAllowed, qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled });
                     break;
                 case qg.qX.qG:
                     this.Add(new qg.qM { qT = qg.qE.qG, qN = qg.qy.qA, qW = MessageKeys.Exceptions.Validation.Package.DimensionLength });
-                    this.Add(new qg.qM { qT = qg.qE.qG, qN = aWq.aWs, qW = MessageKeys.Exceptions.Validation.SpecialService.MustIncludeASignatureRequiredSpecialService });
-                    this.Add(new qg.qM { qT = qg.qE.qG, qN = aWq.auF, qW = MessageKeys.Exceptions.Validation.PackageHazmat.SpecialServiceIsRequired });
-                    this.Add(new qg.qM { qT = qg.qE.qG, qN = aWq.auG, qW = MessageKeys.Exceptions.Validation.PackageHazmat.HazamatItemRequired });
-                    this.Add(new qg.qM { qT = qg.qE.qG, qN = aWq.auJ, qW = MessageKeys.Exceptions.Validation.PackageHazmat.HazamatItemCountExceeded });
+                    this.Add(new qg.qM { qT = qg.qE.qG, qN = WeltaZoProcessor.Validation.ShipmentRules.HasSignatureForSignatureCard, qW = MessageKeys.Exceptions.Validation.SpecialService.MustIncludeASignatureRequiredSpecialService });
+                    this.Add(new qg.qM { qT = qg.qE.qG, qN = WeltaZoProcessor.Validation.ShipmentRules.HasHazmatSpecialService, qW = MessageKeys.Exceptions.Validation.PackageHazmat.SpecialServiceIsRequired });
+                    this.Add(new qg.qM { qT = qg.qE.qG, qN = WeltaZoProcessor.Validation.ShipmentRules.HasHazmatDetails, qW = MessageKeys.Exceptions.Validation.PackageHazmat.HazamatItemRequired });
+                    this.Add(new qg.qM { qT = qg.qE.qG, qN = WeltaZoProcessor.Validation.ShipmentRules.IsHazmatCountWithinLimit, qW = MessageKeys.Exceptions.Validation.PackageHazmat.HazamatItemCountExceeded });
                     break;
 
             }

@@ -15,7 +15,7 @@ namespace aWt
         /// </summary>
         public static string GetSortCode(string shipToZip, DateTime shipDate)
         {
-            var strZip = new at.iK(shipToZip).iU;
+            var strZip = new at.PostalCode(shipToZip).Zip5;
             var strQuery = @"
                     SELECT 
 	                    t.SortCode
@@ -55,11 +55,11 @@ namespace aWt
             parms.Add("@d2",shipDate);
             using (var dr = Database.ExecuteReader(DataSources.WeltaZo,oversizeRateQuery, parms))
             {
-                if (dr.Read()) return new WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge(aWh.aWi,dr.GetDecimal(0),dr.GetDecimal(1));
+                if (dr.Read()) return new WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge(DalsalorService.ServiceSurcharges.Oversize,dr.GetDecimal(0),dr.GetDecimal(1));
             }
 
             // When no rate row matches, 90 is used for both pub and corp.
-            return new WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge(aWh.aWi,90m,90m);
+            return new WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge(DalsalorService.ServiceSurcharges.Oversize,90m,90m);
         }
     }
 }

@@ -87,6 +87,17 @@ namespace at
         }
 
         /// <summary>
+        /// The site the service was looked up for.
+        /// </summary>
+        public string SiteName
+        {
+			get
+			{
+				return this.siteName;
+			}
+        }
+
+        /// <summary>
         /// The site service code the service was looked up by.
         /// </summary>
         public string SiteServiceCode

@@ -18,19 +18,19 @@ namespace WeltaZoProcessor.Validation
         }
         /// <summary>
         /// Express return is refused only when the requested service is a site service, its cutoff
-        /// flag aVT is exactly true, and the account has stored properties with AllowEZR not set.
+        /// flag IsExpress is exactly true, and the account has stored properties with AllowEZR not set.
         /// Every other path allows it.
         /// </summary>
         public static bool IsEzrAllowed(qg.qZ context)
         {
             if (context == null || context.gC == null) return true;
-            var siteService = context.gC.RequestedService.Item as SiteService;
+            var siteService = context.gC.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService;
             // Any other kind of requested service skips the account lookup and is allowed.
             if (siteService == null) return true;
-            var endOfDayCutoff = new aOv.aVR(context.gC.ShipmentIdentifier.SiteName, siteService.SiteServiceCode);
-            if (endOfDayCutoff.aVT == true)
+            var endOfDayCutoff = new aOv.DalsalorService(context.gC.ShipmentIdentifier.SiteName, siteService.SiteServiceCode);
+            if (endOfDayCutoff.IsExpress == true)
             {
-                var sddAccount = at.dD.dK.eA(context.gC.SiteAccount.SiteName).mh(context.gC.SiteAccount);
+                var sddAccount = at.dD.dK.eA(context.gC.SiteAccount.SiteName).GetAccount(context.gC.SiteAccount);
                 // A null AllowEZR counts as false, so an account without the setting refuses
                 // express return once the cutoff flag is set.
                 if (sddAccount.AccountProperties != null) return (sddAccount.AccountProperties.Item as SddAccountProperties).AllowEZR.GetValueOrDefault();

@@ -10,14 +10,7 @@ using System.Net.Http;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Xml.XPath;
-using CommonCore.Async;
 using WeltaZo.Integration.DataObjects.Management;
-using WeltaZo.Integration.Shipping.DE;
-using WeltaZo.Integration.Shipping.DALSALOR.DALSALORAuthorize;
-using WeltaZo.Integration.Shipping.DALSALOR.DALSALORLabels;
-using Bx = CommonCore.Data;
-
-using Pelreto = WeltaZo.Integration.Shipping.DALSALOR.DALSALORLinkH;
 #pragma warning disable 0618
 
 namespace WeltaZo.Integration.Shipping.DE.Destinations.SimpleDispatch
@@ -123,12 +116,12 @@ from
 
             static private void PopulatePrimaryDataset(DataSet ds, string siteName, string accountNumber, string closeNumber)
             {
-                using (Bx.SqlSession session = new Bx.SqlSession(Resources.DataSources.WeltaZo))
+                using (Bx.DatabaseClient session = new Bx.DatabaseClient(Resources.DataSources.WeltaZo))
                 {
-                    Bx.ExecParams @params = new Bx.ExecParams();
-                    @params.AddDataParameter("@siteName", siteName);
-                    @params.AddDataParameter("@closeNumber", Bx.Sql.Scalar(closeNumber));
-                    @params.AddDataParameter("@accountNumber", accountNumber);
+                    WeltaZo.Data.StatementParameters @params = new WeltaZo.Data.StatementParameters();
+                    @params.Add("@siteName", siteName);
+                    @params.Add("@closeNumber", closeNumber);
+                    @params.Add("@accountNumber", accountNumber);
                     session.Fill(commandtext, @params, ds);
                 }
                 // The relation is built without constraints, so a package with several special
