@@ -239,7 +239,7 @@ namespace Fz
 #if PACKAGE_DALSALOR
                 case "SDD":
 
-                    return new RatingServiceWrapper(new aOv.aVO());
+                    return new RatingServiceWrapper(new aOv.DalsalorRateFactory());
 #endif
 
 #if PACKAGE_POSTAL

@@ -426,7 +426,7 @@ namespace Zd
         {
             get
             {
-                Account dalsalorAccountInfo = at.dD.dK.eA(gC.SiteName).mh(gC.ShipmentInfo.SiteAccount);
+                Account dalsalorAccountInfo = at.dD.dK.eA(gC.SiteName).GetAccount(gC.ShipmentInfo.SiteAccount);
                 // If the account has no stored properties, aAY builds them from the account.
                 // Otherwise the stored item is cast, and it is null if it is not a
                 // DalsalorAccountProperties.

@@ -324,7 +324,7 @@ namespace Zd
             {
                 // Falls back to default properties when the account has none stored.
                 var site = at.dD.dK.eA(gC.SiteName);
-                Si.Account account = site.mh(gC.ShipmentInfo.SiteAccount);
+                Si.Account account = site.GetAccount(gC.ShipmentInfo.SiteAccount);
                 if (account.AccountProperties == null || account.AccountProperties.Item == null)
                 {
                     // set default

@@ -108,7 +108,7 @@ namespace Zd
 
         protected Account GetAccount()
         {
-            return at.dD.dK.eA(gC.SiteName).mh(gC.ShipmentInfo.SiteAccount);
+            return at.dD.dK.eA(gC.SiteName).GetAccount(gC.ShipmentInfo.SiteAccount);
         }
 
         protected virtual string GetTrackingSequence(Shipment shipment, Package package, DalsalorAccountProperties dalsalor)

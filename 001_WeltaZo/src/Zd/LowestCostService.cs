@@ -241,7 +241,7 @@ namespace Zd
                     at.dD
                     .dK
                     .eA(currentShipment.SiteName)
-                    .mh(currentShipment.ShipmentInfo.SiteAccount);
+                    .GetAccount(currentShipment.ShipmentInfo.SiteAccount);
                 // When the account has no stored properties, the fallback from aAN.YS.aAY is used
                 // instead of returning null.
                 if (account.AccountProperties == null || account.AccountProperties.Item == null)

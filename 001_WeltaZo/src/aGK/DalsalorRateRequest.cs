@@ -30,7 +30,7 @@ namespace aGK
             this.dalsalorService = new DalsalorService(packageRateInformation.SiteName, packageRateInformation.SiteService);
             // The as-cast gives null when the account properties are not UHS ones, and
             // GetRateRequest then fails on ShipperNumber.
-            this.uhsAccountProp = this.accountInfo.mh(packageRateInformation.ShipFromCountry).AccountProperties.Item as UhsAccountProperties;
+            this.uhsAccountProp = this.accountInfo.GetAccount(packageRateInformation.ShipFromCountry).AccountProperties.Item as UhsAccountProperties;
         }
 
         /// <summary>

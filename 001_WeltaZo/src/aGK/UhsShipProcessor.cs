@@ -177,7 +177,7 @@ namespace aGK
 			{
 				string siteName = this.gC.SiteName;
 				dD siteManager = dD.dK;
-				Account account = siteManager.eA(siteName).mh(this.gC.ShipmentInfo.SiteAccount);
+				Account account = siteManager.eA(siteName).GetAccount(this.gC.ShipmentInfo.SiteAccount);
 				bool flag = account.AccountProperties == null || account.AccountProperties.Item == null;
 				UhsAccountProperties result;
 				if (flag)

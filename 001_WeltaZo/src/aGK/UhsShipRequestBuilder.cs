@@ -23,7 +23,7 @@ namespace aGK
 			this.service = new aJz(shipment.SiteName, shipment.ShipmentInfo.RequestedService.Item as SiteService);
 			// Unlike the processors, there is no fallback here: missing account properties throw,
 			// and properties of another type become null.
-			this.accountProperties = (this.site.mh(shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as UhsAccountProperties);
+			this.accountProperties = (this.site.GetAccount(shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as UhsAccountProperties);
 		}
 
 		public UhsShipRequestResult Build()

@@ -55,7 +55,7 @@ namespace aGK
 		{
 			string siteName = shipment.SiteName;
 			dD siteManager = dD.dK;
-			Account account = siteManager.eA(siteName).mh(shipment.ShipmentInfo.SiteAccount);
+			Account account = siteManager.eA(siteName).GetAccount(shipment.ShipmentInfo.SiteAccount);
 			bool flag = account.AccountProperties == null || account.AccountProperties.Item == null;
 			UhsAccountProperties result;
 			if (flag)

@@ -13,7 +13,7 @@ namespace aOv
     /// <summary>
     /// DALSALOR PackageLabel Revolution for Ship Shipment by Package
     /// </summary>
-    class DalsalorCallTagPackageLabel : aUi
+    class DalsalorCallTagPackageLabel : SddLabel
     {
         /// <summary>
         /// The shipment and package are kept again here, apart from the base class, so
@@ -22,7 +22,7 @@ namespace aOv
         private WeltaZo.Core.Shipment mShipment;
         private WeltaZo.Integration.DataObjects.Shipping.Package mPackage;        
         private readonly WeltaZo.Integration.DataObjects.Shipping.LabelType mLabelType;
-        private aUp mLabelFields = new aUp();
+        private CallTagLabelFields mLabelFields = new CallTagLabelFields();
         public DalsalorCallTagPackageLabel(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, WeltaZo.Integration.DataObjects.Shipping.LabelType labelType)
                : base(shipment, package, labelType)
         {
@@ -45,18 +45,18 @@ namespace aOv
             switch (this.mLabelType)
             {
                 case LabelType.EPL:
-                    zppl.Append(this.mLabelFields.aVF());
-                    zppl.Append(this.mLabelFields.aVG() );
+                    zppl.Append(this.mLabelFields.GetEplHeader());
+                    zppl.Append(this.mLabelFields.GetEplBody() );
                     return zppl.ToString();
 
                 case LabelType.ZPL:
-                    zppl.Append(this.mLabelFields.aVI());
-                    zppl.Append(this.mLabelFields.aVH());
+                    zppl.Append(this.mLabelFields.GetZplHeader());
+                    zppl.Append(this.mLabelFields.GetZplBody());
                     return zppl.ToString();
 
                 case LabelType.PNG:
-                    zppl.Append(this.mLabelFields.aVK());
-                    zppl.Append(this.mLabelFields.aVJ());
+                    zppl.Append(this.mLabelFields.GetPngHeader());
+                    zppl.Append(this.mLabelFields.GetPngBody());
                     return zppl.ToString();
 
                 default:
@@ -72,38 +72,38 @@ namespace aOv
           
             // The site account's properties must be SddAccountProperties; if they are any other
             // type or missing, the as cast gives null and the label fails below.
-            SddAccountProperties accountProperties =  at.dD.dK.eA(mShipment.SiteName).mh(this.mShipment.ShipmentInfo.SiteAccount).AccountProperties.Item as SddAccountProperties;
+            SddAccountProperties accountProperties =  at.dD.dK.eA(mShipment.SiteName).GetAccount(this.mShipment.ShipmentInfo.SiteAccount).AccountProperties.Item as SddAccountProperties;
             if(null == accountProperties)
                  throw new ManagementException(MessageManager.GetMessage(MessageKeys.Exceptions.Parameters.Required, "Account.AccountProperties.FdxAccountProperties"), MessageManager.GetMessageNumber(MessageKeys.Exceptions.Parameters.Required));
        
-            mLabelFields.aVw = this.mShipment.ShipmentInfo.ShipFromAddress.CompanyName;  
-            mLabelFields.aVz= this.mShipment.ShipmentInfo.ShipFromAddress.AddressLine1;
-            mLabelFields.akT = this.mShipment.ShipmentInfo.ShipFromAddress.City;
+            mLabelFields.ShipFromCompany = this.mShipment.ShipmentInfo.ShipFromAddress.CompanyName;  
+            mLabelFields.ShipFromAddress1= this.mShipment.ShipmentInfo.ShipFromAddress.AddressLine1;
+            mLabelFields.ShipFromCity = this.mShipment.ShipmentInfo.ShipFromAddress.City;
             // State and postal code share one field, split by a single space, for example "OH
             // 43004".
-            mLabelFields.aVC = this.mShipment.ShipmentInfo.ShipFromAddress.State + " " + this.mShipment.ShipmentInfo.ShipFromAddress.PostalCode;
-            mLabelFields.aUP = this.mShipment.ShipmentInfo.ShipToAddress.CompanyName;
-            mLabelFields.aUS = this.mShipment.ShipmentInfo.ShipToAddress.ContactName;
-            mLabelFields.aUV = this.mShipment.ShipmentInfo.ShipToAddress.AddressLine1;
+            mLabelFields.ShipFromStateZip = this.mShipment.ShipmentInfo.ShipFromAddress.State + " " + this.mShipment.ShipmentInfo.ShipFromAddress.PostalCode;
+            mLabelFields.ShipToCompany = this.mShipment.ShipmentInfo.ShipToAddress.CompanyName;
+            mLabelFields.ShipToContact = this.mShipment.ShipmentInfo.ShipToAddress.ContactName;
+            mLabelFields.ShipToAddress1 = this.mShipment.ShipmentInfo.ShipToAddress.AddressLine1;
 
-            mLabelFields.aUY = this.mShipment.ShipmentInfo.ShipToAddress.AddressLine2;
-            mLabelFields.aVb = this.mShipment.ShipmentInfo.ShipToAddress.AddressLine3;
-            mLabelFields.aVe = this.mShipment.ShipmentInfo.ShipToAddress.PhoneNumber;
+            mLabelFields.ShipToAddress2 = this.mShipment.ShipmentInfo.ShipToAddress.AddressLine2;
+            mLabelFields.ShipToAddress3 = this.mShipment.ShipmentInfo.ShipToAddress.AddressLine3;
+            mLabelFields.ShipToPhone = this.mShipment.ShipmentInfo.ShipToAddress.PhoneNumber;
             // City, state and postal code go on one line, for example "Columbus, OH 43004".
-            mLabelFields.aVh = this.mShipment.ShipmentInfo.ShipToAddress.City + ", " + this.mShipment.ShipmentInfo.ShipToAddress.State + " " + this.mShipment.ShipmentInfo.ShipToAddress.PostalCode;
+            mLabelFields.ShipToCityStateZip = this.mShipment.ShipmentInfo.ShipToAddress.City + ", " + this.mShipment.ShipmentInfo.ShipToAddress.State + " " + this.mShipment.ShipmentInfo.ShipToAddress.PostalCode;
 
             // Package position out of the label count, for example 2 of 5 gives "2 OF 5".
-            mLabelFields.aVn = this.mPackage.PackageIdentifier.PackageNumber + " OF " + this.mShipment.ShipmentInfo.PackageCountForLabels;
+            mLabelFields.PackageOf = this.mPackage.PackageIdentifier.PackageNumber + " OF " + this.mShipment.ShipmentInfo.PackageCountForLabels;
             // The "d" format is the short date pattern of the current culture, so the printed date
             // follows the machine's culture settings.
-            mLabelFields.aVk = this.mPackage.ShipDateTime.Date.ToString("d");
-            mLabelFields.aED = this.mPackage.ShipResult.ShipWeight.ToString();
-            mLabelFields.yC = this.mShipment.ShipmentInfo.ShipResult.RouteCode;
-            mLabelFields.aVt = this.mPackage.ShipResult.TrackingNumber;
+            mLabelFields.ShipDate = this.mPackage.ShipDateTime.Date.ToString("d");
+            mLabelFields.Weight = this.mPackage.ShipResult.ShipWeight.ToString();
+            mLabelFields.RouteCode = this.mShipment.ShipmentInfo.ShipResult.RouteCode;
+            mLabelFields.TrackingNumber = this.mPackage.ShipResult.TrackingNumber;
             // Splits the tracking number into groups of 2, 6, 2 and the rest, so
             // "1Z12345E0205271688" becomes "1Z 12345E 02 05271688"; a tracking number under 10
             // characters throws here.
-            mLabelFields.aVq = this.mPackage.ShipResult.TrackingNumber.Substring(0, 2) + " " + this.mPackage.ShipResult.TrackingNumber.Substring(2, 6) + " " + this.mPackage.ShipResult.TrackingNumber.Substring(8, 2) + " " + this.mPackage.ShipResult.TrackingNumber.Substring(10, this.mPackage.ShipResult.TrackingNumber.Length - 10);
+            mLabelFields.TrackingNumberText = this.mPackage.ShipResult.TrackingNumber.Substring(0, 2) + " " + this.mPackage.ShipResult.TrackingNumber.Substring(2, 6) + " " + this.mPackage.ShipResult.TrackingNumber.Substring(8, 2) + " " + this.mPackage.ShipResult.TrackingNumber.Substring(10, this.mPackage.ShipResult.TrackingNumber.Length - 10);
 
          }
     }

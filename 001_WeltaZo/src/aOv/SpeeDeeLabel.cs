@@ -24,7 +24,7 @@ namespace aOv
             // The cast yields null when the account properties are not SddAccountProperties. All
             // four reference properties check for that and fall back to empty strings rather than
             // throwing.
-            accountProperties = at.dD.dK.eA(shipment.SiteName).mh(shipment.ShipmentInfo.SiteAccount).AccountProperties
+            accountProperties = at.dD.dK.eA(shipment.SiteName).GetAccount(shipment.ShipmentInfo.SiteAccount).AccountProperties
                 .Item as WeltaZo.Integration.DataObjects.Management.SddAccountProperties;
         }
 

@@ -31,29 +31,11 @@ namespace at
             return package == null ? DateTime.Today : package.ShipDateTime.Date;
         }
 
-        public PostalCode GetShipToPostalCode()
+        public PostalCodeParser GetShipToPostalCode()
         {
-            return new PostalCode(this.shipment.ShipToAddress == null ? null : this.shipment.ShipToAddress.PostalCode);
+            return new PostalCodeParser(this.shipment.ShipToAddress == null ? null : this.shipment.ShipToAddress.PostalCode);
         }
 
         public abstract string GetZone();
-    }
-
-    /// <summary>
-    /// A postal code as entered; Zip5 is its first five characters (a US ZIP+4 gives its ZIP).
-    /// </summary>
-    internal class PostalCode
-    {
-        private readonly string code;
-
-        public PostalCode(string code)
-        {
-            this.code = (code ?? string.Empty).Trim();
-        }
-
-        public string Zip5
-        {
-            get { return this.code.Length > 5 ? this.code.Substring(0, 5) : this.code; }
-        }
     }
 }

@@ -5,27 +5,27 @@ namespace App.Shipping.Adjustments
     using App.Shipping.Support;
     using WeltaZo.Integration.DataObjects.Shipping;
 
-    internal class LightPackageRateAdjuster : CarrierShipperBase
+    internal class LightPackageRateAdjuster : WeltaZo.Core.Processing.PackageShipper
     {
         public LightPackageRateAdjuster(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package)
             : base(shipment, package)
         {
         }
 
-        protected override string ResolveServiceCode() => new SddTrackingNumberGenerator(Shipment, Package)
-            .GenerateTrackingNumber();
+        protected override string AssignTrackingNumber() => new SddTrackingNumberGenerator(Shipment, Package)
+            .BuildProNumber();
 
-        protected override string ResolveShipmentReference() => new ShipmentInfoResolver(Shipment.ShipmentInfo)
-            .ResolveShipmentReference();
+        protected override string GetRouteCode() => new aOv.DalsalorShipmentData(Shipment.ShipmentInfo)
+            .GetZone();
 
-        protected override List<SpecialService> GetAvailableSpecialServices()
+        protected override List<SpecialService> GetSpecialServices()
         {
             // First get all special services possible for the shipment, then filter out
             // those that have already been specified at package level
             var definedSpecialServices
-                = new SiteCodeResolver(
+                = new aOv.DalsalorService(
                     Shipment.SiteName,
-                    GetCarrierCode(Shipment))
+                    GetServiceCode(Shipment))
                 .GetSpecialServices(Shipment, Package); //this method returns all available special services configured for all packages, we need package specific ones
             List<SpecialService> packageSpecials = new List<SpecialService>();
             foreach (var item in definedSpecialServices)
@@ -40,37 +40,37 @@ namespace App.Shipping.Adjustments
             return packageSpecials;
         }
 
-        protected override void ApplyLightPackageRates(ShipmentResults shipmentResults, PackageResults packageResults)
+        protected override void ApplyCarrierResults(WeltaZo.Integration.ShipmentAuditData shipmentResults, WeltaZo.Integration.PackageAuditData packageResults)
         {
             // Check to see if we have any residential pricing on our package results
             var rcPricing
-                = packageResults.Charges
-                .FirstOrDefault(x => x.ChargeCode.Equals(
-                    SiteCodeResolver.ChargeCodes.Residential));
+                = packageResults.SpecialServiceCharges
+                .FirstOrDefault(x => x.SpecialServiceName.Equals(
+                    "Residential Delivery"));
 
             // Only the first residential charge is used, and the weight check is strict: a package
             // of 100 or more goes to the base adjustment.
             if (rcPricing != null
-                && packageResults.Totals.ShipWeight < 100m)
+                && packageResults.ShipResult.ShipWeight < 100m)
             {
                 // The totals are replaced by the residential rates, not added to them.
-                packageResults.Totals.ShipPubRate
-                    = rcPricing.PublishedRate;
+                packageResults.ShipResult.ShipPubRate
+                    = rcPricing.PubCharge;
 
-                packageResults.Totals.ShipNegRate
-                    = rcPricing.NegotiatedRate;
+                packageResults.ShipResult.ShipNegRate
+                    = rcPricing.NegCharge;
 
                 // Zero the charge only after its rates are copied; doing these steps the other way
                 // round would leave the package totals at zero.
-                rcPricing.PublishedRate
+                rcPricing.PubCharge
                     = decimal.Zero;
 
-                rcPricing.NegotiatedRate
+                rcPricing.NegCharge
                     = decimal.Zero;
             }
             else
             {
-                base.ApplyLightPackageRates(
+                base.ApplyCarrierResults(
                     shipmentResults,
                     packageResults);
             }

@@ -6,6 +6,7 @@ namespace App.Shipping.Adjustments
     using global::WeltaZo.Integration.Resources;
     using global::System;
     using global::App.Shipping.Support;
+    using Shipment = global::WeltaZo.Core.Shipment;
 
     internal class SddTrackingNumberGenerator : ShipmentPackageBase
     {
@@ -13,24 +14,24 @@ namespace App.Shipping.Adjustments
         {
         }
 
-        public override string GenerateTrackingNumber()
+        public override string BuildProNumber()
         {
-            SiteService siteService = this.ShipmentRequest.ShipmentInfo.RequestedService.Item as SiteService;
-            SiteCodeResolver resolver = new SiteCodeResolver(this.ShipmentRequest.SiteName, siteService.SiteServiceCode);
+            SiteService siteService = this.Shipment.ShipmentInfo.RequestedService.Item as SiteService;
+            global::aOv.DalsalorService resolver = new global::aOv.DalsalorService(this.Shipment.SiteName, siteService.SiteServiceCode);
             int maxAttempts = 10;
             int attempt = 0;
             // Tries run with attempt 0 through 10, so up to eleven reservations are made before
             // the exception.
             for (;;)
             {
-                string accountNumber = this.Account.AccountNumber.PadLeft(6, '0');
-                string siteCode = resolver.ResolveSiteCode(this.CurrentShipment);
+                string accountNumber = this.VendorProperties.AccountNumber.PadLeft(6, '0');
+                string siteCode = resolver.GetServiceCode(this.Package);
                 // Layout is "SP", the account padded to at least six digits, the site code, then
                 // the random number padded to ten digits. For example, account "123" and 42 give
                 // "SP000123", the site code, then "0000000042".
-                string candidate = string.Format("SP{0}{1}{2:D10}", accountNumber, siteCode, IdentifierGenerator.NextRandomNumber());
-                string candidate2 = string.Format("SP{0}{1}{2:D10}", accountNumber, siteCode, IdentifierGenerator.NextRandomNumber());
-                string candidate3 = string.Format("SP{0}{1}{2:D10}", accountNumber, siteCode, IdentifierGenerator.NextRandomNumber());
+                string candidate = string.Format("SP{0}{1}{2:D10}", accountNumber, siteCode, global::Ex.IdentifierGenerator.EW());
+                string candidate2 = string.Format("SP{0}{1}{2:D10}", accountNumber, siteCode, global::Ex.IdentifierGenerator.EW());
+                string candidate3 = string.Format("SP{0}{1}{2:D10}", accountNumber, siteCode, global::Ex.IdentifierGenerator.EW());
                 // An empty result means no candidate was reserved, and fresh ones are built on the
                 // next pass.
                 string allocated = this.AllocateNextSddNumber(candidate, candidate2, candidate3);
@@ -39,7 +40,7 @@ namespace App.Shipping.Adjustments
                     // Logs only from the fourth try onward.
                     if (attempt > 2)
                     {
-                        new AccountEventLogger(this.Account).LogResult("Attempt count" + attempt.ToString(), true);
+                        new AccountEventLogger(this.VendorProperties).LogResult("Attempt count" + attempt.ToString(), true);
                     }
                     return allocated;
                 }
@@ -54,11 +55,11 @@ namespace App.Shipping.Adjustments
         protected string AllocateNextSddNumber(string candidate1, string candidate2, string candidate3)
         {
             string result;
-            using (DatabaseClient client = new DatabaseClient(DataSources.WeltaZo))
+            using (global::Bx.DatabaseClient client = new global::Bx.DatabaseClient(DataSources.WeltaZo))
             {
                 WeltaZo.Data.StatementParameters parameters = new WeltaZo.Data.StatementParameters();
                 // The time is dropped so reservations are scoped to the ship day.
-                parameters.Add("shipDate", this.CurrentShipment.ShipDateTime.Date);
+                parameters.Add("shipDate", this.Package.ShipDateTime.Date);
                 parameters.Add("candidate1", candidate1);
                 parameters.Add("candidate2", candidate2);
                 parameters.Add("candidate3", candidate3);

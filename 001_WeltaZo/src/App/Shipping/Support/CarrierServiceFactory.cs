@@ -212,7 +212,7 @@ namespace App.Shipping.Support
 #if PACKAGE_DALSALOR
                 case "SDD":
                     {
-                        return new CarrierModuleService(new aOv.aVN() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new aOv.DalsalorCarrierFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_POSTAL

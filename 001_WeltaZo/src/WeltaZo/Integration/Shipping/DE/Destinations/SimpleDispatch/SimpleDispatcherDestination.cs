@@ -233,10 +233,10 @@ from
                             data.ShipToCountryCode = packageRecord["ShipToCountry"].ToString();
                             data.ShipToEmail = StripEmail(packageRecord["ShipToEmail"].ToString());
 
-                            Bx.Telephone telePhone = Bx.Telephone.Parse(packageRecord["ShipToPhone"].ToString());
+                            at.pr telePhone = at.pr.pQ(packageRecord["ShipToPhone"].ToString());
                             // A number that does not parse is passed on exactly as entered, not
                             // dropped.
-                            data.ShipToPhone = telePhone.Valid ? telePhone.NormalizedNumber : telePhone.Input;
+                            data.ShipToPhone = telePhone.jZ ? telePhone.pD : packageRecord["ShipToPhone"].ToString();
 
                             data.ReferenceCode1 = GetReferenceValue(packageRecord, _properties.EdiRef1Field);
                             data.ReferenceCode2 = GetReferenceValue(packageRecord, _properties.EdiRef2Field);
@@ -425,7 +425,7 @@ from
                     return;
                 }
                 var text = item.ToString();
-                if (quoteall || text.IndexOfAny(@""",\n\r".ToCharArray()) > -1)
+                if (quoteall || text.IndexOfAny("\",\n\r".ToCharArray()) > -1)
                     stream.Write(@"""" + text.Replace(@"""", @"""""") + @"""");
                 else
                     stream.Write(text);
