@@ -1,3 +1,5 @@
+using Bx;
+using WeltaZo.Data;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,7 +16,7 @@ namespace Zd
     /// Builds DALSALOR 1Z tracking numbers, SurePost numbers and master tracking numbers for one package
     /// of a shipment.
     /// </summary>
-    internal class DalsalorTrackingNumberProvider : at.oY
+    internal class DalsalorTrackingNumberProvider : App.Shipping.Support.ShipmentPackageBase
     {
         public DalsalorTrackingNumberProvider(Shipment shipment, Package package): base(shipment, package)
         {
@@ -89,29 +91,29 @@ namespace Zd
         {
             // The allocation is scoped to the ship date, so a number is unique only among
             // candidates for the same date.
-            using (var dbmgr = new Bx.DI(DataSources.WeltaZo))
+            using (var dbmgr = new DatabaseClient(DataSources.WeltaZo))
             {
-                var sp = new Bx.CO();
+                var sp = new StatementParameters();
 
-                sp.bi("shipDate", gE.ShipDateTime.Date);
-                sp.bi("candidate1", candidate1);
-                sp.bi("candidate2", candidate2);
-                sp.bi("candidate3", candidate3);
+                sp.Add("shipDate", gE.ShipDateTime.Date);
+                sp.Add("candidate1", candidate1);
+                sp.Add("candidate2", candidate2);
+                sp.Add("candidate3", candidate3);
 
                 // The stored procedure picks one of the candidates. ToString() on its scalar turns
                 // a DBNull into an empty string, which the caller reads as "none allocated".
-                return dbmgr.DJ("pelreto_Allocate_Dalsalor_Next", sp).ToString();
+                return dbmgr.ExecuteScalarProcedure("pelreto_Allocate_Dalsalor_Next", sp).ToString();
             }
         }
 
         protected Account GetAccount()
         {
-            return at.dD.dK.eA(gC.SiteName).mh(gC.ShipmentInfo.SiteAccount);
+            return at.dD.dK.eA(gC.SiteName).GetAccount(gC.ShipmentInfo.SiteAccount);
         }
 
         protected virtual string GetTrackingSequence(Shipment shipment, Package package, DalsalorAccountProperties dalsalor)
         {
-            var accessorials = new at.aR(gC.ShipmentInfo, gE);
+            var accessorials = new App.Shipping.Support.ShipmentReferenceLookup(gC.ShipmentInfo, gE);
 
             var accessorialCodes = new HashSet<string>(accessorials.ConvertAll(x => x.ay));
 
@@ -128,16 +130,16 @@ namespace Zd
         /// <returns>SurePost tracking number</returns>
         public string GetSurePostTrackingNumber(string accountNumber, DalsalorAccountProperties accountProperties)
         {
-            var parameters = new Bx.CO();
-            parameters.bi("@shipperNumber", accountProperties.ShipperNumber);
-            parameters.bi("@sequenceCode", "sp");
+            var parameters = new StatementParameters();
+            parameters.Add("@shipperNumber", accountProperties.ShipperNumber);
+            parameters.Add("@sequenceCode", "sp");
 
             // The sequence number must be eight digits; it is left-padded with zeros below, so 123
             // becomes "00000123".
             var sequenceNumber = "00000000";
-            using (var dbmgr = new Bx.DI(DataSources.WeltaZo))
+            using (var dbmgr = new DatabaseClient(DataSources.WeltaZo))
             {
-                var nextTrackNum = dbmgr.DJ("pelreto_Increment_Dalsalor_Sequence_Shipper", parameters);
+                var nextTrackNum = dbmgr.ExecuteScalarProcedure("pelreto_Increment_Dalsalor_Sequence_Shipper", parameters);
                 // A null, DBNull or empty value means the shipper's SurePost sequence has run out.
                 if (nextTrackNum == null || nextTrackNum == DBNull.Value || nextTrackNum.ToString().Length == 0)
                 {
@@ -169,7 +171,7 @@ namespace Zd
 
         private string GetServiceTypeCode()
         {
-            var accessorials = new at.aR(gE);
+            var accessorials = new App.Shipping.Support.ShipmentReferenceLookup(gE);
 
             // Hazmat content takes priority over every service-based code.
             if (accessorials.Any(x => x.ay.StartsWith("Content - Hazmat")))

@@ -58,7 +58,7 @@ namespace Zd
                 return;
             }
 
-            at.aR specialServices = new at.aR(currentShipment.ShipmentInfo);
+            App.Shipping.Support.ShipmentReferenceLookup specialServices = new App.Shipping.Support.ShipmentReferenceLookup(currentShipment.ShipmentInfo);
             if (specialServices.aS("Hundredweight SinglePiece Rating")
                 || specialServices.aS("Hundredweight MultiPiece Rating"))
             {
@@ -164,7 +164,7 @@ namespace Zd
                 return;
             }
 
-            int tier = at.eW.fr(adZ.eU(DalsalorProperties, "cwtTier"));
+            int tier = App.Shipping.Support.ShipmentHelpers.fr(adZ.eU(DalsalorProperties, "cwtTier"));
             if (!adZ.aea(DalsalorProperties, "cwtEnabled") || tier == 0)
             {
                 return;
@@ -241,7 +241,7 @@ namespace Zd
                     at.dD
                     .dK
                     .eA(currentShipment.SiteName)
-                    .mh(currentShipment.ShipmentInfo.SiteAccount);
+                    .GetAccount(currentShipment.ShipmentInfo.SiteAccount);
                 // When the account has no stored properties, the fallback from aAN.YS.aAY is used
                 // instead of returning null.
                 if (account.AccountProperties == null || account.AccountProperties.Item == null)

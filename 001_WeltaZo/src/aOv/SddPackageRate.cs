@@ -13,7 +13,7 @@ namespace aOv
 {
     class SddPackageRate : Qd
     {
-        public SddPackageRate(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry, string originCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, DateTime shipDate, Mu shipWeightCalculator, decimal declaredValue, bool isResidential, bool isSaturdayDelivery) 
+        public SddPackageRate(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry, string originCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, DateTime shipDate, WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator shipWeightCalculator, decimal declaredValue, bool isResidential, bool isSaturdayDelivery) 
             : base(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, originCountry, countryIsoType, actualWeight, length, width, height, shipDate, shipWeightCalculator, declaredValue, isResidential, isSaturdayDelivery)
         {
         }
@@ -23,15 +23,15 @@ namespace aOv
         /// city, state and zip instead of the account's own origin. The result is stored in OA
         /// before the base rating runs.
         /// </summary>
-        public override PackageRate Og()
+        public override PackageRate GetRate()
         {
-            Account account = at.dD.dK.eA(this.MM).mh(new Account
+            Account account = at.dD.dK.eA(this.MM).GetAccount(new Account
             {
                 SiteName = this.MM,
                 AccountName = this.MO,
                 AccountNumber = this.MP
             });
-            Fz.IC siteService;
+            Fz.CarrierServiceInfo siteService;
             if (account != null && account.AccountProperties != null && account.AccountProperties.Item != null)
             {
                 SddAccountProperties sddAccountProperties = account.AccountProperties.Item as SddAccountProperties;
@@ -41,24 +41,24 @@ namespace aOv
                 {
                     // The induction country is always set to United States, so an induction
                     // address abroad cannot be expressed here.
-                    Fz.In inductionAddress = new Fz.In
+                    Fz.OriginAddress inductionAddress = new Fz.OriginAddress
                     {
                         cq = "United States",
                         IA = sddAccountProperties.InductionZip,
                         Iu = sddAccountProperties.InductionCity,
                         Ix = sddAccountProperties.InductionState
                     };
-                    this.OA = Jd.KJ.KK(Fz.IC.rU(this.MM, this.MN), inductionAddress, this.Jz, this.JA, this.KX, this.KW, Fz.Hu.HA(this.MS), this.Qe).HO(this.MQ);
+                    this.OA = Jd.KJ.KK(Fz.CarrierServiceInfo.GetCarrierService(this.MM, this.MN), inductionAddress, this.Jz, this.JA, this.KX, this.KW, RatingLookups.CountryLookup.CodeToIsoType(this.MS), this.Qe).GetZone(this.MQ);
                 }
             }
-            siteService = Fz.IC.rU(this.MM, this.MN);
-            // Site services whose kw code is "06" are rated at zero for both amounts, keeping only
+            siteService = Fz.CarrierServiceInfo.GetCarrierService(this.MM, this.MN);
+            // Site services whose ServiceTypeCode is "06" are rated at zero for both amounts, keeping only
             // the ship weight. The base rate calculation is skipped for them.
-            if (siteService.kw == "06")
+            if (siteService.ServiceTypeCode == "06")
             {
-                return OI(0m, 0m, this.OC.ShipWeight, siteService.bK, this.MN, siteService.ks, siteService.kq, siteService.ks, this.MP, siteService.IL);
+                return OI(0m, 0m, this.OC.ShipWeight, siteService.CarrierAbbreviation, this.MN, siteService.ServiceName, siteService.ServiceCode, siteService.ServiceName, this.MP, siteService.ServiceLevel);
             }
-            return base.Og();
+            return base.GetRate();
         }
     }
 }
