@@ -10,25 +10,25 @@ using RatingLookups;
 
 namespace CalteviaCarrier
 {
-    class PackageServiceResolver : CarrierShipperBase
+    class PackageServiceResolver : WeltaZo.Core.Processing.PackageShipper
     {
         public PackageServiceResolver(WeltaZo.Core.Shipment shipment, Package package) : base(shipment, package)
         {
         }
 
-        protected override string BuildTrackingNumber()
+        protected override string AssignTrackingNumber()
         {
-            return (new CalteviaTrackingNumberGenerator(gC, gE)).BuildTrackingNumber();
+            return (new CalteviaTrackingNumberGenerator(Shipment, Package)).BuildProNumber();
         }
 
-        protected override List<SpecialService> GetAvailableSpecialServices()
+        protected override List<SpecialService> GetSpecialServices()
         {
             List<SpecialService> availableServices = new List<SpecialService>();
 
-            foreach (SpecialService item in new SiteServiceData(gC.SiteName, gQ(gC)).aeX(gC, gE))
+            foreach (SpecialService item in new blO.PmdSpecialServiceQualifier(Shipment.SiteName, GetServiceCode(Shipment)).GetSpecialServices(Shipment, Package))
             {
                 // Services this package already has are left out.
-                if (!gC.HasPackageSpecialService(gE.PackageIdentifier.PackageNumber, item.SpecialServiceName))
+                if (!Shipment.HasPackageSpecialService(Package.PackageIdentifier.PackageNumber, item.SpecialServiceName))
                 {
                     availableServices.Add(item);
                 }
@@ -37,41 +37,41 @@ namespace CalteviaCarrier
             return availableServices;
         }
 
-        protected override string GetServiceCode()
+        protected override string GetRouteCode()
         {
-            if (gC.ShipmentInfo.RequestedService.Item is SiteService siteService)
+            if (Shipment.ShipmentInfo.RequestedService.Item is SiteService siteService)
             {
-                SiteServiceData serviceData = new SiteServiceData(gC.SiteName, siteService.SiteServiceCode);
+                blO.PmdSpecialServiceQualifier serviceData = new blO.PmdSpecialServiceQualifier(Shipment.SiteName, siteService.SiteServiceCode);
                 if (serviceData != null)
                 {
-                    bor.PostalRules.PostalCodeRule postalCodeRule = bor.PostalRules.gZ(serviceData.kw, gC.ShipmentInfo.ShipToAddress.PostalCode);
+                    WeltaZo.Management.PMD.PmdRouteManager.PmdRoute postalCodeRule = WeltaZo.Management.PMD.PmdRouteManager.GetRoute(serviceData.ServiceCode, Shipment.ShipmentInfo.ShipToAddress.PostalCode);
                     if (postalCodeRule != null)
                     {
-                        return postalCodeRule.cbq;
+                        return postalCodeRule.SortCode;
                     }
                 }
             }
 
             // This is reached when there is no site service or no postal rule matches the ship-to
             // postal code.
-            return base.GetServiceCode();
+            return base.GetRouteCode();
         }
     }
 
 
-    class SiteServiceRate : CarrierSiteBase
+    class SiteServiceRate : LN.WeightCalculator
     {
         public SiteServiceRate(string siteName, string siteServiceCode, string siteAccountNumber) : base(siteName, siteServiceCode, siteAccountNumber)
         {
         }
 
-        public SiteServiceRate(CarrierServiceInfo info) : base(info)
+        public SiteServiceRate(Fz.CarrierServiceInfo info) : base(info)
         {
         }
 
-        protected override decimal GetRate(DateTime shipDate, string serviceCode, decimal actualWeight)
+        protected override decimal GetShipWeight(DateTime shipDate, string serviceCode, decimal actualWeight)
         {
-            return base.MF(shipDate, serviceCode, actualWeight);
+            return base.GetContractShipWeight(shipDate, serviceCode, actualWeight);
         }
     }
 
@@ -81,14 +81,14 @@ namespace CalteviaCarrier
         {
         }
 
-        public override string BuildTrackingNumber()
+        public override string BuildProNumber()
         {
             // A null billing account becomes "000"; shorter values are left-padded to three digits
             // and longer ones are kept whole, so the prefix can exceed three characters.
-            string accountNumber = (this.bo<WeltaZo.Integration.DataObjects.Management.PmdAccountProperties>().BillingAccountNumber  ?? string.Empty).PadLeft(3, '0');
+            string accountNumber = (this.GetVendorProperties<WeltaZo.Integration.DataObjects.Management.PmdAccountProperties>().BillingAccountNumber  ?? string.Empty).PadLeft(3, '0');
             // The last digit of the year plus a three-digit day of year. For a year ending in 7
             // and day 45, this gives "7045".
-            string datePart = string.Format("{0}{1:d3}", gE.ShipDateTime.Date.Year % 10, gE.ShipDateTime.Date.DayOfYear);
+            string datePart = string.Format("{0}{1:d3}", Package.ShipDateTime.Date.Year % 10, Package.ShipDateTime.Date.DayOfYear);
             // Left-padded to ten digits but never truncated. Account "12", date part "7045" and
             // sequence 123 give "01270450000000123".
             string sequence = Ex.IdentifierGenerator.EW().ToString().PadLeft(10, '0');
@@ -96,7 +96,7 @@ namespace CalteviaCarrier
 
             // Uniqueness is checked only against packages on the same shipping day. A collision
             // throws and is not retried.
-            if (TrackingNumberExists(gE.ShipDateTime.Date, trackingNumber))
+            if (TrackingNumberExists(Package.ShipDateTime.Date, trackingNumber))
             {
                 throw new CarrierModuleException("Unable to allocate tracking number for Caltevia package");
             }

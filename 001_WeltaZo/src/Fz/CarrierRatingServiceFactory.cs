@@ -209,7 +209,7 @@ namespace Fz
 #if PACKAGE_OTHER
                 case "PMD":
 
-                    return new RatingServiceWrapper(new blO.bog());
+                    return new RatingServiceWrapper(new blO.PmdRatingFactory());
 #endif
 
 #if PACKAGE_POSTAL

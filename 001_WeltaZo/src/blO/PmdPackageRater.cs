@@ -11,7 +11,7 @@ namespace blO
     /// <summary>
     /// This class is used for rating PMD shipments depending on the actual weight.
     /// </summary>
-    internal class PmdPackageRater : Qd
+    internal class PmdPackageRater : NE.Qd
     {
         /// <summary>
         /// Shipping zone lookup is delegated to this provider, built from the same destination and
@@ -22,7 +22,7 @@ namespace blO
         public PmdPackageRater(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName,
             string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState,
             string shipToZip, string shipToCountry, string originCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height,
-            DateTime shipDate, Mu shipWeightCalculator, decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
+            DateTime shipDate, WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator shipWeightCalculator, decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
             : base(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipToStreetAddress,
                 shipToCity, shipToState, shipToZip, shipToCountry, originCountry, countryIsoType, actualWeight, length, width, height, shipDate, shipWeightCalculator,
                 declaredValue,
@@ -35,22 +35,22 @@ namespace blO
         /// <summary>
         /// A missing rate is not an error for PMD; the package is rated at zero instead.
         /// </summary>
-        public override PackageRate Og()
+        public override PackageRate GetRate()
         {
             try
             {
-                return base.Og();
+                return base.GetRate();
             }
             catch (PackageRateNotFoundRatingException)
             {
                 // The zero rate still carries the carrier, service code and configuration values
                 // so downstream code sees a complete PackageRate.
-                IC rateConfiguration = IC.rU(this.MM, this.MN);
+                Fz.CarrierServiceInfo rateConfiguration = Fz.CarrierServiceInfo.GetCarrierService(this.MM, this.MN);
 
                 return OI(decimal.Zero, decimal.Zero,
                     this.OC.ShipWeight,
-                    rateConfiguration.bK, this.MN, rateConfiguration.ks, rateConfiguration.kq,
-                    rateConfiguration.ks, this.MP, rateConfiguration.IL);
+                    rateConfiguration.CarrierAbbreviation, this.MN, rateConfiguration.ServiceName, rateConfiguration.ServiceCode,
+                    rateConfiguration.ServiceName, this.MP, rateConfiguration.ServiceLevel);
             }
         }
 
@@ -58,13 +58,13 @@ namespace blO
         /// Rates through a hundredweight rater and exposes its per-hundred prices as the package's
         /// published and negotiated rates.
         /// </summary>
-        protected override PackageRate OH(LV config)
+        protected override PackageRate OH(LN.ServiceConfiguration config)
         {
             var rate =
-                new Pk(
+                new CwtRating.CwtPackageRateCalculator(
                     this.MM, this.MN, this.xH, this.MO, this.MP, this.Qf, this.Jz, this.JA, this.KX, this.KW, this.MR,
-                    Hu.HA(this.MS), this.OC.ActualWeight, this.OC.DimLength, this.OC.DimWidth, this.OC.DimHeight,
-                    this.MQ, this.Pc).Og() as CwtPackageRate;
+                    RatingLookups.CountryLookup.CodeToIsoType(this.MS), this.OC.ActualWeight, this.OC.DimLength, this.OC.DimWidth, this.OC.DimHeight,
+                    this.MQ, this.Pc).GetRate() as CwtPackageRate;
 
             // Anything other than a CwtPackageRate, including null, is treated as no rate, which
             // Og turns into the zero-rate fallback.

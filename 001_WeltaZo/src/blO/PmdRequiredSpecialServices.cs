@@ -8,7 +8,7 @@ namespace blO
     /// <summary>
     /// This class gets the list of special services required to be applied after shipment has been created.
     /// </summary>
-    internal class PmdRequiredSpecialServices : iX
+    internal class PmdRequiredSpecialServices : at.ShippingBindingDalsalorInformation
     {
         public PmdRequiredSpecialServices(Shipment shipment)
             : base(shipment)
@@ -19,15 +19,15 @@ namespace blO
         /// Returns required shipment services that the shipment does not yet have, so they are not
         /// added twice.
         /// </summary>
-        protected override List<SpecialService> gR()
+        protected override System.Collections.Generic.List<WeltaZo.Integration.DataObjects.Shipping.SpecialService> GetMandatorySpecialServices()
         {
-            var requiredSpecialServices = new PmdSpecialServiceQualifier(this.gC.SiteName, this.gQ(this.gC)).GetSpecialServices(this.gC);
+            var requiredSpecialServices = new PmdSpecialServiceQualifier(this.Shipment.SiteName, GetCarrierServiceCode(Shipment)).GetSpecialServices(this.Shipment);
 
             var missingSpecialServices = new List<SpecialService>();
             foreach (var requiredSpecialService in requiredSpecialServices)
             {
                 // Matching is by service name only.
-                if (!this.gC.HasShipmentSpecialService(requiredSpecialService.SpecialServiceName))
+                if (!this.Shipment.HasShipmentSpecialService(requiredSpecialService.SpecialServiceName))
                 {
                     missingSpecialServices.Add(requiredSpecialService);
                 }

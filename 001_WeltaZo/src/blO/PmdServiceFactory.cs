@@ -9,40 +9,40 @@ namespace blO
     /// <summary>
     /// The concrete service factory implementation of the PMD service plugin.    
     /// </summary>
-    internal class PmdServiceFactory : dq
+    internal class PmdServiceFactory : ShippingServices.CarrierModule
     {
         /// <inheritdoc />
-        public override df cS()
+        public override App.Shipping.Support.AccountManagerBase GetAccountRepository()
         {
-            return new blN();
+            return new WeltaZo.Carriers.Pmd.Management.PmdAccountConfigurationManager();
         }
 
         /// <inheritdoc />
-        public override gw dk(Shipment shipment, Package package)
+        public override ShippingServices.PackageShipper GetPackageShipper(Shipment shipment, Package package)
         {
-            return new boe(shipment, package);
+            return new CalteviaCarrier.PackageServiceResolver(shipment, package);
         }
 
         /// <inheritdoc />
-        public override PackageLabel cY(Shipment shipment, Package package, LabelType labelType)
+        public override PackageLabel GetPackageLabel(Shipment shipment, Package package, LabelType labelType)
         {
-            blU packageLabel = new blU(shipment, package, labelType);
-            return packageLabel.WS();
+            WeltaZo.Carriers.Pmd.PmdLabelManager packageLabel = new WeltaZo.Carriers.Pmd.PmdLabelManager(shipment, package, labelType);
+            return packageLabel.RetrieveTestLabel();
         }
 
-        public override cZ dj(Shipment shipment)
+        public override ShippingServices.ShipmentShipper GetShipmentShipper(Shipment shipment)
         {
             return new PmdRequiredSpecialServices(shipment);
         }
 
         /// <inheritdoc />
-        public override dc @do()
+        public override ShippingServices.CloseTransmitter GetCloseTransmitter()
         {
             // The validator is built with this factory's carrier abbreviation.
-            return new blP(this.bK);
+            return new WeltaZo.Carriers.Pmd.QRS.DistributionUpload.PmdDistributionUpload(CarrierName);
         }
 
-        public override rh cT(qZ context)
+        public override qg.rh cT(qg.qZ context)
         {
             // Validations are created per context, so the set of rules depends on the context
             // kind.

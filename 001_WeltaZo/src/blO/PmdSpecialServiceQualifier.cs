@@ -12,7 +12,7 @@ namespace blO
     /// This class contains the logic to determine whether a PMD shipment qualifies for any 
     /// special services based upon the shipment attributes.
     /// </summary>
-    internal class PmdSpecialServiceQualifier : kh
+    internal class PmdSpecialServiceQualifier : at.ShippingService
     {
         /// <summary>
         /// The carrier abbreviation is fixed to "PMD" for every qualifier.
@@ -33,7 +33,7 @@ namespace blO
             // not configured.
             var specialServices = new List<SpecialService>();
 
-            var specialService = kA(SpecialServiceNames.FuelSurcharge);
+            var specialService = GetSpecialServiceByName(SpecialServiceNames.FuelSurcharge);
             if (specialService != null)
             {
                 specialServices.Add(specialService);
@@ -74,14 +74,14 @@ namespace blO
             foreach (var specialService in this.GetAddressSpecialServiceNames(shipment.ShipmentInfo.ShipToAddress))
             {
                 // Names that fail this check are skipped without error.
-                if (this.kz(specialService))
+                if (this.IsSpecialServiceSupported(specialService))
                 {
-                    var domesticSpecialService = this.kA(specialService);
+                    var domesticSpecialService = this.GetSpecialServiceByName(specialService);
                     // Services of another type, for example shipment-level ones when asking for
                     // package services, are filtered out here.
                     if (domesticSpecialService != null && domesticSpecialService.SpecialServiceType == appliesTo)
                     {
-                        specialServices.Add(this.kA(specialService));
+                        specialServices.Add(this.GetSpecialServiceByName(specialService));
                     }
                 }
             }
@@ -95,11 +95,11 @@ namespace blO
         /// </summary>
         protected virtual IEnumerable<string> GetAddressSpecialServiceNames(Address address)
         {
-            var addressInfo = eW.fS(address);
+            var addressInfo = App.Shipping.Support.ShipmentHelpers.ConvertAddress(address);
 
             return
-                QP.QW(this.bX, this.bK, this.kq, addressInfo, null).ConvertAll(
-                    delegate(Se sInfo) { return sInfo.lk; } );
+                NE.AddressSurcharges.GetSurcharges(this.SiteName, this.CarrierName, this.Abbreviation, addressInfo, null).ConvertAll(
+                    delegate(WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo sInfo) { return sInfo.SpecialServiceName; } );
         }
 
         internal class SpecialServiceNames

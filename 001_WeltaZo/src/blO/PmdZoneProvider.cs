@@ -1,5 +1,4 @@
 using System;
-using bor;
 using WeltaZo.Integration.DataObjects.Rating;
 using Fz;
 using MK;
@@ -9,9 +8,9 @@ namespace blO
     /// <summary>
     /// Looks up the PMD zone for the destination postal code.
     /// </summary>
-    internal class PmdZoneProvider : ML
+    internal class PmdZoneProvider : MK.RouteLookup
     {
-        private IC rateConfiguration;
+        private Fz.CarrierServiceInfo rateConfiguration;
 
         public PmdZoneProvider(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName,
             string siteAccountNumber, string shipToCity, string shipToState, string shipToZip, string shipToCountry,
@@ -21,19 +20,19 @@ namespace blO
         {
             // Only the carrier abbreviation and service code are set; other configuration fields
             // keep their defaults.
-            this.rateConfiguration = new IC { bK = carrierAbbreviation, kq = siteServiceCode };
+            this.rateConfiguration = new Fz.CarrierServiceInfo { CarrierAbbreviation = carrierAbbreviation, ServiceCode = siteServiceCode };
         }
 
         /// <summary>
         /// Returns the zone for the destination postal code, or an empty string when the lookup
         /// finds no entry.
         /// </summary>
-        public override string gZ()
+        public override string GetZone()
         {
-            var richCodeInfo = aBP.gZ(this.rateConfiguration.kw, this.KX);
+            var richCodeInfo = WeltaZo.Management.PMD.PmdRouteManager.GetRoute(this.rateConfiguration.ServiceTypeCode, this.shipToZip);
             if (richCodeInfo != null)
             {
-                return richCodeInfo.cbq;
+                return richCodeInfo.SortCode;
             }
 
             return string.Empty;

@@ -1,6 +1,5 @@
 using WeltaZo.Integration.DataObjects.Shipping;
 using at;
-using bor;
 using qg;
 
 namespace boo
@@ -35,23 +34,23 @@ namespace boo
                 return true;
             }
 
-            var serviceOptions = new aR(context.gE);
+            var serviceOptions = new App.Shipping.Support.ShipmentReferenceLookup(context.gE);
 
             // Availability is checked only when Saturday Delivery was requested; otherwise the
             // rule passes.
-            if (serviceOptions.aS("Saturday Delivery"))
+            if (serviceOptions.ContainsName("Saturday Delivery"))
             {
                 var siteService = context.gC.RequestedService.Item as SiteService;
                 if (siteService != null)
                 {
                     // A qualifier is built only to obtain the site's lookup key for the postal
                     // code search.
-                    var richCodeInfo = aBP.gZ(new blO.PmdSpecialServiceQualifier(context.bX, siteService.SiteServiceCode).kw,
+                    var richCodeInfo = WeltaZo.Management.PMD.PmdRouteManager.GetRoute(new blO.PmdSpecialServiceQualifier(context.bX, siteService.SiteServiceCode).ServiceCode,
                         context.gC.ShipToAddress.PostalCode);
                     // Postal codes with no lookup entry are treated as available.
                     if (richCodeInfo != null)
                     {
-                        return richCodeInfo.cdf;
+                        return richCodeInfo.SaturdayDelivery;
                     }
                 }
             }

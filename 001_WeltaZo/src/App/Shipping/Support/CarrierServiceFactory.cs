@@ -182,7 +182,7 @@ namespace App.Shipping.Support
 #if PACKAGE_OTHER
                 case "PMD":
                     {
-                        return new CarrierModuleService(new blO.bof() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new blO.PmdServiceFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_POSTAL

@@ -1,6 +1,7 @@
 using WeltaZo.Carriers.Pmd;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Shipping;
+using Shipment = WeltaZo.Core.Shipment;
 using System;
 using System.Linq;
 using System.Text;

@@ -2,6 +2,7 @@ using WeltaZo.Carriers.Pmd;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
+using Shipment = WeltaZo.Core.Shipment;
 using System;
 using System.Linq;
 using System.Text;
@@ -19,7 +20,7 @@ namespace WeltaZo.Carriers.Pmd
         {
             // Must be set first, because GetServiceName and the service-option lookups below read
             // _packageResult.
-            _packageResult = new PackageResult(shipment.ShipmentInfo, package);
+            _packageResult = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, package);
 
             FromCompanyName = shipment.ShipmentInfo.ShipFromAddress.CompanyName;
             FromAddress1 = shipment.ShipmentInfo.ShipFromAddress.AddressLine1;
@@ -50,33 +51,33 @@ namespace WeltaZo.Carriers.Pmd
             ServiceName = GetServiceName(shipment.ShipmentInfo.ShipResult.ShippingService.ServiceTypeCode);
             ZoneCode = shipment.ShipmentInfo.ShipResult.RouteCode;
 
-            Signature = _packageResult.HasService("Signature Required");
-            AccountCodWithServiceOption deliveryNoteService = _packageResult.GetServiceOption("Delivery Note");
+            Signature = _packageResult.ContainsName("Signature Required");
+            App.Shipping.Support.ReferenceValue deliveryNoteService = _packageResult.FindByName("Delivery Note");
             if (null != deliveryNoteService)
             {
-                DeliveryNote = deliveryNoteService.Value;
+                DeliveryNote = deliveryNoteService.ThirdValue;
             }
 
-            AccountCodWithServiceOption codService = _packageResult.GetServiceOption("Collect On Delivery");
+            App.Shipping.Support.ReferenceValue codService = _packageResult.FindByName("Collect On Delivery");
             if (null != codService)
             {
                 decimal amount;
                 // An unparsable COD amount leaves the amount at 0, which hides the COD line on the
                 // label.
-                if (decimal.TryParse(codService.AmountValue, out amount))
+                if (decimal.TryParse(codService.Amount, out amount))
                 {
                     CollectOnDeliveryAmount = amount;
                 }
             }
 
             // "Shipment Information Fields" options
-            PmdAccountProperties accountProperties = CommonConfigurationManagers.AccountConfiguration.GetBySite(shipment.SiteName).GetAccount(shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as PmdAccountProperties;
+            PmdAccountProperties accountProperties = at.dD.dK.eA(shipment.SiteName).GetAccount(shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as PmdAccountProperties;
             // Without carrier properties, the order number stays as the shipper reference and the
             // footer lines are left empty.
             if (accountProperties != null)
             {
                 // "Conevenience Reference Field" option
-                string sConvenienceReferenceField = Field.GetField(shipment.ShipmentInfo, package, accountProperties.ReferenceField1);
+                string sConvenienceReferenceField = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, accountProperties.ReferenceField1);
 
                 // overwrite with the assigned value only if not empty
                 if(!string.IsNullOrWhiteSpace(sConvenienceReferenceField))
@@ -86,15 +87,15 @@ namespace WeltaZo.Carriers.Pmd
 
                 // "Label Reference 1" options
                 LabelReference1Text = accountProperties.LabelRef1Text;
-                LabelReference1Field = Field.GetField(shipment.ShipmentInfo, package, accountProperties.LabelRef1Field);
+                LabelReference1Field = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, accountProperties.LabelRef1Field);
 
                 // "Label Reference 2" options
                 LabelReference2Text = accountProperties.LabelRef2Text;
-                LabelReference2Field = Field.GetField(shipment.ShipmentInfo, package, accountProperties.LabelRef2Field);
+                LabelReference2Field = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, accountProperties.LabelRef2Field);
 
                 // "Label Reference 3" options
                 LabelReference3Text = accountProperties.LabelRef3Text;
-                LabelReference3Field = Field.GetField(shipment.ShipmentInfo, package, accountProperties.LabelRef3Field);
+                LabelReference3Field = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, accountProperties.LabelRef3Field);
             }
 
         }
@@ -312,7 +313,7 @@ namespace WeltaZo.Carriers.Pmd
         /// </summary>
         public string GetServiceName(string serviceTypeCode)
         {
-            if (_packageResult.HasService("Saturday Delivery"))
+            if (_packageResult.ContainsName("Saturday Delivery"))
             {
                 return "SATURDAY";   // Saturday Delivery
             }
@@ -508,7 +509,7 @@ namespace WeltaZo.Carriers.Pmd
 
         public string DeliveryNote { get; set; }
 
-        public PackageResult _packageResult;
+        public App.Shipping.Support.ShipmentReferenceLookup _packageResult;
 
         /// <summary>
         /// One wrapped line plus the leftover text. ExtraContent is null when everything fit, and

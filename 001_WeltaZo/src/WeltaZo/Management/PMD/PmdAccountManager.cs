@@ -7,7 +7,7 @@ using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
 
-using Bx.Data;
+using WeltaZo.Data;
 
 namespace WeltaZo.Management.PMD
 {
@@ -61,13 +61,13 @@ namespace WeltaZo.Management.PMD
             // The query uses positional "?" markers, so the parameters must be added in the same
             // order as the markers appear: account number, site name, carrier abbreviation. The
             // names given to AddField do not bind anything.
-            CommandParameterization sqlParameters = new CommandParameterization();
+            StatementParameters sqlParameters = new StatementParameters();
 
-            sqlParameters.AddField("@AccountNumber", anAccount.AccountNumber);
-            sqlParameters.AddField("@SiteName", anAccount.SiteName);
-            sqlParameters.AddField("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
+            sqlParameters.Add("@AccountNumber", anAccount.AccountNumber);
+            sqlParameters.Add("@SiteName", anAccount.SiteName);
+            sqlParameters.Add("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
 
-            using (IDataReader reader = SqlData.ExecuteDataReader(DataSources.WeltaZo, selectString, sqlParameters))
+            using (IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, selectString, sqlParameters))
             {
                 // Only the first row is read; any further matches are ignored.
                 if (!reader.Read())
@@ -76,7 +76,7 @@ namespace WeltaZo.Management.PMD
                 pmdProperties = new PmdAccountProperties();
                 // An unrecognised or empty stored value maps to PmdUploadTransmissionType.None
                 // instead of failing.
-                pmdProperties.UploadTransmissionType = EnumHelper.GetEnumValueFromProperty<PmdUploadTransmissionType>(reader["UploadTransmissionType"].ToString(), PmdUploadTransmissionType.None);
+                pmdProperties.UploadTransmissionType = App.Shipping.Support.ShipmentHelpers.ParseEnum<PmdUploadTransmissionType>(reader["UploadTransmissionType"].ToString(), PmdUploadTransmissionType.None);
                 // ToString on a DBNull column gives an empty string, so nullable columns come back
                 // as "" rather than null.
                 pmdProperties.BillingAccountNumber = reader["BillingAccountNumber"].ToString();
@@ -107,11 +107,11 @@ namespace WeltaZo.Management.PMD
         {
             string sqlString = @"select SiteAccountId from rstSiteAccounts inner join rstSites on SiteId = Site_Id and SiteName = ? and AccountNumber = ?";
 
-            CommandParameterization sqlParameters = new CommandParameterization();
-            sqlParameters.AddField("@SiteName", siteName);
-            sqlParameters.AddField("@AccountNumber", accountNumber);
+            StatementParameters sqlParameters = new StatementParameters();
+            sqlParameters.Add("@SiteName", siteName);
+            sqlParameters.Add("@AccountNumber", accountNumber);
 
-            object id = SqlData.ExecuteScalar(DataSources.WeltaZo, sqlString, sqlParameters);
+            object id = Database.ExecuteScalar(DataSources.WeltaZo, sqlString, sqlParameters);
 
             // ExecuteScalar gives null when no row comes back and DBNull when the column is null;
             // both are treated as not found.
@@ -138,12 +138,12 @@ namespace WeltaZo.Management.PMD
 	                                inner join rstSiteAccountPmd on SiteAccountId = SiteAccount_Id 
                                 ";
 
-            CommandParameterization sqlParameters = new CommandParameterization();
+            StatementParameters sqlParameters = new StatementParameters();
 
-            sqlParameters.AddField("@SiteName", siteName);
-            sqlParameters.AddField("@AccountNumber", accountNumber);
+            sqlParameters.Add("@SiteName", siteName);
+            sqlParameters.Add("@AccountNumber", accountNumber);
 
-            object result = SqlData.ExecuteScalar(DataSources.WeltaZo, selectString, sqlParameters);
+            object result = Database.ExecuteScalar(DataSources.WeltaZo, selectString, sqlParameters);
 
             if ((result is null) || (result == DBNull.Value))
                 return false;
@@ -238,38 +238,38 @@ namespace WeltaZo.Management.PMD
                             )
                             ";
 
-            CommandParameterization sqlParameters = new CommandParameterization();
+            StatementParameters sqlParameters = new StatementParameters();
 
             // The parameter order must match the markers. Removing or reordering one AddField
             // shifts every later value into the wrong column.
-            sqlParameters.AddField("@SiteAccountId", siteAccountId);
-            sqlParameters.AddField("@BillingAccountNumber", properties.BillingAccountNumber);
-            sqlParameters.AddField("@ProductDescription", properties.ProductDescription);
-            sqlParameters.AddField("@ProductDescriptionRefFieldTest", properties.ProductDescriptionRefField);
-            sqlParameters.AddField("@ProductDescriptionRefField", properties.ProductDescriptionRefField);
-            sqlParameters.AddField("@ReferenceField1Test", properties.ReferenceField1);
-            sqlParameters.AddField("@ReferenceField1", properties.ReferenceField1);
-            sqlParameters.AddField("@UploadTransmissionType", properties.UploadTransmissionType);
-            sqlParameters.AddField("@UploadServer", properties.UploadServer);
-            sqlParameters.AddField("@UploadUserName", properties.UploadUserName);
-            sqlParameters.AddField("@UploadPassword", properties.UploadPassword);
-            sqlParameters.AddField("@UploadPrivateKeyFile", properties.UploadPrivateKeyFile);
-            sqlParameters.AddField("@LabelRef1TextTest", properties.LabelRef1Text);
-            sqlParameters.AddField("@LabelRef1Text", properties.LabelRef1Text);
-            sqlParameters.AddField("@LabelRef1FieldTest", properties.LabelRef1Field);
-            sqlParameters.AddField("@LabelRef1Field", properties.LabelRef1Field);
-            sqlParameters.AddField("@LabelRef2TextTest", properties.LabelRef2Text);
-            sqlParameters.AddField("@LabelRef2Text", properties.LabelRef2Text);
-            sqlParameters.AddField("@LabelRef2FieldTest", properties.LabelRef2Field);
-            sqlParameters.AddField("@LabelRef2Field", properties.LabelRef2Field);
-            sqlParameters.AddField("@LabelRef3TextTest", properties.LabelRef3Text);
-            sqlParameters.AddField("@LabelRef3Text", properties.LabelRef3Text);
-            sqlParameters.AddField("@LabelRef3FieldTest", properties.LabelRef3Field);
-            sqlParameters.AddField("@LabelRef3Field", properties.LabelRef3Field);
+            sqlParameters.Add("@SiteAccountId", siteAccountId);
+            sqlParameters.Add("@BillingAccountNumber", properties.BillingAccountNumber);
+            sqlParameters.Add("@ProductDescription", properties.ProductDescription);
+            sqlParameters.Add("@ProductDescriptionRefFieldTest", properties.ProductDescriptionRefField);
+            sqlParameters.Add("@ProductDescriptionRefField", properties.ProductDescriptionRefField);
+            sqlParameters.Add("@ReferenceField1Test", properties.ReferenceField1);
+            sqlParameters.Add("@ReferenceField1", properties.ReferenceField1);
+            sqlParameters.Add("@UploadTransmissionType", properties.UploadTransmissionType);
+            sqlParameters.Add("@UploadServer", properties.UploadServer);
+            sqlParameters.Add("@UploadUserName", properties.UploadUserName);
+            sqlParameters.Add("@UploadPassword", properties.UploadPassword);
+            sqlParameters.Add("@UploadPrivateKeyFile", properties.UploadPrivateKeyFile);
+            sqlParameters.Add("@LabelRef1TextTest", properties.LabelRef1Text);
+            sqlParameters.Add("@LabelRef1Text", properties.LabelRef1Text);
+            sqlParameters.Add("@LabelRef1FieldTest", properties.LabelRef1Field);
+            sqlParameters.Add("@LabelRef1Field", properties.LabelRef1Field);
+            sqlParameters.Add("@LabelRef2TextTest", properties.LabelRef2Text);
+            sqlParameters.Add("@LabelRef2Text", properties.LabelRef2Text);
+            sqlParameters.Add("@LabelRef2FieldTest", properties.LabelRef2Field);
+            sqlParameters.Add("@LabelRef2Field", properties.LabelRef2Field);
+            sqlParameters.Add("@LabelRef3TextTest", properties.LabelRef3Text);
+            sqlParameters.Add("@LabelRef3Text", properties.LabelRef3Text);
+            sqlParameters.Add("@LabelRef3FieldTest", properties.LabelRef3Field);
+            sqlParameters.Add("@LabelRef3Field", properties.LabelRef3Field);
 
 
             // Runs as a Serializable transaction.
-            SqlData.ExecuteNonQuery(DataSources.WeltaZo, insertString, sqlParameters, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, insertString, sqlParameters, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -307,34 +307,34 @@ namespace WeltaZo.Management.PMD
 
             // The markers are positional. SiteAccountId must stay last because the where clause
             // comes after all the set columns.
-            CommandParameterization sqlParameters = new CommandParameterization();
+            StatementParameters sqlParameters = new StatementParameters();
 
-            sqlParameters.AddField("@BillingAccountNumber", properties.BillingAccountNumber);
-            sqlParameters.AddField("@ProductDescription", properties.ProductDescription);
-            sqlParameters.AddField("@ProductDescriptionRefFieldTest", properties.ProductDescriptionRefField);
-            sqlParameters.AddField("@ProductDescriptionRefField", properties.ProductDescriptionRefField);
-            sqlParameters.AddField("@ReferenceField1Test", properties.ReferenceField1);
-            sqlParameters.AddField("@ReferenceField1", properties.ReferenceField1);
-            sqlParameters.AddField("@UploadTransmissionType", properties.UploadTransmissionType);
-            sqlParameters.AddField("@UploadServer", properties.UploadServer);
-            sqlParameters.AddField("@UploadUserName", properties.UploadUserName);
-            sqlParameters.AddField("@UploadPassword", properties.UploadPassword);
-            sqlParameters.AddField("@UploadPrivateKeyFile", properties.UploadPrivateKeyFile);
-            sqlParameters.AddField("@LabelRef1TextTest", properties.LabelRef1Text);
-            sqlParameters.AddField("@LabelRef1Text", properties.LabelRef1Text);
-            sqlParameters.AddField("@LabelRef1FieldTest", properties.LabelRef1Field);
-            sqlParameters.AddField("@LabelRef1Field", properties.LabelRef1Field);
-            sqlParameters.AddField("@LabelRef2TextTest", properties.LabelRef2Text);
-            sqlParameters.AddField("@LabelRef2Text", properties.LabelRef2Text);
-            sqlParameters.AddField("@LabelRef2FieldTest", properties.LabelRef2Field);
-            sqlParameters.AddField("@LabelRef2Field", properties.LabelRef2Field);
-            sqlParameters.AddField("@LabelRef3TextTest", properties.LabelRef3Text);
-            sqlParameters.AddField("@LabelRef3Text", properties.LabelRef3Text);
-            sqlParameters.AddField("@LabelRef3FieldTest", properties.LabelRef3Field);
-            sqlParameters.AddField("@LabelRef3Field", properties.LabelRef3Field);
-            sqlParameters.AddField("@SiteAccountId", siteAccountId);
+            sqlParameters.Add("@BillingAccountNumber", properties.BillingAccountNumber);
+            sqlParameters.Add("@ProductDescription", properties.ProductDescription);
+            sqlParameters.Add("@ProductDescriptionRefFieldTest", properties.ProductDescriptionRefField);
+            sqlParameters.Add("@ProductDescriptionRefField", properties.ProductDescriptionRefField);
+            sqlParameters.Add("@ReferenceField1Test", properties.ReferenceField1);
+            sqlParameters.Add("@ReferenceField1", properties.ReferenceField1);
+            sqlParameters.Add("@UploadTransmissionType", properties.UploadTransmissionType);
+            sqlParameters.Add("@UploadServer", properties.UploadServer);
+            sqlParameters.Add("@UploadUserName", properties.UploadUserName);
+            sqlParameters.Add("@UploadPassword", properties.UploadPassword);
+            sqlParameters.Add("@UploadPrivateKeyFile", properties.UploadPrivateKeyFile);
+            sqlParameters.Add("@LabelRef1TextTest", properties.LabelRef1Text);
+            sqlParameters.Add("@LabelRef1Text", properties.LabelRef1Text);
+            sqlParameters.Add("@LabelRef1FieldTest", properties.LabelRef1Field);
+            sqlParameters.Add("@LabelRef1Field", properties.LabelRef1Field);
+            sqlParameters.Add("@LabelRef2TextTest", properties.LabelRef2Text);
+            sqlParameters.Add("@LabelRef2Text", properties.LabelRef2Text);
+            sqlParameters.Add("@LabelRef2FieldTest", properties.LabelRef2Field);
+            sqlParameters.Add("@LabelRef2Field", properties.LabelRef2Field);
+            sqlParameters.Add("@LabelRef3TextTest", properties.LabelRef3Text);
+            sqlParameters.Add("@LabelRef3Text", properties.LabelRef3Text);
+            sqlParameters.Add("@LabelRef3FieldTest", properties.LabelRef3Field);
+            sqlParameters.Add("@LabelRef3Field", properties.LabelRef3Field);
+            sqlParameters.Add("@SiteAccountId", siteAccountId);
 
-            SqlData.ExecuteNonQuery(DataSources.WeltaZo, updateString, sqlParameters, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, updateString, sqlParameters, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -354,15 +354,15 @@ namespace WeltaZo.Management.PMD
                             ;
                             ";
 
-            CommandParameterization sqlParameters = new CommandParameterization();
+            StatementParameters sqlParameters = new StatementParameters();
 
             // The order follows the markers: site name, account number, carrier. The "Del" names
             // only label the values.
-            sqlParameters.AddField("@DelSiteName", anAccount.SiteName);
-            sqlParameters.AddField("@DelAccountNumber", anAccount.AccountNumber);
-            sqlParameters.AddField("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
+            sqlParameters.Add("@DelSiteName", anAccount.SiteName);
+            sqlParameters.Add("@DelAccountNumber", anAccount.AccountNumber);
+            sqlParameters.Add("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
 
-            SqlData.ExecuteNonQuery(DataSources.WeltaZo, deleteString, sqlParameters, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, deleteString, sqlParameters, true, IsolationLevel.Serializable);
         }
         #endregion
     }

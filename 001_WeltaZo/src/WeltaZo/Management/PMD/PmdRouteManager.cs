@@ -7,7 +7,7 @@ using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Management.PMD;
-using Bx.Data;
+using WeltaZo.Data;
 
 namespace WeltaZo.Management.PMD
 {
@@ -40,12 +40,12 @@ namespace WeltaZo.Management.PMD
 	                        ZipCode = LEFT(?,5)
                         ";
 
-            CommandParameterization sqlParameters = new CommandParameterization();
+            StatementParameters sqlParameters = new StatementParameters();
 
-            sqlParameters.AddField("@ServiceTypeCode", serviceTypeCode);
-            sqlParameters.AddField("@ZipCode", zipCode);
+            sqlParameters.Add("@ServiceTypeCode", serviceTypeCode);
+            sqlParameters.Add("@ZipCode", zipCode);
 
-            using (IDataReader reader = SqlData.ExecuteDataReader(DataSources.WeltaZo, sqlQuery, sqlParameters))
+            using (IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, sqlQuery, sqlParameters))
             {
                 if (!reader.Read())
                     return null;

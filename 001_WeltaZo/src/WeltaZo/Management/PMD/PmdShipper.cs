@@ -8,7 +8,7 @@ using WeltaZo.Integration.Resources;
 
 using WeltaZo.Management.PMD;
 
-using Bx.Data;
+using WeltaZo.Data;
 
 namespace WeltaZo.Management.PMD
 {
@@ -140,15 +140,15 @@ from
                         ";
 
             // The order follows the markers: site name, close number, account number.
-            CommandParameterization parameters = new CommandParameterization();
-            parameters.AddField("@SiteName", siteName);
-            parameters.AddField("@CloseNumber", closeNumber);
-            parameters.AddField("@AccountNumber", accountNumber);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@SiteName", siteName);
+            parameters.Add("@CloseNumber", closeNumber);
+            parameters.Add("@AccountNumber", accountNumber);
 
             // The nolock hints let this read run without waiting on locks, so rows that are still
             // being written may be included. The left joins add one row per matching special
             // service, so a package with two "Delivery Note" entries appears twice.
-            SqlData.ExecuteDataTable(DataSources.WeltaZo, results, columns, parameters);
+            Database.Fill(DataSources.WeltaZo, results, columns, parameters);
         }
         #endregion
     }

@@ -6,25 +6,25 @@ namespace WeltaZo.Carriers.Pmd.Management
     /// Account-settings hooks for this carrier. Each hook hands the account to PmdConfigManager, so
     /// validation and lookup rules live in one place.
     /// </summary>
-    internal class PmdAccountConfigurationManager : AccountConfigurationManager
+    internal class PmdAccountConfigurationManager : App.Shipping.Support.AccountManagerBase
     {
-        protected override void OnAddValidation(Account account)
+        protected override void SaveAccount(Account account)
         {
-            PmdConfigManager.ValidateAddAccount(account);
+            WeltaZo.Management.PMD.PmdAccountManager.SaveAccountProperties(account);
         }
 
-        protected override void OnUpdateValidation(Account account)
+        protected override void UpdateAccount(Account account)
         {
-            PmdConfigManager.ValidateUpdateAccount(account);
+            WeltaZo.Management.PMD.PmdAccountManager.SaveAccountProperties(account);
         }
 
         /// <summary>
         /// The returned object is this carrier's account-properties instance, as resolved by
         /// PmdConfigManager.
         /// </summary>
-        protected override object GetAccountAttribute(Account account)
+        protected override object CreateProperties(Account account)
         {
-            return PmdConfigManager.GetAccount(account);
+            return WeltaZo.Management.PMD.PmdAccountManager.GetAccountProperties(account);
         }
 
         /// <summary>
@@ -33,12 +33,12 @@ namespace WeltaZo.Carriers.Pmd.Management
         /// </summary>
         public static PmdAccountProperties GetAccount(Account account)
         {
-            return PmdConfigManager.GetAccount(account);
+            return WeltaZo.Management.PMD.PmdAccountManager.GetAccountProperties(account);
         }
 
-        protected override void OnDeleteValidation(Account account)
+        protected override void DeleteAccount(Account account)
         {
-            PmdConfigManager.ValidateAddAccount(account);
+            WeltaZo.Management.PMD.PmdAccountManager.DeleteAccountProperties(account);
         }
     }
 }

@@ -7,7 +7,6 @@ using System.Data.SqlClient;
 using System.Configuration;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
-using WeltaZo.Integration.HealthCheck.V1_3;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.Resources.Ftp;
 using WeltaZo.Integration.Exceptions;
@@ -20,7 +19,7 @@ namespace WeltaZo.Carriers.Pmd.QRS.DistributionUpload
 	/// Builds the end-of-day distribution CSV for one account and close number. It can then send
 	/// the file over secure FTP and record the attempt in the upload history.
 	/// </summary>
-	internal class PmdDistributionUpload : FtpFileUpload
+	internal class PmdDistributionUpload : WeltaZo.Component.System.EdiCloseDocumentBase
 	{
 		public PmdDistributionUpload(string carrierAbbreviation)
 			:base(carrierAbbreviation)
@@ -34,15 +33,15 @@ namespace WeltaZo.Carriers.Pmd.QRS.DistributionUpload
 		/// </summary>
 		protected FileInfo CreateDistributionFile(Account account, string closeNumber)
 		{
-			string path = GetQualifiedPath(this.directory.FullName, this.CreateFileName(account, closeNumber));
+			string path = CloseFilePath(this.ediDirectory.FullName, this.GetCloseFileName(account, closeNumber));
 			FileInfo fileInfo = new FileInfo(path);
 			using (DataTable dt = new DataTable())
 			{
-				PmdDistributionDataManager.FillDistributionTable(dt, account.SiteName, closeNumber, account.AccountNumber);
-				var writer = new AT.CommonUtility();
+				WeltaZo.Management.PMD.PmdShipper.GetCloseData(dt, account.SiteName, closeNumber, account.AccountNumber);
+				var writer = new WeltaZo.Data.CsvWriter();
 
 				// The false flag is passed through to the CSV writer unchanged.
-				writer.WriteToCsv(fileInfo.FullName, dt, false);
+				writer.Save(fileInfo.FullName, dt, false);
 			}
 			return fileInfo;
 		}
@@ -52,7 +51,7 @@ namespace WeltaZo.Carriers.Pmd.QRS.DistributionUpload
 		/// Only after that do the create-only, transmission-type and server checks decide whether
 		/// anything is sent.
 		/// </summary>
-		public override void Upload(Account account, string closeNumber)
+		public override void Transmit(Account account, string closeNumber)
 		{
 			PmdAccountProperties attribute = PmdAccountConfigurationManager.GetAccount(account);
 			// Without carrier properties there is no file name or server to use, so this fails
@@ -91,7 +90,7 @@ namespace WeltaZo.Carriers.Pmd.QRS.DistributionUpload
 			// that is configured but missing aborts the upload before any connection is attempted.
 			if (!string.IsNullOrEmpty(attribute.UploadPrivateKeyFile))
 			{
-				string privateKeyFilePath = GetQualifiedPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"Carrier"), attribute.UploadPrivateKeyFile);
+				string privateKeyFilePath = CloseFilePath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"Carrier"), attribute.UploadPrivateKeyFile);
 				if (!File.Exists(privateKeyFilePath))
 				{
 					throw new CarrierModuleException("Private Key File required for upload to CalteVia");
@@ -105,7 +104,7 @@ namespace WeltaZo.Carriers.Pmd.QRS.DistributionUpload
 			// default helper is used with the user name and password below.
 			if (privateKeyFileInfo != null)
 			{
-				s = new SecureFtpHelper(privateKeyFileInfo, string.Empty, string.Empty, SecureFtpHelper.LogLevel.VERBOSE);
+				s = new SecureFtpHelper(privateKeyFileInfo, string.Empty, string.Empty, SecureFtpHelper.LogLevel.All);
 			}
 			else
 			{
@@ -130,14 +129,14 @@ namespace WeltaZo.Carriers.Pmd.QRS.DistributionUpload
 				// Runs on success and on failure, so every attempt that gets this far is recorded.
 				// The flag is false only when the transfer threw.
 				s.Dispose();
-				LogUploadHistory(account, closeNumber, DateTime.Now, transmissionSucceeded);
+				WriteCloseLog(account, closeNumber, DateTime.Now, transmissionSucceeded);
 			}
 
 			try
 			{
 				// Cleanup only runs after a successful transfer. A failure to delete is ignored,
 				// so it never turns a completed upload into an error.
-				if (!KeepTransmittedFiles())
+				if (!IsDoNotDeleteCarrierEnabled())
 				{
 					fileInfo.Delete();
 				}
@@ -151,7 +150,7 @@ namespace WeltaZo.Carriers.Pmd.QRS.DistributionUpload
 		/// account 123 at 9:05 on day 7 of month 3 gives "123" + year + "3" + "7" + "9" + "5" +
 		/// ".CSV".
 		/// </summary>
-		protected override string CreateFileName(Account account, string closeNumber)
+		protected override string GetCloseFileName(Account account, string closeNumber)
 		{
 			PmdAccountProperties attribute = PmdAccountConfigurationManager.GetAccount(account);
 			if (attribute == null)
@@ -160,7 +159,7 @@ namespace WeltaZo.Carriers.Pmd.QRS.DistributionUpload
 			}
 
 			int iAccountNumber;
-			int? account_iNum = attribute.BillingAccountNumber.AsNullableInt();
+			int? account_iNum = App.Shipping.Support.ShipmentHelpers.ParseInt(attribute.BillingAccountNumber);
 			if (account_iNum.HasValue)
 			{
 				iAccountNumber = account_iNum.GetValueOrDefault();
