@@ -31,6 +31,18 @@ namespace App.Shipping.Support
         }
 
         /// <summary>
+        /// The shipping service the shipment asks for (its requested site service).
+        /// </summary>
+        protected at.ShippingService ShippingService
+        {
+            get
+            {
+                var service = (WeltaZo.Integration.DataObjects.Shipping.SiteService)Shipment.ShipmentInfo.RequestedService.Item;
+                return new at.ShippingService(Shipment.SiteName, service.CarrierAbbreviation, service.SiteServiceCode);
+            }
+        }
+
+        /// <summary>
         /// The carrier properties of the shipment's account, or null when it has none of that kind.
         /// </summary>
         protected T GetVendorProperties<T>() where T : class
