@@ -248,6 +248,17 @@ namespace zq
 
 		public void SaveDocument(string siteName, string orderNumber, string shipmentNumber, int packageNumber, byte[] label, LabelType labelType, DateTime shipDate)
 		{
+			// Expiry is the end of the seventh day after the ship date. For example, a ship
+			// date of 10 March at any hour gives .Date = 10 March 00:00, plus 8 days = 18
+			// March 00:00, minus one second = 17 March 23:59:59.
+			StoreDocument(siteName, orderNumber, shipmentNumber, packageNumber, label, labelType, shipDate.Date.AddDays(8).AddSeconds(-1));
+		}
+
+		/// <summary>
+		/// Stores a document that expires at the given time.
+		/// </summary>
+		public void StoreDocument(string siteName, string orderNumber, string shipmentNumber, int packageNumber, byte[] label, LabelType labelType, DateTime expiresAt)
+		{
 			using (var cmd = SqlRepository.Data.CreateCommand())
 			{
 				cmd.CommandText = "pelreto_AddShippingDocument";
@@ -257,10 +268,7 @@ namespace zq
 				cmd.Parameters.Add(new SqlParameter("@OrderNumber", orderNumber));
 				cmd.Parameters.Add(new SqlParameter("@ShipmentNumber", shipmentNumber));
 				cmd.Parameters.Add(new SqlParameter("@PackageNumber", packageNumber));
-				// Expiry is the end of the seventh day after the ship date. For example, a ship
-				// date of 10 March at any hour gives .Date = 10 March 00:00, plus 8 days = 18
-				// March 00:00, minus one second = 17 March 23:59:59.
-				cmd.Parameters.Add(new SqlParameter("@ExpiresAt", SqlDbType.DateTime) { Value = shipDate.Date.AddDays(8).AddSeconds(-1) });
+				cmd.Parameters.Add(new SqlParameter("@ExpiresAt", SqlDbType.DateTime) { Value = expiresAt });
 				cmd.Parameters.Add(new SqlParameter("@DocumentType", labelType.ToString()));
 				cmd.Parameters.Add(new SqlParameter("@Data", SqlDbType.Image) { Value = label });
 
