@@ -3,6 +3,7 @@ using System.Data;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
+using WeltaZo.Data;
 
 namespace AscAccounts
 {
@@ -35,18 +36,18 @@ namespace AscAccounts
 	                            inner join rstCarriers on CarrierId = Carrier_Id and CarrierAbbreviation = ?
                             ";
 
-            SqlParameterSet parameters = new SqlParameterSet();
+            StatementParameters parameters = new StatementParameters();
             parameters.Add("@AccountNumber", anAccount.AccountNumber);
             parameters.Add("@SiteName", anAccount.SiteName);
             parameters.Add("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
 
-            using (var reader = DataAccess.ExecuteReader(DataSources.WeltaZo, sql, parameters))
+            using (var reader = Database.ExecuteReader(DataSources.WeltaZo, sql, parameters))
             {
                 if (reader.Read())
                 {
                     return new AscAccountProperties
                     {
-                        TransactionMode = reader["TransactionMode"].ToString().ParseTo(AccountType.Test),
+                        TransactionMode = App.Shipping.Support.ShipmentHelpers.ParseEnum(reader["TransactionMode"].ToString(), AccountType.Test),
                         ShipperNumber = reader["ShipperNumber"].ToString(),
                         SubaccountNumber = reader["SubaccountNumber"].ToString(),
                         ProcessingLocation = reader["ProcessingLocation"].ToString(),
@@ -68,11 +69,11 @@ namespace AscAccounts
         {
             string sql = "select SiteAccountId from rstSiteAccounts inner join rstSites on SiteId = Site_Id and SiteName = ? and AccountNumber = ?";
 
-            SqlParameterSet parameters = new SqlParameterSet();
+            StatementParameters parameters = new StatementParameters();
             parameters.Add("@SiteName", siteName);
             parameters.Add("@AccountNumber", accountNumber);
 
-            object scalar = DataAccess.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
+            object scalar = Database.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
 
             if (scalar == null || scalar == DBNull.Value)
             {
@@ -90,11 +91,11 @@ namespace AscAccounts
             // between an update and an insert. A non-int result would break the cast below.
             string sql = "if exists(select 1 from rstSites (nolock)  inner join rstSiteAccounts on SiteID = Site_ID and SiteName = ? and AccountNumber = ? inner join rstSiteAccountAsc on SiteAccountId = SiteAccount_Id) begin select 1 end else begin select 0 end";
 
-            SqlParameterSet parameters = new SqlParameterSet();
+            StatementParameters parameters = new StatementParameters();
             parameters.Add("@SiteName", siteName);
             parameters.Add("@AccountNumber", accountNumber);
 
-            object scalar = DataAccess.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
+            object scalar = Database.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
 
             if (scalar == null || scalar == DBNull.Value)
             {
@@ -170,7 +171,7 @@ namespace AscAccounts
                             )
                             ";
 
-            SqlParameterSet parameters = new SqlParameterSet();
+            StatementParameters parameters = new StatementParameters();
             // Parameters follow the column order of the insert, because placeholders are
             // positional.
             parameters.Add("@SiteAccountId", siteAccountId);
@@ -183,7 +184,7 @@ namespace AscAccounts
             parameters.Add("@CustomerRef2Field", props.CustomerRef2Field);
             parameters.Add("@CustomerRef3Field", props.CustomerRef3Field);
 
-            DataAccess.UpdateQuery(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
         }
 
         private static void DbUpdate(int siteAccountId, Account anAccount)
@@ -210,7 +211,7 @@ namespace AscAccounts
 	                            SiteAccount_ID = ?
                             ";
 
-            SqlParameterSet parameters = new SqlParameterSet();
+            StatementParameters parameters = new StatementParameters();
             // Parameters follow placeholder order, with the site account id last to match the
             // where clause.
             parameters.Add("@TransactionMode", props.TransactionMode);
@@ -223,7 +224,7 @@ namespace AscAccounts
             parameters.Add("@CustomerRef3Field", props.CustomerRef3Field);
             parameters.Add("@SiteAccountId", siteAccountId);
 
-            DataAccess.UpdateQuery(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
         }
 
         public static void DeleteAscAccountProperties(Account anAccount)
@@ -241,12 +242,12 @@ namespace AscAccounts
                             ;
                             ";
 
-            SqlParameterSet parameters = new SqlParameterSet();
+            StatementParameters parameters = new StatementParameters();
             parameters.Add("@DelSiteName", anAccount.SiteName);
             parameters.Add("@DelAccountNumber", anAccount.AccountNumber);
             parameters.Add("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
 
-            DataAccess.UpdateQuery(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
         }
     }
 }

@@ -6,6 +6,9 @@ using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Carriers.Asc.Api;
+using Shipment = WeltaZo.Core.Shipment;
+using PackageRequest = WeltaZo.Carriers.Asc.Api.PackageRequest;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 
 namespace AscShipping
 {
@@ -14,10 +17,10 @@ namespace AscShipping
     /// shipment, its commodities and reference fields, sends it, stores the first returned label
     /// and records the barcode as the tracking number.
     /// </summary>
-    internal class AscShipmentProcessor : CarrierShipperBase
+    internal class AscShipmentProcessor : WeltaZo.Core.Processing.PackageShipper
     {
-        protected readonly SiteCarrierInfo SiteCarrier;
-        protected readonly ShipmentReferenceLookup ShipmentReferences;
+        protected readonly at.ShippingService SiteCarrier;
+        protected readonly App.Shipping.Support.ShipmentReferenceLookup ShipmentReferences;
 
 
         public AscShipmentProcessor(Shipment shipment, Package package)
@@ -25,11 +28,11 @@ namespace AscShipping
         {
             // The requested service is expected to be a SiteService; any other item type leaves ss
             // null and the next line throws a NullReferenceException.
-            var ss = _shipment.ShipmentInfo.RequestedService.Item as SiteService;
+            var ss = Shipment.ShipmentInfo.RequestedService.Item as SiteService;
 
-            SiteCarrier = new SiteCarrierInfo(_shipment.SiteName, ss.CarrierAbbreviation, ss.SiteServiceCode);
+            SiteCarrier = new at.ShippingService(Shipment.SiteName, ss.CarrierAbbreviation, ss.SiteServiceCode);
 
-            ShipmentReferences = new ShipmentReferenceLookup(_shipment.ShipmentInfo, _package);
+            ShipmentReferences = new App.Shipping.Support.ShipmentReferenceLookup(Shipment.ShipmentInfo, Package);
         }
 
         /// <summary>
@@ -37,27 +40,27 @@ namespace AscShipping
         /// both trailing flags false, so only the ship-to address, account, weight, dimensions and
         /// ship date vary the quote.
         /// </summary>
-        protected override PackageRate CalculateRate()
+        protected override PackageRate GetRate()
         {
-            RateRequest rater = new RateRequest(_shipment.SiteName, SiteCarrier.Cra, SiteCarrier.Cs,
-                                            _shipment.ShipmentInfo.SiteAccount.SiteAccountName,
-                                            _shipment.ShipmentInfo.SiteAccount.SiteAccountNumber,
-                                            _shipment.ShipmentInfo.ShipToAddress.AddressLine1,
-                                            _shipment.ShipmentInfo.ShipToAddress.City,
-                                            _shipment.ShipmentInfo.ShipToAddress.State,
-                                            _shipment.ShipmentInfo.ShipToAddress.PostalCode,
-                                            _shipment.ShipmentInfo.ShipToAddress.CountryName,
+            dug.duq rater = new dug.duq(Shipment.SiteName, SiteCarrier.ServiceProvider, SiteCarrier.SiteServiceCode,
+                                            Shipment.ShipmentInfo.SiteAccount.SiteAccountName,
+                                            Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber,
+                                            Shipment.ShipmentInfo.ShipToAddress.AddressLine1,
+                                            Shipment.ShipmentInfo.ShipToAddress.City,
+                                            Shipment.ShipmentInfo.ShipToAddress.State,
+                                            Shipment.ShipmentInfo.ShipToAddress.PostalCode,
+                                            Shipment.ShipmentInfo.ShipToAddress.CountryName,
                                             CountryIsoType.US,
-                                            _package.ActualWeight,
-                                            _package.Length,
-                                            _package.Width,
-                                            _package.Height,
-                                            _package.ShipDateTime.Date,
+                                            Package.ActualWeight,
+                                            Package.Length,
+                                            Package.Width,
+                                            Package.Height,
+                                            Package.ShipDateTime.Date,
                                             decimal.Zero,
                                             false,
                                             false);
 
-            return rater.Rate();
+            return rater.GetRate();
         }
 
         /// <summary>
@@ -65,14 +68,14 @@ namespace AscShipping
         /// and later becomes the tracking number. The tracking number is set only after the label
         /// is saved, so any failure leaves it unset.
         /// </summary>
-        protected override void ProcessShipment(ShipmentResults shipmentResults, PackageResults packageResults)
+        protected override void ApplyCarrierResults(WeltaZo.Integration.ShipmentAuditData shipmentResults, WeltaZo.Integration.PackageAuditData packageResults)
         {
-            var account = AccountManager.Instance.ForSite(_shipment.SiteName).Get(SiteCarrier.Cra, _shipment.ShipmentInfo.SiteAccount.SiteAccountName, _shipment.ShipmentInfo.SiteAccount.SiteAccountNumber);
+            var account = at.dD.dK.eA(Shipment.SiteName).GetAccountByIdentifier(SiteCarrier.ServiceProvider, Shipment.ShipmentInfo.SiteAccount.SiteAccountName, Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber);
             // A null cast result means the account holds no ASC properties, and the reads of props
             // below then throw.
             AscAccountProperties props = account.AccountProperties.Item as AscAccountProperties;
 
-            string barcode = new TrackingNumberBuilder(_shipment, _package).PackageBarcode();
+            string barcode = new ShippingIntegration.NextDailySequenceProvider(Shipment, Package).BuildProNumber();
 
             AscShipClient carrierTransaction = new AscShipClient(props.TransactionMode);
             PackageRequest request = BuildPackageRequest(props, barcode);
@@ -80,28 +83,28 @@ namespace AscShipping
 
             if (response == null || response.ResponseStatus == null)
             {
-                throw new AscShipException("Ship package failed. Response form ASC is not valid");
+                throw new ShippingIntegration.ShipperFaultException("Ship package failed. Response form ASC is not valid");
             }
 
             // Any status outside 200 to 299 is treated as a failure, and the carrier's message is
             // carried into the exception.
             if (response.ResponseStatus.ResponseStatusCode < 200 || response.ResponseStatus.ResponseStatusCode > 299)
             {
-                throw new AscShipException("Ship package failed  " + response.ResponseStatus.ResponseStatusMessage);
+                throw new ShippingIntegration.ShipperFaultException("Ship package failed  " + response.ResponseStatus.ResponseStatusMessage);
             }
 
             if (response.PackageLabel == null || response.PackageLabel.Labels == null || response.PackageLabel.Labels.Count == 0)
             {
-                throw new AscShipException("No label returned from ASC");
+                throw new ShippingIntegration.ShipperFaultException("No label returned from ASC");
             }
 
             // Only the first label is kept even when several are returned. Content must be valid
             // Base64, otherwise FromBase64String throws a FormatException.
             byte[] imageBytes = Convert.FromBase64String(response.PackageLabel.Labels.ElementAt(0).Content);
 
-            SaveImage(_package, imageBytes);
+            SaveImage(Package, imageBytes);
 
-            packageResults.PackageIdentifier.TrackingNumber = barcode;
+            packageResults.ShipResult.TrackingNumber = barcode;
 
         }
         
@@ -115,10 +118,10 @@ namespace AscShipping
         {
             if (label == null || label.Length == 0) return;
 
-            using (LabelStore images = new LabelStore())
+            using (zq.ShippingDocumentTBL images = new zq.ShippingDocumentTBL())
             {
                 var expirationDate = p.ShipDateTime.Date.AddDays(14);
-                images.Commit(p.PackageIdentifier.SiteName,
+                images.StoreDocument(p.PackageIdentifier.SiteName,
                               p.PackageIdentifier.OrderNumber,
                               p.PackageIdentifier.ShipmentNumber,
                               p.PackageIdentifier.PackageNumber,
@@ -143,50 +146,50 @@ namespace AscShipping
                 AccountNumber = props.ShipperNumber,
                 ContentType = GetContentType(),
                 CurrencyType = GetCurrencyType(),
-                CustomerReferenceNumber1 = ShipmentHelpers.ReferenceFieldsValue(_shipment.ShipmentInfo, _package, props.CustomerRef1Field),
-                CustomerReferenceNumber2 = ShipmentHelpers.ReferenceFieldsValue(_shipment.ShipmentInfo, _package, props.CustomerRef2Field),
-                CustomerReferenceNumber3 = ShipmentHelpers.ReferenceFieldsValue(_shipment.ShipmentInfo, _package, props.CustomerRef3Field),
-                DimHeight = _package.Height,
-                DimLength = _package.Length,
+                CustomerReferenceNumber1 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(Shipment.ShipmentInfo, Package, props.CustomerRef1Field),
+                CustomerReferenceNumber2 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(Shipment.ShipmentInfo, Package, props.CustomerRef2Field),
+                CustomerReferenceNumber3 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(Shipment.ShipmentInfo, Package, props.CustomerRef3Field),
+                DimHeight = Package.Height,
+                DimLength = Package.Length,
                 DimUnit = "IN",
-                DimWidth = _package.Width,
+                DimWidth = Package.Width,
                 DispatchNumber = GetDispatchNumber(props.DispatchNumRef),
                 IncludeRate = true,
                 Items = BuildItems().ToList(),
                 LabelType = "ZPL",
-                OrderNumber = _shipment.OrderNumber,
+                OrderNumber = Shipment.OrderNumber,
                 PackageContentDescription = GetPackageDescription(),
                 PackageID = pkgId,
                 ProcessingLocation = props.ProcessingLocation,
                 ProductCode = GetProductCode(), //Different per service
-                RecipientAddressLine1 = _shipment.ShipmentInfo.ShipToAddress.AddressLine1,
-                RecipientAddressLine2 = _shipment.ShipmentInfo.ShipToAddress.AddressLine2,
-                RecipientAddressLine3 = _shipment.ShipmentInfo.ShipToAddress.AddressLine3,
-                RecipientBusinessName = _shipment.ShipmentInfo.ShipToAddress.CompanyName,
-                RecipientCity = _shipment.ShipmentInfo.ShipToAddress.City,
-                RecipientCountryCode = CountryLookup.ByCountryName(_shipment.ShipmentInfo.ShipToAddress.CountryName).IsoAlpha2,
+                RecipientAddressLine1 = Shipment.ShipmentInfo.ShipToAddress.AddressLine1,
+                RecipientAddressLine2 = Shipment.ShipmentInfo.ShipToAddress.AddressLine2,
+                RecipientAddressLine3 = Shipment.ShipmentInfo.ShipToAddress.AddressLine3,
+                RecipientBusinessName = Shipment.ShipmentInfo.ShipToAddress.CompanyName,
+                RecipientCity = Shipment.ShipmentInfo.ShipToAddress.City,
+                RecipientCountryCode = RatingLookups.CountryLookup.ResolveCountry(Shipment.ShipmentInfo.ShipToAddress.CountryName).IsoAlpha2,
                 RecipientEmail = GetRecipientEmail(),
                 RecipientFirstName = recipientCi.FirstName,
                 RecipientLastName = recipientCi.LastName,
-                RecipientPhone = _shipment.ShipmentInfo.ShipToAddress.PhoneNumber,
-                RecipientPostalCode = _shipment.ShipmentInfo.ShipToAddress.PostalCode,
-                RecipientProvince = _shipment.ShipmentInfo.ShipToAddress.State,
+                RecipientPhone = Shipment.ShipmentInfo.ShipToAddress.PhoneNumber,
+                RecipientPostalCode = Shipment.ShipmentInfo.ShipToAddress.PostalCode,
+                RecipientProvince = Shipment.ShipmentInfo.ShipToAddress.State,
                 RecipientTaxID = recipientCi.Number,
-                ReturnAddressLine1 = _shipment.ShipmentInfo.ShipFromAddress.AddressLine1,
-                ReturnAddressLine2 = _shipment.ShipmentInfo.ShipFromAddress.AddressLine2,
-                ReturnAddressLine3 = _shipment.ShipmentInfo.ShipFromAddress.AddressLine3,
-                ReturnCity = _shipment.ShipmentInfo.ShipFromAddress.City,
-                ReturnCompanyName = _shipment.ShipmentInfo.ShipFromAddress.CompanyName,
+                ReturnAddressLine1 = Shipment.ShipmentInfo.ShipFromAddress.AddressLine1,
+                ReturnAddressLine2 = Shipment.ShipmentInfo.ShipFromAddress.AddressLine2,
+                ReturnAddressLine3 = Shipment.ShipmentInfo.ShipFromAddress.AddressLine3,
+                ReturnCity = Shipment.ShipmentInfo.ShipFromAddress.City,
+                ReturnCompanyName = Shipment.ShipmentInfo.ShipFromAddress.CompanyName,
                 ReturnCountryCode = "US",
                 ReturnEmail = GetReturnEmail(),
                 ReturnFirstName = shipperCi.FirstName,
                 ReturnLastName = shipperCi.LastName,
                 ReturnPhone = shipperCi.Number,
-                ReturnPostalCode = _shipment.ShipmentInfo.ShipFromAddress.PostalCode,
-                ReturnProvince = _shipment.ShipmentInfo.ShipFromAddress.State,
+                ReturnPostalCode = Shipment.ShipmentInfo.ShipFromAddress.PostalCode,
+                ReturnProvince = Shipment.ShipmentInfo.ShipFromAddress.State,
                 SubAccountNumber = props.SubaccountNumber,
                 TotalPackageValue = GetTotalPackageValue(),
-                TotalPackageWeight = _package.ActualWeight,
+                TotalPackageWeight = Package.ActualWeight,
                 VatNumber = GetVatNumber(),
                 WeightUnit = "Lb"
             };
@@ -199,18 +202,18 @@ namespace AscShipping
         /// </summary>
         protected string GetRecipientEmail()
         {
-            if (!string.IsNullOrEmpty(_shipment.ShipmentInfo.ShipToAddress.EmailAddress))
+            if (!string.IsNullOrEmpty(Shipment.ShipmentInfo.ShipToAddress.EmailAddress))
             {
-                return _shipment.ShipmentInfo.ShipToAddress.EmailAddress;
+                return Shipment.ShipmentInfo.ShipToAddress.EmailAddress;
             }
             return null;
         }
 
         protected string GetReturnEmail()
         {
-            if (!string.IsNullOrEmpty(_shipment.ShipmentInfo.ShipFromAddress.EmailAddress))
+            if (!string.IsNullOrEmpty(Shipment.ShipmentInfo.ShipFromAddress.EmailAddress))
             {
-                return _shipment.ShipmentInfo.ShipFromAddress.EmailAddress;
+                return Shipment.ShipmentInfo.ShipFromAddress.EmailAddress;
             }
             return null;
         }
@@ -220,9 +223,9 @@ namespace AscShipping
         /// </summary>
         protected string GetCurrencyType()
         {
-            if (_shipment.ShipmentInfo.ShipmentExport != null && !string.IsNullOrEmpty(_shipment.ShipmentInfo.ShipmentExport.CurrencyType)) 
+            if (Shipment.ShipmentInfo.ShipmentExport != null && !string.IsNullOrEmpty(Shipment.ShipmentInfo.ShipmentExport.CurrencyType)) 
             {
-                return _shipment.ShipmentInfo.ShipmentExport.CurrencyType;
+                return Shipment.ShipmentInfo.ShipmentExport.CurrencyType;
             }
             return "USD";
         }
@@ -234,10 +237,10 @@ namespace AscShipping
         /// </summary>
         protected string GetContentType()
         {
-            if (_shipment.ShipmentInfo.ShipmentExport == null) return "M";
-            if (_shipment.ShipmentInfo.ShipmentExport.IsDocumentsOnly) return "D";
-            if (_shipment.ShipmentInfo.ShipmentExport.ReasonForExport.Equals("Gift", StringComparison.OrdinalIgnoreCase) ||
-                _shipment.ShipmentInfo.ShipmentExport.ReasonForExport.Equals("G", StringComparison.OrdinalIgnoreCase))
+            if (Shipment.ShipmentInfo.ShipmentExport == null) return "M";
+            if (Shipment.ShipmentInfo.ShipmentExport.IsDocumentsOnly) return "D";
+            if (Shipment.ShipmentInfo.ShipmentExport.ReasonForExport.Equals("Gift", StringComparison.OrdinalIgnoreCase) ||
+                Shipment.ShipmentInfo.ShipmentExport.ReasonForExport.Equals("G", StringComparison.OrdinalIgnoreCase))
             {
                 return "G";
             }
@@ -250,12 +253,12 @@ namespace AscShipping
         /// </summary>
         protected string GetPackageDescription()
         {
-            if (_shipment.ShipmentInfo.ShipmentExport != null)
+            if (Shipment.ShipmentInfo.ShipmentExport != null)
             {
-                return _shipment.ShipmentInfo.ShipmentExport.DescriptionOfGoods;
+                return Shipment.ShipmentInfo.ShipmentExport.DescriptionOfGoods;
             }
 
-            return _package.PackageCommodityList.First().CommodityDesc;
+            return Package.PackageCommodityList.First().CommodityDesc;
         }
 
         /// <summary>
@@ -265,19 +268,19 @@ namespace AscShipping
         /// </summary>
         protected decimal GetTotalPackageValue()
         {
-            return _package.PackageCommodityList.Sum(x => x.CommodityValue * x.CommodityQuantity);
+            return Package.PackageCommodityList.Sum(x => x.CommodityValue * x.CommodityQuantity);
         }
 
         protected IEnumerable<Item> BuildItems()
         {
             List<Item> items = new List<Item>();
 
-            foreach (PackageCommodity commodity in _package.PackageCommodityList)
+            foreach (PackageCommodity commodity in Package.PackageCommodityList)
             {
                 Item item = new Item
                 {
-                    CountryOfOrigin = CountryLookup.ByCountryName(commodity.CountryOfManufacture).IsoAlpha2,
-                    HtsNumber = ShipmentHelpers.HarmonizedCodewithDecimalPoints(commodity.HarmonizedCode),
+                    CountryOfOrigin = RatingLookups.CountryLookup.ResolveCountry(commodity.CountryOfManufacture).IsoAlpha2,
+                    HtsNumber = App.Shipping.Support.ShipmentHelpers.HarmonizedCodewithDecimalPoints(commodity.HarmonizedCode),
                     ItemDescription = commodity.CommodityDesc,
                     Quantity = commodity.CommodityQuantity,
                     Sku = commodity.PartNumber,
@@ -303,13 +306,13 @@ namespace AscShipping
         /// </summary>
         protected string GetDispatchNumber(string referenceField)
         {
-            ReferenceValue altfield = ShipmentReferences.Fetch("Dispatch Number");
-            if (altfield != null && !string.IsNullOrEmpty(altfield.Value))
+            App.Shipping.Support.ReferenceValue altfield = ShipmentReferences.FindByName("Dispatch Number");
+            if (altfield != null && !string.IsNullOrEmpty(altfield.ThirdValue))
             {
-                return altfield.Value;
+                return altfield.ThirdValue;
             }
 
-            string referenceValue = ShipmentHelpers.ReferenceFieldsValue(_shipment.ShipmentInfo, _package, referenceField);
+            string referenceValue = App.Shipping.Support.ShipmentHelpers.GetFieldValue(Shipment.ShipmentInfo, Package, referenceField);
 
             if (!string.IsNullOrEmpty(referenceValue))
             {
@@ -325,10 +328,10 @@ namespace AscShipping
         /// </summary>
         protected string GetVatNumber()
         {
-            ReferenceValue altfield = ShipmentReferences.Fetch("IOSS/VAT Number");
+            App.Shipping.Support.ReferenceValue altfield = ShipmentReferences.FindByName("IOSS/VAT Number");
             if (altfield != null)
             {
-                return altfield.Value;
+                return altfield.ThirdValue;
             }
 
             return string.Empty;
@@ -341,18 +344,18 @@ namespace AscShipping
         /// </summary>
         protected ContactInfo GetRecipientContact()
         {
-            ReferenceValue field = ShipmentReferences.Fetch("Recipient Info");
+            App.Shipping.Support.ReferenceValue field = ShipmentReferences.FindByName("Recipient Info");
 
             if (field != null)
             {
                 string fn, ln;
-                SplitContactName(_shipment.ShipmentInfo.ShipToAddress.ContactName, field.FirstName, field.LastName, out fn, out ln);
-                return new ContactInfo {Number = field.Value, FirstName = fn, LastName = ln};
+                SplitContactName(Shipment.ShipmentInfo.ShipToAddress.ContactName, field.FirstValue, field.SecondValue, out fn, out ln);
+                return new ContactInfo {Number = field.ThirdValue, FirstName = fn, LastName = ln};
             }
             else
             {
                 string fn, ln;
-                SplitContactName(_shipment.ShipmentInfo.ShipToAddress.ContactName, null, null, out fn, out ln);
+                SplitContactName(Shipment.ShipmentInfo.ShipToAddress.ContactName, null, null, out fn, out ln);
                 return new ContactInfo {Number = string.Empty, FirstName = fn, LastName = ln};
             }
         }
@@ -363,20 +366,20 @@ namespace AscShipping
         /// </summary>
         protected ContactInfo GetReturnContact()
         {
-            ReferenceValue field = ShipmentReferences.Fetch("From Contact Info");
+            App.Shipping.Support.ReferenceValue field = ShipmentReferences.FindByName("From Contact Info");
 
             if (field != null)
             {
                 string fn, ln;
-                SplitContactName(_shipment.ShipmentInfo.ShipFromAddress.ContactName, field.FirstName, field.LastName, out fn, out ln);
-                var number = !string.IsNullOrEmpty(field.Value) ? field.Value : _shipment.ShipmentInfo.ShipFromAddress.PhoneNumber;
+                SplitContactName(Shipment.ShipmentInfo.ShipFromAddress.ContactName, field.FirstValue, field.SecondValue, out fn, out ln);
+                var number = !string.IsNullOrEmpty(field.ThirdValue) ? field.ThirdValue : Shipment.ShipmentInfo.ShipFromAddress.PhoneNumber;
                 return new ContactInfo {Number = number, FirstName = fn, LastName = ln};
             }
             else
             {
                 string fn, ln;
-                SplitContactName(_shipment.ShipmentInfo.ShipFromAddress.ContactName, null, null, out fn, out ln);
-                return new ContactInfo {Number = _shipment.ShipmentInfo.ShipFromAddress.PhoneNumber, FirstName = fn, LastName = ln};
+                SplitContactName(Shipment.ShipmentInfo.ShipFromAddress.ContactName, null, null, out fn, out ln);
+                return new ContactInfo {Number = Shipment.ShipmentInfo.ShipFromAddress.PhoneNumber, FirstName = fn, LastName = ln};
             }
         }
 

@@ -11,41 +11,41 @@ namespace AscValidation
     /// missing required export data is an error. Ship-time check: a package with no commodities is
     /// critical, because the request building needs them.
     /// </summary>
-    class AscShipmentRuleSet : ValidationRuleSet
+    class AscShipmentRuleSet : qg.rh
     {
-        public AscShipmentRuleSet(ValidationContext context)
+        public AscShipmentRuleSet(qg.qZ context)
         {
-            if (context.Stage == ValidationTrigger.PackageRate)
+            if (context.rc == qg.qX.qF)
             {
-                Add(new ValidationRule()
+                Add(new qg.qM()
                 {
-                    Type = ValidationSeverity.Warning,
-                    Rule = AscValidationRules.ValidateShipperNumber,
-                    Message = MessageKeys.Exceptions.Validation.Account.ShipperNumberRequired
+                    qT = qg.qE.qF,
+                    qN = AscValidationRules.ValidateShipperNumber,
+                    qW = MessageKeys.Exceptions.Validation.Account.ShipperNumberRequired
                 });
 
-                Add(new ValidationRule()
+                Add(new qg.qM()
                 {
-                    Type = ValidationSeverity.Warning,
-                    Rule = AscValidationRules.ValidateProcessingLocation,
-                    Message = MessageKeys.Exceptions.Validation.Account.ProcessingLocationRequired
+                    qT = qg.qE.qF,
+                    qN = AscValidationRules.ValidateProcessingLocation,
+                    qW = MessageKeys.Exceptions.Validation.Account.ProcessingLocationRequired
                 });
 
-                Add(new ValidationRule()
+                Add(new qg.qM()
                 {
-                    Type = ValidationSeverity.Error,
-                    Rule = AscValidationRules.ValidateShipmentExport,
-                    Message = MessageKeys.Exceptions.Validation.ShipmentExport.IsRequired
+                    qT = qg.qE.qK,
+                    qN = AscValidationRules.ValidateShipmentExport,
+                    qW = MessageKeys.Exceptions.Validation.ShipmentExport.IsRequired
                 });
             }
 
-            if (context.Stage == ValidationTrigger.ShipPackage)
+            if (context.rc == qg.qX.qG)
             {
-                Add(new ValidationRule()
+                Add(new qg.qM()
                 {
-                    Type = ValidationSeverity.Critical,
-                    Rule = AscValidationRules.ValidatePackageCommodities,
-                    Message = MessageKeys.Exceptions.Validation.PackageCommodity.IsRequired
+                    qT = qg.qE.qI,
+                    qN = AscValidationRules.ValidatePackageCommodities,
+                    qW = MessageKeys.Exceptions.Validation.PackageCommodity.IsRequired
                 });
             }
         }
@@ -56,12 +56,12 @@ namespace AscValidation
     {
         private AscValidationRules() { }
 
-        public static bool ValidateShipperNumber(ValidationContext context)
+        public static bool ValidateShipperNumber(qg.qZ context)
         {
             // A missing context or carrier abbreviation passes, so this rule fails only when an
             // account is resolvable and its value is empty.
-            if (context == null || context.ShipmentInfo == null) return true;
-            if (string.IsNullOrEmpty(context.SiteCarrierAbbreviation)) return true;
+            if (context == null || context.Shipment == null) return true;
+            if (string.IsNullOrEmpty(context.Shipment.SiteAccount.CarrierAbbreviation)) return true;
 
             AscAccountProperties props = ManagedAccountProperties(context);
 
@@ -70,10 +70,10 @@ namespace AscValidation
             return true;
         }
 
-        public static bool ValidateProcessingLocation(ValidationContext context)
+        public static bool ValidateProcessingLocation(qg.qZ context)
         {
-            if (context == null || context.ShipmentInfo == null) return true;
-            if (string.IsNullOrEmpty(context.SiteCarrierAbbreviation)) return true;
+            if (context == null || context.Shipment == null) return true;
+            if (string.IsNullOrEmpty(context.Shipment.SiteAccount.CarrierAbbreviation)) return true;
 
             AscAccountProperties props = ManagedAccountProperties(context);
 
@@ -86,12 +86,12 @@ namespace AscValidation
         /// Falls back to loading ASC properties straight from the database when the managed account
         /// carries none. Returns null when the shipment has no site account.
         /// </summary>
-        private static AscAccountProperties ManagedAccountProperties(ValidationContext context)
+        private static AscAccountProperties ManagedAccountProperties(qg.qZ context)
         {
-            if (context != null && context.ShipmentInfo != null && context.ShipmentInfo.SiteAccount != null)
+            if (context != null && context.Shipment != null && context.Shipment.SiteAccount != null)
             {
-                var anAccount = AccountManager.Instance.ForSite(context.ShipmentInfo.ShipmentIdentifier.SiteName)
-                                                       .Get(context.ShipmentInfo.SiteAccount);
+                var anAccount = at.dD.dK.eA(context.Shipment.ShipmentIdentifier.SiteName)
+                                                       .GetAccount(context.Shipment.SiteAccount);
 
                 if (anAccount.AccountProperties == null || anAccount.AccountProperties.Item == null)
                 {
@@ -107,34 +107,34 @@ namespace AscValidation
         /// Islands or the United States. The territory names are compared case-insensitively
         /// against the exact strings below, so they must match the country names used elsewhere.
         /// </summary>
-        public static bool ValidateShipmentExport(ValidationContext context)
+        public static bool ValidateShipmentExport(qg.qZ context)
         {
-            if (context == null || context.ShipmentInfo == null) return true;
-            if (context.ShipmentInfo.ShipToAddress == null) return true;
+            if (context == null || context.Shipment == null) return true;
+            if (context.Shipment.ShipToAddress == null) return true;
 
-            if (String.Compare(context.ShipmentInfo.ShipToAddress.CountryName, "puerto rico", true) != 0 &&
-                String.Compare(context.ShipmentInfo.ShipToAddress.CountryName, "virign islands (u.s.)", true) != 0 &&
-                String.Compare(context.ShipmentInfo.ShipToAddress.CountryName, "united states", true) != 0)
-                return context.ShipmentInfo.ShipmentExport != null;
+            if (String.Compare(context.Shipment.ShipToAddress.CountryName, "puerto rico", true) != 0 &&
+                String.Compare(context.Shipment.ShipToAddress.CountryName, "virign islands (u.s.)", true) != 0 &&
+                String.Compare(context.Shipment.ShipToAddress.CountryName, "united states", true) != 0)
+                return context.Shipment.ShipmentExport != null;
 
             // For the United States with a recognised state code, VI and PR are treated as
             // domestic, while every other state requires export data. An unrecognised state
             // passes.
-            if (context.ShipmentInfo.ShipToAddress.CountryName.ToLower() == "united states" && CountryLookup.StateUtility.Instance.IsStateCode(context.ShipmentInfo.ShipToAddress.State))
+            if (context.Shipment.ShipToAddress.CountryName.ToLower() == "united states" && RatingLookups.CountryLookup.RegionCodes.UsStateCodes.IsValidUsStateCode(context.Shipment.ShipToAddress.State))
             {
-                if (String.Compare(context.ShipmentInfo.ShipToAddress.State, "VI", true) == 0 ||
-                    String.Compare(context.ShipmentInfo.ShipToAddress.State, "PR", true) == 0)
+                if (String.Compare(context.Shipment.ShipToAddress.State, "VI", true) == 0 ||
+                    String.Compare(context.Shipment.ShipToAddress.State, "PR", true) == 0)
                     return true;
 
-                return context.ShipmentInfo.ShipmentExport != null;
+                return context.Shipment.ShipmentExport != null;
             }
 
             return true;
         }
 
-        public static bool ValidatePackageCommodities(ValidationContext context)
+        public static bool ValidatePackageCommodities(qg.qZ context)
         {
-            if (context == null || context.ShipmentInfo == null || context.Package == null) return true;
+            if (context == null || context.Shipment == null || context.Package == null) return true;
             // Passes only when at least one commodity is present. A null list and an empty list
             // both fail.
             if (context.Package.PackageCommodityList != null && context.Package.PackageCommodityList.Length > 0) return true;
@@ -145,21 +145,21 @@ namespace AscValidation
         /// The dimension checks fail on a missing context and on any value of zero or less. None of
         /// them is added by the rule set above.
         /// </summary>
-        public static bool ValidateLength(ValidationContext context)
+        public static bool ValidateLength(qg.qZ context)
         {
             if (context == null || context.Package == null) return false;
             if (context.Package.Length <= 0) return false;
             return true;
         }
 
-        public static bool ValidateWidth(ValidationContext context)
+        public static bool ValidateWidth(qg.qZ context)
         {
             if (context == null || context.Package == null) return false;
             if (context.Package.Width <= 0) return false;
             return true;
         }
 
-        public static bool ValidateHeight(ValidationContext context)
+        public static bool ValidateHeight(qg.qZ context)
         {
             if (context == null || context.Package == null) return false;
             if (context.Package.Height <= 0) return false;

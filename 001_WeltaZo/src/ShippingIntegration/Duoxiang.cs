@@ -58,9 +58,9 @@ namespace ShippingIntegration
 
         #endregion
 
-        #region NextSequenceNumber abstract override
+        #region BuildProNumber abstract override
 
-        public override string NextSequenceNumber()
+        public override string BuildProNumber()
         {
             // The using block disposes the client even when the call throws.
             using (Bx.DatabaseClient dataInterface = new Bx.DatabaseClient(WeltaZo.Integration.Resources.DataSources.WeltaZo))
@@ -68,8 +68,8 @@ namespace ShippingIntegration
                 WeltaZo.Data.StatementParameters parameters = new WeltaZo.Data.StatementParameters();
                 // Only the date part is passed, so packages shipped at any time on the same day
                 // share one sequence.
-                parameters.Add("shipDate", gE.ShipDateTime.Date);
-                parameters.Add("stc", pe.kw);
+                parameters.Add("shipDate", Package.ShipDateTime.Date);
+                parameters.Add("stc", ShippingService.ServiceCode);
                 return dataInterface.ExecuteScalarProcedure("pelreto_DailySequenceAsendia_Next", parameters).ToString();
             }
         }

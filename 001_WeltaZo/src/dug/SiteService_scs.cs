@@ -14,9 +14,9 @@ namespace dug
     /// <summary>
     /// Multi-package rating that totals the packages and rates the total as one package.
     /// </summary>
-    internal class dup : NE.PL
+    internal class dup : NE.WrappedRateManager
     {
-        private readonly LN.Mw Pc;
+        private readonly LN.WeightCalculator Pc;
 
         public dup(
           string siteName,
@@ -35,16 +35,16 @@ namespace dug
           : base(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipDate,
             shipTo, items, freightCompany, freightDiscount, freightTotalWeight, freightShipmentMinimumRate)
         {
-            Pc = new LN.Mw(siteName, siteServiceCode, siteAccountNumber);
+            Pc = new LN.WeightCalculator(siteName, siteServiceCode, siteAccountNumber);
         }
 
-        protected override NE.PJ Hl(string shipToCity, string shipToState, string shipToZip,
+        protected override WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator CreateCarrierCall(string shipToCity, string shipToState, string shipToZip,
           string shipToCountry, CountryIsoType countryIsoType, Decimal actualWeight, int length, int width, int height,
           string freightClass, string freightCompany, Decimal freightDiscount, Decimal totalWeight,
           Decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
         {
-            return new NE.So(MM, MN, xH, this.MO, this.MP, this.NH.StreetAddress, shipToCity, shipToState,
-                shipToZip, shipToCountry, shipToCountry, countryIsoType, actualWeight, length, width, height, this.MQ,
+            return new NE.So(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipTo.StreetAddress, shipToCity, shipToState,
+                shipToZip, shipToCountry, shipToCountry, countryIsoType, actualWeight, length, width, height, shipDate,
                 this.Pc);
         }
 
@@ -52,13 +52,13 @@ namespace dug
         /// Rates the aggregate with a declared value of zero and no residential or Saturday option,
         /// whatever the individual packages carry.
         /// </summary>
-        protected override PackageRate Ok(PackageRate aggregate)
+        protected override PackageRate ApplyAdditionalCharges(PackageRate aggregate)
         {
-            return new duq(MM, xH, MN, MO, MP, NH.StreetAddress, NH.City, NH.State, NH.Zip, NH.Country,
-                NH.CountryIsoType, aggregate.PackageWeight.ActualWeight, aggregate.PackageWeight.DimLength,
-                aggregate.PackageWeight.DimWidth, aggregate.PackageWeight.DimHeight, this.MQ, 0.0M, false,
+            return new duq(siteName, carrierAbbreviation, siteServiceCode, siteAccountName, siteAccountNumber, shipTo.StreetAddress, shipTo.City, shipTo.State, shipTo.Zip, shipTo.Country,
+                shipTo.CountryIsoType, aggregate.PackageWeight.ActualWeight, aggregate.PackageWeight.DimLength,
+                aggregate.PackageWeight.DimWidth, aggregate.PackageWeight.DimHeight, shipDate, 0.0M, false,
                     false)
-                .Og();
+                .GetRate();
         }
     }
 
@@ -66,7 +66,7 @@ namespace dug
     /// Rates a single package through the carrier API. The declared value, residential and Saturday
     /// values are stored but not sent.
     /// </summary>
-    internal class duq : NE.PJ
+    internal class duq : WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator
     {
         private readonly Decimal actualWeight;
         private readonly int length;
@@ -131,15 +131,15 @@ namespace dug
 
             // The weight calculator result is discarded, so rating always uses the actual weight
             // given.
-            LN.Mw weightCalculator = new LN.Mw(siteName, siteServiceCode, siteAccountNumber);
-            weightCalculator.Mv(shipDate, this.actualWeight, length, width, height, 0);
+            LN.WeightCalculator weightCalculator = new LN.WeightCalculator(siteName, siteServiceCode, siteAccountNumber);
+            weightCalculator.CalculateShipWeight(shipDate, this.actualWeight, length, width, height, 0, null);
 #pragma warning restore IDE0057,IDE0060
         }
 
         /// <summary>
         /// ShipWeight is rounded up to a whole pound, for example 2.1 becomes 3.
         /// </summary>
-        public PackageWeight OD()
+        public PackageWeight GetShipWeight()
         {
             PackageWeight packageWeight = new PackageWeight
             {
@@ -158,16 +158,16 @@ namespace dug
         /// returns a non-2xx status. Without any rates it returns 0 only when AscAllowNoRate is
         /// true, and otherwise throws.
         /// </summary>
-        public PackageRate Og()
+        public PackageRate GetRate()
         {
-            at.lu siteWorker = at.dD.dK.eA(siteName);
-            var siteService = siteWorker.ma(siteServiceCode);
-            if (siteService == null) throw Fz.eW.HV(MessageKeys.Exceptions.NotFound, "Site Service");
-            var account = siteWorker.mm(carrierAbbreviation, siteAccountName, siteAccountNumber);
+            WeltaZo.Integration.Managers.Site siteWorker = at.dD.dK.eA(siteName);
+            var siteService = siteWorker.FindWSService(siteServiceCode);
+            if (siteService == null) throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Site Service");
+            var account = siteWorker.GetAccountByIdentifier(carrierAbbreviation, siteAccountName, siteAccountNumber);
             WeltaZo.Integration.DataObjects.Management.AscAccountProperties ascAccountProperties = account.AccountProperties.Item as WeltaZo.Integration.DataObjects.Management.AscAccountProperties;
             if (ascAccountProperties == null) throw new RatingException(MessageManager.GetMessage(MessageKeys.Exceptions.Parameters.Required, "Account.AccountProperties.AscAccountProperties"), MessageManager.GetMessageNumber(MessageKeys.Exceptions.Parameters.Required));
 
-            WeltaZo.Integration.DataObjects.Rating.Country country = Fz.Hu.Hv(shipToCountry);
+            WeltaZo.Integration.DataObjects.Rating.Country country = RatingLookups.CountryLookup.ResolveCountry(shipToCountry);
 
             WeltaZo.Carriers.Asc.Api.RateRequest carrierApiRequest = new WeltaZo.Carriers.Asc.Api.RateRequest
             {
@@ -187,17 +187,17 @@ namespace dug
 
             // The current local time down to milliseconds goes along with the request, in the form
             // yyyyMMddHHmmssfff.
-            WeltaZo.Carriers.Asc.Api.PackageRateResponse carrierApiResults = new dwq.dwt(ascAccountProperties.TransactionMode).aEs(carrierApiRequest, DateTime.Now.ToString("yyyyMMddHHmmssfff"));
+            WeltaZo.Carriers.Asc.Api.PackageRateResponse carrierApiResults = new WeltaZo.Carriers.Asc.Api.AscShipClient(ascAccountProperties.TransactionMode).GetRate(carrierApiRequest, DateTime.Now.ToString("yyyyMMddHHmmssfff"));
 
             if (carrierApiResults == null || carrierApiResults.ResponseStatus == null)
             {
-                throw new duj("Rate package failed. Response form ASC is not valid");
+                throw new ShippingIntegration.ShipperFaultException("Rate package failed. Response form ASC is not valid");
             }
 
             if (carrierApiResults.ResponseStatus.ResponseStatusCode < 200 || carrierApiResults.ResponseStatus.ResponseStatusCode > 299)
             {
                 //something went wrong
-                throw new duj("Rate package failed  " + carrierApiResults.ResponseStatus.ResponseStatusMessage);
+                throw new ShippingIntegration.ShipperFaultException("Rate package failed  " + carrierApiResults.ResponseStatus.ResponseStatusMessage);
             }
 
             Decimal rate;
@@ -210,7 +210,7 @@ namespace dug
             }
             else if (!AllowNoRate)
             {
-                throw new duj("Rate not found");
+                throw new ShippingIntegration.ShipperFaultException("Rate not found");
             }
 
             return new PackageRate

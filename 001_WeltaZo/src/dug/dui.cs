@@ -4,15 +4,15 @@ using System;
 
 namespace dug
 {
-    internal class dui : DS.Eh
+    internal class dui : WeltaZo.CarrierCoreServices.ShipmentClose
     {
         /// <summary>
         /// The base close runs first, and the daily sequence reset only follows if the base close
         /// does not throw.
         /// </summary>
-        protected override void En(WeltaZo.Integration.DataObjects.Management.Account account, int closeNumber, System.DateTime closeDateTime)
+        protected override void Close(WeltaZo.Integration.DataObjects.Management.Account account, int closeNumber, System.DateTime closeDateTime)
         {
-            base.En(account, closeNumber, closeDateTime);
+            base.Close(account, closeNumber, closeDateTime);
             aas();
         }
 
@@ -24,9 +24,9 @@ namespace dug
         {
             try
             {
-                using (DI sqlServer = new DI(DataSources.WeltaZo))
+                using (DatabaseClient sqlServer = new DatabaseClient(DataSources.WeltaZo))
                 {
-                    sqlServer.DJ("pelreto_DailySequenceAsendia_Close", null);
+                    sqlServer.ExecuteScalarProcedure("pelreto_DailySequenceAsendia_Close", null);
                 }
             }
             catch (Exception ex)

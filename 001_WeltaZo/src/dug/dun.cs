@@ -7,22 +7,22 @@ using WeltaZo.Integration.Resources.Logging;
 
 namespace dug
 {
-    internal class dun : at.hl
+    internal class dun : WeltaZo.Core.Processing.PackageVoider
     {
         /// <summary>
         /// Cancels the package with the carrier only when it has a tracking number, then always
         /// runs the base cancel.
         /// </summary>
-        public override void hk(WeltaZo.Core.Shipment shipment, int packageNumber)
+        public override void Process(WeltaZo.Core.Shipment shipment, int packageNumber)
         {
             // Throws if the site has no matching account. A non-Asc account leaves the properties
             // null, which fails at the first use below.
-            WeltaZo.Integration.DataObjects.Management.AscAccountProperties ascAccountProperties = dD.dK.eA(shipment.SiteName).mm("Asc", shipment.ShipmentInfo.SiteAccount.SiteAccountName, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber).AccountProperties.Item as WeltaZo.Integration.DataObjects.Management.AscAccountProperties;
+            WeltaZo.Integration.DataObjects.Management.AscAccountProperties ascAccountProperties = at.dD.dK.eA(shipment.SiteName).GetAccountByIdentifier("Asc", shipment.ShipmentInfo.SiteAccount.SiteAccountName, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber).AccountProperties.Item as WeltaZo.Integration.DataObjects.Management.AscAccountProperties;
             WeltaZo.Integration.DataObjects.Shipping.Package package = shipment.GetPackage(packageNumber);
 
             if (package != null && package.ShipResult != null && !string.IsNullOrEmpty(package.ShipResult.TrackingNumber))
             {
-                dwq.dwt apiClient = new dwq.dwt(ascAccountProperties.TransactionMode);
+                WeltaZo.Carriers.Asc.Api.AscShipClient apiClient = new WeltaZo.Carriers.Asc.Api.AscShipClient(ascAccountProperties.TransactionMode);
 
                 try
                 {
@@ -33,16 +33,16 @@ namespace dug
                         PackageID = package.ShipResult.TrackingNumber
                     };
 
-                    apiClient.bj(carrierApiRequest);
+                    apiClient.DeletePackage(carrierApiRequest);
                 }
                 catch (WeltaZo.Integration.Exceptions.WeltaZoInstructionException)
                 {
-                    base.hk(shipment, packageNumber);
+                    base.Process(shipment, packageNumber);
                     throw;
                 }
 
             }
-            base.hk(shipment, packageNumber);
+            base.Process(shipment, packageNumber);
         }
     }
 }

@@ -6,17 +6,17 @@ namespace dug
     /// Factory that builds the Asc weight calculator and the single-package and multi-package
     /// raters.
     /// </summary>
-    internal class dut : Fz.Ht
+    internal class dut : Fz.DefaultRatingModule
     {
-        public override LN.Mu Hk(
+        public override WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator CreateShipWeightCalculator(
           string siteName,
           string siteServiceCode,
           string siteAccountNumber)
         {
-            return new LN.Mw(siteName, siteServiceCode, siteAccountNumber);
+            return new LN.WeightCalculator(siteName, siteServiceCode, siteAccountNumber);
         }
 
-        public override NE.PJ Hl(
+        public override WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator CreateFreightPackageRateCalculator(
           string siteName,
           string carrierAbbreviation,
           string siteServiceCode,
@@ -49,7 +49,7 @@ namespace dug
                 length, width, height, shipDate, declaredValue, isResidential, isSaturdayDelivery);
         }
 
-        public override NE.PL Hm(
+        public override NE.WrappedRateManager CreatePackageSurchargeRate(
           string siteName,
           string siteServiceCode,
           string carrierAbbreviation,

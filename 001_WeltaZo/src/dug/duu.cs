@@ -4,6 +4,7 @@ using at;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
+using Shipment = WeltaZo.Core.Shipment;
 
 using zq;
 
@@ -14,48 +15,48 @@ namespace dug
     /// Factory that wires the Asc implementations for close, account, cancel and labels into the
     /// site framework.
     /// </summary>
-    internal class duu : at.dq
+    internal class duu : ShippingServices.CarrierModule
     {
-        public override db dn()
+        public override ShippingServices.CloseProcessor GetCloseProcessor()
         {
             return new dui();
         }
 
-        public override dc @do()
+        public override ShippingServices.CloseTransmitter GetCloseTransmitter()
         {
-            return new duf(bK);
+            return new duf(CarrierName);
         }
 
-        public override df cS()
+        public override App.Shipping.Support.AccountManagerBase GetAccountRepository()
         {
             return new duh();
         }
 
         public override qg.rh cT(qg.qZ context)
         {
-            return new duS.duR(context);
+            return new AscValidation.AscShipmentRuleSet(context);
         }
 
-        public override gw dk(Shipment shipment, Package package)
+        public override ShippingServices.PackageShipper GetPackageShipper(Shipment shipment, Package package)
         {
-            return new duv(shipment, package);
+            return new AscShipping.AscShipmentProcessor(shipment, package);
         }
 
         /// <summary>
         /// Returns the stored label as a Pnt delivery label.
         /// </summary>
-        public override PackageLabel cY(Shipment shipment, Package package, LabelType labelType)
+        public override PackageLabel GetPackageLabel(Shipment shipment, Package package, LabelType labelType)
         {
-            using (Be eb = new Be())
+            using (ShippingDocumentTBL eb = new ShippingDocumentTBL())
             {
-                byte[] label = eb.Bf(shipment.SiteName, shipment.OrderNumber, shipment.ShipmentNumber, package.PackageIdentifier.PackageNumber);
+                byte[] label = eb.getDocument(shipment.SiteName, shipment.OrderNumber, shipment.ShipmentNumber, package.PackageIdentifier.PackageNumber);
                 // A missing or empty label always throws: the message says the label expired when
                 // the stored expiry is now or past, and says not found in every other case,
                 // including a future expiry.
                 if (label == null ||
                     label.Length == 0)
                 {
-                    DateTime? labelExpiryDateTime = eb.Bh(package.PackageIdentifier.SiteName, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
+                    DateTime? labelExpiryDateTime = eb.getDocumentExpiresAtTime(package.PackageIdentifier.SiteName, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
                     if (labelExpiryDateTime.HasValue)
                     {
                         TimeSpan expiry = labelExpiryDateTime.Value.Subtract(DateTime.Now);
@@ -77,14 +78,14 @@ namespace dug
             }
         }
 
-        public override hj dm()
+        public override ShippingServices.PackageProcessor GetPackageProcessor()
         {
             return new dun();
         }
 
-        public override jg dl()
+        public override ShippingServices.ShipmentProcessor GetShipmentProcessor()
         {
-            return base.dl();
+            return base.GetShipmentProcessor();
         }
     }
 

@@ -69,7 +69,7 @@ namespace App.Shipping.Support
                     {
                         // Each integration gets siteName and carrierAbbreviation as passed in, not
                         // upper-cased.
-                        return new CarrierModuleService(new AscShipping.duu() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new dug.duu() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_OTHER

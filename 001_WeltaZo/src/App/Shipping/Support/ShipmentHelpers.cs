@@ -225,6 +225,18 @@ namespace App.Shipping.Support
             return target;
         }
 
+        /// <summary>
+        /// A harmonized tariff code written with its decimal points (its digits as 4.2.4, e.g.
+        /// "6109100012" gives "6109.10.0012"); empty for none.
+        /// </summary>
+        public static string HarmonizedCodewithDecimalPoints(string harmonizedCode)
+        {
+            string digits = new string((harmonizedCode ?? string.Empty).Where(char.IsDigit).ToArray());
+            if (digits.Length > 6) digits = digits.Insert(6, ".");
+            if (digits.Length > 4) digits = digits.Insert(4, ".");
+            return digits;
+        }
+
         /// <summary>The first value that is not empty, or the last one given.</summary>
         public static string MatchFirst(params string[] values)
         {
