@@ -20,3 +20,24 @@ CREATE TABLE `rstSiteAccountRrd` (
     `LabelRef3Text` VARCHAR(255) NULL,
     `LabelRef3Field` VARCHAR(255) NULL
 );
+
+-- A DEL account's properties (dpo.DelAccountRepository).
+CREATE TABLE `rstSiteAccountDel` (
+    `SiteAccount_Id` INT NOT NULL PRIMARY KEY,
+    `TransactionMode` VARCHAR(255) NULL,
+    `PickupContactName` VARCHAR(255) NULL,
+    `PickupContactPhone` VARCHAR(255) NULL,
+    `PickupContactEmail` VARCHAR(255) NULL,
+    `PickupReadyTime` VARCHAR(255) NULL,
+    `ServiceType` VARCHAR(255) NULL,
+    `ParcelType` VARCHAR(255) NULL,
+    `VehicleType` VARCHAR(255) NULL,
+    `ReferenceNumber1` VARCHAR(255) NULL,
+    `ReferenceNumber2` VARCHAR(255) NULL,
+    `LabelRef1Text` VARCHAR(255) NULL,
+    `LabelRef1Field` VARCHAR(255) NULL,
+    `LabelRef2Text` VARCHAR(255) NULL,
+    `LabelRef2Field` VARCHAR(255) NULL,
+    `LabelRef3Text` VARCHAR(255) NULL,
+    `LabelRef3Field` VARCHAR(255) NULL
+);

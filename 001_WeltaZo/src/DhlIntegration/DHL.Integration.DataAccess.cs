@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
-using Database;
-using Utilities;
+using WeltaZo.Data;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Resources;
 
@@ -30,11 +29,11 @@ namespace DhlIntegration
             // The table hints hold the update lock on the row until the transaction ends.
             string sql = "update rstPackages WITH (UPDLOCK, HOLDLOCK) set TrackingNumber = ? where PackageID = ?";
 
-            CommandParameters parameters = new CommandParameters();
+            StatementParameters parameters = new StatementParameters();
             parameters.Add("@trackingNumber", trackingNumber);
             parameters.Add("@packageId", packageId);
 
-            BaseDbHelper.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true);
         }
 
         /// <summary>
@@ -50,12 +49,12 @@ namespace DhlIntegration
             // parameter order must follow the SQL.
             string sql = "update rstPackages WITH (UPDLOCK, HOLDLOCK) set TrackingNumber = ?, ReturnTrackingNumber = ? where PackageID = ?";
 
-            CommandParameters parameters = new CommandParameters();
+            StatementParameters parameters = new StatementParameters();
             parameters.Add("@trackingNumber", trackingNumber);
             parameters.Add("@altTrackingNumber", alTrackingNumber);
             parameters.Add("@packageId", packageId);
 
-            BaseDbHelper.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true);
         }
 
 
@@ -78,10 +77,10 @@ from
 	inner join rstObjectTypes on ObjectTypeId = ObjectType_Id and ObjectTypeCode = 'Commodity'
 	inner join rstCarriers on CarrierId = Carrier_Id and CarrierAbbreviation = 'DHL'";
 
-            CommandParameters parameters = new CommandParameters();
+            StatementParameters parameters = new StatementParameters();
             parameters.Add("@siteName", siteName);
 
-            using (DbConnectionHelper dbHelper = new DbConnectionHelper(DataSources.WeltaZo))
+            using (Bx.DatabaseClient dbHelper = new Bx.DatabaseClient(DataSources.WeltaZo))
             {
                 using (IDataReader reader = dbHelper.ExecuteReader(sql, parameters))
                 {
@@ -132,12 +131,12 @@ from
 
             // Parameters are added in SQL order, site name, account number, close number, not the
             // method's argument order.
-            CommandParameters parameters = new CommandParameters();
+            StatementParameters parameters = new StatementParameters();
             parameters.Add("@siteName", siteName);
             parameters.Add("@accountNumber", accountNumber);
             parameters.Add("@closeNumber", closeNumber);
 
-            using (IDataReader reader = BaseDbHelper.ExecuteReader(DataSources.WeltaZo, sql, parameters))
+            using (IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, sql, parameters))
             {
                 List<string> trackingNumbers = new List<string>();
                 while (reader.Read())
@@ -183,10 +182,10 @@ where
 	CloseNumber = ?;
 ";
 
-            CommandParameters parameters = new CommandParameters();
+            StatementParameters parameters = new StatementParameters();
             // The manifest id is cut to 64 characters before storage, so GetCloseManifestId may
             // return a shortened value.
-            parameters.Add("@CloseReference1", StringExtensions.Truncate(manifestId, 64));
+            parameters.Add("@CloseReference1", manifestId != null && manifestId.Length > 64 ? manifestId.Substring(0, 64) : manifestId);
             parameters.Add("@SiteName", account.SiteName);
             parameters.Add("@CarrierAbbreviation", account.CarrierAbbreviation);
             parameters.Add("@AccountNumber", account.AccountNumber);
@@ -194,7 +193,7 @@ where
 
             // Runs at ReadCommitted; if no close summary row matches, nothing is updated and no
             // error is raised.
-            BaseDbHelper.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, System.Data.IsolationLevel.ReadCommitted);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, System.Data.IsolationLevel.ReadCommitted);
         }
 
         /// <summary>
@@ -216,13 +215,13 @@ where
 	CloseNumber = ?;
 ";
 
-            CommandParameters parameters = new CommandParameters();
+            StatementParameters parameters = new StatementParameters();
             parameters.Add("@SiteName", account.SiteName);
             parameters.Add("@CarrierAbbreviation", account.CarrierAbbreviation);
             parameters.Add("@AccountNumber", account.AccountNumber);
             parameters.Add("@CloseNumber", closeNumber);
 
-            object result = BaseDbHelper.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
+            object result = Database.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
             if (result == null || result == System.DBNull.Value)
             {
                 // A missing row or a null reference both give an empty string, never null.

@@ -1,8 +1,7 @@
 using System;
 using System.Data;
-using Database;
-using DhlDefaults;
-using Utilities;
+using WeltaZo.Data;
+using WeltaZo.Carrier.Dhl;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
@@ -62,12 +61,12 @@ namespace DhlIntegration
 
 			// Reordering these Add calls silently swaps values between the join conditions,
 			// because binding follows position in the SQL text.
-			CommandParameters parameters = new CommandParameters();
+			StatementParameters parameters = new StatementParameters();
 			parameters.Add("@AccountNumber", anAccount.AccountNumber);
 			parameters.Add("@SiteName", anAccount.SiteName);
 			parameters.Add("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
 
-			using (IDataReader reader = BaseDbHelper.ExecuteReader(DataSources.WeltaZo, sql, parameters))
+			using (IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, sql, parameters))
 			{
 				DhlAccountProperties properties = new DhlAccountProperties();
 
@@ -78,7 +77,7 @@ namespace DhlIntegration
 					// Credentials come from the production defaults, yet the returned mode is
 					// forced to Test below; ShipperAccountNumber and the reference fields stay at
 					// their property defaults.
-					DhlDefaultAccountInformation defaults = DefaultInformationProvider.GetDefaultInformation(null, null, DhlTransactionMode.Production);
+					DhlProvider defaults = DhlProviderFactory.GetProvider(null, null, DhlTransactionMode.Production);
 
 					properties.UserName = defaults.UserName;
 					properties.Password = defaults.Password;
@@ -95,7 +94,7 @@ namespace DhlIntegration
 				// other stored value, including null, gives false.
 				properties.AlwaysPdfLabels = string.Compare("PDF", reader["LabelMode"].ToString(), true) == 0;
 				// An unrecognised or empty TransactionMode value falls back to Production.
-				properties.TransactionMode = StringExtensions.ToEnum(reader["TransactionMode"].ToString(), DhlTransactionMode.Production);
+				properties.TransactionMode = App.Shipping.Support.ShipmentHelpers.ParseEnum(reader["TransactionMode"].ToString(), DhlTransactionMode.Production);
                 properties.Reference1Code = reader["ShipmentRef1"].ToString();
 				properties.Reference1Field = reader["ShipmentRef1Field"].ToString();
 				properties.Reference2Code = reader["ShipmentRef2"].ToString();
@@ -105,7 +104,7 @@ namespace DhlIntegration
 				properties.LabelReferenceCode = reader["LabelRef1"].ToString();
 				properties.LabelReferenceField = reader["LabelRef1Field"].ToString();
 				// An unrecognised or empty AccountType value falls back to Express.
-				properties.AccountType = StringExtensions.ToEnum(reader["AccountType"].ToString(), DhlAccountType.Express);
+				properties.AccountType = App.Shipping.Support.ShipmentHelpers.ParseEnum(reader["AccountType"].ToString(), DhlAccountType.Express);
 				properties.EcsPickupNumber = reader["ecsPickupNumber"].ToString();
 				properties.EcsDistributionCenter = reader["ecsDistributionCenter"].ToString();
 				properties.EcsBillingReference1 = reader["ecsBillingReference1"].ToString();
@@ -210,7 +209,7 @@ namespace DhlIntegration
 
 			// Binding is positional, so the mixed "@" and unprefixed names have no effect on which
 			// column receives which value.
-			CommandParameters parameters = new CommandParameters();
+			StatementParameters parameters = new StatementParameters();
 			parameters.Add("@ShipperAccountNumber", properties.ShipperAccountNumber);
 			parameters.Add("@UserName", properties.UserName);
 			parameters.Add("@Password", properties.Password);
@@ -242,7 +241,7 @@ namespace DhlIntegration
 			parameters.Add("@SiteAccountID", siteAccountId);
 
 			// The write runs in a serializable transaction.
-			BaseDbHelper.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, System.Data.IsolationLevel.Serializable);
+			Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, System.Data.IsolationLevel.Serializable);
 		}
 
 		/// <summary>
@@ -325,7 +324,7 @@ namespace DhlIntegration
                             ";
 
 			// The 27 Add calls must stay in the same order as the 27 columns listed in the insert.
-			CommandParameters parameters = new CommandParameters();
+			StatementParameters parameters = new StatementParameters();
 			parameters.Add("@SiteAccountID", siteAccountId);
 			parameters.Add("@ShipperAccountNumber", properties.ShipperAccountNumber);
 			parameters.Add("@UserName", properties.UserName);
@@ -354,7 +353,7 @@ namespace DhlIntegration
 			parameters.Add("ecsPackageId", properties.EcsPackageId);
 			parameters.Add("ecsDefaultServiceEndorsement", properties.EcsDefaultServiceEndorsement);
 
-			BaseDbHelper.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, System.Data.IsolationLevel.Serializable);
+			Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, System.Data.IsolationLevel.Serializable);
 		}
 
 		/// <summary>
@@ -376,13 +375,13 @@ namespace DhlIntegration
                             ;
                             ";
 
-			CommandParameters parameters = new CommandParameters();
+			StatementParameters parameters = new StatementParameters();
 			parameters.Add("@DelSiteName", anAccount.SiteName);
 			parameters.Add("@DelAccountNumber", anAccount.AccountNumber);
 			parameters.Add("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
 
 			// A delete that matches no row completes without error.
-			BaseDbHelper.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, System.Data.IsolationLevel.Serializable);
+			Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, System.Data.IsolationLevel.Serializable);
 		}
 
 		/// <summary>
@@ -401,11 +400,11 @@ namespace DhlIntegration
                                 rstSiteAccounts 
                                 inner join rstSites on SiteId = Site_Id and SiteName = ? and AccountNumber = ?";
 
-			CommandParameters parameters = new CommandParameters();
+			StatementParameters parameters = new StatementParameters();
 			parameters.Add("@SiteName", siteName);
 			parameters.Add("@AccountNumber", accountNumber);
 
-			object value = BaseDbHelper.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
+			object value = Database.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
 			if (value == null || value == DBNull.Value)
 			{
 				throw new ManagementException(
@@ -437,11 +436,11 @@ namespace DhlIntegration
 	                                inner join rstSiteAccountDhl on SiteAccountId = SiteAccount_Id 
                                 ";
 
-			CommandParameters parameters = new CommandParameters();
+			StatementParameters parameters = new StatementParameters();
 			parameters.Add("@SiteName", siteName);
 			parameters.Add("@AccountNumber", accountNumber);
 
-			object value = BaseDbHelper.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
+			object value = Database.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
 			if (value == null || value == DBNull.Value)
 			{
 				return false;
@@ -505,10 +504,10 @@ namespace DhlIntegration
 
 			// One placeholder only, so one parameter; its name does not matter for positional
 			// binding.
-			CommandParameters parameters = new CommandParameters();
+			StatementParameters parameters = new StatementParameters();
 			parameters.Add("@SiteZip1", fromZip);
 
-			using (IDataReader reader = BaseDbHelper.ExecuteReader(DataSources.WeltaZo, sql, parameters))
+			using (IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, sql, parameters))
 			{
 				// The chosen account is loaded in full through GetAccount, which can still fall
 				// back to defaults if the carrier join finds nothing.

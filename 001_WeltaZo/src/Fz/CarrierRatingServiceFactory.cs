@@ -110,7 +110,7 @@ namespace Fz
 #if PACKAGE_OTHER
                 case "DEL":
 
-                    return new RatingServiceWrapper(new dpo.dpA());
+                    return new RatingServiceWrapper(new dpo.DeliveryRateRequestFactory());
 #endif
 #if PACKAGE_OTHER
                 case "DHL":

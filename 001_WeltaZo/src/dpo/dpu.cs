@@ -384,7 +384,7 @@ namespace dpo
         protected WeltaZo.Core.Shipment shipment;
         protected WeltaZo.Integration.DataObjects.Shipping.Package package;
         protected LabelType labelType;
-        protected at.aR specialServices;
+        protected App.Shipping.Support.ShipmentReferenceLookup specialServices;
         protected DeliveryLabelData labelData = new DeliveryLabelData();
         #endregion
 
@@ -398,7 +398,7 @@ namespace dpo
             this.labelType = labelType;
             // specialServices must exist before PopulateLabelData runs, because the signature and
             // date lookups read it.
-            specialServices = new at.aR(shipment.ShipmentInfo, package);
+            specialServices = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, package);
             PopulateLabelData();
         }
         #endregion
@@ -431,7 +431,7 @@ namespace dpo
             if (specialServices != null)
             {
                 // This matches the service name ignoring case and culture.
-                return specialServices.Any(x => x.ay.Equals("Service Level - Return Parcel", StringComparison.InvariantCultureIgnoreCase));
+                return specialServices.Any(x => x.ServiceName.Equals("Service Level - Return Parcel", StringComparison.InvariantCultureIgnoreCase));
             }
 
             return false;
@@ -468,11 +468,11 @@ namespace dpo
             labelData.TrackingNumber = package.ShipResult.TrackingNumber;
 
             // Signatures
-            labelData.AdultSignature = specialServices.aS("Adult Signature Required");
-            labelData.DirectSignature = specialServices.aS("Direct Signature Required");
-            labelData.IndirectSignature = specialServices.aS("Indirect Signature Required");
-            labelData.NoSignature = specialServices.aS("No Signature Required");
-            labelData.PickupSignature = specialServices.aS("Pickup Signature Required");
+            labelData.AdultSignature = specialServices.ContainsName("Adult Signature Required");
+            labelData.DirectSignature = specialServices.ContainsName("Direct Signature Required");
+            labelData.IndirectSignature = specialServices.ContainsName("Indirect Signature Required");
+            labelData.NoSignature = specialServices.ContainsName("No Signature Required");
+            labelData.PickupSignature = specialServices.ContainsName("Pickup Signature Required");
 
             // Ship Date
             labelData.ShipDate = package.ShipDateTime.Date.ToString("MM/dd/yyyy");
@@ -480,17 +480,17 @@ namespace dpo
             labelData.DeliveryDate = GetDeliveryDate(package.ShipDateTime.Date);
 
             // Ref Fields
-            var profile = at.dD.dK.eA(shipment.SiteName).mh(shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as WeltaZo.Integration.DataObjects.Management.DelAccountProperties;
+            var profile = at.dD.dK.eA(shipment.SiteName).GetAccount(shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as WeltaZo.Integration.DataObjects.Management.DelAccountProperties;
             if (profile != null)
             {
                 labelData.Ref1Label = profile.LabelRef1Text;
-                labelData.Ref1Value = at.eW.gg(shipment.ShipmentInfo, package, profile.LabelRef1Field);
+                labelData.Ref1Value = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, profile.LabelRef1Field);
 
                 labelData.Ref2Label = profile.LabelRef2Text;
-                labelData.Ref2Value = at.eW.gg(shipment.ShipmentInfo, package, profile.LabelRef2Field);
+                labelData.Ref2Value = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, profile.LabelRef2Field);
 
                 labelData.Ref3Label = profile.LabelRef3Text;
-                labelData.Ref3Value = at.eW.gg(shipment.ShipmentInfo, package, profile.LabelRef3Field);
+                labelData.Ref3Value = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, profile.LabelRef3Field);
             }
         }
 
@@ -500,10 +500,10 @@ namespace dpo
         /// </summary>
         protected virtual string GetPickupDate(DateTime shipDate)
         {
-            at.au option = specialServices.aU("Pickup Ready By Time");
+            App.Shipping.Support.ReferenceValue option = specialServices.FindByName("Pickup Ready By Time");
             // TryParse uses the current culture, so the same stored text can parse differently on
             // machines with other regional settings.
-            if (option != null && DateTime.TryParse(option.aG, out DateTime pickupDate))
+            if (option != null && DateTime.TryParse(option.SecondValue, out DateTime pickupDate))
             {
                 return pickupDate.ToString("MM/dd/yyyy");
             }
@@ -517,15 +517,15 @@ namespace dpo
         /// </summary>
         protected virtual string GetDeliveryDate(DateTime shipDate)
         {
-            at.au dateTime = specialServices.aU("Delivery Time Window");
+            App.Shipping.Support.ReferenceValue dateTime = specialServices.FindByName("Delivery Time Window");
 
-            if (dateTime != null && DateTime.TryParse(dateTime.aG, out DateTime deliveryDate))
+            if (dateTime != null && DateTime.TryParse(dateTime.SecondValue, out DateTime deliveryDate))
             {
                 return deliveryDate.ToString("MM/dd/yyyy");
             }
 
-            dateTime = specialServices.aU("Shipment Result");
-            if (dateTime != null && DateTime.TryParse(dateTime.aG, out DateTime resultDate))
+            dateTime = specialServices.FindByName("Shipment Result");
+            if (dateTime != null && DateTime.TryParse(dateTime.SecondValue, out DateTime resultDate))
             {
                 return resultDate.ToString("MM/dd/yyyy");
             }
@@ -551,43 +551,43 @@ namespace dpo
     /// Rates one package against the requested site service. The requested service must be a
     /// SiteService, and any other item type makes the constructor throw.
     /// </summary>
-    internal class DeliveryPackageRater : at.gx
+    internal class DeliveryPackageRater : WeltaZo.Core.Processing.PackageShipper
     {
         #region member variables
-        protected readonly at.kh serviceKey;
+        protected readonly at.ShippingService serviceKey;
         #endregion
 
 
         #region constructors
         public DeliveryPackageRater(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package) : base(shipment, package)
         {
-            SiteService service = gC.ShipmentInfo.RequestedService.Item as SiteService;
-            serviceKey = new at.kh(gC.SiteName, service.CarrierAbbreviation, service.SiteServiceCode);
+            SiteService service = Shipment.ShipmentInfo.RequestedService.Item as SiteService;
+            serviceKey = new at.ShippingService(Shipment.SiteName, service.CarrierAbbreviation, service.SiteServiceCode);
         }
         #endregion
 
 
         #region methods
 
-        protected override WeltaZo.Integration.DataObjects.Rating.PackageRate ha()
+        protected override WeltaZo.Integration.DataObjects.Rating.PackageRate GetRate()
         {
-            return new NE.So(gC.SiteName, 
-                                serviceKey.cg, 
-                                serviceKey.bK, 
-                                gC.ShipmentInfo.SiteAccount.SiteAccountName,
-                                gC.ShipmentInfo.SiteAccount.SiteAccountNumber,
-                                gC.ShipmentInfo.ShipToAddress.AddressLine1,
-                                gC.ShipmentInfo.ShipToAddress.City,
-                                gC.ShipmentInfo.ShipToAddress.State,
-                                gC.ShipmentInfo.ShipToAddress.PostalCode,
-                                gC.ShipmentInfo.ShipToAddress.CountryName,
-                                gC.ShipmentInfo.ShipFromAddress.CountryName,
+            return new NE.So(Shipment.SiteName, 
+                                serviceKey.SiteServiceCode, 
+                                serviceKey.ServiceProvider, 
+                                Shipment.ShipmentInfo.SiteAccount.SiteAccountName,
+                                Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber,
+                                Shipment.ShipmentInfo.ShipToAddress.AddressLine1,
+                                Shipment.ShipmentInfo.ShipToAddress.City,
+                                Shipment.ShipmentInfo.ShipToAddress.State,
+                                Shipment.ShipmentInfo.ShipToAddress.PostalCode,
+                                Shipment.ShipmentInfo.ShipToAddress.CountryName,
+                                Shipment.ShipmentInfo.ShipFromAddress.CountryName,
                                 WeltaZo.Integration.DataObjects.Rating.CountryIsoType.Alpha2,
-                                gE.ActualWeight,
-                                gE.Length,
-                                gE.Width,
-                                gE.Height,
-                                gE.ShipDateTime.Date).Og();
+                                Package.ActualWeight,
+                                Package.Length,
+                                Package.Width,
+                                Package.Height,
+                                Package.ShipDateTime.Date, null).GetRate();
         }
         #endregion
     }
@@ -597,16 +597,16 @@ namespace dpo
     /// package-level-void error. A package with no tracking number goes to the base handler. A
     /// missing package, or one with no ship result, is ignored without any error.
     /// </summary>
-    internal class DeliveryVoidHandler : at.hl
+    internal class DeliveryVoidHandler : WeltaZo.Core.Processing.PackageVoider
     {
-        public override void hk(WeltaZo.Core.Shipment shipment, int packageNumber)
+        public override void Process(WeltaZo.Core.Shipment shipment, int packageNumber)
         {
             WeltaZo.Integration.DataObjects.Shipping.Package package = shipment.GetPackage(packageNumber);
             if (package != null && package.ShipResult != null)
             {
                 if (string.IsNullOrEmpty(package.ShipResult.TrackingNumber))
                 {
-                    base.hk(shipment, packageNumber);
+                    base.Process(shipment, packageNumber);
                     return;
                 }
 
@@ -617,47 +617,47 @@ namespace dpo
 
     }
 
-    internal class DeliveryCarrierModule : at.dq
+    internal class DeliveryCarrierModule : ShippingServices.CarrierModule
     {
         #region methods
 
         public override qg.rh cT(qg.qZ context)
         {
-            return new dqb.dqa(context);
+            return new WeltaZo.Plugin.Carrier.Del.Validation.DelShipmentValidator(context);
         }
 
-        public override at.df cS()
+        public override App.Shipping.Support.AccountManagerBase GetAccountRepository()
         {
-            return new dpn();
+            return new DelAccountRepository();
         }
 
-        public override at.gw dk(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package)
+        public override ShippingServices.PackageShipper GetPackageShipper(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package)
         {
             return new DeliveryPackageRater(shipment, package);
         }
 
-        public override at.cZ dj(WeltaZo.Core.Shipment shipment)
+        public override ShippingServices.ShipmentShipper GetShipmentShipper(WeltaZo.Core.Shipment shipment)
         {
-            return new dpB(shipment);
+            return new WeltaZo.Plugin.Carrier.Del.Ship.DelShipProcessor(shipment);
         }
 
         /// <summary>
         /// For return parcels the label text passed on is an empty string.
         /// </summary>
-        public override PackageLabel cY(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, LabelType labelType)
+        public override PackageLabel GetPackageLabel(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, LabelType labelType)
         {
             var labelModule = new DeliveryLabel(shipment, package, labelType);
-            return dv(package.PackageIdentifier, labelModule.ToString());
+            return CreatePackageLabel(package.PackageIdentifier, labelModule.ToString());
         }
 
-        public override at.hj dm()
+        public override ShippingServices.PackageProcessor GetPackageProcessor()
         {
             return new DeliveryVoidHandler();
         }
 
-        public override at.jg dl()
+        public override ShippingServices.ShipmentProcessor GetShipmentProcessor()
         {
-            return new dpW();
+            return new WeltaZo.Plugin.Carrier.Del.Ship.DelVoidProcessor();
         }
 
         #endregion
@@ -667,11 +667,11 @@ namespace dpo
     /// Builds a rate request for this carrier. The freight, declared value, residential and
     /// Saturday parameters are accepted but are not passed to the request.
     /// </summary>
-    internal class DeliveryRateRequestFactory : Fz.Ht
+    internal class DeliveryRateRequestFactory : Fz.DefaultRatingModule
     {
         #region methods
 
-        public override NE.PJ Hl(string siteName, string carrierAbbreviation, string siteServiceCode, string siteAccountName,
+        public override WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator CreateFreightPackageRateCalculator(string siteName, string carrierAbbreviation, string siteServiceCode, string siteAccountName,
                                 string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState,
                                 string shipToZip, string shipToCountry, WeltaZo.Integration.DataObjects.Rating.CountryIsoType countryIsoType, decimal actualWeight,
                                 int length, int width, int height, DateTime shipDate, string freightClass,
@@ -680,7 +680,7 @@ namespace dpo
         {
             return new NE.So(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipToStreetAddress,
                             shipToCity, shipToState, shipToZip, shipToCountry,
-                            shipToCountry, countryIsoType, actualWeight, length, width, height, shipDate);
+                            shipToCountry, countryIsoType, actualWeight, length, width, height, shipDate, null);
         }
 
         #endregion

@@ -81,7 +81,7 @@ namespace App.Shipping.Support
 #if PACKAGE_OTHER
                 case "DEL":
                     {
-                        return new CarrierModuleService(new dpo.dpz() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new dpo.DeliveryCarrierModule() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_OTHER

@@ -2,32 +2,32 @@ using WeltaZo.Integration.DataObjects.Management;
 
 namespace WeltaZo.Carrier.Dhl
 {
-    internal class DhlAccountManager : at.bg
+    internal class DhlAccountManager : App.Shipping.Support.AccountManagerBase
     {
         /// <summary>
-        /// The overrides bn and bp both delegate to dmD.
+        /// The overrides SaveAccount and UpdateAccount both delegate to SaveAccount.
         /// </summary>
-        protected override void bn(Account account)
+        protected override void SaveAccount(Account account)
         {
-            dmB.YS.dmD(account);
+            DhlIntegration.DhlAccountManager.SaveAccount(account);
         }
 
-        protected override void bq(Account account)
+        protected override void DeleteAccount(Account account)
         {
-            dmB.YS.dmG(account);
+            DhlIntegration.DhlAccountManager.DeleteAccount(account);
         }
 
         /// <summary>
-        /// Returns whatever dmC produces for the account.
+        /// Returns whatever GetAccount produces for the account.
         /// </summary>
-        protected override object bo(Account account)
+        protected override object CreateProperties(Account account)
         {
-            return dmB.YS.dmC(account);
+            return DhlIntegration.DhlAccountManager.GetAccount(account);
         }
 
-        protected override void bp(Account account)
+        protected override void UpdateAccount(Account account)
         {
-            dmB.YS.dmD(account);
+            DhlIntegration.DhlAccountManager.SaveAccount(account);
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using WeltaZo.Integration.DataObjects.Management;
 using Fz;
-using dmB;
 
 namespace WeltaZo.Carrier.Dhl
 {
@@ -26,7 +25,7 @@ namespace WeltaZo.Carrier.Dhl
             {
                 // Cached per normalised postal code, so codes that share the first five characters
                 // share one entry.
-                return br.bh<DhlAccountProperties>(key, new br.Load<DhlAccountProperties>(LoadAccountProperties));
+                return App.Shipping.Support.CacheAccessor.GetOrLoad<DhlAccountProperties>(key, new App.Shipping.Support.CacheAccessor.Load<DhlAccountProperties>(LoadAccountProperties));
             }
             catch
             {
@@ -40,14 +39,14 @@ namespace WeltaZo.Carrier.Dhl
         /// <summary>
         /// Cache loader; a key of any other type yields null instead of a lookup.
         /// </summary>
-        public static DhlAccountProperties LoadAccountProperties(bB key)
+        public static DhlAccountProperties LoadAccountProperties(App.Shipping.Support.CacheKey key)
         {
             DhlAccountPropertiesCacheKey cacheKey = key as DhlAccountPropertiesCacheKey;
             if (cacheKey == null)
             {
                 return null;
             }
-            return dmB.YS.aOr(cacheKey.FromZip);
+            return DhlIntegration.DhlAccountManager.GetAccountByZip(cacheKey.FromZip);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace WeltaZo.Carrier.Dhl
     /// Cache key made of a fixed prefix, the DhlAccountProperties tag and the normalised origin
     /// postal code.
     /// </summary>
-    internal class DhlAccountPropertiesCacheKey : bB
+    internal class DhlAccountPropertiesCacheKey : App.Shipping.Support.CacheKey
     {
 		private string fromZipValue;
         /// <summary>
@@ -17,7 +17,7 @@ namespace WeltaZo.Carrier.Dhl
         /// </summary>
         public DhlAccountPropertiesCacheKey(string fromZip): base(new string[]
                                              {
-                                                 Fy.FA,
+                                                 WeltaZo.Business.Rating.RatingDefaults.ApplicationName,
                                                  "DhlAccountProperties",
                                                  fromZip
                                              })

@@ -10,8 +10,7 @@ using System.Globalization;
 
 namespace WeltaZo.Plugin.Carrier.Del.Ship {
     using at;
-    using dqm;
-    using WeltaZo.Carriers.Del.Api;
+        using WeltaZo.Carriers.Del.Api;
     using WeltaZo.Integration.Resources;
 using Fz;
     using rN;
@@ -22,27 +21,27 @@ using Fz;
     /// carrier's order id, distance, drop-off window and price, and deletes the shipment again if
     /// any step fails.
     /// </summary>
-    class DelShipProcessor : iX
+    class DelShipProcessor : at.ShippingBindingDalsalorInformation
     {
-        protected lu siteSettings;
+        protected WeltaZo.Integration.Managers.Site siteSettings;
         protected Account account;
-        protected IC serviceDefinition;
-        protected SiteService siteService;
-        protected aR specialServices;
+        protected Fz.CarrierServiceInfo serviceDefinition;
+        protected WeltaZo.Integration.DataObjects.Shipping.SiteService siteService;
+        protected App.Shipping.Support.ShipmentReferenceLookup specialServices;
         public readonly DelAccountProperties DelProperties;
 
         /// <summary>
         /// Everything below reads the account and service chosen on the shipment, so a requested
-        /// service that is not a SiteService fails here with a null reference.
+        /// service that is not a WeltaZo.Integration.DataObjects.Shipping.SiteService fails here with a null reference.
         /// </summary>
         public DelShipProcessor(Shipment shipment) : base(shipment)
         {
-            this.siteSettings = dD.dK.eA(base.gC.SiteName);
-            this.siteService = (shipment.ShipmentInfo.RequestedService.Item as SiteService);
-            this.serviceDefinition = IC.rU(this.siteSettings.bX, this.siteService.SiteServiceCode);
-            this.account = this.siteSettings.mm(this.serviceDefinition.bK, shipment.ShipmentInfo.SiteAccount.SiteAccountName, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber);
+            this.siteSettings = at.dD.dK.eA(base.Shipment.SiteName);
+            this.siteService = (shipment.ShipmentInfo.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService);
+            this.serviceDefinition = Fz.CarrierServiceInfo.GetCarrierService(base.Shipment.SiteName, this.siteService.SiteServiceCode);
+            this.account = this.siteSettings.GetAccountByIdentifier(this.serviceDefinition.CarrierAbbreviation, shipment.ShipmentInfo.SiteAccount.SiteAccountName, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber);
             this.DelProperties = (this.account.AccountProperties.Item as DelAccountProperties);
-            this.specialServices = new aR(shipment.ShipmentInfo);
+            this.specialServices = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo);
 
 
         }
@@ -53,17 +52,17 @@ using Fz;
         /// The order is created before its details are fetched; if anything after creation throws,
         /// the shipment is rolled back locally but the created order is not cancelled here.
         /// </summary>
-        protected override void gY(mT shipmentResults, ShipShipmentBehavior behavor)
+        protected override void SetTotalRateAccessorialAmounts(WeltaZo.Integration.ShipmentAuditData shipmentResults, ShipShipmentBehavior behavor)
         {
             try
             {
 
-                dqn client = new dqn(this.DelProperties.TransactionMode);
+                DelApiClient client = new DelApiClient(this.DelProperties.TransactionMode);
                 OrderRequest request = BuildOrderRequest();
 
-                OrderResponse orderResponse = client.ab(request);
+                OrderResponse orderResponse = client.CreateOrder(request);
 
-                OrderDetail shipmentDetails = client.bh(orderResponse.orderId);
+                OrderDetail shipmentDetails = client.GetOrder(orderResponse.orderId);
 
                 // A missing drop-off window is replaced with "n/a" so that saving the result
                 // always has start and end text.
@@ -76,7 +75,7 @@ using Fz;
 
 
                 // The zone is derived from the returned distance; see GetZone for the bin size.
-                shipmentResults.ni.Zone = this.GetZone(shipmentDetails.distance);
+                shipmentResults.ShipResult.Zone = this.GetZone(shipmentDetails.distance);
 
 
                 // Only the first charge is taken as the price; with no charges the shipment is
@@ -88,13 +87,13 @@ using Fz;
                     totalPrice = Convert.ToDecimal(shipmentDetails.charges.First().price);
                 }
 
-                shipmentResults.ni.MasterTrackingNumber = orderResponse.orderId;
-                shipmentResults.ni.TotalShipPubRate = totalPrice;
-                shipmentResults.ni.TotalShipNegRate = totalPrice;
+                shipmentResults.ShipResult.MasterTrackingNumber = orderResponse.orderId;
+                shipmentResults.ShipResult.TotalShipPubRate = totalPrice;
+                shipmentResults.ShipResult.TotalShipNegRate = totalPrice;
 
                 // This must pick the same package as BuildOrderRequest, which uses the same
                 // New-or-Error filter, so the order id lands on the package that was ordered.
-                Package package = gC.ShipmentInfo.Packages.First(x => ((x.Status == PackageStatus.New || x.Status == PackageStatus.Error)));
+                Package package = Shipment.ShipmentInfo.Packages.First(x => ((x.Status == PackageStatus.New || x.Status == PackageStatus.Error)));
 
                 package.ShipResult.TrackingNumber = orderResponse.orderId;
                 package.ShipResult.ShipPubRate = Convert.ToDecimal(totalPrice);
@@ -102,12 +101,12 @@ using Fz;
 
                 // With a single label the package is flagged and recorded against the order id;
                 // consolidation then treats it as a child with no rate of its own.
-                if (gC.ShipmentInfo.PackageCountForLabels == 1)
+                if (Shipment.ShipmentInfo.PackageCountForLabels == 1)
                 {
-                    shipmentResults.ns = true;
-                    shipmentResults.nv = package.InternalIdentifier;
+                    shipmentResults.Processed = true;
+                    shipmentResults.InternalPackageId = package.InternalIdentifier;
 
-                    dqg.xV.aLc(package.InternalIdentifier, orderResponse.orderId);
+                    DhlIntegration.DhlDataAccess.UpdateTrackingNumber(package.InternalIdentifier, orderResponse.orderId);
                 }
             }
             catch (Exception ex)
@@ -130,7 +129,7 @@ using Fz;
 
             // Nothing is saved if the service has no "Shipment Result" entry or that entry has no
             // options; each parameter is only written if it exists.
-            SpecialService dropoffSpecialService = new kh(gC.ShipmentInfo.ShipmentIdentifier.SiteName, serviceDefinition.bK, siteService.SiteServiceCode).kA("Shipment Result");
+            SpecialService dropoffSpecialService = new at.ShippingService(Shipment.ShipmentInfo.ShipmentIdentifier.SiteName, serviceDefinition.CarrierAbbreviation, siteService.SiteServiceCode).GetSpecialServiceByName("Shipment Result");
             if (dropoffSpecialService != null && dropoffSpecialService.SpecialServiceOptions != null)
             {
                 SpecialServiceOption defaultOption = dropoffSpecialService.SpecialServiceOptions.FirstOrDefault();
@@ -163,7 +162,7 @@ using Fz;
 
                     // Moving the entry onto the shipment is what persists these values; setting
                     // the parameters alone is not enough.
-                    gC.MoveSpecialServiceToShipment(dropoffSpecialService);
+                    Shipment.MoveSpecialServiceToShipment(dropoffSpecialService);
 
                 }
             }
@@ -175,30 +174,30 @@ using Fz;
         /// number; every other case is a rate break that takes the service, master tracking number
         /// and both rates per piece.
         /// </summary>
-        protected override void jc(mT shipmentResults, hK consolidationResult)
+        protected override void SetConsolidatingFeesAccessorialAmount(WeltaZo.Integration.ShipmentAuditData shipmentResults, ConsolidationResult consolidationResult)
         {
-            if (shipmentResults.ns && shipmentResults.nv > 0)
+            if (shipmentResults.Processed && shipmentResults.InternalPackageId > 0)
             {
                 //not breaks but child package
                 //no rate but tracking number
-                consolidationResult.id = false;
+                consolidationResult.IsConsolidated = false;
                 return;
             }
 
             // is a break 
-            consolidationResult.id = true;
+            consolidationResult.IsConsolidated = true;
 
-            consolidationResult.ia = true; // Service Code
-            consolidationResult.ig = shipmentResults.ni.ShippingService;
+            consolidationResult.IsSuccessful = true; // Service Code
+            consolidationResult.SiteService = shipmentResults.ShipResult.ShippingService;
 
-            consolidationResult.ij = shipmentResults.ni.MasterTrackingNumber;
+            consolidationResult.MasterTrackingNumber = shipmentResults.ShipResult.MasterTrackingNumber;
 
-            consolidationResult.im = true; //Pub  Rate
-            consolidationResult.ip = true; // Neg    
-            consolidationResult.@is = shipmentResults.ni.TotalShipPubRate;
-            consolidationResult.iv = shipmentResults.ni.TotalShipNegRate;
+            consolidationResult.ApplyMasterTracking = true; //Pub  Rate
+            consolidationResult.ApplyPackageTracking = true; // Neg    
+            consolidationResult.ShipPubRate = shipmentResults.ShipResult.TotalShipPubRate;
+            consolidationResult.ShipNegRate = shipmentResults.ShipResult.TotalShipNegRate;
 
-            consolidationResult.hX = hK.ConsolidateRateType.PerPiece;
+            consolidationResult.RateType = ConsolidationResult.ConsolidateRateType.PerPiece;
         }
 
         /// <summary>
@@ -208,17 +207,17 @@ using Fz;
         /// </summary>
         protected virtual OrderRequest BuildOrderRequest()
         {
-            Package package = gC.ShipmentInfo.Packages.First(x => ((x.Status == PackageStatus.New || x.Status == PackageStatus.Error)));
+            Package package = Shipment.ShipmentInfo.Packages.First(x => ((x.Status == PackageStatus.New || x.Status == PackageStatus.Error)));
             
             OrderRequest request = new OrderRequest()
             {
                 PickupAddress = new PickupAddress() {
-                    addressLine1 = this.siteSettings.lA.AddressLine1,
-                    addressLine2 = this.siteSettings.lA.AddressLine2,
-                    company = this.siteSettings.lA.CompanyName,
-                    city = this.siteSettings.lA.City,
-                    postalCode = this.siteSettings.lA.PostalCode,
-                    stateProvince = this.siteSettings.lA.State
+                    addressLine1 = this.siteSettings.SiteAddress.AddressLine1,
+                    addressLine2 = this.siteSettings.SiteAddress.AddressLine2,
+                    company = this.siteSettings.SiteAddress.CompanyName,
+                    city = this.siteSettings.SiteAddress.City,
+                    postalCode = this.siteSettings.SiteAddress.PostalCode,
+                    stateProvince = this.siteSettings.SiteAddress.State
                 },
                 PickupContactInfo = new PickupContactInfo() {
                     name = this.GetPickupContactName(),
@@ -227,29 +226,29 @@ using Fz;
                 },
                 PickupNotes = this.GetPickupNotes(),
                 DropoffAddress = new DropoffAddress() {
-                    addressLine1 = base.gC.ShipmentInfo.ShipToAddress.AddressLine1,
-                    addressLine2 = base.gC.ShipmentInfo.ShipToAddress.AddressLine2,
-                    company = base.gC.ShipmentInfo.ShipToAddress.CompanyName,
-                    city = base.gC.ShipmentInfo.ShipToAddress.City,
-                    postalCode = base.gC.ShipmentInfo.ShipToAddress.PostalCode,
-                    stateProvince = base.gC.ShipmentInfo.ShipToAddress.State
+                    addressLine1 = base.Shipment.ShipmentInfo.ShipToAddress.AddressLine1,
+                    addressLine2 = base.Shipment.ShipmentInfo.ShipToAddress.AddressLine2,
+                    company = base.Shipment.ShipmentInfo.ShipToAddress.CompanyName,
+                    city = base.Shipment.ShipmentInfo.ShipToAddress.City,
+                    postalCode = base.Shipment.ShipmentInfo.ShipToAddress.PostalCode,
+                    stateProvince = base.Shipment.ShipmentInfo.ShipToAddress.State
                 },
                 
                 DropoffContactInfo = new DropoffContactInfo() {
-                    name = base.gC.ShipmentInfo.ShipToAddress.ContactName,
-                    email = base.gC.ShipmentInfo.ShipToAddress.EmailAddress,
-                    phoneNumber = base.gC.ShipmentInfo.ShipToAddress.PhoneNumber
+                    name = base.Shipment.ShipmentInfo.ShipToAddress.ContactName,
+                    email = base.Shipment.ShipmentInfo.ShipToAddress.EmailAddress,
+                    phoneNumber = base.Shipment.ShipmentInfo.ShipToAddress.PhoneNumber
                 },
                 DropoffNotes = this.GetDropoffNotes(),
                 ReadyAt = this.GetReadyAt().ToString("o"),
-                ReferenceNumber1 =  eW.gg(gC.ShipmentInfo, package, this.DelProperties.ReferenceNumber1),
-                ReferenceNumber2 = eW.gg(gC.ShipmentInfo, package, this.DelProperties.ReferenceNumber2),
+                ReferenceNumber1 =  App.Shipping.Support.ShipmentHelpers.GetFieldValue(Shipment.ShipmentInfo, package, this.DelProperties.ReferenceNumber1),
+                ReferenceNumber2 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(Shipment.ShipmentInfo, package, this.DelProperties.ReferenceNumber2),
                 RequireIdentityValidation = this.RequiresSignature(),
                 RequireIdentityValidationOnPickup = this.RequiresPickupSignature(),
                 Notes = this.GetSpecialInstructions(),
                 ServiceLevelId = this.GetServiceLevel(),
-                NumberOfPieces = gC.ShipmentInfo.PackageCountForLabels,
-                Weight = System.Convert.ToDouble(gC.ShipmentInfo.Packages.Where(x => (x.Status != PackageStatus.Void)).Sum(x => x.ActualWeight)),
+                NumberOfPieces = Shipment.ShipmentInfo.PackageCountForLabels,
+                Weight = System.Convert.ToDouble(Shipment.ShipmentInfo.Packages.Where(x => (x.Status != PackageStatus.Void)).Sum(x => x.ActualWeight)),
                 VehicleTypeId = this.GetVehicleType(),
                 WebhookUrl = this.GetWebhookUrl(),
                 AttributeIds = null,
@@ -267,11 +266,11 @@ using Fz;
         /// </summary>
         protected DateTime? GetDeliveryWindowStart()
         {
-            au a = this.specialServices.aU("Delivery Time Window");
+            App.Shipping.Support.ReferenceValue a = this.specialServices.FindByName("Delivery Time Window");
             if (a != null)
             {
-                DateTime date = eW.fq(a.aI, DateTime.Today);
-                return new DateTime?(date.Date + DateTime.ParseExact(a.aE, "HH:mm", CultureInfo.InvariantCulture).TimeOfDay);
+                DateTime date = App.Shipping.Support.ShipmentHelpers.fq(a.ThirdValue, DateTime.Today);
+                return new DateTime?(date.Date + DateTime.ParseExact(a.FirstValue, "HH:mm", CultureInfo.InvariantCulture).TimeOfDay);
             }
 
             return default(DateTime?);
@@ -279,11 +278,11 @@ using Fz;
         }
         protected DateTime? GetDeliveryWindowEnd()
         {
-            au a = this.specialServices.aU("Delivery Time Window");
+            App.Shipping.Support.ReferenceValue a = this.specialServices.FindByName("Delivery Time Window");
             if (a != null)
             {
-                DateTime date = eW.fq(a.aI, DateTime.Today);
-                return new DateTime?(date.Date + DateTime.ParseExact(a.aG, "HH:mm", CultureInfo.InvariantCulture).TimeOfDay);
+                DateTime date = App.Shipping.Support.ShipmentHelpers.fq(a.ThirdValue, DateTime.Today);
+                return new DateTime?(date.Date + DateTime.ParseExact(a.SecondValue, "HH:mm", CultureInfo.InvariantCulture).TimeOfDay);
             }
 
             return default(DateTime?);
@@ -299,7 +298,7 @@ using Fz;
 
             List<Item> items = new List<Item>();
             foreach (Package package in 
-                gC.ShipmentInfo.Packages.Where(x => ((x.Status == PackageStatus.New || x.Status == PackageStatus.Error))))
+                Shipment.ShipmentInfo.Packages.Where(x => ((x.Status == PackageStatus.New || x.Status == PackageStatus.Error))))
             {
                 if(
                     string.Compare(parcelType, "Envelope", true) == 0
@@ -336,23 +335,23 @@ using Fz;
         {
 
             List<ExtraFee> extraFees = new List<ExtraFee>();
-            if (this.specialServices.aS("Residential Delivery"))
+            if (this.specialServices.ContainsName("Residential Delivery"))
             {
                 extraFees.Add(new ExtraFee() { extraFeeId = "Residence", quantity = 1 });
             }
-            if (this.specialServices.aS("Extra Service - Liftgate"))
+            if (this.specialServices.ContainsName("Extra Service - Liftgate"))
             {
                 extraFees.Add(new ExtraFee() { extraFeeId = "Liftgate", quantity = 1 });
             }
-            if (this.specialServices.aS("Extra Service - 2nd Man"))
+            if (this.specialServices.ContainsName("Extra Service - 2nd Man"))
             {
                 extraFees.Add(new ExtraFee() { extraFeeId = "2ndMan", quantity = 1 });
             }
-            if (this.specialServices.aS("Extra Service - Floor Charge"))
+            if (this.specialServices.ContainsName("Extra Service - Floor Charge"))
             {
                 extraFees.Add(new ExtraFee() { extraFeeId = "FloorCharge", quantity = 1 });
             }
-            if (this.specialServices.aS("Extra Service - Holiday"))
+            if (this.specialServices.ContainsName("Extra Service - Holiday"))
             {
                 extraFees.Add(new ExtraFee() { extraFeeId = "Holiday", quantity = 1 });
             }
@@ -368,23 +367,23 @@ using Fz;
         /// </summary>
         protected DateTime GetReadyAt()
         {
-            TimeZoneInfo info = TimeZoneInfo.FindSystemTimeZoneById(this.siteSettings.ly);
-            DateTime shipDate = base.iZ;
+            TimeZoneInfo info = TimeZoneInfo.FindSystemTimeZoneById(this.siteSettings.TimeZone);
+            DateTime shipDate = base.ShipDate;
 
-            if (this.specialServices.aS("Pickup Ready By Time - Now"))
+            if (this.specialServices.ContainsName("Pickup Ready By Time - Now"))
             {
                 return DateTime.Now;
             }
 
 
-            var dueDay = this.specialServices.aU("Pickup Ready By Time");
+            var dueDay = this.specialServices.FindByName("Pickup Ready By Time");
             if (dueDay != null)
             {
                 // The time of day is stored as a count of half-hour steps. For example, aM = 19
                 // gives 19 × 30 = 570 minutes, which is 09:30. Only the Hours and Minutes parts
                 // are used, so counts of 48 or more wrap past a day.
-                var addedMinutes = new TimeSpan(0, 30 * Convert.ToInt32(dueDay.aM), 0);
-                DateTime readBy  = eW.fq(dueDay.aG, shipDate);
+                var addedMinutes = new TimeSpan(0, 30 * Convert.ToInt32(dueDay.OptionValue), 0);
+                DateTime readBy  = App.Shipping.Support.ShipmentHelpers.fq(dueDay.SecondValue, shipDate);
                
                 // A ready day earlier than the ship date is moved up to the ship date, keeping the
                 // chosen time.
@@ -448,43 +447,43 @@ using Fz;
         protected string GetParcelType()
         {
 
-            if (this.specialServices.aS("Parcel Type - Parcel"))
+            if (this.specialServices.ContainsName("Parcel Type - Parcel"))
             {
                 return "ParcelCustomizable";
             }
-            else if (this.specialServices.aS("Parcel Type - Box"))
+            else if (this.specialServices.ContainsName("Parcel Type - Box"))
             {
                 return "BoxCustomizable";
             }
-            else if (this.specialServices.aS("Parcel Type - Envelope"))
+            else if (this.specialServices.ContainsName("Parcel Type - Envelope"))
             {
                 return "Envelope";
             }
-            else if (this.specialServices.aS("Parcel Type - Flat Envelope"))
+            else if (this.specialServices.ContainsName("Parcel Type - Flat Envelope"))
             {
                 return "FlatEnvelope";
             }
-            else if (this.specialServices.aS("Parcel Type - Pallet"))
+            else if (this.specialServices.ContainsName("Parcel Type - Pallet"))
             {
                 return "Pallet";
             }
-            else if (this.specialServices.aS("Parcel Type -  Small Box"))
+            else if (this.specialServices.ContainsName("Parcel Type -  Small Box"))
             {
                 return "SmallBox";
             }
-            else if (this.specialServices.aS("Parcel Type -  Medium Box"))
+            else if (this.specialServices.ContainsName("Parcel Type -  Medium Box"))
             {
                 return "MediumBox";
             }
-            else if (this.specialServices.aS("Parcel Type -  Large Box"))
+            else if (this.specialServices.ContainsName("Parcel Type -  Large Box"))
             {
                 return "LargeBox";
             }
-            else if (this.specialServices.aS("Parcel Type -  Extra Large Box"))
+            else if (this.specialServices.ContainsName("Parcel Type -  Extra Large Box"))
             {
                 return "ExtraLargeBox";
             }
-            else if (this.specialServices.aS("Parcel Type -  Tote Bin"))
+            else if (this.specialServices.ContainsName("Parcel Type -  Tote Bin"))
             {
                 return "ToteBin";
             }
@@ -506,39 +505,39 @@ using Fz;
         /// </summary>
         protected string GetServiceLevel()
         {
-            if (this.specialServices.aS("Service Level - Priority"))
+            if (this.specialServices.ContainsName("Service Level - Priority"))
             {
                 return "Priority4hr";
             }
-            else if (this.specialServices.aS("Service Level - Rush"))
+            else if (this.specialServices.ContainsName("Service Level - Rush"))
             {
                 return "Rush90min";
             }
-            if (this.specialServices.aS("Service Level - Direct"))
+            if (this.specialServices.ContainsName("Service Level - Direct"))
             {
                 return "DIRECT";
             }
-            else if (this.specialServices.aS("Service Level - After Hours"))
+            else if (this.specialServices.ContainsName("Service Level - After Hours"))
             {
                 return "AfterHours";
             }
-            else if (this.specialServices.aS("Service Level - All Day"))
+            else if (this.specialServices.ContainsName("Service Level - All Day"))
             {
                 return "AllDayBy5";
             }
-            else if (this.specialServices.aS("Service Level - Economy"))
+            else if (this.specialServices.ContainsName("Service Level - Economy"))
             {
                 return "Economy5hr";
             }
-            else if (this.specialServices.aS("Service Level - Parcel"))
+            else if (this.specialServices.ContainsName("Service Level - Parcel"))
             {
                 return "Parcel";
             }
-            else if (this.specialServices.aS("Service Level - Return Parcel"))
+            else if (this.specialServices.ContainsName("Service Level - Return Parcel"))
             {
                 return "ReturnParcel";
             }
-            else if (this.specialServices.aS("Service Level - Appointment"))
+            else if (this.specialServices.ContainsName("Service Level - Appointment"))
             {
                 return "Appointment";
             }
@@ -558,31 +557,31 @@ using Fz;
         /// </summary>
         protected string GetVehicleType()
         {
-            if (this.specialServices.aS("Vehicle Type - Car"))
+            if (this.specialServices.ContainsName("Vehicle Type - Car"))
             {
                 return "Car";
             }
-            else if (this.specialServices.aS("Vehicle Type - SUV"))
+            else if (this.specialServices.ContainsName("Vehicle Type - SUV"))
             {
                 return "SUV";
             }
-            else if (this.specialServices.aS("Vehicle Type - Minivan"))
+            else if (this.specialServices.ContainsName("Vehicle Type - Minivan"))
             {
                 return "Minivan";
             }
-            else if (this.specialServices.aS("Vehicle Type - Cargo Van"))
+            else if (this.specialServices.ContainsName("Vehicle Type - Cargo Van"))
             {
                 return "CargoVan";
             }
-            else if (this.specialServices.aS("Vehicle Type - Pickup"))
+            else if (this.specialServices.ContainsName("Vehicle Type - Pickup"))
             {
                 return "PickupTruck";
             }
-            else if (this.specialServices.aS("Vehicle Type - Box Truck (Small)"))
+            else if (this.specialServices.ContainsName("Vehicle Type - Box Truck (Small)"))
             {
                 return "BoxTruckSmall";
             }
-            else if (this.specialServices.aS("Vehicle Type - Box Truck (Large)"))
+            else if (this.specialServices.ContainsName("Vehicle Type - Box Truck (Large)"))
             {
                 return "BoxTruckLarge";
             }
@@ -604,11 +603,11 @@ using Fz;
         /// </summary>
         protected bool RequiresSignature()
         {
-            if (this.specialServices.aS("No Signature Required")){
+            if (this.specialServices.ContainsName("No Signature Required")){
                 return false;
             }
 
-            return this.specialServices.aT(new string[]
+            return this.specialServices.ContainsAnyName(new string[]
            {
                 "Adult Signature Required",
                 "Direct Signature Required",
@@ -618,15 +617,15 @@ using Fz;
         
         protected bool RequiresPickupSignature()
         {
-            return this.specialServices.aS("Pickup Signature Required");
+            return this.specialServices.ContainsName("Pickup Signature Required");
         }
 
         protected string GetSpecialInstructions()
         {
-            var val = this.specialServices.aU("Special Instructions");
+            var val = this.specialServices.FindByName("Special Instructions");
             if (val != null)
             {
-                return val.aI;
+                return val.ThirdValue;
             }
 
             return null;
@@ -634,20 +633,20 @@ using Fz;
 
         protected string GetPickupNotes()
         {
-            var val = this.specialServices.aU("Pickup Instructions");
+            var val = this.specialServices.FindByName("Pickup Instructions");
             if (val != null)
             {
-                return val.aI;
+                return val.ThirdValue;
             }
             return null;
         }
 
         protected string GetDropoffNotes()
         {
-            var val = this.specialServices.aU("Delivery Instructions");
+            var val = this.specialServices.FindByName("Delivery Instructions");
             if (val != null)
             {
-                return val.aI;
+                return val.ThirdValue;
             }
             return null;
         }
@@ -659,10 +658,10 @@ using Fz;
         /// </summary>
         protected string GetPickupContactName()
         {
-            var val = this.specialServices.aU("Pickup Info");
+            var val = this.specialServices.FindByName("Pickup Info");
             if (val != null)
             {
-                return val.aE;
+                return val.FirstValue;
             }
 
             if (!string.IsNullOrEmpty(this.DelProperties.PickupContactName))
@@ -671,16 +670,16 @@ using Fz;
             }
             else
             {
-                return this.siteSettings.lA.ContactName;
+                return this.siteSettings.SiteAddress.ContactName;
             }
         }
 
         protected string GetPickupContactPhone()
         {
-            var val = this.specialServices.aU("Pickup Info");
+            var val = this.specialServices.FindByName("Pickup Info");
             if (val != null)
             {
-                return val.aG;
+                return val.SecondValue;
             }
             if (!string.IsNullOrEmpty(this.DelProperties.PickupContactPhone))
             {
@@ -688,17 +687,17 @@ using Fz;
             }
             else
             {
-                return this.siteSettings.lA.PhoneNumber;
+                return this.siteSettings.SiteAddress.PhoneNumber;
             }
         }
 
 
         protected string GetPickupContactEmail()
         {
-            var val = this.specialServices.aU("Pickup Info");
+            var val = this.specialServices.FindByName("Pickup Info");
             if (val != null)
             {
-                return val.aI;
+                return val.ThirdValue;
             }
 
             if (!string.IsNullOrEmpty(this.DelProperties.PickupContactEmail))
@@ -707,7 +706,7 @@ using Fz;
             }
             else
             {
-                return this.siteSettings.lA.EmailAddress;
+                return this.siteSettings.SiteAddress.EmailAddress;
             }
 
         }
@@ -719,14 +718,14 @@ using Fz;
         /// </summary>
         protected void RollbackShipment()
         {
-            hl clearLabelMiddleware = new hl();
-            foreach (Package package in gC.ShipmentInfo.Packages.Where(x => ((x.Status == PackageStatus.New))))
+            WeltaZo.Core.Processing.PackageVoider clearLabelMiddleware = new WeltaZo.Core.Processing.PackageVoider();
+            foreach (Package package in Shipment.ShipmentInfo.Packages.Where(x => ((x.Status == PackageStatus.New))))
             {
                
-                clearLabelMiddleware.hk(gC, package.PackageIdentifier.PackageNumber);
+                clearLabelMiddleware.Process(Shipment, package.PackageIdentifier.PackageNumber);
             }
 
-            Shipment.Delete(base.gC.ShipmentInfo.ShipmentIdentifier);
+            Shipment.Delete(base.Shipment.ShipmentInfo.ShipmentIdentifier);
         }
 
 
@@ -738,16 +737,16 @@ using Fz;
         {
             if (DelProperties.TransactionMode == AccountType.Production)
             {
-                if (dqm.bbk.drA != null)
+                if (DelEndpoints.WebhookUrl != null)
                 {
-                    return dqm.bbk.drA.ToString();
+                    return DelEndpoints.WebhookUrl.ToString();
                 }
             }
             else
             {
-                if (dqm.bbk.drC != null)
+                if (DelEndpoints.TestWebhookUrl != null)
                 {
-                    return dqm.bbk.drC.ToString();
+                    return DelEndpoints.TestWebhookUrl.ToString();
                 }
             }
 
@@ -761,7 +760,7 @@ using Fz;
         /// </summary>
         protected int GetZone(double distance)
         {
-            int distanceToZoneBinValue = eW.fn(new xG("Del").xM("DistanceToZoneBinValue")).GetValueOrDefault(5);
+            int distanceToZoneBinValue = App.Shipping.Support.ShipmentHelpers.ParseInt(new CarrierData.RegionalCarrierProperties("Del").GetProperty("DistanceToZoneBinValue")).GetValueOrDefault(5);
 
             if (distanceToZoneBinValue > 1)
             {

@@ -8,8 +8,7 @@ using WeltaZo.Integration.Resources;
 namespace WeltaZo.Plugin.Carrier.Del.Ship
 {
     using at;
-    using dqm;
-    using Fz;
+        using Fz;
     using WeltaZo.Core;
     using WeltaZo.Integration.DataObjects.Management;
     using WeltaZo.Integration.DataObjects.Shipping;
@@ -20,9 +19,9 @@ namespace WeltaZo.Plugin.Carrier.Del.Ship
     /// Voids a delivery order by the id stored in its "Shipment Result" entry, cancelling it with
     /// the carrier only when the order's status allows it.
     /// </summary>
-    class DelVoidProcessor : jh
+    class DelVoidProcessor : at.ShipmentRemover
     {
-        public override void hk(Shipment shipment)
+        public override void Process(Shipment shipment)
         {
             string trackingNumber = this.GetOrderId(shipment.ShipmentInfo);
             // Without a stored order id the labels are still cleared locally, but an error is
@@ -35,21 +34,21 @@ namespace WeltaZo.Plugin.Carrier.Del.Ship
                     new ArgumentException("Shipment ID"));
             }
 
-            lu siteSettings = dD.dK.eA(shipment.SiteName);
-            SiteService siteService = (shipment.ShipmentInfo.RequestedService.Item as SiteService);
-            IC serviceDefinition = IC.rU(siteSettings.bX, siteService.SiteServiceCode);
-            Account account = siteSettings.mm(serviceDefinition.bK, shipment.ShipmentInfo.SiteAccount.SiteAccountName, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber);
+            WeltaZo.Integration.Managers.Site siteSettings = at.dD.dK.eA(shipment.SiteName);
+            WeltaZo.Integration.DataObjects.Shipping.SiteService siteService = (shipment.ShipmentInfo.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService);
+            Fz.CarrierServiceInfo serviceDefinition = Fz.CarrierServiceInfo.GetCarrierService(shipment.SiteName, siteService.SiteServiceCode);
+            Account account = siteSettings.GetAccountByIdentifier(serviceDefinition.CarrierAbbreviation, shipment.ShipmentInfo.SiteAccount.SiteAccountName, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber);
             
             DelAccountProperties delAccountProperties = (account.AccountProperties.Item as DelAccountProperties);
 
-            dqn client = new dqn(delAccountProperties.TransactionMode);
-            OrderStatus orderStatus = client.bWr(trackingNumber);
+            WeltaZo.Carriers.Del.Api.DelApiClient client = new WeltaZo.Carriers.Del.Api.DelApiClient(delAccountProperties.TransactionMode);
+            WeltaZo.Carriers.Del.Api.OrderStatus orderStatus = client.GetOrderStatus(trackingNumber);
             // When the status lookup returns null, nothing is cleared and no error is raised.
             if (orderStatus != null)
             {
                 if (this.IsCancellable(orderStatus.status))
                 {
-                    client.bbS(trackingNumber);
+                    client.CancelOrder(trackingNumber);
 
                     this.ClearLabels(shipment);
                 }
@@ -108,10 +107,10 @@ namespace WeltaZo.Plugin.Carrier.Del.Ship
 
         private void ClearLabels(Shipment shipment)
         {
-            hl clearLabelMiddleware = new hl();
+            WeltaZo.Core.Processing.PackageVoider clearLabelMiddleware = new WeltaZo.Core.Processing.PackageVoider();
             foreach (Package package in shipment.ShipmentInfo.Packages.Where(x => ((x.Status == PackageStatus.New))))
             {
-                clearLabelMiddleware.hk(shipment, package.PackageIdentifier.PackageNumber);
+                clearLabelMiddleware.Process(shipment, package.PackageIdentifier.PackageNumber);
             }
         }
 
@@ -121,11 +120,11 @@ namespace WeltaZo.Plugin.Carrier.Del.Ship
         /// </summary>
         private string GetOrderId(WeltaZo.Integration.DataObjects.Shipping.Shipment shipment)
         {
-            aR specialServices = new aR(shipment);
-            au val = specialServices.aU("Shipment Result");
+            App.Shipping.Support.ShipmentReferenceLookup specialServices = new App.Shipping.Support.ShipmentReferenceLookup(shipment);
+            App.Shipping.Support.ReferenceValue val = specialServices.FindByName("Shipment Result");
             if (val != null)
             {
-                return val.aE ?? string.Empty;
+                return val.FirstValue ?? string.Empty;
             }
             return string.Empty;
         }

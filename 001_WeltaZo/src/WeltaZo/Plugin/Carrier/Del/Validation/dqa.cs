@@ -1,9 +1,6 @@
 using WeltaZo.Common;
-using WeltaZo.Integration.DataObjects.AddressValidation;
-using WeltaZo.Integration.DataObjects.Containers;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
-using WeltaZo.Integration.Logging;
 using WeltaZo.Integration.Resources;
 using System;
 
@@ -72,14 +69,14 @@ namespace WeltaZo.Plugin.Carrier.Del.Validation
             }
 
           
-            aR modifiersWrapper = new aR(context.gC);
+            App.Shipping.Support.ShipmentReferenceLookup modifiersWrapper = new App.Shipping.Support.ShipmentReferenceLookup(context.gC);
 
             if (modifiersWrapper != null)
             {
-                var pickUpReadyByTime = modifiersWrapper.aU("Pickup Ready By Time");
-                if (pickUpReadyByTime != null && !string.IsNullOrEmpty(pickUpReadyByTime.aG))
+                var pickUpReadyByTime = modifiersWrapper.FindByName("Pickup Ready By Time");
+                if (pickUpReadyByTime != null && !string.IsNullOrEmpty(pickUpReadyByTime.SecondValue))
                 {
-                    if (!DateTime.TryParse(pickUpReadyByTime.aG.Trim(), out _))
+                    if (!DateTime.TryParse(pickUpReadyByTime.SecondValue.Trim(), out _))
                     {
                         return false;
                     }
@@ -98,22 +95,22 @@ namespace WeltaZo.Plugin.Carrier.Del.Validation
                 return true;
             }
 
-            lu siteSettings = new lu(context.bX);
+            WeltaZo.Integration.Managers.Site siteSettings = at.dD.dK.eA(context.bX);
 
-            TimeZoneInfo info = TimeZoneInfo.FindSystemTimeZoneById(siteSettings.ly);
+            TimeZoneInfo info = TimeZoneInfo.FindSystemTimeZoneById(siteSettings.TimeZone);
 
            
-            aR modifiersWrapper = new aR(context.gC);
+            App.Shipping.Support.ShipmentReferenceLookup modifiersWrapper = new App.Shipping.Support.ShipmentReferenceLookup(context.gC);
 
             if (modifiersWrapper != null)
             {
-                var pickUpReadyByTime = modifiersWrapper.aU("Pickup Ready By Time");
+                var pickUpReadyByTime = modifiersWrapper.FindByName("Pickup Ready By Time");
                 if (pickUpReadyByTime != null)
                 {
 
-                    if (string.IsNullOrEmpty(pickUpReadyByTime.aG))
+                    if (string.IsNullOrEmpty(pickUpReadyByTime.SecondValue))
                     {
-                        var addedMinutes = new TimeSpan(0, 30 * Convert.ToInt32(pickUpReadyByTime.aM), 0);
+                        var addedMinutes = new TimeSpan(0, 30 * Convert.ToInt32(pickUpReadyByTime.OptionValue), 0);
 
                         // As when shipping, the half-hour count is read at the site zone's base
                         // offset, ignoring daylight saving.
@@ -130,9 +127,9 @@ namespace WeltaZo.Plugin.Carrier.Del.Validation
                     else
                     {
 
-                        var addedMinutes = new TimeSpan(0, 30 * Convert.ToInt32(pickUpReadyByTime.aM), 0);
+                        var addedMinutes = new TimeSpan(0, 30 * Convert.ToInt32(pickUpReadyByTime.OptionValue), 0);
 
-                        DateTime ready = eW.fq(pickUpReadyByTime.aG, DateTime.Now);
+                        DateTime ready = App.Shipping.Support.ShipmentHelpers.fq(pickUpReadyByTime.SecondValue, DateTime.Now);
                         var readyByDateTimeOffset = new DateTimeOffset(ready.Year, ready.Month, ready.Day, addedMinutes.Hours,addedMinutes.Minutes, 0, info.BaseUtcOffset);
 
                         var diff = DateTime.Now - readyByDateTimeOffset.LocalDateTime;
@@ -169,17 +166,17 @@ namespace WeltaZo.Plugin.Carrier.Del.Validation
 
 
            
-            aR modifiersWrapper = new aR(context.gC);
+            App.Shipping.Support.ShipmentReferenceLookup modifiersWrapper = new App.Shipping.Support.ShipmentReferenceLookup(context.gC);
 
             if (modifiersWrapper != null)
             {
-                var pickUpReadyByTime = modifiersWrapper.aU("Pickup Ready By Time");
-                if (pickUpReadyByTime != null && !string.IsNullOrEmpty(pickUpReadyByTime.aG))
+                var pickUpReadyByTime = modifiersWrapper.FindByName("Pickup Ready By Time");
+                if (pickUpReadyByTime != null && !string.IsNullOrEmpty(pickUpReadyByTime.SecondValue))
                 {
                     
-                    var addedMinutes = new TimeSpan(0, 30 * Convert.ToInt32(pickUpReadyByTime.aM), 0);
+                    var addedMinutes = new TimeSpan(0, 30 * Convert.ToInt32(pickUpReadyByTime.OptionValue), 0);
 
-                    DateTime ready = string.IsNullOrEmpty(pickUpReadyByTime.aG) ? DateTime.Now : eW.fq(pickUpReadyByTime.aG, DateTime.Now);
+                    DateTime ready = string.IsNullOrEmpty(pickUpReadyByTime.SecondValue) ? DateTime.Now : App.Shipping.Support.ShipmentHelpers.fq(pickUpReadyByTime.SecondValue, DateTime.Now);
                     ready = ready.Date;
 
                     var readyByDateTime = ready.AddMinutes(addedMinutes.TotalMinutes);
