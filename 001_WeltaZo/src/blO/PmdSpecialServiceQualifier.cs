@@ -98,7 +98,7 @@ namespace blO
             var addressInfo = App.Shipping.Support.ShipmentHelpers.ConvertAddress(address);
 
             return
-                NE.AddressSurcharges.GetSurcharges(this.SiteName, this.CarrierName, this.Abbreviation, addressInfo, null).ConvertAll(
+                NE.AddressSurcharges.GetSurcharges(this.SiteName, this.ServiceProvider, this.Abbreviation, addressInfo, null).ConvertAll(
                     delegate(WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo sInfo) { return sInfo.SpecialServiceName; } );
         }
 
