@@ -110,7 +110,7 @@ namespace Fz
 #if PACKAGE_OTHER
                 case "DEL":
 
-                    return new RatingServiceWrapper(new dpo.dpA());
+                    return new RatingServiceWrapper(new dpo.DeliveryRateRequestFactory());
 #endif
 #if PACKAGE_OTHER
                 case "DHL":
@@ -209,7 +209,7 @@ namespace Fz
 #if PACKAGE_OTHER
                 case "PMD":
 
-                    return new RatingServiceWrapper(new blO.bog());
+                    return new RatingServiceWrapper(new blO.PmdRatingFactory());
 #endif
 
 #if PACKAGE_POSTAL
@@ -227,7 +227,7 @@ namespace Fz
 #if PACKAGE_OTHER
                 case "RRD":
 
-                    return new RatingServiceWrapper(new bbW.beR());
+                    return new RatingServiceWrapper(new bbW.RrdRatingProvider());
 #endif
 
 #if PACKAGE_OTHER
@@ -239,7 +239,7 @@ namespace Fz
 #if PACKAGE_DALSALOR
                 case "SDD":
 
-                    return new RatingServiceWrapper(new aOv.aVO());
+                    return new RatingServiceWrapper(new aOv.DalsalorRateFactory());
 #endif
 
 #if PACKAGE_POSTAL

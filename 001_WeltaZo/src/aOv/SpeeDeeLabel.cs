@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Shipping;
+using Shipment = WeltaZo.Core.Shipment;
 
 namespace aOv
 {
@@ -23,7 +24,7 @@ namespace aOv
             // The cast yields null when the account properties are not SddAccountProperties. All
             // four reference properties check for that and fall back to empty strings rather than
             // throwing.
-            accountProperties = at.dD.dK.eA(shipment.SiteName).mh(shipment.ShipmentInfo.SiteAccount).AccountProperties
+            accountProperties = at.dD.dK.eA(shipment.SiteName).GetAccount(shipment.ShipmentInfo.SiteAccount).AccountProperties
                 .Item as WeltaZo.Integration.DataObjects.Management.SddAccountProperties;
         }
 
@@ -40,7 +41,7 @@ namespace aOv
                 if (accountProperties == null) return string.Empty;
                 // The value is resolved per package from the field named in the account settings,
                 // so two packages in one shipment can print different values.
-                return at.eW.gg(shipment.ShipmentInfo, package, accountProperties.LabelRef1Field);
+                return App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, accountProperties.LabelRef1Field);
             }
         }
 
@@ -51,7 +52,7 @@ namespace aOv
             get
             {
                 if (accountProperties == null) return string.Empty;
-                return at.eW.gg(shipment.ShipmentInfo, package, accountProperties.LabelRef2Field);
+                return App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, accountProperties.LabelRef2Field);
             }
         }
 

@@ -1,3 +1,4 @@
+using WeltaZo.Data;
 using System;
 using WeltaZo.Integration.Resources;
 using NE;
@@ -14,7 +15,7 @@ namespace aWt
         /// </summary>
         public static string GetSortCode(string shipToZip, DateTime shipDate)
         {
-            var strZip = new at.iK(shipToZip).iU;
+            var strZip = new at.PostalCodeParser(shipToZip).Zip5;
             var strQuery = @"
                     SELECT 
 	                    t.SortCode
@@ -26,16 +27,16 @@ namespace aWt
                     ";
             {
 
-                var parameters = new Bx.CO();
+                var parameters = new StatementParameters();
                 // Positional markers, in this order: zip, then the ship date twice. The date is
                 // bound twice to test both the effective date and the expiration date, and a null
                 // expiration date means the row stays open.
-                parameters.bi("@ZipCode", strZip);
-                parameters.bi("@Date", shipDate);
-                parameters.bi("@Date2", shipDate);
-                var strReturn = Bx.BY.Cm(DataSources.WeltaZo, strQuery,parameters);
+                parameters.Add("@ZipCode", strZip);
+                parameters.Add("@Date", shipDate);
+                parameters.Add("@Date2", shipDate);
+                var strReturn = Database.ExecuteScalar(DataSources.WeltaZo, strQuery,parameters);
 
-                return !Bx.BY.Co(strReturn) ? strReturn.ToString() : string.Empty;
+                return !Database.IsNull(strReturn) ? strReturn.ToString() : string.Empty;
             }
         }
 
@@ -43,22 +44,22 @@ namespace aWt
         /// Returns the oversize pub and corp rate for the zone on the ship date. Corp falls back to
         /// pub when it is null.
         /// </summary>
-        public static RV GetOversizeRate(int zone, DateTime shipDate)
+        public static WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge GetOversizeRate(int zone, DateTime shipDate)
         {
             const string oversizeRateQuery = "select PubRate,IsNull(CorpRate,PubRate) CorpRate from rstRouteSddOversize where ServiceCode = 'SDD1' and Zone = ? and ? between EffectiveDate and IsNull(ExpirationDate,?);";
 
-            var parms = new Bx.CO();
+            var parms = new StatementParameters();
             // The zone is held to the range 2 through 6, so 1 looks up 2 and 8 looks up 6.
-            parms.bi("@zone", zone < 2 ? 2 : zone > 6 ? 6 : zone);
-            parms.bi("@d1",shipDate);
-            parms.bi("@d2",shipDate);
-            using (var dr = Bx.BY.Cn(DataSources.WeltaZo,oversizeRateQuery, parms))
+            parms.Add("@zone", zone < 2 ? 2 : zone > 6 ? 6 : zone);
+            parms.Add("@d1",shipDate);
+            parms.Add("@d2",shipDate);
+            using (var dr = Database.ExecuteReader(DataSources.WeltaZo,oversizeRateQuery, parms))
             {
-                if (dr.Read()) return new RV(aWh.aWi,dr.GetDecimal(0),dr.GetDecimal(1));
+                if (dr.Read()) return new WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge(DalsalorService.ServiceSurcharges.Oversize,dr.GetDecimal(0),dr.GetDecimal(1));
             }
 
             // When no rate row matches, 90 is used for both pub and corp.
-            return new RV(aWh.aWi,90m,90m);
+            return new WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge(DalsalorService.ServiceSurcharges.Oversize,90m,90m);
         }
     }
 }

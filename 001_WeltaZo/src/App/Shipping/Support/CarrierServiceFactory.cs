@@ -69,7 +69,7 @@ namespace App.Shipping.Support
                     {
                         // Each integration gets siteName and carrierAbbreviation as passed in, not
                         // upper-cased.
-                        return new CarrierModuleService(new AscShipping.duu() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new dug.duu() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_OTHER
@@ -81,7 +81,7 @@ namespace App.Shipping.Support
 #if PACKAGE_OTHER
                 case "DEL":
                     {
-                        return new CarrierModuleService(new dpo.dpz() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new dpo.DeliveryCarrierModule() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_OTHER
@@ -182,7 +182,7 @@ namespace App.Shipping.Support
 #if PACKAGE_OTHER
                 case "PMD":
                     {
-                        return new CarrierModuleService(new blO.bof() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new blO.PmdServiceFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_POSTAL
@@ -200,7 +200,7 @@ namespace App.Shipping.Support
 #if PACKAGE_OTHER
                 case "RRD":
                     {
-                        return new CarrierModuleService(new bbW.beQ() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new bbW.RrdCarrierModule() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_OTHER
@@ -212,7 +212,7 @@ namespace App.Shipping.Support
 #if PACKAGE_DALSALOR
                 case "SDD":
                     {
-                        return new CarrierModuleService(new aOv.aVN() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new aOv.DalsalorCarrierFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_POSTAL
