@@ -1285,7 +1285,7 @@ end
 
         #region UpdatePackageStatus
         /// <summary>
-        /// Sets the status in upper case, as in "HOLD". Only packages now in SHIP or HOLD are
+        /// Sets the status code, as in "HOLD". Only packages now in SHIP or HOLD are
         /// changed. Any other status, or no match, updates nothing and raises no error.
         /// </summary>
         public static void UpdatePackageStatus(PackageIdentifier identifier, PackageStatus status)
@@ -1318,7 +1318,8 @@ end
 
             var parms = new StatementParameters();
 
-            parms.Add("@status", status.ToString().ToUpper());
+            // Held and shipped packages keep the codes that the status readers count (HOLD, SHIP).
+            parms.Add("@status", status == PackageStatus.Held ? "HOLD" : status == PackageStatus.Shipped ? "SHIP" : status.ToString().ToUpper());
             parms.Add("@siteName", identifier.SiteName);
             parms.Add("@orderNumber", identifier.OrderNumber);
             parms.Add("@shipmentNumber", identifier.ShipmentNumber);
