@@ -1,3 +1,4 @@
+using WeltaZo.Data;
 using System;
 using System.Data;
 using awD;
@@ -116,16 +117,16 @@ namespace awD
         {
             // Loads one close summary; throws when the stored query returns no row. Only the first
             // row is read.
-            using (var db = new DI(DataSources.WeltaZo))
+            using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
                 // Query database for Pickup summary report
-                var parameters = new CO();
-                parameters.bi("@siteName", siteName);
+                var parameters = new StatementParameters();
+                parameters.Add("@siteName", siteName);
                 // The close number is converted before binding, so it is sent as a number, not as
                 // text.
-                parameters.bi("@closeNumber", at.eW.fr(closeNumber));
-                parameters.bi("@accountNumber", accountNumber);
-                using (IDataReader r = db.DL("pelreto_ExtractDalsalorPickupSummary", parameters))
+                parameters.Add("@closeNumber", App.Shipping.Support.ShipmentHelpers.fr(closeNumber));
+                parameters.Add("@accountNumber", accountNumber);
+                using (IDataReader r = db.ExecuteReaderProcedure("pelreto_ExtractDalsalorPickupSummary", parameters))
                 {
                     PickupSummaryReport report = new PickupSummaryReport();
                     if (!r.Read())
@@ -151,18 +152,18 @@ namespace awD
                     report.CustomerName = r["SiteAlias"].ToString().Trim().Length > 0 ? r["SiteAlias"].ToString() : r["SiteName"].ToString();
                     report.CustomerAddress = r["SiteAddress1"].ToString();
                     report.CustomerCityStateZip = r["SiteCity"].ToString() + " " + r["SiteState"].ToString() + " " + r["SiteZip"].ToString();
-                    report.ControlLogRequired = at.eW.fr(r["HighValueControlLog"]) > 0;
+                    report.ControlLogRequired = App.Shipping.Support.ShipmentHelpers.fr(r["HighValueControlLog"]) > 0;
                     report.ApplicationIdentifier = r["ApplicationIdentifier"].ToString();
                     report.SoftwareVersion = GetSoftwareVersion();
                     report.PackageCounts = new ayq
                     {
-                        ayS = at.eW.fr(r["CodCount"]),
-                        ayP = at.eW.fr(r["InternationalPackages"]),
-                        ayM = at.eW.fr(r["InternationalShipments"]),
-                        ayD = at.eW.fr(r["OneDayDomestic"]),
-                        ayJ = at.eW.fr(r["ThreeDayDomestic"]),
-                        ayA = at.eW.fr(r["TotalNumberOfPackages"]),
-                        ayG = at.eW.fr(r["TwoDayDomestic"])
+                        ayS = App.Shipping.Support.ShipmentHelpers.fr(r["CodCount"]),
+                        ayP = App.Shipping.Support.ShipmentHelpers.fr(r["InternationalPackages"]),
+                        ayM = App.Shipping.Support.ShipmentHelpers.fr(r["InternationalShipments"]),
+                        ayD = App.Shipping.Support.ShipmentHelpers.fr(r["OneDayDomestic"]),
+                        ayJ = App.Shipping.Support.ShipmentHelpers.fr(r["ThreeDayDomestic"]),
+                        ayA = App.Shipping.Support.ShipmentHelpers.fr(r["TotalNumberOfPackages"]),
+                        ayG = App.Shipping.Support.ShipmentHelpers.fr(r["TwoDayDomestic"])
                     };
 
                     // 20 characters when every part is at its padded width: account 6 + prefix 7 +

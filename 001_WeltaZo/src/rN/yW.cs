@@ -10,8 +10,10 @@ using WeltaZo.Integration.Resources;
 namespace rN
 {
     /// <summary>
-    /// Loads a stored shipment: its order, addresses, service, account, status and rated totals,
-    /// its packages with their ship results, and its shipment-level special services.
+    /// Loads a stored shipment: its order, addresses, service (the carrier's code of the requested
+    /// site service until it ships), account, status and rated totals,
+    /// its packages with their ship results and special services, its shipment-level special
+    /// services and its reference addresses.
     /// </summary>
     internal static class yW
     {
@@ -20,11 +22,11 @@ namespace rN
         {
             const string shipmentSql = @"
                         select 
-                            ShipmentId, ShipmentNumber, OrderNumber, SiteName, [Status], TotalPackages,
+                            ShipmentId, ShipmentNumber, OrderNumber, SiteName, ShipmentStatus, TotalPackages,
                             ShipToCustomer, ShipToCompany, ShipToContact, ShipToAddress1, ShipToAddress2, ShipToAddress3,
                             ShipToCity, ShipToState, ShipToZip, CountryName as ShipToCountryName, ShipToPhone, ShipToReference, EmailAddressTo,
                             FromCompany, FromContact, FromAddress1, FromCity, FromState, FromZip, FromPhone, FromReference, EmailAddressFrom,
-                            RequestedService, ActualService, CarrierAbbreviation, AccountName, AccountNumber, WorkstationName,
+                            RequestedService, coalesce(ActualService, RequestedCarrierService.ServiceCode) as ActualService, CarrierAbbreviation, AccountName, AccountNumber, WorkstationName,
                             MasterTrackingNumber, RouteCode, Zone_Id, ShipmentHandlingCharge, TotalShipWeight, TotalActualWeight,
                             TotalShipPubRate, TotalShipNegRate, SpmtSSPubRate, SpmtSSNegRate, TotalPkgSSPubRate, TotalPkgSSNegRate,
                             GrandTotalPubRate, GrandTotalNegRate,
@@ -36,8 +38,12 @@ namespace rN
                             left join rstCountries on CountryId = ShipToCountry_Id
                             left join rstSiteAccounts on SiteAccountId = SiteAccount_Id
                             left join rstCarrierServices on CarrierServiceId = CarrierService_Id
-                            left join rstCarriers on CarrierId = rstCarrierServices.Carrier_Id
+                            left join rstSiteCarriers on SiteCarrierId = rstSiteAccounts.SiteCarrier_Id
+                            left join rstCarriers on CarrierId = coalesce(rstCarrierServices.Carrier_Id, rstSiteCarriers.Carrier_Id)
                             left join rstWorkstations on WorkstationId = Workstation_Id
+                            left join rstSiteServices RequestedSiteService on RequestedSiteService.Site_Id = SiteId and RequestedSiteService.SiteServiceCode = RequestedService
+                            left join rstCompanyServices RequestedCompanyService on CompanyServiceId = RequestedSiteService.CompanyService_ID
+                            left join rstCarrierServices RequestedCarrierService on RequestedCarrierService.CarrierServiceID = RequestedCompanyService.CarrierService_ID
                         ";
             var parameters = new StatementParameters();
             parameters.Add("@siteName", identifier.SiteName);
@@ -64,7 +70,7 @@ namespace rN
                     info = new Shipment
                     {
                         ShipmentIdentifier = new ShipmentIdentifier { SiteName = Text(reader, "SiteName"), OrderNumber = Text(reader, "OrderNumber"), ShipmentNumber = Text(reader, "ShipmentNumber") },
-                        ShipmentStatus = ShipmentHelpers.ParseEnum(reader["Status"], default(ShipmentStatus)),
+                        ShipmentStatus = ShipmentHelpers.ParseEnum(StatusName(reader["ShipmentStatus"]), default(ShipmentStatus)),
                         PackageCountForLabels = ShipmentHelpers.fr(reader["TotalPackages"]),
                         RequestedService = new RequestedService { Item = service },
                         SiteAccount = new AccountIdentifier { SiteName = Text(reader, "SiteName"), CarrierAbbreviation = service.CarrierAbbreviation, SiteAccountName = Text(reader, "AccountName"), SiteAccountNumber = Text(reader, "AccountNumber") },
@@ -112,6 +118,11 @@ namespace rN
 
                 info.Packages = LoadPackages(db, info.ShipmentIdentifier, shipmentId);
                 info.SpecialServices = LoadSpecialServices(db, info.ShipmentIdentifier.SiteName, service: info.ShipResult.ShippingService, shipmentId: shipmentId);
+                foreach (var package in info.Packages)
+                {
+                    package.SpecialServices = LoadPackageSpecialServices(db, info.ShipmentIdentifier.SiteName, info.ShipResult.ShippingService, package.InternalIdentifier);
+                }
+                info.ReferenceAddresses = LoadReferenceAddresses(db, shipmentId);
                 return new WeltaZo.Core.Shipment(info, shipmentId);
             }
         }
@@ -138,7 +149,7 @@ namespace rN
                     {
                         PackageIdentifier = new PackageIdentifier { SiteName = identifier.SiteName, OrderNumber = identifier.OrderNumber, ShipmentNumber = identifier.ShipmentNumber, PackageNumber = ShipmentHelpers.fr(reader["PackageNumber"]) },
                         InternalIdentifier = Convert.ToInt32(reader["PackageId"]),
-                        Status = ShipmentHelpers.ParseEnum(reader["Status"], default(PackageStatus)),
+                        Status = ShipmentHelpers.ParseEnum(StatusName(reader["Status"]), default(PackageStatus)),
                         ActualWeight = ShipmentHelpers.fs(reader["ActualWeight"], 0m),
                         Length = ShipmentHelpers.fr(reader["Length"]),
                         Width = ShipmentHelpers.fr(reader["Width"]),
@@ -198,6 +209,86 @@ namespace rN
                 }
             }
             return specialServices.ToArray();
+        }
+
+        private static SpecialService[] LoadPackageSpecialServices(DatabaseClient db, string siteName, SiteService service, int packageId)
+        {
+            const string specialServiceSql = @"
+                        select SpecialServiceName, SSPubCharge, SSNegCharge
+                        from 
+                            rstPackageSpecialServices 
+                            inner join rstSpecialServices on SpecialServiceId = SpecialService_Id
+                        where Package_Id = @packageId
+                        ";
+            var parameters = new StatementParameters();
+            parameters.Add("@packageId", packageId);
+            var specialServices = new List<SpecialService>();
+            using (IDataReader reader = db.ExecuteReader(specialServiceSql, parameters))
+            {
+                while (reader.Read())
+                {
+                    specialServices.Add(new SpecialService
+                    {
+                        SiteName = siteName,
+                        SiteService = service,
+                        SpecialServiceName = Text(reader, "SpecialServiceName"),
+                        PubCharge = ShipmentHelpers.fs(reader["SSPubCharge"], 0m),
+                        NegCharge = ShipmentHelpers.fs(reader["SSNegCharge"], 0m),
+                        SpecialServiceType = SpecialServiceType.Package
+                    });
+                }
+            }
+            return specialServices.ToArray();
+        }
+
+        /// <summary>
+        /// The shipment's reference addresses, their type from the stored code (xV.yq).
+        /// </summary>
+        private static Address[] LoadReferenceAddresses(DatabaseClient db, int shipmentId)
+        {
+            const string addressSql = @"
+                        select 
+                            ReferenceType, ReferenceCustomer, ReferenceCompany, ReferenceContact, ReferenceAddress1, ReferenceAddress2, ReferenceAddress3,
+                            ReferenceCity, ReferenceState, ReferenceZip, CountryName, ReferencePhone, ReferenceNumber, ReferenceFax, ReferenceEmail
+                        from 
+                            rstShipmentReferenceAddresses 
+                            left join rstCountries on CountryId = ReferenceCountry_ID
+                        where Shipment_Id = @shipmentId
+                        ";
+            var parameters = new StatementParameters();
+            parameters.Add("@shipmentId", shipmentId);
+            var addresses = new List<Address>();
+            using (IDataReader reader = db.ExecuteReader(addressSql, parameters))
+            {
+                while (reader.Read())
+                {
+                    addresses.Add(new Address
+                    {
+                        AddressType = xV.yq(Text(reader, "ReferenceType")),
+                        CustomerName = Text(reader, "ReferenceCustomer"), CompanyName = Text(reader, "ReferenceCompany"), ContactName = Text(reader, "ReferenceContact"),
+                        AddressLine1 = Text(reader, "ReferenceAddress1"), AddressLine2 = Text(reader, "ReferenceAddress2"), AddressLine3 = Text(reader, "ReferenceAddress3"),
+                        City = Text(reader, "ReferenceCity"), State = Text(reader, "ReferenceState"), PostalCode = Text(reader, "ReferenceZip"), CountryName = Text(reader, "CountryName"),
+                        PhoneNumber = Text(reader, "ReferencePhone"), ReferenceNumber = Text(reader, "ReferenceNumber"), FaxNumber = Text(reader, "ReferenceFax"), EmailAddress = Text(reader, "ReferenceEmail")
+                    });
+                }
+            }
+            return addresses.ToArray();
+        }
+
+        /// <summary>
+        /// The data store keeps the statuses its procedures set as codes (SHIP, HOLD, CLOSE, VOID); other statuses by their
+        /// name.
+        /// </summary>
+        private static string StatusName(object status)
+        {
+            switch (status.ToString().Trim().ToUpperInvariant())
+            {
+                case "SHIP": return "Shipped";
+                case "HOLD": return "Held";
+                case "CLOSE": return "Closed";
+                case "VOID": return "Voided";
+                default: return status.ToString();
+            }
         }
 
         private static string Text(IDataReader reader, string column)

@@ -16,6 +16,9 @@ using SiteController = WeltaZo.Integration.Managers.Site;
 
 namespace WeltaZo.Integration.Management
 {
+    // Inside the namespace, so that it names the management type before the namespace WeltaZo.Carrier.
+    using Carrier = WeltaZo.Integration.DataObjects.Management.Carrier;
+
     /// <summary>
     /// Company Controller is the main interface to the management object master class
     /// </summary>
@@ -592,7 +595,7 @@ namespace WeltaZo.Integration.Management
 
             // This string-based overload replaces the service code. The three-argument overload
             // below takes a special service name instead.
-            CommonManagement.ManagementController.UpdateCarrierSpecialService(carrierAbbreviation, serviceCode,
+            ManagementApi.UpdateCompanyCarrierServiceInformation(carrierAbbreviation, serviceCode,
                                                                                 newServiceCode, newServiceDescription);
 
             this.ResetDataCache();
@@ -623,7 +626,7 @@ namespace WeltaZo.Integration.Management
                 throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Parameters.Required, "SpecialServiceName");
             }
 
-            CommonManagement.ManagementController.UpdateCarrierSpecialService(carrierAbbreviation, serviceCode,
+            ManagementApi.AddCarrierCompanySpecialServiceInformation(carrierAbbreviation, serviceCode,
                                                                                                           specialServiceName);
 
             this.ResetDataCache();
