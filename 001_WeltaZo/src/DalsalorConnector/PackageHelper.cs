@@ -3,6 +3,7 @@ using WeltaZo.Integration;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
 using System;
+using Shipment = WeltaZo.Core.Shipment;
 
 namespace DalsalorConnector
 {
@@ -34,9 +35,9 @@ namespace DalsalorConnector
             };
 
             // The helper is disposed after both the expiration check and the label read.
-            using (var helper = new zq.Be())
+            using (var helper = new zq.ShippingDocumentTBL())
             {
-                var expiration = helper.Bh(package.PackageIdentifier.SiteName, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
+                var expiration = helper.getDocumentExpiresAtTime(package.PackageIdentifier.SiteName, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
 
                 // A label with no stored expiration is never treated as expired.
                 if (expiration.HasValue)
@@ -50,7 +51,7 @@ namespace DalsalorConnector
                     }
                 }
 
-                packageLabel.Label = helper.Bf(package.PackageIdentifier.SiteName, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
+                packageLabel.Label = helper.getDocument(package.PackageIdentifier.SiteName, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
 
                 // A null or zero-length label is rejected rather than returned empty.
                 if (packageLabel.Label == null || packageLabel.Label == null || packageLabel.Label.Length == 0)
@@ -68,17 +69,17 @@ namespace DalsalorConnector
         /// </summary>
         public static void ClearPackageLabel(Shipment shipment, Package package)
         {
-            using (var helper = new zq.Be())
+            using (var helper = new zq.ShippingDocumentTBL())
             {
-                helper.cL(package.PackageIdentifier.SiteName, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
+                helper.RemoveDocument(package.PackageIdentifier.SiteName, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
             }
         }
 
         public static void ClearSiteLabels(string siteName)
         {
-            using (var helper = new zq.Be())
+            using (var helper = new zq.ShippingDocumentTBL())
             {
-                helper.Af(siteName);
+                helper.CleanupShippingDocuments(siteName);
             }
         }
     }

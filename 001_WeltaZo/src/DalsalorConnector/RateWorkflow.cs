@@ -1,6 +1,7 @@
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
+using Shipment = WeltaZo.Core.Shipment;
 
 namespace DalsalorConnector
 {
@@ -15,39 +16,39 @@ namespace DalsalorConnector
         {
             // The cast yields null when the requested service is not a SiteService, and the next
             // line then throws NullReferenceException.
-            var requestedService = this.gC.ShipmentInfo.RequestedService.Item as SiteService;
+            var requestedService = this.Shipment.ShipmentInfo.RequestedService.Item as SiteService;
 
-            this.rateParameter = new at.ShippingService(this.gC.SiteName, requestedService.CarrierAbbreviation, requestedService.SiteServiceCode);
+            this.rateParameter = new at.ShippingService(this.Shipment.SiteName, requestedService.CarrierAbbreviation, requestedService.SiteServiceCode);
         }
 
-        protected override PackageRate ha()
+        protected override PackageRate GetRate()
         {
-            var accessPoint = new LN.WeightCalculator(gC.SiteName, this.rateParameter.cg, gC.ShipmentInfo.SiteAccount.SiteAccountNumber);
+            var accessPoint = new LN.WeightCalculator(Shipment.SiteName, this.rateParameter.SiteServiceCode, Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber);
 
             // Rating uses the first ship-to address line, the package's actual weight and
             // dimensions, and only the date part of the ship time.
             var uhsParam = new NE.So(
-                gC.SiteName,
-                this.rateParameter.cg,
-                this.rateParameter.bK,
-                gC.ShipmentInfo.SiteAccount.SiteAccountName,
-                gC.ShipmentInfo.SiteAccount.SiteAccountNumber,
-                gC.ShipmentInfo.ShipToAddress.AddressLine1,
-                gC.ShipmentInfo.ShipToAddress.City,
-                gC.ShipmentInfo.ShipToAddress.State,
-                gC.ShipmentInfo.ShipToAddress.PostalCode,
-                gC.ShipmentInfo.ShipToAddress.CountryName,
-                gC.ShipmentInfo.ShipFromAddress.CountryName,
+                Shipment.SiteName,
+                this.rateParameter.SiteServiceCode,
+                this.rateParameter.ServiceProvider,
+                Shipment.ShipmentInfo.SiteAccount.SiteAccountName,
+                Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber,
+                Shipment.ShipmentInfo.ShipToAddress.AddressLine1,
+                Shipment.ShipmentInfo.ShipToAddress.City,
+                Shipment.ShipmentInfo.ShipToAddress.State,
+                Shipment.ShipmentInfo.ShipToAddress.PostalCode,
+                Shipment.ShipmentInfo.ShipToAddress.CountryName,
+                Shipment.ShipmentInfo.ShipFromAddress.CountryName,
                 CountryIsoType.Usa,
-                this.gE.ActualWeight,
-                this.gE.Length,
-                this.gE.Width,
-                this.gE.Height,
-                this.gE.ShipDateTime.Date,
+                this.Package.ActualWeight,
+                this.Package.Length,
+                this.Package.Width,
+                this.Package.Height,
+                this.Package.ShipDateTime.Date,
                 accessPoint
                 );
 
-            return uhsParam.Og();
+            return uhsParam.GetRate();
         }
     }
 }

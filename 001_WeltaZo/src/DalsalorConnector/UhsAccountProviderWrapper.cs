@@ -8,34 +8,34 @@ namespace DalsalorConnector
     internal class UhsAccountProviderWrapper : App.Shipping.Support.AccountManagerBase
     {
         /// <summary>
-        /// bn and bp both call aKY with the account.
+        /// SaveAccount and UpdateAccount both call WeltaZo.Integration.Management.Core.Uhs.Uhs.SaveAccount with the account.
         /// </summary>
-        protected override void bn(Account account)
+        protected override void SaveAccount(Account account)
         {
-            aKW.YS.aKY(account);
+            WeltaZo.Integration.Management.Core.Uhs.Uhs.SaveAccount(account);
         }
 
-        protected override void bq(Account account)
+        protected override void DeleteAccount(Account account)
         {
-            aKW.YS.aLb(account);
+            WeltaZo.Integration.Management.Core.Uhs.Uhs.DeleteAccount(account);
         }
 
-        protected override object bo(Account account)
+        protected override object CreateProperties(Account account)
         {
-            return aKW.YS.aKX(account);
+            return WeltaZo.Integration.Management.Core.Uhs.Uhs.GetAccountProperties(account);
         }
 
         /// <summary>
-        /// Static entry for callers that have no wrapper instance; returns the same value as bo.
+        /// Static entry for callers that have no wrapper instance; returns the same value as CreateProperties.
         /// </summary>
         public static UhsAccountProperties GetUhsAccountProperties(Account account)
         {
-            return aKW.YS.aKX(account);
+            return WeltaZo.Integration.Management.Core.Uhs.Uhs.GetAccountProperties(account);
         }
 
-        protected override void bp(Account account)
+        protected override void UpdateAccount(Account account)
         {
-            aKW.YS.aKY(account);
+            WeltaZo.Integration.Management.Core.Uhs.Uhs.SaveAccount(account);
         }
     }
 }

@@ -257,7 +257,7 @@ namespace Fz
 #if PACKAGE_DALSALOR
                 case "UHS":
 
-                    return new RatingServiceWrapper(new aGK.aJs());
+                    return new RatingServiceWrapper(new aGK.UhsRatingFactory());
 #endif
 
 #if PACKAGE_POSTAL

@@ -54,13 +54,13 @@ namespace aGK
             binding.MaxBufferSize = Int32.MaxValue;
             // SendTimeout bounds the whole call, so a slow carrier response surfaces as a timeout
             // exception rather than a hang.
-            binding.SendTimeout = DalsalorSettings.GetTimeout();
+            binding.SendTimeout = DalsalorConnector.WorkflowHelper.GetServiceTimeout();
             // The endpoint follows the account's transaction mode, matching the environment
             // credentials read above.
-            this.iRateServiceClient = new WeltaZo.Carriers.Uhs.Proxy.Rate.RatePortTypeClient(binding, new EndpointAddress(DalsalorSettings.GetEndpoint(uhsAccountProperties.TransactionMode)));
+            this.iRateServiceClient = new WeltaZo.Carriers.Uhs.Proxy.Rate.RatePortTypeClient(binding, new EndpointAddress(DalsalorConnector.WorkflowHelper.GetRateUrl(uhsAccountProperties.TransactionMode)));
             // The inspector logs raw messages and the header behavior logs the outgoing header;
             // both must be added before Open, since the channel's behaviors are fixed once opened.
-            this.iRateServiceClient.Endpoint.Behaviors.Add(new CustomInspectorBehavior(new DalsalorLogger.LogMessageDelegate(Logging.TransactionLogEntry)));
+            this.iRateServiceClient.Endpoint.Behaviors.Add(new CustomInspectorBehavior(new DalsalorConnector.WebMethodWrapper.LogMessageDelegate(Logging.TransactionLogEntry)));
             this.iRateServiceClient.Endpoint.Behaviors.Add(new OutgoingSoapHeaderBehavior("Rate", LogHelper.LogTransaction));
             this.iRateServiceClient.Open();
         }

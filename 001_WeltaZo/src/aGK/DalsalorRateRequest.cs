@@ -5,6 +5,7 @@ namespace aGK
     using at;
     using WeltaZo.Integration.DataObjects.Rating;
     using WeltaZo.Integration.DataObjects.Management;
+    using RateRequest = WeltaZo.Carriers.Uhs.Proxy.Rate.RateRequest;
 
     /// <summary>
     /// A class meant to build the DALSALORRateRequest.
@@ -15,7 +16,7 @@ namespace aGK
         /// The account and its UHS properties are resolved from the site name in the constructor,
         /// so a request is tied to one site and one ship-from country.
         /// </summary>
-        private readonly at.lu accountInfo;
+        private readonly WeltaZo.Integration.Managers.Site accountInfo;
         private readonly DalsalorService dalsalorService;
         private readonly UhsAccountProperties uhsAccountProp;
         private readonly UhsPackageRateInformation packageRateInformation;
@@ -30,7 +31,7 @@ namespace aGK
             this.dalsalorService = new DalsalorService(packageRateInformation.SiteName, packageRateInformation.SiteService);
             // The as-cast gives null when the account properties are not UHS ones, and
             // GetRateRequest then fails on ShipperNumber.
-            this.uhsAccountProp = this.accountInfo.GetAccount(packageRateInformation.ShipFromCountry).AccountProperties.Item as UhsAccountProperties;
+            this.uhsAccountProp = this.accountInfo.GetDefaultSiteAccount(packageRateInformation.ShipFromCountry).AccountProperties.Item as UhsAccountProperties;
         }
 
         /// <summary>
@@ -61,7 +62,7 @@ namespace aGK
                             AddressLine = new string[] { packageRateInformation.ShipToStreetAddress },
                             City = packageRateInformation.ShipToCity,
                             StateProvinceCode = packageRateInformation.ShipToState,
-                            CountryCode = rN.tU.tV(packageRateInformation.ShipToCountryIsoCode).DalsalorCode,
+                            CountryCode = new WeltaZo.Core.Countries.Country(packageRateInformation.ShipToCountryIsoCode).IsoAlpha2,
                             PostalCode = packageRateInformation.ShipToZip
                         }
                     },
@@ -69,11 +70,11 @@ namespace aGK
                  {
                      Address = new ShipAddressType
                      {
-                         AddressLine = new string[] { this.accountInfo.AccountAddress.AddressLine1 },
-                         City = this.accountInfo.AccountAddress.City,
-                         StateProvinceCode = this.accountInfo.AccountAddress.State,
-                         CountryCode = rN.tU.tV(this.accountInfo.AccountAddress.CountryName).DalsalorCode,
-                         PostalCode = this.accountInfo.AccountAddress.PostalCode,
+                         AddressLine = new string[] { this.accountInfo.SiteAddress.AddressLine1 },
+                         City = this.accountInfo.SiteAddress.City,
+                         StateProvinceCode = this.accountInfo.SiteAddress.State,
+                         CountryCode = new WeltaZo.Core.Countries.Country(this.accountInfo.SiteAddress.CountryName).IsoAlpha2,
+                         PostalCode = this.accountInfo.SiteAddress.PostalCode,
                      },
                  ShipperNumber = this.uhsAccountProp.ShipperNumber
                  },

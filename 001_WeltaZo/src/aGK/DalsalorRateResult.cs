@@ -1,5 +1,6 @@
 namespace aGK
 {
+    using at;
     using System;
     using WeltaZo.Carriers.Uhs.Proxy;
     using System.Linq;

@@ -35,18 +35,18 @@ namespace aGK
         /// </summary>
         public virtual bool IsDalsalorPremierPriorityAir()
         {
-            // Comparison is ordinal and case-sensitive on kq.
-            return kq == "UHSPP1" || kq == "UHSPP1A" || kq == "UHSPP1P";
+            // Comparison is ordinal and case-sensitive on Abbreviation.
+            return Abbreviation == "UHSPP1" || Abbreviation == "UHSPP1A" || Abbreviation == "UHSPP1P";
         }
 
         public virtual bool IsDalsalorPremierStandard()
         {
-            return kq == "UHSPS1" || kq == "UHSPS1A" || kq == "UHSPS1P";
+            return Abbreviation == "UHSPS1" || Abbreviation == "UHSPS1A" || Abbreviation == "UHSPS1P";
         }
 
         public virtual bool IsDalsalorPremierPriority()
         {
-            return kq == "UHSPG1" || kq == "UHSPG1A" || kq == "UHSPG1P";
+            return Abbreviation == "UHSPG1" || Abbreviation == "UHSPG1A" || Abbreviation == "UHSPG1P";
         }
 
         #endregion

@@ -50,9 +50,9 @@ namespace aGK
             binding.MaxReceivedMessageSize = Int32.MaxValue; //this is to prevent the error 'the maximum message size quota for incoming messages (65536) has been exceeded'
             binding.MaxBufferSize = Int32.MaxValue;
             // SendTimeout bounds the whole shipment call.
-            binding.SendTimeout = DalsalorSettings.GetTimeout();
-            this.iShipServiceClient = new WeltaZo.Carriers.Uhs.Proxy.Ship.ShipPortTypeClient(binding, new EndpointAddress(DalsalorSettings.GetShipEndpoint(uhsAccountProperties.TransactionMode)));
-            this.iShipServiceClient.Endpoint.Behaviors.Add(new CustomInspectorBehavior(new DalsalorLogger.LogMessageDelegate(Logging.ShipTransactionLogEntry)));
+            binding.SendTimeout = DalsalorConnector.WorkflowHelper.GetServiceTimeout();
+            this.iShipServiceClient = new WeltaZo.Carriers.Uhs.Proxy.Ship.ShipPortTypeClient(binding, new EndpointAddress(DalsalorConnector.WorkflowHelper.GetShipUrl(uhsAccountProperties.TransactionMode)));
+            this.iShipServiceClient.Endpoint.Behaviors.Add(new CustomInspectorBehavior(new DalsalorConnector.WebMethodWrapper.LogMessageDelegate(Logging.ShipTransactionLogEntry)));
             // Behaviors must be added before Open.
             this.iShipServiceClient.Endpoint.Behaviors.Add(new OutgoingSoapHeaderBehavior("Ship", LogHelper.LogTransaction));
             this.iShipServiceClient.Open();
@@ -66,15 +66,15 @@ namespace aGK
         public DalsalorShipResult Ship(WeltaZo.Core.Shipment shipment)
         {
             // Building the request sits outside the try, so its errors reach the caller unwrapped.
-            DalsalorShipmentConfirmRequest confirmRequest = new DalsalorShipmentConfirmRequest(shipment);
+            UhsShipRequestBuilder confirmRequest = new UhsShipRequestBuilder(shipment);
             // The context holds both the SOAP shipment and the package identifiers that
             // DalsalorShipResult pairs with results by index.
-            DalsalorShipmentConfirmRequestContext context = confirmRequest.GetShipmentConfirmRequest();  
+            UhsShipRequestResult context = confirmRequest.Build();  
             
             try
             {
                 //request the information from DALSALOR
-                WeltaZo.Carriers.Uhs.Proxy.Ship.ShipmentResponse shipmentResponse = this.iShipServiceClient.ProcessShipment(this.dalsalorSecurity, context.Shipment);
+                WeltaZo.Carriers.Uhs.Proxy.Ship.ShipmentResponse shipmentResponse = this.iShipServiceClient.ProcessShipment(this.dalsalorSecurity, context.Request);
 
                 //if there is not any returned shipment, let the called know
                 if (shipmentResponse == null)

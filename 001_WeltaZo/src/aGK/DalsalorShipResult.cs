@@ -1,5 +1,6 @@
 namespace aGK
 {
+    using at;
     using System;
     using System.Linq;
     using WeltaZo.Carriers.Uhs.Proxy;
@@ -19,13 +20,13 @@ namespace aGK
         private readonly ShipmentResultsType results;
         private List<DalsalorShipPackageResult> dalsalorPackageResults;
         private readonly App.Shipping.Support.ShipmentReferenceLookup shipment;
-        private DalsalorShipmentConfirmRequestContext request;
+        private UhsShipRequestResult request;
 
         /// <summary>
         /// Instantiate a new instance of a DALSALORShipResult.
         /// </summary>
         /// <param name="results">A reference to a shipment creation confirmation results.</param>
-        public DalsalorShipResult(ShipmentResultsType results, WeltaZo.Integration.DataObjects.Shipping.Shipment shipment, DalsalorShipmentConfirmRequestContext shipRequest)
+        public DalsalorShipResult(ShipmentResultsType results, WeltaZo.Integration.DataObjects.Shipping.Shipment shipment, UhsShipRequestResult shipRequest)
         {
             this.results = results;
             // Wraps the shipment info into the App.Shipping.Support.ShipmentReferenceLookup type when the result is built.
@@ -61,7 +62,7 @@ namespace aGK
                 return;
             }
 
-            if (this.request.Identifiers == null || this.request.Identifiers.Count() == 0)
+            if (this.request.PackageIdentifiers == null || this.request.PackageIdentifiers.Count() == 0)
             {
                 return;
             }
@@ -74,7 +75,7 @@ namespace aGK
 
                 PackageResultsType packageResult = this.results.PackageResults[i];
 
-                PackageIdentifier identifier = this.request.Identifiers.ElementAt(i);
+                PackageIdentifier identifier = this.request.PackageIdentifiers.ElementAt(i);
 
                 if (packageResult.ShippingLabel != null)
                 {
@@ -161,7 +162,7 @@ namespace aGK
             private set { this.dalsalorPackageResults = value; }
         }
 
-        public virtual DalsalorShipmentConfirmRequestContext ShipmentRequest
+        public virtual UhsShipRequestResult ShipmentRequest
         {
             get => this.request;
             private set => this.request = value;

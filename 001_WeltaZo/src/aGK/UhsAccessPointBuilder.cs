@@ -5,6 +5,7 @@ using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
 using System.Linq;
+using Shipment = WeltaZo.Core.Shipment;
 
 namespace aGK
 {
@@ -12,24 +13,24 @@ namespace aGK
     /// Adds hold-at-access-point details to a shipping request, but only when that option was
     /// chosen for the shipment.
     /// </summary>
-    class UhsAccessPointBuilder : aKa
+    class UhsAccessPointBuilder : WeltaZo.Integration.Implementations.DALSALOR.Shipping.Label.IShipmentRequestCustomizer
     {
         readonly Shipment _shipment;
-        readonly aR _accessorials;
+        readonly App.Shipping.Support.ShipmentReferenceLookup _accessorials;
         readonly UhsAccountProperties _accountProperties;
 
-        public UhsAccessPointBuilder(Shipment shipment, aR accessorials, UhsAccountProperties accountProperties)
+        public UhsAccessPointBuilder(Shipment shipment, App.Shipping.Support.ShipmentReferenceLookup accessorials, UhsAccountProperties accountProperties)
         {
             _shipment = shipment;
             _accessorials = accessorials;
             _accountProperties = accountProperties;
         }
 
-        public void hp(ShipmentRequest shipRequest)
+        public void Customize(ShipmentRequest shipRequest)
         {
             // Every other change in this method depends on this option. Without it, the request is
             // left exactly as it was.
-            au holdAtAccessPoint = _accessorials.aU("Hold at DALSALOR Access Point");
+            App.Shipping.Support.ReferenceValue holdAtAccessPoint = _accessorials.FindByName("Hold at DALSALOR Access Point");
             if (holdAtAccessPoint == null)
                 return;
 
@@ -38,13 +39,13 @@ namespace aGK
             shipRequest.Shipment.ShipmentIndicationType = new[] { new IndicationType { Code = "01" } };
 
             // The release code is sent only when the option carries a non-empty value in aG.
-            if (!string.IsNullOrEmpty(holdAtAccessPoint.aG))
+            if (!string.IsNullOrEmpty(holdAtAccessPoint.SecondValue))
             {
                 // Several builders create the service options block lazily. Each one checks for
                 // null first, so none of them wipes out flags another has already set.
                 if (shipRequest.Shipment.ShipmentServiceOptions == null)
                     shipRequest.Shipment.ShipmentServiceOptions = new ShipmentTypeShipmentServiceOptions();
-                shipRequest.Shipment.ShipmentServiceOptions.EPRAReleaseCode = holdAtAccessPoint.aG;
+                shipRequest.Shipment.ShipmentServiceOptions.EPRAReleaseCode = holdAtAccessPoint.SecondValue;
             }
             // Only the first reference address of type AlternateDelivery is used. Any others are
             // ignored.
@@ -84,7 +85,7 @@ namespace aGK
 
         private bool IsAddresseeOnlyDelivery()
         {
-            if (_accessorials.aS("Addressee Only Delivery"))
+            if (_accessorials.ContainsName("Addressee Only Delivery"))
             {
                 return true;
             }
@@ -93,7 +94,7 @@ namespace aGK
 
         private bool IsDirectDeliveryOnly()
         {
-            if (_accessorials.aS("Direct Delivery Only"))
+            if (_accessorials.ContainsName("Direct Delivery Only"))
             {
                 return true;
             }

@@ -6,49 +6,51 @@ namespace aGK
     /// </summary>
     internal class UhsCarrierFactory : ShippingServices.CarrierModule
     {
-        public override App.Shipping.Support.AccountManagerBase cS()
+        public override App.Shipping.Support.AccountManagerBase GetAccountRepository()
         {
-            return new aIl();
+            return new DalsalorConnector.UhsAccountProviderWrapper();
         }
 
-        public override ShippingServices.ShipmentShipper dj(WeltaZo.Core.Shipment shipment)
+        public override ShippingServices.ShipmentShipper GetShipmentShipper(WeltaZo.Core.Shipment shipment)
         {
-            return new aJD(shipment);
+            return new UhsShipProcessor(shipment);
         }
 
-        public override ShippingServices.PackageShipper dk(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package)
+        public override ShippingServices.PackageShipper GetPackageShipper(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package)
         {
-            return new aIo(
+            return new DalsalorConnector.RateWorkflow(
                shipment: shipment,
                package: package );
         }
 
         public override qg.rh cT(qg.qZ context)
         {
-            return new aKR.aKQ(context);
+            // The UHS rule set (aKR.aKQ) stands nowhere: UHS adds no rules of its own.
+            return new qg.rh();
         }
 
-        public override ShippingServices.ShipmentProcessor dl()
+        public override ShippingServices.ShipmentProcessor GetShipmentProcessor()
         {
-            return new aJH();
+            return new UhsVoidProcessor();
         }
 
-        public override ShippingServices.PackageProcessor dm()
+        public override ShippingServices.PackageProcessor GetPackageProcessor()
         {
-            return new aIp();
+            return new DalsalorConnector.VoidWorkflowExtensions();
         }
 
         /// <summary>
-        /// Label building goes straight to aIn.cY with the same arguments.
+        /// Label building goes straight to DalsalorConnector.PackageHelper.GetPackageLabel with the same arguments.
         /// </summary>
-        public override WeltaZo.Integration.DataObjects.Shipping.PackageLabel cY(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, WeltaZo.Integration.DataObjects.Shipping.LabelType labelType)
+        public override WeltaZo.Integration.DataObjects.Shipping.PackageLabel GetPackageLabel(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, WeltaZo.Integration.DataObjects.Shipping.LabelType labelType)
         {
-            return aIn.cY(shipment, package, labelType);
+            return DalsalorConnector.PackageHelper.GetPackageLabel(shipment, package, labelType);
         }
 
-        public override ShippingServices.CloseProcessor dn()
+        public override ShippingServices.CloseProcessor GetCloseProcessor()
         {
-            return new aId();
+            // The UHS close (aId) stands nowhere: UHS accounts close with the standard close.
+            return new WeltaZo.CarrierCoreServices.ShipmentClose();
         }
     }
 }

@@ -13,20 +13,20 @@ namespace aGK
     /// Adds hazardous-goods details, but only when the option is chosen and the package has at
     /// least one hazmat entry.
     /// </summary>
-    class UhsHazmatBuilder : aKb
+    class UhsHazmatBuilder : WeltaZo.Integration.Implementations.DALSALOR.Shipping.Label.IPackageRequestCustomizer
     {
         readonly Package _package;
-        readonly aR _accessorials;
+        readonly App.Shipping.Support.ShipmentReferenceLookup _accessorials;
 
-        public UhsHazmatBuilder(Package package, aR accessorials)
+        public UhsHazmatBuilder(Package package, App.Shipping.Support.ShipmentReferenceLookup accessorials)
         {
             _package = package;
             _accessorials = accessorials;
         }
 
-        public void hp(PackageType packageRequest)
+        public void Customize(PackageType packageRequest)
         {
-            if (!_accessorials.aS("Hazardous Materials"))
+            if (!_accessorials.ContainsName("Hazardous Materials"))
             {
                 return;
             }

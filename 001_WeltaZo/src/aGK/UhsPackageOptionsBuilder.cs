@@ -12,20 +12,20 @@ namespace aGK
     /// Applies package-level options. DALSALORPremier and Packaging must already exist on the package
     /// request.
     /// </summary>
-    class UhsPackageOptionsBuilder : aKb
+    class UhsPackageOptionsBuilder : WeltaZo.Integration.Implementations.DALSALOR.Shipping.Label.IPackageRequestCustomizer
     {
-        readonly aR _accessorials;
+        readonly App.Shipping.Support.ShipmentReferenceLookup _accessorials;
 
-        public UhsPackageOptionsBuilder(aR accessorials)
+        public UhsPackageOptionsBuilder(App.Shipping.Support.ShipmentReferenceLookup accessorials)
         {
             _accessorials = accessorials;
         }
 
-        public void hp(PackageType packageRequest)
+        public void Customize(PackageType packageRequest)
         {
-            if (_accessorials.aS("Sensor Identifier"))
+            if (_accessorials.ContainsName("Sensor Identifier"))
             {
-                packageRequest.DALSALORPremier.SensorID = _accessorials.aU("Sensor Identifier").aE;
+                packageRequest.DALSALORPremier.SensorID = _accessorials.FindByName("Sensor Identifier").FirstValue;
             }
             // This always runs. When no handling option is chosen, the list falls back to the
             // single code "001".
@@ -38,14 +38,14 @@ namespace aGK
             if (packageRequest.PackageServiceOptions == null)
                 packageRequest.PackageServiceOptions = new PackageServiceOptionsType();
 
-            if (_accessorials.aS("Declared Value"))
+            if (_accessorials.ContainsName("Declared Value"))
             {
                 // Declared value is always sent in USD and formatted with two decimals. For
                 // example, 12.5 becomes "12.50".
                 packageRequest.PackageServiceOptions.DeclaredValue = new PackageDeclaredValueType
                 {
                     CurrencyCode = "USD",
-                    MonetaryValue = eW.ft(_accessorials.aU("Declared Value").aC).ToString("0.00")
+                    MonetaryValue = App.Shipping.Support.ShipmentHelpers.ft(_accessorials.FindByName("Declared Value").Amount).ToString("0.00")
                 };
             }
 
@@ -62,39 +62,39 @@ namespace aGK
             {
                 packageRequest.AdditionalHandlingIndicator = "Y";
             }
-            if (_accessorials.aS("Collect On Delivery"))
+            if (_accessorials.ContainsName("Collect On Delivery"))
             {
-                au option = _accessorials.aU("Collect On Delivery");
+                App.Shipping.Support.ReferenceValue option = _accessorials.FindByName("Collect On Delivery");
                 // COD is sent in USD, and the amount string is passed on unformatted.
                 packageRequest.PackageServiceOptions.COD = new PSOCODType
                 {
                     CODAmount = new CurrencyMonetaryType
                     {
                         CurrencyCode = "USD",
-                        MonetaryValue = option.aC,
+                        MonetaryValue = option.Amount,
                     },
-                    CODFundsCode = option.aM
+                    CODFundsCode = option.OptionValue
                 };
             }
-            if (_accessorials.aS("Dry Ice"))
+            if (_accessorials.ContainsName("Dry Ice"))
             {
-                au option = _accessorials.aU("Dry Ice");
+                App.Shipping.Support.ReferenceValue option = _accessorials.FindByName("Dry Ice");
                 packageRequest.PackageServiceOptions.DryIce = new DryIceType
                 {
                     DryIceWeight = new DryIceWeightType
                     {
-                        UnitOfMeasurement = new ShipUnitOfMeasurementType { Code = option.aM },
-                        Weight = option.aC
+                        UnitOfMeasurement = new ShipUnitOfMeasurementType { Code = option.OptionValue },
+                        Weight = option.Amount
                     },
                     RegulationSet = "CFR",
-                    MedicalUseIndicator = eW.fz(option.aI) ? "Y" : null
+                    MedicalUseIndicator = App.Shipping.Support.ShipmentHelpers.fz(option.ThirdValue) ? "Y" : null
                 };
             }
         }
 
         private bool IsAdditionalHandling()
         {
-            if (_accessorials.aS("Additional Handling"))
+            if (_accessorials.ContainsName("Additional Handling"))
             {
                 return true;
             }
@@ -107,15 +107,15 @@ namespace aGK
         /// </summary>
         private int? GetDeliveryConfirmationCode()
         {
-            if (_accessorials.aS("Delivery Confirmation"))
+            if (_accessorials.ContainsName("Delivery Confirmation"))
             {
                 return 1;
             }
-            if (_accessorials.aS("Delivery Confirmation Signature Required"))
+            if (_accessorials.ContainsName("Delivery Confirmation Signature Required"))
             {
                 return 2;
             }
-            if (_accessorials.aS("Delivery Confirmation Adult Signature Required"))
+            if (_accessorials.ContainsName("Delivery Confirmation Adult Signature Required"))
             {
                 return 3;
             }
@@ -127,23 +127,23 @@ namespace aGK
         /// </summary>
         private string GetPackagingCode()
         {
-            if (_accessorials.aS("Packaging Type - Letter"))
+            if (_accessorials.ContainsName("Packaging Type - Letter"))
             {
                 return "01";
             }
-            if (_accessorials.aS("Packaging Type - My Package"))
+            if (_accessorials.ContainsName("Packaging Type - My Package"))
             {
                 return "02";
             }
-            if (_accessorials.aS("Packaging Type - DALSALOR Express Tube"))
+            if (_accessorials.ContainsName("Packaging Type - DALSALOR Express Tube"))
             {
                 return "03";
             }
-            if (_accessorials.aS("Packaging Type - DALSALOR Express PAK"))
+            if (_accessorials.ContainsName("Packaging Type - DALSALOR Express PAK"))
             {
                 return "04";
             }
-            if (_accessorials.aS("Packaging Type - DALSALOR Express Box"))
+            if (_accessorials.ContainsName("Packaging Type - DALSALOR Express Box"))
             {
                 return "21";
             }
@@ -156,55 +156,55 @@ namespace aGK
         private IEnumerable<string> GetHandlingInstructions()
         {
             var items = new List<string>();
-            if (_accessorials.aS("Controlled Room Temperature"))
+            if (_accessorials.ContainsName("Controlled Room Temperature"))
             {
                 items.Add("002");
             }
-            if (_accessorials.aS("Refrigerate"))
+            if (_accessorials.ContainsName("Refrigerate"))
             {
                 items.Add("003");
             }
-            if (_accessorials.aS("Frozen"))
+            if (_accessorials.ContainsName("Frozen"))
             {
                 items.Add("004");
             }
-            if (_accessorials.aS("Dry Ice Replenish"))
+            if (_accessorials.ContainsName("Dry Ice Replenish"))
             {
                 items.Add("005");
             }
-            if (_accessorials.aS("Cryo – Liquid - Nitrogen(Do not open tank)"))
+            if (_accessorials.ContainsName("Cryo – Liquid - Nitrogen(Do not open tank)"))
             {
                 items.Add("006");
             }
-            if (_accessorials.aS("Return to Shipper"))
+            if (_accessorials.ContainsName("Return to Shipper"))
             {
                 items.Add("007");
             }
-            if (_accessorials.aS("Expedite To Receiver - All Modes"))
+            if (_accessorials.ContainsName("Expedite To Receiver - All Modes"))
             {
                 items.Add("008");
             }
-            if (_accessorials.aS("Expedite To Receiver -DALSALOR Air Network Only"))
+            if (_accessorials.ContainsName("Expedite To Receiver -DALSALOR Air Network Only"))
             {
                 items.Add("009");
             }
-            if (_accessorials.aS("Expedite To Receiver -Ground Courier only"))
+            if (_accessorials.ContainsName("Expedite To Receiver -Ground Courier only"))
             {
                 items.Add("010");
             }
-            if (_accessorials.aS("Hold for Instruction"))
+            if (_accessorials.ContainsName("Hold for Instruction"))
             {
                 items.Add("011");
             }
-            if (_accessorials.aS("Hold for Will Call"))
+            if (_accessorials.ContainsName("Hold for Will Call"))
             {
                 items.Add("012");
             }
-            if (_accessorials.aS("Contact DALSALOR Premier Control Tower"))
+            if (_accessorials.ContainsName("Contact DALSALOR Premier Control Tower"))
             {
                 items.Add("014");
             }
-            if (_accessorials.aS("Upgrade to Weekend Delivery"))
+            if (_accessorials.ContainsName("Upgrade to Weekend Delivery"))
             {
                 items.Add("015");
             }

@@ -3,18 +3,18 @@ using System.Linq;
 using at;
 using WeltaZo.Carriers.Uhs.Proxy.Ship;
 using WeltaZo.Core;
-using WeltaZo.Core.TradingPartner;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
+using Shipment = WeltaZo.Core.Shipment;
 
 namespace aGK
 {
 	/// <summary>
 	/// Fills one package's reference numbers, weight, dimensions, packaging and premium category.
 	/// </summary>
-	internal class UhsPackageRequestPart : aKb
+	internal class UhsPackageRequestPart : WeltaZo.Integration.Implementations.DALSALOR.Shipping.Label.IPackageRequestCustomizer
 	{
-		public UhsPackageRequestPart(aJz service, Shipment shipment, Package package, UhsAccountProperties accountProperties)
+		public UhsPackageRequestPart(DalsalorService service, Shipment shipment, Package package, UhsAccountProperties accountProperties)
 		{
 			this.package = package;
 			this.shipment = shipment;
@@ -22,7 +22,7 @@ namespace aGK
 			this.service = service;
 		}
 
-		public virtual void hp(PackageType packageRequest)
+		public virtual void Customize(PackageType packageRequest)
 		{
 			packageRequest.ReferenceNumber = this.BuildReferenceNumbers();
 			packageRequest.PackageWeight = this.BuildWeight();
@@ -38,11 +38,11 @@ namespace aGK
 		private ReferenceNumberType[] BuildReferenceNumbers()
 		{
 			List<ReferenceNumberType> list = new List<ReferenceNumberType>();
-			string text = eW.gg(this.shipment.ShipmentInfo, this.package, this.accountProperties.RefField1Field);
-			string text2 = eW.gg(this.shipment.ShipmentInfo, this.package, this.accountProperties.RefField2Field);
-			string text3 = eW.gg(this.shipment.ShipmentInfo, this.package, this.accountProperties.RefField3Field);
-			string text4 = eW.gg(this.shipment.ShipmentInfo, this.package, this.accountProperties.RefField4Field);
-			string text5 = eW.gg(this.shipment.ShipmentInfo, this.package, this.accountProperties.RefField5Field);
+			string text = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.shipment.ShipmentInfo, this.package, this.accountProperties.RefField1Field);
+			string text2 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.shipment.ShipmentInfo, this.package, this.accountProperties.RefField2Field);
+			string text3 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.shipment.ShipmentInfo, this.package, this.accountProperties.RefField3Field);
+			string text4 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.shipment.ShipmentInfo, this.package, this.accountProperties.RefField4Field);
+			string text5 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.shipment.ShipmentInfo, this.package, this.accountProperties.RefField5Field);
 			bool flag = !string.IsNullOrWhiteSpace(text) && !string.IsNullOrEmpty(this.accountProperties.RefField1Code);
 			if (flag)
 			{
@@ -150,7 +150,7 @@ namespace aGK
 		/// </summary>
 		private DALSALORPremierType BuildPremier()
 		{
-			bool flag = this.service.aJC();
+			bool flag = this.service.IsDalsalorPremierPriority();
 			DALSALORPremierType result;
 			if (flag)
 			{
@@ -161,7 +161,7 @@ namespace aGK
 			}
 			else
 			{
-				bool flag2 = this.service.aJA();
+				bool flag2 = this.service.IsDalsalorPremierPriorityAir();
 				if (flag2)
 				{
 					result = new DALSALORPremierType
@@ -171,7 +171,7 @@ namespace aGK
 				}
 				else
 				{
-					bool flag3 = this.service.aJB();
+					bool flag3 = this.service.IsDalsalorPremierStandard();
 					if (flag3)
 					{
 						result = new DALSALORPremierType
@@ -194,6 +194,6 @@ namespace aGK
 
 		private readonly UhsAccountProperties accountProperties;
 
-		private readonly aJz service;
+		private readonly DalsalorService service;
 	}
 }

@@ -13,25 +13,25 @@ namespace aGK
     /// Sets the carbon-neutral flag and the e-mail tracking notifications on the shipment's service
     /// options.
     /// </summary>
-    class UhsQuantumViewBuilder : aKa
+    class UhsQuantumViewBuilder : WeltaZo.Integration.Implementations.DALSALOR.Shipping.Label.IShipmentRequestCustomizer
     {
         /// <summary>
         /// No more than three notifications are sent, even if more options are chosen.
         /// </summary>
         const int MaxNotifications = 3;
 
-        readonly aR _accessorials;
+        readonly App.Shipping.Support.ShipmentReferenceLookup _accessorials;
         readonly UhsAccountProperties _properties;
 
-        public UhsQuantumViewBuilder(aR accessorials, UhsAccountProperties properties)
+        public UhsQuantumViewBuilder(App.Shipping.Support.ShipmentReferenceLookup accessorials, UhsAccountProperties properties)
         {
             _accessorials = accessorials;
             _properties = properties;
         }
 
-        public void hp(ShipmentRequest shipRequest)
+        public void Customize(ShipmentRequest shipRequest)
         {
-            if (_accessorials.aS("Carbon Neutral Shipping"))
+            if (_accessorials.ContainsName("Carbon Neutral Shipping"))
             {
                 if (shipRequest.Shipment.ShipmentServiceOptions == null)
                     shipRequest.Shipment.ShipmentServiceOptions = new ShipmentTypeShipmentServiceOptions();
@@ -59,15 +59,15 @@ namespace aGK
             // The memo and subject code are attached only to the first notification that gets
             // them. Each later item checks the items built so far, so the value appears once.
             List<NotificationType> items = new List<NotificationType>();
-            if (_accessorials.aS("Quantum View Ship Notification"))
+            if (_accessorials.ContainsName("Quantum View Ship Notification"))
             {
-                au option = _accessorials.aU("Quantum View Ship Notification");
+                App.Shipping.Support.ReferenceValue option = _accessorials.FindByName("Quantum View Ship Notification");
                 NotificationType item = new NotificationType
                 {
                     EMail = new EmailDetailsType
                     {
-                        EMailAddress = ParseEmailAddresses(option.aI, 5),
-                        Memo = HasMemo(items) ? null : new string((option.aG ?? string.Empty).Take(150).ToArray()),
+                        EMailAddress = ParseEmailAddresses(option.ThirdValue, 5),
+                        Memo = HasMemo(items) ? null : new string((option.SecondValue ?? string.Empty).Take(150).ToArray()),
                         SubjectCode = HasSubjectCode(items) ? null : SubjectCode,
                     },
                     Locale = new LocaleType
@@ -79,15 +79,15 @@ namespace aGK
                 };
                 items.Add(item);
             }
-            if (_accessorials.aS("Quantum View Exception Notification"))
+            if (_accessorials.ContainsName("Quantum View Exception Notification"))
             {
-                au option = _accessorials.aU("Quantum View Exception Notification");
+                App.Shipping.Support.ReferenceValue option = _accessorials.FindByName("Quantum View Exception Notification");
                 NotificationType item = new NotificationType
                 {
                     EMail = new EmailDetailsType
                     {
-                        EMailAddress = ParseEmailAddresses(option.aI, 5),
-                        Memo = HasMemo(items) ? null : new string((option.aG ?? string.Empty).Take(150).ToArray()),
+                        EMailAddress = ParseEmailAddresses(option.ThirdValue, 5),
+                        Memo = HasMemo(items) ? null : new string((option.SecondValue ?? string.Empty).Take(150).ToArray()),
                         SubjectCode = HasSubjectCode(items) ? null : SubjectCode
                     },
                     Locale = new LocaleType
@@ -99,15 +99,15 @@ namespace aGK
                 };
                 items.Add(item);
             }
-            if (_accessorials.aS("Quantum View Delivery Notification"))
+            if (_accessorials.ContainsName("Quantum View Delivery Notification"))
             {
-                au option = _accessorials.aU("Quantum View Delivery Notification");
+                App.Shipping.Support.ReferenceValue option = _accessorials.FindByName("Quantum View Delivery Notification");
                 NotificationType item = new NotificationType
                 {
                     EMail = new EmailDetailsType
                     {
-                        EMailAddress = ParseEmailAddresses(option.aI, 5),
-                        Memo = HasMemo(items) ? null : new string((option.aG ?? string.Empty).Take(150).ToArray()),
+                        EMailAddress = ParseEmailAddresses(option.ThirdValue, 5),
+                        Memo = HasMemo(items) ? null : new string((option.SecondValue ?? string.Empty).Take(150).ToArray()),
                         SubjectCode = HasSubjectCode(items) ? null : SubjectCode
                     },
                     Locale = new LocaleType
@@ -119,15 +119,15 @@ namespace aGK
                 };
                 items.Add(item);
             }
-            if (_accessorials.aS("Quantum View Inbound Notification"))
+            if (_accessorials.ContainsName("Quantum View Inbound Notification"))
             {
-                au option = _accessorials.aU("Quantum View Inbound Notification");
+                App.Shipping.Support.ReferenceValue option = _accessorials.FindByName("Quantum View Inbound Notification");
                 NotificationType item = new NotificationType
                 {
                     EMail = new EmailDetailsType
                     {
-                        EMailAddress = ParseEmailAddresses(option.aI, 2),
-                        Memo = HasMemo(items) ? null : new string((option.aG ?? string.Empty).Take(150).ToArray()),
+                        EMailAddress = ParseEmailAddresses(option.ThirdValue, 2),
+                        Memo = HasMemo(items) ? null : new string((option.SecondValue ?? string.Empty).Take(150).ToArray()),
                         SubjectCode = HasSubjectCode(items) ? null : SubjectCode
                     },
                     Locale = new LocaleType
@@ -139,15 +139,15 @@ namespace aGK
                 };
                 items.Add(item);
             }
-            if (_accessorials.aS("Quantum View Location ID"))
+            if (_accessorials.ContainsName("Quantum View Location ID"))
             {
-                au option = _accessorials.aU("Quantum View Location ID");
+                App.Shipping.Support.ReferenceValue option = _accessorials.FindByName("Quantum View Location ID");
                 NotificationType item = new NotificationType
                 {
                     EMail = new EmailDetailsType
                     {
-                        EMailAddress = ParseEmailAddresses(option.aI, 2),
-                        Memo = HasMemo(items) ? null : new string((option.aG ?? string.Empty).Take(150).ToArray()),
+                        EMailAddress = ParseEmailAddresses(option.ThirdValue, 2),
+                        Memo = HasMemo(items) ? null : new string((option.SecondValue ?? string.Empty).Take(150).ToArray()),
                         SubjectCode = HasSubjectCode(items) ? null : SubjectCode
                     },
                     Locale = new LocaleType
@@ -159,15 +159,15 @@ namespace aGK
                 };
                 items.Add(item);
             }
-            if (_accessorials.aS("Quantum View In-Transit Notification"))
+            if (_accessorials.ContainsName("Quantum View In-Transit Notification"))
             {
-                au option = _accessorials.aU("Quantum View In-Transit Notification");
+                App.Shipping.Support.ReferenceValue option = _accessorials.FindByName("Quantum View In-Transit Notification");
                 NotificationType item = new NotificationType
                 {
                     EMail = new EmailDetailsType
                     {
-                        EMailAddress = ParseEmailAddresses(option.aI, 2),
-                        Memo = HasMemo(items) ? null : new string((option.aG ?? string.Empty).Take(150).ToArray()),
+                        EMailAddress = ParseEmailAddresses(option.ThirdValue, 2),
+                        Memo = HasMemo(items) ? null : new string((option.SecondValue ?? string.Empty).Take(150).ToArray()),
                         SubjectCode = HasSubjectCode(items) ? null : SubjectCode
                     },
                     Locale = new LocaleType
@@ -179,15 +179,15 @@ namespace aGK
                 };
                 items.Add(item);
             }
-            if (_accessorials.aS("Quantum View Pre-Alert Notification"))
+            if (_accessorials.ContainsName("Quantum View Pre-Alert Notification"))
             {
-                au option = _accessorials.aU("Quantum View Pre-Alert Notification");
+                App.Shipping.Support.ReferenceValue option = _accessorials.FindByName("Quantum View Pre-Alert Notification");
                 NotificationType item = new NotificationType
                 {
                     EMail = new EmailDetailsType
                     {
-                        EMailAddress = ParseEmailAddresses(option.aI, 2),
-                        Memo = HasMemo(items) ? null : new string((option.aG ?? string.Empty).Take(150).ToArray()),
+                        EMailAddress = ParseEmailAddresses(option.ThirdValue, 2),
+                        Memo = HasMemo(items) ? null : new string((option.SecondValue ?? string.Empty).Take(150).ToArray()),
                         SubjectCode = HasSubjectCode(items) ? null : SubjectCode
                     },
                     Locale = new LocaleType
@@ -243,31 +243,31 @@ namespace aGK
         /// </summary>
         protected bool HasQuantumViewNotification()
         {
-            if (_accessorials.aS("Quantum View Ship Notification"))
+            if (_accessorials.ContainsName("Quantum View Ship Notification"))
             {
                 return true;
             }
-            if (_accessorials.aS("Quantum View Inbound Notification"))
+            if (_accessorials.ContainsName("Quantum View Inbound Notification"))
             {
                 return true;
             }
-            if (_accessorials.aS("Quantum View Location ID"))
+            if (_accessorials.ContainsName("Quantum View Location ID"))
             {
                 return true;
             }
-            if (_accessorials.aS("Quantum View Exception Notification"))
+            if (_accessorials.ContainsName("Quantum View Exception Notification"))
             {
                 return true;
             }
-            if (_accessorials.aS("Quantum View Delivery Notification"))
+            if (_accessorials.ContainsName("Quantum View Delivery Notification"))
             {
                 return true;
             }
-            if (_accessorials.aS("Quantum View In-Transit Notification"))
+            if (_accessorials.ContainsName("Quantum View In-Transit Notification"))
             {
                 return true;
             }
-            if (_accessorials.aS("Quantum View Pre-Alert Notification"))
+            if (_accessorials.ContainsName("Quantum View Pre-Alert Notification"))
             {
                 return true;
             }

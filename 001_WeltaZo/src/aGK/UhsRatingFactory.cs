@@ -10,7 +10,7 @@ namespace aGK
         /// Freight class, company, discount and total weight are accepted but not passed on, so UHS
         /// rating ignores them.
         /// </summary>
-        public override WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator Hl(
+        public override WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator CreateFreightPackageRateCalculator(
             string siteName,
             string carrierAbbreviation,
             string siteServiceCode,
@@ -38,7 +38,7 @@ namespace aGK
             // LN.WeightCalculator is built from site, service code and account number and passed in as
             // dalsalorService.
             LN.WeightCalculator serviceCode = new LN.WeightCalculator(siteName, siteServiceCode, siteAccountNumber);
-            return new aHa(
+            return new UhsPackageRateInformation(
                 siteName: siteName, 
                 siteServiceCode: siteServiceCode, 
                 carrierAbbreviation: carrierAbbreviation, 
@@ -63,11 +63,11 @@ namespace aGK
         }
 
         /// <summary>
-        /// Passes the service, special services and rate straight to aKH.
+        /// Passes the service, special services and rate straight to UhsTransitRatedPackage.
         /// </summary>
-        public override WeltaZo.Carriers.Rating.Calculators.ISpecialServiceRateCalculator Hn(WeltaZo.Integration.DataObjects.Rating.ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, WeltaZo.Integration.DataObjects.Rating.PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
+        public override WeltaZo.Carriers.Rating.Calculators.ISpecialServiceRateCalculator CreateSpecialServiceRateCalculator(WeltaZo.Integration.DataObjects.Rating.ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, WeltaZo.Integration.DataObjects.Rating.PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
         {
-            return new aKH(serviceInfo, specialServiceInfo, rate, specialServiceInfoList);
+            return new UhsTransitRatedPackage(serviceInfo, specialServiceInfo, rate, specialServiceInfoList);
         }
     }
 }

@@ -9,20 +9,20 @@ namespace aGK
     /// <summary>
     /// Sets the return service code. When several return options are chosen, only one code is sent.
     /// </summary>
-    class UhsReturnServiceBuilder : aKa
+    class UhsReturnServiceBuilder : WeltaZo.Integration.Implementations.DALSALOR.Shipping.Label.IShipmentRequestCustomizer
     {
         readonly Shipment _shipment;
-        readonly aR _accessorials;
+        readonly App.Shipping.Support.ShipmentReferenceLookup _accessorials;
         readonly UhsAccountProperties _accountProperties;
 
-        public UhsReturnServiceBuilder(Shipment shipment, aR accessorials, UhsAccountProperties accountProperties)
+        public UhsReturnServiceBuilder(Shipment shipment, App.Shipping.Support.ShipmentReferenceLookup accessorials, UhsAccountProperties accountProperties)
         {
             _shipment = shipment;
             _accessorials = accessorials;
             _accountProperties = accountProperties;
         }
 
-        public void hp(ShipmentRequest shipRequest)
+        public void Customize(ShipmentRequest shipRequest)
         {
             // A null code means no return option was chosen, and then no ReturnService element is
             // added at all.
@@ -40,19 +40,19 @@ namespace aGK
         /// </summary>
         private string GetReturnServiceCode()
         {
-            if (_accessorials.aS("Returns Print and Mail Return Label"))
+            if (_accessorials.ContainsName("Returns Print and Mail Return Label"))
             {
                 return "02";
             }
-            if (_accessorials.aS("Returns Service One Attempt"))
+            if (_accessorials.ContainsName("Returns Service One Attempt"))
             {
                 return "03";
             }
-            if (_accessorials.aS("Returns Service Three Attempts"))
+            if (_accessorials.ContainsName("Returns Service Three Attempts"))
             {
                 return "05";
             }
-            if (_accessorials.aS("Returns Print Return Label"))
+            if (_accessorials.ContainsName("Returns Print Return Label"))
             {
                 return "09";
             }

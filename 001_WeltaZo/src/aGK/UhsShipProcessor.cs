@@ -5,6 +5,8 @@ using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
 using zq;
+using Shipment = WeltaZo.Core.Shipment;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 
 namespace aGK
 {
@@ -12,16 +14,16 @@ namespace aGK
 	/// Ships a shipment through the carrier client, stores rates, labels and tracking per package,
 	/// and undoes local or carrier-side state when a step fails.
 	/// </summary>
-	internal class UhsShipProcessor : iX
+	internal class UhsShipProcessor : at.ShippingBindingDalsalorInformation
 	{
 		private readonly SiteService siteService;
 
-		private readonly aJz service;
+		private readonly DalsalorService service;
 
 		public UhsShipProcessor(Shipment shipment) : base(shipment)
 		{
-			this.siteService = (gC.ShipmentInfo.RequestedService.Item as SiteService);
-			this.service = new aJz(this.gC.SiteName, this.siteService);
+			this.siteService = (Shipment.ShipmentInfo.RequestedService.Item as SiteService);
+			this.service = new DalsalorService(this.Shipment.SiteName, this.siteService);
 		}
 
 		/// <summary>
@@ -29,21 +31,21 @@ namespace aGK
 		/// are only reset locally; if label handling throws, the shipment already exists and is
 		/// voided.
 		/// </summary>
-		protected override void gY(mT shipmentResults, ShipShipmentBehavior behavor)
+		protected override void SetTotalRateAccessorialAmounts(WeltaZo.Integration.ShipmentAuditData shipmentResults, ShipShipmentBehavior behavor)
 		{
-			aR shipmentServices = new aR(this.gC.ShipmentInfo);
-			string siteName = this.gC.SiteName;
+			App.Shipping.Support.ShipmentReferenceLookup shipmentServices = new App.Shipping.Support.ShipmentReferenceLookup(this.Shipment.ShipmentInfo);
+			string siteName = this.Shipment.SiteName;
 			dD siteManager = dD.dK;
-			lu site = siteManager.eA(siteName);
+			WeltaZo.Integration.Managers.Site site = siteManager.eA(siteName);
 			// Stays -1 until the first returned package is seen; read below only when exactly one
 			// package came back.
 			int firstPackageIdentifier = -1;
-			using (aIU shipClient = new aIU(this.AccountProperties))
+			using (DalsalorShipClient shipClient = new DalsalorShipClient(this.AccountProperties))
 			{
-				aJf shipResponse;
+				DalsalorShipResult shipResponse;
 				try
 				{
-					shipResponse = shipClient.da(this.gC);
+					shipResponse = shipClient.Ship(this.Shipment);
 				}
 				catch
 				{
@@ -54,27 +56,27 @@ namespace aGK
 				}
 				// Grand and shipment totals get the same published and negotiated rates, since
 				// this call returns one rate pair for the whole shipment.
-				shipmentResults.ni.GrandTotalPubRate = shipResponse.aEA;
-				shipmentResults.ni.GrandTotalNegRate = shipResponse.aJj;
-				shipmentResults.ni.TotalShipNegRate = shipResponse.aJj;
-				shipmentResults.ni.TotalShipPubRate = shipResponse.aEA;
-				shipmentResults.ni.TotalShipWeight = shipResponse.aED;
-				shipmentResults.ni.MasterTrackingNumber = shipResponse.ij;
-				using (Be label = new Be())
+				shipmentResults.ShipResult.GrandTotalPubRate = shipResponse.TotalCharge;
+				shipmentResults.ShipResult.GrandTotalNegRate = shipResponse.NegotiatedCharge;
+				shipmentResults.ShipResult.TotalShipNegRate = shipResponse.NegotiatedCharge;
+				shipmentResults.ShipResult.TotalShipPubRate = shipResponse.TotalCharge;
+				shipmentResults.ShipResult.TotalShipWeight = shipResponse.BilledWeight;
+				shipmentResults.ShipResult.MasterTrackingNumber = shipResponse.ShipmentGuid;
+				using (ShippingDocumentTBL label = new ShippingDocumentTBL())
 				{
 					try
 					{
-						foreach (aIW packageResult in shipResponse.aJm)
+						foreach (DalsalorShipPackageResult packageResult in shipResponse.PackageConfirmations)
 						{
-							Package package = this.gC.GetPackage(packageResult.hw.PackageNumber);
-							aKW.xV.aLc(package.InternalIdentifier, packageResult.VZ);
+							Package package = this.Shipment.GetPackage(packageResult.Identifier.PackageNumber);
+							WeltaZo.Integration.Management.Core.Uhs.UhsTracking.UpdateTrackingInformation(package.InternalIdentifier, packageResult.PackageTrackingNum);
 							// Throws FormatException if the label text is not valid base64; the
 							// catch below then voids the shipment.
-							byte[] array = Convert.FromBase64String(packageResult.aAD);
-							label.Bl(packageResult.hw.SiteName, packageResult.hw.OrderNumber, packageResult.hw.ShipmentNumber, packageResult.hw.PackageNumber, array, 0);
-							if (this.service.aJB())
+							byte[] array = Convert.FromBase64String(packageResult.ImageData);
+							label.SaveDocument(packageResult.Identifier.SiteName, packageResult.Identifier.OrderNumber, packageResult.Identifier.ShipmentNumber, packageResult.Identifier.PackageNumber, array, 0);
+							if (this.service.IsDalsalorPremierStandard())
 							{
-								this.AddSensorIdentifier(package, packageResult.aJd);
+								this.AddSensorIdentifier(package, packageResult.SensorId);
 							}
 							bool flag = firstPackageIdentifier <= 0;
 							if (flag)
@@ -87,17 +89,17 @@ namespace aGK
 					{
 						// Labels or tracking may already be stored for earlier packages, so the
 						// master tracking number is voided at the carrier before rethrowing.
-						this.CancelShipment(shipmentResults.ni.MasterTrackingNumber);
+						this.CancelShipment(shipmentResults.ShipResult.MasterTrackingNumber);
 						throw;
 					}
 				}
-				// With a single package the results point to that package's identifier; jc then
+				// With a single package the results point to that package's identifier; SetConsolidatingFeesAccessorialAmount then
 				// skips consolidation for it.
-				bool flag2 = shipResponse.aJm.Count<aIW>() == 1;
+				bool flag2 = shipResponse.PackageConfirmations.Count<DalsalorShipPackageResult>() == 1;
 				if (flag2)
 				{
-					shipmentResults.ns = true;
-					shipmentResults.nv = firstPackageIdentifier;
+					shipmentResults.Processed = true;
+					shipmentResults.InternalPackageId = firstPackageIdentifier;
 				}
 			}
 		}
@@ -108,13 +110,13 @@ namespace aGK
 		/// </summary>
 		protected virtual void AddSensorIdentifier(Package package, string sensorId)
 		{
-			aR packageServices = new aR(package);
-			bool flag = packageServices.aS("Sensor Identifier");
+			App.Shipping.Support.ShipmentReferenceLookup packageServices = new App.Shipping.Support.ShipmentReferenceLookup(package);
+			bool flag = packageServices.ContainsName("Sensor Identifier");
 			if (!flag)
 			{
-				string siteName = this.gC.ShipmentInfo.ShipmentIdentifier.SiteName;
-				kh siteServices = new kh(siteName, this.service.bK, this.service.cg);
-				SpecialService specialService = siteServices.kA("Sensor Identifier");
+				string siteName = this.Shipment.ShipmentInfo.ShipmentIdentifier.SiteName;
+				at.ShippingService siteServices = new at.ShippingService(siteName, this.service.ServiceProvider, this.service.SiteServiceCode);
+				SpecialService specialService = siteServices.GetSpecialServiceByName("Sensor Identifier");
 				bool flag2 = specialService != null && specialService.SpecialServiceOptions != null;
 				if (flag2)
 				{
@@ -133,12 +135,12 @@ namespace aGK
 					}
 					// Added even when no option or parameter held the id, so the surcharge is
 					// recorded without a value.
-					this.gC.AddPackageSurchargeSpecialService(package.PackageIdentifier, specialService);
+					this.Shipment.AddPackageSurchargeSpecialService(package.PackageIdentifier, specialService);
 				}
 			}
 		}
 
-		protected override void he(mT shipmentResults)
+		protected override void DoAdjustAccountingPrices(WeltaZo.Integration.ShipmentAuditData shipmentResults)
 		{
 		}
 
@@ -146,24 +148,24 @@ namespace aGK
 		/// A single-package result with a positive identifier is not consolidated; anything else is
 		/// consolidated at the shipment totals.
 		/// </summary>
-		protected override void jc(mT shipmentResults, hK consolidationResult)
+		protected override void SetConsolidatingFeesAccessorialAmount(WeltaZo.Integration.ShipmentAuditData shipmentResults, ConsolidationResult consolidationResult)
 		{
-			bool flag = shipmentResults.ns && shipmentResults.nv > 0;
+			bool flag = shipmentResults.Processed && shipmentResults.InternalPackageId > 0;
 			if (flag)
 			{
-				consolidationResult.id = false;
+				consolidationResult.IsConsolidated = false;
 			}
 			else
 			{
-				consolidationResult.id = true;
-				consolidationResult.ia = true;
-				consolidationResult.ig = shipmentResults.ni.ShippingService;
-				consolidationResult.ij = shipmentResults.ni.MasterTrackingNumber;
-				consolidationResult.im = true;
-				consolidationResult.ip = false;
-				consolidationResult.@is = shipmentResults.ni.TotalShipPubRate;
-				consolidationResult.iv = shipmentResults.ni.TotalShipNegRate;
-				consolidationResult.hX = hK.ConsolidateRateType.PerPound;
+				consolidationResult.IsConsolidated = true;
+				consolidationResult.IsSuccessful = true;
+				consolidationResult.SiteService = shipmentResults.ShipResult.ShippingService;
+				consolidationResult.MasterTrackingNumber = shipmentResults.ShipResult.MasterTrackingNumber;
+				consolidationResult.ApplyMasterTracking = true;
+				consolidationResult.ApplyPackageTracking = false;
+				consolidationResult.ShipPubRate = shipmentResults.ShipResult.TotalShipPubRate;
+				consolidationResult.ShipNegRate = shipmentResults.ShipResult.TotalShipNegRate;
+				consolidationResult.RateType = ConsolidationResult.ConsolidateRateType.PerPound;
 			}
 		}
 
@@ -175,14 +177,14 @@ namespace aGK
 		{
 			get
 			{
-				string siteName = this.gC.SiteName;
+				string siteName = this.Shipment.SiteName;
 				dD siteManager = dD.dK;
-				Account account = siteManager.eA(siteName).GetAccount(this.gC.ShipmentInfo.SiteAccount);
+				Account account = siteManager.eA(siteName).GetAccount(this.Shipment.ShipmentInfo.SiteAccount);
 				bool flag = account.AccountProperties == null || account.AccountProperties.Item == null;
 				UhsAccountProperties result;
 				if (flag)
 				{
-					result = aKW.YS.aKX(account);
+					result = WeltaZo.Integration.Management.Core.Uhs.Uhs.GetAccountProperties(account);
 				}
 				else
 				{
@@ -198,18 +200,18 @@ namespace aGK
 		/// </summary>
 		protected virtual void RestorePendingPackages()
 		{
-			foreach (Package package in from x in this.gC.ShipmentInfo.Packages
+			foreach (Package package in from x in this.Shipment.ShipmentInfo.Packages
 										where x.Status == (PackageStatus)3
 										select x)
 			{
-				rN.xc.xr(package.PackageIdentifier, (PackageStatus)0);
+				WeltaZo.Integration.Data.PackageDataProvider.UpdatePackageStatus(package.PackageIdentifier, (PackageStatus)0);
 				package.ShipResult = null;
 				package.Status = (PackageStatus)0;
 			}
-			bool hasStatus4Packages = this.gC.ShipmentInfo.Packages.Any((Package x) => x.Status == (PackageStatus)4);
-			bool hasStatus5Packages = this.gC.ShipmentInfo.Packages.Any((Package x) => x.Status == (PackageStatus)5);
-			rN.xV.yt(this.gC.InternalShipmentIdentifier, this.gC.ShipmentInfo.PackageCountForLabels, (ShipmentStatus)0, hasStatus4Packages, false, false, hasStatus5Packages);
-			this.gC.ShipmentInfo.ShipmentStatus = (ShipmentStatus)0;
+			bool hasStatus4Packages = this.Shipment.ShipmentInfo.Packages.Any((Package x) => x.Status == (PackageStatus)4);
+			bool hasStatus5Packages = this.Shipment.ShipmentInfo.Packages.Any((Package x) => x.Status == (PackageStatus)5);
+			rN.xV.yt(this.Shipment.InternalShipmentIdentifier, this.Shipment.ShipmentInfo.PackageCountForLabels, (ShipmentStatus)0, hasStatus4Packages, false, false, hasStatus5Packages);
+			this.Shipment.ShipmentInfo.ShipmentStatus = (ShipmentStatus)0;
 		}
 
 		/// <summary>
@@ -221,19 +223,19 @@ namespace aGK
 			bool flag = !string.IsNullOrEmpty(masterTrackingNumber);
 			if (flag)
 			{
-				using (aKJ voidClient = new aKJ(this.AccountProperties))
+				using (DalsalorVoidClient voidClient = new DalsalorVoidClient(this.AccountProperties))
 				{
-					voidClient.hk(masterTrackingNumber);
+					voidClient.Void(masterTrackingNumber);
 				}
 			}
-			hl packageVoider = new hl();
-			foreach (Package package in from x in this.gC.ShipmentInfo.Packages
+			WeltaZo.Core.Processing.PackageVoider packageVoider = new WeltaZo.Core.Processing.PackageVoider();
+			foreach (Package package in from x in this.Shipment.ShipmentInfo.Packages
 										where x.Status == (PackageStatus)3
 										select x)
 			{
-				packageVoider.hk(this.gC, package.PackageIdentifier.PackageNumber);
+				packageVoider.Process(this.Shipment, package.PackageIdentifier.PackageNumber);
 			}
-			new jh().hk(this.gC);
+			new at.ShipmentRemover().Process(this.Shipment);
 		}
 	}
 }

@@ -3,9 +3,10 @@ using System.Linq;
 using at;
 using WeltaZo.Carriers.Uhs.Proxy.Ship;
 using WeltaZo.Core;
-using WeltaZo.Core.TradingPartner;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
+using Shipment = WeltaZo.Core.Shipment;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 
 namespace aGK
 {
@@ -17,10 +18,10 @@ namespace aGK
 		public UhsShipRequestBuilder(Shipment shipment)
 		{
 			this.shipment = shipment;
-			this.shipmentServices = new aR(shipment.ShipmentInfo);
+			this.shipmentServices = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo);
 			dD siteManager = dD.dK;
 			this.site = siteManager.eA(shipment.SiteName);
-			this.service = new aJz(shipment.SiteName, shipment.ShipmentInfo.RequestedService.Item as SiteService);
+			this.service = new DalsalorService(shipment.SiteName, shipment.ShipmentInfo.RequestedService.Item as SiteService);
 			// Unlike the processors, there is no fallback here: missing account properties throw,
 			// and properties of another type become null.
 			this.accountProperties = (this.site.GetAccount(shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as UhsAccountProperties);
@@ -67,16 +68,16 @@ namespace aGK
 			};
 			// Parts run in this order against the same request, so a later part can overwrite
 			// fields set by an earlier one.
-			foreach (aKa requestPart in new aKa[]
+			foreach (WeltaZo.Integration.Implementations.DALSALOR.Shipping.Label.IShipmentRequestCustomizer requestPart in new WeltaZo.Integration.Implementations.DALSALOR.Shipping.Label.IShipmentRequestCustomizer[]
 			{
 				new UhsShipmentRequestPart(this.service, this.shipment, this.accountProperties, orderedEnumerable),
-				new aKp(this.shipmentServices, this.accountProperties),
-				new aFJ(this.shipment, this.shipmentServices, this.accountProperties),
-				new aKm(this.shipment, this.shipmentServices, this.accountProperties),
-				new aKi(this.shipment, this.shipmentServices, this.accountProperties)
+				new UhsQuantumViewBuilder(this.shipmentServices, this.accountProperties),
+				new UhsAccessPointBuilder(this.shipment, this.shipmentServices, this.accountProperties),
+				new UhsPaymentBuilder(this.shipment, this.shipmentServices, this.accountProperties),
+				new UhsReturnServiceBuilder(this.shipment, this.shipmentServices, this.accountProperties)
 			})
 			{
-				requestPart.hp(shipmentRequest);
+				requestPart.Customize(shipmentRequest);
 			}
 			// Re-sorted by package number to match the order the packages were added to the
 			// request.
@@ -88,12 +89,12 @@ namespace aGK
 
 		private readonly Shipment shipment;
 
-		private readonly lu site;
+		private readonly WeltaZo.Integration.Managers.Site site;
 
-		private readonly aJz service;
+		private readonly DalsalorService service;
 
 		private readonly UhsAccountProperties accountProperties;
 
-		private readonly aR shipmentServices;
+		private readonly App.Shipping.Support.ShipmentReferenceLookup shipmentServices;
 	}
 }

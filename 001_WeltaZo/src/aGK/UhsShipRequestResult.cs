@@ -2,8 +2,6 @@ using System.Linq;
 using at;
 using WeltaZo.Carriers.Uhs.Proxy.Ship;
 using WeltaZo.Core;
-using WeltaZo.Core.TradingPartner;
-using WeltaZo.Integration.DataObjects.Integration;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
 

@@ -3,18 +3,18 @@ using System.Linq;
 using at;
 using WeltaZo.Carriers.Uhs.Proxy.Ship;
 using WeltaZo.Core;
-using WeltaZo.Core.TradingPartner;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
+using Shipment = WeltaZo.Core.Shipment;
 
 namespace aGK
 {
 	/// <summary>
 	/// Fills service, rating options, shipper, ship-from, ship-to and packages on the request.
 	/// </summary>
-	internal class UhsShipmentRequestPart : aKa
+	internal class UhsShipmentRequestPart : WeltaZo.Integration.Implementations.DALSALOR.Shipping.Label.IShipmentRequestCustomizer
 	{
-		public UhsShipmentRequestPart(aJz service, Shipment shipment, UhsAccountProperties accountProperties, IEnumerable<Package> packages)
+		public UhsShipmentRequestPart(DalsalorService service, Shipment shipment, UhsAccountProperties accountProperties, IEnumerable<Package> packages)
 		{
 			this.service = service;
 			this.shipment = shipment;
@@ -23,7 +23,7 @@ namespace aGK
 			this.packages = packages;
 		}
 
-		public void hp(ShipmentRequest shipRequest)
+		public void Customize(ShipmentRequest shipRequest)
 		{
 			shipRequest.Shipment.ShipmentRatingOptions = new RateInfoType
 			{
@@ -32,7 +32,7 @@ namespace aGK
 			shipRequest.Shipment.RatingMethodRequestedIndicator = "1";
 			shipRequest.Shipment.Service = new ServiceType
 			{
-				Code = this.service.kw
+				Code = this.service.ServiceCode
 			};
 			// Shipper lines are sent as stored, empty lines included; ship-from and ship-to lines
 			// drop blank entries.
@@ -42,21 +42,21 @@ namespace aGK
 				{
 					AddressLine = new string[]
 					{
-						this.site.lA.AddressLine1,
-						this.site.lA.AddressLine2,
-						this.site.lA.AddressLine3
+						this.site.SiteAddress.AddressLine1,
+						this.site.SiteAddress.AddressLine2,
+						this.site.SiteAddress.AddressLine3
 					},
-					City = this.site.lA.City,
-					StateProvinceCode = this.site.lA.State,
-					PostalCode = this.site.lA.PostalCode,
-					CountryCode = new jU(this.site.lA.CountryName).jA
+					City = this.site.SiteAddress.City,
+					StateProvinceCode = this.site.SiteAddress.State,
+					PostalCode = this.site.SiteAddress.PostalCode,
+					CountryCode = new WeltaZo.Core.Countries.Country(this.site.SiteAddress.CountryName).IsoAlpha2
 				},
-				Name = this.site.lA.CompanyName,
+				Name = this.site.SiteAddress.CompanyName,
 				ShipperNumber = this.accountProperties.ShipperNumber
 			};
 			// The phone is sent in one of two forms depending on jZ; an extension is sent only
 			// with the jZ form and only when 1 to 4 characters long, otherwise it is left null.
-			pr shipFromPhone = pr.pQ(this.shipment.ShipmentInfo.ShipFromAddress.PhoneNumber);
+			at.pr shipFromPhone = at.pr.pQ(this.shipment.ShipmentInfo.ShipFromAddress.PhoneNumber);
 			shipRequest.Shipment.ShipFrom = new ShipFromType
 			{
 				Address = new ShipAddressType
@@ -72,7 +72,7 @@ namespace aGK
 					City = this.shipment.ShipmentInfo.ShipFromAddress.City,
 					StateProvinceCode = this.shipment.ShipmentInfo.ShipFromAddress.State,
 					PostalCode = this.shipment.ShipmentInfo.ShipFromAddress.PostalCode,
-					CountryCode = new jU(this.shipment.ShipmentInfo.ShipFromAddress.CountryName).jA
+					CountryCode = new WeltaZo.Core.Countries.Country(this.shipment.ShipmentInfo.ShipFromAddress.CountryName).IsoAlpha2
 				},
 				AttentionName = this.shipment.ShipmentInfo.ShipFromAddress.ContactName,
 				EMailAddress = this.shipment.ShipmentInfo.ShipFromAddress.EmailAddress,
@@ -83,7 +83,7 @@ namespace aGK
 					Extension = (shipFromPhone.jZ && shipFromPhone.pJ.Length > 0 && shipFromPhone.pJ.Length <= 4) ? shipFromPhone.pJ : null
 				}
 			};
-			pr shipToPhone = pr.pQ(this.shipment.ShipmentInfo.ShipToAddress.PhoneNumber);
+			at.pr shipToPhone = at.pr.pQ(this.shipment.ShipmentInfo.ShipToAddress.PhoneNumber);
 			shipRequest.Shipment.ShipTo = new ShipToType
 			{
 				Address = new ShipToAddressType
@@ -99,7 +99,7 @@ namespace aGK
 					City = this.shipment.ShipmentInfo.ShipToAddress.City,
 					StateProvinceCode = this.shipment.ShipmentInfo.ShipToAddress.State,
 					PostalCode = this.shipment.ShipmentInfo.ShipToAddress.PostalCode,
-					CountryCode = new jU(this.shipment.ShipmentInfo.ShipToAddress.CountryName).jA
+					CountryCode = new WeltaZo.Core.Countries.Country(this.shipment.ShipmentInfo.ShipToAddress.CountryName).IsoAlpha2
 				},
 				AttentionName = this.shipment.ShipmentInfo.ShipToAddress.ContactName,
 				EMailAddress = this.shipment.ShipmentInfo.ShipToAddress.EmailAddress,
@@ -116,7 +116,7 @@ namespace aGK
 		}
 
 		/// <summary>
-		/// Each package gets this part first, then aKz, then aKD; later parts may overwrite its
+		/// Each package gets this part first, then UhsPackageOptionsBuilder, then UhsHazmatBuilder; later parts may overwrite its
 		/// fields.
 		/// </summary>
 		private IEnumerable<PackageType> BuildPackages()
@@ -125,22 +125,22 @@ namespace aGK
 			foreach (Package package in this.packages)
 			{
 				PackageType packageType = new PackageType();
-				aR packageServices = new aR(package);
-				new UhsPackageRequestPart(this.service, this.shipment, package, this.accountProperties).hp(packageType);
-				new aKz(packageServices).hp(packageType);
-				new aKD(package, packageServices).hp(packageType);
+				App.Shipping.Support.ShipmentReferenceLookup packageServices = new App.Shipping.Support.ShipmentReferenceLookup(package);
+				new UhsPackageRequestPart(this.service, this.shipment, package, this.accountProperties).Customize(packageType);
+				new UhsPackageOptionsBuilder(packageServices).Customize(packageType);
+				new UhsHazmatBuilder(package, packageServices).Customize(packageType);
 				list.Add(packageType);
 			}
 			return list;
 		}
 
-		private readonly aJz service;
+		private readonly DalsalorService service;
 
 		private readonly Shipment shipment;
 
 		private readonly UhsAccountProperties accountProperties;
 
-		private readonly lu site;
+		private readonly WeltaZo.Integration.Managers.Site site;
 
 		private readonly IEnumerable<Package> packages;
 	}

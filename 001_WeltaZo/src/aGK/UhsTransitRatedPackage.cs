@@ -18,12 +18,12 @@ namespace aGK
         /// <summary>
         /// Both amounts are fixed at zero, so a transit-only result never carries a price.
         /// </summary>
-        public override WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge Og()
+        public override WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge GetRate()
         {
-            return new WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge(RC.lk)
+            return new WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge(SpecialServiceInfo.SpecialServiceName)
             {
-                Sa = decimal.Zero,
-                Sd = decimal.Zero
+                PublicCharge = decimal.Zero,
+                NegotiatedCharge = decimal.Zero
             };
         }
     }

@@ -3,6 +3,8 @@ using WeltaZo.Carriers.Uhs.Proxy.Ship;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
+using Shipment = WeltaZo.Core.Shipment;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 
 namespace aGK
 {
@@ -10,13 +12,13 @@ namespace aGK
 	/// Voids a shipment at the carrier when it has a master tracking number, then voids its
 	/// packages locally.
 	/// </summary>
-	internal class UhsVoidProcessor : jh
+	internal class UhsVoidProcessor : at.ShipmentRemover
 	{
-		public override void hk(Shipment shipment)
+		public override void Process(Shipment shipment)
 		{
 			string siteName = shipment.ShipmentInfo.SiteAccount.SiteName;
 			dD siteManager = dD.dK;
-			lu site = siteManager.eA(siteName);
+			WeltaZo.Integration.Managers.Site site = siteManager.eA(siteName);
 			SiteService siteService = shipment.ShipmentInfo.RequestedService.Item as SiteService;
 			UhsAccountProperties uhsAccountProperties = this.GetAccountProperties(shipment);
 			// Without a stored master tracking number there is nothing to cancel at the carrier;
@@ -24,9 +26,9 @@ namespace aGK
 			bool flag = shipment.ShipmentInfo.ShipResult != null && !string.IsNullOrEmpty(shipment.ShipmentInfo.ShipResult.MasterTrackingNumber);
 			if (flag)
 			{
-				using (aKJ voidClient = new aKJ(uhsAccountProperties))
+				using (DalsalorVoidClient voidClient = new DalsalorVoidClient(uhsAccountProperties))
 				{
-					voidClient.hk(shipment.ShipmentInfo.ShipResult.MasterTrackingNumber);
+					voidClient.Void(shipment.ShipmentInfo.ShipResult.MasterTrackingNumber);
 				}
 			}
 			this.VoidPackages(shipment);
@@ -34,15 +36,15 @@ namespace aGK
 
 		private void VoidPackages(Shipment shipment)
 		{
-			hl packageVoider = new hl();
+			WeltaZo.Core.Processing.PackageVoider packageVoider = new WeltaZo.Core.Processing.PackageVoider();
 			foreach (Package package in shipment.ShipmentInfo.Packages)
 			{
 				// Only packages at status 2 or 3 are voided; other statuses are left as they are.
 				bool flag = package.Status == (PackageStatus)3 || package.Status == (PackageStatus)2;
 				if (flag)
 				{
-					packageVoider.hk(shipment, package.PackageIdentifier.PackageNumber);
-					aIn.cL(shipment, package);
+					packageVoider.Process(shipment, package.PackageIdentifier.PackageNumber);
+					DalsalorConnector.PackageHelper.ClearPackageLabel(shipment, package);
 				}
 			}
 		}
@@ -60,7 +62,7 @@ namespace aGK
 			UhsAccountProperties result;
 			if (flag)
 			{
-				result = aKW.YS.aKX(account);
+				result = WeltaZo.Integration.Management.Core.Uhs.Uhs.GetAccountProperties(account);
 			}
 			else
 			{

@@ -38,5 +38,14 @@ namespace at
         }
 
         #endregion
+
+        /// <summary>
+        /// A decimal from its text, read with the invariant culture; text that is not a number gives 0.
+        /// </summary>
+        public static decimal ToD(this string value)
+        {
+            decimal result;
+            return decimal.TryParse(value, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out result) ? result : 0m;
+        }
     }
 }

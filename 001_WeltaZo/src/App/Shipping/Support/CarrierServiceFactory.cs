@@ -230,7 +230,7 @@ namespace App.Shipping.Support
 #if PACKAGE_DALSALOR
                 case "UHS":
                     {
-                        return new CarrierModuleService(new aGK.aJr() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new aGK.UhsCarrierFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_POSTAL

@@ -27,5 +27,13 @@ namespace WeltaZo.Core.Countries
 		{
 			get { return country == null ? null : country.CountryName; }
 		}
+
+		/// <summary>
+		/// The country's two-letter ISO code.
+		/// </summary>
+		public string IsoAlpha2
+		{
+			get { return country == null ? null : country.IsoAlpha2; }
+		}
 	}
 }
