@@ -127,7 +127,7 @@ namespace DalsalorAccounts
             parms.Add("@SHIPPER_NUM", shipperNumber);
             using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
-                using (var reader = db.Cn(query, parms))
+                using (var reader = db.ExecuteReader(query, parms))
                 {
                     while (reader.Read())
                     {
@@ -155,7 +155,7 @@ namespace DalsalorAccounts
             parms.Add("@SHIPPER_NUM", shipperNumber);
             using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
-                using (var reader = db.Cn(query, parms))
+                using (var reader = db.ExecuteReader(query, parms))
                 {
                     while (reader.Read())
                     {
@@ -228,7 +228,7 @@ namespace DalsalorAccounts
             parms.Add("@AccountNumber", accountNumber);
             using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
-                using (var reader = db.Cn(query, parms))
+                using (var reader = db.ExecuteReader(query, parms))
                 {
                     if (reader.Read())
                     {
@@ -240,8 +240,8 @@ namespace DalsalorAccounts
                         result.UmiSeqRefreshCount = reader["UmiSeqRefreshCount"].ToString();
                         // Falls back to 0 when the stored consolidation value cannot be read as
                         // the enum.
-                        result.CwtConsolidationMode = App.Shipping.Support.ShipmentHelpers.fH<CwtConsolidationMode>(reader["CwtConsolidationMode"], 0);
-                        result.CwtConsolidationType = App.Shipping.Support.ShipmentHelpers.fH<CwtConsolidationType>(reader["CwtConsolidationType"], 0);
+                        result.CwtConsolidationMode = App.Shipping.Support.ShipmentHelpers.ParseEnum<CwtConsolidationMode>(reader["CwtConsolidationMode"], 0);
+                        result.CwtConsolidationType = App.Shipping.Support.ShipmentHelpers.ParseEnum<CwtConsolidationType>(reader["CwtConsolidationType"], 0);
                         result.LabelRef1Text = reader["LabelRef1Text"].ToString();
                         result.LabelRef1Field = reader["LabelRef1Field"].ToString();
                         result.LabelRef2Text = reader["LabelRef2Text"].ToString();
@@ -290,7 +290,7 @@ where
             {
                 // Throws if the query returns no row, because the scalar result is then null and
                 // ToString is called on it.
-                return db.Cm(query, new StatementParameters()).ToString();
+                return db.ExecuteScalar(query, new StatementParameters()).ToString();
             }
         }
         /// <summary>
@@ -316,7 +316,7 @@ where
             var result = ReadAccountProperties(siteName, accountNumber);
             var allData = GetAllDalsalorData(result.ShipperNumber);
             // A missing or empty DalsalorVersion is treated as "DalsalorReady".
-            result.CommissionStatus = DescribeCommissionStatus(NormalizeVersion(at.eT.eU(allData, "DalsalorVersion", null)), result.CommissionStatus);
+            result.CommissionStatus = DescribeCommissionStatus(NormalizeVersion(at.CommonExtensions.GetValueOrDefault(allData, "DalsalorVersion", null)), result.CommissionStatus);
             result.DalsalorPropertiesBag = ToBagProperties(allData);
             return result;
         }
@@ -343,7 +343,7 @@ where
             parms.Add("@shipperNum", shipperNumber);
             using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
-                var result = db.Cm(query, parms);
+                var result = db.ExecuteScalar(query, parms);
                 if (DatabaseClient.IsNull(result)) return string.Empty;
                 return result.ToString();
             }
@@ -359,7 +359,7 @@ where
             parms.Add("@shipperNum", shipperNumber);
             using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
-                var result = db.Cm(query, parms);
+                var result = db.ExecuteScalar(query, parms);
                 if (DatabaseClient.IsNull(result)) return string.Empty;
                 return result.ToString();
             }
@@ -374,7 +374,7 @@ where
                 "select SEQ_VALUE from DALSALOR_SEQUENCE_SYSTEM (nolock) where SEQ_NAME='UMICN22CurrentSeqNum'";
             using (var db = new DatabaseClient(DataSources.WeltaZo))
             {
-                var result = db.Cm(query, null);
+                var result = db.ExecuteScalar(query, null);
                 if (DatabaseClient.IsNull(result)) return string.Empty;
                 return result.ToString();
             }
@@ -758,13 +758,13 @@ where
             }
             return (int)result > 0;
         }
-        public static void ApplyConfiguration(ajy.alB configInfo)
+        public static void ApplyConfiguration(ajy.HostConfiguration configInfo)
         {
             // System properties are written one stored-procedure call at a time, each on its own
             // connection, so a failure partway leaves the earlier properties saved.
-            if (configInfo?.alT != null && configInfo.alT.Count > 0)
+            if (configInfo?.SystemProperties != null && configInfo.SystemProperties.Count > 0)
             {
-                foreach (var prop in configInfo.alT)
+                foreach (var prop in configInfo.SystemProperties)
                 {
                     var parms = new StatementParameters();
                     parms.Add("@propName", prop.Key);
@@ -775,14 +775,14 @@ where
                     }
                 }
             }
-            // Shipper properties are keyed by configInfo.uK, which is bound as it stands even when
+            // Shipper properties are keyed by configInfo.AccountNumber, which is bound as it stands even when
             // null.
-            if (configInfo?.alR != null && configInfo.alR.Count > 0)
+            if (configInfo?.ShipperProperties != null && configInfo.ShipperProperties.Count > 0)
             {
-                foreach (var prop in configInfo.alR)
+                foreach (var prop in configInfo.ShipperProperties)
                 {
                     var parms = new StatementParameters();
-                    parms.Add("@shipperNumber", configInfo.uK);
+                    parms.Add("@shipperNumber", configInfo.AccountNumber);
                     parms.Add("@propName", prop.Key);
                     parms.Add("@propValue", prop.Value);
                     using (var db = new DatabaseClient(DataSources.WeltaZo))
@@ -802,7 +802,7 @@ where AccountNumber = ?";
             var parms2 = new StatementParameters();
             // Binds an empty account number when uK is null, so that no row matches instead of
             // binding a null.
-            parms2.Add("@AccountNumber", configInfo.uK ?? string.Empty);
+            parms2.Add("@AccountNumber", configInfo.AccountNumber ?? string.Empty);
             Database.ExecuteNonQuery(DataSources.WeltaZo, query, parms2);
         }
         /// <summary>

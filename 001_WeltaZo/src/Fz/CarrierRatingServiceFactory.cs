@@ -275,7 +275,7 @@ namespace Fz
 #if PACKAGE_DALSALOR
                 case "DALSALOR":
 
-                    return new RatingServiceWrapper(new Zd.adW());
+                    return new RatingServiceWrapper(new Zd.DalsalorRateFactory());
 #endif
 
 #if PACKAGE_OTHER

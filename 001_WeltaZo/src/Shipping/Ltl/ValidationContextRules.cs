@@ -46,11 +46,11 @@ namespace Shipping.Ltl
             // and leaves reporting the missing data to the other checks.
             if (context == null || context.gC == null)
                 return true;
-            aR aShipment = new aR(context.gC);
+            App.Shipping.Support.ShipmentReferenceLookup aShipment = new App.Shipping.Support.ShipmentReferenceLookup(context.gC);
             // A constructor result is never null, so only the lookup below decides the outcome.
             if (aShipment != null)
             {
-                if (aShipment.aU("Billing Options") != null)
+                if (aShipment.FindByName("Billing Options") != null)
                 {
                     return false;
                 }

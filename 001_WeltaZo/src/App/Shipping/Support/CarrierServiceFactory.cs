@@ -248,7 +248,7 @@ namespace App.Shipping.Support
 #if PACKAGE_DALSALOR
                 case "DALSALOR":
                     {
-                        return new CarrierModuleService(new Zd.adN() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new Zd.DalsalorCarrierFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_OTHER

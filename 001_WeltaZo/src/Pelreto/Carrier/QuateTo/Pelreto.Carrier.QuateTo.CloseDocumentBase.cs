@@ -25,7 +25,7 @@ namespace Pelreto.Carrier.QuateTo
         {
         }
 
-        public void dd(Account account, string closeNumber)
+        public override void Transmit(Account account, string closeNumber)
         {
         }
 
