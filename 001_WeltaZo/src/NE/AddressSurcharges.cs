@@ -31,7 +31,7 @@ namespace NE
             var parameters = new StatementParameters();
             parameters.Add("@serviceCode", serviceCode);
             parameters.Add("@carrierAbbreviation", carrierAbbreviation);
-            parameters.Add("@zip", new at.PostalCodeParser(address.Zip).Zip5);
+            parameters.Add("@zip", new at.ZipCodeInfo(address.Zip).Base);
             parameters.Add("@shipDate", (shipDate ?? DateTime.Today).Date);
             using (var reader = Database.ExecuteReader(DataSources.WeltaZo, query, parameters))
             {

@@ -114,7 +114,7 @@ namespace aOv
         /// </summary>
         protected virtual IEnumerable<string> GetServiceSurcharges(Address address, DateTime? shipDate)
         {
-            AddressInfo info = App.Shipping.Support.ShipmentHelpers.ConvertAddress(address);
+            AddressInfo info = WeltaZo.Core.RateShopping.RateShopExtensions.CreateAddressInfo(address);
 
             // Look up the surcharges for the address.
             var result = NE.AddressSurcharges.GetSurcharges(this.SiteName, ServiceProvider, this.Abbreviation, info, shipDate);

@@ -10,16 +10,16 @@ using NE;
 namespace aOv
 {
     /// <summary>
-    /// Shipment data whose key is built from the ship-to Zip5 and the ship date.
+    /// Shipment data whose key is built from the ship-to zip (its five digits) and the ship date.
     /// </summary>
-    class DalsalorShipmentData : at.ShipmentZoneData
+    class DalsalorShipmentData : at.ShippingBindingInformation
     {
         public DalsalorShipmentData(WeltaZo.Integration.DataObjects.Shipping.Shipment shipment)
               : base(shipment) { }
 
-        public override string GetZone()
+        public override string GetDefaultManifestType()
         {
-            return aWt.SddRoute.GetSortCode(this.GetShipToPostalCode().Zip5, this.GetShipDate());
+            return aWt.SddRoute.GetSortCode(this.GetZip5WithFiller().Base, this.GetDefaultShipDate());
         }
 
     }

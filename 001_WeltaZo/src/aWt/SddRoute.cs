@@ -15,7 +15,7 @@ namespace aWt
         /// </summary>
         public static string GetSortCode(string shipToZip, DateTime shipDate)
         {
-            var strZip = new at.PostalCodeParser(shipToZip).Zip5;
+            var strZip = new at.ZipCodeInfo(shipToZip).Base;
             var strQuery = @"
                     SELECT 
 	                    t.SortCode

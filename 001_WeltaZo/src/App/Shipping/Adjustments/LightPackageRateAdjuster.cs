@@ -16,7 +16,7 @@ namespace App.Shipping.Adjustments
             .BuildProNumber();
 
         protected override string GetRouteCode() => new aOv.DalsalorShipmentData(Shipment.ShipmentInfo)
-            .GetZone();
+            .GetDefaultManifestType();
 
         protected override List<SpecialService> GetSpecialServices()
         {

@@ -285,22 +285,6 @@ namespace App.Shipping.Support
         #endregion
 
         /// <summary>
-        /// An address as rating reads it: street, city, state, postal code and country name.
-        /// </summary>
-        public static AddressInfo ConvertAddress(WeltaZo.Integration.DataObjects.Shipping.Address address)
-        {
-            return new AddressInfo
-            {
-                StreetAddress = address.AddressLine1,
-                City = address.City,
-                State = address.State,
-                Zip = address.PostalCode,
-                Country = address.CountryName,
-                CountryIsoType = CountryIsoType.US
-            };
-        }
-
-        /// <summary>
         /// The rating service information of a shipment: its site, the requested site service and
         /// the shipment's account.
         /// </summary>
