@@ -179,7 +179,7 @@ namespace Fz
 #if PACKAGE_OTHER
                 case "MIRETO":
 
-                    return new RatingServiceWrapper(new bVz.bWe());
+                    return new RatingServiceWrapper(new Fz.DefaultRatingModule());
 #endif
 
 #if PACKAGE_OTHER

@@ -1,5 +1,6 @@
 using WeltaZo.Integration.DataObjects;
 using System;
+using WeltaZo.Data;
 using System.Data;
 using System.Linq;
 using WeltaZo.Integration.Resources;
@@ -51,12 +52,12 @@ namespace MiretoAccountData
 	                            inner join rstCarriers on CarrierId = Carrier_Id and CarrierAbbreviation = ?
                             ";
 
-            var sqlParams = new SqlParameterSet();
-            sqlParams.AddWithValue("@AccountNumber", anAccount.AccountNumber);
-            sqlParams.AddWithValue("@SiteName", anAccount.SiteName);
-            sqlParams.AddWithValue("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
+            var sqlParams = new StatementParameters();
+            sqlParams.Add("@AccountNumber", anAccount.AccountNumber);
+            sqlParams.Add("@SiteName", anAccount.SiteName);
+            sqlParams.Add("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
 
-            using (var reader = DataAccess.ExecuteReader(DataSources.WeltaZo, sqlCode, sqlParams))
+            using (var reader = Database.ExecuteReader(DataSources.WeltaZo, sqlCode, sqlParams))
             {
                 // With no matching row, the caller gets a Rest-mode object with every other
                 // property left at its default, not an error.
@@ -67,7 +68,7 @@ namespace MiretoAccountData
                 // the fallback value.
                 return new MiretoAccountProperties
                 {
-                    TransactionMode = ShipmentHelpers.ToEnum(reader["TransactionMode"].ToString(), default(MiretoTransactionMode)),
+                    TransactionMode = ShipmentHelpers.ParseEnum(reader["TransactionMode"].ToString(), default(MiretoTransactionMode)),
                     StoreNumber = reader["StoreNumber"].ToString(),
                     DefaultShipmentTitle = reader["DefaultShipmentTitle"].ToString(),
                     ShipmentTitlePrefix = reader["ShipmentTitlePrefix"].ToString(),
@@ -79,7 +80,7 @@ namespace MiretoAccountData
                     LabelRef2Field = reader["LabelRef2Field"].ToString(),
                     LabelRef3Text = reader["LabelRef3Text"].ToString(),
                     LabelRef3Field = reader["LabelRef3Field"].ToString(),
-                    ApiVersion = ShipmentHelpers.ToEnum(reader["ApiVersion"].ToString(), default(MiretoApiVersion))
+                    ApiVersion = ShipmentHelpers.ParseEnum(reader["ApiVersion"].ToString(), default(MiretoApiVersion))
                 };
             }
         }
@@ -96,11 +97,11 @@ namespace MiretoAccountData
             // when no Mireto row exists yet.
             string sqlQuery = @"select SiteAccountId from rstSiteAccounts inner join rstSites on SiteId = Site_Id and SiteName = ? and AccountNumber = ?";
 
-            SqlParameterSet sqlParams = new SqlParameterSet();
-            sqlParams.AddWithValue("@SiteName", siteName);
-            sqlParams.AddWithValue("@AccountNumber", accountNumber);
+            StatementParameters sqlParams = new StatementParameters();
+            sqlParams.Add("@SiteName", siteName);
+            sqlParams.Add("@AccountNumber", accountNumber);
 
-            var result = DataAccess.ExecuteScalar(DataSources.WeltaZo, sqlQuery, sqlParams);
+            var result = Database.ExecuteScalar(DataSources.WeltaZo, sqlQuery, sqlParams);
             // ExecuteScalar yields null when no row is returned and DBNull when the column is
             // null; both mean the account is unknown.
             if (result == null || result == DBNull.Value)
@@ -130,11 +131,11 @@ namespace MiretoAccountData
                 " inner join rstSiteAccounts on SiteID = Site_ID and SiteName = ? and AccountNumber = ?" +
                 " inner join rstSiteAccountMireto on SiteAccountId = SiteAccount_Id) begin select 1 end else begin select 0 end";
 
-            SqlParameterSet sqlParams = new SqlParameterSet();
-            sqlParams.AddWithValue("@SiteName", siteName);
-            sqlParams.AddWithValue("@AccountNumber", accountNumber);
+            StatementParameters sqlParams = new StatementParameters();
+            sqlParams.Add("@SiteName", siteName);
+            sqlParams.Add("@AccountNumber", accountNumber);
 
-            var result = DataAccess.ExecuteScalar(DataSources.WeltaZo, sqlQuery, sqlParams);
+            var result = Database.ExecuteScalar(DataSources.WeltaZo, sqlQuery, sqlParams);
             if (result == null || result == DBNull.Value)
             {
                 return false;
@@ -228,22 +229,22 @@ namespace MiretoAccountData
                             ";
 
             // The order must match the column list, with SiteAccount_ID first.
-            var sqlParams = new SqlParameterSet();
-            sqlParams.AddWithValue("@SiteAccountId", siteAccountId);
-            sqlParams.AddWithValue("@TransactionMode", miretoProperties.TransactionMode);
-            sqlParams.AddWithValue("@StoreNumber", miretoProperties.StoreNumber);
-            sqlParams.AddWithValue("@DefaultShipmentTitle", miretoProperties.DefaultShipmentTitle);
-            sqlParams.AddWithValue("@ShipmentTitlePrefix", miretoProperties.ShipmentTitlePrefix);
-            sqlParams.AddWithValue("@ShipmentTitleReference", miretoProperties.ShipmentTitleReference);
-            sqlParams.AddWithValue("@LatestReadyTime", miretoProperties.LatestReadyTime);
-            sqlParams.AddWithValue("@LabelRef1Text", miretoProperties.LabelRef1Text);
-            sqlParams.AddWithValue("@LabelRef1Field", miretoProperties.LabelRef1Field);
-            sqlParams.AddWithValue("@LabelRef2Text", miretoProperties.LabelRef2Text);
-            sqlParams.AddWithValue("@LabelRef2Field", miretoProperties.LabelRef2Field);
-            sqlParams.AddWithValue("@LabelRef3Text", miretoProperties.LabelRef3Text);
-            sqlParams.AddWithValue("@LabelRef3Field", miretoProperties.LabelRef3Field);
-            sqlParams.AddWithValue("@ApiVersion", miretoProperties.ApiVersion);
-            DataAccess.Execute(DataSources.WeltaZo, sqlCode, sqlParams, true, IsolationLevel.Serializable);
+            var sqlParams = new StatementParameters();
+            sqlParams.Add("@SiteAccountId", siteAccountId);
+            sqlParams.Add("@TransactionMode", miretoProperties.TransactionMode);
+            sqlParams.Add("@StoreNumber", miretoProperties.StoreNumber);
+            sqlParams.Add("@DefaultShipmentTitle", miretoProperties.DefaultShipmentTitle);
+            sqlParams.Add("@ShipmentTitlePrefix", miretoProperties.ShipmentTitlePrefix);
+            sqlParams.Add("@ShipmentTitleReference", miretoProperties.ShipmentTitleReference);
+            sqlParams.Add("@LatestReadyTime", miretoProperties.LatestReadyTime);
+            sqlParams.Add("@LabelRef1Text", miretoProperties.LabelRef1Text);
+            sqlParams.Add("@LabelRef1Field", miretoProperties.LabelRef1Field);
+            sqlParams.Add("@LabelRef2Text", miretoProperties.LabelRef2Text);
+            sqlParams.Add("@LabelRef2Field", miretoProperties.LabelRef2Field);
+            sqlParams.Add("@LabelRef3Text", miretoProperties.LabelRef3Text);
+            sqlParams.Add("@LabelRef3Field", miretoProperties.LabelRef3Field);
+            sqlParams.Add("@ApiVersion", miretoProperties.ApiVersion);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, sqlCode, sqlParams, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -280,24 +281,24 @@ namespace MiretoAccountData
                             ";
 
             // The order must follow the ? marks: the twelve SET values first, then the WHERE key.
-            var sqlParams = new SqlParameterSet();
+            var sqlParams = new StatementParameters();
 
-            sqlParams.AddWithValue("@TransactionMode", MiretoProperties.TransactionMode);
-            sqlParams.AddWithValue("@StoreNumber", MiretoProperties.StoreNumber);
-            sqlParams.AddWithValue("@DefaultShipmentTitle", MiretoProperties.DefaultShipmentTitle);
-            sqlParams.AddWithValue("@ShipmentTitlePrefix", MiretoProperties.ShipmentTitlePrefix);
-            sqlParams.AddWithValue("@ShipmentTitleReference", MiretoProperties.ShipmentTitleReference);
-            sqlParams.AddWithValue("@LatestReadyTime", MiretoProperties.LatestReadyTime);
-            sqlParams.AddWithValue("@LabelRef1Text", MiretoProperties.LabelRef1Text);
-            sqlParams.AddWithValue("@LabelRef1Field", MiretoProperties.LabelRef1Field);
-            sqlParams.AddWithValue("@LabelRef2Text", MiretoProperties.LabelRef2Text);
-            sqlParams.AddWithValue("@LabelRef2Field", MiretoProperties.LabelRef2Field);
-            sqlParams.AddWithValue("@LabelRef3Text", MiretoProperties.LabelRef3Text);
-            sqlParams.AddWithValue("@LabelRef3Field", MiretoProperties.LabelRef3Field);
-            sqlParams.AddWithValue("@ApiVersion", MiretoProperties.ApiVersion);
+            sqlParams.Add("@TransactionMode", MiretoProperties.TransactionMode);
+            sqlParams.Add("@StoreNumber", MiretoProperties.StoreNumber);
+            sqlParams.Add("@DefaultShipmentTitle", MiretoProperties.DefaultShipmentTitle);
+            sqlParams.Add("@ShipmentTitlePrefix", MiretoProperties.ShipmentTitlePrefix);
+            sqlParams.Add("@ShipmentTitleReference", MiretoProperties.ShipmentTitleReference);
+            sqlParams.Add("@LatestReadyTime", MiretoProperties.LatestReadyTime);
+            sqlParams.Add("@LabelRef1Text", MiretoProperties.LabelRef1Text);
+            sqlParams.Add("@LabelRef1Field", MiretoProperties.LabelRef1Field);
+            sqlParams.Add("@LabelRef2Text", MiretoProperties.LabelRef2Text);
+            sqlParams.Add("@LabelRef2Field", MiretoProperties.LabelRef2Field);
+            sqlParams.Add("@LabelRef3Text", MiretoProperties.LabelRef3Text);
+            sqlParams.Add("@LabelRef3Field", MiretoProperties.LabelRef3Field);
+            sqlParams.Add("@ApiVersion", MiretoProperties.ApiVersion);
             // This is added last because its ? sits in the WHERE clause after the SET list.
-            sqlParams.AddWithValue("@SiteAccountId", siteAccountId);
-            DataAccess.Execute(DataSources.WeltaZo, sqlCode, sqlParams, true, IsolationLevel.Serializable);
+            sqlParams.Add("@SiteAccountId", siteAccountId);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, sqlCode, sqlParams, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -323,12 +324,12 @@ namespace MiretoAccountData
 
             // These names differ from the ones used elsewhere, but binding is by position, so only
             // the order matters here.
-            var sqlParams = new SqlParameterSet();
-            sqlParams.AddWithValue("@DelSiteName", anAccount.SiteName);
-            sqlParams.AddWithValue("@DelAccountNumber", anAccount.AccountNumber);
-            sqlParams.AddWithValue("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
+            var sqlParams = new StatementParameters();
+            sqlParams.Add("@DelSiteName", anAccount.SiteName);
+            sqlParams.Add("@DelAccountNumber", anAccount.AccountNumber);
+            sqlParams.Add("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
 
-            DataAccess.Execute(DataSources.WeltaZo, delCode, sqlParams, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, delCode, sqlParams, true, IsolationLevel.Serializable);
         }
 
     }

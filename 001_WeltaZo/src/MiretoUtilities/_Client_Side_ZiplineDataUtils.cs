@@ -135,7 +135,7 @@ namespace MiretoUtilities
         {
             // Null becomes "". "12345-6789" becomes "12345"; shorter values are returned
             // unchanged.
-            string zipCodeFormatted = ShipmentHelpers.EmptyIfNull(zipCode);
+            string zipCodeFormatted = (zipCode ?? string.Empty);
             if (zipCodeFormatted.Length > 5)
                 zipCodeFormatted = zipCodeFormatted.Substring(0, 5);
             return zipCodeFormatted;
@@ -324,11 +324,11 @@ namespace MiretoUtilities
                 switch (LogFileIntervalMiretoTimeTaken)
                 {
                     case LogFileInterval.QuarterHour:
-                        DateTime idealMin = ShipmentHelpers.RoundUp(DateTime.Now, TimeSpan.FromMinutes(15));
+                        DateTime idealMin = ShipmentHelpers.gj(DateTime.Now, TimeSpan.FromMinutes(15));
                         return "MiretoTimeTaken." + idealMin.ToString("yyyyMMdd-HH_mm") + ".txt";
 
                     case LogFileInterval.HalfHour:
-                        DateTime idealHalf = ShipmentHelpers.RoundUp(DateTime.Now, TimeSpan.FromMinutes(30));
+                        DateTime idealHalf = ShipmentHelpers.gj(DateTime.Now, TimeSpan.FromMinutes(30));
                         return "MiretoTimeTaken." + idealHalf.ToString("yyyyMMdd-HH_mm") + ".txt";
 
                     case LogFileInterval.Hour:

@@ -221,12 +221,12 @@ from
 			// These are bound by position to the three question marks in order: site name, close
 			// number, account number. Changing the order of the joins that hold them without
 			// reordering these calls swaps the filters.
-			CO parameters = new CO();
-			parameters.bi("@SiteName", (object)siteName);
-			parameters.bi("@CloseNumber", (object)closeNumber);
-			parameters.bi("@AccountNumber", (object)accountNumber);
+			WeltaZo.Data.StatementParameters parameters = new WeltaZo.Data.StatementParameters();
+			parameters.Add("@SiteName", (object)siteName);
+			parameters.Add("@CloseNumber", (object)closeNumber);
+			parameters.Add("@AccountNumber", (object)accountNumber);
 			// The rows are loaded into the caller's table through the WeltaZo data source.
-			BY.Cj(DataSources.WeltaZo, results, clause, parameters);
+			WeltaZo.Data.Database.Fill(DataSources.WeltaZo, results, clause, parameters);
 		}
 	}
 }

@@ -1,30 +1,29 @@
 using at;
-using bXW;
 using WeltaZo.Integration.DataObjects.Management;
 
 namespace bVz
 {
     /// <summary>
-    /// Routes account property handling for the framework to the matching YS calls.
+    /// Routes account property handling for the framework to the matching MiretoAccountStore calls.
     /// </summary>
-    internal class bVx : bg
+    internal class bVx : App.Shipping.Support.AccountManagerBase
     {
         /// <summary>
         /// Does the same call as bp.
         /// </summary>
-        protected override void bn(Account account)
+        protected override void SaveAccount(Account account)
         {
-            YS.bXY(account);
+            MiretoAccountData.MiretoAccountStore.SaveAccountProperties(account);
         }
 
-        protected override void bq(Account account)
+        protected override void DeleteAccount(Account account)
         {
-            YS.bYb(account);
+            MiretoAccountData.MiretoAccountStore.DeleteAccountProperties(account);
         }
 
-        protected override object bo(Account account)
+        protected override object CreateProperties(Account account)
         {
-            return YS.bXX(account);
+            return MiretoAccountData.MiretoAccountStore.GetAccountProperties(account);
         }
 
         /// <summary>
@@ -32,12 +31,12 @@ namespace bVz
         /// </summary>
         public static MiretoAccountProperties Vf(Account account)
         {
-            return YS.bXX(account);
+            return MiretoAccountData.MiretoAccountStore.GetAccountProperties(account);
         }
 
-        protected override void bp(Account account)
+        protected override void UpdateAccount(Account account)
         {
-            YS.bXY(account);
+            MiretoAccountData.MiretoAccountStore.SaveAccountProperties(account);
         }
     }
 }

@@ -152,7 +152,7 @@ namespace App.Shipping.Support
 #if PACKAGE_OTHER
                 case "MIRETO":
                     {
-                        return new CarrierModuleService(new global::Shipping.Labels.bVW() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new WeltaZo.Carriers.Mireto.MiretoCarrierModule() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_OTHER

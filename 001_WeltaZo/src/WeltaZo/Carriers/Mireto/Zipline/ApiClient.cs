@@ -1,11 +1,8 @@
 using WeltaZo.Core;
 using WeltaZo.Core.Utilities;
-using WeltaZo.FormattingStrategies;
 using WeltaZo.Integration;
-using WeltaZo.Integration.ActivityLogging;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
-using WeltaZo.Utility;
 using Newtonsoft.Json;
 using System;
 using System.IO;
@@ -31,7 +28,7 @@ namespace WeltaZo.Carriers.Mireto.Zipline
     /// <summary>
     /// Static, so every ApiClient instance in the process shares one cached token under this name.
     /// </summary>
-    static readonly TimedToken key = new TimedToken("zipline.token");
+    static readonly App.Shipping.Support.CacheKey key = new App.Shipping.Support.CacheKey("zipline.token");
 
     public ApiClient(Credentials credentials)
     {
@@ -44,7 +41,7 @@ namespace WeltaZo.Carriers.Mireto.Zipline
       {
         // Each read calls Token.Get with the shared key, GetToken as the loader and an expiry of
         // now plus secondsToExpire.
-        return Token.Get<string>(key, new Token.Load<string>(this.GetToken), DateTime.Now.AddSeconds(secondsToExpire));
+        return App.Shipping.Support.CacheAccessor.GetOrLoad<string>(key, new App.Shipping.Support.CacheAccessor.Load<string>(this.GetToken), DateTime.Now.AddSeconds(secondsToExpire));
       }
     }
 
@@ -52,7 +49,7 @@ namespace WeltaZo.Carriers.Mireto.Zipline
     /// Requests a new access token with a GET that carries the client id and secret in the query
     /// string, and returns only the token string.
     /// </summary>
-    protected virtual string GetToken(TimedToken key)
+    protected virtual string GetToken(App.Shipping.Support.CacheKey key)
     {
       // Handle Json request
       string authUrl = this._credentials.ApiBaseUrl + "/oauth/accessToken?grant-type=authorization_code&client_id=" + this._credentials.ClientId + "&client_secret=" + this._credentials.ClientSecret;
@@ -60,7 +57,7 @@ namespace WeltaZo.Carriers.Mireto.Zipline
       HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(authUrl);
       webRequest.ContentType = "application/json";
       webRequest.Accept = "application/json";
-      webRequest.Timeout = Core.Configuration.ManagementSettings.MiretoShippingTimeout;
+      webRequest.Timeout = MiretoUtilities.MiretoSettings.RequestTimeout;
       webRequest.Method = "GET";
 
       ActivityLogging.Log.Shipping(webRequest);
@@ -88,7 +85,7 @@ namespace WeltaZo.Carriers.Mireto.Zipline
               else
               {
                 // deserialization error
-                throw new Core.Exceptions.CommunicationException("Unable to deserialize response", serializer.Exception);
+                throw new MiretoUtilities.ShipperFaultException("Unable to deserialize response", serializer.Exception);
               }
             }
           }
@@ -96,7 +93,7 @@ namespace WeltaZo.Carriers.Mireto.Zipline
 
         // Reached only when GetResponse returned null, since every path inside the using block
         // either returns or throws.
-        throw new Core.Exceptions.CommunicationException("No response from the server");
+        throw new MiretoUtilities.ShipperFaultException("No response from the server");
 
       }
       catch (WebException webEx)
@@ -104,7 +101,7 @@ namespace WeltaZo.Carriers.Mireto.Zipline
         // A timeout is rethrown as its own exception type before any response body is read.
         if (webEx.Status == WebExceptionStatus.Timeout)
         {
-          throw new Core.Exceptions.TimeoutException();
+          throw new MiretoUtilities.CarrierTimeoutException();
         }
 
 
@@ -137,13 +134,13 @@ namespace WeltaZo.Carriers.Mireto.Zipline
               }
 
               // Error response from the server could not be deserialized
-              throw new Core.Exceptions.CommunicationException(string.Format("Zipline authentication failed. Server error (HTTP {0} {1}).", (int)httpResponse.StatusCode, httpResponse.StatusDescription));
+              throw new MiretoUtilities.ShipperFaultException(string.Format("Zipline authentication failed. Server error (HTTP {0} {1}).", (int)httpResponse.StatusCode, httpResponse.StatusDescription));
             }
           }
         }
 
         // No response from the server
-        throw new Core.Exceptions.CommunicationException(string.Format("Zipline authentication failed. Server error (HTTP WebException: {0}).", webEx.Message));
+        throw new MiretoUtilities.ShipperFaultException(string.Format("Zipline authentication failed. Server error (HTTP WebException: {0}).", webEx.Message));
       }
     }
 
@@ -153,8 +150,8 @@ namespace WeltaZo.Carriers.Mireto.Zipline
     /// </summary>
     public virtual OrderResponse CreateOrder(Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, string fromStoreNumber, string transId)
     {
-      var shipSite = ShippingSiteManager.GetShippingSiteByName(shipment.SiteName);
-      var reference = new ShipmentReference(shipment.ShipmentInfo, package);
+      var shipSite = at.dD.dK.eA(shipment.SiteName);
+      var reference = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, package);
       var request = new OrderRequest()
       {
         OrderNumber = shipment.OrderNumber,
@@ -163,7 +160,7 @@ namespace WeltaZo.Carriers.Mireto.Zipline
         {
           ContactName = shipment.ShipmentInfo.ShipToAddress.ContactName,
           CompanyName = shipment.ShipmentInfo.ShipToAddress.CompanyName,
-          PhoneNumber = FormattingStrategies.PhoneNumber.Format(shipment.ShipmentInfo.ShipToAddress.PhoneNumber).Value,
+          PhoneNumber = at.pr.pQ(shipment.ShipmentInfo.ShipToAddress.PhoneNumber).pG,
           Email = shipment.ShipmentInfo.ShipToAddress.EmailAddress,
           Address = new Address()
           {
@@ -183,44 +180,44 @@ namespace WeltaZo.Carriers.Mireto.Zipline
         },
         Store = new Store()
         {
-          Name = shipSite.Name,
-          Code = string.IsNullOrEmpty(fromStoreNumber) ? shipSite.Name : fromStoreNumber,
+          Name = shipSite.SiteName,
+          Code = string.IsNullOrEmpty(fromStoreNumber) ? shipSite.SiteName : fromStoreNumber,
           Address = new Address()
           {
-            Line1 = shipSite.Address.AddressLine1,
-            Line2 = shipSite.Address.AddressLine2,
-            City = shipSite.Address.City,
-            State = shipSite.Address.State,
-            Zipcode = shipSite.Address.PostalCode
+            Line1 = shipSite.SiteAddress.AddressLine1,
+            Line2 = shipSite.SiteAddress.AddressLine2,
+            City = shipSite.SiteAddress.City,
+            State = shipSite.SiteAddress.State,
+            Zipcode = shipSite.SiteAddress.PostalCode
           },
-          PhoneNumber = shipSite.Address.PhoneNumber,
+          PhoneNumber = shipSite.SiteAddress.PhoneNumber,
         },
-        IsCustomerPresenceRequired = reference.Contains("Adult Signature Required") || reference.Contains("Direct Signature Required"),
+        IsCustomerPresenceRequired = reference.ContainsName("Adult Signature Required") || reference.ContainsName("Direct Signature Required"),
         IsVisibleToDriver = true,
         PodRequirements = new PodRequirements()
         {
-          Signature = reference.Contains("Adult Signature Required") || reference.Contains("Direct Signature Required") || reference.Contains("Indirect Signature Required"),
-          Picture = reference.Contains("Picture of Delivery Required")
+          Signature = reference.ContainsName("Adult Signature Required") || reference.ContainsName("Direct Signature Required") || reference.ContainsName("Indirect Signature Required"),
+          Picture = reference.ContainsName("Picture of Delivery Required")
         }
       };
       // Optional reference entries fill extra fields; a missing title leaves that field at its
       // default.
-      var productDetails = reference.GetReferenceByTitle("Product Detail");
+      var productDetails = reference.FindByName("Product Detail");
       if (productDetails != null)
       {
-        request.Package.SKU = productDetails.ReferenceNumber;
-        request.Package.Name = productDetails.ReferenceValue;
-        request.Package.Price = Currency.ToDouble(productDetails.ReferenceValue2);
+        request.Package.SKU = productDetails.FirstValue;
+        request.Package.Name = productDetails.ThirdValue;
+        request.Package.Price = (double)App.Shipping.Support.ShipmentHelpers.ft(productDetails.SecondValue);
       };
-      var deliveryInstructions = reference.GetReferenceByTitle("Delivery Instructions");
+      var deliveryInstructions = reference.FindByName("Delivery Instructions");
       if (deliveryInstructions != null)
       {
-        request.Customer.Comments = deliveryInstructions.ReferenceValue2;
+        request.Customer.Comments = deliveryInstructions.SecondValue;
       };
-      var pickupInstructions = reference.GetReferenceByTitle("Pickup Instructions");
+      var pickupInstructions = reference.FindByName("Pickup Instructions");
       if (pickupInstructions != null)
       {
-        request.Store.Code = pickupInstructions.ReferenceValue2;
+        request.Store.Code = pickupInstructions.SecondValue;
       };
       return CreateOrder(request, transId);
     }
@@ -239,7 +236,7 @@ namespace WeltaZo.Carriers.Mireto.Zipline
         webRequest.ContentType = "application/json";
         webRequest.Headers.Add("Authorization", "Bearer " + this.AccessToken);
         webRequest.Headers.Add("Cache-Control", "no-cache");
-        webRequest.Timeout = Core.Configuration.ManagementSettings.MiretoShippingTimeout;
+        webRequest.Timeout = MiretoUtilities.MiretoSettings.RequestTimeout;
 
         
         DataContractJsonSerializerWithError jsonSerializer = new DataContractJsonSerializerWithError(typeof(OrderRequest));
@@ -257,12 +254,12 @@ namespace WeltaZo.Carriers.Mireto.Zipline
         // Log Execution if there is an applicable log value entry
         try
         {
-          var dispatchLogValue = Core.Configuration.ManagementSettings.MiretoDispatchLogValue;
+          var dispatchLogValue = MiretoUtilities.MiretoSettings.TimeTakenLogThreshold;
           // A setting of zero or less turns off the slow-call log; for example, with 2000 a call
           // taking 2500 ms writes one line.
           if ((dispatchLogValue > 0) && (orderTime.TotalMilliseconds > dispatchLogValue))
           {
-            Core.Utilities.ExecutionWarningLog.Info(string.Format("{0:s}, {1}, {2}, {3:###0}", DateTime.Now, transId, "orders/create", orderTime.TotalMilliseconds));
+            MiretoUtilities.MiretoTimeTakenLogger.WriteLogMessage(string.Format("{0:s}, {1}, {2}, {3:###0}", DateTime.Now, transId, "orders/create", orderTime.TotalMilliseconds));
           }
         }
         catch
@@ -270,7 +267,7 @@ namespace WeltaZo.Carriers.Mireto.Zipline
 
         if (response.Payload == null)
         {
-          throw new Core.Exceptions.ProcessException("Invalid orders/create response");
+          throw new MiretoUtilities.ShipperFaultException("Invalid orders/create response");
         }
 
         return response;
@@ -283,10 +280,10 @@ namespace WeltaZo.Carriers.Mireto.Zipline
       }
       catch (Exception ex)
       {
-        throw new Core.Exceptions.ProcessException("Failed to create delivery", ex);
+        throw new MiretoUtilities.ShipperFaultException("Failed to create delivery", ex);
       }
 
-      throw new Core.Exceptions.ProcessException(MessageManager.GetMessage(MessageKeys.Exceptions.UnexpectedException, string.Empty));
+      throw new MiretoUtilities.ShipperFaultException(MessageManager.GetMessage(MessageKeys.Exceptions.UnexpectedException, string.Empty));
     }
 
     /// <summary>
@@ -304,7 +301,7 @@ namespace WeltaZo.Carriers.Mireto.Zipline
         webRequest.Headers.Add("Cache-Control", "no-cache");
         // ContentLength is set to zero because the PUT carries no body.
         webRequest.ContentLength = 0;
-        webRequest.Timeout = Core.Configuration.ManagementSettings.MiretoShippingTimeout;
+        webRequest.Timeout = MiretoUtilities.MiretoSettings.RequestTimeout;
 
         ActivityLogging.Log.Shipping(webRequest);
 
@@ -315,10 +312,10 @@ namespace WeltaZo.Carriers.Mireto.Zipline
         // Log Execution if there is an applicable log value entry
         try
         {
-          var dispatchLogValue = Core.Configuration.ManagementSettings.MiretoDispatchLogValue;
+          var dispatchLogValue = MiretoUtilities.MiretoSettings.TimeTakenLogThreshold;
           if ((dispatchLogValue > 0) && (cancelTime.TotalMilliseconds > dispatchLogValue))
           {
-            Core.Utilities.ExecutionWarningLog.Info(string.Format("{0:s}, {1}, {2}, {3:###0}", DateTime.Now, transId, "orders/cancel", cancelTime.TotalMilliseconds));
+            MiretoUtilities.MiretoTimeTakenLogger.WriteLogMessage(string.Format("{0:s}, {1}, {2}, {3:###0}", DateTime.Now, transId, "orders/cancel", cancelTime.TotalMilliseconds));
           }
         }
         catch
@@ -332,10 +329,10 @@ namespace WeltaZo.Carriers.Mireto.Zipline
       }
       catch (Exception ex)
       {
-        throw new Core.Exceptions.ProcessException("Failed to cancel delivery", ex);
+        throw new MiretoUtilities.ShipperFaultException("Failed to cancel delivery", ex);
       }
 
-      throw new Core.Exceptions.ProcessException(MessageManager.GetMessage(MessageKeys.Exceptions.UnexpectedException, string.Empty));
+      throw new MiretoUtilities.ShipperFaultException(MessageManager.GetMessage(MessageKeys.Exceptions.UnexpectedException, string.Empty));
     }
 
     public virtual StatusResponse GetOrderStatus(string id, string transId)
@@ -348,7 +345,7 @@ namespace WeltaZo.Carriers.Mireto.Zipline
         webRequest.ContentType = "application/json";
         webRequest.Headers.Add("Authorization", "Bearer " + this.AccessToken);
         webRequest.Headers.Add("Cache-Control", "no-cache");
-        webRequest.Timeout = Core.Configuration.ManagementSettings.MiretoShippingTimeout;
+        webRequest.Timeout = MiretoUtilities.MiretoSettings.RequestTimeout;
 
         ActivityLogging.Log.Shipping(webRequest);
 
@@ -359,10 +356,10 @@ namespace WeltaZo.Carriers.Mireto.Zipline
         // Log Execution if there is an applicable log value entry
         try
         {
-          var dispatchLogValue = Core.Configuration.ManagementSettings.MiretoDispatchLogValue;
+          var dispatchLogValue = MiretoUtilities.MiretoSettings.TimeTakenLogThreshold;
           if ((dispatchLogValue > 0) && (statusTime.TotalMilliseconds > dispatchLogValue))
           {
-            Core.Utilities.ExecutionWarningLog.Info(string.Format("{0:s}, {1}, {2}, {3:###0}", DateTime.Now, transId, "orders/status", statusTime.TotalMilliseconds));
+            MiretoUtilities.MiretoTimeTakenLogger.WriteLogMessage(string.Format("{0:s}, {1}, {2}, {3:###0}", DateTime.Now, transId, "orders/status", statusTime.TotalMilliseconds));
           }
         }
         catch
@@ -374,11 +371,11 @@ namespace WeltaZo.Carriers.Mireto.Zipline
         {
           if (!string.IsNullOrEmpty(response.Info.Message))
           {
-            throw new Core.Exceptions.ShippingException(response.Info.Message);
+            throw new MiretoUtilities.ShipperFaultException(response.Info.Message);
           }
           else
           {
-            throw new Core.Exceptions.ProcessException("Zipline order was rejected");
+            throw new MiretoUtilities.ShipperFaultException("Zipline order was rejected");
           }
         }
 
@@ -394,10 +391,10 @@ namespace WeltaZo.Carriers.Mireto.Zipline
       }
       catch (Exception ex)
       {
-        throw new Core.Exceptions.ProcessException("Failed to get delivery status", ex);
+        throw new MiretoUtilities.ShipperFaultException("Failed to get delivery status", ex);
       }
 
-      throw new Core.Exceptions.ProcessException(MessageManager.GetMessage(MessageKeys.Exceptions.UnexpectedException, string.Empty));
+      throw new MiretoUtilities.ShipperFaultException(MessageManager.GetMessage(MessageKeys.Exceptions.UnexpectedException, string.Empty));
     }
 
     /// <summary>
@@ -442,7 +439,7 @@ namespace WeltaZo.Carriers.Mireto.Zipline
       {
         if (ex.Status == WebExceptionStatus.Timeout)
         {
-          throw new Core.Exceptions.TimeoutException();
+          throw new MiretoUtilities.CarrierTimeoutException();
         }
 
         if (ex.Response != null)
@@ -482,11 +479,11 @@ namespace WeltaZo.Carriers.Mireto.Zipline
               {
                 if (operation == ClientOperation.Ship)
                 {
-                  throw new Core.Exceptions.ShippingException(MessageManager.GetMessage(MessageKeys.Exceptions.Shipping.ShippingTransactionCouldNotBeCompleted, errorDescription ?? string.Empty), ex);
+                  throw new MiretoUtilities.ShipperFaultException(MessageManager.GetMessage(MessageKeys.Exceptions.Shipping.ShippingTransactionCouldNotBeCompleted, errorDescription ?? string.Empty), ex);
                 }
                 else if (operation == ClientOperation.Void)
                 {
-                  throw new WeltaZoInstructionException("Cancel request was not completed.", 900, new Core.Exceptions.ProcessException((errorDescription ?? string.Empty), ex));
+                  throw new WeltaZoInstructionException("Cancel request was not completed.", 900, new MiretoUtilities.ShipperFaultException((errorDescription ?? string.Empty), ex));
                 }
                 
               }
@@ -497,19 +494,19 @@ namespace WeltaZo.Carriers.Mireto.Zipline
               {
                 if (operation == ClientOperation.Void)
                 {
-                  throw new WeltaZoInstructionException("Cancel request was not completed.", 900, new Core.Exceptions.ProcessException((errorDescription ?? string.Empty), ex));
+                  throw new WeltaZoInstructionException("Cancel request was not completed.", 900, new MiretoUtilities.ShipperFaultException((errorDescription ?? string.Empty), ex));
                 }
               }
 
               // Any other HTTP status becomes a communication failure that carries the status name
               // and the carrier's error text.
-              throw new Core.Exceptions.CommunicationException(response.StatusCode.ToString() + " " + errorDescription, ex);
+              throw new MiretoUtilities.ShipperFaultException(response.StatusCode.ToString() + " " + errorDescription, ex);
             }
           }
         }
       }
       // Reached when there is no HTTP response at all, such as a connection failure.
-      throw new Core.Exceptions.ProcessException(MessageManager.GetMessage(MessageKeys.Exceptions.UnexpectedException, "Zipline returned no response."));
+      throw new MiretoUtilities.ShipperFaultException(MessageManager.GetMessage(MessageKeys.Exceptions.UnexpectedException, "Zipline returned no response."));
     }
   }
 }

@@ -39,7 +39,7 @@ namespace WeltaZo.Carriers.Mireto.Zipline.Validation
 
         public static bool IsSinglePieceForSiteService(qg.qZ context)
         {
-            // A missing context or gC passes this rule, while the contact, phone and postal checks
+            // A missing context or Shipment passes this rule, while the contact, phone and postal checks
             // fail on the same input.
             if (context == null || context.gC == null) return true;
             // Only SiteService requests are limited; any other service passes whatever its package
@@ -70,7 +70,7 @@ namespace WeltaZo.Carriers.Mireto.Zipline.Validation
 
         public static bool HasLength(qgKr.qZ context)
         {
-            // A missing gE counts as no dimension, so this rule fails.
+            // A missing Package counts as no dimension, so this rule fails.
             if (context == null || context.gE == null) return false;
             // Must be strictly positive; 0 or a negative length fails.
             if (context.gE.Length <= 0) return false;
