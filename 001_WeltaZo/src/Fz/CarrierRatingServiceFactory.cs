@@ -110,7 +110,7 @@ namespace Fz
 #if PACKAGE_OTHER
                 case "DEL":
 
-                    return new RatingServiceWrapper(new dpo.dpA());
+                    return new RatingServiceWrapper(new dpo.DeliveryRateRequestFactory());
 #endif
 #if PACKAGE_OTHER
                 case "DHL":
@@ -179,7 +179,7 @@ namespace Fz
 #if PACKAGE_OTHER
                 case "MIRETO":
 
-                    return new RatingServiceWrapper(new bVz.bWe());
+                    return new RatingServiceWrapper(new Fz.DefaultRatingModule());
 #endif
 
 #if PACKAGE_OTHER
@@ -197,19 +197,19 @@ namespace Fz
 #if PACKAGE_OTHER
                 case "PDS":
 
-                    return new RatingServiceWrapper(new bpJ.bpU());
+                    return new RatingServiceWrapper(new cbO.cci());
 #endif
 
 #if PACKAGE_OTHER
                 case "PIT":
 
-                    return new RatingServiceWrapper(new boy.bpz());
+                    return new RatingServiceWrapper(new boy.PittOhioRatingFactory());
 #endif
 
 #if PACKAGE_OTHER
                 case "PMD":
 
-                    return new RatingServiceWrapper(new blO.bog());
+                    return new RatingServiceWrapper(new blO.PmdRatingFactory());
 #endif
 
 #if PACKAGE_POSTAL
@@ -227,7 +227,7 @@ namespace Fz
 #if PACKAGE_OTHER
                 case "RRD":
 
-                    return new RatingServiceWrapper(new bbW.beR());
+                    return new RatingServiceWrapper(new bbW.RrdRatingProvider());
 #endif
 
 #if PACKAGE_OTHER

@@ -225,6 +225,18 @@ namespace App.Shipping.Support
             return target;
         }
 
+        /// <summary>
+        /// A harmonized tariff code written with its decimal points (its digits as 4.2.4, e.g.
+        /// "6109100012" gives "6109.10.0012"); empty for none.
+        /// </summary>
+        public static string HarmonizedCodewithDecimalPoints(string harmonizedCode)
+        {
+            string digits = new string((harmonizedCode ?? string.Empty).Where(char.IsDigit).ToArray());
+            if (digits.Length > 6) digits = digits.Insert(6, ".");
+            if (digits.Length > 4) digits = digits.Insert(4, ".");
+            return digits;
+        }
+
         /// <summary>The first value that is not empty, or the last one given.</summary>
         public static string MatchFirst(params string[] values)
         {
@@ -283,6 +295,22 @@ namespace App.Shipping.Support
         }
 
         #endregion
+
+        /// <summary>
+        /// An address as rating reads it: street, city, state, postal code and country name.
+        /// </summary>
+        public static AddressInfo ConvertAddress(WeltaZo.Integration.DataObjects.Shipping.Address address)
+        {
+            return new AddressInfo
+            {
+                StreetAddress = address.AddressLine1,
+                City = address.City,
+                State = address.State,
+                Zip = address.PostalCode,
+                Country = address.CountryName,
+                CountryIsoType = CountryIsoType.US
+            };
+        }
 
         /// <summary>
         /// The rating service information of a shipment: its site, the requested site service and
