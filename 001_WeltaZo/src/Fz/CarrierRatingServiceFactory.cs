@@ -179,7 +179,7 @@ namespace Fz
 #if PACKAGE_OTHER
                 case "MIRETO":
 
-                    return new RatingServiceWrapper(new bVz.bWe());
+                    return new RatingServiceWrapper(new Fz.DefaultRatingModule());
 #endif
 
 #if PACKAGE_OTHER
@@ -257,7 +257,7 @@ namespace Fz
 #if PACKAGE_DALSALOR
                 case "UHS":
 
-                    return new RatingServiceWrapper(new aGK.aJs());
+                    return new RatingServiceWrapper(new aGK.UhsRatingFactory());
 #endif
 
 #if PACKAGE_POSTAL
@@ -275,7 +275,7 @@ namespace Fz
 #if PACKAGE_DALSALOR
                 case "DALSALOR":
 
-                    return new RatingServiceWrapper(new Zd.adW());
+                    return new RatingServiceWrapper(new Zd.DalsalorRateFactory());
 #endif
 
 #if PACKAGE_OTHER

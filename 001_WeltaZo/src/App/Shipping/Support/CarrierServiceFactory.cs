@@ -152,7 +152,7 @@ namespace App.Shipping.Support
 #if PACKAGE_OTHER
                 case "MIRETO":
                     {
-                        return new CarrierModuleService(new global::Shipping.Labels.bVW() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new WeltaZo.Carriers.Mireto.MiretoCarrierModule() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_OTHER
@@ -230,7 +230,7 @@ namespace App.Shipping.Support
 #if PACKAGE_DALSALOR
                 case "UHS":
                     {
-                        return new CarrierModuleService(new aGK.aJr() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new aGK.UhsCarrierFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_POSTAL
@@ -248,7 +248,7 @@ namespace App.Shipping.Support
 #if PACKAGE_DALSALOR
                 case "DALSALOR":
                     {
-                        return new CarrierModuleService(new Zd.adN() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new Zd.DalsalorCarrierFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_OTHER
