@@ -1,3 +1,4 @@
+using System.Linq;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
@@ -7,24 +8,20 @@ namespace cbO
 {
     internal class cch : ShippingServices.CarrierModule
     {
-#if PACKAGE_OTHER
         public override ShippingServices.CloseProcessor GetCloseProcessor()
         {
             return new WeltaZo.AppModules.Gen.GenCloseAllocation();
         }
-#endif
 
         public override App.Shipping.Support.AccountManagerBase GetAccountRepository()
         {
             return new GenAccountRepository();
         }
 
-#if PACKAGE_OTHER
         public override ShippingServices.PackageShipper GetPackageShipper(Shipment shipment, Package package)
         {
             return new WeltaZo.AppModules.Gen.GenPackageRate(shipment, package);
         }
-#endif
 
         public override ShippingServices.ShipmentShipper GetShipmentShipper(Shipment shipment)
         {
@@ -33,20 +30,42 @@ namespace cbO
 
         public override PackageLabel GetPackageLabel(Shipment shipment, Package package, LabelType labelType)
         {
+            // The data label types are written by the GEN data label; the printer languages by the thermal one.
+            if (labelType == LabelType.Xml || labelType == LabelType.Json || labelType == LabelType.Csv)
+            {
+                return CreatePackageLabel(package.PackageIdentifier, new WeltaZo.AppModules.Gen.GenLabel(shipment, package, labelType).CreateLabel());
+            }
             var xsoRequestPayload = new GenericLabelBuilder(shipment, package, labelType);
             return CreatePackageLabel(package.PackageIdentifier, xsoRequestPayload.BuildLabel());
         }
 
-#if PACKAGE_OTHER
         public override ShippingServices.CloseTransmitter GetCloseTransmitter()
         {
             return new WeltaZo.AppModules.Gen.GenCarrierClose(CarrierName);
         }
-#endif
 
         public override qg.rh cT(qg.qZ context)
         {
             return new ccB.FreightCarrierValidationCollection(context);
+        }
+
+        /// <summary>
+        /// The installed licence of the configured product, which the console and the site read
+        /// from a GEN account's messages: ED its expiration (Unix milliseconds), SN its serial
+        /// number, PN its name and CD its code. None when the licence does not name the product.
+        /// </summary>
+        public override MessageProperties[] GetAccountMessages(AccountIdentifier account)
+        {
+            var license = System.Configuration.ConfigurationManager.GetSection(WeltaZo.Integration.Resources.LicenseConfigSection.SectionName) as WeltaZo.Integration.Resources.LicenseConfigSection;
+            var product = license == null || license.Products == null ? null : license.Products.Get(WeltaZo.Integration.Resources.WeltaZoConfig.GetProductName());
+            if (product == null)
+            {
+                return new MessageProperties[0];
+            }
+            System.DateTime expiration;
+            System.DateTime.TryParse(product.Expiration, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out expiration);
+            return new[] { "ED" + new System.DateTimeOffset(expiration).ToUnixTimeMilliseconds(), "SN" + product.SerialNumber, "PN" + product.Name, "CD" + WeltaZo.Integration.Resources.WeltaZoConfig.GetProductCode(product.Name) }
+                .Select(x => new MessageProperties { Item = new GenMessageProperties { Message = x } }).ToArray();
         }
 
         private const string NVCP_ResetLDH = "Reset";

@@ -69,7 +69,7 @@ namespace App.Shipping.Support
                     {
                         // Each integration gets siteName and carrierAbbreviation as passed in, not
                         // upper-cased.
-                        return new CarrierModuleService(new AscShipping.duu() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new dug.duu() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_OTHER
@@ -81,7 +81,7 @@ namespace App.Shipping.Support
 #if PACKAGE_OTHER
                 case "DEL":
                     {
-                        return new CarrierModuleService(new dpo.dpz() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new dpo.DeliveryCarrierModule() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_OTHER
@@ -152,7 +152,7 @@ namespace App.Shipping.Support
 #if PACKAGE_OTHER
                 case "MIRETO":
                     {
-                        return new CarrierModuleService(new global::Shipping.Labels.bVW() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new WeltaZo.Carriers.Mireto.MiretoCarrierModule() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_OTHER
@@ -170,19 +170,19 @@ namespace App.Shipping.Support
 #if PACKAGE_OTHER
                 case "PDS":
                     {
-                        return new CarrierModuleService(new bpJ.bpT() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new PdsCarrier.PdsModule() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_OTHER
                 case "PIT":
                     {
-                        return new CarrierModuleService(new boy.bpy() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new boy.PittOhioCarrierModule() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_OTHER
                 case "PMD":
                     {
-                        return new CarrierModuleService(new blO.bof() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new blO.PmdServiceFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_POSTAL
@@ -200,7 +200,7 @@ namespace App.Shipping.Support
 #if PACKAGE_OTHER
                 case "RRD":
                     {
-                        return new CarrierModuleService(new bbW.beQ() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new bbW.RrdCarrierModule() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_OTHER
@@ -212,7 +212,7 @@ namespace App.Shipping.Support
 #if PACKAGE_DALSALOR
                 case "SDD":
                     {
-                        return new CarrierModuleService(new aOv.aVN() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new aOv.DalsalorCarrierFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_POSTAL
@@ -230,7 +230,7 @@ namespace App.Shipping.Support
 #if PACKAGE_DALSALOR
                 case "UHS":
                     {
-                        return new CarrierModuleService(new aGK.aJr() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new aGK.UhsCarrierFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_POSTAL
@@ -248,7 +248,7 @@ namespace App.Shipping.Support
 #if PACKAGE_DALSALOR
                 case "DALSALOR":
                     {
-                        return new CarrierModuleService(new Zd.adN() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new Zd.DalsalorCarrierFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_OTHER

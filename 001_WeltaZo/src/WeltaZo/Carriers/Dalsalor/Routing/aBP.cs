@@ -1,5 +1,6 @@
 namespace WeltaZo.Carriers.Dalsalor.Routing
 {
+    using WeltaZo.Data;
     using System;
     using System.Collections.Generic;
     using System.Configuration;
@@ -20,7 +21,7 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
     {
         static DalsalorRoutes()
         {
-            RouteCodesCacheKey = new bB("dalsalor", "routes", "usa");
+            RouteCodesCacheKey = new App.Shipping.Support.CacheKey("dalsalor", "routes", "usa");
         }
 
         private DalsalorRoutes()
@@ -44,27 +45,27 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
 
             // The result is cached per service/zip/area key until now plus the configured number
             // of seconds. By default that is 90 seconds.
-            return br.bh<bool>(key, DalsalorDomesticSaturdayCommitmentLoader, DateTime.Now.AddSeconds(DalsalorDomSatComCacheDuration));
+            return App.Shipping.Support.CacheAccessor.GetOrLoad<bool>(key, DalsalorDomesticSaturdayCommitmentLoader, DateTime.Now.AddSeconds(DalsalorDomSatComCacheDuration));
         }
 
-        private static bool DalsalorDomesticSaturdayCommitmentLoader(bB key)
+        private static bool DalsalorDomesticSaturdayCommitmentLoader(App.Shipping.Support.CacheKey key)
         {
             var localKey = key as DalsalorDomesticSaturdayCommitmentKey;
             // A key of any other type yields true without querying.
             if (localKey == null) return true;
 
-            using (var database = new DI(DataSources.WeltaZo))
+            using (var database = new DatabaseClient(DataSources.WeltaZo))
             {
                 // Assign parameter values
-                var parameters = new CO();
-                parameters.bi("@serviceTypeCode", localKey.ServiceTypeCode);
-                parameters.bi("@destinationZip", localKey.DestinationZip);
+                var parameters = new StatementParameters();
+                parameters.Add("@serviceTypeCode", localKey.ServiceTypeCode);
+                parameters.Add("@destinationZip", localKey.DestinationZip);
                 // DestinationArea never returns null, so Trim is always safe to call here.
-                parameters.bi("@destinationArea", localKey.DestinationArea.Trim());
+                parameters.Add("@destinationArea", localKey.DestinationArea.Trim());
 
                 // Call
-                object result = database.DJ("pelreto_RouteDalsalorDomesticAllowSaturdayCommit", parameters);
-                if (BY.Co(result)) return false;
+                object result = database.ExecuteScalarProcedure("pelreto_RouteDalsalorDomesticAllowSaturdayCommit", parameters);
+                if (Database.IsNull(result)) return false;
 
                 return Convert.ToInt32(result) > 0;
             }
@@ -102,13 +103,13 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
                             ) v where replace(?,space(1),space(0)) between replace(BeginZip,space(1),space(0)) and replace(EndZip,space(1),space(0)) or coalesce(EndZip,space(0)) = space(0)
                     ";
 
-            CO parameters = new CO();
+            StatementParameters parameters = new StatementParameters();
             // Only three '?' markers follow CountryName after the dates. The prefix and zip
             // parameters added below are bound positionally after them.
-            parameters.bi("@ShipToCountry", countryName);
-            parameters.bi("@Date", shipDate);
-            parameters.bi("@Date2", shipDate);
-            parameters.bi("@Date3", shipDate);
+            parameters.Add("@ShipToCountry", countryName);
+            parameters.Add("@Date", shipDate);
+            parameters.Add("@Date2", shipDate);
+            parameters.Add("@Date3", shipDate);
 
             if (countryName.Equals("United States", StringComparison.CurrentCultureIgnoreCase))
             {
@@ -118,8 +119,8 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
                 // Get first 5 digits  of the postal code
                 string zipCode = FormatZip(postalCode, 5);
 
-                parameters.bi("@PrefixZipCode", preFixZipCode);
-                parameters.bi("@ZipCode", zipCode);
+                parameters.Add("@PrefixZipCode", preFixZipCode);
+                parameters.Add("@ZipCode", zipCode);
             }
             else
                 if (countryName.Equals("United Kingdom", StringComparison.CurrentCultureIgnoreCase))
@@ -130,16 +131,16 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
                     // the string is shorter than 3 characters.
                     string preFixZipCode = reformatedPostalCode.Substring(0, 3);
 
-                    parameters.bi("@PrefixZipCode", preFixZipCode);
-                    parameters.bi("@ZipCode", reformatedPostalCode);
+                    parameters.Add("@PrefixZipCode", preFixZipCode);
+                    parameters.Add("@ZipCode", reformatedPostalCode);
                 }
             else
             {
-                parameters.bi("@PrefixZipCode", FormatZip(postalCode, 3));
-                parameters.bi("@ZipCode", postalCode);
+                parameters.Add("@PrefixZipCode", FormatZip(postalCode, 3));
+                parameters.Add("@ZipCode", postalCode);
             }
 
-            using (IDataReader reader = BY.Cn(DataSources.WeltaZo, Command, parameters))
+            using (IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, Command, parameters))
             {
                 if (reader.Read() == false) return string.Empty;
                 return ((IDataRecord)reader)["DALSALORRouteCode"].ToString();
@@ -196,17 +197,17 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
 
         public static string ApplyFormat(string input)
         {
-            return at.eW.fd(input);
+            return App.Shipping.Support.ShipmentHelpers.fd(input);
         }
 
         public static string ApplyAlternateFormat(string input)
         {
-            return at.eW.fe(input);
+            return App.Shipping.Support.ShipmentHelpers.fe(input);
         }
 
         public static bool IsValidInput(string input)
         {
-            return at.eW.fa(input);
+            return App.Shipping.Support.ShipmentHelpers.fa(input);
         }
 
         private static bool DisableDalsalorDomSatComCaching
@@ -256,9 +257,9 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
         {
             // Reduces the zip to an integer so it can be compared against the numeric range
             // bounds.
-            int zip = at.eW.fr(fiveDigitZip);
+            int zip = App.Shipping.Support.ShipmentHelpers.fr(fiveDigitZip);
 
-            SortedDictionary<int, KeyValuePair<int, string>> routeCodes = br.bh<SortedDictionary<int, KeyValuePair<int, string>>>(RouteCodesCacheKey, GetDalsalorRouteCodes);
+            SortedDictionary<int, KeyValuePair<int, string>> routeCodes = App.Shipping.Support.CacheAccessor.GetOrLoad<SortedDictionary<int, KeyValuePair<int, string>>>(RouteCodesCacheKey, GetDalsalorRouteCodes);
 
             if (routeCodes != null)
             {
@@ -277,14 +278,14 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
         /// </summary>
         /// <param name="key"></param>
         /// <returns></returns>
-        private static SortedDictionary<int, KeyValuePair<int, string>> GetDalsalorRouteCodes(bB key)
+        private static SortedDictionary<int, KeyValuePair<int, string>> GetDalsalorRouteCodes(App.Shipping.Support.CacheKey key)
         {
             const string Command = "select BeginZip, EndZip, DALSALORRouteCode FROM rstRouteDALSALOR (nolock) inner join rstCountries (nolock) on CountryName = ? and ShipToCountry_ID = CountryID and StateCode = IsoAlpha2 order by BeginZip";
 
-            var sqlParameters = new CO();
-            sqlParameters.bi("@ShipToCountry", "United States");
+            var sqlParameters = new StatementParameters();
+            sqlParameters.Add("@ShipToCountry", "United States");
 
-            using (IDataReader reader = BY.Cn(DataSources.WeltaZo, Command, sqlParameters))
+            using (IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, Command, sqlParameters))
             {
                 var sortedDictionary = new SortedDictionary<int, KeyValuePair<int, string>>();
 
@@ -322,16 +323,16 @@ namespace WeltaZo.Carriers.Dalsalor.Routing
         public static void ClearRouteCodeCache()
         {
             // Drops the cached range table so the next US lookup reloads it from rstRouteDALSALOR.
-            br.by<SortedDictionary<int, KeyValuePair<int, string>>>(RouteCodesCacheKey);
+            App.Shipping.Support.CacheAccessor.Remove<SortedDictionary<int, KeyValuePair<int, string>>>(RouteCodesCacheKey);
         }
 
-        private static readonly bB RouteCodesCacheKey;
+        private static readonly App.Shipping.Support.CacheKey RouteCodesCacheKey;
     }
 
     /// <summary>
     /// Key for AllowsSaturdayCommitment(serviceTypeCode, destinationZip, destinationArea);
     /// </summary>
-    internal class DalsalorDomesticSaturdayCommitmentKey : bB
+    internal class DalsalorDomesticSaturdayCommitmentKey : App.Shipping.Support.CacheKey
     {
         public DalsalorDomesticSaturdayCommitmentKey(string serviceTypeCode, string destinationZip, string destinationArea) : base("dalsalor.route.domsatcom", serviceTypeCode, destinationZip, destinationArea)
         {
