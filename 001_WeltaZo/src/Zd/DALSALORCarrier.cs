@@ -12,7 +12,7 @@ namespace Zd
     /// Carrier entry for DALSALOR; all state is held by the base class, which receives every constructor
     /// argument unchanged.
     /// </summary>
-    internal class DalsalorCarrier : Uz.ML
+    internal class DalsalorCarrier : Uz.RouteLookup
     {
         #region Init
         public DalsalorCarrier(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, string shipToCity, string shipToState, string shipToZip, string shipToCountry, string originCountry, CountryIsoType countryIsoType, DateTime shipDate)
@@ -22,11 +22,11 @@ namespace Zd
         #endregion
 
         #region Methods
-        public override string gZ()
+        public override string GetZone()
         {
             // The country is looked up in the form given by the ISO type before its name is passed
             // on, so the tracking token is built from a normalized country name.
-            return aAN.aBP.gZ(Fz.Hu.Hv(KW, Fz.Hu.HA(MS)).CountryName, KX, MQ);
+            return WeltaZo.Carriers.Dalsalor.Routing.DalsalorRoutes.GetDalsalorRouteCode(RatingLookups.CountryLookup.ResolveCountry(shipToCountry, RatingLookups.CountryLookup.CodeToIsoType(countryIsoCode)).CountryName, shipToZip, shipDate);
         }
         #endregion
     }

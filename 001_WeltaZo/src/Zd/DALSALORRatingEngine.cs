@@ -13,17 +13,17 @@ namespace Zd
     /// <summary>
     /// DALSALOR weight rules: maximum and minimum limits, minimum billable weights and rounding.
     /// </summary>
-    internal class DalsalorRatingEngine : xR.Mw
+    internal class DalsalorRatingEngine : xR.WeightCalculator
     {
         #region Fields
-        protected readonly aen serviceData;
+        protected readonly WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode serviceData;
         #endregion
         #region Init
 
         public DalsalorRatingEngine(string siteName, string siteServiceCode, string siteAccountNumber)
             : base(siteName, siteServiceCode, siteAccountNumber)
         {
-            serviceData = new aen(siteName, siteServiceCode);
+            serviceData = new WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode(siteName, siteServiceCode);
         }
         #endregion
 
@@ -32,17 +32,17 @@ namespace Zd
         /// The checks run in order after the base weight. Either minimum rule returns early, so the
         /// freight limit is not checked in that case.
         /// </summary>
-        public override WeltaZo.Integration.DataObjects.Rating.PackageWeight Mv(DateTime shipDate, decimal actualWeight, int length, int width, int height, int zone, bool? packageIsUnboxed)
+        public override WeltaZo.Integration.DataObjects.Rating.PackageWeight CalculateShipWeight(DateTime shipDate, decimal actualWeight, int length, int width, int height, int zone, bool? packageIsUnboxed)
         {
-            WeltaZo.Integration.DataObjects.Rating.PackageWeight response = base.Mv(shipDate, actualWeight, length, width, height, zone, packageIsUnboxed);
-            if (Mx.Mc == "LTR")
+            WeltaZo.Integration.DataObjects.Rating.PackageWeight response = base.CalculateShipWeight(shipDate, actualWeight, length, width, height, zone, packageIsUnboxed);
+            if (serviceConfig.ServiceType == "LTR")
             {
-                if (response.ShipWeight > Mx.LW)
-                    throw new RatingException(MessageManager.GetMessage(MessageKeys.Exceptions.Rating.PackageWeightExceedsMaximum, Mx.LW), MessageManager.GetMessageNumber(MessageKeys.Exceptions.Rating.PackageWeightExceedsMaximum));
+                if (response.ShipWeight > serviceConfig.MaxWeight)
+                    throw new RatingException(MessageManager.GetMessage(MessageKeys.Exceptions.Rating.PackageWeightExceedsMaximum, serviceConfig.MaxWeight), MessageManager.GetMessageNumber(MessageKeys.Exceptions.Rating.PackageWeightExceedsMaximum));
             }
 
             // This service requires an actual weight of at least 1.
-            if (ki.kw == "93")
+            if (serviceInfo.ServiceTypeCode == "93")
             {
                 if (response.ActualWeight < 1)
                 {
@@ -52,23 +52,23 @@ namespace Zd
             }
 
             // These types are billed at their maximum weight whenever they are under it.
-            if(Mx.Mc == "10K" || Mx.Mc == "25K")
+            if(serviceConfig.ServiceType == "10K" || serviceConfig.ServiceType == "25K")
             {
-                if (response.ShipWeight > Mx.LW)
+                if (response.ShipWeight > serviceConfig.MaxWeight)
                 {
-                    throw new RatingException(MessageManager.GetMessage(MessageKeys.Exceptions.Rating.PackageWeightExceedsMaximum, Mx.LW),
+                    throw new RatingException(MessageManager.GetMessage(MessageKeys.Exceptions.Rating.PackageWeightExceedsMaximum, serviceConfig.MaxWeight),
                         MessageManager.GetMessageNumber(MessageKeys.Exceptions.Rating.PackageWeightExceedsMaximum));
                 }
 
-                response.ShipWeight = Mx.LW;
+                response.ShipWeight = serviceConfig.MaxWeight;
             }
 
-            if (AppliesMinimumWeight(ki, zone) && RequiresMinimumWeight(actualWeight, length, width, height))
+            if (AppliesMinimumWeight(serviceInfo, zone) && RequiresMinimumWeight(actualWeight, length, width, height))
             {
                 // The ceiling is used, so 1.2 rounds to 2 and does not trigger a minimum of 2.
-                if (Math.Ceiling(response.ShipWeight) < aen.dyl.dyu)
+                if (Math.Ceiling(response.ShipWeight) < WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode.PackageSpecifications.MinWeightIntlExtendedSurcharge)
                 {
-                    response.ShipWeight = aen.dyl.dyu;
+                    response.ShipWeight = WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode.PackageSpecifications.MinWeightIntlExtendedSurcharge;
                     return response;
                 }
             }
@@ -79,7 +79,7 @@ namespace Zd
                 if (!packageIsUnboxed.GetValueOrDefault() && //only if package is not checked in as unboxed
                     HasDimensionError(shipDate, actualWeight, length, width, height))
                 {
-                    decimal dimDefaultWeight = aen.afu();
+                    decimal dimDefaultWeight = WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode.MinHazmatLpgForMexicoDimsReporting();
                     if (Math.Ceiling(response.ShipWeight) < dimDefaultWeight)
                     {
                         response.ShipWeight = dimDefaultWeight;
@@ -104,21 +104,21 @@ namespace Zd
                 DimHeight = height
             };
 
-            return serviceData.afj(packageInfo);
+            return serviceData.IsPackageHeavyOrLarge(packageInfo);
         }
         /// <summary>
         /// Lightweight service rounds up to sixteenths; listed services and freight use the base
         /// dimensional weight; everything else uses ME.
         /// </summary>
-        protected override decimal MD(DateTime shipDate, string serviceCode, decimal actualWeight)
+        protected override decimal GetShipWeight(DateTime shipDate, string serviceCode, decimal actualWeight)
         {
             if (IsLightweightService)
                 return RoundUpToStep(actualWeight);
 
             if (UsesBaseDimensionalWeight || IsFreightService)
-                return base.MD(shipDate, serviceCode, actualWeight);
+                return base.GetShipWeight(shipDate, serviceCode, actualWeight);
 
-            return ME(shipDate, serviceCode, actualWeight);
+            return GetPublishedShipWeight(shipDate, serviceCode, actualWeight);
         }
         #endregion
 
@@ -131,9 +131,9 @@ namespace Zd
         {
             get
             {
-                if (this.ki != null)
+                if (this.serviceInfo != null)
                 {
-                    switch (this.ki.kq)
+                    switch (this.serviceInfo.ServiceCode)
                     {
                         case "UPSI1F":
                         case "UPSI1FM":
@@ -170,7 +170,7 @@ namespace Zd
                 DimHeight = height
             };
 
-            string errMsg = serviceData.afi(packageInfo, shipDate);
+            string errMsg = serviceData.GetLargeOrHeavyForDimRequired(packageInfo, shipDate);
             if (!string.IsNullOrEmpty(errMsg))
             {
                 if (errMsg.EndsWith("Length", StringComparison.OrdinalIgnoreCase) ||
@@ -188,11 +188,11 @@ namespace Zd
         /// </summary>
         protected virtual bool AppliesDimensionalMinimumWeight()
         {
-            if (serviceData.ku != WeltaZo.Integration.DataObjects.Management.CarrierServiceType.Package)
+            if (serviceData.ServiceType != WeltaZo.Integration.DataObjects.Management.CarrierServiceType.Package)
             {
                 return false;
             }
-            if (serviceData.aew || serviceData.aey || serviceData.aeE)
+            if (serviceData.IsWorldwideEconomy || serviceData.IsWorldwideExpressFreight || serviceData.IsGroundFreightPricing)
             {
                 return false;
             }
@@ -209,7 +209,7 @@ namespace Zd
         {
             if (info != null)
             {
-                switch (info.kq)
+                switch (info.ServiceCode)
                 {
                     case "DALSALOR1":
                     case "DALSALOR2":
@@ -243,9 +243,9 @@ namespace Zd
         {
             get
             {
-                if (this.ki != null)
+                if (this.serviceInfo != null)
                 {
-                    switch (this.ki.kq)
+                    switch (this.serviceInfo.ServiceCode)
                     {
                         case "DALSALOR1A":
                         case "DALSALOR1P":
@@ -269,9 +269,9 @@ namespace Zd
         {
             get
             {
-                if (this.ki != null)
+                if (this.serviceInfo != null)
                 {
-                    if (string.Compare(this.ki.kq, "UPSSP", true) == 0)
+                    if (string.Compare(this.serviceInfo.ServiceCode, "UPSSP", true) == 0)
                     {
                         return true;
                     }

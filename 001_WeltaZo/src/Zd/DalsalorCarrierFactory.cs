@@ -1,3 +1,8 @@
+using System;
+using System.Collections.Generic;
+using WeltaZo.Core.Rating.Rates;
+using WeltaZo.Integration.DataObjects.Rating;
+
 namespace Zd
 {
     /// <summary>
@@ -24,11 +29,37 @@ namespace Zd
     }
 
     /// <summary>
-    /// The DALSALOR rating module (the one the rating factory names): the core's rating of the
-    /// carrier's rate tables until the DALSALOR raters come in.
+    /// The DALSALOR rating module (the one the rating factory names): the carrier's weight rules,
+    /// its domestic package rater, its route codes as zones and its package surcharges over the
+    /// core's rating of the carrier's rate tables.
     /// </summary>
     internal class DalsalorRateFactory : Fz.DefaultRatingModule
     {
+        public override WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator CreateShipWeightCalculator(string siteName, string siteServiceCode, string siteAccountNumber)
+        {
+            return new DalsalorRatingEngine(siteName, siteServiceCode, siteAccountNumber);
+        }
+
+        public override WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator CreateFreightPackageRateCalculator(string siteName, string carrierAbbreviation, string siteServiceCode, string siteAccountName, string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, DateTime shipDate, string freightClass, string freightCompany, decimal freightDiscount, decimal freightTotalWeight, decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
+        {
+            var serviceData = new NE.PS(siteName, siteServiceCode);
+            if (string.IsNullOrEmpty(siteAccountNumber))
+            {
+                siteAccountNumber = serviceData.PW.SiteAccountNumber;
+            }
+
+            return new DalsalorPackageRaterDom(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, serviceData.Qc(countryIsoType), countryIsoType, actualWeight, length, width, height, shipDate, CreateShipWeightCalculator(siteName, siteServiceCode, siteAccountNumber), declaredValue, isResidential, isSaturdayDelivery);
+        }
+
+        public override WeltaZo.Carriers.Rating.Zones.IZoneCalculator CreateZoneCalculator(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, string shipToCity, string shipToState, string shipToZip, string shipToCountry, string originCountry, CountryIsoType countryIsoType, DateTime shipDate)
+        {
+            return new DalsalorCarrier(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipToCity, shipToState, shipToZip, shipToCountry, originCountry, countryIsoType, shipDate);
+        }
+
+        public override WeltaZo.Carriers.Rating.Calculators.ISpecialServiceCalculator CreateSpecialServiceCalculator(ServiceInfo serviceInfo, PackageInfo packageInfo, AddressInfo shipFrom, AddressInfo shipTo, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList, PackageSurchargeScope scope)
+        {
+            return new DalsalorPackageRaterGeneric(serviceInfo, packageInfo, shipFrom, shipTo, specialServiceInfoList, scope);
+        }
     }
 
     /// <summary>

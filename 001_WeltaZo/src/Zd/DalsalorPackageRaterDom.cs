@@ -19,30 +19,30 @@ namespace Zd
         {
         }
 
-        public override PackageRate Og()
+        public override PackageRate GetRate()
         {
             // The Saturday check can be turned off through app settings; when it is off, rating
             // goes ahead even if the service and destination do not support Saturday delivery.
             if (Qi && !IsSaturdayDeliveryValidationDisabled)
             {
                 Fz.CarrierServiceInfo service = Fz.CarrierServiceInfo.GetCarrierService(MM, MN);
-                if (service.IO == "D" && !aAN.aBP.afZ(service.kw, KX, Jz))
+                if (service.ServiceIndicator == "D" && !WeltaZo.Carriers.Dalsalor.Routing.DalsalorRoutes.AllowsSaturdayCommitment(service.ServiceTypeCode, KX, Jz))
                 {
-                    throw eW.HV(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Validation.SpecialService.SaturdayDeliveryNotValidForServiceAndDestination);
+                    throw App.Shipping.Support.ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Validation.SpecialService.SaturdayDeliveryNotValidForServiceAndDestination);
                 }
             }
             try
             {
-                return base.Og();
+                return base.GetRate();
             }
             catch (PackageRateNotFoundRatingException)
             {
                 Fz.CarrierServiceInfo service = Fz.CarrierServiceInfo.GetCarrierService(MM, MN);
                 // Only services "72" and "17" fall back to a zero published and negotiated rate
                 // when no rate is found; every other service rethrows the original exception.
-                if (service.kw == "72" || service.kw == "17")
+                if (service.ServiceTypeCode == "72" || service.ServiceTypeCode == "17")
                 {
-                    return OI(Decimal.Zero, Decimal.Zero, OC.ShipWeight, service.bK, MN, service.ks, service.kq, service.ks, MP, service.IL);
+                    return OI(Decimal.Zero, Decimal.Zero, OC.ShipWeight, service.CarrierAbbreviation, MN, service.ServiceName, service.ServiceCode, service.ServiceName, MP, service.ServiceLevel);
                 }
                 throw;
             }

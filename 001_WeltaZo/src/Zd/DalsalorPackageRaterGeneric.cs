@@ -19,9 +19,9 @@ namespace Zd
         /// Fuel and other surcharges from aco apply only when aco.act allows the service on the
         /// ship date. Service type "I" uses the acv table and all others use acw.
         /// </summary>
-        public override List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> Qm(DateTime shipDate, bool isResidential, IEnumerable<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> surcharges)
+        public override List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> GetApplicableSpecialServices(DateTime shipDate, bool isResidential, IEnumerable<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> surcharges)
         {
-            aen specialServices = new aen(MT.SiteName, MT.RequestedService);
+            WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode specialServices = new WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode(MT.SiteName, MT.RequestedService);
             List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> results = new List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo>();
             // Non-transportation scope never gets these surcharges, so an empty list comes back.
             if (Qp == PackageSurchargeScope.NonTransportationCharge)
@@ -29,34 +29,34 @@ namespace Zd
 
             // Existing additional-handling and demand surcharges are passed on so that aco can
             // take them into account.
-            bool hasFedAdditionalHandling = surcharges != null && surcharges.Any(x => x.lk.StartsWith(aen.dxO.dxR));
-            bool hasDemandHandling = surcharges != null && surcharges.Any(x => x.lk.StartsWith(aen.dxO.dxP));
+            bool hasFedAdditionalHandling = surcharges != null && surcharges.Any(x => x.SpecialServiceName.StartsWith(WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode.AccessorialNames.AdditionalHandling));
+            bool hasDemandHandling = surcharges != null && surcharges.Any(x => x.SpecialServiceName.StartsWith(WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode.AccessorialNames.LargePackageSurcharge));
             
             Fz.CarrierServiceInfo service = Fz.CarrierServiceInfo.GetCarrierService(MT.SiteName, MT.RequestedService);
-            if (aco.act(service.kw, shipDate))
+            if (DalsalorPeakSeasonSurcharges.IsPeakSeasonActive(service.ServiceTypeCode, shipDate))
             {
-                if (service.IO == "I")
+                if (service.ServiceIndicator == "I")
                 {
-                    foreach (var result in aco.acv(NG, NH, service.kw, shipDate, isResidential, hasFedAdditionalHandling, hasDemandHandling))
+                    foreach (var result in DalsalorPeakSeasonSurcharges.GetSurcharges(NG, NH, service.ServiceTypeCode, shipDate, isResidential, hasFedAdditionalHandling, hasDemandHandling))
                     {
                         // Surcharges with no matching special service for this site, carrier and
                         // service are dropped without error.
-                        WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialService = SpecialServices(result.lk);
+                        WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialService = SpecialServices(result.SpecialServiceName);
                         if (specialService != null)
                         {
-                            specialService.Sn = result.adx;
+                            specialService.OriginalAmount = result.FlatRate;
                             results.Add(specialService);
                         }
                     }
                 }
                 else
                 {
-                    foreach (var result in aco.acw(NG, NH, service.kw, shipDate, isResidential, hasFedAdditionalHandling, hasDemandHandling))
+                    foreach (var result in DalsalorPeakSeasonSurcharges.GetCachedSurcharges(NG, NH, service.ServiceTypeCode, shipDate, isResidential, hasFedAdditionalHandling, hasDemandHandling))
                     {
-                        WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialService = SpecialServices(result.lk);
+                        WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialService = SpecialServices(result.SpecialServiceName);
                         if (specialService != null)
                         {
-                            specialService.Sn = result.adx;
+                            specialService.OriginalAmount = result.FlatRate;
                             results.Add(specialService);
                         }
                     }
@@ -70,26 +70,26 @@ namespace Zd
         /// Returns at most one seasonal surcharge, or null when none applies. When aey is set, no
         /// surcharge is returned.
         /// </summary>
-        public override List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> Ql(DateTime shipDate)
+        public override List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> GetSpecialServices(DateTime shipDate)
         {
-            aen specialServices = new aen(MT.SiteName, MT.RequestedService);
+            WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode specialServices = new WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode(MT.SiteName, MT.RequestedService);
 
-            if (specialServices.aey) return null;
+            if (specialServices.IsWorldwideExpressFreight) return null;
 
             // The dxP surcharge is used when afj matches; otherwise afi picks one by ship date.
             // The first match is returned, which skips the aeG check below.
-            if (specialServices.afj(Qj))
+            if (specialServices.IsPackageHeavyOrLarge(Qj))
             {
                 // A scope of 0 counts as both transportation and non-transportation.
                 if (Qp == PackageSurchargeScope.TransportationCharge || Qp == 0)
                 {
-                    WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialService = SpecialServices(aen.dxO.dxP);
+                    WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialService = SpecialServices(WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode.AccessorialNames.LargePackageSurcharge);
                     if (specialService != null) return new List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> { specialService };
                 }
             }
             else
             {
-                string specialServiceName = specialServices.afi(Qj, shipDate);
+                string specialServiceName = specialServices.GetLargeOrHeavyForDimRequired(Qj, shipDate);
                 if (!String.IsNullOrEmpty(specialServiceName))
                 {
                     if (Qp == PackageSurchargeScope.TransportationCharge || Qp == 0)
@@ -102,12 +102,12 @@ namespace Zd
 
             // For aeG, the afD surcharge is only looked at when no transportation surcharge was
             // returned above.
-            if (specialServices.aeG)
+            if (specialServices.IsGroundUsps)
             {
                 if (Qp == PackageSurchargeScope.NonTransportationCharge || Qp == 0)
                 {
                     List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> results = new List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo>();
-                    string specialServiceName = afv.afD(MT.RequestedService, Qj, shipDate);
+                    string specialServiceName = DimensionalRestrictions.GetRequiredAccessorial(MT.RequestedService, Qj, shipDate);
                     if (!String.IsNullOrEmpty(specialServiceName))
                     {
                         WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialService = SpecialServices(specialServiceName);
@@ -123,7 +123,7 @@ namespace Zd
 
         protected WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo SpecialServices(string specialServiceName)
         {
-            SpecialService specialService = at.mB.kA(MT.SiteName, MT.CarrierAbbreviation, MT.RequestedService, specialServiceName);
+            SpecialService specialService = new at.ShippingService(MT.SiteName, MT.CarrierAbbreviation, MT.RequestedService).GetSpecialServiceByName(specialServiceName);
             return specialService != null ? Qq(specialService) : null;
         }
     }

@@ -196,6 +196,20 @@ namespace Zd
         }
 
         /// <summary>
+        /// A SurePost returns service: one of ReturnsServiceCodes, which no service code of the
+        /// carrier's list fills by default.
+        /// </summary>
+        public static bool IsReturnsService(string serviceCode)
+        {
+            if (string.IsNullOrEmpty(serviceCode))
+                return false;
+
+            return ReturnsServiceCodes.Contains(serviceCode, StringComparer.InvariantCultureIgnoreCase);
+        }
+
+        public static IEnumerable<string> ReturnsServiceCodes = new string[0];
+
+        /// <summary>
         /// Returns a new array on each call, so callers may change it without affecting later
         /// calls.
         /// </summary>

@@ -1,3 +1,5 @@
+using System;
+
 namespace Zd
 {
     /// <summary>
@@ -8,6 +10,8 @@ namespace Zd
     {
         public PeakSeasonSurcharge()
         { }
+
+        public string SpecialServiceName { get; set; }
 
         public string AccessoryCode { get; set; }
 
@@ -20,6 +24,10 @@ namespace Zd
         public string MovementDirection { get; set; }
 
         public string CalculationMethod { get; set; }
+
+        public DateTime StartDate { get; set; }
+
+        public DateTime EndDate { get; set; }
 
         public decimal StartWeight { get; set; }
 

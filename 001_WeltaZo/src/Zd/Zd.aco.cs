@@ -70,7 +70,7 @@ namespace Zd
             if (syo == null)
                 return false;
 
-            return aAN.aCR.aCY(syo.ServiceTypeCode, syo.ShipDate);
+            return WeltaZo.Carriers.Dalsalor.Gateways.PeakSeason.PeakSeasonService.IsSeasonalSurchargeInEffect(syo.ServiceTypeCode, syo.ShipDate);
         }
 
         public static IEnumerable<PeakSeasonSurcharge> GetSurcharges(
@@ -82,12 +82,12 @@ namespace Zd
             bool hasAdditionalHandling,
             bool hasLargePackageSurcharge)
         {
-            string originCode = aAN.aCR.aCZ(shipFrom);
+            string originCode = WeltaZo.Carriers.Dalsalor.Gateways.PeakSeason.PeakSeasonService.DetermineStateOrProvinceForSurcharge(shipFrom);
             // Unlike GetCachedSurcharges, the destination is the ISO alpha-2 country code rather
             // than aCZ, and a different query (acv) runs, so the two methods may disagree.
-            string destinationCode = Hu.Hv(shipTo.Country).IsoAlpha2;
+            string destinationCode = RatingLookups.CountryLookup.ResolveCountry(shipTo.Country).IsoAlpha2;
 
-            return aAN.aCR.acv(
+            return WeltaZo.Carriers.Dalsalor.Gateways.PeakSeason.PeakSeasonService.RetrievePeakSeasonSurcharges(
                 originCode,
                 destinationCode,
                 serviceTypeCode,
@@ -107,8 +107,8 @@ namespace Zd
             bool hasAdditionalHandling,
             bool hasLargePackageSurcharge)
         {
-            string originCode = aAN.aCR.aCZ(shipFrom);
-            string destinationCode = aAN.aCR.aCZ(shipTo);
+            string originCode = WeltaZo.Carriers.Dalsalor.Gateways.PeakSeason.PeakSeasonService.DetermineStateOrProvinceForSurcharge(shipFrom);
+            string destinationCode = WeltaZo.Carriers.Dalsalor.Gateways.PeakSeason.PeakSeasonService.DetermineStateOrProvinceForSurcharge(shipTo);
 
             return App.Shipping.Support.CacheAccessor.GetOrLoad(new PeakSeasonSurchargeKey(originCode,
                 destinationCode,
@@ -128,7 +128,7 @@ namespace Zd
             if (pss == null)
                 return new PeakSeasonSurcharge[] { };
 
-            return aAN.aCR.acw(
+            return WeltaZo.Carriers.Dalsalor.Gateways.PeakSeason.PeakSeasonService.SelectPeakSeasonSurcharges(
                 pss.OriginCode,
                 pss.DestinationCode,
                  pss.ServiceTypeCode,

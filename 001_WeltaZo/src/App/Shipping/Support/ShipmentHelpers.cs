@@ -169,6 +169,12 @@ namespace App.Shipping.Support
             return true;
         }
 
+        /// <summary>True when the text is letters and digits only (as fd leaves it); false when it is empty.</summary>
+        public static bool fa(string value)
+        {
+            return !string.IsNullOrEmpty(value) && value.All(char.IsLetterOrDigit);
+        }
+
         /// <summary>The digits of the text only ("(555) 123-4567" gives "5551234567").</summary>
         public static string fe(string value)
         {

@@ -5,14 +5,12 @@ using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
-using WeltaZo.UI;
-using WeltaZo.UI.Business;
-using WeltaZo.UI.RateShop.Helpers;
+using WeltaZo.Core.RateShopping;
 
 
 namespace WeltaZo.Carrier.Dalsalor
 {
-    internal class DalsalorSiteRateCode : SiteRateCode
+    internal class DalsalorSiteRateCode : at.ShippingService
     {
         internal class AccessorialNames
         {
@@ -109,7 +107,7 @@ namespace WeltaZo.Carrier.Dalsalor
                                                                                                 "Delivery Confirmation Signature Required"
                                                                                                 });
         public DalsalorSiteRateCode(string siteName, string siteServiceCode)
-            : base(siteName, carrierName: "DALSALOR", siteServiceCode: siteServiceCode)
+            : base(siteName, carrierAbbreviation: "DALSALOR", siteServiceCode: siteServiceCode)
         {
         }
 
@@ -127,7 +125,7 @@ namespace WeltaZo.Carrier.Dalsalor
             var shipDate = (filteredPackages.ShipDateTime == null) ? DateTime.Today : filteredPackages.ShipDateTime.Date;
             if (IsBillDutyDeliveryOptionSelected(shipment))
             {
-                SpecialService billDutySpecialService = GetSpecialService(AccessorialNames.ThirdPartyBillingService);
+                SpecialService billDutySpecialService = GetSpecialServiceByName(AccessorialNames.ThirdPartyBillingService);
 
                 if (billDutySpecialService != null)
                 {
@@ -135,7 +133,7 @@ namespace WeltaZo.Carrier.Dalsalor
                 }
             }
 
-            SpecialService fuelCharge = GetSpecialService(AccessorialNames.FuelSurcharge);
+            SpecialService fuelCharge = GetSpecialServiceByName(AccessorialNames.FuelSurcharge);
 
             if (fuelCharge != null)
             {
@@ -152,22 +150,22 @@ namespace WeltaZo.Carrier.Dalsalor
             // International window surcharges depend on residential, large package and handling
             // choices found anywhere in the shipment, including all packages that are not deleted.
             // They are priced from the site address to the ship-to address.
-            if (IsInternational && AdditionalChargesConservatory.IsInDueSurchargeWindow(SiteServiceCode, shipDate))
+            if (IsInternational && Zd.DalsalorPeakSeasonSurcharges.IsPeakSeasonActive(ServiceCode, shipDate))
             {
                 var isResidential = HasSpecialService(shipment.ShipmentInfo, DeliveryAndPickupAccessorilas.Residential);
                 var hasLargePackage = HasSpecialService(shipment.ShipmentInfo, AccessorialNames.LargePackageSurcharge);
                 var hasAdditionalHandling = HasSpecialService(shipment.ShipmentInfo, AccessorialNames.AdditionalHandling);
 
-                foreach (var internationalCharge in AdditionalChargesConservatory.GetInternationalSurcharges(DataCache.Instance.GetSite(shipment.SiteName).Address.ToAddressInfo(), shipment.ShipmentInfo.ShipToAddress.ToAddressInfo(), SiteServiceCode, shipDate, isResidential, hasAdditionalHandling, hasLargePackage))
+                foreach (var internationalCharge in Zd.DalsalorPeakSeasonSurcharges.GetSurcharges(at.dD.dK.eA(shipment.SiteName).SiteAddress.CreateAddressInfo(), shipment.ShipmentInfo.ShipToAddress.CreateAddressInfo(), ServiceCode, shipDate, isResidential, hasAdditionalHandling, hasLargePackage))
                 {
-                    SpecialService surchargeSpecialService = GetSpecialService(internationalCharge.AccessorialName);
+                    SpecialService surchargeSpecialService = GetSpecialServiceByName(internationalCharge.SpecialServiceName);
 
                     if (surchargeSpecialService != null)
                     {
                         // The window charge from the lookup replaces both the published and the
                         // negotiated amount on the returned special service object.
-                        surchargeSpecialService.PubCharge = internationalCharge.Charge;
-                        surchargeSpecialService.NegCharge = internationalCharge.Charge;
+                        surchargeSpecialService.PubCharge = internationalCharge.FlatRate;
+                        surchargeSpecialService.NegCharge = internationalCharge.FlatRate;
 
                         accessorials.Add(surchargeSpecialService);
                     }
@@ -177,9 +175,9 @@ namespace WeltaZo.Carrier.Dalsalor
 
             // The paperless packing list is added at most once per shipment. It is skipped when
             // the shipment or any live package already carries it.
-            if (IsWorldwideEconomy && !HasSpecialService(AccessorialNames.PaperlessPackingList))
+            if (IsWorldwideEconomy && !IsSpecialServiceSupported(AccessorialNames.PaperlessPackingList))
             {
-                SpecialService paperlessPackingListSpecialService = GetSpecialService(AccessorialNames.PaperlessPackingList);
+                SpecialService paperlessPackingListSpecialService = GetSpecialServiceByName(AccessorialNames.PaperlessPackingList);
                 if (paperlessPackingListSpecialService != null)
                 {
                     accessorials.Add(paperlessPackingListSpecialService);
@@ -202,7 +200,7 @@ namespace WeltaZo.Carrier.Dalsalor
             // account has the signature preference turned on.
             if (IsCommercialSignatureRequired(shipment, package))
             {
-                SpecialService commercialSignatureSpecialService = GetSpecialService(AccessorialNames.CommercialSignatureRequired);
+                SpecialService commercialSignatureSpecialService = GetSpecialServiceByName(AccessorialNames.CommercialSignatureRequired);
                 if (commercialSignatureSpecialService != null)
                 {
                     accessorials.Add(commercialSignatureSpecialService);
@@ -211,9 +209,9 @@ namespace WeltaZo.Carrier.Dalsalor
 
             if (IsGroundUsps)
             {
-                if (IsUspsOversizeApplicable && UspsConservatory.Dimensions.IsUspsOverSize(this.ShipMethodCode, package))
+                if (IsUspsOversizeApplicable && Zd.DimensionalRestrictions.Dimensions.IsUspsOverSize(this.Abbreviation, package))
                 {
-                    SpecialService onlyPackageSpc = GetSpecialService(UspsConservatory.RequiredAccessorialNames.UspsOversize);
+                    SpecialService onlyPackageSpc = GetSpecialServiceByName(Zd.DimensionalRestrictions.RequiredAccessorialNames.UspsOversize);
 
                     if (onlyPackageSpc != null)
                     {
@@ -224,11 +222,11 @@ namespace WeltaZo.Carrier.Dalsalor
 
                 // A special endorsement name depends on the service, the package and the ship
                 // date. An empty result means no endorsement is added.
-                string specialEndo = UspsConservatory.GetPackageForGroundServiceSpecialEndorsementServiceName(this.ShipMethodCode, package, shipDate);
+                string specialEndo = Zd.DimensionalRestrictions.GetRequiredAccessorial(this.Abbreviation, package, shipDate);
 
                 if (!string.IsNullOrEmpty(specialEndo))
                 {
-                    SpecialService specialEndorsementAccessorial = GetSpecialService(specialEndo);
+                    SpecialService specialEndorsementAccessorial = GetSpecialServiceByName(specialEndo);
 
                     if (specialEndorsementAccessorial != null)
                     {
@@ -243,7 +241,7 @@ namespace WeltaZo.Carrier.Dalsalor
                 // only when the ship-to state is in the postal state list, and always priced as
                 // non-residential. Other services get theirs in the non-postal block below with
                 // the real residential flag.
-                if (UspsConstants.UspsStateCodes.Contains(state))
+                if (RatingLookups.CountryLookup.RegionCodes.UsStateCodes.IsAnyUsRegionCode(state))
                 {
 
                     List<SpecialService> addlUspsCharges = GetSurcharges(shipment, SpecialServiceType.Package, false, shipDate);
@@ -259,7 +257,7 @@ namespace WeltaZo.Carrier.Dalsalor
                 var hasDefaultEndorsement = true;
 
                 //don't add the default endorsement if another standard endorsement is present.
-                foreach(var endo in UspsConservatory.GetStandardEndorsementsAsList())
+                foreach(var endo in Zd.DimensionalRestrictions.GetEndorsements())
                 {
                    if(this.HasSpecialService(package, endo))
                    {
@@ -272,7 +270,7 @@ namespace WeltaZo.Carrier.Dalsalor
 
                 if(hasDefaultEndorsement)
                 {
-                    SpecialService specialEndorsementAccessorial = GetSpecialService(UspsConservatory.RequiredAccessorialNames.DefaultEndorsement);
+                    SpecialService specialEndorsementAccessorial = GetSpecialServiceByName(Zd.DimensionalRestrictions.RequiredAccessorialNames.DefaultEndorsement);
 
                     if (specialEndorsementAccessorial != null)
                     {
@@ -283,7 +281,7 @@ namespace WeltaZo.Carrier.Dalsalor
 
             var filteredPackages = shipment.ShipmentInfo;
 
-            var checker = new AccessorialCharges(filteredPackages, package);
+            var checker = new App.Shipping.Support.ShipmentReferenceLookup(filteredPackages, package);
 
 
             // The large package surcharge uses the residential variant when the package or
@@ -291,11 +289,11 @@ namespace WeltaZo.Carrier.Dalsalor
             if (IsLargePackageSurchargeRequired(package))
             {
                 ApplyAccessPointRules(package);
-                var accessPointSpecServiceName = checker.HasSpecialService(DeliveryAndPickupAccessorilas.Residential)
+                var accessPointSpecServiceName = checker.ContainsName(DeliveryAndPickupAccessorilas.Residential)
                                           ? DalsalorSiteRateCode.AccessorialNames.LargePackageSurchargeResidential
                                           : DalsalorSiteRateCode.AccessorialNames.LargePackageSurcharge;
 
-                SpecialService accessPointSpecCharge = GetSpecialService(accessPointSpecServiceName);
+                SpecialService accessPointSpecCharge = GetSpecialServiceByName(accessPointSpecServiceName);
                 if (accessPointSpecCharge != null)
                 {
                     accessorials.Add(accessPointSpecCharge);
@@ -306,14 +304,14 @@ namespace WeltaZo.Carrier.Dalsalor
 
             if (!string.IsNullOrEmpty(dimRequired))
             {
-                SpecialService largeHeavySpecCharge = GetSpecialService(dimRequired);
+                SpecialService largeHeavySpecCharge = GetSpecialServiceByName(dimRequired);
                 if (largeHeavySpecCharge != null)
                 {
                     accessorials.Add(largeHeavySpecCharge);
                 }
             }
 
-            var isResidential = checker.HasSpecialService(DeliveryAndPickupAccessorilas.Residential);
+            var isResidential = checker.ContainsName(DeliveryAndPickupAccessorilas.Residential);
 
             if (!IsGroundUsps)
             {
@@ -328,27 +326,27 @@ namespace WeltaZo.Carrier.Dalsalor
             // Date-window surcharges are added per package for domestic services. International
             // ones are added once per shipment in the shipment-level overload, so one shipment
             // never gets both sets.
-            if (!IsInternational && AdditionalChargesConservatory.IsInDueSurchargeWindow(SiteServiceCode, shipDate))
+            if (!IsInternational && Zd.DalsalorPeakSeasonSurcharges.IsPeakSeasonActive(ServiceCode, shipDate))
             {
                 // Both flags look at what this method has already gathered as well as what the
                 // user picked. StartsWith also matches the residential and peak variants, so the
                 // large package and handling checks earlier in this method must stay above this
                 // block.
-                var hasLargePkg = accessorials.Any(x => x.SpecialServiceName.StartsWith(AccessorialNames.LargePackageSurcharge, StringComparison.OrdinalIgnoreCase)) || checker.HasSpecialService(new[] { AccessorialNames.LargePackageSurcharge, AccessorialNames.LargePackageSurchargeResidential });
+                var hasLargePkg = accessorials.Any(x => x.SpecialServiceName.StartsWith(AccessorialNames.LargePackageSurcharge, StringComparison.OrdinalIgnoreCase)) || checker.ContainsAnyName(new[] { AccessorialNames.LargePackageSurcharge, AccessorialNames.LargePackageSurchargeResidential });
 
-                var hasAdditionalHandling = accessorials.Any(x => x.SpecialServiceName.StartsWith(AccessorialNames.AdditionalHandling, StringComparison.OrdinalIgnoreCase)) || checker.HasSpecialService(new[] { AccessorialNames.AdditionalHandling, AccessorialNames.AdditionalHandling_Weight, AccessorialNames.AdditionalHandling_Length, AccessorialNames.AdditionalHandling_Width });
+                var hasAdditionalHandling = accessorials.Any(x => x.SpecialServiceName.StartsWith(AccessorialNames.AdditionalHandling, StringComparison.OrdinalIgnoreCase)) || checker.ContainsAnyName(new[] { AccessorialNames.AdditionalHandling, AccessorialNames.AdditionalHandling_Weight, AccessorialNames.AdditionalHandling_Length, AccessorialNames.AdditionalHandling_Width });
 
 
-                var domesticSurcharges = AdditionalChargesConservatory.GetDomesticSurcharges(DataCache.Instance.GetSite(shipment.SiteName).Address.ToAddressInfo(), shipment.ShipmentInfo.ShipToAddress.ToAddressInfo(), SiteServiceCode, shipDate, isResidential, hasAdditionalHandling, hasLargePkg);
+                var domesticSurcharges = Zd.DalsalorPeakSeasonSurcharges.GetCachedSurcharges(at.dD.dK.eA(shipment.SiteName).SiteAddress.CreateAddressInfo(), shipment.ShipmentInfo.ShipToAddress.CreateAddressInfo(), ServiceCode, shipDate, isResidential, hasAdditionalHandling, hasLargePkg);
 
                 foreach (var domesticCharge in domesticSurcharges)
                 {
-                    SpecialService surchargeSpecialService = GetSpecialService(domesticCharge.AccessorialName);
+                    SpecialService surchargeSpecialService = GetSpecialServiceByName(domesticCharge.SpecialServiceName);
 
                     if (surchargeSpecialService != null)
                     {
-                        surchargeSpecialService.PubCharge = domesticCharge.Charge;
-                        surchargeSpecialService.NegCharge = domesticCharge.Charge;
+                        surchargeSpecialService.PubCharge = domesticCharge.FlatRate;
+                        surchargeSpecialService.NegCharge = domesticCharge.FlatRate;
 
                         accessorials.Add(surchargeSpecialService);
                     }
@@ -359,13 +357,13 @@ namespace WeltaZo.Carrier.Dalsalor
             // unless it was picked already. Air services inside the country get the inaccessible
             // charge unless the accessible one was chosen. Ground, postal-partner and other
             // international services add neither.
-            if (checker.Any(x => x.Name == "Hazardous Materials"))
+            if (checker.Any(x => x.ServiceName == "Hazardous Materials"))
             {
                 if (IsCanada)
                 {
-                    if (!checker.Any(x => x.Name == AccessorialNames.InternationalDangerousGoods))
+                    if (!checker.Any(x => x.ServiceName == AccessorialNames.InternationalDangerousGoods))
                     {
-                        SpecialService dangerousGoods = GetSpecialService(AccessorialNames.InternationalDangerousGoods);
+                        SpecialService dangerousGoods = GetSpecialServiceByName(AccessorialNames.InternationalDangerousGoods);
                         if (dangerousGoods != null)
                         {
                             accessorials.Add(dangerousGoods);
@@ -376,9 +374,9 @@ namespace WeltaZo.Carrier.Dalsalor
 
                 if (!IsGround && !IsGroundUsps && !IsInternational)
                 {
-                    if (!checker.Any(x => x.Name == AccessorialNames.HazardousMaterialsAirAccessible))
+                    if (!checker.Any(x => x.ServiceName == AccessorialNames.HazardousMaterialsAirAccessible))
                     {
-                        SpecialService hazardousMaterials = GetSpecialService(AccessorialNames.HazardousMaterialsAirInaccessible);
+                        SpecialService hazardousMaterials = GetSpecialServiceByName(AccessorialNames.HazardousMaterialsAirInaccessible);
                         if (hazardousMaterials != null)
                         {
                             accessorials.Add(hazardousMaterials);
@@ -390,11 +388,11 @@ namespace WeltaZo.Carrier.Dalsalor
 
             // Regulated goods are mapped to the adult signature accessorial, which is added unless
             // the user picked it already.
-            if (checker.Any(x => x.Name == "Regulated Goods"))
+            if (checker.Any(x => x.ServiceName == "Regulated Goods"))
             {
-                if (!checker.Any(x => x.Name == AccessorialNames.RegulatedGoods))
+                if (!checker.Any(x => x.ServiceName == AccessorialNames.RegulatedGoods))
                 {
-                    SpecialService regulatedGoods = GetSpecialService(AccessorialNames.RegulatedGoods);
+                    SpecialService regulatedGoods = GetSpecialServiceByName(AccessorialNames.RegulatedGoods);
                     if (regulatedGoods != null)
                     {
                         accessorials.Add(regulatedGoods);
@@ -407,9 +405,9 @@ namespace WeltaZo.Carrier.Dalsalor
             // if missing.
             if (IsWorldwideEconomy)
             {
-                if (!checker.Any(x => x.Name == AccessorialNames.PaperlessInvoice))
+                if (!checker.Any(x => x.ServiceName == AccessorialNames.PaperlessInvoice))
                 {
-                    SpecialService paperlessInvoice = GetSpecialService(AccessorialNames.PaperlessInvoice);
+                    SpecialService paperlessInvoice = GetSpecialServiceByName(AccessorialNames.PaperlessInvoice);
                     if (paperlessInvoice != null)
                     {
                         accessorials.Add(paperlessInvoice);
@@ -432,19 +430,19 @@ namespace WeltaZo.Carrier.Dalsalor
                 return false;
             }
 
-            var accessorialChecker = new AccessorialCharges(shipment.ShipmentInfo, package);
+            var accessorialChecker = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, package);
 
-            if (accessorialChecker.HasSpecialService("Residential Delivery"))
+            if (accessorialChecker.ContainsName("Residential Delivery"))
             {
                 return false;
             }
 
-            Account account = DataCache.Instance.GetSite(shipment.SiteName).GetAccount(shipment.ShipmentInfo.SiteAccount);
+            Account account = at.dD.dK.eA(shipment.SiteName).GetAccount(shipment.ShipmentInfo.SiteAccount);
 
             return account.AccountProperties != null
                    && account.AccountProperties.Item != null
                    && account.AccountProperties.Item is DalsalorAccountProperties
-                   && DalsalorAccountPropertiesHelper.IsPreferenceEnabled(account.AccountProperties.Item as DalsalorAccountProperties, "sigReqAcctPref");
+                   && ase.AseIntegrationUtilities.ValidateYesNoProperty(account.AccountProperties.Item as DalsalorAccountProperties, "sigReqAcctPref");
         }
 
         /// <summary>
@@ -453,12 +451,12 @@ namespace WeltaZo.Carrier.Dalsalor
         /// </summary>
         protected virtual bool IsBillDutyDeliveryOptionSelected(Core.Shipment shipment)
         {
-            var accessorialChecker = new AccessorialCharges(shipment.ShipmentInfo);
+            var accessorialChecker = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo);
 
-            if (accessorialChecker.HasSpecialService("Billing Options"))
+            if (accessorialChecker.ContainsName("Billing Options"))
             {
-                var billingOptions = accessorialChecker.GetAccessorial("Billing Options");
-                if (billingOptions != null && billingOptions.Value == "T")
+                var billingOptions = accessorialChecker.FindByName("Billing Options");
+                if (billingOptions != null && billingOptions.OptionValue == "T")
                 {
                     return true;
                 }
@@ -508,12 +506,12 @@ namespace WeltaZo.Carrier.Dalsalor
         {
             foreach (string surchargeName in surchargeNames)
             {
-                if (HasSpecialService(surchargeName))
+                if (IsSpecialServiceSupported(surchargeName))
                 {
-                    SpecialService surcharge = GetSpecialService(surchargeName);
+                    SpecialService surcharge = GetSpecialServiceByName(surchargeName);
                     if (surcharge != null && surcharge.SpecialServiceType == appliesTo)
                     {
-                        accessorials.Add(GetSpecialService(surchargeName));
+                        accessorials.Add(GetSpecialServiceByName(surchargeName));
                         return;
                     }
                 }
@@ -525,17 +523,17 @@ namespace WeltaZo.Carrier.Dalsalor
         /// </summary>
         public string GetPackagingType()
         {
-            if (CarrierServiceType == CarrierServiceType.DalsalorLetter)
+            if (ServiceType == CarrierServiceType.DalsalorLetter)
             {
                 return "LTR";
             }
 
-            if (CarrierServiceType == CarrierServiceType.Dalsalor10KgBox)
+            if (ServiceType == CarrierServiceType.Dalsalor10KgBox)
             {
                 return "10 KG BOX";
             }
 
-            if (CarrierServiceType == CarrierServiceType.Dalsalor25KgBox)
+            if (ServiceType == CarrierServiceType.Dalsalor25KgBox)
             {
                 return "25 KG BOX";
             }
@@ -565,27 +563,27 @@ namespace WeltaZo.Carrier.Dalsalor
 
         public bool IsCanadaOrMexico
         {
-            get { return ShipMethodCode == "UPSIC" || ShipMethodCode == "UPSIM"; }
+            get { return Abbreviation == "UPSIC" || Abbreviation == "UPSIM"; }
         }
 
         public bool IsCanada
         {
-            get { return ShipMethodCode == "UPSIC"; }
+            get { return Abbreviation == "UPSIC"; }
         }
 
         public bool IsWorldwideEconomy
         {
-            get { return ShipMethodCode == "UPSIWWEDDP" || ShipMethodCode == "UPSIWWEDDU"; }
+            get { return Abbreviation == "UPSIWWEDDP" || Abbreviation == "UPSIWWEDDU"; }
         }
 
         public bool IsWorldwideExpressFreight
         {
-            get { return ShipMethodCode == "UPSI1F" || ShipMethodCode == "UPSI1FM"; }
+            get { return Abbreviation == "UPSI1F" || Abbreviation == "UPSI1FM"; }
         }
 
         public bool IsWorldwideExpressPlus
         {
-            get { return SiteServiceCode == "54"; }
+            get { return ServiceCode == "54"; }
         }
 
         /// <summary>
@@ -595,22 +593,22 @@ namespace WeltaZo.Carrier.Dalsalor
         {
             get
             {
-                if (ShipMethodCode == "UPSG")
+                if (Abbreviation == "UPSG")
                 {
                     return true;
                 }
 
-                if (ShipMethodCode == "UPSGFP")
+                if (Abbreviation == "UPSGFP")
                 {
                     return true;
                 }
 
-                if (ShipMethodCode == "UPSGR")
+                if (Abbreviation == "UPSGR")
                 {
                     return true;
                 }
 
-                if (ShipMethodCode == "UPSGH")
+                if (Abbreviation == "UPSGH")
                 {
                     return true;
                 }
@@ -626,42 +624,42 @@ namespace WeltaZo.Carrier.Dalsalor
 
         public bool IsGroundFreightPricing
         {
-            get { return ShipMethodCode == "UPSGFP"; }
+            get { return Abbreviation == "UPSGFP"; }
         }
 
         public bool IsGroundUsps
         {
-            get { return UspsConservatory.IsGroundUspsService(ShipMethodCode); }
+            get { return Zd.DimensionalRestrictions.IsSurePostService(Abbreviation); }
         }
 
         public bool IsUspsLightweight
         {
-            get { return UspsConservatory.IsLightweightService(ShipMethodCode); }
+            get { return Zd.DimensionalRestrictions.IsSurePostBasicService(Abbreviation); }
         }
 
         public bool IsUspsBoundPrintedMatter
         {
-            get { return UspsConservatory.IsBoundPrintedMatterService(ShipMethodCode); }
+            get { return Zd.DimensionalRestrictions.IsBoundPrintedMatterService(Abbreviation); }
         }
 
         public bool IsUspsOversizeApplicable
         {
-            get { return UspsConservatory.IsOversizeService(ShipMethodCode); }
+            get { return Zd.DimensionalRestrictions.IsSurePostOnePoundService(Abbreviation); }
         }
 
         public bool IsUspsOversizeEligible
         {
-            get { return UspsConservatory.IsOversizeService(ShipMethodCode); }
+            get { return Zd.DimensionalRestrictions.IsSurePostOnePoundService(Abbreviation); }
         }
 
         public bool IsUspsMediaMail
         {
-            get { return UspsConservatory.IsMediaMailService(ShipMethodCode); }
+            get { return Zd.DimensionalRestrictions.IsMediaMailService(Abbreviation); }
         }
 
         public bool IsUspsReturns
         {
-            get { return UspsConservatory.IsReturnsService(ShipMethodCode); }
+            get { return Zd.DimensionalRestrictions.IsReturnsService(Abbreviation); }
         }
 
         /// <summary>
@@ -674,87 +672,87 @@ namespace WeltaZo.Carrier.Dalsalor
         {
             get
             {
-                if (ShipMethodCode.StartsWith("DALSALOR1A"))
+                if (Abbreviation.StartsWith("DALSALOR1A"))
                 {
                     return "DALSALOR NEXT DAY AIR EARLY";
                 }
 
-                if (ShipMethodName.StartsWith("DALSALOR Next Day Air Saver", StringComparison.CurrentCultureIgnoreCase))
+                if (Name.StartsWith("DALSALOR Next Day Air Saver", StringComparison.CurrentCultureIgnoreCase))
                 {
                     return "DALSALOR NEXT DAY AIR SAVER";
                 }
 
-                if (ShipMethodName.StartsWith("DALSALOR Next Day Air", StringComparison.CurrentCultureIgnoreCase))
+                if (Name.StartsWith("DALSALOR Next Day Air", StringComparison.CurrentCultureIgnoreCase))
                 {
                     return "DALSALOR NEXT DAY AIR";
                 }
 
-                if (ShipMethodName.StartsWith("DALSALOR 2nd Day Air A.M.", StringComparison.CurrentCultureIgnoreCase))
+                if (Name.StartsWith("DALSALOR 2nd Day Air A.M.", StringComparison.CurrentCultureIgnoreCase))
                 {
                     return "DALSALOR 2ND DAY AIR A.M.";
                 }
 
-                if (ShipMethodName.StartsWith("DALSALOR 2nd Day Air", StringComparison.CurrentCultureIgnoreCase))
+                if (Name.StartsWith("DALSALOR 2nd Day Air", StringComparison.CurrentCultureIgnoreCase))
                 {
                     return "DALSALOR 2ND DAY AIR";
                 }
 
-                if (ShipMethodName.StartsWith("DALSALOR 3 Day Air Select", StringComparison.CurrentCultureIgnoreCase))
+                if (Name.StartsWith("DALSALOR 3 Day Air Select", StringComparison.CurrentCultureIgnoreCase))
                 {
                     return "DALSALOR 3 DAY SELECT";
                 }
 
-                if (ShipMethodName.StartsWith("DALSALOR Ground", StringComparison.CurrentCultureIgnoreCase))
+                if (Name.StartsWith("DALSALOR Ground", StringComparison.CurrentCultureIgnoreCase))
                 {
                     return "DALSALOR GROUND";
                 }
 
-                if (ShipMethodName.StartsWith("DALSALOR Worldwide Express Plus", StringComparison.CurrentCultureIgnoreCase))
+                if (Name.StartsWith("DALSALOR Worldwide Express Plus", StringComparison.CurrentCultureIgnoreCase))
                 {
                     return "DALSALOR EXPRESS PLUS";
                 }
 
-                if (ShipMethodName.StartsWith("DALSALOR Worldwide Express Freight Midday", StringComparison.CurrentCultureIgnoreCase))
+                if (Name.StartsWith("DALSALOR Worldwide Express Freight Midday", StringComparison.CurrentCultureIgnoreCase))
                 {
                     return "DALSALOR EXPRESS FREIGHT MIDDAY";
                 }
 
-                if (ShipMethodName.StartsWith("DALSALOR Worldwide Express Freight", StringComparison.CurrentCultureIgnoreCase))
+                if (Name.StartsWith("DALSALOR Worldwide Express Freight", StringComparison.CurrentCultureIgnoreCase))
                 {
                     return "DALSALOR EXPRESS FREIGHT";
                 }
 
-                if (ShipMethodName.StartsWith("DALSALOR Worldwide Express", StringComparison.CurrentCultureIgnoreCase))
+                if (Name.StartsWith("DALSALOR Worldwide Express", StringComparison.CurrentCultureIgnoreCase))
                 {
                     return "DALSALOR EXPRESS";
                 }
 
-                if (ShipMethodName.StartsWith("DALSALOR Worldwide Saver", StringComparison.CurrentCultureIgnoreCase))
+                if (Name.StartsWith("DALSALOR Worldwide Saver", StringComparison.CurrentCultureIgnoreCase))
                 {
                     return "DALSALOR SAVER";
                 }
 
-                if (ShipMethodName.StartsWith("DALSALOR Worldwide Expedited", StringComparison.CurrentCultureIgnoreCase))
+                if (Name.StartsWith("DALSALOR Worldwide Expedited", StringComparison.CurrentCultureIgnoreCase))
                 {
                     return "DALSALOR EXPEDITED";
                 }
 
-                if (ShipMethodName.StartsWith("DALSALOR Standard", StringComparison.CurrentCultureIgnoreCase))
+                if (Name.StartsWith("DALSALOR Standard", StringComparison.CurrentCultureIgnoreCase))
                 {
                     return "DALSALOR STANDARD";
                 }
 
-                if (ShipMethodName.StartsWith("DALSALOR SurePost", StringComparison.CurrentCultureIgnoreCase))
+                if (Name.StartsWith("DALSALOR SurePost", StringComparison.CurrentCultureIgnoreCase))
                 {
                     return "DALSALOR SUREPOST";
                 }
 
-                if (ShipMethodCode.Equals("UPSIWWEDDP", StringComparison.CurrentCultureIgnoreCase))
+                if (Abbreviation.Equals("UPSIWWEDDP", StringComparison.CurrentCultureIgnoreCase))
                 {
                     return "DALSALOR ECONOMY DDP";
                 }
 
-                if (ShipMethodCode.Equals("UPSIWWEDDU", StringComparison.CurrentCultureIgnoreCase))
+                if (Abbreviation.Equals("UPSIWWEDDU", StringComparison.CurrentCultureIgnoreCase))
                 {
                     return "DALSALOR ECONOMY DDU";
                 }
@@ -842,7 +840,7 @@ namespace WeltaZo.Carrier.Dalsalor
                 return true;
             }
 
-            if (CarrierServiceType == CarrierServiceType.DalsalorLetter)
+            if (ServiceType == CarrierServiceType.DalsalorLetter)
             {
                 return false;
             }
@@ -870,10 +868,10 @@ namespace WeltaZo.Carrier.Dalsalor
 
         protected virtual IEnumerable<string> GetCountrySurcharges(Integration.DataObjects.Shipping.Address address, DateTime? shipDate)
         {
-            var addr = address.ToAddressInfo();
-            var rates = SurchargeLookup.GetSurcharges(SiteName, CarrierName, ShipMethodCode, addr, shipDate);
+            var addr = address.CreateAddressInfo();
+            var rates = NE.AddressSurcharges.GetSurcharges(SiteName, ServiceProvider, Abbreviation, addr, shipDate);
 
-            return rates.ConvertAll(x => x.AccessorialName);
+            return rates.ConvertAll(x => x.SpecialServiceName);
 
         }
 
@@ -934,7 +932,7 @@ namespace WeltaZo.Carrier.Dalsalor
             }
 
             //not added for letters
-            if (this.CarrierServiceType == CarrierServiceType.DalsalorLetter)
+            if (this.ServiceType == CarrierServiceType.DalsalorLetter)
             {
                 return string.Empty;
             }
@@ -1062,34 +1060,34 @@ namespace WeltaZo.Carrier.Dalsalor
         /// </summary>
         protected virtual decimal MinWeightInternationalForLargeSize()
         {
-            var intlAddHandling = new XmlConfiguration("DALSALOR").GetInt("MinWeightForAdditionalHandlingIntl", PackageSpecifications.MinWeightIntlAdditionalHandling);
+            var intlAddHandling = new CarrierData.RegionalCarrierProperties("DALSALOR").GetIntProperty("MinWeightForAdditionalHandlingIntl", PackageSpecifications.MinWeightIntlAdditionalHandling);
 
             return (intlAddHandling > 0) ? intlAddHandling : PackageSpecifications.MinWeightIntlAdditionalHandling;
         }
         
         protected virtual decimal MinWeightForLargeSize()
         {
-            var addHandling = new XmlConfiguration("DALSALOR").GetInt("MinWeightForAdditionalHandling", PackageSpecifications.MinWeightAdditionalHandling);
+            var addHandling = new CarrierData.RegionalCarrierProperties("DALSALOR").GetIntProperty("MinWeightForAdditionalHandling", PackageSpecifications.MinWeightAdditionalHandling);
 
             return (addHandling > 0) ? addHandling : PackageSpecifications.MinWeightAdditionalHandling;
         }
         protected virtual decimal MinLengthPlusGirthForLargeSize()
         {
-            var lowerLimit = new XmlConfiguration("DALSALOR").GetInt("MinLengthPlusGirthForAdditionalHandling", PackageSpecifications.MinLengthPlusGirthAdditionalHandling);
+            var lowerLimit = new CarrierData.RegionalCarrierProperties("DALSALOR").GetIntProperty("MinLengthPlusGirthForAdditionalHandling", PackageSpecifications.MinLengthPlusGirthAdditionalHandling);
 
             return (lowerLimit > 0) ? lowerLimit : PackageSpecifications.MinLengthPlusGirthAdditionalHandling;
         }
 
         protected virtual int MinLengthForLargeSize()
         {
-            var lowerLimit = new XmlConfiguration("DALSALOR").GetInt("MinLengthForAdditionalHandling", PackageSpecifications.MinLengthAdditionalHandling);
+            var lowerLimit = new CarrierData.RegionalCarrierProperties("DALSALOR").GetIntProperty("MinLengthForAdditionalHandling", PackageSpecifications.MinLengthAdditionalHandling);
 
             return (lowerLimit > 0) ? lowerLimit : PackageSpecifications.MinLengthAdditionalHandling;
         }
 
         protected virtual int MinWidthForLargeSize()
         {
-            var lowerLimit = new XmlConfiguration("DALSALOR").GetInt("MinWidthForAdditionalHandling", PackageSpecifications.MinWidthAdditionalHandling);
+            var lowerLimit = new CarrierData.RegionalCarrierProperties("DALSALOR").GetIntProperty("MinWidthForAdditionalHandling", PackageSpecifications.MinWidthAdditionalHandling);
 
             return (lowerLimit > 0) ? lowerLimit : PackageSpecifications.MinWidthAdditionalHandling;
         }
@@ -1100,7 +1098,7 @@ namespace WeltaZo.Carrier.Dalsalor
         /// </summary>
         protected virtual int MinHeightForLargeSize()
         {
-            var lowerLimit = new XmlConfiguration("DALSALOR").GetInt("MinWidthForAdditionalHandling", PackageSpecifications.MinWidthAdditionalHandling);
+            var lowerLimit = new CarrierData.RegionalCarrierProperties("DALSALOR").GetIntProperty("MinWidthForAdditionalHandling", PackageSpecifications.MinWidthAdditionalHandling);
 
             return (lowerLimit > 0) ? lowerLimit : PackageSpecifications.MinWidthAdditionalHandling;
         }
@@ -1108,21 +1106,21 @@ namespace WeltaZo.Carrier.Dalsalor
 
         public static decimal MaxWeightForDalsalorAccessPoint()
         {
-            var pickupLimit = new XmlConfiguration("DALSALOR").GetInt("MaxWeightForDalsalorAccessPoint", PackageSpecifications.MaxDalsalorAccessPointWeight);
+            var pickupLimit = new CarrierData.RegionalCarrierProperties("DALSALOR").GetIntProperty("MaxWeightForDalsalorAccessPoint", PackageSpecifications.MaxDalsalorAccessPointWeight);
 
             return (pickupLimit > 0) ? pickupLimit : PackageSpecifications.MaxDalsalorAccessPointWeight;
         }
 
         public static decimal MaxLengthForDalsalorAccessPoint()
         {
-            var pickupLimit = new XmlConfiguration("DALSALOR").GetInt("MaxLengthForDalsalorAccessPoint", PackageSpecifications.MaxDalsalorAccessPointLength);
+            var pickupLimit = new CarrierData.RegionalCarrierProperties("DALSALOR").GetIntProperty("MaxLengthForDalsalorAccessPoint", PackageSpecifications.MaxDalsalorAccessPointLength);
 
             return (pickupLimit > 0) ? pickupLimit : PackageSpecifications.MaxDalsalorAccessPointLength;
         }
 
         public static decimal MaxLengthPlusGirthForDalsalorAccessPoint()
         {
-            var pickupLimit = new XmlConfiguration("DALSALOR").GetInt("MaxLengthPlusGirthForDalsalorAccessPoint", PackageSpecifications.MaxDalsalorAccessPointLengthGirth);
+            var pickupLimit = new CarrierData.RegionalCarrierProperties("DALSALOR").GetIntProperty("MaxLengthPlusGirthForDalsalorAccessPoint", PackageSpecifications.MaxDalsalorAccessPointLengthGirth);
 
             return (pickupLimit > 0) ? pickupLimit : PackageSpecifications.MaxDalsalorAccessPointLengthGirth;
         }
@@ -1133,7 +1131,7 @@ namespace WeltaZo.Carrier.Dalsalor
         /// </summary>
         public static decimal MinHazmatLpgForMexicoDimsReporting()
         {
-            return new XmlConfiguration("DALSALOR").GetInt("MinBillableWeightAdditionalHandlingDims", PackageSpecifications.MinWeightForAdjustment);
+            return new CarrierData.RegionalCarrierProperties("DALSALOR").GetIntProperty("MinBillableWeightAdditionalHandlingDims", PackageSpecifications.MinWeightForAdjustment);
         }
     }
 }

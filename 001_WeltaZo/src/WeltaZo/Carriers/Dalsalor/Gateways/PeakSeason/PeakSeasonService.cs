@@ -1,9 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using At.Field.Utility;
 using WeltaZo.Integration.Resources;
-using WeltaZo.Shipping.Models;
+using App.Shipping.Support;
+using Bx;
+using WeltaZo.Data;
 
 namespace WeltaZo.Carriers.Dalsalor.Gateways.PeakSeason
 {
@@ -15,15 +16,15 @@ namespace WeltaZo.Carriers.Dalsalor.Gateways.PeakSeason
         /// </summary>
         public static bool IsSeasonalSurchargeInEffect(string serviceTypeCode, DateTime shipDate)
         {
-            using (DataRepository repo = new DataRepository(DataSources.WeltaZo))
+            using (DatabaseClient repo = new DatabaseClient(DataSources.WeltaZo))
             {
                 const string USP_SEASONAL_SURCHARGE_CHECK = "pelreto_SeasonalSurchargeInEffect";
 
-                CommandParameters cmdParms = new CommandParameters();
-                cmdParms.AddInputParameter("@carrierAbbreviation", "DALSALOR");
-                cmdParms.AddInputParameter("@serviceTypeCode", serviceTypeCode);
-                cmdParms.AddInputParameter("@shipDate", shipDate);
-                object value = repo.ExecuteScalar(USP_SEASONAL_SURCHARGE_CHECK, cmdParms);
+                StatementParameters cmdParms = new StatementParameters();
+                cmdParms.Add("@carrierAbbreviation", "DALSALOR");
+                cmdParms.Add("@serviceTypeCode", serviceTypeCode);
+                cmdParms.Add("@shipDate", shipDate);
+                object value = repo.ExecuteScalarProcedure(USP_SEASONAL_SURCHARGE_CHECK, cmdParms);
                 if (null == value || value == DBNull.Value || value.ToString().Length == 0)
                 {
                     return false;
@@ -59,52 +60,52 @@ namespace WeltaZo.Carriers.Dalsalor.Gateways.PeakSeason
         /// <summary>
         /// Retrieves a collection of peak season surcharges on the DALSALOR system
         /// </summary>
-        public static IEnumerable<DalsalorPeakSeasonSurcharge> RetrievePeakSeasonSurcharges(string originCode, string destinationCode, string serviceTypeCode, DateTime shipDate, bool isResidential, bool hasAdditionalHandling, bool hasLargePackageSurcharge)
+        public static IEnumerable<Zd.PeakSeasonSurcharge> RetrievePeakSeasonSurcharges(string originCode, string destinationCode, string serviceTypeCode, DateTime shipDate, bool isResidential, bool hasAdditionalHandling, bool hasLargePackageSurcharge)
         {
             return PerformRetrieval(originCode, destinationCode, serviceTypeCode, shipDate, isResidential, hasAdditionalHandling, hasLargePackageSurcharge);
         }
         /// <summary>
         /// Does the same as RetrievePeakSeasonSurcharges. Both delegate to PerformRetrieval.
         /// </summary>
-        public static IEnumerable<DalsalorPeakSeasonSurcharge> SelectPeakSeasonSurcharges(string originCode, string destinationCode, string serviceTypeCode, DateTime shipDate, bool isResidential, bool hasAdditionalHandling, bool hasLargePackageSurcharge)
+        public static IEnumerable<Zd.PeakSeasonSurcharge> SelectPeakSeasonSurcharges(string originCode, string destinationCode, string serviceTypeCode, DateTime shipDate, bool isResidential, bool hasAdditionalHandling, bool hasLargePackageSurcharge)
         {
             return PerformRetrieval(originCode, destinationCode, serviceTypeCode, shipDate, isResidential, hasAdditionalHandling, hasLargePackageSurcharge);
         }
-        private static IEnumerable<DalsalorPeakSeasonSurcharge> PerformRetrieval(string originCode, string destinationCode, string serviceTypeCode, DateTime shipDate, bool isResidential, bool hasAdditionalHandling, bool hasLargePackageSurcharge)
+        private static IEnumerable<Zd.PeakSeasonSurcharge> PerformRetrieval(string originCode, string destinationCode, string serviceTypeCode, DateTime shipDate, bool isResidential, bool hasAdditionalHandling, bool hasLargePackageSurcharge)
         {
-            using (DataRepository repo = new DataRepository(DataSources.WeltaZo))
+            using (DatabaseClient repo = new DatabaseClient(DataSources.WeltaZo))
             {
                 const string USP_SEASONAL_SURCHARGE_CHECK = "pelreto_SelectDalsalorPeakSeasonSurcharge";
 
-                CommandParameters cmdParms = new CommandParameters();
-                cmdParms.AddInputParameter("@originCode", originCode);
-                cmdParms.AddInputParameter("@destinationCode", destinationCode);
-                cmdParms.AddInputParameter("@serviceTypeCode", serviceTypeCode);
-                cmdParms.AddInputParameter("@shipDate", shipDate);
-                cmdParms.AddInputParameter("@isResidential", isResidential);
-                cmdParms.AddInputParameter("@hasAdditionalHandling", hasAdditionalHandling);
-                cmdParms.AddInputParameter("@hasLargePackageSurcharge", hasLargePackageSurcharge);
-                using (IDataReader reader = repo.ExecuteReader(USP_SEASONAL_SURCHARGE_CHECK, cmdParms))
+                StatementParameters cmdParms = new StatementParameters();
+                cmdParms.Add("@originCode", originCode);
+                cmdParms.Add("@destinationCode", destinationCode);
+                cmdParms.Add("@serviceTypeCode", serviceTypeCode);
+                cmdParms.Add("@shipDate", shipDate);
+                cmdParms.Add("@isResidential", isResidential);
+                cmdParms.Add("@hasAdditionalHandling", hasAdditionalHandling);
+                cmdParms.Add("@hasLargePackageSurcharge", hasLargePackageSurcharge);
+                using (IDataReader reader = repo.ExecuteReaderProcedure(USP_SEASONAL_SURCHARGE_CHECK, cmdParms))
                 {
-                    List<DalsalorPeakSeasonSurcharge> peakSeasonSurcharge = new List<DalsalorPeakSeasonSurcharge>();
+                    List<Zd.PeakSeasonSurcharge> peakSeasonSurcharge = new List<Zd.PeakSeasonSurcharge>();
                     while (reader.Read())
                     {
-                        var model = new DalsalorPeakSeasonSurcharge
+                        var model = new Zd.PeakSeasonSurcharge
                         {
-                            Name = reader["SpecialServiceName"].ToString(),
-                            Code = reader["AccessoryCode"].ToString(),
-                            Method = reader["CalculationMethod"].ToString(),
-                            Destination = reader["DestinationCode"].ToString(),
-                            EndDate = DataTypeConverter.ToDateTime(reader["EndDate"]),
-                            EndWeight = DataTypeConverter.ToDecimal(reader["EndWeightRange"].ToString(), 999.99M),
+                            SpecialServiceName = reader["SpecialServiceName"].ToString(),
+                            AccessoryCode = reader["AccessoryCode"].ToString(),
+                            CalculationMethod = reader["CalculationMethod"].ToString(),
+                            DestinationCode = reader["DestinationCode"].ToString(),
+                            EndDate = ShipmentHelpers.fq(reader["EndDate"], DateTime.MaxValue),
+                            EndWeight = ShipmentHelpers.fs(reader["EndWeightRange"].ToString(), 999.99M),
                             FlatRate = ValueOrDefault(reader["FlatRate"].ToString(), 0.0M),
                             MaximumRate = ValueOrDefault(reader["MaximumRate"].ToString(), -1.0M),
                             MinimumRate = ValueOrDefault(reader["MinimumRate"].ToString(), -1.0M),
                             MultiplierRate = ValueOrDefault(reader["MultiplierRate"].ToString(), -1.0M),
-                            Origin = reader["OriginCode"].ToString(),
-                            ServiceType = reader["ServiceTypeCode"].ToString(),
-                            StartDate = DataTypeConverter.ToDateTime(reader["StartDate"]),
-                            StartWeight = DataTypeConverter.ToDecimal(reader["StartWeightRange"].ToString(), 0.0M),
+                            OriginCode = reader["OriginCode"].ToString(),
+                            ServiceTypeCode = reader["ServiceTypeCode"].ToString(),
+                            StartDate = ShipmentHelpers.fq(reader["StartDate"], DateTime.MinValue),
+                            StartWeight = ShipmentHelpers.fs(reader["StartWeightRange"].ToString(), 0.0M),
                         };
                         peakSeasonSurcharge.Add(model);
                     }
@@ -117,7 +118,7 @@ namespace WeltaZo.Carriers.Dalsalor.Gateways.PeakSeason
 
         private static decimal ValueOrDefault(string result, decimal defaultAmount)
         {
-            return DataTypeConverter.ToDecimal(result, defaultAmount);
+            return ShipmentHelpers.fs(result, defaultAmount);
         }
     }
 }
