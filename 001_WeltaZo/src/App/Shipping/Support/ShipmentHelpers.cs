@@ -255,6 +255,74 @@ namespace App.Shipping.Support
             }
         }
 
+        /// <summary>A copy of the object (a shipment, say) that can be changed without changing the original.</summary>
+        public static T fK<T>(T value) where T : class
+        {
+            if (value == null)
+            {
+                return null;
+            }
+            var serializer = new System.Xml.Serialization.XmlSerializer(typeof(T));
+            using (var stream = new System.IO.MemoryStream())
+            {
+                serializer.Serialize(stream, value);
+                stream.Position = 0;
+                return (T)serializer.Deserialize(stream);
+            }
+        }
+
+        /// <summary>
+        /// The value of a reference field of the shipment or its package, named as an account's
+        /// reference settings name it ("ReferenceS1", "rstPackages.ReferenceP1", "OrderNumber", ...);
+        /// empty for any other name.
+        /// </summary>
+        public static string gg(WeltaZo.Integration.DataObjects.Shipping.Shipment shipment, Package package, string referenceField)
+        {
+            var shipmentReference = shipment == null ? null : shipment.Reference;
+            var packageReference = package == null ? null : package.Reference;
+            string field = referenceField ?? string.Empty;
+            field = field.Substring(field.IndexOf('.') + 1);
+            switch (field)
+            {
+                case "OrderNumber":
+                    return shipment == null || shipment.ShipmentIdentifier == null ? string.Empty : shipment.ShipmentIdentifier.OrderNumber;
+                case "ShipmentNumber":
+                    return shipment == null || shipment.ShipmentIdentifier == null ? string.Empty : shipment.ShipmentIdentifier.ShipmentNumber;
+                case "InternalShipmentNumber":
+                    return shipmentReference == null ? string.Empty : shipmentReference.InternalShipmentNumber;
+                case "FromReference":
+                    return shipment == null || shipment.ShipFromAddress == null ? string.Empty : shipment.ShipFromAddress.ReferenceNumber;
+                case "ProductCode":
+                    return shipmentReference == null ? string.Empty : shipmentReference.ProductCode;
+                case "ShipToReference":
+                    return shipment == null || shipment.ShipToAddress == null ? string.Empty : shipment.ShipToAddress.ReferenceNumber;
+                case "ShipToCustomer":
+                    return shipment == null || shipment.ShipToAddress == null ? string.Empty : shipment.ShipToAddress.CustomerName;
+                case "ReferenceS1":
+                    return shipmentReference == null ? string.Empty : shipmentReference.ReferenceS1;
+                case "ReferenceS2":
+                    return shipmentReference == null ? string.Empty : shipmentReference.ReferenceS2;
+                case "ReferenceS3":
+                    return shipmentReference == null ? string.Empty : shipmentReference.ReferenceS3;
+                case "ReferenceS4":
+                    return shipmentReference == null ? string.Empty : shipmentReference.ReferenceS4;
+                case "PackageNumber":
+                    return package == null || package.PackageIdentifier == null ? string.Empty : package.PackageIdentifier.PackageNumber.ToString(CultureInfo.InvariantCulture);
+                case "Packer":
+                    return packageReference == null ? string.Empty : packageReference.Packer;
+                case "Picker":
+                    return packageReference == null ? string.Empty : packageReference.Picker;
+                case "ReferenceP1":
+                    return packageReference == null ? string.Empty : packageReference.ReferenceP1;
+                case "ReferenceP2":
+                    return packageReference == null ? string.Empty : packageReference.ReferenceP2;
+                case "Shipper":
+                    return packageReference == null ? string.Empty : packageReference.Shipper;
+                default:
+                    return string.Empty;
+            }
+        }
+
         public static WeltaZo.Integration.DataObjects.Shipping.AccountIdentifier CreateAccountIdentifier(Account account)
         {
             if (account == null)
