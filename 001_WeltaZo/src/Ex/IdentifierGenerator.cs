@@ -9,17 +9,17 @@ namespace Ex
     /// </summary>
     internal static class IdentifierGenerator
     {
-        private const string Letters = "ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789";
         private const string Digits = "0123456789";
 
         private static readonly RandomNumberGenerator Random = RandomNumberGenerator.Create();
 
         /// <summary>
-        /// The given number of random upper-case letters and digits.
+        /// A formatted random number of the given number of digits (the package part of a DALSALOR
+        /// 1Z number, which its master tracking number reads as a number).
         /// </summary>
         public static string ER(int length)
         {
-            return Build(Letters, length);
+            return Build(Digits, length);
         }
 
         /// <summary>
