@@ -6,12 +6,21 @@ using WeltaZo.Integration.DataObjects.Rating;
 namespace Zd
 {
     /// <summary>
-    /// The DALSALOR carrier's module (the module the carrier factory names): its account data, its
-    /// validation rules and the standard close. The module's shippers, labels and link messages
-    /// come with their classes (see the README).
+    /// The DALSALOR carrier's module (the module the carrier factory names): its shipment and
+    /// package shippers, account data, validation rules and the standard close.
     /// </summary>
     internal class DalsalorCarrierFactory : ShippingServices.CarrierModule
     {
+        public override ShippingServices.ShipmentShipper GetShipmentShipper(WeltaZo.Core.Shipment shipment)
+        {
+            return new DalsalorShipmentProcessor(shipment);
+        }
+
+        public override ShippingServices.PackageShipper GetPackageShipper(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package)
+        {
+            return new DalsalorPackageShipperDom(shipment, package);
+        }
+
         public override App.Shipping.Support.AccountManagerBase GetAccountRepository()
         {
             return new DalsalorAccountManager();

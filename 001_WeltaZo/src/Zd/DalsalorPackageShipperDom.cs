@@ -14,35 +14,35 @@ using NE;
 
 namespace Zd
 {
-    internal class DalsalorPackageShipperDom : gx
+    internal class DalsalorPackageShipperDom : WeltaZo.Core.Processing.PackageShipper
     {
-        private readonly aen specialServices;
+        private readonly WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode specialServices;
 
-        public DalsalorPackageShipperDom(Shipment shipment, Package package) : base(shipment, package)
+        public DalsalorPackageShipperDom(WeltaZo.Core.Shipment shipment, Package package) : base(shipment, package)
         {
-            specialServices = new aen(gC.SiteName, gQ(gC));
+            specialServices = new WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode(Shipment.SiteName, GetServiceCode(Shipment));
         }
 
         /// <summary>
         /// When aeG is set, the tracking number comes from the final-mile builder. This requires a
         /// final-mile carrier, otherwise it throws.
         /// </summary>
-        protected override string gT()
+        protected override string AssignTrackingNumber()
         {
-            if (specialServices.aeG)
+            if (specialServices.IsGroundUsps)
             {
                 if (!FinalMileDeliveryCarrier.HasValue)
                 {
                     throw new CarrierModuleException("Unable to determine tracking number for Final Mile Delivery");
                 }
-                return new ahP(gC, gE, FinalMileDeliveryCarrier.Value).gT();
+                return new WeltaZo.Carriers.Dalsalor.SurePostFinalMileDeliveryLabelRequestGenerator(Shipment, Package, FinalMileDeliveryCarrier.Value).BuildProNumber();
             }
-            return new ahD(gC, gE).gT();
+            return new DalsalorTrackingNumberProvider(Shipment, Package).BuildProNumber();
         }
 
-        protected override string gV()
+        protected override string AssignReturnTrackingNumber()
         {
-            if (specialServices.aeG)
+            if (specialServices.IsGroundUsps)
             {
                 if (FinalMileDeliveryCarrier.HasValue)
                 {
@@ -50,8 +50,8 @@ namespace Zd
                     {
                         // Only USPS final-mile packages get this number. Test-mode accounts get
                         // "T" added to it, and all other cases return an empty string.
-                        string text = new ahD(gC, gE).ahH(gC.ShipmentInfo.SiteAccount.SiteAccountNumber, AccountProperties);
-                        if (adZ.aea(AccountProperties, "lwsTestMode"))
+                        string text = new DalsalorTrackingNumberProvider(Shipment, Package).GetSurePostTrackingNumber(Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber, AccountProperties);
+                        if (ase.AseIntegrationUtilities.ValidateYesNoProperty(AccountProperties, "lwsTestMode"))
                             text += "T";
                         return text;
                     }
@@ -60,71 +60,71 @@ namespace Zd
             return String.Empty;
         }
 
-        protected override string gX()
+        protected override string AssignMasterTrackingNumber()
         {
-            return new ahD(gC, gE).gX();
+            return new DalsalorTrackingNumberProvider(Shipment, Package).GetMasterTrackingNumber();
         }
 
-        protected override string gZ()
+        protected override string GetRouteCode()
         {
             // A PO Box package with a zone below 9 needs its destination zip to be found by aCO;
             // if it is not found, shipping fails.
-            if (specialServices.aeG &&
-                gN.Zone.ZoneNumber < 9 &&
-                gC.HasPackageSpecialService(gE.PackageIdentifier.PackageNumber, "PO Box") &&
-                aAN.aCN.aCO(gC.ShipmentInfo.ShipToAddress.PostalCode) == null)
+            if (specialServices.IsGroundUsps &&
+                Rate.Zone.ZoneNumber < 9 &&
+                Shipment.HasPackageSpecialService(Package.PackageIdentifier.PackageNumber, "PO Box") &&
+                SurePostFinalMileRepository.GetOptionsByPostalCodeOnly(Shipment.ShipmentInfo.ShipToAddress.PostalCode) == null)
             {
                 throw new CarrierModuleException("Zip code for PO Box is not serviced by DALSALOR SurePost");
             }
 
-            if (gC.HasPackageSpecialService("DALSALOR Packaging Type"))
+            if (Shipment.HasPackageSpecialService("DALSALOR Packaging Type"))
             {
-                au currentValue = new aR(gE).aU("DALSALOR Packaging Type");
+                App.Shipping.Support.ReferenceValue currentValue = new App.Shipping.Support.ShipmentReferenceLookup(Package).FindByName("DALSALOR Packaging Type");
                 // Packaging type "04" weighing 1 lb or less is billed at 1 lb, and over 1 up to 2
                 // lb is billed at 2 lb. The published rate is replaced per zone, and zones not
                 // listed keep their rated value.
-                if (currentValue != null && currentValue.aM == "04")
+                if (currentValue != null && currentValue.OptionValue == "04")
                 {
                     #region 1 lb rate adjustments
-                    if (gN.PackageWeight.ActualWeight <= Decimal.One)
+                    if (Rate.PackageWeight.ActualWeight <= Decimal.One)
                     {
-                        gN.PackageWeight.ShipWeight = Decimal.One;
-                        switch (gN.Zone.ZoneNumber)
+                        Rate.PackageWeight.ShipWeight = Decimal.One;
+                        switch (Rate.Zone.ZoneNumber)
                         {
                             case 81:
-                                gN.PubRate = 73.80M; break;
+                                Rate.PubRate = 73.80M; break;
                             case 82:
-                                gN.PubRate = 76.55m; break;
+                                Rate.PubRate = 76.55m; break;
                             case 83:
                                 break;
                             case 84:
-                                gN.PubRate = 69.21m; break;
+                                Rate.PubRate = 69.21m; break;
                             case 901:
-                                gN.PubRate = 83.32M; break;
+                                Rate.PubRate = 83.32M; break;
                             case 902:
-                                gN.PubRate = 75.19M; break;
+                                Rate.PubRate = 75.19M; break;
                             case 903:
-                                gN.PubRate = 94.59M; break;
+                                Rate.PubRate = 94.59M; break;
                             case 904:
-                                gN.PubRate = 96.17M; break;
+                                Rate.PubRate = 96.17M; break;
                             case 905:
-                                gN.PubRate = 91.95M; break;
+                                Rate.PubRate = 91.95M; break;
                             case 906:
-                                gN.PubRate = 110.23M; break;
+                                Rate.PubRate = 110.23M; break;
                             case 907:
-                                gN.PubRate = 144.63M; break;
+                                Rate.PubRate = 144.63M; break;
                             case 908:
-                                gN.PubRate = 151.56M; break;
+                                Rate.PubRate = 151.56M; break;
                             case 909:
-                                gN.PubRate = 77.49M; break;
+                                Rate.PubRate = 77.49M; break;
                             case 910:
                                 break;
                             case 911:
-                                gN.PubRate = 94.45M; break;
+                                Rate.PubRate = 94.45M; break;
                             case 912:
-                                gN.PubRate = 90.69M; break;
+                                Rate.PubRate = 90.69M; break;
                             case 913:
-                                gN.PubRate = 80.49M; break;
+                                Rate.PubRate = 80.49M; break;
                             case 914:
                                 break;
                             case 915:
@@ -138,54 +138,54 @@ namespace Zd
                             case 919:
                                 break;
                             case 920:
-                                gN.PubRate = 72.41M; break;
+                                Rate.PubRate = 72.41M; break;
                             case 921:
-                                gN.PubRate = 78.50M; break;
+                                Rate.PubRate = 78.50M; break;
                         }
                     }
                     #endregion
                     #region 2 lb rate adjustments
                     // The lower bound keeps this block from running again on packages already
                     // handled by the 1 lb block. Packages over 2 lb skip both blocks.
-                    if (gN.PackageWeight.ActualWeight > Decimal.One && gN.PackageWeight.ActualWeight <= 2)
+                    if (Rate.PackageWeight.ActualWeight > Decimal.One && Rate.PackageWeight.ActualWeight <= 2)
                     {
-                        gN.PackageWeight.ShipWeight = 2;
-                        switch (gN.Zone.ZoneNumber)
+                        Rate.PackageWeight.ShipWeight = 2;
+                        switch (Rate.Zone.ZoneNumber)
                         {
                             case 81:
-                                gN.PubRate = 80.30M; break;
+                                Rate.PubRate = 80.30M; break;
                             case 82:
-                                gN.PubRate = 84.05M; break;
+                                Rate.PubRate = 84.05M; break;
                             case 83:
                                 break;
                             case 84:
-                                gN.PubRate = 72.72M; break;
+                                Rate.PubRate = 72.72M; break;
                             case 901:
-                                gN.PubRate = 87.612M; break;
+                                Rate.PubRate = 87.612M; break;
                             case 902:
-                                gN.PubRate = 83.07M; break;
+                                Rate.PubRate = 83.07M; break;
                             case 903:
-                                gN.PubRate = 96.60M; break;
+                                Rate.PubRate = 96.60M; break;
                             case 904:
-                                gN.PubRate = 103.98M; break;
+                                Rate.PubRate = 103.98M; break;
                             case 905:
-                                gN.PubRate = 97.42M; break;
+                                Rate.PubRate = 97.42M; break;
                             case 906:
-                                gN.PubRate = 147.83M; break;
+                                Rate.PubRate = 147.83M; break;
                             case 907:
-                                gN.PubRate = 171.26M; break;
+                                Rate.PubRate = 171.26M; break;
                             case 908:
-                                gN.PubRate = 180.15M; break;
+                                Rate.PubRate = 180.15M; break;
                             case 909:
-                                gN.PubRate = 84.07M; break;
+                                Rate.PubRate = 84.07M; break;
                             case 910:
                                 break;
                             case 911:
-                                gN.PubRate = 108.93M; break;
+                                Rate.PubRate = 108.93M; break;
                             case 912:
-                                gN.PubRate = 98.75M; break;
+                                Rate.PubRate = 98.75M; break;
                             case 913:
-                                gN.PubRate = 89.73M; break;
+                                Rate.PubRate = 89.73M; break;
                             case 914:
                                 break;
                             case 915:
@@ -199,54 +199,54 @@ namespace Zd
                             case 919:
                                 break;
                             case 920:
-                                gN.PubRate = 82.26M; break;
+                                Rate.PubRate = 82.26M; break;
                             case 921:
-                                gN.PubRate = 102.43M; break;
+                                Rate.PubRate = 102.43M; break;
                         }
                     }
                     #endregion
                     // Caps the negotiated rate so it never exceeds the overridden published rate.
-                    if (gN.NegRate > gN.PubRate)
+                    if (Rate.NegRate > Rate.PubRate)
                     {
-                        gN.NegRate = gN.PubRate;
+                        Rate.NegRate = Rate.PubRate;
                     }
                 }
             }
 
             // The rate changes above are made before this call, so they apply to whatever it
             // produces.
-            return new afX(gC.ShipmentInfo).gZ();
+            return new DalsalorShippingRules(Shipment.ShipmentInfo).GetDefaultManifestType();
         }
 
-        protected override List<SpecialService> gR()
+        protected override List<SpecialService> GetSpecialServices()
         {
             List<SpecialService> specialServiceList = new List<SpecialService>();
             // Special services that the package already carries are skipped, so none is added
             // twice.
-            foreach (SpecialService specialService in specialServices.aeX(gC, gE))
+            foreach (SpecialService specialService in specialServices.GetAccessorialsToSend(Shipment, Package))
             {
-                if (!gC.HasPackageSpecialService(gE.PackageIdentifier.PackageNumber, specialService.SpecialServiceName))
+                if (!Shipment.HasPackageSpecialService(Package.PackageIdentifier.PackageNumber, specialService.SpecialServiceName))
                     specialServiceList.Add(specialService);
             }
             return specialServiceList;
         }
 
-        protected override void gY(mT shipmentResults, mG packageResults)
+        protected override void ApplyCarrierResults(WeltaZo.Integration.ShipmentAuditData shipmentResults, WeltaZo.Integration.PackageAuditData packageResults)
         {
             // In test mode, aeG shipments are recorded by shipment ID before any notification
             // records are written.
-            if (specialServices.aeG && adZ.aea(AccountProperties, "lwsTestMode"))
+            if (specialServices.IsGroundUsps && ase.AseIntegrationUtilities.ValidateYesNoProperty(AccountProperties, "lwsTestMode"))
             {
                 StatementParameters mDalsalorSurepostLink_data = new StatementParameters();
-                mDalsalorSurepostLink_data.Add("@shipmentID", gC.InternalShipmentId);
+                mDalsalorSurepostLink_data.Add("@shipmentID", Shipment.InternalShipmentId);
                 using (DatabaseClient database = new DatabaseClient(DataSources.WeltaZo))
                 {
                     database.ExecuteNonQueryProcedure("pelreto_RecordSurepostTestModeShipment", mDalsalorSurepostLink_data);
                 }
             }
-            aR accessorialList = new aR(gC.ShipmentInfo, gE);
+            App.Shipping.Support.ShipmentReferenceLookup accessorialList = new App.Shipping.Support.ShipmentReferenceLookup(Shipment.ShipmentInfo, Package);
 
-            if (accessorialList.aT("Quantum View Delivery Notification", "Quantum View Exception Notification", "Quantum View In-Transit Notification", "Quantum View Inbound Notification", "Quantum View Pre-Alert Notification", "Quantum View Ship Notification"))
+            if (accessorialList.ContainsAnyName("Quantum View Delivery Notification", "Quantum View Exception Notification", "Quantum View In-Transit Notification", "Quantum View Inbound Notification", "Quantum View Pre-Alert Notification", "Quantum View Ship Notification"))
             {
                 string subjectCode = GetQuantumViewSubjectCode();
 
@@ -267,15 +267,15 @@ namespace Zd
                 {
                     // With no subject code, shipment-level and package-level notifications are
                     // checked separately, and each level that has any is recorded.
-                    aR secondAccessorialList = new aR(gC.ShipmentInfo);
-                    if (secondAccessorialList.aT("Quantum View Delivery Notification", "Quantum View Exception Notification", "Quantum View In-Transit Notification", "Quantum View Inbound Notification", "Quantum View Pre-Alert Notification", "Quantum View Ship Notification"))
+                    App.Shipping.Support.ShipmentReferenceLookup secondAccessorialList = new App.Shipping.Support.ShipmentReferenceLookup(Shipment.ShipmentInfo);
+                    if (secondAccessorialList.ContainsAnyName("Quantum View Delivery Notification", "Quantum View Exception Notification", "Quantum View In-Transit Notification", "Quantum View Inbound Notification", "Quantum View Pre-Alert Notification", "Quantum View Ship Notification"))
                     {
                         RecordShipmentQuantumView(secondAccessorialList, subjectCode);
                     }
 
                     // check to see if the individual packages need records
-                    aR thirdAccessorialList = new aR(gE);
-                    if (thirdAccessorialList.aT("Quantum View Delivery Notification", "Quantum View Exception Notification", "Quantum View In-Transit Notification", "Quantum View Inbound Notification", "Quantum View Pre-Alert Notification", "Quantum View Ship Notification"))
+                    App.Shipping.Support.ShipmentReferenceLookup thirdAccessorialList = new App.Shipping.Support.ShipmentReferenceLookup(Package);
+                    if (thirdAccessorialList.ContainsAnyName("Quantum View Delivery Notification", "Quantum View Exception Notification", "Quantum View In-Transit Notification", "Quantum View Inbound Notification", "Quantum View Pre-Alert Notification", "Quantum View Ship Notification"))
                     {
                         RecordPackageQuantumView(thirdAccessorialList, subjectCode);
                     }
@@ -284,15 +284,15 @@ namespace Zd
 
             // The base results handling always runs after the notification records, whichever
             // branch was taken.
-            base.gY(shipmentResults, packageResults);
+            base.ApplyCarrierResults(shipmentResults, packageResults);
         }
 
-        private void RecordPackageQuantumView(aR accessorials, string subjectCode)
+        private void RecordPackageQuantumView(App.Shipping.Support.ShipmentReferenceLookup accessorials, string subjectCode)
         {
             // package accessorials only
-            foreach (au accessorial in accessorials)
+            foreach (App.Shipping.Support.ReferenceValue accessorial in accessorials)
             {
-                switch (accessorial.ay)
+                switch (accessorial.ServiceName)
                 {
                     case "Quantum View Delivery Notification":
                     case "Quantum View Exception Notification":
@@ -302,7 +302,7 @@ namespace Zd
                     case "Quantum View Ship Notification":
                         // The list is split on commas or semicolons, and only entries that contain
                         // "@" are kept. At most the first five are stored.
-                        IEnumerable<string> emailAddressList = (accessorial.aI ?? String.Empty).Split(new char[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries)
+                        IEnumerable<string> emailAddressList = (accessorial.ThirdValue ?? String.Empty).Split(new char[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries)
                             .Where(x => x.Contains("@"));
 
                         int emailAddressCount = emailAddressList.Count();
@@ -312,8 +312,8 @@ namespace Zd
                         if (!String.IsNullOrEmpty(subjectCode) || emailAddressCount > 1)
                         {
                             StatementParameters mDalsalorQvpackage_data = new StatementParameters();
-                            mDalsalorQvpackage_data.Add("@packageID", gE.InternalIdentifier);
-                            mDalsalorQvpackage_data.Add("@specialServiceName", accessorial.ay);
+                            mDalsalorQvpackage_data.Add("@packageID", Package.InternalIdentifier);
+                            mDalsalorQvpackage_data.Add("@specialServiceName", accessorial.ServiceName);
                             mDalsalorQvpackage_data.Add("@subjectCode", subjectCode ?? String.Empty);
                             mDalsalorQvpackage_data.Add("@email1", emailAddressCount > 0 ? emailAddressList.ElementAt(0) : String.Empty);
                             mDalsalorQvpackage_data.Add("@email2", emailAddressCount > 1 ? emailAddressList.ElementAt(1) : String.Empty);
@@ -334,11 +334,11 @@ namespace Zd
         /// Records the same notification details as the package version, but through the shipment
         /// procedure.
         /// </summary>
-        private void RecordShipmentQuantumView(aR accessorials, string subjectCode)
+        private void RecordShipmentQuantumView(App.Shipping.Support.ShipmentReferenceLookup accessorials, string subjectCode)
         {
-            foreach (au accessorial in accessorials)
+            foreach (App.Shipping.Support.ReferenceValue accessorial in accessorials)
             {
-                switch (accessorial.ay)
+                switch (accessorial.ServiceName)
                 {
                     case "Quantum View Delivery Notification":
                     case "Quantum View Exception Notification":
@@ -347,7 +347,7 @@ namespace Zd
                     case "Quantum View Pre-Alert Notification":
                     case "Quantum View Ship Notification":
 
-                        IEnumerable<string> emailAddressList = (accessorial.aI ?? String.Empty).Split(new char[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries)
+                        IEnumerable<string> emailAddressList = (accessorial.ThirdValue ?? String.Empty).Split(new char[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries)
                             .Where(x => x.Contains("@"));
 
                         int emailAddressCount = emailAddressList.Count();
@@ -357,8 +357,8 @@ namespace Zd
                             StatementParameters mDalsalorQVshipment_data = new StatementParameters();
                             // The value given as "@shipmentID" is the package's internal
                             // identifier.
-                            mDalsalorQVshipment_data.Add("@shipmentID", gE.InternalIdentifier);
-                            mDalsalorQVshipment_data.Add("@specialServiceName", accessorial.ay);
+                            mDalsalorQVshipment_data.Add("@shipmentID", Package.InternalIdentifier);
+                            mDalsalorQVshipment_data.Add("@specialServiceName", accessorial.ServiceName);
                             mDalsalorQVshipment_data.Add("@subjectCode", subjectCode ?? String.Empty);
                             mDalsalorQVshipment_data.Add("@email1", emailAddressCount > 0 ? emailAddressList.ElementAt(0) : String.Empty);
                             mDalsalorQVshipment_data.Add("@email2", emailAddressCount > 1 ? emailAddressList.ElementAt(1) : String.Empty);
@@ -391,25 +391,25 @@ namespace Zd
                 switch (dalsalorAccountProperties.QuantumViewSubjectCode)
                 {
                     case "01":
-                        subjectValue = App.Shipping.Support.ShipmentHelpers.gg(gC.ShipmentInfo, gE, dalsalorAccountProperties.RefField1);
+                        subjectValue = App.Shipping.Support.ShipmentHelpers.gg(Shipment.ShipmentInfo, Package, dalsalorAccountProperties.RefField1);
                         break;
                     case "02":
-                        subjectValue = App.Shipping.Support.ShipmentHelpers.gg(gC.ShipmentInfo, gE, dalsalorAccountProperties.RefField2);
+                        subjectValue = App.Shipping.Support.ShipmentHelpers.gg(Shipment.ShipmentInfo, Package, dalsalorAccountProperties.RefField2);
                         break;
                     case "03":
-                        subjectValue = App.Shipping.Support.ShipmentHelpers.gg(gC.ShipmentInfo, gE, dalsalorAccountProperties.RefField3);
+                        subjectValue = App.Shipping.Support.ShipmentHelpers.gg(Shipment.ShipmentInfo, Package, dalsalorAccountProperties.RefField3);
                         break;
                     case "04":
-                        subjectValue = App.Shipping.Support.ShipmentHelpers.gg(gC.ShipmentInfo, gE, dalsalorAccountProperties.RefField4);
+                        subjectValue = App.Shipping.Support.ShipmentHelpers.gg(Shipment.ShipmentInfo, Package, dalsalorAccountProperties.RefField4);
                         break;
                     case "05":
-                        subjectValue = App.Shipping.Support.ShipmentHelpers.gg(gC.ShipmentInfo, gE, dalsalorAccountProperties.RefField5);
+                        subjectValue = App.Shipping.Support.ShipmentHelpers.gg(Shipment.ShipmentInfo, Package, dalsalorAccountProperties.RefField5);
                         break;
                     case "06":
-                        subjectValue = App.Shipping.Support.ShipmentHelpers.gg(gC.ShipmentInfo, gE, dalsalorAccountProperties.RefField6);
+                        subjectValue = App.Shipping.Support.ShipmentHelpers.gg(Shipment.ShipmentInfo, Package, dalsalorAccountProperties.RefField6);
                         break;
                     case "07":
-                        subjectValue = App.Shipping.Support.ShipmentHelpers.gg(gC.ShipmentInfo, gE, dalsalorAccountProperties.RefField7);
+                        subjectValue = App.Shipping.Support.ShipmentHelpers.gg(Shipment.ShipmentInfo, Package, dalsalorAccountProperties.RefField7);
                         break;
                 }
             }
@@ -426,14 +426,14 @@ namespace Zd
         {
             get
             {
-                Account dalsalorAccountInfo = at.dD.dK.eA(gC.SiteName).GetAccount(gC.ShipmentInfo.SiteAccount);
+                Account dalsalorAccountInfo = at.dD.dK.eA(Shipment.SiteName).GetAccount(Shipment.ShipmentInfo.SiteAccount);
                 // If the account has no stored properties, aAY builds them from the account.
                 // Otherwise the stored item is cast, and it is null if it is not a
                 // DalsalorAccountProperties.
                 if (dalsalorAccountInfo.AccountProperties == null ||
                     dalsalorAccountInfo.AccountProperties.Item == null)
                 {
-                    return aAN.YS.aAY(dalsalorAccountInfo);
+                    return DalsalorAccounts.DalsalorAccountRepository.GetDalsalorAccountProperties(dalsalorAccountInfo);
                 }
 
                 return dalsalorAccountInfo.AccountProperties.Item as DalsalorAccountProperties;
@@ -448,7 +448,7 @@ namespace Zd
         {
             get
             {
-                if (specialServices.aeG)
+                if (specialServices.IsGroundUsps)
                 {
                     if (!finalMileDeliveryCarrier.HasValue)
                     {
@@ -471,21 +471,21 @@ namespace Zd
         /// </summary>
         virtual protected SurePostFinalMileDeliveryCarrier DetermineFinalMileDeliveryCarrier()
         {
-            if (gC.HasPackageSpecialService(gE.PackageIdentifier.PackageNumber, "PO Box"))
+            if (Shipment.HasPackageSpecialService(Package.PackageIdentifier.PackageNumber, "PO Box"))
             {
                 return SurePostFinalMileDeliveryCarrier.USPS;
             }
 
-            int zoneNumber = gN.Zone.ZoneNumber;
+            int zoneNumber = Rate.Zone.ZoneNumber;
             if (zoneNumber >= 9)
             {
                 return SurePostFinalMileDeliveryCarrier.USPS;
             }
 
-            var zipInfo = aAN.aCN.aCP(gC.ShipmentInfo.ShipToAddress.PostalCode);
+            var zipInfo = SurePostFinalMileRepository.GetOptionsByOtherOptions(Shipment.ShipmentInfo.ShipToAddress.PostalCode);
             if (zipInfo != null)
             {
-                return zipInfo.aCu;
+                return zipInfo.Carrier;
             }
 
             return SurePostFinalMileDeliveryCarrier.DALSALOR;

@@ -27,10 +27,10 @@ namespace Zd
         /// empty result means none was taken. It gives up with an exception once attemptCount
         /// reaches 10, after 11 rounds.
         /// </summary>
-        public override string gT()
+        public override string BuildProNumber()
         {
             var dalsalor = GetAccount().AccountProperties.Item as DalsalorAccountProperties;
-            var trackingSequence = GetTrackingSequence(gC, gE, dalsalor);
+            var trackingSequence = GetTrackingSequence(Shipment, Package, dalsalor);
 
             const int maxAttemptCount = 10;
             var attemptCount = 0;
@@ -39,16 +39,16 @@ namespace Zd
             {
                 // Three distinct suffixes are offered per round, so one database call has three
                 // chances to find a free number.
-                var suffixes = new[] { Ex.EK.ER(7), Ex.EK.ER(7), Ex.EK.ER(7) };
+                var suffixes = new[] { Ex.IdentifierGenerator.ER(7), Ex.IdentifierGenerator.ER(7), Ex.IdentifierGenerator.ER(7) };
                 // A duplicate would waste a candidate slot. This redraws only once, so two equal
                 // suffixes can still slip through.
                 if (suffixes[0] == suffixes[1] || suffixes[0] == suffixes[2] || suffixes[1] == suffixes[2])
                 {
-                    suffixes[1] = Ex.EK.ER(7);
-                    suffixes[2] = Ex.EK.ER(7);
+                    suffixes[1] = Ex.IdentifierGenerator.ER(7);
+                    suffixes[2] = Ex.IdentifierGenerator.ER(7);
                     if (suffixes[1] == suffixes[2])
                     {
-                        suffixes[2] = Ex.EK.ER(7);
+                        suffixes[2] = Ex.IdentifierGenerator.ER(7);
                     }
                 }
 
@@ -71,7 +71,7 @@ namespace Zd
                     // space shows up.
                     if (attemptCount > 2)
                     {
-                        new at.aW(pc).aY("Attempt count" + attemptCount, true);
+                        new App.Shipping.Support.AccountEventLogger(VendorProperties).LogResult("Attempt count" + attemptCount, true);
                     }
                     return result;
                 }
@@ -95,7 +95,7 @@ namespace Zd
             {
                 var sp = new StatementParameters();
 
-                sp.Add("shipDate", gE.ShipDateTime.Date);
+                sp.Add("shipDate", Package.ShipDateTime.Date);
                 sp.Add("candidate1", candidate1);
                 sp.Add("candidate2", candidate2);
                 sp.Add("candidate3", candidate3);
@@ -108,17 +108,17 @@ namespace Zd
 
         protected Account GetAccount()
         {
-            return at.dD.dK.eA(gC.SiteName).GetAccount(gC.ShipmentInfo.SiteAccount);
+            return at.dD.dK.eA(Shipment.SiteName).GetAccount(Shipment.ShipmentInfo.SiteAccount);
         }
 
         protected virtual string GetTrackingSequence(Shipment shipment, Package package, DalsalorAccountProperties dalsalor)
         {
-            var accessorials = new App.Shipping.Support.ShipmentReferenceLookup(gC.ShipmentInfo, gE);
+            var accessorials = new App.Shipping.Support.ShipmentReferenceLookup(Shipment.ShipmentInfo, Package);
 
-            var accessorialCodes = new HashSet<string>(accessorials.ConvertAll(x => x.ay));
+            var accessorialCodes = new HashSet<string>(accessorials.ConvertAll(x => x.ServiceName));
 
             // The sequence comes from the service code and the accessorial names on this package.
-            return Zd.asc.asb.asd(pe.kw, accessorialCodes);
+            return DalsalorTrackingServiceCode.GetServiceCode(ShippingService.ServiceCode, accessorialCodes);
         }
 
         /// <summary>
@@ -151,7 +151,7 @@ namespace Zd
             var packageIdType = new[] { "420", GetDestinationZip() };
             // The package ID is "92" + service code + mailer ID + "571" + the 8-digit sequence.
             // The "420"+ZIP prefix stays outside the check digit.
-            var serviceCodeAndDataQualifier = new[] { "92", GetServiceTypeCode(), aea.eU(accountProperties, "lwsMailerID"), "571", sequenceNumber };
+            var serviceCodeAndDataQualifier = new[] { "92", GetServiceTypeCode(), ase.AseIntegrationUtilities.GetProperty(accountProperties, "lwsMailerID"), "571", sequenceNumber };
             var packageID = string.Join(string.Empty, serviceCodeAndDataQualifier);
             var checkDigit = CalculateMod10CheckDigit(packageID);
             return $"{string.Join(string.Empty, packageIdType)}{packageID}{checkDigit}";
@@ -161,27 +161,27 @@ namespace Zd
         {
             // Short postal codes are padded with zeros on the right, so "123" becomes "12300".
             // Longer ones such as ZIP+4 are cut to five characters.
-            if (gC.ShipmentInfo.ShipToAddress.PostalCode.Length < 5)
+            if (Shipment.ShipmentInfo.ShipToAddress.PostalCode.Length < 5)
             {
-                return gC.ShipmentInfo.ShipToAddress.PostalCode.PadRight(5, '0');
+                return Shipment.ShipmentInfo.ShipToAddress.PostalCode.PadRight(5, '0');
             }
 
-            return gC.ShipmentInfo.ShipToAddress.PostalCode.Substring(0, 5);
+            return Shipment.ShipmentInfo.ShipToAddress.PostalCode.Substring(0, 5);
         }
 
         private string GetServiceTypeCode()
         {
-            var accessorials = new App.Shipping.Support.ShipmentReferenceLookup(gE);
+            var accessorials = new App.Shipping.Support.ShipmentReferenceLookup(Package);
 
             // Hazmat content takes priority over every service-based code.
-            if (accessorials.Any(x => x.ay.StartsWith("Content - Hazmat")))
+            if (accessorials.Any(x => x.ServiceName.StartsWith("Content - Hazmat")))
             {
                 return "395";
             }
 
             // Codes "92" and "93" change only for non-contiguous destinations. Otherwise they fall
             // through to the default "612".
-            switch (pe.kw)
+            switch (ShippingService.ServiceCode)
             {
                 case "92":
                     if (IsNonContiguousDestination())
@@ -209,7 +209,7 @@ namespace Zd
         /// </summary>
         private bool IsNonContiguousDestination()
         {
-            switch (gC.ShipmentInfo.ShipToAddress.State.ToUpper())
+            switch (Shipment.ShipmentInfo.ShipToAddress.State.ToUpper())
             {
                 case "AK":
                 case "HI":
@@ -371,12 +371,12 @@ namespace Zd
         {
             // A master number is computed only when none exists yet and the package number has the
             // 18-character 1Z length. Otherwise the stored value is returned, even if it is empty.
-            if (string.IsNullOrEmpty(gC.ShipmentInfo.ShipResult.MasterTrackingNumber) && gE.ShipResult.TrackingNumber.Length == 18)
+            if (string.IsNullOrEmpty(Shipment.ShipmentInfo.ShipResult.MasterTrackingNumber) && Package.ShipResult.TrackingNumber.Length == 18)
             {
-                return CalculateMasterTrackingNumber(gE.ShipResult.TrackingNumber);
+                return CalculateMasterTrackingNumber(Package.ShipResult.TrackingNumber);
             }
 
-            return gC.ShipmentInfo.ShipResult.MasterTrackingNumber;
+            return Shipment.ShipmentInfo.ShipResult.MasterTrackingNumber;
         }
     }
 }

@@ -7,7 +7,6 @@ namespace Zd
     using WeltaZo.Integration.DataObjects.Shipping;
     using WeltaZo.Integration.Exceptions;
     using WeltaZo.Integration.Resources;
-    using WeltaZo.Integration.Utilities;
     using System;
     using System.Collections.Generic;
     using System.Data;
@@ -32,20 +31,20 @@ namespace Zd
         /// Every early exit sets id = false, except the hundredweight path, which leaves the result
         /// untouched when it declines.
         /// </summary>
-        public virtual void Consolidate(at.mT results, at.hK consolidationResult)
+        public virtual void Consolidate(WeltaZo.Integration.ShipmentAuditData results, at.ConsolidationResult consolidationResult)
         {
             if (currentShipment.ShipmentInfo.Packages == null
                 || currentShipment.ShipmentInfo.Packages.Length == 0)
             {
-                consolidationResult.id = false;
+                consolidationResult.IsConsolidated = false;
                 return;
             }
 
-            aen backupConfig =
-                new aen(results.hH.SiteName, results.mM.SiteServiceCode);
+            WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode backupConfig =
+                new WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode(results.ShipmentIdentifier.SiteName, results.SiteService.SiteServiceCode);
             // When the configuration flag ky is set and there is more than one label, only
             // single-package rating is tried. The hundredweight checks below are skipped entirely.
-            if (backupConfig.ky
+            if (backupConfig.IsInternational
                 && currentShipment.ShipmentInfo.PackageCountForLabels > 1)
             {
                 if (CanRateAsSinglePackage)
@@ -54,42 +53,42 @@ namespace Zd
                     return;
                 }
 
-                consolidationResult.id = false;
+                consolidationResult.IsConsolidated = false;
                 return;
             }
 
             App.Shipping.Support.ShipmentReferenceLookup specialServices = new App.Shipping.Support.ShipmentReferenceLookup(currentShipment.ShipmentInfo);
-            if (specialServices.aS("Hundredweight SinglePiece Rating")
-                || specialServices.aS("Hundredweight MultiPiece Rating"))
+            if (specialServices.ContainsName("Hundredweight SinglePiece Rating")
+                || specialServices.ContainsName("Hundredweight MultiPiece Rating"))
             {
-                consolidationResult.id = false;
+                consolidationResult.IsConsolidated = false;
                 return;
             }
 
-            if (specialServices.aS("Hazardous Materials")
-                || specialServices.aS("Dry Ice"))
+            if (specialServices.ContainsName("Hazardous Materials")
+                || specialServices.ContainsName("Dry Ice"))
             {
-                consolidationResult.id = false;
+                consolidationResult.IsConsolidated = false;
                 return;
             }
 
             // Any special service whose name contains "Returns" blocks consolidation. The match is
             // ordinal and case-sensitive.
-            if (specialServices.Exists(x => x.ay.IndexOf("Returns") > -1))
+            if (specialServices.Exists(x => x.ServiceName.IndexOf("Returns") > -1))
             {
-                consolidationResult.id = false;
+                consolidationResult.IsConsolidated = false;
                 return;
             }
 
-            if (results.ni.ShippingService.ServiceType == "LTR")
+            if (results.ShipResult.ShippingService.ServiceType == "LTR")
             {
-                consolidationResult.id = false;
+                consolidationResult.IsConsolidated = false;
                 return;
             }
 
-            if (results.ni.ShippingService.CarrierServiceCode == "UPSGFP")
+            if (results.ShipResult.ShippingService.CarrierServiceCode == "UPSGFP")
             {
-                consolidationResult.id = false;
+                consolidationResult.IsConsolidated = false;
                 return;
             }
 
@@ -100,7 +99,7 @@ namespace Zd
         /// Rates the total shipment weight as one package with zero dimensions.
         /// ActualWeightCalculator keeps dimensional weight out of the result.
         /// </summary>
-        protected void RateAsSinglePackage(at.mT results, at.hK consolidationResult)
+        protected void RateAsSinglePackage(WeltaZo.Integration.ShipmentAuditData results, at.ConsolidationResult consolidationResult)
         {
             try
             {
@@ -113,30 +112,30 @@ namespace Zd
                     .ShipDateTime
                     .Date;
 
-                PackageRate rate = new abm(
-                        results.hH.SiteName,
-                        results.mM.SiteServiceCode, "DALSALOR",
+                PackageRate rate = new DalsalorPackageRaterDom(
+                        results.ShipmentIdentifier.SiteName,
+                        results.SiteService.SiteServiceCode, "DALSALOR",
                         currentShipment.ShipmentInfo.SiteAccount.SiteAccountName, currentShipment.ShipmentInfo.SiteAccount.SiteAccountNumber,
                         currentShipment.ShipmentInfo.ShipToAddress.AddressLine1, currentShipment.ShipmentInfo.ShipToAddress.City,
                         currentShipment.ShipmentInfo.ShipToAddress.State, currentShipment.ShipmentInfo.ShipToAddress.PostalCode,
                         currentShipment.ShipmentInfo.ShipToAddress.CountryName, "United States", CountryIsoType.US,
-                        results.ni.TotalShipWeight,
+                        results.ShipResult.TotalShipWeight,
                         0, 0, 0,
                         shipDate,
                         new ActualWeightCalculator(),
                         decimal.Zero, false, false)
-                        .Og();
+                        .GetRate();
 
-                consolidationResult.id = true;
-                consolidationResult.ia = true;
-                consolidationResult.@is = rate.PubRate;
-                consolidationResult.iv = rate.NegRate;
-                consolidationResult.ig = results.ni.ShippingService;
+                consolidationResult.IsConsolidated = true;
+                consolidationResult.IsSuccessful = true;
+                consolidationResult.ShipPubRate = rate.PubRate;
+                consolidationResult.ShipNegRate = rate.NegRate;
+                consolidationResult.SiteService = results.ShipResult.ShippingService;
             }
             catch
             {
-                consolidationResult.id = false;
-                consolidationResult.ia = false;
+                consolidationResult.IsConsolidated = false;
+                consolidationResult.IsSuccessful = false;
             }
         }
 
@@ -145,27 +144,27 @@ namespace Zd
         /// must be non-zero, and the weight must meet both the global and the account-specific
         /// minimum.
         /// </summary>
-        protected void ApplyHundredweightRate(at.mT results, at.hK consolidationResult)
+        protected void ApplyHundredweightRate(WeltaZo.Integration.ShipmentAuditData results, at.ConsolidationResult consolidationResult)
         {
-            if (results.ni.TotalShipWeight < aen.dyl.dyw)
+            if (results.ShipResult.TotalShipWeight < WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode.PackageSpecifications.MaxDalsalorReturnToStoreWeight)
             {
                 return;
             }
 
-            aAN.aDo cwtsList = aAN.aCR.aCS(currentShipment.SiteName);
+            WeltaZo.Carriers.Dalsalor.Gateways.DalsalorServiceOptions cwtsList = WeltaZo.Carriers.Dalsalor.Gateways.DalsalorQueryRepository.SelectDalsalorOptions(currentShipment.SiteName);
             if (cwtsList.Count == 0)
             {
                 return;
             }
 
-            var servicesMap = cwtsList.aDq(results.ni.ShippingService.SiteServiceCode);
+            var servicesMap = cwtsList.FindByServiceCode(results.ShipResult.ShippingService.SiteServiceCode);
             if (servicesMap == null)
             {
                 return;
             }
 
-            int tier = App.Shipping.Support.ShipmentHelpers.fr(adZ.eU(DalsalorProperties, "cwtTier"));
-            if (!adZ.aea(DalsalorProperties, "cwtEnabled") || tier == 0)
+            int tier = App.Shipping.Support.ShipmentHelpers.fr(ase.AseIntegrationUtilities.GetProperty(DalsalorProperties, "cwtTier"));
+            if (!ase.AseIntegrationUtilities.ValidateYesNoProperty(DalsalorProperties, "cwtEnabled") || tier == 0)
             {
                 return;
             }
@@ -175,14 +174,14 @@ namespace Zd
                 return;
             }
 
-            LN.LV passed =
-                new LN.LV(currentShipment.ShipmentInfo.SiteAccount.SiteName, servicesMap.aDd, currentShipment.ShipmentInfo.SiteAccount.SiteAccountNumber);
-            if (results.ni.TotalShipWeight < passed.Ml)
+            LN.ServiceConfiguration passed =
+                new LN.ServiceConfiguration(currentShipment.ShipmentInfo.SiteAccount.SiteName, servicesMap.CwtServiceCode, currentShipment.ShipmentInfo.SiteAccount.SiteAccountNumber);
+            if (results.ShipResult.TotalShipWeight < passed.CwtMinShipmentWeight)
             {
                 return;
             }
 
-            var cwt = cwtsList.aDr(servicesMap);
+            var cwt = cwtsList.FindCwtOption(servicesMap);
 
             if (cwt == null)
             {
@@ -192,32 +191,32 @@ namespace Zd
             // Partial, while only Full or Partial packages are rated.
             try
             {
-                bool isPoundRate = this.IsPoundRate(cwt, results.ni.TotalShipWeight);
+                bool isPoundRate = this.IsPoundRate(cwt, results.ShipResult.TotalShipWeight);
                 PackageRate cwtRate =
-                    new NE.Pb(
+                    new NE.CwtPriceDeficitWrapper(
                         currentShipment.ShipmentInfo.ShipmentIdentifier.SiteName,
-                        cwt.cg, "DALSALOR",
+                        cwt.SiteServiceCode, "DALSALOR",
                         currentShipment.ShipmentInfo.SiteAccount.SiteAccountName, currentShipment.ShipmentInfo.SiteAccount.SiteAccountNumber,
                         currentShipment.ShipmentInfo.Packages[0].ShipDateTime.Date,
                         this.ToAddressInfo(currentShipment.ShipmentInfo.ShipToAddress), this.ToPackageInfos(currentShipment.ShipmentInfo.Packages),
                         null,
                         isPoundRate, tier)
-                        .Og();
+                        .GetRate();
                 if (cwtRate == null)
                 {
                     return;
                 }
 
-                consolidationResult.id = true;
+                consolidationResult.IsConsolidated = true;
                 // The rate is replaced only in the rate-and-service mode. In the rate-only mode,
                 // id and the service are set but the package rates are kept.
                 if (DalsalorProperties.CwtConsolidationMode == CwtConsolidationMode.ConsolidatesRateAndServiceBasedOnCwt)
                 {
-                    consolidationResult.ia = true;
-                    consolidationResult.@is = cwtRate.PubRate;
-                    consolidationResult.iv = cwtRate.NegRate;
+                    consolidationResult.IsSuccessful = true;
+                    consolidationResult.ShipPubRate = cwtRate.PubRate;
+                    consolidationResult.ShipNegRate = cwtRate.NegRate;
                 }
-                consolidationResult.ig = cwt.aDm;
+                consolidationResult.SiteService = cwt.SiteService;
             }
             catch (RatingException)
             {
@@ -246,7 +245,7 @@ namespace Zd
                 // instead of returning null.
                 if (account.AccountProperties == null || account.AccountProperties.Item == null)
                 {
-                    return aAN.YS.aAY(account);
+                    return DalsalorAccounts.DalsalorAccountRepository.GetDalsalorAccountProperties(account);
                 }
 
                 return account.AccountProperties.Item as DalsalorAccountProperties;
@@ -257,9 +256,9 @@ namespace Zd
         /// Pound rating applies only to ground codes starting "UPSG" (case-insensitive) under 500
         /// lb, for example 499.9 but not 500.
         /// </summary>
-        protected bool IsPoundRate(aAN.aDc cwt, decimal totalWeight)
+        protected bool IsPoundRate(WeltaZo.Carriers.Dalsalor.Gateways.DalsalorServiceOption cwt, decimal totalWeight)
         {
-            return cwt.aDi.StartsWith("UPSG", StringComparison.InvariantCultureIgnoreCase)
+            return cwt.CarrierServiceCode.StartsWith("UPSG", StringComparison.InvariantCultureIgnoreCase)
                 && totalWeight < 500;
         }
 

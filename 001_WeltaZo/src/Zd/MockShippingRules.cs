@@ -5,9 +5,9 @@ namespace Zd
     using LN;
     using Bx;
     using at;
-    using aAN;
     using WeltaZo.Integration.DataObjects.Management;
     using WeltaZo.Integration.DataObjects.Shipping;
+    using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
     using WeltaZo.Integration.Exceptions;
     using System;
     using System.Linq;
@@ -20,7 +20,7 @@ namespace Zd
     /// </summary>
     internal class ActualWeightCalculator : WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator
     {
-        public PackageWeight Mv(DateTime shipDateTime, decimal actualWeight, int length, int width, int height, int zone, bool? packageIsUnboxed)
+        public PackageWeight CalculateShipWeight(DateTime shipDateTime, decimal actualWeight, int length, int width, int height, int zone, bool? packageIsUnboxed)
         {
             return new PackageWeight
             {
@@ -35,16 +35,16 @@ namespace Zd
         }
     }
 
-    internal class DalsalorShippingRules : iI
+    internal class DalsalorShippingRules : ShippingBindingInformation
     {
-        private readonly aen serviceConfig;
+        private readonly WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode serviceConfig;
 
         public DalsalorShippingRules(Shipment shipment) : base(shipment)
         {
             var dsService = shipment.RequestedService.Item as SiteService;
             if (dsService != null)
             {
-                serviceConfig = new aen(shipment.ShipmentIdentifier.SiteName, dsService.SiteServiceCode);
+                serviceConfig = new WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode(shipment.ShipmentIdentifier.SiteName, dsService.SiteServiceCode);
             }
         }
 
@@ -52,28 +52,28 @@ namespace Zd
         /// An access-point destination is zoned by the access point's address only when it has both
         /// country and postal code. Otherwise the ship-to address is used.
         /// </summary>
-        public override string gZ()
+        public override string GetDefaultManifestType()
         {
-            aR specialServices = new aR(gC);
+            App.Shipping.Support.ShipmentReferenceLookup specialServices = new App.Shipping.Support.ShipmentReferenceLookup(Shipment);
 
-            if (specialServices.aS("DALSALOR Access Point"))
+            if (specialServices.ContainsName("DALSALOR Access Point"))
             {
-                if (gC.ReferenceAddresses != null)
+                if (Shipment.ReferenceAddresses != null)
                 {
                     var accessPointAddress =
-                        gC.ReferenceAddresses
+                        Shipment.ReferenceAddresses
                         .FirstOrDefault(x => x.AddressType == AddressType.AccessPoint);
 
                     if (accessPointAddress != null
                         && !string.IsNullOrEmpty(accessPointAddress.CountryName)
                         && !string.IsNullOrEmpty(accessPointAddress.PostalCode))
                     {
-                        return aBP.gZ(accessPointAddress.CountryName, accessPointAddress.PostalCode, G());
+                        return WeltaZo.Carriers.Dalsalor.Routing.DalsalorRoutes.GetDalsalorRouteCode(accessPointAddress.CountryName, accessPointAddress.PostalCode, GetDefaultShipDate());
                     }
                 }
             }
 
-            return aBP.gZ(gC.ShipToAddress.CountryName, gC.ShipToAddress.PostalCode, G());
+            return WeltaZo.Carriers.Dalsalor.Routing.DalsalorRoutes.GetDalsalorRouteCode(Shipment.ShipToAddress.CountryName, Shipment.ShipToAddress.PostalCode, GetDefaultShipDate());
         }
 
         /// <summary>
@@ -82,9 +82,9 @@ namespace Zd
         /// </summary>
         public bool IsSaturdayDeliveryAvailable()
         {
-            if (serviceConfig != null && !serviceConfig.ky)
+            if (serviceConfig != null && !serviceConfig.IsInternational)
             {
-                return HasSaturdayCommit(serviceConfig.kw, gC.ShipToAddress.PostalCode, gC.ShipToAddress.City);
+                return HasSaturdayCommit(serviceConfig.ServiceCode, Shipment.ShipToAddress.PostalCode, Shipment.ShipToAddress.City);
             }
 
             return this.HasSaturdayCommitTime();
@@ -92,7 +92,7 @@ namespace Zd
 
         bool HasSaturdayCommit(string serviceTypeCode, string destinationZip, string destinationArea)
         {
-            return aBP.afZ(serviceTypeCode, destinationZip, destinationArea);
+            return WeltaZo.Carriers.Dalsalor.Routing.DalsalorRoutes.AllowsSaturdayCommitment(serviceTypeCode, destinationZip, destinationArea);
         }
 
         /// <summary>
@@ -146,21 +146,21 @@ namespace Zd
 
             StatementParameters parameters = new StatementParameters();
             parameters.Add("@ServiceCode", (object)this.ServiceCode);
-            parameters.Add("@ShipToCountry", this.gC.ShipToAddress.CountryName);
+            parameters.Add("@ShipToCountry", this.Shipment.ShipToAddress.CountryName);
             parameters.Add("@Date", (object)DateTime.Today);
             parameters.Add("@Date2", (object)DateTime.Today);
             parameters.Add("@Date3", (object)DateTime.Today);
-            parameters.Add("@EndZipCode", (object)TruncateZip(this.gC.ShipToAddress.PostalCode, 5));
-            parameters.Add("@BeginZipCode", (object)TruncateZip(this.gC.ShipToAddress.PostalCode, 5));
-            parameters.Add("@CityA", (object)this.gC.ShipToAddress.City);
-            parameters.Add("@CityB", (object)this.gC.ShipToAddress.City);
+            parameters.Add("@EndZipCode", (object)TruncateZip(this.Shipment.ShipToAddress.PostalCode, 5));
+            parameters.Add("@BeginZipCode", (object)TruncateZip(this.Shipment.ShipToAddress.PostalCode, 5));
+            parameters.Add("@CityA", (object)this.Shipment.ShipToAddress.City);
+            parameters.Add("@CityB", (object)this.Shipment.ShipToAddress.City);
             parameters.Add("@ServiceCodeB", (object)this.ServiceCode);
-            parameters.Add("@ShipToCountryB", this.gC.ShipToAddress.CountryName);
+            parameters.Add("@ShipToCountryB", this.Shipment.ShipToAddress.CountryName);
             parameters.Add("@DateB", (object)DateTime.Today);
             parameters.Add("@Date2B", (object)DateTime.Today);
             parameters.Add("@Date3B", (object)DateTime.Today);
-            parameters.Add("@EndZipCodeB", (object)TruncateZip(this.gC.ShipToAddress.PostalCode, 5));
-            parameters.Add("@BeginZipCodeB", (object)TruncateZip(this.gC.ShipToAddress.PostalCode, 5));
+            parameters.Add("@EndZipCodeB", (object)TruncateZip(this.Shipment.ShipToAddress.PostalCode, 5));
+            parameters.Add("@BeginZipCodeB", (object)TruncateZip(this.Shipment.ShipToAddress.PostalCode, 5));
             using (IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, sqlSatCommitTime, parameters))
             {
                 // No matching route counts as Saturday delivery being available. A blank
@@ -180,7 +180,7 @@ namespace Zd
         {
             get
             {
-                SiteService dsService = gC.RequestedService.Item as SiteService;
+                SiteService dsService = Shipment.RequestedService.Item as SiteService;
                 if (dsService != null)
                 {
                     return dsService.CarrierServiceCode == null

@@ -1,10 +1,8 @@
 using System;
 using WeltaZo.Core;
-using WeltaZo.Carriers.Dalsalor.Requests;
-using WeltaZo.Common.Utilities;
+using ase;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
-using WeltaZo.Integration.DataObjects.Carriers;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Carriers.Dalsalor.Gateways;
 using Shipment = WeltaZo.Core.Shipment;
@@ -14,7 +12,7 @@ namespace WeltaZo.Carriers.Dalsalor
     /// <summary>
     /// Class to represent a DALSALOR SurePost Final Mile Delivery request
     /// </summary>
-    internal class SurePostFinalMileDeliveryLabelRequestGenerator : SurePostLabelRequestGenerator
+    internal class SurePostFinalMileDeliveryLabelRequestGenerator : Zd.DalsalorTrackingNumberProvider
     {
         /// <summary>
         /// Carrier that performs the Final Mile Delivery
@@ -40,44 +38,44 @@ namespace WeltaZo.Carriers.Dalsalor
         /// <param name="package">Package object</param>
         /// <param name="dalsalor">Collection of DALSALOR account credentials object</param>
         /// <returns>Service level code</returns>
-        protected override string GetServiceLevelCode(Shipment shipment, Package package, DalsalorAccountProperties dalsalor)
+        protected override string GetTrackingSequence(Shipment shipment, Package package, DalsalorAccountProperties dalsalor)
         {
             // The service definition is built from the requested service, not from the shipment
             // parameter, so the code depends only on what was requested.
-            ServiceDefinition service = new ServiceDefinition(this.RequestedService.SiteName, this.RequestedService.SiteServiceCode);
+            WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode service = new WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode(this.ShippingService.SiteName, this.ShippingService.SiteServiceCode);
             // Final-mile carrier decides the code family: USPS delivery and DALSALOR delivery map the
             // same SurePost service classes to different codes.
             if (this.finalMileCarrier == SurePostFinalMileDeliveryCarrier.USPS) // US Postal Service
             {
-                if (service.IsSurePostLessThanOneLb)
+                if (service.IsUspsLightweight)
                 {
                     // The account's subclass property is compared as text, so both the two-digit
                     // and zero-padded three-digit forms must be listed.
-                    string group = dalsalor.GetPropertyValue("lwsSubClass");
+                    string group = dalsalor.GetProperty("lwsSubClass");
                     if ((group == "77") || (group == "077"))
                     {
                         return "YP"; // DALSALOR SurePost To USPS Box 77 rate code
                     }
                     // A selected sub-classification accessorial yields the same code as the
                     // account subclass check; either condition alone is enough.
-                    Accessorials.SelectedList selectedAccessorials = new Accessorials.SelectedList(this.Context.ShipmentInfo, this.Logger);
+                    App.Shipping.Support.ShipmentReferenceLookup selectedAccessorials = new App.Shipping.Support.ShipmentReferenceLookup(this.Shipment.ShipmentInfo);
                     // Matching is a case-insensitive prefix test, so any accessorial whose name
                     // begins with this text counts.
-                    if (selectedAccessorials.Exists(x => x.Name.StartsWith("Sub-classification", StringComparison.InvariantCultureIgnoreCase)))
+                    if (selectedAccessorials.Exists(x => x.ServiceName.StartsWith("Sub-classification", StringComparison.InvariantCultureIgnoreCase)))
                     {
                         return "YP"; // DALSALOR SurePost To USPS sub-classification rate code
                     }
                     return "YN"; // DALSALOR SurePost To USPS rate code
                 }
-                else if (service.IsSurePostOneLbOrGreater)
+                else if (service.IsUspsOversizeEligible)
                 {
                     return "YW"; // DALSALOR SurePost More Than 1lb To USPS rate code
                 }
-                else if (service.IsSurePostBoundPrintedMatter)
+                else if (service.IsUspsBoundPrintedMatter)
                 {
                     return "3A";
                 }
-                else if (service.IsSurePostMedia)
+                else if (service.IsUspsMediaMail)
                 {
                     return "3H";
                 }
@@ -90,19 +88,19 @@ namespace WeltaZo.Carriers.Dalsalor
             }
             else if (this.finalMileCarrier == SurePostFinalMileDeliveryCarrier.DALSALOR)
             {
-                if (service.IsSurePostLessThanOneLb)
+                if (service.IsUspsLightweight)
                 {
                     return "YH";
                 }
-                else if (service.IsSurePostOneLbOrGreater)
+                else if (service.IsUspsOversizeEligible)
                 {
                     return "YT";
                 }
-                else if (service.IsSurePostBoundPrintedMatter)
+                else if (service.IsUspsBoundPrintedMatter)
                 {
                     return "YY";
                 }
-                else if (service.IsSurePostMedia)
+                else if (service.IsUspsMediaMail)
                 {
                     return "3G";
                 }

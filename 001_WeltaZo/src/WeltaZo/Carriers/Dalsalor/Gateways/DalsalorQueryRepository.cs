@@ -1,10 +1,9 @@
 using System;
 using System.Data;
 using System.Linq;
-using System.Web.Services.Protocols;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
-using WeltaZo.Integration.Utility.Extensions;
+using WeltaZo.Data;
 using Newtonsoft.Json;
 
 namespace WeltaZo.Carriers.Dalsalor.Gateways
@@ -54,12 +53,12 @@ namespace WeltaZo.Carriers.Dalsalor.Gateways
 	                            ) Hundreweight on rstCarrierServices.ServiceCode = Hundreweight.ServiceCode
                             ";
 
-            CommandParameters cmdParms = new CommandParameters();
+            StatementParameters cmdParms = new StatementParameters();
             // Parameters are bound by position ("?"), so the order of AddInputParameter calls must
             // match the order of placeholders in the SQL. The same rule holds for every query in
             // this file.
-            cmdParms.AddInputParameter("@SiteName", siteName);
-            using (IDataReader record = BusinessRepository.ExecuteReader(DataSources.WeltaZo, sql, cmdParms))
+            cmdParms.Add("@SiteName", siteName);
+            using (IDataReader record = Database.ExecuteReader(DataSources.WeltaZo, sql, cmdParms))
             {
                 DalsalorServiceOptions options = new DalsalorServiceOptions();
 
@@ -80,7 +79,7 @@ namespace WeltaZo.Carriers.Dalsalor.Gateways
         /// </summary>
         public static bool VerifyDalsalorWwvGoodsAvailable()
         {
-            object value = BusinessRepository.ExecuteScalar(DataSources.WeltaZo, "select top 1 1 from rstRouteDalsalorWWVSrv", null);
+            object value = Database.ExecuteScalar(DataSources.WeltaZo, "select top 1 1 from rstRouteDalsalorWWVSrv", null);
             if (value == null || value == DBNull.Value)
             {
                 return false;
@@ -90,7 +89,7 @@ namespace WeltaZo.Carriers.Dalsalor.Gateways
 
         public static bool VerifyDalsalorWwvBaseServicesAvailable()
         {
-            object value = BusinessRepository.ExecuteScalar(DataSources.WeltaZo, "select top 1 1 from rstRouteDalsalorWWVBaseService", null);
+            object value = Database.ExecuteScalar(DataSources.WeltaZo, "select top 1 1 from rstRouteDalsalorWWVBaseService", null);
             if (value == null || value == DBNull.Value)
             {
                 return false;
@@ -100,7 +99,7 @@ namespace WeltaZo.Carriers.Dalsalor.Gateways
 
         public static bool VerifyDalsalorWwvBillingsAvaliable()
         {
-            object value = BusinessRepository.ExecuteScalar(DataSources.WeltaZo, "select top 1 1 from rstRouteDalsalorWWVBill", null);
+            object value = Database.ExecuteScalar(DataSources.WeltaZo, "select top 1 1 from rstRouteDalsalorWWVBill", null);
             if (value == null || value == DBNull.Value)
             {
                 return false;
@@ -110,7 +109,7 @@ namespace WeltaZo.Carriers.Dalsalor.Gateways
 
         public static bool VerifyDalsalorWwvAccessoryAvaliable()
         {
-            object value = BusinessRepository.ExecuteScalar(DataSources.WeltaZo, "select top 1 1 from rstRouteDalsalorWWVAcc", null);
+            object value = Database.ExecuteScalar(DataSources.WeltaZo, "select top 1 1 from rstRouteDalsalorWWVAcc", null);
             if (value == null || value == DBNull.Value)
             {
                 return false;
@@ -121,13 +120,13 @@ namespace WeltaZo.Carriers.Dalsalor.Gateways
         public static bool VerifyDalsalorWwvSurchargeAttribute(string originCode, string destinationCode, string accessoryCode)
         {
 
-            CommandParameters cmdParms = new CommandParameters();
-            cmdParms.AddInputParameter("@originCode", originCode);
-            cmdParms.AddInputParameter("@destinationCode", destinationCode);
-            cmdParms.AddInputParameter("@accessoryCode", accessoryCode);
+            StatementParameters cmdParms = new StatementParameters();
+            cmdParms.Add("@originCode", originCode);
+            cmdParms.Add("@destinationCode", destinationCode);
+            cmdParms.Add("@accessoryCode", accessoryCode);
             // The SQL uses named @ parameters rather than "?", so here the names must match the
             // names in the SQL text.
-            object value = BusinessRepository.ExecuteScalar(DataSources.WeltaZo, @"if exists(select * from [rstRouteDalsalorWWVAcc] t where t.GPN_XPT_CNY_CD = @originCode and  t.GPN_IPT_CNY_CD = @destinationCode and t.SPM_LIN_CD = @accessoryCode) begin select 1 allowed end else begin select 0 allowed end", cmdParms);
+            object value = Database.ExecuteScalar(DataSources.WeltaZo, @"if exists(select * from [rstRouteDalsalorWWVAcc] t where t.GPN_XPT_CNY_CD = @originCode and  t.GPN_IPT_CNY_CD = @destinationCode and t.SPM_LIN_CD = @accessoryCode) begin select 1 allowed end else begin select 0 allowed end", cmdParms);
             if (value == null || value == DBNull.Value)
             {
                 return false;
@@ -153,11 +152,11 @@ namespace WeltaZo.Carriers.Dalsalor.Gateways
                                 t2.GPN_XPT_CNY_CD = 'US48' and 
                                 t2.GPN_IPT_CNY_CD = ?
                             ";
-            CommandParameters cmdParms = new CommandParameters();
-            cmdParms.AddInputParameter("@ServiceTypeCode", serviceTypeCode);
-            cmdParms.AddInputParameter("@Destination", destinationIsoAlph2);
+            StatementParameters cmdParms = new StatementParameters();
+            cmdParms.Add("@ServiceTypeCode", serviceTypeCode);
+            cmdParms.Add("@Destination", destinationIsoAlph2);
             DalsalorWorldwideService.DalsalorWorldwideServiceCatalogResult result = new DalsalorWorldwideService.DalsalorWorldwideServiceCatalogResult { OriginIsoAlpha2 = originIsoAlpha2, DestinationIsoAlpha2 = destinationIsoAlph2, ServiceTypeCode = serviceTypeCode };
-            object value = BusinessRepository.ExecuteScalar(DataSources.WeltaZo, sql, cmdParms);
+            object value = Database.ExecuteScalar(DataSources.WeltaZo, sql, cmdParms);
             if (value == null || value == DBNull.Value)
             {
                 result.Allowed = false;
@@ -206,7 +205,7 @@ namespace WeltaZo.Carriers.Dalsalor.Gateways
             {
                 if (string.IsNullOrEmpty(destinationPostalCode))
                 {
-                    throw new CarrierModuleException("DALSALOR Worldwide Service Verification requires postal code for destinations in " + CountryRepository.SelectCountryByIsoAlpha2(destinationIsoAlpha2).CountryName);
+                    throw new CarrierModuleException("DALSALOR Worldwide Service Verification requires postal code for destinations in " + RatingLookups.CountryLookup.ResolveCountry(destinationIsoAlpha2).CountryName);
                 }
                 sql = NON_DESITATION_POSTAL_CODE_SQL;
                 // GB and Canadian postal codes are normalized differently from other countries
@@ -229,14 +228,14 @@ namespace WeltaZo.Carriers.Dalsalor.Gateways
                 sql = NON_DESITATION_CITY_SQL;
                 target = destinationCity;
             }
-            CommandParameters cmdParms = new CommandParameters();
-            cmdParms.AddInputParameter("@ServiceTypeCode", serviceTypeCode);
-            cmdParms.AddInputParameter("@OriginCountry", originIsoAlpha2);
-            cmdParms.AddInputParameter("@OriginPostalCode", originPostalCode);
-            cmdParms.AddInputParameter("@OriginCity", originCity);
-            cmdParms.AddInputParameter("@DestinationCountry", destinationIsoAlpha2);
+            StatementParameters cmdParms = new StatementParameters();
+            cmdParms.Add("@ServiceTypeCode", serviceTypeCode);
+            cmdParms.Add("@OriginCountry", originIsoAlpha2);
+            cmdParms.Add("@OriginPostalCode", originPostalCode);
+            cmdParms.Add("@OriginCity", originCity);
+            cmdParms.Add("@DestinationCountry", destinationIsoAlpha2);
             // The @target value fills the last "?" in either SQL string, so it must be added last.
-            cmdParms.AddInputParameter("@target", target);
+            cmdParms.Add("@target", target);
             DalsalorWorldwideService.DalsalorWorldwideServiceResult result = new DalsalorWorldwideService.DalsalorWorldwideServiceResult { 
                 ServiceTypeCode = serviceTypeCode, 
                 OriginIsoAlpha2 = originIsoAlpha2, 
@@ -249,12 +248,12 @@ namespace WeltaZo.Carriers.Dalsalor.Gateways
 
             // This scalar result is never read afterwards. The reader below runs the same query
             // again and decides the outcome.
-            object value = BusinessRepository.ExecuteScalar(DataSources.WeltaZo, sql, cmdParms);
+            object value = Database.ExecuteScalar(DataSources.WeltaZo, sql, cmdParms);
             if (value == null || value == DBNull.Value)
             {
                 value = 0;
             }
-            using (IDataReader record = BusinessRepository.ExecuteReader(DataSources.WeltaZo, sql, cmdParms))
+            using (IDataReader record = Database.ExecuteReader(DataSources.WeltaZo, sql, cmdParms))
             {
                 // Only the first matching row sets the deny flags.
                 if (record.Read())
@@ -285,11 +284,11 @@ namespace WeltaZo.Carriers.Dalsalor.Gateways
                                 t.GPN_IPT_CNY_CD = ? and 
                                 t.BIL_TER_TYPE_CD = ?
                             ";
-            CommandParameters cmdParms = new CommandParameters();
-            cmdParms.AddInputParameter("@Destination", destinationIsoAlph2);
-            cmdParms.AddInputParameter("@ServiceTypeCode", billingCode);
+            StatementParameters cmdParms = new StatementParameters();
+            cmdParms.Add("@Destination", destinationIsoAlph2);
+            cmdParms.Add("@ServiceTypeCode", billingCode);
             DalsalorWorldwideService.DalsalorWorldwideBillingResult result = new DalsalorWorldwideService.DalsalorWorldwideBillingResult { OriginIsoAlpha2 = originIsoAlpha2, DestinationIsoAlpha2 = destinationIsoAlph2, BillingCode = billingCode };
-            object value = BusinessRepository.ExecuteScalar(DataSources.WeltaZo, sql, cmdParms);
+            object value = Database.ExecuteScalar(DataSources.WeltaZo, sql, cmdParms);
             if (value == null || value == DBNull.Value)
             {
                 result.Allowed = false;

@@ -1,6 +1,6 @@
 using System.Data;
+using WeltaZo.Data;
 using WeltaZo.Carriers.Dalsalor.Gateways.Models;
-using WeltaZo.Integration.DataObjects.Quoting;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
@@ -39,11 +39,11 @@ namespace WeltaZo.Carriers.Dalsalor.Gateways
                         where 
                             SourceKey = 'SPDPOBox' and ConsigneeZIPCode = left(?,5)";
 
-            CommandParameters cmdParms = new CommandParameters();
+            StatementParameters cmdParms = new StatementParameters();
             // The ZIP must be at least five characters, or Substring throws. For "30301-1234" only
             // "30301" is sent, and the SQL left(?,5) trims it again.
-            cmdParms.AddInputParameter("@consigneeZip", consigneeZip.Substring(0, 5));
-            using (IDataReader dr = BusinessRepository.ExecuteReader(DataSources.WeltaZo, sql, cmdParms))
+            cmdParms.Add("@consigneeZip", consigneeZip.Substring(0, 5));
+            using (IDataReader dr = Database.ExecuteReader(DataSources.WeltaZo, sql, cmdParms))
             {
                 // Returns null when nothing matches, so callers must check for null before using
                 // the result.
@@ -87,9 +87,9 @@ namespace WeltaZo.Carriers.Dalsalor.Gateways
                         order by 
 	                        PostOfficeFacilityType, SourceKey
                         ";
-            CommandParameters cmdParms = new CommandParameters();
-            cmdParms.AddInputParameter("@consigneeZip", consigneeZip.Substring(0, 5));
-            using (IDataReader dr = BusinessRepository.ExecuteReader(DataSources.WeltaZo, sql, cmdParms))
+            StatementParameters cmdParms = new StatementParameters();
+            cmdParms.Add("@consigneeZip", consigneeZip.Substring(0, 5));
+            using (IDataReader dr = Database.ExecuteReader(DataSources.WeltaZo, sql, cmdParms))
             {
                 if (!dr.Read())
                 {
@@ -129,9 +129,9 @@ namespace WeltaZo.Carriers.Dalsalor.Gateways
 	                    SourceKey = 'SPD100' 
                     ";
 
-            CommandParameters cmdParms = new CommandParameters();
-            cmdParms.AddInputParameter("@ConsigneeZIPCode", consigneeZip.Substring(0, 5));
-            using (IDataReader record = BusinessRepository.ExecuteReader(DataSources.WeltaZo, sql, cmdParms))
+            StatementParameters cmdParms = new StatementParameters();
+            cmdParms.Add("@ConsigneeZIPCode", consigneeZip.Substring(0, 5));
+            using (IDataReader record = Database.ExecuteReader(DataSources.WeltaZo, sql, cmdParms))
             {
                 // With no matching row, the result falls back to DALSALOR delivery and leaves every
                 // address field null.
