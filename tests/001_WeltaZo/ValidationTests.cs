@@ -17,7 +17,7 @@ namespace WeltaZo.Tests.Core
         /// </summary>
         private static Shipment NewShipment(Package package)
         {
-            CacheAccessor.Set(new Fz.CountryRatingCacheKey("United States"), new Country { CountryName = "United States", IsoAlpha2 = "US" }, DateTime.Now.AddMinutes(5));
+            CacheAccessor.Set(new Fz.CountryRatingCacheKey("United States"), new Country { CountryName = "United States", IsoAlpha2 = "US", IsoAlpha3 = "USA", IsoNumeric3 = "840" }, DateTime.Now.AddMinutes(5));
             return new Shipment
             {
                 ShipmentIdentifier = new ShipmentIdentifier { SiteName = "Main", OrderNumber = "O1", ShipmentNumber = "1" },
