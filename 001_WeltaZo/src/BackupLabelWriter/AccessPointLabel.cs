@@ -5,7 +5,7 @@ namespace BackupLabelWriter
     /// is a plain string, and the printing code replaces the brace placeholders by name, so
     /// renaming a placeholder here means renaming it in the filler as well.
     /// </summary>
-    internal class AccessPointLabel : IAccessPoint
+    internal class AccessPointLabel : WeltaZo.Integration.Implementations.DALSALOR.Shipping.Label.ILabelTemplate
     {
         /// <summary>
         /// Returns the value unchanged. This is the hook where another IAccessPoint implementation

@@ -7,7 +7,7 @@ namespace DalsalorLabels
     /// to be substituted into the "{...}" placeholders of the main label. An empty string means the
     /// feature adds nothing to this label.
     /// </summary>
-    internal class DalsalorEplLabel : IShippingLabelTemplate
+    internal class DalsalorEplLabel : WeltaZo.Integration.Implementations.DALSALOR.Shipping.Label.ILabelTemplate
     {
         private string shippingLabel;
 

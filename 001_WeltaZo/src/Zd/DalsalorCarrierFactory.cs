@@ -7,7 +7,7 @@ namespace Zd
 {
     /// <summary>
     /// The DALSALOR carrier's module (the module the carrier factory names): its shipment and
-    /// package shippers, account data, validation rules and the standard close.
+    /// package shippers, labels, account data, validation rules and the standard close.
     /// </summary>
     internal class DalsalorCarrierFactory : ShippingServices.CarrierModule
     {
@@ -19,6 +19,19 @@ namespace Zd
         public override ShippingServices.PackageShipper GetPackageShipper(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package)
         {
             return new DalsalorPackageShipperDom(shipment, package);
+        }
+
+        /// <summary>
+        /// The package's label from the DALSALOR label builders; the label refers to its package.
+        /// </summary>
+        public override WeltaZo.Integration.DataObjects.Shipping.PackageLabel GetPackageLabel(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, WeltaZo.Integration.DataObjects.Shipping.LabelType labelType)
+        {
+            var packageLabel = CreatePackageLabel(package.PackageIdentifier, new awD.DalsalorLabelGenerator(shipment.ShipmentInfo, package, labelType).LabelData);
+            if (packageLabel != null)
+            {
+                packageLabel.Package = package;
+            }
+            return packageLabel;
         }
 
         public override App.Shipping.Support.AccountManagerBase GetAccountRepository()

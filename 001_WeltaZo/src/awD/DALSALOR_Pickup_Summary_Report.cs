@@ -41,23 +41,23 @@ namespace awD
             b.AppendFormat("^FO480,0110^BY2,2,2^BXN,4,200,,,,^FH^FD{0}^FS", BuildBarcodeData());
             b.Append("^FO010,0270^GB790,,2^FS");
             b.Append("^FO020,0280^ATN^FDDRIVER SUMMARY^FS");
-            b.AppendFormat("^FO020,0320^ASN^FDTOTAL NUMBER OF PACKAGES =  {0}^FS", data.Barcode.aza.ToString("#,##0"));
+            b.AppendFormat("^FO020,0320^ASN^FDTOTAL NUMBER OF PACKAGES =  {0}^FS", data.Barcode.PackageCount.ToString("#,##0"));
             if (data.ControlLogRequired)
             {
                 b.Append("^FO020,0355^ASN^FDUPS CONTROL LOG REQUIRED^FS");
             }
-            b.AppendFormat("^FO020,0390^ASN^FD1DA   {0}^FS", data.PackageCounts.ayD.ToString("#,##0"));
-            b.AppendFormat("^FO020,0420^ASN^FD2DA   {0}^FS", data.PackageCounts.ayG.ToString("#,##0"));
-            b.AppendFormat("^FO020,0450^ASN^FD3DS   {0}^FS", data.PackageCounts.ayJ.ToString("#,##0"));
-            b.AppendFormat("^FO305,0390^ASN^FDINT'L PKGS   {0} / SHPTS {1}^FS", data.PackageCounts.ayP.ToString("#,##0"), data.PackageCounts.ayM.ToString("#,##0"));
-            b.AppendFormat("^FO305,0420^ASN^FDCODS   {0}^FS", data.PackageCounts.ayS.ToString("#,##0"));
+            b.AppendFormat("^FO020,0390^ASN^FD1DA   {0}^FS", data.PackageCounts.OneDayDomestic.ToString("#,##0"));
+            b.AppendFormat("^FO020,0420^ASN^FD2DA   {0}^FS", data.PackageCounts.TwoDayDomestic.ToString("#,##0"));
+            b.AppendFormat("^FO020,0450^ASN^FD3DS   {0}^FS", data.PackageCounts.ThreeDayDomestic.ToString("#,##0"));
+            b.AppendFormat("^FO305,0390^ASN^FDINT'L PKGS   {0} / SHPTS {1}^FS", data.PackageCounts.InternationalPackages.ToString("#,##0"), data.PackageCounts.InternationalShipments.ToString("#,##0"));
+            b.AppendFormat("^FO305,0420^ASN^FDCODS   {0}^FS", data.PackageCounts.CodPackages.ToString("#,##0"));
             b.Append("^FO010,0490^GB790,,12^FS");
-            b.AppendFormat("^FO175,0505^ASN^FD{0} {1}^FS", data.ApplicationIdentifier, data.Barcode.azg);
+            b.AppendFormat("^FO175,0505^ASN^FD{0} {1}^FS", data.ApplicationIdentifier, data.Barcode.ReadableData);
             // The first seven check-string characters go in the default code set; >5 then switches
-            // Code 128 to subset C for the next fourteen digits. The 7 + 14 split needs azj to be
+            // Code 128 to subset C for the next fourteen digits. The 7 + 14 split needs Data to be
             // at least 21 characters long; that holds with the 20-character apid plus the check
             // digit.
-            b.AppendFormat("^FO080,0550^BY3,2.0^BCN,150,N,N^FD{0}{1}>5{2}^FS", data.ApplicationIdentifier, data.Barcode.azj.Substring(0, 7), data.Barcode.azj.Substring(7, 14));
+            b.AppendFormat("^FO080,0550^BY3,2.0^BCN,150,N,N^FD{0}{1}>5{2}^FS", data.ApplicationIdentifier, data.Barcode.Data.Substring(0, 7), data.Barcode.Data.Substring(7, 14));
             b.Append("^FO010,0720^GB790,,12^FS");
             b.Append("^FO090,0740^ADN,18,10^FDSHIPMENTS SUBJECT TO TERMS OF AGREEMENT ON FILE^FS");
             b.Append("^FO020,0760^ARN^FDReceived By:^FS");
@@ -100,7 +100,7 @@ namespace awD
             builder.AppendFormat("15V{0}_1D", data.PaddedAccountNumber);       // Account Number
             builder.AppendFormat("21Y{0}_1D", data.InvoiceNumber);       // Invoice Number
             // The count is written without padding here, unlike in the linear barcode.
-            builder.AppendFormat("QSM{0}_1D", data.PackageCounts.ayA);     // Total Packages Picked Up
+            builder.AppendFormat("QSM{0}_1D", data.PackageCounts.TotalPackages);     // Total Packages Picked Up
             builder.AppendFormat("22Y{0}", data.InvoiceCheckDigit);       // Invoice Check Digit
             builder.Append("_1E");            // End of Format Header
             builder.Append("_04");            // End of Transmission
@@ -112,18 +112,18 @@ namespace awD
 namespace WeltaZo.Carriers.Dalsalor.Label
 {
     [System.Reflection.Obfuscation(ApplyToMembers = true)]
-    class DalsalorStandardLabelBuilder : awD.aAy
+    class DalsalorStandardLabelBuilder : WeltaZo.Integration.Implementations.DALSALOR.Shipping.Label.ILabelBuilder
     {
         /// <summary>
         /// Build DALSALOR Shipping Label Template
         /// </summary>
         /// <param name="labelType">Label Type</param>        
         /// <returns>DALSALOR Shipping Label</returns>
-        public awD.axg BuildLabelTemplate(WeltaZo.Integration.DataObjects.Shipping.LabelType labelType)
+        public WeltaZo.Integration.Implementations.DALSALOR.Shipping.Label.ILabelTemplate BuildLabelTemplate(WeltaZo.Integration.DataObjects.Shipping.LabelType labelType)
         {
             if (labelType == Integration.DataObjects.Shipping.LabelType.Gif)
             {
-                return new awD.aAJ();
+                return new BackupLabelWriter.AccessPointLabel();
             }
 
             throw (new NotSupportedException(string.Format("Label format {0} is not supported", labelType)));
@@ -136,12 +136,12 @@ namespace WeltaZo.Carriers.Dalsalor.Label
         /// <param name="package">Package object</param>
         /// <param name="template">Shipping Label Template</param>
         /// <returns>DALSALOR Shipping Label</returns>
-        public string BuildPrintableLabelData(WeltaZo.Integration.DataObjects.Shipping.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, awD.axg template)
+        public string BuildPrintableLabelData(WeltaZo.Integration.DataObjects.Shipping.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, WeltaZo.Integration.Implementations.DALSALOR.Shipping.Label.ILabelTemplate template)
         {
             DalsalorShippingLabel label = new DalsalorShippingLabel(shipment, package, template);
             // Only the Gif template gets blank lines removed. Any other template returns the raw
             // substituted text.
-            if (template is awD.aAJ)
+            if (template is BackupLabelWriter.AccessPointLabel)
             {
                 string data = label.ToString();
                 return RemoveEmpty(data);

@@ -26,8 +26,8 @@ namespace awD
         private string applicationIdentifier;
         private bool controlLogRequired;
         private string softwareVersion;
-        private ayq packageCounts;
-        private ayT barcode;
+        private PickupPackageCounts packageCounts;
+        private PickupSummaryBarcode barcode;
 
         public DateTime CloseDateTime { get { return closeDateTime; } set { closeDateTime = value; } }
         public string InvoiceNumber { get { return invoiceNumber; } set { invoiceNumber = value; } }
@@ -64,9 +64,9 @@ namespace awD
         public string ApplicationIdentifier { get { return applicationIdentifier; } set { applicationIdentifier = value; } }
         public bool ControlLogRequired { get { return controlLogRequired; } set { controlLogRequired = value; } }
         public string SoftwareVersion { get { return softwareVersion; } set { softwareVersion = value; } }
-        public ayq PackageCounts { get { return packageCounts; } set { packageCounts = value; } }
-        public ayT Barcode { get { return barcode; } set { barcode = value; } }
-        public string ShipperId { get { return ajy.ame.akN; } }
+        public PickupPackageCounts PackageCounts { get { return packageCounts; } set { packageCounts = value; } }
+        public PickupSummaryBarcode Barcode { get { return barcode; } set { barcode = value; } }
+        public string ShipperId { get { return WeltaZo.Carriers.Dalsalor.Dalsalor5.DalsalorVersionInfo.SystemModel; } }
 
         /// <summary>
         /// True only for the exact identifiers 90, 92, 93 and 94; it prints the PENDING PLD marker
@@ -155,28 +155,28 @@ namespace awD
                     report.ControlLogRequired = App.Shipping.Support.ShipmentHelpers.fr(r["HighValueControlLog"]) > 0;
                     report.ApplicationIdentifier = r["ApplicationIdentifier"].ToString();
                     report.SoftwareVersion = GetSoftwareVersion();
-                    report.PackageCounts = new ayq
+                    report.PackageCounts = new PickupPackageCounts
                     {
-                        ayS = App.Shipping.Support.ShipmentHelpers.fr(r["CodCount"]),
-                        ayP = App.Shipping.Support.ShipmentHelpers.fr(r["InternationalPackages"]),
-                        ayM = App.Shipping.Support.ShipmentHelpers.fr(r["InternationalShipments"]),
-                        ayD = App.Shipping.Support.ShipmentHelpers.fr(r["OneDayDomestic"]),
-                        ayJ = App.Shipping.Support.ShipmentHelpers.fr(r["ThreeDayDomestic"]),
-                        ayA = App.Shipping.Support.ShipmentHelpers.fr(r["TotalNumberOfPackages"]),
-                        ayG = App.Shipping.Support.ShipmentHelpers.fr(r["TwoDayDomestic"])
+                        CodPackages = App.Shipping.Support.ShipmentHelpers.fr(r["CodCount"]),
+                        InternationalPackages = App.Shipping.Support.ShipmentHelpers.fr(r["InternationalPackages"]),
+                        InternationalShipments = App.Shipping.Support.ShipmentHelpers.fr(r["InternationalShipments"]),
+                        OneDayDomestic = App.Shipping.Support.ShipmentHelpers.fr(r["OneDayDomestic"]),
+                        ThreeDayDomestic = App.Shipping.Support.ShipmentHelpers.fr(r["ThreeDayDomestic"]),
+                        TotalPackages = App.Shipping.Support.ShipmentHelpers.fr(r["TotalNumberOfPackages"]),
+                        TwoDayDomestic = App.Shipping.Support.ShipmentHelpers.fr(r["TwoDayDomestic"])
                     };
 
                     // 20 characters when every part is at its padded width: account 6 + prefix 7 +
                     // suffix 2 + package count 5. The substrings below assume that length, so a
                     // longer account or invoice or a count over 99999 shifts the groups.
-                    string apid = (report.PaddedAccountNumber + report.InvoicePrefix.PadLeft(7, '0') + report.InvoiceSuffix.PadLeft(2, '0') + report.PackageCounts.ayA.ToString().PadLeft(5, '0'));
+                    string apid = (report.PaddedAccountNumber + report.InvoicePrefix.PadLeft(7, '0') + report.InvoiceSuffix.PadLeft(2, '0') + report.PackageCounts.TotalPackages.ToString().PadLeft(5, '0'));
                     int checkDigit = CalculateCheckDigit(apid);
-                    report.Barcode = new ayT
+                    report.Barcode = new PickupSummaryBarcode
                     {
-                        aza = report.PackageCounts.ayA,
-                        azd = report.PackageCounts.ayA,
-                        azg = apid.Substring(0, 3) + " " + apid.Substring(3, 3) + " " + apid.Substring(6, 4) + " " + apid.Substring(10, 5) + " " + apid.Substring(15, 5) + " " + checkDigit.ToString(),
-                        azj = apid + checkDigit.ToString()
+                        PackageCount = report.PackageCounts.TotalPackages,
+                        PackagesPickedUp = report.PackageCounts.TotalPackages,
+                        ReadableData = apid.Substring(0, 3) + " " + apid.Substring(3, 3) + " " + apid.Substring(6, 4) + " " + apid.Substring(10, 5) + " " + apid.Substring(15, 5) + " " + checkDigit.ToString(),
+                        Data = apid + checkDigit.ToString()
                     };
 
                     return report;
@@ -188,7 +188,7 @@ namespace awD
         {
             // Falls back to a fixed version text when none is configured; ShippingLabel uses the
             // same fallback.
-            string softwareVersion = aic.aig;
+            string softwareVersion = WeltaZo.Carriers.Dalsalor.DalsalorRateFileVersion.CurrentVersionDescription;
             if (string.IsNullOrWhiteSpace(softwareVersion))
                 return "34.5V 10/2020";
 

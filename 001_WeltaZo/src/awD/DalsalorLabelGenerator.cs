@@ -18,7 +18,7 @@ namespace awD
         WeltaZo.Integration.DataObjects.Shipping.Shipment shipment;
         WeltaZo.Integration.DataObjects.Shipping.Package package;
         WeltaZo.Integration.DataObjects.Shipping.LabelType labelType;
-        aAy builder;
+        WeltaZo.Integration.Implementations.DALSALOR.Shipping.Label.ILabelBuilder builder;
 
         public DalsalorLabelGenerator(WeltaZo.Integration.DataObjects.Shipping.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, WeltaZo.Integration.DataObjects.Shipping.LabelType labelType)
         {
@@ -32,18 +32,18 @@ namespace awD
         {
             get
             {
-                awD.axg template = builder.BuildLabelTemplate(labelType);
+                WeltaZo.Integration.Implementations.DALSALOR.Shipping.Label.ILabelTemplate template = builder.BuildLabelTemplate(labelType);
                 return builder.BuildPrintableLabelData(shipment, package, template);
             }
         }
 
-        aAy CreateBuilder()
+        WeltaZo.Integration.Implementations.DALSALOR.Shipping.Label.ILabelBuilder CreateBuilder()
         {
             // The check order matters. The delivery builder with a return tracking number comes
             // first, so it wins even when returns or import control services are also present.
-            aen drateRenToInfo = new aen(shipment.ShipmentIdentifier.SiteName, shipment.ShipResult.ShippingService.SiteServiceCode);
-            if (drateRenToInfo.aeG && (!string.IsNullOrEmpty(package.ShipResult.ReturnTrackingNumber)))
-                return new DalsalorSurePostUspsDeliveryLabelBuilder(new App.Shipping.Support.ShipmentReferenceLookup(package).Any(x => x.ay.StartsWith("Content - Hazmat")));
+            WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode drateRenToInfo = new WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode(shipment.ShipmentIdentifier.SiteName, shipment.ShipResult.ShippingService.SiteServiceCode);
+            if (drateRenToInfo.IsGroundUsps && (!string.IsNullOrEmpty(package.ShipResult.ReturnTrackingNumber)))
+                return new DalsalorSurePostUspsDeliveryLabelBuilder(new App.Shipping.Support.ShipmentReferenceLookup(package).Any(x => x.ServiceName.StartsWith("Content - Hazmat")));
 
             // Returns and import control services get a builder that produces no printed label.
             if (IsReturnsService(shipment))
@@ -64,14 +64,14 @@ namespace awD
             App.Shipping.Support.ShipmentReferenceLookup specs = new App.Shipping.Support.ShipmentReferenceLookup(shipment);
             if (specs.Count > 0)
             {
-                List<App.Shipping.Support.ReferenceValue> list_1 = specs.FindAll(x => x.ay.StartsWith("Returns", StringComparison.InvariantCultureIgnoreCase));
+                List<App.Shipping.Support.ReferenceValue> list_1 = specs.FindAll(x => x.ServiceName.StartsWith("Returns", StringComparison.InvariantCultureIgnoreCase));
                 if (list_1 != null && list_1.Count() > 0)
                 {
-                    if (list_1.Exists(x => x.ay.Equals("Returns Plus 1 Service", StringComparison.InvariantCultureIgnoreCase)))
+                    if (list_1.Exists(x => x.ServiceName.Equals("Returns Plus 1 Service", StringComparison.InvariantCultureIgnoreCase)))
                         return true;
-                    if (list_1.Exists(x => x.ay.Equals("Returns Plus 3 Service", StringComparison.InvariantCultureIgnoreCase)))
+                    if (list_1.Exists(x => x.ServiceName.Equals("Returns Plus 3 Service", StringComparison.InvariantCultureIgnoreCase)))
                         return true;
-                    if (list_1.Exists(x => x.ay.Equals("Returns Electronic Return Label", StringComparison.InvariantCultureIgnoreCase)))
+                    if (list_1.Exists(x => x.ServiceName.Equals("Returns Electronic Return Label", StringComparison.InvariantCultureIgnoreCase)))
                         return true;
                 }
             }
@@ -83,14 +83,14 @@ namespace awD
             App.Shipping.Support.ShipmentReferenceLookup specs = new App.Shipping.Support.ShipmentReferenceLookup(shipment);
             if (specs.Count > 0)
             {
-                List<App.Shipping.Support.ReferenceValue> list_1 = specs.FindAll(x => x.ay.StartsWith("Import Control", StringComparison.InvariantCultureIgnoreCase));
+                List<App.Shipping.Support.ReferenceValue> list_1 = specs.FindAll(x => x.ServiceName.StartsWith("Import Control", StringComparison.InvariantCultureIgnoreCase));
                 if (list_1 != null && list_1.Count() > 0)
                 {
-                    if (list_1.Exists(x => x.ay.Equals("Import Control Electronic Label", StringComparison.InvariantCultureIgnoreCase)))
+                    if (list_1.Exists(x => x.ServiceName.Equals("Import Control Electronic Label", StringComparison.InvariantCultureIgnoreCase)))
                         return true;
-                    if (list_1.Exists(x => x.ay.Equals("Import Control Print and Mail Label", StringComparison.InvariantCultureIgnoreCase)))
+                    if (list_1.Exists(x => x.ServiceName.Equals("Import Control Print and Mail Label", StringComparison.InvariantCultureIgnoreCase)))
                         return true;
-                    if (list_1.Exists(x => x.ay.Equals("Import Control Three Attempts", StringComparison.InvariantCultureIgnoreCase)))
+                    if (list_1.Exists(x => x.ServiceName.Equals("Import Control Three Attempts", StringComparison.InvariantCultureIgnoreCase)))
                         return true;
                 }
             }

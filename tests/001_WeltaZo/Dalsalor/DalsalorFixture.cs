@@ -9,7 +9,8 @@ namespace WeltaZo.Tests.Dalsalor
     /// A site of its own in Columbus (43215) with the DALSALOR carrier (a carrier id below 9000, so it is no
     /// generic carrier), its ground service GND (UPSG, service type 03), an account with the shipper number
     /// 12345E, a zone to the ship-to zips 60000-60999, published rates of 9.00 up to 5 lb and 15.00 up to
-    /// 10 lb and a negotiated rate of 7.00 up to 5 lb, in the database that database/start.sh loads; and
+    /// 10 lb, a negotiated rate of 7.00 up to 5 lb and the route code IL 606 9-01 of the zips 60000-60999 (route
+    /// data version 34.5V), in the database that database/start.sh loads; and
     /// shipments for it.
     /// </summary>
     internal class DalsalorFixture
@@ -51,6 +52,8 @@ namespace WeltaZo.Tests.Dalsalor
                 insert into rstSiteAccounts (AccountName, AccountNumber, Site_Id, DefaultAccount, Active, HasShipment, RatingOriginZip, SiteCarrier_ID) values ('Main', '12345E', @siteId, 1, 1, 0, '43215', @sc);
                 set @sa = last_insert_id();
                 insert into rstSiteAccountDalsalor (SiteAccount_ID, ShipperNumber, CommissionStatus) values (@sa, '12345E', 'C');
+                insert into rstRouteDALSALOR (VersionControl, BeginZip, EndZip, EffectiveDate, DALSALORRouteCode, ShipToCountry_ID)
+                    select '34.5V', '60000', '60999', '2000-01-01', 'IL 606 9-01', @us from dual where not exists (select 1 from rstRouteDALSALOR where BeginZip = '60000');
                 insert into rstNegRates (ShipWeight, EffectiveDate, CarrierService_id, SiteAccount_ID, Zone_Id, NegRate) values (5, '2000-01-01', @cs, @sa, @zone, 7);", Site);
         }
 

@@ -21,6 +21,11 @@ namespace WeltaZo.Tests.Dalsalor
                 var result = shipped.Shipment.Packages.Single().ShipResult;
                 Assert.Equal(9m, result.ShipPubRate);
                 Assert.StartsWith("1Z12345E03", result.TrackingNumber);
+                var labels = service.GetShipmentLabels(new GetShipmentLabelsRequest { ShipmentIdentifier = fixture.Identifier("O1"), LabelType = LabelType.Gif });
+                Assert.True(labels.ShippingResponse == null || labels.ShippingResponse.Result, labels.ShippingResponse == null ? "" : string.Join(" | ", (labels.ShippingResponse.Messages ?? new Message[0]).Select(x => x.Description + x.Number)));
+                string label = System.Text.Encoding.ASCII.GetString(labels.PackageLabel.Single().Label);
+                Assert.StartsWith("^XA", label);
+                Assert.Contains("^FDIL 606 9-01^FS", label);
             }
         }
     }

@@ -1,6 +1,6 @@
 using System;
-using WeltaZo.Common.Cache;
-using WeltaZo.Common.Data;
+using App.Shipping.Support;
+using WeltaZo.Data;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Resources;
 
@@ -24,7 +24,7 @@ namespace WeltaZo.Carriers.Dalsalor
             {
                 // Cached after the first load, so a version change in the table shows up only when
                 // this cache entry is refreshed.
-                return StaticCache.GetOrLoad<string>(new CacheKey("DALSALOR2018", "URCVersion"), LoadCurrentVersion);
+                return CacheAccessor.GetOrLoad<string>(new CacheKey("DALSALOR2018", "URCVersion"), LoadCurrentVersion);
             }
         }
 
@@ -35,7 +35,7 @@ namespace WeltaZo.Carriers.Dalsalor
         {
             get
             {
-                return StaticCache.GetOrLoad<string>(new CacheKey("DALSALOR2018", "URCVersionDescription"), LoadCurrentVersionDescription);
+                return CacheAccessor.GetOrLoad<string>(new CacheKey("DALSALOR2018", "URCVersionDescription"), LoadCurrentVersionDescription);
             }
         }
 
@@ -56,13 +56,13 @@ namespace WeltaZo.Carriers.Dalsalor
 	                            rstRouteDALSALOR
                             where 
 	                            ? between EffectiveDate and coalesce(ExpirationDate,?)";
-            DbParams urcVersionDbParams = new DbParams();
+            StatementParameters urcVersionDbParams = new StatementParameters();
             // The query uses positional placeholders, so the two parameters must be added in the
             // same order as the question marks.
             urcVersionDbParams.Add("@DateA", DateTime.Now);
             urcVersionDbParams.Add("@DateB", DateTime.Now);
             // No matching row gives a null scalar, and ToString on it throws.
-            return Db.ExecuteScalar(DataSources.WeltaZo, versionQuery, urcVersionDbParams).ToString();
+            return Database.ExecuteScalar(DataSources.WeltaZo, versionQuery, urcVersionDbParams).ToString();
         }
 
         /// <summary>
@@ -79,10 +79,10 @@ namespace WeltaZo.Carriers.Dalsalor
                                 rstRouteDALSALOR
                             where 
                                 ? between EffectiveDate and coalesce(ExpirationDate,?)";
-            DbParams urcVersionDbParams = new DbParams();
+            StatementParameters urcVersionDbParams = new StatementParameters();
             urcVersionDbParams.Add("@DateA", DateTime.Now);
             urcVersionDbParams.Add("@DateB", DateTime.Now);
-            return Db.ExecuteScalar(DataSources.WeltaZo, versionQuery, urcVersionDbParams).ToString();
+            return Database.ExecuteScalar(DataSources.WeltaZo, versionQuery, urcVersionDbParams).ToString();
         }
         #endregion
     }

@@ -1,4 +1,4 @@
-using WeltaZo.Carriers.Dalsalor.Label.SurePostLeg;
+using WeltaZo.Integration.Implementations.DALSALOR.Shipping.Label;
 using WeltaZo.Integration.DataObjects.Shipping;
 using System;
 using System.Collections.Generic;
@@ -10,7 +10,7 @@ using System.Text;
 namespace WeltaZo.Carriers.Dalsalor.Label
 {
     [Obfuscation(ApplyToMembers = true)]
-    class DalsalorSurePostUspsDeliveryLabelBuilder : ConfigurableLabelBuilder
+    class DalsalorSurePostUspsDeliveryLabelBuilder : ILabelBuilder
     {
         private readonly bool contentHazmat;
 
@@ -289,12 +289,12 @@ namespace WeltaZo.Carriers.Dalsalor.Label
         {
             // Whatever the name says, the route code is the value returned by this lookup for the
             // post office address and ship date, followed by a suffix.
-            string destinationFirstThreeZipCode = DalsalorUspsSurePostShipoutMappingReferenceData.DetermineInterShipOutCenter(
+            string destinationFirstThreeZipCode = Routing.DalsalorRoutes.GetDalsalorRouteCode(
                 theShipToAddress.CountryName, theShipToAddress.PostalCode, GetShipDate());
 
             // Non-machinable parcels and the two sub-classification services get the "X" suffix.
             // Only machinable parcels with neither service get "C".
-            if (!service.IsMachinable)
+            if (Zd.DimensionalRestrictions.IsNonMachinableService(service.Abbreviation))
             {
                 return string.Format("{0} X", destinationFirstThreeZipCode);
             }
@@ -314,15 +314,15 @@ namespace WeltaZo.Carriers.Dalsalor.Label
 
         private Address SelectFinalMileDeliveryAddress()
         {
-            var deliveryOffice = DalsalorSurePostDeliveryOffices.SelectDeliveryUspsPostOffice(theConsigneeAddress.PostalCode);
+            var deliveryOffice = Gateways.SurePostFinalMileRepository.GetOptionsByOtherOptions(theConsigneeAddress.PostalCode);
             return new Address()
             {
                 AddressType = AddressType.ResidentialAddress,
-                CompanyName = string.Format("USPS {0}", deliveryOffice.UspsPostOfficeName),
-                AddressLine1 = deliveryOffice.UspsPostOfficeAddress,
-                City = deliveryOffice.UspsPostOfficeCity,
-                State = deliveryOffice.UspsPostOfficeState,
-                PostalCode = this.FormatZipCodeForAddressLine(deliveryOffice.UspsPostOfficeZip),
+                CompanyName = string.Format("USPS {0}", deliveryOffice.FacilityType),
+                AddressLine1 = deliveryOffice.Address,
+                City = deliveryOffice.City,
+                State = deliveryOffice.State,
+                PostalCode = this.FormatZipCodeForAddressLine(deliveryOffice.PostalCode2),
             };
         }
 
@@ -330,7 +330,7 @@ namespace WeltaZo.Carriers.Dalsalor.Label
         {
             if (!string.IsNullOrEmpty(zip))
             {
-                var justDigits = zip.OnlyDigits();
+                var justDigits = App.Shipping.Support.ShipmentHelpers.fe(zip);
                 // Only a 9-digit ZIP+4 is rewritten, for example "123456789" becomes "12345-6789".
                 // Other values are returned as given, including non-digit characters.
                 if (justDigits.Length == 9)
@@ -418,7 +418,7 @@ namespace WeltaZo.Carriers.Dalsalor.Label
             {
                 // A customs form is added only for states this check accepts. PR and VI are
                 // excluded even when it accepts them.
-                if (DataValidator.IsDalsalorServiedState(theConsigneeAddress.State))
+                if (RatingLookups.CountryLookup.RegionCodes.UsStateCodes.IsMilitaryOrTerritory(theConsigneeAddress.State))
                 {
                     if (theConsigneeAddress.State.Equals("PR", StringComparison.InvariantCultureIgnoreCase))
                     {
@@ -430,7 +430,7 @@ namespace WeltaZo.Carriers.Dalsalor.Label
                         return string.Empty;
                     }
 
-                    return new CN22Picker(Shipment, Package, theConsigneeAddress, theFromAddress).PickCN22();
+                    return new SurepostCn22(Shipment, Package, theConsigneeAddress, theFromAddress).ZPLBuildCn22FormLabel();
                 }
 
                 return string.Empty;
@@ -451,7 +451,7 @@ namespace WeltaZo.Carriers.Dalsalor.Label
             {
                 // The first accessorial in the fixed order that the shipment has wins. The default
                 // endorsement applies when none is present.
-                foreach (var accessorial in DalsalorSurePostOptionalAccessorials.OrderedList())
+                foreach (var accessorial in Zd.DimensionalRestrictions.GetEndorsements())
                 {
                     if (HasSpecialService(accessorial))
                     {
@@ -459,7 +459,7 @@ namespace WeltaZo.Carriers.Dalsalor.Label
                     }
                 }
 
-                return DalsalorSurePostOptionalAccessorials.RequiredAccessorialNames.DefaultEndorsement;
+                return Zd.DimensionalRestrictions.RequiredAccessorialNames.DefaultEndorsement;
             }
         }
 
@@ -477,12 +477,12 @@ namespace WeltaZo.Carriers.Dalsalor.Label
                     return "USPS GROUND ADVANTAGE";
                 }
 
-                if (service.IsMediaMail)
+                if (service.IsUspsMediaMail)
                 {
                     return "PRSRT MEDIA MAIL";
                 }
 
-                if (service.IsBoundPrintedMatter)
+                if (service.IsUspsBoundPrintedMatter)
                 {
                     return "PRSRT BPM";
                 }
@@ -522,19 +522,19 @@ namespace WeltaZo.Carriers.Dalsalor.Label
                     return "USPS GROUND ADVANTAGE";
                 }
 
-                if (service.IsMediaMail)
+                if (service.IsUspsMediaMail)
                 {
                     return "USPS PRST MEDIA MAIL";
                 }
 
-                if (service.IsBoundPrintedMatter)
+                if (service.IsUspsBoundPrintedMatter)
                 {
                     return "USPS PRESORTED BPM";
                 }
 
                 // Both branches give the same banner, so Parcel Select is the fallback whether or
                 // not the parcel is machinable.
-                if (service.IsMachinable)
+                if (!Zd.DimensionalRestrictions.IsNonMachinableService(service.Abbreviation))
                 {
                     return "USPS PARCEL SELECT";
                 }

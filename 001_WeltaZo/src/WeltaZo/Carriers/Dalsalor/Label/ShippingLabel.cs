@@ -27,7 +27,7 @@ namespace WeltaZo.Carriers.Dalsalor.Label
         /// <param name="shipment">The shipment.</param>
         /// <param name="package">The package.</param>
         /// <param name="template">The template.</param>
-        public ShippingLabel(Shipment shipment, Package package, awD.axg template)
+        public ShippingLabel(Shipment shipment, Package package, WeltaZo.Integration.Implementations.DALSALOR.Shipping.Label.ILabelTemplate template)
         {
             Shipment = shipment;
             Package = package;
@@ -55,7 +55,7 @@ namespace WeltaZo.Carriers.Dalsalor.Label
         /// <param name="package">The package.</param>
         /// <param name="template">The template.</param>
         /// <param name="removeTemplateFields">if set to <c>true</c> [remove template fields].</param>
-        public ShippingLabel(Shipment shipment, Package package, awD.axg template, bool removeTemplateFields)
+        public ShippingLabel(Shipment shipment, Package package, WeltaZo.Integration.Implementations.DALSALOR.Shipping.Label.ILabelTemplate template, bool removeTemplateFields)
             : this(shipment, package, template)
         {
             this.removeTemplateFields = removeTemplateFields;
@@ -65,7 +65,7 @@ namespace WeltaZo.Carriers.Dalsalor.Label
         /// Gets or sets the shipping label template.
         /// </summary>
         /// <value>The template.</value>
-        public awD.axg Template { get; set; }
+        public WeltaZo.Integration.Implementations.DALSALOR.Shipping.Label.ILabelTemplate Template { get; set; }
 
         /// <summary>
         /// Gets the shipment.
@@ -137,7 +137,7 @@ namespace WeltaZo.Carriers.Dalsalor.Label
         /// <returns>Urc Version value</returns>
         private string GetUrcVersionDescriptionFromAccount()
         {
-            string softwareVersion = Zd.aic.aig;
+            string softwareVersion = DalsalorRateFileVersion.CurrentVersionDescription;
             if (string.IsNullOrWhiteSpace(softwareVersion))
                 return "34.5V 10/2020";
 

@@ -8,7 +8,7 @@ namespace WeltaZo.Carriers.Dalsalor.Label
     /// them.
     /// </summary>
     [System.Reflection.Obfuscation(ApplyToMembers = true)]
-    class PackageWithNoLabelLabelTemplate : LabelTemplate
+    class PackageWithNoLabelLabelTemplate : WeltaZo.Integration.Implementations.DALSALOR.Shipping.Label.ILabelTemplate
     {
         /// <summary>
         /// Returns the MaxiCode data unchanged, because this template has no layout to fit it into.
@@ -131,12 +131,12 @@ namespace WeltaZo.Carriers.Dalsalor.Label
     /// Label builder for packages without a label; it pairs with the empty template above.
     /// </summary>
     [System.Reflection.Obfuscation(ApplyToMembers = true)]
-    class PackageWithNoLabel : LabelBuilder
+    class PackageWithNoLabel : WeltaZo.Integration.Implementations.DALSALOR.Shipping.Label.ILabelBuilder
     {
         /// <summary>
         /// Returns the empty template whatever the label type is.
         /// </summary>
-        public LabelTemplate BuildLabelTemplate(LabelType labelType)
+        public WeltaZo.Integration.Implementations.DALSALOR.Shipping.Label.ILabelTemplate BuildLabelTemplate(LabelType labelType)
         {
             return new PackageWithNoLabelLabelTemplate();
         }
@@ -144,7 +144,7 @@ namespace WeltaZo.Carriers.Dalsalor.Label
         /// <summary>
         /// Always empty, so no printer data is produced for these packages.
         /// </summary>
-        public string BuildPrintableLabelData(Shipment shipment, Package package, LabelTemplate template)
+        public string BuildPrintableLabelData(Shipment shipment, Package package, WeltaZo.Integration.Implementations.DALSALOR.Shipping.Label.ILabelTemplate template)
         {
             return String.Empty;
         }
