@@ -18,13 +18,13 @@ namespace DalsalorLinkExport {
         /// </summary>
         protected readonly Shipment shipment;
         protected readonly Package package;
-        protected readonly Zd.aen service;
+        protected readonly WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode service;
         protected readonly Address shipToAddress;
         protected readonly Address shipFromAddress;
         protected readonly WeltaZo.Integration.DataObjects.Management.DalsalorAccountProperties dalsalorAccountProperties;
         protected readonly RecordControlSet controlSet;
 
-        public ExportRecordBuilder(RecordControlSet controlset, Zd.aen service, Shipment shipment, Package package, Address theShipToAddress, Address theShipFromAddress) {
+        public ExportRecordBuilder(RecordControlSet controlset, WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode service, Shipment shipment, Package package, Address theShipToAddress, Address theShipFromAddress) {
             this.service = service;
             this.shipment = shipment;
             this.package = package;
@@ -33,7 +33,7 @@ namespace DalsalorLinkExport {
             controlSet = controlset;
             // The account properties are looked up once here and then feed both reference-number
             // records, so a site account that changes after construction is not seen.
-            dalsalorAccountProperties = Zd.aag.bo(shipment.SiteAccount);
+            dalsalorAccountProperties = DalsalorAccounts.DalsalorAccountRepository.GetDalsalorAccountProperties(shipment.SiteAccount.SiteName, shipment.SiteAccount.SiteAccountNumber);
         }
         public string BuildRecords() {
             // A fresh writer per call means each call produces a complete document from the header
@@ -46,7 +46,7 @@ namespace DalsalorLinkExport {
             record.Add("32");                                            //////// 2.	Transaction Reference Number    32    AN(40)
             record.Add("{)>");                                           //////// 3.	First Data Segment   30    AN(40)
             record.Add("20");                                            //////// 4.	Version    20    N(2)
-            record.Add(ajy.ame.akN);                                     //////// 5.	Application ID    01    AN(3)
+            record.Add(WeltaZo.Carriers.Dalsalor.Dalsalor5.DalsalorVersionInfo.ShippingSoftwareVersion);                                     //////// 5.	Application ID    01    AN(3)
             record.Add("0200");                                          //////// 6.	Release Date    20    AN(4)
             record.EndRecord();
 
@@ -332,7 +332,7 @@ namespace DalsalorLinkExport {
             }
 
             //// Package ITN - Record Type 16
-            if (service.aey) {
+            if (service.IsWorldwideExpressFreight) {
                 record.Add("12");  //// 1.	Record Type     2    N(2)
                 record.Add(package.ShipResult.TrackingNumber);
                 record.Add(package.ActualWeight, 2); //// 3.	Weight
@@ -393,7 +393,7 @@ namespace DalsalorLinkExport {
         /// </summary>
         protected string ShipmentContentsCode {
             get {
-                switch (service.ku) {
+                switch (service.ServiceType) {
                     case WeltaZo.Integration.DataObjects.Management.CarrierServiceType.WWEco:
                         return "1";  //// Ground shipment
                     default:
@@ -409,7 +409,7 @@ namespace DalsalorLinkExport {
         /// </summary>
         protected string ShipmentTypeCode {
             get {
-                switch (service.kw) {
+                switch (service.ServiceCode) {
                     case "07":
                         return "01";
                     case "08":
@@ -432,9 +432,9 @@ namespace DalsalorLinkExport {
         /// </summary>
         protected string ServiceLevelCode {
             get {
-                if (service.ku == CarrierServiceType.DALSALOR_Expedited)
+                if (service.ServiceType == CarrierServiceType.DALSALOR_Expedited)
                     return "05";
-                else if (service.ku == CarrierServiceType.DALSALOR_Standard)
+                else if (service.ServiceType == CarrierServiceType.DALSALOR_Standard)
                     return "04";
                 return string.Empty;
             }
@@ -541,12 +541,12 @@ namespace DalsalorLinkExport {
             get {
                 var wa = new App.Shipping.Support.ShipmentReferenceLookup(shipment);
                 if (wa != null && wa.Count() > 0) {
-                    var item = wa.FirstOrDefault(x => string.Compare(x.ay, "Pallet Package Count", true) == 0);
+                    var item = wa.FirstOrDefault(x => string.Compare(x.ServiceName, "Pallet Package Count", true) == 0);
                     if (item != null)
-                        return item.aG;
-                    item = wa.FirstOrDefault(x => string.Compare(x.ay, "Freight Shippers Load and Count", true) == 0);
+                        return item.SecondValue;
+                    item = wa.FirstOrDefault(x => string.Compare(x.ServiceName, "Freight Shippers Load and Count", true) == 0);
                     if (item != null)
-                        return item.aC;
+                        return item.Amount;
                 }
                 return shipment.PackageCountForLabels.ToString();
             }
@@ -558,8 +558,8 @@ namespace DalsalorLinkExport {
         protected string GetCountryCode(string countryName) {
             if (string.IsNullOrEmpty(countryName))
                 return "US";
-            var dc = new at.jU(countryName);
-            return dc.jA;
+            var dc = new WeltaZo.Core.Countries.Country(countryName);
+            return dc.IsoAlpha2;
         }
 
         protected string AesFilingStatus {
@@ -636,15 +636,15 @@ namespace DalsalorLinkExport {
         protected string GetTradeDirect() {
             var wa = new App.Shipping.Support.ShipmentReferenceLookup(shipment);
 
-            var spl = wa.aU("DALSALOR Trade Direct");
+            var spl = wa.FindByName("DALSALOR Trade Direct");
             if (spl != null)
-                return spl.aG;
+                return spl.SecondValue;
             return string.Empty;
         }
 
         protected bool HasSpecialService(params string[] specialServiceNames) {
             var wa = new App.Shipping.Support.ShipmentReferenceLookup(shipment, package);
-            return wa.aT(specialServiceNames);
+            return wa.ContainsAnyName(specialServiceNames);
         }
 
         /// <summary>
@@ -655,7 +655,7 @@ namespace DalsalorLinkExport {
             if (specialServiceNames != null && specialServiceNames.Count() > 0) {
                 var wa = new App.Shipping.Support.ShipmentReferenceLookup(shipment, package);
                 foreach (var specialServiceName in specialServiceNames) {
-                    var spl = wa.aV(specialServiceName);
+                    var spl = wa.FindAllByName(specialServiceName);
                     count += spl.Count();
                 }
             }
@@ -664,8 +664,8 @@ namespace DalsalorLinkExport {
 
         protected decimal GetSumOfValuesForService(string specialServiceName) {
             var wa = new App.Shipping.Support.ShipmentReferenceLookup(shipment, package);
-            var spl = wa.aV(specialServiceName);
-            return spl.Sum(x => Convert.ToDecimal(x.aC));
+            var spl = wa.FindAllByName(specialServiceName);
+            return spl.Sum(x => Convert.ToDecimal(x.Amount));
         }
 
         /// <summary>
@@ -767,7 +767,7 @@ namespace DalsalorLinkExport {
 
             protected static string Sanitize(string input) {
                 // The text is upper-cased and trimmed between the two helper passes.
-                return App.Shipping.Support.ShipmentHelpers.fO(App.Shipping.Support.ShipmentHelpers.fg(input).ToUpper().Trim());
+                return App.Shipping.Support.ShipmentHelpers.fO(App.Shipping.Support.ShipmentHelpers.ff(input).ToUpper().Trim());
             }
         }
     }

@@ -20,7 +20,7 @@ namespace DalsalorShipping
             {
                 // The comparison ignores case, so "true" or "TRUE" enables it. Any other value
                 // leaves it off.
-                if (string.Compare(new rN.xG("LSO").xM("ExceedMaxLength"), bool.TrueString, true) == 0)
+                if (string.Compare(new CarrierData.RegionalCarrierProperties("LSO").GetProperty("ExceedMaxLength"), bool.TrueString, true) == 0)
                 {
                     return true;
                 }
@@ -32,7 +32,7 @@ namespace DalsalorShipping
         {
             get
             {
-                return ki.kw == "M";
+                return serviceInfo.ServiceTypeCode == "M";
             }
         }
 
@@ -40,12 +40,12 @@ namespace DalsalorShipping
         {
             get
             {
-                // Mode "M" never reaches this check from MD, because MD branches to ME first.
-                if (ki.kw == "M")
+                // Mode "M" never reaches this check from MD, because GetShipWeight branches to GetPublishedShipWeight first.
+                if (serviceInfo.ServiceTypeCode == "M")
                 {
                     return false;
                 }
-                if (ki.kw == "W")
+                if (serviceInfo.ServiceTypeCode == "W")
                 {
                     return false;
                 }
@@ -53,11 +53,11 @@ namespace DalsalorShipping
             }
         }
 
-        protected override void Mt(decimal shipWeight, int length, int width, int height)
+        protected override void ValidateDimensions(decimal shipWeight, int length, int width, int height)
         {
             try
             {
-                base.Mt(shipWeight, length, width, height);
+                base.ValidateDimensions(shipWeight, length, width, height);
             }
             catch (RatingException ex)
             {
@@ -71,9 +71,9 @@ namespace DalsalorShipping
             }
         }
 
-        protected override decimal MD(DateTime shipDate, string serviceCode, decimal actualWeight)
+        protected override decimal GetShipWeight(DateTime shipDate, string serviceCode, decimal actualWeight)
         {
-            // Mode "M" skips the minimum entirely and is rated by ME, using its own weight rule.
+            // Mode "M" skips the minimum entirely and is rated by GetPublishedShipWeight, using its own weight rule.
             if (!IsModeM)
             {
                 // Light packages are billed at the 0.5 minimum. For example, 0.3 becomes 0.5,
@@ -82,10 +82,10 @@ namespace DalsalorShipping
                 {
                     return MinimumWeight;
                 }
-                return base.MD(shipDate, serviceCode, actualWeight);
+                return base.GetShipWeight(shipDate, serviceCode, actualWeight);
             }
 
-            return ME(shipDate, serviceCode, actualWeight);
+            return GetPublishedShipWeight(shipDate, serviceCode, actualWeight);
         }
 
         protected static readonly decimal MinimumWeight = 0.5m;

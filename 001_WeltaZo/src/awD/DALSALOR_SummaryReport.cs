@@ -66,7 +66,7 @@ namespace awD
         public string SoftwareVersion { get { return softwareVersion; } set { softwareVersion = value; } }
         public PickupPackageCounts PackageCounts { get { return packageCounts; } set { packageCounts = value; } }
         public PickupSummaryBarcode Barcode { get { return barcode; } set { barcode = value; } }
-        public string ShipperId { get { return WeltaZo.Carriers.Dalsalor.Dalsalor5.DalsalorVersionInfo.SystemModel; } }
+        public string ShipperId { get { return WeltaZo.Carriers.Dalsalor.Dalsalor5.DalsalorVersionInfo.ShippingSoftwareVersion; } }
 
         /// <summary>
         /// True only for the exact identifiers 90, 92, 93 and 94; it prints the PENDING PLD marker

@@ -125,7 +125,7 @@ from
 			ExpirationDate is null 
 	) v on t.CarrierService_Id = v.CarrierServiceID and coalesce(t.EffectiveDateEnd,getdate()) >= getdate()
 ";
-            using (var dataAccess = new Data.DataAccess(Integration.Resources.DataSources.WeltaZo))
+            using (var dataAccess = new Bx.DatabaseClient(Integration.Resources.DataSources.WeltaZo))
             {
                 using (var reader = dataAccess.ExecuteReader(query, null))
                 {
