@@ -169,6 +169,19 @@ namespace App.Shipping.Support
             return true;
         }
 
+        /// <summary>
+        /// A value of a data row as the text of a file: its invariant text; with emptyWhenNull a null
+        /// or DBNull value gives an empty text.
+        /// </summary>
+        public static string eY(object value, bool emptyWhenNull)
+        {
+            if (value == null || value == DBNull.Value)
+            {
+                return emptyWhenNull ? string.Empty : null;
+            }
+            return System.Convert.ToString(value, CultureInfo.InvariantCulture);
+        }
+
         /// <summary>True when the text is letters and digits only (as fd leaves it); false when it is empty.</summary>
         public static bool fa(string value)
         {
