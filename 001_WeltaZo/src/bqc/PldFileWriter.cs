@@ -84,6 +84,35 @@ namespace bqc
                 WriteRow(writer, trailerRow, 1, string.Empty);
             }
         }
+        /// <summary>
+        /// Writes each row of the third table (a shipment) followed by its child rows and the child
+        /// rows of those (its packages and theirs), as WriteDepotBarcodes does, without a trailer.
+        /// </summary>
+        public static void WritePackages(StreamWriter writer, DataSet data)
+        {
+            var shipmentDetails = GetChildRelations(data, data.Tables[2].TableName);
+            foreach (DataRow shipment in data.Tables[2].Rows)
+            {
+                WriteRow(writer, shipment, 1, string.Empty);
+                foreach (var shipmentRelation in shipmentDetails)
+                {
+                    foreach (DataRow detail in shipment.GetChildRows(shipmentRelation))
+                    {
+                        var detailRelations = GetChildRelations(data, shipmentRelation.ChildTable.TableName);
+                        // A row with children of its own (a package) is written from column 2, past
+                        // both of its keys.
+                        WriteRow(writer, detail, detailRelations.Count == 0 ? 1 : 2, string.Empty);
+                        foreach (var detailRelation in detailRelations)
+                        {
+                            foreach (DataRow packageDetail in detail.GetChildRows(detailRelation))
+                            {
+                                WriteRow(writer, packageDetail, 1, string.Empty);
+                            }
+                        }
+                    }
+                }
+            }
+        }
         public static List<DataRelation> GetChildRelations(DataSet data, string parent)
         {
             var output = new List<DataRelation>();
