@@ -7,7 +7,8 @@ namespace Zd
 {
     /// <summary>
     /// The DALSALOR carrier's module (the module the carrier factory names): its shipment and
-    /// package shippers, labels, account data, validation rules and the standard close.
+    /// package shippers, labels, account data, validation rules and its close (invoice numbers, the
+    /// package level detail upload, the summary barcode).
     /// </summary>
     internal class DalsalorCarrierFactory : ShippingServices.CarrierModule
     {
@@ -39,9 +40,28 @@ namespace Zd
             return new DalsalorAccountManager();
         }
 
+        /// <summary>
+        /// The standard close with the DALSALOR invoice numbers.
+        /// </summary>
         public override ShippingServices.CloseProcessor GetCloseProcessor()
         {
-            return new WeltaZo.CarrierCoreServices.ShipmentClose();
+            return new Renrefen.WeltaZo.Carriers.Providers.DalsalorInvoiceNumberProvider();
+        }
+
+        /// <summary>
+        /// The close's package level detail file, uploaded through the carrier's link.
+        /// </summary>
+        public override ShippingServices.CloseTransmitter GetCloseTransmitter()
+        {
+            return new Renrefen.WeltaZo.Carriers.Providers.DalsalorShippingProvider("DALSALOR");
+        }
+
+        /// <summary>
+        /// The close's documents with the DALSALOR summary barcode.
+        /// </summary>
+        public override ShippingServices.CloseDocumentProvider GetCloseDocumentProvider()
+        {
+            return new Renrefen.WeltaZo.Carriers.Providers.DalsalorCloseProvider();
         }
 
         public override qg.rh cT(qg.qZ context)

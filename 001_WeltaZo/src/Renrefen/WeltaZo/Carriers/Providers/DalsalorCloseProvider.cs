@@ -3,22 +3,21 @@ using System.Collections.Generic;
 using System.Linq;
 
 using WeltaZo.Integration.DataObjects.Shipping;
-using Renrefen.WeltaZo.Carriers.Providers.Shipping;
 
 namespace Renrefen.WeltaZo.Carriers.Providers
 {
 	/// <summary>
 	/// Close provider that produces the DALSALOR summary barcode document
 	/// </summary>
-	internal class DalsalorCloseProvider : PELRETOCloseProvider
+	internal class DalsalorCloseProvider : global::WeltaZo.Component.System.CloseDocumentBase
 	{
         public DalsalorCloseProvider()
         {
         }
 
-        protected override IEnumerable<CloseCarrierDocument> GenerateAdditionalCloseCarrierDocuments(CloseSummary summary, CloseDocumentType closeDocumentType, IEnumerable<DocumentParameter> documentParameters)
+        protected override IEnumerable<CloseCarrierDocument> GetCloseDocuments(CloseSummary summary, CloseDocumentType closeDocumentType, IEnumerable<DocumentParameter> documentParameters)
         {
-            var documents = base.GenerateAdditionalCloseCarrierDocuments(summary, closeDocumentType, documentParameters);
+            var documents = base.GetCloseDocuments(summary, closeDocumentType, documentParameters);
 
             // Documents are only changed when the base class returned at least one.
             if (documents != null
@@ -45,7 +44,7 @@ namespace Renrefen.WeltaZo.Carriers.Providers
         {
             // The key is built from the site, account and close number, so the same close always
             // gives the same barcode.
-            var zpl = (new CarrierUtilities.Barcode.Zpl.DalsalorSummaryBarcode(CarrierUtilities.Barcode.Zpl.DalsalorSummaryKeyGenerator.Generate(summary.SiteName, summary.AccountNumber, summary.CloseNumber))).ToString();
+            var zpl = (new awD.PickupSummaryReportLabel(awD.PickupSummaryReportRepository.Load(summary.SiteName, summary.AccountNumber, summary.CloseNumber))).ToString();
             // ZPL is sent to the printer as ASCII bytes, which is why the encoding is marked
             // Binary.
             return System.Text.Encoding.ASCII.GetBytes(zpl);

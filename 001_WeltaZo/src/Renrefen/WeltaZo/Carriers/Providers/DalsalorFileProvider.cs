@@ -3,7 +3,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 
-using Renrefen.WeltaZo.Carriers.Configurations;
 
 namespace Renrefen.WeltaZo.Carriers.Providers
 {
@@ -22,7 +21,7 @@ namespace Renrefen.WeltaZo.Carriers.Providers
 		public DalsalorFileProvider(string siteName, string closeNumber, string accountNumber)
 		{
 			_siteName = siteName;
-			_closeNumber = CloseNumber.ToInt32(closeNumber);
+			_closeNumber = App.Shipping.Support.ShipmentHelpers.fr(closeNumber);
 			_accountNumber = accountNumber;
 
 			this.Build();
@@ -62,9 +61,9 @@ namespace Renrefen.WeltaZo.Carriers.Providers
 			using (var outPackages = new StreamWriter(path, false))
 			{
 
-				PldFileWriter.WriteTable(outPackages, this._dalsalor.Tables[0], 0, string.Empty);
-				PldFileWriter.WriteTable(outPackages, this._dalsalor.Tables[1], 0, string.Empty);
-				PldFileWriter.WritePackages(outPackages, this._dalsalor);
+				bqc.PldFileWriter.WriteTable(outPackages, this._dalsalor.Tables[0], 0, string.Empty);
+				bqc.PldFileWriter.WriteTable(outPackages, this._dalsalor.Tables[1], 0, string.Empty);
+				bqc.PldFileWriter.WritePackages(outPackages, this._dalsalor);
 
 			}
 		}

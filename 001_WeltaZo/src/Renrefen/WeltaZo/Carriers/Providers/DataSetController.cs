@@ -2,9 +2,8 @@ using System;
 using System.Data;
 using System.Data.OleDb;
 
-using Renrefen.WeltaZo.Carriers.Configurations;
-using Renrefen.WeltaZo.Carriers.Data;
-using Renrefen.WeltaZo.Carriers.DalsalorLink;
+using Bx;
+using WeltaZo.Data;
 using WeltaZo.Integration.Resources;
 using Newtonsoft.Json;
 
@@ -22,17 +21,17 @@ namespace Renrefen.WeltaZo.Carriers.Providers
 		/// </summary>
 		public static void FillPackageLevelDetail(DataSet ds, String siteName, Int32 closeNumber, String accountNumber)
 		{
-            using (var database = new DatabaseAccess(DataSources.WeltaZo))
+            using (var database = new DatabaseClient(DataSources.WeltaZo))
 			{
-				var parameters = new Parameters();
+				var parameters = new StatementParameters();
 				parameters.Add("@siteName", siteName);
 				parameters.Add("@closeNumber", closeNumber);
 				parameters.Add("@accountNumber", accountNumber);
-				parameters.Add("@clientSoftwareVersion", ClientSoftware.Version);
+				parameters.Add("@clientSoftwareVersion", global::WeltaZo.Carriers.Dalsalor.Dalsalor5.DalsalorVersionInfo.ShippingSoftwareVersion);
 
 				// The stored procedure fills the tables in a fixed order, and
 				// DalsalorFileProvider.Build depends on that table order.
-				database.ExecuteDataSet("pelreto_ExtractDalsalorPackageLevelDetail", parameters, ds);
+				database.FillProcedure("pelreto_ExtractDalsalorPackageLevelDetail", parameters, ds);
 			}
 
 			// Accepting the changes makes every loaded row Unchanged, so nothing reads as pending.
@@ -64,13 +63,13 @@ namespace Renrefen.WeltaZo.Carriers.Providers
                             where 
 	                            AccountNumber = ?
                             ";
-			var parameters = new Parameters();
+			var parameters = new StatementParameters();
 			parameters.Add("@CloseNumber", closeNumber);
 			parameters.Add("@DateTime", DateTime.Now);
 			parameters.Add("@Success", success ? "Successful" : "Failed");
 			parameters.Add("@AccountNumber", accountNumber);
 
-			DataTransactions.ExecuteNonQuery(DataSources.WeltaZo, recordFileResult, parameters);
+			Database.ExecuteNonQuery(DataSources.WeltaZo, recordFileResult, parameters);
 		}
 	}
 }

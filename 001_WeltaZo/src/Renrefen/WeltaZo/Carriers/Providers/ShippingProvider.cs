@@ -4,10 +4,9 @@ using System.Data.OleDb;
 using System.IO;
 using Newtonsoft.Json;
 
-using Renrefen.WeltaZo.Carriers.Configurations;
-using Renrefen.WeltaZo.Carriers.Data;
-using Renrefen.WeltaZo.Carriers.Providers.Shipping;
-using Renrefen.WeltaZo.Carriers.DalsalorLink;
+using ase;
+using Bx;
+using WeltaZo.Data;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.Resources.Logging;
@@ -18,7 +17,7 @@ namespace Renrefen.WeltaZo.Carriers.Providers
 	/// <summary>
 	/// DALSALOR shipping provider
 	/// </summary>
-	internal class DalsalorShippingProvider : PELRETOShippingProvider
+	internal class DalsalorShippingProvider : global::WeltaZo.Component.System.EdiCloseDocumentBase
 	{
 		public DalsalorShippingProvider(string carrierAbbreviation)
 			: base(carrierAbbreviation)
@@ -37,7 +36,7 @@ namespace Renrefen.WeltaZo.Carriers.Providers
 				// The file name uses the numeric close number, so leading zeros are dropped, plus
 				// the generated sequence. This keeps each close run's file distinct.
 				var fileName = string.Format("{0}_{1}.dalsalor", Convert.ToInt32(closeNumber), dalsalor.SequenceNumber);
-				var filePath = this.CombineFilePath(this.AccountPath.FullName, fileName);
+				var filePath = this.CloseFilePath(this.GetDirectoryInfo.FullName, fileName);
 
 				dalsalor.Write(filePath);
 
@@ -45,7 +44,7 @@ namespace Renrefen.WeltaZo.Carriers.Providers
 			}
 		}
 
-		public override void DoTransmit(Account account, string closeNumber)
+		public override void Transmit(Account account, string closeNumber)
 		{
 			ValidateTransmitter(account);
 
@@ -57,13 +56,13 @@ namespace Renrefen.WeltaZo.Carriers.Providers
 
 			// Check the account configuration for Mailbox ID and Mailbox Password
 			// If account configuration is using the default values, obtain the actual values from the environment
-			var mailboxId = dalsalorAccountProperties.GetValue("mailboxID");
-			var mailboxPassword = dalsalorAccountProperties.GetValue("mailboxPassword");
+			var mailboxId = dalsalorAccountProperties.GetProperty("mailboxID");
+			var mailboxPassword = dalsalorAccountProperties.GetProperty("mailboxPassword");
 			// Stored credentials are used only when both are present. Otherwise both are replaced
 			// from the current environment.
 			if (string.IsNullOrEmpty(mailboxId) || string.IsNullOrEmpty(mailboxPassword))
 			{
-				AccountConfigurations.Instance.GetCurrentMailboxCredentials(out mailboxId, out mailboxPassword);
+				DalsalorAccounts.DalsalorAccountRepository.GetMailboxCredentials(out mailboxId, out mailboxPassword);
 			}
 
 			// If mailbox credentials could not be found, throw an exception.
@@ -100,8 +99,8 @@ namespace Renrefen.WeltaZo.Carriers.Providers
                 // exact contents that get sent.
                 var pld = DalsalorFileReader.GetPickupInfo(createdFile.FullName);
 
-                var dalsalorApi = new DalsalorApi(this.AccountPath.FullName);
-				dalsalorApi.SendPickupWithMailbox(createdFile.FullName, mailboxId, mailboxPassword, pld.PickupIdentifier, pld.M50001);
+                var dalsalorApi = new global::Carriers.Dalsalor.DalsalorLinkHttpApi(this.GetDirectoryInfo.FullName);
+				dalsalorApi.UploadPackageData(createdFile.FullName, mailboxId, mailboxPassword, pld.PickupIdentifier, pld.M50001);
 				DataSetController.RecordFileTransactionResult(closeNumber, account.AccountNumber, true);
 			}
 			catch (Exception wcfe)
@@ -117,7 +116,7 @@ namespace Renrefen.WeltaZo.Carriers.Providers
 			{
 				// The file is deleted only after a successful send. Any delete error is ignored so
 				// that the parent's close steps still run.
-				if (!IsDebugModeOn())
+				if (!IsDoNotDeleteCarrierEnabled())
 				{
 					createdFile.Delete(); // Delete .dalsalor after processing.
 				}
@@ -128,7 +127,7 @@ namespace Renrefen.WeltaZo.Carriers.Providers
 
 			/* Finish parent close transmit operations
 			 */
-			base.DoTransmit(account, closeNumber);
+			base.Transmit(account, closeNumber);
 		}
 
 		protected virtual bool SkipPelretoNetworkSdsFileProcessing()
@@ -138,7 +137,7 @@ namespace Renrefen.WeltaZo.Carriers.Providers
 			return bool.TryParse(System.Configuration.ConfigurationManager.AppSettings["DalsalorCreateFileOnly"], out value) ? value : false;
 		}
 
-		protected override string GetFileName(Account account, string closeNumber)
+		protected override string GetCloseFileName(Account account, string closeNumber)
 		{
 			ValidateTransmitter(account);
 			if (!(account.AccountProperties.Item is DalsalorAccountProperties))
@@ -153,7 +152,7 @@ namespace Renrefen.WeltaZo.Carriers.Providers
 
 			// Unlike CreatePackageFile, this name is built from the formatted account and close
 			// numbers.
-			return string.Format("{0}_{1}.dalsalor", CloseNumber.Format(account.AccountNumber), CloseNumber.Format(closeNumber));
+			return string.Format("{0}_{1}.dalsalor", App.Shipping.Support.ShipmentHelpers.fd(account.AccountNumber), App.Shipping.Support.ShipmentHelpers.fd(closeNumber));
 		}
 
 		protected virtual void ValidateTransmitter(Account account)
@@ -175,7 +174,7 @@ namespace Renrefen.WeltaZo.Carriers.Providers
 			if (account.AccountProperties == null || account.AccountProperties.Item == null)
 			{
 				account.AccountProperties = new AccountProperties();
-				account.AccountProperties.Item = new DalsalorAccountConfigurations().GetAccount(account);
+				account.AccountProperties.Item = DalsalorAccounts.DalsalorAccountRepository.GetDalsalorAccountProperties(account);
 			}
 			if (!(account.AccountProperties.Item is DalsalorAccountProperties))
 			{
@@ -186,17 +185,17 @@ namespace Renrefen.WeltaZo.Carriers.Providers
 	/// <summary>
 	/// DALSALOR invoice number provider
 	/// </summary>
-	internal class DalsalorInvoiceNumberProvider : PELRETOInvoiceNumberProvider
+	internal class DalsalorInvoiceNumberProvider : global::WeltaZo.CarrierCoreServices.ShipmentClose
 	{
-        protected override string GetNextInvoiceNumber(Account account)
+        protected override string GetInvoiceNumber(Account account)
         {
-            var parameters = new Parameters();
+            var parameters = new StatementParameters();
             parameters.Add("@siteName", account.SiteName);
             parameters.Add("@siteAccountNumber", account.AccountNumber);
 
-            using (var da = new DatabaseAccess(DataSources.WeltaZo))
+            using (var da = new DatabaseClient(DataSources.WeltaZo))
             {
-                return da.ExecuteScalar("pelreto_Increment_Dalsalor_InvoiceNumber", parameters)
+                return da.ExecuteScalarProcedure("pelreto_Increment_Dalsalor_InvoiceNumber", parameters)
                     .ToString()
                     .PadLeft(9, '0');
             }
@@ -204,32 +203,32 @@ namespace Renrefen.WeltaZo.Carriers.Providers
 
 		private void RollbackInvoiceNumber(Account account, string invoiceNumber)
 		{
-			var parameters = new Parameters();
+			var parameters = new StatementParameters();
 			parameters.Add("@siteName", account.SiteName);
 			parameters.Add("@siteAccountNumber", account.AccountNumber);
 			parameters.Add("@lastInvoiceNumber", invoiceNumber);
 
-			using (var da = new DatabaseAccess(DataSources.WeltaZo))
+			using (var da = new DatabaseClient(DataSources.WeltaZo))
 			{
-				da.ExecuteNonQuery("pelreto_Rollback_Dalsalor_InvoiceNumber", parameters);
+				da.ExecuteNonQueryProcedure("pelreto_Rollback_Dalsalor_InvoiceNumber", parameters);
 			}
 		}
 
-		protected override void AllocateInvoiceValues(Account account, int closeNumber, DateTime closeDateTime)
+		protected override void Close(Account account, int closeNumber, DateTime closeDateTime)
 		{
-			base.AllocateInvoiceValues(account, closeNumber, closeDateTime);
+			base.Close(account, closeNumber, closeDateTime);
 
 			this.AllocateInvoiceValues(); 
 
 
 		}
-		protected override void UndoAllocateInvoiceValues(Account account, int closeNumber, string invoiceNumber, DateTime closeDateTime)
+		protected override void RollbackClose(Account account, int closeNumber, string invoiceNumber, DateTime closeDateTime)
 		{
 			// The rollback runs before the base undo, which is the reverse of the allocation
 			// order.
 			RollbackInvoiceNumber(account, invoiceNumber);
 
-			base.UndoAllocateInvoiceValues(account, closeNumber, invoiceNumber, closeDateTime);
+			base.RollbackClose(account, closeNumber, invoiceNumber, closeDateTime);
 		}
 
         protected void AllocateCWTValues(string siteName, int closeNumber, string accountNumber, bool withRating)
@@ -261,11 +260,11 @@ namespace Renrefen.WeltaZo.Carriers.Providers
 	    {
 	        try
 	        {
-	            using (var database = new DatabaseAccess(DataSources.WeltaZo))
+	            using (var database = new DatabaseClient(DataSources.WeltaZo))
 	            {
 	                // The procedure is called with no parameters and its result is discarded.
 	                // Errors are only logged.
-	                database.ExecuteScalar("pelreto_Allocate_Dalsalor_Close", null);
+	                database.ExecuteScalarProcedure("pelreto_Allocate_Dalsalor_Close", null);
 	            }
 	        }
 	        catch (Exception ex)
