@@ -16,8 +16,8 @@ namespace Zd
         }
 
         /// <summary>
-        /// Fuel and other surcharges from aco apply only when aco.act allows the service on the
-        /// ship date. Service type "I" uses the acv table and all others use acw.
+        /// Peak season surcharges apply only when the peak season is active for the service on the
+        /// ship date. Service type "I" uses GetSurcharges and all others GetCachedSurcharges.
         /// </summary>
         public override List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> GetApplicableSpecialServices(DateTime shipDate, bool isResidential, IEnumerable<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> surcharges)
         {
@@ -27,7 +27,7 @@ namespace Zd
             if (Qp == PackageSurchargeScope.NonTransportationCharge)
                 return results;
 
-            // Existing additional-handling and demand surcharges are passed on so that aco can
+            // Existing additional-handling and demand surcharges are passed on so that the peak season lookup can
             // take them into account.
             bool hasFedAdditionalHandling = surcharges != null && surcharges.Any(x => x.SpecialServiceName.StartsWith(WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode.AccessorialNames.AdditionalHandling));
             bool hasDemandHandling = surcharges != null && surcharges.Any(x => x.SpecialServiceName.StartsWith(WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode.AccessorialNames.LargePackageSurcharge));
@@ -67,7 +67,7 @@ namespace Zd
         }
 
         /// <summary>
-        /// Returns at most one seasonal surcharge, or null when none applies. When aey is set, no
+        /// Returns at most one seasonal surcharge, or null when none applies. For Worldwide Express Freight no
         /// surcharge is returned.
         /// </summary>
         public override List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> GetSpecialServices(DateTime shipDate)
@@ -76,8 +76,8 @@ namespace Zd
 
             if (specialServices.IsWorldwideExpressFreight) return null;
 
-            // The dxP surcharge is used when afj matches; otherwise afi picks one by ship date.
-            // The first match is returned, which skips the aeG check below.
+            // The large package surcharge is used for a heavy or large package; otherwise one is picked by ship date.
+            // The first match is returned, which skips the ground USPS check below.
             if (specialServices.IsPackageHeavyOrLarge(Qj))
             {
                 // A scope of 0 counts as both transportation and non-transportation.
@@ -100,7 +100,7 @@ namespace Zd
                 }
             }
 
-            // For aeG, the afD surcharge is only looked at when no transportation surcharge was
+            // For ground USPS, the required accessorial is only looked at when no transportation surcharge was
             // returned above.
             if (specialServices.IsGroundUsps)
             {

@@ -24,7 +24,7 @@ namespace Zd
         }
 
         /// <summary>
-        /// When aeG is set, the tracking number comes from the final-mile builder. This requires a
+        /// For a ground USPS (SurePost) service the tracking number comes from the final-mile builder. This requires a
         /// final-mile carrier, otherwise it throws.
         /// </summary>
         protected override string AssignTrackingNumber()
@@ -67,7 +67,7 @@ namespace Zd
 
         protected override string GetRouteCode()
         {
-            // A PO Box package with a zone below 9 needs its destination zip to be found by aCO;
+            // A PO Box package with a zone below 9 needs its destination zip among the final mile PO box zips;
             // if it is not found, shipping fails.
             if (specialServices.IsGroundUsps &&
                 Rate.Zone.ZoneNumber < 9 &&
@@ -233,7 +233,7 @@ namespace Zd
 
         protected override void ApplyCarrierResults(WeltaZo.Integration.ShipmentAuditData shipmentResults, WeltaZo.Integration.PackageAuditData packageResults)
         {
-            // In test mode, aeG shipments are recorded by shipment ID before any notification
+            // In test mode, ground USPS shipments are recorded by shipment ID before any notification
             // records are written.
             if (specialServices.IsGroundUsps && ase.AseIntegrationUtilities.ValidateYesNoProperty(AccountProperties, "lwsTestMode"))
             {
@@ -427,7 +427,7 @@ namespace Zd
             get
             {
                 Account dalsalorAccountInfo = at.dD.dK.eA(Shipment.SiteName).GetAccount(Shipment.ShipmentInfo.SiteAccount);
-                // If the account has no stored properties, aAY builds them from the account.
+                // If the account has no stored properties, they are read from the account.
                 // Otherwise the stored item is cast, and it is null if it is not a
                 // DalsalorAccountProperties.
                 if (dalsalorAccountInfo.AccountProperties == null ||
@@ -442,7 +442,7 @@ namespace Zd
 
         private SurePostFinalMileDeliveryCarrier? finalMileDeliveryCarrier;
         /// <summary>
-        /// This is worked out once and kept for later calls. It stays null when aeG is not set.
+        /// This is worked out once and kept for later calls. It stays null for a service that is not ground USPS.
         /// </summary>
         public virtual SurePostFinalMileDeliveryCarrier? FinalMileDeliveryCarrier
         {

@@ -42,7 +42,7 @@ namespace Zd
 
             WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode backupConfig =
                 new WeltaZo.Carrier.Dalsalor.DalsalorSiteRateCode(results.ShipmentIdentifier.SiteName, results.SiteService.SiteServiceCode);
-            // When the configuration flag ky is set and there is more than one label, only
+            // For an international service and there is more than one label, only
             // single-package rating is tried. The hundredweight checks below are skipped entirely.
             if (backupConfig.IsInternational
                 && currentShipment.ShipmentInfo.PackageCountForLabels > 1)
@@ -241,7 +241,7 @@ namespace Zd
                     .dK
                     .eA(currentShipment.SiteName)
                     .GetAccount(currentShipment.ShipmentInfo.SiteAccount);
-                // When the account has no stored properties, the fallback from aAN.YS.aAY is used
+                // When the account has no stored properties, the stored DALSALOR account data is used
                 // instead of returning null.
                 if (account.AccountProperties == null || account.AccountProperties.Item == null)
                 {

@@ -77,7 +77,7 @@ namespace Zd
         }
 
         /// <summary>
-        /// Uses the configured service type code when the ky flag is off. Otherwise it falls back
+        /// Uses the service type code for a domestic service. Otherwise it falls back
         /// to the commit table query.
         /// </summary>
         public bool IsSaturdayDeliveryAvailable()

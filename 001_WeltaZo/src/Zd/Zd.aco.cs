@@ -84,7 +84,7 @@ namespace Zd
         {
             string originCode = WeltaZo.Carriers.Dalsalor.Gateways.PeakSeason.PeakSeasonService.DetermineStateOrProvinceForSurcharge(shipFrom);
             // Unlike GetCachedSurcharges, the destination is the ISO alpha-2 country code rather
-            // than aCZ, and a different query (acv) runs, so the two methods may disagree.
+            // than DetermineStateOrProvinceForSurcharge, and RetrievePeakSeasonSurcharges runs, so the two methods may disagree.
             string destinationCode = RatingLookups.CountryLookup.ResolveCountry(shipTo.Country).IsoAlpha2;
 
             return WeltaZo.Carriers.Dalsalor.Gateways.PeakSeason.PeakSeasonService.RetrievePeakSeasonSurcharges(
