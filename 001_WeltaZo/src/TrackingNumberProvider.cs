@@ -11,14 +11,14 @@ using System;
 /// </summary>
 internal class TrackingNumberProvider : ShipmentPackageBase
 {
-    public TrackingNumberProvider(Shipment shipment, Package package) : base(shipment, package) { }
+    public TrackingNumberProvider(WeltaZo.Core.Shipment shipment, Package package) : base(shipment, package) { }
     /// <summary>
     /// 获取运单号
     /// </summary>
     /// <returns></returns>
-    public override string GetTrackingNumber() 
+    public override string BuildProNumber() 
     {
-        GenAccountProperties carrierAccountAttributes = this.bo<GenAccountProperties>();
+        GenAccountProperties carrierAccountAttributes = this.GetVendorProperties<GenAccountProperties>();
         if (carrierAccountAttributes == null)
         {
             // Missing account settings yield no tracking number rather than an error.
@@ -42,16 +42,16 @@ internal class TrackingNumberProvider : ShipmentPackageBase
             // Reuses the first completed package on the shipment that already has a tracking
             // number, so later packages carry the number already issued. If none exists yet, a new
             // PRO number is drawn below.
-            foreach (Package package in base.gC.ShipmentInfo.Packages)
+            foreach (Package package in base.Shipment.ShipmentInfo.Packages)
             {
-                if (package.Status == PackageStatus.Completed && package.ShipResult != null && package.ShipResult.TrackingNumber.Length > 0)
+                if (package.Status == PackageStatus.Shipped && package.ShipResult != null && package.ShipResult.TrackingNumber.Length > 0)
                 {
                     return package.ShipResult.TrackingNumber;
                 }
             }
         }
         string proNumber = this.NextProNumberSequence();
-        string checkDigit = this.pf(proNumber, carrierAccountAttributes.ProNumerCheckDigit);
+        string checkDigit = this.CalculateCheckDigit(proNumber, carrierAccountAttributes.ProNumerCheckDigit);
         return this.FormatProNumber(carrierAccountAttributes.ProNumberFixedPrefix, proNumber, checkDigit, carrierAccountAttributes.ProNumberFixedSuffix);
     }
     
@@ -75,17 +75,17 @@ internal class TrackingNumberProvider : ShipmentPackageBase
     /// <returns></returns>
     protected string NextProNumberSequence()
     {
-        using (DataAccessClient dataEngine = new DataAccessClient(DataSources.WeltaZo))
+        using (Bx.DatabaseClient dataEngine = new Bx.DatabaseClient(DataSources.WeltaZo))
         {
-            SqlParameterSet dataParameters = new SqlParameterSet();
-            dataParameters.bi("siteName", this.pc.SiteName);
-            dataParameters.bi("@carrierAbbreviation", this.pc.CarrierAbbreviation);
-            dataParameters.bi("accountNumber", this.pc.AccountNumber);
-            object obj2 = dataEngine.DJ("pelreto_Increment_Gen_ProNumber", dataParameters);//get运单号
+            WeltaZo.Data.StatementParameters dataParameters = new WeltaZo.Data.StatementParameters();
+            dataParameters.Add("siteName", this.VendorProperties.SiteName);
+            dataParameters.Add("@carrierAbbreviation", this.VendorProperties.CarrierAbbreviation);
+            dataParameters.Add("accountNumber", this.VendorProperties.AccountNumber);
+            object obj2 = dataEngine.ExecuteScalarProcedure("pelreto_Increment_Gen_ProNumber", dataParameters);//get运单号
             // A null, DBNull or empty result means the account's sequence has no number left.
             if (obj2 == null || obj2 == DBNull.Value || obj2.ToString().Length == 0)
             {
-                throw ShipmentHelpers.gi(MessageKeys.Exceptions.Validation.Shipment.ProNumberSequenceFull);
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Validation.Shipment.ProNumberSequenceFull);
             }
             return obj2.ToString();
         }
@@ -113,13 +113,13 @@ internal class TrackingNumberProvider : ShipmentPackageBase
                 // count 3.
                 if (attemptCount > 2)
                 {
-                    new AccountEventLogger(this.pc).LogResult("Attempt count" + attemptCount.ToString(), true);
+                    new AccountEventLogger(this.VendorProperties).LogResult("Attempt count" + attemptCount.ToString(), true);
                 }
                 return str2;
             }
             if (attemptCount >= num)
             {
-                throw new CarrierModuleException("Unable to allocate tracking number for " + this.pc.CarrierAbbreviation);
+                throw new CarrierModuleException("Unable to allocate tracking number for " + this.VendorProperties.CarrierAbbreviation);
             }
         }
     }
@@ -136,9 +136,9 @@ internal class TrackingNumberProvider : ShipmentPackageBase
             case TrackingNumberFormOption.DateAlphaDigitNumeric:
                 {
                     //发货日期（年份后两位+年内天数）加8个随机字符
-                    string candidate = string.Format("{0}{1:d3}", this.gE.ShipDateTime.Date.Year % 100, this.gE.ShipDateTime.Date.DayOfYear) + IdentifierGenerator.ER(8);
+                    string candidate = string.Format("{0}{1:d3}", this.Package.ShipDateTime.Date.Year % 100, this.Package.ShipDateTime.Date.DayOfYear) + Ex.IdentifierGenerator.ER(8);
                     // The check digit covers the date and random part but not the prefix.
-                    string str2 = new CheckDigitCalculator().nC(candidate);
+                    string str2 = new CheckDigitCalculator().GetCheckDigit(candidate);
                     //返回(前缀+生成的字符串+校验位)
                     return ((prefix ?? string.Empty) + candidate + str2);
                 }
@@ -146,28 +146,28 @@ internal class TrackingNumberProvider : ShipmentPackageBase
             case TrackingNumberFormOption.AlphaDigitNumeric:
                 {
                     //8个随机数
-                    string str3 = IdentifierGenerator.ER(8);
-                    string str4 = new CheckDigitCalculator().nC(str3);
+                    string str3 = Ex.IdentifierGenerator.ER(8);
+                    string str4 = new CheckDigitCalculator().GetCheckDigit(str3);
                     //返回(前缀+生成的字符串+校验位)
                     return ((prefix ?? string.Empty) + str3 + str4);
                 }
-            case TrackingNumberFormOption.AlphaNumeric: return ((prefix ?? string.Empty) + IdentifierGenerator.ER(8));
+            case TrackingNumberFormOption.AlphaNumeric: return ((prefix ?? string.Empty) + Ex.IdentifierGenerator.ER(8));
         }
         // Any other form value falls back to six characters from ES, with no check digit.
-        return ((prefix ?? string.Empty) + IdentifierGenerator.ES(6));
+        return ((prefix ?? string.Empty) + Ex.IdentifierGenerator.ES(6));
     }
 
     protected string ReserveTrackingNumber(string candidate1, string candidate2, string candidate3)
     {
-        using (DataAccessClient dataEngine = new DataAccessClient(DataSources.WeltaZo))
+        using (Bx.DatabaseClient dataEngine = new Bx.DatabaseClient(DataSources.WeltaZo))
         {
-            SqlParameterSet dataParameters = new SqlParameterSet();
-            dataParameters.bi("carrierAbbreviation", this.pc.CarrierAbbreviation);//承运人
-            dataParameters.bi("shipDate", this.gE.ShipDateTime.Date);//发货日期
-            dataParameters.bi("candidate1", candidate1);
-            dataParameters.bi("candidate2", candidate2);
-            dataParameters.bi("candidate3", candidate3);
-            return dataEngine.DJ("pelreto_Allocate_Gen_Next", dataParameters).ToString();
+            WeltaZo.Data.StatementParameters dataParameters = new WeltaZo.Data.StatementParameters();
+            dataParameters.Add("carrierAbbreviation", this.VendorProperties.CarrierAbbreviation);//承运人
+            dataParameters.Add("shipDate", this.Package.ShipDateTime.Date);//发货日期
+            dataParameters.Add("candidate1", candidate1);
+            dataParameters.Add("candidate2", candidate2);
+            dataParameters.Add("candidate3", candidate3);
+            return dataEngine.ExecuteScalarProcedure("pelreto_Allocate_Gen_Next", dataParameters).ToString();
         }
     }
 }

@@ -3,19 +3,19 @@ using WeltaZo.Integration.DataObjects.Shipping;
 
 namespace PackageLabels
 {
-    class PackageLabel : App.Shipping.Support.CarrierShipperBase
+    class PackageLabel : WeltaZo.Core.Processing.PackageShipper
     {
-        public PackageLabel(Shipment shipment, Package package)
+        public PackageLabel(WeltaZo.Core.Shipment shipment, Package package)
             : base(shipment, package) {
         }
 
         /// <summary>
-        /// Label text is the tracking number built from PackageTracking and ExtraData.
+        /// The tracking number is the one TrackingNumberProvider builds for the shipment and package.
         /// </summary>
-        protected override string GetLabelText()
+        protected override string AssignTrackingNumber()
         {
-            cbO.TrackingNumberProvider enVoid = new cbO.TrackingNumberProvider(PackageTracking, ExtraData);
-            return enVoid.GetTrackingNumber();
+            TrackingNumberProvider enVoid = new TrackingNumberProvider(Shipment, Package);
+            return enVoid.BuildProNumber();
         }
     }
 }

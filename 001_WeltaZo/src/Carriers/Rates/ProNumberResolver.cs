@@ -2,19 +2,11 @@ using System;
 using System.Xml;					//XmlDocument
 
 using WeltaZo.Core;
-using WeltaZo.Integration.Common.Data;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.DataObjects.Management;
-using WeltaZo.Integration.Common.Exceptions;
 using WeltaZo.Integration.Resources;
-using FormFactor = WeltaZo.Integration.DataObjects.Shipping.FormFactor;
-using WeltaZo.Integration.Common.Logging;
 using System.Data.SqlClient;
-using WeltaZo.Connect;
-using WeltaZo.Core.DALSALOR;
-using pelreto.utils;
 using App.Shipping.Support;
-using WeltaZo.Integration.DataObjects.Connect;
 
 namespace Carriers.Rates {
     /// <summary>
@@ -31,13 +23,13 @@ namespace Carriers.Rates {
 
         #endregion
 
-        public override string GetProNumber()
+        public override string BuildProNumber()
         {
-            WeltaZo.Integration.DataObjects.Management.GenAccountProperties accountProps = GetAccountProperties<WeltaZo.Integration.DataObjects.Management.GenAccountProperties>();
+            WeltaZo.Integration.DataObjects.Management.GenAccountProperties accountProps = GetVendorProperties<WeltaZo.Integration.DataObjects.Management.GenAccountProperties>();
 
             if (accountProps.ProNumberLevel == ProNumberAssignmentOption.PerPackage)
             {
-                foreach (WeltaZo.Integration.DataObjects.Shipping.Package p_package in m_Shipment.ShipmentInfo.Packages)
+                foreach (WeltaZo.Integration.DataObjects.Shipping.Package p_package in Shipment.ShipmentInfo.Packages)
                 {
                     // Only a shipped package with a non-empty tracking number counts. The first
                     // match in package order wins, so every package shares that number.
@@ -60,10 +52,10 @@ namespace Carriers.Rates {
             // "00042". A longer value is left as is.
             string sequentialNumber = proNumber.PadLeft(p.ProNumberEnd.Length, '0');
 
-            // The account number comes from m_AccountProperties, and the meter comes from the
+            // The account number comes from VendorProperties, and the meter comes from the
             // passed properties. Account "A1", meter "M7" and "00042" give "A1M700042".
             var trackingNumber = string.Format("{0}{1}{2}",
-                                                   m_AccountProperties.AccountNumber,
+                                                   VendorProperties.AccountNumber,
                                                    p.MeterNumber,
                                                    sequentialNumber
                                                    );
@@ -82,9 +74,9 @@ namespace Carriers.Rates {
             using (Bx.DatabaseClient dbLinkage = new Bx.DatabaseClient(WeltaZo.Integration.Resources.DataSources.WeltaZo))
             {
                 WeltaZo.Data.StatementParameters paramsToUse = new WeltaZo.Data.StatementParameters();
-                paramsToUse.Add("siteName", m_AccountProperties.SiteName);
-                paramsToUse.Add("@carrierAbbreviation", m_AccountProperties.CarrierAbbreviation);
-                paramsToUse.Add("accountNumber", m_AccountProperties.AccountNumber);
+                paramsToUse.Add("siteName", VendorProperties.SiteName);
+                paramsToUse.Add("@carrierAbbreviation", VendorProperties.CarrierAbbreviation);
+                paramsToUse.Add("accountNumber", VendorProperties.AccountNumber);
                 object result = dbLinkage.ExecuteScalarProcedure("pelreto_Increment_Gen_ProNumber", paramsToUse);
 
                 // A null, DBNull or empty result from the procedure means the sequence has no

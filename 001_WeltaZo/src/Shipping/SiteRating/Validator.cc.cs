@@ -8,18 +8,18 @@ using WeltaZo.Integration.Exceptions;
 
 namespace Shipping.SiteRating
 {
-    internal class SitePackageRater : CarrierShipperBase
+    internal class SitePackageRater : WeltaZo.Core.Processing.PackageShipper
     {
         ///<inheritdoc/>
-        public SitePackageRater(Shipment shipment, Package package) : base(shipment, package)
+        public SitePackageRater(WeltaZo.Core.Shipment shipment, Package package) : base(shipment, package)
         {
         }
 
-        protected override PackageRate CreatePackageRate()
+        protected override PackageRate GetRate()
         {
             // Any requested service item that is not a SiteService, or is null, becomes null here
             // and is rejected before a request is built.
-            SiteService serviceDetail = SiteInfo.ShipmentInfo.RequestedService.Item as SiteService;
+            SiteService serviceDetail = Shipment.ShipmentInfo.RequestedService.Item as SiteService;
             if (serviceDetail == null)
             {
                 throw new CarrierModuleException("Shipping Service expected but not found");
@@ -27,28 +27,28 @@ namespace Shipping.SiteRating
 
             // Only the destination is sent as a full address. The origin sends just its country
             // name, and the ship date is cut to the day.
-            var rateRequest = new PackageRateRequest(
-                SiteInfo.SiteName,
+            var rateRequest = new CwtPackageRateCalculator(
+                Shipment.SiteName,
                 serviceDetail.SiteServiceCode,
                 serviceDetail.CarrierAbbreviation,
-                SiteInfo.ShipmentInfo.SiteAccount.SiteAccountName,
-                SiteInfo.ShipmentInfo.SiteAccount.SiteAccountNumber,
-                SiteInfo.ShipmentInfo.ShipToAddress.AddressLine1,
-                SiteInfo.ShipmentInfo.ShipToAddress.City,
-                SiteInfo.ShipmentInfo.ShipToAddress.State,
-                SiteInfo.ShipmentInfo.ShipToAddress.PostalCode,
-                SiteInfo.ShipmentInfo.ShipToAddress.CountryName,
-                SiteInfo.ShipmentInfo.ShipFromAddress.CountryName,
+                Shipment.ShipmentInfo.SiteAccount.SiteAccountName,
+                Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber,
+                Shipment.ShipmentInfo.ShipToAddress.AddressLine1,
+                Shipment.ShipmentInfo.ShipToAddress.City,
+                Shipment.ShipmentInfo.ShipToAddress.State,
+                Shipment.ShipmentInfo.ShipToAddress.PostalCode,
+                Shipment.ShipmentInfo.ShipToAddress.CountryName,
+                Shipment.ShipmentInfo.ShipFromAddress.CountryName,
                 CountryIsoType.Alpha2,
-                this.PackageInfo.ActualWeight,
-                this.PackageInfo.Length,
-                this.PackageInfo.Width,
-                this.PackageInfo.Height,
-                this.PackageInfo.ShipDateTime.Date,
-                new CarrierSiteBase(
-                    this.SiteInfo.SiteName,
+                this.Package.ActualWeight,
+                this.Package.Length,
+                this.Package.Width,
+                this.Package.Height,
+                this.Package.ShipDateTime.Date,
+                new LN.WeightCalculator(
+                    this.Shipment.SiteName,
                     serviceDetail.SiteServiceCode,
-                    this.SiteInfo.ShipmentInfo.SiteAccount.SiteAccountNumber)
+                    this.Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber)
             );
 
             // The rate is returned as the request gives it.
@@ -58,7 +58,7 @@ namespace Shipping.SiteRating
 		/// <summary>
 		/// Left empty on purpose, so the results leave this rater exactly as they came in.
 		/// </summary>
-		protected override void ApplyResults(ShipmentResults shipmentResults, PackageResults packageResults)
+		protected override void ApplyCarrierResults(WeltaZo.Integration.ShipmentAuditData shipmentResults, WeltaZo.Integration.PackageAuditData packageResults)
 		{
         }
     }
