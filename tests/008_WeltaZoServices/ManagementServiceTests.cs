@@ -55,6 +55,20 @@ namespace WeltaZo.Tests.Services
             Assert.Empty(service.ListSites(new ListSitesRequest { SiteFilter = filter }).Sites);
         }
 
+        [Fact]
+        public void ASiteWithShipmentsIsNotDeleted()
+        {
+            ManagementFixture.Execute(@"insert into rstOrders (Site_ID, OrderNumber) select SiteId, 'SO-1' from rstSites where SiteName = ?;
+                insert into rstShipments (Order_ID) select OrderId from rstOrders, rstSites where SiteId = Site_ID and SiteName = ?", data.Site, data.Site);
+
+            var response = service.DeleteSite(new DeleteSiteRequest { SiteName = data.Site });
+
+            Assert.False(response.Result);
+            Assert.Contains(data.Site + " cannot be deleted", response.Messages.Single().Description);
+            var filter = new[] { new SiteFilterParameter { SiteFilterAttribute = SiteFilterAttribute.SiteName, SiteFilterValue = data.Site } };
+            Assert.Single(service.ListSites(new ListSitesRequest { SiteFilter = filter }).Sites);
+        }
+
         Account NewAccount(string number)
         {
             return new Account
