@@ -12,7 +12,7 @@ using WeltaZo.Data;
 
 namespace byk
 {
-    internal class PosBarcodeGenerator : oY
+    internal class PosBarcodeGenerator : App.Shipping.Support.ShipmentPackageBase
     {
         private bool hasDeliveryConfirmation;
         private bool hasSignature;
@@ -20,17 +20,17 @@ namespace byk
         private bool hasReturnReceipt;
         private List<SpecialService> specialServices = new List<SpecialService>();
 
-        public PosBarcodeGenerator(Shipment shipment, Package package) : base(shipment, package)
+        public PosBarcodeGenerator(WeltaZo.Core.Shipment shipment, Package package) : base(shipment, package)
         {
             LoadSpecialServices();
         }
 
-        #region oY interface
+        #region ShipmentPackageBase interface
         /// <summary>
         /// Returns an empty string unless the package has Delivery Confirmation and the account has
         /// electronic DCR.
         /// </summary>
-        public override string gT()
+        public override string BuildProNumber()
         {
             if (!HasDeliveryConfirmation)
                 return string.Empty;
@@ -38,7 +38,7 @@ namespace byk
             if (!HasElectronicDcr)
                 return string.Empty;
 
-            PosAccountProperties accountProperties = bo<PosAccountProperties>();
+            PosAccountProperties accountProperties = GetVendorProperties<PosAccountProperties>();
 
             // A single statement advances the counter and returns the new value, so each call
             // takes its own number. At SequenceNumberEnd it wraps to SequenceNumberBegin. A null
@@ -51,7 +51,7 @@ namespace byk
 
             StatementParameters parameters = new StatementParameters();
             // The single "?" placeholder takes the account number.
-            parameters.Add("@UpdateAccountNumber", pc.AccountNumber);
+            parameters.Add("@UpdateAccountNumber", VendorProperties.AccountNumber);
 
             using (IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, sql, parameters))
             {
@@ -77,9 +77,9 @@ namespace byk
                     string[] barcodeParts = new string[]
                     {
                         GetChannelApplicationId(accountProperties.DUNSNumber),
-                        GetServiceTypeCode(pe),
+                        GetServiceTypeCode(ShippingService),
                         accountProperties.DUNSNumber,
-                        GetJulianDate(gE.ShipDateTime.Date),
+                        GetJulianDate(Package.ShipDateTime.Date),
                         sequence.PadLeft(GetSequenceLength(accountProperties.DUNSNumber, sequence), '0')
                     };
 
@@ -153,7 +153,7 @@ namespace byk
 
         private string GetRoutingZip()
         {
-            string postalCode = gC.ShipmentInfo.ShipToAddress.PostalCode;
+            string postalCode = Shipment.ShipmentInfo.ShipToAddress.PostalCode;
 
             // Short postal codes are right-padded with zeros, and longer ones are cut to their
             // first 5 characters.
@@ -196,7 +196,7 @@ namespace byk
             return "92";
         }
 
-        private string GetServiceTypeCode(kh service)
+        private string GetServiceTypeCode(at.ShippingService service)
         {
             // An unlisted service code throws and stops tracking number creation.
             switch (service.ServiceCode.ToUpper())
@@ -253,7 +253,7 @@ namespace byk
 
         public bool HasElectronicDcr
         {
-            get { return bo<PosAccountProperties>().ElectronicDCR.GetValueOrDefault(); }
+            get { return GetVendorProperties<PosAccountProperties>().ElectronicDCR.GetValueOrDefault(); }
         }
 
         public decimal InsuranceAmount
@@ -286,7 +286,7 @@ namespace byk
 
         private string GetLegacyServiceCode()
         {
-            bool firstClassOrPriority = pe.ServiceCode == "FC" || pe.ServiceCode == "PM";
+            bool firstClassOrPriority = ShippingService.ServiceCode == "FC" || ShippingService.ServiceCode == "PM";
 
             // Only the combinations listed below give a code. Any other mix returns an empty
             // string.
@@ -333,11 +333,11 @@ namespace byk
         private void LoadSpecialServices()
         {
             // Shipment-level services come first, then package-level ones.
-            if (gC.ShipmentInfo.SpecialServices != null)
-                specialServices.AddRange(gC.ShipmentInfo.SpecialServices);
+            if (Shipment.ShipmentInfo.SpecialServices != null)
+                specialServices.AddRange(Shipment.ShipmentInfo.SpecialServices);
 
-            if (gE.SpecialServices != null)
-                specialServices.AddRange(gE.SpecialServices);
+            if (Package.SpecialServices != null)
+                specialServices.AddRange(Package.SpecialServices);
 
             hasDeliveryConfirmation = HasSpecialService("Delivery Confirmation");
             hasSignature = HasAnySpecialService("Signature Confirmation", "Signature Confirmation Restricted Delivery");

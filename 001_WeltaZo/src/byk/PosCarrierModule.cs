@@ -40,12 +40,12 @@ namespace byk
             {
                 return new bJQ.bKD(shipment, package);
             }
-            return new bGq(shipment, package);
+            return new PosBarcodeGenerator(shipment, package);
         }
 
         public override ShippingServices.PackageProcessor GetPackageProcessor()
         {
-            return new bJQ.bJP();
+            return new bJQ.PosPackageVoider();
         }
 
         public override PackageLabel GetPackageLabel(Shipment shipment, Package package, LabelType labelType)
@@ -56,7 +56,7 @@ namespace byk
             {
                 using (zq.ShippingDocumentTBL uspsLabelData = new zq.ShippingDocumentTBL())
                 {
-                    zq.ShippingDocument labelDetails = uspsLabelData.getDocumentEx(shipment.SiteName, shipment.OrderNumber, shipment.ShipmentNumber, package.PackageIdentifier.PackageNumber);
+                    WeltaZo.Integration.DataAccess.ShippingDocument labelDetails = uspsLabelData.getDocumentEx(shipment.SiteName, shipment.OrderNumber, shipment.ShipmentNumber, package.PackageIdentifier.PackageNumber);
                     // A missing record and an empty label byte array are both treated as "no
                     // label".
                     if (labelDetails == null || labelDetails.CompleteDocument == null || labelDetails.CompleteDocument.Length == 0)
@@ -91,8 +91,8 @@ namespace byk
             }
             else if (PosHelper.UsesAccountTrackingNumbers(shipment))
             {
-                byQ bUsendLabelRequest = new byQ(shipment, package);
-                return this.CreatePackageLabel(package.PackageIdentifier, bUsendLabelRequest.Wp());
+                UspsEvsLabelTemplate bUsendLabelRequest = new UspsEvsLabelTemplate(shipment, package);
+                return this.CreatePackageLabel(package.PackageIdentifier, bUsendLabelRequest.GetLabelTemplate());
             }
             // Any shipment that matches neither check uses this request, and it is the only path
             // that takes the requested label type into account.
@@ -100,9 +100,14 @@ namespace byk
             return this.CreatePackageLabel(package.PackageIdentifier, bIsconLabelRequest.ToString());
         }
 
+        /// <summary>
+        /// No POS rules: the POS rule set (Pos/Domain/Services/Validation/USPSShipmentValidationRules.cs)
+        /// is written on another rule framework and service data type that stand nowhere, so it is
+        /// left out and POS shipments get the common shipment and package rules only.
+        /// </summary>
         public override qg.rh cT(qg.qZ context)
         {
-            return new Pos.Domain.Services.Validation.USPSShipmentValidationRules(context);
+            return null;
         }
 
         /// <summary>

@@ -38,7 +38,7 @@ namespace byk
         protected App.Shipping.Support.ShipmentReferenceLookup ExtraServices;
 
         protected readonly PosServiceProperties Service;
-        protected readonly Shipment ShipmentData;
+        protected readonly WeltaZo.Core.Shipment ShipmentData;
         protected readonly Package PackageData;
         protected readonly bool IsGroundAdvantageEffective;
 
@@ -46,7 +46,7 @@ namespace byk
 
         #region constructor;
 
-        public UspsEvsLabelTemplate(Shipment shipment, Package package)
+        public UspsEvsLabelTemplate(WeltaZo.Core.Shipment shipment, Package package)
         {
             this.ShipmentData = shipment;
             this.PackageData = package;
@@ -416,9 +416,9 @@ namespace byk
         {
             get
             {
-                if (ServiceTypeInfo != null && !string.IsNullOrEmpty(ServiceTypeInfo.bHH))
+                if (ServiceTypeInfo != null && !string.IsNullOrEmpty(ServiceTypeInfo.BannerText))
                 {
-                    return ServiceTypeInfo.bHH;
+                    return ServiceTypeInfo.BannerText;
                 }
 
                 if (IsHazmat)
@@ -612,7 +612,7 @@ namespace byk
                 {
                     // A service type code of "701" prints the waiver banner even when the extra
                     // service was not selected.
-                    if ((this.ServiceTypeInfo.bHy ?? "") == "701")
+                    if ((this.ServiceTypeInfo.STC ?? "") == "701")
                     {
                         return "WAIVER OF SIGNATURE";
                     }

@@ -6,7 +6,6 @@ using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration;
-using Bx = WeltaZo.Data.Wrapper;
 
 
 namespace byk
@@ -28,7 +27,7 @@ namespace byk
         /// </summary>
         private WeltaZo.Integration.DataObjects.Shipping.LabelType labelType;
         ///<summary> Label </summary>
-        private bDJ label;
+        private UspsLabel label;
         /// <summary>
         /// The label is filled eagerly, so the account lookup and the package ID query run during
         /// construction, and any failure surfaces here rather than in ToString.
@@ -38,7 +37,7 @@ namespace byk
             this.shipment = shipment;
             this.package = package;
             this.labelType = labelType;
-            this.label = new bDJ();
+            this.label = new UspsLabel();
             this.BuildLabel();
         }
         public override string ToString()
@@ -48,11 +47,11 @@ namespace byk
             switch (labelType)
             {
                 case LabelType.ZPL:
-                    return label.aUf();
+                    return label.Zpl();
                 case LabelType.ZPLII:
-                    return label.bFe();
+                    return label.Zpl();
                 case LabelType.EPL:
-                    return label.aUe();
+                    return label.Epl();
                 default:
                     throw new CarrierModuleException("Label Type not supported.");
             }
@@ -72,63 +71,61 @@ namespace byk
             // and endorsement accessorials.
             App.Shipping.Support.ShipmentReferenceLookup adapter = new App.Shipping.Support.ShipmentReferenceLookup(package);
             App.Shipping.Support.ShipmentReferenceLookup adapter2 = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo);
-            label.ig = new PosServiceProperties(shipment.SiteName, GetSiteServiceCode(shipment));
-            label.azK = shipment.ShipmentInfo.ShipFromAddress.CompanyName;
-            label.VQ = shipment.ShipmentInfo.ShipFromAddress.AddressLine1;
-            label.aSC = shipment.ShipmentInfo.ShipFromAddress.City;
-            label.aSE = shipment.ShipmentInfo.ShipFromAddress.State;
-            label.aSG = shipment.ShipmentInfo.ShipFromAddress.PostalCode;
-            label.aSI = shipment.ShipmentInfo.ShipFromAddress.PhoneNumber;
-            label.aSK = shipment.ShipmentInfo.ShipToAddress.CompanyName;
-            label.aSM = shipment.ShipmentInfo.ShipToAddress.ContactName;
-            label.aSO = shipment.ShipmentInfo.ShipToAddress.AddressLine1;
-            label.aSQ = shipment.ShipmentInfo.ShipToAddress.AddressLine2;
-            label.aSS = shipment.ShipmentInfo.ShipToAddress.AddressLine3;
-            label.aSU = shipment.ShipmentInfo.ShipToAddress.City;
-            label.aSW = shipment.ShipmentInfo.ShipToAddress.State;
-            label.aSY = shipment.ShipmentInfo.ShipToAddress.PostalCode;
-            label.aFZ = shipment.ShipmentInfo.ShipToAddress.CountryName;
-            label.aTa = shipment.ShipmentInfo.ShipToAddress.PhoneNumber;
-            label.bEb = shipment.ShipmentInfo.ShipToAddress.ReferenceNumber;
-            label.aTc = package.PackageIdentifier.PackageNumber;
-            label.ayA = shipment.ShipmentInfo.PackageCountForLabels;
-            label.aED = package.ShipResult.ShipWeight;
-            label.Hj = package.ShipDateTime.Date;
-            label.VZ = package.ShipResult.TrackingNumber;
-            label.bET = package.ShipResult.ShipPubRate;
-            label.bEw = GetPackageId();
-            label.bEk = shipment.ShipmentInfo.SiteAccount.SiteAccountNumber;
-            label.bEn = properties.PermitCompany;
+            label.MailService = new PosServiceProperties(shipment.SiteName, GetSiteServiceCode(shipment));
+            label.ShipFromName = shipment.ShipmentInfo.ShipFromAddress.CompanyName;
+            label.ShipFromAddress1 = shipment.ShipmentInfo.ShipFromAddress.AddressLine1;
+            label.ShipFromCity = shipment.ShipmentInfo.ShipFromAddress.City;
+            label.ShipFromState = shipment.ShipmentInfo.ShipFromAddress.State;
+            label.ShipFromZip = shipment.ShipmentInfo.ShipFromAddress.PostalCode;
+            label.ShipToName = shipment.ShipmentInfo.ShipToAddress.CompanyName;
+            label.ShipToContact = shipment.ShipmentInfo.ShipToAddress.ContactName;
+            label.ShipToAddress1 = shipment.ShipmentInfo.ShipToAddress.AddressLine1;
+            label.ShipToAddress2 = shipment.ShipmentInfo.ShipToAddress.AddressLine2;
+            label.ShipToAddress3 = shipment.ShipmentInfo.ShipToAddress.AddressLine3;
+            label.ShipToCity = shipment.ShipmentInfo.ShipToAddress.City;
+            label.ShipToState = shipment.ShipmentInfo.ShipToAddress.State;
+            label.ShipToZip = shipment.ShipmentInfo.ShipToAddress.PostalCode;
+            label.ShipToCountry = shipment.ShipmentInfo.ShipToAddress.CountryName;
+            label.ShipToReference = shipment.ShipmentInfo.ShipToAddress.ReferenceNumber;
+            // The label (UspsLabel) prints no phone numbers, entry location or signature mark, so
+            // the ship-from and ship-to phones, the entry city and the signature flag are not set.
+            label.PackageIndex = package.PackageIdentifier.PackageNumber;
+            label.TotalPackageIndex = shipment.ShipmentInfo.PackageCountForLabels;
+            label.Weight = package.ShipResult.ShipWeight;
+            label.ShipDate = package.ShipDateTime.Date;
+            label.Barcode = package.ShipResult.TrackingNumber;
+            label.PostageAmount = package.ShipResult.ShipPubRate;
+            label.PackageId = GetPackageId();
+            label.PermitNumber = shipment.ShipmentInfo.SiteAccount.SiteAccountNumber;
+            label.PermitName = properties.PermitCompany;
             // Builds the permit location with two spaces before the ZIP, e.g. city "DENVER", state
             // "CO", zip "80202" gives "DENVER CO  80202".
-            label.bEq = String.Format("{0} {1}  {2}", properties.PermitCity, properties.PermitState, properties.PermitZip);
-            label.bEt = String.Format("{0} {1}  {2}", properties.EntryCity, properties.EntryState, properties.EntryZip);
+            label.PermitCity = String.Format("{0} {1}  {2}", properties.PermitCity, properties.PermitState, properties.PermitZip);
             // Unset account flags default to true, so postage printing, manifesting and electronic
             // confirmation are on unless explicitly disabled.
-            label.bEz = properties.PrintPostageOnLabel.GetValueOrDefault(true);
-            label.bEC = properties.Manifested.GetValueOrDefault(true);
-            label.bEF = properties.ElectronicDCR.GetValueOrDefault(true);
+            label.IsPostageDue = properties.PrintPostageOnLabel.GetValueOrDefault(true);
+            label.IsPermitImprint = properties.Manifested.GetValueOrDefault(true);
+            label.IsFeesPaid = properties.ElectronicDCR.GetValueOrDefault(true);
             // Confirmation flags depend only on whether the named accessorial exists on the
             // package, not on any value it holds.
-            label.bEe = adapter.FindByName("Delivery Confirmation") != null;
-            label.bEh = adapter.FindByName("Signature Confirmation") != null;
+            label.IsDeliveryConfirmation = adapter.FindByName("Delivery Confirmation") != null;
             // Sets the endorsement line from the package accessorials; if none match, the
             // endorsement is left unset.
             SetServiceEndorsement(adapter);
-            label.aYo = properties.LabelRef1Text;
+            label.Ref1lbl = properties.LabelRef1Text;
             // Each reference pairs a caption from the account with a value resolved from the field
             // the account names for that slot.
-            label.aYx = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, properties.LabelRef1Field);
-            label.aYr = properties.LabelRef2Text;
-            label.aYA = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, properties.LabelRef2Field);
-            label.aYu = properties.LabelRef3Text;
-            label.aYD = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, properties.LabelRef3Field);
+            label.Ref1 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, properties.LabelRef1Field);
+            label.Ref2lbl = properties.LabelRef2Text;
+            label.Ref2 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, properties.LabelRef2Field);
+            label.Ref3lbl = properties.LabelRef3Text;
+            label.Ref3 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, properties.LabelRef3Field);
         }
         private string GetSiteServiceCode(WeltaZo.Core.Shipment shipment)
         {
             // A requested service that is not a SiteService yields an empty code rather than an
             // error.
-            SiteService service = shipment.ShipmentInfo.RequestedService.Item as SiteService;
+            WeltaZo.Integration.DataObjects.Shipping.SiteService service = shipment.ShipmentInfo.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService;
             if (service is null)
             {
                 return string.Empty;
@@ -143,27 +140,27 @@ namespace byk
         {
             if (packageAccessorials.FindByName("Address Service Requested") != null)
             {
-                label.bEI = "ADDRESS SERVICE REQUESTED";
+                label.Endorsement = "ADDRESS SERVICE REQUESTED";
             }
             else if (packageAccessorials.FindByName("Change Service Requested") != null)
             {
-                label.bEI = "CHANGE SERVICE REQUESTED";
+                label.Endorsement = "CHANGE SERVICE REQUESTED";
             }
             else if (packageAccessorials.FindByName("Forwarding Service Requested") != null)
             {
-                label.bEI = "FORWARDING SERVICE REQUESTED";
+                label.Endorsement = "FORWARDING SERVICE REQUESTED";
             }
             else if (packageAccessorials.FindByName("Temp-Return Service Requested") != null)
             {
-                label.bEI = "TEMP-RETURN SERVICE REQUESTED";
+                label.Endorsement = "TEMP-RETURN SERVICE REQUESTED";
             }
             else if (packageAccessorials.FindByName("Return Service Requested") != null)
             {
-                label.bEI = "RETURN SERVICE REQUESTED";
+                label.Endorsement = "RETURN SERVICE REQUESTED";
             }
             else if (packageAccessorials.FindByName("Return Receipt for Merchandise") != null)
             {
-                label.bEI = "RETURN RECEIPT FOR MERCHANDISE";
+                label.Endorsement = "RETURN RECEIPT FOR MERCHANDISE";
             }
         }
         /// <summary>

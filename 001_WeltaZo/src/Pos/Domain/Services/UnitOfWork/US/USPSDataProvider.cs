@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using WeltaZo.Integration.Resources;
-using Pos.Data;
+using WeltaZo.Data;
 
 namespace Pos.Domain.Services.UnitOfWork.US
 {
@@ -38,13 +38,13 @@ namespace Pos.Domain.Services.UnitOfWork.US
                                     CloseNumber = ?
                             ;
                         ";
-            var commandParams = new CommandParamCollection();
+            var commandParams = new StatementParameters();
             // Positional "?" placeholders are bound in the order added, so this order must follow
             // the query: site, account, close number.
-            commandParams.AddParam("@siteName", siteName);
-            commandParams.AddParam("@accountNumber", accountNumber);
-            commandParams.AddParam("@closeNumber", closeNumber);
-            using (IDataReader trackingNumbers = CustomDb.ExecuteImmediateReader(DataSources.WeltaZo, COMMAND, commandParams))
+            commandParams.Add("@siteName", siteName);
+            commandParams.Add("@accountNumber", accountNumber);
+            commandParams.Add("@closeNumber", closeNumber);
+            using (IDataReader trackingNumbers = Database.ExecuteReader(DataSources.WeltaZo, COMMAND, commandParams))
             {
                 // The list is filled fully before returning, so the reader is disposed before any
                 // caller sees the results.
