@@ -821,7 +821,8 @@ CREATE TABLE `rstServiceConfigurations` (
     `CWTMinShipmentRate` DECIMAL(19,4) NULL,
     `CWTMaxShipmentWeight` DECIMAL(19,4) NULL,
     `CWTMinPackageRate` DECIMAL(19,4) NULL,
-    `CWTWeightFactor` INT NULL
+    `CWTWeightFactor` INT NULL,
+    `CubicFactor` DECIMAL(19,4) NULL
 );
 
 CREATE TABLE `rstServiceMapEnd` (

@@ -575,7 +575,7 @@ BEGIN
            IFNULL(COALESCE(cfg.CWTMinPackageRate, cs.DefCwtMinPackageRate), 0) AS CWTMinPackageRate,
            IFNULL(COALESCE(cfg.CWTMinPackageWeight, cs.DefCwtMinPackageWeight), 0) AS CWTMinPackageWeight,
            CAST(IFNULL(COALESCE(cfg.CWTWeightFactor, cs.DefCwtWeightFactor), 0) AS INT) AS CWTWeightFactor,
-           IFNULL(COALESCE(cfg.CWTActive, cs.CwtAvailable), 0) AS CWTActive
+           IFNULL(COALESCE(cfg.CWTActive, cs.CwtAvailable), 0) AS CWTActive, IFNULL(cfg.CubicFactor, -1) AS CubicFactor
     FROM rstCarrierServices cs
         INNER JOIN rstCarriers c ON c.CarrierID = cs.Carrier_ID
         LEFT JOIN (rstSiteServices ss

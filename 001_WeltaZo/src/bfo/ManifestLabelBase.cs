@@ -5,11 +5,10 @@ using System.Text;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
+using Shipment = WeltaZo.Core.Shipment;
 
 namespace bfo
 {
-    using at = DS;
-
     internal abstract class ManifestLabelBase
     {
         private string permitHolder;
@@ -27,10 +26,10 @@ namespace bfo
         protected IEnumerable<string> fromLines;
         protected IEnumerable<string> toLines;
 
-        private at.aR specialServices;
+        private App.Shipping.Support.ShipmentReferenceLookup specialServices;
         private readonly Shipment shipment;
         private readonly Package package;
-        private readonly at.lu site;
+        private readonly WeltaZo.Integration.Managers.Site site;
 
         public ManifestLabelBase(Shipment shipment, Package package)
         {
@@ -40,16 +39,16 @@ namespace bfo
 
             // Reference and permit fields stay null when the site account has no Pwt properties.
             // Replace then substitutes empty text for them.
-            PwtAccountProperties properties = site.mh(shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as PwtAccountProperties;
+            PwtAccountProperties properties = site.GetAccount(shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as PwtAccountProperties;
             if (properties != null)
             {
                 PermitHolder = properties.PermitHolderName;
                 LabelRef1Text = properties.LabelRef1Text;
-                LabelRef1Value = at.eW.gg(shipment.ShipmentInfo, package, properties.LabelRef1Field);
+                LabelRef1Value = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, properties.LabelRef1Field);
                 LabelRef2Text = properties.LabelRef2Text;
-                LabelRef2Value = at.eW.gg(shipment.ShipmentInfo, package, properties.LabelRef2Field);
+                LabelRef2Value = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, properties.LabelRef2Field);
                 LabelRef3Text = properties.LabelRef3Text;
-                LabelRef3Value = at.eW.gg(shipment.ShipmentInfo, package, properties.LabelRef3Field);
+                LabelRef3Value = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, properties.LabelRef3Field);
             }
 
             var from = shipment.ShipmentInfo.ShipFromAddress;
@@ -89,7 +88,7 @@ namespace bfo
             // This banner is fixed, so it does not vary by service.
             TrackingNumberBanner = "USPS TRACKING # EP";
             TrackingNumber = package.ShipResult.TrackingNumber;
-            specialServices = new at.aR(shipment.ShipmentInfo, package);
+            specialServices = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, package);
         }
 
         public virtual string GetLabel()
@@ -121,7 +120,7 @@ namespace bfo
             sb.Replace("{FromLine5}", GetFromLine(4));
             sb.Replace("{AncillaryEndorsement}", AncillaryEndorsement);
             sb.Replace("{ShipDate}", package.ShipResult.ShipDateTime.Date.ToString("MM/dd/yy"));
-            sb.Replace("{SiteZip}", site.lA.PostalCode);
+            sb.Replace("{SiteZip}", site.SiteAddress.PostalCode);
             sb.Replace("{WeightMarkings}", WeightMarkings);
             sb.Replace("{RouteCode}", RouteCode);
             sb.Replace("{ToLine0}", GetToLine(0));
@@ -268,7 +267,7 @@ namespace bfo
                 // ever printed.
                 foreach (string endorsement in new string[] { "Address Service Requested", "Change Service Requested", "Forwarding Service Requested", "Return Service Requested" })
                 {
-                    if (specialServices.aS(endorsement))
+                    if (specialServices.ContainsName(endorsement))
                     {
                         return endorsement.ToUpper();
                     }
@@ -390,7 +389,7 @@ namespace bfo
                 return string.Empty;
             }
             // The text is upper-cased and trimmed between the two eW helpers.
-            return at.eW.fO(at.eW.ff(text).ToUpper().Trim(), true);
+            return App.Shipping.Support.ShipmentHelpers.fO(App.Shipping.Support.ShipmentHelpers.ff(text).ToUpper().Trim(), true);
         }
     }
 }

@@ -8,10 +8,11 @@ using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.Exceptions;
 using at;
+using WeltaZo.Data;
 
 namespace byk
 {
-    internal class PosBarcodeGenerator : oY
+    internal class PosBarcodeGenerator : App.Shipping.Support.ShipmentPackageBase
     {
         private bool hasDeliveryConfirmation;
         private bool hasSignature;
@@ -19,17 +20,17 @@ namespace byk
         private bool hasReturnReceipt;
         private List<SpecialService> specialServices = new List<SpecialService>();
 
-        public PosBarcodeGenerator(Shipment shipment, Package package) : base(shipment, package)
+        public PosBarcodeGenerator(WeltaZo.Core.Shipment shipment, Package package) : base(shipment, package)
         {
             LoadSpecialServices();
         }
 
-        #region oY interface
+        #region ShipmentPackageBase interface
         /// <summary>
         /// Returns an empty string unless the package has Delivery Confirmation and the account has
         /// electronic DCR.
         /// </summary>
-        public override string gT()
+        public override string BuildProNumber()
         {
             if (!HasDeliveryConfirmation)
                 return string.Empty;
@@ -37,7 +38,7 @@ namespace byk
             if (!HasElectronicDcr)
                 return string.Empty;
 
-            PosAccountProperties accountProperties = bo<PosAccountProperties>();
+            PosAccountProperties accountProperties = GetVendorProperties<PosAccountProperties>();
 
             // A single statement advances the counter and returns the new value, so each call
             // takes its own number. At SequenceNumberEnd it wraps to SequenceNumberBegin. A null
@@ -48,11 +49,11 @@ namespace byk
                          "from rstSiteAccounts " +
                          "inner join rstSiteAccountPos on SiteAccountId = SiteAccount_Id and AccountNumber = ?";
 
-            CO parameters = new CO();
+            StatementParameters parameters = new StatementParameters();
             // The single "?" placeholder takes the account number.
-            parameters.bi("@UpdateAccountNumber", pc.AccountNumber);
+            parameters.Add("@UpdateAccountNumber", VendorProperties.AccountNumber);
 
-            using (IDataReader reader = BY.Cn(DataSources.WeltaZo, sql, parameters))
+            using (IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, sql, parameters))
             {
                 if (reader.Read())
                 {
@@ -76,9 +77,9 @@ namespace byk
                     string[] barcodeParts = new string[]
                     {
                         GetChannelApplicationId(accountProperties.DUNSNumber),
-                        GetServiceTypeCode(pe),
+                        GetServiceTypeCode(ShippingService),
                         accountProperties.DUNSNumber,
-                        GetJulianDate(gE.ShipDateTime.Date),
+                        GetJulianDate(Package.ShipDateTime.Date),
                         sequence.PadLeft(GetSequenceLength(accountProperties.DUNSNumber, sequence), '0')
                     };
 
@@ -152,7 +153,7 @@ namespace byk
 
         private string GetRoutingZip()
         {
-            string postalCode = gC.ShipmentInfo.ShipToAddress.PostalCode;
+            string postalCode = Shipment.ShipmentInfo.ShipToAddress.PostalCode;
 
             // Short postal codes are right-padded with zeros, and longer ones are cut to their
             // first 5 characters.
@@ -195,10 +196,10 @@ namespace byk
             return "92";
         }
 
-        private string GetServiceTypeCode(kh service)
+        private string GetServiceTypeCode(at.ShippingService service)
         {
             // An unlisted service code throws and stops tracking number creation.
-            switch (service.kw.ToUpper())
+            switch (service.ServiceCode.ToUpper())
             {
                 case "FC":
                     return "001";
@@ -252,7 +253,7 @@ namespace byk
 
         public bool HasElectronicDcr
         {
-            get { return bo<PosAccountProperties>().ElectronicDCR.GetValueOrDefault(); }
+            get { return GetVendorProperties<PosAccountProperties>().ElectronicDCR.GetValueOrDefault(); }
         }
 
         public decimal InsuranceAmount
@@ -285,7 +286,7 @@ namespace byk
 
         private string GetLegacyServiceCode()
         {
-            bool firstClassOrPriority = pe.kw == "FC" || pe.kw == "PM";
+            bool firstClassOrPriority = ShippingService.ServiceCode == "FC" || ShippingService.ServiceCode == "PM";
 
             // Only the combinations listed below give a code. Any other mix returns an empty
             // string.
@@ -332,11 +333,11 @@ namespace byk
         private void LoadSpecialServices()
         {
             // Shipment-level services come first, then package-level ones.
-            if (gC.ShipmentInfo.SpecialServices != null)
-                specialServices.AddRange(gC.ShipmentInfo.SpecialServices);
+            if (Shipment.ShipmentInfo.SpecialServices != null)
+                specialServices.AddRange(Shipment.ShipmentInfo.SpecialServices);
 
-            if (gE.SpecialServices != null)
-                specialServices.AddRange(gE.SpecialServices);
+            if (Package.SpecialServices != null)
+                specialServices.AddRange(Package.SpecialServices);
 
             hasDeliveryConfirmation = HasSpecialService("Delivery Confirmation");
             hasSignature = HasAnySpecialService("Signature Confirmation", "Signature Confirmation Restricted Delivery");

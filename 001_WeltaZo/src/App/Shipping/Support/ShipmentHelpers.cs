@@ -139,6 +139,60 @@ namespace App.Shipping.Support
             return value == null ? null : new string(value.Where(char.IsLetterOrDigit).ToArray());
         }
 
+        /// <summary>Letters and digits of the text only, at most maxLength of them.</summary>
+        public static string fd(string value, int maxLength)
+        {
+            return fc(fd(value), maxLength);
+        }
+
+        /// <summary>The text cut to at most maxLength characters (null stays null).</summary>
+        public static string fc(string value, int maxLength)
+        {
+            return value == null || value.Length <= maxLength ? value : value.Substring(0, maxLength);
+        }
+
+        /// <summary>
+        /// Splits the text at the first separator: true with the parts before and after it, false
+        /// (the text and an empty after part) when the separator is not in the text.
+        /// </summary>
+        public static bool fm(string value, string separator, out string before, out string after)
+        {
+            int index = string.IsNullOrEmpty(value) ? -1 : value.IndexOf(separator, StringComparison.Ordinal);
+            if (index < 0)
+            {
+                before = value;
+                after = string.Empty;
+                return false;
+            }
+            before = value.Substring(0, index);
+            after = value.Substring(index + separator.Length);
+            return true;
+        }
+
+        /// <summary>The digits of the text only ("(555) 123-4567" gives "5551234567").</summary>
+        public static string fe(string value)
+        {
+            return value == null ? null : new string(value.Where(char.IsDigit).ToArray());
+        }
+
+        /// <summary>The text with its accented letters as plain ones ("Zürich" gives "Zurich").</summary>
+        public static string ff(string value)
+        {
+            if (value == null) { return null; }
+            var folded = value.Normalize(System.Text.NormalizationForm.FormD).Where(c => CharUnicodeInfo.GetUnicodeCategory(c) != UnicodeCategory.NonSpacingMark);
+            return new string(folded.ToArray()).Normalize(System.Text.NormalizationForm.FormC);
+        }
+
+        /// <summary>
+        /// The text for a label printer: without the command characters of ZPL and EPL (^, ~ and
+        /// \); with printableOnly also without what is not printable ASCII.
+        /// </summary>
+        public static string fO(string value, bool printableOnly = false)
+        {
+            if (value == null) { return null; }
+            return new string(value.Where(c => c != '^' && c != '~' && c != '\\' && (!printableOnly || (c >= ' ' && c <= '~'))).ToArray());
+        }
+
         /// <summary>A name written in Pascal case, split into words ("ShipperNumber" gives "Shipper Number").</summary>
         public static string fj(string name)
         {
