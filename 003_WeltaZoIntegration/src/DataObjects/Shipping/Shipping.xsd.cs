@@ -2022,6 +2022,9 @@ namespace WeltaZo.Integration.DataObjects.Shipping {
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://WeltaZo.com/Shipping.xsd")]
     public enum FreightChargeType {
+        
+        /// <remarks/>
+        Undefined,
     }
     
     /// <remarks/>
