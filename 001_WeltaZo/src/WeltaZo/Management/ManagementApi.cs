@@ -139,7 +139,8 @@ namespace WeltaZo.Management
                     AddCompanyCarrier(company.Key);
                 }
 
-                if (company.Value.ToUpper() == "REMOVE")
+                // The generic carrier is never part of the licence diff (as in ManageSite).
+                if (company.Value.ToUpper() == "REMOVE" && company.Key != GenericCarrierAbbreviation)
                 {
                     // A failed removal is swallowed so that the remaining carriers are still
                     // processed. The carrier stays linked until a later sync succeeds.
