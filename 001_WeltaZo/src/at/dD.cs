@@ -29,6 +29,13 @@ namespace at
         public void eb()
         {
             System.Configuration.ConfigurationManager.RefreshSection(WeltaZo.Integration.Resources.LicenseConfigSection.SectionName);
+            // A web application under Mono keeps the configuration it has read (its RefreshSection does nothing):
+            // its caches are dropped, so that the next read takes web.config and the licence file afresh.
+            foreach (string cache in new[] { "configurations", "sectionCache" })
+            {
+                object value = typeof(System.Web.Configuration.WebConfigurationManager).GetField(cache, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)?.GetValue(null);
+                value?.GetType().GetMethod("Clear", System.Type.EmptyTypes)?.Invoke(value, null);
+            }
         }
 
         internal class WorkstationAccess

@@ -188,6 +188,18 @@ namespace WeltaZo.Integration.Resources
     {
         public const string SectionName = "weltaZo/license.config";
 
+        /// <summary>
+        /// A licence file that is not installed (yet) reads as no licence, the section not present: Mono refuses a
+        /// missing configSource file.
+        /// </summary>
+        protected override void DeserializeSection(System.Xml.XmlReader reader)
+        {
+            reader.MoveToContent();
+            string source = reader.GetAttribute("configSource");
+            if (source == null || System.IO.File.Exists(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, source)))
+                base.DeserializeSection(reader);
+        }
+
         [ConfigurationProperty("company", IsRequired = true)]
         public LicenseAddressElement Company
         {
