@@ -13,6 +13,7 @@ using System.Reflection;
 
 using WeltaZo.Integration;
 using WeltaZo.Integration.Resources;
+using Helpers = WeltaZo.ManagementConsole.Components.FormHelper;
 
 namespace WeltaZo.WebServices
 {
