@@ -1,8 +1,8 @@
 namespace FedExServiceCatalog 
 {
 	using System.Collections.Generic;
-	using ShipProxy = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship;
-	using RateProxy = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate;
+	using ShipProxy = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
+	using RateProxy = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate;
 
 	internal sealed partial class ServiceOptions
 	{

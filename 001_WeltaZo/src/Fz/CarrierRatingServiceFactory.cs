@@ -157,7 +157,7 @@ namespace Fz
 #if PACKAGE_FEDEX
                 case "FXF":
 
-                    return new RatingServiceWrapper(new clh.clv());
+                    return new RatingServiceWrapper(new WeltaZo.Integration.Helpers.FreightRatingProvider());
 #endif
 
                 case "GEN":

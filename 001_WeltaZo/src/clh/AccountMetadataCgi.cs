@@ -1,23 +1,24 @@
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
+using WeltaZo.Integration.BusinessObjects.Carriers.Fedex;
 
 namespace clh
 {
-    class AccountMetadataCgi : at.bg
+    class AccountMetadataCgi : App.Shipping.Support.AccountManagerBase
     {
-        protected override void bn(Account account)
+        protected override void SaveAccount(Account account)
         {
-            clN.YS.clP(account);
+            ManagementDataAccessLayer.SaveAccount(account);
         }
 
-        protected override void bq(Account account)
+        protected override void DeleteAccount(Account account)
         {
-            clN.YS.clS(account);
+            ManagementDataAccessLayer.DeleteAccount(account);
         }
 
-        protected override object bo(Account account)
+        protected override object CreateProperties(Account account)
         {
-            return clN.YS.clO(account);
+            return ManagementDataAccessLayer.GetAccountProperties(account);
         }
 
         /// <summary>
@@ -26,19 +27,19 @@ namespace clh
         /// </summary>
         public static FxfAccountProperties GetAccountProperties(Account account)
         {
-            return clN.YS.clO(account);
+            return ManagementDataAccessLayer.GetAccountProperties(account);
         }
 
-        protected override void bp(Account account)
+        protected override void UpdateAccount(Account account)
         {
-            clN.YS.clP(account);
+            ManagementDataAccessLayer.SaveAccount(account);
         }
 
         public static FxfAccountProperties GetAccountProperties(AccountIdentifier identifier)
         {
             // Only site name, carrier abbreviation and account number are copied into the lookup
             // account, so those three fields must identify the stored properties.
-            return clN.YS.clO(new Account()
+            return ManagementDataAccessLayer.GetAccountProperties(new Account()
             {
                  SiteName = identifier.SiteName,
                  CarrierAbbreviation = identifier.CarrierAbbreviation,
@@ -51,7 +52,7 @@ namespace clh
             // The identifier's site account number becomes AccountNumber and its site account name
             // becomes AccountName. The supplied properties are wrapped as the Item of a new
             // AccountProperties.
-            clN.YS.clP(new Account()
+            ManagementDataAccessLayer.SaveAccount(new Account()
             {
                 SiteName = identifier.SiteName,
                 CarrierAbbreviation = identifier.CarrierAbbreviation,

@@ -1,22 +1,21 @@
 using System;
 using WeltaZo.Integration.DataObjects.Management;
-using WeltaZo.Integration.DataObjects.Subsets;
 using WeltaZo.Integration.Resources.Logging;
 
 namespace clh
 {
-    class CloseCgi : DS.Eh
+    class CloseCgi : WeltaZo.CarrierCoreServices.ShipmentClose
     {
-        public override string cP(int subsetId, Account account)
+        public override string CloseAccountBatch(int subsetId, Account account)
         {
-            throw at.eW.gi(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Closing.ClosingSubsetNotSupported);
+            throw App.Shipping.Support.ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Closing.ClosingSubsetNotSupported);
         }
 
-        protected override void En(Account account, int closeNumber, DateTime closeDateTime)
+        protected override void Close(Account account, int closeNumber, DateTime closeDateTime)
         {
             // The base close step runs first, so the site is cleaned only after the close itself
             // has completed without throwing.
-            base.En(account, closeNumber, closeDateTime);
+            base.Close(account, closeNumber, closeDateTime);
             this.CleanUpSite(account.SiteName);
         }
 
@@ -30,11 +29,11 @@ namespace clh
 
             try
             {
-                using (zq.Bq p = new zq.Bq())
+                using (zq.FreightLtlDocumentTBL p = new zq.FreightLtlDocumentTBL())
                 {
-                    p.Af(siteName);
+                    p.CleanupShippingDocuments(siteName);
                 }
-                clm.aIe(siteName);
+                WeltaZo.Integration.Helpers.FreightLabelStorage.ClearSiteDocuments(siteName);
             }
             catch (Exception ex)
             {

@@ -9,13 +9,13 @@ using FxfClose = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close;
 
 namespace cnr
 {
-    internal class FxfCloseDocumentProvider : DR
+    internal class FxfCloseDocumentProvider : WeltaZo.Component.System.CloseDocumentBase
     {
         /// <summary>
         /// For a night release, stored reports are fetched first. When none are found, or for any
         /// other document type, the reports are requested from the carrier.
         /// </summary>
-        protected override IEnumerable<CloseCarrierDocument> cR(CloseSummary summary, CloseDocumentType closeDocumentType, IEnumerable<DocumentParameter> documentParameters)
+        protected override IEnumerable<CloseCarrierDocument> GetCloseDocuments(CloseSummary summary, CloseDocumentType closeDocumentType, IEnumerable<DocumentParameter> documentParameters)
         {
             List<CloseCarrierDocument> list = new List<CloseCarrierDocument>();
             if (closeDocumentType == CloseDocumentType.NIGHTRELEASE)
@@ -90,42 +90,42 @@ namespace cnr
 
         private byte[] GetGroundManifest(string siteName, string accountNumber, string closeNumber)
         {
-            using (Aa aa = new Aa())
+            using (WeltaZo.DataAccess.ClosingDocumentCollection aa = new WeltaZo.DataAccess.ClosingDocumentCollection())
             {
                 // The close number must parse as an integer, or this throws.
-                return aa.bh(siteName, accountNumber, int.Parse(closeNumber), "Ground Manifest");
+                return aa.ReceiveClosingDocument(siteName, accountNumber, int.Parse(closeNumber), "Ground Manifest");
             }
         }
 
         private byte[] GetOp950(string siteName, string accountNumber, string closeNumber)
         {
-            using (Aa aa = new Aa())
+            using (WeltaZo.DataAccess.ClosingDocumentCollection aa = new WeltaZo.DataAccess.ClosingDocumentCollection())
             {
-                return aa.bh(siteName, accountNumber, int.Parse(closeNumber), "OP950");
+                return aa.ReceiveClosingDocument(siteName, accountNumber, int.Parse(closeNumber), "OP950");
             }
         }
 
         private byte[] GetHazardousMaterialsCertification(string siteName, string accountNumber, string closeNumber)
         {
-            using (Aa aa = new Aa())
+            using (WeltaZo.DataAccess.ClosingDocumentCollection aa = new WeltaZo.DataAccess.ClosingDocumentCollection())
             {
-                return aa.bh(siteName, accountNumber, int.Parse(closeNumber), "Hazardous Materials Certification");
+                return aa.ReceiveClosingDocument(siteName, accountNumber, int.Parse(closeNumber), "Hazardous Materials Certification");
             }
         }
 
         private byte[] GetCodReport(string siteName, string accountNumber, string closeNumber)
         {
-            using (Aa aa = new Aa())
+            using (WeltaZo.DataAccess.ClosingDocumentCollection aa = new WeltaZo.DataAccess.ClosingDocumentCollection())
             {
-                return aa.bh(siteName, accountNumber, int.Parse(closeNumber), "Cod Report");
+                return aa.ReceiveClosingDocument(siteName, accountNumber, int.Parse(closeNumber), "Cod Report");
             }
         }
 
         private byte[] GetDetailedDeliveryManifest(string siteName, string accountNumber, string closeNumber)
         {
-            using (Aa aa = new Aa())
+            using (WeltaZo.DataAccess.ClosingDocumentCollection aa = new WeltaZo.DataAccess.ClosingDocumentCollection())
             {
-                return aa.bh(siteName, accountNumber, int.Parse(closeNumber), "Detailed Delivery Manifest");
+                return aa.ReceiveClosingDocument(siteName, accountNumber, int.Parse(closeNumber), "Detailed Delivery Manifest");
             }
         }
 
@@ -136,7 +136,7 @@ namespace cnr
         private List<CloseCarrierDocument> RequestCloseDocuments(CloseSummary summary)
         {
             List<CloseCarrierDocument> list = new List<CloseCarrierDocument>();
-            FxfAccountProperties fxfAccountProperties = clN.YS.clO(new Account
+            FxfAccountProperties fxfAccountProperties = WeltaZo.Integration.BusinessObjects.Carriers.Fedex.ManagementDataAccessLayer.GetAccountProperties(new Account
             {
                 AccountNumber = summary.AccountNumber,
                 SiteName = summary.SiteName,
@@ -144,9 +144,9 @@ namespace cnr
             });
             if (fxfAccountProperties != null)
             {
-                using (cnC cnC = new cnC(fxfAccountProperties))
+                using (FxfServiceClient cnC = new FxfServiceClient(fxfAccountProperties))
                 {
-                    FxfClose.CloseDocument[] array = cnC.cR(summary.SiteName, summary.AccountNumber, summary.CloseDateTime);
+                    FxfClose.CloseDocument[] array = cnC.Reprint(summary.SiteName, summary.AccountNumber, summary.CloseDateTime);
                     if (array != null)
                     {
                         FxfClose.CloseDocument closeDocument = array.FirstOrDefault((FxfClose.CloseDocument x) => x.Type == FxfClose.CloseDocumentType.MANIFEST);
@@ -226,10 +226,10 @@ namespace cnr
 
         private void SaveReport(CloseSummary summary, string docName, byte[] reportData)
         {
-            using (Aa aa = new Aa())
+            using (WeltaZo.DataAccess.ClosingDocumentCollection aa = new WeltaZo.DataAccess.ClosingDocumentCollection())
             {
                 // Stored reports expire seven days after today's date.
-                aa.bi(summary.SiteName, summary.AccountNumber, Convert.ToInt32(summary.CloseNumber), docName, reportData, DateTime.Today.AddDays(7.0));
+                aa.StoreClosingDocument(summary.SiteName, summary.AccountNumber, Convert.ToInt32(summary.CloseNumber), docName, reportData, DateTime.Today.AddDays(7.0));
             }
         }
     }

@@ -6,11 +6,11 @@ namespace cnr
     /// <summary>
     /// Close handler for this carrier; it adds no behaviour beyond the base.
     /// </summary>
-    internal class FxfCloseHandler : Eh
+    internal class FxfCloseHandler : WeltaZo.CarrierCoreServices.ShipmentClose
     {
-        protected override void En(Account account, int closeNumber, System.DateTime closeDateTime)
+        protected override void Close(Account account, int closeNumber, System.DateTime closeDateTime)
         {
-            base.En(account, closeNumber, closeDateTime);
+            base.Close(account, closeNumber, closeDateTime);
         }
     }
 }

@@ -18,6 +18,7 @@ using ReprintGroundCloseDocumentsRequest = WeltaZo.Carriers.Fxf.Transaction.V21.
 using ProcessShipmentRequest = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ProcessShipmentRequest;
 using ShipmentSpecialServiceType = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShipmentSpecialServiceType;
 using RatedShipmentDetail = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RatedShipmentDetail;
+using WeltaZo.Carriers.Fxf.Exceptions;
 using ReturnedRateType = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.ReturnedRateType;
 using TransitTimeType = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType;
 
@@ -25,7 +26,7 @@ namespace cnr {
 	internal class FxfServiceClient : System.IDisposable {
 		private bool isDisposed;
 		protected FxfAccountProperties AccountProperties;
-		protected cmb.cml Settings;
+		protected cwp.FdxApiSettings Settings;
 		protected readonly CloseProxy.ClosePortTypeClient closeClient;
 		protected readonly RateProxy.RatePortTypeClient rateClient;
 		protected readonly RegistrationProxy.RegistrationPortTypeClient registrationClient;
@@ -34,7 +35,7 @@ namespace cnr {
 
 		public FxfServiceClient(FxfAccountProperties accountProperties) {
 			AccountProperties = accountProperties;
-			Settings = cmb.cmd.cmj();
+			Settings = cwp.FdxApiConfiguration.GetApiSettings();
 
 			// Transport security with no client credential type means the carrier's credentials
 			// travel inside the request built by each request builder. The receive size is raised
@@ -42,27 +43,27 @@ namespace cnr {
 			var binding = new BasicHttpBinding(BasicHttpSecurityMode.Transport);
 			binding.Security.Transport.ClientCredentialType = HttpClientCredentialType.None;
 			binding.MaxReceivedMessageSize = Int32.MaxValue;
-			registrationClient = new RegistrationProxy.RegistrationPortTypeClient(binding, Settings.cmu.cmI);
-			rateClient = new RateProxy.RatePortTypeClient(binding, Settings.cmu.cmE);
-			shipClient = new ShipProxy.ShipPortTypeClient(binding, Settings.cmu.cmK);
-			closeClient = new CloseProxy.ClosePortTypeClient(binding, Settings.cmu.cmM);
-			uploadClient = new UploadProxy.UploadDocumentPortTypeClient(binding, Settings.cmu.cmO);
+			registrationClient = new RegistrationProxy.RegistrationPortTypeClient(binding, Settings.Endpoints.Base);
+			rateClient = new RateProxy.RatePortTypeClient(binding, Settings.Endpoints.Rate);
+			shipClient = new ShipProxy.ShipPortTypeClient(binding, Settings.Endpoints.Ship);
+			closeClient = new CloseProxy.ClosePortTypeClient(binding, Settings.Endpoints.Close);
+			uploadClient = new UploadProxy.UploadDocumentPortTypeClient(binding, Settings.Endpoints.UploadDocument);
 
 			// Message logging behaviors are added only when certification is available. Both
 			// branches attach the same behaviors and service labels.
 			if (IsCertificationAvailable) {
 				if (LimitedAccessPocCheck()) {
-					registrationClient.Endpoint.EndpointBehaviors.Add(new cmb.cmP(cmb.cmR.hp, "Registration Service"));
-					rateClient.Endpoint.EndpointBehaviors.Add(new cmb.cmP(cmb.cmR.hp, "Rate  Service"));
-					shipClient.Endpoint.EndpointBehaviors.Add(new cmb.cmP(cmb.cmR.hp, "Ship  Service"));
-					closeClient.Endpoint.EndpointBehaviors.Add(new cmb.cmP(cmb.cmR.hp, "Close  Service"));
-					uploadClient.Endpoint.EndpointBehaviors.Add(new cmb.cmP(cmb.cmR.hp, "Upload  Service"));
+					registrationClient.Endpoint.EndpointBehaviors.Add(new cwp.FwsLoggingBehavior(cwp.FwsApiLog.Write, "Registration Service"));
+					rateClient.Endpoint.EndpointBehaviors.Add(new cwp.FwsLoggingBehavior(cwp.FwsApiLog.Write, "Rate  Service"));
+					shipClient.Endpoint.EndpointBehaviors.Add(new cwp.FwsLoggingBehavior(cwp.FwsApiLog.Write, "Ship  Service"));
+					closeClient.Endpoint.EndpointBehaviors.Add(new cwp.FwsLoggingBehavior(cwp.FwsApiLog.Write, "Close  Service"));
+					uploadClient.Endpoint.EndpointBehaviors.Add(new cwp.FwsLoggingBehavior(cwp.FwsApiLog.Write, "Upload  Service"));
 				} else {
-					registrationClient.Endpoint.EndpointBehaviors.Add(new cmb.cmP(cmb.cmR.hp, "Registration Service"));
-					rateClient.Endpoint.EndpointBehaviors.Add(new cmb.cmP(cmb.cmR.hp, "Rate  Service"));
-					shipClient.Endpoint.EndpointBehaviors.Add(new cmb.cmP(cmb.cmR.hp, "Ship  Service"));
-					closeClient.Endpoint.EndpointBehaviors.Add(new cmb.cmP(cmb.cmR.hp, "Close  Service"));
-					uploadClient.Endpoint.EndpointBehaviors.Add(new cmb.cmP(cmb.cmR.hp, "Upload  Service"));
+					registrationClient.Endpoint.EndpointBehaviors.Add(new cwp.FwsLoggingBehavior(cwp.FwsApiLog.Write, "Registration Service"));
+					rateClient.Endpoint.EndpointBehaviors.Add(new cwp.FwsLoggingBehavior(cwp.FwsApiLog.Write, "Rate  Service"));
+					shipClient.Endpoint.EndpointBehaviors.Add(new cwp.FwsLoggingBehavior(cwp.FwsApiLog.Write, "Ship  Service"));
+					closeClient.Endpoint.EndpointBehaviors.Add(new cwp.FwsLoggingBehavior(cwp.FwsApiLog.Write, "Close  Service"));
+					uploadClient.Endpoint.EndpointBehaviors.Add(new cwp.FwsLoggingBehavior(cwp.FwsApiLog.Write, "Upload  Service"));
 				}
 			}
 		}
@@ -74,11 +75,11 @@ namespace cnr {
 		}
 
 		public void Rate(string siteName, WeltaZo.Integration.DataObjects.Shipping.SiteService siteService, AddressInfo shipFrom, AddressInfo shipTo, PackageInfo packageInfo, ref PackageRate packageRate, DateTime shipDate) {
-			var request = new cpi(Settings.cmr, AccountProperties, siteName, siteService, shipFrom, shipTo, packageInfo, shipDate).WS();
+			var request = new FxfRateRequestBuilder(Settings.Credential, AccountProperties, siteName, siteService, shipFrom, shipTo, packageInfo, shipDate).BuildRateRequest();
 			try {
 				var reply = RateService.getRates(request);
 				if (reply == null) {
-					throw new cnv();
+					throw new NoResponseException();
 				}
 				// Only a severity that parses as the proxy's enum and is SUCCESS, WARNING or NOTE
 				// counts as success. Any other severity goes to MakeOperationFailure.
@@ -87,7 +88,7 @@ namespace cnr {
 					// A successful reply with no rate details is reported as the service not being
 					// available to the destination for this site service code.
 					if (detail == null) {
-						throw Fz.eW.HV(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, siteService.SiteServiceCode);
+						throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, siteService.SiteServiceCode);
 					}
 					var negotiate = GetNetCharge(detail.RatedShipmentDetails, ReturnedRateType.PAYOR_ACCOUNT_SHIPMENT, ReturnedRateType.PAYOR_ACCOUNT_PACKAGE);
 					var published = GetNetCharge(detail.RatedShipmentDetails, ReturnedRateType.PAYOR_LIST_SHIPMENT, ReturnedRateType.PAYOR_LIST_PACKAGE);
@@ -106,7 +107,7 @@ namespace cnr {
 					// both 40.00.
 					packageRate.NegRate = GetFirstAvailable(negotiate, published);
 					packageRate.PubRate = GetFirstAvailable(published, negotiate);
-					packageRate.Zone = new Zone { ZoneNumber = at.eW.fr(zone) };
+					packageRate.Zone = new Zone { ZoneNumber = App.Shipping.Support.ShipmentHelpers.fr(zone) };
 					packageRate.PackageWeight = new PackageWeight {
 						ActualWeight = packageInfo.ActualWeight,
 						DimHeight = packageInfo.DimHeight,
@@ -135,9 +136,9 @@ namespace cnr {
 						}
 					}
 				}
-				throw new cnq("FedEx validation failed. Verify rate details.", new cns(builder.ToString()));
+				throw new FxfRuleException("FedEx validation failed. Verify rate details.", new FxfFaultException(builder.ToString()));
 			} catch (WebException wex) {
-				throw new cnw(wex);
+				throw new FxfCommunicationException(wex);
 			}
 		}
 
@@ -225,11 +226,11 @@ namespace cnr {
 			return 0.0M;
 		}
 
-		public ckM Ship(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.FreightUnit freightUnit, int currentHandlingUnit) {
-			var request = new cqB(Settings.cmr, AccountProperties, shipment, freightUnit, currentHandlingUnit).WS();
+		public FxfShipmentResult Ship(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.FreightUnit freightUnit, int currentHandlingUnit) {
+			var request = new crp.FxfShipRequestFactory(Settings.Credential, AccountProperties, shipment, freightUnit, currentHandlingUnit).GetProcessShipmentRequest();
 			// cpp.cpw runs on the built request before the electronic trade documents check, so
 			// the check sees the request after cpw has run.
-			cpp.cpw(shipment, new clh.clw(shipment.SiteName, shipment.ShipmentInfo.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService), request);
+			WeltaZo.Carriers.Fxf.Shared.FxfShippingDocuments.AddShippingDocuments(shipment, new clh.clw(shipment.SiteName, shipment.ShipmentInfo.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService), request);
 			// When the request asks for electronic trade documents, images are uploaded first.
 			// EnableElectronicTradeDocuments catches and logs its own errors, so a failed upload
 			// does not stop the shipment.
@@ -239,14 +240,14 @@ namespace cnr {
 			try {
 				var reply = ShipService.processShipment(request);
 				if (reply == null) {
-					throw new cnv();
+					throw new NoResponseException();
 				}
 				// A reply that passes the severity check but has no CompletedShipmentDetail is
 				// still treated as a failure.
 				if (IsValid<ShipProxy.NotificationSeverityType>(reply.HighestSeverity.ToString()) && reply.CompletedShipmentDetail != null) {
 					// The result is built with the shipment's first package, whatever
 					// currentHandlingUnit is.
-					return new ckM(reply.CompletedShipmentDetail, new at.aR(shipment.ShipmentInfo, shipment.GetPackage(1)));
+					return new FxfShipmentResult(reply.CompletedShipmentDetail, new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, shipment.GetPackage(1)));
 				}
 				throw MakeOperationFailure(reply.Notifications);
 			} catch (FaultException fault) {
@@ -261,9 +262,9 @@ namespace cnr {
 						}
 					}
 				}
-				throw new cnq("FedEx validation failed. Verify shipment details.", new cns(builder.ToString()));
+				throw new FxfRuleException("FedEx validation failed. Verify shipment details.", new FxfFaultException(builder.ToString()));
 			} catch (WebException wex) {
-				throw new cnw(wex);
+				throw new FxfCommunicationException(wex);
 			}
 		}
 
@@ -289,15 +290,15 @@ namespace cnr {
 		/// is checked and returned; the SmartPost reply is not read.
 		/// </summary>
 		public CloseDocument[] Close() {
-			var groundRequest = new cpd(Settings.cmr, AccountProperties).WS();
-			var smartRequest = new cpf(Settings.cmr, AccountProperties).WS();
+			var groundRequest = new WeltaZo.Carriers.Fxf.Transaction.V21.GroundCloseApiRequestProvider(Settings.Credential, AccountProperties).CreateGroundCloseWithDocumentsRequest();
+			var smartRequest = new WeltaZo.Carriers.Fxf.Transaction.V21.SmartpostCloseApiRequestProvider(Settings.Credential, AccountProperties).CreateSmartPostCloseRequest();
 			try {
 				var reply = CloseService.groundCloseWithDocuments(groundRequest);
 				// This call runs before the ground reply's null check, so the SmartPost close is
 				// sent even when the ground reply is null.
 				CloseService.smartPostClose(smartRequest);
 				if (reply == null) {
-					throw new cnv();
+					throw new NoResponseException();
 				}
 				if (IsValid<CloseProxy.NotificationSeverityType>(reply.HighestSeverity.ToString())) {
 					return reply.CloseDocuments;
@@ -315,9 +316,9 @@ namespace cnr {
 						}
 					}
 				}
-				throw new cnq("FedEx validation failed. Verify close details.", new cns(builder.ToString()));
+				throw new FxfRuleException("FedEx validation failed. Verify close details.", new FxfFaultException(builder.ToString()));
 			} catch (WebException wex) {
-				throw new cnw(wex);
+				throw new FxfCommunicationException(wex);
 			}
 		}
 
@@ -327,14 +328,14 @@ namespace cnr {
 		/// empty.
 		/// </summary>
 		public CloseDocument[] Reprint(string siteName, string accountNumber, DateTime closeDateTime) {
-			var builder = new cpg(Settings.cmr, AccountProperties, closeDateTime);
+			var builder = new WeltaZo.Carriers.Fxf.Transaction.V21.ReprintGroundCloseApiRequestProvider(Settings.Credential, AccountProperties, closeDateTime);
 			var requests = new ReprintGroundCloseDocumentsRequest[] {
-			    builder.WS(CloseDocumentType.COD_REPORT),
-				builder.WS(CloseDocumentType.DETAILED_DELIVERY_MANIFEST),
-				builder.WS(CloseDocumentType.HAZARDOUS_MATERIALS_CERTIFICATION),
-				builder.WS(CloseDocumentType.MANIFEST),
-				builder.WS(CloseDocumentType.MULTIWEIGHT_REPORT),
-				builder.WS(CloseDocumentType.OP_950)
+			    builder.CreateReprintGroundCloseDocumentsRequest(CloseDocumentType.COD_REPORT),
+				builder.CreateReprintGroundCloseDocumentsRequest(CloseDocumentType.DETAILED_DELIVERY_MANIFEST),
+				builder.CreateReprintGroundCloseDocumentsRequest(CloseDocumentType.HAZARDOUS_MATERIALS_CERTIFICATION),
+				builder.CreateReprintGroundCloseDocumentsRequest(CloseDocumentType.MANIFEST),
+				builder.CreateReprintGroundCloseDocumentsRequest(CloseDocumentType.MULTIWEIGHT_REPORT),
+				builder.CreateReprintGroundCloseDocumentsRequest(CloseDocumentType.OP_950)
 			};
 			var results = new List<CloseDocument>();
 			foreach (var r in requests) {
@@ -349,20 +350,20 @@ namespace cnr {
 						results.AddRange(reply.CloseDocuments);
 					} else {
 						if (reply.Notifications == null) {
-							clN.YS.clT(siteName, accountNumber, "UNKNOWN", "No notifications found from FedEx Web Service identifying the failure.");
+							WeltaZo.Integration.BusinessObjects.Carriers.Fedex.ManagementDataAccessLayer.LogError(siteName, accountNumber, "UNKNOWN", "No notifications found from FedEx Web Service identifying the failure.");
 							continue;
 						}
 						foreach (var notification in reply.Notifications) {
 							if (notification == null || string.IsNullOrEmpty(notification.Message)) {
 								continue;
 							}
-							clN.YS.clT(siteName, accountNumber, notification.Severity.ToString(), notification.Message);
+							WeltaZo.Integration.BusinessObjects.Carriers.Fedex.ManagementDataAccessLayer.LogError(siteName, accountNumber, notification.Severity.ToString(), notification.Message);
 						}
 					}
 				} catch (FaultException fault) {
-					clN.YS.clT(siteName, accountNumber, "FaultException", fault.Message);
+					WeltaZo.Integration.BusinessObjects.Carriers.Fedex.ManagementDataAccessLayer.LogError(siteName, accountNumber, "FaultException", fault.Message);
 				} catch (WebException wex) {
-					clN.YS.clT(siteName, accountNumber, "WebException", wex.Message);
+					WeltaZo.Integration.BusinessObjects.Carriers.Fedex.ManagementDataAccessLayer.LogError(siteName, accountNumber, "WebException", wex.Message);
 				}
 			}
 			return results.ToArray();
@@ -371,11 +372,11 @@ namespace cnr {
 		public void Void(WeltaZo.Integration.DataObjects.Shipping.SiteService service, string trackingNumber) {
 			// Void and Delete build the same deleteShipment request and differ only in the flag
 			// passed to crj: false here, true in Delete.
-			var request = new crj(Settings.cmr, AccountProperties, false, service, trackingNumber).WS();
+			var request = new WeltaZo.Carriers.Fxf.DeleteShipmentRequestBuilder(Settings.Credential, AccountProperties, false, service, trackingNumber).Build();
 			try {
 				var reply = ShipService.deleteShipment(request);
 				if (reply == null) {
-					throw new cnv();
+					throw new NoResponseException();
 				}
 				if (IsValid<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.NotificationSeverityType>(reply.HighestSeverity.ToString())) {
 					return;
@@ -393,18 +394,18 @@ namespace cnr {
 						}
 					}
 				}
-				throw new cnq("FedEx validation failed. Verify void details.", new cns(builder.ToString()));
+				throw new FxfRuleException("FedEx validation failed. Verify void details.", new FxfFaultException(builder.ToString()));
 			} catch (WebException wex) {
-				throw new cnw(wex);
+				throw new FxfCommunicationException(wex);
 			}
 		}
 
 		public void Delete(WeltaZo.Integration.DataObjects.Shipping.SiteService service, string trackingNumber) {
-			var request = new crj(Settings.cmr, AccountProperties, true, service, trackingNumber).WS();
+			var request = new WeltaZo.Carriers.Fxf.DeleteShipmentRequestBuilder(Settings.Credential, AccountProperties, true, service, trackingNumber).Build();
 			try {
 				var reply = ShipService.deleteShipment(request);
 				if (reply == null) {
-					throw new cnv();
+					throw new NoResponseException();
 				}
 				if (IsValid<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.NotificationSeverityType>(reply.HighestSeverity.ToString())) {
 					return;
@@ -422,18 +423,18 @@ namespace cnr {
 						}
 					}
 				}
-				throw new cnq("FedEx validation failed. Verify void details.", new cns(builder.ToString()));
+				throw new FxfRuleException("FedEx validation failed. Verify void details.", new FxfFaultException(builder.ToString()));
 			} catch (WebException wex) {
-				throw new cnw(wex);
+				throw new FxfCommunicationException(wex);
 			}
 		}
 
 		public void VersionCapture() {
 			try {
-				var request = new crh(Settings.cmr, AccountProperties).WS();
+				var request = new WeltaZo.Carriers.Fxf.VersionCaptureRequestBuilder(Settings.Credential, AccountProperties).Build();
 				var reply = RegistrationService.versionCapture(request);
 				if (reply == null) {
-					throw new cnv();
+					throw new NoResponseException();
 				}
 				// Severity is parsed against the Ship proxy's enum even though this is a
 				// Registration reply, so the names in both enums must match for a success to be
@@ -456,9 +457,9 @@ namespace cnr {
 				}
 				// Unlike the other operations, the flattened fault text is thrown directly as cns,
 				// without a cnq wrapper.
-				throw new cns(builder.ToString());
+				throw new FxfFaultException(builder.ToString());
 			} catch (WebException wex) {
-				throw new cnw(wex);
+				throw new FxfCommunicationException(wex);
 			}
 		}
 
@@ -469,40 +470,40 @@ namespace cnr {
 		/// instead of being thrown.
 		/// </summary>
 		public void EnableElectronicTradeDocuments(WeltaZo.Integration.DataObjects.Shipping.AccountIdentifier account) {
-			if (cpp.cpD(AccountProperties.FwsAccountNumber)) {
+			if (WeltaZo.Carriers.Fxf.Shared.FxfShippingDocuments.IsImageUploadAccount(AccountProperties.FwsAccountNumber)) {
 				return;
 			}
 			try {
-				var files = cpp.cpC();
+				var files = WeltaZo.Carriers.Fxf.Shared.FxfShippingDocuments.GetUploadImages();
 				if (files == null || files.Count == 0) {
 					return;
 				}
-				var docBuilder = new crc(Settings.cmr, AccountProperties);
+				var docBuilder = new WeltaZo.Carriers.Fxf.UploadImagesRequestBuilder(Settings.Credential, AccountProperties);
 				foreach (var file in files) {
 					// Files with null or empty content are left out of the request.
 					if (file.Value == null || file.Value.Length == 0) {
 						continue;
 					}
-					docBuilder.crg(file.Key, file.Value);
+					docBuilder.AddImage(file.Key, file.Value);
 				}
 				// When crf is false after adding the files, no request is sent and nothing is
 				// recorded for the account.
-				if (!docBuilder.crf) {
+				if (!docBuilder.HasImages) {
 					return;
 				}
-				var request = docBuilder.WS();
+				var request = docBuilder.Build();
 				var reply = uploadClient.uploadImages(request);
 				if (reply == null) {
-					throw new cnv();
+					throw new NoResponseException();
 				}
 				if (IsValid<UploadProxy.NotificationSeverityType>(reply.HighestSeverity.ToString())) {
-					cpp.cpF(AccountProperties.FwsAccountNumber);
+					WeltaZo.Carriers.Fxf.Shared.FxfShippingDocuments.AddImageUploadAccount(AccountProperties.FwsAccountNumber);
 					return;
 				}
 				throw MakeOperationFailure(reply.Notifications);
 			} catch (Exception ex) {
-				var log = new at.aW(new Account { AccountName = account.SiteAccountName, AccountNumber = account.SiteAccountNumber, CarrierAbbreviation = account.CarrierAbbreviation, SiteName = account.SiteName });
-				log.aY(ex.Message, false);
+				var log = new App.Shipping.Support.AccountEventLogger(new Account { AccountName = account.SiteAccountName, AccountNumber = account.SiteAccountNumber, CarrierAbbreviation = account.CarrierAbbreviation, SiteName = account.SiteName });
+				log.LogResult(ex.Message, false);
 			}
 		}
 
@@ -516,7 +517,7 @@ namespace cnr {
 			if (messages != null && messages.Count() > 0) {
 				return MakeOperationFailure(messages.Select(x => new SimpleNotification(x.Code, x.Message, x.Severity.ToString())));
 			}
-			return new cnv();
+			return new NoResponseException();
 		}
 
 		protected virtual WeltaZoException MakeOperationFailure(IEnumerable<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.Notification> messages) {
@@ -528,12 +529,12 @@ namespace cnr {
 				if (IsWellKnownError(item.Code)) {
 					MessageKey key = GetWellKnownMessageKey(item.Code);
 					if (key != null) {
-						return new WeltaZoException(MessageManager.GetMessage(key), MessageManager.GetMessageNumber(key), new cnz(item));
+						return new WeltaZoException(MessageManager.GetMessage(key), MessageManager.GetMessageNumber(key), new CloseTransactionException(item));
 					}
 				}
-				return new cnz(item);
+				return new CloseTransactionException(item);
 			}
-			return new cnv();
+			return new NoResponseException();
 		}
 
 		protected virtual WeltaZoException MakeOperationFailure(IEnumerable<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.Notification> messages) {
@@ -542,12 +543,12 @@ namespace cnr {
 				if (IsWellKnownError(item.Code)) {
 					MessageKey key = GetWellKnownMessageKey(item.Code);
 					if (key != null) {
-						return new WeltaZoException(MessageManager.GetMessage(key), MessageManager.GetMessageNumber(key), new cnx(item));
+						return new WeltaZoException(MessageManager.GetMessage(key), MessageManager.GetMessageNumber(key), new RateTransactionException(item));
 					}
 				}
-				return new cnx(item);
+				return new RateTransactionException(item);
 			}
-			return new cnv();
+			return new NoResponseException();
 		}
 
 		protected virtual WeltaZoException MakeOperationFailure(IEnumerable<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Notification> messages) {
@@ -556,12 +557,12 @@ namespace cnr {
 				if (IsWellKnownError(item.Code)) {
 					MessageKey key = GetWellKnownMessageKey(item.Code);
 					if (key != null) {
-						return new WeltaZoException(MessageManager.GetMessage(key), MessageManager.GetMessageNumber(key), new cny(item));
+						return new WeltaZoException(MessageManager.GetMessage(key), MessageManager.GetMessageNumber(key), new ShipTransactionException(item));
 					}
 				}
-				return new cny(item);
+				return new ShipTransactionException(item);
 			}
-			return new cnv();
+			return new NoResponseException();
 		}
 
 		/// <summary>
@@ -580,13 +581,13 @@ namespace cnr {
 				}
 				return MakeOperationFailure(items.ElementAt(0).Severity, items.ElementAt(0).Message);
 			}
-			return new cnv();
+			return new NoResponseException();
 		}
 
 		protected virtual WeltaZoException MakeOperationFailure(string severity, string message) {
 			// A null severity is printed as "N/A". A null message leaves an empty slot after
 			// "Message:".
-			return new cnu(string.Format("Severity: {0} Message: {1}", severity ?? "N/A", message));
+			return new FxfMessageException(string.Format("Severity: {0} Message: {1}", severity ?? "N/A", message));
 		}
 
 		protected virtual WeltaZoException MakeOperationFailure(IEnumerable<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.Notification> messages) {
@@ -595,12 +596,12 @@ namespace cnr {
 				if (IsWellKnownError(item.Code)) {
 					MessageKey key = GetWellKnownMessageKey(item.Code);
 					if (key != null) {
-						return new WeltaZoException(MessageManager.GetMessage(key), MessageManager.GetMessageNumber(key), new cnB(item));
+						return new WeltaZoException(MessageManager.GetMessage(key), MessageManager.GetMessageNumber(key), new UploadImageTransactionException(item));
 					}
 				}
-				return new cnB(item);
+				return new UploadImageTransactionException(item);
 			}
-			return new cnv();
+			return new NoResponseException();
 		}
 
 		/// <summary>
@@ -758,7 +759,7 @@ namespace cnr {
 		/// </summary>
 		private static bool IsCertificationAvailable {
 			get {
-				if (cmb.UV.Qu) {
+				if (cwp.FwsMessageLogger.IsEnabled) {
 					return true;
 				}
 				if (LimitedAccessPocCheck()) {

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 using at;
+using ms = WeltaZo.Integration.SpecialServiceCharge;
+using aR = App.Shipping.Support.ShipmentReferenceLookup;
 
 namespace cnr
 {
@@ -191,12 +193,12 @@ namespace cnr
                         string specialServiceName = array2[j];
                         // Only the first mapped service name the accessorials accept gets the
                         // surcharge, and the break stops any further names from receiving it.
-                        if (this.accessorials.aS(specialServiceName))
+                        if (this.accessorials.ContainsName(specialServiceName))
                         {
                             decimal num = this.ToUsd(surcharge.Amount);
                             // Service names are matched case-insensitively, so an entry differing
                             // only in case is reused rather than added again.
-                            ms ms = list.FirstOrDefault((ms x) => string.Compare(x.lk, specialServiceName, true) == 0);
+                            ms ms = list.FirstOrDefault((ms x) => string.Compare(x.SpecialServiceName, specialServiceName, true) == 0);
                             if (ms == null)
                             {
                                 ms = new ms(specialServiceName);
@@ -204,11 +206,11 @@ namespace cnr
                             }
                             if (isNegRates)
                             {
-                                ms.mA = num;
+                                ms.NegCharge = num;
                             }
                             else
                             {
-                                ms.mx = num;
+                                ms.PubCharge = num;
                             }
                             break;
                         }
@@ -218,11 +220,11 @@ namespace cnr
             // Whatever part of the total is not explained by the base and the matched surcharges
             // goes into a single catch-all entry. For example, a total of 500, a base of 420 and
             // 60 matched leaves 20 in additional fees. A zero or negative remainder adds nothing.
-            decimal d = list.Sum((ms x) => isNegRates ? x.mA : x.mx);
+            decimal d = list.Sum((ms x) => isNegRates ? x.NegCharge : x.PubCharge);
             decimal d2 = totalRate - (d + baseRate);
             if (d2 > decimal.Zero)
             {
-                ms ms2 = list.FirstOrDefault((ms x) => string.Compare(x.lk, AdditionalFeesName, true) == 0);
+                ms ms2 = list.FirstOrDefault((ms x) => string.Compare(x.SpecialServiceName, AdditionalFeesName, true) == 0);
                 if (ms2 == null)
                 {
                     ms2 = new ms(AdditionalFeesName);
@@ -230,11 +232,11 @@ namespace cnr
                 }
                 if (isNegRates)
                 {
-                    ms2.mA = d2;
+                    ms2.NegCharge = d2;
                 }
                 else
                 {
-                    ms2.mx = d2;
+                    ms2.PubCharge = d2;
                 }
             }
             this.SpecialServiceCharges = list.ToArray();

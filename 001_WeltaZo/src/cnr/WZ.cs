@@ -2,10 +2,7 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 
-using WeltaZo.Integration.Helpers.Logging;
-using WeltaZo.Integration.DataObjects.Logging;
 using WeltaZo.Integration.DataObjects.Shipping;
-using WeltaZo.Integration.DataObjects.Carriers;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 using cnr;
@@ -16,9 +13,9 @@ namespace cnr
 	/// Fills in the freight ship request from the stored shipment, one handling unit at a time; the
 	/// billing option is applied in a separate step afterwards.
 	/// </summary>
-	internal class WZ : cqF
+	internal class WZ : crp.FxfShipRequestBuilderBase
 	{
-		public WZ(at.lu site, cmb.cmx fwsCredentials, WeltaZo.Integration.DataObjects.Management.FxfAccountProperties accountProperties, clh.clw service, WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, at.aR accessorials, WeltaZo.Integration.DataObjects.Shipping.FreightUnit freightUnit, int currentHandlingUnit)
+		public WZ(WeltaZo.Integration.Managers.Site site, cwp.FdxCredential fwsCredentials, WeltaZo.Integration.DataObjects.Management.FxfAccountProperties accountProperties, clh.clw service, WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, App.Shipping.Support.ShipmentReferenceLookup accessorials, WeltaZo.Integration.DataObjects.Shipping.FreightUnit freightUnit, int currentHandlingUnit)
 			: base(site, fwsCredentials, accountProperties, service, shipment, package, accessorials, freightUnit, currentHandlingUnit)
 		{
 		}
@@ -29,16 +26,16 @@ namespace cnr
 		/// </summary>
 		public override void hp(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ProcessShipmentRequest request)
 		{
-			cpM freightSpecificOptions = cpJ.aU(aa.kq);
+			WeltaZo.Carriers.Fxf.Shared.FxfServiceMapping freightSpecificOptions = WeltaZo.Carriers.Fxf.Shared.FxfServiceMap.Get(service.Abbreviation);
 
 			var requestedShipment = request.RequestedShipment;
-			requestedShipment.ServiceType = freightSpecificOptions.cqg.ToString();
-			requestedShipment.PackagingType = freightSpecificOptions.cqj.ToString();
-			request.RequestedShipment.ShipTimestamp = rs.ShipDateTime.Date;
+			requestedShipment.ServiceType = freightSpecificOptions.ShipServiceType.ToString();
+			requestedShipment.PackagingType = freightSpecificOptions.ShipPackagingType.ToString();
+			request.RequestedShipment.ShipTimestamp = package.ShipDateTime.Date;
 			// This is the default; the ReferenceS3 block below may replace it.
 			request.RequestedShipment.DropoffType = DropoffType.REGULAR_PICKUP;
-			request.RequestedShipment.PackageCount = rq.ShipmentInfo.FreightDetail.FreightUnits.Count().ToString();
-			if (freightSpecificOptions.cqm.HasValue)
+			request.RequestedShipment.PackageCount = shipment.ShipmentInfo.FreightDetail.FreightUnits.Count().ToString();
+			if (freightSpecificOptions.ShipFreightGuarantee.HasValue)
 			{
 				// Copies the existing types so services added earlier are kept when the freight
 				// guarantee is appended.
@@ -48,16 +45,16 @@ namespace cnr
 
 				request.RequestedShipment.SpecialServicesRequested.FreightGuaranteeDetail = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.FreightGuaranteeDetail
 				{
-					Type = freightSpecificOptions.cqm.Value,
+					Type = freightSpecificOptions.ShipFreightGuarantee.Value,
 					TypeSpecified = true
 				};
 			}
 
-			// Only when aLi() is true. ReferenceS3 codes S, C, D and B, in any case, pick the
+			// Only when IsCertificationEnabled() is true. ReferenceS3 codes S, C, D and B, in any case, pick the
 			// drop-off type; any other value leaves REGULAR_PICKUP.
-			if (cqF.aLi())
+			if (crp.FxfShipRequestBuilderBase.IsCertificationEnabled())
 			{
-				string dropoffRefNumValue = at.eW.gg(rq.ShipmentInfo, rs, "ReferenceS3");
+				string dropoffRefNumValue = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, "ReferenceS3");
 
 				if (!string.IsNullOrEmpty(dropoffRefNumValue))
 				{
@@ -88,30 +85,30 @@ namespace cnr
             };
 			// A null result leaves ResidentialSpecified false, so the flag is left out rather than
 			// sent as false.
-			bool? pickupResidentialAccessorial = GetPickupResidentialAccessorial(WN);
+			bool? pickupResidentialAccessorial = GetPickupResidentialAccessorial(accessorials);
 			request.RequestedShipment.Shipper = new Party
 			{
-				AccountNumber = WP.FwsAccountNumber,
+				AccountNumber = accountProperties.FwsAccountNumber,
 				Contact = new Contact
 				{
-					CompanyName = WO.lA.CompanyName,
-					PersonName = WO.lA.ContactName,
-					EMailAddress = WO.lA.EmailAddress,
-					FaxNumber = WO.lA.FaxNumber,
-					PhoneNumber = WO.lA.PhoneNumber
+					CompanyName = site.SiteAddress.CompanyName,
+					PersonName = site.SiteAddress.ContactName,
+					EMailAddress = site.SiteAddress.EmailAddress,
+					FaxNumber = site.SiteAddress.FaxNumber,
+					PhoneNumber = site.SiteAddress.PhoneNumber
 				},
 				Address = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Address
 				{
-					StreetLines = ciL(new string[]
+					StreetLines = GetAddressLines(new string[]
 					{
-						WO.lA.AddressLine1,
-						WO.lA.AddressLine2,
-						WO.lA.AddressLine3
+						site.SiteAddress.AddressLine1,
+						site.SiteAddress.AddressLine2,
+						site.SiteAddress.AddressLine3
 					}),
-					City = WO.lA.City,
-					StateOrProvinceCode = WO.lA.State,
-					PostalCode = WO.lA.PostalCode,
-					CountryCode = Fz.Hu.Hv(WO.lA.CountryName, CountryIsoType.Unknown).IsoAlpha2,
+					City = site.SiteAddress.City,
+					StateOrProvinceCode = site.SiteAddress.State,
+					PostalCode = site.SiteAddress.PostalCode,
+					CountryCode = RatingLookups.CountryLookup.ResolveCountry(site.SiteAddress.CountryName, CountryIsoType.Unknown).IsoAlpha2,
 					Residential = pickupResidentialAccessorial.GetValueOrDefault(),
 					ResidentialSpecified = pickupResidentialAccessorial.HasValue
 				}
@@ -125,54 +122,54 @@ namespace cnr
 				{
 					ResponsibleParty = new Party
 					{
-						AccountNumber = WP.FwsAccountNumber,
+						AccountNumber = accountProperties.FwsAccountNumber,
 						Contact = request.RequestedShipment.Shipper.Contact,
 						Address = request.RequestedShipment.Shipper.Address
 					}
 				}
 			};
-			bool? deliveryResidentialAccessorial = GetDeliveryResidentialAccessorial(WN);
+			bool? deliveryResidentialAccessorial = GetDeliveryResidentialAccessorial(accessorials);
 			request.RequestedShipment.Recipient = new Party
 			{
 				Contact = new Contact
 				{
-					CompanyName = rq.ShipmentInfo.ShipToAddress.CompanyName,
-					PersonName = rq.ShipmentInfo.ShipToAddress.ContactName,
-					EMailAddress = rq.ShipmentInfo.ShipToAddress.EmailAddress,
-					FaxNumber = rq.ShipmentInfo.ShipToAddress.FaxNumber,
-					PhoneNumber = rq.ShipmentInfo.ShipToAddress.PhoneNumber
+					CompanyName = shipment.ShipmentInfo.ShipToAddress.CompanyName,
+					PersonName = shipment.ShipmentInfo.ShipToAddress.ContactName,
+					EMailAddress = shipment.ShipmentInfo.ShipToAddress.EmailAddress,
+					FaxNumber = shipment.ShipmentInfo.ShipToAddress.FaxNumber,
+					PhoneNumber = shipment.ShipmentInfo.ShipToAddress.PhoneNumber
 				},
 				Address = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Address
 				{
-					StreetLines = ciL(new string[]
+					StreetLines = GetAddressLines(new string[]
 					{
-						rq.ShipmentInfo.ShipToAddress.AddressLine1,
-						rq.ShipmentInfo.ShipToAddress.AddressLine2,
-						rq.ShipmentInfo.ShipToAddress.AddressLine3
+						shipment.ShipmentInfo.ShipToAddress.AddressLine1,
+						shipment.ShipmentInfo.ShipToAddress.AddressLine2,
+						shipment.ShipmentInfo.ShipToAddress.AddressLine3
 					}),
-					City = rq.ShipmentInfo.ShipToAddress.City,
-					StateOrProvinceCode = rq.ShipmentInfo.ShipToAddress.State,
-					PostalCode = rq.ShipmentInfo.ShipToAddress.PostalCode,
-					CountryCode = Fz.Hu.Hv(rq.ShipmentInfo.ShipToAddress.CountryName, CountryIsoType.Unknown).IsoAlpha2,
+					City = shipment.ShipmentInfo.ShipToAddress.City,
+					StateOrProvinceCode = shipment.ShipmentInfo.ShipToAddress.State,
+					PostalCode = shipment.ShipmentInfo.ShipToAddress.PostalCode,
+					CountryCode = RatingLookups.CountryLookup.ResolveCountry(shipment.ShipmentInfo.ShipToAddress.CountryName, CountryIsoType.Unknown).IsoAlpha2,
 					Residential = deliveryResidentialAccessorial.GetValueOrDefault(),
 					ResidentialSpecified = deliveryResidentialAccessorial.HasValue
 				}
 			};
 
-			// Sequence number comes from cqD, the current handling unit.
-			var requestedPackage = new RequestedPackageLineItem { SequenceNumber = cqD.ToString() };
+			// Sequence number comes from currentHandlingUnit, the current handling unit.
+			var requestedPackage = new RequestedPackageLineItem { SequenceNumber = currentHandlingUnit.ToString() };
 
 			// A new line item has no references yet, so this list starts empty.
 			var customerReferences = new List<CustomerReference>(requestedPackage.CustomerReferences ?? new CustomerReference[0]);
 
-			string dept = rq.ShipmentInfo.ShipFromAddress.ReferenceNumber;
+			string dept = shipment.ShipmentInfo.ShipFromAddress.ReferenceNumber;
 
 			// An ATO reference replaces the ship-from reference number. Spaces are removed and
 			// "ARN" is added if missing: "12 345" becomes "ARN12345", and "arn 9" stays "arn9".
-			at.au auOwner = WN.aU("Australian Tax Office (ATO)");
-			if (auOwner != null && !string.IsNullOrEmpty(auOwner.aI))
+			App.Shipping.Support.ReferenceValue auOwner = accessorials.FindByName("Australian Tax Office (ATO)");
+			if (auOwner != null && !string.IsNullOrEmpty(auOwner.ThirdValue))
 			{
-				dept = auOwner.aI.Replace(" ", string.Empty);
+				dept = auOwner.ThirdValue.Replace(" ", string.Empty);
 				if (!dept.StartsWith("ARN", StringComparison.InvariantCultureIgnoreCase))
 				{
 					dept = "ARN" + dept;
@@ -202,39 +199,39 @@ namespace cnr
 				ImageTypeSpecified = true
 			};
 			// The label origin is set only when no return label is asked for.
-			if (!WN.aS("Print Return Label"))
+			if (!accessorials.ContainsName("Print Return Label"))
 			{
 				var origin = request.RequestedShipment.LabelSpecification;
 				origin.PrintedLabelOrigin = new ContactAndAddress
 				{
 					Contact = new Contact
 					{
-						CompanyName = rq.ShipmentInfo.ShipFromAddress.CompanyName,
-						PersonName = fk(new string[] { rq.ShipmentInfo.ShipFromAddress.ContactName, rq.ShipmentInfo.ShipFromAddress.CustomerName }),
-						PhoneNumber = rq.ShipmentInfo.ShipFromAddress.PhoneNumber,
-						FaxNumber = rq.ShipmentInfo.ShipFromAddress.FaxNumber,
-						EMailAddress = rq.ShipmentInfo.ShipFromAddress.EmailAddress
+						CompanyName = shipment.ShipmentInfo.ShipFromAddress.CompanyName,
+						PersonName = FirstNonEmpty(new string[] { shipment.ShipmentInfo.ShipFromAddress.ContactName, shipment.ShipmentInfo.ShipFromAddress.CustomerName }),
+						PhoneNumber = shipment.ShipmentInfo.ShipFromAddress.PhoneNumber,
+						FaxNumber = shipment.ShipmentInfo.ShipFromAddress.FaxNumber,
+						EMailAddress = shipment.ShipmentInfo.ShipFromAddress.EmailAddress
 					},
 					Address = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Address
 					{
-						StreetLines = ciL(new string[]
+						StreetLines = GetAddressLines(new string[]
 						{
-							rq.ShipmentInfo.ShipFromAddress.AddressLine1,
-							rq.ShipmentInfo.ShipFromAddress.AddressLine2,
-							rq.ShipmentInfo.ShipFromAddress.AddressLine3
+							shipment.ShipmentInfo.ShipFromAddress.AddressLine1,
+							shipment.ShipmentInfo.ShipFromAddress.AddressLine2,
+							shipment.ShipmentInfo.ShipFromAddress.AddressLine3
 						}),
-						City = rq.ShipmentInfo.ShipFromAddress.City,
-						StateOrProvinceCode = rq.ShipmentInfo.ShipFromAddress.State,
-						PostalCode = rq.ShipmentInfo.ShipFromAddress.PostalCode,
-						CountryCode = Fz.Hu.Hv(rq.ShipmentInfo.ShipFromAddress.CountryName, CountryIsoType.Unknown).IsoAlpha2
+						City = shipment.ShipmentInfo.ShipFromAddress.City,
+						StateOrProvinceCode = shipment.ShipmentInfo.ShipFromAddress.State,
+						PostalCode = shipment.ShipmentInfo.ShipFromAddress.PostalCode,
+						CountryCode = RatingLookups.CountryLookup.ResolveCountry(shipment.ShipmentInfo.ShipFromAddress.CountryName, CountryIsoType.Unknown).IsoAlpha2
 					}
 				};
 
-				if (cqF.aLi())
+				if (crp.FxfShipRequestBuilderBase.IsCertificationEnabled())
 				{
 					// These site names, compared without regard to case, force the label origin
 					// country to CA whatever the ship-from country is.
-					if (String.Compare(rq.SiteName, "MISSISSAUGA DC", true) == 0 || String.Compare(rq.SiteName, "MISSISSAUGA FREIGHT", true) == 0 || String.Compare(rq.SiteName, "CANADA FREIGHT DC", true) == 0)
+					if (String.Compare(shipment.SiteName, "MISSISSAUGA DC", true) == 0 || String.Compare(shipment.SiteName, "MISSISSAUGA FREIGHT", true) == 0 || String.Compare(shipment.SiteName, "CANADA FREIGHT DC", true) == 0)
 					{
 						request.RequestedShipment.LabelSpecification.PrintedLabelOrigin.Address.CountryCode = "CA";
 					}
@@ -256,13 +253,13 @@ namespace cnr
 				request.RequestedShipment.ManifestDetail = shipmentManifestDetail;
 			}
 			// Handling units after the first are tied to the first unit's master tracking number.
-			if (cqD > 1)
+			if (currentHandlingUnit > 1)
 			{
 				request.RequestedShipment.MasterTrackingId = new TrackingId()
 				{
 					TrackingIdTypeSpecified = true,
 					TrackingIdType = TrackingIdType.FEDEX,
-					TrackingNumber = rq.ShipmentInfo.ShipResult.MasterTrackingNumber
+					TrackingNumber = shipment.ShipmentInfo.ShipResult.MasterTrackingNumber
 				};
 
 			}
@@ -271,14 +268,14 @@ namespace cnr
 		/// <summary>
 		/// Returns true or null, never false, so a missing accessorial leaves the flag unspecified.
 		/// </summary>
-		protected bool? GetDeliveryResidentialAccessorial(at.aR accessorials)
+		protected bool? GetDeliveryResidentialAccessorial(App.Shipping.Support.ShipmentReferenceLookup accessorials)
         {
-            return accessorials.aS("Residential Delivery") ? true : default(bool?);
+            return accessorials.ContainsName("Residential Delivery") ? true : default(bool?);
         }
 
-        protected bool? GetPickupResidentialAccessorial(at.aR accessorials)
+        protected bool? GetPickupResidentialAccessorial(App.Shipping.Support.ShipmentReferenceLookup accessorials)
         {
-            return accessorials.aS("Residential Pickup") ? true : default(bool?);
+            return accessorials.ContainsName("Residential Pickup") ? true : default(bool?);
         }
 
         /// <summary>

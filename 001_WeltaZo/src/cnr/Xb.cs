@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 
-using WeltaZo.Integration.Helpers.Logging;
-using WeltaZo.Integration.DataObjects.Logging;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
@@ -14,9 +12,9 @@ namespace cnr
 	/// Applies the "Billing Options" accessorial to a request that already has the sender-pays
 	/// payment, shipper and recipient filled in.
 	/// </summary>
-	internal class Xb : cqF
+	internal class Xb : crp.FxfShipRequestBuilderBase
 	{
-		public Xb(at.lu site, cmb.cmx fwsCredentials, WeltaZo.Integration.DataObjects.Management.FxfAccountProperties accountProperties, clh.clw service, WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, at.aR accessorials, WeltaZo.Integration.DataObjects.Shipping.FreightUnit freightUnit, int currentHandlingUnit)
+		public Xb(WeltaZo.Integration.Managers.Site site, cwp.FdxCredential fwsCredentials, WeltaZo.Integration.DataObjects.Management.FxfAccountProperties accountProperties, clh.clw service, WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, App.Shipping.Support.ShipmentReferenceLookup accessorials, WeltaZo.Integration.DataObjects.Shipping.FreightUnit freightUnit, int currentHandlingUnit)
 			: base(site, fwsCredentials, accountProperties, service, shipment, package, accessorials, freightUnit, currentHandlingUnit)
 		{
 		}
@@ -25,29 +23,29 @@ namespace cnr
 		{
 			// aU is used without a null check, so it must return the accessorial whenever aS
 			// reports it.
-			if (WN.aS("Billing Options"))
+			if (accessorials.ContainsName("Billing Options"))
 			{
-				at.au accessorial = WN.aU("Billing Options");
+				App.Shipping.Support.ReferenceValue accessorial = accessorials.FindByName("Billing Options");
 				// "S" bills the sender account held in aG. This is done only when a sender
 				// reference address exists and the account, line 1, city, state, postal code and
 				// country are all non-empty; otherwise the request is left unchanged.
-				if (accessorial.aM.Equals("S", StringComparison.InvariantCultureIgnoreCase))
+				if (accessorial.OptionValue.Equals("S", StringComparison.InvariantCultureIgnoreCase))
 				{
-					WeltaZo.Integration.DataObjects.Shipping.Address referenceAddress = rq.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.Sender);
+					WeltaZo.Integration.DataObjects.Shipping.Address referenceAddress = shipment.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.Sender);
 					if (referenceAddress != null && !(
-						string.IsNullOrEmpty(accessorial.aG) ||
+						string.IsNullOrEmpty(accessorial.SecondValue) ||
 						string.IsNullOrEmpty(referenceAddress.AddressLine1) ||
 						string.IsNullOrEmpty(referenceAddress.City) ||
 						string.IsNullOrEmpty(referenceAddress.State) ||
 						string.IsNullOrEmpty(referenceAddress.PostalCode) ||
 						string.IsNullOrEmpty(referenceAddress.CountryName)))
 					{
-						var country = Fz.Hu.Hv(referenceAddress.CountryName, CountryIsoType.Unknown);
+						var country = RatingLookups.CountryLookup.ResolveCountry(referenceAddress.CountryName, CountryIsoType.Unknown);
 						// The same account is written to the payor, the shipper and the client
 						// detail so all three agree.
-						request.RequestedShipment.ShippingChargesPayment.Payor.ResponsibleParty.AccountNumber = accessorial.aG;
-						request.RequestedShipment.Shipper.AccountNumber = accessorial.aG;
-						request.ClientDetail.AccountNumber = accessorial.aG;
+						request.RequestedShipment.ShippingChargesPayment.Payor.ResponsibleParty.AccountNumber = accessorial.SecondValue;
+						request.RequestedShipment.Shipper.AccountNumber = accessorial.SecondValue;
+						request.ClientDetail.AccountNumber = accessorial.SecondValue;
 						var address = request.RequestedShipment.ShippingChargesPayment.Payor.ResponsibleParty;
 
 						// Missing lines 2 and 3 become empty strings, and an unresolved country
@@ -67,7 +65,7 @@ namespace cnr
 						};
 						// Shipper, payor and label origin then share one Address object. The new
 						// label origin carries no contact.
-						if (!WN.aS("Print Return Label"))
+						if (!accessorials.ContainsName("Print Return Label"))
 						{
 							request.RequestedShipment.Shipper.Address = request.RequestedShipment.ShippingChargesPayment.Payor.ResponsibleParty.Address;
 							request.RequestedShipment.LabelSpecification.PrintedLabelOrigin = new ContactAndAddress
@@ -82,7 +80,7 @@ namespace cnr
 				{
 					// The recipient pays with the aG account, reusing the recipient's address and
 					// contact.
-					if (accessorial.aM.Equals("R", StringComparison.InvariantCultureIgnoreCase))
+					if (accessorial.OptionValue.Equals("R", StringComparison.InvariantCultureIgnoreCase))
 					{
 						request.RequestedShipment.ShippingChargesPayment.PaymentType = PaymentType.RECIPIENT;
 
@@ -90,7 +88,7 @@ namespace cnr
 						{
 							ResponsibleParty = new Party
 							{
-								AccountNumber = accessorial.aG,
+								AccountNumber = accessorial.SecondValue,
 								Address = request.RequestedShipment.Recipient.Address,
 								Contact = request.RequestedShipment.Recipient.Contact
 							}
@@ -99,14 +97,14 @@ namespace cnr
 
 					// Reuses the existing Payor object. Without a sender reference address, only
 					// the payment type changes and the payor keeps the sender details.
-					if (accessorial.aM.Equals("T", StringComparison.InvariantCultureIgnoreCase))
+					if (accessorial.OptionValue.Equals("T", StringComparison.InvariantCultureIgnoreCase))
 					{
 						request.RequestedShipment.ShippingChargesPayment.PaymentType = PaymentType.THIRD_PARTY;
 
-						WeltaZo.Integration.DataObjects.Shipping.Address referenceAddress = rq.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.Sender);
+						WeltaZo.Integration.DataObjects.Shipping.Address referenceAddress = shipment.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.Sender);
 						if (referenceAddress != null)
 						{
-							request.RequestedShipment.ShippingChargesPayment.Payor.ResponsibleParty.AccountNumber = accessorial.aG;
+							request.RequestedShipment.ShippingChargesPayment.Payor.ResponsibleParty.AccountNumber = accessorial.SecondValue;
 							request.RequestedShipment.ShippingChargesPayment.Payor.ResponsibleParty.Contact = new Contact
 							{
 								CompanyName = referenceAddress.CompanyName,
@@ -117,7 +115,7 @@ namespace cnr
 
 							request.RequestedShipment.ShippingChargesPayment.Payor.ResponsibleParty.Address = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Address
 							{
-								StreetLines = ciL(new string[]
+								StreetLines = GetAddressLines(new string[]
 								{
 									referenceAddress.AddressLine1,
 									referenceAddress.AddressLine2,
@@ -126,7 +124,7 @@ namespace cnr
 								City = referenceAddress.City,
 								StateOrProvinceCode = referenceAddress.State,
 								PostalCode = referenceAddress.PostalCode,
-								CountryCode = Fz.Hu.Hv(referenceAddress.CountryName, CountryIsoType.Unknown).IsoAlpha2
+								CountryCode = RatingLookups.CountryLookup.ResolveCountry(referenceAddress.CountryName, CountryIsoType.Unknown).IsoAlpha2
 							};
 						}
 					}

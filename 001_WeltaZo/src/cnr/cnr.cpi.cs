@@ -13,27 +13,30 @@ using WeltaZo.Integration.Resources;
 using Fz;
 using Address = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.Address;
 using ShippingAddress = WeltaZo.Integration.DataObjects.Shipping.Address;
+using Shipment = WeltaZo.Core.Shipment;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
+using RateRequest = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateRequest;
 
 namespace cnr
 {
     internal class FxfRateRequestBuilder
     {
         private readonly Shipment shipment;
-        private readonly lu siteProfile;
-        private readonly cmx fwsCredentials;
+        private readonly WeltaZo.Integration.Managers.Site siteProfile;
+        private readonly cwp.FdxCredential fwsCredentials;
         private readonly FxfAccountProperties accountProperties;
         private readonly clw serviceMapping;
         private AddressInfo shipFrom;
         private AddressInfo shipTo;
         private DateTime shipDate;
         private readonly PackageInfo packageInfo;
-        private aR specialServices;
+        private App.Shipping.Support.ShipmentReferenceLookup specialServices;
 
         /// <summary>
         /// This overload rates from bare addresses and package data. It sets no Shipment and no
         /// special services, so every special-service branch that checks for null is skipped.
         /// </summary>
-        public FxfRateRequestBuilder(cmx fwsCredentials, FxfAccountProperties accountProperties, string siteName, SiteService siteService, AddressInfo shipFrom, AddressInfo shipTo, PackageInfo packageInfo, DateTime shipDate)
+        public FxfRateRequestBuilder(cwp.FdxCredential fwsCredentials, FxfAccountProperties accountProperties, string siteName, SiteService siteService, AddressInfo shipFrom, AddressInfo shipTo, PackageInfo packageInfo, DateTime shipDate)
         {
             dD siteProfiles = dD.dK;
             this.siteProfile = this.siteProfile = siteProfiles.eA(siteName);
@@ -50,7 +53,7 @@ namespace cnr
         /// This overload rates a real package of a shipment. Special services, the third-party COD
         /// recipient and the certification country override are available only through this path.
         /// </summary>
-        public FxfRateRequestBuilder(cmx fwsCredentials, FxfAccountProperties accountProperties, Shipment shipment, Package package, string masterTrackingNumber)
+        public FxfRateRequestBuilder(cwp.FdxCredential fwsCredentials, FxfAccountProperties accountProperties, Shipment shipment, Package package, string masterTrackingNumber)
         {
             this.shipment = shipment;
             dD siteProfiles = dD.dK;
@@ -61,10 +64,10 @@ namespace cnr
             // null is what the service mapping receives.
             SiteService siteService = shipment.ShipmentInfo.RequestedService.Item as SiteService;
             this.serviceMapping = new clw(shipment.SiteName, siteService);
-            this.packageInfo = eW.fT(package);
-            this.specialServices = new aR(shipment.ShipmentInfo, package);
-            this.shipFrom = eW.fS(shipment.ShipmentInfo.ShipFromAddress);
-            this.shipTo = eW.fS(shipment.ShipmentInfo.ShipToAddress);
+            this.packageInfo = WeltaZo.Core.RateShopping.RateShopExtensions.CreatePackageInfo(package);
+            this.specialServices = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, package);
+            this.shipFrom = WeltaZo.Core.RateShopping.RateShopExtensions.CreateAddressInfo(shipment.ShipmentInfo.ShipFromAddress);
+            this.shipTo = WeltaZo.Core.RateShopping.RateShopExtensions.CreateAddressInfo(shipment.ShipmentInfo.ShipToAddress);
             // Only the date part is kept, so the ship timestamp sent later is midnight of the
             // package's ship date.
             this.shipDate = package.ShipDateTime.Date;
@@ -77,15 +80,15 @@ namespace cnr
         /// </summary>
         public RateRequest BuildRateRequest()
         {
-            cpM serviceCode = cpJ.aU(this.serviceMapping.kq);
+            WeltaZo.Carriers.Fxf.Shared.FxfServiceMapping serviceCode = WeltaZo.Carriers.Fxf.Shared.FxfServiceMap.Get(this.serviceMapping.Abbreviation);
             RateRequest rateRequest1 = new RateRequest()
             {
                 WebAuthenticationDetail = new WebAuthenticationDetail()
                 {
                     ParentCredential = (new WebAuthenticationCredential()
                     {
-                        Key = this.fwsCredentials.aLg,
-                        Password = this.fwsCredentials.XL
+                        Key = this.fwsCredentials.Key,
+                        Password = this.fwsCredentials.Password
                     }),
                     UserCredential = (new WebAuthenticationCredential()
                     {
@@ -103,10 +106,10 @@ namespace cnr
             RateRequest rateRequest2 = rateRequest1;
             RequestedShipment requestedShipment1 = new RequestedShipment()
             {
-                ServiceType = serviceCode.cqs.ToString(),
+                ServiceType = serviceCode.RateServiceType.ToString(),
                 DropoffType = DropoffType.REGULAR_PICKUP,
                 DropoffTypeSpecified = true,
-                PackagingType = serviceCode.cqv.ToString(),
+                PackagingType = serviceCode.RatePackagingType.ToString(),
                 PreferredCurrency = GetCurrency(),
                 RateRequestTypes = (new RateRequestType[2]
                 {
@@ -121,7 +124,7 @@ namespace cnr
                         City = this.shipFrom.City,
                         StateOrProvinceCode = this.shipFrom.State,
                         PostalCode = this.shipFrom.Zip,
-                        CountryCode = Hu.Hv(this.shipFrom.Country, this.shipFrom.CountryIsoType).IsoAlpha2
+                        CountryCode = RatingLookups.CountryLookup.ResolveCountry(this.shipFrom.Country, this.shipFrom.CountryIsoType).IsoAlpha2
                     })
                 }),
                 Recipient = (new Party()
@@ -131,7 +134,7 @@ namespace cnr
                         City = this.shipTo.City,
                         StateOrProvinceCode = this.shipTo.State,
                         PostalCode = this.shipTo.Zip,
-                        CountryCode = Hu.Hv(this.shipTo.Country, this.shipTo.CountryIsoType).IsoAlpha2,
+                        CountryCode = RatingLookups.CountryLookup.ResolveCountry(this.shipTo.Country, this.shipTo.CountryIsoType).IsoAlpha2,
                         Residential = this.shipTo.IsResidential.GetValueOrDefault(),
                         ResidentialSpecified = this.shipTo.IsResidential.HasValue
                     })
@@ -185,14 +188,14 @@ namespace cnr
             }
             if (this.specialServices != null && this.specialServices.Count > 0)
             {
-                if (this.specialServices.aS("Saturday Delivery"))
+                if (this.specialServices.ContainsName("Saturday Delivery"))
                 {
                     list.Add(ShipmentSpecialServiceType.SATURDAY_DELIVERY);
                 }
-                au codService = this.specialServices.aU("Collect On Delivery");
+                App.Shipping.Support.ReferenceValue codService = this.specialServices.FindByName("Collect On Delivery");
                 if (codService == null)
                 {
-                    codService = this.specialServices.aU("Electronic Collect On Delivery");
+                    codService = this.specialServices.FindByName("Electronic Collect On Delivery");
                 }
                 if (codService != null)
                 {
@@ -206,7 +209,7 @@ namespace cnr
                         list.Add(ShipmentSpecialServiceType.COD);
                         rateRequest3.RequestedShipment.SpecialServicesRequested.CodDetail = BuildCodDetail(codService);
                     }
-                    else if (codDetail1.AddTransportationChargesDetail == null && codService.aA.SpecialServiceType == SpecialServiceType.ECOD)
+                    else if (codDetail1.AddTransportationChargesDetail == null && codService.Service.SpecialServiceType == SpecialServiceType.ECOD)
                     {
                         list.Add(ShipmentSpecialServiceType.COD);
                         rateRequest3.RequestedShipment.SpecialServicesRequested.CodDetail = BuildCodDetail(codService);
@@ -228,10 +231,10 @@ namespace cnr
             List<PackageSpecialServiceType> list = new List<PackageSpecialServiceType>();
             if (this.specialServices != null && this.specialServices.Count > 0)
             {
-                au codService = this.specialServices.aU("Collect On Delivery");
+                App.Shipping.Support.ReferenceValue codService = this.specialServices.FindByName("Collect On Delivery");
                 if (codService == null)
                 {
-                    codService = this.specialServices.aU("Electronic Collect On Delivery");
+                    codService = this.specialServices.FindByName("Electronic Collect On Delivery");
                 }
                 if (codService != null)
                 {
@@ -244,20 +247,20 @@ namespace cnr
                         list.Add(PackageSpecialServiceType.COD);
                         specialServicesRequested1.CodDetail = codDetail;
                     }
-                    else if (codDetail.AddTransportationChargesDetail == null && codService.aA.SpecialServiceType == SpecialServiceType.COD)
+                    else if (codDetail.AddTransportationChargesDetail == null && codService.Service.SpecialServiceType == SpecialServiceType.COD)
                     {
                         list.Add(PackageSpecialServiceType.COD);
                         specialServicesRequested1.CodDetail = codDetail;
                     }
                 }
-                au dryIceService = this.specialServices.aU("Dry Ice");
+                App.Shipping.Support.ReferenceValue dryIceService = this.specialServices.FindByName("Dry Ice");
                 if (dryIceService != null)
                 {
                     list.Add(PackageSpecialServiceType.DRY_ICE);
                     decimal result;
                     // An unparsable dry-ice weight becomes zero. The weight is always sent in
                     // kilograms, whatever units the site uses for the package weight.
-                    decimal.TryParse(dryIceService.aC, out result);
+                    decimal.TryParse(dryIceService.Amount, out result);
                     specialServicesRequested1.DryIceWeight = (new Weight()
                     {
                         Units = WeightUnits.KG,
@@ -266,7 +269,7 @@ namespace cnr
                         ValueSpecified = true
                     });
                 }
-                au priorityAlertService = this.specialServices.aU("Priority Alert");
+                App.Shipping.Support.ReferenceValue priorityAlertService = this.specialServices.FindByName("Priority Alert");
                 if (priorityAlertService != null)
                 {
                     list.Add(PackageSpecialServiceType.PRIORITY_ALERT);
@@ -274,7 +277,7 @@ namespace cnr
                     {
                         Content = new string[]
                         {
-                            priorityAlertService.aI
+                            priorityAlertService.ThirdValue
                         }
                     });
                 }
@@ -296,11 +299,11 @@ namespace cnr
             // parse, the declared value, or an unspecified amount when there is none, is kept.
             if (this.specialServices != null && this.specialServices.Count > 0)
             {
-                au insuranceService = this.specialServices.aU("Insurance");
+                App.Shipping.Support.ReferenceValue insuranceService = this.specialServices.FindByName("Insurance");
                 if (insuranceService != null)
                 {
                     decimal result;
-                    if (decimal.TryParse(insuranceService.aC, out result))
+                    if (decimal.TryParse(insuranceService.Amount, out result))
                     {
                         insuredValue.Amount = result;
                         insuredValue.AmountSpecified = true;
@@ -310,15 +313,15 @@ namespace cnr
             return insuredValue;
         }
 
-        protected CodDetail BuildCodDetail(au cod)
+        protected CodDetail BuildCodDetail(App.Shipping.Support.ReferenceValue cod)
         {
             // The charge basis is derived from the service type. COD bills the current package,
             // and any other type bills the sum of packages. The callers rely on this mapping to
             // pick shipment-level or package-level placement.
-            ChargeBasisLevelType chargeBasisLevelType = cod.aA.SpecialServiceType == SpecialServiceType.COD ? ChargeBasisLevelType.CURRENT_PACKAGE : ChargeBasisLevelType.SUM_OF_PACKAGES;
+            ChargeBasisLevelType chargeBasisLevelType = cod.Service.SpecialServiceType == SpecialServiceType.COD ? ChargeBasisLevelType.CURRENT_PACKAGE : ChargeBasisLevelType.SUM_OF_PACKAGES;
             CodCollectionType code = CodCollectionType.ANY;
             // Codes other than "C", "M" and "N", including null, keep the ANY default set above.
-            switch (cod.aM)
+            switch (cod.OptionValue)
             {
                 case "C":
                     code = CodCollectionType.CASH;
@@ -333,7 +336,7 @@ namespace cnr
             decimal result;
             // If the amount text does not parse, TryParse leaves result at zero, so a zero
             // collection amount is sent rather than an error being raised.
-            decimal.TryParse(cod.aC, out result);
+            decimal.TryParse(cod.Amount, out result);
             CodDetail codDetail = new CodDetail()
             {
                 CollectionType = code,
@@ -360,7 +363,7 @@ namespace cnr
                             City = thirdPartyAddress.City,
                             StateOrProvinceCode = thirdPartyAddress.State,
                             PostalCode = thirdPartyAddress.PostalCode,
-                            CountryCode = Hu.Hv(thirdPartyAddress.CountryName, CountryIsoType.IsoAlpha2).IsoAlpha2
+                            CountryCode = RatingLookups.CountryLookup.ResolveCountry(thirdPartyAddress.CountryName, CountryIsoType.IsoAlpha2).IsoAlpha2
                         }),
                         Contact = (new Contact()
                         {
@@ -375,9 +378,9 @@ namespace cnr
             }
             // The freight-charges block is attached only when that service is present. Its absence
             // is what the callers test with AddTransportationChargesDetail == null.
-            if (this.specialServices.aS("C.O.D. Add Freight Charges"))
+            if (this.specialServices.ContainsName("C.O.D. Add Freight Charges"))
             {
-                au freightChargesService = this.specialServices.aU("C.O.D. Add Freight Charges");
+                App.Shipping.Support.ReferenceValue freightChargesService = this.specialServices.FindByName("C.O.D. Add Freight Charges");
                 CodAddTransportationChargesDetail addTransportationChargesDetail = new CodAddTransportationChargesDetail();
                 addTransportationChargesDetail.ChargeBasisLevel = chargeBasisLevelType;
                 addTransportationChargesDetail.ChargeBasisLevelSpecified = true;
@@ -385,42 +388,42 @@ namespace cnr
                 // ACCOUNT and even codes using LIST. Example: "03" gives COD_SURCHARGE with
                 // ACCOUNT. Any other code leaves ChargeBasis and RateTypeBasis unspecified, and
                 // only ChargeBasisLevel is sent.
-                if (freightChargesService.aM == "01")
+                if (freightChargesService.OptionValue == "01")
                 {
                     addTransportationChargesDetail.ChargeBasis = CodAddTransportationChargeBasisType.NET_CHARGE;
                     addTransportationChargesDetail.ChargeBasisSpecified = true;
                     addTransportationChargesDetail.RateTypeBasis = RateTypeBasisType.ACCOUNT;
                     addTransportationChargesDetail.RateTypeBasisSpecified = true;
                 }
-                if (freightChargesService.aM == "02")
+                if (freightChargesService.OptionValue == "02")
                 {
                     addTransportationChargesDetail.ChargeBasis = CodAddTransportationChargeBasisType.NET_CHARGE;
                     addTransportationChargesDetail.ChargeBasisSpecified = true;
                     addTransportationChargesDetail.RateTypeBasis = RateTypeBasisType.LIST;
                     addTransportationChargesDetail.RateTypeBasisSpecified = true;
                 }
-                if (freightChargesService.aM == "03")
+                if (freightChargesService.OptionValue == "03")
                 {
                     addTransportationChargesDetail.ChargeBasis = CodAddTransportationChargeBasisType.COD_SURCHARGE;
                     addTransportationChargesDetail.ChargeBasisSpecified = true;
                     addTransportationChargesDetail.RateTypeBasis = RateTypeBasisType.ACCOUNT;
                     addTransportationChargesDetail.RateTypeBasisSpecified = true;
                 }
-                if (freightChargesService.aM == "04")
+                if (freightChargesService.OptionValue == "04")
                 {
                     addTransportationChargesDetail.ChargeBasis = CodAddTransportationChargeBasisType.COD_SURCHARGE;
                     addTransportationChargesDetail.ChargeBasisSpecified = true;
                     addTransportationChargesDetail.RateTypeBasis = RateTypeBasisType.LIST;
                     addTransportationChargesDetail.RateTypeBasisSpecified = true;
                 }
-                if (freightChargesService.aM == "05")
+                if (freightChargesService.OptionValue == "05")
                 {
                     addTransportationChargesDetail.ChargeBasis = CodAddTransportationChargeBasisType.NET_FREIGHT;
                     addTransportationChargesDetail.ChargeBasisSpecified = true;
                     addTransportationChargesDetail.RateTypeBasis = RateTypeBasisType.ACCOUNT;
                     addTransportationChargesDetail.RateTypeBasisSpecified = true;
                 }
-                if (freightChargesService.aM == "06")
+                if (freightChargesService.OptionValue == "06")
                 {
                     addTransportationChargesDetail.ChargeBasis = CodAddTransportationChargeBasisType.NET_FREIGHT;
                     addTransportationChargesDetail.ChargeBasisSpecified = true;
@@ -454,7 +457,7 @@ namespace cnr
         /// </summary>
         protected virtual string GetCurrency()
         {
-            if (Hu.Hv(this.siteProfile.lA.CountryName, CountryIsoType.IsoAlpha2).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
+            if (RatingLookups.CountryLookup.ResolveCountry(this.siteProfile.SiteAddress.CountryName, CountryIsoType.IsoAlpha2).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
             {
                 return "CAD";
             }
@@ -467,7 +470,7 @@ namespace cnr
         /// </summary>
         protected virtual WeightUnits GetWeightUnits()
         {
-            if (Hu.Hv(this.siteProfile.lA.CountryName, CountryIsoType.IsoAlpha2).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
+            if (RatingLookups.CountryLookup.ResolveCountry(this.siteProfile.SiteAddress.CountryName, CountryIsoType.IsoAlpha2).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
             {
                 return WeightUnits.KG;
             }
@@ -480,7 +483,7 @@ namespace cnr
         /// </summary>
         protected virtual LinearUnits GetLinearUnits()
         {
-            if (Hu.Hv(this.siteProfile.lA.CountryName, CountryIsoType.IsoAlpha2).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
+            if (RatingLookups.CountryLookup.ResolveCountry(this.siteProfile.SiteAddress.CountryName, CountryIsoType.IsoAlpha2).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
             {
                 return LinearUnits.CM;
             }

@@ -3,22 +3,21 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 
-using clh = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
-using at = WeltaZo.Integration.DataObjects.Shipping;
-using cmb = WeltaZo.Integration.DataObjects.Management;
-using Fz = WeltaZo.Integration.BusinessLogic.Country;
 
 namespace cnr
 {
-    internal class cqN : cqF
+    using clh = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
+    using at = WeltaZo.Integration.DataObjects.Shipping;
+    using cmb = WeltaZo.Integration.DataObjects.Management;
+    internal class cqN : crp.FxfShipRequestBuilderBase
     {
-        public cqN(at.lu site,
-                    cmb.cmx fwsCredentials,
+        public cqN(WeltaZo.Integration.Managers.Site site,
+                    cwp.FdxCredential fwsCredentials,
       cmb.FxfAccountProperties accountProperties,
-      clh.clw service,
+      global::clh.clw service,
       WeltaZo.Core.Shipment shipment,
       at.Package package,
-      at.aR accessorials,
+      App.Shipping.Support.ShipmentReferenceLookup accessorials,
       at.FreightUnit freightUnit,
       int currentHandlingUnit)
     : base(site, fwsCredentials, accountProperties, service, shipment, package, accessorials, freightUnit, currentHandlingUnit)
@@ -41,54 +40,54 @@ namespace cnr
             // end adds to earlier entries instead of replacing them.
             if (request.RequestedShipment.SpecialServicesRequested.SpecialServiceTypes != null && request.RequestedShipment.SpecialServicesRequested.SpecialServiceTypes.Count() > 0) { specialServiceTypes.AddRange(request.RequestedShipment.SpecialServicesRequested.SpecialServiceTypes); }
 
-            at.au dropOffType = WN.aU("Drop Off Type");
+            App.Shipping.Support.ReferenceValue dropOffType = accessorials.FindByName("Drop Off Type");
             if (dropOffType != null)
             {
                 // Only the codes B, D, P, C and S set a drop-off type. Any other code leaves the
                 // request's DropoffType as it was.
-                if (dropOffType.aM == "B") request.RequestedShipment.DropoffType = clh.DropoffType.BUSINESS_SERVICE_CENTER;
-                if (dropOffType.aM == "D") request.RequestedShipment.DropoffType = clh.DropoffType.DROP_BOX;
-                if (dropOffType.aM == "P") request.RequestedShipment.DropoffType = clh.DropoffType.REGULAR_PICKUP;
-                if (dropOffType.aM == "C") request.RequestedShipment.DropoffType = clh.DropoffType.REQUEST_COURIER;
-                if (dropOffType.aM == "S") request.RequestedShipment.DropoffType = clh.DropoffType.STATION;
+                if (dropOffType.OptionValue == "B") request.RequestedShipment.DropoffType = clh.DropoffType.BUSINESS_SERVICE_CENTER;
+                if (dropOffType.OptionValue == "D") request.RequestedShipment.DropoffType = clh.DropoffType.DROP_BOX;
+                if (dropOffType.OptionValue == "P") request.RequestedShipment.DropoffType = clh.DropoffType.REGULAR_PICKUP;
+                if (dropOffType.OptionValue == "C") request.RequestedShipment.DropoffType = clh.DropoffType.REQUEST_COURIER;
+                if (dropOffType.OptionValue == "S") request.RequestedShipment.DropoffType = clh.DropoffType.STATION;
             }
 
-            at.au codService = WN.aU("Collect On Delivery");
-            if (codService != null && codService.aA.SpecialServiceType == at.SpecialServiceType.CollectOnDelivery)
+            App.Shipping.Support.ReferenceValue codService = accessorials.FindByName("Collect On Delivery");
+            if (codService != null && codService.Service.SpecialServiceType == at.SpecialServiceType.COD)
             {
                 // COMPANY_CHECK is the default, so a code other than C, P or M (matched
                 // case-insensitively) still produces a COD detail.
                 clh.CodCollectionType codCollectionType = clh.CodCollectionType.COMPANY_CHECK;
-                if (string.Compare(codService.aM, "C", true) == 0) codCollectionType = clh.CodCollectionType.COMPANY_CHECK;
-                if (string.Compare(codService.aM, "P", true) == 0) codCollectionType = clh.CodCollectionType.PERSONAL_CHECK;
-                if (string.Compare(codService.aM, "M", true) == 0) codCollectionType = clh.CodCollectionType.GUARANTEED_FUNDS;
+                if (string.Compare(codService.OptionValue, "C", true) == 0) codCollectionType = clh.CodCollectionType.COMPANY_CHECK;
+                if (string.Compare(codService.OptionValue, "P", true) == 0) codCollectionType = clh.CodCollectionType.PERSONAL_CHECK;
+                if (string.Compare(codService.OptionValue, "M", true) == 0) codCollectionType = clh.CodCollectionType.GUARANTEED_FUNDS;
                 decimal codAmt;
                 // If parsing fails, codAmt stays 0 and COD is still requested with a zero amount.
                 // Parsing uses the current culture.
-                decimal.TryParse(codService.aC, out codAmt);
+                decimal.TryParse(codService.Amount, out codAmt);
                 specialServiceTypes.Add(clh.ShipmentSpecialServiceType.COD.ToString());
                 // The COD currency comes from the recipient's country, not from the remit-to
                 // address below.
-                request.RequestedShipment.SpecialServicesRequested.CodDetail = new clh.CodDetail() { CollectionType = codCollectionType, CodCollectionAmount = new clh.Money() { Amount = codAmt, Currency = cqI(request.RequestedShipment.Recipient.Address.CountryCode) } };
+                request.RequestedShipment.SpecialServicesRequested.CodDetail = new clh.CodDetail() { CollectionType = codCollectionType, CodCollectionAmount = new clh.Money() { Amount = codAmt, Currency = GetCurrencyForCountry(request.RequestedShipment.Recipient.Address.CountryCode) } };
                 // The remit-to party is set only when the shipment carries a CashOnDelivery
                 // reference address. Otherwise CodRecipient is left unset.
-                var address = rq.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == at.AddressType.CashOnDelivery);
+                var address = shipment.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == at.AddressType.CashOnDelivery);
                 if (address != null)
                 {
                     request.RequestedShipment.SpecialServicesRequested.CodDetail.CodRecipient = new clh.Party()
                     {
                         Address = new clh.Address()
                         {
-                            StreetLines = ciL(new[] { address.AddressLine1, address.AddressLine2, address.AddressLine3 }),
+                            StreetLines = GetAddressLines(new[] { address.AddressLine1, address.AddressLine2, address.AddressLine3 }),
                             City = address.City,
                             StateOrProvinceCode = address.State,
                             PostalCode = address.PostalCode,
-                            CountryCode = Fz.Hu.Hv(address.CountryName, WeltaZo.Integration.DataObjects.Rating.CountryIsoType.IsoAlpha2).IsoAlpha2
+                            CountryCode = RatingLookups.CountryLookup.ResolveCountry(address.CountryName, WeltaZo.Integration.DataObjects.Rating.CountryIsoType.IsoAlpha2).IsoAlpha2
                         },
                         Contact = new clh.Contact()
                         {
                             CompanyName = address.CompanyName,
-                            PersonName = fk(new[] { address.ContactName, address.CustomerName }),
+                            PersonName = FirstNonEmpty(new[] { address.ContactName, address.CustomerName }),
                             PhoneNumber = address.PhoneNumber,
                             FaxNumber = address.FaxNumber,
                             EMailAddress = address.EmailAddress
@@ -97,15 +96,15 @@ namespace cnr
                 }
 
                 // The charge detail is attached only when the COD Type option is present.
-                if (WN.aS("COD Type"))
+                if (accessorials.ContainsName("COD Type"))
                 {
-                    at.au codType = WN.aU("COD Type");
+                    App.Shipping.Support.ReferenceValue codType = accessorials.FindByName("COD Type");
                     clh.CodAddTransportationChargesDetail transportationCharges = new clh.CodAddTransportationChargesDetail();
                     // Code 01 asks for COD_SURCHARGE and code 02 asks for NET_CHARGE, both on the
                     // account rate. Any other code attaches the detail with its Specified flags
                     // false, so ChargeBasis and RateTypeBasis are left out of the serialized
                     // request.
-                    if (codType.aM == "01")
+                    if (codType.OptionValue == "01")
                     {
                         transportationCharges.ChargeBasis = clh.CodAddTransportationChargeBasisType.COD_SURCHARGE;
                         transportationCharges.ChargeBasisSpecified = true;
@@ -113,7 +112,7 @@ namespace cnr
                         transportationCharges.RateTypeBasisSpecified = true;
                     }
 
-                    if (codType.aM == "02")
+                    if (codType.OptionValue == "02")
                     {
                         transportationCharges.ChargeBasis = clh.CodAddTransportationChargeBasisType.NET_CHARGE;
                         transportationCharges.ChargeBasisSpecified = true;
@@ -127,11 +126,11 @@ namespace cnr
 
             // Compares calendar dates only. A ship date of today or earlier is not flagged, and a
             // date of tomorrow is.
-            if (rs.ShipDateTime.Date.Date.CompareTo(DateTime.Now.Date) > 0) { specialServiceTypes.Add(clh.ShipmentSpecialServiceType.FUTURE_DAY_SHIPMENT.ToString()); }
+            if (package.ShipDateTime.Date.Date.CompareTo(DateTime.Now.Date) > 0) { specialServiceTypes.Add(clh.ShipmentSpecialServiceType.FUTURE_DAY_SHIPMENT.ToString()); }
 
-            if (WN.aS("Food")) { specialServiceTypes.Add(clh.ShipmentSpecialServiceType.FOOD.ToString()); }
-            if (WN.aS("Inside Delivery")) { specialServiceTypes.Add(clh.ShipmentSpecialServiceType.INSIDE_DELIVERY.ToString()); }
-            if (WN.aS("Inside Pickup")) { specialServiceTypes.Add(clh.ShipmentSpecialServiceType.INSIDE_PICKUP.ToString()); }
+            if (accessorials.ContainsName("Food")) { specialServiceTypes.Add(clh.ShipmentSpecialServiceType.FOOD.ToString()); }
+            if (accessorials.ContainsName("Inside Delivery")) { specialServiceTypes.Add(clh.ShipmentSpecialServiceType.INSIDE_DELIVERY.ToString()); }
+            if (accessorials.ContainsName("Inside Pickup")) { specialServiceTypes.Add(clh.ShipmentSpecialServiceType.INSIDE_PICKUP.ToString()); }
 
             // Returns null when no notification produced an address. In that case
             // EVENT_NOTIFICATION is not added.
@@ -162,27 +161,27 @@ namespace cnr
             };
             var notification = new Dictionary<clh.ShipmentNotificationRoleType, clh.ShipmentEventNotificationSpecification>();
 
-            at.au deliveryNotification = WN.aU("Email Notification - Delivery");
+            App.Shipping.Support.ReferenceValue deliveryNotification = accessorials.FindByName("Email Notification - Delivery");
             if (deliveryNotification != null)
             {
-                string deliveryEmail = fk(new[] { deliveryNotification.aG, rq.ShipmentInfo.ShipToAddress.EmailAddress });
+                string deliveryEmail = FirstNonEmpty(new[] { deliveryNotification.SecondValue, shipment.ShipmentInfo.ShipToAddress.EmailAddress });
                 // An empty address skips this event. The option's language code is upper-cased,
                 // and null is treated as empty.
-                if (!string.IsNullOrEmpty(deliveryEmail)) { AddEmailNotification(notification, clh.ShipmentNotificationRoleType.RECIPIENT, clh.NotificationEventType.ON_DELIVERY, deliveryEmail, (deliveryNotification.aM ?? string.Empty).ToUpper()); }
+                if (!string.IsNullOrEmpty(deliveryEmail)) { AddEmailNotification(notification, clh.ShipmentNotificationRoleType.RECIPIENT, clh.NotificationEventType.ON_DELIVERY, deliveryEmail, (deliveryNotification.OptionValue ?? string.Empty).ToUpper()); }
             }
 
-            at.au exceptionNotification = WN.aU("Email Notification - Exception");
+            App.Shipping.Support.ReferenceValue exceptionNotification = accessorials.FindByName("Email Notification - Exception");
             if (exceptionNotification != null)
             {
-                string exceptionEmail = fk(new[] { exceptionNotification.aG, rq.ShipmentInfo.ShipToAddress.EmailAddress });
-                if (!string.IsNullOrEmpty(exceptionEmail)) { AddEmailNotification(notification, clh.ShipmentNotificationRoleType.RECIPIENT, clh.NotificationEventType.ON_EXCEPTION, exceptionEmail, (exceptionNotification.aM ?? string.Empty).ToUpper()); }
+                string exceptionEmail = FirstNonEmpty(new[] { exceptionNotification.SecondValue, shipment.ShipmentInfo.ShipToAddress.EmailAddress });
+                if (!string.IsNullOrEmpty(exceptionEmail)) { AddEmailNotification(notification, clh.ShipmentNotificationRoleType.RECIPIENT, clh.NotificationEventType.ON_EXCEPTION, exceptionEmail, (exceptionNotification.OptionValue ?? string.Empty).ToUpper()); }
             }
 
-            at.au shipNotification = WN.aU("Email Notification - Ship");
+            App.Shipping.Support.ReferenceValue shipNotification = accessorials.FindByName("Email Notification - Ship");
             if (shipNotification != null)
             {
-                string shipEmail = fk(new[] { shipNotification.aG, rq.ShipmentInfo.ShipToAddress.EmailAddress });
-                if (!string.IsNullOrEmpty(shipEmail)) { AddEmailNotification(notification, clh.ShipmentNotificationRoleType.RECIPIENT, clh.NotificationEventType.ON_SHIPMENT, shipEmail, (shipNotification.aM ?? string.Empty).ToUpper()); }
+                string shipEmail = FirstNonEmpty(new[] { shipNotification.SecondValue, shipment.ShipmentInfo.ShipToAddress.EmailAddress });
+                if (!string.IsNullOrEmpty(shipEmail)) { AddEmailNotification(notification, clh.ShipmentNotificationRoleType.RECIPIENT, clh.NotificationEventType.ON_SHIPMENT, shipEmail, (shipNotification.OptionValue ?? string.Empty).ToUpper()); }
             }
 
             // Returns null instead of an empty detail, so the caller can tell that no event was

@@ -4,18 +4,18 @@ using System.Linq;
 using System.Web;
 using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 using WeltaZo.Integration.DataObjects.Management;
-using Shipping = WeltaZo.Integration.DataObjects.Shipping;
 using CountryIsoType = WeltaZo.Integration.DataObjects.Rating.CountryIsoType;
 
 namespace cnr
 {
+    using Shipping = WeltaZo.Integration.DataObjects.Shipping;
     /// <summary>
     /// Adds export and customs details to an international freight shipment request. It builds on
-    /// the request that cqF has already filled in.
+    /// the request that crp.FxfShipRequestBuilderBase has already filled in.
     /// </summary>
-    internal class cqS : cqF
+    internal class cqS : crp.FxfShipRequestBuilderBase
     {
-        public cqS(at.lu site, cmb.cmx fwsCredentials, FxfAccountProperties accountProperties, clh.clw service, WeltaZo.Core.Shipment shipment, Shipping.Package package, at.aR accessorials, Shipping.FreightUnit freightUnit, int currentHandlingUnit)
+        public cqS(WeltaZo.Integration.Managers.Site site, cwp.FdxCredential fwsCredentials, FxfAccountProperties accountProperties, clh.clw service, WeltaZo.Core.Shipment shipment, Shipping.Package package, App.Shipping.Support.ShipmentReferenceLookup accessorials, Shipping.FreightUnit freightUnit, int currentHandlingUnit)
             : base(site, fwsCredentials, accountProperties, service, shipment, package, accessorials, freightUnit, currentHandlingUnit)
         {
 
@@ -32,7 +32,7 @@ namespace cnr
         {
             // For a non-export shipment the request is left exactly as it was, and no customs
             // clearance detail is created.
-            if (rq.ShipmentInfo.ShipmentExport == null)
+            if (shipment.ShipmentInfo.ShipmentExport == null)
             {
                 return;
             }
@@ -52,11 +52,11 @@ namespace cnr
             {
                 request.RequestedShipment.CustomsClearanceDetail = new CustomsClearanceDetail();
             }
-            request.RequestedShipment.CustomsClearanceDetail.DocumentContent = (rq.ShipmentInfo.ShipmentExport.IsDocumentsOnly ? InternationalDocumentContentType.DOCUMENTS_ONLY : InternationalDocumentContentType.NON_DOCUMENTS);
+            request.RequestedShipment.CustomsClearanceDetail.DocumentContent = (shipment.ShipmentInfo.ShipmentExport.IsDocumentsOnly ? InternationalDocumentContentType.DOCUMENTS_ONLY : InternationalDocumentContentType.NON_DOCUMENTS);
             // The XML serializer leaves out a value-type field unless its Specified flag is true,
             // so each enum or number set below is paired with its flag.
             request.RequestedShipment.CustomsClearanceDetail.DocumentContentSpecified = true;
-            if (rq.ShipmentInfo.ShipmentExport.IsNAFTA)
+            if (shipment.ShipmentInfo.ShipmentExport.IsNAFTA)
             {
                 // This replaces any regulatory controls already on the request rather than adding
                 // to them.
@@ -69,13 +69,13 @@ namespace cnr
             // whatever they already had.
             if (lineItem != null)
             {
-                lineItem.PhysicalPackaging = GetPhysicalPackagingType(rq.ShipmentInfo.ShipmentExport.PackagingType);
+                lineItem.PhysicalPackaging = GetPhysicalPackagingType(shipment.ShipmentInfo.ShipmentExport.PackagingType);
             }
 
             // Perform FIS for provided PASSPORT
-            if (cqF.aLi())
+            if (crp.FxfShipRequestBuilderBase.IsCertificationEnabled())
             {
-                string referenceS4 = at.eW.gg(rq.ShipmentInfo, rs, "ReferenceS4");
+                string referenceS4 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, "ReferenceS4");
                 if (!string.IsNullOrEmpty(referenceS4) && referenceS4.Contains("PASSPORT"))
                 {
                     request.RequestedShipment.CustomsClearanceDetail.RecipientCustomsId = new RecipientCustomsId
@@ -88,18 +88,18 @@ namespace cnr
             }
 
             // Proof of export
-            if (!string.IsNullOrEmpty(rq.ShipmentInfo.ShipmentExport.FTSRExcemptionNumber))
+            if (!string.IsNullOrEmpty(shipment.ShipmentInfo.ShipmentExport.FTSRExcemptionNumber))
             {
                 request.RequestedShipment.CustomsClearanceDetail.ExportDetail = new ExportDetail
                 {
                     DestinationControlDetail = new DestinationControlDetail
                     {
-                        DestinationCountries = rq.ShipmentInfo.ShipToAddress.CountryName,
+                        DestinationCountries = shipment.ShipmentInfo.ShipToAddress.CountryName,
                         StatementTypes = new DestinationControlStatementType[1]
                     },
-                    ExportComplianceStatement = rq.ShipmentInfo.ShipmentExport.FTSRExcemptionNumber
+                    ExportComplianceStatement = shipment.ShipmentInfo.ShipmentExport.FTSRExcemptionNumber
                 };
-                if (cqF.aLi())
+                if (crp.FxfShipRequestBuilderBase.IsCertificationEnabled())
                 {
                     request.RequestedShipment.CustomsClearanceDetail.ExportDetail.B13AFilingOption = B13AFilingOptionType.NOT_REQUIRED;
                     request.RequestedShipment.CustomsClearanceDetail.ExportDetail.B13AFilingOptionSpecified = true;
@@ -107,48 +107,48 @@ namespace cnr
             }
 
             // Commercial invoices
-            if (rq.ShipmentInfo.ShipmentExport.CommercialInvoice != null)
+            if (shipment.ShipmentInfo.ShipmentExport.CommercialInvoice != null)
             {
                 request.RequestedShipment.CustomsClearanceDetail.CommercialInvoice = new CommercialInvoice();
-                if (rq.ShipmentInfo.ShipmentExport.CommercialInvoiceFlag)
+                if (shipment.ShipmentInfo.ShipmentExport.CommercialInvoiceFlag)
                 {
                     // This is resolved up front. An unknown or missing code gives null, which is
                     // sent as OTHER with its Specified flag false, so the charge type is left out
                     // of the request.
-                    TaxesOrMiscellaneousChargeType? otherChargeType = GetTaxesOrMiscellaneousChargeType(rq.ShipmentInfo.ShipmentExport.CommercialInvoice.MiscCharge);
-                    request.RequestedShipment.CustomsClearanceDetail.CommercialInvoice.DeclarationStatement = rq.ShipmentInfo.ShipmentExport.CommercialInvoice.DeclarationStatement;
+                    TaxesOrMiscellaneousChargeType? otherChargeType = GetTaxesOrMiscellaneousChargeType(shipment.ShipmentInfo.ShipmentExport.CommercialInvoice.MiscCharge);
+                    request.RequestedShipment.CustomsClearanceDetail.CommercialInvoice.DeclarationStatement = shipment.ShipmentInfo.ShipmentExport.CommercialInvoice.DeclarationStatement;
                     // A missing freight charge is sent as 0 in the export currency.
                     request.RequestedShipment.CustomsClearanceDetail.CommercialInvoice.FreightCharge = new Money
                     {
-                        Amount = rq.ShipmentInfo.ShipmentExport.CommercialInvoice.FreightCharge.GetValueOrDefault(),
-                        Currency = rq.ShipmentInfo.ShipmentExport.CurrencyType
+                        Amount = shipment.ShipmentInfo.ShipmentExport.CommercialInvoice.FreightCharge.GetValueOrDefault(),
+                        Currency = shipment.ShipmentInfo.ShipmentExport.CurrencyType
                     };
                     request.RequestedShipment.CustomsClearanceDetail.CommercialInvoice.TaxesOrMiscellaneousCharge = new Money
                     {
-                        Amount = rq.ShipmentInfo.ShipmentExport.CommercialInvoice.OtherCharge.GetValueOrDefault(),
-                        Currency = rq.ShipmentInfo.ShipmentExport.CurrencyType
+                        Amount = shipment.ShipmentInfo.ShipmentExport.CommercialInvoice.OtherCharge.GetValueOrDefault(),
+                        Currency = shipment.ShipmentInfo.ShipmentExport.CurrencyType
                     };
                     request.RequestedShipment.CustomsClearanceDetail.CommercialInvoice.TaxesOrMiscellaneousChargeType = otherChargeType.GetValueOrDefault(TaxesOrMiscellaneousChargeType.OTHER);
                     request.RequestedShipment.CustomsClearanceDetail.CommercialInvoice.TaxesOrMiscellaneousChargeTypeSpecified = otherChargeType.HasValue;
                     // This is always a one-element array, even when the comment is null.
-                    request.RequestedShipment.CustomsClearanceDetail.CommercialInvoice.Comments = new string[] { rq.ShipmentInfo.ShipmentExport.CommercialInvoice.AdditionalComments };
+                    request.RequestedShipment.CustomsClearanceDetail.CommercialInvoice.Comments = new string[] { shipment.ShipmentInfo.ShipmentExport.CommercialInvoice.AdditionalComments };
                     // An unrecognised terms code gives an empty string.
-                    request.RequestedShipment.CustomsClearanceDetail.CommercialInvoice.TermsOfSale = GetTermsOfSale(rq.ShipmentInfo.ShipmentExport.TermsOfShipment);
+                    request.RequestedShipment.CustomsClearanceDetail.CommercialInvoice.TermsOfSale = GetTermsOfSale(shipment.ShipmentInfo.ShipmentExport.TermsOfShipment?.ToString());
                 }
                 // Insurance is sent whenever an invoice exists, even when the invoice flag is
                 // false and the other invoice fields stay empty.
                 request.RequestedShipment.CustomsClearanceDetail.InsuranceCharges = new Money
                 {
-                    Amount = rq.ShipmentInfo.ShipmentExport.CommercialInvoice.InsuranceCharge.GetValueOrDefault(),
-                    Currency = rq.ShipmentInfo.ShipmentExport.CurrencyType
+                    Amount = shipment.ShipmentInfo.ShipmentExport.CommercialInvoice.InsuranceCharge.GetValueOrDefault(),
+                    Currency = shipment.ShipmentInfo.ShipmentExport.CurrencyType
                 };
             }
 
             // Add commodities
             var commodities = new List<Commodity>();
-            if (rs.PackageCommodityList != null)
+            if (package.PackageCommodityList != null)
             {
-                foreach (Shipping.PackageCommodity commodity in rs.PackageCommodityList)
+                foreach (Shipping.PackageCommodity commodity in package.PackageCommodityList)
                 {
                     // The customs value of a line is the unit value times the quantity. For
                     // example, 12.50 × 4 = 50.00. The unit price is sent separately, below.
@@ -157,11 +157,11 @@ namespace cnr
                         CustomsValue = new Money
                         {
                             Amount = commodity.CommodityValue * commodity.CommodityQuantity,
-                            Currency = cpm()
+                            Currency = GetCurrencyCode()
                         },
                         Description = commodity.CommodityDesc,
                         HarmonizedCode = commodity.HarmonizedCode,
-                        CountryOfManufacture = Fz.Hu.Hv(commodity.CountryOfManufacture, default(CountryIsoType)).IsoAlpha2,
+                        CountryOfManufacture = RatingLookups.CountryLookup.ResolveCountry(commodity.CountryOfManufacture, default(CountryIsoType)).IsoAlpha2,
                         PartNumber = commodity.PartNumber,
                         Quantity = commodity.CommodityQuantity,
                         QuantitySpecified = true,
@@ -169,20 +169,20 @@ namespace cnr
                         Weight = new Weight
                         {
                             Value = commodity.CommodityWeight,
-                            Units = cpn()
+                            Units = GetWeightUnits()
                         }
                     };
                     // This counts packages, not units. A package counts when any of its
                     // commodities has the same description and harmonized code. For example, an
                     // item found in 3 of 5 packages gives "3", whatever its quantity.
-                    int numberOfPieces = rq.ShipmentInfo.Packages.Where(x => x.PackageCommodityList != null && x.PackageCommodityList.Any(y => y.CommodityDesc == commodity.CommodityDesc && y.HarmonizedCode == commodity.HarmonizedCode)).Count();
+                    int numberOfPieces = shipment.ShipmentInfo.Packages.Where(x => x.PackageCommodityList != null && x.PackageCommodityList.Any(y => y.CommodityDesc == commodity.CommodityDesc && y.HarmonizedCode == commodity.HarmonizedCode)).Count();
                     fxfCommodity.NumberOfPieces = numberOfPieces.ToString();
-                    fxfCommodity.UnitPrice = new Money { Amount = commodity.CommodityValue, Currency = cpm() };
+                    fxfCommodity.UnitPrice = new Money { Amount = commodity.CommodityValue, Currency = GetCurrencyCode() };
                     // USMCA origin detail is added only when the shipment is flagged for the
                     // agreement, the country of manufacture resolves to US, MX or CA, and the
                     // criterion code is recognised. If any of these fails, the commodity is sent
                     // without it.
-                    if (rq.ShipmentInfo.ShipmentExport.IsNAFTA && IsNAFTACountry(fxfCommodity.CountryOfManufacture))
+                    if (shipment.ShipmentInfo.ShipmentExport.IsNAFTA && IsNAFTACountry(fxfCommodity.CountryOfManufacture))
                     {
                         UsmcaOriginCriterionCode? naftaPrefCriterion = FetchNAFTAPreferenceCriterion(commodity.NAFTAPrefCriterion);
                         if (naftaPrefCriterion.HasValue)
@@ -216,66 +216,66 @@ namespace cnr
             request.RequestedShipment.CustomsClearanceDetail.CustomsValue = new Money
             {
                 Amount = request.RequestedShipment.CustomsClearanceDetail.Commodities.Select(x => x.CustomsValue.Amount).Sum(),
-                Currency = cpm()
+                Currency = GetCurrencyCode()
             };
 
             // Customs processing type
-            if (WN.aS("Customs Processing Type"))
+            if (accessorials.ContainsName("Customs Processing Type"))
             {
-                at.au option = WN.aU("Customs Processing Type");
+                App.Shipping.Support.ReferenceValue option = accessorials.FindByName("Customs Processing Type");
 
                 // Customs options
                 request.RequestedShipment.CustomsClearanceDetail.CustomsOptions = new CustomsOptionDetail();
-                request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.Description = option.aG;
+                request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.Description = option.SecondValue;
                 // Codes "01" to "10" each set a type. Any other code leaves TypeSpecified false,
                 // so only the description goes out.
-                if (option.aM == "01")
+                if (option.OptionValue == "01")
                 {
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.Type = CustomsOptionType.COURTESY_RETURN_LABEL;
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
                 }
-                if (option.aM == "02")
+                if (option.OptionValue == "02")
                 {
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.Type = CustomsOptionType.EXHIBITION_TRADE_SHOW;
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
                 }
-                if (option.aM == "03")
+                if (option.OptionValue == "03")
                 {
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.Type = CustomsOptionType.FAULTY_ITEM;
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
                 }
-                if (option.aM == "04")
+                if (option.OptionValue == "04")
                 {
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.Type = CustomsOptionType.FOLLOWING_REPAIR;
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
                 }
-                if (option.aM == "05")
+                if (option.OptionValue == "05")
                 {
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.Type = CustomsOptionType.FOR_REPAIR;
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
                 }
-                if (option.aM == "06")
+                if (option.OptionValue == "06")
                 {
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.Type = CustomsOptionType.ITEM_FOR_LOAN;
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
                 }
-                if (option.aM == "07")
+                if (option.OptionValue == "07")
                 {
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.Type = CustomsOptionType.OTHER;
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
                 }
-                if (option.aM == "08")
+                if (option.OptionValue == "08")
                 {
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.Type = CustomsOptionType.REJECTED;
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
                 }
-                if (option.aM == "09")
+                if (option.OptionValue == "09")
                 {
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.Type = CustomsOptionType.TRIAL;
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
                 }
                 // Replacement
-                if (option.aM == "10")
+                if (option.OptionValue == "10")
                 {
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.Type = CustomsOptionType.REPLACEMENT;
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
@@ -290,25 +290,25 @@ namespace cnr
                 {
                     ResponsibleParty = new Party
                     {
-                        AccountNumber = WP.FwsAccountNumber
+                        AccountNumber = accountProperties.FwsAccountNumber
                     }
                 }
             };
             // By default the sender pays duties on its own account. The billing option below can
             // change the payer.
-            if (WN.aS("Duty and Tax Billing Options"))
+            if (accessorials.ContainsName("Duty and Tax Billing Options"))
             {
-                at.au option = WN.aU("Duty and Tax Billing Options");
+                App.Shipping.Support.ReferenceValue option = accessorials.FindByName("Duty and Tax Billing Options");
                 // "T" means third party, "R" means recipient, and anything else means sender. The
                 // code must not be null, because Equals is called on it.
-                request.RequestedShipment.CustomsClearanceDetail.DutiesPayment.PaymentType = GetPaymentType(option.aM);
-                if (!string.IsNullOrEmpty(option.aG))
+                request.RequestedShipment.CustomsClearanceDetail.DutiesPayment.PaymentType = GetPaymentType(option.OptionValue);
+                if (!string.IsNullOrEmpty(option.SecondValue))
                 {
                     // You must provide account number and country code of the selected party
-                    request.RequestedShipment.CustomsClearanceDetail.DutiesPayment.Payor.ResponsibleParty.AccountNumber = option.aG;
+                    request.RequestedShipment.CustomsClearanceDetail.DutiesPayment.Payor.ResponsibleParty.AccountNumber = option.SecondValue;
                     request.RequestedShipment.CustomsClearanceDetail.DutiesPayment.Payor.ResponsibleParty.Address = new Address
                     {
-                        CountryCode = Fz.Hu.Hv(string.IsNullOrEmpty(option.aI) ? "United States" : option.aI, default(CountryIsoType)).IsoAlpha2
+                        CountryCode = RatingLookups.CountryLookup.ResolveCountry(string.IsNullOrEmpty(option.ThirdValue) ? "United States" : option.ThirdValue, default(CountryIsoType)).IsoAlpha2
                     };
                 }
                 else
@@ -320,9 +320,9 @@ namespace cnr
             }
 
             // Broker options
-            if (WN.aS("Broker Options"))
+            if (accessorials.ContainsName("Broker Options"))
             {
-                switch (WN.aU("Broker Options").aM)
+                switch (accessorials.FindByName("Broker Options").OptionValue)
                 {
                     case "01": request.RequestedShipment.CustomsClearanceDetail.ClearanceBrokerage = ClearanceBrokerageType.BROKER_INCLUSIVE; break;
                     case "02": request.RequestedShipment.CustomsClearanceDetail.ClearanceBrokerage = ClearanceBrokerageType.BROKER_INCLUSIVE_NON_RESIDENT_IMPORTER; break;
@@ -340,7 +340,7 @@ namespace cnr
                 request.RequestedShipment.CustomsClearanceDetail.ClearanceBrokerageSpecified = true;
                 // Only the first broker reference address is used. Without one, the brokerage type
                 // is still sent but no broker party is.
-                Shipping.Address brokerAdd = rq.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == Shipping.AddressType.Broker);
+                Shipping.Address brokerAdd = shipment.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == Shipping.AddressType.Broker);
                 if (brokerAdd != null)
                 {
                     // This replaces any brokers already on the request with this single import
@@ -364,11 +364,11 @@ namespace cnr
                                 },
                                 Address = new Address
                                 {
-                                    StreetLines = ciL(new string[] { brokerAdd.AddressLine1, brokerAdd.AddressLine2, brokerAdd.AddressLine3 }),
+                                    StreetLines = GetAddressLines(new string[] { brokerAdd.AddressLine1, brokerAdd.AddressLine2, brokerAdd.AddressLine3 }),
                                     City = brokerAdd.City,
                                     StateOrProvinceCode = brokerAdd.State,
                                     PostalCode = brokerAdd.PostalCode,
-                                    CountryCode = Fz.Hu.Hv(brokerAdd.CountryName, default(CountryIsoType)).IsoAlpha2
+                                    CountryCode = RatingLookups.CountryLookup.ResolveCountry(brokerAdd.CountryName, default(CountryIsoType)).IsoAlpha2
                                 }
                             }
                         }
@@ -377,18 +377,18 @@ namespace cnr
             }
 
             // Importer of record
-            if (WN.aS("Importer of Record"))
+            if (accessorials.ContainsName("Importer of Record"))
             {
-                WN.aU("Importer of Record");
+                accessorials.FindByName("Importer of Record");
 
-                Shipping.Address ior = rq.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == Shipping.AddressType.Importer);
+                Shipping.Address ior = shipment.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == Shipping.AddressType.ImporterOfRecord);
                 if (ior != null)
                 {
                     // The importer of record is sent under the account's own number, not a number
                     // from the importer address.
                     request.RequestedShipment.CustomsClearanceDetail.ImporterOfRecord = new Party
                     {
-                        AccountNumber = WP.FwsAccountNumber,
+                        AccountNumber = accountProperties.FwsAccountNumber,
                         Contact = new Contact
                         {
                             CompanyName = ior.CompanyName,
@@ -399,19 +399,19 @@ namespace cnr
                         },
                         Address = new Address
                         {
-                            StreetLines = ciL(new string[] { ior.AddressLine1, ior.AddressLine2, ior.AddressLine3 }),
+                            StreetLines = GetAddressLines(new string[] { ior.AddressLine1, ior.AddressLine2, ior.AddressLine3 }),
                             City = ior.City,
                             StateOrProvinceCode = ior.State,
                             PostalCode = ior.PostalCode,
-                            CountryCode = Fz.Hu.Hv(ior.CountryName, default(CountryIsoType)).IsoAlpha2
+                            CountryCode = RatingLookups.CountryLookup.ResolveCountry(ior.CountryName, default(CountryIsoType)).IsoAlpha2
                         }
                     };
                 }
             }
 
             // Exporter id number
-            if (rq.ShipmentInfo.ShipmentExport.ExporterIdentificationNumber != null &&
-                !string.IsNullOrEmpty(rq.ShipmentInfo.ShipmentExport.ExporterIdentificationNumber.Number))
+            if (shipment.ShipmentInfo.ShipmentExport.ExporterIdentificationNumber != null &&
+                !string.IsNullOrEmpty(shipment.ShipmentInfo.ShipmentExport.ExporterIdentificationNumber.Number))
             {
                 // The exporter TIN goes on the first broker already present. If there is none, a
                 // new broker and party are created to hold it.
@@ -430,14 +430,14 @@ namespace cnr
                 shipBrokerTins.Add(new TaxpayerIdentification
                 {
                     TinType = TinType.PERSONAL_STATE,
-                    Number = rq.ShipmentInfo.ShipmentExport.ExporterIdentificationNumber.Number
+                    Number = shipment.ShipmentInfo.ShipmentExport.ExporterIdentificationNumber.Number
                 });
                 msgBroker.Broker.Tins = shipBrokerTins.ToArray();
             }
 
             // Sender/Shipper id number
-            if (rq.ShipmentInfo.ShipmentExport.SenderIdentificationNumber != null &&
-                !string.IsNullOrEmpty(rq.ShipmentInfo.ShipmentExport.SenderIdentificationNumber.Number))
+            if (shipment.ShipmentInfo.ShipmentExport.SenderIdentificationNumber != null &&
+                !string.IsNullOrEmpty(shipment.ShipmentInfo.ShipmentExport.SenderIdentificationNumber.Number))
             {
                 // This appends the sender TIN after any the shipper already has. The Shipper party
                 // must already exist on the request.
@@ -446,7 +446,7 @@ namespace cnr
                     new TaxpayerIdentification
                     {
                         TinType = TinType.PERSONAL_STATE,
-                        Number = rq.ShipmentInfo.ShipmentExport.SenderIdentificationNumber.Number
+                        Number = shipment.ShipmentInfo.ShipmentExport.SenderIdentificationNumber.Number
                     }
                 };
                 request.RequestedShipment.Shipper.Tins = shipTins.ToArray();
@@ -489,7 +489,7 @@ namespace cnr
             {
                 // The value is converted to an ISO alpha-2 code first, so a country name or a code
                 // can both be passed.
-                string code = Fz.Hu.Hv(country).IsoAlpha2;
+                string code = RatingLookups.CountryLookup.ResolveCountry(country).IsoAlpha2;
                 if (code.Equals("US", StringComparison.InvariantCultureIgnoreCase))
                 {
                     return true;

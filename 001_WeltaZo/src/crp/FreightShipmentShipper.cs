@@ -4,6 +4,8 @@ using System.Linq;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
+using Shipment = WeltaZo.Core.Shipment;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 
 namespace crp
 {
@@ -11,7 +13,7 @@ namespace crp
     /// Ships each freight unit as a numbered package, stores its results, and on any failure voids
     /// what was shipped and deletes the shipment.
     /// </summary>
-    internal class FreightShipmentShipper : at.iX
+    internal class FreightShipmentShipper : at.ShippingBindingDalsalorInformation
     {
         public FreightShipmentShipper(Shipment shipment) : base(shipment)
         {
@@ -21,16 +23,16 @@ namespace crp
         /// Returns the default special services of the requested service that the shipment does not
         /// already carry.
         /// </summary>
-        protected override List<SpecialService> gR()
+        protected override List<SpecialService> GetMandatorySpecialServices()
         {
-            clh.clw serviceOptions = new clh.clw(gC.SiteName, gC.ShipmentInfo.RequestedService.Item as SiteService);
+            clh.clw serviceOptions = new clh.clw(Shipment.SiteName, Shipment.ShipmentInfo.RequestedService.Item as SiteService);
             var list = new List<SpecialService>();
             foreach (string item in serviceOptions.WA)
             {
                 // Skips services already on the shipment so none is added twice.
-                if (!gC.HasShipmentSpecialService(item))
+                if (!Shipment.HasShipmentSpecialService(item))
                 {
-                    SpecialService specialService = serviceOptions.kA(item);
+                    SpecialService specialService = serviceOptions.GetSpecialServiceByName(item);
                     if (specialService != null)
                     {
                         list.Add(specialService);
@@ -38,9 +40,9 @@ namespace crp
                 }
             }
             // Any hazmat freight item adds the hazmat service unless it is already present.
-            if (gC.ShipmentInfo.FreightDetail != null && gC.ShipmentInfo.FreightDetail.FreightItems != null && gC.ShipmentInfo.FreightDetail.FreightItems.Any(x => x.HazmatFlag) && !gC.HasShipmentSpecialService(clh.clw.dxI.dxK))
+            if (Shipment.ShipmentInfo.FreightDetail != null && Shipment.ShipmentInfo.FreightDetail.FreightItems != null && Shipment.ShipmentInfo.FreightDetail.FreightItems.Any(x => x.HazmatFlag) && !Shipment.HasShipmentSpecialService(clh.clw.dxI.dxK))
             {
-                SpecialService specialService2 = serviceOptions.kA(clh.clw.dxI.dxK);
+                SpecialService specialService2 = serviceOptions.GetSpecialServiceByName(clh.clw.dxI.dxK);
                 if (specialService2 != null)
                 {
                     list.Add(specialService2);
@@ -49,70 +51,70 @@ namespace crp
             return list;
         }
 
-        protected override void gY(at.mT shipmentResults, ShipShipmentBehavior behavor)
+        protected override void SetTotalRateAccessorialAmounts(WeltaZo.Integration.ShipmentAuditData shipmentResults, ShipShipmentBehavior behavor)
         {
             // Account properties come from the site's configuration for the shipment's site
             // account.
-            FxfAccountProperties accountProperties = at.dD.dK.eA(gC.SiteName).mh(gC.ShipmentInfo.SiteAccount).AccountProperties.Item as FxfAccountProperties;
+            FxfAccountProperties accountProperties = at.dD.dK.eA(Shipment.SiteName).GetAccount(Shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as FxfAccountProperties;
             // Package numbers start at 1 and rise with each freight unit in array order.
             int packageNumber = 0;
-            using (crq client = new crq(accountProperties))
+            using (cnr.FxfServiceClient client = new cnr.FxfServiceClient(accountProperties))
             {
-                FreightUnit[] freightUnits = gC.ShipmentInfo.FreightDetail.FreightUnits;
+                FreightUnit[] freightUnits = Shipment.ShipmentInfo.FreightDetail.FreightUnits;
                 foreach (FreightUnit freightUnit in freightUnits)
                 {
                     packageNumber++;
                     try
                     {
-                        ckM result = client.da(gC, freightUnit, packageNumber);
+                        cnr.FxfShipmentResult result = client.Ship(Shipment, freightUnit, packageNumber);
                         // The first result supplies the master tracking number; when one already
                         // exists the unit is shipped again and the first result is discarded.
-                        if (gC.ShipmentInfo.ShipResult == null || string.IsNullOrWhiteSpace(gC.ShipmentInfo.ShipResult.MasterTrackingNumber))
+                        if (Shipment.ShipmentInfo.ShipResult == null || string.IsNullOrWhiteSpace(Shipment.ShipmentInfo.ShipResult.MasterTrackingNumber))
                         {
-                            gC.ShipmentInfo.ShipResult.MasterTrackingNumber = result.VZ;
-                            shipmentResults.ni.MasterTrackingNumber = result.VZ;
+                            Shipment.ShipmentInfo.ShipResult.MasterTrackingNumber = result.TrackingNumber;
+                            shipmentResults.ShipResult.MasterTrackingNumber = result.TrackingNumber;
                         }
                         else
                         {
-                            result = client.da(gC, freightUnit, packageNumber);
+                            result = client.Ship(Shipment, freightUnit, packageNumber);
                         }
                         // Weights and rates add up across units, while route code and service
                         // level keep the last unit's value.
-                        shipmentResults.ni.TotalShipWeight += result.aED;
-                        shipmentResults.ni.GrandTotalNegRate += result.aJj;
-                        shipmentResults.ni.GrandTotalPubRate += result.cov;
-                        shipmentResults.ni.RouteCode = result.Ns;
-                        shipmentResults.ni.ShippingService.ServiceLevel = result.aFq.ToString();
-                        if (result.bUT != null)
+                        shipmentResults.ShipResult.TotalShipWeight += result.BillingWeight;
+                        shipmentResults.ShipResult.GrandTotalNegRate += result.NetTotalRate;
+                        shipmentResults.ShipResult.GrandTotalPubRate += result.ListTotalRate;
+                        shipmentResults.ShipResult.RouteCode = result.Message;
+                        shipmentResults.ShipResult.ShippingService.ServiceLevel = result.RecordId.ToString();
+                        if (result.SpecialServiceCharges != null)
                         {
-                            at.ms[] charges = result.bUT;
+                            WeltaZo.Integration.SpecialServiceCharge[] charges = result.SpecialServiceCharges;
                             for (int j = 0; j < charges.Length; j++)
                             {
-                                at.ms charge = charges[j];
+                                WeltaZo.Integration.SpecialServiceCharge charge = charges[j];
                                 // Charge codes match case-insensitively; a charge with no existing
                                 // entry is not added to the list.
-                                at.ms existingCharge = (from x in shipmentResults.iC where string.Compare(x.lk, charge.lk, true) == 0 select x).FirstOrDefault();
+                                WeltaZo.Integration.SpecialServiceCharge existingCharge = (from x in shipmentResults.SpecialServiceCharges where string.Compare(x.SpecialServiceName, charge.SpecialServiceName, true) == 0 select x).FirstOrDefault();
                                 if (existingCharge != null)
                                 {
-                                    existingCharge.mA = charge.mA;
-                                    existingCharge.mx = charge.mx;
+                                    existingCharge.NegCharge = charge.NegCharge;
+                                    existingCharge.PubCharge = charge.PubCharge;
                                 }
                             }
-                            shipmentResults.ni.TotalPackageSpecialServiceNegRate += result.bUT.Sum((at.ms x) => x.mA);
-                            shipmentResults.ni.TotalPackageSpecialServicePubRate += result.bUT.Sum((at.ms x) => x.mx);
+                            shipmentResults.ShipResult.TotalPackageSpecialServiceNegRate += result.SpecialServiceCharges.Sum((WeltaZo.Integration.SpecialServiceCharge x) => x.NegCharge);
+                            shipmentResults.ShipResult.TotalPackageSpecialServicePubRate += result.SpecialServiceCharges.Sum((WeltaZo.Integration.SpecialServiceCharge x) => x.PubCharge);
                         }
                         // Any error while loading or updating the package is swallowed and leaves
                         // package null or partly updated.
                         Package package = null;
                         try
                         {
-                            package = gC.GetPackage(packageNumber);
+                            package = Shipment.GetPackage(packageNumber);
                             package.DimUOM = freightUnit.DimUOM;
                             package.Length = Convert.ToInt32(Math.Ceiling(freightUnit.DimLength));
                             package.Width = Convert.ToInt32(Math.Ceiling(freightUnit.DimWidth));
                             package.Height = Convert.ToInt32(Math.Ceiling(freightUnit.DimHeight));
-                            package.ActualWeight = gC.ShipmentInfo.FreightDetail.FreightItems.Where((FreightItem x) => x.UnitId == freightUnit.UnitId).Sum((FreightItem x) => x.Weight);
-                            gC.CheckPackageForEdit(packageNumber);
+                            package.ActualWeight = Shipment.ShipmentInfo.FreightDetail.FreightItems.Where((FreightItem x) => x.UnitId == freightUnit.UnitId).Sum((FreightItem x) => x.Weight);
+                            Shipment.CheckPackageForEdit(packageNumber);
                         }
                         catch
                         {
@@ -125,81 +127,81 @@ namespace crp
                             {
                                 PackageIdentifier = new PackageIdentifier
                                 {
-                                    ShipmentNumber = gC.ShipmentInfo.ShipmentIdentifier.ShipmentNumber,
-                                    OrderNumber = gC.ShipmentInfo.ShipmentIdentifier.OrderNumber,
-                                    SiteName = gC.ShipmentInfo.ShipmentIdentifier.SiteName,
+                                    ShipmentNumber = Shipment.ShipmentInfo.ShipmentIdentifier.ShipmentNumber,
+                                    OrderNumber = Shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber,
+                                    SiteName = Shipment.ShipmentInfo.ShipmentIdentifier.SiteName,
                                     PackageNumber = packageNumber
                                 },
-                                ShipDateTime = gC.ShipmentInfo.Packages[0].ShipDateTime,
+                                ShipDateTime = Shipment.ShipmentInfo.Packages[0].ShipDateTime,
                                 ShipResult = new PackageShipResult
                                 {
-                                    ShipDateTime = gC.ShipmentInfo.Packages[0].ShipResult.ShipDateTime
+                                    ShipDateTime = Shipment.ShipmentInfo.Packages[0].ShipResult.ShipDateTime
                                 },
                                 Status = PackageStatus.Shipped,
                                 Length = Convert.ToInt32(Math.Ceiling(freightUnit.DimLength)),
                                 Width = Convert.ToInt32(Math.Ceiling(freightUnit.DimWidth)),
                                 Height = Convert.ToInt32(Math.Ceiling(freightUnit.DimHeight)),
                                 DimUOM = freightUnit.DimUOM,
-                                ActualWeight = gC.ShipmentInfo.FreightDetail.FreightItems.Where((FreightItem x) => x.UnitId == freightUnit.UnitId).Sum((FreightItem x) => x.Weight),
+                                ActualWeight = Shipment.ShipmentInfo.FreightDetail.FreightItems.Where((FreightItem x) => x.UnitId == freightUnit.UnitId).Sum((FreightItem x) => x.Weight),
                                 WeightUOM = WeightUnitOfMeasure.LB
                             };
                             // Reloaded after adding so the following updates go to the stored
                             // instance.
-                            gC.AddPackage(package);
-                            package = gC.GetPackage(packageNumber);
+                            Shipment.AddPackage(package);
+                            package = Shipment.GetPackage(packageNumber);
                         }
                         if (package != null)
                         {
-                            package.ShipResult.TrackingNumber = result.VZ;
-                            package.ShipResult.ShipNegRate = result.coo;
-                            package.ShipResult.ShipPubRate = result.cor;
-                            package.ShipResult.ShipWeight = result.aED;
+                            package.ShipResult.TrackingNumber = result.TrackingNumber;
+                            package.ShipResult.ShipNegRate = result.NetBaseRate;
+                            package.ShipResult.ShipPubRate = result.ListBaseRate;
+                            package.ShipResult.ShipWeight = result.BillingWeight;
                             // Runs after the package rates are set so it sees this unit's values.
-                            jd(shipmentResults, package, gC.ShipmentInfo.RequestedService.Item as SiteService);
-                            if (result.coL != null)
+                            DoRegisterConsolidation(shipmentResults, package, Shipment.ShipmentInfo.RequestedService.Item as SiteService);
+                            if (result.LabelData != null)
                             {
-                                clh.clm.cln(package, LabelType.ThermalSmall4x6, result.coL);
+                                WeltaZo.Integration.Helpers.FreightLabelStorage.SavePackageLabel(package, LabelType.ThermalSmall4x6, result.LabelData);
                             }
                             // The document arrays are read with Count() without a null check, so
                             // each must be non-null.
-                            if (result.coz.Count() > 0)
+                            if (result.CommercialInvoices.Count() > 0)
                             {
-                                byte[][] invoices = result.coz;
+                                byte[][] invoices = result.CommercialInvoices.ToArray();
                                 foreach (byte[] content in invoices)
                                 {
-                                    clh.clm.clp(package, clh.clm.FwsShippingDocumentIndexType.CommercialInvoice, LabelType.InvoicePdf, content);
+                                    WeltaZo.Integration.Helpers.FreightLabelStorage.SaveShippingDocument(package, WeltaZo.Integration.Helpers.FreightLabelStorage.FwsShippingDocumentIndexType.CommercialInvoice, LabelType.InvoicePdf, content);
                                 }
                             }
-                            if (result.coC.Count() > 0)
+                            if (result.UsmcaCertificates.Count() > 0)
                             {
-                                byte[][] naftaCertificates = result.coC;
+                                byte[][] naftaCertificates = result.UsmcaCertificates.ToArray();
                                 foreach (byte[] content in naftaCertificates)
                                 {
-                                    clh.clm.clp(package, clh.clm.FwsShippingDocumentIndexType.NAFTACertificationofOrigin, LabelType.InvoicePdf, content);
+                                    WeltaZo.Integration.Helpers.FreightLabelStorage.SaveShippingDocument(package, WeltaZo.Integration.Helpers.FreightLabelStorage.FwsShippingDocumentIndexType.NAFTACertificationofOrigin, LabelType.InvoicePdf, content);
                                 }
                             }
-                            if (result.coI.Count() > 0)
+                            if (result.Op900Documents.Count() > 0)
                             {
-                                byte[][] op900Documents = result.coI;
+                                byte[][] op900Documents = result.Op900Documents.ToArray();
                                 foreach (byte[] content in op900Documents)
                                 {
-                                    clh.clm.clp(package, clh.clm.FwsShippingDocumentIndexType.OP900, LabelType.InvoicePdf, content);
+                                    WeltaZo.Integration.Helpers.FreightLabelStorage.SaveShippingDocument(package, WeltaZo.Integration.Helpers.FreightLabelStorage.FwsShippingDocumentIndexType.OP900, LabelType.InvoicePdf, content);
                                 }
                             }
-                            if (result.coF.Count() > 0)
+                            if (result.CertificatesOfOrigin.Count() > 0)
                             {
-                                byte[][] originCertificates = result.coF;
+                                byte[][] originCertificates = result.CertificatesOfOrigin.ToArray();
                                 foreach (byte[] content in originCertificates)
                                 {
-                                    clh.clm.clp(package, clh.clm.FwsShippingDocumentIndexType.CertificateOfOrigin, LabelType.InvoicePdf, content);
+                                    WeltaZo.Integration.Helpers.FreightLabelStorage.SaveShippingDocument(package, WeltaZo.Integration.Helpers.FreightLabelStorage.FwsShippingDocumentIndexType.CertificateOfOrigin, LabelType.InvoicePdf, content);
                                 }
                             }
                         }
                         // History is written with package number 1 whatever unit this is.
-                        if (result.aFA != null)
+                        if (result.BillOfLading != null)
                         {
-                            zq.Bq history = new zq.Bq();
-                            history.AM(gC.SiteName, gC.ShipmentInfo.ShipmentIdentifier.OrderNumber, gC.ShipmentInfo.ShipmentIdentifier.ShipmentNumber, 1, result.aFA, DateTime.Now);
+                            zq.FreightLtlDocumentTBL history = new zq.FreightLtlDocumentTBL();
+                            history.SaveDocument(Shipment.SiteName, Shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber, Shipment.ShipmentInfo.ShipmentIdentifier.ShipmentNumber, 1, result.BillOfLading, DateTime.Now);
                         }
                     }
                     catch
@@ -219,15 +221,15 @@ namespace crp
         /// </summary>
         protected void RollBackShipment()
         {
-            at.hl packageVoider = new at.hl();
-            foreach (Package item in gC.ShipmentInfo.Packages.Where((Package x) => x.Status == PackageStatus.Shipped))
+            WeltaZo.Core.Processing.PackageVoider packageVoider = new WeltaZo.Core.Processing.PackageVoider();
+            foreach (Package item in Shipment.ShipmentInfo.Packages.Where((Package x) => x.Status == PackageStatus.Shipped))
             {
                 // Calls the base voider, not the freight one that always throws.
-                packageVoider.hk(gC, item.PackageIdentifier.PackageNumber);
-                clh.clm.clo(item);
-                clh.clm.clq(item);
+                packageVoider.Process(Shipment, item.PackageIdentifier.PackageNumber);
+                WeltaZo.Integration.Helpers.FreightLabelStorage.DeletePackageLabel(item);
+                WeltaZo.Integration.Helpers.FreightLabelStorage.DeleteShippingDocuments(item);
             }
-            Shipment.Delete(gC.ShipmentInfo.ShipmentIdentifier);
+            Shipment.Delete(Shipment.ShipmentInfo.ShipmentIdentifier);
         }
     }
 }

@@ -3,6 +3,8 @@ using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
+using Shipment = WeltaZo.Core.Shipment;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 
 namespace crp
 {
@@ -10,17 +12,17 @@ namespace crp
     /// Voids a freight shipment at the carrier by master tracking number, then voids its packages
     /// locally.
     /// </summary>
-    internal class FreightShipmentVoider : at.jh
+    internal class FreightShipmentVoider : at.ShipmentRemover
     {
-        public override void hk(Shipment shipment)
+        public override void Process(Shipment shipment)
         {
             // History is cleared for shipped and voided packages before any status check, so
             // ShipmentInfo and Packages must not be null here.
-            using (zq.Bq history = new zq.Bq())
+            using (zq.FreightLtlDocumentTBL history = new zq.FreightLtlDocumentTBL())
             {
                 foreach (Package item in shipment.ShipmentInfo.Packages.Where((Package x) => x.Status == PackageStatus.Shipped || x.Status == PackageStatus.Voided))
                 {
-                    history.Bs(shipment.SiteName, shipment.OrderNumber, shipment.ShipmentNumber, item.PackageIdentifier.PackageNumber);
+                    history.RemoveDocument(shipment.SiteName, shipment.OrderNumber, shipment.ShipmentNumber, item.PackageIdentifier.PackageNumber);
                 }
             }
             // Missing, failed or already voided shipments skip the carrier call.
@@ -35,14 +37,14 @@ namespace crp
                 VoidShippedPackages(shipment);
                 return;
             }
-            at.lu siteConfiguration = at.dD.dK.eA(shipment.ShipmentInfo.SiteAccount.SiteName);
+            WeltaZo.Integration.Managers.Site siteConfiguration = at.dD.dK.eA(shipment.ShipmentInfo.SiteAccount.SiteName);
             SiteService siteService = shipment.ShipmentInfo.RequestedService.Item as SiteService;
-            FxfAccountProperties accountProperties = siteConfiguration.mm(siteService.CarrierAbbreviation, shipment.ShipmentInfo.SiteAccount.SiteAccountName, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber).AccountProperties.Item as FxfAccountProperties;
+            FxfAccountProperties accountProperties = siteConfiguration.GetAccountByIdentifier(siteService.CarrierAbbreviation, shipment.ShipmentInfo.SiteAccount.SiteAccountName, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber).AccountProperties.Item as FxfAccountProperties;
             try
             {
-                using (crq client = new crq(accountProperties))
+                using (cnr.FxfServiceClient client = new cnr.FxfServiceClient(accountProperties))
                 {
-                    client.cK(siteService, shipment.ShipmentInfo.ShipResult.MasterTrackingNumber);
+                    client.Delete(siteService, shipment.ShipmentInfo.ShipResult.MasterTrackingNumber);
                 }
             }
             catch (WeltaZoException innerException)
@@ -63,12 +65,12 @@ namespace crp
         /// </summary>
         private void VoidShippedPackages(Shipment shipment)
         {
-            at.hl packageVoider = new at.hl();
+            WeltaZo.Core.Processing.PackageVoider packageVoider = new WeltaZo.Core.Processing.PackageVoider();
             foreach (Package package in shipment.ShipmentInfo.Packages)
             {
                 if (package.Status == PackageStatus.Shipped || package.Status == PackageStatus.Voided)
                 {
-                    packageVoider.hk(shipment, package.PackageIdentifier.PackageNumber);
+                    packageVoider.Process(shipment, package.PackageIdentifier.PackageNumber);
                 }
             }
         }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using WeltaZo.Carriers.Fxf.Transaction.V20.Proxy.Ship;
+using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
@@ -14,21 +14,21 @@ namespace crp
     /// and the helpers that pick currency and units. Service and accessorials are the only fields
     /// left writable after construction.
     /// </summary>
-    internal abstract class FxfShipRequestBuilderBase : cqE
+    internal abstract class FxfShipRequestBuilderBase
     {
-        protected readonly at.lu site;
-        protected readonly cmb.cmx fwsCredentials;
+        protected readonly WeltaZo.Integration.Managers.Site site;
+        protected readonly cwp.FdxCredential fwsCredentials;
         protected readonly FxfAccountProperties accountProperties;
         protected clh.clw service;
         protected readonly WeltaZo.Core.Shipment shipment;
         protected readonly Package package;
-        protected at.aR accessorials;
+        protected App.Shipping.Support.ShipmentReferenceLookup accessorials;
         protected readonly FreightUnit freightUnit;
         protected readonly int currentHandlingUnit;
 
-        public FxfShipRequestBuilderBase(at.lu site, cmb.cmx fwsCredentials, FxfAccountProperties accountProperties,
+        public FxfShipRequestBuilderBase(WeltaZo.Integration.Managers.Site site, cwp.FdxCredential fwsCredentials, FxfAccountProperties accountProperties,
             clh.clw service, WeltaZo.Core.Shipment shipment,
-            Package package, at.aR accessorials,
+            Package package, App.Shipping.Support.ShipmentReferenceLookup accessorials,
             FreightUnit freightUnit, int currentHandlingUnit)
         {
             this.site = site;
@@ -136,7 +136,7 @@ namespace crp
             }
 
             // A Canadian site defaults to CAD; a site in any other country defaults to USD.
-            if (Fz.Hu.Hv(site.lA.CountryName, CountryIsoType.Name).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
+            if (RatingLookups.CountryLookup.ResolveCountry(site.SiteAddress.CountryName, CountryIsoType.Name).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
             {
                 return "CAD";
             }
@@ -187,7 +187,7 @@ namespace crp
             // country decides.
             if (IsCertificationEnabled())
             {
-                string reference = at.eW.gg(shipment.ShipmentInfo, package, "ReferenceS4");
+                string reference = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, "ReferenceS4");
 
                 // The match looks for a substring and is case-sensitive, so a lowercase "lb" in
                 // the reference is not matched.
@@ -202,7 +202,7 @@ namespace crp
                 }
             }
 
-            if (Fz.Hu.Hv(site.lA.CountryName, CountryIsoType.Name).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
+            if (RatingLookups.CountryLookup.ResolveCountry(site.SiteAddress.CountryName, CountryIsoType.Name).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
             {
                 return WeightUnits.KG;
             }
@@ -219,7 +219,7 @@ namespace crp
             // is used only when the reference names no unit.
             if (IsCertificationEnabled())
             {
-                string reference = at.eW.gg(shipment.ShipmentInfo, package, "ReferenceS4");
+                string reference = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, "ReferenceS4");
 
                 if (reference.Contains("LB"))
                 {
@@ -247,7 +247,7 @@ namespace crp
                 }
             }
 
-            if (Fz.Hu.Hv(site.lA.CountryName, CountryIsoType.Name).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
+            if (RatingLookups.CountryLookup.ResolveCountry(site.SiteAddress.CountryName, CountryIsoType.Name).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
             {
                 return WeightUnits.KG;
             }
@@ -284,7 +284,7 @@ namespace crp
         {
             if (IsCertificationEnabled())
             {
-                string reference = at.eW.gg(shipment.ShipmentInfo, package, "ReferenceS4");
+                string reference = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, "ReferenceS4");
 
                 // "CM" is checked before "IN". Because this is a substring match, a reference
                 // holding any word with "IN" in it can select inches.
@@ -314,7 +314,7 @@ namespace crp
 
             // A Canadian site defaults to centimetres; a site in any other country defaults to
             // inches.
-            if (Fz.Hu.Hv(site.lA.CountryName, CountryIsoType.Name).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
+            if (RatingLookups.CountryLookup.ResolveCountry(site.SiteAddress.CountryName, CountryIsoType.Name).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
             {
                 return LinearUnits.CM;
             }

@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using WeltaZo.Carriers.Fxf.Transaction.V20.Proxy.Ship;
+using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Resources;
+using cnr;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 
 namespace crp
 {
@@ -17,7 +19,7 @@ namespace crp
         /// <summary>
         /// The FWS credentials
         /// </summary>
-        private readonly cmb.cmx fwsCredentials;
+        private readonly cwp.FdxCredential fwsCredentials;
         /// <summary>
         /// The FXF account properties
         /// </summary>
@@ -37,7 +39,7 @@ namespace crp
         /// <summary>
         /// The current weltazo shipment's accessorials.
         /// </summary>
-        private readonly at.aR accessorials;
+        private readonly App.Shipping.Support.ShipmentReferenceLookup accessorials;
         /// <summary>
         /// The freight unit that is being processed
         /// </summary>
@@ -54,7 +56,7 @@ namespace crp
         /// <param name="fwsCredentials">The FWS credentials.</param>
         /// <param name="accountProperties">The FXF account properties.</param>
         /// <param name="shipment">The shipment.</param>
-        public FxfShipRequestFactory(cmb.cmx fwsCredentials, FxfAccountProperties accountProperties, WeltaZo.Core.Shipment shipment, FreightUnit freightUnit, int currentHandlingUnit)
+        public FxfShipRequestFactory(cwp.FdxCredential fwsCredentials, FxfAccountProperties accountProperties, WeltaZo.Core.Shipment shipment, FreightUnit freightUnit, int currentHandlingUnit)
         {
             // Keeps the credentials and account properties as passed in; they are copied into the
             // request's authentication and client details on every call.
@@ -66,7 +68,7 @@ namespace crp
             // The requested service item is cast with "as", so a requested service that is not a
             // SiteService reaches the service wrapper as null rather than throwing.
             this.service = new clh.clw(shipment.SiteName, shipment.ShipmentInfo.RequestedService.Item as SiteService);
-            this.accessorials = new at.aR(shipment.ShipmentInfo, package);
+            this.accessorials = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, package);
 
             this.shipment = shipment;
             this.freightUnit = freightUnit;
@@ -99,8 +101,8 @@ namespace crp
             {
                 ParentCredential = new WebAuthenticationCredential
                 {
-                    Key = fwsCredentials.aLg,
-                    Password = fwsCredentials.XL
+                    Key = fwsCredentials.Key,
+                    Password = fwsCredentials.Password
                 },
                 UserCredential = new WebAuthenticationCredential
                 {
@@ -126,12 +128,12 @@ namespace crp
 
             // The site is looked up by the shipment's site name once, and the same instance is
             // handed to every builder.
-            at.lu site = at.dD.dK.eA(shipment.SiteName);
+            WeltaZo.Integration.Managers.Site site = at.dD.dK.eA(shipment.SiteName);
 
             // The builders run in the order they are added. A later builder can overwrite or
             // extend what an earlier one set on the request, so changing the order can change the
             // request.
-            var builders = new List<cqE>();
+            var builders = new List<FxfShipRequestBuilderBase>();
             builders.Add(new WZ(site, fwsCredentials, accountProperties, service, shipment, package, accessorials, freightUnit, currentHandlingUnit));
             builders.Add(new Xb(site, fwsCredentials, accountProperties, service, shipment, package, accessorials, freightUnit, currentHandlingUnit));
             builders.Add(new cqN(site, fwsCredentials, accountProperties, service, shipment, package, accessorials, freightUnit, currentHandlingUnit));

@@ -1,21 +1,24 @@
 namespace crp
 {
+    using Shipment = WeltaZo.Core.Shipment;
+    using Address = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Address;
+    using CountryIsoType = WeltaZo.Integration.DataObjects.Rating.CountryIsoType;
+
     using at;
-    using bnp;
     using clh;
     using cmb;
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using WeltaZo.Carriers.Fxf.Transaction.V20.Proxy.Ship;
+    using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
     using WeltaZo.Core;
     using WeltaZo.Integration.DataObjects.Management;
     using WeltaZo.Integration.DataObjects.Shipping;
     using WeltaZo.Integration.Exceptions;
 
-    internal class cra : cqF
+    internal class cra : crp.FxfShipRequestBuilderBase
     {
-        public cra(lu site, cmx fwsCredentials, FxfAccountProperties accountProperties, clw service, Shipment shipment, Package package, aR accessorials, FreightUnit freightUnit, int currentHandlingUnit) : base(site, fwsCredentials, accountProperties, service, shipment, package, accessorials, freightUnit, currentHandlingUnit)
+        public cra(WeltaZo.Integration.Managers.Site site, cwp.FdxCredential fwsCredentials, FxfAccountProperties accountProperties, clw service, Shipment shipment, Package package, App.Shipping.Support.ShipmentReferenceLookup accessorials, FreightUnit freightUnit, int currentHandlingUnit) : base(site, fwsCredentials, accountProperties, service, shipment, package, accessorials, freightUnit, currentHandlingUnit)
         {
         }
 
@@ -37,7 +40,7 @@ namespace crp
             // Work on a copy of the special services so codes added earlier are kept. The combined
             // list is written back only at the end of the method.
             List<string> specialServices = new List<string>(request.RequestedShipment.SpecialServicesRequested.SpecialServiceTypes);
-            request.RequestedShipment.FreightShipmentDetail.FedExFreightAccountNumber = WP.FwsAccountNumber;
+            request.RequestedShipment.FreightShipmentDetail.FedExFreightAccountNumber = accountProperties.FwsAccountNumber;
             // Billing defaults to the shipper's contact and address. Further down, this is
             // replaced by the BillTo address when the "Billing Options" accessorial is present and
             // such an address exists.
@@ -53,30 +56,30 @@ namespace crp
             // The default is a shipper-paid shipment with non-recourse terms. Only the exact,
             // case-sensitive values "C" and "COLLECT" switch it to a consignee-paid shipment with
             // standard terms. The Specified flags are already true, so the new values are sent.
-            if ((rq.ShipmentInfo.FreightDetail.FreightTerms == "C") || (rq.ShipmentInfo.FreightDetail.FreightTerms == "COLLECT"))
+            if ((shipment.ShipmentInfo.FreightDetail.FreightTerms == "C") || (shipment.ShipmentInfo.FreightDetail.FreightTerms == "COLLECT"))
             {
                 request.RequestedShipment.FreightShipmentDetail.Role = FreightShipmentRoleType.CONSIGNEE;
                 request.RequestedShipment.FreightShipmentDetail.CollectTermsType = FreightCollectTermsType.STANDARD;
             }
 
             request.RequestedShipment.FreightShipmentDetail.ShipmentDimensions = new Dimensions();
-            request.RequestedShipment.FreightShipmentDetail.ShipmentDimensions.Length = rs.Length.ToString();
-            request.RequestedShipment.FreightShipmentDetail.ShipmentDimensions.Width = rs.Width.ToString();
-            request.RequestedShipment.FreightShipmentDetail.ShipmentDimensions.Height = rs.Height.ToString();
-            request.RequestedShipment.FreightShipmentDetail.ShipmentDimensions.Units = cpo();
-            request.RequestedShipment.DeliveryInstructions = rq.ShipmentInfo.FreightDetail.DeliveryInstructions;
+            request.RequestedShipment.FreightShipmentDetail.ShipmentDimensions.Length = this.package.Length.ToString();
+            request.RequestedShipment.FreightShipmentDetail.ShipmentDimensions.Width = this.package.Width.ToString();
+            request.RequestedShipment.FreightShipmentDetail.ShipmentDimensions.Height = this.package.Height.ToString();
+            request.RequestedShipment.FreightShipmentDetail.ShipmentDimensions.Units = GetLinearUnits();
+            request.RequestedShipment.DeliveryInstructions = shipment.ShipmentInfo.FreightDetail.DeliveryInstructions;
             request.RequestedShipment.FreightShipmentDetail.TotalHandlingUnits = GetTotalHandlingUnits().ToString();
             List<PrintedReference> references = new List<PrintedReference>();
             // The bill of lading reference is always added, even when BOLNumber is empty. The
             // shipper and consignee references are added only when they hold non-blank text.
-            references.Add(new PrintedReference { Type = PrintedReferenceType.BILL_OF_LADING, TypeSpecified = true, Value = rq.ShipmentInfo.FreightDetail.BOLNumber });
-            if (!string.IsNullOrWhiteSpace(rq.ShipmentInfo.FreightDetail.ShipperReference))
+            references.Add(new PrintedReference { Type = PrintedReferenceType.BILL_OF_LADING, TypeSpecified = true, Value = shipment.ShipmentInfo.FreightDetail.BOLNumber });
+            if (!string.IsNullOrWhiteSpace(shipment.ShipmentInfo.FreightDetail.ShipperReference))
             {
-                references.Add(new PrintedReference { Type = PrintedReferenceType.SHIPPER_ID_NUMBER, TypeSpecified = true, Value = rq.ShipmentInfo.FreightDetail.ShipperReference });
+                references.Add(new PrintedReference { Type = PrintedReferenceType.SHIPPER_ID_NUMBER, TypeSpecified = true, Value = shipment.ShipmentInfo.FreightDetail.ShipperReference });
             }
-            if (!string.IsNullOrWhiteSpace(rq.ShipmentInfo.FreightDetail.ConsigneeReference))
+            if (!string.IsNullOrWhiteSpace(shipment.ShipmentInfo.FreightDetail.ConsigneeReference))
             {
-                references.Add(new PrintedReference { Type = PrintedReferenceType.CONSIGNEE_ID_NUMBER, TypeSpecified = true, Value = rq.ShipmentInfo.FreightDetail.ConsigneeReference });
+                references.Add(new PrintedReference { Type = PrintedReferenceType.CONSIGNEE_ID_NUMBER, TypeSpecified = true, Value = shipment.ShipmentInfo.FreightDetail.ConsigneeReference });
             }
 
             request.RequestedShipment.FreightShipmentDetail.PrintedReferences = references.ToArray();
@@ -84,12 +87,12 @@ namespace crp
             // The match is case-insensitive. When it matches, each line item takes its own
             // ItemReference as the PO number. Otherwise only the first item gets a PO number,
             // which is filled in below.
-            bool useItemRefAsPO = string.Compare(WP.ShipmentReferencePO, "BolItemReference", true) == 0;
+            bool useItemRefAsPO = string.Compare(accountProperties.ShipmentReferencePO, "BolItemReference", true) == 0;
 
             var lineItems = new List<FreightShipmentLineItem>();
             var impLineItems = new List<FreightShipmentLineItem>();
             var impUnitsToCount = new List<string>();
-            foreach (var freightItem in rq.ShipmentInfo.FreightDetail.FreightItems.OrderBy(x => x.UnitId).ThenByDescending(x => x.Weight).ToArray())
+            foreach (var freightItem in shipment.ShipmentInfo.FreightDetail.FreightItems.OrderBy(x => x.UnitId).ThenByDescending(x => x.Weight).ToArray())
             {
                 if (freightItem != null)
                 {
@@ -104,7 +107,7 @@ namespace crp
                         Weight = new Weight
                         {
                             Value = freightItem.Weight,
-                            Units = cpn()
+                            Units = GetWeightUnits()
                         },
                         Packaging = uom ?? PhysicalPackagingType.OTHER,
                         PackagingSpecified = true,
@@ -132,9 +135,9 @@ namespace crp
                         item.PurchaseOrderNumber = freightItem.ItemReference;
                     }
 
-                    // Items whose UnitId matches cqC.UnitId describe the package being built. They
+                    // Items whose UnitId matches freightUnit.UnitId describe the package being built. They
                     // are also kept in lineItems, so they appear in both lists.
-                    if (freightItem.UnitId == cqC.UnitId)
+                    if (freightItem.UnitId == freightUnit.UnitId)
                     {
                         impLineItems.Add(item);
                     }
@@ -149,18 +152,18 @@ namespace crp
                 {
                     // If the configured reference resolves to blank, the shipper reference is used
                     // instead. That value may also be blank.
-                    firstItem.PurchaseOrderNumber = eW.gg(rq.ShipmentInfo, rs, WP.ShipmentReferencePO);
+                    firstItem.PurchaseOrderNumber = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, this.package, accountProperties.ShipmentReferencePO);
                     if (string.IsNullOrWhiteSpace(firstItem.PurchaseOrderNumber))
                     {
-                        firstItem.PurchaseOrderNumber = rq.ShipmentInfo.FreightDetail.ShipperReference;
+                        firstItem.PurchaseOrderNumber = shipment.ShipmentInfo.FreightDetail.ShipperReference;
                     }
                 }
             }
 
 
-            // Line items go on the shipment detail only when cqD equals 1. For any other value, no
+            // Line items go on the shipment detail only when currentHandlingUnit equals 1. For any other value, no
             // freight line items are sent, although the package below still lists its item ids.
-            if (cqD == 1)
+            if (currentHandlingUnit == 1)
             {
                 request.RequestedShipment.FreightShipmentDetail.LineItems = lineItems.ToArray();
             }
@@ -171,15 +174,15 @@ namespace crp
                 package.Weight = new Weight
                 {
                     Value = impLineItems.Sum(x => x.Weight.Value),
-                    Units = cpn(cqC.WeightUOM)
+                    Units = GetWeightUnits(freightUnit.WeightUOM)
                 };
-                package.PhysicalPackaging = GetFxfPackageUOMType(cqC.UnitUOM) ?? PhysicalPackagingType.PIECE;
+                package.PhysicalPackaging = GetFxfPackageUOMType(freightUnit.UnitUOM) ?? PhysicalPackagingType.PIECE;
                 package.Dimensions = new Dimensions
                 {
-                    Length = Convert.ToInt32(Math.Ceiling(cqC.DimLength)).ToString(),
-                    Width = Convert.ToInt32(Math.Ceiling(cqC.DimWidth)).ToString(),
-                    Height = Convert.ToInt32(Math.Ceiling(cqC.DimHeight)).ToString(),
-                    Units = cpo(cqC.DimUOM)
+                    Length = Convert.ToInt32(Math.Ceiling(freightUnit.DimLength)).ToString(),
+                    Width = Convert.ToInt32(Math.Ceiling(freightUnit.DimWidth)).ToString(),
+                    Height = Convert.ToInt32(Math.Ceiling(freightUnit.DimHeight)).ToString(),
+                    Units = GetLinearUnits(freightUnit.DimUOM)
                 };
                 package.PhysicalPackagingSpecified = true;
                 package.AssociatedFreightLineItems = impLineItems
@@ -194,40 +197,40 @@ namespace crp
             if (lineItems.Any(x => x.HazardousMaterialsSpecified))
             {
                 specialServices.Add(ShipmentSpecialServiceType.DANGEROUS_GOODS.ToString());
-                request.RequestedShipment.FreightShipmentDetail.HazardousMaterialsEmergencyContactNumber = rq.ShipmentInfo.FreightDetail.HazmatPhone;
-                request.RequestedShipment.FreightShipmentDetail.HazardousMaterialsOfferor = rq.ShipmentInfo.FreightDetail.HazmatContact;
+                request.RequestedShipment.FreightShipmentDetail.HazardousMaterialsEmergencyContactNumber = shipment.ShipmentInfo.FreightDetail.HazmatPhone;
+                request.RequestedShipment.FreightShipmentDetail.HazardousMaterialsOfferor = shipment.ShipmentInfo.FreightDetail.HazmatContact;
             }
 
-            var liabilityCoverage = WN.aU("Liability Coverage");
+            var liabilityCoverage = accessorials.FindByName("Liability Coverage");
             if (liabilityCoverage != null)
             {
                 request.RequestedShipment.FreightShipmentDetail.LiabilityCoverageDetail = new LiabilityCoverageDetail
                 {
                     CoverageAmount = new Money
                     {
-                        Amount = eW.ft(liabilityCoverage.aC),
-                        Currency = cpm()
+                        Amount = App.Shipping.Support.ShipmentHelpers.ft(liabilityCoverage.Amount),
+                        Currency = GetCurrencyCode()
                     }
                 };
                 // Only codes "01" and "02" set a coverage type, and the match ignores case. Any
                 // other code sends the amount with no coverage type.
-                if (string.Compare(liabilityCoverage.aM, "01", true) == 0)
+                if (string.Compare(liabilityCoverage.OptionValue, "01", true) == 0)
                 {
                     request.RequestedShipment.FreightShipmentDetail.LiabilityCoverageDetail.CoverageType = LiabilityCoverageType.NEW;
                     request.RequestedShipment.FreightShipmentDetail.LiabilityCoverageDetail.CoverageTypeSpecified = true;
                 }
-                if (string.Compare(liabilityCoverage.aM, "02", true) == 0)
+                if (string.Compare(liabilityCoverage.OptionValue, "02", true) == 0)
                 {
                     request.RequestedShipment.FreightShipmentDetail.LiabilityCoverageDetail.CoverageType = LiabilityCoverageType.USED_OR_RECONDITIONED;
                     request.RequestedShipment.FreightShipmentDetail.LiabilityCoverageDetail.CoverageTypeSpecified = true;
                 }
             }
 
-            if (WN.aU("Billing Options") != null)
+            if (accessorials.FindByName("Billing Options") != null)
             {
                 // Only the first BillTo address is used. If there is none, billing stays on the
                 // shipper.
-                var billAddress = rq.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.BillTo);
+                var billAddress = shipment.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.BillTo);
                 if (billAddress != null)
                 {
                     request.RequestedShipment.FreightShipmentDetail.FedExFreightBillingContactAndAddress = new ContactAndAddress
@@ -241,11 +244,11 @@ namespace crp
                         },
                         Address = new Address
                         {
-                            StreetLines = ciL(new[] { billAddress.AddressLine1, billAddress.AddressLine2, billAddress.AddressLine3 }),
+                            StreetLines = GetAddressLines(new[] { billAddress.AddressLine1, billAddress.AddressLine2, billAddress.AddressLine3 }),
                             City = billAddress.City,
                             StateOrProvinceCode = billAddress.State,
                             PostalCode = billAddress.PostalCode,
-                            CountryCode = Fz.Hu.Hv(billAddress.CountryName, CountryIsoType.NumericIso).IsoAlpha2
+                            CountryCode = RatingLookups.CountryLookup.ResolveCountry(billAddress.CountryName, CountryIsoType.NumericIso).IsoAlpha2
                         }
                     };
                 }
@@ -257,17 +260,17 @@ namespace crp
 
             // Document types already requested are kept, and the bill of lading type is added to
             // them.
-            List<RequestedShippingDocumentType> rsdTypes = cqH<RequestedShippingDocumentType>(request.RequestedShipment.ShippingDocumentSpecification.ShippingDocumentTypes);
-            var bOLFormat = WN.aU("Bill of Lading Format");
+            List<RequestedShippingDocumentType> rsdTypes = ToSafeList<RequestedShippingDocumentType>(request.RequestedShipment.ShippingDocumentSpecification.ShippingDocumentTypes);
+            var bOLFormat = accessorials.FindByName("Bill of Lading Format");
             // The per-shipment accessorial takes precedence over the account setting. Values other
             // than "F" and "V" add no bill of lading document.
             if (bOLFormat != null)
             {
-                if (string.Compare(bOLFormat.aM, "F", true) == 0)
+                if (string.Compare(bOLFormat.OptionValue, "F", true) == 0)
                 {
                     rsdTypes.Add(RequestedShippingDocumentType.FEDEX_FREIGHT_STRAIGHT_BILL_OF_LADING);
                 }
-                if (string.Compare(bOLFormat.aM, "V", true) == 0)
+                if (string.Compare(bOLFormat.OptionValue, "V", true) == 0)
                 {
                     rsdTypes.Add(RequestedShippingDocumentType.VICS_BILL_OF_LADING);
                 }
@@ -276,86 +279,86 @@ namespace crp
             {
                 // The account-level format is used only when no "Bill of Lading Format"
                 // accessorial is present.
-                if (WP.BOLFormat == FxfBOLFormat.Straight)
+                if (accountProperties.BOLFormat == FxfBOLFormat.Straight)
                 {
                     rsdTypes.Add(RequestedShippingDocumentType.FEDEX_FREIGHT_STRAIGHT_BILL_OF_LADING);
                 }
-                if (WP.BOLFormat == FxfBOLFormat.Vics)
+                if (accountProperties.BOLFormat == FxfBOLFormat.Vics)
                 {
                     rsdTypes.Add(RequestedShippingDocumentType.VICS_BILL_OF_LADING);
                 }
             }
             request.RequestedShipment.ShippingDocumentSpecification.ShippingDocumentTypes = rsdTypes.ToArray();
 
-            if (WN.aS("Lift Gate At Delivery"))
+            if (accessorials.ContainsName("Lift Gate At Delivery"))
             {
                 specialServices.Add(ShipmentSpecialServiceType.LIFTGATE_DELIVERY.ToString());
             }
 
-            if (WN.aS("Lift Gate At Pickup"))
+            if (accessorials.ContainsName("Lift Gate At Pickup"))
             {
                 specialServices.Add(ShipmentSpecialServiceType.LIFTGATE_PICKUP.ToString());
             }
 
             // The older and newer accessorial names map to the same service type. If both are set,
             // the type is added once for each name.
-            if (WN.aS("Liftgate Delivery"))
+            if (accessorials.ContainsName("Liftgate Delivery"))
             {
                 specialServices.Add(ShipmentSpecialServiceType.LIFTGATE_DELIVERY.ToString());
             }
 
-            if (WN.aS("Liftgate Pickup"))
+            if (accessorials.ContainsName("Liftgate Pickup"))
             {
                 specialServices.Add(ShipmentSpecialServiceType.LIFTGATE_PICKUP.ToString());
             }
 
-            if (WN.aS("Limited Access Delivery"))
+            if (accessorials.ContainsName("Limited Access Delivery"))
             {
                 specialServices.Add(ShipmentSpecialServiceType.LIMITED_ACCESS_DELIVERY.ToString());
             }
 
-            if (WN.aS("Limited Access Pickup"))
+            if (accessorials.ContainsName("Limited Access Pickup"))
             {
                 specialServices.Add(ShipmentSpecialServiceType.LIMITED_ACCESS_PICKUP.ToString());
             }
 
-            if (WN.aS("Poison"))
+            if (accessorials.ContainsName("Poison"))
             {
                 specialServices.Add(ShipmentSpecialServiceType.POISON.ToString());
             }
 
             // Both this name and "Extreme Length" below request the same extreme length service.
-            if (WN.aS("Oversize And/Or Extreme Length"))
+            if (accessorials.ContainsName("Oversize And/Or Extreme Length"))
             {
                 specialServices.Add(ShipmentSpecialServiceType.EXTREME_LENGTH.ToString());
             }
 
-            if (WN.aS("Extreme Length"))
+            if (accessorials.ContainsName("Extreme Length"))
             {
                 specialServices.Add(ShipmentSpecialServiceType.EXTREME_LENGTH.ToString());
             }
 
-            if (WN.aS("Top Load Only"))
+            if (accessorials.ContainsName("Top Load Only"))
             {
                 specialServices.Add(ShipmentSpecialServiceType.TOP_LOAD.ToString());
             }
 
-            if (WN.aS("Freezable Protection"))
+            if (accessorials.ContainsName("Freezable Protection"))
             {
                 specialServices.Add(ShipmentSpecialServiceType.PROTECTION_FROM_FREEZING.ToString());
             }
 
-            if (WN.aS("Do Not Stack Pallets"))
+            if (accessorials.ContainsName("Do Not Stack Pallets"))
             {
                 specialServices.Add(ShipmentSpecialServiceType.DO_NOT_STACK_PALLETS.ToString());
             }
 
-            if (WN.aS("Do Not Break Down Pallet"))
+            if (accessorials.ContainsName("Do Not Break Down Pallet"))
             {
                 specialServices.Add(ShipmentSpecialServiceType.DO_NOT_BREAK_DOWN_PALLETS.ToString());
             }
 
-            if (WN.aS("Call Before Delivery"))
+            if (accessorials.ContainsName("Call Before Delivery"))
             {
                 specialServices.Add(ShipmentSpecialServiceType.CALL_BEFORE_DELIVERY.ToString());
             }
@@ -390,9 +393,9 @@ namespace crp
         /// </summary>
         protected int GetTotalHandlingUnits()
         {
-            if (rq.ShipmentInfo.FreightDetail.TotalHandlingUnits.HasValue)
+            if (shipment.ShipmentInfo.FreightDetail.TotalHandlingUnits.HasValue)
             {
-                return rq.ShipmentInfo.FreightDetail.TotalHandlingUnits.Value;
+                return shipment.ShipmentInfo.FreightDetail.TotalHandlingUnits.Value;
             }
 
             // If the total is missing, the request is rejected before it is sent.

@@ -239,7 +239,7 @@ namespace crw
         private readonly string index;
         private readonly Shipment shipment;
         private readonly cto service;
-        protected readonly at.aR cuH;
+        protected readonly App.Shipping.Support.ShipmentReferenceLookup cuH;
         public cuC(cyZ.cRE serverInfo, int meterNumber, string index, Shipment shipment, cto service)
         {
             this.serverInfo = serverInfo;
@@ -249,7 +249,7 @@ namespace crw
             this.service = service;
             // Special-service lookups read from this shipment-level applier. IsReturnLabel reads
             // from a separate applier for the first package.
-            this.cuH = new at.aR(shipment);
+            this.cuH = new App.Shipping.Support.ShipmentReferenceLookup(shipment);
 
             this.bBg = cyZ.cUl.cUm();
         }
@@ -402,7 +402,7 @@ namespace crw
 
         private Boolean IsReturnLabel()
         {
-            var apply = new at.aR(shipment, shipment.Packages[0]);
+            var apply = new App.Shipping.Support.ShipmentReferenceLookup(shipment, shipment.Packages[0]);
             if (apply.aS("Print Return Label"))
             {
                 return true;
@@ -424,7 +424,7 @@ namespace crw
             return null;
         }
 
-        protected at.aR cuJ
+        protected App.Shipping.Support.ShipmentReferenceLookup cuJ
         {
             get
             {
@@ -440,7 +440,7 @@ namespace crw
         {
             var etdInfo = new ElectronicTradeDocumentInfo();
             var etdServices = cuJ.FindAll(x => x.ay.StartsWith("Electronic Trade Document", StringComparison.InvariantCultureIgnoreCase));
-            if (etdServices != null && etdServices.Count<at.au>() > 0)
+            if (etdServices != null && etdServices.Count<App.Shipping.Support.ReferenceValue>() > 0)
             {
                 etdInfo.ETDIndicator = "Y";
                 etdInfo.ETDWaitForConfirmation = "Y";
@@ -654,15 +654,15 @@ namespace crw
             return unmapped;
         }
 
-        public List<at.ms> cva(WeltaZo.Integration.DataObjects.Shipping.ShipmentIdentifier identifier, IEnumerable<SpecialService> applied)
+        public List<WeltaZo.Integration.SpecialServiceCharge> cva(WeltaZo.Integration.DataObjects.Shipping.ShipmentIdentifier identifier, IEnumerable<SpecialService> applied)
         {
-            var rls = new List<at.ms>();
+            var rls = new List<WeltaZo.Integration.SpecialServiceCharge>();
             foreach (var pair in this.surchargeMapping)
             {
                 var sgChrg = (cyZ.cOL)pair.Value.GetValue(this.cuW, null);
                 if (sgChrg.aC > 0 || (sgChrg.cOP) > 0)
                 {
-                    var rl = new at.ms(pair.Key);
+                    var rl = new WeltaZo.Integration.SpecialServiceCharge(pair.Key);
                     if (applied != null)
                     {
                         // Automatically map the Dangerous Goods (related) special services
@@ -670,10 +670,10 @@ namespace crw
                         {
                             var dangerousGoods = applied.FirstOrDefault(x => x.SpecialServiceName.Equals("Inaccessible Dangerous Goods", StringComparison.InvariantCultureIgnoreCase));
                             if (dangerousGoods != null)
-                                rl = new at.ms("Inaccessible Dangerous Goods");
+                                rl = new WeltaZo.Integration.SpecialServiceCharge("Inaccessible Dangerous Goods");
                             dangerousGoods = applied.FirstOrDefault(x => x.SpecialServiceName.Equals("Accessible Dangerous Goods", StringComparison.InvariantCultureIgnoreCase));
                             if (dangerousGoods != null)
-                                rl = new at.ms("Accessible Dangerous Goods");
+                                rl = new WeltaZo.Integration.SpecialServiceCharge("Accessible Dangerous Goods");
                         }
 
                         // Automatically use the correct COD name.
@@ -681,7 +681,7 @@ namespace crw
                         {
                             var electronicCod = applied.FirstOrDefault(x => x.SpecialServiceName.Equals("Electronic Collect On Delivery", StringComparison.InvariantCultureIgnoreCase));
                             if (electronicCod != null)
-                                rl = new at.ms("Electronic Collect On Delivery");
+                                rl = new WeltaZo.Integration.SpecialServiceCharge("Electronic Collect On Delivery");
                         }
 
                         // The Signature name changes.
@@ -694,14 +694,14 @@ namespace crw
                             var selectedOption = appliedNames.Intersect(signatureOptions, StringComparer.OrdinalIgnoreCase).FirstOrDefault();
                             if (!String.IsNullOrEmpty(selectedOption))
                             {
-                                rl = new at.ms(selectedOption);
+                                rl = new WeltaZo.Integration.SpecialServiceCharge(selectedOption);
                             }
                         }
                         if (rl.lk.Equals("Signature Release", StringComparison.InvariantCultureIgnoreCase))
                         {
                             var noSignature = applied.FirstOrDefault(x => x.SpecialServiceName.Equals("Signature Options No Signature Required", StringComparison.InvariantCultureIgnoreCase));
                             if (noSignature != null)
-                                rl = new at.ms("Signature Options No Signature Required");
+                                rl = new WeltaZo.Integration.SpecialServiceCharge("Signature Options No Signature Required");
                         }
                     }
 
@@ -725,10 +725,10 @@ namespace crw
         /// </summary>
         /// <param name="surcharge"></param>
         /// <returns></returns>
-        private at.ms AdjustSurcharge(at.ms target, cyZ.cOL surcharge, WeltaZo.Integration.DataObjects.Shipping.ShipmentIdentifier identifier, IEnumerable<SpecialService> applied)
+        private WeltaZo.Integration.SpecialServiceCharge AdjustSurcharge(WeltaZo.Integration.SpecialServiceCharge target, cyZ.cOL surcharge, WeltaZo.Integration.DataObjects.Shipping.ShipmentIdentifier identifier, IEnumerable<SpecialService> applied)
         {
 
-            var adjusted = new at.ms(target.lk);
+            var adjusted = new WeltaZo.Integration.SpecialServiceCharge(target.lk);
             adjusted.mx = 0.0m;
             adjusted.mA = 0.0m;
 

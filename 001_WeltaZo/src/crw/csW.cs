@@ -76,7 +76,7 @@ namespace crw
             };
 
             packageInfo = new PackageInfo() { ActualWeight=actualWeight,DimHeight=height,DimLength=length,DimWidth=width,DeclaredValue=declaredValue};
-            at.lu siteServer = at.dD.dK.eA(siteName);
+            WeltaZo.Integration.Managers.Site siteServer = at.dD.dK.eA(siteName);
             
 
             shipFromAddress = new AddressInfo() {City =siteServer.lA.City,State=siteServer.lA.State ,StreetAddress = siteServer.lA.AddressLine1,Zip=siteServer.lA.PostalCode,Country=siteServer.lA.CountryName,CountryIsoType=CountryIsoType.US};
@@ -85,9 +85,9 @@ namespace crw
             if (service == null)
             {
                 // Construction fails when the site does not define the requested service code.
-                throw Fz.eW.HV(MessageKeys.Exceptions.NotFound, "Site Service");
+                throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Site Service");
             }
-            siteService = at.eW.fW(service);
+            siteService = App.Shipping.Support.ShipmentHelpers.fW(service);
            
             Account account = siteServer.mm(carrierAbbreviation,siteAccountName,siteAccountNumber);
             accountIdentifier = new AccountIdentifier()
@@ -140,7 +140,7 @@ namespace crw
             if (packageRate.PackageWeight.ActualWeight > 1.0m
                 && serviceHelper.kq.Equals("FDXSPPSL"))
             {
-                throw Fz.eW.HV(MessageKeys.Exceptions.Rating.PackageWeightExceedsMaximum, 1.0m);
+                throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.Rating.PackageWeightExceedsMaximum, 1.0m);
             }
             return packageRate;
         }
@@ -237,7 +237,7 @@ namespace crw
     internal class FdxFsmsShipper : at.gx
     {
         #region Protected Fields
-        protected readonly at.aR specialServiceCharges;
+        protected readonly App.Shipping.Support.ShipmentReferenceLookup specialServiceCharges;
         #endregion
         #region Private Fields
         private readonly cyZ.czb fsmsServer;
@@ -259,7 +259,7 @@ namespace crw
             SiteService service = gC.ShipmentInfo.RequestedService.Item as SiteService;
             serviceHelper = new cto(gC.SiteName, service);
 
-            specialServiceCharges = new at.aR(gC.ShipmentInfo, gE);
+            specialServiceCharges = new App.Shipping.Support.ShipmentReferenceLookup(gC.ShipmentInfo, gE);
         }
         #endregion
         #region Protected Methods
@@ -295,10 +295,10 @@ namespace crw
         /// Returns an empty list, so no special-service charges are priced here. Charges come from
         /// the ship reply instead.
         /// </summary>
-        protected override List<at.ms> hc(PackageRate rate)
+        protected override List<WeltaZo.Integration.SpecialServiceCharge> hc(PackageRate rate)
         {
             cvG.cwg.cwh(gC.ShipmentInfo.ShipmentIdentifier);
-            List<at.ms> results = new List<at.ms>();
+            List<WeltaZo.Integration.SpecialServiceCharge> results = new List<WeltaZo.Integration.SpecialServiceCharge>();
             return results;
 
         }
@@ -318,7 +318,7 @@ namespace crw
             {
                 return cyZ.czy.OI(accountIdentifier,
                  gC.ShipmentInfo.RequestedService.Item as SiteService,
-                 at.eW.fT(gE),
+                 App.Shipping.Support.ShipmentHelpers.fT(gE),
                  gE.ShipDateTime.Date,
                  new cyZ.cPk(),
                  RateResultType.BaseFreight
@@ -356,7 +356,7 @@ namespace crw
                  IsResidentialDelivery
                  );
         }
-        protected override void gY(at.mT shipmentResults, at.mG packageResults)
+        protected override void gY(WeltaZo.Integration.ShipmentAuditData shipmentResults, at.mG packageResults)
         {
             cyZ.cMt reply = ProcessShipment();
             // For ctM services the return tracking number comes from buY. The later assignments
@@ -530,10 +530,10 @@ namespace crw
         {
             get
             {
-                at.au charge = specialServiceCharges.aU("Insurance");
+                App.Shipping.Support.ReferenceValue charge = specialServiceCharges.aU("Insurance");
                 if (charge != null)
                 {
-                    return at.eW.ft(charge.aC);
+                    return App.Shipping.Support.ShipmentHelpers.ft(charge.aC);
                 }
                 return 0.0m;
             }
@@ -571,13 +571,13 @@ namespace crw
         }
         #endregion
         #region Private Methods
-        private void ApplySpecialServiceCharges(cyZ.cMt reply, List<at.ms> charges)
+        private void ApplySpecialServiceCharges(cyZ.cMt reply, List<WeltaZo.Integration.SpecialServiceCharge> charges)
         {
             // A zero cNb means no special-service charges. The existing entries are zeroed in
             // place rather than removed.
             if (reply.cNb == 0)
             {
-                charges.ForEach(delegate (at.ms item)
+                charges.ForEach(delegate (WeltaZo.Integration.SpecialServiceCharge item)
                 {
                     item.mx = 0.0m;
                     item.mA = 0.0m;
@@ -590,12 +590,12 @@ namespace crw
                 // The list passed in is refilled from the reply, keeping only entries that map to
                 // Charge-type services. ky services also skip the dFr entry.
                 charges.Clear();
-                List<at.ms> replied = newSsm.cva(gC.ShipmentInfo.ShipmentIdentifier, gE.SpecialServices);
+                List<WeltaZo.Integration.SpecialServiceCharge> replied = newSsm.cva(gC.ShipmentInfo.ShipmentIdentifier, gE.SpecialServices);
                 if (replied == null)
                 {
                     return;
                 }
-                foreach (at.ms item in replied)
+                foreach (WeltaZo.Integration.SpecialServiceCharge item in replied)
                 {
                     if (serviceHelper.ky && string.Compare(item.lk, cto.dxO.dFr) == 0)
                     {
@@ -619,7 +619,7 @@ namespace crw
                         {
                             continue;
                         }
-                        if (!replied.Exists((at.ms x) => x.lk == item.SpecialServiceName && x.mx > decimal.Zero))
+                        if (!replied.Exists((WeltaZo.Integration.SpecialServiceCharge x) => x.lk == item.SpecialServiceName && x.mx > decimal.Zero))
                         {
                             continue;
                         }

@@ -256,9 +256,9 @@ namespace cve
 			// The destination lookup runs only when some special service name starts with
 			// "Electronic Trade Document", compared case-insensitively. A country name that does
 			// not resolve leaves the rule passing.
-			if (new at.aR(context.gC).Any(x => x.ay.StartsWith("Electronic Trade Document", StringComparison.InvariantCultureIgnoreCase)))
+			if (new App.Shipping.Support.ShipmentReferenceLookup(context.gC).Any(x => x.ay.StartsWith("Electronic Trade Document", StringComparison.InvariantCultureIgnoreCase)))
 			{
-				var country = Fz.Hu.Hv(context.gC.ShipToAddress.CountryName);
+				var country = RatingLookups.CountryLookup.ResolveCountry(context.gC.ShipToAddress.CountryName);
 				if (country != null)
 					return cvG.tU.cvN(country.IsoAlpha2);
 			}
@@ -282,8 +282,8 @@ namespace cve
 				var fromaddress = context.gC.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.PhysicalOrigin);
 				if (fromaddress != null && !string.IsNullOrEmpty(fromaddress.CountryName))
 				{
-					var fromcountry = Fz.Hu.Hv(fromaddress.CountryName).IsoAlpha2;
-					var tocountry = Fz.Hu.Hv(context.gC.ShipToAddress.CountryName).IsoAlpha2;
+					var fromcountry = RatingLookups.CountryLookup.ResolveCountry(fromaddress.CountryName).IsoAlpha2;
+					var tocountry = RatingLookups.CountryLookup.ResolveCountry(context.gC.ShipToAddress.CountryName).IsoAlpha2;
 					if (fromcountry == tocountry)
 						return true;
 				}
@@ -291,7 +291,7 @@ namespace cve
 
 			// The record is keyed by site name, carrier abbreviation and site service code, and is
 			// built before the origin check so every branch below can use it.
-			var appCodeRecord = new at.kh(context.gC.ShipmentIdentifier.SiteName, service.CarrierAbbreviation, service.SiteServiceCode);
+			var appCodeRecord = new at.ShippingService(context.gC.ShipmentIdentifier.SiteName, service.CarrierAbbreviation, service.SiteServiceCode);
 			var physicalOrigin = at.dD.dK.eA(context.bX);
 
 			// With an origin in Canada, a ship-to in Canada is always accepted. Otherwise, and
@@ -300,15 +300,15 @@ namespace cve
 			if (physicalOrigin != null)
 			{
 				//ISO3: USA, CAN
-				if (Fz.Hu.Hv(physicalOrigin.lA.CountryName).IsoAlpha3 == "CAN")
+				if (RatingLookups.CountryLookup.ResolveCountry(physicalOrigin.lA.CountryName).IsoAlpha3 == "CAN")
 				{
-					return Fz.Hu.Hv(context.gC.ShipToAddress.CountryName).IsoAlpha3 == "CAN" ? true : appCodeRecord.ky;
+					return RatingLookups.CountryLookup.ResolveCountry(context.gC.ShipToAddress.CountryName).IsoAlpha3 == "CAN" ? true : appCodeRecord.ky;
 				}
-				return Fz.Hu.Hv(context.gC.ShipToAddress.CountryName).IsoAlpha3 == "USA" ? true : appCodeRecord.ky;
+				return RatingLookups.CountryLookup.ResolveCountry(context.gC.ShipToAddress.CountryName).IsoAlpha3 == "USA" ? true : appCodeRecord.ky;
 			}
 			else
 			{
-				return Fz.Hu.Hv(context.gC.ShipToAddress.CountryName).IsoAlpha3 == "USA" ? true : appCodeRecord.ky;
+				return RatingLookups.CountryLookup.ResolveCountry(context.gC.ShipToAddress.CountryName).IsoAlpha3 == "USA" ? true : appCodeRecord.ky;
 			}
 		}
 		public static bool ShipToCityIsValid(qg.qZ context)
@@ -341,7 +341,7 @@ namespace cve
 		{
 			if (context == null || context.gC == null || context.gC.ShipToAddress == null)
 				return true;
-			at.aR specialServices = new at.aR(context.gC, context.gE);
+			App.Shipping.Support.ShipmentReferenceLookup specialServices = new App.Shipping.Support.ShipmentReferenceLookup(context.gC, context.gE);
 			// Both the plain and the electronic collect-on-delivery services require a contact
 			// name; if either is present, the ship-to contact name must be non-empty.
 			if (specialServices.aS("Collect On Delivery") || specialServices.aS("Electronic Collect On Delivery"))
@@ -352,7 +352,7 @@ namespace cve
 		{
 			if (context == null || context.gC == null || context.gC.ShipToAddress == null)
 				return true;
-			at.aR specialServices = new at.aR(context.gC, context.gE);
+			App.Shipping.Support.ShipmentReferenceLookup specialServices = new App.Shipping.Support.ShipmentReferenceLookup(context.gC, context.gE);
 			if (specialServices.aS("Collect On Delivery") || specialServices.aS("Electronic Collect On Delivery"))
 				return !(string.IsNullOrEmpty(context.gC.ShipToAddress.PhoneNumber));
 			return true;
@@ -361,7 +361,7 @@ namespace cve
 		{
 			if (context == null || context.gC == null || context.gC.ShipToAddress == null)
 				return true;
-			at.aR specialServices = new at.aR(context.gC, context.gE);
+			App.Shipping.Support.ShipmentReferenceLookup specialServices = new App.Shipping.Support.ShipmentReferenceLookup(context.gC, context.gE);
 			if (specialServices.aS("Alcoholic Beverages"))
 				return !(string.IsNullOrEmpty(context.gC.ShipToAddress.ContactName));
 			return true;
@@ -370,7 +370,7 @@ namespace cve
 		{
 			if (context == null || context.gC == null || context.gC.ShipToAddress == null)
 				return true;
-			at.aR specialServices = new at.aR(context.gC, context.gE);
+			App.Shipping.Support.ShipmentReferenceLookup specialServices = new App.Shipping.Support.ShipmentReferenceLookup(context.gC, context.gE);
 			if (specialServices.aS("Alcoholic Beverages"))
 				return !(string.IsNullOrEmpty(context.gC.ShipToAddress.PhoneNumber));
 			return true;
@@ -379,7 +379,7 @@ namespace cve
 		{
 			if (context == null || context.gC == null || context.gC.ShipToAddress == null)
 				return true;
-			at.aR specialServices = new at.aR(context.gC, context.gE);
+			App.Shipping.Support.ShipmentReferenceLookup specialServices = new App.Shipping.Support.ShipmentReferenceLookup(context.gC, context.gE);
 			if (specialServices.aS("Hold At Location"))
 				return !(string.IsNullOrEmpty(context.gC.ShipToAddress.ContactName));
 			return true;
@@ -388,7 +388,7 @@ namespace cve
 		{
 			if (context == null || context.gC == null || context.gC.ShipToAddress == null)
 				return true;
-			at.aR specialServices = new at.aR(context.gC, context.gE);
+			App.Shipping.Support.ShipmentReferenceLookup specialServices = new App.Shipping.Support.ShipmentReferenceLookup(context.gC, context.gE);
 			if (specialServices.aS("Hold At Location"))
 				return !(string.IsNullOrEmpty(context.gC.ShipToAddress.PhoneNumber));
 			return true;
@@ -397,7 +397,7 @@ namespace cve
 		{
 			if (context == null || context.gC == null || context.gC.ShipToAddress == null)
 				return true;
-			at.aR specialServices = new at.aR(context.gC, context.gE);
+			App.Shipping.Support.ShipmentReferenceLookup specialServices = new App.Shipping.Support.ShipmentReferenceLookup(context.gC, context.gE);
 			if (specialServices.aS("Hold For Pickup"))
 				return !(string.IsNullOrEmpty(context.gC.ShipToAddress.ContactName));
 			return true;
@@ -406,7 +406,7 @@ namespace cve
 		{
 			if (context == null || context.gC == null || context.gC.ShipToAddress == null)
 				return true;
-			at.aR specialServices = new at.aR(context.gC, context.gE);
+			App.Shipping.Support.ShipmentReferenceLookup specialServices = new App.Shipping.Support.ShipmentReferenceLookup(context.gC, context.gE);
 			if (specialServices.aS("Hold For Pickup"))
 				return !(string.IsNullOrEmpty(context.gC.ShipToAddress.PhoneNumber));
 			return true;
@@ -489,7 +489,7 @@ namespace cve
 			// Every character must be a decimal digit, so "12345" passes and "12-345" fails.
 			if (string.Compare(chkBl.SpecialServiceOptions[0].Value, "T", true) == 0 || string.Compare(chkBl.SpecialServiceOptions[0].Value, "R", true) == 0)
 			{
-				var bl = new at.au(chkBl);
+				var bl = new App.Shipping.Support.ReferenceValue(chkBl);
 				// An empty account number fails here as well, so this rule does not depend on
 				// BillToAccountNumberIsPresent running first.
 				if (string.IsNullOrEmpty(bl.aG))
@@ -523,7 +523,7 @@ namespace cve
 			// the same shipments with different message keys.
 			if (string.Compare(chkBl.SpecialServiceOptions[0].Value, "T", true) == 0 || string.Compare(chkBl.SpecialServiceOptions[0].Value, "R", true) == 0)
 			{
-				var bl = new at.au(chkBl);
+				var bl = new App.Shipping.Support.ReferenceValue(chkBl);
 				if (string.IsNullOrEmpty(bl.aG))
 					return false;
 			}
@@ -574,8 +574,8 @@ namespace cve
 				var fromaddress = context.gC.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.PhysicalOrigin);
 				if (fromaddress != null && !string.IsNullOrEmpty(fromaddress.CountryName))
 				{
-					var fromcountry = Fz.Hu.Hv(fromaddress.CountryName).IsoAlpha2;
-					var tocountry = Fz.Hu.Hv(context.gC.ShipToAddress.CountryName).IsoAlpha2;
+					var fromcountry = RatingLookups.CountryLookup.ResolveCountry(fromaddress.CountryName).IsoAlpha2;
+					var tocountry = RatingLookups.CountryLookup.ResolveCountry(context.gC.ShipToAddress.CountryName).IsoAlpha2;
 					if (fromcountry == tocountry)
 						return true;
 				}
@@ -584,7 +584,7 @@ namespace cve
 			var physicalOrigin = at.dD.dK.eA(context.bX);
 			// A missing physical origin counts as domestic, so export data is required only when a
 			// known origin and the ship-to differ by ISO alpha-3 code.
-			if (physicalOrigin == null || Fz.Hu.Hv(physicalOrigin.lA.CountryName).IsoAlpha3 == Fz.Hu.Hv(context.gC.ShipToAddress.CountryName).IsoAlpha3)
+			if (physicalOrigin == null || RatingLookups.CountryLookup.ResolveCountry(physicalOrigin.lA.CountryName).IsoAlpha3 == RatingLookups.CountryLookup.ResolveCountry(context.gC.ShipToAddress.CountryName).IsoAlpha3)
 			{
 				return true;
 			}

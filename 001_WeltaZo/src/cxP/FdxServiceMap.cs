@@ -10,9 +10,9 @@
             }
             public static cpM Lookup(string carrierServiceCode)
             {
-                return Fz.br.bh<cpM>(new cqz(carrierServiceCode), new Fz.br.Load<cpM>(FdxServiceMap.LoadService));
+                return App.Shipping.Support.CacheAccessor.GetOrLoad<cpM>(new cqz(carrierServiceCode), new Fz.br.Load<cpM>(FdxServiceMap.LoadService));
             }
-            private static cpM LoadService(Fz.bB key)
+            private static cpM LoadService(App.Shipping.Support.CacheKey key)
             {
                 // Only a cqz key carries a service code; any other key type is rejected.
                 cqz p = key as cqz;

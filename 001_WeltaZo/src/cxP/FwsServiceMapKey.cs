@@ -6,7 +6,7 @@ using WeltaZo.Repository;
 
 namespace cxP
 {
-    internal class FwsServiceMapKey : Fz.bB
+    internal class FwsServiceMapKey : App.Shipping.Support.CacheKey
     {
         // The carrier service code
         private readonly string carrierServiceCode;

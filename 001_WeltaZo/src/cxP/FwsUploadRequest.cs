@@ -1,4 +1,4 @@
-using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.UploadDocument;
+using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument;
 using WeltaZo.Integration.DataObjects.Management;
 using System.Collections.Generic;
 using System.Linq;

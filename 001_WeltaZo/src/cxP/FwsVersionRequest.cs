@@ -1,4 +1,4 @@
-using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Registration;
+using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Registration;
 using WeltaZo.Integration.DataObjects.Management;
 using FwsCredentials = cxP.cwp.cmx;
 using FdxHelperEK = cxP.Ex.EK;

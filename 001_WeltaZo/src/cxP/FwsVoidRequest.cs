@@ -1,4 +1,4 @@
-using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship;
+using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
 using FwsCredentials = cxP.cwp.cmx;

@@ -35,12 +35,12 @@ namespace cxP
         /// <summary>
         /// Site Information
         /// </summary>
-        private readonly at.lu siteInfo;
+        private readonly WeltaZo.Integration.Managers.Site siteInfo;
 
         /// <summary>
         /// Shipment Options
         /// </summary>
-        private readonly at.aR shipmentOptions;
+        private readonly App.Shipping.Support.ShipmentReferenceLookup shipmentOptions;
 
         /// <summary>
         /// Package being processed
@@ -63,7 +63,7 @@ namespace cxP
             // This depends on siteService, so it must stay after the line above.
             carrierService = cpJ.aU(siteService.kq);
             this.package = package;
-            shipmentOptions = new at.aR(shipment.ShipmentInfo, package);
+            shipmentOptions = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, package);
             // Site information is looked up by the shipment's site name and is used for the sender
             // address and time zone.
             siteInfo = at.dD.dK.eA(shipment.SiteName);
@@ -199,7 +199,7 @@ namespace cxP
                 }
 
                 // Check to see if a drop off type was selected
-                at.au dropOffTypeModifier = shipmentOptions.aU("Drop Off Type");
+                App.Shipping.Support.ReferenceValue dropOffTypeModifier = shipmentOptions.aU("Drop Off Type");
                 // When several codes match, the last assignment wins. An unknown code leaves the
                 // drop-off type as REGULAR_PICKUP, or REQUEST_COURIER if the site asked for a
                 // courier.
@@ -222,7 +222,7 @@ namespace cxP
                 {
                     // This is only reached after aS has confirmed the option, so billingElement is
                     // expected to be non-null.
-                    at.au billingElement = shipmentOptions.aU("Billing Options");
+                    App.Shipping.Support.ReferenceValue billingElement = shipmentOptions.aU("Billing Options");
 
                     // Check to see if there is a sender option
                     if (billingElement.aM.Equals("S", StringComparison.InvariantCultureIgnoreCase))
@@ -244,7 +244,7 @@ namespace cxP
                         {
                             // A null lookup result is allowed here, because the country code below
                             // falls back to "US".
-                            WeltaZo.Integration.DataObjects.Rating.Country country = Fz.Hu.Hv(senderAddress.CountryName, WeltaZo.Integration.DataObjects.Rating.CountryIsoType.Alpha2);
+                            WeltaZo.Integration.DataObjects.Rating.Country country = RatingLookups.CountryLookup.ResolveCountry(senderAddress.CountryName, WeltaZo.Integration.DataObjects.Rating.CountryIsoType.Alpha2);
 
                             // Now set the data in the actual request
                             request.RequestedShipment.ShippingChargesPayment.Payor.ResponsibleParty.AccountNumber = billingElement.aG;
@@ -298,7 +298,7 @@ namespace cxP
                         // name the lookup cannot resolve then falls back to the "US" code, while
                         // CountryName still keeps the text as given.
                         string country = string.IsNullOrEmpty(billingElement.aI) ? "UNITED STATES" : billingElement.aI;
-                        WeltaZo.Integration.DataObjects.Rating.Country countryObject = Fz.Hu.Hv(country, WeltaZo.Integration.DataObjects.Rating.CountryIsoType.Alpha2);
+                        WeltaZo.Integration.DataObjects.Rating.Country countryObject = RatingLookups.CountryLookup.ResolveCountry(country, WeltaZo.Integration.DataObjects.Rating.CountryIsoType.Alpha2);
 
                         // Set the accounts on the shipping/account attributes
                         request.RequestedShipment.ShippingChargesPayment.Payor = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Payor()
@@ -319,7 +319,7 @@ namespace cxP
                 // Add insurance if value
                 if (shipmentOptions.aS("Insurance"))
                 {
-                    at.au insuranceElement = shipmentOptions.aU("Insurance");
+                    App.Shipping.Support.ReferenceValue insuranceElement = shipmentOptions.aU("Insurance");
                     decimal amount;
                     // If the amount text does not parse, no insured value is sent and no error is
                     // raised.
@@ -471,7 +471,7 @@ namespace cxP
             // Add insurance if value
             if (shipmentOptions.aS("Insurance"))
             {
-                at.au insuranceElement = shipmentOptions.aU("Insurance");
+                App.Shipping.Support.ReferenceValue insuranceElement = shipmentOptions.aU("Insurance");
                 decimal amount;
                 if (decimal.TryParse(insuranceElement.aC, out amount))
                 {
@@ -632,7 +632,7 @@ namespace cxP
                             City = shipperReferenceAddress.City,
                             StateOrProvinceCode = shipperReferenceAddress.State,
                             PostalCode = shipperReferenceAddress.PostalCode,
-                            CountryCode = Fz.Hu.Hv(shipperReferenceAddress.CountryName, WeltaZo.Integration.DataObjects.Rating.CountryIsoType.Alpha2).IsoAlpha2,
+                            CountryCode = RatingLookups.CountryLookup.ResolveCountry(shipperReferenceAddress.CountryName, WeltaZo.Integration.DataObjects.Rating.CountryIsoType.Alpha2).IsoAlpha2,
                             Residential = false,
                             ResidentialSpecified = false
                         }
@@ -665,7 +665,7 @@ namespace cxP
                     City = siteInfo.lA.City,
                     StateOrProvinceCode = siteInfo.lA.State,
                     PostalCode = siteInfo.lA.PostalCode,
-                    CountryCode = Fz.Hu.Hv(siteInfo.lA.CountryName, WeltaZo.Integration.DataObjects.Rating.CountryIsoType.Alpha2).IsoAlpha2,
+                    CountryCode = RatingLookups.CountryLookup.ResolveCountry(siteInfo.lA.CountryName, WeltaZo.Integration.DataObjects.Rating.CountryIsoType.Alpha2).IsoAlpha2,
                     Residential = isSenderResidentialOrDefault.GetValueOrDefault(),
                     ResidentialSpecified = isSenderResidentialOrDefault.HasValue
                 }
@@ -702,7 +702,7 @@ namespace cxP
                     City = shipment.ShipmentInfo.ShipToAddress.City,
                     StateOrProvinceCode = shipment.ShipmentInfo.ShipToAddress.State,
                     PostalCode = shipment.ShipmentInfo.ShipToAddress.PostalCode,
-                    CountryCode = Fz.Hu.Hv(shipment.ShipmentInfo.ShipToAddress.CountryName, WeltaZo.Integration.DataObjects.Rating.CountryIsoType.Alpha2).IsoAlpha2,
+                    CountryCode = RatingLookups.CountryLookup.ResolveCountry(shipment.ShipmentInfo.ShipToAddress.CountryName, WeltaZo.Integration.DataObjects.Rating.CountryIsoType.Alpha2).IsoAlpha2,
                     Residential = isRecipientResidentialOrDefault.GetValueOrDefault(),
                     ResidentialSpecified = isRecipientResidentialOrDefault.HasValue
                 }

@@ -1,4 +1,4 @@
-using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship;
+using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 using WeltaZo.Integration.DataObjects.Shipping;
 using System;
 using System.Collections.Generic;
@@ -10,12 +10,12 @@ namespace cxP
 {
     internal class WZ : cqF
     {
-        public WZ(at.lu site, cwp.cmx fwsCredentials, WeltaZo.Integration.DataObjects.Management.FdxAccountProperties accountProperties, crw.cto service, WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, at.aR accessorials)
+        public WZ(WeltaZo.Integration.Managers.Site site, cwp.cmx fwsCredentials, WeltaZo.Integration.DataObjects.Management.FdxAccountProperties accountProperties, crw.cto service, WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, App.Shipping.Support.ShipmentReferenceLookup accessorials)
             : base(site, fwsCredentials, accountProperties, service, shipment, package, accessorials)
         {
         }
 
-        public override void hp(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ProcessShipmentRequest request)
+        public override void hp(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ProcessShipmentRequest request)
         {
 
             cpM accessorials = cpJ.aU(aa.kq);
@@ -32,7 +32,7 @@ namespace cxP
             request.RequestedShipment.DropoffType = DropoffType.REGULAR_PICKUP;
             if (cqF.aLi())
             {
-                string fields3 = at.eW.gg(rq.ShipmentInfo, rs, "ReferenceS3");                             //S3 is used for DropOffType
+                string fields3 = App.Shipping.Support.ShipmentHelpers.gg(rq.ShipmentInfo, rs, "ReferenceS3");                             //S3 is used for DropOffType
                 if (!String.IsNullOrEmpty(fields3))
                 {
                     //S is Station
@@ -59,12 +59,12 @@ namespace cxP
             // The sender pays, billed to the same account number as the shipper. Payor contact and
             // address follow whichever shipper GetShipper chose (induction, ship-from or
             // facility).
-            request.RequestedShipment.ShippingChargesPayment = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Payment
+            request.RequestedShipment.ShippingChargesPayment = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Payment
             {
-                PaymentType = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PaymentType.SENDER,
-                Payor = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Payor
+                PaymentType = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PaymentType.SENDER,
+                Payor = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Payor
                 {
-                    ResponsibleParty = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Party
+                    ResponsibleParty = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Party
                     {
                         AccountNumber = WP.FwsAccountNumber,
                         Contact = request.RequestedShipment.Shipper.Contact,
@@ -76,9 +76,9 @@ namespace cxP
             // A null value means residential status is not sent at all. ResidentialSpecified is
             // false and Residential is ignored.
             bool? isResidential = GetResidentialDelivery(WN);
-            request.RequestedShipment.Recipient = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Party
+            request.RequestedShipment.Recipient = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Party
             {
-                Contact = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Contact
+                Contact = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Contact
                 {
                     CompanyName = rq.ShipmentInfo.ShipToAddress.CompanyName,
                     PersonName = rq.ShipmentInfo.ShipToAddress.ContactName,
@@ -86,7 +86,7 @@ namespace cxP
                     FaxNumber = rq.ShipmentInfo.ShipToAddress.FaxNumber,
                     PhoneNumber = rq.ShipmentInfo.ShipToAddress.PhoneNumber
                 },
-                Address = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Address
+                Address = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Address
                 {
                     StreetLines = ciL(new string[]
                     {
@@ -97,7 +97,7 @@ namespace cxP
                     City = rq.ShipmentInfo.ShipToAddress.City,
                     StateOrProvinceCode = rq.ShipmentInfo.ShipToAddress.State,
                     PostalCode = rq.ShipmentInfo.ShipToAddress.PostalCode,
-                    CountryCode = Fz.Hu.Hv(rq.ShipmentInfo.ShipToAddress.CountryName).IsoAlpha2,
+                    CountryCode = RatingLookups.CountryLookup.ResolveCountry(rq.ShipmentInfo.ShipToAddress.CountryName).IsoAlpha2,
                     Residential = isResidential ?? false,
                     ResidentialSpecified = isResidential.HasValue
                 }
@@ -114,7 +114,7 @@ namespace cxP
                     Height = rs.Height.ToString(),
                     Units = cpo()
                 },
-                Weight = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Weight
+                Weight = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Weight
                 {
                     Value = rs.ActualWeight,
                     Units = cpn()
@@ -128,7 +128,7 @@ namespace cxP
 
             // Each reference below is added only when its field resolves to a non-empty value. The
             // add order CR, PO, IN, SI, DT is the order sent in the request.
-            string cr = at.eW.gg(rq.ShipmentInfo, rs, WP.FwsReferenceCR) ?? String.Empty;
+            string cr = App.Shipping.Support.ShipmentHelpers.gg(rq.ShipmentInfo, rs, WP.FwsReferenceCR) ?? String.Empty;
             if (!String.IsNullOrEmpty(cr))
             {
                 customerReferences.Add(new CustomerReference
@@ -138,7 +138,7 @@ namespace cxP
                 });
             }
 
-            string po = at.eW.gg(rq.ShipmentInfo, rs, WP.FwsReferencePO) ?? String.Empty;
+            string po = App.Shipping.Support.ShipmentHelpers.gg(rq.ShipmentInfo, rs, WP.FwsReferencePO) ?? String.Empty;
             if (!String.IsNullOrEmpty(po))
             {
                 customerReferences.Add(new CustomerReference
@@ -148,7 +148,7 @@ namespace cxP
                 });
             }
 
-            string inv = at.eW.gg(rq.ShipmentInfo, rs, WP.FwsReferenceIN) ?? String.Empty;
+            string inv = App.Shipping.Support.ShipmentHelpers.gg(rq.ShipmentInfo, rs, WP.FwsReferenceIN) ?? String.Empty;
             if (!String.IsNullOrEmpty(inv))
             {
                 customerReferences.Add(new CustomerReference
@@ -158,7 +158,7 @@ namespace cxP
                 });
             }
 
-            string si = at.eW.gg(rq.ShipmentInfo, rs, WP.FwsReferenceSI) ?? String.Empty;
+            string si = App.Shipping.Support.ShipmentHelpers.gg(rq.ShipmentInfo, rs, WP.FwsReferenceSI) ?? String.Empty;
             if (!String.IsNullOrEmpty(si))
             {
                 customerReferences.Add(new CustomerReference
@@ -168,11 +168,11 @@ namespace cxP
                 });
             }
 
-            string dt = at.eW.gg(rq.ShipmentInfo, rs, WP.FwsReferenceDT) ?? String.Empty;
+            string dt = App.Shipping.Support.ShipmentHelpers.gg(rq.ShipmentInfo, rs, WP.FwsReferenceDT) ?? String.Empty;
 
             // A non-empty ATO custom field takes precedence over the DT reference field for the
             // department number.
-            at.au customField = WN.aU("Australian Tax Office (ATO)");
+            App.Shipping.Support.ReferenceValue customField = WN.aU("Australian Tax Office (ATO)");
             if (customField != null && !String.IsNullOrEmpty(customField.aI))
             {
                 // Spaces are removed, and "ARN" is prefixed unless already present (any case). For
@@ -227,7 +227,7 @@ namespace cxP
             if (cqF.aLi())
             {
 
-                string fields4 = at.eW.gg(rq.ShipmentInfo, rs, "ReferenceS4");
+                string fields4 = App.Shipping.Support.ShipmentHelpers.gg(rq.ShipmentInfo, rs, "ReferenceS4");
                 if (!String.IsNullOrEmpty(fields4))
                 {
                     // creates a returned packages reference if value contains RMA token.
@@ -287,7 +287,7 @@ namespace cxP
                 }
             }
 
-            request.RequestedShipment.ShippingDocumentSpecification = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ShippingDocumentSpecification
+            request.RequestedShipment.ShippingDocumentSpecification = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShippingDocumentSpecification
             {
                 ShippingDocumentTypes = new RequestedShippingDocumentType[] { RequestedShippingDocumentType.LABEL }
             };
@@ -335,8 +335,8 @@ namespace cxP
                 // When the app setting is missing or unreadable, the hour defaults to 15 and the
                 // minute to 0. For example, a ship date of tomorrow yields that day at 15:00:00
                 // with the facility's UTC offset, such as "...T15:00:00-05:00".
-                int facilityShipHour = at.eW.fn(ConfigurationManager.AppSettings["FacilityFutureShipTimeHour"]) ?? 15;
-                int facilityShipMin = at.eW.fn(ConfigurationManager.AppSettings["FacilityFutureShipTimeMinute"]) ?? 0;
+                int facilityShipHour = App.Shipping.Support.ShipmentHelpers.fn(ConfigurationManager.AppSettings["FacilityFutureShipTimeHour"]) ?? 15;
+                int facilityShipMin = App.Shipping.Support.ShipmentHelpers.fn(ConfigurationManager.AppSettings["FacilityFutureShipTimeMinute"]) ?? 0;
                 // The date parts come from the original requestShipDate, not the converted one.
                 // The offset is taken for the converted instant, so it follows daylight saving for
                 // that day.
@@ -354,7 +354,7 @@ namespace cxP
         /// induction address when induction is set and one exists, and otherwise the ship-from
         /// address.
         /// </summary>
-        protected WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ContactAndAddress GetPrintedLabelOrigin()
+        protected WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ContactAndAddress GetPrintedLabelOrigin()
         {
             //If an alternate return address is requested, use the Alternate Return Address in this Shipment if it exists
             if (WN.aS("Shipment Alternate Return Address") || WN.aS("Alternate Return Address"))
@@ -366,9 +366,9 @@ namespace cxP
                     WeltaZo.Integration.DataObjects.Shipping.Address alternateReturnAddress = rq.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.AlternateReturImporter);
                     if (alternateReturnAddress != null)
                     {
-                        return new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ContactAndAddress
+                        return new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ContactAndAddress
                         {
-                            Contact = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Contact
+                            Contact = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Contact
                             {
                                 CompanyName = alternateReturnAddress.CompanyName,
                                 PersonName = fk(new string[] { alternateReturnAddress.ContactName, alternateReturnAddress.CustomerName }),
@@ -376,7 +376,7 @@ namespace cxP
                                 FaxNumber = alternateReturnAddress.FaxNumber,
                                 EMailAddress = alternateReturnAddress.EmailAddress
                             },
-                            Address = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Address
+                            Address = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Address
                             {
                                 StreetLines = ciL(new string[]
                                 {
@@ -387,7 +387,7 @@ namespace cxP
                                 City = alternateReturnAddress.City,
                                 StateOrProvinceCode = alternateReturnAddress.State,
                                 PostalCode = alternateReturnAddress.PostalCode,
-                                CountryCode = Fz.Hu.Hv(alternateReturnAddress.CountryName).IsoAlpha2
+                                CountryCode = RatingLookups.CountryLookup.ResolveCountry(alternateReturnAddress.CountryName).IsoAlpha2
                             }
                         };
                     }
@@ -401,9 +401,9 @@ namespace cxP
                     WeltaZo.Integration.DataObjects.Shipping.Address carrierInductionAddress = rq.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.CarrierInductionAddress);
                     if (carrierInductionAddress != null)
                     {
-                        return new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ContactAndAddress
+                        return new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ContactAndAddress
                         {
-                            Contact = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Contact
+                            Contact = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Contact
                             {
                                 CompanyName = carrierInductionAddress.CompanyName,
                                 PersonName = fk(new string[] { carrierInductionAddress.ContactName, carrierInductionAddress.CustomerName }),
@@ -411,7 +411,7 @@ namespace cxP
                                 FaxNumber = carrierInductionAddress.FaxNumber,
                                 EMailAddress = carrierInductionAddress.EmailAddress
                             },
-                            Address = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Address
+                            Address = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Address
                             {
                                 StreetLines = ciL(new string[]
                                 {
@@ -422,16 +422,16 @@ namespace cxP
                                 City = carrierInductionAddress.City,
                                 StateOrProvinceCode = carrierInductionAddress.State,
                                 PostalCode = carrierInductionAddress.PostalCode,
-                                CountryCode = Fz.Hu.Hv(carrierInductionAddress.CountryName).IsoAlpha2
+                                CountryCode = RatingLookups.CountryLookup.ResolveCountry(carrierInductionAddress.CountryName).IsoAlpha2
                             }
                         };
                     }
                 }
             }
 
-            return new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ContactAndAddress
+            return new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ContactAndAddress
             {
-                Contact = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Contact
+                Contact = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Contact
                 {
                     CompanyName = rq.ShipmentInfo.ShipFromAddress.CompanyName,
                     PersonName = fk(new string[] { rq.ShipmentInfo.ShipFromAddress.ContactName, rq.ShipmentInfo.ShipFromAddress.CustomerName }),
@@ -439,7 +439,7 @@ namespace cxP
                     FaxNumber = rq.ShipmentInfo.ShipFromAddress.FaxNumber,
                     EMailAddress = rq.ShipmentInfo.ShipFromAddress.EmailAddress
                 },
-                Address = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Address
+                Address = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Address
                 {
                     StreetLines = ciL(new string[]
                     {
@@ -450,7 +450,7 @@ namespace cxP
                     City = rq.ShipmentInfo.ShipFromAddress.City,
                     StateOrProvinceCode = rq.ShipmentInfo.ShipFromAddress.State,
                     PostalCode = rq.ShipmentInfo.ShipFromAddress.PostalCode,
-                    CountryCode = Fz.Hu.Hv(rq.ShipmentInfo.ShipFromAddress.CountryName).IsoAlpha2
+                    CountryCode = RatingLookups.CountryLookup.ResolveCountry(rq.ShipmentInfo.ShipFromAddress.CountryName).IsoAlpha2
                 }
             };
         }
@@ -460,7 +460,7 @@ namespace cxP
         /// the ship-from address for return labels, and otherwise the facility address WO.lA. All
         /// three use the same account number.
         /// </summary>
-        protected WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Party GetShipper()
+        protected WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Party GetShipper()
         {
             // Residential pickup is evaluated once but applies only to the return-label and
             // facility shippers. The induction shipper never sends residential status.
@@ -473,10 +473,10 @@ namespace cxP
                     WeltaZo.Integration.DataObjects.Shipping.Address carrierInductionAddress = rq.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.CarrierInductionAddress);
                     if (carrierInductionAddress != null)
                     {
-                        return new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Party
+                        return new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Party
                         {
                             AccountNumber = WP.FwsAccountNumber,
-                            Contact = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Contact
+                            Contact = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Contact
                             {
                                 CompanyName = carrierInductionAddress.CompanyName,
                                 PersonName = carrierInductionAddress.ContactName,
@@ -484,7 +484,7 @@ namespace cxP
                                 FaxNumber = carrierInductionAddress.FaxNumber,
                                 PhoneNumber = carrierInductionAddress.PhoneNumber
                             },
-                            Address = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Address
+                            Address = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Address
                             {
                                 StreetLines = ciL(new string[]
                                 {
@@ -495,7 +495,7 @@ namespace cxP
                                 City = carrierInductionAddress.City,
                                 StateOrProvinceCode = carrierInductionAddress.State,
                                 PostalCode = carrierInductionAddress.PostalCode,
-                                CountryCode = Fz.Hu.Hv(carrierInductionAddress.CountryName).IsoAlpha2,
+                                CountryCode = RatingLookups.CountryLookup.ResolveCountry(carrierInductionAddress.CountryName).IsoAlpha2,
                                 Residential = false,
                                 ResidentialSpecified = false
                             }
@@ -507,10 +507,10 @@ namespace cxP
             if (WN.aS("Print Return Label"))
             {
                 //When printing a return label the address ya'll want is the ship from address.
-                return new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Party
+                return new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Party
                 {
                     AccountNumber = WP.FwsAccountNumber,
-                    Contact = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Contact
+                    Contact = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Contact
                     {
                         CompanyName = rq.ShipmentInfo.ShipFromAddress.CompanyName,
                         PersonName = rq.ShipmentInfo.ShipFromAddress.ContactName,
@@ -518,7 +518,7 @@ namespace cxP
                         FaxNumber = rq.ShipmentInfo.ShipFromAddress.FaxNumber,
                         PhoneNumber = rq.ShipmentInfo.ShipFromAddress.PhoneNumber
                     },
-                    Address = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Address
+                    Address = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Address
                     {
                         StreetLines = ciL(new string[]
                         {
@@ -529,17 +529,17 @@ namespace cxP
                         City = rq.ShipmentInfo.ShipFromAddress.City,
                         StateOrProvinceCode = rq.ShipmentInfo.ShipFromAddress.State,
                         PostalCode = rq.ShipmentInfo.ShipFromAddress.PostalCode,
-                        CountryCode = Fz.Hu.Hv(rq.ShipmentInfo.ShipFromAddress.CountryName).IsoAlpha2,
+                        CountryCode = RatingLookups.CountryLookup.ResolveCountry(rq.ShipmentInfo.ShipFromAddress.CountryName).IsoAlpha2,
                         Residential = isResidential ?? false,
                         ResidentialSpecified = isResidential.HasValue
                     }
                 };
             }
 
-            return new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Party
+            return new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Party
             {
                 AccountNumber = WP.FwsAccountNumber,
-                Contact = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Contact
+                Contact = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Contact
                 {
                     CompanyName = WO.lA.CompanyName,
                     PersonName = WO.lA.ContactName,
@@ -547,7 +547,7 @@ namespace cxP
                     FaxNumber = WO.lA.FaxNumber,
                     PhoneNumber = WO.lA.PhoneNumber
                 },
-                Address = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Address
+                Address = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Address
                 {
                     StreetLines = ciL(new string[]
                     {
@@ -558,7 +558,7 @@ namespace cxP
                     City = WO.lA.City,
                     StateOrProvinceCode = WO.lA.State,
                     PostalCode = WO.lA.PostalCode,
-                    CountryCode = Fz.Hu.Hv(WO.lA.CountryName).IsoAlpha2,
+                    CountryCode = RatingLookups.CountryLookup.ResolveCountry(WO.lA.CountryName).IsoAlpha2,
                     Residential = isResidential ?? false,
                     ResidentialSpecified = isResidential.HasValue
                 }
@@ -569,7 +569,7 @@ namespace cxP
         /// This method returns true or null, never false. Absence of the accessorial leaves the
         /// flag unsent rather than sending false.
         /// </summary>
-        protected bool? GetResidentialDelivery(at.aR accessorials)
+        protected bool? GetResidentialDelivery(App.Shipping.Support.ShipmentReferenceLookup accessorials)
         {
             if (accessorials.aS("Residential Delivery"))
             {
@@ -583,7 +583,7 @@ namespace cxP
         /// Same rule as residential delivery: true when the accessorial is set, otherwise
         /// unspecified.
         /// </summary>
-        protected bool? GetResidentialPickup(at.aR accessorials)
+        protected bool? GetResidentialPickup(App.Shipping.Support.ShipmentReferenceLookup accessorials)
         {
             if (accessorials.aS("Residential Pickup"))
             {
@@ -598,13 +598,13 @@ namespace cxP
         /// reference, then PO. SI, DT and RMA references never become the manifest reference. Null,
         /// empty or unmatched lists return null.
         /// </summary>
-        protected WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ShipmentManifestDetail GetManifestDetail(List<CustomerReference> customerReferences)
+        protected WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShipmentManifestDetail GetManifestDetail(List<CustomerReference> customerReferences)
         {
             if (customerReferences != null && customerReferences.Count > 0)
             {
                 if (customerReferences.Any(x => x.CustomerReferenceType == CustomerReferenceType.INVOICE_NUMBER))
                 {
-                    return new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ShipmentManifestDetail
+                    return new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShipmentManifestDetail
                     {
                         ManifestReferenceTypeSpecified = true,
                         ManifestReferenceType = CustomerReferenceType.INVOICE_NUMBER
@@ -612,7 +612,7 @@ namespace cxP
                 }
                 else if (customerReferences.Any(x => x.CustomerReferenceType == CustomerReferenceType.CUSTOMER_REFERENCE))
                 {
-                    return new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ShipmentManifestDetail
+                    return new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShipmentManifestDetail
                     {
                         ManifestReferenceTypeSpecified = true,
                         ManifestReferenceType = CustomerReferenceType.CUSTOMER_REFERENCE
@@ -620,7 +620,7 @@ namespace cxP
                 }
                 else if (customerReferences.Any(x => x.CustomerReferenceType == CustomerReferenceType.P_O_NUMBER))
                 {
-                    return new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ShipmentManifestDetail
+                    return new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShipmentManifestDetail
                     {
                         ManifestReferenceTypeSpecified = true,
                         ManifestReferenceType = CustomerReferenceType.P_O_NUMBER

@@ -2,7 +2,7 @@ namespace cxP
 {
     using System;
     using System.Linq;
-    using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship;
+    using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
     using WeltaZo.Integration.DataObjects.Common;
     using WeltaZo.Integration.DataObjects.Rating;
     using WeltaZo.Integration.DataObjects.Shipping;
@@ -10,13 +10,13 @@ namespace cxP
     internal class Xb : cqF
     {
         public Xb(
-            at.lu site,
+            WeltaZo.Integration.Managers.Site site,
             cwp.cmx fwsCredentials,
             WeltaZo.Integration.DataObjects.Management.FdxAccountProperties accountProperties,
             crw.cto service,
             WeltaZo.Core.Shipment shipment,
             WeltaZo.Integration.DataObjects.Shipping.Package package,
-            at.aR accessorials)
+            App.Shipping.Support.ShipmentReferenceLookup accessorials)
             : base(site, fwsCredentials, accountProperties, service, shipment, package, accessorials)
         {
         }
@@ -29,7 +29,7 @@ namespace cxP
         {
             if (WN.aS("Billing Options"))
             {
-                at.au billingOptions = WN.aU("Billing Options");
+                App.Shipping.Support.ReferenceValue billingOptions = WN.aU("Billing Options");
                 // Sender billing returns early on every path. It never reaches the shared payor
                 // code below, and it leaves the existing payment type and payor object as they
                 // are.
@@ -46,14 +46,14 @@ namespace cxP
                     // addresses.
                     if (!string.IsNullOrEmpty(billingOptions.aG) && !string.IsNullOrEmpty(erzAddress.AddressLine1) && !string.IsNullOrEmpty(erzAddress.City) && !string.IsNullOrEmpty(erzAddress.State) && !string.IsNullOrEmpty(erzAddress.PostalCode) && !string.IsNullOrEmpty(erzAddress.CountryName))
                     {
-                        Country country = Fz.Hu.Hv(erzAddress.CountryName, CountryIsoType.Alpha2);
+                        Country country = RatingLookups.CountryLookup.ResolveCountry(erzAddress.CountryName, CountryIsoType.Alpha2);
                         request.RequestedShipment.ShippingChargesPayment.Payor.ResponsibleParty.AccountNumber = billingOptions.aG;
                         request.RequestedShipment.Shipper.AccountNumber = billingOptions.aG;
                         request.ClientDetail.AccountNumber = billingOptions.aG;
                         // This writes into the existing responsible party, so Payor and
                         // ResponsibleParty must already be set on the request.
                         Party responsibleParty = request.RequestedShipment.ShippingChargesPayment.Payor.ResponsibleParty;
-                        responsibleParty.Address = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Address
+                        responsibleParty.Address = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Address
                         {
                             StreetLines = new string[] { erzAddress.AddressLine1, erzAddress.AddressLine2 ?? string.Empty, erzAddress.AddressLine3 ?? string.Empty },
                             City = erzAddress.City,
@@ -108,13 +108,13 @@ namespace cxP
                 // fails, the code falls back to "US", so a country code is always sent.
                 var billToCountry = string.IsNullOrEmpty(billingOptions.aI) ? "UNITED STATES" : billingOptions.aI;
 
-                var country1 = Fz.Hu.Hv(billToCountry, CountryIsoType.Alpha2);
+                var country1 = RatingLookups.CountryLookup.ResolveCountry(billToCountry, CountryIsoType.Alpha2);
                 request.RequestedShipment.ShippingChargesPayment.Payor = new Payor
                 {
                     ResponsibleParty = new Party
                     {
                         AccountNumber = billingOptions.aG,
-                        Address = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Address
+                        Address = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Address
                         {
                             CountryCode = country1 == null ? "US" : country1.IsoAlpha2,
                             CountryName = billToCountry

@@ -5,7 +5,7 @@ using System.Linq;
 using cwp;
 using at;
 using crw;
-using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate;
+using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
@@ -107,16 +107,16 @@ namespace cxP
         /// requst call to FedEx.
         /// </summary>
         /// <returns>FedEx rate request.</returns>
-        public WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.RateRequest WS()
+        public WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateRequest WS()
         {
             cpM rateService = cpJ.aU(serviceProperties.kq);
-            WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.RateRequest rateRequest;
+            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateRequest rateRequest;
             /// <summary>
             /// Instantiate the WebAuthenticationDetail with all the properties required to authenticate to FedEx web services.
             /// </summary>
-            rateRequest = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.RateRequest()
+            rateRequest = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateRequest()
             {
-                WebAuthenticationDetail = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.WebAuthenticationDetail()
+                WebAuthenticationDetail = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.WebAuthenticationDetail()
                 {
                     ParentCredential = new WebAuthenticationCredential()
                     {
@@ -130,13 +130,13 @@ namespace cxP
                     },
                 },
 
-                ClientDetail = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.ClientDetail()
+                ClientDetail = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.ClientDetail()
                 {
                     AccountNumber = account.FwsAccountNumber,
                     MeterNumber = account.MeterNumber
                 },
 
-                TransactionDetail = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransactionDetail()
+                TransactionDetail = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransactionDetail()
                 {
                     CustomerTransactionId = Ex.EK.ES(7)
                 },
@@ -166,25 +166,25 @@ namespace cxP
                 /// </summary>
                 Shipper = new Party()
                 {
-                    Address = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.Address()
+                    Address = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.Address()
                     {
                         StreetLines = GetStreetLines(shipFromAddress.StreetAddress),
                         City = shipFromAddress.City,
                         StateOrProvinceCode = shipFromAddress.State,
                         PostalCode = shipFromAddress.Zip,
-                        CountryCode = Fz.Hu.Hv(shipFromAddress.Country, shipFromAddress.CountryIsoType).IsoAlpha2
+                        CountryCode = RatingLookups.CountryLookup.ResolveCountry(shipFromAddress.Country, shipFromAddress.CountryIsoType).IsoAlpha2
                     }
                 },
 
                 Recipient = new Party()
                 {
-                     Address = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.Address()
+                     Address = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.Address()
                     {
                         StreetLines = GetStreetLines(shipToAddress.StreetAddress),
                         City = shipToAddress.City,
                         StateOrProvinceCode = shipToAddress.State,
                         PostalCode = shipToAddress.Zip,
-                        CountryCode = Fz.Hu.Hv(shipToAddress.Country, shipToAddress.CountryIsoType).IsoAlpha2,
+                        CountryCode = RatingLookups.CountryLookup.ResolveCountry(shipToAddress.Country, shipToAddress.CountryIsoType).IsoAlpha2,
 
                         Residential = shipToAddress.IsResidential.GetValueOrDefault(),
                         ResidentialSpecified = shipToAddress.IsResidential.HasValue
@@ -453,9 +453,9 @@ namespace cxP
         /// Method to instantiate and create a Money type object that represents the declared value of a package.
         /// </summary>
         /// <returns>Instance of a Money type.</returns>
-        protected WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.Money GetInsuredValue()
+        protected WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.Money GetInsuredValue()
         {
-            var insuredValue = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.Money
+            var insuredValue = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.Money
             {
                 Amount = ratePackage.DeclaredValue.GetValueOrDefault(),
                 AmountSpecified = ratePackage.DeclaredValue.HasValue,
@@ -526,7 +526,7 @@ namespace cxP
             {
                 CollectionType = collectionType,
                 CollectionTypeSpecified = true,
-                CodCollectionAmount = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.Money
+                CodCollectionAmount = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.Money
                 {
                     Amount = codAmount,
                     Currency = GetCurrency()
@@ -543,14 +543,14 @@ namespace cxP
                 {
                     codDetail.CodRecipient = new Party
                     {
-                        Address = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.Address
+                        Address = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.Address
                         {
                             StreetLines = GetStreetLines(codAddress.AddressLine1,
                                 codAddress.AddressLine2, codAddress.AddressLine3),
                             City = codAddress.City,
                             StateOrProvinceCode = codAddress.State,
                             PostalCode = codAddress.PostalCode,
-                            CountryCode = Fz.Hu.Hv(codAddress.CountryName, CountryIsoType.ALPHA2).IsoAlpha2
+                            CountryCode = RatingLookups.CountryLookup.ResolveCountry(codAddress.CountryName, CountryIsoType.ALPHA2).IsoAlpha2
                         },
                         Contact = new Contact
                         {
@@ -678,12 +678,12 @@ namespace cxP
         /// <summary>
         /// Method to return the currency based on the origin country of the site.
         /// </summary>
-        protected virtual string GetCurrency() => Fz.Hu.Hv(site.lA.CountryName, CountryIsoType.ALPHA2).IsoAlpha2.Equals( "CA", StringComparison.InvariantCultureIgnoreCase ) ? "CAD" : "USD";
+        protected virtual string GetCurrency() => RatingLookups.CountryLookup.ResolveCountry(site.lA.CountryName, CountryIsoType.ALPHA2).IsoAlpha2.Equals( "CA", StringComparison.InvariantCultureIgnoreCase ) ? "CAD" : "USD";
 
         /// <summary>
         /// Method to return the weight units of the package.
         /// </summary>
-        protected virtual WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.WeightUnits GetWeightUnits()
+        protected virtual WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.WeightUnits GetWeightUnits()
         {
             // The unit override is read only in certification mode, and only for shipment-built
             // requests. The reference is matched by substring, and LB wins over KG if both appear.
@@ -696,21 +696,21 @@ namespace cxP
                 {
                     if (weightUnit.Contains("LB"))
                     {
-                        return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.WeightUnits.LB;
+                        return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.WeightUnits.LB;
                     }
                     else if (weightUnit.Contains("KG"))
                     {
-                        return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.WeightUnits.KG;
+                        return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.WeightUnits.KG;
                     }
                 }
             }
-            return Fz.Hu.Hv(site.lA.CountryName, CountryIsoType.ALPHA2).IsoAlpha2.Equals( "CA", StringComparison.InvariantCultureIgnoreCase ) ? WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.WeightUnits.KG : WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.WeightUnits.LB;
+            return RatingLookups.CountryLookup.ResolveCountry(site.lA.CountryName, CountryIsoType.ALPHA2).IsoAlpha2.Equals( "CA", StringComparison.InvariantCultureIgnoreCase ) ? WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.WeightUnits.KG : WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.WeightUnits.LB;
         }
 
         /// <summary>
         /// Method to return the dimension units of the package.
         /// </summary>
-        protected virtual WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.LinearUnits GetLinearUnits()
+        protected virtual WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.LinearUnits GetLinearUnits()
         {
             // This uses the same reference as the weight unit. A value holding both CM and IN
             // resolves to CM.
@@ -722,15 +722,15 @@ namespace cxP
                 {
                     if (linearUnit.Contains("CM"))
                     {
-                        return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.LinearUnits.CM;
+                        return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.LinearUnits.CM;
                     }
                     else if (linearUnit.Contains("IN"))
                     {
-                        return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.LinearUnits.IN;
+                        return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.LinearUnits.IN;
                     }
                 }
             }
-            return Fz.Hu.Hv(site.lA.CountryName, CountryIsoType.ALPHA2).IsoAlpha2.Equals( "CA", StringComparison.InvariantCultureIgnoreCase ) ? WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.LinearUnits.CM : WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.LinearUnits.IN;
+            return RatingLookups.CountryLookup.ResolveCountry(site.lA.CountryName, CountryIsoType.ALPHA2).IsoAlpha2.Equals( "CA", StringComparison.InvariantCultureIgnoreCase ) ? WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.LinearUnits.CM : WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.LinearUnits.IN;
         }
         /// <summary>
         /// Filter the list of all the strings passed into an array of strings, limit to the first 2 strings. This method

@@ -8,7 +8,7 @@ using cwp;
 using crw;
 using WeltaZo.Core;
 using WeltaZo.Core.Properties;
-using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship;
+using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 using Pelreto.DalsalorLinkH;
 using at;
 using crK;

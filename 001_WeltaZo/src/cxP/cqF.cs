@@ -12,7 +12,7 @@ using crw;
 using crK;
 using WeltaZo.Core;
 using WeltaZo.Security.Core;
-using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship;
+using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 using Pelreto.DalsalorLinkH;
 using at;
 

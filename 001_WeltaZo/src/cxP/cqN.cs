@@ -1,14 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship;
+using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 using WeltaZo.Core;
 using WeltaZo.Integration;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Provider;
-using Address = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Address;
+using Address = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Address;
 using cwp = cxI.cwp;
 using crw = cxT.crw;
 using cqF = cxP.cqF;
@@ -21,9 +21,9 @@ namespace cxP
     /// </summary>
     internal class cqN : cqF
     {
-        public cqN(at.lu site, cwp.cmx fwsCredentials,
+        public cqN(WeltaZo.Integration.Managers.Site site, cwp.cmx fwsCredentials,
             FdxAccountProperties accountProperties, crw.cto service, WeltaZo.Core.Shipment shipment,
-            WeltaZo.Integration.DataObjects.Shipping.Package package, at.aR accessorials)
+            WeltaZo.Integration.DataObjects.Shipping.Package package, App.Shipping.Support.ShipmentReferenceLookup accessorials)
             : base(site, fwsCredentials, accountProperties, service, shipment, package, accessorials)
         {
         }
@@ -55,7 +55,7 @@ namespace cxP
                 specialServices.Add(ShipmentSpecialServiceType.FEDEX_ONE_RATE);
             }
 
-            at.au accessorial;
+            App.Shipping.Support.ReferenceValue accessorial;
 
             accessorial = WN.aU("Drop Off Type");
 
@@ -147,7 +147,7 @@ namespace cxP
                             StateOrProvinceCode = addressCodRecipient.State,
                             PostalCode = addressCodRecipient.PostalCode,
                             CountryCode =
-                                Fz.Hu.Hv(addressCodRecipient.CountryName, CountryIsoType.IsoAlpha2).IsoAlpha2
+                                RatingLookups.CountryLookup.ResolveCountry(addressCodRecipient.CountryName, CountryIsoType.IsoAlpha2).IsoAlpha2
                         },
                         Contact = new Contact()
                         {
@@ -375,7 +375,7 @@ namespace cxP
                                 StateOrProvinceCode = address.State,
                                 PostalCode = address.PostalCode,
                                 CountryCode =
-                                    Fz.Hu.Hv(address.CountryName, CountryIsoType.IsoAlpha2).IsoAlpha2
+                                    RatingLookups.CountryLookup.ResolveCountry(address.CountryName, CountryIsoType.IsoAlpha2).IsoAlpha2
                             }
                         },
                         PhoneNumber = address.PhoneNumber
@@ -423,7 +423,7 @@ namespace cxP
                     {
                         // Used only when a fax number is present. FEDEX_AUTHORIZED_SHIP_CENTER is
                         // passed as the fallback type.
-                        var fedExLocationType = at.eW.fv<FedExLocationType>(address.FaxNumber,
+                        var fedExLocationType = App.Shipping.Support.ShipmentHelpers.fv<FedExLocationType>(address.FaxNumber,
                             FedExLocationType.FEDEX_AUTHORIZED_SHIP_CENTER);
 
                         request.RequestedShipment.SpecialServicesRequested.HoldAtLocationDetail.LocationType =

@@ -1,10 +1,10 @@
 using cwp;
-using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close;
-using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Location;
-using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate;
-using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Registration;
-using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship;
-using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.UploadDocument;
+using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close;
+using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Location;
+using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate;
+using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Registration;
+using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
+using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -100,7 +100,7 @@ namespace cxP
             this.aEs(siteName, siteService2, shipFrom, shipTo, packageInfo, ref packageRate, shipDate);
         }
 
-        private WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.RateReply GetRates(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.RateRequest request)
+        private WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateReply GetRates(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateRequest request)
         {
             // With caching off the request goes out unchanged, keeping the caller's service type
             // and timestamp.
@@ -115,7 +115,7 @@ namespace cxP
             // Ship time is rounded into a 10-minute bucket and the transaction id is derived from
             // it, so requests made within the same bucket serialize identically and share a cache
             // key. Example: 14:03 and 14:07 fall in the same bucket if gj floors to 10 minutes.
-            var offset = at.eW.gj(DateTimeOffset.Parse(request.RequestedShipment.ShipTimestamp), TimeSpan.FromMinutes(10.0));
+            var offset = App.Shipping.Support.ShipmentHelpers.gj(DateTimeOffset.Parse(request.RequestedShipment.ShipTimestamp), TimeSpan.FromMinutes(10.0));
             request.RequestedShipment.ShipTimestamp = offset.ToString("yyyy-MM-ddTHH:mm:sszzz");
             // The transaction id is rebuilt from the rounded time rather than kept unique; a
             // unique id here would give every request its own hash.
@@ -128,12 +128,12 @@ namespace cxP
 				cacheKey.ToString()
 			});
             object cached = at.br.bx(bucc);
-            WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.RateReply reply;
+            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateReply reply;
             if (cached != null)
             {
                 // A cached entry of another type is ignored and the carrier is called again, and
                 // the fresh reply then overwrites it.
-                reply = (cached as WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.RateReply);
+                reply = (cached as WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateReply);
                 if (reply != null)
                 {
                     return reply;
@@ -149,10 +149,10 @@ namespace cxP
 
         public void aEs(string siteName, WeltaZo.Integration.DataObjects.Shipping.SiteService siteService, WeltaZo.Integration.DataObjects.Rating.AddressInfo shipFrom, WeltaZo.Integration.DataObjects.Rating.AddressInfo shipTo, WeltaZo.Integration.DataObjects.Rating.PackageInfo packageInfo, ref WeltaZo.Integration.DataObjects.Rating.PackageRate packageRate, DateTime shipDate)
         {
-            WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.RateRequest rateRequest = new cpi(this.fwsConfig.cmr, this.accountProperties, siteName, siteService, shipFrom, shipTo, packageInfo, shipDate).WS();
+            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateRequest rateRequest = new cpi(this.fwsConfig.cmr, this.accountProperties, siteName, siteService, shipFrom, shipTo, packageInfo, shipDate).WS();
             try
             {
-                WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.RateReply rateReply = this.GetRates(rateRequest);
+                WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateReply rateReply = this.GetRates(rateRequest);
                 if (rateReply == null)
                 {
                     throw new cnv();
@@ -172,7 +172,7 @@ namespace cxP
                 }
                 // A reply whose severity is not SUCCESS, WARNING or NOTE is turned into an
                 // exception from its first notification.
-                if (!this.IsValid<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.NotificationSeverityType>(rateReply.HighestSeverity.ToString()))
+                if (!this.IsValid<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.NotificationSeverityType>(rateReply.HighestSeverity.ToString()))
                 {
                     throw this.MakeOperationFailure(rateReply.Notifications);
                 }
@@ -189,17 +189,17 @@ namespace cxP
                 // The site service code is mapped to the carrier's service type name, and only the
                 // first detail with that name is used.
                 cpM mapped = cpJ.aU(siteService.CarrierServiceCode);
-                WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.RateReplyDetail rrd = (from x in rateReply.RateReplyDetails
+                WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateReplyDetail rrd = (from x in rateReply.RateReplyDetails
                                                                                       where x.ServiceType == mapped.cqs.ToString()
-                                                                                      select x).FirstOrDefault<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.RateReplyDetail>();
+                                                                                      select x).FirstOrDefault<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateReplyDetail>();
                 if (rrd == null)
                 {
-                    throw Fz.eW.HV(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, siteService.SiteServiceCode);
+                    throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, siteService.SiteServiceCode);
                 }
                 // Account (negotiated) charges are looked for at shipment level first, then
                 // package level; list charges likewise.
-                decimal? shipmentRate = this.FindNetCharge(rrd.RatedShipmentDetails, WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.ReturnedRateType.PAYOR_ACCOUNT_SHIPMENT, WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.ReturnedRateType.PAYOR_ACCOUNT_PACKAGE);
-                decimal? listRate = this.FindNetCharge(rrd.RatedShipmentDetails, WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.ReturnedRateType.PAYOR_LIST_SHIPMENT, WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.ReturnedRateType.PAYOR_LIST_PACKAGE);
+                decimal? shipmentRate = this.FindNetCharge(rrd.RatedShipmentDetails, WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.ReturnedRateType.PAYOR_ACCOUNT_SHIPMENT, WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.ReturnedRateType.PAYOR_ACCOUNT_PACKAGE);
+                decimal? listRate = this.FindNetCharge(rrd.RatedShipmentDetails, WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.ReturnedRateType.PAYOR_LIST_SHIPMENT, WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.ReturnedRateType.PAYOR_LIST_PACKAGE);
                 if (rrd.TransitTimeSpecified)
                 {
                     packageRate.ServiceLevel = this.ToTransitDays(rrd.TransitTime);
@@ -214,7 +214,7 @@ namespace cxP
                 // Zone and billing weight come only from the first rated detail, whatever its rate
                 // type; an empty RatedShipmentDetails array throws here.
                 string zone = rrd.RatedShipmentDetails[0].ShipmentRateDetail.RateZone;
-                WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.Weight weight = rrd.RatedShipmentDetails[0].ShipmentRateDetail.TotalBillingWeight;
+                WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.Weight weight = rrd.RatedShipmentDetails[0].ShipmentRateDetail.TotalBillingWeight;
                 // When the carrier gives no billing weight the actual weight is used for both dim
                 // and ship weight.
                 decimal billWeight = (weight != null) ? weight.Value : packageInfo.ActualWeight;
@@ -233,7 +233,7 @@ namespace cxP
 				});
                 packageRate.Zone = new WeltaZo.Integration.DataObjects.Rating.Zone
                 {
-                    ZoneNumber = at.eW.fr(zone)
+                    ZoneNumber = App.Shipping.Support.ShipmentHelpers.fr(zone)
                 };
                 packageRate.PackageWeight = new WeltaZo.Integration.DataObjects.Rating.PackageWeight
                 {
@@ -291,49 +291,49 @@ namespace cxP
         /// Maps the carrier's transit enum to a day count. Anything not listed, including an
         /// unknown value, counts as 9 days.
         /// </summary>
-        protected int ToTransitDays(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType tnt)
+        protected int ToTransitDays(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType tnt)
         {
             switch (tnt)
             {
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.EIGHT_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.EIGHT_DAYS:
                     return 8;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.EIGHTEEN_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.EIGHTEEN_DAYS:
                     return 18;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.ELEVEN_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.ELEVEN_DAYS:
                     return 11;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.FIFTEEN_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.FIFTEEN_DAYS:
                     return 15;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.FIVE_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.FIVE_DAYS:
                     return 5;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.FOUR_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.FOUR_DAYS:
                     return 4;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.FOURTEEN_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.FOURTEEN_DAYS:
                     return 14;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.NINE_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.NINE_DAYS:
                     return 9;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.NINETEEN_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.NINETEEN_DAYS:
                     return 19;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.ONE_DAY:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.ONE_DAY:
                     return 1;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.SEVEN_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.SEVEN_DAYS:
                     return 7;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.SEVENTEEN_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.SEVENTEEN_DAYS:
                     return 17;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.SIX_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.SIX_DAYS:
                     return 6;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.SIXTEEN_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.SIXTEEN_DAYS:
                     return 16;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.TEN_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.TEN_DAYS:
                     return 10;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.THIRTEEN_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.THIRTEEN_DAYS:
                     return 13;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.THREE_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.THREE_DAYS:
                     return 3;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.TWELVE_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.TWELVE_DAYS:
                     return 12;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.TWENTY_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.TWENTY_DAYS:
                     return 20;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.TWO_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.TWO_DAYS:
                     return 2;
                 default:
                     return 9;
@@ -344,16 +344,16 @@ namespace cxP
         /// Returns the first detail whose rate type is kind, else the first of alt, else null. A
         /// detail with a null ShipmentRateDetail or TotalNetCharge throws.
         /// </summary>
-        protected decimal? FindNetCharge(IEnumerable<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.RatedShipmentDetail> result, WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.ReturnedRateType kind, WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.ReturnedRateType alt)
+        protected decimal? FindNetCharge(IEnumerable<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RatedShipmentDetail> result, WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.ReturnedRateType kind, WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.ReturnedRateType alt)
         {
             if (result != null)
             {
-                WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.RatedShipmentDetail rsd = result.FirstOrDefault((WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.RatedShipmentDetail x) => x.ShipmentRateDetail.RateType == kind);
+                WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RatedShipmentDetail rsd = result.FirstOrDefault((WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RatedShipmentDetail x) => x.ShipmentRateDetail.RateType == kind);
                 if (rsd != null)
                 {
                     return new decimal?(rsd.ShipmentRateDetail.TotalNetCharge.Amount);
                 }
-                WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.RatedShipmentDetail rsdalt = result.FirstOrDefault((WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.RatedShipmentDetail x) => x.ShipmentRateDetail.RateType == alt);
+                WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RatedShipmentDetail rsdalt = result.FirstOrDefault((WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RatedShipmentDetail x) => x.ShipmentRateDetail.RateType == alt);
                 if (rsdalt != null)
                 {
                     return new decimal?(rsdalt.ShipmentRateDetail.TotalNetCharge.Amount);
@@ -385,7 +385,7 @@ namespace cxP
         /// Only a single-package shipment passes its package weight as the total; multi-package
         /// shipments pass null and leave the total to the request builder.
         /// </summary>
-        public WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.CompletedShipmentDetail da(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, string masterTrackingNumber)
+        public WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.CompletedShipmentDetail da(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, string masterTrackingNumber)
         {
             if (shipment.TotalPackages == 1)
             {
@@ -394,9 +394,9 @@ namespace cxP
             return this.da(shipment, package, masterTrackingNumber, null);
         }
 
-        public WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.CompletedShipmentDetail da(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, string masterTrackingNumber, decimal? totalWeight)
+        public WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.CompletedShipmentDetail da(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, string masterTrackingNumber, decimal? totalWeight)
         {
-            WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ProcessShipmentRequest processShipRequest = new cqB(this.fwsConfig.cmr, this.accountProperties, shipment, package, masterTrackingNumber, totalWeight).WS();
+            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ProcessShipmentRequest processShipRequest = new cqB(this.fwsConfig.cmr, this.accountProperties, shipment, package, masterTrackingNumber, totalWeight).WS();
             // Request customisation runs after the request is built and before trade documents,
             // hold-at-location lookup and sending, so those steps see its changes.
             cpp.cpw(shipment, package, new crw.cto(shipment.SiteName, shipment.ShipmentInfo.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService), processShipRequest);
@@ -425,7 +425,7 @@ namespace cxP
             }
             try
             {
-                WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ProcessShipmentReply processShipReply = this.ShipService.processShipment(processShipRequest);
+                WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ProcessShipmentReply processShipReply = this.ShipService.processShipment(processShipRequest);
                 if (processShipReply == null)
                 {
                     throw new cnv();
@@ -443,7 +443,7 @@ namespace cxP
                 }
                 // Success needs both an accepted severity and a completed detail; an accepted
                 // reply without the detail still becomes an exception.
-                if (this.IsValid<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.NotificationSeverityType>(processShipReply.HighestSeverity.ToString()) && processShipReply.CompletedShipmentDetail != null)
+                if (this.IsValid<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.NotificationSeverityType>(processShipReply.HighestSeverity.ToString()) && processShipReply.CompletedShipmentDetail != null)
                 {
                     if (crq.IsCertificationEnabled())
                     {
@@ -489,47 +489,47 @@ namespace cxP
         /// Code 2502 on the ship service is the signal to switch to home delivery; the rate service
         /// uses 924 for the same switch.
         /// </summary>
-        private bool IsHomeDeliveryRequired(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ProcessShipmentReply response)
+        private bool IsHomeDeliveryRequired(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ProcessShipmentReply response)
         {
-            if (response != null && response.Notifications != null && response.Notifications.Any((WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Notification x) => x.Code == "2502"))
+            if (response != null && response.Notifications != null && response.Notifications.Any((WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Notification x) => x.Code == "2502"))
             {
                 return true;
             }
             return false;
         }
-        private bool IsHomeDeliveryRequired(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.RateReply response)
+        private bool IsHomeDeliveryRequired(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateReply response)
         {
-            if (response != null && response.Notifications != null && response.Notifications.Any((WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.Notification x) => x.Code == "924"))
+            if (response != null && response.Notifications != null && response.Notifications.Any((WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.Notification x) => x.Code == "924"))
             {
                 return true;
             }
             return false;
         }
 
-        private void SendCertificationRateRequest(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, string masterTrackingNumber, decimal? totalWeight, WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ProcessShipmentReply response)
+        private void SendCertificationRateRequest(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, string masterTrackingNumber, decimal? totalWeight, WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ProcessShipmentReply response)
         {
             if (shipment.ShipmentInfo.Reference != null && string.Compare(shipment.ShipmentInfo.Reference.ProductCode, "Rate", true) == 0)
             {
-                WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.RateRequest rateRequest = new cpi(this.fwsConfig.cmr, this.accountProperties, shipment, package, masterTrackingNumber, totalWeight).WS();
+                WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateRequest rateRequest = new cpi(this.fwsConfig.cmr, this.accountProperties, shipment, package, masterTrackingNumber, totalWeight).WS();
                 this.RateService.getRates(rateRequest);
             }
         }
 
-        private bool HasElectronicTradeDocuments(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ProcessShipmentRequest request)
+        private bool HasElectronicTradeDocuments(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ProcessShipmentRequest request)
         {
-            return request != null && request.RequestedShipment != null && request.RequestedShipment.SpecialServicesRequested != null && request.RequestedShipment.SpecialServicesRequested.SpecialServiceTypes != null && request.RequestedShipment.SpecialServicesRequested.SpecialServiceTypes.Length != 0 && request.RequestedShipment.SpecialServicesRequested.SpecialServiceTypes.Any((string x) => x == WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ShipmentSpecialServiceType.ELECTRONIC_TRADE_DOCUMENTS.ToString());
+            return request != null && request.RequestedShipment != null && request.RequestedShipment.SpecialServicesRequested != null && request.RequestedShipment.SpecialServicesRequested.SpecialServiceTypes != null && request.RequestedShipment.SpecialServicesRequested.SpecialServiceTypes.Length != 0 && request.RequestedShipment.SpecialServicesRequested.SpecialServiceTypes.Any((string x) => x == WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShipmentSpecialServiceType.ELECTRONIC_TRADE_DOCUMENTS.ToString());
         }
 
-        private bool HasHoldAtLocation(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ProcessShipmentRequest request)
+        private bool HasHoldAtLocation(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ProcessShipmentRequest request)
         {
-            return request != null && request.RequestedShipment != null && request.RequestedShipment.SpecialServicesRequested != null && request.RequestedShipment.SpecialServicesRequested.SpecialServiceTypes != null && request.RequestedShipment.SpecialServicesRequested.SpecialServiceTypes.Length != 0 && request.RequestedShipment.SpecialServicesRequested.SpecialServiceTypes.Contains(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ShipmentSpecialServiceType.HOLD_AT_LOCATION.ToString());
+            return request != null && request.RequestedShipment != null && request.RequestedShipment.SpecialServicesRequested != null && request.RequestedShipment.SpecialServicesRequested.SpecialServiceTypes != null && request.RequestedShipment.SpecialServicesRequested.SpecialServiceTypes.Length != 0 && request.RequestedShipment.SpecialServicesRequested.SpecialServiceTypes.Contains(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShipmentSpecialServiceType.HOLD_AT_LOCATION.ToString());
         }
 
         /// <summary>
         /// Closes ground and SmartPost together. The SmartPost reply is ignored, and only ground
         /// close documents are returned.
         /// </summary>
-        public WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocument[] cnX()
+        public WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocument[] cnX()
         {
             var closeGroundRequest = new cpd(this.fwsConfig.cmr, this.accountProperties).WS();
             var closeSmartPostRequest = new cpf(this.fwsConfig.cmr, this.accountProperties).WS();
@@ -543,7 +543,7 @@ namespace cxP
                 {
                     throw new cnv();
                 }
-                if (!this.IsValid<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.NotificationSeverityType>(groundCloseDocumentsReply.HighestSeverity.ToString()))
+                if (!this.IsValid<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.NotificationSeverityType>(groundCloseDocumentsReply.HighestSeverity.ToString()))
                 {
                     throw this.MakeOperationFailure(groundCloseDocumentsReply.Notifications);
                 }
@@ -586,31 +586,31 @@ namespace cxP
         /// skipped, so the result can be partial or empty but this method itself never throws on
         /// carrier errors.
         /// </summary>
-        public WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocument[] cR(string siteName, string accountNumber, DateTime closeDateTime)
+        public WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocument[] cR(string siteName, string accountNumber, DateTime closeDateTime)
         {
             cpg reprintCloseRequest = new cpg(this.fwsConfig.cmr, this.accountProperties, closeDateTime);
-            WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.ReprintGroundCloseDocumentsRequest[] closeRequests = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.ReprintGroundCloseDocumentsRequest[]
+            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.ReprintGroundCloseDocumentsRequest[] closeRequests = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.ReprintGroundCloseDocumentsRequest[]
 			{
-				reprintCloseRequest.WS(new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType?(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType.COD_REPORT)),
-				reprintCloseRequest.WS(new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType?(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType.DETAILED_DELIVERY_MANIFEST)),
-				reprintCloseRequest.WS(new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType?(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType.HAZARDOUS_MATERIALS_CERTIFICATION)),
-				reprintCloseRequest.WS(new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType?(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType.MANIFEST)),
-				reprintCloseRequest.WS(new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType?(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType.MULTIWEIGHT_REPORT)),
-				reprintCloseRequest.WS(new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType?(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType.OP_950))
+				reprintCloseRequest.WS(new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType?(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType.COD_REPORT)),
+				reprintCloseRequest.WS(new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType?(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType.DETAILED_DELIVERY_MANIFEST)),
+				reprintCloseRequest.WS(new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType?(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType.HAZARDOUS_MATERIALS_CERTIFICATION)),
+				reprintCloseRequest.WS(new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType?(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType.MANIFEST)),
+				reprintCloseRequest.WS(new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType?(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType.MULTIWEIGHT_REPORT)),
+				reprintCloseRequest.WS(new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType?(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType.OP_950))
 			};
-            List<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocument> docs = new List<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocument>();
-            WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.ReprintGroundCloseDocumentsRequest[] array = closeRequests;
+            List<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocument> docs = new List<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocument>();
+            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.ReprintGroundCloseDocumentsRequest[] array = closeRequests;
             for (int i = 0; i < array.Length; i++)
             {
-                WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.ReprintGroundCloseDocumentsRequest rgcdr = array[i];
+                WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.ReprintGroundCloseDocumentsRequest rgcdr = array[i];
                 try
                 {
-                    WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.GroundCloseDocumentsReply groundCloseReply = this.CloseService.reprintGroundCloseDocuments(rgcdr);
+                    WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.GroundCloseDocumentsReply groundCloseReply = this.CloseService.reprintGroundCloseDocuments(rgcdr);
                     if (groundCloseReply == null)
                     {
                         continue;
                     }
-                    if (this.IsValid<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.NotificationSeverityType>(groundCloseReply.HighestSeverity.ToString()))
+                    if (this.IsValid<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.NotificationSeverityType>(groundCloseReply.HighestSeverity.ToString()))
                     {
                         // A successful reply with null CloseDocuments makes AddRange throw
                         // ArgumentNullException, which is not caught by the handlers below.
@@ -624,7 +624,7 @@ namespace cxP
                         }
                         else
                         {
-                            foreach (WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.Notification ntfn in groundCloseReply.Notifications)
+                            foreach (WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.Notification ntfn in groundCloseReply.Notifications)
                             {
                                 if (ntfn != null && !string.IsNullOrEmpty(ntfn.Message))
                                 {
@@ -656,15 +656,15 @@ namespace cxP
         /// </summary>
         public void cL(WeltaZo.Integration.DataObjects.Shipping.SiteService service, string trackingNumber)
         {
-            WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.DeleteShipmentRequest delGround = new crj(this.fwsConfig.cmr, this.accountProperties, false, service, trackingNumber).WS();
+            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.DeleteShipmentRequest delGround = new crj(this.fwsConfig.cmr, this.accountProperties, false, service, trackingNumber).WS();
             try
             {
-                WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ShipmentReply reply = this.ShipService.deleteShipment(delGround);
+                WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShipmentReply reply = this.ShipService.deleteShipment(delGround);
                 if (reply == null)
                 {
                     throw new cnv();
                 }
-                if (!this.IsValid<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.NotificationSeverityType>(reply.HighestSeverity.ToString()))
+                if (!this.IsValid<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.NotificationSeverityType>(reply.HighestSeverity.ToString()))
                 {
                     throw this.MakeOperationFailure(reply.Notifications);
                 }
@@ -704,19 +704,19 @@ namespace cxP
         /// </summary>
         public void cK(WeltaZo.Integration.DataObjects.Shipping.SiteService service, string trackingNumber)
         {
-            WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.DeleteShipmentRequest delEP = new crj(this.fwsConfig.cmr, this.accountProperties, true, service, trackingNumber).WS();
+            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.DeleteShipmentRequest delEP = new crj(this.fwsConfig.cmr, this.accountProperties, true, service, trackingNumber).WS();
             try
             {
-                WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ShipmentReply reply = this.ShipService.deleteShipment(delEP);
+                WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShipmentReply reply = this.ShipService.deleteShipment(delEP);
                 if (reply == null)
                 {
                     throw new cnv();
                 }
-                if (this.IsValid<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.NotificationSeverityType>(reply.HighestSeverity.ToString()))
+                if (this.IsValid<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.NotificationSeverityType>(reply.HighestSeverity.ToString()))
                 {
                     return;
                 }
-                if (reply.Notifications == null || !reply.Notifications.Any((WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Notification x) => x.Code == "8149"))
+                if (reply.Notifications == null || !reply.Notifications.Any((WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Notification x) => x.Code == "8149"))
                 {
                     throw this.MakeOperationFailure(reply.Notifications);
                 }
@@ -758,13 +758,13 @@ namespace cxP
         {
             try
             {
-                WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Registration.VersionCaptureRequest versionCaptureRequest = new crh(this.fwsConfig.cmr, this.accountProperties).WS();
-                WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Registration.VersionCaptureReply versionCaptureReply = this.RegistrationService.versionCapture(versionCaptureRequest);
+                WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Registration.VersionCaptureRequest versionCaptureRequest = new crh(this.fwsConfig.cmr, this.accountProperties).WS();
+                WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Registration.VersionCaptureReply versionCaptureReply = this.RegistrationService.versionCapture(versionCaptureRequest);
                 if (versionCaptureReply == null)
                 {
                     throw new cnv();
                 }
-                if (!this.IsValid<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.NotificationSeverityType>(versionCaptureReply.HighestSeverity.ToString()))
+                if (!this.IsValid<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.NotificationSeverityType>(versionCaptureReply.HighestSeverity.ToString()))
                 {
                     throw this.MakeOperationFailure(versionCaptureReply.Notifications);
                 }
@@ -805,7 +805,7 @@ namespace cxP
         /// id. locId stays null when nothing is searched, when the request already has an id, or
         /// when no match is found and the action is Continue.
         /// </summary>
-        public void cwR(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ProcessShipmentRequest request, out string locId)
+        public void cwR(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ProcessShipmentRequest request, out string locId)
         {
             locId = null;
             if (request == null || request.RequestedShipment == null || request.RequestedShipment.SpecialServicesRequested == null)
@@ -820,33 +820,33 @@ namespace cxP
             {
                 return;
             }
-            WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ContactAndAddress cInfo = request.RequestedShipment.SpecialServicesRequested.HoldAtLocationDetail.LocationContactAndAddress;
+            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ContactAndAddress cInfo = request.RequestedShipment.SpecialServicesRequested.HoldAtLocationDetail.LocationContactAndAddress;
             if (cInfo == null || cInfo.Address == null)
             {
                 return;
             }
-            WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Location.SearchLocationsRequest searchLocationsRequest = new cwX(this.fwsConfig.cmr, this.accountProperties, cInfo.Address).WS();
+            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Location.SearchLocationsRequest searchLocationsRequest = new cwX(this.fwsConfig.cmr, this.accountProperties, cInfo.Address).WS();
             try
             {
-                WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Location.SearchLocationsReply searchLocationsReply = this.LocationsService.searchLocations(searchLocationsRequest);
+                WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Location.SearchLocationsReply searchLocationsReply = this.LocationsService.searchLocations(searchLocationsRequest);
                 if (searchLocationsReply != null)
                 {
                     // A ResultsReturned of "0" skips the search results even if relationships are
                     // present.
-                    if (this.IsValid<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Location.NotificationSeverityType>(searchLocationsReply.HighestSeverity.ToString()) && searchLocationsReply.ResultsReturned != "0" && searchLocationsReply.AddressToLocationRelationships != null)
+                    if (this.IsValid<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Location.NotificationSeverityType>(searchLocationsReply.HighestSeverity.ToString()) && searchLocationsReply.ResultsReturned != "0" && searchLocationsReply.AddressToLocationRelationships != null)
                     {
-                        foreach (WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Location.AddressToLocationRelationshipDetail al in searchLocationsReply.AddressToLocationRelationships)
+                        foreach (WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Location.AddressToLocationRelationshipDetail al in searchLocationsReply.AddressToLocationRelationships)
                         {
                             // Candidates are tried nearest first; the first with a
                             // HOLD_AT_LOCATION capability wins. A null DistanceAndLocationDetails
                             // or Distance throws, which falls into the catch below.
-                            foreach (WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Location.DistanceAndLocationDetail dl in from x in al.DistanceAndLocationDetails
+                            foreach (WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Location.DistanceAndLocationDetail dl in from x in al.DistanceAndLocationDetails
                                                                                                                        orderby x.Distance.Value
                                                                                                                        select x)
                             {
                                 if (dl.LocationDetail != null && dl.LocationDetail.LocationCapabilities != null && (from x in dl.LocationDetail.LocationCapabilities
-                                                                                                                   where x.TransferOfPossessionType == WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Location.LocationTransferOfPossessionType.HOLD_AT_LOCATION
-                                                                                                                   select x).FirstOrDefault<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Location.LocationCapabilityDetail>() != null)
+                                                                                                                   where x.TransferOfPossessionType == WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Location.LocationTransferOfPossessionType.HOLD_AT_LOCATION
+                                                                                                                   select x).FirstOrDefault<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Location.LocationCapabilityDetail>() != null)
                                 {
                                     // A matching site with no id yields an empty string, not null,
                                     // so the caller still treats it as found and records it.
@@ -887,13 +887,13 @@ namespace cxP
             {
                 try
                 {
-                    Dictionary<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.UploadDocument.ImageId, byte[]> images = cpp.cpC();
+                    Dictionary<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.ImageId, byte[]> images = cpp.cpC();
                     if (images == null || images.Count == 0)
                     {
                         return;
                     }
                     crc cRes1 = new crc(this.fwsConfig.cmr, this.accountProperties);
-                    foreach (KeyValuePair<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.UploadDocument.ImageId, byte[]> img in images)
+                    foreach (KeyValuePair<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.ImageId, byte[]> img in images)
                     {
                         // Empty or null images are skipped; if none remain, crf stays false and
                         // nothing is sent.
@@ -906,13 +906,13 @@ namespace cxP
                     {
                         return;
                     }
-                    WeltaZo.Carriers.Fdx.Fws.V21.Proxy.UploadDocument.UploadImagesRequest uploadImageRequest = cRes1.WS();
-                    WeltaZo.Carriers.Fdx.Fws.V21.Proxy.UploadDocument.UploadImagesReply uploadImageReply = this.UploadDocumentService.uploadImages(uploadImageRequest);
+                    WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.UploadImagesRequest uploadImageRequest = cRes1.WS();
+                    WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.UploadImagesReply uploadImageReply = this.UploadDocumentService.uploadImages(uploadImageRequest);
                     if (uploadImageReply == null)
                     {
                         throw new cnv();
                     }
-                    if (this.IsValid<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.UploadDocument.NotificationSeverityType>(uploadImageReply.HighestSeverity.ToString()))
+                    if (this.IsValid<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.NotificationSeverityType>(uploadImageReply.HighestSeverity.ToString()))
                     {
                         cpp.cpF(this.accountProperties.FwsAccountNumber);
                     }
@@ -923,7 +923,7 @@ namespace cxP
                 }
                 catch (Exception ex)
                 {
-                    new at.aW(new WeltaZo.Integration.DataObjects.Management.Account
+                    new App.Shipping.Support.AccountEventLogger(new WeltaZo.Integration.DataObjects.Management.Account
                     {
                         AccountName = account.SiteAccountName,
                         AccountNumber = account.SiteAccountNumber,
@@ -938,9 +938,9 @@ namespace cxP
         /// Registration failures are normalised to SimpleNotification so that the first failure or
         /// error severity, not simply the first entry, chooses the message.
         /// </summary>
-        protected virtual WeltaZoException MakeOperationFailure(IEnumerable<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Registration.Notification> messages)
+        protected virtual WeltaZoException MakeOperationFailure(IEnumerable<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Registration.Notification> messages)
         {
-            if (messages != null && messages.Count<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Registration.Notification>() > 0)
+            if (messages != null && messages.Count<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Registration.Notification>() > 0)
             {
                 return this.MakeOperationFailure(from x in messages
                                                  select new SimpleNotification(x.Code, x.Message, x.Severity.ToString()));
@@ -948,13 +948,13 @@ namespace cxP
             return new cnv();
         }
 
-        protected virtual WeltaZoException MakeOperationFailure(IEnumerable<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.Notification> messages)
+        protected virtual WeltaZoException MakeOperationFailure(IEnumerable<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.Notification> messages)
         {
-            if (messages != null && messages.Count<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.Notification>() > 0)
+            if (messages != null && messages.Count<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.Notification>() > 0)
             {
                 // Only the first notification is reported; a known code is turned into a localised
                 // message with the carrier notification kept as inner exception.
-                WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.Notification failureMessage = messages.ElementAt(0);
+                WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.Notification failureMessage = messages.ElementAt(0);
                 if (this.IsWellKnownError(failureMessage.Code))
                 {
                     MessageKey wellKnownMessageKey = this.GetWellKnownMessageKey(failureMessage.Code);
@@ -968,11 +968,11 @@ namespace cxP
             return new cnv();
         }
 
-        protected virtual WeltaZoException MakeOperationFailure(IEnumerable<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.Notification> messages)
+        protected virtual WeltaZoException MakeOperationFailure(IEnumerable<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.Notification> messages)
         {
-            if (messages != null && messages.Count<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.Notification>() > 0)
+            if (messages != null && messages.Count<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.Notification>() > 0)
             {
-                WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.Notification failureMessage = messages.ElementAt(0);
+                WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.Notification failureMessage = messages.ElementAt(0);
                 if (this.IsWellKnownError(failureMessage.Code))
                 {
                     MessageKey wellKnownMessageKey = this.GetWellKnownMessageKey(failureMessage.Code);
@@ -986,11 +986,11 @@ namespace cxP
             return new cnv();
         }
 
-        protected virtual WeltaZoException MakeOperationFailure(IEnumerable<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Notification> messages)
+        protected virtual WeltaZoException MakeOperationFailure(IEnumerable<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Notification> messages)
         {
-            if (messages != null && messages.Count<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Notification>() > 0)
+            if (messages != null && messages.Count<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Notification>() > 0)
             {
-                WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Notification failureMessage = messages.ElementAt(0);
+                WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Notification failureMessage = messages.ElementAt(0);
                 if (this.IsWellKnownError(failureMessage.Code))
                 {
                     MessageKey wellKnownMessageKey = this.GetWellKnownMessageKey(failureMessage.Code);
@@ -1029,11 +1029,11 @@ namespace cxP
             return new cnu(string.Format("Severity: {0} Message: {1}", severity ?? "N/A", message));
         }
 
-        protected virtual WeltaZoException MakeOperationFailure(IEnumerable<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.UploadDocument.Notification> messages)
+        protected virtual WeltaZoException MakeOperationFailure(IEnumerable<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.Notification> messages)
         {
-            if (messages != null && messages.Count<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.UploadDocument.Notification>() > 0)
+            if (messages != null && messages.Count<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.Notification>() > 0)
             {
-                WeltaZo.Carriers.Fdx.Fws.V21.Proxy.UploadDocument.Notification failureMessage = messages.ElementAt(0);
+                WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.Notification failureMessage = messages.ElementAt(0);
                 if (this.IsWellKnownError(failureMessage.Code))
                 {
                     MessageKey wellKnownMessageKey = this.GetWellKnownMessageKey(failureMessage.Code);

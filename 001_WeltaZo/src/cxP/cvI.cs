@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using cwp;
-using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close;
+using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using Newtonsoft.Json;
@@ -89,7 +89,7 @@ namespace cxP
                     // example, a close run on the 1st expires at 23:59:59 on the 45th day after.
                     DateTime closeDateTime = DateTime.Today.AddDays(45).AddSeconds(-1);
 
-                    using (var UploadReport = new zq.Aa())
+                    using (var UploadReport = new WeltaZo.DataAccess.ClosingDocument())
                     {
                         // Ground Manifest
                         var groundManifest = closeDocs.FirstOrDefault(x => x.Type == CloseDocumentType.MANIFEST);

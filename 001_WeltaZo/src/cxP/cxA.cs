@@ -1,12 +1,12 @@
 using CarrierService = crw.cto;
 using FdxAccountProperties = WeltaZo.Integration.DataObjects.Management.FdxAccountProperties;
 using Package = WeltaZo.Integration.DataObjects.Shipping.Package;
-using Site = at.lu;
+using Site = WeltaZo.Integration.Managers.Site;
 using Shipment = WeltaZo.Core.Shipment;
 
 using System.Collections.Generic;
 using System.Linq;
-using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship;
+using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects;
 using WeltaZo.Integration.DataObjects.Management;
@@ -20,7 +20,7 @@ namespace cxP
     /// </summary>
     internal class cxA : cqF
     {
-        public cxA(Site site, Account fwsCredentials, FdxAccountProperties accountProperties, CarrierService service, Shipment shipment, Package package, at.aR accessorials)
+        public cxA(Site site, Account fwsCredentials, FdxAccountProperties accountProperties, CarrierService service, Shipment shipment, Package package, App.Shipping.Support.ShipmentReferenceLookup accessorials)
             : base(site, fwsCredentials, accountProperties, service, shipment, package, accessorials)
         {
         }

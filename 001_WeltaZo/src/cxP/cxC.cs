@@ -1,10 +1,10 @@
 using CarrierService = crw.cto;
 using FdxAccountProperties = WeltaZo.Integration.DataObjects.Management.FdxAccountProperties;
 using Package = WeltaZo.Integration.DataObjects.Shipping.Package;
-using Site = at.lu;
+using Site = WeltaZo.Integration.Managers.Site;
 using Shipment = WeltaZo.Core.Shipment;
 
-using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship;
+using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
@@ -14,7 +14,7 @@ namespace cxP
 {
     internal class cxC : cqF
     {
-        public cxC(Site site, Account fwsCredentials, FdxAccountProperties accountProperties, CarrierService service, Shipment shipment, Package package, at.aR accessorials)
+        public cxC(Site site, Account fwsCredentials, FdxAccountProperties accountProperties, CarrierService service, Shipment shipment, Package package, App.Shipping.Support.ShipmentReferenceLookup accessorials)
             : base(site, fwsCredentials, accountProperties, service, shipment, package, accessorials)
         {
         }

@@ -11,7 +11,7 @@ namespace cxP
     /// Runs the base close and then calls Af for the site. A failure in Af is logged and swallowed
     /// so it does not undo a close that already succeeded.
     /// </summary>
-    internal class coO : DS.Eh
+    internal class coO : WeltaZo.CarrierCoreServices.ShipmentClose
     {
         public coO()
         {
@@ -23,7 +23,7 @@ namespace cxP
 
             try
             {
-                using (var UploadReport = new zq.Be())
+                using (var UploadReport = new zq.ShippingDocumentTBL())
                 {
                     UploadReport.Af(account.SiteName);
                 }
@@ -33,7 +33,7 @@ namespace cxP
         }
     }
 
-    internal class coP : DS.DR
+    internal class coP : WeltaZo.Component.System.CloseDocumentBase
     {
         public coP()
         {
@@ -97,13 +97,13 @@ namespace cxP
         }
 
         /// <summary>
-        /// Each lookup opens its own zq.Aa. Int32.Parse throws on a null or non-numeric close
+        /// Each lookup opens its own WeltaZo.DataAccess.ClosingDocument. Int32.Parse throws on a null or non-numeric close
         /// number. The document name must match, letter for letter, the name used when it was
         /// stored.
         /// </summary>
         private byte[] coQ(string siteName, string accountNumber, string closeNumber)
         {
-            using (var UploadReport = new zq.Aa())
+            using (var UploadReport = new WeltaZo.DataAccess.ClosingDocument())
             {
                 return UploadReport.bh(siteName, accountNumber, Int32.Parse(closeNumber), "Ground Manifest");
             }
@@ -111,7 +111,7 @@ namespace cxP
 
         private byte[] coR(string siteName, string accountNumber, string closeNumber)
         {
-            using (var UploadReport = new zq.Aa())
+            using (var UploadReport = new WeltaZo.DataAccess.ClosingDocument())
             {
                 return UploadReport.bh(siteName, accountNumber, Int32.Parse(closeNumber), "OP950");
             }
@@ -119,7 +119,7 @@ namespace cxP
 
         private byte[] coS(string siteName, string accountNumber, string closeNumber)
         {
-            using (var UploadReport = new zq.Aa())
+            using (var UploadReport = new WeltaZo.DataAccess.ClosingDocument())
             {
                 return UploadReport.bh(siteName, accountNumber, Int32.Parse(closeNumber), "Hazardous Materials Certification");
             }
@@ -127,7 +127,7 @@ namespace cxP
 
         private byte[] coT(string siteName, string accountNumber, string closeNumber)
         {
-            using (var UploadReport = new zq.Aa())
+            using (var UploadReport = new WeltaZo.DataAccess.ClosingDocument())
             {
                 return UploadReport.bh(siteName, accountNumber, Int32.Parse(closeNumber), "Cod Report");
             }
@@ -135,7 +135,7 @@ namespace cxP
 
         private byte[] coU(string siteName, string accountNumber, string closeNumber)
         {
-            using (var UploadReport = new zq.Aa())
+            using (var UploadReport = new WeltaZo.DataAccess.ClosingDocument())
             {
                 return UploadReport.bh(siteName, accountNumber, Int32.Parse(closeNumber), "Detailed Delivery Manifest");
             }
@@ -161,7 +161,7 @@ namespace cxP
                     if (closeDocs != null)
                     {
                         // Ground Manifest
-                        var groundManifest = closeDocs.FirstOrDefault(x => x.Type == WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType.MANIFEST);
+                        var groundManifest = closeDocs.FirstOrDefault(x => x.Type == WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType.MANIFEST);
                         if (groundManifest != null && groundManifest.Parts != null && groundManifest.Parts.Length > 0)
                         {
                             // All manifest parts are joined in order, as in cwV.cwv. The other
@@ -179,7 +179,7 @@ namespace cxP
                         }
 
                         // OP950
-                        var op950 = closeDocs.FirstOrDefault(x => x.Type == WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType.OP_950);
+                        var op950 = closeDocs.FirstOrDefault(x => x.Type == WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType.OP_950);
                         if (op950 != null && op950.Parts != null && op950.Parts.Length > 0)
                         {
                             carrierDocList.Add(new CloseCarrierDocument { CloseSummary = summary, DocumentName = "OP950", Encoding = DocumentEncoding.Base64, Document = op950.Parts[0].Image });
@@ -189,7 +189,7 @@ namespace cxP
                         }
 
                         //HAZARDOUS_MATERIALS_CERTIFICATION
-                        var hazardousMaterialsCertification = closeDocs.FirstOrDefault(x => x.Type == WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType.HAZARDOUS_MATERIALS_CERTIFICATION);
+                        var hazardousMaterialsCertification = closeDocs.FirstOrDefault(x => x.Type == WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType.HAZARDOUS_MATERIALS_CERTIFICATION);
                         if (hazardousMaterialsCertification != null && hazardousMaterialsCertification.Parts != null && hazardousMaterialsCertification.Parts.Length > 0)
                         {
                             carrierDocList.Add(new CloseCarrierDocument { CloseSummary = summary, DocumentName = "Hazardous Materials Certification", Encoding = DocumentEncoding.Base64, Document = hazardousMaterialsCertification.Parts[0].Image });
@@ -199,7 +199,7 @@ namespace cxP
                         }
 
                         // COD_REPORT
-                        var codDocument = closeDocs.FirstOrDefault(x => x.Type == WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType.COD_REPORT);
+                        var codDocument = closeDocs.FirstOrDefault(x => x.Type == WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType.COD_REPORT);
                         if (codDocument != null && codDocument.Parts != null && codDocument.Parts.Length > 0)
                         {
                             carrierDocList.Add(new CloseCarrierDocument { CloseSummary = summary, DocumentName = "Cod Report", Encoding = DocumentEncoding.Base64, Document = codDocument.Parts[0].Image });
@@ -209,7 +209,7 @@ namespace cxP
                         }
 
                         // DETAILED_DELIVERY_MANIFEST
-                        var detailedManifest = closeDocs.FirstOrDefault(x => x.Type == WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType.DETAILED_DELIVERY_MANIFEST);
+                        var detailedManifest = closeDocs.FirstOrDefault(x => x.Type == WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType.DETAILED_DELIVERY_MANIFEST);
                         if (detailedManifest != null && detailedManifest.Parts != null && detailedManifest.Parts.Length > 0)
                         {
                             carrierDocList.Add(new CloseCarrierDocument { CloseSummary = summary, DocumentName = "Detailed Delivery Manifest", Encoding = DocumentEncoding.Base64, Document = detailedManifest.Parts[0].Image });
@@ -230,7 +230,7 @@ namespace cxP
         /// </summary>
         private void coW(CloseSummary summary, string docName, byte[] reportData)
         {
-            using (var UploadReport = new zq.Aa())
+            using (var UploadReport = new WeltaZo.DataAccess.ClosingDocument())
             {
                 // Convert.ToInt32 throws if CloseNumber is not numeric, and that aborts the rest
                 // of the fetch loop.

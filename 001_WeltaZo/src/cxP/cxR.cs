@@ -20,35 +20,35 @@ namespace cxP
             WP = accountProperties;
         }
 
-        public WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.GroundCloseWithDocumentsRequest WS()
+        public WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.GroundCloseWithDocumentsRequest WS()
         {
-            var retVal = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.GroundCloseWithDocumentsRequest();
+            var retVal = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.GroundCloseWithDocumentsRequest();
             // The parent credential comes from the shared credentials, and the user credential
             // from this account. Both are required for authentication.
-            retVal.WebAuthenticationDetail = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.WebAuthenticationDetail
+            retVal.WebAuthenticationDetail = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.WebAuthenticationDetail
             {
-                ParentCredential = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.WebAuthenticationCredential
+                ParentCredential = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.WebAuthenticationCredential
                 {
                     Key = cpe.aLg,
                     Password = cpe.XL
                 },
-                UserCredential = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.WebAuthenticationCredential
+                UserCredential = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.WebAuthenticationCredential
                 {
                     Key = WP.FwsUserKey,
                     Password = WP.FwsUserPwd
                 },
             };
-            retVal.ClientDetail = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.ClientDetail
+            retVal.ClientDetail = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.ClientDetail
             {
                 AccountNumber = WP.FwsAccountNumber,
                 MeterNumber = WP.MeterNumber,
             };
-            retVal.TransactionDetail = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.TransactionDetail
+            retVal.TransactionDetail = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.TransactionDetail
             {
                 CustomerTransactionId = Ex.EK.ES(7),
             };
             // The VersionId is left at its defaults.
-            retVal.Version = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.VersionId();
+            retVal.Version = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.VersionId();
             // The close date is taken from the local clock when the request is built, not when it
             // is sent.
             retVal.CloseDate = DateTime.Now;
@@ -56,42 +56,42 @@ namespace cxP
             // same applies to every Specified flag below.
             retVal.CloseDateSpecified = true;
 
-            retVal.CloseDocumentSpecification = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentSpecification();
+            retVal.CloseDocumentSpecification = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentSpecification();
             // The manifest is requested as TEXT. The readers in coP tag it DocumentEncoding.Text
             // for this reason.
-            retVal.CloseDocumentSpecification.ManifestDetail = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.ManifestDetail() {
-                Format = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentFormat
+            retVal.CloseDocumentSpecification.ManifestDetail = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.ManifestDetail() {
+                Format = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentFormat
                 {
-                    ImageType = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.ShippingDocumentImageType.TEXT,
+                    ImageType = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.ShippingDocumentImageType.TEXT,
                     ImageTypeSpecified = true
                 }
             };
-            retVal.CloseDocumentSpecification.DetailedDeliveryManifestDetail = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.DetailedDeliveryManifestDetail()
+            retVal.CloseDocumentSpecification.DetailedDeliveryManifestDetail = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.DetailedDeliveryManifestDetail()
             {
-                Format = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentFormat
+                Format = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentFormat
                 {
-                    ImageType = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.ShippingDocumentImageType.PDF,
+                    ImageType = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.ShippingDocumentImageType.PDF,
                     ImageTypeSpecified = true
                 }
             };
-            retVal.CloseDocumentSpecification.Op950Detail = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.Op950Detail()
+            retVal.CloseDocumentSpecification.Op950Detail = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.Op950Detail()
             {
-                Format = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentFormat
+                Format = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentFormat
                 {
-                    ImageType = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.ShippingDocumentImageType.PDF,
+                    ImageType = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.ShippingDocumentImageType.PDF,
                     ImageTypeSpecified = true,
-                    StockType = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.ShippingDocumentStockType.OP_950,
+                    StockType = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.ShippingDocumentStockType.OP_950,
                     StockTypeSpecified= true,
                 }
             };
             // The hazardous materials certificate is not requested here, so a ground close does
             // not return one. The reprint request is what can fetch it.
-            retVal.CloseDocumentSpecification.CloseDocumentTypes = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType[]
+            retVal.CloseDocumentSpecification.CloseDocumentTypes = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType[]
             {
-                    WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType.MANIFEST,
-                    WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType.OP_950,
-                    WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType.COD_REPORT,
-                    WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType.DETAILED_DELIVERY_MANIFEST
+                    WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType.MANIFEST,
+                    WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType.OP_950,
+                    WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType.COD_REPORT,
+                    WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType.DETAILED_DELIVERY_MANIFEST
             };
 
             return retVal;
@@ -112,32 +112,32 @@ namespace cxP
             WP = accountProperties;
         }
 
-        public WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.SmartPostCloseRequest WS()
+        public WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.SmartPostCloseRequest WS()
         {
-            var retVal = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.SmartPostCloseRequest();
-            retVal.WebAuthenticationDetail = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.WebAuthenticationDetail
+            var retVal = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.SmartPostCloseRequest();
+            retVal.WebAuthenticationDetail = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.WebAuthenticationDetail
             {
-                ParentCredential = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.WebAuthenticationCredential
+                ParentCredential = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.WebAuthenticationCredential
                 {
                     Key = cpe.aLg,
                     Password = cpe.XL
                 },
-                UserCredential = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.WebAuthenticationCredential
+                UserCredential = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.WebAuthenticationCredential
                 {
                     Key = WP.FwsUserKey,
                     Password = WP.FwsUserPwd
                 },
             };
-            retVal.ClientDetail = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.ClientDetail
+            retVal.ClientDetail = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.ClientDetail
             {
                 AccountNumber = WP.FwsAccountNumber,
                 MeterNumber = WP.MeterNumber,
             };
-            retVal.TransactionDetail = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.TransactionDetail
+            retVal.TransactionDetail = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.TransactionDetail
             {
                 CustomerTransactionId = Ex.EK.ES(7),
             };
-            retVal.Version = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.VersionId();
+            retVal.Version = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.VersionId();
 
             // The hub id comes from the account properties. It is not checked for null or empty
             // here.
@@ -163,47 +163,47 @@ namespace cxP
             this.cph = closeDate;
         }
 
-        public WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.ReprintGroundCloseDocumentsRequest WS()
+        public WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.ReprintGroundCloseDocumentsRequest WS()
         {
             // Passing null asks for every supported document type.
             return WS(null);
         }
 
-        public WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.ReprintGroundCloseDocumentsRequest WS(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType? docType)
+        public WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.ReprintGroundCloseDocumentsRequest WS(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType? docType)
         {
-            var retVal = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.ReprintGroundCloseDocumentsRequest();
-            retVal.WebAuthenticationDetail = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.WebAuthenticationDetail
+            var retVal = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.ReprintGroundCloseDocumentsRequest();
+            retVal.WebAuthenticationDetail = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.WebAuthenticationDetail
             {
-                ParentCredential = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.WebAuthenticationCredential
+                ParentCredential = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.WebAuthenticationCredential
                 {
                     Key = cpe.aLg,
                     Password = cpe.XL
                 },
-                UserCredential = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.WebAuthenticationCredential
+                UserCredential = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.WebAuthenticationCredential
                 {
                     Key = WP.FwsUserKey,
                     Password = WP.FwsUserPwd
                 },
             };
-            retVal.ClientDetail = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.ClientDetail
+            retVal.ClientDetail = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.ClientDetail
             {
                 AccountNumber = WP.FwsAccountNumber,
                 MeterNumber = WP.MeterNumber,
             };
-            retVal.Version = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.VersionId();
+            retVal.Version = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.VersionId();
             retVal.CloseDate = cph;
             retVal.CloseDateSpecified = true;
             // Reprint is by ship date, so cph should be the ship date of the close being
             // reprinted.
-            retVal.ReprintOption = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.ReprintGroundCloseDocumentsOptionType.BY_SHIP_DATE;
+            retVal.ReprintOption = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.ReprintGroundCloseDocumentsOptionType.BY_SHIP_DATE;
             retVal.ReprintOptionSpecified = true;
 
-            retVal.CloseDocumentSpecification = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentSpecification();
+            retVal.CloseDocumentSpecification = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentSpecification();
             // A single requested type gets only the format detail for that type, because each
             // detail block below is added only when its type is in the list.
             if (docType != null)
             {
-                retVal.CloseDocumentSpecification.CloseDocumentTypes = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType[]
+                retVal.CloseDocumentSpecification.CloseDocumentTypes = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType[]
                 {
                     docType.Value
                 };
@@ -212,65 +212,65 @@ namespace cxP
             {
                 // The default list also asks for the multiweight report, but no format detail is
                 // set for it below.
-                retVal.CloseDocumentSpecification.CloseDocumentTypes = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType[]
+                retVal.CloseDocumentSpecification.CloseDocumentTypes = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType[]
                 {
-                    WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType.COD_REPORT,
-                    WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType.DETAILED_DELIVERY_MANIFEST,
-                    WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType.HAZARDOUS_MATERIALS_CERTIFICATION,
-                    WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType.MANIFEST,
-                    WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType.MULTIWEIGHT_REPORT,
-                    WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType.OP_950,
+                    WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType.COD_REPORT,
+                    WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType.DETAILED_DELIVERY_MANIFEST,
+                    WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType.HAZARDOUS_MATERIALS_CERTIFICATION,
+                    WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType.MANIFEST,
+                    WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType.MULTIWEIGHT_REPORT,
+                    WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType.OP_950,
                 };
             }
 
             // Format details are attached only for types actually requested. The manifest stays
             // TEXT and the others PDF, to match the close request above.
-            if (retVal.CloseDocumentSpecification.CloseDocumentTypes.Contains(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType.HAZARDOUS_MATERIALS_CERTIFICATION))
+            if (retVal.CloseDocumentSpecification.CloseDocumentTypes.Contains(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType.HAZARDOUS_MATERIALS_CERTIFICATION))
             {
-                retVal.CloseDocumentSpecification.HazardousMaterialsCertificationDetail = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.HazardousMaterialsCertificationDetail()
+                retVal.CloseDocumentSpecification.HazardousMaterialsCertificationDetail = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.HazardousMaterialsCertificationDetail()
                 {
-                    Format = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentFormat
+                    Format = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentFormat
                     {
-                        ImageType = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.ShippingDocumentImageType.PDF,
+                        ImageType = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.ShippingDocumentImageType.PDF,
                         ImageTypeSpecified = true
                     }
                 };
             }
 
-            if (retVal.CloseDocumentSpecification.CloseDocumentTypes.Contains(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType.DETAILED_DELIVERY_MANIFEST))
+            if (retVal.CloseDocumentSpecification.CloseDocumentTypes.Contains(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType.DETAILED_DELIVERY_MANIFEST))
             {
-                retVal.CloseDocumentSpecification.DetailedDeliveryManifestDetail = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.DetailedDeliveryManifestDetail()
+                retVal.CloseDocumentSpecification.DetailedDeliveryManifestDetail = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.DetailedDeliveryManifestDetail()
                 {
-                    Format = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentFormat
+                    Format = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentFormat
                     {
-                        ImageType = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.ShippingDocumentImageType.PDF,
+                        ImageType = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.ShippingDocumentImageType.PDF,
                         ImageTypeSpecified = true
                     }
                 };
             }
-            if (retVal.CloseDocumentSpecification.CloseDocumentTypes.Contains(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType.MANIFEST))
+            if (retVal.CloseDocumentSpecification.CloseDocumentTypes.Contains(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType.MANIFEST))
             {
-                retVal.CloseDocumentSpecification.ManifestDetail = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.ManifestDetail()
+                retVal.CloseDocumentSpecification.ManifestDetail = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.ManifestDetail()
                 {
-                    Format = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentFormat
+                    Format = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentFormat
                     {
-                        ImageType = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.ShippingDocumentImageType.TEXT,
+                        ImageType = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.ShippingDocumentImageType.TEXT,
                         ImageTypeSpecified = true
                     }
                 };
             }
 
-            if (retVal.CloseDocumentSpecification.CloseDocumentTypes.Contains(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentType.OP_950))
+            if (retVal.CloseDocumentSpecification.CloseDocumentTypes.Contains(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType.OP_950))
             {
                 // OP950 also needs its stock type, set and marked as Specified, alongside the PDF
                 // image type.
-                retVal.CloseDocumentSpecification.Op950Detail = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.Op950Detail()
+                retVal.CloseDocumentSpecification.Op950Detail = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.Op950Detail()
                 {
-                    Format = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.CloseDocumentFormat
+                    Format = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentFormat
                     {
-                        ImageType = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.ShippingDocumentImageType.PDF,
+                        ImageType = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.ShippingDocumentImageType.PDF,
                         ImageTypeSpecified = true,
-                        StockType = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.ShippingDocumentStockType.OP_950,
+                        StockType = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.ShippingDocumentStockType.OP_950,
                         StockTypeSpecified = true,
                     }
                 };

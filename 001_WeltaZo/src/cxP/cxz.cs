@@ -1,13 +1,13 @@
 using CarrierService = crw.cto;
 using FdxAccountProperties = WeltaZo.Integration.DataObjects.Management.FdxAccountProperties;
 using Package = WeltaZo.Integration.DataObjects.Shipping.Package;
-using Site = at.lu;
+using Site = WeltaZo.Integration.Managers.Site;
 using Shipment = WeltaZo.Core.Shipment;
 
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship;
+using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects;
 using WeltaZo.Integration.DataObjects.Management;
@@ -20,7 +20,7 @@ namespace cxP
 {
     internal class cxz : cqF
     {
-        public cxz(Site site, Account fwsCredentials, FdxAccountProperties accountProperties, CarrierService service, Shipment shipment, Package package, at.aR accessorials)
+        public cxz(Site site, Account fwsCredentials, FdxAccountProperties accountProperties, CarrierService service, Shipment shipment, Package package, App.Shipping.Support.ShipmentReferenceLookup accessorials)
             : base(site, fwsCredentials, accountProperties, service, shipment, package, accessorials)
         {
         }
@@ -189,7 +189,7 @@ namespace cxP
                 requestedPackageLineItem0.SpecialServicesRequested.DryIceWeight = new Weight
                 {
                     Units = dryIceUnits == "KG" ? WeightUnits.KG : WeightUnits.LB,
-                    Value = at.eW.ft(dryIceWeight)
+                    Value = App.Shipping.Support.ShipmentHelpers.ft(dryIceWeight)
                 };
             }
 
@@ -334,7 +334,7 @@ namespace cxP
                 {
                     requestedPackageLineItem0.SpecialServicesRequested.CodDetail.CodRecipient = new Party
                                                                                                 {
-                                                                                                    Address = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Address
+                                                                                                    Address = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Address
                                                                                                               {
                                                                                                                   StreetLines = ciL(new[]
                                                                                                                                 {
@@ -345,9 +345,9 @@ namespace cxP
                                                                                                                   City = codAddressInfo.City,
                                                                                                                   StateOrProvinceCode = codAddressInfo.State,
                                                                                                                   PostalCode = codAddressInfo.PostalCode,
-                                                                                                                  CountryCode = Fz.Hu.Hv(codAddressInfo.CountryName, CountryIsoType.Name).IsoAlpha2,
+                                                                                                                  CountryCode = RatingLookups.CountryLookup.ResolveCountry(codAddressInfo.CountryName, CountryIsoType.Name).IsoAlpha2,
                                                                                                               },
-                                                                                                    Contact = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Contact
+                                                                                                    Contact = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Contact
                                                                                                               {
                                                                                                                   CompanyName = codAddressInfo.CompanyName,
                                                                                                                   PersonName = fk(new[]

@@ -55,7 +55,7 @@ namespace cxP
 
       if (this.aLi())
       {
-        string passportId = at.eW.gg(rq.ShipmentInfo, this.rs, "ReferenceS4");
+        string passportId = App.Shipping.Support.ShipmentHelpers.gg(rq.ShipmentInfo, this.rs, "ReferenceS4");
         if (!string.IsNullOrEmpty(passportId) && passportId.Contains("PASSPORT"))
         {
           fwsShipment.CustomsClearanceDetail.RecipientCustomsId = new()
@@ -86,7 +86,7 @@ namespace cxP
           // For a Canadian origin, specific filing values switch the B13A option and statement;
           // other values keep the number given by the user as the statement. Comparisons ignore
           // case.
-          if (Hu.Hv(this.WO.lA.CountryName).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
+          if (RatingLookups.CountryLookup.ResolveCountry(this.WO.lA.CountryName).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
           {
             if (string.Compare(rq.ShipmentInfo.ShipmentExport.FTSRExcemptionNumber, "NOT_REQUIRED", true) == 0)
             {
@@ -171,7 +171,7 @@ namespace cxP
             },
             Description = commodity.CommodityDesc,
             HarmonizedCode = commodity.HarmonizedCode,
-            CountryOfManufacture = Hu.Hv(commodity.CountryOfManufacture).IsoAlpha2,
+            CountryOfManufacture = RatingLookups.CountryLookup.ResolveCountry(commodity.CountryOfManufacture).IsoAlpha2,
             PartNumber = commodity.PartNumber,
             Quantity = commodity.CommodityQuantity,
             QuantitySpecified = true,
@@ -245,7 +245,7 @@ namespace cxP
 
       if (this.WN.aS("Customs Processing Type"))
       {
-        at.au customsProcessingInfo = this.WN.aU("Customs Processing Type");
+        App.Shipping.Support.ReferenceValue customsProcessingInfo = this.WN.aU("Customs Processing Type");
         fwsShipment.CustomsClearanceDetail.CustomsOptions = new()
         {
           Description = customsProcessingInfo.aG
@@ -331,14 +331,14 @@ namespace cxP
 
       if (this.WN.aS("Duty and Tax Billing Options"))
       {
-        at.au dutyAndTaxBillingOption = this.WN.aU("Duty and Tax Billing Options");
+        App.Shipping.Support.ReferenceValue dutyAndTaxBillingOption = this.WN.aU("Duty and Tax Billing Options");
         fwsShipment.CustomsClearanceDetail.DutiesPayment.PaymentType = this.cqX(dutyAndTaxBillingOption.aM);
         if (!string.IsNullOrEmpty(dutyAndTaxBillingOption.aG))
         {
           fwsShipment.CustomsClearanceDetail.DutiesPayment.Payor.ResponsibleParty.AccountNumber = dutyAndTaxBillingOption.aG;
           fwsShipment.CustomsClearanceDetail.DutiesPayment.Payor.ResponsibleParty.Address = new()
           {
-            CountryCode = Hu.Hv(!string.IsNullOrEmpty(dutyAndTaxBillingOption.aI) ? dutyAndTaxBillingOption.aI : "United States").IsoAlpha2
+            CountryCode = RatingLookups.CountryLookup.ResolveCountry(!string.IsNullOrEmpty(dutyAndTaxBillingOption.aI) ? dutyAndTaxBillingOption.aI : "United States").IsoAlpha2
           };
         }
         else
@@ -402,7 +402,7 @@ namespace cxP
                   City = importBrokerInfo.City,
                   StateOrProvinceCode = importBrokerInfo.State,
                   PostalCode = importBrokerInfo.PostalCode,
-                  CountryCode = Hu.Hv(importBrokerInfo.CountryName).IsoAlpha2
+                  CountryCode = RatingLookups.CountryLookup.ResolveCountry(importBrokerInfo.CountryName).IsoAlpha2
                 }
               }
             }
@@ -463,7 +463,7 @@ namespace cxP
               City = importerOfRecordInfo.City,
               StateOrProvinceCode = importerOfRecordInfo.State,
               PostalCode = importerOfRecordInfo.PostalCode,
-              CountryCode = Hu.Hv(importerOfRecordInfo.CountryName).IsoAlpha2
+              CountryCode = RatingLookups.CountryLookup.ResolveCountry(importerOfRecordInfo.CountryName).IsoAlpha2
             }
           };
         }
@@ -535,7 +535,7 @@ namespace cxP
 
       if (this.WN.aS("ITAR (International Traffic in Arms Regulations)"))
       {
-        at.au itarInfo = this.WN.aU("ITAR (International Traffic in Arms Regulations)");
+        App.Shipping.Support.ReferenceValue itarInfo = this.WN.aU("ITAR (International Traffic in Arms Regulations)");
         // The ITAR service is added together with its detail, which carries the license or
         // exemption number from the option.
         specialServiceTypes.Add(ShipmentSpecialServiceType.INTERNATIONAL_TRAFFIC_IN_ARMS_REGULATIONS.ToString());

@@ -149,7 +149,7 @@ namespace cxP
                 {
                     Units = unit == "KG" ? WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.WeightUnits.KG : WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.WeightUnits.LB,
                     UnitsSpecified = true,
-                    Value = at.eW.ft(val),
+                    Value = App.Shipping.Support.ShipmentHelpers.ft(val),
                     ValueSpecified = true,
                 };
             }
@@ -277,7 +277,7 @@ namespace cxP
                             City = addressReference.City,
                             StateOrProvinceCode = addressReference.State,
                             PostalCode = addressReference.PostalCode,
-                            CountryCode = Fz.Hu.Hv(addressReference.CountryName, WeltaZo.Integration.DataObjects.Rating.CountryIsoType.Alpha2).IsoAlpha2,
+                            CountryCode = RatingLookups.CountryLookup.ResolveCountry(addressReference.CountryName, WeltaZo.Integration.DataObjects.Rating.CountryIsoType.Alpha2).IsoAlpha2,
                         },
                         Contact = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Contact
                         {

@@ -29,7 +29,7 @@ namespace cyZ
             this.meterNumber = meterNumber;
             // This overload never sets shipFrom, so the origin block is left out of the request,
             // and the origin country code passed to cyY.rU is null.
-            this.shipToCountryCode = Fz.Hu.Hv(shipTo.Country, shipTo.CountryIsoType).IsoAlpha2;
+            this.shipToCountryCode = RatingLookups.CountryLookup.ResolveCountry(shipTo.Country, shipTo.CountryIsoType).IsoAlpha2;
 
             this.shipTo = shipTo;
             this.package = package;
@@ -48,8 +48,8 @@ namespace cyZ
             this.shipFromCountryCode = new at.jU(addressFrom.CountryName).jA;
             this.shipToCountryCode = new at.jU(addressTo.CountryName).jA;
 
-            this.shipTo = at.eW.fS(addressTo);
-            this.shipFrom = at.eW.fS(addressFrom);
+            this.shipTo = App.Shipping.Support.ShipmentHelpers.fS(addressTo);
+            this.shipFrom = App.Shipping.Support.ShipmentHelpers.fS(addressFrom);
             this.package = package;
             this.shipDate = shipDate;
             this.service = new crw.cto(siteName, service);
@@ -61,8 +61,8 @@ namespace cyZ
         {
             this.bBg = cUl.cUm();
             this.meterNumber = meterNumber;
-            this.shipFromCountryCode = Fz.Hu.Hv(addressFrom.Country).IsoAlpha2;
-            this.shipToCountryCode = Fz.Hu.Hv(addressTo.Country).IsoAlpha2;
+            this.shipFromCountryCode = RatingLookups.CountryLookup.ResolveCountry(addressFrom.Country).IsoAlpha2;
+            this.shipToCountryCode = RatingLookups.CountryLookup.ResolveCountry(addressTo.Country).IsoAlpha2;
 
             this.shipTo = addressTo;
             this.shipFrom = addressFrom;

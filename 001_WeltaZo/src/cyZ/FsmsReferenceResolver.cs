@@ -64,7 +64,7 @@ namespace cyZ
         {
             // An empty or null template, or a null resolution, gives an empty string, so callers
             // never receive null.
-            return !string.IsNullOrEmpty(referenceField) ? at.eW.gg(shipment, package, referenceField) ?? string.Empty : string.Empty;
+            return !string.IsNullOrEmpty(referenceField) ? App.Shipping.Support.ShipmentHelpers.gg(shipment, package, referenceField) ?? string.Empty : string.Empty;
         }
     }
 }

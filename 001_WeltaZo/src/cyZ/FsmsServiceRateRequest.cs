@@ -29,8 +29,8 @@ namespace cyZ
             this.meterNumber = meterNumber;
             // Both addresses are dereferenced here, so addressFrom must not be null even though
             // BuildRequest checks shipFrom for null.
-            this.shipFromCountryCode = Fz.Hu.Hv(addressFrom.Country).IsoAlpha2;
-            this.shipToCountryCode = Fz.Hu.Hv(addressTo.Country).IsoAlpha2;
+            this.shipFromCountryCode = RatingLookups.CountryLookup.ResolveCountry(addressFrom.Country).IsoAlpha2;
+            this.shipToCountryCode = RatingLookups.CountryLookup.ResolveCountry(addressTo.Country).IsoAlpha2;
 
             this.shipTo = addressTo;
             this.shipFrom = addressFrom;

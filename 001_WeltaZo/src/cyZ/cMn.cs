@@ -223,7 +223,7 @@ namespace cyZ
                             {
                                 cUe(cAk.cGJ, sequenceNumber, item.NAFTAPrefCriterion, true);
                                 cUe(cAk.cGK, sequenceNumber, item.ProducerOfGoodsCode, true);
-                                cUe(cAk.cGO, sequenceNumber, Fz.Hu.Hv(item.CountryOfManufacture).IsoAlpha2, true);
+                                cUe(cAk.cGO, sequenceNumber, RatingLookups.CountryLookup.ResolveCountry(item.CountryOfManufacture).IsoAlpha2, true);
                                 cUe(cAk.cGP, sequenceNumber, item.NAFTAProducer, true);
 
                                 // These DateTime.Now values are always overwritten by TryParse,

@@ -409,7 +409,7 @@ namespace cyZ
                                 cUe(asn.PRODUCER_INDICATOR, suffix, comm.ProducerOfGoodsCode, true);
                                 // Country of origin goes out as the ISO alpha-2 code from
                                 // Fz.Hu.Hv, not as the stored name.
-                                cUe(asn.COUNTRY_OF_ORIGIN, suffix, Fz.Hu.Hv(comm.CountryOfManufacture).IsoAlpha2, true);
+                                cUe(asn.COUNTRY_OF_ORIGIN, suffix, RatingLookups.CountryLookup.ResolveCountry(comm.CountryOfManufacture).IsoAlpha2, true);
                                 cUe(asn.PRODUCER_NAME_ADDRESS, suffix, comm.NAFTAProducer, true);
 
                                 //NOTE: Cost method can either be a "3" with a later date OR "1" for net cost accepted by canadian council
@@ -636,7 +636,7 @@ namespace cyZ
                 cUe(asn.HAZARDOUSGOODS_SUPPLEMENTAL, suffix, haz.Items[i].DangerousGoodsPercentageNumber, includeInJob: true);
 
                 // for Radioactive DG Commodities the Activity is specified as >= 0.0. not a positive actiity as the name implies. so a test for 0.0 determine if the DataContract has been populated
-                if (at.eW.ft(haz.Items[i].DangerousGoodsActivity) > 0)
+                if (App.Shipping.Support.ShipmentHelpers.ft(haz.Items[i].DangerousGoodsActivity) > 0)
                 {
                     cUe(asn.HAZARDOUSGOODS_RADIONUCLIDE, suffix, haz.Items[i].DangerousGoodsRadionuclide, true);
                     cUe(asn.HAZARDOUSGOODS_ACTIVITY, suffix, haz.Items[i].DangerousGoodsActivity, true);

@@ -54,7 +54,7 @@ namespace cyZ
 		/// <summary>
 		/// The Special Service Object.
 		/// </summary>
-		protected readonly at.aR cuH;
+		protected readonly App.Shipping.Support.ShipmentReferenceLookup cuH;
 
 		#endregion readonly Attributes
 
@@ -114,7 +114,7 @@ namespace cyZ
 
 			// instantiate the configured API for the site
 			bDK = new crw.cto(this.gC.ShipmentIdentifier.SiteName, this.gC.RequestedService.Item as SiteService);
-			cuH = new at.aR(shipment, package);
+			cuH = new App.Shipping.Support.ShipmentReferenceLookup(shipment, package);
 			// Pre-ship validation is requested only when the caller allows it, ig.ky is set and
 			// bTA is clear. cSP reports "N" for the ky plus bTA combination this excludes.
 			if (doPreShipValidation && bDK.ky && !bDK.bTA)
@@ -181,7 +181,7 @@ namespace cyZ
 		/// <summary>
 		/// Gets the Special Services object.
 		/// </summary>
-		protected at.aR cuJ
+		protected App.Shipping.Support.ShipmentReferenceLookup cuJ
 		{
 			get { return this.cuH; }
 		}
@@ -477,7 +477,7 @@ namespace cyZ
 		{
 			if (!string.IsNullOrEmpty(country))
 			{
-				var sender = Fz.Hu.Hv(country);
+				var sender = RatingLookups.CountryLookup.ResolveCountry(country);
 				// Fz.Hu.Hv is called with any non-empty name and its IsoAlpha2 is read directly;
 				// null or empty country names return false without a lookup.
 				if (sender.IsoAlpha2.Equals("US", StringComparison.InvariantCultureIgnoreCase)) return true;
@@ -497,7 +497,7 @@ namespace cyZ
 		{
 			if (address != null && !string.IsNullOrEmpty(address.PostalCode))
 			{
-				if (!string.IsNullOrEmpty(address.CountryName) && Fz.Hu.HD(address.CountryName))
+				if (!string.IsNullOrEmpty(address.CountryName) && RatingLookups.CountryLookup.IsUsJurisdiction(address.CountryName))
 				{
 					// strip-out all non-digit values (the law of the land: 5 digits or 11 (xxxxx-xxxx))
 					return Regex.Replace(address.PostalCode, @"[^\d]", string.Empty);
@@ -1391,7 +1391,7 @@ namespace cyZ
 		{
 			if (aLi())
 			{
-				at.lu site = at.dD.dK.eA(gC.ShipmentIdentifier.SiteName);
+				WeltaZo.Integration.Managers.Site site = at.dD.dK.eA(gC.ShipmentIdentifier.SiteName);
 				// Only the two site names listed count as Canadian, and only when the FDX
 				// certification is enabled.
 				if (site.bX == "MISSISSAUGA DC" || site.bX == "CANADA FREIGHT DC")
@@ -1406,7 +1406,7 @@ namespace cyZ
 		{
 			if (aLi())
 			{
-				string reference = at.eW.gg(gC, gE, "ReferenceS4");
+				string reference = App.Shipping.Support.ShipmentHelpers.gg(gC, gE, "ReferenceS4");
 				if (!string.IsNullOrEmpty(reference))
 				{
 					// "LB" is tested before "KG", so a reference containing both yields pounds.
@@ -1425,7 +1425,7 @@ namespace cyZ
 
 		private string GetDimensionUnits()
 		{
-			string reference = at.eW.gg(gC, gE, "ReferenceS4");
+			string reference = App.Shipping.Support.ShipmentHelpers.gg(gC, gE, "ReferenceS4");
 			if (!string.IsNullOrEmpty(reference))
 			{
 				// "CM" is tested before "IN", so a reference containing both yields centimetres.
@@ -1705,7 +1705,7 @@ namespace cyZ
 		/// <summary>
 		/// Gets the selected collect on delivery special service.
 		/// </summary>
-		protected at.au cTL()
+		protected App.Shipping.Support.ReferenceValue cTL()
 		{
 			// When both COD services are selected, plain COD takes precedence.
 			if (cuJ.aS("Collect On Delivery"))

@@ -26,13 +26,13 @@ namespace dalneNor
         
         private WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.TrackingIdType shipTrackingIdType;
         
-        private WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Rate.CarrierCodeType rateCarrierCode;
+        private WeltaZo.Carriers.Fxf.Transaction.V20.Proxy.Rate.CarrierCodeType rateCarrierCode;
         
-        private WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Rate.ServiceType rateServiceType;
+        private WeltaZo.Carriers.Fxf.Transaction.V20.Proxy.Rate.ServiceType rateServiceType;
         
-        private WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Rate.PackagingType ratePackagingType;
+        private WeltaZo.Carriers.Fxf.Transaction.V20.Proxy.Rate.PackagingType ratePackagingType;
         
-        private System.Nullable<WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Rate.SmartPostIndiciaType> rateSmartPostIndicia;
+        private System.Nullable<WeltaZo.Carriers.Fxf.Transaction.V20.Proxy.Rate.SmartPostIndiciaType> rateSmartPostIndicia;
         
         public string aDi {
             get {
@@ -88,7 +88,7 @@ namespace dalneNor
             }
         }
         
-        public WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Rate.CarrierCodeType cqp {
+        public WeltaZo.Carriers.Fxf.Transaction.V20.Proxy.Rate.CarrierCodeType cqp {
             get {
                 return this.rateCarrierCode;
             }
@@ -97,7 +97,7 @@ namespace dalneNor
             }
         }
         
-        public WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Rate.ServiceType cqs {
+        public WeltaZo.Carriers.Fxf.Transaction.V20.Proxy.Rate.ServiceType cqs {
             get {
                 return this.rateServiceType;
             }
@@ -106,7 +106,7 @@ namespace dalneNor
             }
         }
         
-        public WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Rate.PackagingType cqv {
+        public WeltaZo.Carriers.Fxf.Transaction.V20.Proxy.Rate.PackagingType cqv {
             get {
                 return this.ratePackagingType;
             }
@@ -115,7 +115,7 @@ namespace dalneNor
             }
         }
         
-        public System.Nullable<WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Rate.SmartPostIndiciaType> cxt {
+        public System.Nullable<WeltaZo.Carriers.Fxf.Transaction.V20.Proxy.Rate.SmartPostIndiciaType> cxt {
             get {
                 return this.rateSmartPostIndicia;
             }
@@ -128,7 +128,7 @@ namespace dalneNor
     /// <summary>
     /// Keyed by the carrier service code together with "fws.servicemap".
     /// </summary>
-    class cqz : Fz.bB
+    class cqz : App.Shipping.Support.CacheKey
     {
         private readonly string carrierServiceCode;
         
@@ -373,7 +373,7 @@ namespace dalneNor
         /// Decides whether the package replies are read as one consolidated multi-package shipment.
         /// If false, shipping results are not collected here at all.
         /// </summary>
-        private bool ConsolidateMultipackageShipment(at.lu site, aR accessorials)
+        private bool ConsolidateMultipackageShipment(WeltaZo.Integration.Managers.Site site, aR accessorials)
         {
             // Consolidate if the shipment destination is international or the ship complete flag was specified.
             if (cqB.aLi())

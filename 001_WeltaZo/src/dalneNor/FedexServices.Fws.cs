@@ -80,7 +80,7 @@ namespace dalneNor {
             } else {
                 // If HazMat requirement is not specified through service fields,
                 // check the attributes for it.
-                at.aR req = new at.aR(shipment.ShipmentInfo, package);
+                App.Shipping.Support.ShipmentReferenceLookup req = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, package);
                 // Only reached when neither shipment nor package requests dangerous goods; here
                 // the attributes alone decide, without the service flags.
                 if ((req.aS("Inaccessible Dangerous Goods") || req.aS("Accessible Dangerous Goods"))) {

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
-using fdxrrm = WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Rate;
+using fdxrrm = WeltaZo.Carriers.Fxf.Transaction.V20.Proxy.Rate;
 using fdxshm = WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship;
-using fxfrrrm = WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Rate;
-using fxsprrm = WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Rate;
+using fxfrrrm = WeltaZo.Carriers.Fxf.Transaction.V20.Proxy.Rate;
+using fxsprrm = WeltaZo.Carriers.Fxf.Transaction.V20.Proxy.Rate;
 
 namespace dalneNor
 {

@@ -20,13 +20,13 @@ namespace dalneNor
     partial class cqS : cqF
     {
         public cqS(
-            at.lu site,
+            WeltaZo.Integration.Managers.Site site,
             cwp.cmx fwsCredentials,
             FdxAccountProperties accountProperties,
             cto service,
             Shipment shipment,
             Package package,
-            at.aR accessorials)
+            App.Shipping.Support.ShipmentReferenceLookup accessorials)
             : base(
                 site,
                 fwsCredentials,
@@ -87,7 +87,7 @@ namespace dalneNor
             // Set Recipient Customs Id
             if (cqF.aLi())
             {
-                var ref4 = at.eW.gg(this.rq.ShipmentInfo, this.rs, "ReferenceS4");
+                var ref4 = App.Shipping.Support.ShipmentHelpers.gg(this.rq.ShipmentInfo, this.rs, "ReferenceS4");
 
                 if (!string.IsNullOrEmpty(ref4) && ref4.Contains("PASSPORT"))
                 {
@@ -357,7 +357,7 @@ namespace dalneNor
             };
 
             // OtherSection - Process Customs Options
-            at.au otherSection;
+            App.Shipping.Support.ReferenceValue otherSection;
             if (this.WN.aS("Customs Processing Type"))
             {
                 otherSection = this.WN.aU("Customs Processing Type");

@@ -161,7 +161,7 @@ namespace dalneNor
 					// throw here instead.
 					Proxy.Rate.RateReplyDetail tRateDetail = tReply.RateReplyDetails.FirstOrDefault();
 					if (tRateDetail == null)
-						throw Fz.eW.HV(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, siteService.SiteServiceCode);
+						throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, siteService.SiteServiceCode);
 
 					// Account and list charges are each looked up by shipment-level type first,
 					// then package-level type. Either can be null when the reply lacks both kinds.
@@ -191,9 +191,9 @@ namespace dalneNor
 					// positive, NegRate and PubRate both take that value instead of 0. For
 					// example, account 0 and list 12.50 gives Neg 12.50 and Pub 12.50.
 					packageRate.PubRate = FirstNonZero(tListNetCharge, tAccountNetCharge);
-					// The zone string is converted by at.eW.fr. A null zone is passed through as
+					// The zone string is converted by App.Shipping.Support.ShipmentHelpers.fr. A null zone is passed through as
 					// returned.
-					packageRate.Zone = new Zone {ZoneNumber = at.eW.fr(tZone)};
+					packageRate.Zone = new Zone {ZoneNumber = App.Shipping.Support.ShipmentHelpers.fr(tZone)};
 					packageRate.PackageWeight = new PackageWeight
 					{
 						ActualWeight = packageInfo.ActualWeight,
@@ -892,7 +892,7 @@ namespace dalneNor
 						SiteName = account.SiteName
 					};
 
-					at.aW tEmailManager = new at.aW(tAccount);
+					App.Shipping.Support.AccountEventLogger tEmailManager = new App.Shipping.Support.AccountEventLogger(tAccount);
 					// do not record error exception
 					tEmailManager.aY(cex.Message, false);
 				}

@@ -1,5 +1,5 @@
 using WeltaZo.Integration.Exceptions;
-using WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Close;
+using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close;
 using System;
 
 namespace App.Fws.Exceptions

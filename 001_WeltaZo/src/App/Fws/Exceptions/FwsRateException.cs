@@ -1,5 +1,5 @@
 using WeltaZo.Integration.Exceptions;
-using WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Rate;
+using WeltaZo.Carriers.Fxf.Transaction.V20.Proxy.Rate;
 using System;
 
 namespace App.Fws.Exceptions

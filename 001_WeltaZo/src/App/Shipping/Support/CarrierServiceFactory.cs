@@ -129,7 +129,7 @@ namespace App.Shipping.Support
 #if PACKAGE_FEDEX
                 case "FXF":
                     {
-                        return new CarrierModuleService(new clh.clu() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new WeltaZo.Integration.Helpers.FreightShippingProvider() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
                 // GEN and the default case build the same integration type.

@@ -1,7 +1,7 @@
 #region
 
 using System;
-using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate;
+using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;

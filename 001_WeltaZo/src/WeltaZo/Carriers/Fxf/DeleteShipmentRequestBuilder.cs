@@ -2,6 +2,8 @@ using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
 using Ship = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
+using DeleteShipmentRequest = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.DeleteShipmentRequest;
 
 namespace WeltaZo.Carriers.Fxf
 {
@@ -10,7 +12,7 @@ namespace WeltaZo.Carriers.Fxf
 	/// </summary>
 	class DeleteShipmentRequestBuilder
 	{
-		public DeleteShipmentRequestBuilder( FwsConfiguration.FwsCredentials fwsCredentials, FxfAccountProperties accountProperties, bool voidShipment, SiteService service, string trackingNumber )
+		public DeleteShipmentRequestBuilder( cwp.FdxCredential fwsCredentials, FxfAccountProperties accountProperties, bool voidShipment, SiteService service, string trackingNumber )
 		{
 			credentials = fwsCredentials;
 			account = accountProperties;
@@ -40,7 +42,7 @@ namespace WeltaZo.Carriers.Fxf
 				DeletionControl = voidShipment ? DeletionControlType.DELETE_ALL_PACKAGES : DeletionControlType.DELETE_ONE_PACKAGE,
 				TrackingId = new Ship.TrackingId() {
 					TrackingNumber = trackingNumber,
-					TrackingIdType = FxfServiceMap.Get( service.CarrierServiceCode ).TrackingIdType,
+					TrackingIdType = WeltaZo.Carriers.Fxf.Shared.FxfServiceMap.Get( service.CarrierServiceCode ).TrackingIdType,
 					TrackingIdTypeSpecified = true
 				}
 			};
@@ -49,7 +51,7 @@ namespace WeltaZo.Carriers.Fxf
 		private readonly bool voidShipment;
 		private readonly SiteService service;
 		private readonly string trackingNumber;
-		private readonly FwsConfiguration.FwsCredentials credentials;
+		private readonly cwp.FdxCredential credentials;
 		private readonly FxfAccountProperties account;
 	}
 }

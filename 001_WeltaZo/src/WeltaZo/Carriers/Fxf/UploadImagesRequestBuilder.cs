@@ -14,7 +14,7 @@ namespace WeltaZo.Carriers.Fxf
 	/// </summary>
 	class UploadImagesRequestBuilder
 	{
-		public UploadImagesRequestBuilder( FwsConfiguration.FwsCredentials fwsCredentials, FxfAccountProperties accountProperties )
+		public UploadImagesRequestBuilder( cwp.FdxCredential fwsCredentials, FxfAccountProperties accountProperties )
 		{
 			credentials = fwsCredentials;
 			account = accountProperties;
@@ -70,7 +70,7 @@ namespace WeltaZo.Carriers.Fxf
 		/// </summary>
 		public bool HasImages => images != null && images.Count() > 0;
 
-		private readonly FwsConfiguration.FwsCredentials credentials;
+		private readonly cwp.FdxCredential credentials;
 		private readonly FxfAccountProperties account;
 
 		private List<UploadImageDetail> images;

@@ -10,7 +10,7 @@ namespace WeltaZo.Carriers.Fxf
 	/// </summary>
 	class VersionCaptureRequestBuilder
 	{
-		public VersionCaptureRequestBuilder( FwsConfiguration.FwsCredentials fwsCredentials, FxfAccountProperties accountProperties )
+		public VersionCaptureRequestBuilder( cwp.FdxCredential fwsCredentials, FxfAccountProperties accountProperties )
 		{
 			credentials = fwsCredentials;
 			account = accountProperties;
@@ -38,7 +38,7 @@ namespace WeltaZo.Carriers.Fxf
 			};
 		}
 
-		private readonly FwsConfiguration.FwsCredentials credentials;
+		private readonly cwp.FdxCredential credentials;
 		private readonly FxfAccountProperties account;
 		/// <summary>
 		/// Sent as the vendor product platform on every version capture request.

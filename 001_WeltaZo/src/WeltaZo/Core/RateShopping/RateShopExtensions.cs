@@ -24,6 +24,11 @@ namespace WeltaZo.Core.RateShopping
 		/// <summary>
 		/// One package info for each package that is not voided.
 		/// </summary>
+		public static PackageInfo CreatePackageInfo(this Package package)
+		{
+			return new PackageInfo { ActualWeight = package.ActualWeight, DimHeight = package.Height, DimLength = package.Length, DimWidth = package.Width };
+		}
+
 		public static PackageInfo[] CreatePackageInfo(this Package[] packages)
 		{
 			var list = new List<PackageInfo>();

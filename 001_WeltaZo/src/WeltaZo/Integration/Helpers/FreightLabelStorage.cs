@@ -22,11 +22,11 @@ namespace WeltaZo.Integration.Helpers
 		public static PackageLabel GetPackageLabel(PackageIdentifier packageIndentifier, LabelType labelType)
 		{
 			PackageLabel packageLabel2;
-			using (zq.Be fileSystemSlot = new zq.Be())
+			using (zq.ShippingDocumentTBL fileSystemSlot = new zq.ShippingDocumentTBL())
 			{
 				packageLabel2 = new PackageLabel();
 				packageLabel2.Encoding = LabelEncoding.CI;
-				packageLabel2.Label = fileSystemSlot.Bf(packageIndentifier.SiteName, packageIndentifier.OrderNumber, packageIndentifier.ShipmentNumber, packageIndentifier.PackageNumber);
+				packageLabel2.Label = fileSystemSlot.getDocument(packageIndentifier.SiteName, packageIndentifier.OrderNumber, packageIndentifier.ShipmentNumber, packageIndentifier.PackageNumber);
 			}
 			return packageLabel2;
 		}
@@ -48,20 +48,20 @@ namespace WeltaZo.Integration.Helpers
 			// The ship date is passed along with the bytes; see GetShipDate for the fallback
 			// order.
 			DateTime dateTime = GetShipDate(p);
-			using (zq.Be fileSystemSlot = new zq.Be())
+			using (zq.ShippingDocumentTBL fileSystemSlot = new zq.ShippingDocumentTBL())
 			{
 				// The label text is stored as ASCII bytes, so any character outside ASCII is
 				// written as '?'.
 				byte[] bytes = Encoding.ASCII.GetBytes(stringBuilder.ToString());
-				fileSystemSlot.Bl(p.PackageIdentifier.SiteName, p.PackageIdentifier.OrderNumber, p.PackageIdentifier.ShipmentNumber, p.PackageIdentifier.PackageNumber, bytes, labelType, dateTime);
+				fileSystemSlot.SaveDocument(p.PackageIdentifier.SiteName, p.PackageIdentifier.OrderNumber, p.PackageIdentifier.ShipmentNumber, p.PackageIdentifier.PackageNumber, bytes, labelType, dateTime);
 			}
 		}
 
 		public static void DeletePackageLabel(Package p)
 		{
-			using (zq.Be fileSystemSlot = new zq.Be())
+			using (zq.ShippingDocumentTBL fileSystemSlot = new zq.ShippingDocumentTBL())
 			{
-				fileSystemSlot.cL(p.PackageIdentifier.SiteName, p.PackageIdentifier.OrderNumber, p.PackageIdentifier.ShipmentNumber, p.PackageIdentifier.PackageNumber);
+				fileSystemSlot.RemoveDocument(p.PackageIdentifier.SiteName, p.PackageIdentifier.OrderNumber, p.PackageIdentifier.ShipmentNumber, p.PackageIdentifier.PackageNumber);
 			}
 		}
 
@@ -74,34 +74,34 @@ namespace WeltaZo.Integration.Helpers
 			{
 				return;
 			}
-			using (zq.AG fileSystemDocs = new zq.AG())
+			using (WeltaZo.Integration.DataAccess.ShippingDocumentStore fileSystemDocs = new WeltaZo.Integration.DataAccess.ShippingDocumentStore())
 			{
 				DateTime dateTime = GetShipDate(p);
 				// The document index is stored as its enum number, e.g. CommercialInvoice is 2 and
 				// OP900 is 5.
-				fileSystemDocs.AL(p.PackageIdentifier.SiteName, p.PackageIdentifier.OrderNumber, p.PackageIdentifier.ShipmentNumber, p.PackageIdentifier.PackageNumber, (int)indexType, documentData, labelType, dateTime);
+				fileSystemDocs.SaveDocument(p.PackageIdentifier.SiteName, p.PackageIdentifier.OrderNumber, p.PackageIdentifier.ShipmentNumber, p.PackageIdentifier.PackageNumber, (int)indexType, documentData, labelType, dateTime);
 			}
 		}
 
 		public static void DeleteShippingDocuments(Package p)
 		{
-			using (zq.AG fileSystemDocs = new zq.AG())
+			using (WeltaZo.Integration.DataAccess.ShippingDocumentStore fileSystemDocs = new WeltaZo.Integration.DataAccess.ShippingDocumentStore())
 			{
 				// The returned date is not used here.
 				GetShipDate(p);
 				// Removes only index types 2, 4 and 5 (CommercialInvoice,
 				// NAFTACertificationofOrigin, OP900); documents under the other index types stay.
-				fileSystemDocs.AO(p.PackageIdentifier.SiteName, p.PackageIdentifier.OrderNumber, p.PackageIdentifier.ShipmentNumber, p.PackageIdentifier.PackageNumber, 2);
-				fileSystemDocs.AO(p.PackageIdentifier.SiteName, p.PackageIdentifier.OrderNumber, p.PackageIdentifier.ShipmentNumber, p.PackageIdentifier.PackageNumber, 4);
-				fileSystemDocs.AO(p.PackageIdentifier.SiteName, p.PackageIdentifier.OrderNumber, p.PackageIdentifier.ShipmentNumber, p.PackageIdentifier.PackageNumber, 5);
+				fileSystemDocs.DeleteDocument(p.PackageIdentifier.SiteName, p.PackageIdentifier.OrderNumber, p.PackageIdentifier.ShipmentNumber, p.PackageIdentifier.PackageNumber, 2);
+				fileSystemDocs.DeleteDocument(p.PackageIdentifier.SiteName, p.PackageIdentifier.OrderNumber, p.PackageIdentifier.ShipmentNumber, p.PackageIdentifier.PackageNumber, 4);
+				fileSystemDocs.DeleteDocument(p.PackageIdentifier.SiteName, p.PackageIdentifier.OrderNumber, p.PackageIdentifier.ShipmentNumber, p.PackageIdentifier.PackageNumber, 5);
 			}
 		}
 
 		public static void ClearSiteDocuments(string siteName)
 		{
-			using (zq.AG fileSystemDocs = new zq.AG())
+			using (WeltaZo.Integration.DataAccess.ShippingDocumentStore fileSystemDocs = new WeltaZo.Integration.DataAccess.ShippingDocumentStore())
 			{
-				fileSystemDocs.Af(siteName);
+				fileSystemDocs.DeleteExpiredDocuments(siteName);
 			}
 		}
 

@@ -8,15 +8,15 @@ using qg;
 
 namespace WeltaZo.Integration.Helpers
 {
-	internal class FreightShippingProvider : at.dq
+	internal class FreightShippingProvider : ShippingServices.CarrierModule
 	{
 		public FreightShippingProvider() : base()
 		{
 		}
 
-		public override at.df cS()
+		public override App.Shipping.Support.AccountManagerBase GetAccountRepository()
 		{
-			return new clg();
+			return new AccountMetadataCgi();
 		}
 
 		public override rh cT(qZ context)
@@ -24,33 +24,33 @@ namespace WeltaZo.Integration.Helpers
 			return new FreightOrderValidator(context);
 		}
 
-		public override at.db dn()
+		public override ShippingServices.CloseProcessor GetCloseProcessor()
 		{
-			return new cli();
+			return new CloseCgi();
 		}
 
-		public override at.gw dk(WeltaZo.Core.Shipment shipment, Package package)
+		public override ShippingServices.PackageShipper GetPackageShipper(WeltaZo.Core.Shipment shipment, Package package)
 		{
 			return cmb.cma.dk(shipment, package);
 		}
 
-		public override at.cZ dj(WeltaZo.Core.Shipment shipment)
+		public override ShippingServices.ShipmentShipper GetShipmentShipper(WeltaZo.Core.Shipment shipment)
 		{
 			return cmb.cma.dj(shipment);
 		}
 
-		public override PackageLabel cY(WeltaZo.Core.Shipment shipment, Package package, LabelType labelType)
+		public override PackageLabel GetPackageLabel(WeltaZo.Core.Shipment shipment, Package package, LabelType labelType)
 		{
 			// The requested labelType is ignored and Avery4x6 is always passed.
 			return FreightLabelStorage.GetPackageLabel(package.PackageIdentifier, LabelType.Avery4x6);
 		}
 
-		public override at.hj dm()
+		public override ShippingServices.PackageProcessor GetPackageProcessor()
 		{
 			return cmb.cma.dm();
 		}
 
-		public override at.jg dl()
+		public override ShippingServices.ShipmentProcessor GetShipmentProcessor()
 		{
 			return cmb.cma.dl();
 		}
@@ -59,21 +59,21 @@ namespace WeltaZo.Integration.Helpers
 		/// A "Send" message (case-insensitive) whose query string has Type=VersionCapture triggers
 		/// version capture; any other "Send" message is dropped and never reaches the base handler.
 		/// </summary>
-		public override void cX(AccountIdentifier account, string messageType, string messageKey)
+		public override void AcknowledgeAccountMessage(AccountIdentifier account, string messageType, string messageKey)
 		{
 			if (string.Compare(messageType, "Send", true) == 0)
 			{
 				NameValueCollection nameValueCollection = HttpUtility.ParseQueryString(messageKey);
 				if (!string.IsNullOrEmpty(nameValueCollection["Type"]) && nameValueCollection["Type"].Equals("VersionCapture", StringComparison.OrdinalIgnoreCase))
 				{
-					cmb.cma.cmc(clg.bo(account));
+					cmb.cma.cmc(AccountMetadataCgi.GetAccountProperties(account));
 					return;
 				}
 			}
 			else
 			{
 				// Only non-Send message types go to the base handler.
-				base.cX(account, messageType, messageKey);
+				base.AcknowledgeAccountMessage(account, messageType, messageKey);
 			}
 		}
 	}

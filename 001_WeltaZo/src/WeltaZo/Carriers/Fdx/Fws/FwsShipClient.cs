@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship;
+using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 using WeltaZo.Integration.BaseClasses;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
@@ -26,7 +26,7 @@ namespace WeltaZo.Carriers.Fdx.Fws
         /// the brokers set before them, and the special services collected along the way are
         /// written back at the end.
         /// </summary>
-        public override void SetSpecialServices(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ProcessShipmentRequest request)
+        public override void SetSpecialServices(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ProcessShipmentRequest request)
         {
             // With no export information the request is left completely untouched, including its
             // special services and customs detail.
@@ -195,7 +195,7 @@ namespace WeltaZo.Carriers.Fdx.Fws
                         Quantity = commodity.CommodityQuantity, 
                         QuantitySpecified = true,
                         QuantityUnits = commodity.CommodityUOM,
-                        Weight = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Weight()
+                        Weight = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Weight()
                         {
                             Value = commodity.CommodityWeight,
                             Units = GetWeightUnits()
@@ -368,17 +368,17 @@ namespace WeltaZo.Carriers.Fdx.Fws
                 switch (brokerOption.Value)
                 {
                     case "01":
-                        request.RequestedShipment.CustomsClearanceDetail.ClearanceBrokerage = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ClearanceBrokerageType.BROKER_INCLUSIVE;
+                        request.RequestedShipment.CustomsClearanceDetail.ClearanceBrokerage = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ClearanceBrokerageType.BROKER_INCLUSIVE;
                         break;
                     case "02":
-                        request.RequestedShipment.CustomsClearanceDetail.ClearanceBrokerage = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ClearanceBrokerageType.BROKER_INCLUSIVE_NON_RESIDENT_IMPORTER;
+                        request.RequestedShipment.CustomsClearanceDetail.ClearanceBrokerage = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ClearanceBrokerageType.BROKER_INCLUSIVE_NON_RESIDENT_IMPORTER;
                         break;
                     case "03":
-                        request.RequestedShipment.CustomsClearanceDetail.ClearanceBrokerage = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ClearanceBrokerageType.BROKER_SELECT;
+                        request.RequestedShipment.CustomsClearanceDetail.ClearanceBrokerage = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ClearanceBrokerageType.BROKER_SELECT;
                         specialServices.Add(ShipmentSpecialServiceType.BROKER_SELECT_OPTION.ToString());
                         break;
                     case "04": 
-                        request.RequestedShipment.CustomsClearanceDetail.ClearanceBrokerage = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ClearanceBrokerageType.BROKER_SELECT_NON_RESIDENT_IMPORTER;
+                        request.RequestedShipment.CustomsClearanceDetail.ClearanceBrokerage = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ClearanceBrokerageType.BROKER_SELECT_NON_RESIDENT_IMPORTER;
                         specialServices.Add(ShipmentSpecialServiceType.BROKER_SELECT_OPTION.ToString());
                         break;
                 }
@@ -389,16 +389,16 @@ namespace WeltaZo.Carriers.Fdx.Fws
                 var brokerAddress = this.ShipRequest.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.Broker);
                 if (brokerAddress != null)
                 {
-                    request.RequestedShipment.CustomsClearanceDetail.Brokers = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.BrokerDetail[]
+                    request.RequestedShipment.CustomsClearanceDetail.Brokers = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.BrokerDetail[]
                     {
-                        new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.BrokerDetail()
+                        new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.BrokerDetail()
                         {
-                            Type = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.BrokerType.IMPORT,
+                            Type = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.BrokerType.IMPORT,
                             TypeSpecified = true,
-                            Broker = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Party()
+                            Broker = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Party()
                             {
                                 AccountNumber = brokerAddress.ReferenceNumber,
-                                Contact = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Contact()
+                                Contact = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Contact()
                                 {
                                     CompanyName = brokerAddress.CompanyName,
                                     PersonName = brokerAddress.ContactName,
@@ -406,7 +406,7 @@ namespace WeltaZo.Carriers.Fdx.Fws
                                     PhoneNumber = brokerAddress.PhoneNumber,
                                     FaxNumber = brokerAddress.FaxNumber
                                 },
-                                Address = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Address()
+                                Address = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Address()
                                 {
                                     StreetLines = GetStreetLines(new string[] { brokerAddress.AddressLine1, brokerAddress.AddressLine2, brokerAddress.AddressLine3 }),
                                     City = brokerAddress.City,
@@ -429,10 +429,10 @@ namespace WeltaZo.Carriers.Fdx.Fws
                 {
                     // The importer of record takes its contact and address from the consignee
                     // reference address, but its account number is this client's own account.
-                    request.RequestedShipment.CustomsClearanceDetail.ImporterOfRecord = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Party()
+                    request.RequestedShipment.CustomsClearanceDetail.ImporterOfRecord = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Party()
                     {
                         AccountNumber = this.FwsAccountProperties.FwsAccountNumber,
-                        Contact = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Contact()
+                        Contact = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Contact()
                         {
                             CompanyName = consigneeAddress.CompanyName,
                             PhoneNumber = consigneeAddress.PhoneNumber,
@@ -440,7 +440,7 @@ namespace WeltaZo.Carriers.Fdx.Fws
                             EMailAddress = consigneeAddress.EmailAddress,
                             FaxNumber = consigneeAddress.FaxNumber
                         },
-                        Address = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Address()
+                        Address = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Address()
                         {
                             StreetLines = GetStreetLines(new string[] { consigneeAddress.AddressLine1, consigneeAddress.AddressLine2, consigneeAddress.AddressLine3 }),
                             City = consigneeAddress.City,
@@ -560,7 +560,7 @@ namespace WeltaZo.Carriers.Fdx.Fws
         /// present. ShippingDocumentSpecification must already exist on the request for any of
         /// these options.
         /// </summary>
-        private void HandleElectronicTradeDocuments(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.ProcessShipmentRequest request, List<string> specialServices, bool isNafta)
+        private void HandleElectronicTradeDocuments(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ProcessShipmentRequest request, List<string> specialServices, bool isNafta)
         {
             var docTypes = new List<RequestedShippingDocumentType>();
             var uploadDocReferences = new List<UploadDocumentReferenceDetail>();
@@ -832,73 +832,73 @@ namespace WeltaZo.Carriers.Fdx.Fws
         }
 
         //Bill Duty and Tax
-        private WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PaymentType GetDutyTaxType(string paymentType)
+        private WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PaymentType GetDutyTaxType(string paymentType)
         {
             if (paymentType.Equals("T", System.StringComparison.InvariantCultureIgnoreCase))
             {
-                return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PaymentType.THIRD_PARTY;
+                return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PaymentType.THIRD_PARTY;
             }
             else if (paymentType.Equals("R", System.StringComparison.InvariantCultureIgnoreCase))
             {
-                return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PaymentType.RECIPIENT;
+                return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PaymentType.RECIPIENT;
             }
             else
-                return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PaymentType.SENDER;
+                return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PaymentType.SENDER;
         }
 
         /// <summary>
         /// This maps a three-letter packaging code to a packaging type without regard to case. An
         /// empty or unlisted code falls back to BOX.
         /// </summary>
-        private WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PhysicalPackagingType GetPhysicalPackagingType(string packaging)
+        private WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PhysicalPackagingType GetPhysicalPackagingType(string packaging)
         {
             if (!string.IsNullOrEmpty(packaging))
             {
                 if (packaging.Equals("BAG", System.StringComparison.InvariantCultureIgnoreCase))
-                    return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PhysicalPackagingType.BAG;
+                    return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PhysicalPackagingType.BAG;
                 else if (packaging.Equals("BBL", System.StringComparison.InvariantCultureIgnoreCase))
-                    return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PhysicalPackagingType.BARREL;
+                    return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PhysicalPackagingType.BARREL;
                 else if (packaging.Equals("BDL", System.StringComparison.InvariantCultureIgnoreCase))
-                    return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PhysicalPackagingType.BUNDLE;
+                    return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PhysicalPackagingType.BUNDLE;
                 else if (packaging.Equals("BOX", System.StringComparison.InvariantCultureIgnoreCase))
-                    return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PhysicalPackagingType.BOX;
+                    return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PhysicalPackagingType.BOX;
                 else if (packaging.Equals("BSK", System.StringComparison.InvariantCultureIgnoreCase))
-                    return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PhysicalPackagingType.BASKET;
+                    return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PhysicalPackagingType.BASKET;
                 else if (packaging.Equals("BXT", System.StringComparison.InvariantCultureIgnoreCase))
-                    return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PhysicalPackagingType.BUCKET;
+                    return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PhysicalPackagingType.BUCKET;
                 else if (packaging.Equals("CAS", System.StringComparison.InvariantCultureIgnoreCase))
-                    return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PhysicalPackagingType.CASE;
+                    return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PhysicalPackagingType.CASE;
                 else if (packaging.Equals("CNT", System.StringComparison.InvariantCultureIgnoreCase))
-                    return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PhysicalPackagingType.CONTAINER;
+                    return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PhysicalPackagingType.CONTAINER;
                 else if (packaging.Equals("CRT", System.StringComparison.InvariantCultureIgnoreCase))
-                    return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PhysicalPackagingType.CRATE;
+                    return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PhysicalPackagingType.CRATE;
                 else if (packaging.Equals("CTN", System.StringComparison.InvariantCultureIgnoreCase))
-                    return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PhysicalPackagingType.CARTON;
+                    return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PhysicalPackagingType.CARTON;
                 else if (packaging.Equals("CYL", System.StringComparison.InvariantCultureIgnoreCase))
-                    return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PhysicalPackagingType.CYLINDER;
+                    return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PhysicalPackagingType.CYLINDER;
                 else if (packaging.Equals("DRM", System.StringComparison.InvariantCultureIgnoreCase))
-                    return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PhysicalPackagingType.DRUM;
+                    return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PhysicalPackagingType.DRUM;
                 else if (packaging.Equals("ENV", System.StringComparison.InvariantCultureIgnoreCase))
-                    return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PhysicalPackagingType.ENVELOPE;
+                    return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PhysicalPackagingType.ENVELOPE;
                 else if (packaging.Equals("PAL", System.StringComparison.InvariantCultureIgnoreCase))
-                    return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PhysicalPackagingType.PAIL;
+                    return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PhysicalPackagingType.PAIL;
                 else if (packaging.Equals("PCS", System.StringComparison.InvariantCultureIgnoreCase))
-                    return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PhysicalPackagingType.PIECE;
+                    return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PhysicalPackagingType.PIECE;
                 else if (packaging.Equals("PLT", System.StringComparison.InvariantCultureIgnoreCase))
-                    return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PhysicalPackagingType.PALLET;
+                    return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PhysicalPackagingType.PALLET;
                 else if (packaging.Equals("REL", System.StringComparison.InvariantCultureIgnoreCase))
-                    return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PhysicalPackagingType.REEL;
+                    return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PhysicalPackagingType.REEL;
                 else if (packaging.Equals("ROL", System.StringComparison.InvariantCultureIgnoreCase))
-                    return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PhysicalPackagingType.ROLL;
+                    return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PhysicalPackagingType.ROLL;
                 else if (packaging.Equals("SKD", System.StringComparison.InvariantCultureIgnoreCase))
-                    return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PhysicalPackagingType.SKID;
+                    return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PhysicalPackagingType.SKID;
                 else if (packaging.Equals("TBE", System.StringComparison.InvariantCultureIgnoreCase))
-                    return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PhysicalPackagingType.TUBE;
+                    return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PhysicalPackagingType.TUBE;
                 else if (packaging.Equals("TNK", System.StringComparison.InvariantCultureIgnoreCase))
-                    return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PhysicalPackagingType.TANK;
+                    return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PhysicalPackagingType.TANK;
             }
 
-            return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.PhysicalPackagingType.BOX;
+            return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PhysicalPackagingType.BOX;
         }
     }
 }

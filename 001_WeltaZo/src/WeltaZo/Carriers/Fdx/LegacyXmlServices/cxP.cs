@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using crw;
-using UploadDocument = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.UploadDocument;
+using UploadDocument = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument;
 using System.IO;
 using System.Web.Caching;
 using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip;

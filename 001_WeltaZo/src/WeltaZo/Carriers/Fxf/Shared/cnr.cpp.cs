@@ -338,7 +338,7 @@ namespace WeltaZo.Carriers.Fxf.Shared
             // first one reads the cached list and not the file. The file dependency from
             // ImageUploadAccountsCacheKey drops that cached list whenever the file changes, so the
             // next call reloads it. The match is exact and case-sensitive, and it is not trimmed.
-            return clh.cly.bh<System.Collections.Generic.IEnumerable<string>>(UploadAccountsCacheKey, LoadImageUploadAccounts)
+            return cwp.CacheManager.GetOrLoad<System.Collections.Generic.IEnumerable<string>>(UploadAccountsCacheKey, LoadImageUploadAccounts)
                       .Contains(accountNumber);
         }
 
@@ -347,7 +347,7 @@ namespace WeltaZo.Carriers.Fxf.Shared
         /// missing file gives an empty list and does not throw. The key argument is not used here,
         /// and the method's signature is what lets it act as the cache loader.
         /// </summary>
-        public static System.Collections.Generic.IEnumerable<string> LoadImageUploadAccounts(clh.clz key)
+        public static System.Collections.Generic.IEnumerable<string> LoadImageUploadAccounts(cwp.CacheKey key)
         {
             var accounts = new System.Collections.Generic.List<string>();
 
@@ -405,7 +405,7 @@ namespace WeltaZo.Carriers.Fxf.Shared
         }
     }
 
-    internal class ImageUploadAccountsCacheKey : clh.clz
+    internal class ImageUploadAccountsCacheKey : cwp.CacheKey
     {
         private string tag;
 
@@ -423,13 +423,13 @@ namespace WeltaZo.Carriers.Fxf.Shared
         /// no file yet, the base dependency applies, so creating the file later does not
         /// necessarily drop an empty list that is already cached.
         /// </summary>
-        public override System.Web.Caching.CacheDependency clA()
+        public override System.Web.Caching.CacheDependency GetDependency()
         {
             if (System.IO.File.Exists(FxfShippingDocuments.UploadedImageAccountsFile))
             {
                 return new System.Web.Caching.CacheDependency(FxfShippingDocuments.UploadedImageAccountsFile);
             }
-            return base.clA();
+            return base.GetDependency();
         }
 
         public string Tag
@@ -463,10 +463,10 @@ namespace WeltaZo.Carriers.Fxf.Shared
         public static FxfServiceMapping Get(string carrierServiceCode)
         {
             return
-                Fz.br.bh<FxfServiceMapping>(new FxfServiceMapCacheKey(carrierServiceCode), LoadServiceMapping);
+                App.Shipping.Support.CacheAccessor.GetOrLoad<FxfServiceMapping>(new FxfServiceMapCacheKey(carrierServiceCode), LoadServiceMapping);
         }
 
-        private static FxfServiceMapping LoadServiceMapping(Fz.bB key)
+        private static FxfServiceMapping LoadServiceMapping(App.Shipping.Support.CacheKey key)
         {
             var k = key as FxfServiceMapCacheKey;
             if (k == null)
@@ -763,7 +763,7 @@ namespace WeltaZo.Carriers.Fxf.Shared
         }
     }
 
-    internal class FxfServiceMapCacheKey : Fz.bB
+    internal class FxfServiceMapCacheKey : App.Shipping.Support.CacheKey
     {
         private readonly string serviceCode;
 

@@ -5,7 +5,7 @@ using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.FDX.Integration.Common;
 using WeltaZo.FDX.Integration.DataAccess;
 using WeltaZo.FDX.Integration.Services;
-using Fws = WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Close;
+using Fws = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close;
 
 namespace WeltaZo.FDX.Integration.Connection
 {

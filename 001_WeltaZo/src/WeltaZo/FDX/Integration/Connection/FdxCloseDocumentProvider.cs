@@ -6,7 +6,7 @@ using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.FDX.Integration.DataAccess;
 using WeltaZo.FDX.Integration.Services;
-using Fws = WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Close;
+using Fws = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close;
 
 namespace WeltaZo.FDX.Integration.Connection
 {

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.FDX.Integration.Common;
-using Fws = WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Close;
+using Fws = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close;
 
 namespace WeltaZo.FDX.Integration.Connection
 {

@@ -141,11 +141,11 @@ namespace WeltaZo.Carriers.Fdx.Fws.Exceptions
 		/// A null notification falls back to the default message. A notification with a null
 		/// Message gives just "(FedEx WebServices)", because string.Format writes null as empty.
 		/// </summary>
-		public FwsRateException(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.Notification notification)
+		public FwsRateException(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.Notification notification)
 			: base(notification == null ? DefaultMessage : notification.Message)
 		{ }
 
-		public FwsRateException(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.Notification notification, System.Exception innerException)
+		public FwsRateException(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.Notification notification, System.Exception innerException)
 			: base(notification == null ? DefaultMessage : notification.Message, innerException)
 		{ }
 
@@ -218,11 +218,11 @@ namespace WeltaZo.Carriers.Fdx.Fws.Exceptions
 		/// The message is the notification text or the default, and in both cases it ends with the
 		/// carrier tag.
 		/// </summary>
-		public FwsShipException(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Notification notification)
+		public FwsShipException(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Notification notification)
 			: base(notification == null ? DefaultMessage : notification.Message)
 		{ }
 
-		public FwsShipException(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Notification notification, System.Exception innerException)
+		public FwsShipException(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Notification notification, System.Exception innerException)
 			: base(notification == null ? DefaultMessage : notification.Message, innerException)
 		{ }
 
@@ -276,11 +276,11 @@ namespace WeltaZo.Carriers.Fdx.Fws.Exceptions
 		/// Takes its notification type from the V21 Close proxy namespace, while the close message
 		/// contracts belong to V20; a V20 notification cannot be passed here.
 		/// </summary>
-		public FwsCloseException(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.Notification notification)
+		public FwsCloseException(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.Notification notification)
 			: base(notification == null ? DefaultMessage : notification.Message)
 		{ }
 
-		public FwsCloseException(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Close.Notification notification, System.Exception innerException)
+		public FwsCloseException(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.Notification notification, System.Exception innerException)
 			: base(notification == null ? DefaultMessage : notification.Message, innerException)
 		{ }
 
@@ -305,11 +305,11 @@ namespace WeltaZo.Carriers.Fdx.Fws.Exceptions
 		/// Named for image upload, but the notification type comes from the UploadDocument proxy
 		/// namespace.
 		/// </summary>
-		public FwsUploadImageException(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.UploadDocument.Notification notification)
+		public FwsUploadImageException(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.Notification notification)
 			: base(notification == null ? DefaultMessage : notification.Message)
 		{ }
 
-		public FwsUploadImageException(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.UploadDocument.Notification notification, System.Exception innerException)
+		public FwsUploadImageException(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.Notification notification, System.Exception innerException)
 			: base(notification == null ? DefaultMessage : notification.Message, innerException)
 		{ }
 

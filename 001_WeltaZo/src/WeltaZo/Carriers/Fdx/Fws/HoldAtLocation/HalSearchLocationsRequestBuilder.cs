@@ -2,9 +2,9 @@ using System;
 using System.Configuration;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
-using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Location;
+using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Location;
 using WeltaZo.Integration.DataObjects.Shipping;
-using Address = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Location.Address;
+using Address = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Location.Address;
 using cwp = WeltaZo.Carriers.Fdx.Fws.cwp;
 using Fz = WeltaZo.Carriers.Fdx.Fws.Fz;
 
@@ -42,7 +42,7 @@ namespace WeltaZo.Carriers.Fdx.Fws.HoldAtLocation
         /// Constructor takes in necessary Fws properties and an Fws HoldAtLocation Ship.Address containing the new HAL address to use
         /// </summary>
         public HalSearchLocationsRequestBuilder(cwp.cmx fwsCredentials, FdxAccountProperties accountProperties,
-            WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Address holdAtLocation)
+            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Address holdAtLocation)
         {
             _fwsCredentials = fwsCredentials;
             _accountProperties = accountProperties;
@@ -135,7 +135,7 @@ namespace WeltaZo.Carriers.Fdx.Fws.HoldAtLocation
         /// <summary>
         /// Copies a ship address to a location address
         /// </summary>
-        private Address ConvertFdxAddressToFdxAddress(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.Address shipRequestAddress)
+        private Address ConvertFdxAddressToFdxAddress(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Address shipRequestAddress)
         {
             // Field-for-field copy; the street line array is assigned directly rather than
             // duplicated.

@@ -338,45 +338,45 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
         {
             switch (tnt)
             {
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.EIGHT_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.EIGHT_DAYS:
                     return 8;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.EIGHTEEN_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.EIGHTEEN_DAYS:
                     return 18;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.ELEVEN_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.ELEVEN_DAYS:
                     return 11;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.FIFTEEN_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.FIFTEEN_DAYS:
                     return 15;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.FIVE_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.FIVE_DAYS:
                     return 5;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.FOUR_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.FOUR_DAYS:
                     return 4;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.FOURTEEN_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.FOURTEEN_DAYS:
                     return 14;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.NINE_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.NINE_DAYS:
                     return 9;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.NINETEEN_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.NINETEEN_DAYS:
                     return 19;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.ONE_DAY:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.ONE_DAY:
                     return 1;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.SEVEN_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.SEVEN_DAYS:
                     return 7;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.SEVENTEEN_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.SEVENTEEN_DAYS:
                     return 17;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.SIX_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.SIX_DAYS:
                     return 6;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.SIXTEEN_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.SIXTEEN_DAYS:
                     return 16;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.TEN_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.TEN_DAYS:
                     return 10;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.THIRTEEN_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.THIRTEEN_DAYS:
                     return 13;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.THREE_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.THREE_DAYS:
                     return 3;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.TWELVE_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.TWELVE_DAYS:
                     return 12;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.TWENTY_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.TWENTY_DAYS:
                     return 20;
-                case WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransitTimeType.TWO_DAYS:
+                case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType.TWO_DAYS:
                     return 2;
                 default:
                     return 9;

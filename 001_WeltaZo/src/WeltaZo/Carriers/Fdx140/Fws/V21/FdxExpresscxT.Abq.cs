@@ -9,7 +9,7 @@ using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Interfaces.Management;
 using Shipment = WeltaZo.Core.Shipment;
-using Ship = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship;
+using Ship = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 
 namespace WeltaZo.Carriers.Fdx140.Fws.V21
 {
@@ -323,7 +323,7 @@ namespace WeltaZo.Carriers.Fdx140.Fws.V21
         }
 
         protected virtual string GetMasterTrackingNumber(
-            WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.CompletedShipmentDetail csd)
+            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.CompletedShipmentDetail csd)
         {
             if (csd != null && csd.MasterTrackingId != null)
             {
@@ -336,7 +336,7 @@ namespace WeltaZo.Carriers.Fdx140.Fws.V21
         /// Prefers a FEDEX id, then any id that is not USPS, and falls back to the first id;
         /// returns empty when there are none.
         /// </summary>
-        protected virtual string GetTrackingNumber(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.CompletedPackageDetail cpd)
+        protected virtual string GetTrackingNumber(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.CompletedPackageDetail cpd)
         {
             if (cpd != null && cpd.TrackingIds != null && cpd.TrackingIds.Length > 0)
             {
@@ -358,7 +358,7 @@ namespace WeltaZo.Carriers.Fdx140.Fws.V21
         /// is used. Returns empty when neither is found.
         /// </summary>
         protected virtual string GetReturnTrackingNumber(
-            WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship.CompletedPackageDetail cpd)
+            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.CompletedPackageDetail cpd)
         {
             if (cpd != null)
             {

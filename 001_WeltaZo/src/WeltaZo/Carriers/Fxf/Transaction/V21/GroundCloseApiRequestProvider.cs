@@ -10,10 +10,10 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21
     /// </summary>
     internal class GroundCloseApiRequestProvider
     {
-        private readonly FwsCredentials _fwsCredentials;
+        private readonly cwp.FdxCredential _fwsCredentials;
         private readonly FxfAccountProperties _accountProperties;
 
-        public GroundCloseApiRequestProvider(FwsCredentials fwsCredentials, FxfAccountProperties accountProperties)
+        public GroundCloseApiRequestProvider(cwp.FdxCredential fwsCredentials, FxfAccountProperties accountProperties)
         {
             _fwsCredentials = fwsCredentials;
             _accountProperties = accountProperties;

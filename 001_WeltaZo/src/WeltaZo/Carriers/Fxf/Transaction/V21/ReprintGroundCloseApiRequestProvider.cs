@@ -10,7 +10,7 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21
     /// </summary>
     internal class ReprintGroundCloseApiRequestProvider
     {
-        private readonly FwsCredentials _fwsCredentials;
+        private readonly cwp.FdxCredential _fwsCredentials;
         private readonly FxfAccountProperties _accountProperties;
         /// <summary>
         /// The day to reprint, fixed for the life of this provider; it is sent as given, without
@@ -18,7 +18,7 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21
         /// </summary>
         private readonly DateTime _closeDate;
 
-        public ReprintGroundCloseApiRequestProvider(FwsCredentials fwsCredentials, FxfAccountProperties accountProperties, DateTime closeDate)
+        public ReprintGroundCloseApiRequestProvider(cwp.FdxCredential fwsCredentials, FxfAccountProperties accountProperties, DateTime closeDate)
         {
             _fwsCredentials = fwsCredentials;
             _accountProperties = accountProperties;

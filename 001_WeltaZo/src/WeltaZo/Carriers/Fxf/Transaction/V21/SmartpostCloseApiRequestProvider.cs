@@ -9,10 +9,10 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21
     /// </summary>
     internal class SmartpostCloseApiRequestProvider
     {
-        private readonly FwsCredentials _fwsCredentials;
+        private readonly cwp.FdxCredential _fwsCredentials;
         private readonly FxfAccountProperties _accountProperties;
 
-        public SmartpostCloseApiRequestProvider(FwsCredentials fwsCredentials, FxfAccountProperties accountProperties)
+        public SmartpostCloseApiRequestProvider(cwp.FdxCredential fwsCredentials, FxfAccountProperties accountProperties)
         {
             _fwsCredentials = fwsCredentials;
             _accountProperties = accountProperties;

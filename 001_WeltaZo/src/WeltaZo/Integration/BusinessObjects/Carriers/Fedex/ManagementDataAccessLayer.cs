@@ -5,6 +5,8 @@ namespace WeltaZo.Integration.BusinessObjects.Carriers.Fedex
     using System.Linq;
     
     using WeltaZo.Integration.Data;
+    using WeltaZo.Data;
+    using WeltaZo.Integration.Common.Reflection;
 
     using WeltaZo.Integration.DataObjects.Management;
     using WeltaZo.Integration.Resources;
@@ -56,13 +58,13 @@ from
 	inner join rstSiteCarriers on SiteId = rstSiteCarriers.Site_Id
 	inner join rstCarriers on CarrierId = Carrier_Id and CarrierAbbreviation = ?
                             ";
-            SqlCommandHelper sqlCommand = new SqlCommandHelper();
-            sqlCommand.AddInParameter("@AccountNumber", anAccount.AccountNumber);
-            sqlCommand.AddInParameter("@SiteName", anAccount.SiteName);
-            sqlCommand.AddInParameter("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
+            StatementParameters sqlCommand = new StatementParameters();
+            sqlCommand.Add("@AccountNumber", anAccount.AccountNumber);
+            sqlCommand.Add("@SiteName", anAccount.SiteName);
+            sqlCommand.Add("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
 
             using (IDataReader accountReader = 
-                SqlDb.ExecuteReader(
+                Database.ExecuteReader(
                     DataSources.WeltaZo, 
                     sqlText, 
                     sqlCommand))
@@ -93,7 +95,7 @@ from
                     FwsMeterVersion = accountReader["FwsMeterVersion"].ToString(),
                     Registered = ((accountReader["Registered"] != DBNull.Value) && Convert.ToBoolean(accountReader["Registered"])),
                     Subscribed = ((accountReader["Subscribed"] != DBNull.Value) && Convert.ToBoolean(accountReader["Subscribed"])),
-                    BOLFormat = ((accountReader["BOLFormat"].ToString()).GetEnumValueOrDefault<FxfBOLFormat>(FxfBOLFormat.NULL))
+                    BOLFormat = ((accountReader["BOLFormat"].ToString()).ToEnum<FxfBOLFormat>(FxfBOLFormat.NULL))
                 };
             }
         }
@@ -106,10 +108,10 @@ from
         {
             // Parameter order follows the placeholders: site name first, then account number.
             string sqlText = "select SiteAccountId from rstSiteAccounts inner join rstSites on SiteId = Site_Id and SiteName = ? and AccountNumber = ?";
-            SqlCommandHelper sqlCommand = new SqlCommandHelper();
-            sqlCommand.AddInParameter("@SiteName", siteName);
-            sqlCommand.AddInParameter("@AccountNumber", accountNumber);
-            object result = SqlDb.ExecuteScalar(
+            StatementParameters sqlCommand = new StatementParameters();
+            sqlCommand.Add("@SiteName", siteName);
+            sqlCommand.Add("@AccountNumber", accountNumber);
+            object result = Database.ExecuteScalar(
                     DataSources.WeltaZo, 
                     sqlText,
                     sqlCommand);
@@ -137,10 +139,10 @@ from
 	                                inner join rstSiteAccounts on SiteID = Site_ID and SiteName = ? and AccountNumber = ?
 	                                inner join rstSiteAccountFxf on SiteAccountId = SiteAccount_Id 
                                 ";
-            SqlCommandHelper sqlCommand = new SqlCommandHelper();
-            sqlCommand.AddInParameter("@SiteName", siteName);
-            sqlCommand.AddInParameter("@AccountNumber", accountNumber);
-            object result = SqlDb.ExecuteScalar(
+            StatementParameters sqlCommand = new StatementParameters();
+            sqlCommand.Add("@SiteName", siteName);
+            sqlCommand.Add("@AccountNumber", accountNumber);
+            object result = Database.ExecuteScalar(
                     DataSources.WeltaZo, 
                     sqlText,
                     sqlCommand);
@@ -239,28 +241,28 @@ values
     ?
 )
                             ";
-            SqlCommandHelper sqlCommand = new SqlCommandHelper();
-            sqlCommand.AddInParameter("@SiteAccountId", siteAccountId);
-            sqlCommand.AddInParameter("@MeterNumber", accountProperties.MeterNumber);
-            sqlCommand.AddInParameter("@ShipmentReferencePO", accountProperties.ShipmentReferencePO);
-            sqlCommand.AddInParameter("@ShipmentReferenceIN", accountProperties.ShipmentReferenceIN);
-            sqlCommand.AddInParameter("@ShipmentReferenceCR", accountProperties.ShipmentReferenceCR);
-            sqlCommand.AddInParameter("@ShipmentReferenceSI", accountProperties.ShipmentReferenceSI);
-            sqlCommand.AddInParameter("@PackageReferencePO", accountProperties.PackageReferencePO);
-            sqlCommand.AddInParameter("@PackageReferenceIN", accountProperties.PackageReferenceIN);
-            sqlCommand.AddInParameter("@PackageReferenceCR", accountProperties.PackageReferenceCR);
-            sqlCommand.AddInParameter("@FwsAccountNumber", accountProperties.FwsAccountNumber);
-            sqlCommand.AddInParameter("@FwsHubID", accountProperties.FwsHubID);
-            sqlCommand.AddInParameter("@FwsUserKey", accountProperties.FwsUserKey);
-            sqlCommand.AddInParameter("@FwsUserPwd", accountProperties.FwsUserPwd);
-            sqlCommand.AddInParameter("@FwsUserVersion", accountProperties.FwsUserVersion);
-            sqlCommand.AddInParameter("@FwsMeterVersion", accountProperties.FwsMeterVersion);
-            sqlCommand.AddInParameter("@Registered", accountProperties.Registered);
-            sqlCommand.AddInParameter("@Subscribed", accountProperties.Subscribed);
+            StatementParameters sqlCommand = new StatementParameters();
+            sqlCommand.Add("@SiteAccountId", siteAccountId);
+            sqlCommand.Add("@MeterNumber", accountProperties.MeterNumber);
+            sqlCommand.Add("@ShipmentReferencePO", accountProperties.ShipmentReferencePO);
+            sqlCommand.Add("@ShipmentReferenceIN", accountProperties.ShipmentReferenceIN);
+            sqlCommand.Add("@ShipmentReferenceCR", accountProperties.ShipmentReferenceCR);
+            sqlCommand.Add("@ShipmentReferenceSI", accountProperties.ShipmentReferenceSI);
+            sqlCommand.Add("@PackageReferencePO", accountProperties.PackageReferencePO);
+            sqlCommand.Add("@PackageReferenceIN", accountProperties.PackageReferenceIN);
+            sqlCommand.Add("@PackageReferenceCR", accountProperties.PackageReferenceCR);
+            sqlCommand.Add("@FwsAccountNumber", accountProperties.FwsAccountNumber);
+            sqlCommand.Add("@FwsHubID", accountProperties.FwsHubID);
+            sqlCommand.Add("@FwsUserKey", accountProperties.FwsUserKey);
+            sqlCommand.Add("@FwsUserPwd", accountProperties.FwsUserPwd);
+            sqlCommand.Add("@FwsUserVersion", accountProperties.FwsUserVersion);
+            sqlCommand.Add("@FwsMeterVersion", accountProperties.FwsMeterVersion);
+            sqlCommand.Add("@Registered", accountProperties.Registered);
+            sqlCommand.Add("@Subscribed", accountProperties.Subscribed);
             // The enum is stored by name, which is the same form GetAccountProperties parses back.
-            sqlCommand.AddInParameter("@BOLFormat", accountProperties.BOLFormat.ToString());
+            sqlCommand.Add("@BOLFormat", accountProperties.BOLFormat.ToString());
 
-            SqlDb.ExecuteNonQuery(
+            Database.ExecuteNonQuery(
                    DataSources.WeltaZo,
                    sqlText,
                    sqlCommand,
@@ -303,27 +305,27 @@ values
 where 
 	SiteAccount_ID = ?
                             ";
-            SqlCommandHelper sqlCommand = new SqlCommandHelper();
-            sqlCommand.AddInParameter("@MeterNumber", accountProperties.MeterNumber);
-            sqlCommand.AddInParameter("@ShipmentReferencePO", accountProperties.ShipmentReferencePO);
-            sqlCommand.AddInParameter("@ShipmentReferenceIN", accountProperties.ShipmentReferenceIN);
-            sqlCommand.AddInParameter("@ShipmentReferenceCR", accountProperties.ShipmentReferenceCR);
-            sqlCommand.AddInParameter("@ShipmentReferenceSI", accountProperties.ShipmentReferenceSI);
-            sqlCommand.AddInParameter("@PackageReferencePO", accountProperties.PackageReferencePO);
-            sqlCommand.AddInParameter("@PackageReferenceIN", accountProperties.PackageReferenceIN);
-            sqlCommand.AddInParameter("@PackageReferenceCR", accountProperties.PackageReferenceCR);
-            sqlCommand.AddInParameter("@FwsAccountNumber", accountProperties.FwsAccountNumber);
-            sqlCommand.AddInParameter("@FwsHubID", accountProperties.FwsHubID);
-            sqlCommand.AddInParameter("@FwsUserKey", accountProperties.FwsUserKey);
-            sqlCommand.AddInParameter("@FwsUserPwd", accountProperties.FwsUserPwd);
-            sqlCommand.AddInParameter("@FwsUserVersion", accountProperties.FwsUserVersion);
-            sqlCommand.AddInParameter("@FwsMeterVersion", accountProperties.FwsMeterVersion);
-            sqlCommand.AddInParameter("@Registered", accountProperties.Registered);
-            sqlCommand.AddInParameter("@Subscribed", accountProperties.Subscribed);
-            sqlCommand.AddInParameter("@BOLFormat", accountProperties.BOLFormat.ToString());
-            sqlCommand.AddInParameter("@SiteAccountId", siteAccountId);
+            StatementParameters sqlCommand = new StatementParameters();
+            sqlCommand.Add("@MeterNumber", accountProperties.MeterNumber);
+            sqlCommand.Add("@ShipmentReferencePO", accountProperties.ShipmentReferencePO);
+            sqlCommand.Add("@ShipmentReferenceIN", accountProperties.ShipmentReferenceIN);
+            sqlCommand.Add("@ShipmentReferenceCR", accountProperties.ShipmentReferenceCR);
+            sqlCommand.Add("@ShipmentReferenceSI", accountProperties.ShipmentReferenceSI);
+            sqlCommand.Add("@PackageReferencePO", accountProperties.PackageReferencePO);
+            sqlCommand.Add("@PackageReferenceIN", accountProperties.PackageReferenceIN);
+            sqlCommand.Add("@PackageReferenceCR", accountProperties.PackageReferenceCR);
+            sqlCommand.Add("@FwsAccountNumber", accountProperties.FwsAccountNumber);
+            sqlCommand.Add("@FwsHubID", accountProperties.FwsHubID);
+            sqlCommand.Add("@FwsUserKey", accountProperties.FwsUserKey);
+            sqlCommand.Add("@FwsUserPwd", accountProperties.FwsUserPwd);
+            sqlCommand.Add("@FwsUserVersion", accountProperties.FwsUserVersion);
+            sqlCommand.Add("@FwsMeterVersion", accountProperties.FwsMeterVersion);
+            sqlCommand.Add("@Registered", accountProperties.Registered);
+            sqlCommand.Add("@Subscribed", accountProperties.Subscribed);
+            sqlCommand.Add("@BOLFormat", accountProperties.BOLFormat.ToString());
+            sqlCommand.Add("@SiteAccountId", siteAccountId);
 
-            SqlDb.ExecuteNonQuery(
+            Database.ExecuteNonQuery(
                    DataSources.WeltaZo,
                    sqlText,
                    sqlCommand,
@@ -348,12 +350,12 @@ where
                             ;
                             ";
 
-            SqlCommandHelper sqlCommand = new SqlCommandHelper();
-            sqlCommand.AddInParameter("@SiteName", anAccount.SiteName);
-            sqlCommand.AddInParameter("@AccountNumber", anAccount.AccountNumber);
-            sqlCommand.AddInParameter("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
+            StatementParameters sqlCommand = new StatementParameters();
+            sqlCommand.Add("@SiteName", anAccount.SiteName);
+            sqlCommand.Add("@AccountNumber", anAccount.AccountNumber);
+            sqlCommand.Add("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
 
-            SqlDb.ExecuteNonQuery(
+            Database.ExecuteNonQuery(
                     DataSources.WeltaZo, 
                     sqlText,
                     sqlCommand,
@@ -399,15 +401,15 @@ where
                             where 
 	                            AccountNumber = ?
                             ";
-            SqlCommandHelper sqlCommand = new SqlCommandHelper();
+            StatementParameters sqlCommand = new StatementParameters();
             // Parameter order matches the placeholders: time, severity (stored as ErrorNumber),
             // message, then the site name and account number used to filter the select.
-            sqlCommand.AddInParameter("@DateTime", DateTime.Now);
-            sqlCommand.AddInParameter("@Severity", severity);
-            sqlCommand.AddInParameter("@ErrorMessage", errorMessage);
-            sqlCommand.AddInParameter("@Sitename", siteName);
-            sqlCommand.AddInParameter("@AccountNumber", accountNumber);
-           SqlDb.ExecuteNonQuery(
+            sqlCommand.Add("@DateTime", DateTime.Now);
+            sqlCommand.Add("@Severity", severity);
+            sqlCommand.Add("@ErrorMessage", errorMessage);
+            sqlCommand.Add("@Sitename", siteName);
+            sqlCommand.Add("@AccountNumber", accountNumber);
+           Database.ExecuteNonQuery(
                    DataSources.WeltaZo,
                    sqlText,
                    sqlCommand);

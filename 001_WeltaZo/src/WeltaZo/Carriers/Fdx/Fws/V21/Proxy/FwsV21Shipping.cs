@@ -10,7 +10,7 @@ using WeltaZo.Integration.DataObjects.Shipping;
 using Newtonsoft.Json;
 using WeltaZo.Integration.DataObjects.Account;
 
-using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship;
+using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 using System.Data.Common;
 using System.Runtime.Serialization.Json;
 using System.Runtime.InteropServices.ComTypes;
@@ -289,26 +289,26 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21.Proxy
         /// Keys are IMAGE_1 for the letterhead and IMAGE_2 for the signature, matching the ids that
         /// GetUploadedUsages sends in shipment requests.
         /// </summary>
-        public static Dictionary<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.UploadDocument.ImageId, byte[]> GetUploadedImageBytes()
+        public static Dictionary<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.ImageId, byte[]> GetUploadedImageBytes()
         {
-            Dictionary<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.UploadDocument.ImageId, byte[]> images = new Dictionary<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.UploadDocument.ImageId, byte[]>();
+            Dictionary<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.ImageId, byte[]> images = new Dictionary<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.ImageId, byte[]>();
             // The JPG wins when both formats exist; the PNG is read only when the JPG is absent.
             // Either image may be missing, so the dictionary can hold zero, one or two entries.
             if (File.Exists(FwsLetterHeadJpg))
             {
-                images.Add(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.UploadDocument.ImageId.IMAGE_1, File.ReadAllBytes(FwsLetterHeadJpg));
+                images.Add(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.ImageId.IMAGE_1, File.ReadAllBytes(FwsLetterHeadJpg));
             }
             else if (File.Exists(FwsLetterHeadPng))
             {
-                images.Add(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.UploadDocument.ImageId.IMAGE_1, File.ReadAllBytes(FwsLetterHeadPng));
+                images.Add(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.ImageId.IMAGE_1, File.ReadAllBytes(FwsLetterHeadPng));
             }
             if (File.Exists(FwsSignatureJpg))
             {
-                images.Add(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.UploadDocument.ImageId.IMAGE_2, File.ReadAllBytes(FwsSignatureJpg));
+                images.Add(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.ImageId.IMAGE_2, File.ReadAllBytes(FwsSignatureJpg));
             }
             else if (File.Exists(FwsSignaturePng))
             {
-                images.Add(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.UploadDocument.ImageId.IMAGE_2, File.ReadAllBytes(FwsSignaturePng));
+                images.Add(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.ImageId.IMAGE_2, File.ReadAllBytes(FwsSignaturePng));
             }
 
             return images;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Rate;
+using WeltaZo.Carriers.Fxf.Transaction.V20.Proxy.Rate;
 using WeltaZo.Carriers.Fdx.Helpers;
 using WeltaZo.Core;
 using WeltaZo.Integration.Core.Base;
@@ -12,7 +12,7 @@ using WeltaZo.Integration.Resources;
 using WeltaZo.Management;
 using Utility;
 
-using FdxAddress = WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Rate.Address;
+using FdxAddress = WeltaZo.Carriers.Fxf.Transaction.V20.Proxy.Rate.Address;
 using AddressType = WeltaZo.Integration.DataObjects.Shipping.AddressType;
 
 namespace WeltaZo.Carriers.Fdx.Fws.V20.Fdx.Helpers

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.ServiceModel;
 
-namespace WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Close
+namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close
 {
     [DebuggerStepThrough]
     [GeneratedCode("System.ServiceModel", "4.0.0.0")]

@@ -2,7 +2,7 @@ using System;
 using System.CodeDom.Compiler;
 using System.Xml.Serialization;
 
-namespace WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Rate
+namespace WeltaZo.Carriers.Fxf.Transaction.V20.Proxy.Rate
 {
     public enum ServiceType
     {

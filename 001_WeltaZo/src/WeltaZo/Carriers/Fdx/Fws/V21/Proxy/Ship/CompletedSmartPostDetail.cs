@@ -1,4 +1,4 @@
-namespace WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship
+namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
 {
     using System.Xml.Serialization;
     

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Xml.Serialization;
 
-namespace WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship
+namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
 {
     /// <remarks/>
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
