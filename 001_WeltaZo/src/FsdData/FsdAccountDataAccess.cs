@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
-using DataLayer;
+using WeltaZo.Data;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
@@ -70,13 +70,13 @@ namespace FsdData
 	                        inner join rstCarriers on CarrierId = Carrier_Id and CarrierAbbreviation = ?
                             ";
 
-            CommandObject commandObject = new CommandObject();
+            StatementParameters commandObject = new StatementParameters();
             // Must stay first: it fills the AccountNumber marker in the first join.
-            commandObject.AddParameter("@AccountNumber", anAccount.AccountNumber);
-            commandObject.AddParameter("@SiteName", anAccount.SiteName);
-            commandObject.AddParameter("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
+            commandObject.Add("@AccountNumber", anAccount.AccountNumber);
+            commandObject.Add("@SiteName", anAccount.SiteName);
+            commandObject.Add("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
 
-            using (IDataReader reader = DataAccess.GetReader(DataSources.WeltaZo, commandText, commandObject))
+            using (IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, commandText, commandObject))
             {
                 // Return just an empty account object, since there is no data to retrieve.
                 if (!reader.Read())
@@ -143,11 +143,11 @@ namespace FsdData
         {
             // Get the SiteAccountId
             const string commandText = "select SiteAccountId from rstSiteAccounts inner join rstSites on SiteId = Site_Id and SiteName = ? and AccountNumber = ?";
-            CommandObject commandObject = new CommandObject();
-            commandObject.AddParameter("@SiteName", siteName);
-            commandObject.AddParameter("@AccountNumber", accountNumber);
+            StatementParameters commandObject = new StatementParameters();
+            commandObject.Add("@SiteName", siteName);
+            commandObject.Add("@AccountNumber", accountNumber);
 
-            object result = DataAccess.GetScalar(DataSources.WeltaZo, commandText, commandObject);
+            object result = Database.ExecuteScalar(DataSources.WeltaZo, commandText, commandObject);
 
             if (result == null || result == DBNull.Value)
             {
@@ -176,11 +176,11 @@ namespace FsdData
 	                                inner join rstSiteAccountFsd on SiteAccountId = SiteAccount_Id 
                                 ";
 
-            CommandObject commandObject = new CommandObject();
-            commandObject.AddParameter("@SiteName", siteName);
-            commandObject.AddParameter("@AccountNumber", accountNumber);
+            StatementParameters commandObject = new StatementParameters();
+            commandObject.Add("@SiteName", siteName);
+            commandObject.Add("@AccountNumber", accountNumber);
 
-            object result = DataAccess.GetScalar(DataSources.WeltaZo, commandText, commandObject);
+            object result = Database.ExecuteScalar(DataSources.WeltaZo, commandText, commandObject);
             if (result == null || result == DBNull.Value)
             {
                 return false;
@@ -296,59 +296,59 @@ namespace FsdData
                             ";
             
 
-            CommandObject commandObject = new CommandObject();
+            StatementParameters commandObject = new StatementParameters();
 
             // Parameter names are only labels; binding is by position, so the "@...Test" names
             // have no effect on matching.
-            commandObject.AddParameter("@SiteAccountId", siteAccountId);
-            commandObject.AddParameter("@FsdUserNameTest", anAcct.FsdUserName);
-            commandObject.AddParameter("@FsdUserName", anAcct.FsdUserName);
-            commandObject.AddParameter("@FsdUserPasswordTest", anAcct.FsdUserPassword);
-            commandObject.AddParameter("@FsdUserPassword", anAcct.FsdUserPassword);
-            commandObject.AddParameter("@FsdUserKeyTest", anAcct.FsdUserKey);
-            commandObject.AddParameter("@FsdUserKey", anAcct.FsdUserKey);
-            commandObject.AddParameter("@BillingAccountNumberTest", anAcct.BillingAccountNumber);
-            commandObject.AddParameter("@BillingAccountNumber", anAcct.BillingAccountNumber);
-            commandObject.AddParameter("@ProductDescriptionTest", anAcct.ProductDescription);
-            commandObject.AddParameter("@ProductDescription", anAcct.ProductDescription);
-            commandObject.AddParameter("@PromoCodeTest", anAcct.PromoCode);
-            commandObject.AddParameter("@PromoCode", anAcct.PromoCode);
-            commandObject.AddParameter("@ReadyTimeTest", anAcct.ReadyTime);
-            commandObject.AddParameter("@ReadyTime", anAcct.ReadyTime);
-            commandObject.AddParameter("@BusinessHoursOpenTimeTest", anAcct.BusinessHoursOpenTime);
-            commandObject.AddParameter("@BusinessHoursOpenTime", anAcct.BusinessHoursOpenTime);
-            commandObject.AddParameter("@BusinessHoursCloseTimeTest", anAcct.BusinessHoursCloseTime);
-            commandObject.AddParameter("@BusinessHoursCloseTime", anAcct.BusinessHoursCloseTime);
-            commandObject.AddParameter("@SignatureOptionTest", anAcct.SignatureOption);
-            commandObject.AddParameter("@SignatureOption", anAcct.SignatureOption);
-            commandObject.AddParameter("@ProductDescriptionRefFieldTest", anAcct.ProductDescriptionRefField);
-            commandObject.AddParameter("@ProductDescriptionRefField", anAcct.ProductDescriptionRefField);
-            commandObject.AddParameter("@ReferenceField1Test", anAcct.ReferenceField1);
-            commandObject.AddParameter("@ReferenceField1", anAcct.ReferenceField1);
-            commandObject.AddParameter("@ReferenceField2Test", anAcct.ReferenceField2);
-            commandObject.AddParameter("@ReferenceField2", anAcct.ReferenceField2);
-            commandObject.AddParameter("@ReferenceField3Test", anAcct.ReferenceField3);
-            commandObject.AddParameter("@ReferenceField3", anAcct.ReferenceField3);
-            commandObject.AddParameter("@ReferenceField4Test", anAcct.ReferenceField4);
-            commandObject.AddParameter("@ReferenceField4", anAcct.ReferenceField4);
-            commandObject.AddParameter("@ReferenceField5Test", anAcct.ReferenceField5);
-            commandObject.AddParameter("@ReferenceField5", anAcct.ReferenceField5);
-            commandObject.AddParameter("@LabelRef1TextTest", anAcct.LabelRef1Text);
-            commandObject.AddParameter("@LabelRef1Text", anAcct.LabelRef1Text);
-            commandObject.AddParameter("@LabelRef1FieldTest", anAcct.LabelRef1Field);
-            commandObject.AddParameter("@LabelRef1Field", anAcct.LabelRef1Field);
-            commandObject.AddParameter("@LabelRef2TextTest", anAcct.LabelRef2Text);
-            commandObject.AddParameter("@LabelRef2Text", anAcct.LabelRef2Text);
-            commandObject.AddParameter("@LabelRef2FieldTest", anAcct.LabelRef2Field);
-            commandObject.AddParameter("@LabelRef2Field", anAcct.LabelRef2Field);
-            commandObject.AddParameter("@LabelRef3TextTest", anAcct.LabelRef3Text);
-            commandObject.AddParameter("@LabelRef3Text", anAcct.LabelRef3Text);
-            commandObject.AddParameter("@LabelRef3FieldTest", anAcct.LabelRef3Field);
-            commandObject.AddParameter("@LabelRef3Field", anAcct.LabelRef3Field);
+            commandObject.Add("@SiteAccountId", siteAccountId);
+            commandObject.Add("@FsdUserNameTest", anAcct.FsdUserName);
+            commandObject.Add("@FsdUserName", anAcct.FsdUserName);
+            commandObject.Add("@FsdUserPasswordTest", anAcct.FsdUserPassword);
+            commandObject.Add("@FsdUserPassword", anAcct.FsdUserPassword);
+            commandObject.Add("@FsdUserKeyTest", anAcct.FsdUserKey);
+            commandObject.Add("@FsdUserKey", anAcct.FsdUserKey);
+            commandObject.Add("@BillingAccountNumberTest", anAcct.BillingAccountNumber);
+            commandObject.Add("@BillingAccountNumber", anAcct.BillingAccountNumber);
+            commandObject.Add("@ProductDescriptionTest", anAcct.ProductDescription);
+            commandObject.Add("@ProductDescription", anAcct.ProductDescription);
+            commandObject.Add("@PromoCodeTest", anAcct.PromoCode);
+            commandObject.Add("@PromoCode", anAcct.PromoCode);
+            commandObject.Add("@ReadyTimeTest", anAcct.ReadyTime);
+            commandObject.Add("@ReadyTime", anAcct.ReadyTime);
+            commandObject.Add("@BusinessHoursOpenTimeTest", anAcct.BusinessHoursOpenTime);
+            commandObject.Add("@BusinessHoursOpenTime", anAcct.BusinessHoursOpenTime);
+            commandObject.Add("@BusinessHoursCloseTimeTest", anAcct.BusinessHoursCloseTime);
+            commandObject.Add("@BusinessHoursCloseTime", anAcct.BusinessHoursCloseTime);
+            commandObject.Add("@SignatureOptionTest", anAcct.SignatureOption);
+            commandObject.Add("@SignatureOption", anAcct.SignatureOption);
+            commandObject.Add("@ProductDescriptionRefFieldTest", anAcct.ProductDescriptionRefField);
+            commandObject.Add("@ProductDescriptionRefField", anAcct.ProductDescriptionRefField);
+            commandObject.Add("@ReferenceField1Test", anAcct.ReferenceField1);
+            commandObject.Add("@ReferenceField1", anAcct.ReferenceField1);
+            commandObject.Add("@ReferenceField2Test", anAcct.ReferenceField2);
+            commandObject.Add("@ReferenceField2", anAcct.ReferenceField2);
+            commandObject.Add("@ReferenceField3Test", anAcct.ReferenceField3);
+            commandObject.Add("@ReferenceField3", anAcct.ReferenceField3);
+            commandObject.Add("@ReferenceField4Test", anAcct.ReferenceField4);
+            commandObject.Add("@ReferenceField4", anAcct.ReferenceField4);
+            commandObject.Add("@ReferenceField5Test", anAcct.ReferenceField5);
+            commandObject.Add("@ReferenceField5", anAcct.ReferenceField5);
+            commandObject.Add("@LabelRef1TextTest", anAcct.LabelRef1Text);
+            commandObject.Add("@LabelRef1Text", anAcct.LabelRef1Text);
+            commandObject.Add("@LabelRef1FieldTest", anAcct.LabelRef1Field);
+            commandObject.Add("@LabelRef1Field", anAcct.LabelRef1Field);
+            commandObject.Add("@LabelRef2TextTest", anAcct.LabelRef2Text);
+            commandObject.Add("@LabelRef2Text", anAcct.LabelRef2Text);
+            commandObject.Add("@LabelRef2FieldTest", anAcct.LabelRef2Field);
+            commandObject.Add("@LabelRef2Field", anAcct.LabelRef2Field);
+            commandObject.Add("@LabelRef3TextTest", anAcct.LabelRef3Text);
+            commandObject.Add("@LabelRef3Text", anAcct.LabelRef3Text);
+            commandObject.Add("@LabelRef3FieldTest", anAcct.LabelRef3Field);
+            commandObject.Add("@LabelRef3Field", anAcct.LabelRef3Field);
                 
 
             // Runs in a serializable transaction, as do Update and DeleteAccount.
-            DataAccess.ExecuteNonQuery(DataSources.WeltaZo, commandText, commandObject, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, commandText, commandObject, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -394,56 +394,56 @@ namespace FsdData
 	                            SiteAccount_ID = ?
                             ";
                 
-            CommandObject commandObject = new CommandObject();
+            StatementParameters commandObject = new StatementParameters();
 
-            commandObject.AddParameter("@FsdUserNameTest", anAcct.FsdUserName);
-            commandObject.AddParameter("@FsdUserName", anAcct.FsdUserName);
-            commandObject.AddParameter("@FsdUserPasswordTest", anAcct.FsdUserPassword);
-            commandObject.AddParameter("@FsdUserPassword", anAcct.FsdUserPassword);
-            commandObject.AddParameter("@FsdUserKeyTest", anAcct.FsdUserKey);
-            commandObject.AddParameter("@FsdUserKey", anAcct.FsdUserKey);
-            commandObject.AddParameter("@BillingAccountNumberTest", anAcct.BillingAccountNumber);
-            commandObject.AddParameter("@BillingAccountNumber", anAcct.BillingAccountNumber);
-            commandObject.AddParameter("@ProductDescriptionTest", anAcct.ProductDescription);
-            commandObject.AddParameter("@ProductDescription", anAcct.ProductDescription);
-            commandObject.AddParameter("@PromoCodeTest", anAcct.PromoCode);
-            commandObject.AddParameter("@PromoCode", anAcct.PromoCode);
-            commandObject.AddParameter("@ReadyTimeTest", anAcct.ReadyTime);
-            commandObject.AddParameter("@ReadyTime", anAcct.ReadyTime);
-            commandObject.AddParameter("@BusinessHoursOpenTimeTest", anAcct.BusinessHoursOpenTime);
-            commandObject.AddParameter("@BusinessHoursOpenTime", anAcct.BusinessHoursOpenTime);
-            commandObject.AddParameter("@BusinessHoursCloseTimeTest", anAcct.BusinessHoursCloseTime);
-            commandObject.AddParameter("@BusinessHoursCloseTime", anAcct.BusinessHoursCloseTime);
-            commandObject.AddParameter("@SignatureOptionTest", anAcct.SignatureOption);
-            commandObject.AddParameter("@SignatureOption", anAcct.SignatureOption);
-            commandObject.AddParameter("@ProductDescriptionRefFieldTest", anAcct.ProductDescriptionRefField);
-            commandObject.AddParameter("@ProductDescriptionRefField", anAcct.ProductDescriptionRefField);
-            commandObject.AddParameter("@ReferenceField1Test", anAcct.ReferenceField1);
-            commandObject.AddParameter("@ReferenceField1", anAcct.ReferenceField1);
-            commandObject.AddParameter("@ReferenceField2Test", anAcct.ReferenceField2);
-            commandObject.AddParameter("@ReferenceField2", anAcct.ReferenceField2);
-            commandObject.AddParameter("@ReferenceField3Test", anAcct.ReferenceField3);
-            commandObject.AddParameter("@ReferenceField3", anAcct.ReferenceField3);
-            commandObject.AddParameter("@ReferenceField4Test", anAcct.ReferenceField4);
-            commandObject.AddParameter("@ReferenceField4", anAcct.ReferenceField4);
-            commandObject.AddParameter("@ReferenceField5Test", anAcct.ReferenceField5);
-            commandObject.AddParameter("@ReferenceField5", anAcct.ReferenceField5);
-            commandObject.AddParameter("@LabelRef1TextTest", anAcct.LabelRef1Text);
-            commandObject.AddParameter("@LabelRef1Text", anAcct.LabelRef1Text);
-            commandObject.AddParameter("@LabelRef1FieldTest", anAcct.LabelRef1Field);
-            commandObject.AddParameter("@LabelRef1Field", anAcct.LabelRef1Field);
-            commandObject.AddParameter("@LabelRef2TextTest", anAcct.LabelRef2Text);
-            commandObject.AddParameter("@LabelRef2Text", anAcct.LabelRef2Text);
-            commandObject.AddParameter("@LabelRef2FieldTest", anAcct.LabelRef2Field);
-            commandObject.AddParameter("@LabelRef2Field", anAcct.LabelRef2Field);
-            commandObject.AddParameter("@LabelRef3TextTest", anAcct.LabelRef3Text);
-            commandObject.AddParameter("@LabelRef3Text", anAcct.LabelRef3Text);
-            commandObject.AddParameter("@LabelRef3FieldTest", anAcct.LabelRef3Field);
-            commandObject.AddParameter("@LabelRef3Field", anAcct.LabelRef3Field);
+            commandObject.Add("@FsdUserNameTest", anAcct.FsdUserName);
+            commandObject.Add("@FsdUserName", anAcct.FsdUserName);
+            commandObject.Add("@FsdUserPasswordTest", anAcct.FsdUserPassword);
+            commandObject.Add("@FsdUserPassword", anAcct.FsdUserPassword);
+            commandObject.Add("@FsdUserKeyTest", anAcct.FsdUserKey);
+            commandObject.Add("@FsdUserKey", anAcct.FsdUserKey);
+            commandObject.Add("@BillingAccountNumberTest", anAcct.BillingAccountNumber);
+            commandObject.Add("@BillingAccountNumber", anAcct.BillingAccountNumber);
+            commandObject.Add("@ProductDescriptionTest", anAcct.ProductDescription);
+            commandObject.Add("@ProductDescription", anAcct.ProductDescription);
+            commandObject.Add("@PromoCodeTest", anAcct.PromoCode);
+            commandObject.Add("@PromoCode", anAcct.PromoCode);
+            commandObject.Add("@ReadyTimeTest", anAcct.ReadyTime);
+            commandObject.Add("@ReadyTime", anAcct.ReadyTime);
+            commandObject.Add("@BusinessHoursOpenTimeTest", anAcct.BusinessHoursOpenTime);
+            commandObject.Add("@BusinessHoursOpenTime", anAcct.BusinessHoursOpenTime);
+            commandObject.Add("@BusinessHoursCloseTimeTest", anAcct.BusinessHoursCloseTime);
+            commandObject.Add("@BusinessHoursCloseTime", anAcct.BusinessHoursCloseTime);
+            commandObject.Add("@SignatureOptionTest", anAcct.SignatureOption);
+            commandObject.Add("@SignatureOption", anAcct.SignatureOption);
+            commandObject.Add("@ProductDescriptionRefFieldTest", anAcct.ProductDescriptionRefField);
+            commandObject.Add("@ProductDescriptionRefField", anAcct.ProductDescriptionRefField);
+            commandObject.Add("@ReferenceField1Test", anAcct.ReferenceField1);
+            commandObject.Add("@ReferenceField1", anAcct.ReferenceField1);
+            commandObject.Add("@ReferenceField2Test", anAcct.ReferenceField2);
+            commandObject.Add("@ReferenceField2", anAcct.ReferenceField2);
+            commandObject.Add("@ReferenceField3Test", anAcct.ReferenceField3);
+            commandObject.Add("@ReferenceField3", anAcct.ReferenceField3);
+            commandObject.Add("@ReferenceField4Test", anAcct.ReferenceField4);
+            commandObject.Add("@ReferenceField4", anAcct.ReferenceField4);
+            commandObject.Add("@ReferenceField5Test", anAcct.ReferenceField5);
+            commandObject.Add("@ReferenceField5", anAcct.ReferenceField5);
+            commandObject.Add("@LabelRef1TextTest", anAcct.LabelRef1Text);
+            commandObject.Add("@LabelRef1Text", anAcct.LabelRef1Text);
+            commandObject.Add("@LabelRef1FieldTest", anAcct.LabelRef1Field);
+            commandObject.Add("@LabelRef1Field", anAcct.LabelRef1Field);
+            commandObject.Add("@LabelRef2TextTest", anAcct.LabelRef2Text);
+            commandObject.Add("@LabelRef2Text", anAcct.LabelRef2Text);
+            commandObject.Add("@LabelRef2FieldTest", anAcct.LabelRef2Field);
+            commandObject.Add("@LabelRef2Field", anAcct.LabelRef2Field);
+            commandObject.Add("@LabelRef3TextTest", anAcct.LabelRef3Text);
+            commandObject.Add("@LabelRef3Text", anAcct.LabelRef3Text);
+            commandObject.Add("@LabelRef3FieldTest", anAcct.LabelRef3Field);
+            commandObject.Add("@LabelRef3Field", anAcct.LabelRef3Field);
             // Must stay last to match the where clause marker.
-            commandObject.AddParameter("@SiteAccountId", siteAccountId);
+            commandObject.Add("@SiteAccountId", siteAccountId);
                 
-            DataAccess.ExecuteNonQuery(DataSources.WeltaZo, commandText, commandObject, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, commandText, commandObject, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -466,12 +466,12 @@ namespace FsdData
                             ;
                             ";
 
-            CommandObject commandObject = new CommandObject();
+            StatementParameters commandObject = new StatementParameters();
 
-            commandObject.AddParameter("@DelSiteName", anAccount.SiteName);
-            commandObject.AddParameter("@DelAccountNumber", anAccount.AccountNumber);
-            commandObject.AddParameter("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
-            DataAccess.ExecuteNonQuery(DataSources.WeltaZo, commandText, commandObject, true, IsolationLevel.Serializable);
+            commandObject.Add("@DelSiteName", anAccount.SiteName);
+            commandObject.Add("@DelAccountNumber", anAccount.AccountNumber);
+            commandObject.Add("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, commandText, commandObject, true, IsolationLevel.Serializable);
         }
     }
 }

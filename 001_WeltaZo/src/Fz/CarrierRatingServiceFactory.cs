@@ -151,7 +151,7 @@ namespace Fz
 #if PACKAGE_FEDEX
                 case "FSD":
 
-                    return new RatingServiceWrapper(new ceC.ciC());
+                    return new RatingServiceWrapper(new WeltaZo.Carriers.Fsd.FsdActivator());
 #endif
 
 #if PACKAGE_FEDEX

@@ -14,20 +14,20 @@ namespace ceC
 
         public Critical(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package)
         {
-            at.aR accessorials = new at.aR(shipment.ShipmentInfo, package);
-            at.lu location = at.dD.dK.eA(package.PackageIdentifier.SiteName);
+            App.Shipping.Support.ShipmentReferenceLookup accessorials = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, package);
+            WeltaZo.Integration.Managers.Site location = at.dD.dK.eA(package.PackageIdentifier.SiteName);
 
             // Origin
-            FromPhoneNumber = FormatPhoneNumber(location.lA.PhoneNumber);
+            FromPhoneNumber = FormatPhoneNumber(location.SiteAddress.PhoneNumber);
             // Null fields become empty strings so the padding helpers can drop them and ToUpper
             // never sees null.
-            FromContactName = (location.lA.ContactName ?? string.Empty).ToUpper();
-            FromCompanyName = (location.lA.CompanyName ?? string.Empty).ToUpper();
-            FromAddressLine1 = (location.lA.AddressLine1 ?? string.Empty).ToUpper();
-            FromAddressLine2 = (location.lA.AddressLine2 ?? string.Empty).ToUpper();
-            FromCity = (location.lA.City ?? string.Empty).ToUpper();
-            FromState = (location.lA.State ?? string.Empty).ToUpper();
-            FromPostalCode = (location.lA.PostalCode ?? string.Empty).ToUpper();
+            FromContactName = (location.SiteAddress.ContactName ?? string.Empty).ToUpper();
+            FromCompanyName = (location.SiteAddress.CompanyName ?? string.Empty).ToUpper();
+            FromAddressLine1 = (location.SiteAddress.AddressLine1 ?? string.Empty).ToUpper();
+            FromAddressLine2 = (location.SiteAddress.AddressLine2 ?? string.Empty).ToUpper();
+            FromCity = (location.SiteAddress.City ?? string.Empty).ToUpper();
+            FromState = (location.SiteAddress.State ?? string.Empty).ToUpper();
+            FromPostalCode = (location.SiteAddress.PostalCode ?? string.Empty).ToUpper();
             ShipDate = package.ShipDateTime.Date;
             ActualWeight = package.ActualWeight;
             PackageLength = package.Length;
@@ -47,7 +47,7 @@ namespace ceC
             ToPostalCode = (shipment.ShipmentInfo.ShipToAddress.PostalCode ?? string.Empty).ToUpper();
             // The country name is looked up and reduced to its two-letter ISO code, which prints
             // next to the state.
-            ToCountry = Fz.Hu.Hv(shipment.ShipmentInfo.ShipToAddress.CountryName, WeltaZo.Integration.DataObjects.Rating.CountryIsoType.Code).IsoAlpha2;
+            ToCountry = RatingLookups.CountryLookup.ResolveCountry(shipment.ShipmentInfo.ShipToAddress.CountryName, WeltaZo.Integration.DataObjects.Rating.CountryIsoType.Code).IsoAlpha2;
             ToPhoneNumber = FormatPhoneNumber(shipment.ShipmentInfo.ShipToAddress.PhoneNumber);
 
             // Barcode Info
@@ -66,7 +66,7 @@ namespace ceC
             ServiceEstimates = GetExpectedDelivery(accessorials);
 
             // References
-            WeltaZo.Integration.DataObjects.Management.Account site = location.mm(shipment.ShipmentInfo.SiteAccount);
+            WeltaZo.Integration.DataObjects.Management.Account site = location.GetAccountByIdentifier(shipment.ShipmentInfo.SiteAccount);
             // Without the site account or its account properties, every reference keeps its
             // default and the references print without values.
             if (site != null)
@@ -74,14 +74,14 @@ namespace ceC
                 WeltaZo.Integration.DataObjects.Management.FsdAccountProperties props = site.AccountProperties.Item as WeltaZo.Integration.DataObjects.Management.FsdAccountProperties;
                 if (props != null)
                 {
-                    ClientReference1 = new KeyValuePair<int, string>(1, at.eW.gg(shipment.ShipmentInfo, package, props.ReferenceField1));
-                    ClientReference2 = new KeyValuePair<int, string>(2, at.eW.gg(shipment.ShipmentInfo, package, props.ReferenceField2));
-                    ClientReference3 = new KeyValuePair<int, string>(3, at.eW.gg(shipment.ShipmentInfo, package, props.ReferenceField3));
-                    ClientReference4 = new KeyValuePair<int, string>(4, at.eW.gg(shipment.ShipmentInfo, package, props.ReferenceField4));
-                    FedExReference = new KeyValuePair<int, string>(5, at.eW.gg(shipment.ShipmentInfo, package, props.ReferenceField5));
-                    FooterReference1 = new KeyValuePair<string, string>(props.LabelRef1Text, at.eW.gg(shipment.ShipmentInfo, package, props.LabelRef1Field));
-                    FooterReference2 = new KeyValuePair<string, string>(props.LabelRef2Text, at.eW.gg(shipment.ShipmentInfo, package, props.LabelRef2Field));
-                    FooterReference3 = new KeyValuePair<string, string>(props.LabelRef3Text, at.eW.gg(shipment.ShipmentInfo, package, props.LabelRef3Field));
+                    ClientReference1 = new KeyValuePair<int, string>(1, App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, props.ReferenceField1));
+                    ClientReference2 = new KeyValuePair<int, string>(2, App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, props.ReferenceField2));
+                    ClientReference3 = new KeyValuePair<int, string>(3, App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, props.ReferenceField3));
+                    ClientReference4 = new KeyValuePair<int, string>(4, App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, props.ReferenceField4));
+                    FedExReference = new KeyValuePair<int, string>(5, App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, props.ReferenceField5));
+                    FooterReference1 = new KeyValuePair<string, string>(props.LabelRef1Text, App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, props.LabelRef1Field));
+                    FooterReference2 = new KeyValuePair<string, string>(props.LabelRef2Text, App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, props.LabelRef2Field));
+                    FooterReference3 = new KeyValuePair<string, string>(props.LabelRef3Text, App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, props.LabelRef3Field));
                 }
             }
 
@@ -216,12 +216,12 @@ namespace ceC
             return string.Format("REF-{0}:{1}", pair.Key, pair.Value);
         }
 
-        public string GetExpectedDelivery(at.aR accessorials)
+        public string GetExpectedDelivery(App.Shipping.Support.ShipmentReferenceLookup accessorials)
         {
-            at.au acc = accessorials.aU("Service Estimates");
+            App.Shipping.Support.ReferenceValue acc = accessorials.FindByName("Service Estimates");
             if (acc != null)
             {
-                return acc.aI;
+                return acc.ThirdValue;
             }
 
             // The setter parses this string back into today's date at midnight. It uses the
@@ -233,16 +233,16 @@ namespace ceC
         /// Only "R" and "T" are recognized, ignoring case. A missing accessorial or any other code
         /// bills the sender.
         /// </summary>
-        public string GetBillingOption(at.aR accessorials)
+        public string GetBillingOption(App.Shipping.Support.ShipmentReferenceLookup accessorials)
         {
-            at.au billing = accessorials.aU("Billing Options");
+            App.Shipping.Support.ReferenceValue billing = accessorials.FindByName("Billing Options");
             if (billing != null)
             {
-                if (billing.aM.Equals("R", StringComparison.InvariantCultureIgnoreCase))
+                if (billing.OptionValue.Equals("R", StringComparison.InvariantCultureIgnoreCase))
                 {
                     return "BILL RECIPIENT";
                 }
-                else if (billing.aM.Equals("T", StringComparison.InvariantCultureIgnoreCase))
+                else if (billing.OptionValue.Equals("T", StringComparison.InvariantCultureIgnoreCase))
                 {
                     return "BILL THIRD PARTY";
                 }
@@ -255,29 +255,29 @@ namespace ceC
         /// The first matching accessorial wins, in the order shown. When none match, the result is
         /// the same as for "No Signature Required".
         /// </summary>
-        public string GetSignatureOption(at.aR accessorials)
+        public string GetSignatureOption(App.Shipping.Support.ShipmentReferenceLookup accessorials)
         {
-            if (accessorials.aS("No Signature Required"))
+            if (accessorials.ContainsName("No Signature Required"))
             {
-                return cgo.cgp;
+                return WeltaZo.Carriers.Fsd.RecipientTypes.Sender;
             }
 
-            if (accessorials.aS("Adult Signature Required"))
+            if (accessorials.ContainsName("Adult Signature Required"))
             {
-                return cgo.cgs;
+                return WeltaZo.Carriers.Fsd.RecipientTypes.AccountManager;
             }
 
-            if (accessorials.aS("Indirect Signature Required"))
+            if (accessorials.ContainsName("Indirect Signature Required"))
             {
-                return cgo.cgq;
+                return WeltaZo.Carriers.Fsd.RecipientTypes.ImmediateSupervisor;
             }
 
-            if (accessorials.aS("Direct Signature Required"))
+            if (accessorials.ContainsName("Direct Signature Required"))
             {
-                return cgo.cgr;
+                return WeltaZo.Carriers.Fsd.RecipientTypes.DepartmentSupervisor;
             }
 
-            return cgo.cgp;
+            return WeltaZo.Carriers.Fsd.RecipientTypes.Sender;
         }
 
         /// <summary>

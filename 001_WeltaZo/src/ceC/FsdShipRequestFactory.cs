@@ -14,11 +14,11 @@ namespace ceC
     internal class FsdShipRequestFactory
     {
         private readonly Shipment shipment;
-        private readonly ShipServiceJob serviceJob;
-        private readonly Site site;
+        private readonly at.ShippingService serviceJob;
+        private readonly WeltaZo.Integration.Managers.Site site;
         private readonly Account account;
         private readonly FsdAccountProperties fsdAccountProperties;
-        private readonly ServiceOptionCollection serviceOptionCollection;
+        private readonly App.Shipping.Support.ShipmentReferenceLookup serviceOptionCollection;
         private readonly DateTime readyDate;
 
         /// <summary>
@@ -30,8 +30,8 @@ namespace ceC
             this.shipment = shipment;
             // GetServiceCode is virtual and is called from this constructor, so an override runs
             // before any derived constructor body has run.
-            this.serviceJob = new ShipServiceJob(shipment.SiteName, GetServiceCode(shipment));
-            this.site = SiteCache.Instance.GetSite(shipment.SiteName);
+            this.serviceJob = new at.ShippingService(shipment.SiteName, shipment.ShipmentInfo.SiteAccount.CarrierAbbreviation, GetServiceCode(shipment));
+            this.site = at.dD.dK.eA(shipment.SiteName);
             // The account is looked up by the shipment's site account name; a missing account
             // stops construction here rather than failing later in the builders.
             this.account = this.site.GetAccount(shipment.ShipmentInfo.SiteAccount);
@@ -45,7 +45,7 @@ namespace ceC
             // These properties supply every fallback used below: references, content description,
             // business hours, ready time and signature option.
             this.fsdAccountProperties = this.account.AccountProperties.Item as FsdAccountProperties;
-            this.serviceOptionCollection = new ServiceOptionCollection(shipment.ShipmentInfo);
+            this.serviceOptionCollection = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo);
 
             // get latest ship date
             this.readyDate = shipment.ShipmentInfo.Packages
@@ -63,7 +63,7 @@ namespace ceC
         {
             // The site's time zone id must be a system id; FindSystemTimeZoneById throws
             // TimeZoneNotFoundException for an unknown id.
-            TimeZoneInfo timeZoneInfo = TimeZoneInfo.FindSystemTimeZoneById(this.site.SiteLocalTimeZoneInfo);
+            TimeZoneInfo timeZoneInfo = TimeZoneInfo.FindSystemTimeZoneById(this.site.TimeZone);
             DateTime shipmentDateTime = this.shipment.ShipmentInfo.Packages
                 .Where(x => x.Status == WeltaZo.Integration.DataObjects.Shipping.PackageStatus.ShipmentCreated)
                 .OrderByDescending(x => x.ShipDateTime.Date)
@@ -103,7 +103,7 @@ namespace ceC
                             city = this.site.SiteAddress.City,
                             stateOrProvinceCode = this.site.SiteAddress.State,
                             postalCode = this.site.SiteAddress.PostalCode,
-                            countryCode = new CountryInfo(this.site.SiteAddress.CountryName).TwoCode
+                            countryCode = RatingLookups.CountryLookup.ResolveCountry(this.site.SiteAddress.CountryName, WeltaZo.Integration.DataObjects.Rating.CountryIsoType.Name).IsoAlpha2
                         },
                         hoursOfOperationStart = this.ConvertTimeToUtcUnix(
                 this.GetBusinessHoursOpenTime(), DateTime.Now),
@@ -112,7 +112,7 @@ namespace ceC
                 new DateTimeOffset(DateTime.Today.Year, DateTime.Today.Month, DateTime.Today.Day, 17, 0, 0, timeZoneInfo.BaseUtcOffset).LocalDateTime)
                     },
                     instructions = this.GetPickupInstructions(),
-                    localTimeZone = this.site.SiteLocalTimeZoneInfo
+                    localTimeZone = this.site.TimeZone
                 },
                 recipient = new Recipient
                 {
@@ -135,7 +135,7 @@ namespace ceC
                             city = this.shipment.ShipmentInfo.ShipToAddress.City,
                             stateOrProvinceCode = this.shipment.ShipmentInfo.ShipToAddress.State,
                             postalCode = this.shipment.ShipmentInfo.ShipToAddress.PostalCode,
-                            countryCode = new CountryInfo(this.shipment.ShipmentInfo.ShipToAddress.CountryName).TwoCode
+                            countryCode = RatingLookups.CountryLookup.ResolveCountry(this.shipment.ShipmentInfo.ShipToAddress.CountryName, WeltaZo.Integration.DataObjects.Rating.CountryIsoType.Name).IsoAlpha2
                         },
                         residential = this.IsResidential()
                     }
@@ -230,7 +230,7 @@ namespace ceC
             {
                 // The mapping reads shipment-level data together with package 1, so multi-package
                 // shipments only report the first package's values here.
-                var referenceValue = WeltaZoUtility.GetMappingDataValue(this.shipment.ShipmentInfo, this.shipment.GetPackage(1), referenceField);
+                var referenceValue = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.shipment.ShipmentInfo, this.shipment.GetPackage(1), referenceField);
                 if (!string.IsNullOrEmpty(referenceValue))
                 {
                     return referenceValue;
@@ -278,12 +278,12 @@ namespace ceC
             // both boxes are checked.
             List<string> specialServices = new List<string>();
 
-            if (this.serviceOptionCollection.IsCheckboxChecked("Same Day Return To Sender"))
+            if (this.serviceOptionCollection.ContainsName("Same Day Return To Sender"))
             {
                 specialServices.Add("SAME_DAY_RETURN_TO_SENDER");
             }
 
-            if (this.serviceOptionCollection.IsCheckboxChecked("Deliver After 5PM") || this.serviceOptionCollection.IsCheckboxChecked("Evening Delivery"))
+            if (this.serviceOptionCollection.ContainsName("Deliver After 5PM") || this.serviceOptionCollection.ContainsName("Evening Delivery"))
             {
                 specialServices.Add("EVENING_DELIVERY");
             }
@@ -306,10 +306,10 @@ namespace ceC
         {
             // Free-text instructions are cut to their first 255 characters; when the option is
             // absent an empty string is returned instead of null.
-            var serviceOption = this.serviceOptionCollection.FirstOrDefault(x => x.SiteServiceInputSelection == "Pickup Instructions");
+            var serviceOption = this.serviceOptionCollection.FirstOrDefault(x => x.ServiceName == "Pickup Instructions");
             if (serviceOption != null)
             {
-                return new string(serviceOption.SiteServiceInputSelectedValue.Take(255).ToArray());
+                return new string(serviceOption.FirstValue.Take(255).ToArray());
             }
             else
             {
@@ -345,10 +345,10 @@ namespace ceC
             {
                 // A selected list value from the service options wins over the account setting; an
                 // empty selection falls through to the account value, and then to null.
-                var serviceOption = this.serviceOptionCollection.GetSelectedRateListByInputSelection("Business Hours Close");
-                if (serviceOption != null && !string.IsNullOrEmpty(serviceOption.SiteServiceInputSelectedListValue))
+                var serviceOption = this.serviceOptionCollection.FindByName("Business Hours Close");
+                if (serviceOption != null && !string.IsNullOrEmpty(serviceOption.OptionValue))
                 {
-                    return this.ParseTime(serviceOption.SiteServiceInputSelectedListValue);
+                    return this.ParseTime(serviceOption.OptionValue);
                 }
             }
 
@@ -370,10 +370,10 @@ namespace ceC
             {
                 // Same precedence as the close time: the option's half-hour slot, then the account
                 // setting, then null.
-                var serviceOption = this.serviceOptionCollection.GetSelectedRateListByInputSelection("Business Hours Open");
-                if (serviceOption != null && !string.IsNullOrEmpty(serviceOption.SiteServiceInputSelectedListValue))
+                var serviceOption = this.serviceOptionCollection.FindByName("Business Hours Open");
+                if (serviceOption != null && !string.IsNullOrEmpty(serviceOption.OptionValue))
                 {
-                    return this.ParseTime(serviceOption.SiteServiceInputSelectedListValue);
+                    return this.ParseTime(serviceOption.OptionValue);
                 }
             }
 
@@ -392,10 +392,10 @@ namespace ceC
         {
             // Cut to 255 characters like the pickup instructions; an empty string is returned when
             // the option is absent.
-            var serviceOption = this.serviceOptionCollection.FirstOrDefault(x => x.SiteServiceInputSelection == "Delivery Instructions");
+            var serviceOption = this.serviceOptionCollection.FirstOrDefault(x => x.ServiceName == "Delivery Instructions");
             if (serviceOption != null)
             {
-                return new string(serviceOption.SiteServiceInputSelectedValue.Take(255).ToArray());
+                return new string(serviceOption.FirstValue.Take(255).ToArray());
             }
 
             return "";
@@ -411,10 +411,10 @@ namespace ceC
             // on exception only.
             List<Email> notifications = new List<Email>();
 
-            var notificationShipper = this.serviceOptionCollection.GetSelectedRateListByInputSelection("Notification - Shipper");
-            if (notificationShipper != null && !string.IsNullOrEmpty(notificationShipper.SiteServiceInputSelectedValue))
+            var notificationShipper = this.serviceOptionCollection.FindByName("Notification - Shipper");
+            if (notificationShipper != null && !string.IsNullOrEmpty(notificationShipper.FirstValue))
             {
-                foreach (string emailAddress in notificationShipper.SiteServiceInputSelectedValue.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                foreach (string emailAddress in notificationShipper.FirstValue.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     notifications.Add(new Email()
                     {
@@ -429,10 +429,10 @@ namespace ceC
                 }
             }
 
-            var notificationConsignee = this.serviceOptionCollection.GetSelectedRateListByInputSelection("Notification - Consignee");
-            if (notificationConsignee != null && !string.IsNullOrEmpty(notificationConsignee.SiteServiceInputSelectedValue))
+            var notificationConsignee = this.serviceOptionCollection.FindByName("Notification - Consignee");
+            if (notificationConsignee != null && !string.IsNullOrEmpty(notificationConsignee.FirstValue))
             {
-                foreach (string emailAddress in notificationConsignee.SiteServiceInputSelectedValue.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                foreach (string emailAddress in notificationConsignee.FirstValue.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     notifications.Add(new Email()
                     {
@@ -459,10 +459,10 @@ namespace ceC
             // entries also notify on shipment, while shipper SMS entries do not.
             List<Sms> notifications = new List<Sms>();
 
-            var notificationShipper = this.serviceOptionCollection.GetSelectedRateListByInputSelection("Notification - Shipper");
-            if (notificationShipper != null && !string.IsNullOrEmpty(notificationShipper.SiteServiceInputSelectedPhoneNumber))
+            var notificationShipper = this.serviceOptionCollection.FindByName("Notification - Shipper");
+            if (notificationShipper != null && !string.IsNullOrEmpty(notificationShipper.SecondValue))
             {
-                foreach (string phoneNumber in notificationShipper.SiteServiceInputSelectedPhoneNumber.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                foreach (string phoneNumber in notificationShipper.SecondValue.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     notifications.Add(new Sms()
                     {
@@ -477,10 +477,10 @@ namespace ceC
                 }
             }
 
-            var notificationConsignee = this.serviceOptionCollection.GetSelectedRateListByInputSelection("Notification - Consignee");
-            if (notificationConsignee != null && !string.IsNullOrEmpty(notificationConsignee.SiteServiceInputSelectedPhoneNumber))
+            var notificationConsignee = this.serviceOptionCollection.FindByName("Notification - Consignee");
+            if (notificationConsignee != null && !string.IsNullOrEmpty(notificationConsignee.SecondValue))
             {
-                foreach (string phoneNumber in notificationConsignee.SiteServiceInputSelectedPhoneNumber.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                foreach (string phoneNumber in notificationConsignee.SecondValue.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     notifications.Add(new Sms()
                     {
@@ -536,17 +536,17 @@ namespace ceC
         {
             // The ready date is the latest ship date among packages that are not voided, taken
             // when the factory was constructed.
-            TimeZoneInfo timeZoneInfo = TimeZoneInfo.FindSystemTimeZoneById(this.site.SiteLocalTimeZoneInfo);
+            TimeZoneInfo timeZoneInfo = TimeZoneInfo.FindSystemTimeZoneById(this.site.TimeZone);
             DateTime readyDateTime = this.readyDate;
 
-            var readyTimeOption = this.serviceOptionCollection.GetSelectedRateListByInputSelection("Ready Time");
+            var readyTimeOption = this.serviceOptionCollection.FindByName("Ready Time");
 
             if (readyTimeOption != null)
             {
                 // The list value counts half-hour slots, so "18" gives 09:00 on the ready date at
                 // the site's base UTC offset. Convert.ToInt32 throws FormatException for a
                 // non-numeric value.
-                var readyTime = new TimeSpan(0, 30 * Convert.ToInt32(readyTimeOption.SiteServiceInputSelectedListValue), 0);
+                var readyTime = new TimeSpan(0, 30 * Convert.ToInt32(readyTimeOption.OptionValue), 0);
                 readyDateTime = new DateTimeOffset(readyDateTime.Year, readyDateTime.Month, readyDateTime.Day, readyTime.Hours, readyTime.Minutes, 0, timeZoneInfo.BaseUtcOffset).LocalDateTime;
             }
             else if (!string.IsNullOrEmpty(this.fsdAccountProperties.ReadyTime))
@@ -577,10 +577,10 @@ namespace ceC
             {
                 // TryParse sets the out value to 0 on failure, so an unparsable entry yields 0,
                 // the same as no entry.
-                var serviceOption = this.serviceOptionCollection.GetSelectedRateListByInputSelection("Declared Value");
-                if (serviceOption != null && !string.IsNullOrEmpty(serviceOption.SiteServiceInputSelectedDeclaredValue))
+                var serviceOption = this.serviceOptionCollection.FindByName("Declared Value");
+                if (serviceOption != null && !string.IsNullOrEmpty(serviceOption.Amount))
                 {
-                    decimal.TryParse(serviceOption.SiteServiceInputSelectedDeclaredValue, out declaredValue);
+                    decimal.TryParse(serviceOption.Amount, out declaredValue);
                 }
             }
 
@@ -603,7 +603,7 @@ namespace ceC
         /// </summary>
         protected bool IsResidential()
         {
-            return this.serviceOptionCollection != null && this.serviceOptionCollection.IsCheckboxChecked("Residential Delivery");
+            return this.serviceOptionCollection != null && this.serviceOptionCollection.ContainsName("Residential Delivery");
         }
 
         protected string GetSignatureService()
@@ -613,22 +613,22 @@ namespace ceC
                 // The checks run in this order and the first checked option wins. When none is
                 // checked, the account's signature option is used, and "SR" is returned when that
                 // is also empty.
-                if (this.serviceOptionCollection.IsCheckboxChecked("No Signature Required"))
+                if (this.serviceOptionCollection.ContainsName("No Signature Required"))
                 {
                     return "SR";
                 }
 
-                if (this.serviceOptionCollection.IsCheckboxChecked("Adult Signature Required"))
+                if (this.serviceOptionCollection.ContainsName("Adult Signature Required"))
                 {
                     return "ASR";
                 }
 
-                if (this.serviceOptionCollection.IsCheckboxChecked("Indirect Signature Required"))
+                if (this.serviceOptionCollection.ContainsName("Indirect Signature Required"))
                 {
                     return "ISR";
                 }
 
-                if (this.serviceOptionCollection.IsCheckboxChecked("Direct Signature Required"))
+                if (this.serviceOptionCollection.ContainsName("Direct Signature Required"))
                 {
                     return "DSR";
                 }
@@ -652,7 +652,7 @@ namespace ceC
         {
             // A parsed time-only string such as "08:30" takes today's date and is rebuilt at the
             // site's base UTC offset. A null or unparsable string returns defaultDate unchanged.
-            TimeZoneInfo timeZoneInfo = TimeZoneInfo.FindSystemTimeZoneById(this.site.SiteLocalTimeZoneInfo);
+            TimeZoneInfo timeZoneInfo = TimeZoneInfo.FindSystemTimeZoneById(this.site.TimeZone);
             DateTime newDate = defaultDate;
 
             if (DateTime.TryParse(dateTime, out newDate))

@@ -12,28 +12,28 @@ namespace WeltaZo.Carriers.Fsd
     /// <summary>
     /// Per-account FSD properties, all kept through the AccountCovered singleton.
     /// </summary>
-    class FsdAccount : OleDbSchemaBase
+    class FsdAccount : App.Shipping.Support.AccountManagerBase
     {
         #region Account Properties Data Methods
 
         public static FsdAccountProperties GetFsdAccountProperties(Account account)
         {
-            return WeltaZo.Integration.Management.AccountCovered.Instance.GetFsdAccountProperties(account);
+            return FsdData.FsdAccountDataAccess.GetAccountProperties(account);
         }
 
-        protected override object GetAccountProperties(Account account)
+        protected override object CreateProperties(Account account)
         {
             return FsdAccount.GetFsdAccountProperties(account);
         }
 
-        protected override void SetAccountProperties(Account account)
+        protected override void SaveAccount(Account account)
         {
-            WeltaZo.Integration.Management.AccountCovered.Instance.AddOrUpdateAccount(account);
+            FsdData.FsdAccountDataAccess.SaveAccount(account);
         }
 
-        protected override void RemoveAccountProperties(Account account)
+        protected override void DeleteAccount(Account account)
         {
-            WeltaZo.Integration.Management.AccountCovered.Instance.RemoveAccountProperties(account);
+            FsdData.FsdAccountDataAccess.DeleteAccount(account);
         }
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace WeltaZo.Carriers.Fsd
         /// </summary>
         public static void SetFsdAccountProperties(AccountIdentifier identifier, FsdAccountProperties accountProperties)
         {
-            WeltaZo.Integration.Management.AccountCovered.Instance.AddOrUpdateAccount(
+            FsdData.FsdAccountDataAccess.SaveAccount(
                 new Account()
                 {
                     SiteName = identifier.SiteName,
@@ -73,9 +73,9 @@ namespace WeltaZo.Carriers.Fsd
         /// <summary>
         /// This does not remove anything. It re-saves the account through AddOrUpdateAccount.
         /// </summary>
-        protected override void RemoveAccountIfOrphaned(Account account)
+        protected override void UpdateAccount(Account account)
         {
-            WeltaZo.Integration.Management.AccountCovered.Instance.AddOrUpdateAccount(account);
+            FsdData.FsdAccountDataAccess.SaveAccount(account);
         }
         #endregion
     }

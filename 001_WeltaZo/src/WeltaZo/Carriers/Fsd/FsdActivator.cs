@@ -2,7 +2,8 @@ using System;
 
 using WeltaZo.Carriers.Fsd;
 using WeltaZo.Integration.DataObjects.Rating;
-using WeltaZo.Integration.Utilities;
+using WeltaZo.Carriers.Rating.Calculators;
+using WeltaZo.Carriers.Dalsalor.Services.RatingWorkers;
 
 namespace WeltaZo.Carriers.Fsd
 {
@@ -10,9 +11,9 @@ namespace WeltaZo.Carriers.Fsd
     /// Maps the generic rate entry point onto this carrier; freight class, company, discount and
     /// weight are accepted but not passed on, since this carrier rates parcels only.
     /// </summary>
-    internal class FsdActivator : RateActivator
+    internal class FsdActivator : Fz.DefaultRatingModule
     {
-        public override RateObject GetRateObject(string siteName, string carrierAbbreviation, string siteServiceCode,
+        public override IPackageRateCalculator CreateFreightPackageRateCalculator(string siteName, string carrierAbbreviation, string siteServiceCode,
                     string siteAccountName, string siteAccountNumber, string shipToStreetAddress,
                     string shipToCity, string shipToState, string shipToZip, string shipToCountry,
                     CountryIsoType countryIsoType,
@@ -29,12 +30,12 @@ namespace WeltaZo.Carriers.Fsd
                 isResidential, isSaturdayDelivery);
         }
 
-        public override PackageRateAlert GetPackageRateAlert(ServiceInfo serviceInfo,
+        public override ISpecialServiceRateCalculator CreateSpecialServiceRateCalculator(ServiceInfo serviceInfo,
                                                 SpecialServiceInfo specialServiceInfo,
                                                 PackageRate rate,
                                                 System.Collections.Generic.List<SpecialServiceInfo> specialServiceInfoList)
         {
-            return new FsdPackageRateAlert(serviceInfo, specialServiceInfo, rate, specialServiceInfoList);
+            return new ceC.FsdRateResponseJob(serviceInfo, specialServiceInfo, rate, specialServiceInfoList);
         }
     }
 }

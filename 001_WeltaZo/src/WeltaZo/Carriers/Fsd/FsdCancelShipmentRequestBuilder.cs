@@ -2,10 +2,8 @@ namespace WeltaZo.Carriers.Fsd
 {
     using System.Data.SqlClient;
     using WeltaZo.Core;
-    using WeltaZo.Core.BillingInformation;
     using WeltaZo.Integration.DataObjects.Management;
     using WeltaZo.Integration.Management;
-    using WeltaZo.ShippingEngine.Utility.Soap;
     using WeltaZo.Utility;
     using WeltaZo.Integration.Resources;
     using WeltaZo.Integration.Exceptions;
@@ -23,8 +21,8 @@ namespace WeltaZo.Carriers.Fsd
         {
             this._shipment = shipment;
 
-            Account shipmentAccount = WeltaZo.Integration.Management.AccountExplorer.AccountsInformation.ByCarrier(shipment.SiteName)
-                .ByAccountKey(shipment.ShipmentInfo.SiteAccount);
+            Account shipmentAccount = at.dD.dK.eA(shipment.SiteName)
+                .GetAccount(shipment.ShipmentInfo.SiteAccount);
 
             if (shipmentAccount == null)
             {

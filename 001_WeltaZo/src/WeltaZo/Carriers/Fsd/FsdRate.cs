@@ -6,8 +6,7 @@ using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
-using WeltaZo.Integration.Rate;
-using WeltaZo.Integration.Utilities;
+using WeltaZo.Carriers.Rating.Calculators;
 
 namespace WeltaZo.Carriers.Fsd
 {
@@ -15,7 +14,7 @@ namespace WeltaZo.Carriers.Fsd
     /// Quotes one package for one service of one site account; the package details are captured at
     /// construction and sent only when GetPackageRate is called.
     /// </summary>
-    internal class FsdRate : RateObject
+    internal class FsdRate : IPackageRateCalculator
     {
         private decimal mActualWeight = 0.0m;
         private int mLength = 0;
@@ -92,7 +91,7 @@ namespace WeltaZo.Carriers.Fsd
         /// Builds and sends the rate request, then picks the quote whose service type matches this
         /// site service; throws when the call fails or no quote matches.
         /// </summary>
-        public PackageRate GetPackageRate()
+        public PackageRate GetRate()
         {
             WeltaZo.Integration.DataObjects.Shipping.AccountIdentifier ai = new WeltaZo.Integration.DataObjects.Shipping.AccountIdentifier
             {
@@ -104,23 +103,23 @@ namespace WeltaZo.Carriers.Fsd
 
             // Make the call.
             FsdRateRequest rateRequest = new FsdRateRequestGenerator(mSiteName, mCarrierAbbreviation, mSiteServiceCode, mSiteAccountName, mSiteAccountNumber, mShipToCity, mShipToState, mShipToZip, mShipToCountry, CountryIsoType.ISO_3166_2_Alpha_2, mActualWeight, mLength, mWidth, mHeight, mShipDate, mDeclaredValue, mIsResidential, mIsSaturdayDelivery).Execute();
-            RestResponse<FsdRateResponse> rateResponse = new FsdRestCaller().GetRate(rateRequest);
+            FsdResponse<FsdRateResponse> rateResponse = new FsdWebServiceLayer().rate(rateRequest);
 
             if (rateResponse != null)
             {
                 // OK, Created and NoContent all count as success; any other status throws,
                 // preferring the carrier's own error text over the HTTP status text.
-                if (rateResponse.HttpStatusCode != HttpStatusCode.OK
-                    && rateResponse.HttpStatusCode != HttpStatusCode.Created
-                    && rateResponse.HttpStatusCode != HttpStatusCode.NoContent)
+                if (rateResponse.StatusCode != HttpStatusCode.OK
+                    && rateResponse.StatusCode != HttpStatusCode.Created
+                    && rateResponse.StatusCode != HttpStatusCode.NoContent)
                 {
-                    if (!string.IsNullOrEmpty(rateResponse.FsdErrorMessage))
+                    if (!string.IsNullOrEmpty(rateResponse.ErrorDescription))
                     {
-                        throw new FsdException(rateResponse.FsdErrorMessage);
+                        throw new FsdRuleException(rateResponse.ErrorDescription);
                     }
                     else
                     {
-                        throw new FsdException(rateResponse.HttpStatusMessage);
+                        throw new FsdRuleException(rateResponse.StatusMessage);
                     }
                 }
 
@@ -128,7 +127,7 @@ namespace WeltaZo.Carriers.Fsd
                 // matches this site service's ct_service, ignoring case, is used.
                 FsdServiceInfo si = new FsdServiceInfo(mSiteName, mSiteServiceCode);
                 ShipmentRate x = rateResponse.ResponseObject.shipmentRates
-                    .FirstOrDefault(y => y.shippingService.serviceType.Equals(si.ct_service, StringComparison.InvariantCultureIgnoreCase));
+                    .FirstOrDefault(y => y.shippingService.serviceType.Equals(si.ServiceCode, StringComparison.InvariantCultureIgnoreCase));
 
                 // A response with no matching service is reported as a carrier rate-not-found,
                 // while a null response falls through to the generic not-found below.
@@ -155,20 +154,20 @@ namespace WeltaZo.Carriers.Fsd
                             },
                         NegRate = x.chargeDetails.Sum(cd => cd.currencyAmount.amount),
                         PubRate = x.chargeDetails.Sum(cd => cd.currencyAmount.amount),
-                        Zone = new WeltaZo.Integration.DataObjects.Rating.Zone { ZoneNumber = FSDUtilities.ZoneStringToInt(x.pricingZone) },
-                        ServiceLevel = ServiceLevelType.Unknown,
+                        Zone = new WeltaZo.Integration.DataObjects.Rating.Zone { ZoneNumber = PricingZoneMethods.ConvertPricingZone(x.pricingZone) },
+                        ServiceLevel = 0,
                         SiteName = mSiteName,
                         ShipDate = mShipDate,
                         SiteServiceCode = mSiteServiceCode,
-                        SiteServiceDescription = si.service_description,
-                        CarrierAbbreviation = si.carrier_abbr
+                        SiteServiceDescription = si.Description,
+                        CarrierAbbreviation = si.ServiceProvider
                     };
 
                     return pr;
                 }
                 else
                 {
-                    throw new FsdRateNotFoundException();
+                    throw new FsdDeliveryUnavailableException();
                 }
             }
             throw new PackageRateNotFoundRatingException();
@@ -178,7 +177,7 @@ namespace WeltaZo.Carriers.Fsd
         /// Ship weight is the actual weight rounded up to the next whole unit, for example 4.2
         /// becomes 5, matching the rounding used in the request.
         /// </summary>
-        public WeltaZo.Integration.DataObjects.Rating.PackageWeight GetActualWeight()
+        public WeltaZo.Integration.DataObjects.Rating.PackageWeight GetShipWeight()
         {
             return new WeltaZo.Integration.DataObjects.Rating.PackageWeight
                 {

@@ -7,8 +7,7 @@ using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Core;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration;
-using WeltaZo.Integration.Utilities;
-using WeltaZo.Integration.Shipment;
+using WeltaZo.Utility;
 
 
 namespace WeltaZo.Carriers.Fsd
@@ -20,7 +19,7 @@ namespace WeltaZo.Carriers.Fsd
     internal class FsdRateRequestGenerator
     {
         private readonly FsdServiceInfo mCurrentService;
-        private readonly Core.Management mManagement;
+        private readonly WeltaZo.Integration.Managers.Site mManagement;
 
         private readonly decimal mDeclaredValue;
         private readonly WeltaZo.Integration.DataObjects.Management.Account mAccount;
@@ -65,7 +64,7 @@ namespace WeltaZo.Carriers.Fsd
                     City = shipToCity,
                     State = shipToState,
                     Zip = shipToZip,
-                    Country = new WeltaZo.Core.Conversions.United.CountryConverter(shipToCountry).Name_2_IsoType,
+                    Country = RatingLookups.CountryLookup.ResolveCountry(shipToCountry, WeltaZo.Integration.DataObjects.Rating.CountryIsoType.Name).IsoAlpha2,
                     CountryIsoType = countryIsoType,
                     IsResidential = isResidential,
                     IsSaturdayDelivery = isSaturdayDelivery
@@ -73,7 +72,7 @@ namespace WeltaZo.Carriers.Fsd
 
             // The account must exist for this site, carrier and account name and number; otherwise
             // construction throws before any request is built.
-            mManagement = ManagementUtility.Instance.InstantiateManagement(siteName);
+            mManagement = at.dD.dK.eA(siteName);
             mAccount = mManagement.GetAccount(
                 new WeltaZo.Integration.DataObjects.Shipping.AccountIdentifier
                 {
@@ -113,19 +112,19 @@ namespace WeltaZo.Carriers.Fsd
 
                 pickupDetail = new PickupDetail
                 {
-                    readyTime = FsdUtilities.DateTimeToFsdFormat(mShipDate),
+                    readyTime = mShipDate.ToUnixTime(),
                     location = new Location
                     {
                         address = new Address
                         {
-                            city = mManagement.Address.City,
-                            stateOrProvinceCode = mManagement.Address.State,
-                            postalCode = mManagement.Address.PostalCode,
-                            countryCode = new WeltaZo.Core.Conversions.United.CountryConverter(mManagement.Address.CountryName).Name_2_IsoType,
-                            streetLines = GetStreetLines(mManagement.Address)
+                            city = mManagement.SiteAddress.City,
+                            stateOrProvinceCode = mManagement.SiteAddress.State,
+                            postalCode = mManagement.SiteAddress.PostalCode,
+                            countryCode = RatingLookups.CountryLookup.ResolveCountry(mManagement.SiteAddress.CountryName, WeltaZo.Integration.DataObjects.Rating.CountryIsoType.Name).IsoAlpha2,
+                            streetLines = GetStreetLines(mManagement.SiteAddress)
                         }
                     },
-                    localTimeZone = FsdTimeZoneUtilities.TimeZoneFromStateOrProvince(mManagement.Address.State)
+                    localTimeZone = mManagement.TimeZone
                 },
 
                 deliveryDetail = new DeliveryDetail

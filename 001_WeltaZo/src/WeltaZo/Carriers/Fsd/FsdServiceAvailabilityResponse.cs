@@ -12,9 +12,7 @@ namespace WeltaZo.Carriers.Fsd
     using WeltaZo.Integration.Resources;
     using WeltaZo.Integration.Exceptions;
     using WeltaZo.Utility;
-    using WeltaZo.ShippingEngine.Utility.Soap;
     using WeltaZo.Core;
-    using WeltaZo.Core.BillingInformation;
     using System.Net.Http;
 
     /// <summary>

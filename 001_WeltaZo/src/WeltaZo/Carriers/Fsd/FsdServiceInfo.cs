@@ -1,7 +1,5 @@
 using WeltaZo.Integration.DataObjects.Management;
-using WeltaZo.Integration.Constants;
 using WeltaZo.Integration.DataObjects.Shipping;
-using WeltaZo.Integration.Utilities;
 using WeltaZo.Integration.Resources;
 
 namespace WeltaZo.Carriers.Fsd
@@ -10,7 +8,7 @@ namespace WeltaZo.Carriers.Fsd
     /// Service settings for a site service code, always looked up under the carrier abbreviation
     /// "FSD".
     /// </summary>
-    internal class FsdServiceInfo : WeltaZo.Core.Conversions.United.ServiceInfo
+    internal class FsdServiceInfo : at.ShippingService
     {
         public FsdServiceInfo(string siteName, string siteServiceCode)
             : base(siteName, "FSD", siteServiceCode) 

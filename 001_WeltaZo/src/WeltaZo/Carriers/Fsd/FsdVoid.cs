@@ -8,9 +8,9 @@ namespace WeltaZo.Carriers.Fsd
     /// <summary>
     /// The carrier cannot cancel a single package, so package-level voids always throw.
     /// </summary>
-    class FsdVoid : VoidObject
+    class FsdVoid : WeltaZo.Core.Processing.PackageVoider
     {
-        public override void CancelPackage(Shipment shipment, int packageNumber)
+        public override void Process(Shipment shipment, int packageNumber)
         {
             throw new WeltaZoException(
                 MessageManager.GetMessage(MessageKeys.Exceptions.Shipping.PackageLevelVoidNotAllowed),

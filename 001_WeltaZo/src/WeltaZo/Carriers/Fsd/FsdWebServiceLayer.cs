@@ -13,7 +13,7 @@ namespace WeltaZo.Carriers.Fsd
     /// </summary>
     internal class FsdWebServiceLayer
     {
-        private readonly FsdRestUris Uri;
+        private readonly Utilities Uri;
         private readonly string ApiKey;
 
         /// <summary>
@@ -23,40 +23,40 @@ namespace WeltaZo.Carriers.Fsd
         public FsdWebServiceLayer()
         {
             ApiKey = ApiKeyConfiguration.Value;
-            Uri = new FsdRestUris();
+            Uri = new Utilities();
         }
 
-        public FsdResponseHandler<FsdServiceAvailabilityResponse> serviceability(string pickUpZipCode, string dropOffZipCode)
+        public FsdResponse<FsdServiceAvailabilityResponse> serviceability(string pickUpZipCode, string dropOffZipCode)
         {
-            return InvokeWebService<FsdServiceAvailabilityResponse>(Uri.serviceability(pickUpZipCode, dropOffZipCode));
+            return InvokeWebService<FsdServiceAvailabilityResponse>(Uri.GetAvailabilityUrl(pickUpZipCode, dropOffZipCode));
         }
 
-        public FsdResponseHandler<FsdRateResponse> rate(FsdRateRequest request)
+        public FsdResponse<FsdRateResponse> rate(FsdRateRequest request)
         {
-            string jsonData = Serializer.Serialize<FsdRateRequest>(request);
-            return InvokeWebService<FsdRateResponse>(Uri.rateUri, jsonData);
+            string jsonData = Helpers.Serialize<FsdRateRequest>(request);
+            return InvokeWebService<FsdRateResponse>(Uri.RatingUrl, jsonData);
         }
 
-        public FsdResponseHandler<FsdShipResponse> ship(FsdShipRequest request)
+        public FsdResponse<FsdShipResponse> ship(FsdShipRequest request)
         {
-            string jsonData = Serializer.Serialize<FsdShipRequest>(request);
-            return InvokeWebService<FsdShipResponse>(Uri.shipUri, jsonData);
+            string jsonData = Helpers.Serialize<FsdShipRequest>(request);
+            return InvokeWebService<FsdShipResponse>(Uri.ShipmentUrl, jsonData);
         }
 
         /// <summary>
         /// The tracking number goes into the URI. The body carries the account and vendor.
         /// </summary>
-        public FsdResponseHandler<FsdCancelShipmentResponse> cancel(FsdCancelShipmentRequest request, string trackingNumber)
+        public FsdResponse<FsdCancelShipmentResponse> cancel(FsdCancelShipmentRequest request, string trackingNumber)
         {
-            string jsonData = Serializer.Serialize<FsdCancelShipmentRequest>(request);
-            return InvokeWebService<FsdCancelShipmentResponse>(Uri.cancelUri(trackingNumber), jsonData);
+            string jsonData = Helpers.Serialize<FsdCancelShipmentRequest>(request);
+            return InvokeWebService<FsdCancelShipmentResponse>(Uri.GetCancelUrl(trackingNumber), jsonData);
         }
 
         /// <summary>
         /// Returns a handler for API-level errors. Transport failures with no response become a
         /// message-only handler. Other exceptions propagate.
         /// </summary>
-        protected FsdResponseHandler<T> InvokeWebService<T>(string endpointRequest, string jsonData = null)
+        protected FsdResponse<T> InvokeWebService<T>(string endpointRequest, string jsonData = null)
         {
             // HttpWebRequest only allows one request/response per instance.
 
@@ -76,7 +76,7 @@ namespace WeltaZo.Carriers.Fsd
 
             #region Request Logging
 
-            IntegrationMessageInformation.AddMessageInformation(endpointRequest);
+            Shipping.Common.FsdLogger.Log(endpointRequest);
 
             #endregion
 
@@ -84,7 +84,7 @@ namespace WeltaZo.Carriers.Fsd
             if (!string.IsNullOrEmpty(jsonData))
             {
                 #region Request Logging
-                IntegrationMessageInformation.AddMessageInformation(jsonData);
+                Shipping.Common.FsdLogger.Log(jsonData);
                 #endregion
 
                 using (StreamWriter streamWriter = new StreamWriter(request.GetRequestStream()))
@@ -104,22 +104,22 @@ namespace WeltaZo.Carriers.Fsd
                             string jsonResponse = streamReader.ReadToEnd();
 
                             #region Response Logging
-                            IntegrationMessageInformation.AddMessageInformation(jsonResponse);
+                            Shipping.Common.FsdLogger.Log(jsonResponse);
                             #endregion
 
-                            JsonResponseDeserializer jsonResponseDeserializer = new JsonResponseDeserializer(jsonResponse);
+                            WeltaZo.Core.Conversions.Json.JsonResponse jsonResponseDeserializer = new WeltaZo.Core.Conversions.Json.JsonResponse(jsonResponse);
 
                             // The success type is tried first. A response that fits both T and the
                             // error shape is treated as success.
-                            if (jsonResponseDeserializer.TryDeserialize<T>())
+                            if (jsonResponseDeserializer.Get<T>())
                             {
-                                T result = jsonResponseDeserializer.Deserialize<T>();
+                                T result = jsonResponseDeserializer.As<T>();
 
-                                return new FsdResponseHandler<T>(response, result);
+                                return new FsdResponse<T>(response, result);
                             }
-                            else if (jsonResponseDeserializer.TryDeserialize<FsdErrorResponse>())
+                            else if (jsonResponseDeserializer.Get<FsdErrorResponse>())
                             {
-                                FsdErrorResponse errorResponse = jsonResponseDeserializer.Deserialize<FsdErrorResponse>();
+                                FsdErrorResponse errorResponse = jsonResponseDeserializer.As<FsdErrorResponse>();
 
                                 // This is thrown inside the try and is not a WebException, so it
                                 // escapes to the caller rather than becoming a handler.
@@ -127,7 +127,7 @@ namespace WeltaZo.Carriers.Fsd
                             }
                             else
                             {
-                                throw new Exception("Unable to deserialize response", jsonResponseDeserializer.DeserializationException);
+                                throw new Exception("Unable to deserialize response", jsonResponseDeserializer.LastEx);
                             }
                         }
 
@@ -145,33 +145,33 @@ namespace WeltaZo.Carriers.Fsd
                         string jsonResponse = streamReader.ReadToEnd();
 
                         #region Response Logging
-                        IntegrationMessageInformation.AddMessageInformation(jsonResponse);
+                        Shipping.Common.FsdLogger.Log(jsonResponse);
                         #endregion
 
-                        JsonResponseDeserializer jsonResponseDeserializer = new JsonResponseDeserializer(jsonResponse);
+                        WeltaZo.Core.Conversions.Json.JsonResponse jsonResponseDeserializer = new WeltaZo.Core.Conversions.Json.JsonResponse(jsonResponse);
 
-                        if (jsonResponseDeserializer.TryDeserialize<FsdErrorResponse>())
+                        if (jsonResponseDeserializer.Get<FsdErrorResponse>())
                         {
-                            FsdErrorResponse error = jsonResponseDeserializer.Deserialize<FsdErrorResponse>();
+                            FsdErrorResponse error = jsonResponseDeserializer.As<FsdErrorResponse>();
 
-                            return new FsdResponseHandler<T>((HttpWebResponse)ex.Response)
+                            return new FsdResponse<T>((HttpWebResponse)ex.Response)
                             {
-                                responseCode = error.code,
-                                responseDescription = error.desc,
-                                responseCategory = error.category
+                                ErrorCode = error.code,
+                                ErrorDescription = error.desc,
+                                ErrorCategory = error.category
                             };
                         }
                     }
                 }
                 else
                 {
-                    return new FsdResponseHandler<T>(ex.Message);
+                    return new FsdResponse<T>(ex.Message);
                 }
             }
 
             // Reached when an error body does not deserialize as FsdErrorResponse. It returns a
             // default T with no response.
-            return new FsdResponseHandler<T>(null, Activator.CreateInstance<T>()); //Programmer/Business Error
+            return new FsdResponse<T>(null, Activator.CreateInstance<T>()); //Programmer/Business Error
         }
     }
 }

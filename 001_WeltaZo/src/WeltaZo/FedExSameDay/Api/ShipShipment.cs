@@ -4,23 +4,22 @@ using System.Net;
 using WeltaZo.Carriers.Fsd;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
-using toolkit = GarteRo.ShipToolkit;
 
 namespace WeltaZo.FedExSameDay.Api
 {
-    internal class ShipShipment : toolkit.Carrier.Ship
+    internal class ShipShipment : at.ShippingBindingDalsalorInformation
     {
         public ShipShipment(Core.Shipment shipment)
             : base(shipment)
         { }
 
-        protected override void DoCarrierShip(toolkit.ShipmentResults shipmentResults, ShipShipmentBehavior behavior)
+        protected override void SetTotalRateAccessorialAmounts(WeltaZo.Integration.ShipmentAuditData shipmentResults, ShipShipmentBehavior behavior)
         {
-            var idsHelper = new FsdIdsHelper(ParentShipment.SiteName, GetMethod());
-            var fdsshipping = new FsdShipRequestBuilder(ParentShipment);
+            var idsHelper = new at.ShippingService(Shipment.SiteName, Shipment.ShipmentInfo.SiteAccount.CarrierAbbreviation, GetMethod());
+            var fdsshipping = new ceC.FsdShipRequestFactory(Shipment);
             var request = fdsshipping.BuildRequest();
-            var service = new FsdService();
-            var response = service.CreateShipment(request);
+            var service = new FsdWebServiceLayer();
+            var response = service.ship(request);
 
             if (response != null)
             {
@@ -31,24 +30,24 @@ namespace WeltaZo.FedExSameDay.Api
                 {
                     if (!string.IsNullOrEmpty(response.ErrorDescription))
                     {
-                        throw new ShipShipmentException(response.ErrorDescription);
+                        throw new FsdRuleException(response.ErrorDescription);
                     }
 
-                    throw new ShipShipmentException(response.ErrorMessage);
+                    throw new FsdRuleException(response.StatusMessage);
                 }
 
-                if (response.Content != null)
+                if (response.ResponseObject != null)
                 {
                     // The carrier returns one charge, so the published and negotiated totals are
                     // both set to the same amount.
-                    shipmentResults.MasterItem.GrandTotalPubRate = response.Content.chargeAmount.amount;
-                    shipmentResults.MasterItem.GrandTotalNegRate = response.Content.chargeAmount.amount;
-                    // A missing or non-numeric zone leaves Zone null instead of failing the
+                    shipmentResults.ShipResult.GrandTotalPubRate = response.ResponseObject.chargeAmount.amount;
+                    shipmentResults.ShipResult.GrandTotalNegRate = response.ResponseObject.chargeAmount.amount;
+                    // A missing or non-numeric zone leaves Zone 0 instead of failing the
                     // booking.
-                    shipmentResults.MasterItem.Zone = CarrierExtensions.StringToIntNullable(response.Content.pricingZone);
+                    shipmentResults.ShipResult.Zone = App.Shipping.Support.ShipmentHelpers.ParseInt(response.ResponseObject.pricingZone).GetValueOrDefault();
 
                     // Retrieve pickup and delivery estimates
-                    var specialServices = new toolkit.SpecialServiceHelper(ParentShipment.ShipmentInfo.ShipmentIdentifier.SiteName, idsHelper.RequestedServiceCode, idsHelper.ServiceType);
+                    var specialServices = idsHelper;
                     var estimatesSpecialService = specialServices.GetSpecialServiceByName("Service Estimates");
                     
                     if (estimatesSpecialService != null && estimatesSpecialService.SpecialServiceOptions != null)
@@ -64,34 +63,34 @@ namespace WeltaZo.FedExSameDay.Api
                             {
                                 // The carrier sends estimates as milliseconds; they are converted
                                 // to a timestamp and stored as text.
-                                pickupParameter.Value = FsdHelper.ConvertMillisecondsToDateTimeStamp(response.Content.estPickupTime).ToString();
+                                pickupParameter.Value = WeltaZo.Utility.UnixTime.FromUnixTime(response.ResponseObject.estPickupTime).ToString();
                             }
 
                             var deliveryParameter = optionsList.SpecialServiceParameters.FirstOrDefault(x => string.Compare(x.Name, "Value3", true) == 0);
                             if (deliveryParameter != null)
                             {
-                                deliveryParameter.Value = FsdHelper.ConvertMillisecondsToDateTimeStamp(response.Content.estDeliveryTime).ToString();
+                                deliveryParameter.Value = WeltaZo.Utility.UnixTime.FromUnixTime(response.ResponseObject.estDeliveryTime).ToString();
                             }
 
                             // Moved to the shipment only after the first option set has been
                             // filled, so an empty option list leaves the service untouched.
-                            ParentShipment.MoveSpecialServiceToShipment(estimatesSpecialService);
+                            Shipment.MoveSpecialServiceToShipment(estimatesSpecialService);
                         }
                     }
                     
-                    shipmentResults.MasterItem.MasterTrackingNumber = response.Content.trackingNumber;
+                    shipmentResults.ShipResult.MasterTrackingNumber = response.ResponseObject.trackingNumber;
 
                     // Only packages being created and downloaded get results; other statuses are
                     // skipped.
-                    foreach (var packageInfo in ParentShipment.ShipmentInfo.Packages.Where(x => x.Status == PackageStatus.CreateAndDownload))
+                    foreach (var packageInfo in Shipment.ShipmentInfo.Packages.Where(x => x.Status == PackageStatus.Shipped))
                     {
-                        if (response.Content.packages != null
-                            && response.Content.packages.Count >= packageInfo.PackageIdentifier.PackageNumber)
+                        if (response.ResponseObject.packages != null
+                            && response.ResponseObject.packages.Count >= packageInfo.PackageIdentifier.PackageNumber)
                         {
                             // Matches by refId, so the response may list packages in any order;
                             // the Count check above only guards against a short list, not a
                             // missing id. refId must parse as an integer or int.Parse throws.
-                            var packageResponse = response.Content.packages.FirstOrDefault(x => int.Parse(x.refId) == packageInfo.PackageIdentifier.PackageNumber);
+                            var packageResponse = response.ResponseObject.packages.FirstOrDefault(x => int.Parse(x.refId) == packageInfo.PackageIdentifier.PackageNumber);
 
                             // ShipResult is created only in this branch, yet the label step below
                             // writes to it, so a label for a package whose result was not set here
@@ -101,22 +100,22 @@ namespace WeltaZo.FedExSameDay.Api
                             packageInfo.ShipResult.ShipWeight = (decimal)packageResponse.weight.value;
                         }
 
-                        if (response.Content.labels != null && response.Content.labels.Count > 0)
+                        if (response.ResponseObject.labels != null && response.ResponseObject.labels.Count > 0)
                         {
-                            var labelResponse = response.Content.labels.FirstOrDefault(x => int.Parse(x.refId) == packageInfo.PackageIdentifier.PackageNumber);
+                            var labelResponse = response.ResponseObject.labels.FirstOrDefault(x => int.Parse(x.refId) == packageInfo.PackageIdentifier.PackageNumber);
                             if (labelResponse != null)
                             {
                                 // RouteCode is shipment-wide, so with several labels the last
                                 // matched label's sortId wins.
-                                shipmentResults.MasterItem.RouteCode = labelResponse.sortId;
+                                shipmentResults.ShipResult.RouteCode = labelResponse.sortId;
                                 packageInfo.ShipResult.ReturnTrackingNumber = labelResponse.code;
                                 
-                                using (var docLib = new toolkit.DocumentLibrary())
+                                using (var docLib = new zq.ShippingDocumentTBL())
                                 {
                                     // The label comes back as base64 PDF data and is stored as an
                                     // image label keyed by the package identifiers and ship date.
                                     var label = Convert.FromBase64String(labelResponse.pdfData);
-                                    docLib.SaveGroundOnContent(
+                                    docLib.SaveDocument(
                                         packageInfo.PackageIdentifier.SiteName,
                                         packageInfo.PackageIdentifier.OrderNumber,
                                         packageInfo.PackageIdentifier.ShipmentNumber,
@@ -131,7 +130,7 @@ namespace WeltaZo.FedExSameDay.Api
 
                         // Runs for every eligible package, whether or not the response held
                         // package or label data for it.
-                        SavePackageShipInfo(shipmentResults, packageInfo, ParentShipment.ShipmentInfo.RequestedService.Item as SiteService);
+                        DoRegisterConsolidation(shipmentResults, packageInfo, Shipment.ShipmentInfo.RequestedService.Item as SiteService);
                     }
                 }
             }
@@ -139,7 +138,7 @@ namespace WeltaZo.FedExSameDay.Api
             {
                 // A null response means the service call produced nothing, which is reported as an
                 // initialization failure.
-                throw new ServiceInitializationException();
+                throw new FsdEmptyResponseException();
             }            
         }
 
@@ -147,20 +146,20 @@ namespace WeltaZo.FedExSameDay.Api
         /// Reports the whole shipment as one consolidated, per-pound, non-published entry under the
         /// master tracking number.
         /// </summary>
-        protected override void DoConsolidationUpdate(toolkit.ShipmentResults shipmentResults, toolkit.ShipShipmentConsolidationInput consolidationResult)
+        protected override void SetConsolidatingFeesAccessorialAmount(WeltaZo.Integration.ShipmentAuditData shipmentResults, at.ConsolidationResult consolidationResult)
         {
-            consolidationResult.ConsolidateFlag = true;
-            consolidationResult.ServiceFlag = true;
-            consolidationResult.ShipServiceCode = shipmentResults.MasterItem.ShippingService;
-            consolidationResult.TracNum = shipmentResults.MasterItem.MasterTrackingNumber;
-            consolidationResult.MultiWeightFlag = true;
-            consolidationResult.PublishedFlag = false;
-            consolidationResult.PubRate = shipmentResults.MasterItem.GrandTotalPubRate;
-            consolidationResult.NegRate = shipmentResults.MasterItem.GrandTotalNegRate;
-            consolidationResult.ConsolidateType = toolkit.ShipShipmentConsolidationInput.ConsolidateRateType.PerPound;
+            consolidationResult.IsConsolidated = true;
+            consolidationResult.IsSuccessful = true;
+            consolidationResult.SiteService = shipmentResults.ShipResult.ShippingService;
+            consolidationResult.MasterTrackingNumber = shipmentResults.ShipResult.MasterTrackingNumber;
+            consolidationResult.ApplyMasterTracking = true;
+            consolidationResult.ApplyPackageTracking = false;
+            consolidationResult.ShipPubRate = shipmentResults.ShipResult.GrandTotalPubRate;
+            consolidationResult.ShipNegRate = shipmentResults.ShipResult.GrandTotalNegRate;
+            consolidationResult.RateType = at.ConsolidationResult.ConsolidateRateType.PerPound;
         }
 
-        protected override void DoRatesUpdate(toolkit.ShipmentResults shipmentResults)
+        protected override void DoAdjustAccountingPrices(WeltaZo.Integration.ShipmentAuditData shipmentResults)
         { }
 
         /// <summary>
@@ -168,7 +167,7 @@ namespace WeltaZo.FedExSameDay.Api
         /// </summary>
         protected virtual string GetMethod()
         {
-            var siteService = ParentShipment.ShipmentInfo.RequestedService.Item as SiteService;
+            var siteService = Shipment.ShipmentInfo.RequestedService.Item as SiteService;
 
             if (siteService == null)
             {

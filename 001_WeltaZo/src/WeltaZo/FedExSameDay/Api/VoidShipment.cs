@@ -4,25 +4,24 @@ using WeltaZo.Carriers.Fsd;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
-using toolkit = GarteRo.ShipToolkit;
 
 namespace WeltaZo.FedExSameDay.Api
 {
-    internal class VoidShipment : toolkit.Carrier.ShipVoid
+    internal class VoidShipment : at.ShipmentRemover
     {
         /// <summary>
         /// Local labels and stored records are removed before the carrier is contacted, so they are
         /// gone even if the carrier cancel then throws.
         /// </summary>
-        public override void OnShipVoid(Shipment shipment)
+        public override void Process(WeltaZo.Core.Shipment shipment)
         {
-            using (var docLib = new toolkit.DocumentLibrary())
+            using (var docLib = new zq.ShippingDocumentTBL())
             {
                 // Covers both created and download-only packages, matching the set removed in
                 // VoidGroundOnShipment.
-                foreach (var packageInfo in shipment.ShipmentInfo.Packages.Where(x => x.Status == PackageStatus.CreateAndDownload || x.Status == PackageStatus.DownloadOnly))
+                foreach (var packageInfo in shipment.ShipmentInfo.Packages.Where(x => x.Status == PackageStatus.Shipped || x.Status == PackageStatus.Voided))
                 {
-                    docLib.RemoveGroundOnPackage(shipment.SiteName, shipment.OrderNumber, shipment.ShipmentNumber, packageInfo.PackageIdentifier.PackageNumber);
+                    docLib.RemoveDocument(shipment.SiteName, shipment.OrderNumber, shipment.ShipmentNumber, packageInfo.PackageIdentifier.PackageNumber);
                 }
             }
 
@@ -34,7 +33,7 @@ namespace WeltaZo.FedExSameDay.Api
             {
                 // The looked-up account properties are discarded; the call still runs and can
                 // throw before the cancel is sent.
-                _ = toolkit.WeltaZoController.Instance.GetCarrierApi(shipment.SiteName).GetAccountReferenceDetail(new AccountIdentifier
+                _ = at.dD.dK.eA(shipment.SiteName).GetAccount(new AccountIdentifier
                 {
                     SiteName = shipment.SiteName,
                     SiteAccountNumber = shipment.ShipmentInfo.SiteAccount.SiteAccountNumber,
@@ -43,9 +42,9 @@ namespace WeltaZo.FedExSameDay.Api
                 }).AccountProperties.Item;
 
                 var fdsshipping = new FsdCancelShipmentRequestBuilder(shipment);
-                var request = fdsshipping.BuildRequest();
-                var service = new FsdService();
-                var response = service.CancelShipment(request, shipment.ShipmentInfo.ShipResult.MasterTrackingNumber);
+                var request = fdsshipping.BuildFirstCancelRequest();
+                var service = new FsdWebServiceLayer();
+                var response = service.cancel(request, shipment.ShipmentInfo.ShipResult.MasterTrackingNumber);
 
                 // Only OK and NoContent count as a successful cancel; anything else throws with
                 // code 900.
@@ -63,12 +62,12 @@ namespace WeltaZo.FedExSameDay.Api
             }
         }
 
-        private void VoidGroundOnShipment(Shipment shipment)
+        private void VoidGroundOnShipment(WeltaZo.Core.Shipment shipment)
         {
-            var groundOn = new toolkit.RemoveGroundOnByOrder();
-            foreach (var packageInfo in shipment.ShipmentInfo.Packages.Where(x => x.Status == PackageStatus.CreateAndDownload || x.Status == PackageStatus.DownloadOnly))
+            var groundOn = new WeltaZo.Core.Processing.PackageVoider();
+            foreach (var packageInfo in shipment.ShipmentInfo.Packages.Where(x => x.Status == PackageStatus.Shipped || x.Status == PackageStatus.Voided))
             {
-                groundOn.Remove(shipment, packageInfo.PackageIdentifier.PackageNumber);
+                groundOn.Process(shipment, packageInfo.PackageIdentifier.PackageNumber);
             }
         }
     }
