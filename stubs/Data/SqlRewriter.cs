@@ -135,6 +135,10 @@ namespace SqlServerStandIn
                     list.Add(new Token(TokenKind.Param, "?"));
                 } else {
                     string two = i + 1 < n ? s.Substring(i, 2) : null;
+                    // T-SQL takes "> =" and "< =" (white space inside the operator) as ">=" and "<=".
+                    int k = i + 1;
+                    while ((c == '<' || c == '>') && k < n && (s[k] == ' ' || s[k] == '\t')) k++;
+                    if (k > i + 1 && k < n && s[k] == '=') { two = c + "="; i = k - 1; }
                     if (two == "<=" || two == ">=" || two == "<>" || two == "!=" || two == ":=" || two == "+=" || two == "-=") {
                         i += 2;
                         list.Add(new Token(TokenKind.Punct, two));
@@ -248,6 +252,7 @@ namespace SqlServerStandIn
             RemoveTableHints(level);
             Functions(level);
             Concatenations(level, types);
+            NullIfNumber(level, types);
             Top(level);
             Variables(level);
             List<Token> output = Output(level);
@@ -267,6 +272,7 @@ namespace SqlServerStandIn
         /// </summary>
         static List<Token> Statements(List<Token> level, IParameterTypes types)
         {
+            TableVariables(level);
             bool steers = level.Any(t => t.Is("IF") || t.Is("WHILE") || t.Is("RETURN")
                 || t.Is("BEGIN") && Next(level, level.IndexOf(t)) >= 0 && !IsTransactionWord(level[Next(level, level.IndexOf(t))]));
             var output = new List<Token>();
@@ -276,11 +282,21 @@ namespace SqlServerStandIn
                 i = Statement(level, i, output, types);
                 if (i == before) i++;
             }
+            // A statement that a rewrite ended with its own ";" is not followed by an empty one, which a compound statement refuses.
+            var kept = new List<Token>();
+            Token last = null;
+            foreach (Token t in output) {
+                if (t.IsPunct(";") && last != null && last.IsPunct(";")) continue;
+                kept.Add(t);
+                if (t.Kind != TokenKind.Space) last = t;
+            }
+            output = kept;
             if (!steers) return output;
-            var block = new List<Token> { W("batch: BEGIN NOT ATOMIC"), S(" ") };
+            // MariaDB takes no label on the top-level block; RETURN leaves the labelled block inside it.
+            var block = new List<Token> { W("BEGIN NOT ATOMIC batch: BEGIN"), S(" ") };
             block.AddRange(output);
             block.Add(S(" "));
-            block.Add(W("END"));
+            block.Add(W("END; END"));
             return block;
         }
 
@@ -658,6 +674,21 @@ namespace SqlServerStandIn
             return null;
         }
 
+        /// <summary>
+        /// T-SQL turns the '' of NULLIF(?, '') into 0 when the parameter is a number; MariaDB's strict mode refuses
+        /// that conversion in an insert or update, so the 0 is written.
+        /// </summary>
+        static void NullIfNumber(List<Token> level, IParameterTypes types)
+        {
+            for (int i = 0; i + 1 < level.Count; i++) {
+                if (!level[i].Is("NULLIF") || level[i + 1].Kind != TokenKind.Group) continue;
+                var parts = SplitCommas(level[i + 1].Kids);
+                if (parts.Count == 2 && parts[0].Count == 1 && parts[0][0].Kind == TokenKind.Var && !IsString(parts[0], types)
+                    && parts[1].Count == 1 && parts[1][0].Kind == TokenKind.Str && parts[1][0].Text == "''")
+                    parts[1][0].Text = "0";
+            }
+        }
+
         static void Functions(List<Token> level)
         {
             for (int i = 0; i < level.Count; i++) {
@@ -682,8 +713,9 @@ namespace SqlServerStandIn
                     case "SCOPE_IDENTITY": case "IDENT_CURRENT": ReplaceWith(level, i, 2, "CAST(LAST_INSERT_ID() AS DECIMAL(38,0))"); break;
                     case "STR": t.Text = "CAST"; args.Add(W(" AS CHAR")); break;
                     case "ISNUMERIC":
-                        level[i + 1].Kids = new List<Token> { Token.Group(args), W(" REGEXP '^ *[-+]?[0-9]+([.][0-9]*)? *$'") };
-                        level.RemoveAt(i);
+                        // ISNUMERIC(NULL) is 0 in T-SQL.
+                        t.Text = "IFNULL";
+                        level[i + 1].Kids = new List<Token> { Token.Group(args), W(" REGEXP '^ *[-+]?[0-9]+([.][0-9]*)? *$', 0") };
                         break;
                     case "CONVERT": {
                         var parts = SplitCommas(args);
@@ -1043,6 +1075,41 @@ namespace SqlServerStandIn
                 level.RemoveRange(i, nextStatement - i);
                 level.InsertRange(i, replacement);
                 i += replacement.Count - 1;
+            }
+        }
+
+        /// <summary>
+        /// DECLARE @t TABLE (...) becomes the temporary table tv_t, made afresh (an identity column counts up from 1), and
+        /// every @t of the batch names it.
+        /// </summary>
+        static void TableVariables(List<Token> level)
+        {
+            for (int i = 0; i < level.Count; i++) {
+                if (!level[i].Is("DECLARE")) continue;
+                int name = Next(level, i), kind = name < 0 ? -1 : Next(level, name), columns = kind < 0 ? -1 : Next(level, kind);
+                if (columns < 0 || level[name].Kind != TokenKind.Var || !level[kind].Is("TABLE") || level[columns].Kind != TokenKind.Group) continue;
+                string table = "tv_" + level[name].Text.TrimStart('@');
+                var kids = level[columns].Kids;
+                for (int k = 0; k < kids.Count; k++) {
+                    if (!kids[k].Is("IDENTITY")) continue;
+                    kids[k] = W("AUTO_INCREMENT PRIMARY KEY");
+                    int seed = Next(kids, k);
+                    if (seed >= 0 && kids[seed].Kind == TokenKind.Group) kids.RemoveRange(k + 1, seed - k);
+                }
+                RenameVariable(level, level[name].Text, table);
+                var create = new List<Token> { W("DROP TEMPORARY TABLE IF EXISTS " + table), P(";"), S(" "),
+                    W("CREATE"), S(" "), W("TEMPORARY"), S(" "), W("TABLE"), S(" "), W(table), S(" "), level[columns], P(";"), S(" ") };
+                level.RemoveRange(i, columns - i + 1);
+                level.InsertRange(i, create);
+                i += create.Count - 1;
+            }
+        }
+
+        static void RenameVariable(List<Token> level, string variable, string table)
+        {
+            foreach (Token t in level) {
+                if (t.Kind == TokenKind.Var && string.Equals(t.Text, variable, StringComparison.OrdinalIgnoreCase)) { t.Kind = TokenKind.Word; t.Text = table; }
+                else if (t.Kind == TokenKind.Group) RenameVariable(t.Kids, variable, table);
             }
         }
 

@@ -340,12 +340,22 @@ namespace SqlServerStandIn
 
         public override void Prepare() { }
 
+        /// <summary>
+        /// SQL Server turns an empty string into a date (1900-01-01) or a number (0) where a column takes one; MariaDB in
+        /// strict mode refuses it. A text command that passes an empty string runs without strict mode.
+        /// </summary>
         public override int ExecuteNonQuery()
         {
             return Run(cmd => {
-                int rows = cmd.ExecuteNonQuery();
-                CopyOutputs(cmd);
-                return rows;
+                bool lenient = CommandType == CommandType.Text && AllParameters.Items.Any(p => p.Direction == ParameterDirection.Input && "".Equals(p.Value));
+                if (lenient) Exec(cmd, "SET @standin_mode = @@SESSION.sql_mode, SESSION sql_mode = REPLACE(REPLACE(@@SESSION.sql_mode, 'STRICT_TRANS_TABLES', ''), 'STRICT_ALL_TABLES', '')");
+                try {
+                    int rows = cmd.ExecuteNonQuery();
+                    CopyOutputs(cmd);
+                    return rows;
+                } finally {
+                    if (lenient) Exec(cmd, "SET SESSION sql_mode = @standin_mode");
+                }
             });
         }
 
@@ -395,6 +405,7 @@ namespace SqlServerStandIn
             } else {
                 cmd.CommandText = SqlRewriter.Rewrite(commandText, this);
                 BindText(cmd);
+                foreach (MySqlParameter mp in cmd.Parameters) mp.Value = DateText(mp.Value);
             }
             return cmd;
         }
@@ -472,6 +483,8 @@ namespace SqlServerStandIn
                     mp = new MySqlParameter(d.Name, MySqlDbType.Int32) { Direction = ParameterDirection.Output };
                 } else if (bound.TryGetValue(d, out p)) {
                     mp = ToMySql(p, d.Name, d.Direction);
+                    // An empty string for a number or a date (the code's null) arrives as NULL, which MariaDB's strict mode takes.
+                    if (!d.TakesText && "".Equals(mp.Value)) mp.Value = DBNull.Value;
                 } else {
                     mp = new MySqlParameter(d.Name, DBNull.Value) { Direction = d.Direction };
                 }
@@ -498,6 +511,21 @@ namespace SqlServerStandIn
                 if (pair.Value != null && pair.Value.Direction != ParameterDirection.Input) pair.Value.Value = value;
             }
             foreach (DbParameter p in AllParameters.Items.Where(x => x.Direction == ParameterDirection.ReturnValue && x.Value == null)) p.Value = 0;
+        }
+
+        static readonly System.Text.RegularExpressions.Regex UsDateText = new System.Text.RegularExpressions.Regex(
+            @"^\s*\d{1,2}/\d{1,2}/\d{4}(\s+\d{1,2}:\d{2}(:\d{2}(\.\d{1,7})?)?(\s*[AaPp][Mm])?)?\s*$");
+
+        /// <summary>
+        /// A date that a command passes as text in SQL Server's month/day/year form (which SQL Server reads where a date
+        /// is taken) is passed in the form MariaDB reads.
+        /// </summary>
+        static object DateText(object value)
+        {
+            var text = value as string;
+            DateTime date;
+            if (text == null || !UsDateText.IsMatch(text) || !DateTime.TryParse(text, CultureInfo.GetCultureInfo("en-US"), DateTimeStyles.None, out date)) return value;
+            return date.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
         }
 
         static MySqlParameter ToMySql(DbParameter p, string name, ParameterDirection direction)
@@ -562,7 +590,7 @@ namespace SqlServerStandIn
             {
                 var list = new List<ProcedureParameter>();
                 using (var cmd = inner.CreateCommand()) {
-                    cmd.CommandText = "SELECT PARAMETER_NAME, PARAMETER_MODE FROM information_schema.PARAMETERS WHERE SPECIFIC_SCHEMA = DATABASE() "
+                    cmd.CommandText = "SELECT PARAMETER_NAME, PARAMETER_MODE, DATA_TYPE FROM information_schema.PARAMETERS WHERE SPECIFIC_SCHEMA = DATABASE() "
                         + "AND SPECIFIC_NAME = @name AND ROUTINE_TYPE = 'PROCEDURE' ORDER BY ORDINAL_POSITION";
                     cmd.Parameters.AddWithValue("@name", name);
                     using (var reader = cmd.ExecuteReader()) {
@@ -571,6 +599,7 @@ namespace SqlServerStandIn
                             list.Add(new ProcedureParameter {
                                 Name = reader.GetString(0),
                                 Direction = mode == "OUT" ? ParameterDirection.Output : mode == "INOUT" ? ParameterDirection.InputOutput : ParameterDirection.Input,
+                                TakesText = reader.GetString(2).IndexOf("char", StringComparison.OrdinalIgnoreCase) >= 0 || reader.GetString(2).IndexOf("text", StringComparison.OrdinalIgnoreCase) >= 0,
                             });
                         }
                     }
@@ -609,6 +638,7 @@ namespace SqlServerStandIn
 
         public string Name;
         public ParameterDirection Direction;
+        public bool TakesText;
 
         public bool IsReturnValue { get { return Direction == ParameterDirection.Output && string.Equals(Name, ReturnValueName, StringComparison.OrdinalIgnoreCase); } }
     }

@@ -4,13 +4,13 @@ namespace aGK
     using WeltaZo.Integration.Exceptions;
     using rN;
 
-    internal class UhsRatingFactory : Fz.Ht
+    internal class UhsRatingFactory : Fz.DefaultRatingModule
     {
         /// <summary>
         /// Freight class, company, discount and total weight are accepted but not passed on, so UHS
         /// rating ignores them.
         /// </summary>
-        public override NE.PJ Hl(
+        public override WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator CreateFreightPackageRateCalculator(
             string siteName,
             string carrierAbbreviation,
             string siteServiceCode,
@@ -35,10 +35,10 @@ namespace aGK
             bool isResidential,
             bool isSaturdayDelivery)
         {
-            // LN.Mw is built from site, service code and account number and passed in as
+            // LN.WeightCalculator is built from site, service code and account number and passed in as
             // dalsalorService.
-            LN.Mw serviceCode = new LN.Mw(siteName, siteServiceCode, siteAccountNumber);
-            return new aHa(
+            LN.WeightCalculator serviceCode = new LN.WeightCalculator(siteName, siteServiceCode, siteAccountNumber);
+            return new UhsPackageRateInformation(
                 siteName: siteName, 
                 siteServiceCode: siteServiceCode, 
                 carrierAbbreviation: carrierAbbreviation, 
@@ -63,11 +63,11 @@ namespace aGK
         }
 
         /// <summary>
-        /// Passes the service, special services and rate straight to aKH.
+        /// Passes the service, special services and rate straight to UhsTransitRatedPackage.
         /// </summary>
-        public override NE.Rz Hn(WeltaZo.Integration.DataObjects.Rating.ServiceInfo serviceInfo, NE.Se specialServiceInfo, WeltaZo.Integration.DataObjects.Rating.PackageRate rate, List<NE.Se> specialServiceInfoList)
+        public override WeltaZo.Carriers.Rating.Calculators.ISpecialServiceRateCalculator CreateSpecialServiceRateCalculator(WeltaZo.Integration.DataObjects.Rating.ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, WeltaZo.Integration.DataObjects.Rating.PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
         {
-            return new aKH(serviceInfo, specialServiceInfo, rate, specialServiceInfoList);
+            return new UhsTransitRatedPackage(serviceInfo, specialServiceInfo, rate, specialServiceInfoList);
         }
     }
 }
