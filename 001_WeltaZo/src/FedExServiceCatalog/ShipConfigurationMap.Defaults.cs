@@ -13,7 +13,7 @@ namespace FedExServiceCatalog
 		/// used for ship requests, and to their rate-proxy twins used for rate requests. SMART_POST
 		/// entries also carry a postal indicia. The table is never empty.
 		/// </summary>
-		private static IEnumerable<ServiceOption> CreateDefaultOptions()
+		internal static IEnumerable<ServiceOption> CreateDefaultOptions()
 		{
 			// A new array, with new ServiceOption objects, is built on every call, so a caller
 			// that changes an entry does not affect what later calls return. The result is exposed

@@ -31,7 +31,9 @@ namespace cnr
 			var requestedShipment = request.RequestedShipment;
 			requestedShipment.ServiceType = freightSpecificOptions.ShipServiceType.ToString();
 			requestedShipment.PackagingType = freightSpecificOptions.ShipPackagingType.ToString();
-			request.RequestedShipment.ShipTimestamp = package.ShipDateTime.Date;
+			// The shared proxy carries the timestamp as text (the FDX builders write it with the
+			// facility offset); this is the text XmlSerializer wrote for the DateTime before.
+			request.RequestedShipment.ShipTimestamp = System.Xml.XmlConvert.ToString(package.ShipDateTime.Date, System.Xml.XmlDateTimeSerializationMode.RoundtripKind);
 			// This is the default; the ReferenceS3 block below may replace it.
 			request.RequestedShipment.DropoffType = DropoffType.REGULAR_PICKUP;
 			request.RequestedShipment.PackageCount = shipment.ShipmentInfo.FreightDetail.FreightUnits.Count().ToString();

@@ -220,7 +220,9 @@ namespace cnr
             // a possibly empty type list.
             rateRequest3.RequestedShipment.SpecialServicesRequested.SpecialServiceTypes = (from x in list
                                                                                            select x.ToString()).ToArray();
-            rateRequest3.RequestedShipment.ShipTimestamp = shipDate;
+            // The shared proxy carries the timestamp as text; this is the text XmlSerializer
+            // wrote for the DateTime before.
+            rateRequest3.RequestedShipment.ShipTimestamp = System.Xml.XmlConvert.ToString(shipDate, System.Xml.XmlDateTimeSerializationMode.RoundtripKind);
             rateRequest3.RequestedShipment.ShipTimestampSpecified = true;
             return rateRequest3;
         }

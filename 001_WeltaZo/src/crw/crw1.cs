@@ -1,4 +1,3 @@
-using cyZ = Pelreto.DalsalorLinkH;
 using Newtonsoft.Json;
 namespace crw
 {

@@ -4,10 +4,10 @@ using WeltaZo.Integration.Exceptions;
 namespace cwp
 {
     /// <summary>
-    /// A rate response with no content. Both constructors ignore their arguments, and gZ always
+    /// A rate response with no content. Both constructors ignore their arguments, and GetZone always
     /// returns an empty string.
     /// </summary>
-    internal class DummyRateResponse : MK.MJ
+    internal class DummyRateResponse : WeltaZo.Carriers.Rating.Zones.IZoneCalculator
     {
         public DummyRateResponse()
         {
@@ -29,7 +29,7 @@ namespace cwp
         {
         }
 
-        public string gZ()
+        public string GetZone()
         {
             return string.Empty;
         }

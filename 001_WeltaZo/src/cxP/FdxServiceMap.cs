@@ -8,19 +8,19 @@
             private FdxServiceMap()
             {
             }
-            public static cpM Lookup(string carrierServiceCode)
+            public static FwsServiceMapping Lookup(string carrierServiceCode)
             {
-                return App.Shipping.Support.CacheAccessor.GetOrLoad<cpM>(new cqz(carrierServiceCode), new Fz.br.Load<cpM>(FdxServiceMap.LoadService));
+                return App.Shipping.Support.CacheAccessor.GetOrLoad<FwsServiceMapping>(new FwsServiceMapKey(carrierServiceCode), new App.Shipping.Support.CacheAccessor.Load<FwsServiceMapping>(FdxServiceMap.LoadService));
             }
-            private static cpM LoadService(App.Shipping.Support.CacheKey key)
+            private static FwsServiceMapping LoadService(App.Shipping.Support.CacheKey key)
             {
-                // Only a cqz key carries a service code; any other key type is rejected.
-                cqz p = key as cqz;
+                // Only a FwsServiceMapKey key carries a service code; any other key type is rejected.
+                FwsServiceMapKey p = key as FwsServiceMapKey;
                 if (p == null)
                     throw new Exception("Invalid cache key for FDX service map");
                 // Service codes match case-insensitively, so a code differing from the list entry
                 // only in letter case still resolves.
-                cpM b = cpL().FirstOrDefault<cpM>(x => string.Compare(x.aDi, p.aDi, true) == 0);
+                FwsServiceMapping b = FedExServiceCatalog.ServiceOptions.CreateDefaultOptions().FirstOrDefault<FwsServiceMapping>(x => string.Compare(x.CarrierServiceCode, p.CarrierServiceCode, true) == 0);
                 // An unknown code throws instead of returning null, so callers never receive a
                 // missing service.
                 if (b == null)

@@ -1,8 +1,5 @@
 using WeltaZo.Integration;
 
-using YT.Services;
-using YT.Configuration;
-using WeltaZo.Repository;
 
 namespace cxP
 {

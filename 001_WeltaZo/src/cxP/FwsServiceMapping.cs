@@ -6,7 +6,6 @@ using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate;
 using cqW = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 using Newtonsoft.Json;
-using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PublishManifest;
 
 namespace cxP {
     /// <summary>

@@ -2,7 +2,7 @@ using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument;
 using WeltaZo.Integration.DataObjects.Management;
 using System.Collections.Generic;
 using System.Linq;
-using FwsCredentials = cxP.cwp.cmx;
+using FwsCredentials = cwp.FdxCredential;
 
 namespace cxP
 {
@@ -33,8 +33,8 @@ namespace cxP
 				{
 					ParentCredential = new WebAuthenticationCredential()
 					{
-						Key = credentials.aLg,
-						Password = credentials.XL
+						Key = credentials.Key,
+						Password = credentials.Password
 					},
 					UserCredential = new WebAuthenticationCredential()
 					{
@@ -49,7 +49,7 @@ namespace cxP
 				},
 				TransactionDetail = new TransactionDetail()
 				{
-					CustomerTransactionId = Ex.EK.ES(7)
+					CustomerTransactionId = Ex.IdentifierGenerator.ES(7)
 				},
 				Version = new VersionId(),
 				Images = images.ToArray()

@@ -1,7 +1,7 @@
 using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Registration;
 using WeltaZo.Integration.DataObjects.Management;
-using FwsCredentials = cxP.cwp.cmx;
-using FdxHelperEK = cxP.Ex.EK;
+using FwsCredentials = cwp.FdxCredential;
+using FdxHelperEK = Ex.IdentifierGenerator;
 
 namespace cxP
 {
@@ -35,8 +35,8 @@ namespace cxP
 				{
 					ParentCredential = new WebAuthenticationCredential()
 					{
-						Key = credentials.aLg,
-						Password = credentials.XL
+						Key = credentials.Key,
+						Password = credentials.Password
 					},
 					UserCredential = new WebAuthenticationCredential()
 					{

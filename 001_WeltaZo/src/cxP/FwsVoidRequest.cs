@@ -1,9 +1,11 @@
 using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
-using FwsCredentials = cxP.cwp.cmx;
-using FdxHelperEK = cxP.Ex.EK;
-using EnumerationHelper = cxP.cpJ;
+using FwsCredentials = cwp.FdxCredential;
+using FdxHelperEK = Ex.IdentifierGenerator;
+using EnumerationHelper = cxP.FdxServiceMap;
+using DeleteShipmentRequest = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.DeleteShipmentRequest;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 
 namespace cxP
 {
@@ -44,8 +46,8 @@ namespace cxP
 				{
 					ParentCredential = new WebAuthenticationCredential()
 					{
-						Key = credentials.aLg,
-						Password = credentials.XL
+						Key = credentials.Key,
+						Password = credentials.Password
 					},
 					UserCredential = new WebAuthenticationCredential()
 					{
@@ -67,7 +69,7 @@ namespace cxP
 				TrackingId = new TrackingId()
 				{
 					TrackingNumber = trackingNumber,
-					TrackingIdType = EnumerationHelper.aU(service.CarrierServiceCode).cqa,
+					TrackingIdType = EnumerationHelper.Lookup(service.CarrierServiceCode).ShipTrackingIdType,
 					TrackingIdTypeSpecified = true
 				}
 			};

@@ -10,7 +10,7 @@ namespace cxP
 {
     internal class WZ : cqF
     {
-        public WZ(WeltaZo.Integration.Managers.Site site, cwp.cmx fwsCredentials, WeltaZo.Integration.DataObjects.Management.FdxAccountProperties accountProperties, crw.cto service, WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, App.Shipping.Support.ShipmentReferenceLookup accessorials)
+        public WZ(WeltaZo.Integration.Managers.Site site, cwp.FdxCredential fwsCredentials, WeltaZo.Integration.DataObjects.Management.FdxAccountProperties accountProperties, crw.cto service, WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, App.Shipping.Support.ShipmentReferenceLookup accessorials)
             : base(site, fwsCredentials, accountProperties, service, shipment, package, accessorials)
         {
         }
@@ -18,11 +18,11 @@ namespace cxP
         public override void hp(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ProcessShipmentRequest request)
         {
 
-            cpM accessorials = cpJ.aU(aa.kq);
+            FwsServiceMapping accessorials = FdxServiceMap.Lookup(aa.Abbreviation);
 
-            request.RequestedShipment.ServiceType = accessorials.cqg.ToString();
+            request.RequestedShipment.ServiceType = accessorials.ShipServiceType.ToString();
 
-            request.RequestedShipment.PackagingType = accessorials.cqj.ToString();
+            request.RequestedShipment.PackagingType = accessorials.ShipPackagingType.ToString();
             request.RequestedShipment.PackageCount = rq.ShipmentInfo.PackageCountForLabels.ToString();
             // Only the date part is passed in, so the time starts at midnight before conversion to
             // the facility time zone.
@@ -32,7 +32,7 @@ namespace cxP
             request.RequestedShipment.DropoffType = DropoffType.REGULAR_PICKUP;
             if (cqF.aLi())
             {
-                string fields3 = App.Shipping.Support.ShipmentHelpers.gg(rq.ShipmentInfo, rs, "ReferenceS3");                             //S3 is used for DropOffType
+                string fields3 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(rq.ShipmentInfo, rs, "ReferenceS3");                             //S3 is used for DropOffType
                 if (!String.IsNullOrEmpty(fields3))
                 {
                     //S is Station
@@ -128,7 +128,7 @@ namespace cxP
 
             // Each reference below is added only when its field resolves to a non-empty value. The
             // add order CR, PO, IN, SI, DT is the order sent in the request.
-            string cr = App.Shipping.Support.ShipmentHelpers.gg(rq.ShipmentInfo, rs, WP.FwsReferenceCR) ?? String.Empty;
+            string cr = App.Shipping.Support.ShipmentHelpers.GetFieldValue(rq.ShipmentInfo, rs, WP.FwsReferenceCR) ?? String.Empty;
             if (!String.IsNullOrEmpty(cr))
             {
                 customerReferences.Add(new CustomerReference
@@ -138,7 +138,7 @@ namespace cxP
                 });
             }
 
-            string po = App.Shipping.Support.ShipmentHelpers.gg(rq.ShipmentInfo, rs, WP.FwsReferencePO) ?? String.Empty;
+            string po = App.Shipping.Support.ShipmentHelpers.GetFieldValue(rq.ShipmentInfo, rs, WP.FwsReferencePO) ?? String.Empty;
             if (!String.IsNullOrEmpty(po))
             {
                 customerReferences.Add(new CustomerReference
@@ -148,7 +148,7 @@ namespace cxP
                 });
             }
 
-            string inv = App.Shipping.Support.ShipmentHelpers.gg(rq.ShipmentInfo, rs, WP.FwsReferenceIN) ?? String.Empty;
+            string inv = App.Shipping.Support.ShipmentHelpers.GetFieldValue(rq.ShipmentInfo, rs, WP.FwsReferenceIN) ?? String.Empty;
             if (!String.IsNullOrEmpty(inv))
             {
                 customerReferences.Add(new CustomerReference
@@ -158,7 +158,7 @@ namespace cxP
                 });
             }
 
-            string si = App.Shipping.Support.ShipmentHelpers.gg(rq.ShipmentInfo, rs, WP.FwsReferenceSI) ?? String.Empty;
+            string si = App.Shipping.Support.ShipmentHelpers.GetFieldValue(rq.ShipmentInfo, rs, WP.FwsReferenceSI) ?? String.Empty;
             if (!String.IsNullOrEmpty(si))
             {
                 customerReferences.Add(new CustomerReference
@@ -168,16 +168,16 @@ namespace cxP
                 });
             }
 
-            string dt = App.Shipping.Support.ShipmentHelpers.gg(rq.ShipmentInfo, rs, WP.FwsReferenceDT) ?? String.Empty;
+            string dt = App.Shipping.Support.ShipmentHelpers.GetFieldValue(rq.ShipmentInfo, rs, WP.FwsReferenceDT) ?? String.Empty;
 
             // A non-empty ATO custom field takes precedence over the DT reference field for the
             // department number.
-            App.Shipping.Support.ReferenceValue customField = WN.aU("Australian Tax Office (ATO)");
-            if (customField != null && !String.IsNullOrEmpty(customField.aI))
+            App.Shipping.Support.ReferenceValue customField = WN.FindByName("Australian Tax Office (ATO)");
+            if (customField != null && !String.IsNullOrEmpty(customField.ThirdValue))
             {
                 // Spaces are removed, and "ARN" is prefixed unless already present (any case). For
                 // example, "12 345" becomes "ARN12345", while "arn99" stays "arn99".
-                dt = customField.aI.Replace(" ", String.Empty);
+                dt = customField.ThirdValue.Replace(" ", String.Empty);
                 if (!dt.StartsWith("ARN", StringComparison.InvariantCultureIgnoreCase))
                     dt = "ARN" + dt;
             }
@@ -207,7 +207,7 @@ namespace cxP
 
             // The printed label origin is set only for non-return labels. Return labels leave it
             // unset.
-            if (!WN.aS("Print Return Label"))
+            if (!WN.ContainsName("Print Return Label"))
             {
                 request.RequestedShipment.LabelSpecification.PrintedLabelOrigin = GetPrintedLabelOrigin();
 
@@ -227,7 +227,7 @@ namespace cxP
             if (cqF.aLi())
             {
 
-                string fields4 = App.Shipping.Support.ShipmentHelpers.gg(rq.ShipmentInfo, rs, "ReferenceS4");
+                string fields4 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(rq.ShipmentInfo, rs, "ReferenceS4");
                 if (!String.IsNullOrEmpty(fields4))
                 {
                     // creates a returned packages reference if value contains RMA token.
@@ -305,7 +305,7 @@ namespace cxP
         protected string FormatShipTimestamp(System.DateTime requestShipDate)
         {
             //Use this TimeZone with a DateTimeOffset
-            TimeZoneInfo servicediscover = TimeZoneInfo.FindSystemTimeZoneById(WO.ly);
+            TimeZoneInfo servicediscover = TimeZoneInfo.FindSystemTimeZoneById(WO.TimeZone);
             DateTime convertedRequestShipDate = TimeZoneInfo.ConvertTime(requestShipDate, servicediscover); //works with the current time zone (such as EST).
             TimeSpan offset = servicediscover.GetUtcOffset(convertedRequestShipDate);
             string timeZoneOffset = offset.ToString(@"hh\:mm");
@@ -320,7 +320,7 @@ namespace cxP
 
         protected string GetShipTimestamp(System.DateTime requestShipDate)
         {
-            TimeZoneInfo servicediscover = TimeZoneInfo.FindSystemTimeZoneById(WO.ly);
+            TimeZoneInfo servicediscover = TimeZoneInfo.FindSystemTimeZoneById(WO.TimeZone);
             DateTime convertedRequestShipDate = TimeZoneInfo.ConvertTime(requestShipDate, servicediscover);
             // The offset is the facility zone's offset at the converted moment, so a date on
             // either side of a daylight-saving change gets its own offset.
@@ -335,8 +335,8 @@ namespace cxP
                 // When the app setting is missing or unreadable, the hour defaults to 15 and the
                 // minute to 0. For example, a ship date of tomorrow yields that day at 15:00:00
                 // with the facility's UTC offset, such as "...T15:00:00-05:00".
-                int facilityShipHour = App.Shipping.Support.ShipmentHelpers.fn(ConfigurationManager.AppSettings["FacilityFutureShipTimeHour"]) ?? 15;
-                int facilityShipMin = App.Shipping.Support.ShipmentHelpers.fn(ConfigurationManager.AppSettings["FacilityFutureShipTimeMinute"]) ?? 0;
+                int facilityShipHour = App.Shipping.Support.ShipmentHelpers.ParseInt(ConfigurationManager.AppSettings["FacilityFutureShipTimeHour"]) ?? 15;
+                int facilityShipMin = App.Shipping.Support.ShipmentHelpers.ParseInt(ConfigurationManager.AppSettings["FacilityFutureShipTimeMinute"]) ?? 0;
                 // The date parts come from the original requestShipDate, not the converted one.
                 // The offset is taken for the converted instant, so it follows daylight saving for
                 // that day.
@@ -357,7 +357,7 @@ namespace cxP
         protected WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ContactAndAddress GetPrintedLabelOrigin()
         {
             //If an alternate return address is requested, use the Alternate Return Address in this Shipment if it exists
-            if (WN.aS("Shipment Alternate Return Address") || WN.aS("Alternate Return Address"))
+            if (WN.ContainsName("Shipment Alternate Return Address") || WN.ContainsName("Alternate Return Address"))
             {
                 // With no reference addresses, or no address of the wanted type, the next option
                 // is tried instead of failing.
@@ -393,7 +393,7 @@ namespace cxP
                     }
                 }
             }
-            if (WN.aS("Shipment Induction"))
+            if (WN.ContainsName("Shipment Induction"))
             {
                 //If Shipment Induction, Use the Carrier Induction Address
                 if (rq.ShipmentInfo.ReferenceAddresses != null)
@@ -457,7 +457,7 @@ namespace cxP
 
         /// <summary>
         /// The shipper is chosen in this priority: the carrier induction address when present, then
-        /// the ship-from address for return labels, and otherwise the facility address WO.lA. All
+        /// the ship-from address for return labels, and otherwise the facility address WO.SiteAddress. All
         /// three use the same account number.
         /// </summary>
         protected WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Party GetShipper()
@@ -465,7 +465,7 @@ namespace cxP
             // Residential pickup is evaluated once but applies only to the return-label and
             // facility shippers. The induction shipper never sends residential status.
             bool? isResidential = GetResidentialPickup(WN);
-            if (WN.aS("Shipment Induction"))
+            if (WN.ContainsName("Shipment Induction"))
             {
                 //If Shipment Induction, Use the Carrier Induction Address
                 if (rq.ShipmentInfo.ReferenceAddresses != null)
@@ -504,7 +504,7 @@ namespace cxP
                 }
             }
 
-            if (WN.aS("Print Return Label"))
+            if (WN.ContainsName("Print Return Label"))
             {
                 //When printing a return label the address ya'll want is the ship from address.
                 return new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Party
@@ -541,24 +541,24 @@ namespace cxP
                 AccountNumber = WP.FwsAccountNumber,
                 Contact = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Contact
                 {
-                    CompanyName = WO.lA.CompanyName,
-                    PersonName = WO.lA.ContactName,
-                    EMailAddress = WO.lA.EmailAddress,
-                    FaxNumber = WO.lA.FaxNumber,
-                    PhoneNumber = WO.lA.PhoneNumber
+                    CompanyName = WO.SiteAddress.CompanyName,
+                    PersonName = WO.SiteAddress.ContactName,
+                    EMailAddress = WO.SiteAddress.EmailAddress,
+                    FaxNumber = WO.SiteAddress.FaxNumber,
+                    PhoneNumber = WO.SiteAddress.PhoneNumber
                 },
                 Address = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Address
                 {
                     StreetLines = ciL(new string[]
                     {
-                            WO.lA.AddressLine1,
-                            WO.lA.AddressLine2,
-                            WO.lA.AddressLine3
+                            WO.SiteAddress.AddressLine1,
+                            WO.SiteAddress.AddressLine2,
+                            WO.SiteAddress.AddressLine3
                     }),
-                    City = WO.lA.City,
-                    StateOrProvinceCode = WO.lA.State,
-                    PostalCode = WO.lA.PostalCode,
-                    CountryCode = RatingLookups.CountryLookup.ResolveCountry(WO.lA.CountryName).IsoAlpha2,
+                    City = WO.SiteAddress.City,
+                    StateOrProvinceCode = WO.SiteAddress.State,
+                    PostalCode = WO.SiteAddress.PostalCode,
+                    CountryCode = RatingLookups.CountryLookup.ResolveCountry(WO.SiteAddress.CountryName).IsoAlpha2,
                     Residential = isResidential ?? false,
                     ResidentialSpecified = isResidential.HasValue
                 }
@@ -571,7 +571,7 @@ namespace cxP
         /// </summary>
         protected bool? GetResidentialDelivery(App.Shipping.Support.ShipmentReferenceLookup accessorials)
         {
-            if (accessorials.aS("Residential Delivery"))
+            if (accessorials.ContainsName("Residential Delivery"))
             {
                 return true;
             }
@@ -585,7 +585,7 @@ namespace cxP
         /// </summary>
         protected bool? GetResidentialPickup(App.Shipping.Support.ShipmentReferenceLookup accessorials)
         {
-            if (accessorials.aS("Residential Pickup"))
+            if (accessorials.ContainsName("Residential Pickup"))
             {
                 return true;
             }

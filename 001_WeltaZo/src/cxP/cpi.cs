@@ -12,6 +12,11 @@ using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Resources;
 using PackageInfo = WeltaZo.Integration.DataObjects.Rating.PackageInfo;
+using aR = App.Shipping.Support.ShipmentReferenceLookup;
+using au = App.Shipping.Support.ReferenceValue;
+using lu = WeltaZo.Integration.Managers.Site;
+using eW = App.Shipping.Support.ShipmentHelpers;
+using cmx = cwp.FdxCredential;
 
 namespace cxP
 {
@@ -94,10 +99,10 @@ namespace cxP
             // When the requested service is not a SiteService, a null is passed on to cto.
             var siteService = shipment.ShipmentInfo.RequestedService.Item as SiteService;
             serviceProperties = new cto(shipment.SiteName, siteService);
-            ratePackage = eW.fT(package);
+            ratePackage = WeltaZo.Core.RateShopping.RateShopExtensions.CreatePackageInfo(package);
             specialServices = new aR(shipment.ShipmentInfo, package);
-            shipFromAddress = eW.fS(shipment.ShipmentInfo.ShipFromAddress);
-            shipToAddress = eW.fS(shipment.ShipmentInfo.ShipToAddress);
+            shipFromAddress = WeltaZo.Core.RateShopping.RateShopExtensions.CreateAddressInfo(shipment.ShipmentInfo.ShipFromAddress);
+            shipToAddress = WeltaZo.Core.RateShopping.RateShopExtensions.CreateAddressInfo(shipment.ShipmentInfo.ShipToAddress);
             // Only the date part is kept. The time of day is set later by FormatShipTimestamp.
             requestedShipDate = package.ShipDateTime.Date;
             shipmentPackage = package;
@@ -109,7 +114,7 @@ namespace cxP
         /// <returns>FedEx rate request.</returns>
         public WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateRequest WS()
         {
-            cpM rateService = cpJ.aU(serviceProperties.kq);
+            FwsServiceMapping rateService = FdxServiceMap.Lookup(serviceProperties.Abbreviation);
             WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateRequest rateRequest;
             /// <summary>
             /// Instantiate the WebAuthenticationDetail with all the properties required to authenticate to FedEx web services.
@@ -120,8 +125,8 @@ namespace cxP
                 {
                     ParentCredential = new WebAuthenticationCredential()
                     {
-                        Key = credentials.aLg,
-                        Password = credentials.XL,
+                        Key = credentials.Key,
+                        Password = credentials.Password,
                     },
                     UserCredential = new WebAuthenticationCredential()
                     {
@@ -138,7 +143,7 @@ namespace cxP
 
                 TransactionDetail = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransactionDetail()
                 {
-                    CustomerTransactionId = Ex.EK.ES(7)
+                    CustomerTransactionId = Ex.IdentifierGenerator.ES(7)
                 },
 
                 Version = new VersionId()
@@ -150,10 +155,10 @@ namespace cxP
             /// </summary>
             rateRequest.RequestedShipment = new RequestedShipment()
             {
-                ServiceType = rateService.cqs.ToString(),
+                ServiceType = rateService.RateServiceType.ToString(),
                 DropoffType = DropoffType.REGULAR_PICKUP,
                 DropoffTypeSpecified = true,
-                PackagingType = rateService.cqv.ToString(),
+                PackagingType = rateService.RatePackagingType.ToString(),
                 PreferredCurrency = GetCurrency(),
                 RateRequestTypes = new[] {
                     RateRequestType.PREFERRED,
@@ -255,17 +260,17 @@ namespace cxP
 
                 // Saturday delivery can come from both the address flag and the special-service
                 // list. SATURDAY_DELIVERY can then appear twice in the shipment service list.
-                if (specialServices.aS("Saturday Delivery"))
+                if (specialServices.ContainsName("Saturday Delivery"))
                 {
                     shipmentSpecialServices.Add(ShipmentSpecialServiceType.SATURDAY_DELIVERY);
                 }
 
                 // Plain COD wins over electronic COD when both are present. Only one COD detail is
                 // ever sent.
-                au codService = specialServices.aU("Collect On Delivery");
+                au codService = specialServices.FindByName("Collect On Delivery");
                 if (codService == null)
                 {
-                    codService = specialServices.aU("Electronic Collect On Delivery");
+                    codService = specialServices.FindByName("Electronic Collect On Delivery");
                 }
 
                 if (codService != null)
@@ -283,7 +288,7 @@ namespace cxP
                         // holds the same values as codDetail above.
                         rateRequest.RequestedShipment.SpecialServicesRequested.CodDetail = GetCodDetail(codService);
                     }
-                    else if (codDetail.AddTransportationChargesDetail == null && codService.aA.SpecialServiceType == SpecialServiceType.ADDITIONAL_CHARGE)
+                    else if (codDetail.AddTransportationChargesDetail == null && codService.Service.SpecialServiceType == SpecialServiceType.ADDITIONAL_CHARGE)
                     {
                         shipmentSpecialServices.Add(ShipmentSpecialServiceType.COD);
                         rateRequest.RequestedShipment.SpecialServicesRequested.CodDetail = GetCodDetail(codService);
@@ -297,24 +302,24 @@ namespace cxP
                     // even when none of the freight services below are present.
                     rateRequest.RequestedShipment.ExpressFreightDetail = new ExpressFreightDetail();
 
-                    if (specialServices.aS("Packing List Enclosed"))
+                    if (specialServices.ContainsName("Packing List Enclosed"))
                     {
                         rateRequest.RequestedShipment.ExpressFreightDetail.PackingListEnclosed = true;
                         rateRequest.RequestedShipment.ExpressFreightDetail.PackingListEnclosedSpecified = true;
                     }
 
-                    au loadAndCount = specialServices.aU("Freight Shippers Load and Count");
+                    au loadAndCount = specialServices.FindByName("Freight Shippers Load and Count");
                     if (loadAndCount != null)
                     {
                         // The load-and-count value is converted by eW.ft and then truncated to an
                         // integer before it is sent as text.
-                        rateRequest.RequestedShipment.ExpressFreightDetail.ShippersLoadAndCount = ((int)eW.ft(loadAndCount.aC)).ToString();
+                        rateRequest.RequestedShipment.ExpressFreightDetail.ShippersLoadAndCount = ((int)eW.ft(loadAndCount.Amount)).ToString();
                     }
 
-                    au bookingNumber = specialServices.aU("Freight Booking Number");
+                    au bookingNumber = specialServices.FindByName("Freight Booking Number");
                     if (bookingNumber != null)
                     {
-                        rateRequest.RequestedShipment.ExpressFreightDetail.BookingConfirmationNumber = bookingNumber.aG;
+                        rateRequest.RequestedShipment.ExpressFreightDetail.BookingConfirmationNumber = bookingNumber.SecondValue;
                     }
                 }
             }
@@ -326,14 +331,14 @@ namespace cxP
             rateRequest.RequestedShipment.SpecialServicesRequested.SpecialServiceTypes = shipmentSpecialServices.Select(x => x.ToString()).ToArray();
             // Economy-post details are sent only when the rate service defines an indicia. The hub
             // comes from the account.
-            if (rateService.cxt.HasValue)
+            if (rateService.RateSmartPostIndicia.HasValue)
             {
                 rateRequest.RequestedShipment.SmartPostDetail =
                     new SmartPostShipmentDetail
                     {
                         HubId = account.FwsHubID,
-                        Indicia = rateService.cxt.Value,
-                        IndiciaSpecified = rateService.cxt.HasValue
+                        Indicia = rateService.RateSmartPostIndicia.Value,
+                        IndiciaSpecified = rateService.RateSmartPostIndicia.HasValue
                     };
             }
 
@@ -348,7 +353,7 @@ namespace cxP
             // The site's time zone id has to be a valid Windows system time zone id.
             // FindSystemTimeZoneById throws if the id is unknown or null, and the whole rate
             // request then fails.
-            var facilityTimeZone = TimeZoneInfo.FindSystemTimeZoneById(site.ly);
+            var facilityTimeZone = TimeZoneInfo.FindSystemTimeZoneById(site.TimeZone);
             // ConvertTime reads the DateTime's Kind. An Unspecified or Local value is taken as
             // server-local time before it is moved into the facility's zone, so the server's own
             // time zone affects the result.
@@ -363,8 +368,8 @@ namespace cxP
                 // the app settings give. The offset used comes from the converted request time, so
                 // across a daylight-saving change the offset reflects the original instant and not
                 // the new clock time.
-                var futureShipTimeHour = eW.fn(ConfigurationManager.AppSettings["FacilityFutureShipTimeHour"]) ?? 15;
-                var futureShipTimeMinute = eW.fn(ConfigurationManager.AppSettings["FacilityFutureShipTimeMinute"]) ?? 00;
+                var futureShipTimeHour = eW.ParseInt(ConfigurationManager.AppSettings["FacilityFutureShipTimeHour"]) ?? 15;
+                var futureShipTimeMinute = eW.ParseInt(ConfigurationManager.AppSettings["FacilityFutureShipTimeMinute"]) ?? 00;
                 // The date parts come from requestShipDate before conversion. If conversion moved
                 // the instant onto another calendar day, the timestamp uses the unconverted day.
                 currentTimestamp =
@@ -393,11 +398,11 @@ namespace cxP
 
             if (specialServices != null && specialServices.Count > 0)
             {
-                au codService = specialServices.aU("Collect On Delivery");
+                au codService = specialServices.FindByName("Collect On Delivery");
 
                 if (codService == null)
                 {
-                    codService = specialServices.aU("Electronic Collect On Delivery");
+                    codService = specialServices.FindByName("Electronic Collect On Delivery");
                 }
 
                 if (codService != null)
@@ -408,7 +413,7 @@ namespace cxP
                         packageSpecialServices.Add(PackageSpecialServiceType.COD);
                         packageServices.CodDetail = codDetail;
                     }
-                    else if (codDetail.AddTransportationChargesDetail == null && codService.aA.SpecialServiceType == SpecialServiceType.PACKAGE_SPECIAL_SERVICE)
+                    else if (codDetail.AddTransportationChargesDetail == null && codService.Service.SpecialServiceType == SpecialServiceType.PACKAGE_SPECIAL_SERVICE)
                     {
                         packageSpecialServices.Add(PackageSpecialServiceType.COD);
                         packageServices.CodDetail = codDetail;
@@ -417,13 +422,13 @@ namespace cxP
 
                 // An unparsable or missing dry-ice amount is sent as 0, always in kilograms, no
                 // matter which weight unit the package uses.
-                au dryIce = specialServices.aU("Dry Ice");
+                au dryIce = specialServices.FindByName("Dry Ice");
                 if (dryIce != null)
                 {
                     packageSpecialServices.Add(PackageSpecialServiceType.DRY_ICE);
                     decimal dryIceWeight;
                     dryIceWeight = 0;
-                    decimal.TryParse(dryIce.aC, out dryIceWeight);
+                    decimal.TryParse(dryIce.Amount, out dryIceWeight);
                     packageServices.DryIceWeight = new Weight
                     {
                         Units = WeightUnits.KG,
@@ -433,14 +438,14 @@ namespace cxP
                     };
                 }
 
-                au priorityAlert = specialServices.aU("Priority Alert");
+                au priorityAlert = specialServices.FindByName("Priority Alert");
                 if (priorityAlert != null)
                 {
                     packageSpecialServices.Add(PackageSpecialServiceType.PRIORITY_ALERT);
 
                     packageServices.PriorityAlertDetail = new PriorityAlertDetail
                     {
-                        Content = new[] { priorityAlert.aI }
+                        Content = new[] { priorityAlert.ThirdValue }
                     };
                 }
             }
@@ -463,7 +468,7 @@ namespace cxP
             };
             if (specialServices != null && specialServices.Count > 0)
             {
-                au insurance = specialServices.aU("Insurance");
+                au insurance = specialServices.FindByName("Insurance");
                 if (insurance != null)
                 {
                     decimal insuredAmount;
@@ -472,7 +477,7 @@ namespace cxP
                     // The Insurance amount replaces the declared value only when it parses.
                     // Otherwise the declared value stays, or AmountSpecified stays false when
                     // there is none.
-                    if (decimal.TryParse(insurance.aC, out insuredAmount))
+                    if (decimal.TryParse(insurance.Amount, out insuredAmount))
                     {
                         insuredValue.Amount = insuredAmount;
                         insuredValue.AmountSpecified = true;
@@ -493,7 +498,7 @@ namespace cxP
             // A PACKAGE_SPECIAL_SERVICE COD charges per package. Any other type is charged across
             // the sum of packages. This choice decides which level, shipment or package, later
             // requests COD.
-            if (cod.aA.SpecialServiceType == SpecialServiceType.PACKAGE_SPECIAL_SERVICE)
+            if (cod.Service.SpecialServiceType == SpecialServiceType.PACKAGE_SPECIAL_SERVICE)
             {
                 chargeBasisLevel = ChargeBasisLevelType.CURRENT_PACKAGE;
             }
@@ -504,7 +509,7 @@ namespace cxP
 
             var collectionType = CodCollectionType.ANY;
             // Unrecognized collection codes fall back to ANY.
-            switch (cod.aM)
+            switch (cod.OptionValue)
             {
                 case "C":
                     collectionType = CodCollectionType.CASH;
@@ -520,7 +525,7 @@ namespace cxP
             decimal codAmount;
             codAmount = 0;
             // A COD amount that does not parse is sent as 0.
-            decimal.TryParse(cod.aC, out codAmount);
+            decimal.TryParse(cod.Amount, out codAmount);
 
             var codDetail = new CodDetail
             {
@@ -565,9 +570,9 @@ namespace cxP
             }
 
             // Ensure that CODAddTransportationChargesDetail is only added when specified in SpecialService Segment
-            if (specialServices.aS("C.O.D. Add Freight Charges"))
+            if (specialServices.ContainsName("C.O.D. Add Freight Charges"))
             {
-                var freightCharges = specialServices.aU("C.O.D. Add Freight Charges");
+                var freightCharges = specialServices.FindByName("C.O.D. Add Freight Charges");
                 var transportationCharges = new CodAddTransportationChargesDetail
                 {
                     ChargeBasisLevel = chargeBasisLevel,
@@ -577,7 +582,7 @@ namespace cxP
                 // unspecified, and only the basis level is set. In the codes, odd numbers mean
                 // ACCOUNT rates and even numbers mean LIST rates. The pairs 01/02, 03/04 and 05/06
                 // select NET_CHARGE, COD_SURCHARGE and NET_FREIGHT.
-                if (freightCharges.aM == "01")
+                if (freightCharges.OptionValue == "01")
                 {
                     transportationCharges.ChargeBasis = CodAddTransportationChargeBasisType.NET_CHARGE;
                     transportationCharges.ChargeBasisSpecified = true;
@@ -585,35 +590,35 @@ namespace cxP
                     transportationCharges.RateTypeBasisSpecified = true;
                 }
 
-                if (freightCharges.aM == "02")
+                if (freightCharges.OptionValue == "02")
                 {
                     transportationCharges.ChargeBasis = CodAddTransportationChargeBasisType.NET_CHARGE;
                     transportationCharges.ChargeBasisSpecified = true;
                     transportationCharges.RateTypeBasis = RateTypeBasisType.LIST;
                     transportationCharges.RateTypeBasisSpecified = true;
                 }
-                if (freightCharges.aM == "03")
+                if (freightCharges.OptionValue == "03")
                 {
                     transportationCharges.ChargeBasis = CodAddTransportationChargeBasisType.COD_SURCHARGE;
                     transportationCharges.ChargeBasisSpecified = true;
                     transportationCharges.RateTypeBasis = RateTypeBasisType.ACCOUNT;
                     transportationCharges.RateTypeBasisSpecified = true;
                 }
-                if (freightCharges.aM == "04")
+                if (freightCharges.OptionValue == "04")
                 {
                     transportationCharges.ChargeBasis = CodAddTransportationChargeBasisType.COD_SURCHARGE;
                     transportationCharges.ChargeBasisSpecified = true;
                     transportationCharges.RateTypeBasis = RateTypeBasisType.LIST;
                     transportationCharges.RateTypeBasisSpecified = true;
                 }
-                if (freightCharges.aM == "05")
+                if (freightCharges.OptionValue == "05")
                 {
                     transportationCharges.ChargeBasis = CodAddTransportationChargeBasisType.NET_FREIGHT;
                     transportationCharges.ChargeBasisSpecified = true;
                     transportationCharges.RateTypeBasis = RateTypeBasisType.ACCOUNT;
                     transportationCharges.RateTypeBasisSpecified = true;
                 }
-                if (freightCharges.aM == "06")
+                if (freightCharges.OptionValue == "06")
                 {
                     transportationCharges.ChargeBasis = CodAddTransportationChargeBasisType.NET_FREIGHT;
                     transportationCharges.ChargeBasisSpecified = true;
@@ -638,15 +643,15 @@ namespace cxP
                     // "49" to Thursday, and "01" to Friday. Because DayOfWeek counts Sunday as 0,
                     // a Sunday ship date also counts as "on or before" and rolls forward within
                     // that week. A date already past the cutoff weekday keeps the requested date.
-                    if (serviceProperties.kw == "20" && requestedShipDate.DayOfWeek <= DayOfWeek.Wednesday)
+                    if (serviceProperties.ServiceCode == "20" && requestedShipDate.DayOfWeek <= DayOfWeek.Wednesday)
                     {
                         return GetNextDayOfWeek(requestedShipDate, DayOfWeek.Wednesday);
                     }
-                    else if ((serviceProperties.kw == "03" || serviceProperties.kw == "49") && requestedShipDate.DayOfWeek <= DayOfWeek.Thursday)
+                    else if ((serviceProperties.ServiceCode == "03" || serviceProperties.ServiceCode == "49") && requestedShipDate.DayOfWeek <= DayOfWeek.Thursday)
                     {
                         return GetNextDayOfWeek(requestedShipDate, DayOfWeek.Thursday);
                     }
-                    else if ((serviceProperties.kw == "01" || serviceProperties.kw == "01") && requestedShipDate.DayOfWeek <= DayOfWeek.Friday)
+                    else if ((serviceProperties.ServiceCode == "01" || serviceProperties.ServiceCode == "01") && requestedShipDate.DayOfWeek <= DayOfWeek.Friday)
                     {
                         return GetNextDayOfWeek(requestedShipDate, DayOfWeek.Friday);
                     }
@@ -678,7 +683,7 @@ namespace cxP
         /// <summary>
         /// Method to return the currency based on the origin country of the site.
         /// </summary>
-        protected virtual string GetCurrency() => RatingLookups.CountryLookup.ResolveCountry(site.lA.CountryName, CountryIsoType.ALPHA2).IsoAlpha2.Equals( "CA", StringComparison.InvariantCultureIgnoreCase ) ? "CAD" : "USD";
+        protected virtual string GetCurrency() => RatingLookups.CountryLookup.ResolveCountry(site.SiteAddress.CountryName, CountryIsoType.ALPHA2).IsoAlpha2.Equals( "CA", StringComparison.InvariantCultureIgnoreCase ) ? "CAD" : "USD";
 
         /// <summary>
         /// Method to return the weight units of the package.
@@ -691,7 +696,7 @@ namespace cxP
             if (aLi() && shipmentPackage != null)
             {
                 // Get package weight unit from the reference, if present
-                string weightUnit = eW.gg(currentShipment.ShipmentInfo, shipmentPackage, "ReferenceS4");
+                string weightUnit = eW.GetFieldValue(currentShipment.ShipmentInfo, shipmentPackage, "ReferenceS4");
                 if (!string.IsNullOrEmpty(weightUnit))
                 {
                     if (weightUnit.Contains("LB"))
@@ -704,7 +709,7 @@ namespace cxP
                     }
                 }
             }
-            return RatingLookups.CountryLookup.ResolveCountry(site.lA.CountryName, CountryIsoType.ALPHA2).IsoAlpha2.Equals( "CA", StringComparison.InvariantCultureIgnoreCase ) ? WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.WeightUnits.KG : WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.WeightUnits.LB;
+            return RatingLookups.CountryLookup.ResolveCountry(site.SiteAddress.CountryName, CountryIsoType.ALPHA2).IsoAlpha2.Equals( "CA", StringComparison.InvariantCultureIgnoreCase ) ? WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.WeightUnits.KG : WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.WeightUnits.LB;
         }
 
         /// <summary>
@@ -717,7 +722,7 @@ namespace cxP
             if (aLi() && shipmentPackage != null)
             {
                 // Get dimension unit from the reference, if present
-                string linearUnit = eW.gg(currentShipment.ShipmentInfo, shipmentPackage, "ReferenceS4");
+                string linearUnit = eW.GetFieldValue(currentShipment.ShipmentInfo, shipmentPackage, "ReferenceS4");
                 if (!string.IsNullOrEmpty(linearUnit))
                 {
                     if (linearUnit.Contains("CM"))
@@ -730,7 +735,7 @@ namespace cxP
                     }
                 }
             }
-            return RatingLookups.CountryLookup.ResolveCountry(site.lA.CountryName, CountryIsoType.ALPHA2).IsoAlpha2.Equals( "CA", StringComparison.InvariantCultureIgnoreCase ) ? WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.LinearUnits.CM : WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.LinearUnits.IN;
+            return RatingLookups.CountryLookup.ResolveCountry(site.SiteAddress.CountryName, CountryIsoType.ALPHA2).IsoAlpha2.Equals( "CA", StringComparison.InvariantCultureIgnoreCase ) ? WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.LinearUnits.CM : WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.LinearUnits.IN;
         }
         /// <summary>
         /// Filter the list of all the strings passed into an array of strings, limit to the first 2 strings. This method

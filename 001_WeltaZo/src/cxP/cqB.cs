@@ -12,6 +12,9 @@ using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 using Pelreto.DalsalorLinkH;
 using at;
 using crK;
+using aR = App.Shipping.Support.ShipmentReferenceLookup;
+using eW = App.Shipping.Support.ShipmentHelpers;
+using cmx = cwp.FdxCredential;
 
 namespace cxP
 {
@@ -52,7 +55,7 @@ namespace cxP
             /// WebAuthenticationDetail element
             request.WebAuthenticationDetail = new WebAuthenticationDetail()
             {
-                ParentCredential = new WebAuthenticationCredential { Key = _fwsCredentials.aLg, Password = _fwsCredentials.XL },
+                ParentCredential = new WebAuthenticationCredential { Key = _fwsCredentials.Key, Password = _fwsCredentials.Password },
                 UserCredential = new WebAuthenticationCredential { Key = _accountProperties.FwsUserKey, Password = _accountProperties.FwsUserPwd }
             };
             request.TransactionDetail = new TransactionDetail() { CustomerTransactionId = _shipment.OrderNumber };
@@ -64,7 +67,7 @@ namespace cxP
             {
                 // Set only when a master tracking number was given, so a package without one gets
                 // no MasterTrackingId.
-                request.RequestedShipment.MasterTrackingId = new TrackingId { TrackingNumber = _masterTrackingNumber, TrackingIdType = cpJ.aU(_service.kq).cqa, TrackingIdTypeSpecified = true };
+                request.RequestedShipment.MasterTrackingId = new TrackingId { TrackingNumber = _masterTrackingNumber, TrackingIdType = FdxServiceMap.Lookup(_service.Abbreviation).ShipTrackingIdType, TrackingIdTypeSpecified = true };
             }
 
             var site = dD.dK.eA(_shipment.SiteName);
@@ -74,15 +77,15 @@ namespace cxP
             {
                 // The units follow the same rules as the builders' cpn, so the total and the
                 // per-package weights agree.
-                request.RequestedShipment.TotalWeight = new Weight { Units = this.GetWeightUnits(site.lA.CountryName), Value = _totalWeight.Value };
+                request.RequestedShipment.TotalWeight = new Weight { Units = this.GetWeightUnits(site.SiteAddress.CountryName), Value = _totalWeight.Value };
             }
 
             // Runs after the passed total, so a "Total Shipment Weight" accessorial always wins
             // over totalWeight. A value that Convert.ToDecimal cannot read throws here.
-            var totalShipmentWeight = _accessorials.aU("Total Shipment Weight");
+            var totalShipmentWeight = _accessorials.FindByName("Total Shipment Weight");
             if (totalShipmentWeight != null)
             {
-                request.RequestedShipment.TotalWeight = new Weight { Value = Convert.ToDecimal(totalShipmentWeight.aC), Units = this.GetWeightUnits(site.lA.CountryName) };
+                request.RequestedShipment.TotalWeight = new Weight { Value = Convert.ToDecimal(totalShipmentWeight.Amount), Units = this.GetWeightUnits(site.SiteAddress.CountryName) };
             }
 
             // The builders run in this order on the same request, so a later builder can overwrite
@@ -118,7 +121,7 @@ namespace cxP
         {
             if (aLi())
             {
-                var weightUnit = eW.gg(_shipment.ShipmentInfo, _package, "ReferenceS4");
+                var weightUnit = eW.GetFieldValue(_shipment.ShipmentInfo, _package, "ReferenceS4");
                 if (!string.IsNullOrEmpty(weightUnit))
                 {
                     // Contains is case-sensitive and LB is tested first, so a value holding both

@@ -15,6 +15,10 @@ using WeltaZo.Security.Core;
 using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 using Pelreto.DalsalorLinkH;
 using at;
+using aR = App.Shipping.Support.ShipmentReferenceLookup;
+using lu = WeltaZo.Integration.Managers.Site;
+using eW = App.Shipping.Support.ShipmentHelpers;
+using cmx = cwp.FdxCredential;
 
 namespace cxP
 {
@@ -127,7 +131,7 @@ namespace cxP
                 return rq.ShipmentInfo.ShipmentExport.CurrencyType;
             }
 
-            if (WeltaZo.Integration.Utility.Fz.Hu.Hv(WO.lA.CountryName).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
+            if (WeltaZo.Integration.Utility.Fz.Hu.Hv(WO.SiteAddress.CountryName).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
             {
                 return "CAD";
             }
@@ -165,7 +169,7 @@ namespace cxP
         {
             if (aLi())
             {
-                var weightUnit = eW.gg(rq.ShipmentInfo, rs, "ReferenceS4");
+                var weightUnit = eW.GetFieldValue(rq.ShipmentInfo, rs, "ReferenceS4");
                 if (!string.IsNullOrEmpty(weightUnit))
                 {
                     // Contains is case-sensitive and LB is tested first, so a value holding both
@@ -181,7 +185,7 @@ namespace cxP
                 }
             }
 
-            if (WeltaZo.Integration.Utility.Fz.Hu.Hv(WO.lA.CountryName).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
+            if (WeltaZo.Integration.Utility.Fz.Hu.Hv(WO.SiteAddress.CountryName).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
             {
                 return WeightUnits.KG;
             }
@@ -213,7 +217,7 @@ namespace cxP
         {
             if (aLi())
             {
-                var dimUnit = eW.gg(rq.ShipmentInfo, rs, "ReferenceS4");
+                var dimUnit = eW.GetFieldValue(rq.ShipmentInfo, rs, "ReferenceS4");
                 if (!string.IsNullOrEmpty(dimUnit))
                 {
                     // CM is tested before IN, so a value holding both gives CM.
@@ -241,7 +245,7 @@ namespace cxP
                 }
             }
 
-            if (WeltaZo.Integration.Utility.Fz.Hu.Hv(WO.lA.CountryName).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
+            if (WeltaZo.Integration.Utility.Fz.Hu.Hv(WO.SiteAddress.CountryName).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
             {
                 return LinearUnits.CM;
             }

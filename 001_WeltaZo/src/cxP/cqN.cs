@@ -21,7 +21,7 @@ namespace cxP
     /// </summary>
     internal class cqN : cqF
     {
-        public cqN(WeltaZo.Integration.Managers.Site site, cwp.cmx fwsCredentials,
+        public cqN(WeltaZo.Integration.Managers.Site site, cwp.FdxCredential fwsCredentials,
             FdxAccountProperties accountProperties, crw.cto service, WeltaZo.Core.Shipment shipment,
             WeltaZo.Integration.DataObjects.Shipping.Package package, App.Shipping.Support.ShipmentReferenceLookup accessorials)
             : base(site, fwsCredentials, accountProperties, service, shipment, package, accessorials)
@@ -57,47 +57,47 @@ namespace cxP
 
             App.Shipping.Support.ReferenceValue accessorial;
 
-            accessorial = WN.aU("Drop Off Type");
+            accessorial = WN.FindByName("Drop Off Type");
 
             if (accessorial != null)
             {
-                if (accessorial.aM == "B")
+                if (accessorial.OptionValue == "B")
                 {
                     request.RequestedShipment.DropoffType = DropoffType.BUSINESS_SERVICE_CENTER;
                 }
-                if (accessorial.aM == "D")
+                if (accessorial.OptionValue == "D")
                 {
                     request.RequestedShipment.DropoffType = DropoffType.DROP_BOX;
                 }
-                if (accessorial.aM == "P")
+                if (accessorial.OptionValue == "P")
                 {
                     request.RequestedShipment.DropoffType = DropoffType.REGULAR_PICKUP;
                 }
-                if (accessorial.aM == "C")
+                if (accessorial.OptionValue == "C")
                 {
                     request.RequestedShipment.DropoffType = DropoffType.REQUEST_COURIER;
                 }
-                if (accessorial.aM == "S")
+                if (accessorial.OptionValue == "S")
                 {
                     request.RequestedShipment.DropoffType = DropoffType.STATION;
                 }
             }
 
-            accessorial = WN.aU("Collect On Delivery");
+            accessorial = WN.FindByName("Collect On Delivery");
             // The electronic variant is used only when the plain COD accessorial is absent. Either
             // variant counts only if its special service type is CashOnDelivery.
             if (accessorial == null)
             {
-                accessorial = WN.aU("Electronic Collect On Delivery");
+                accessorial = WN.FindByName("Electronic Collect On Delivery");
             }
 
             // COD is added only for an accessorial whose special service type is CashOnDelivery.
             if (accessorial != null &&
-                accessorial.aA.SpecialServiceType == SpecialServiceType.CashOnDelivery)
+                accessorial.Service.SpecialServiceType == SpecialServiceType.CashOnDelivery)
             {
                 // ANY is the value for "N" and for any unrecognised code.
                 var codCollectionType = CodCollectionType.ANY;
-                switch (accessorial.aM)
+                switch (accessorial.OptionValue)
                 {
                     case "C":
                         codCollectionType = CodCollectionType.CASH;
@@ -115,7 +115,7 @@ namespace cxP
                 decimal codCollectAmount = 0;
                 // If the amount is missing or does not parse in the current culture, it stays 0
                 // and COD is still requested.
-                decimal.TryParse(accessorial.aC, out codCollectAmount);
+                decimal.TryParse(accessorial.Amount, out codCollectAmount);
 
                 specialServices.Add(ShipmentSpecialServiceType.COD);
 
@@ -160,9 +160,9 @@ namespace cxP
                     };
                 }
 
-                if (WN.aS("C.O.D. Add Freight Charges"))
+                if (WN.ContainsName("C.O.D. Add Freight Charges"))
                 {
-                    var codAddFreightChargesAccessorial = WN.aU("C.O.D. Add Freight Charges");
+                    var codAddFreightChargesAccessorial = WN.FindByName("C.O.D. Add Freight Charges");
 
                     CodAddTransportationChargesDetail codAddFreightChargesDetail =
                         new CodAddTransportationChargesDetail();
@@ -175,7 +175,7 @@ namespace cxP
                     // even codes use the list rate. 01 and 02 use net freight, 03 and 04 use the
                     // COD surcharge, and 05 and 06 use the net charge. Any other code leaves
                     // ChargeBasis and RateTypeBasis unspecified.
-                    if (codAddFreightChargesAccessorial.aM == "01")
+                    if (codAddFreightChargesAccessorial.OptionValue == "01")
                     {
                         codAddFreightChargesDetail.ChargeBasis = CodAddTransportationChargeBasisType.NET_FREIGHT;
                         codAddFreightChargesDetail.ChargeBasisSpecified = true;
@@ -183,7 +183,7 @@ namespace cxP
                         codAddFreightChargesDetail.RateTypeBasis = RateTypeBasisType.ACCOUNT;
                         codAddFreightChargesDetail.RateTypeBasisSpecified = true;
                     }
-                    if (codAddFreightChargesAccessorial.aM == "02")
+                    if (codAddFreightChargesAccessorial.OptionValue == "02")
                     {
                         codAddFreightChargesDetail.ChargeBasis = CodAddTransportationChargeBasisType.NET_FREIGHT;
                         codAddFreightChargesDetail.ChargeBasisSpecified = true;
@@ -191,7 +191,7 @@ namespace cxP
                         codAddFreightChargesDetail.RateTypeBasis = RateTypeBasisType.LIST;
                         codAddFreightChargesDetail.RateTypeBasisSpecified = true;
                     }
-                    if (codAddFreightChargesAccessorial.aM == "03")
+                    if (codAddFreightChargesAccessorial.OptionValue == "03")
                     {
                         codAddFreightChargesDetail.ChargeBasis = CodAddTransportationChargeBasisType.COD_SURCHARGE;
                         codAddFreightChargesDetail.ChargeBasisSpecified = true;
@@ -199,7 +199,7 @@ namespace cxP
                         codAddFreightChargesDetail.RateTypeBasis = RateTypeBasisType.ACCOUNT;
                         codAddFreightChargesDetail.RateTypeBasisSpecified = true;
                     }
-                    if (codAddFreightChargesAccessorial.aM == "04")
+                    if (codAddFreightChargesAccessorial.OptionValue == "04")
                     {
                         codAddFreightChargesDetail.ChargeBasis = CodAddTransportationChargeBasisType.COD_SURCHARGE;
                         codAddFreightChargesDetail.ChargeBasisSpecified = true;
@@ -207,7 +207,7 @@ namespace cxP
                         codAddFreightChargesDetail.RateTypeBasis = RateTypeBasisType.LIST;
                         codAddFreightChargesDetail.RateTypeBasisSpecified = true;
                     }
-                    if (codAddFreightChargesAccessorial.aM == "05")
+                    if (codAddFreightChargesAccessorial.OptionValue == "05")
                     {
                         codAddFreightChargesDetail.ChargeBasis = CodAddTransportationChargeBasisType.NET_CHARGE;
                         codAddFreightChargesDetail.ChargeBasisSpecified = true;
@@ -215,7 +215,7 @@ namespace cxP
                         codAddFreightChargesDetail.RateTypeBasis = RateTypeBasisType.ACCOUNT;
                         codAddFreightChargesDetail.RateTypeBasisSpecified = true;
                     }
-                    if (codAddFreightChargesAccessorial.aM == "06")
+                    if (codAddFreightChargesAccessorial.OptionValue == "06")
                     {
                         codAddFreightChargesDetail.ChargeBasis = CodAddTransportationChargeBasisType.NET_CHARGE;
                         codAddFreightChargesDetail.ChargeBasisSpecified = true;
@@ -229,14 +229,14 @@ namespace cxP
                 }
             }
 
-            if (WN.aS("Food"))
+            if (WN.ContainsName("Food"))
             {
                 specialServices.Add(ShipmentSpecialServiceType.FOOD);
             }
 
-            if (WN.aS("Print Return Label"))
+            if (WN.ContainsName("Print Return Label"))
             {
-                var reasonAccessorial = WN.aU("Print Return Label");
+                var reasonAccessorial = WN.FindByName("Print Return Label");
 
                 specialServices.Add(ShipmentSpecialServiceType.RETURN_SHIPMENT);
                 // ReturnShipmentDetail is shared by the printed label, the e-mailed label and
@@ -251,7 +251,7 @@ namespace cxP
                 request.RequestedShipment.SpecialServicesRequested.ReturnShipmentDetail.ReturnType = ReturnType.PRINT_RETURN_LABEL;
                 request.RequestedShipment.SpecialServicesRequested.ReturnShipmentDetail.Rma = new Rma()
                 {
-                    Reason = reasonAccessorial.aG
+                    Reason = reasonAccessorial.SecondValue
                 };
 
                 Party shipper = request.RequestedShipment.Shipper;
@@ -276,9 +276,9 @@ namespace cxP
                 request.RequestedShipment.LabelSpecification.PrintedLabelOrigin = null;
             }
 
-            if (WN.aS("Email Return Label"))
+            if (WN.ContainsName("Email Return Label"))
             {
-                var emailReturnLabelAccessorial = WN.aU("Email Return Label");
+                var emailReturnLabelAccessorial = WN.FindByName("Email Return Label");
 
                 specialServices.Add(ShipmentSpecialServiceType.RETURN_SHIPMENT);
                 if (request.RequestedShipment.SpecialServicesRequested.ReturnShipmentDetail == null)
@@ -297,14 +297,14 @@ namespace cxP
 
                 // Saturday delivery and pickup are offered on the e-mailed return label only when
                 // the same accessorials are on this shipment.
-                if (WN.aS("Saturday Delivery"))
+                if (WN.ContainsName("Saturday Delivery"))
                 {
                     request.RequestedShipment.SpecialServicesRequested.ReturnShipmentDetail.ReturnEMailDetail.AllowedSpecialServices =
                         new ReturnEMailAllowedSpecialServiceType[]
                         {ReturnEMailAllowedSpecialServiceType.SATURDAY_DELIVERY};
                 }
 
-                if (WN.aS("Saturday Pickup"))
+                if (WN.ContainsName("Saturday Pickup"))
                 {
                     request.RequestedShipment.SpecialServicesRequested.ReturnShipmentDetail.ReturnEMailDetail.AllowedSpecialServices =
                         new ReturnEMailAllowedSpecialServiceType[]
@@ -327,7 +327,7 @@ namespace cxP
                     {
                         Recipients =
                             new EMailRecipient[]
-                            {new EMailRecipient() {EmailAddress = emailReturnLabelAccessorial.aG ?? string.Empty}}
+                            {new EMailRecipient() {EmailAddress = emailReturnLabelAccessorial.SecondValue ?? string.Empty}}
                     };
 
                 // Sequence numbers are matched as text, case-insensitively, against the package
@@ -337,13 +337,13 @@ namespace cxP
                         x => string.Compare(x.SequenceNumber, rs.PackageIdentifier.PackageNumber.ToString(), true) == 0);
                 if (requestedPackageLineItem != null)
                 {
-                    requestedPackageLineItem.ItemDescription = emailReturnLabelAccessorial.aI ?? string.Empty;
+                    requestedPackageLineItem.ItemDescription = emailReturnLabelAccessorial.ThirdValue ?? string.Empty;
                 }
             }
 
-            if (WN.aS("Hold At Location"))
+            if (WN.ContainsName("Hold At Location"))
             {
-                WN.aU("Hold At Location");
+                WN.FindByName("Hold At Location");
 
                 var address =
                     rq.ShipmentInfo.ReferenceAddresses.FirstOrDefault(
@@ -423,7 +423,7 @@ namespace cxP
                     {
                         // Used only when a fax number is present. FEDEX_AUTHORIZED_SHIP_CENTER is
                         // passed as the fallback type.
-                        var fedExLocationType = App.Shipping.Support.ShipmentHelpers.fv<FedExLocationType>(address.FaxNumber,
+                        var fedExLocationType = App.Shipping.Support.ShipmentHelpers.ParseEnum<FedExLocationType>(address.FaxNumber,
                             FedExLocationType.FEDEX_AUTHORIZED_SHIP_CENTER);
 
                         request.RequestedShipment.SpecialServicesRequested.HoldAtLocationDetail.LocationType =
@@ -435,22 +435,22 @@ namespace cxP
 
             }
 
-            if (WN.aS("Saturday Delivery"))
+            if (WN.ContainsName("Saturday Delivery"))
             {
                 specialServices.Add(ShipmentSpecialServiceType.SATURDAY_DELIVERY);
             }
 
-            if (WN.aS("Saturday Pickup"))
+            if (WN.ContainsName("Saturday Pickup"))
             {
                 specialServices.Add(ShipmentSpecialServiceType.SATURDAY_PICKUP);
             }
 
-            if (WN.aS("Inside Delivery"))
+            if (WN.ContainsName("Inside Delivery"))
             {
                 specialServices.Add(ShipmentSpecialServiceType.INSIDE_DELIVERY);
             }
 
-            if (WN.aS("Inside Pickup"))
+            if (WN.ContainsName("Inside Pickup"))
             {
                 specialServices.Add(ShipmentSpecialServiceType.INSIDE_PICKUP);
             }
@@ -463,7 +463,7 @@ namespace cxP
             }
 
             //HDP appointment
-            var hdpAppointmentAccesorial = WN.aU("Appointment Home Delivery");
+            var hdpAppointmentAccesorial = WN.FindByName("Appointment Home Delivery");
             if (hdpAppointmentAccesorial != null)
             {
                 // The three home delivery premium variants share one service flag and one detail.
@@ -478,17 +478,17 @@ namespace cxP
                     new HomeDeliveryPremiumDetail()
                     {
                         HomeDeliveryPremiumType = HomeDeliveryPremiumType.APPOINTMENT,
-                        PhoneNumber = hdpAppointmentAccesorial.aI
+                        PhoneNumber = hdpAppointmentAccesorial.ThirdValue
                     };
             }
 
-            var hdpDateCertainAccesorial = WN.aU("Date Certain Home Delivery");
+            var hdpDateCertainAccesorial = WN.FindByName("Date Certain Home Delivery");
             if (hdpDateCertainAccesorial != null)
             {
                 DateTime tmpDateCert;
                 // Date Certain is applied only when the date parses. If it does not parse, neither
                 // the flag nor the detail is set for this variant.
-                if (DateTime.TryParse(hdpDateCertainAccesorial.aG, out tmpDateCert))
+                if (DateTime.TryParse(hdpDateCertainAccesorial.SecondValue, out tmpDateCert))
                 {
                     if (!specialServices.Contains(ShipmentSpecialServiceType.HOME_DELIVERY_PREMIUM))
                     {
@@ -501,12 +501,12 @@ namespace cxP
                             HomeDeliveryPremiumType = HomeDeliveryPremiumType.DATE_CERTAIN,
                             Date = tmpDateCert,
                             DateSpecified = true,
-                            PhoneNumber = hdpDateCertainAccesorial.aI
+                            PhoneNumber = hdpDateCertainAccesorial.ThirdValue
                         };
                 }
             }
 
-            var hdpEveningAccesorial = WN.aU("Evening Home Delivery");
+            var hdpEveningAccesorial = WN.FindByName("Evening Home Delivery");
             if (hdpEveningAccesorial != null)
             {
                 if (!specialServices.Contains(ShipmentSpecialServiceType.HOME_DELIVERY_PREMIUM))
@@ -518,18 +518,18 @@ namespace cxP
                     new HomeDeliveryPremiumDetail()
                     {
                         HomeDeliveryPremiumType = HomeDeliveryPremiumType.EVENING,
-                        PhoneNumber = hdpEveningAccesorial.aI
+                        PhoneNumber = hdpEveningAccesorial.ThirdValue
                     };
             }
 
             // The Contains check keeps this flag from being added twice.
-            if (WN.aS("Third Party Consignee") &&
+            if (WN.ContainsName("Third Party Consignee") &&
                 !specialServices.Contains(ShipmentSpecialServiceType.THIRD_PARTY_CONSIGNEE))
             {
                 specialServices.Add(ShipmentSpecialServiceType.THIRD_PARTY_CONSIGNEE);
             }
 
-            var returnsClearance = WN.aU("Returns Clearance");
+            var returnsClearance = WN.FindByName("Returns Clearance");
             if (returnsClearance != null)
             {
                 specialServices.Add(ShipmentSpecialServiceType.RETURNS_CLEARANCE);
@@ -547,9 +547,9 @@ namespace cxP
                 }
 
                 request.RequestedShipment.SpecialServicesRequested.ReturnShipmentDetail.ReturnAssociation.TrackingNumber
-                    = returnsClearance.aG;
+                    = returnsClearance.SecondValue;
                 DateTime tmpOrigPickupDate;
-                if (DateTime.TryParse(returnsClearance.aI, out tmpOrigPickupDate))
+                if (DateTime.TryParse(returnsClearance.ThirdValue, out tmpOrigPickupDate))
                 {
                     request.RequestedShipment.SpecialServicesRequested.ReturnShipmentDetail.ReturnAssociation.ShipDate
                         = tmpOrigPickupDate;
@@ -558,7 +558,7 @@ namespace cxP
                 }
             }
 
-            if (WN.aS("Pharmacy Delivery"))
+            if (WN.ContainsName("Pharmacy Delivery"))
             {
                 specialServices.Add(ShipmentSpecialServiceType.PHARMACY_DELIVERY);
             }
@@ -586,21 +586,21 @@ namespace cxP
             List<KeyValuePair<ShipmentNotificationRoleType, ShipmentEventNotificationSpecification>> notifications =
                 new List<KeyValuePair<ShipmentNotificationRoleType, ShipmentEventNotificationSpecification>>();
 
-            var accessorialShipAlertDeliveryNotification = WN.aU("Ship Alert Delivery Notification");
+            var accessorialShipAlertDeliveryNotification = WN.FindByName("Ship Alert Delivery Notification");
             if (accessorialShipAlertDeliveryNotification != null)
             {
-                var email = fk(accessorialShipAlertDeliveryNotification.aG,
+                var email = fk(accessorialShipAlertDeliveryNotification.SecondValue,
                     rq.ShipmentInfo.ShipToAddress.EmailAddress);
 
                 if (!string.IsNullOrEmpty(email))
                 {
-                    if (!string.IsNullOrEmpty(accessorialShipAlertDeliveryNotification.aI))
+                    if (!string.IsNullOrEmpty(accessorialShipAlertDeliveryNotification.ThirdValue))
                     {
                         // PersonalMessage is a single value for the whole shipment. Each later
                         // notification with a non-empty message overwrites it, so the last
                         // matching accessorial in this method's order wins. An empty message never
                         // clears an earlier one.
-                        eventDetail.PersonalMessage = accessorialShipAlertDeliveryNotification.aI;
+                        eventDetail.PersonalMessage = accessorialShipAlertDeliveryNotification.ThirdValue;
                     }
 
                     // The language code is upper-cased here. Empty or missing codes become "EN"
@@ -608,43 +608,43 @@ namespace cxP
                     AddNotification(notifications,
                         ShipmentNotificationRoleType.RECIPIENT,
                         NotificationEventType.ON_DELIVERY,
-                        email, (accessorialShipAlertDeliveryNotification.aM ?? string.Empty).ToUpper());
+                        email, (accessorialShipAlertDeliveryNotification.OptionValue ?? string.Empty).ToUpper());
                 }
             }
 
-            var accessorialShipAlertShipmentNotification = WN.aU("Ship Alert Shipment Notification");
+            var accessorialShipAlertShipmentNotification = WN.FindByName("Ship Alert Shipment Notification");
             if (accessorialShipAlertShipmentNotification != null)
             {
-                var email = fk(accessorialShipAlertShipmentNotification.aG,
+                var email = fk(accessorialShipAlertShipmentNotification.SecondValue,
                     rq.ShipmentInfo.ShipToAddress.EmailAddress);
 
                 if (!string.IsNullOrEmpty(email))
                 {
-                    if (!string.IsNullOrEmpty(accessorialShipAlertShipmentNotification.aI))
+                    if (!string.IsNullOrEmpty(accessorialShipAlertShipmentNotification.ThirdValue))
                     {
-                        eventDetail.PersonalMessage = accessorialShipAlertShipmentNotification.aI;
+                        eventDetail.PersonalMessage = accessorialShipAlertShipmentNotification.ThirdValue;
                     }
 
                     AddNotification(notifications,
                         ShipmentNotificationRoleType.RECIPIENT,
                         NotificationEventType.ON_SHIPMENT,
-                        email, (accessorialShipAlertShipmentNotification.aM ?? string.Empty).ToUpper());
+                        email, (accessorialShipAlertShipmentNotification.OptionValue ?? string.Empty).ToUpper());
                 }
             }
 
             var accessorialShipAlertShipmentAndDeliveryNotification =
-                    WN.aU("Ship Alert Shipment and Delivery Notification");
+                    WN.FindByName("Ship Alert Shipment and Delivery Notification");
 
             if (accessorialShipAlertShipmentAndDeliveryNotification != null)
             {
-                var email = fk(accessorialShipAlertShipmentAndDeliveryNotification.aG,
+                var email = fk(accessorialShipAlertShipmentAndDeliveryNotification.SecondValue,
                     rq.ShipmentInfo.ShipToAddress.EmailAddress);
 
                 if (!string.IsNullOrEmpty(email))
                 {
-                    if (!string.IsNullOrEmpty(accessorialShipAlertShipmentAndDeliveryNotification.aI))
+                    if (!string.IsNullOrEmpty(accessorialShipAlertShipmentAndDeliveryNotification.ThirdValue))
                     {
-                        eventDetail.PersonalMessage = accessorialShipAlertShipmentAndDeliveryNotification.aI;
+                        eventDetail.PersonalMessage = accessorialShipAlertShipmentAndDeliveryNotification.ThirdValue;
                     }
 
                     var eventTypes = new NotificationEventType[]
@@ -656,57 +656,57 @@ namespace cxP
                     AddNotification(notifications,
                         ShipmentNotificationRoleType.RECIPIENT,
                         eventTypes,
-                        email, (accessorialShipAlertShipmentAndDeliveryNotification.aM ?? string.Empty).ToUpper());
+                        email, (accessorialShipAlertShipmentAndDeliveryNotification.OptionValue ?? string.Empty).ToUpper());
                 }
             }
 
             var accessorialShipAlertForOtherDeliveryNotification =
-                WN.aU("Ship Alert for Other Delivery Notification");
+                WN.FindByName("Ship Alert for Other Delivery Notification");
 
             // Other-party notifications have no stored address to fall back on, so they are
             // skipped when no address is given.
             if (accessorialShipAlertForOtherDeliveryNotification != null &&
-                !string.IsNullOrEmpty(accessorialShipAlertForOtherDeliveryNotification.aG))
+                !string.IsNullOrEmpty(accessorialShipAlertForOtherDeliveryNotification.SecondValue))
             {
-                if (!string.IsNullOrEmpty(accessorialShipAlertForOtherDeliveryNotification.aI))
+                if (!string.IsNullOrEmpty(accessorialShipAlertForOtherDeliveryNotification.ThirdValue))
                 {
-                    eventDetail.PersonalMessage = accessorialShipAlertForOtherDeliveryNotification.aI;
+                    eventDetail.PersonalMessage = accessorialShipAlertForOtherDeliveryNotification.ThirdValue;
                 }
 
                 AddNotification(notifications,
                     ShipmentNotificationRoleType.OTHER,
                     NotificationEventType.ON_DELIVERY,
-                    accessorialShipAlertForOtherDeliveryNotification.aG,
-                    (accessorialShipAlertForOtherDeliveryNotification.aM ?? string.Empty).ToUpper());
+                    accessorialShipAlertForOtherDeliveryNotification.SecondValue,
+                    (accessorialShipAlertForOtherDeliveryNotification.OptionValue ?? string.Empty).ToUpper());
             }
 
             var accessorialShipAlertForOtherShipmentNotification =
-                WN.aU("Ship Alert for Other Shipment Notification");
+                WN.FindByName("Ship Alert for Other Shipment Notification");
 
             if (accessorialShipAlertForOtherShipmentNotification != null &&
-                !string.IsNullOrEmpty(accessorialShipAlertForOtherShipmentNotification.aG))
+                !string.IsNullOrEmpty(accessorialShipAlertForOtherShipmentNotification.SecondValue))
             {
-                if (!string.IsNullOrEmpty(accessorialShipAlertForOtherShipmentNotification.aI))
+                if (!string.IsNullOrEmpty(accessorialShipAlertForOtherShipmentNotification.ThirdValue))
                 {
-                    eventDetail.PersonalMessage = accessorialShipAlertForOtherShipmentNotification.aI;
+                    eventDetail.PersonalMessage = accessorialShipAlertForOtherShipmentNotification.ThirdValue;
                 }
 
                 AddNotification(notifications,
                     ShipmentNotificationRoleType.OTHER,
                     NotificationEventType.ON_SHIPMENT,
-                    accessorialShipAlertForOtherShipmentNotification.aG,
-                    (accessorialShipAlertForOtherShipmentNotification.aM ?? string.Empty).ToUpper());
+                    accessorialShipAlertForOtherShipmentNotification.SecondValue,
+                    (accessorialShipAlertForOtherShipmentNotification.OptionValue ?? string.Empty).ToUpper());
             }
 
             var accessorialShipAlertForOtherShipmentAndDeliveryNotification =
-                WN.aU("Ship Alert for Other Shipment and Delivery Notification");
+                WN.FindByName("Ship Alert for Other Shipment and Delivery Notification");
 
             if (accessorialShipAlertForOtherShipmentAndDeliveryNotification != null &&
-                !string.IsNullOrEmpty(accessorialShipAlertForOtherShipmentAndDeliveryNotification.aG))
+                !string.IsNullOrEmpty(accessorialShipAlertForOtherShipmentAndDeliveryNotification.SecondValue))
             {
-                if (!string.IsNullOrEmpty(accessorialShipAlertForOtherShipmentAndDeliveryNotification.aI))
+                if (!string.IsNullOrEmpty(accessorialShipAlertForOtherShipmentAndDeliveryNotification.ThirdValue))
                 {
-                    eventDetail.PersonalMessage = accessorialShipAlertForOtherShipmentAndDeliveryNotification.aI;
+                    eventDetail.PersonalMessage = accessorialShipAlertForOtherShipmentAndDeliveryNotification.ThirdValue;
                 }
 
                 var eventTypes = new NotificationEventType[]
@@ -718,70 +718,70 @@ namespace cxP
                 AddNotification(notifications,
                     ShipmentNotificationRoleType.OTHER,
                     eventTypes,
-                    accessorialShipAlertForOtherShipmentAndDeliveryNotification.aG,
-                    (accessorialShipAlertForOtherShipmentAndDeliveryNotification.aM ?? string.Empty).ToUpper());
+                    accessorialShipAlertForOtherShipmentAndDeliveryNotification.SecondValue,
+                    (accessorialShipAlertForOtherShipmentAndDeliveryNotification.OptionValue ?? string.Empty).ToUpper());
             }
 
 
             var accessorialShipAlertForShipperDeliveryNotification =
-                WN.aU("Ship Alert for Shipper Delivery Notification");
+                WN.FindByName("Ship Alert for Shipper Delivery Notification");
 
             if (accessorialShipAlertForShipperDeliveryNotification != null)
             {
-                var email = fk(accessorialShipAlertForShipperDeliveryNotification.aG,
+                var email = fk(accessorialShipAlertForShipperDeliveryNotification.SecondValue,
                     rq.ShipmentInfo.ShipFromAddress.EmailAddress);
 
                 if (!string.IsNullOrEmpty(email))
                 {
-                    if (!string.IsNullOrEmpty(accessorialShipAlertForShipperDeliveryNotification.aI))
+                    if (!string.IsNullOrEmpty(accessorialShipAlertForShipperDeliveryNotification.ThirdValue))
                     {
-                        eventDetail.PersonalMessage = accessorialShipAlertForShipperDeliveryNotification.aI;
+                        eventDetail.PersonalMessage = accessorialShipAlertForShipperDeliveryNotification.ThirdValue;
                     }
 
                     AddNotification(notifications,
                         ShipmentNotificationRoleType.SHIPPER,
                         NotificationEventType.ON_DELIVERY,
                         email,
-                        (accessorialShipAlertForShipperDeliveryNotification.aM ?? string.Empty).ToUpper());
+                        (accessorialShipAlertForShipperDeliveryNotification.OptionValue ?? string.Empty).ToUpper());
                 }
             }
 
             var accessorialShipAlertForShipperShipmentNotification =
-                WN.aU("Ship Alert for Shipper Shipment Notification");
+                WN.FindByName("Ship Alert for Shipper Shipment Notification");
 
             if (accessorialShipAlertForShipperShipmentNotification != null)
             {
-                var email = fk(accessorialShipAlertForShipperShipmentNotification.aG,
+                var email = fk(accessorialShipAlertForShipperShipmentNotification.SecondValue,
                     rq.ShipmentInfo.ShipFromAddress.EmailAddress);
 
                 if (!string.IsNullOrEmpty(email))
                 {
-                    if (!string.IsNullOrEmpty(accessorialShipAlertForShipperShipmentNotification.aI))
+                    if (!string.IsNullOrEmpty(accessorialShipAlertForShipperShipmentNotification.ThirdValue))
                     {
-                        eventDetail.PersonalMessage = accessorialShipAlertForShipperShipmentNotification.aI;
+                        eventDetail.PersonalMessage = accessorialShipAlertForShipperShipmentNotification.ThirdValue;
                     }
 
                     AddNotification(notifications,
                         ShipmentNotificationRoleType.SHIPPER,
                         NotificationEventType.ON_SHIPMENT,
                         email,
-                        (accessorialShipAlertForShipperShipmentNotification.aM ?? string.Empty).ToUpper());
+                        (accessorialShipAlertForShipperShipmentNotification.OptionValue ?? string.Empty).ToUpper());
                 }
             }
 
             var accessorialShipAlertForShipperShipmentAndDeliveryNotification =
-                WN.aU("Ship Alert for Shipper Shipment and Delivery Notification");
+                WN.FindByName("Ship Alert for Shipper Shipment and Delivery Notification");
 
             if (accessorialShipAlertForShipperShipmentAndDeliveryNotification != null)
             {
-                var email = fk(accessorialShipAlertForShipperShipmentAndDeliveryNotification.aG,
+                var email = fk(accessorialShipAlertForShipperShipmentAndDeliveryNotification.SecondValue,
                     rq.ShipmentInfo.ShipFromAddress.EmailAddress);
 
                 if (!string.IsNullOrEmpty(email))
                 {
-                    if (!string.IsNullOrEmpty(accessorialShipAlertForShipperShipmentAndDeliveryNotification.aI))
+                    if (!string.IsNullOrEmpty(accessorialShipAlertForShipperShipmentAndDeliveryNotification.ThirdValue))
                     {
-                        eventDetail.PersonalMessage = accessorialShipAlertForShipperShipmentAndDeliveryNotification.aI;
+                        eventDetail.PersonalMessage = accessorialShipAlertForShipperShipmentAndDeliveryNotification.ThirdValue;
                     }
 
                     var eventTypes = new NotificationEventType[]
@@ -794,58 +794,58 @@ namespace cxP
                         ShipmentNotificationRoleType.SHIPPER,
                         eventTypes,
                         email,
-                        (accessorialShipAlertForShipperShipmentAndDeliveryNotification.aM ?? string.Empty).ToUpper());
+                        (accessorialShipAlertForShipperShipmentAndDeliveryNotification.OptionValue ?? string.Empty).ToUpper());
                 }
             }
 
             var accessorialShipAlertExceptionNotification =
-                WN.aU("Ship Alert Exception Notification");
+                WN.FindByName("Ship Alert Exception Notification");
 
             if (accessorialShipAlertExceptionNotification != null)
             {
-                var email = fk(accessorialShipAlertExceptionNotification.aG,
+                var email = fk(accessorialShipAlertExceptionNotification.SecondValue,
                     rq.ShipmentInfo.ShipFromAddress.EmailAddress);
 
                 if (!string.IsNullOrEmpty(email))
                 {
-                    if (!string.IsNullOrEmpty(accessorialShipAlertExceptionNotification.aI))
+                    if (!string.IsNullOrEmpty(accessorialShipAlertExceptionNotification.ThirdValue))
                     {
-                        eventDetail.PersonalMessage = accessorialShipAlertExceptionNotification.aI;
+                        eventDetail.PersonalMessage = accessorialShipAlertExceptionNotification.ThirdValue;
                     }
 
                     AddNotification(notifications,
                         ShipmentNotificationRoleType.RECIPIENT,
                         NotificationEventType.ON_EXCEPTION,
                         email,
-                        (accessorialShipAlertExceptionNotification.aM ?? string.Empty).ToUpper());
+                        (accessorialShipAlertExceptionNotification.OptionValue ?? string.Empty).ToUpper());
                 }
             }
 
             var accessorialShipAlertForShipperExceptionNotification =
-                WN.aU("Ship Alert for Shipper Exception Notification");
+                WN.FindByName("Ship Alert for Shipper Exception Notification");
 
             if (accessorialShipAlertForShipperExceptionNotification != null)
             {
-                var email = fk(accessorialShipAlertForShipperExceptionNotification.aG,
+                var email = fk(accessorialShipAlertForShipperExceptionNotification.SecondValue,
                     rq.ShipmentInfo.ShipFromAddress.EmailAddress);
 
                 if (!string.IsNullOrEmpty(email))
                 {
-                    if (!string.IsNullOrEmpty(accessorialShipAlertForShipperExceptionNotification.aI))
+                    if (!string.IsNullOrEmpty(accessorialShipAlertForShipperExceptionNotification.ThirdValue))
                     {
-                        eventDetail.PersonalMessage = accessorialShipAlertForShipperExceptionNotification.aI;
+                        eventDetail.PersonalMessage = accessorialShipAlertForShipperExceptionNotification.ThirdValue;
                     }
 
                     AddNotification(notifications,
                         ShipmentNotificationRoleType.SHIPPER,
                         NotificationEventType.ON_EXCEPTION,
                         email,
-                        (accessorialShipAlertForShipperExceptionNotification.aM ?? string.Empty).ToUpper());
+                        (accessorialShipAlertForShipperExceptionNotification.OptionValue ?? string.Empty).ToUpper());
                 }
             }
 
             var accessorialTenderedNotificationBroker =
-                WN.aU("Tendered Notification - Broker");
+                WN.FindByName("Tendered Notification - Broker");
 
             if (accessorialTenderedNotificationBroker != null)
             {
@@ -855,90 +855,90 @@ namespace cxP
 
                 // When there is no broker reference address, the fallback is empty, so the broker
                 // notification is sent only with an explicit address.
-                var email = fk(accessorialTenderedNotificationBroker.aG,
+                var email = fk(accessorialTenderedNotificationBroker.SecondValue,
                     (address != null) ? address.EmailAddress : string.Empty);
 
                 if (!string.IsNullOrEmpty(email))
                 {
-                    if (!string.IsNullOrEmpty(accessorialTenderedNotificationBroker.aI))
+                    if (!string.IsNullOrEmpty(accessorialTenderedNotificationBroker.ThirdValue))
                     {
-                        eventDetail.PersonalMessage = accessorialTenderedNotificationBroker.aI;
+                        eventDetail.PersonalMessage = accessorialTenderedNotificationBroker.ThirdValue;
                     }
 
                     AddNotification(notifications,
                         ShipmentNotificationRoleType.BROKER,
                         NotificationEventType.ON_TENDER,
                         email,
-                        (accessorialTenderedNotificationBroker.aM ?? string.Empty).ToUpper());
+                        (accessorialTenderedNotificationBroker.OptionValue ?? string.Empty).ToUpper());
                 }
             }
 
             var accessorialTenderedNotificationOther =
-                WN.aU("Tendered Notification - Other");
+                WN.FindByName("Tendered Notification - Other");
 
             if (accessorialTenderedNotificationOther != null)
             {
                 // There is no fallback address for this party.
-                var email = accessorialTenderedNotificationOther.aG;
+                var email = accessorialTenderedNotificationOther.SecondValue;
 
                 if (!string.IsNullOrEmpty(email))
                 {
-                    if (!string.IsNullOrEmpty(accessorialTenderedNotificationOther.aI))
+                    if (!string.IsNullOrEmpty(accessorialTenderedNotificationOther.ThirdValue))
                     {
-                        eventDetail.PersonalMessage = accessorialTenderedNotificationOther.aI;
+                        eventDetail.PersonalMessage = accessorialTenderedNotificationOther.ThirdValue;
                     }
 
                     AddNotification(notifications,
                         ShipmentNotificationRoleType.OTHER,
                         NotificationEventType.ON_TENDER,
                         email,
-                        (accessorialTenderedNotificationOther.aM ?? string.Empty).ToUpper());
+                        (accessorialTenderedNotificationOther.OptionValue ?? string.Empty).ToUpper());
                 }
             }
 
             var accessorialTenderedNotificationRecipient =
-                WN.aU("Tendered Notification - Recipient");
+                WN.FindByName("Tendered Notification - Recipient");
 
             if (accessorialTenderedNotificationRecipient != null)
             {
-                var email = fk(accessorialTenderedNotificationRecipient.aG,
+                var email = fk(accessorialTenderedNotificationRecipient.SecondValue,
                     rq.ShipmentInfo.ShipToAddress.EmailAddress);
 
                 if (!string.IsNullOrEmpty(email))
                 {
-                    if (!string.IsNullOrEmpty(accessorialTenderedNotificationRecipient.aI))
+                    if (!string.IsNullOrEmpty(accessorialTenderedNotificationRecipient.ThirdValue))
                     {
-                        eventDetail.PersonalMessage = accessorialTenderedNotificationRecipient.aI;
+                        eventDetail.PersonalMessage = accessorialTenderedNotificationRecipient.ThirdValue;
                     }
 
                     AddNotification(notifications,
                         ShipmentNotificationRoleType.RECIPIENT,
                         NotificationEventType.ON_TENDER,
                         email,
-                        (accessorialTenderedNotificationRecipient.aM ?? string.Empty).ToUpper());
+                        (accessorialTenderedNotificationRecipient.OptionValue ?? string.Empty).ToUpper());
                 }
             }
 
             var accessorialTenderedNotificationSender =
-                WN.aU("Tendered Notification - Sender");
+                WN.FindByName("Tendered Notification - Sender");
 
             if (accessorialTenderedNotificationSender != null)
             {
-                var email = fk(accessorialTenderedNotificationSender.aG,
+                var email = fk(accessorialTenderedNotificationSender.SecondValue,
                     rq.ShipmentInfo.ShipFromAddress.EmailAddress);
 
                 if (!string.IsNullOrEmpty(email))
                 {
-                    if (!string.IsNullOrEmpty(accessorialTenderedNotificationSender.aI))
+                    if (!string.IsNullOrEmpty(accessorialTenderedNotificationSender.ThirdValue))
                     {
-                        eventDetail.PersonalMessage = accessorialTenderedNotificationSender.aI;
+                        eventDetail.PersonalMessage = accessorialTenderedNotificationSender.ThirdValue;
                     }
 
                     AddNotification(notifications,
                         ShipmentNotificationRoleType.SHIPPER,
                         NotificationEventType.ON_TENDER,
                         email,
-                        (accessorialTenderedNotificationSender.aM ?? string.Empty).ToUpper());
+                        (accessorialTenderedNotificationSender.OptionValue ?? string.Empty).ToUpper());
                 }
             }
 

@@ -20,6 +20,7 @@ namespace cxP
 {
     using WeltaZo.Integration.DataObjects.Management;
     using WeltaZo.Integration.Exceptions;
+    using WeltaZo.Carriers.Fdx.Fws.Exceptions;
     using WeltaZo.Integration.Resources;
 
     /// <summary>
@@ -31,7 +32,7 @@ namespace cxP
     {
         private bool disposed;
         protected FdxAccountProperties accountProperties;
-        protected cml fwsConfig;
+        protected FdxApiSettings fwsConfig;
         protected readonly ClosePortTypeClient closeClient;
         protected readonly LocationsPortTypeClient locationsClient;
         protected readonly RatePortTypeClient rateClient;
@@ -42,44 +43,44 @@ namespace cxP
         public crq(FdxAccountProperties accountProperties)
         {
             this.accountProperties = accountProperties;
-            this.fwsConfig = cmd.cmj();
+            this.fwsConfig = FdxApiConfiguration.GetApiSettings();
             BasicHttpBinding httpsBinding = new BasicHttpBinding(BasicHttpSecurityMode.Transport);
             httpsBinding.Security.Transport.ClientCredentialType = HttpClientCredentialType.None;
             // Replies such as close documents and labels can be large, so the size limit is raised
             // to int.MaxValue.
             httpsBinding.MaxReceivedMessageSize = 2147483647L;
-            this.registrationClient = new RegistrationPortTypeClient(httpsBinding, this.fwsConfig.cmu.cmI);
-            this.closeClient = new ClosePortTypeClient(httpsBinding, this.fwsConfig.cmu.cmM);
-            this.locationsClient = new LocationsPortTypeClient(httpsBinding, this.fwsConfig.cmu.cwy);
-            this.uploadDocumentClient = new UploadDocumentPortTypeClient(httpsBinding, this.fwsConfig.cmu.cmO);
+            this.registrationClient = new RegistrationPortTypeClient(httpsBinding, this.fwsConfig.Endpoints.Base);
+            this.closeClient = new ClosePortTypeClient(httpsBinding, this.fwsConfig.Endpoints.Close);
+            this.locationsClient = new LocationsPortTypeClient(httpsBinding, this.fwsConfig.Endpoints.Locations);
+            this.uploadDocumentClient = new UploadDocumentPortTypeClient(httpsBinding, this.fwsConfig.Endpoints.UploadDocument);
             BasicHttpBinding transactionalHttpsBinding = new BasicHttpBinding(BasicHttpSecurityMode.Transport);
             transactionalHttpsBinding.Security.Transport.ClientCredentialType = HttpClientCredentialType.None;
             transactionalHttpsBinding.MaxReceivedMessageSize = 2147483647L;
             transactionalHttpsBinding.SendTimeout = this.TransactionSendTimeout;
-            this.rateClient = new RatePortTypeClient(transactionalHttpsBinding, this.fwsConfig.cmu.cmE);
-            this.shipClient = new ShipPortTypeClient(transactionalHttpsBinding, this.fwsConfig.cmu.cmK);
-            this.locationsClient.Endpoint.EndpointBehaviors.Add(new aHU("Loc", aHX.hp));
-            this.rateClient.Endpoint.EndpointBehaviors.Add(new aHU("Rate", aHX.hp));
-            this.shipClient.Endpoint.EndpointBehaviors.Add(new aHU("Ship", aHX.hp));
+            this.rateClient = new RatePortTypeClient(transactionalHttpsBinding, this.fwsConfig.Endpoints.Rate);
+            this.shipClient = new ShipPortTypeClient(transactionalHttpsBinding, this.fwsConfig.Endpoints.Ship);
+            this.locationsClient.Endpoint.EndpointBehaviors.Add(new App.Fws.Logging.LoggingEndpointBehavior("Loc", App.Fws.Logging.TimeTakenLogger.WriteLogLine));
+            this.rateClient.Endpoint.EndpointBehaviors.Add(new App.Fws.Logging.LoggingEndpointBehavior("Rate", App.Fws.Logging.TimeTakenLogger.WriteLogLine));
+            this.shipClient.Endpoint.EndpointBehaviors.Add(new App.Fws.Logging.LoggingEndpointBehavior("Ship", App.Fws.Logging.TimeTakenLogger.WriteLogLine));
             if (crq.IsLoggingEnabled)
             {
                 if (crq.IsCertificationEnabled())
                 {
-                    this.registrationClient.Endpoint.EndpointBehaviors.Add(new cmS(new cmY()));
-                    this.rateClient.Endpoint.EndpointBehaviors.Add(new cmS(new cmZ()));
-                    this.shipClient.Endpoint.EndpointBehaviors.Add(new cmS(new cna()));
-                    this.closeClient.Endpoint.EndpointBehaviors.Add(new cmS(new cne()));
-                    this.locationsClient.Endpoint.EndpointBehaviors.Add(new cmS(new cwA()));
-                    this.uploadDocumentClient.Endpoint.EndpointBehaviors.Add(new cmS(new cne()));
+                    this.registrationClient.Endpoint.EndpointBehaviors.Add(new MessageInspectorBehavior(new App.Fws.Logging.RegistrationLoggingInspector()));
+                    this.rateClient.Endpoint.EndpointBehaviors.Add(new MessageInspectorBehavior(new App.Fws.Logging.RateLoggingInspector()));
+                    this.shipClient.Endpoint.EndpointBehaviors.Add(new MessageInspectorBehavior(new App.Fws.Logging.ShipLoggingInspector()));
+                    this.closeClient.Endpoint.EndpointBehaviors.Add(new MessageInspectorBehavior(new App.Fws.Logging.CloseLoggingInspector()));
+                    this.locationsClient.Endpoint.EndpointBehaviors.Add(new MessageInspectorBehavior(new App.Fws.Logging.LocationsLoggingInspector()));
+                    this.uploadDocumentClient.Endpoint.EndpointBehaviors.Add(new MessageInspectorBehavior(new App.Fws.Logging.CloseLoggingInspector()));
                 }
                 else
                 {
-                    this.registrationClient.Endpoint.EndpointBehaviors.Add(new cmP(cmR.hp, "Registration Service"));
-                    this.rateClient.Endpoint.EndpointBehaviors.Add(new cmP(cmR.hp, "Rate  Service"));
-                    this.shipClient.Endpoint.EndpointBehaviors.Add(new cmP(cmR.hp, "Ship  Service"));
-                    this.closeClient.Endpoint.EndpointBehaviors.Add(new cmP(cmR.hp, "Close  Service"));
-                    this.locationsClient.Endpoint.EndpointBehaviors.Add(new cmP(cmR.hp, "Locations  Service"));
-                    this.uploadDocumentClient.Endpoint.EndpointBehaviors.Add(new cmP(cmR.hp, "Upload  Service"));
+                    this.registrationClient.Endpoint.EndpointBehaviors.Add(new FwsLoggingBehavior(FwsApiLog.Write, "Registration Service"));
+                    this.rateClient.Endpoint.EndpointBehaviors.Add(new FwsLoggingBehavior(FwsApiLog.Write, "Rate  Service"));
+                    this.shipClient.Endpoint.EndpointBehaviors.Add(new FwsLoggingBehavior(FwsApiLog.Write, "Ship  Service"));
+                    this.closeClient.Endpoint.EndpointBehaviors.Add(new FwsLoggingBehavior(FwsApiLog.Write, "Close  Service"));
+                    this.locationsClient.Endpoint.EndpointBehaviors.Add(new FwsLoggingBehavior(FwsApiLog.Write, "Locations  Service"));
+                    this.uploadDocumentClient.Endpoint.EndpointBehaviors.Add(new FwsLoggingBehavior(FwsApiLog.Write, "Upload  Service"));
                 }
             }
         }
@@ -121,13 +122,13 @@ namespace cxP
             // unique id here would give every request its own hash.
             request.TransactionDetail.CustomerTransactionId = offset.ToString("yyyyMMddHHmmssfff");
             int cacheKey = this.GetCacheKey(request);
-            at.bB bucc = new at.bB(new string[]
+            App.Shipping.Support.CacheKey bucc = new App.Shipping.Support.CacheKey(new string[]
 			{
 				"fws",
 				"rate",
 				cacheKey.ToString()
 			});
-            object cached = at.br.bx(bucc);
+            object cached = App.Shipping.Support.CacheAccessor.Get(bucc);
             WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateReply reply;
             if (cached != null)
             {
@@ -143,19 +144,19 @@ namespace cxP
             // The reply is cached even when it reports a failure severity, so a failed lookup is
             // repeated from cache until it expires. Duration is in seconds; the default of 24
             // means 24 seconds, not hours.
-            at.br.bw(bucc, reply, DateTime.Now.AddSeconds(this.RateCacheDuration));
+            App.Shipping.Support.CacheAccessor.Set(bucc, reply, DateTime.Now.AddSeconds(this.RateCacheDuration));
             return reply;
         }
 
         public void aEs(string siteName, WeltaZo.Integration.DataObjects.Shipping.SiteService siteService, WeltaZo.Integration.DataObjects.Rating.AddressInfo shipFrom, WeltaZo.Integration.DataObjects.Rating.AddressInfo shipTo, WeltaZo.Integration.DataObjects.Rating.PackageInfo packageInfo, ref WeltaZo.Integration.DataObjects.Rating.PackageRate packageRate, DateTime shipDate)
         {
-            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateRequest rateRequest = new cpi(this.fwsConfig.cmr, this.accountProperties, siteName, siteService, shipFrom, shipTo, packageInfo, shipDate).WS();
+            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateRequest rateRequest = new cpi(this.fwsConfig.Credential, this.accountProperties, siteName, siteService, shipFrom, shipTo, packageInfo, shipDate).WS();
             try
             {
                 WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateReply rateReply = this.GetRates(rateRequest);
                 if (rateReply == null)
                 {
-                    throw new cnv();
+                    throw new FwsNoResponseException();
                 }
                 // Notification 924 on a rate reply triggers a second, uncached request for
                 // GROUND_HOME_DELIVERY. The request still has its service type cleared and the
@@ -167,7 +168,7 @@ namespace cxP
                     rateReply = this.RateService.getRates(rateRequest);
                     if (rateReply == null)
                     {
-                        throw new cnv();
+                        throw new FwsNoResponseException();
                     }
                 }
                 // A reply whose severity is not SUCCESS, WARNING or NOTE is turned into an
@@ -184,13 +185,13 @@ namespace cxP
                 }
                 if (rateReply.RateReplyDetails == null)
                 {
-                    throw new cnq("There are no valid services available.");
+                    throw new FwsRuleException("There are no valid services available.");
                 }
                 // The site service code is mapped to the carrier's service type name, and only the
                 // first detail with that name is used.
-                cpM mapped = cpJ.aU(siteService.CarrierServiceCode);
+                FwsServiceMapping mapped = FdxServiceMap.Lookup(siteService.CarrierServiceCode);
                 WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateReplyDetail rrd = (from x in rateReply.RateReplyDetails
-                                                                                      where x.ServiceType == mapped.cqs.ToString()
+                                                                                      where x.ServiceType == mapped.RateServiceType.ToString()
                                                                                       select x).FirstOrDefault<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateReplyDetail>();
                 if (rrd == null)
                 {
@@ -268,15 +269,15 @@ namespace cxP
                         }
                     }
                 }
-                throw new cnq("FedEx validation failed. Verify rate details.", new cns(builder.ToString()));
+                throw new FwsRuleException("FedEx validation failed. Verify rate details.", new FwsSystemException(builder.ToString()));
             }
             catch (WebException webException)
             {
-                throw new cnw(webException);
+                throw new FwsCommunicationException(webException);
             }
             catch (TimeoutException)
             {
-                throw new cwI();
+                throw new FedExServiceCatalog.FwsCarrierTimeoutException();
             }
             finally
             {
@@ -396,7 +397,7 @@ namespace cxP
 
         public WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.CompletedShipmentDetail da(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, string masterTrackingNumber, decimal? totalWeight)
         {
-            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ProcessShipmentRequest processShipRequest = new cqB(this.fwsConfig.cmr, this.accountProperties, shipment, package, masterTrackingNumber, totalWeight).WS();
+            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ProcessShipmentRequest processShipRequest = new cqB(this.fwsConfig.Credential, this.accountProperties, shipment, package, masterTrackingNumber, totalWeight).WS();
             // Request customisation runs after the request is built and before trade documents,
             // hold-at-location lookup and sending, so those steps see its changes.
             cpp.cpw(shipment, package, new crw.cto(shipment.SiteName, shipment.ShipmentInfo.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService), processShipRequest);
@@ -428,7 +429,7 @@ namespace cxP
                 WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ProcessShipmentReply processShipReply = this.ShipService.processShipment(processShipRequest);
                 if (processShipReply == null)
                 {
-                    throw new cnv();
+                    throw new FwsNoResponseException();
                 }
                 // Notification 2502 on a ship reply means the shipment is resent as
                 // GROUND_HOME_DELIVERY with the same request.
@@ -438,7 +439,7 @@ namespace cxP
                     processShipReply = this.ShipService.processShipment(processShipRequest);
                     if (processShipReply == null)
                     {
-                        throw new cnv();
+                        throw new FwsNoResponseException();
                     }
                 }
                 // Success needs both an accepted severity and a completed detail; an accepted
@@ -473,15 +474,15 @@ namespace cxP
                         }
                     }
                 }
-                throw new cnq("FedEx validation failed. Verify shipment details.", new cns(builder.ToString()));
+                throw new FwsRuleException("FedEx validation failed. Verify shipment details.", new FwsSystemException(builder.ToString()));
             }
             catch (WebException webException)
             {
-                throw new cnw(webException);
+                throw new FwsCommunicationException(webException);
             }
             catch (TimeoutException)
             {
-                throw new cwI();
+                throw new FedExServiceCatalog.FwsCarrierTimeoutException();
             }
         }
 
@@ -510,7 +511,7 @@ namespace cxP
         {
             if (shipment.ShipmentInfo.Reference != null && string.Compare(shipment.ShipmentInfo.Reference.ProductCode, "Rate", true) == 0)
             {
-                WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateRequest rateRequest = new cpi(this.fwsConfig.cmr, this.accountProperties, shipment, package, masterTrackingNumber, totalWeight).WS();
+                WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateRequest rateRequest = new cpi(this.fwsConfig.Credential, this.accountProperties, shipment, package, masterTrackingNumber, totalWeight).WS();
                 this.RateService.getRates(rateRequest);
             }
         }
@@ -531,8 +532,8 @@ namespace cxP
         /// </summary>
         public WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocument[] cnX()
         {
-            var closeGroundRequest = new cpd(this.fwsConfig.cmr, this.accountProperties).WS();
-            var closeSmartPostRequest = new cpf(this.fwsConfig.cmr, this.accountProperties).WS();
+            var closeGroundRequest = new cpd(this.fwsConfig.Credential, this.accountProperties).WS();
+            var closeSmartPostRequest = new cpf(this.fwsConfig.Credential, this.accountProperties).WS();
             try
             {
                 var groundCloseDocumentsReply = this.CloseService.groundCloseWithDocuments(closeGroundRequest);
@@ -541,7 +542,7 @@ namespace cxP
                 this.CloseService.smartPostClose(closeSmartPostRequest);
                 if (groundCloseDocumentsReply == null)
                 {
-                    throw new cnv();
+                    throw new FwsNoResponseException();
                 }
                 if (!this.IsValid<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.NotificationSeverityType>(groundCloseDocumentsReply.HighestSeverity.ToString()))
                 {
@@ -569,15 +570,15 @@ namespace cxP
                         }
                     }
                 }
-                throw new cnq("FedEx validation failed. Verify close details.", new cns(builder.ToString()));
+                throw new FwsRuleException("FedEx validation failed. Verify close details.", new FwsSystemException(builder.ToString()));
             }
             catch (WebException webException)
             {
-                throw new cnw(webException);
+                throw new FwsCommunicationException(webException);
             }
             catch (TimeoutException)
             {
-                throw new cwI();
+                throw new FedExServiceCatalog.FwsCarrierTimeoutException();
             }
         }
 
@@ -588,7 +589,7 @@ namespace cxP
         /// </summary>
         public WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocument[] cR(string siteName, string accountNumber, DateTime closeDateTime)
         {
-            cpg reprintCloseRequest = new cpg(this.fwsConfig.cmr, this.accountProperties, closeDateTime);
+            cpg reprintCloseRequest = new cpg(this.fwsConfig.Credential, this.accountProperties, closeDateTime);
             WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.ReprintGroundCloseDocumentsRequest[] closeRequests = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.ReprintGroundCloseDocumentsRequest[]
 			{
 				reprintCloseRequest.WS(new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType?(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.CloseDocumentType.COD_REPORT)),
@@ -656,13 +657,13 @@ namespace cxP
         /// </summary>
         public void cL(WeltaZo.Integration.DataObjects.Shipping.SiteService service, string trackingNumber)
         {
-            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.DeleteShipmentRequest delGround = new crj(this.fwsConfig.cmr, this.accountProperties, false, service, trackingNumber).WS();
+            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.DeleteShipmentRequest delGround = new FwsVoidRequest(this.fwsConfig.Credential, this.accountProperties, false, service, trackingNumber).CreateRequest();
             try
             {
                 WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShipmentReply reply = this.ShipService.deleteShipment(delGround);
                 if (reply == null)
                 {
-                    throw new cnv();
+                    throw new FwsNoResponseException();
                 }
                 if (!this.IsValid<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.NotificationSeverityType>(reply.HighestSeverity.ToString()))
                 {
@@ -686,15 +687,15 @@ namespace cxP
                         }
                     }
                 }
-                throw new cnq("FedEx validation failed. Verify void details.", new cns(builder.ToString()));
+                throw new FwsRuleException("FedEx validation failed. Verify void details.", new FwsSystemException(builder.ToString()));
             }
             catch (WebException webException)
             {
-                throw new cnw(webException);
+                throw new FwsCommunicationException(webException);
             }
             catch (TimeoutException)
             {
-                throw new cwI();
+                throw new FedExServiceCatalog.FwsCarrierTimeoutException();
             }
         }
 
@@ -704,13 +705,13 @@ namespace cxP
         /// </summary>
         public void cK(WeltaZo.Integration.DataObjects.Shipping.SiteService service, string trackingNumber)
         {
-            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.DeleteShipmentRequest delEP = new crj(this.fwsConfig.cmr, this.accountProperties, true, service, trackingNumber).WS();
+            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.DeleteShipmentRequest delEP = new FwsVoidRequest(this.fwsConfig.Credential, this.accountProperties, true, service, trackingNumber).CreateRequest();
             try
             {
                 WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShipmentReply reply = this.ShipService.deleteShipment(delEP);
                 if (reply == null)
                 {
-                    throw new cnv();
+                    throw new FwsNoResponseException();
                 }
                 if (this.IsValid<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.NotificationSeverityType>(reply.HighestSeverity.ToString()))
                 {
@@ -738,15 +739,15 @@ namespace cxP
                         }
                     }
                 }
-                throw new cnq("FedEx validation failed. Verify void details.", new cns(builder.ToString()));
+                throw new FwsRuleException("FedEx validation failed. Verify void details.", new FwsSystemException(builder.ToString()));
             }
             catch (WebException webException)
             {
-                throw new cnw(webException);
+                throw new FwsCommunicationException(webException);
             }
             catch (TimeoutException)
             {
-                throw new cwI();
+                throw new FedExServiceCatalog.FwsCarrierTimeoutException();
             }
         }
 
@@ -758,11 +759,11 @@ namespace cxP
         {
             try
             {
-                WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Registration.VersionCaptureRequest versionCaptureRequest = new crh(this.fwsConfig.cmr, this.accountProperties).WS();
+                WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Registration.VersionCaptureRequest versionCaptureRequest = new FwsVersionRequest(this.fwsConfig.Credential, this.accountProperties).CreateRequest();
                 WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Registration.VersionCaptureReply versionCaptureReply = this.RegistrationService.versionCapture(versionCaptureRequest);
                 if (versionCaptureReply == null)
                 {
-                    throw new cnv();
+                    throw new FwsNoResponseException();
                 }
                 if (!this.IsValid<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.NotificationSeverityType>(versionCaptureReply.HighestSeverity.ToString()))
                 {
@@ -788,15 +789,15 @@ namespace cxP
                 }
                 // Unlike the other calls, the fault text is thrown bare rather than wrapped in a
                 // validation message.
-                throw new cns(stringBuilder.ToString());
+                throw new FwsSystemException(stringBuilder.ToString());
             }
             catch (WebException webException)
             {
-                throw new cnw(webException);
+                throw new FwsCommunicationException(webException);
             }
             catch (TimeoutException)
             {
-                throw new cwI();
+                throw new FedExServiceCatalog.FwsCarrierTimeoutException();
             }
         }
 
@@ -825,7 +826,7 @@ namespace cxP
             {
                 return;
             }
-            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Location.SearchLocationsRequest searchLocationsRequest = new cwX(this.fwsConfig.cmr, this.accountProperties, cInfo.Address).WS();
+            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Location.SearchLocationsRequest searchLocationsRequest = new WeltaZo.Carriers.Fdx.Fws.HoldAtLocation.HalSearchLocationsRequestBuilder(this.fwsConfig.Credential, this.accountProperties, cInfo.Address).CreateRequest();
             try
             {
                 WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Location.SearchLocationsReply searchLocationsReply = this.LocationsService.searchLocations(searchLocationsRequest);
@@ -859,10 +860,10 @@ namespace cxP
                     }
                 }
                 // Reached only when no site matched. With Error this throws, but the throw is
-                // caught below and rewrapped as cwF.
+                // caught below and rewrapped as FwsHalLocationException.
                 if (this.HoldAtLocationNoMatchAction == "Error")
                 {
-                    throw new cwH();
+                    throw new FwsHalLocationNotFoundException();
                 }
             }
             catch (Exception ex)
@@ -871,7 +872,7 @@ namespace cxP
                 // timeout errors, is swallowed and the shipment proceeds without a location id.
                 if (this.HoldAtLocationNoMatchAction == "Error")
                 {
-                    throw new cwF(ex);
+                    throw new FwsHalLocationException(ex);
                 }
             }
         }
@@ -892,25 +893,25 @@ namespace cxP
                     {
                         return;
                     }
-                    crc cRes1 = new crc(this.fwsConfig.cmr, this.accountProperties);
+                    FwsUploadRequest cRes1 = new FwsUploadRequest(this.fwsConfig.Credential, this.accountProperties);
                     foreach (KeyValuePair<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.ImageId, byte[]> img in images)
                     {
                         // Empty or null images are skipped; if none remain, crf stays false and
                         // nothing is sent.
                         if (img.Value != null && img.Value.Length != 0)
                         {
-                            cRes1.crg(img.Key, img.Value);
+                            cRes1.AddImage(img.Key, img.Value);
                         }
                     }
-                    if (!cRes1.crf)
+                    if (!cRes1.HasImages)
                     {
                         return;
                     }
-                    WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.UploadImagesRequest uploadImageRequest = cRes1.WS();
+                    WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.UploadImagesRequest uploadImageRequest = cRes1.CreateRequest();
                     WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.UploadImagesReply uploadImageReply = this.UploadDocumentService.uploadImages(uploadImageRequest);
                     if (uploadImageReply == null)
                     {
-                        throw new cnv();
+                        throw new FwsNoResponseException();
                     }
                     if (this.IsValid<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.NotificationSeverityType>(uploadImageReply.HighestSeverity.ToString()))
                     {
@@ -929,7 +930,7 @@ namespace cxP
                         AccountNumber = account.SiteAccountNumber,
                         CarrierAbbreviation = account.CarrierAbbreviation,
                         SiteName = account.SiteName
-                    }).aY(ex.Message, false);
+                    }).LogResult(ex.Message, false);
                 }
             }
         }
@@ -945,7 +946,7 @@ namespace cxP
                 return this.MakeOperationFailure(from x in messages
                                                  select new SimpleNotification(x.Code, x.Message, x.Severity.ToString()));
             }
-            return new cnv();
+            return new FwsNoResponseException();
         }
 
         protected virtual WeltaZoException MakeOperationFailure(IEnumerable<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.Notification> messages)
@@ -960,12 +961,12 @@ namespace cxP
                     MessageKey wellKnownMessageKey = this.GetWellKnownMessageKey(failureMessage.Code);
                     if (wellKnownMessageKey != null)
                     {
-                        return new WeltaZoException(global::WeltaZo.Integration.Resources.MessageManager.GetMessage(wellKnownMessageKey), global::WeltaZo.Integration.Resources.MessageManager.GetMessageNumber(wellKnownMessageKey), new cnz(failureMessage));
+                        return new WeltaZoException(global::WeltaZo.Integration.Resources.MessageManager.GetMessage(wellKnownMessageKey), global::WeltaZo.Integration.Resources.MessageManager.GetMessageNumber(wellKnownMessageKey), new FwsCloseException(failureMessage));
                     }
                 }
-                return new cnz(failureMessage);
+                return new FwsCloseException(failureMessage);
             }
-            return new cnv();
+            return new FwsNoResponseException();
         }
 
         protected virtual WeltaZoException MakeOperationFailure(IEnumerable<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.Notification> messages)
@@ -978,12 +979,12 @@ namespace cxP
                     MessageKey wellKnownMessageKey = this.GetWellKnownMessageKey(failureMessage.Code);
                     if (wellKnownMessageKey != null)
                     {
-                        return new WeltaZoException(global::WeltaZo.Integration.Resources.MessageManager.GetMessage(wellKnownMessageKey), global::WeltaZo.Integration.Resources.MessageManager.GetMessageNumber(wellKnownMessageKey), new cnx(failureMessage));
+                        return new WeltaZoException(global::WeltaZo.Integration.Resources.MessageManager.GetMessage(wellKnownMessageKey), global::WeltaZo.Integration.Resources.MessageManager.GetMessageNumber(wellKnownMessageKey), new FwsRateException(failureMessage));
                     }
                 }
-                return new cnx(failureMessage);
+                return new FwsRateException(failureMessage);
             }
-            return new cnv();
+            return new FwsNoResponseException();
         }
 
         protected virtual WeltaZoException MakeOperationFailure(IEnumerable<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Notification> messages)
@@ -996,12 +997,12 @@ namespace cxP
                     MessageKey wellKnownMessageKey = this.GetWellKnownMessageKey(failureMessage.Code);
                     if (wellKnownMessageKey != null)
                     {
-                        return new WeltaZoException(global::WeltaZo.Integration.Resources.MessageManager.GetMessage(wellKnownMessageKey), global::WeltaZo.Integration.Resources.MessageManager.GetMessageNumber(wellKnownMessageKey), new cny(failureMessage));
+                        return new WeltaZoException(global::WeltaZo.Integration.Resources.MessageManager.GetMessage(wellKnownMessageKey), global::WeltaZo.Integration.Resources.MessageManager.GetMessageNumber(wellKnownMessageKey), new FwsShipException(failureMessage));
                     }
                 }
-                return new cny(failureMessage);
+                return new FwsShipException(failureMessage);
             }
-            return new cnv();
+            return new FwsNoResponseException();
         }
 
         /// <summary>
@@ -1021,12 +1022,12 @@ namespace cxP
                 }
                 return this.MakeOperationFailure(items.ElementAt(0).Severity, items.ElementAt(0).Message);
             }
-            return new cnv();
+            return new FwsNoResponseException();
         }
 
         protected virtual WeltaZoException MakeOperationFailure(string severity, string message)
         {
-            return new cnu(string.Format("Severity: {0} Message: {1}", severity ?? "N/A", message));
+            return new FwsGeneralRuleException(string.Format("Severity: {0} Message: {1}", severity ?? "N/A", message));
         }
 
         protected virtual WeltaZoException MakeOperationFailure(IEnumerable<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.Notification> messages)
@@ -1039,12 +1040,12 @@ namespace cxP
                     MessageKey wellKnownMessageKey = this.GetWellKnownMessageKey(failureMessage.Code);
                     if (wellKnownMessageKey != null)
                     {
-                        return new WeltaZoException(global::WeltaZo.Integration.Resources.MessageManager.GetMessage(wellKnownMessageKey), global::WeltaZo.Integration.Resources.MessageManager.GetMessageNumber(wellKnownMessageKey), new cnB(failureMessage));
+                        return new WeltaZoException(global::WeltaZo.Integration.Resources.MessageManager.GetMessage(wellKnownMessageKey), global::WeltaZo.Integration.Resources.MessageManager.GetMessageNumber(wellKnownMessageKey), new FwsUploadImageException(failureMessage));
                     }
                 }
-                return new cnB(failureMessage);
+                return new FwsUploadImageException(failureMessage);
             }
-            return new cnv();
+            return new FwsNoResponseException();
         }
 
         protected virtual bool IsWellKnownError(string code)

@@ -10,7 +10,7 @@ using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects;
 using WeltaZo.Integration.DataObjects.Management;
-using Account = cwp.cmx;
+using Account = cwp.FdxCredential;
 
 namespace cxP
 {
@@ -35,25 +35,25 @@ namespace cxP
             // line item.
             EnforceMinimumDimensions(request.RequestedShipment.RequestedPackageLineItems);
 
-            var validServices = cpJ.aU(aa.kq);
+            var validServices = FdxServiceMap.Lookup(aa.Abbreviation);
 
             // Any existing postal detail is replaced.
             request.RequestedShipment.SmartPostDetail = new SmartPostShipmentDetail
                                                         {
                                                             HubId = WP.FwsHubID
                                                         };
-            if (validServices.cxq != null)
+            if (validServices.ShipSmartPostIndicia != null)
             {
-                request.RequestedShipment.SmartPostDetail.Indicia = validServices.cxq.Value;
+                request.RequestedShipment.SmartPostDetail.Indicia = validServices.ShipSmartPostIndicia.Value;
                 request.RequestedShipment.SmartPostDetail.IndiciaSpecified = true;
             }
 
             // This overwrites the indicia set just above, so the result is always specified.
             // PARCEL_SELECT is used when no indicia is configured.
-            request.RequestedShipment.SmartPostDetail.Indicia = cpJ.aU(aa.kq).cxq.GetValueOrDefault(SmartPostIndiciaType.PARCEL_SELECT);
+            request.RequestedShipment.SmartPostDetail.Indicia = FdxServiceMap.Lookup(aa.Abbreviation).ShipSmartPostIndicia.GetValueOrDefault(SmartPostIndiciaType.PARCEL_SELECT);
             request.RequestedShipment.SmartPostDetail.IndiciaSpecified = true;
 
-            if (WN.aT(new[]
+            if (WN.ContainsAnyName(new[]
                            {
                                "Address Service Requested",
                                "Change Service Requested",
@@ -65,37 +65,37 @@ namespace cxP
                 // Each endorsement block overwrites the one before, so only one is sent. The
                 // priority runs from lowest to highest: Return, Forwarding, Change, Address, then
                 // Carrier Leave.
-                if (WN.aS("Return Service Requested"))
+                if (WN.ContainsName("Return Service Requested"))
                 {
                     request.RequestedShipment.SmartPostDetail.AncillaryEndorsement = SmartPostAncillaryEndorsementType.RETURN_SERVICE;
                     request.RequestedShipment.SmartPostDetail.AncillaryEndorsementSpecified = true;
                 }
 
-                if (WN.aS("Forwarding Service Requested"))
+                if (WN.ContainsName("Forwarding Service Requested"))
                 {
                     request.RequestedShipment.SmartPostDetail.AncillaryEndorsement = SmartPostAncillaryEndorsementType.FORWARDING_SERVICE;
                     request.RequestedShipment.SmartPostDetail.AncillaryEndorsementSpecified = true;
                 }
 
-                if (WN.aS("Change Service Requested"))
+                if (WN.ContainsName("Change Service Requested"))
                 {
                     request.RequestedShipment.SmartPostDetail.AncillaryEndorsement = SmartPostAncillaryEndorsementType.CHANGE_SERVICE;
                     request.RequestedShipment.SmartPostDetail.AncillaryEndorsementSpecified = true;
                 }
 
-                if (WN.aS("Address Service Requested"))
+                if (WN.ContainsName("Address Service Requested"))
                 {
                     request.RequestedShipment.SmartPostDetail.AncillaryEndorsement = SmartPostAncillaryEndorsementType.ADDRESS_CORRECTION;
                     request.RequestedShipment.SmartPostDetail.AncillaryEndorsementSpecified = true;
                 }
 
-                if (WN.aS("Carrier Leave If No Response"))
+                if (WN.ContainsName("Carrier Leave If No Response"))
                 {
                     request.RequestedShipment.SmartPostDetail.AncillaryEndorsement = SmartPostAncillaryEndorsementType.CARRIER_LEAVE_IF_NO_RESPONSE;
                     request.RequestedShipment.SmartPostDetail.AncillaryEndorsementSpecified = true;
                 }
             }
-            else if (WN.aS("Address Service Requested"))
+            else if (WN.ContainsName("Address Service Requested"))
             {
                 request.RequestedShipment.SmartPostDetail.AncillaryEndorsement = SmartPostAncillaryEndorsementType.ADDRESS_CORRECTION;
                 request.RequestedShipment.SmartPostDetail.AncillaryEndorsementSpecified = true;

@@ -8,7 +8,7 @@ using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
-using Account = cwp.cmx;
+using Account = cwp.FdxCredential;
 
 namespace cxP
 {
@@ -25,14 +25,14 @@ namespace cxP
         /// </summary>
         public override void hp(ProcessShipmentRequest request)
         {
-            if (WN.aS("Insurance"))
+            if (WN.ContainsName("Insurance"))
             {
-                var insurance = WN.aU("Insurance");
+                var insurance = WN.FindByName("Insurance");
 
                 decimal insuredValue;
                 // A value that cannot be parsed gives an amount of zero, which is still sent.
-                decimal.TryParse(insurance.aC, out insuredValue);
-                if (insurance.aA.SpecialServiceType == WeltaZo.Integration.DataObjects.Shipping.SpecialServiceType.Standard)
+                decimal.TryParse(insurance.Amount, out insuredValue);
+                if (insurance.Service.SpecialServiceType == WeltaZo.Integration.DataObjects.Shipping.SpecialServiceType.Standard)
                 {
                     request.RequestedShipment.TotalInsuredValue = new Money
                                                                   {
@@ -41,7 +41,7 @@ namespace cxP
                                                                   };
                 }
 
-                if (insurance.aA.SpecialServiceType == WeltaZo.Integration.DataObjects.Shipping.SpecialServiceType.COD)
+                if (insurance.Service.SpecialServiceType == WeltaZo.Integration.DataObjects.Shipping.SpecialServiceType.COD)
                 {
                     // This assumes at least one package line item exists; unlike the special
                     // services builder, there is no guard for an empty list.

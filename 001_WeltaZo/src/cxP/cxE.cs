@@ -9,6 +9,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using aR = App.Shipping.Support.ShipmentReferenceLookup;
+using lu = WeltaZo.Integration.Managers.Site;
+using cmx = cwp.FdxCredential;
 
 namespace cxP
 {
@@ -228,21 +231,21 @@ namespace cxP
                     requestedPackageLineItem.SpecialServicesRequested.DangerousGoodsDetail.CargoAircraftOnly = true;
                     requestedPackageLineItem.SpecialServicesRequested.DangerousGoodsDetail.CargoAircraftOnlySpecified = true;
                 }
-                if (WN.aS("Accessible Dangerous Goods"))
+                if (WN.ContainsName("Accessible Dangerous Goods"))
                 {
                     requestedPackageLineItem.SpecialServicesRequested.DangerousGoodsDetail.Accessibility = DangerousGoodsAccessibilityType.ACCESSIBLE;
                     requestedPackageLineItem.SpecialServicesRequested.DangerousGoodsDetail.AccessibilitySpecified = true;
                 }
                 // If both accessibility accessorials are present, this check runs second, so
                 // INACCESSIBLE wins.
-                if (WN.aS("Inaccessible Dangerous Goods"))
+                if (WN.ContainsName("Inaccessible Dangerous Goods"))
                 {
                     requestedPackageLineItem.SpecialServicesRequested.DangerousGoodsDetail.Accessibility = DangerousGoodsAccessibilityType.INACCESSIBLE;
                     requestedPackageLineItem.SpecialServicesRequested.DangerousGoodsDetail.AccessibilitySpecified = true;
                 }
                 // This applies even with no hazmat entries, so an ORM-D-only package sends ORM_D
                 // in place of HAZARDOUS_MATERIALS.
-                if (WN.aS("ORM-D Indicator"))
+                if (WN.ContainsName("ORM-D Indicator"))
                 {
                     options.Remove(HazardousCommodityOptionType.HAZARDOUS_MATERIALS);
                     options.Add(HazardousCommodityOptionType.ORM_D);
@@ -318,7 +321,7 @@ namespace cxP
         private bool HasPackageHazmatAccessorial()
         {
             aR packageAccessorials = new aR(rs);
-            if (packageAccessorials.aS("Hazardous Materials") || packageAccessorials.aS("Inaccessible Dangerous Goods") || packageAccessorials.aS("Accessible Dangerous Goods") || packageAccessorials.aS("ORM-D Indicator"))
+            if (packageAccessorials.ContainsName("Hazardous Materials") || packageAccessorials.ContainsName("Inaccessible Dangerous Goods") || packageAccessorials.ContainsName("Accessible Dangerous Goods") || packageAccessorials.ContainsName("ORM-D Indicator"))
             {
                 return true;
             }
@@ -328,7 +331,7 @@ namespace cxP
         private bool HasShipmentHazmatAccessorial()
         {
             aR shipmentAccessorials = new aR(rq.ShipmentInfo);
-            if (shipmentAccessorials.aS("Hazardous Materials") || shipmentAccessorials.aS("Inaccessible Dangerous Goods") || shipmentAccessorials.aS("Accessible Dangerous Goods"))
+            if (shipmentAccessorials.ContainsName("Hazardous Materials") || shipmentAccessorials.ContainsName("Inaccessible Dangerous Goods") || shipmentAccessorials.ContainsName("Accessible Dangerous Goods"))
             {
                 return true;
             }

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using cwp;
 using WeltaZo.Integration.DataObjects.Management;
+using cmx = cwp.FdxCredential;
 
 namespace cxP
 {
@@ -29,8 +30,8 @@ namespace cxP
             {
                 ParentCredential = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.WebAuthenticationCredential
                 {
-                    Key = cpe.aLg,
-                    Password = cpe.XL
+                    Key = cpe.Key,
+                    Password = cpe.Password
                 },
                 UserCredential = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.WebAuthenticationCredential
                 {
@@ -45,7 +46,7 @@ namespace cxP
             };
             retVal.TransactionDetail = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.TransactionDetail
             {
-                CustomerTransactionId = Ex.EK.ES(7),
+                CustomerTransactionId = Ex.IdentifierGenerator.ES(7),
             };
             // The VersionId is left at its defaults.
             retVal.Version = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.VersionId();
@@ -119,8 +120,8 @@ namespace cxP
             {
                 ParentCredential = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.WebAuthenticationCredential
                 {
-                    Key = cpe.aLg,
-                    Password = cpe.XL
+                    Key = cpe.Key,
+                    Password = cpe.Password
                 },
                 UserCredential = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.WebAuthenticationCredential
                 {
@@ -135,7 +136,7 @@ namespace cxP
             };
             retVal.TransactionDetail = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.TransactionDetail
             {
-                CustomerTransactionId = Ex.EK.ES(7),
+                CustomerTransactionId = Ex.IdentifierGenerator.ES(7),
             };
             retVal.Version = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.VersionId();
 
@@ -176,8 +177,8 @@ namespace cxP
             {
                 ParentCredential = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.WebAuthenticationCredential
                 {
-                    Key = cpe.aLg,
-                    Password = cpe.XL
+                    Key = cpe.Key,
+                    Password = cpe.Password
                 },
                 UserCredential = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.WebAuthenticationCredential
                 {

@@ -14,7 +14,7 @@ using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Framework;
-using Account = cwp.cmx;
+using Account = cwp.FdxCredential;
 
 namespace cxP
 {
@@ -48,32 +48,32 @@ namespace cxP
 
             var specialServiceTypes = new List<PackageSpecialServiceType>();
 
-            if (WN.aS("Alcoholic Beverages"))
+            if (WN.ContainsName("Alcoholic Beverages"))
             {
                 specialServiceTypes.Add(PackageSpecialServiceType.ALCOHOL);
             }
             // A recipient type implies alcohol, so ALCOHOL is added here too. The Contains check
             // keeps it from being listed twice when "Alcoholic Beverages" is also present.
-            if (WN.aS("Alcohol Recipient Type"))
+            if (WN.ContainsName("Alcohol Recipient Type"))
             {
                 if(!specialServiceTypes.Contains(PackageSpecialServiceType.ALCOHOL))
                     specialServiceTypes.Add(PackageSpecialServiceType.ALCOHOL);
-                var service = WN.aU("Alcohol Recipient Type");
+                var service = WN.FindByName("Alcohol Recipient Type");
                 requestedPackageLineItem0.SpecialServicesRequested.AlcoholDetail = new AlcoholDetail
                                                                                    {
-                                                                                       RecipientType = (service.aM == "1") ? AlcoholRecipientType.LICENSEE : AlcoholRecipientType.CONSUMER,
+                                                                                       RecipientType = (service.OptionValue == "1") ? AlcoholRecipientType.LICENSEE : AlcoholRecipientType.CONSUMER,
                                                                                        RecipientTypeSpecified = true
                                                                                    };
             }
 
-            if (WN.aS("Signature Required"))
+            if (WN.ContainsName("Signature Required"))
             {
-                var service = WN.aU("Signature Required");
+                var service = WN.FindByName("Signature Required");
 
                 // INDIRECT is the fallback for any code outside A, D, R and I, so an unknown code
                 // still sends a valid option.
                 SignatureOptionType signatureOptionType = SignatureOptionType.INDIRECT;
-                switch (service.aM)
+                switch (service.OptionValue)
                 {
                     case "A":
                         signatureOptionType = SignatureOptionType.ADULT;
@@ -101,7 +101,7 @@ namespace cxP
             // The explicit signature option flags below each overwrite SignatureOptionDetail in
             // turn, so the last one present wins. The order is "Signature Required", Adult,
             // Direct, Indirect, None, then Service Default.
-            if (WN.aS("Signature Options Adult Signature Required"))
+            if (WN.ContainsName("Signature Options Adult Signature Required"))
             {
                 if (!specialServiceTypes.Contains(PackageSpecialServiceType.SIGNATURE_OPTION))
                     specialServiceTypes.Add(PackageSpecialServiceType.SIGNATURE_OPTION);
@@ -114,7 +114,7 @@ namespace cxP
                                                                                            };
             }
 
-            if (WN.aS("Signature Options Direct Signature Required"))
+            if (WN.ContainsName("Signature Options Direct Signature Required"))
             {
                 if (!specialServiceTypes.Contains(PackageSpecialServiceType.SIGNATURE_OPTION))
                     specialServiceTypes.Add(PackageSpecialServiceType.SIGNATURE_OPTION);
@@ -124,7 +124,7 @@ namespace cxP
                                                                                            };
             }
 
-            if (WN.aS("Signature Options Indirect Signature Required"))
+            if (WN.ContainsName("Signature Options Indirect Signature Required"))
             {
                 if (!specialServiceTypes.Contains(PackageSpecialServiceType.SIGNATURE_OPTION))
                     specialServiceTypes.Add(PackageSpecialServiceType.SIGNATURE_OPTION);
@@ -134,7 +134,7 @@ namespace cxP
                                                                                            };
             }
 
-            if (WN.aS("Signature Options No Signature Required"))
+            if (WN.ContainsName("Signature Options No Signature Required"))
             {
                 if (!specialServiceTypes.Contains(PackageSpecialServiceType.SIGNATURE_OPTION))
                     specialServiceTypes.Add(PackageSpecialServiceType.SIGNATURE_OPTION);
@@ -144,7 +144,7 @@ namespace cxP
                                                                                            };
             }
 
-            if (WN.aS("Signature Options Service Default"))
+            if (WN.ContainsName("Signature Options Service Default"))
             {
                 if (!specialServiceTypes.Contains(PackageSpecialServiceType.SIGNATURE_OPTION))
                     specialServiceTypes.Add(PackageSpecialServiceType.SIGNATURE_OPTION);
@@ -154,9 +154,9 @@ namespace cxP
                                                                                            };
             }
 
-            if (WN.aS("Signature Release"))
+            if (WN.ContainsName("Signature Release"))
             {
-                var service = WN.aU("Signature Release");
+                var service = WN.FindByName("Signature Release");
                 if (!specialServiceTypes.Contains(PackageSpecialServiceType.SIGNATURE_OPTION))
                     specialServiceTypes.Add(PackageSpecialServiceType.SIGNATURE_OPTION);
                 // When no signature option was chosen, an empty detail is created just to hold the
@@ -166,18 +166,18 @@ namespace cxP
                     requestedPackageLineItem0.SpecialServicesRequested.SignatureOptionDetail = new SignatureOptionDetail();
                 }
                 // A missing release number is sent as an empty string rather than null.
-                requestedPackageLineItem0.SpecialServicesRequested.SignatureOptionDetail.SignatureReleaseNumber = service.aG ?? string.Empty;
+                requestedPackageLineItem0.SpecialServicesRequested.SignatureOptionDetail.SignatureReleaseNumber = service.SecondValue ?? string.Empty;
             }
 
-            if (WN.aS("Dry Ice"))
+            if (WN.ContainsName("Dry Ice"))
             {
-                var service = WN.aU("Dry Ice");
+                var service = WN.FindByName("Dry Ice");
 
                 // DRY_ICE is added without a Contains check; only this block adds it.
                 specialServiceTypes.Add(PackageSpecialServiceType.DRY_ICE);
                 // Units default to pounds when none are given.
-                var dryIceUnits = service.aM ?? "LB";
-                var dryIceWeight = service.aC;
+                var dryIceUnits = service.OptionValue ?? "LB";
+                var dryIceWeight = service.Amount;
                 // When aa.ctC is set, pound weights are converted to kilograms. For example, "10"
                 // LB becomes "4.5359" KG. Units other than LB or KG fall through to LB when the
                 // Weight is built.
@@ -196,7 +196,7 @@ namespace cxP
             // Each of the four battery flags below replaces BatteryDetails with a single entry, so
             // only the last one present is sent. Each also adds BATTERY without a Contains check,
             // so several flags list the type more than once.
-            if (WN.aS("Section II Lithium Batteries/Cells Ion Packed with Equipment"))
+            if (WN.ContainsName("Section II Lithium Batteries/Cells Ion Packed with Equipment"))
             {
                 specialServiceTypes.Add(PackageSpecialServiceType.BATTERY);
                 requestedPackageLineItem0.SpecialServicesRequested.BatteryDetails = new[]
@@ -213,7 +213,7 @@ namespace cxP
                                                                                     };
             }
 
-            if (WN.aS("Section II Lithium Batteries/Cells Ion Contained in Equipment"))
+            if (WN.ContainsName("Section II Lithium Batteries/Cells Ion Contained in Equipment"))
             {
                 specialServiceTypes.Add(PackageSpecialServiceType.BATTERY);
                 requestedPackageLineItem0.SpecialServicesRequested.BatteryDetails = new[]
@@ -230,7 +230,7 @@ namespace cxP
                                                                                     };
             }
 
-            if (WN.aS("Section II Lithium Batteries/Cells Metal Packed with Equipment"))
+            if (WN.ContainsName("Section II Lithium Batteries/Cells Metal Packed with Equipment"))
             {
                 specialServiceTypes.Add(PackageSpecialServiceType.BATTERY);
                 requestedPackageLineItem0.SpecialServicesRequested.BatteryDetails = new[]
@@ -247,7 +247,7 @@ namespace cxP
                                                                                     };
             }
 
-            if (WN.aS("Section II Lithium Batteries/Cells Metal Contained in Equipment"))
+            if (WN.ContainsName("Section II Lithium Batteries/Cells Metal Contained in Equipment"))
             {
                 specialServiceTypes.Add(PackageSpecialServiceType.BATTERY);
                 requestedPackageLineItem0.SpecialServicesRequested.BatteryDetails = new[]
@@ -264,20 +264,20 @@ namespace cxP
                                                                                     };
             }
 
-            if (WN.aS("Priority Alert"))
+            if (WN.ContainsName("Priority Alert"))
             {
-                var service = WN.aU("Priority Alert");
+                var service = WN.FindByName("Priority Alert");
                 // PRIORITY_ALERT is listed whenever the alert flag is present. The alert content
-                // is a single-element array taken from service.aI.
+                // is a single-element array taken from service.ThirdValue.
                 specialServiceTypes.Add(PackageSpecialServiceType.PRIORITY_ALERT);
                 requestedPackageLineItem0.SpecialServicesRequested.PriorityAlertDetail = new PriorityAlertDetail
                                                                                          {
                                                                                              Content = new[]
                                                                                                        {
-                                                                                                           service.aI
+                                                                                                           service.ThirdValue
                                                                                                        }
                                                                                          };
-                if (WN.aS("Priority Alert Plus"))
+                if (WN.ContainsName("Priority Alert Plus"))
                 {
                     // This creates a one-slot array holding the enum's default value, not a
                     // specific named enhancement.
@@ -287,18 +287,18 @@ namespace cxP
 
             // Standard collect on delivery is looked up first. The electronic variant is only used
             // when the standard one is absent.
-            var codService = WN.aU("Collect On Delivery");
+            var codService = WN.FindByName("Collect On Delivery");
             if (codService == null)
             {
-                codService = WN.aU("Electronic Collect On Delivery");
+                codService = WN.FindByName("Electronic Collect On Delivery");
             }
             // The service must also be classed as COD in its definition; otherwise no COD detail
             // is sent even if it was selected.
-            if (codService != null && codService.aA.SpecialServiceType == WeltaZo.Integration.DataObjects.Shipping.SpecialServiceType.COD)
+            if (codService != null && codService.Service.SpecialServiceType == WeltaZo.Integration.DataObjects.Shipping.SpecialServiceType.COD)
             {
                 // ANY is the fallback for codes other than C, M and N.
                 CodCollectionType codCollectionType = CodCollectionType.ANY;
-                switch (codService.aM)
+                switch (codService.OptionValue)
                 {
                     case "C":
                         codCollectionType = CodCollectionType.CASH;
@@ -312,7 +312,7 @@ namespace cxP
                 }
                 decimal collectOnDelivery;
                 // If the amount does not parse, it is sent as zero and the COD is still requested.
-                decimal.TryParse(codService.aC, out collectOnDelivery);
+                decimal.TryParse(codService.Amount, out collectOnDelivery);
 
                 specialServiceTypes.Add(PackageSpecialServiceType.COD);
 
@@ -365,9 +365,9 @@ namespace cxP
 
                 // Freight charges can only be added inside the COD block, since they attach to
                 // CodDetail. The charge basis level is always the current package.
-                if (WN.aS("C.O.D. Add Freight Charges"))
+                if (WN.ContainsName("C.O.D. Add Freight Charges"))
                 {
-                    var codAddFreightService = WN.aU("C.O.D. Add Freight Charges");
+                    var codAddFreightService = WN.FindByName("C.O.D. Add Freight Charges");
                     var addTransportationChargesDetail = new CodAddTransportationChargesDetail();
 
                     addTransportationChargesDetail.ChargeBasisLevel = ChargeBasisLevelType.CURRENT_PACKAGE;
@@ -377,7 +377,7 @@ namespace cxP
                     // Codes "01" to "06" pick a charge basis (net charge, COD surcharge or net
                     // freight) paired with account or list rates. Any other code leaves the basis
                     // and rate type unspecified.
-                    if (codAddFreightService.aM == "01")
+                    if (codAddFreightService.OptionValue == "01")
                     {
                         addTransportationChargesDetail.ChargeBasis = CodAddTransportationChargeBasisType.NET_CHARGE;
                         addTransportationChargesDetail.ChargeBasisSpecified = true;
@@ -385,7 +385,7 @@ namespace cxP
                         addTransportationChargesDetail.RateTypeBasisSpecified = true;
                     }
 
-                    if (codAddFreightService.aM == "02")
+                    if (codAddFreightService.OptionValue == "02")
                     {
                         addTransportationChargesDetail.ChargeBasis = CodAddTransportationChargeBasisType.NET_CHARGE;
                         addTransportationChargesDetail.ChargeBasisSpecified = true;
@@ -393,7 +393,7 @@ namespace cxP
                         addTransportationChargesDetail.RateTypeBasisSpecified = true;
                     }
 
-                    if (codAddFreightService.aM == "03")
+                    if (codAddFreightService.OptionValue == "03")
                     {
                         addTransportationChargesDetail.ChargeBasis = CodAddTransportationChargeBasisType.COD_SURCHARGE;
                         addTransportationChargesDetail.ChargeBasisSpecified = true;
@@ -402,7 +402,7 @@ namespace cxP
                     }
 
 
-                    if (codAddFreightService.aM == "04")
+                    if (codAddFreightService.OptionValue == "04")
                     {
                         addTransportationChargesDetail.ChargeBasis = CodAddTransportationChargeBasisType.COD_SURCHARGE;
                         addTransportationChargesDetail.ChargeBasisSpecified = true;
@@ -410,7 +410,7 @@ namespace cxP
                         addTransportationChargesDetail.RateTypeBasisSpecified = true;
                     }
 
-                    if (codAddFreightService.aM == "05")
+                    if (codAddFreightService.OptionValue == "05")
                     {
                         addTransportationChargesDetail.ChargeBasis = CodAddTransportationChargeBasisType.NET_FREIGHT;
                         addTransportationChargesDetail.ChargeBasisSpecified = true;
@@ -418,7 +418,7 @@ namespace cxP
                         addTransportationChargesDetail.RateTypeBasisSpecified = true;
                     }
 
-                    if (codAddFreightService.aM == "06")
+                    if (codAddFreightService.OptionValue == "06")
                     {
                         addTransportationChargesDetail.ChargeBasis = CodAddTransportationChargeBasisType.NET_FREIGHT;
                         addTransportationChargesDetail.ChargeBasisSpecified = true;
@@ -432,12 +432,12 @@ namespace cxP
 
             // Insurance is set per package here and only when the value parses. Bad input simply
             // leaves the insured value off.
-            if (WN.aS("Insurance"))
+            if (WN.ContainsName("Insurance"))
             {
-                var insurance = WN.aU("Insurance");
+                var insurance = WN.FindByName("Insurance");
 
                 decimal insuredValue;
-                if (decimal.TryParse(insurance.aC, out insuredValue))
+                if (decimal.TryParse(insurance.Amount, out insuredValue))
                 {
                     requestedPackageLineItem0.InsuredValue = new Money
                                                              {
@@ -447,7 +447,7 @@ namespace cxP
                 }
             }
 
-                if (WN.aS("Nonstandard Container"))
+                if (WN.ContainsName("Nonstandard Container"))
                 {
                     specialServiceTypes.Add(PackageSpecialServiceType.NON_STANDARD_CONTAINER);
                 }

@@ -9,7 +9,7 @@ using WeltaZo.Integration.Exceptions;
 using WeltaZo.Shippeo;
 using DS = WeltaZo.Integration.DataObjects.Shipping;
 using DSR = WeltaZo.Integration.DataObjects.Rating;
-using FV = WeltaZo.Carriers.Fdx.Fws.V21.Proxy;
+using FV = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy;
 
 namespace WeltaZo.FDX
 {

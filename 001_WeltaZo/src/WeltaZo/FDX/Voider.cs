@@ -4,7 +4,7 @@ using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Shippeo;
 using WeltaZo.Integration.DataObjects.Management;
-using FV = WeltaZo.Carriers.Fdx.Fws.V21.Proxy;
+using FV = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy;
 
 namespace WeltaZo.FDX
 {

@@ -7,6 +7,8 @@ using System.IO;
 using System.Web.Caching;
 using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip;
 using cwp;
+using clz = cwp.CacheKey;
+using cly = cwp.CacheManager;
 
 namespace WeltaZo.Carriers.Fdx.LegacyXmlServices
 {
@@ -49,7 +51,7 @@ namespace WeltaZo.Carriers.Fdx.LegacyXmlServices
             // The commercial invoice flag also adds a certificate of origin, and with NAFTA or
             // USMCA a USMCA certification as well. The certification is never requested without
             // the invoice.
-            if (service.ky)//Commercial Invoice
+            if (service.IsInternational)//Commercial Invoice
             {
                 AddShippingDocumentType(request, RequestedShippingDocumentType.COMMERCIAL_INVOICE);
                 AddShippingDocumentType(request, RequestedShippingDocumentType.CERTIFICATE_OF_ORIGIN);

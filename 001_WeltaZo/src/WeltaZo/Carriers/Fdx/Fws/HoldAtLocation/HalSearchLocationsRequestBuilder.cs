@@ -5,8 +5,6 @@ using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Location;
 using WeltaZo.Integration.DataObjects.Shipping;
 using Address = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Location.Address;
-using cwp = WeltaZo.Carriers.Fdx.Fws.cwp;
-using Fz = WeltaZo.Carriers.Fdx.Fws.Fz;
 
 namespace WeltaZo.Carriers.Fdx.Fws.HoldAtLocation
 {
@@ -18,7 +16,7 @@ namespace WeltaZo.Carriers.Fdx.Fws.HoldAtLocation
         /// <summary>
         /// Supplies the parent developer key and password for every request.
         /// </summary>
-        private readonly cwp.cmx _fwsCredentials;
+        private readonly cwp.FdxCredential _fwsCredentials;
         /// <summary>
         /// Supplies the user credentials, account number and meter number.
         /// </summary>
@@ -28,7 +26,7 @@ namespace WeltaZo.Carriers.Fdx.Fws.HoldAtLocation
         /// <summary>
         /// Constructor takes in necessary Fws properties and a Ds Address containing the new HAL address to use
         /// </summary>
-        public HalSearchLocationsRequestBuilder(cwp.cmx fwsCredentials, FdxAccountProperties accountProperties,
+        public HalSearchLocationsRequestBuilder(cwp.FdxCredential fwsCredentials, FdxAccountProperties accountProperties,
             WeltaZo.Integration.DataObjects.Shipping.Address holdAtLocation)
         {
             _fwsCredentials = fwsCredentials;
@@ -41,7 +39,7 @@ namespace WeltaZo.Carriers.Fdx.Fws.HoldAtLocation
         /// <summary>
         /// Constructor takes in necessary Fws properties and an Fws HoldAtLocation Ship.Address containing the new HAL address to use
         /// </summary>
-        public HalSearchLocationsRequestBuilder(cwp.cmx fwsCredentials, FdxAccountProperties accountProperties,
+        public HalSearchLocationsRequestBuilder(cwp.FdxCredential fwsCredentials, FdxAccountProperties accountProperties,
             WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Address holdAtLocation)
         {
             _fwsCredentials = fwsCredentials;
@@ -52,7 +50,7 @@ namespace WeltaZo.Carriers.Fdx.Fws.HoldAtLocation
         /// <summary>
         /// Constructor takes in necessary Fws properties and an Open Ship Address containing the new HAL address to use
         /// </summary>
-        public HalSearchLocationsRequestBuilder(cwp.cmx fwsCredentials, FdxAccountProperties accountProperties,
+        public HalSearchLocationsRequestBuilder(cwp.FdxCredential fwsCredentials, FdxAccountProperties accountProperties,
             WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Address holdAtLocation)
         {
             _fwsCredentials = fwsCredentials;

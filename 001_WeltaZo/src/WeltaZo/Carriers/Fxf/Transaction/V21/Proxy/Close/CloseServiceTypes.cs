@@ -172,6 +172,8 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close
 
         public CloseDocumentSpecification CloseDocumentSpecification { get; set; }
 
+        public TransactionDetail TransactionDetail { get; set; }
+
         public VersionId Version { get; set; }
 
         public WebAuthenticationDetail WebAuthenticationDetail { get; set; }
@@ -308,6 +310,8 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close
 
         public string HubId { get; set; }
 
+        public TransactionDetail TransactionDetail { get; set; }
+
         public VersionId Version { get; set; }
 
         public WebAuthenticationDetail WebAuthenticationDetail { get; set; }
@@ -320,6 +324,7 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/close/v5")]
     public class TransactionDetail
     {
+        public string CustomerTransactionId { get; set; }
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]

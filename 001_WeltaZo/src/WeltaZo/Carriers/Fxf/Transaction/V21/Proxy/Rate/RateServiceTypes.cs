@@ -41,7 +41,10 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/rate/v31")]
     public enum CarrierCodeType
     {
+        FDXE,
+        FDXG,
         FXFR,
+        FXSP,
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -387,6 +390,7 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate
     {
         COD,
         DRY_ICE,
+        NON_STANDARD_CONTAINER,
         PRIORITY_ALERT,
     }
 
@@ -412,6 +416,16 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/rate/v31")]
     public enum PackagingType
     {
+        FEDEX_10KG_BOX,
+        FEDEX_25KG_BOX,
+        FEDEX_BOX,
+        FEDEX_ENVELOPE,
+        FEDEX_EXTRA_LARGE_BOX,
+        FEDEX_LARGE_BOX,
+        FEDEX_MEDIUM_BOX,
+        FEDEX_PAK,
+        FEDEX_SMALL_BOX,
+        FEDEX_TUBE,
         YOUR_PACKAGING,
     }
 
@@ -512,10 +526,18 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/rate/v31")]
     public class RateReplyDetail
     {
+        public string DeliveryTimestamp { get; set; }
+
+        public bool DeliveryTimestampSpecified { get; set; }
+
         [XmlElementAttribute("RatedShipmentDetails")]
         public RatedShipmentDetail[] RatedShipmentDetails { get; set; }
 
+        public string ServiceType { get; set; }
+
         public TransitTimeType TransitTime { get; set; }
+
+        public bool TransitTimeSpecified { get; set; }
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -532,6 +554,8 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate
         public bool ReturnTransitAndCommit { get; set; }
 
         public bool ReturnTransitAndCommitSpecified { get; set; }
+
+        public TransactionDetail TransactionDetail { get; set; }
 
         public VersionId Version { get; set; }
 
@@ -591,6 +615,8 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate
 
         public bool DropoffTypeSpecified { get; set; }
 
+        public ExpressFreightDetail ExpressFreightDetail { get; set; }
+
         public string PackageCount { get; set; }
 
         public string PackagingType { get; set; }
@@ -607,11 +633,13 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate
 
         public string ServiceType { get; set; }
 
-        public System.DateTime ShipTimestamp { get; set; }
+        public string ShipTimestamp { get; set; }
 
         public bool ShipTimestampSpecified { get; set; }
 
         public Party Shipper { get; set; }
+
+        public SmartPostShipmentDetail SmartPostDetail { get; set; }
 
         public ShipmentSpecialServicesRequested SpecialServicesRequested { get; set; }
     }
@@ -660,8 +688,31 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/rate/v31")]
     public enum ServiceType
     {
+        FEDEX_1_DAY_FREIGHT,
+        FEDEX_2_DAY,
+        FEDEX_2_DAY_AM,
+        FEDEX_2_DAY_FREIGHT,
+        FEDEX_3_DAY_FREIGHT,
+        FEDEX_EXPRESS_SAVER,
+        FEDEX_FIRST_FREIGHT,
+        FEDEX_FIRST_OVERNIGHT_EXTRA_HOURS,
         FEDEX_FREIGHT_ECONOMY,
         FEDEX_FREIGHT_PRIORITY,
+        FEDEX_GROUND,
+        FEDEX_INTERNATIONAL_CONNECT_PLUS,
+        FEDEX_INTERNATIONAL_PRIORITY,
+        FEDEX_INTERNATIONAL_PRIORITY_EXPRESS,
+        FEDEX_PRIORITY_OVERNIGHT_EXTRA_HOURS,
+        FEDEX_STANDARD_OVERNIGHT_EXTRA_HOURS,
+        FIRST_OVERNIGHT,
+        GROUND_HOME_DELIVERY,
+        INTERNATIONAL_ECONOMY,
+        INTERNATIONAL_ECONOMY_FREIGHT,
+        INTERNATIONAL_FIRST,
+        INTERNATIONAL_PRIORITY_FREIGHT,
+        PRIORITY_OVERNIGHT,
+        SMART_POST,
+        STANDARD_OVERNIGHT,
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -693,6 +744,7 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate
     public enum ShipmentSpecialServiceType
     {
         COD,
+        FEDEX_ONE_RATE,
         SATURDAY_DELIVERY,
     }
 
@@ -755,6 +807,42 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
     [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/rate/v31")]
+    public enum SmartPostIndiciaType
+    {
+        MEDIA_MAIL,
+        PARCEL_RETURN,
+        PARCEL_SELECT,
+        PRESORTED_BOUND_PRINTED_MATTER,
+        PRESORTED_STANDARD,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/rate/v31")]
+    public class SmartPostShipmentDetail
+    {
+        public string HubId { get; set; }
+
+        public SmartPostIndiciaType Indicia { get; set; }
+
+        public bool IndiciaSpecified { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/rate/v31")]
+    public class TransactionDetail
+    {
+        public string CustomerTransactionId { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
     [DebuggerStepThroughAttribute()]
     [DesignerCategoryAttribute("code")]
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/rate/v31")]
@@ -800,5 +888,33 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate
         public decimal Value { get; set; }
 
         public bool ValueSpecified { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/rate/v31")]
+    public enum codAddress
+    {
+        AddressLine1,
+        AddressLine2,
+        AddressLine3,
+        City,
+        CompanyName,
+        ContactName,
+        CountryName,
+        CustomerName,
+        EmailAddress,
+        FaxNumber,
+        PhoneNumber,
+        PostalCode,
+        State,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/rate/v31")]
+    public enum freightCharges
+    {
+        aM,
     }
 }

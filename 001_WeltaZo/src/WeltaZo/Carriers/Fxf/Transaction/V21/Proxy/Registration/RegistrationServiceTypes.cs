@@ -73,6 +73,16 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Registration
     [DebuggerStepThroughAttribute()]
     [DesignerCategoryAttribute("code")]
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/registration/v7")]
+    public class TransactionDetail
+    {
+        public string CustomerTransactionId { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/registration/v7")]
     public class VersionCaptureReply
     {
         public string HighestSeverity { get; set; }
@@ -89,6 +99,8 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Registration
     public class VersionCaptureRequest
     {
         public ClientDetail ClientDetail { get; set; }
+
+        public TransactionDetail TransactionDetail { get; set; }
 
         public string VendorProductPlatform { get; set; }
 

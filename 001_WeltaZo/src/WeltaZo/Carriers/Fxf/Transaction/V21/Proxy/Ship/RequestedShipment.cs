@@ -13,7 +13,7 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public class RequestedShipment
     {
-        private System.DateTime shipTimestampField;
+        private string shipTimestampField;
 
         private DropoffType dropoffTypeField;
 
@@ -82,7 +82,7 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
         private RequestedPackageLineItem[] requestedPackageLineItemsField;
 
         [XmlElementAttribute(Order = 0)]
-        public System.DateTime ShipTimestamp
+        public string ShipTimestamp
         {
             get { return shipTimestampField; }
             set { shipTimestampField = value; }

@@ -17,6 +17,8 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
 
         public string CountryCode { get; set; }
 
+        public string CountryName { get; set; }
+
         public string PostalCode { get; set; }
 
         public bool Residential { get; set; }
@@ -34,9 +36,41 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     [DebuggerStepThroughAttribute()]
     [DesignerCategoryAttribute("code")]
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class AlcoholDetail
+    {
+        public AlcoholRecipientType RecipientType { get; set; }
+
+        public bool RecipientTypeSpecified { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public class AssociatedFreightLineItemDetail
     {
         public string Id { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class BatteryClassificationDetail
+    {
+        public BatteryMaterialType Material { get; set; }
+
+        public bool MaterialSpecified { get; set; }
+
+        public BatteryPackingType Packing { get; set; }
+
+        public bool PackingSpecified { get; set; }
+
+        public BatteryRegulatorySubType RegulatorySubType { get; set; }
+
+        public bool RegulatorySubTypeSpecified { get; set; }
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -74,6 +108,10 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     public class CodAddTransportationChargesDetail
     {
         public CodAddTransportationChargeBasisType ChargeBasis { get; set; }
+
+        public ChargeBasisLevelType ChargeBasisLevel { get; set; }
+
+        public bool ChargeBasisLevelSpecified { get; set; }
 
         public bool ChargeBasisSpecified { get; set; }
 
@@ -118,7 +156,17 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public class CompletedPackageDetail
     {
+        public string CodReturnDetail { get; set; }
+
         public ShippingDocument Label { get; set; }
+
+        public string OperationalDetail { get; set; }
+
+        public string PackageDocuments { get; set; }
+
+        public string PackageRating { get; set; }
+
+        public string SequenceNumber { get; set; }
 
         [XmlElementAttribute("TrackingIds")]
         public TrackingId[] TrackingIds { get; set; }
@@ -131,6 +179,9 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public class CompletedShipmentDetail
     {
+        [XmlElementAttribute("AssociatedShipments")]
+        public char[] AssociatedShipments { get; set; }
+
         [XmlElementAttribute("CompletedPackageDetails")]
         public CompletedPackageDetail[] CompletedPackageDetails { get; set; }
 
@@ -209,6 +260,8 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public class CustomerSpecifiedLabelDetail
     {
+        [XmlElementAttribute("MaskedData")]
+        public LabelMaskableDataType[] MaskedData { get; set; }
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -271,8 +324,58 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     [DebuggerStepThroughAttribute()]
     [DesignerCategoryAttribute("code")]
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class DangerousGoodsContainer
+    {
+        public string ContainerType { get; set; }
+
+        [XmlElementAttribute("HazardousCommodities")]
+        public HazardousCommodityContent[] HazardousCommodities { get; set; }
+
+        public string NumberOfContainers { get; set; }
+
+        public HazardousContainerPackingType PackingType { get; set; }
+
+        public bool PackingTypeSpecified { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public class DangerousGoodsDetail
     {
+        public DangerousGoodsAccessibilityType Accessibility { get; set; }
+
+        public bool AccessibilitySpecified { get; set; }
+
+        public bool CargoAircraftOnly { get; set; }
+
+        public bool CargoAircraftOnlySpecified { get; set; }
+
+        [XmlElementAttribute("Containers")]
+        public DangerousGoodsContainer[] Containers { get; set; }
+
+        public string EmergencyContactNumber { get; set; }
+
+        public Contact InfectiousSubstanceResponsibleContact { get; set; }
+
+        public string Offeror { get; set; }
+
+        [XmlElementAttribute("Options")]
+        public HazardousCommodityOptionType[] Options { get; set; }
+
+        public HazardousCommodityPackagingDetail Packaging { get; set; }
+
+        public DangerousGoodsPackingOptionType PackingOption { get; set; }
+
+        public RadioactivityDetail RadioactivityDetail { get; set; }
+
+        public HazardousCommodityRegulationType Regulation { get; set; }
+
+        public bool RegulationSpecified { get; set; }
+
+        public DangerousGoodsSignatory Signatory { get; set; }
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -290,6 +393,20 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     [DebuggerStepThroughAttribute()]
     [DesignerCategoryAttribute("code")]
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class DangerousGoodsSignatory
+    {
+        public string ContactName { get; set; }
+
+        public string Place { get; set; }
+
+        public string Title { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public class DeleteShipmentRequest
     {
         public ClientDetail ClientDetail { get; set; }
@@ -297,6 +414,8 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
         public DeletionControlType DeletionControl { get; set; }
 
         public TrackingId TrackingId { get; set; }
+
+        public TransactionDetail TransactionDetail { get; set; }
 
         public VersionId Version { get; set; }
 
@@ -342,6 +461,27 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
     [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class EMailLabelDetail
+    {
+        [XmlElementAttribute("Recipients")]
+        public EMailRecipient[] Recipients { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class EMailRecipient
+    {
+        public string EmailAddress { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public enum EnterpriseDocumentType
     {
@@ -361,6 +501,9 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public enum FedExLocationType
     {
+        FEDEX_AUTHORIZED_SHIP_CENTER,
+        FEDEX_EXPRESS_STATION,
+        FEDEX_ONSITE,
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -532,10 +675,200 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
     [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class HazardousCommodityContent
+    {
+        public HazardousCommodityDescription Description { get; set; }
+
+        public HazardousCommodityQuantityDetail Quantity { get; set; }
+
+        public RadionuclideDetail RadionuclideDetail { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class HazardousCommodityDescription
+    {
+        public string Authorization { get; set; }
+
+        public string HazardClass { get; set; }
+
+        public string Id { get; set; }
+
+        public string LabelText { get; set; }
+
+        public HazardousCommodityPackingDetail PackingDetails { get; set; }
+
+        public HazardousCommodityPackingGroupType PackingGroup { get; set; }
+
+        public bool PackingGroupSpecified { get; set; }
+
+        public decimal Percentage { get; set; }
+
+        public bool PercentageSpecified { get; set; }
+
+        [XmlElementAttribute("ProcessingOptions")]
+        public HazardousCommodityDescriptionProcessingOptionType[] ProcessingOptions { get; set; }
+
+        public string ProperShippingName { get; set; }
+
+        public bool ReportableQuantity { get; set; }
+
+        public bool ReportableQuantitySpecified { get; set; }
+
+        public string SequenceNumber { get; set; }
+
+        [XmlElementAttribute("SubsidiaryClasses")]
+        public string[] SubsidiaryClasses { get; set; }
+
+        public string TechnicalName { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum HazardousCommodityDescriptionProcessingOptionType
+    {
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public enum HazardousCommodityOptionType
     {
         HAZARDOUS_MATERIALS,
+        ORM_D,
+        REPORTABLE_QUANTITIES,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class HazardousCommodityPackagingDetail
+    {
+        public string Count { get; set; }
+
+        public string Units { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class HazardousCommodityPackingDetail
+    {
+        public bool CargoAircraftOnly { get; set; }
+
+        public bool CargoAircraftOnlySpecified { get; set; }
+
+        public string PackingInstructions { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum HazardousCommodityPackingGroupType
+    {
+        DEFAULT,
+        I,
+        II,
+        III,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class HazardousCommodityQuantityDetail
+    {
+        public decimal Amount { get; set; }
+
+        public bool AmountSpecified { get; set; }
+
+        public HazardousCommodityQuantityType QuantityType { get; set; }
+
+        public bool QuantityTypeSpecified { get; set; }
+
+        public string Units { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum HazardousCommodityQuantityType
+    {
+        NET,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum HazardousCommodityRegulationType
+    {
+        ADR,
+        IATA,
+        ORMD,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum HazardousContainerPackingType
+    {
+        ALL_PACKED_IN_ONE,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class HoldAtLocationDetail
+    {
+        public ContactAndAddress LocationContactAndAddress { get; set; }
+
+        public string LocationId { get; set; }
+
+        public FedExLocationType LocationType { get; set; }
+
+        public bool LocationTypeSpecified { get; set; }
+
+        public string PhoneNumber { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class HomeDeliveryPremiumDetail
+    {
+        public System.DateTime Date { get; set; }
+
+        public bool DateSpecified { get; set; }
+
+        public HomeDeliveryPremiumType HomeDeliveryPremiumType { get; set; }
+
+        public string PhoneNumber { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum HomeDeliveryPremiumType
+    {
+        APPOINTMENT,
+        DATE_CERTAIN,
+        EVENING,
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -586,6 +919,17 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     public enum LabelFormatType
     {
         COMMON2D,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum LabelMaskableDataType
+    {
+        DUTIES_AND_TAXES_PAYOR_ACCOUNT_NUMBER,
+        SECONDARY_BARCODE,
+        SHIPPER_ACCOUNT_NUMBER,
+        TRANSPORTATION_CHARGES_PAYOR_ACCOUNT_NUMBER,
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -678,6 +1022,7 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
         ON_DELIVERY,
         ON_EXCEPTION,
         ON_SHIPMENT,
+        ON_TENDER,
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -716,8 +1061,59 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
     [SerializableAttribute()]
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum PackageSpecialServiceType
+    {
+        ALCOHOL,
+        BATTERY,
+        COD,
+        DANGEROUS_GOODS,
+        DRY_ICE,
+        NON_STANDARD_CONTAINER,
+        PRIORITY_ALERT,
+        SIGNATURE_OPTION,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class PackageSpecialServicesRequested
+    {
+        public AlcoholDetail AlcoholDetail { get; set; }
+
+        [XmlElementAttribute("BatteryDetails")]
+        public BatteryClassificationDetail[] BatteryDetails { get; set; }
+
+        public CodDetail CodDetail { get; set; }
+
+        public DangerousGoodsDetail DangerousGoodsDetail { get; set; }
+
+        public Weight DryIceWeight { get; set; }
+
+        public PriorityAlertDetail PriorityAlertDetail { get; set; }
+
+        public SignatureOptionDetail SignatureOptionDetail { get; set; }
+
+        [XmlElementAttribute("SpecialServiceTypes")]
+        public string[] SpecialServiceTypes { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public enum PackagingType
     {
+        FEDEX_10KG_BOX,
+        FEDEX_25KG_BOX,
+        FEDEX_BOX,
+        FEDEX_ENVELOPE,
+        FEDEX_EXTRA_LARGE_BOX,
+        FEDEX_LARGE_BOX,
+        FEDEX_MEDIUM_BOX,
+        FEDEX_PAK,
+        FEDEX_SMALL_BOX,
+        FEDEX_TUBE,
         YOUR_PACKAGING,
     }
 
@@ -738,6 +1134,7 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public enum PaymentType
     {
+        COLLECT,
         RECIPIENT,
         SENDER,
         THIRD_PARTY,
@@ -751,6 +1148,41 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     public class Payor
     {
         public Party ResponsibleParty { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class PendingShipmentDetail
+    {
+        public EMailLabelDetail EmailLabelDetail { get; set; }
+
+        public System.DateTime ExpirationDate { get; set; }
+
+        public bool ExpirationDateSpecified { get; set; }
+
+        public PendingShipmentType Type { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum PendingShipmentType
+    {
+        EMAIL,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum PhysicalFormType
+    {
+        GAS,
+        LIQUID,
+        SOLID,
+        SPECIAL,
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -826,6 +1258,27 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     [DebuggerStepThroughAttribute()]
     [DesignerCategoryAttribute("code")]
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class PriorityAlertDetail
+    {
+        [XmlElementAttribute("Content")]
+        public string[] Content { get; set; }
+
+        [XmlElementAttribute("EnhancementTypes")]
+        public PriorityAlertEnhancementType[] EnhancementTypes { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum PriorityAlertEnhancementType
+    {
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public class ProcessShipmentReply
     {
         public CompletedShipmentDetail CompletedShipmentDetail { get; set; }
@@ -874,9 +1327,87 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
     [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class PublishManifest
+    {
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public enum PurposeOfShipmentType
     {
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class RadioactivityDetail
+    {
+        public Dimensions Dimensions { get; set; }
+
+        public decimal SurfaceReading { get; set; }
+
+        public bool SurfaceReadingSpecified { get; set; }
+
+        public decimal TransportIndex { get; set; }
+
+        public bool TransportIndexSpecified { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum RadioactivityUnitOfMeasure
+    {
+        BQ,
+        GBQ,
+        KBQ,
+        MBQ,
+        PBQ,
+        TBQ,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class RadionuclideActivity
+    {
+        public RadioactivityUnitOfMeasure UnitOfMeasure { get; set; }
+
+        public bool UnitOfMeasureSpecified { get; set; }
+
+        public decimal Value { get; set; }
+
+        public bool ValueSpecified { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class RadionuclideDetail
+    {
+        public RadionuclideActivity Activity { get; set; }
+
+        public string ChemicalForm { get; set; }
+
+        public bool ExceptedPackagingIsReportableQuantity { get; set; }
+
+        public bool ExceptedPackagingIsReportableQuantitySpecified { get; set; }
+
+        public PhysicalFormType PhysicalForm { get; set; }
+
+        public bool PhysicalFormSpecified { get; set; }
+
+        public string Radionuclide { get; set; }
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -958,6 +1489,10 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
 
         public string Height { get; set; }
 
+        public Money InsuredValue { get; set; }
+
+        public string ItemDescription { get; set; }
+
         public string Length { get; set; }
 
         public PhysicalPackagingType PhysicalPackaging { get; set; }
@@ -965,6 +1500,8 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
         public bool PhysicalPackagingSpecified { get; set; }
 
         public string SequenceNumber { get; set; }
+
+        public PackageSpecialServicesRequested SpecialServicesRequested { get; set; }
 
         public Weight Weight { get; set; }
 
@@ -1002,10 +1539,73 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
     [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class ReturnAssociationDetail
+    {
+        public System.DateTime ShipDate { get; set; }
+
+        public bool ShipDateSpecified { get; set; }
+
+        public string TrackingNumber { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum ReturnEMailAllowedSpecialServiceType
+    {
+        SATURDAY_DELIVERY,
+        SATURDAY_PICKUP,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class ReturnEMailDetail
+    {
+        [XmlElementAttribute("AllowedSpecialServices")]
+        public ReturnEMailAllowedSpecialServiceType[] AllowedSpecialServices { get; set; }
+
+        public string MerchantPhoneNumber { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class ReturnShipmentDetail
+    {
+        public ReturnAssociationDetail ReturnAssociation { get; set; }
+
+        public ReturnEMailDetail ReturnEMailDetail { get; set; }
+
+        public ReturnType ReturnType { get; set; }
+
+        public Rma Rma { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum ReturnType
+    {
+        PENDING,
+        PRINT_RETURN_LABEL,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public enum ReturnedRateType
     {
+        PAYOR_ACCOUNT_PACKAGE,
         PAYOR_ACCOUNT_SHIPMENT,
+        PAYOR_LIST_PACKAGE,
         PAYOR_LIST_SHIPMENT,
         PREFERRED_ACCOUNT_SHIPMENT,
     }
@@ -1025,11 +1625,44 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
     [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class Rma
+    {
+        public string Reason { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public enum ServiceType
     {
+        FEDEX_1_DAY_FREIGHT,
+        FEDEX_2_DAY,
+        FEDEX_2_DAY_AM,
+        FEDEX_2_DAY_FREIGHT,
+        FEDEX_3_DAY_FREIGHT,
+        FEDEX_EXPRESS_SAVER,
+        FEDEX_FIRST_FREIGHT,
+        FEDEX_FIRST_OVERNIGHT_EXTRA_HOURS,
         FEDEX_FREIGHT_ECONOMY,
         FEDEX_FREIGHT_PRIORITY,
+        FEDEX_GROUND,
+        FEDEX_INTERNATIONAL_CONNECT_PLUS,
+        FEDEX_INTERNATIONAL_PRIORITY,
+        FEDEX_INTERNATIONAL_PRIORITY_EXPRESS,
+        FEDEX_PRIORITY_OVERNIGHT_EXTRA_HOURS,
+        FEDEX_STANDARD_OVERNIGHT_EXTRA_HOURS,
+        FIRST_OVERNIGHT,
+        GROUND_HOME_DELIVERY,
+        INTERNATIONAL_ECONOMY,
+        INTERNATIONAL_ECONOMY_FREIGHT,
+        INTERNATIONAL_FIRST,
+        INTERNATIONAL_PRIORITY_FREIGHT,
+        PRIORITY_OVERNIGHT,
+        SMART_POST,
+        STANDARD_OVERNIGHT,
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -1102,7 +1735,10 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public enum ShipmentNotificationRoleType
     {
+        BROKER,
+        OTHER,
         RECIPIENT,
+        SHIPPER,
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -1115,6 +1751,8 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
         public CurrencyExchangeRate CurrencyExchangeRate { get; set; }
 
         public ReturnedRateType RateType { get; set; }
+
+        public string RateZone { get; set; }
 
         [XmlElementAttribute("Surcharges")]
         public Surcharge[] Surcharges { get; set; }
@@ -1153,9 +1791,12 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
         ELECTRONIC_TRADE_DOCUMENTS,
         EVENT_NOTIFICATION,
         EXTREME_LENGTH,
+        FEDEX_ONE_RATE,
         FOOD,
         FREIGHT_GUARANTEE,
         FUTURE_DAY_SHIPMENT,
+        HOLD_AT_LOCATION,
+        HOME_DELIVERY_PREMIUM,
         INSIDE_DELIVERY,
         INSIDE_PICKUP,
         INTERNATIONAL_CONTROLLED_EXPORT_SERVICE,
@@ -1163,8 +1804,14 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
         LIFTGATE_PICKUP,
         LIMITED_ACCESS_DELIVERY,
         LIMITED_ACCESS_PICKUP,
+        PHARMACY_DELIVERY,
         POISON,
         PROTECTION_FROM_FREEZING,
+        RETURNS_CLEARANCE,
+        RETURN_SHIPMENT,
+        SATURDAY_DELIVERY,
+        SATURDAY_PICKUP,
+        THIRD_PARTY_CONSIGNEE,
         TOP_LOAD,
     }
 
@@ -1181,7 +1828,15 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
 
         public FreightGuaranteeDetail FreightGuaranteeDetail { get; set; }
 
+        public HoldAtLocationDetail HoldAtLocationDetail { get; set; }
+
+        public HomeDeliveryPremiumDetail HomeDeliveryPremiumDetail { get; set; }
+
         public InternationalControlledExportDetail InternationalControlledExportDetail { get; set; }
+
+        public PendingShipmentDetail PendingShipmentDetail { get; set; }
+
+        public ReturnShipmentDetail ReturnShipmentDetail { get; set; }
 
         [XmlElementAttribute("SpecialServiceTypes")]
         public string[] SpecialServiceTypes { get; set; }
@@ -1295,9 +1950,38 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
     [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class SignatureOptionDetail
+    {
+        public SignatureOptionType OptionType { get; set; }
+
+        public string SignatureReleaseNumber { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum SignatureOptionType
+    {
+        ADULT,
+        DIRECT,
+        INDIRECT,
+        NO_SIGNATURE_REQUIRED,
+        SERVICE_DEFAULT,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public enum SmartPostAncillaryEndorsementType
     {
+        ADDRESS_CORRECTION,
+        CARRIER_LEAVE_IF_NO_RESPONSE,
+        CHANGE_SERVICE,
+        FORWARDING_SERVICE,
+        RETURN_SERVICE,
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -1305,6 +1989,11 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public enum SmartPostIndiciaType
     {
+        MEDIA_MAIL,
+        PARCEL_RETURN,
+        PARCEL_SELECT,
+        PRESORTED_BOUND_PRINTED_MATTER,
+        PRESORTED_STANDARD,
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -1399,7 +2088,11 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public enum TrackingIdType
     {
+        EXPRESS,
         FEDEX,
+        FREIGHT,
+        GROUND,
+        USPS,
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -1445,6 +2138,14 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
     [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum Utility
+    {
+        Fz,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
     [DebuggerStepThroughAttribute()]
     [DesignerCategoryAttribute("code")]
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
@@ -1463,12 +2164,254 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
     [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum accessorialShipAlertDeliveryNotification
+    {
+        aG,
+        aI,
+        aM,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum accessorialShipAlertExceptionNotification
+    {
+        aG,
+        aI,
+        aM,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum accessorialShipAlertForOtherDeliveryNotification
+    {
+        aG,
+        aI,
+        aM,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum accessorialShipAlertForOtherShipmentAndDeliveryNotification
+    {
+        aG,
+        aI,
+        aM,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum accessorialShipAlertForOtherShipmentNotification
+    {
+        aG,
+        aI,
+        aM,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum accessorialShipAlertForShipperDeliveryNotification
+    {
+        aG,
+        aI,
+        aM,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum accessorialShipAlertForShipperExceptionNotification
+    {
+        aG,
+        aI,
+        aM,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum accessorialShipAlertForShipperShipmentAndDeliveryNotification
+    {
+        aG,
+        aI,
+        aM,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum accessorialShipAlertForShipperShipmentNotification
+    {
+        aG,
+        aI,
+        aM,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum accessorialShipAlertShipmentAndDeliveryNotification
+    {
+        aG,
+        aI,
+        aM,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum accessorialShipAlertShipmentNotification
+    {
+        aG,
+        aI,
+        aM,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum accessorialTenderedNotificationBroker
+    {
+        aG,
+        aI,
+        aM,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum accessorialTenderedNotificationOther
+    {
+        aG,
+        aI,
+        aM,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum accessorialTenderedNotificationRecipient
+    {
+        aG,
+        aI,
+        aM,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum accessorialTenderedNotificationSender
+    {
+        aG,
+        aI,
+        aM,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
     [DebuggerStepThroughAttribute()]
     [DesignerCategoryAttribute("code")]
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public class address
     {
         public Address Address { get; set; }
+
+        public string AddressLine1 { get; set; }
+
+        public string AddressLine2 { get; set; }
+
+        public string AddressLine3 { get; set; }
+
+        public string City { get; set; }
+
+        public string CompanyName { get; set; }
+
+        public string ContactName { get; set; }
+
+        public string CountryName { get; set; }
+
+        public string EmailAddress { get; set; }
+
+        public string FaxNumber { get; set; }
+
+        public string PhoneNumber { get; set; }
+
+        public string PostalCode { get; set; }
+
+        public string ReferenceNumber { get; set; }
+
+        public string State { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum addressCodRecipient
+    {
+        AddressLine1,
+        AddressLine2,
+        AddressLine3,
+        City,
+        CompanyName,
+        ContactName,
+        CountryName,
+        CustomerName,
+        EmailAddress,
+        FaxNumber,
+        PhoneNumber,
+        PostalCode,
+        State,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum codAddFreightChargesAccessorial
+    {
+        aM,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum codAddFreightService
+    {
+        aM,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum codAddressInfo
+    {
+        AddressLine1,
+        AddressLine2,
+        AddressLine3,
+        City,
+        CompanyName,
+        ContactName,
+        CountryName,
+        CustomerName,
+        EmailAddress,
+        FaxNumber,
+        PhoneNumber,
+        PostalCode,
+        State,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum codService
+    {
+        aA,
+        aC,
+        aM,
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -1477,6 +2420,64 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     public enum country
     {
         IsoAlpha2,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum dimUnit
+    {
+        Contains,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum dryIceUnits
+    {
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum emailReturnLabelAccessorial
+    {
+        aG,
+        aI,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum hdpAppointmentAccesorial
+    {
+        aI,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum hdpDateCertainAccesorial
+    {
+        aG,
+        aI,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum hdpEveningAccesorial
+    {
+        aI,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum insurance
+    {
+        aA,
+        aC,
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -1492,9 +2493,61 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
     [SerializableAttribute()]
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum reasonAccessorial
+    {
+        aG,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public enum requestedShipment
     {
         PackagingType,
         ServiceType,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum returnsClearance
+    {
+        aG,
+        aI,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum service
+    {
+        aC,
+        aG,
+        aI,
+        aM,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum totalShipmentWeight
+    {
+        aC,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum validServices
+    {
+        cxq,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum weightUnit
+    {
+        Contains,
     }
 }
