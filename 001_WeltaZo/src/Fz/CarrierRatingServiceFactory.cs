@@ -136,7 +136,7 @@ namespace Fz
                     return new RatingServiceWrapper(new cUD.cVH());
 #endif
 
-#if PACKAGE_FEDEX
+#if PACKAGE_FEDEX_FDX
                 case "FDX":
 
                     return new RatingServiceWrapper(new crw.ctd());
