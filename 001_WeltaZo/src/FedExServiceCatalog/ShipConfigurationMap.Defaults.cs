@@ -1,8 +1,8 @@
 namespace FedExServiceCatalog 
 {
 	using System.Collections.Generic;
-	using ShipProxy = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Ship;
-	using RateProxy = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate;
+	using ShipProxy = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
+	using RateProxy = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate;
 
 	internal sealed partial class ServiceOptions
 	{
@@ -13,7 +13,7 @@ namespace FedExServiceCatalog
 		/// used for ship requests, and to their rate-proxy twins used for rate requests. SMART_POST
 		/// entries also carry a postal indicia. The table is never empty.
 		/// </summary>
-		private static IEnumerable<ServiceOption> CreateDefaultOptions()
+		internal static IEnumerable<ServiceOption> CreateDefaultOptions()
 		{
 			// A new array, with new ServiceOption objects, is built on every call, so a caller
 			// that changes an entry does not affect what later calls return. The result is exposed

@@ -136,7 +136,7 @@ namespace Fz
                     return new RatingServiceWrapper(new cUD.cVH());
 #endif
 
-#if PACKAGE_FEDEX
+#if PACKAGE_FEDEX_FDX
                 case "FDX":
 
                     return new RatingServiceWrapper(new crw.ctd());
@@ -151,13 +151,13 @@ namespace Fz
 #if PACKAGE_FEDEX
                 case "FSD":
 
-                    return new RatingServiceWrapper(new ceC.ciC());
+                    return new RatingServiceWrapper(new WeltaZo.Carriers.Fsd.FsdActivator());
 #endif
 
 #if PACKAGE_FEDEX
                 case "FXF":
 
-                    return new RatingServiceWrapper(new clh.clv());
+                    return new RatingServiceWrapper(new WeltaZo.Integration.Helpers.FreightRatingProvider());
 #endif
 
                 case "GEN":

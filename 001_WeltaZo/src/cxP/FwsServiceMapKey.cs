@@ -1,12 +1,9 @@
 using WeltaZo.Integration;
 
-using YT.Services;
-using YT.Configuration;
-using WeltaZo.Repository;
 
 namespace cxP
 {
-    internal class FwsServiceMapKey : Fz.bB
+    internal class FwsServiceMapKey : App.Shipping.Support.CacheKey
     {
         // The carrier service code
         private readonly string carrierServiceCode;

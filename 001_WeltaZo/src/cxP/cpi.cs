@@ -5,13 +5,18 @@ using System.Linq;
 using cwp;
 using at;
 using crw;
-using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate;
+using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Resources;
 using PackageInfo = WeltaZo.Integration.DataObjects.Rating.PackageInfo;
+using aR = App.Shipping.Support.ShipmentReferenceLookup;
+using au = App.Shipping.Support.ReferenceValue;
+using lu = WeltaZo.Integration.Managers.Site;
+using eW = App.Shipping.Support.ShipmentHelpers;
+using cmx = cwp.FdxCredential;
 
 namespace cxP
 {
@@ -94,10 +99,10 @@ namespace cxP
             // When the requested service is not a SiteService, a null is passed on to cto.
             var siteService = shipment.ShipmentInfo.RequestedService.Item as SiteService;
             serviceProperties = new cto(shipment.SiteName, siteService);
-            ratePackage = eW.fT(package);
+            ratePackage = WeltaZo.Core.RateShopping.RateShopExtensions.CreatePackageInfo(package);
             specialServices = new aR(shipment.ShipmentInfo, package);
-            shipFromAddress = eW.fS(shipment.ShipmentInfo.ShipFromAddress);
-            shipToAddress = eW.fS(shipment.ShipmentInfo.ShipToAddress);
+            shipFromAddress = WeltaZo.Core.RateShopping.RateShopExtensions.CreateAddressInfo(shipment.ShipmentInfo.ShipFromAddress);
+            shipToAddress = WeltaZo.Core.RateShopping.RateShopExtensions.CreateAddressInfo(shipment.ShipmentInfo.ShipToAddress);
             // Only the date part is kept. The time of day is set later by FormatShipTimestamp.
             requestedShipDate = package.ShipDateTime.Date;
             shipmentPackage = package;
@@ -107,21 +112,21 @@ namespace cxP
         /// requst call to FedEx.
         /// </summary>
         /// <returns>FedEx rate request.</returns>
-        public WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.RateRequest WS()
+        public WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateRequest WS()
         {
-            cpM rateService = cpJ.aU(serviceProperties.kq);
-            WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.RateRequest rateRequest;
+            FwsServiceMapping rateService = FdxServiceMap.Lookup(serviceProperties.Abbreviation);
+            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateRequest rateRequest;
             /// <summary>
             /// Instantiate the WebAuthenticationDetail with all the properties required to authenticate to FedEx web services.
             /// </summary>
-            rateRequest = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.RateRequest()
+            rateRequest = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.RateRequest()
             {
-                WebAuthenticationDetail = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.WebAuthenticationDetail()
+                WebAuthenticationDetail = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.WebAuthenticationDetail()
                 {
                     ParentCredential = new WebAuthenticationCredential()
                     {
-                        Key = credentials.aLg,
-                        Password = credentials.XL,
+                        Key = credentials.Key,
+                        Password = credentials.Password,
                     },
                     UserCredential = new WebAuthenticationCredential()
                     {
@@ -130,15 +135,15 @@ namespace cxP
                     },
                 },
 
-                ClientDetail = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.ClientDetail()
+                ClientDetail = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.ClientDetail()
                 {
                     AccountNumber = account.FwsAccountNumber,
                     MeterNumber = account.MeterNumber
                 },
 
-                TransactionDetail = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.TransactionDetail()
+                TransactionDetail = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransactionDetail()
                 {
-                    CustomerTransactionId = Ex.EK.ES(7)
+                    CustomerTransactionId = Ex.IdentifierGenerator.ES(7)
                 },
 
                 Version = new VersionId()
@@ -150,10 +155,10 @@ namespace cxP
             /// </summary>
             rateRequest.RequestedShipment = new RequestedShipment()
             {
-                ServiceType = rateService.cqs.ToString(),
+                ServiceType = rateService.RateServiceType.ToString(),
                 DropoffType = DropoffType.REGULAR_PICKUP,
                 DropoffTypeSpecified = true,
-                PackagingType = rateService.cqv.ToString(),
+                PackagingType = rateService.RatePackagingType.ToString(),
                 PreferredCurrency = GetCurrency(),
                 RateRequestTypes = new[] {
                     RateRequestType.PREFERRED,
@@ -166,25 +171,25 @@ namespace cxP
                 /// </summary>
                 Shipper = new Party()
                 {
-                    Address = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.Address()
+                    Address = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.Address()
                     {
                         StreetLines = GetStreetLines(shipFromAddress.StreetAddress),
                         City = shipFromAddress.City,
                         StateOrProvinceCode = shipFromAddress.State,
                         PostalCode = shipFromAddress.Zip,
-                        CountryCode = Fz.Hu.Hv(shipFromAddress.Country, shipFromAddress.CountryIsoType).IsoAlpha2
+                        CountryCode = RatingLookups.CountryLookup.ResolveCountry(shipFromAddress.Country, shipFromAddress.CountryIsoType).IsoAlpha2
                     }
                 },
 
                 Recipient = new Party()
                 {
-                     Address = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.Address()
+                     Address = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.Address()
                     {
                         StreetLines = GetStreetLines(shipToAddress.StreetAddress),
                         City = shipToAddress.City,
                         StateOrProvinceCode = shipToAddress.State,
                         PostalCode = shipToAddress.Zip,
-                        CountryCode = Fz.Hu.Hv(shipToAddress.Country, shipToAddress.CountryIsoType).IsoAlpha2,
+                        CountryCode = RatingLookups.CountryLookup.ResolveCountry(shipToAddress.Country, shipToAddress.CountryIsoType).IsoAlpha2,
 
                         Residential = shipToAddress.IsResidential.GetValueOrDefault(),
                         ResidentialSpecified = shipToAddress.IsResidential.HasValue
@@ -255,17 +260,17 @@ namespace cxP
 
                 // Saturday delivery can come from both the address flag and the special-service
                 // list. SATURDAY_DELIVERY can then appear twice in the shipment service list.
-                if (specialServices.aS("Saturday Delivery"))
+                if (specialServices.ContainsName("Saturday Delivery"))
                 {
                     shipmentSpecialServices.Add(ShipmentSpecialServiceType.SATURDAY_DELIVERY);
                 }
 
                 // Plain COD wins over electronic COD when both are present. Only one COD detail is
                 // ever sent.
-                au codService = specialServices.aU("Collect On Delivery");
+                au codService = specialServices.FindByName("Collect On Delivery");
                 if (codService == null)
                 {
-                    codService = specialServices.aU("Electronic Collect On Delivery");
+                    codService = specialServices.FindByName("Electronic Collect On Delivery");
                 }
 
                 if (codService != null)
@@ -283,7 +288,7 @@ namespace cxP
                         // holds the same values as codDetail above.
                         rateRequest.RequestedShipment.SpecialServicesRequested.CodDetail = GetCodDetail(codService);
                     }
-                    else if (codDetail.AddTransportationChargesDetail == null && codService.aA.SpecialServiceType == SpecialServiceType.ADDITIONAL_CHARGE)
+                    else if (codDetail.AddTransportationChargesDetail == null && codService.Service.SpecialServiceType == SpecialServiceType.ADDITIONAL_CHARGE)
                     {
                         shipmentSpecialServices.Add(ShipmentSpecialServiceType.COD);
                         rateRequest.RequestedShipment.SpecialServicesRequested.CodDetail = GetCodDetail(codService);
@@ -297,24 +302,24 @@ namespace cxP
                     // even when none of the freight services below are present.
                     rateRequest.RequestedShipment.ExpressFreightDetail = new ExpressFreightDetail();
 
-                    if (specialServices.aS("Packing List Enclosed"))
+                    if (specialServices.ContainsName("Packing List Enclosed"))
                     {
                         rateRequest.RequestedShipment.ExpressFreightDetail.PackingListEnclosed = true;
                         rateRequest.RequestedShipment.ExpressFreightDetail.PackingListEnclosedSpecified = true;
                     }
 
-                    au loadAndCount = specialServices.aU("Freight Shippers Load and Count");
+                    au loadAndCount = specialServices.FindByName("Freight Shippers Load and Count");
                     if (loadAndCount != null)
                     {
                         // The load-and-count value is converted by eW.ft and then truncated to an
                         // integer before it is sent as text.
-                        rateRequest.RequestedShipment.ExpressFreightDetail.ShippersLoadAndCount = ((int)eW.ft(loadAndCount.aC)).ToString();
+                        rateRequest.RequestedShipment.ExpressFreightDetail.ShippersLoadAndCount = ((int)eW.ft(loadAndCount.Amount)).ToString();
                     }
 
-                    au bookingNumber = specialServices.aU("Freight Booking Number");
+                    au bookingNumber = specialServices.FindByName("Freight Booking Number");
                     if (bookingNumber != null)
                     {
-                        rateRequest.RequestedShipment.ExpressFreightDetail.BookingConfirmationNumber = bookingNumber.aG;
+                        rateRequest.RequestedShipment.ExpressFreightDetail.BookingConfirmationNumber = bookingNumber.SecondValue;
                     }
                 }
             }
@@ -326,14 +331,14 @@ namespace cxP
             rateRequest.RequestedShipment.SpecialServicesRequested.SpecialServiceTypes = shipmentSpecialServices.Select(x => x.ToString()).ToArray();
             // Economy-post details are sent only when the rate service defines an indicia. The hub
             // comes from the account.
-            if (rateService.cxt.HasValue)
+            if (rateService.RateSmartPostIndicia.HasValue)
             {
                 rateRequest.RequestedShipment.SmartPostDetail =
                     new SmartPostShipmentDetail
                     {
                         HubId = account.FwsHubID,
-                        Indicia = rateService.cxt.Value,
-                        IndiciaSpecified = rateService.cxt.HasValue
+                        Indicia = rateService.RateSmartPostIndicia.Value,
+                        IndiciaSpecified = rateService.RateSmartPostIndicia.HasValue
                     };
             }
 
@@ -348,7 +353,7 @@ namespace cxP
             // The site's time zone id has to be a valid Windows system time zone id.
             // FindSystemTimeZoneById throws if the id is unknown or null, and the whole rate
             // request then fails.
-            var facilityTimeZone = TimeZoneInfo.FindSystemTimeZoneById(site.ly);
+            var facilityTimeZone = TimeZoneInfo.FindSystemTimeZoneById(site.TimeZone);
             // ConvertTime reads the DateTime's Kind. An Unspecified or Local value is taken as
             // server-local time before it is moved into the facility's zone, so the server's own
             // time zone affects the result.
@@ -363,8 +368,8 @@ namespace cxP
                 // the app settings give. The offset used comes from the converted request time, so
                 // across a daylight-saving change the offset reflects the original instant and not
                 // the new clock time.
-                var futureShipTimeHour = eW.fn(ConfigurationManager.AppSettings["FacilityFutureShipTimeHour"]) ?? 15;
-                var futureShipTimeMinute = eW.fn(ConfigurationManager.AppSettings["FacilityFutureShipTimeMinute"]) ?? 00;
+                var futureShipTimeHour = eW.ParseInt(ConfigurationManager.AppSettings["FacilityFutureShipTimeHour"]) ?? 15;
+                var futureShipTimeMinute = eW.ParseInt(ConfigurationManager.AppSettings["FacilityFutureShipTimeMinute"]) ?? 00;
                 // The date parts come from requestShipDate before conversion. If conversion moved
                 // the instant onto another calendar day, the timestamp uses the unconverted day.
                 currentTimestamp =
@@ -393,11 +398,11 @@ namespace cxP
 
             if (specialServices != null && specialServices.Count > 0)
             {
-                au codService = specialServices.aU("Collect On Delivery");
+                au codService = specialServices.FindByName("Collect On Delivery");
 
                 if (codService == null)
                 {
-                    codService = specialServices.aU("Electronic Collect On Delivery");
+                    codService = specialServices.FindByName("Electronic Collect On Delivery");
                 }
 
                 if (codService != null)
@@ -408,7 +413,7 @@ namespace cxP
                         packageSpecialServices.Add(PackageSpecialServiceType.COD);
                         packageServices.CodDetail = codDetail;
                     }
-                    else if (codDetail.AddTransportationChargesDetail == null && codService.aA.SpecialServiceType == SpecialServiceType.PACKAGE_SPECIAL_SERVICE)
+                    else if (codDetail.AddTransportationChargesDetail == null && codService.Service.SpecialServiceType == SpecialServiceType.PACKAGE_SPECIAL_SERVICE)
                     {
                         packageSpecialServices.Add(PackageSpecialServiceType.COD);
                         packageServices.CodDetail = codDetail;
@@ -417,13 +422,13 @@ namespace cxP
 
                 // An unparsable or missing dry-ice amount is sent as 0, always in kilograms, no
                 // matter which weight unit the package uses.
-                au dryIce = specialServices.aU("Dry Ice");
+                au dryIce = specialServices.FindByName("Dry Ice");
                 if (dryIce != null)
                 {
                     packageSpecialServices.Add(PackageSpecialServiceType.DRY_ICE);
                     decimal dryIceWeight;
                     dryIceWeight = 0;
-                    decimal.TryParse(dryIce.aC, out dryIceWeight);
+                    decimal.TryParse(dryIce.Amount, out dryIceWeight);
                     packageServices.DryIceWeight = new Weight
                     {
                         Units = WeightUnits.KG,
@@ -433,14 +438,14 @@ namespace cxP
                     };
                 }
 
-                au priorityAlert = specialServices.aU("Priority Alert");
+                au priorityAlert = specialServices.FindByName("Priority Alert");
                 if (priorityAlert != null)
                 {
                     packageSpecialServices.Add(PackageSpecialServiceType.PRIORITY_ALERT);
 
                     packageServices.PriorityAlertDetail = new PriorityAlertDetail
                     {
-                        Content = new[] { priorityAlert.aI }
+                        Content = new[] { priorityAlert.ThirdValue }
                     };
                 }
             }
@@ -453,9 +458,9 @@ namespace cxP
         /// Method to instantiate and create a Money type object that represents the declared value of a package.
         /// </summary>
         /// <returns>Instance of a Money type.</returns>
-        protected WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.Money GetInsuredValue()
+        protected WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.Money GetInsuredValue()
         {
-            var insuredValue = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.Money
+            var insuredValue = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.Money
             {
                 Amount = ratePackage.DeclaredValue.GetValueOrDefault(),
                 AmountSpecified = ratePackage.DeclaredValue.HasValue,
@@ -463,7 +468,7 @@ namespace cxP
             };
             if (specialServices != null && specialServices.Count > 0)
             {
-                au insurance = specialServices.aU("Insurance");
+                au insurance = specialServices.FindByName("Insurance");
                 if (insurance != null)
                 {
                     decimal insuredAmount;
@@ -472,7 +477,7 @@ namespace cxP
                     // The Insurance amount replaces the declared value only when it parses.
                     // Otherwise the declared value stays, or AmountSpecified stays false when
                     // there is none.
-                    if (decimal.TryParse(insurance.aC, out insuredAmount))
+                    if (decimal.TryParse(insurance.Amount, out insuredAmount))
                     {
                         insuredValue.Amount = insuredAmount;
                         insuredValue.AmountSpecified = true;
@@ -493,7 +498,7 @@ namespace cxP
             // A PACKAGE_SPECIAL_SERVICE COD charges per package. Any other type is charged across
             // the sum of packages. This choice decides which level, shipment or package, later
             // requests COD.
-            if (cod.aA.SpecialServiceType == SpecialServiceType.PACKAGE_SPECIAL_SERVICE)
+            if (cod.Service.SpecialServiceType == SpecialServiceType.PACKAGE_SPECIAL_SERVICE)
             {
                 chargeBasisLevel = ChargeBasisLevelType.CURRENT_PACKAGE;
             }
@@ -504,7 +509,7 @@ namespace cxP
 
             var collectionType = CodCollectionType.ANY;
             // Unrecognized collection codes fall back to ANY.
-            switch (cod.aM)
+            switch (cod.OptionValue)
             {
                 case "C":
                     collectionType = CodCollectionType.CASH;
@@ -520,13 +525,13 @@ namespace cxP
             decimal codAmount;
             codAmount = 0;
             // A COD amount that does not parse is sent as 0.
-            decimal.TryParse(cod.aC, out codAmount);
+            decimal.TryParse(cod.Amount, out codAmount);
 
             var codDetail = new CodDetail
             {
                 CollectionType = collectionType,
                 CollectionTypeSpecified = true,
-                CodCollectionAmount = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.Money
+                CodCollectionAmount = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.Money
                 {
                     Amount = codAmount,
                     Currency = GetCurrency()
@@ -543,14 +548,14 @@ namespace cxP
                 {
                     codDetail.CodRecipient = new Party
                     {
-                        Address = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.Address
+                        Address = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.Address
                         {
                             StreetLines = GetStreetLines(codAddress.AddressLine1,
                                 codAddress.AddressLine2, codAddress.AddressLine3),
                             City = codAddress.City,
                             StateOrProvinceCode = codAddress.State,
                             PostalCode = codAddress.PostalCode,
-                            CountryCode = Fz.Hu.Hv(codAddress.CountryName, CountryIsoType.ALPHA2).IsoAlpha2
+                            CountryCode = RatingLookups.CountryLookup.ResolveCountry(codAddress.CountryName, CountryIsoType.ALPHA2).IsoAlpha2
                         },
                         Contact = new Contact
                         {
@@ -565,9 +570,9 @@ namespace cxP
             }
 
             // Ensure that CODAddTransportationChargesDetail is only added when specified in SpecialService Segment
-            if (specialServices.aS("C.O.D. Add Freight Charges"))
+            if (specialServices.ContainsName("C.O.D. Add Freight Charges"))
             {
-                var freightCharges = specialServices.aU("C.O.D. Add Freight Charges");
+                var freightCharges = specialServices.FindByName("C.O.D. Add Freight Charges");
                 var transportationCharges = new CodAddTransportationChargesDetail
                 {
                     ChargeBasisLevel = chargeBasisLevel,
@@ -577,7 +582,7 @@ namespace cxP
                 // unspecified, and only the basis level is set. In the codes, odd numbers mean
                 // ACCOUNT rates and even numbers mean LIST rates. The pairs 01/02, 03/04 and 05/06
                 // select NET_CHARGE, COD_SURCHARGE and NET_FREIGHT.
-                if (freightCharges.aM == "01")
+                if (freightCharges.OptionValue == "01")
                 {
                     transportationCharges.ChargeBasis = CodAddTransportationChargeBasisType.NET_CHARGE;
                     transportationCharges.ChargeBasisSpecified = true;
@@ -585,35 +590,35 @@ namespace cxP
                     transportationCharges.RateTypeBasisSpecified = true;
                 }
 
-                if (freightCharges.aM == "02")
+                if (freightCharges.OptionValue == "02")
                 {
                     transportationCharges.ChargeBasis = CodAddTransportationChargeBasisType.NET_CHARGE;
                     transportationCharges.ChargeBasisSpecified = true;
                     transportationCharges.RateTypeBasis = RateTypeBasisType.LIST;
                     transportationCharges.RateTypeBasisSpecified = true;
                 }
-                if (freightCharges.aM == "03")
+                if (freightCharges.OptionValue == "03")
                 {
                     transportationCharges.ChargeBasis = CodAddTransportationChargeBasisType.COD_SURCHARGE;
                     transportationCharges.ChargeBasisSpecified = true;
                     transportationCharges.RateTypeBasis = RateTypeBasisType.ACCOUNT;
                     transportationCharges.RateTypeBasisSpecified = true;
                 }
-                if (freightCharges.aM == "04")
+                if (freightCharges.OptionValue == "04")
                 {
                     transportationCharges.ChargeBasis = CodAddTransportationChargeBasisType.COD_SURCHARGE;
                     transportationCharges.ChargeBasisSpecified = true;
                     transportationCharges.RateTypeBasis = RateTypeBasisType.LIST;
                     transportationCharges.RateTypeBasisSpecified = true;
                 }
-                if (freightCharges.aM == "05")
+                if (freightCharges.OptionValue == "05")
                 {
                     transportationCharges.ChargeBasis = CodAddTransportationChargeBasisType.NET_FREIGHT;
                     transportationCharges.ChargeBasisSpecified = true;
                     transportationCharges.RateTypeBasis = RateTypeBasisType.ACCOUNT;
                     transportationCharges.RateTypeBasisSpecified = true;
                 }
-                if (freightCharges.aM == "06")
+                if (freightCharges.OptionValue == "06")
                 {
                     transportationCharges.ChargeBasis = CodAddTransportationChargeBasisType.NET_FREIGHT;
                     transportationCharges.ChargeBasisSpecified = true;
@@ -638,15 +643,15 @@ namespace cxP
                     // "49" to Thursday, and "01" to Friday. Because DayOfWeek counts Sunday as 0,
                     // a Sunday ship date also counts as "on or before" and rolls forward within
                     // that week. A date already past the cutoff weekday keeps the requested date.
-                    if (serviceProperties.kw == "20" && requestedShipDate.DayOfWeek <= DayOfWeek.Wednesday)
+                    if (serviceProperties.ServiceCode == "20" && requestedShipDate.DayOfWeek <= DayOfWeek.Wednesday)
                     {
                         return GetNextDayOfWeek(requestedShipDate, DayOfWeek.Wednesday);
                     }
-                    else if ((serviceProperties.kw == "03" || serviceProperties.kw == "49") && requestedShipDate.DayOfWeek <= DayOfWeek.Thursday)
+                    else if ((serviceProperties.ServiceCode == "03" || serviceProperties.ServiceCode == "49") && requestedShipDate.DayOfWeek <= DayOfWeek.Thursday)
                     {
                         return GetNextDayOfWeek(requestedShipDate, DayOfWeek.Thursday);
                     }
-                    else if ((serviceProperties.kw == "01" || serviceProperties.kw == "01") && requestedShipDate.DayOfWeek <= DayOfWeek.Friday)
+                    else if ((serviceProperties.ServiceCode == "01" || serviceProperties.ServiceCode == "01") && requestedShipDate.DayOfWeek <= DayOfWeek.Friday)
                     {
                         return GetNextDayOfWeek(requestedShipDate, DayOfWeek.Friday);
                     }
@@ -678,12 +683,12 @@ namespace cxP
         /// <summary>
         /// Method to return the currency based on the origin country of the site.
         /// </summary>
-        protected virtual string GetCurrency() => Fz.Hu.Hv(site.lA.CountryName, CountryIsoType.ALPHA2).IsoAlpha2.Equals( "CA", StringComparison.InvariantCultureIgnoreCase ) ? "CAD" : "USD";
+        protected virtual string GetCurrency() => RatingLookups.CountryLookup.ResolveCountry(site.SiteAddress.CountryName, CountryIsoType.ALPHA2).IsoAlpha2.Equals( "CA", StringComparison.InvariantCultureIgnoreCase ) ? "CAD" : "USD";
 
         /// <summary>
         /// Method to return the weight units of the package.
         /// </summary>
-        protected virtual WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.WeightUnits GetWeightUnits()
+        protected virtual WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.WeightUnits GetWeightUnits()
         {
             // The unit override is read only in certification mode, and only for shipment-built
             // requests. The reference is matched by substring, and LB wins over KG if both appear.
@@ -691,46 +696,46 @@ namespace cxP
             if (aLi() && shipmentPackage != null)
             {
                 // Get package weight unit from the reference, if present
-                string weightUnit = eW.gg(currentShipment.ShipmentInfo, shipmentPackage, "ReferenceS4");
+                string weightUnit = eW.GetFieldValue(currentShipment.ShipmentInfo, shipmentPackage, "ReferenceS4");
                 if (!string.IsNullOrEmpty(weightUnit))
                 {
                     if (weightUnit.Contains("LB"))
                     {
-                        return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.WeightUnits.LB;
+                        return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.WeightUnits.LB;
                     }
                     else if (weightUnit.Contains("KG"))
                     {
-                        return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.WeightUnits.KG;
+                        return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.WeightUnits.KG;
                     }
                 }
             }
-            return Fz.Hu.Hv(site.lA.CountryName, CountryIsoType.ALPHA2).IsoAlpha2.Equals( "CA", StringComparison.InvariantCultureIgnoreCase ) ? WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.WeightUnits.KG : WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.WeightUnits.LB;
+            return RatingLookups.CountryLookup.ResolveCountry(site.SiteAddress.CountryName, CountryIsoType.ALPHA2).IsoAlpha2.Equals( "CA", StringComparison.InvariantCultureIgnoreCase ) ? WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.WeightUnits.KG : WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.WeightUnits.LB;
         }
 
         /// <summary>
         /// Method to return the dimension units of the package.
         /// </summary>
-        protected virtual WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.LinearUnits GetLinearUnits()
+        protected virtual WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.LinearUnits GetLinearUnits()
         {
             // This uses the same reference as the weight unit. A value holding both CM and IN
             // resolves to CM.
             if (aLi() && shipmentPackage != null)
             {
                 // Get dimension unit from the reference, if present
-                string linearUnit = eW.gg(currentShipment.ShipmentInfo, shipmentPackage, "ReferenceS4");
+                string linearUnit = eW.GetFieldValue(currentShipment.ShipmentInfo, shipmentPackage, "ReferenceS4");
                 if (!string.IsNullOrEmpty(linearUnit))
                 {
                     if (linearUnit.Contains("CM"))
                     {
-                        return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.LinearUnits.CM;
+                        return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.LinearUnits.CM;
                     }
                     else if (linearUnit.Contains("IN"))
                     {
-                        return WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.LinearUnits.IN;
+                        return WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.LinearUnits.IN;
                     }
                 }
             }
-            return Fz.Hu.Hv(site.lA.CountryName, CountryIsoType.ALPHA2).IsoAlpha2.Equals( "CA", StringComparison.InvariantCultureIgnoreCase ) ? WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.LinearUnits.CM : WeltaZo.Carriers.Fdx.Fws.V21.Proxy.Rate.LinearUnits.IN;
+            return RatingLookups.CountryLookup.ResolveCountry(site.SiteAddress.CountryName, CountryIsoType.ALPHA2).IsoAlpha2.Equals( "CA", StringComparison.InvariantCultureIgnoreCase ) ? WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.LinearUnits.CM : WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.LinearUnits.IN;
         }
         /// <summary>
         /// Filter the list of all the strings passed into an array of strings, limit to the first 2 strings. This method

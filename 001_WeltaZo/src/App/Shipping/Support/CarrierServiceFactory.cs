@@ -108,7 +108,7 @@ namespace App.Shipping.Support
                         return new CarrierModuleService(new cUD.cVC() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
-#if PACKAGE_FEDEX
+#if PACKAGE_FEDEX_FDX
                 case "FDX":
                     {
                         return new CarrierModuleService(new crw.ctc() { SiteName = siteName, CarrierName = carrierAbbreviation });
@@ -129,7 +129,7 @@ namespace App.Shipping.Support
 #if PACKAGE_FEDEX
                 case "FXF":
                     {
-                        return new CarrierModuleService(new clh.clu() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new WeltaZo.Integration.Helpers.FreightShippingProvider() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
                 // GEN and the default case build the same integration type.

@@ -2,11 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using crw;
-using UploadDocument = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.UploadDocument;
+using UploadDocument = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument;
 using System.IO;
 using System.Web.Caching;
 using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip;
 using cwp;
+using clz = cwp.CacheKey;
+using cly = cwp.CacheManager;
 
 namespace WeltaZo.Carriers.Fdx.LegacyXmlServices
 {
@@ -49,7 +51,7 @@ namespace WeltaZo.Carriers.Fdx.LegacyXmlServices
             // The commercial invoice flag also adds a certificate of origin, and with NAFTA or
             // USMCA a USMCA certification as well. The certification is never requested without
             // the invoice.
-            if (service.ky)//Commercial Invoice
+            if (service.IsInternational)//Commercial Invoice
             {
                 AddShippingDocumentType(request, RequestedShippingDocumentType.COMMERCIAL_INVOICE);
                 AddShippingDocumentType(request, RequestedShippingDocumentType.CERTIFICATE_OF_ORIGIN);
