@@ -11,12 +11,12 @@ using WeltaZo.Integration.DataObjects.Shipping;
 
 namespace bJQ
 {
-    internal class bKD : at.gx
+    internal class bKD : WeltaZo.Core.Processing.PackageShipper
     {
         private readonly at.lu site;
         private readonly bKc apiClient;
-        private readonly byk.bGu service;
-        private readonly at.aR specialServices;
+        private readonly byk.PosServiceProperties service;
+        private readonly App.Shipping.Support.ShipmentReferenceLookup specialServices;
         private readonly Account account;
         private readonly PosAccountProperties accountProperties;
         private readonly bJS labelRules;
@@ -30,10 +30,10 @@ namespace bJQ
             // The requested service item is cast with "as". A non-site service gives null, and the
             // next line then fails on SiteServiceCode.
             SiteService siteService = this.gC.ShipmentInfo.RequestedService.Item as SiteService;
-            this.service = new byk.bGu(this.gC.SiteName, siteService.SiteServiceCode);
-            this.specialServices = new at.aR(this.gC.ShipmentInfo, this.gE);
+            this.service = new byk.PosServiceProperties(this.gC.SiteName, siteService.SiteServiceCode);
+            this.specialServices = new App.Shipping.Support.ShipmentReferenceLookup(this.gC.ShipmentInfo, this.gE);
             this.site = at.dD.dK.eA(this.gC.SiteName);
-            this.account = this.site.mm(this.service.bK, this.gC.ShipmentInfo.SiteAccount.SiteAccountName, this.gC.ShipmentInfo.SiteAccount.SiteAccountNumber);
+            this.account = this.site.GetAccountByIdentifier(this.service.ServiceProvider, this.gC.ShipmentInfo.SiteAccount.SiteAccountName, this.gC.ShipmentInfo.SiteAccount.SiteAccountNumber);
             this.accountProperties = this.account.AccountProperties.Item as PosAccountProperties;
             this.apiClient = new bKc(this.accountProperties.TransactionMode);
             this.labelRules = new bJS();
@@ -44,7 +44,7 @@ namespace bJQ
 
         protected override PackageRate ha()
         {
-            return new NE.So(this.gC.SiteName, this.service.bK, this.service.cg, this.gC.ShipmentInfo.SiteAccount.SiteAccountName, this.gC.ShipmentInfo.SiteAccount.SiteAccountNumber, this.gC.ShipmentInfo.ShipToAddress.AddressLine1, this.gC.ShipmentInfo.ShipToAddress.City, this.gC.ShipmentInfo.ShipToAddress.State, this.gC.ShipmentInfo.ShipToAddress.PostalCode, this.gC.ShipmentInfo.ShipToAddress.CountryName, this.gC.ShipmentInfo.ShipFromAddress.CountryName, CountryIsoType.Default, this.gE.ActualWeight, this.gE.Length, this.gE.Width, this.gE.Height, this.gE.ShipDateTime.Date, (PackageRateLocation[])null).Og();
+            return new NE.So(this.gC.SiteName, this.service.ServiceProvider, this.service.SiteServiceCode, this.gC.ShipmentInfo.SiteAccount.SiteAccountName, this.gC.ShipmentInfo.SiteAccount.SiteAccountNumber, this.gC.ShipmentInfo.ShipToAddress.AddressLine1, this.gC.ShipmentInfo.ShipToAddress.City, this.gC.ShipmentInfo.ShipToAddress.State, this.gC.ShipmentInfo.ShipToAddress.PostalCode, this.gC.ShipmentInfo.ShipToAddress.CountryName, this.gC.ShipmentInfo.ShipFromAddress.CountryName, CountryIsoType.Default, this.gE.ActualWeight, this.gE.Length, this.gE.Width, this.gE.Height, this.gE.ShipDateTime.Date, (PackageRateLocation[])null).Og();
         }
 
         /// <summary>
@@ -54,9 +54,9 @@ namespace bJQ
         /// </summary>
         protected override List<SpecialService> gR()
         {
-            byk.bGu serviceInfo = new byk.bGu(this.gC.SiteName, gQ(this.gC));
+            byk.PosServiceProperties serviceInfo = new byk.PosServiceProperties(this.gC.SiteName, gQ(this.gC));
             List<SpecialService> siList = serviceInfo.aeX(this.gC, this.gE);
-            SpecialService specialService = serviceInfo.kA("Additional Charges and Fees");
+            SpecialService specialService = serviceInfo.GetSpecialServiceByName("Additional Charges and Fees");
             if (specialService != null)
                 siList.Add(specialService);
             List<SpecialService> specialServiceList = new List<SpecialService>();
@@ -69,26 +69,26 @@ namespace bJQ
         }
 
         protected override void gY(
-            at.mT shipmentResults,
-            at.mG packageResults)
+            WeltaZo.Integration.ShipmentAuditData shipmentResults,
+            WeltaZo.Integration.PackageAuditData packageResults)
         {
             // The payment roles JSON is built before the branch because every label endpoint sends
             // the same payment token. With no payment accounts configured it is an empty string.
             string txId = this.BuildPaymentRolesJson(this.accountProperties);
             string xTokenAuthorizationHeader = bMK.Ty.dK.bNj(this.apiClient, this.account.AccountName, txId);
-            if (this.service.ky)
+            if (this.service.IsInternational)
             {
                 var rootObject = this.BuildInternationalLabelRequest();
                 rootObject.CustomsForm = this.BuildInternationalCustomsForm(this.gC.ShipmentInfo.ShipmentExport);
                 HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, "international-labels/v3/international-label")
                 {
-                    Content = new StringContent(aij.ail<bMb.bMl.RootObject>(rootObject), Encoding.UTF8, "application/json")
+                    Content = new StringContent(App.Shipping.Support.JsonHelper.Serialize<bMb.bMl.RootObject>(rootObject), Encoding.UTF8, "application/json")
                 };
                 request.Headers.Add("X-Payment-Authorization-Token", xTokenAuthorizationHeader);
                 // International labels come back as PDF and have no zone, so the zone is set to 0.
                 // Domestic and return labels come back as ZPL and their zone is parsed from the
                 // response.
-                bLE.bLY.RootResponse response = this.apiClient.byh<bLE.bLY.RootResponse>(request, bKc.ServiceAction.InternationalLabel, false, this.accountProperties);
+                WeltaZo.Carriers.Pos.Api.Response.International.RootResponse response = this.apiClient.byh<WeltaZo.Carriers.Pos.Api.Response.International.RootResponse>(request, bKc.ServiceAction.InternationalLabel, false, this.accountProperties);
                 // A missing response and an empty label image both throw before any result field
                 // is written, so a failed call leaves the results untouched.
                 if (response == null)
@@ -110,15 +110,15 @@ namespace bJQ
             {
                 // The return-label path is chosen only by this exact, case-sensitive service code.
                 // All other domestic services use the label endpoint.
-                if (this.service.kq == "POSRS")
+                if (this.service.Abbreviation == "POSRS")
                 {
                     var rootObject = this.BuildReturnLabelRequest(this.accountProperties);
                     HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, "labels/v3/return-label")
                     {
-                        Content = new StringContent(aij.ail<bMb.bMi.RootObject>(rootObject), Encoding.UTF8, "application/json")
+                        Content = new StringContent(App.Shipping.Support.JsonHelper.Serialize<bMb.bMi.RootObject>(rootObject), Encoding.UTF8, "application/json")
                     };
                     request.Headers.Add("X-Payment-Authorization-Token", xTokenAuthorizationHeader);
-                    bLE.bLC.RootResponse response = this.apiClient.byh<bLE.bLC.RootResponse>(request, bKc.ServiceAction.DomesticReturnLabel, false, this.accountProperties);
+                    WeltaZo.Carriers.Pos.Api.ResponseModels.LabelResponse.RootResponse response = this.apiClient.byh<WeltaZo.Carriers.Pos.Api.ResponseModels.LabelResponse.RootResponse>(request, bKc.ServiceAction.DomesticReturnLabel, false, this.accountProperties);
                     if (response == null)
                         throw new bNz.bNM("Unable to complete transaction - no response");
                     if (string.IsNullOrEmpty(response.LabelImage))
@@ -128,7 +128,7 @@ namespace bJQ
                     packageResults.mO.ShipNegRate = response.Postage;
                     packageResults.mO.TrackingNumber = response.TrackingNumber;
                     packageResults.mO.DeliveryDateTime = this.GetDeliveryDateTime(response);
-                    shipmentResults.ni.Zone = at.eW.fr(response.Zone);
+                    shipmentResults.ni.Zone = App.Shipping.Support.ShipmentHelpers.fr(response.Zone);
                     shipmentResults.ni.RouteCode = response.RoutingInformation;
                     bKD.SaveLabel(this.gE, response.LabelImage, LabelType.Zpl);
                     this.ApplyDomesticCharges(response, shipmentResults, packageResults);
@@ -142,12 +142,12 @@ namespace bJQ
                         rootObject.CustomsForm = this.BuildDomesticCustomsForm(this.gC.ShipmentInfo.ShipmentExport);
                     HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, "labels/v3/label")
                     {
-                        Content = new StringContent(aij.ail<bMb.bMi.RootObject>(rootObject), Encoding.UTF8, "application/json")
+                        Content = new StringContent(App.Shipping.Support.JsonHelper.Serialize<bMb.bMi.RootObject>(rootObject), Encoding.UTF8, "application/json")
                     };
                     request.Headers.Add("X-Payment-Authorization-Token", xTokenAuthorizationHeader);
                     // The third argument tells the client whether a pay-on-use return label was
                     // requested, so it must come from the built request and not be recomputed.
-                    bLE.bLC.RootResponse response = this.apiClient.byh<bLE.bLC.RootResponse>(request, bKc.ServiceAction.DomesticLabel, rootObject.ImageInfo.ReturnLabel, this.accountProperties);
+                    WeltaZo.Carriers.Pos.Api.ResponseModels.LabelResponse.RootResponse response = this.apiClient.byh<WeltaZo.Carriers.Pos.Api.ResponseModels.LabelResponse.RootResponse>(request, bKc.ServiceAction.DomesticLabel, rootObject.ImageInfo.ReturnLabel, this.accountProperties);
                     if (response == null)
                         throw new bNz.bNM("Unable to complete transaction - no response");
                     if (string.IsNullOrEmpty(response.LabelImage))
@@ -157,7 +157,7 @@ namespace bJQ
                     packageResults.mO.ShipNegRate = response.Postage;
                     packageResults.mO.TrackingNumber = response.TrackingNumber;
                     packageResults.mO.DeliveryDateTime = this.GetDeliveryDateTime(response);
-                    shipmentResults.ni.Zone = at.eW.fr(response.Zone);
+                    shipmentResults.ni.Zone = App.Shipping.Support.ShipmentHelpers.fr(response.Zone);
                     shipmentResults.ni.RouteCode = response.RoutingInformation;
                     bKD.SaveLabel(this.gE, response.LabelImage, LabelType.Zpl);
                     this.ApplyDomesticCharges(response, shipmentResults, packageResults);
@@ -193,13 +193,13 @@ namespace bJQ
                     role.ManifestMID = accountInfo.ManifestMID;
                 rolesContainer.Roles.Add(role);
             }
-            return aij.ail<bMb.bMa.RolesContainer>(rolesContainer);
+            return App.Shipping.Support.JsonHelper.Serialize<bMb.bMa.RolesContainer>(rolesContainer);
         }
 
         private bMb.bMi.RootObject BuildDomesticLabelRequest(
             PosAccountProperties properties)
         {
-            string toAddress = byk.byj.byF(this.service.kw, false);
+            string toAddress = byk.byj.byF(this.service.ServiceCode, false);
             bMb.bMi.RootObject rootObject = new bMb.bMi.RootObject()
             {
                 ImageInfo = new bMb.bMi.ImageInfo()
@@ -214,16 +214,16 @@ namespace bJQ
                 FromAddress = this.BuildFromAddress(),
                 SenderAddress = new bMb.bMi.SenderAddress()
                 {
-                    StreetAddress = this.site.lA.AddressLine1,
-                    SecondaryAddress = this.site.lA.AddressLine2,
-                    City = this.site.lA.City,
-                    State = this.site.lA.State,
-                    ZIPCode = new at.pU(this.site.lA.PostalCode).pX,
-                    FirstName = this.GetFirstName(this.site.lA.ContactName),
-                    LastName = this.GetLastName(this.site.lA.ContactName),
-                    Firm = this.site.lA.CompanyName,
-                    Phone = this.FormatPhone(this.site.lA.PhoneNumber),
-                    Email = this.FormatEmail(this.site.lA.EmailAddress),
+                    StreetAddress = this.site.SiteAddress.AddressLine1,
+                    SecondaryAddress = this.site.SiteAddress.AddressLine2,
+                    City = this.site.SiteAddress.City,
+                    State = this.site.SiteAddress.State,
+                    ZIPCode = new at.pU(this.site.SiteAddress.PostalCode).pX,
+                    FirstName = this.GetFirstName(this.site.SiteAddress.ContactName),
+                    LastName = this.GetLastName(this.site.SiteAddress.ContactName),
+                    Firm = this.site.SiteAddress.CompanyName,
+                    Phone = this.FormatPhone(this.site.SiteAddress.PhoneNumber),
+                    Email = this.FormatEmail(this.site.SiteAddress.EmailAddress),
                     IgnoreBadAddress = Convert.ToBoolean(this.accountProperties.IgnoreBadAddress)
                 },
                 ReturnAddress = this.BuildReturnAddress()
@@ -237,7 +237,7 @@ namespace bJQ
             description.Width = this.gE.Width;
             description.Height = this.gE.Height;
             description.MailClass = toAddress;
-            description.RateIndicator = this.labelRules.bJU(toAddress, this.service.kq, this.gE.Length, this.gE.Width, this.gE.Height);
+            description.RateIndicator = this.labelRules.bJU(toAddress, this.service.Abbreviation, this.gE.Length, this.gE.Width, this.gE.Height);
             description.ProcessingCategory = this.GetProcessingCategory();
             description.DestinationEntryFacilityType = "NONE";
             description.MailingDate = this.gE.ShipDateTime.Date.ToString("yyyy-MM-dd");
@@ -245,7 +245,7 @@ namespace bJQ
             labelRequest.PackageDescription = description;
             // Extra services and options are set after PackageDescription is assigned, because
             // they are written through the root object's description.
-            rootObject.PackageDescription.ExtraServices = this.labelRules.bJT(this.service.kq, this.service.kw, this.specialServices, false);
+            rootObject.PackageDescription.ExtraServices = this.labelRules.bJT(this.service.Abbreviation, this.service.ServiceCode, this.specialServices, false);
             rootObject.PackageDescription.PackageOptions = this.BuildPackageOptions();
             return labelRequest;
         }
@@ -278,20 +278,20 @@ namespace bJQ
             description.Width = this.gE.Width;
             description.Height = this.gE.Height;
             description.MailClass = toAddress;
-            description.RateIndicator = this.labelRules.bJU(toAddress, this.service.kq, this.gE.Length, this.gE.Width, this.gE.Height);
+            description.RateIndicator = this.labelRules.bJU(toAddress, this.service.Abbreviation, this.gE.Length, this.gE.Width, this.gE.Height);
             description.ProcessingCategory = this.GetProcessingCategory();
             description.DestinationEntryFacilityType = "NONE";
             description.MailingDate = this.gE.ShipDateTime.Date.ToString("yyyy-MM-dd");
             description.CustomerReference = this.BuildDomesticCustomerReferences(properties);
             labelRequest.PackageDescription = description;
-            rootObject.PackageDescription.ExtraServices = this.labelRules.bJT(this.service.kq, this.service.kw, this.specialServices, false);
+            rootObject.PackageDescription.ExtraServices = this.labelRules.bJT(this.service.Abbreviation, this.service.ServiceCode, this.specialServices, false);
             rootObject.PackageDescription.PackageOptions = this.BuildPackageOptions();
             return labelRequest;
         }
 
         private bMb.bMl.RootObject BuildInternationalLabelRequest()
         {
-            string toAddress = byk.byj.byF(this.service.kw, true);
+            string toAddress = byk.byj.byF(this.service.ServiceCode, true);
             at.jt country = rN.tU.tV(this.gC.ShipmentInfo.ShipToAddress.CountryName);
             bMb.bMl.RootObject rootObject = new bMb.bMl.RootObject()
             {
@@ -316,15 +316,15 @@ namespace bJQ
                 },
                 SenderAddress = new bMb.bMl.SenderAddress()
                 {
-                    StreetAddress = this.site.lA.AddressLine1,
-                    SecondaryAddress = this.site.lA.AddressLine2,
-                    City = this.site.lA.City,
-                    State = this.site.lA.State,
-                    ZIPCode = new at.pU(this.site.lA.PostalCode).pX,
-                    FirstName = this.GetFirstName(this.site.lA.ContactName),
-                    LastName = this.GetLastName(this.site.lA.ContactName),
-                    Firm = this.site.lA.CompanyName,
-                    Phone = this.FormatPhone(this.site.lA.PhoneNumber),
+                    StreetAddress = this.site.SiteAddress.AddressLine1,
+                    SecondaryAddress = this.site.SiteAddress.AddressLine2,
+                    City = this.site.SiteAddress.City,
+                    State = this.site.SiteAddress.State,
+                    ZIPCode = new at.pU(this.site.SiteAddress.PostalCode).pX,
+                    FirstName = this.GetFirstName(this.site.SiteAddress.ContactName),
+                    LastName = this.GetLastName(this.site.SiteAddress.ContactName),
+                    Firm = this.site.SiteAddress.CompanyName,
+                    Phone = this.FormatPhone(this.site.SiteAddress.PhoneNumber),
                     IgnoreBadAddress = Convert.ToBoolean(this.accountProperties.IgnoreBadAddress)
                 }
             };
@@ -337,7 +337,7 @@ namespace bJQ
             description.Width = this.gE.Width;
             description.Height = this.gE.Height;
             description.MailClass = toAddress;
-            description.RateIndicator = this.labelRules.bJU(toAddress, this.service.kq, this.gE.Length, this.gE.Width, this.gE.Height);
+            description.RateIndicator = this.labelRules.bJU(toAddress, this.service.Abbreviation, this.gE.Length, this.gE.Width, this.gE.Height);
             description.ProcessingCategory = this.GetProcessingCategory();
             description.DestinationEntryFacilityType = this.accountProperties.DestinationEntryFacilityType.ToString();
             description.MailingDate = this.gE.ShipDateTime.Date.ToString("yyyy-MM-dd");
@@ -350,15 +350,15 @@ namespace bJQ
             {
                 labelRequest.FromAddress = new bMb.bMl.Address()
                 {
-                    StreetAddress = this.site.lA.AddressLine1,
-                    SecondaryAddress = this.site.lA.AddressLine2,
-                    City = this.site.lA.City,
-                    State = this.site.lA.State,
-                    ZIPCode = new at.pU(this.site.lA.PostalCode).pX,
-                    FirstName = this.GetFirstName(this.site.lA.ContactName),
-                    LastName = this.GetLastName(this.site.lA.ContactName),
-                    Firm = this.site.lA.CompanyName,
-                    Phone = this.FormatPhone(this.site.lA.PhoneNumber),
+                    StreetAddress = this.site.SiteAddress.AddressLine1,
+                    SecondaryAddress = this.site.SiteAddress.AddressLine2,
+                    City = this.site.SiteAddress.City,
+                    State = this.site.SiteAddress.State,
+                    ZIPCode = new at.pU(this.site.SiteAddress.PostalCode).pX,
+                    FirstName = this.GetFirstName(this.site.SiteAddress.ContactName),
+                    LastName = this.GetLastName(this.site.SiteAddress.ContactName),
+                    Firm = this.site.SiteAddress.CompanyName,
+                    Phone = this.FormatPhone(this.site.SiteAddress.PhoneNumber),
                     IgnoreBadAddress = Convert.ToBoolean(this.accountProperties.IgnoreBadAddress)
                 };
             }
@@ -373,7 +373,7 @@ namespace bJQ
                     FirstName = this.GetFirstName(this.accountProperties.EntryContactName),
                     LastName = this.GetLastName(this.accountProperties.EntryContactName),
                     Firm = this.accountProperties.EntryCompanyName,
-                    Phone = this.FormatPhone(this.site.lA.PhoneNumber),
+                    Phone = this.FormatPhone(this.site.SiteAddress.PhoneNumber),
                     IgnoreBadAddress = Convert.ToBoolean(this.accountProperties.IgnoreBadAddress)
                 };
             }
@@ -469,19 +469,19 @@ namespace bJQ
             // address.
             if (string.IsNullOrEmpty(this.accountProperties.EntryZip))
             {
-                at.pU zip = new at.pU(this.site.lA.PostalCode);
+                at.pU zip = new at.pU(this.site.SiteAddress.PostalCode);
                 address = new bMb.bMi.Address()
                 {
-                    StreetAddress = this.site.lA.AddressLine1,
-                    SecondaryAddress = this.site.lA.AddressLine2,
-                    City = this.site.lA.City,
-                    State = this.site.lA.State,
+                    StreetAddress = this.site.SiteAddress.AddressLine1,
+                    SecondaryAddress = this.site.SiteAddress.AddressLine2,
+                    City = this.site.SiteAddress.City,
+                    State = this.site.SiteAddress.State,
                     ZIPCode = zip.pX,
-                    FirstName = this.GetFirstName(this.site.lA.ContactName),
-                    LastName = this.GetLastName(this.site.lA.ContactName),
-                    Firm = this.site.lA.CompanyName,
-                    Phone = this.FormatPhone(this.site.lA.PhoneNumber),
-                    Email = this.FormatEmail(this.site.lA.EmailAddress),
+                    FirstName = this.GetFirstName(this.site.SiteAddress.ContactName),
+                    LastName = this.GetLastName(this.site.SiteAddress.ContactName),
+                    Firm = this.site.SiteAddress.CompanyName,
+                    Phone = this.FormatPhone(this.site.SiteAddress.PhoneNumber),
+                    Email = this.FormatEmail(this.site.SiteAddress.EmailAddress),
                     IgnoreBadAddress = Convert.ToBoolean(this.accountProperties.IgnoreBadAddress)
                 };
                 int result;
@@ -501,8 +501,8 @@ namespace bJQ
                     FirstName = this.GetFirstName(this.accountProperties.EntryContactName),
                     LastName = this.GetLastName(this.accountProperties.EntryContactName),
                     Firm = this.accountProperties.EntryCompanyName,
-                    Phone = this.FormatPhone(this.site.lA.PhoneNumber),
-                    Email = this.FormatEmail(this.site.lA.EmailAddress),
+                    Phone = this.FormatPhone(this.site.SiteAddress.PhoneNumber),
+                    Email = this.FormatEmail(this.site.SiteAddress.EmailAddress),
                     IgnoreBadAddress = Convert.ToBoolean(this.accountProperties.IgnoreBadAddress)
                 };
                 int result;
@@ -574,9 +574,9 @@ namespace bJQ
             bMb.bMi.PackageOptions packageOptions = new bMb.bMi.PackageOptions();
             // The insurance amount is sent as the package value only when insurance is among the
             // requested special services.
-            at.au insurance = this.specialServices.aU("Insurance");
+            App.Shipping.Support.ReferenceValue insurance = this.specialServices.FindByName("Insurance");
             if (insurance != null)
-                packageOptions.PackageValue = at.eW.fr(insurance.aC);
+                packageOptions.PackageValue = App.Shipping.Support.ShipmentHelpers.fr(insurance.Amount);
             packageOptions.ContentType = this.GetContentType();
             packageOptions.AncillaryServiceEndorsements = this.GetAncillaryServiceEndorsement();
             return packageOptions;
@@ -588,13 +588,13 @@ namespace bJQ
         /// </summary>
         private string GetContentType()
         {
-            if (this.specialServices.aS("Content - Hazmat"))
+            if (this.specialServices.ContainsName("Content - Hazmat"))
                 return "HAZMAT";
-            if (this.specialServices.aS("Content - Perishable"))
+            if (this.specialServices.ContainsName("Content - Perishable"))
                 return "PERISHABLE";
-            if (this.specialServices.aS("Content - Pharmaceuticals"))
+            if (this.specialServices.ContainsName("Content - Pharmaceuticals"))
                 return "PHARMACEUTICALS";
-            return this.specialServices.aS("Content - Medical Supplies") ? "MEDICAL_SUPPLIES" : (string)null;
+            return this.specialServices.ContainsName("Content - Medical Supplies") ? "MEDICAL_SUPPLIES" : (string)null;
         }
 
         /// <summary>
@@ -603,22 +603,22 @@ namespace bJQ
         /// </summary>
         private string GetAncillaryServiceEndorsement()
         {
-            if (this.specialServices.aS("Address Service Requested"))
+            if (this.specialServices.ContainsName("Address Service Requested"))
                 return "ADDRESS_SERVICE_REQUESTED";
-            if (this.specialServices.aS("Change Service Requested"))
+            if (this.specialServices.ContainsName("Change Service Requested"))
                 return "CHANGE_SERVICE_REQUESTED";
-            if (this.specialServices.aS("Forwarding Service Requested"))
+            if (this.specialServices.ContainsName("Forwarding Service Requested"))
                 return "FORWARDING_SERVICE_REQUESTED";
-            if (this.specialServices.aS("Return Service Requested"))
+            if (this.specialServices.ContainsName("Return Service Requested"))
                 return "RETURN_SERVICE_REQUESTED";
-            if (this.specialServices.aS("Electronic Service Requested"))
+            if (this.specialServices.ContainsName("Electronic Service Requested"))
                 return "ELECTRONIC_SERVICE_REQUESTED";
-            return this.specialServices.aS("Temp Return Service Requested") ? "TEMP_RETURN_SERVICE_REQUESTED" : null;
+            return this.specialServices.ContainsName("Temp Return Service Requested") ? "TEMP_RETURN_SERVICE_REQUESTED" : null;
         }
 
         private bool IncludeReturnLabel()
         {
-            return this.specialServices.aS("Include Pay On Use Return Label");
+            return this.specialServices.ContainsName("Include Pay On Use Return Label");
         }
 
         private bool RequiresDomesticCustomsForm(string state)
@@ -626,7 +626,7 @@ namespace bJQ
             // Returns true only when the state passes the check above and is neither PR nor VI;
             // both comparisons ignore case. A state that fails the check never gets a domestic
             // customs form.
-            if (Fz.Hu.dxw.dHF.dHL(state))
+            if (RatingLookups.CountryLookup.dxw.dHF.dHL(state))
             {
                 if (state.Equals("PR", StringComparison.InvariantCultureIgnoreCase))
                     return false;
@@ -643,17 +643,17 @@ namespace bJQ
             // The comment uses the description of goods when present, else the reason for export,
             // cut to 25 characters.
             if (customsFormDomestic.CustomsContentType == "OTHER")
-                customsFormDomestic.ContentComments = at.eW.fc(!string.IsNullOrEmpty(export.DescriptionOfGoods) ? export.DescriptionOfGoods : export.ReasonForExport, 25);
-            customsFormDomestic.AESITN = at.eW.fc(this.GetAesItn(export.AESExemptionLegend, export.AESTransNumber), 35);
-            customsFormDomestic.LicenseNumber = at.eW.fc(this.GetLicenseNumber(), 16);
+                customsFormDomestic.ContentComments = App.Shipping.Support.ShipmentHelpers.fc(!string.IsNullOrEmpty(export.DescriptionOfGoods) ? export.DescriptionOfGoods : export.ReasonForExport, 25);
+            customsFormDomestic.AESITN = App.Shipping.Support.ShipmentHelpers.fc(this.GetAesItn(export.AESExemptionLegend, export.AESTransNumber), 35);
+            customsFormDomestic.LicenseNumber = App.Shipping.Support.ShipmentHelpers.fc(this.GetLicenseNumber(), 16);
             customsFormDomestic.RestrictionType = "OTHER";
-            customsFormDomestic.RestrictionComments = at.eW.fc("No need", 25);
-            customsFormDomestic.InvoiceNumber = at.eW.fc(this.GetInvoiceNumber(export), 15);
-            customsFormDomestic.CertificateNumber = at.eW.fc(this.GetCertificateNumber(export), 12);
+            customsFormDomestic.RestrictionComments = App.Shipping.Support.ShipmentHelpers.fc("No need", 25);
+            customsFormDomestic.InvoiceNumber = App.Shipping.Support.ShipmentHelpers.fc(this.GetInvoiceNumber(export), 15);
+            customsFormDomestic.CertificateNumber = App.Shipping.Support.ShipmentHelpers.fc(this.GetCertificateNumber(export), 12);
             // The exporter number is cut to 40 characters with no null check on the identification
             // object, unlike the international path, which returns no reference when it is missing
             // or blank.
-            customsFormDomestic.ExportersReference = at.eW.fc(export.ExporterIdentificationNumber.Number, 40);
+            customsFormDomestic.ExportersReference = App.Shipping.Support.ShipmentHelpers.fc(export.ExporterIdentificationNumber.Number, 40);
             customsFormDomestic.Contents = this.BuildCustomsContents(this.gE.PackageCommodityList);
             return customsFormDomestic;
         }
@@ -664,16 +664,16 @@ namespace bJQ
             CustomsFormInternational customsFormInternational = new CustomsFormInternational();
             customsFormInternational.CustomsContentType = this.GetCustomsContentType(export.ReasonForExport, export.DescriptionOfGoods);
             if (customsFormInternational.CustomsContentType == "OTHER")
-                customsFormInternational.ContentComments = at.eW.fc(!string.IsNullOrEmpty(export.DescriptionOfGoods) ? export.DescriptionOfGoods : export.ReasonForExport, 25);
-            customsFormInternational.AESITN = at.eW.fc(this.GetAesItn(export.AESExemptionLegend, export.AESTransNumber), 35);
-            customsFormInternational.LicenseNumber = at.eW.fc(this.GetLicenseNumber(), 16);
+                customsFormInternational.ContentComments = App.Shipping.Support.ShipmentHelpers.fc(!string.IsNullOrEmpty(export.DescriptionOfGoods) ? export.DescriptionOfGoods : export.ReasonForExport, 25);
+            customsFormInternational.AESITN = App.Shipping.Support.ShipmentHelpers.fc(this.GetAesItn(export.AESExemptionLegend, export.AESTransNumber), 35);
+            customsFormInternational.LicenseNumber = App.Shipping.Support.ShipmentHelpers.fc(this.GetLicenseNumber(), 16);
             customsFormInternational.RestrictionType = "OTHER";
-            customsFormInternational.RestrictionComments = at.eW.fc("No need", 25);
-            customsFormInternational.InvoiceNumber = at.eW.fc(this.GetInvoiceNumber(export), 15);
-            customsFormInternational.CertificateNumber = at.eW.fc(this.GetCertificateNumber(export), 12);
+            customsFormInternational.RestrictionComments = App.Shipping.Support.ShipmentHelpers.fc("No need", 25);
+            customsFormInternational.InvoiceNumber = App.Shipping.Support.ShipmentHelpers.fc(this.GetInvoiceNumber(export), 15);
+            customsFormInternational.CertificateNumber = App.Shipping.Support.ShipmentHelpers.fc(this.GetCertificateNumber(export), 12);
             // The exporter reference is left out for first-class package international; every
             // other mail class sends it when an exporter number exists.
-            if (byk.byj.byF(this.service.kw, true) != "FIRST-CLASS_PACKAGE_INTERNATIONAL_SERVICE")
+            if (byk.byj.byF(this.service.ServiceCode, true) != "FIRST-CLASS_PACKAGE_INTERNATIONAL_SERVICE")
                 customsFormInternational.ExportersReference = this.BuildExportersReference(export);
             customsFormInternational.Contents = this.BuildCustomsContents(this.gE.PackageCommodityList);
             return customsFormInternational;
@@ -731,7 +731,7 @@ namespace bJQ
         {
             if (string.IsNullOrEmpty(phone))
                 return "12345678";
-            phone = at.eW.fe(phone);
+            phone = App.Shipping.Support.ShipmentHelpers.fe(phone);
             if (phone.StartsWith("0"))
                 phone = phone.Substring(1);
             return phone;
@@ -745,7 +745,7 @@ namespace bJQ
         {
             string sourceStr;
             string destinationStr;
-            if (at.eW.fm(contactname, " ", out destinationStr, out sourceStr))
+            if (App.Shipping.Support.ShipmentHelpers.fm(contactname, " ", out destinationStr, out sourceStr))
                 return destinationStr;
             return contactname;
         }
@@ -758,7 +758,7 @@ namespace bJQ
         {
             string sourceStr;
             string destinationStr;
-            if (at.eW.fm(contactname, " ", out sourceStr, out destinationStr))
+            if (App.Shipping.Support.ShipmentHelpers.fm(contactname, " ", out sourceStr, out destinationStr))
                 return destinationStr;
             return "";
         }
@@ -772,8 +772,8 @@ namespace bJQ
                 CustomsFormContent customsFormContent = new CustomsFormContent()
                 {
                     CountryofOrigin = commodity.CountryOfManufacture == "UNITED STATES" ? "US" : rN.tU.tV(this.gC.ShipmentInfo.ShipToAddress.CountryName).jA,
-                    ItemDescription = at.eW.fc(commodity.CommodityDesc, 30),
-                    HSTariffNumber = at.eW.fd(commodity.HarmonizedCode, 14),
+                    ItemDescription = App.Shipping.Support.ShipmentHelpers.fc(commodity.CommodityDesc, 30),
+                    HSTariffNumber = App.Shipping.Support.ShipmentHelpers.fd(commodity.HarmonizedCode, 14),
                     ItemTotalWeight = commodity.CommodityWeight * commodity.CommodityQuantity,
                     ItemQuantity = commodity.CommodityQuantity,
                     ItemTotalValue = commodity.CommodityValue * (decimal)commodity.CommodityQuantity,
@@ -838,8 +838,8 @@ namespace bJQ
         /// so "Insurance Plus" matches an entry named "Insurance".
         /// </summary>
         private bool ApplySpecialServiceCharge(
-            at.mT shipmentResults,
-            at.mG packageResults,
+            WeltaZo.Integration.ShipmentAuditData shipmentResults,
+            WeltaZo.Integration.PackageAuditData packageResults,
             string ssName,
             decimal price,
             bool addToCurrentValue = false)
@@ -849,7 +849,7 @@ namespace bJQ
             {
                 // Only the first match is updated. When several entries share a prefix, the order
                 // of the list decides which one gets the charge.
-                at.ms match = ((IEnumerable<at.ms>)packageResults.iC).Where<at.ms>((Func<at.ms, bool>)(x => ssName.StartsWith(x.lk, StringComparison.InvariantCultureIgnoreCase))).FirstOrDefault<at.ms>();
+                WeltaZo.Integration.SpecialServiceCharge match = ((IEnumerable<WeltaZo.Integration.SpecialServiceCharge>)packageResults.iC).Where<WeltaZo.Integration.SpecialServiceCharge>((Func<WeltaZo.Integration.SpecialServiceCharge, bool>)(x => ssName.StartsWith(x.lk, StringComparison.InvariantCultureIgnoreCase))).FirstOrDefault<WeltaZo.Integration.SpecialServiceCharge>();
                 if (match != null)
                 {
                     match.mA = addToCurrentValue ? match.mA + price : price;
@@ -859,7 +859,7 @@ namespace bJQ
             }
             if (shipmentResults.iC != null)
             {
-                at.ms match = ((IEnumerable<at.ms>)shipmentResults.iC).Where<at.ms>((Func<at.ms, bool>)(x => ssName.StartsWith(x.lk, StringComparison.InvariantCultureIgnoreCase))).FirstOrDefault<at.ms>();
+                WeltaZo.Integration.SpecialServiceCharge match = ((IEnumerable<WeltaZo.Integration.SpecialServiceCharge>)shipmentResults.iC).Where<WeltaZo.Integration.SpecialServiceCharge>((Func<WeltaZo.Integration.SpecialServiceCharge, bool>)(x => ssName.StartsWith(x.lk, StringComparison.InvariantCultureIgnoreCase))).FirstOrDefault<WeltaZo.Integration.SpecialServiceCharge>();
                 if (match != null)
                 {
                     match.mA = addToCurrentValue ? match.mA + price : price;
@@ -871,11 +871,11 @@ namespace bJQ
         }
 
         private void ApplyDomesticCharges(
-            bLE.bLC.RootResponse response,
-            at.mT shipmentResults,
-            at.mG packageResults)
+            WeltaZo.Carriers.Pos.Api.ResponseModels.LabelResponse.RootResponse response,
+            WeltaZo.Integration.ShipmentAuditData shipmentResults,
+            WeltaZo.Integration.PackageAuditData packageResults)
         {
-            foreach (bLE.bLC.ExtraService extraService in response.ExtraServices)
+            foreach (WeltaZo.Carriers.Pos.Api.ResponseModels.LabelResponse.ExtraService extraService in response.ExtraServices)
             {
                 string ssName = extraService.Name;
                 decimal price = extraService.Price;
@@ -886,7 +886,7 @@ namespace bJQ
                 if (!this.ApplySpecialServiceCharge(shipmentResults, packageResults, ssName, price) && !this.ApplySpecialServiceCharge(shipmentResults, packageResults, "Additional Charges and Fees", price, true))
                     ;
             }
-            foreach (bLE.bLC.Fee fee in response.Fees)
+            foreach (WeltaZo.Carriers.Pos.Api.ResponseModels.LabelResponse.Fee fee in response.Fees)
             {
                 // A fee name outside the three listed keeps an empty name. An empty string starts
                 // with an empty name in either results list, so such a fee can match an entry with
@@ -895,13 +895,13 @@ namespace bJQ
                 switch (fee.Name)
                 {
                     case "Nonstandard Length > 22":
-                        ssName = byk.bGu.dxO.dDz;
+                        ssName = byk.PosServiceProperties.SpecialServiceNames.NonStandardLength1;
                         break;
                     case "Nonstandard Length > 30":
-                        ssName = byk.bGu.dxO.dDA;
+                        ssName = byk.PosServiceProperties.SpecialServiceNames.NonStandardLength2;
                         break;
                     case "Nonstandard Volume > 2 cu ft":
-                        ssName = byk.bGu.dxO.dDB;
+                        ssName = byk.PosServiceProperties.SpecialServiceNames.NonStandardVolume;
                         break;
                 }
                 decimal price = fee.Price;
@@ -911,30 +911,30 @@ namespace bJQ
         }
 
         private void ApplyInternationalCharges(
-            bLE.bLY.RootResponse response,
-            at.mT shipmentResults,
-            at.mG packageResults)
+            WeltaZo.Carriers.Pos.Api.Response.International.RootResponse response,
+            WeltaZo.Integration.ShipmentAuditData shipmentResults,
+            WeltaZo.Integration.PackageAuditData packageResults)
         {
-            foreach (bLE.bLY.ExtraService extraService in response.ExtraServices)
+            foreach (WeltaZo.Carriers.Pos.Api.Response.International.ExtraService extraService in response.ExtraServices)
             {
                 string ssName = extraService.ServiceName;
                 decimal price = extraService.Price;
                 if (!this.ApplySpecialServiceCharge(shipmentResults, packageResults, ssName, price) && !this.ApplySpecialServiceCharge(shipmentResults, packageResults, "Additional Charges and Fees", price, true))
                     ;
             }
-            foreach (bLE.bLY.Fee fee in response.Fees)
+            foreach (WeltaZo.Carriers.Pos.Api.Response.International.Fee fee in response.Fees)
             {
                 string ssName = "";
                 switch (fee.Name)
                 {
                     case "Nonstandard Length > 22":
-                        ssName = byk.bGu.dxO.dDz;
+                        ssName = byk.PosServiceProperties.SpecialServiceNames.NonStandardLength1;
                         break;
                     case "Nonstandard Length > 30":
-                        ssName = byk.bGu.dxO.dDA;
+                        ssName = byk.PosServiceProperties.SpecialServiceNames.NonStandardLength2;
                         break;
                     case "Nonstandard Volume > 2 cu ft":
-                        ssName = byk.bGu.dxO.dDB;
+                        ssName = byk.PosServiceProperties.SpecialServiceNames.NonStandardVolume;
                         break;
                 }
                 decimal price = fee.Price;
@@ -947,21 +947,21 @@ namespace bJQ
             PosAccountProperties properties)
         {
             List<bMb.bMi.CustomerReference> customerReferenceList = new List<bMb.bMi.CustomerReference>();
-            string reference1 = at.eW.gg(this.gC.ShipmentInfo, this.gE, properties.LabelRef1Field);
+            string reference1 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, properties.LabelRef1Field);
             if (!string.IsNullOrWhiteSpace(reference1))
                 customerReferenceList.Add(new bMb.bMi.CustomerReference()
                 {
                     ReferenceNumber = reference1,
                     PrintReferenceNumber = true
                 });
-            string reference2 = at.eW.gg(this.gC.ShipmentInfo, this.gE, properties.LabelRef2Field);
+            string reference2 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, properties.LabelRef2Field);
             if (!string.IsNullOrWhiteSpace(reference2))
                 customerReferenceList.Add(new bMb.bMi.CustomerReference()
                 {
                     ReferenceNumber = reference2,
                     PrintReferenceNumber = true
                 });
-            string reference3 = at.eW.gg(this.gC.ShipmentInfo, this.gE, properties.LabelRef3Field);
+            string reference3 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, properties.LabelRef3Field);
             if (!string.IsNullOrWhiteSpace(reference3))
                 customerReferenceList.Add(new bMb.bMi.CustomerReference()
                 {
@@ -984,19 +984,19 @@ namespace bJQ
             PosAccountProperties properties)
         {
             List<bMb.bMl.CustomerReference> customerReferenceList = new List<bMb.bMl.CustomerReference>();
-            string reference1 = at.eW.gg(this.gC.ShipmentInfo, this.gE, properties.LabelRef1Field);
+            string reference1 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, properties.LabelRef1Field);
             if (!string.IsNullOrWhiteSpace(reference1))
                 customerReferenceList.Add(new bMb.bMl.CustomerReference()
                 {
                     ReferenceNumber = reference1
                 });
-            string reference2 = at.eW.gg(this.gC.ShipmentInfo, this.gE, properties.LabelRef2Field);
+            string reference2 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, properties.LabelRef2Field);
             if (!string.IsNullOrWhiteSpace(reference2))
                 customerReferenceList.Add(new bMb.bMl.CustomerReference()
                 {
                     ReferenceNumber = reference2
                 });
-            string reference3 = at.eW.gg(this.gC.ShipmentInfo, this.gE, properties.LabelRef3Field);
+            string reference3 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, properties.LabelRef3Field);
             if (!string.IsNullOrWhiteSpace(reference3))
                 customerReferenceList.Add(new bMb.bMl.CustomerReference()
                 {
@@ -1010,7 +1010,7 @@ namespace bJQ
         /// form, so a bad delivery date never fails the shipment.
         /// </summary>
         private PackageShipResultDeliveryDateTime GetDeliveryDateTime(
-            bLE.bLC.RootResponse rootResponse)
+            WeltaZo.Carriers.Pos.Api.ResponseModels.LabelResponse.RootResponse rootResponse)
         {
             if (rootResponse == null || rootResponse.Commitment == null)
                 return (PackageShipResultDeliveryDateTime)null;
@@ -1062,7 +1062,7 @@ namespace bJQ
             if (label == null || label.Length == 0)
                 return;
             byte[] byteArray = Convert.FromBase64String(label);
-            using (zq.Be archive = new zq.Be())
+            using (zq.ShippingDocumentTBL archive = new zq.ShippingDocumentTBL())
             {
                 DateTime expirationDate = p.ShipDateTime.Date.AddDays(14.0);
                 archive.Bl(p.PackageIdentifier.SiteName, p.PackageIdentifier.OrderNumber, p.PackageIdentifier.ShipmentNumber, p.PackageIdentifier.PackageNumber, byteArray, labelType, expirationDate);
@@ -1074,9 +1074,9 @@ namespace bJQ
             // A Non-Machinable special service, matched ignoring case, forces NON_MACHINABLE;
             // otherwise the category comes from the label rules using service, weight and
             // dimensions.
-            if (((IEnumerable<at.au>)this.specialServices).Any<at.au>((Func<at.au, bool>)(x => string.Compare(x.ay, "Non-Machinable", true) == 0)))
+            if (((IEnumerable<App.Shipping.Support.ReferenceValue>)this.specialServices).Any<App.Shipping.Support.ReferenceValue>((Func<App.Shipping.Support.ReferenceValue, bool>)(x => string.Compare(x.ServiceName, "Non-Machinable", true) == 0)))
                 return "NON_MACHINABLE";
-            return this.labelRules.byE(this.service.kq, this.service.kw, this.gE.ActualWeight, this.gE.Length, this.gE.Width, this.gE.Height);
+            return this.labelRules.byE(this.service.Abbreviation, this.service.ServiceCode, this.gE.ActualWeight, this.gE.Length, this.gE.Width, this.gE.Height);
         }
     }
 }
