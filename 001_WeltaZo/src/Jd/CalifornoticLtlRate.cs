@@ -2,12 +2,14 @@ using WeltaZo.Integration.DataObjects.Rating;
 using Fz;
 using System;
 using System.Data;
+using RatingLookups;
+using WeltaZo.Integration.Resources;
 
 namespace Jd
 {
-    internal class Jc : KU
+    internal class Jc : App.ZoneRating.BaseZoneCalculator
     {
-        public Jc(IC info, In origin, string shipToCountry, CountryIsoType countryIsoType, string shipToZip)
+        public Jc(CarrierServiceInfo info, OriginAddress origin, string shipToCountry, CountryIsoType countryIsoType, string shipToZip)
             : base(info, origin, shipToCountry, countryIsoType, shipToZip)
         {
         }
@@ -15,31 +17,31 @@ namespace Jd
         /// <summary>
         /// Zone for the lane. When no route is found, it returns 99 instead of failing.
         /// </summary>
-        protected override int Jg(IC info, In origin, Country shipToCountry, string shipToZip,
+        protected override int QueryZoneId(CarrierServiceInfo info, OriginAddress origin, Country shipToCountry, string shipToZip,
             DateTime? shipDate)
         {
             var route = Jh(info, origin, shipToCountry, shipToZip);
             return route == null ? 99 : route.Nm;
         }
 
-        public IC Jf
+        public CarrierServiceInfo Jf
         {
-            get { return ki; }
+            get { return CarrierService; }
         }
 
         /// <summary>
         /// Route for the origin, country and ZIP this instance was built with.
         /// </summary>
-        public virtual MK.MX Jh()
+        public virtual MK.ZoneLookupResult Jh()
         {
-            return Jh(ki, KV, KW, KX);
+            return Jh(CarrierService, Origin, DestinationCountry, ShipToZip);
         }
 
         /// <summary>
         /// Looks up the sort code, zones, transit days and Saturday delivery for a pickup origin
         /// ZIP and destination ZIP. Only the first row read is used.
         /// </summary>
-        public virtual MK.MX Jh(IC info, In origin, Country shipToCountry, string shipToZip)
+        public virtual MK.ZoneLookupResult Jh(CarrierServiceInfo info, OriginAddress origin, Country shipToCountry, string shipToZip)
         {
             const string cmdText = @"
                             select 
@@ -58,47 +60,47 @@ namespace Jd
 	                            d.zipCode = @destinationZip
                             ";
 
-            var parameters = new Bx.CO()
-                .bi("@originZip", NormalizeZip(origin.IA))
-                .bi("@destinationZip", NormalizeZip(shipToZip));
+            var parameters = new WeltaZo.Data.StatementParameters()
+                .Add("@originZip", NormalizeZip(origin.IA))
+                .Add("@destinationZip", NormalizeZip(shipToZip));
 
-            using (var data = new Bx.DI(DataSources.WeltaZo))
-            using (var r = data.Cn(cmdText, parameters))
+            using (var data = new Bx.DatabaseClient(DataSources.WeltaZo))
+            using (var r = data.ExecuteReader(cmdText, parameters))
                 if (r.Read())
                 {
                     // The CAL1A and CAL1AL services use GoldZone. A SunGoldTransitDays value of 0
                     // means the lane is not served, so the method returns null.
-                    if (info.kq.Equals("CAL1A", StringComparison.InvariantCultureIgnoreCase)
-                        || info.kq.Equals("CAL1AL", StringComparison.InvariantCultureIgnoreCase))
+                    if (info.ServiceCode.Equals("CAL1A", StringComparison.InvariantCultureIgnoreCase)
+                        || info.ServiceCode.Equals("CAL1AL", StringComparison.InvariantCultureIgnoreCase))
                     {
                         if (Convert.ToInt32(r["SunGoldTransitDays"]) == 0)
                         {
                             return null;
                         }
-                        return new MK.MX {Jf = info, GD = origin.IA, Nj = shipToZip, Nm = Convert.ToInt32(r["GoldZone"]), Np = Convert.ToInt32(r["SunGoldTransitDays"]), Ns = r["SortCode"].ToString(), Nv = Convert.ToBoolean(r["SatDelivery"])};
+                        return new MK.ZoneLookupResult {Jf = info, GD = origin.IA, Nj = shipToZip, Nm = Convert.ToInt32(r["GoldZone"]), Np = Convert.ToInt32(r["SunGoldTransitDays"]), Ns = r["SortCode"].ToString(), Nv = Convert.ToBoolean(r["SatDelivery"])};
                     }
 
                     // The CAL1, CAL1L and CAL1H services use SunZone with the same transit-day
                     // test.
-                    if (info.kq.Equals("CAL1", StringComparison.InvariantCultureIgnoreCase)
-                        || info.kq.Equals("CAL1L", StringComparison.InvariantCultureIgnoreCase)
-                        || info.kq.Equals("CAL1H", StringComparison.InvariantCultureIgnoreCase))
+                    if (info.ServiceCode.Equals("CAL1", StringComparison.InvariantCultureIgnoreCase)
+                        || info.ServiceCode.Equals("CAL1L", StringComparison.InvariantCultureIgnoreCase)
+                        || info.ServiceCode.Equals("CAL1H", StringComparison.InvariantCultureIgnoreCase))
                     {
                         if (Convert.ToInt32(r["SunGoldTransitDays"]) == 0)
                         {
                             return null;
                         }
-                        return new MK.MX { Jf = info, GD = origin.IA, Nj = shipToZip, Nm = Convert.ToInt32(r["SunZone"]), Np = Convert.ToInt32(r["SunGoldTransitDays"]), Ns = r["SortCode"].ToString(), Nv = Convert.ToBoolean(r["SatDelivery"])};
+                        return new MK.ZoneLookupResult { Jf = info, GD = origin.IA, Nj = shipToZip, Nm = Convert.ToInt32(r["SunZone"]), Np = Convert.ToInt32(r["SunGoldTransitDays"]), Ns = r["SortCode"].ToString(), Nv = Convert.ToBoolean(r["SatDelivery"])};
                     }
 
                     // The CALG service uses CalZone and CalTransitDays.
-                    if (info.kq.Equals("CALG", StringComparison.InvariantCultureIgnoreCase))
+                    if (info.ServiceCode.Equals("CALG", StringComparison.InvariantCultureIgnoreCase))
                     {
                         if (Convert.ToInt32(r["CalTransitDays"]) == 0)
                         {
                             return null;
                         }
-                        return new MK.MX { Jf = info, GD = origin.IA, Nj = shipToZip, Nm = Convert.ToInt32(r["CalZone"]), Np = Convert.ToInt32(r["CalTransitDays"]), Ns = r["SortCode"].ToString(), Nv = Convert.ToBoolean(r["SatDelivery"])};
+                        return new MK.ZoneLookupResult { Jf = info, GD = origin.IA, Nj = shipToZip, Nm = Convert.ToInt32(r["CalZone"]), Np = Convert.ToInt32(r["CalTransitDays"]), Ns = r["SortCode"].ToString(), Nv = Convert.ToBoolean(r["SatDelivery"])};
                     }
 
                 }
@@ -131,7 +133,7 @@ namespace Jd
     /// <summary>
     /// Placeholder zone provider built with no service or addresses. Its zone is always 0.
     /// </summary>
-    internal class Jk : KU
+    internal class Jk : App.ZoneRating.BaseZoneCalculator
     {
 
         public Jk()
@@ -140,16 +142,16 @@ namespace Jd
         }
 
 
-        public override Zone HO(DateTime? shipDate)
+        public override Zone GetZone(DateTime? shipDate)
         {
             return new Zone { ZoneNumber = 0 };
         }
     }
 
 
-    internal class Jm : KU
+    internal class Jm : App.ZoneRating.BaseZoneCalculator
     {
-        public Jm(IC info, In origin, string shipToCountry, CountryIsoType countryIsoType, string shipToZip)
+        public Jm(CarrierServiceInfo info, OriginAddress origin, string shipToCountry, CountryIsoType countryIsoType, string shipToZip)
             : base(info, origin, shipToCountry, countryIsoType, shipToZip)
         {
         }
@@ -157,7 +159,7 @@ namespace Jd
         /// <summary>
         /// This carrier has no zoning; the zone is always 0.
         /// </summary>
-        protected override int Jg(IC info, In origin, Country shipToCountry, string shipToZip,
+        protected override int QueryZoneId(CarrierServiceInfo info, OriginAddress origin, Country shipToCountry, string shipToZip,
             DateTime? shipDate)
         {
             return 0;
@@ -167,14 +169,14 @@ namespace Jd
     /// <summary>
     /// Gso Ground Service
     /// </summary>
-    internal class Jo : KU
+    internal class Jo : App.ZoneRating.BaseZoneCalculator
     {
-        public Jo(IC info, In origin, string shipToCountry, CountryIsoType countryIsoType, string shipToZip)
+        public Jo(CarrierServiceInfo info, OriginAddress origin, string shipToCountry, CountryIsoType countryIsoType, string shipToZip)
             : base(info, origin, shipToCountry, countryIsoType, shipToZip)
         {
         }
 
-        protected override int Jg(IC info, In origin, Country shipToCountry, string shipToZip,
+        protected override int QueryZoneId(CarrierServiceInfo info, OriginAddress origin, Country shipToCountry, string shipToZip,
             DateTime? shipDate)
         {
 
@@ -196,10 +198,10 @@ union
 		2 as pos 
 order by pos;
 ";
-            var parameters = new Bx.CO().bi("@originZip", origin.IA).bi("@shipToZip", shipToZip);
+            var parameters = new WeltaZo.Data.StatementParameters().Add("@originZip", origin.IA).Add("@shipToZip", shipToZip);
 
-            using (var data = new Bx.DI(DataSources.WeltaZo))
-            using (var r = data.Cn(cmdText, parameters))
+            using (var data = new Bx.DatabaseClient(DataSources.WeltaZo))
+            using (var r = data.ExecuteReader(cmdText, parameters))
                 if (r.Read())
                     return r.GetInt32(0);
 
@@ -216,15 +218,15 @@ order by pos;
             // Transit days for the lane built into this instance.
             const string cmdText = @"select Transit from rstRouteGso where 	OriginZip = left(@originZip,5) and 	DeliveryZip = left(@destinationZip,5)";
 
-            var parameters = new Bx.CO()
-                .bi("@originZip", KV.IA)
-                .bi("@destinationZip", KX);
+            var parameters = new WeltaZo.Data.StatementParameters()
+                .Add("@originZip", Origin.IA)
+                .Add("@destinationZip", ShipToZip);
 
-            using (var data = new Bx.DI(DataSources.WeltaZo))
+            using (var data = new Bx.DatabaseClient(DataSources.WeltaZo))
             {
-                var result = data.Cm(cmdText, parameters);
+                var result = data.ExecuteScalar(cmdText, parameters);
                 // Returns 0 when no row matched.
-                return Bx.DI.Co(result) ? 0 : (int)result;
+                return Bx.DatabaseClient.IsNull(result) ? 0 : (int)result;
             }
         }
     }

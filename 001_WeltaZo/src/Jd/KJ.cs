@@ -20,7 +20,7 @@ namespace Jd
         /// <summary>
         /// The zone calculator of the site service, with the site's ship-from address as origin.
         /// </summary>
-        public static BaseZoneCalculator KK(string siteName, string siteServiceCode, string siteAccountNumber, string siteAccountName, string shipToCity, string shipToState, string shipToZip, string shipToCountry, CountryIsoType countryIsoType, string ratingType)
+        public static BaseZoneCalculator KK(string siteName, string siteServiceCode, string siteAccountNumber, string siteAccountName, string shipToCity, string shipToState, string shipToZip, string shipToCountry, CountryIsoType countryIsoType, string ratingType = null)
         {
             return KK(CarrierServiceInfo.GetCarrierService(siteName, siteServiceCode), KP(siteName, siteServiceCode, siteAccountNumber, siteAccountName), shipToCity, shipToState, shipToZip, shipToCountry, countryIsoType, ratingType);
         }
@@ -35,6 +35,10 @@ namespace Jd
             {
                 case "LSO":
                     return new LsoZoneResolver(info, origin, shipToCountry, countryIsoType, shipToZip);
+                case "CAL":
+                    return new Jc(info, origin, shipToCountry, countryIsoType, shipToZip);
+                case "GSO":
+                    return new Jo(info, origin, shipToCountry, countryIsoType, shipToZip);
                 case "PMD":
                     return new RoutePairValidator(info, origin, shipToCountry, countryIsoType, shipToZip);
                 case "SDD":

@@ -13,7 +13,7 @@ namespace bRZ
         /// <summary>
         /// Lso Zone Finder
         /// </summary>
-        protected MK.MX LsoZoneFinder;
+        protected MK.ZoneLookupResult LsoZoneFinder;
 
         /// <summary>
         /// Lso Zoned info.
@@ -33,9 +33,9 @@ namespace bRZ
         public LsoZonedInfo(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, string shipToCity, string shipToState, string shipToZip, string shipToCountry, string originCountry, WeltaZo.Integration.DataObjects.Rating.CountryIsoType countryIsoType, DateTime shipDate)
             : base(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipToCity, shipToState, shipToZip, shipToCountry, originCountry, countryIsoType, shipDate)
         {
-            // If the located object is not a Jd.Jq, the cast gives null, and construction fails
+            // If the located object is not a App.ZoneRating.LsoZoneResolver, the cast gives null, and construction fails
             // with the exception below.
-            Jd.Jq zoneFinder = Jd.KJ.KK(siteName, siteServiceCode, siteAccountNumber, siteAccountName, shipToCity, shipToState, shipToZip, shipToCountry, countryIsoType) as Jd.Jq;
+            App.ZoneRating.LsoZoneResolver zoneFinder = Jd.KJ.KK(siteName, siteServiceCode, siteAccountNumber, siteAccountName, shipToCity, shipToState, shipToZip, shipToCountry, countryIsoType) as App.ZoneRating.LsoZoneResolver;
             if (zoneFinder == null)
             {
                 throw new Exception("Unable to load zone finder for LSO");
@@ -44,7 +44,7 @@ namespace bRZ
             // construction.
             try
             {
-                LsoZoneFinder = zoneFinder.Jh();
+                LsoZoneFinder = zoneFinder.LookupZone();
             }
             catch (WeltaZoException)
             {   // Lso zoning is optional

@@ -33,8 +33,8 @@ namespace drE
 			// Package-level options hold Saturday delivery, insurance and COD. Shipment-level
 			// options hold signatures, billing and instructions. Reading a flag from the wrong set
 			// silently yields false.
-			aR packageOptions = new aR(this.package);
-			aR shipmentOptions = new aR(this.shipment.ShipmentInfo);
+			App.Shipping.Support.ShipmentReferenceLookup packageOptions = new App.Shipping.Support.ShipmentReferenceLookup(this.package);
+			App.Shipping.Support.ShipmentReferenceLookup shipmentOptions = new App.Shipping.Support.ShipmentReferenceLookup(this.shipment.ShipmentInfo);
 			this.labelData.FromCompany = this.shipment.ShipmentInfo.ShipFromAddress.CompanyName;
 			this.labelData.FromAddress = this.shipment.ShipmentInfo.ShipFromAddress.AddressLine1;
 			this.labelData.FromCity = this.shipment.ShipmentInfo.ShipFromAddress.City;
@@ -43,7 +43,7 @@ namespace drE
 			this.labelData.FromPhone = this.shipment.ShipmentInfo.ShipFromAddress.PhoneNumber;
 			// The origin postal code comes from the site's own address, not the ship-from address,
 			// so a shipment sent on behalf of another sender still encodes the site's postal code.
-			this.labelData.OriginPostalCode = dD.dK.eA(this.shipment.SiteName).lA.PostalCode;
+			this.labelData.OriginPostalCode = dD.dK.eA(this.shipment.SiteName).SiteAddress.PostalCode;
 			this.labelData.AccountNumber = this.shipment.ShipmentInfo.SiteAccount.SiteAccountNumber;
 			this.labelData.ToCompany = this.shipment.ShipmentInfo.ShipToAddress.CompanyName;
 			this.labelData.ToContact = this.shipment.ShipmentInfo.ShipToAddress.ContactName;
@@ -64,52 +64,52 @@ namespace drE
 			this.labelData.ShipDate = this.package.ShipDateTime.Date;
 			// The lookup result is dereferenced directly, so a country name the lookup cannot
 			// resolve fails here.
-			this.labelData.ToCountryNumericCode = Fz.Hu.Hv(this.shipment.ShipmentInfo.ShipToAddress.CountryName).IsoNumeric3;
-			this.labelData.ResidentialSignatureRequired = shipmentOptions.aS("Residential Signature Required");
-			this.labelData.AdultSignatureRequired = shipmentOptions.aS("Adult Signature Required");
-			this.labelData.SignatureRequired = shipmentOptions.aS("Signature Required");
-			this.labelData.IsSaturdayDelivery = packageOptions.aS("Saturday Delivery");
-			au insurance = packageOptions.aU("Insurance");
+			this.labelData.ToCountryNumericCode = RatingLookups.CountryLookup.ResolveCountry(this.shipment.ShipmentInfo.ShipToAddress.CountryName).IsoNumeric3;
+			this.labelData.ResidentialSignatureRequired = shipmentOptions.ContainsName("Residential Signature Required");
+			this.labelData.AdultSignatureRequired = shipmentOptions.ContainsName("Adult Signature Required");
+			this.labelData.SignatureRequired = shipmentOptions.ContainsName("Signature Required");
+			this.labelData.IsSaturdayDelivery = packageOptions.ContainsName("Saturday Delivery");
+			App.Shipping.Support.ReferenceValue insurance = packageOptions.FindByName("Insurance");
 			if (insurance != null)
 			{
 				// decimal.Parse uses the current culture and throws on an empty or non-numeric
 				// amount.
-				this.labelData.DeclaredValue = decimal.Parse(insurance.aC);
+				this.labelData.DeclaredValue = decimal.Parse(insurance.Amount);
 			}
-			au billing = shipmentOptions.aU("Billing Options");
+			App.Shipping.Support.ReferenceValue billing = shipmentOptions.FindByName("Billing Options");
 			// A third-party account is recorded only when the billing type is "T" and an account
 			// value is present. Any other billing leaves the field empty in the barcode.
-			if (billing != null && billing.aM == "T" && !string.IsNullOrEmpty(billing.aG))
+			if (billing != null && billing.OptionValue == "T" && !string.IsNullOrEmpty(billing.SecondValue))
 			{
-				this.labelData.ThirdPartyAccount = billing.aG;
+				this.labelData.ThirdPartyAccount = billing.SecondValue;
 			}
-			au cod = packageOptions.aU("Collect On Delivery");
+			App.Shipping.Support.ReferenceValue cod = packageOptions.FindByName("Collect On Delivery");
 			if (cod != null)
 			{
 				this.labelData.IsCod = true;
-				this.labelData.IsCodSecured = this.IsSecuredCod(cod.aA);
+				this.labelData.IsCodSecured = this.IsSecuredCod(cod.Service);
 				// This parse uses the current culture and throws on an empty or non-numeric
 				// amount, same as the insured value.
-				this.labelData.CodAmount = decimal.Parse(cod.aC);
+				this.labelData.CodAmount = decimal.Parse(cod.Amount);
 			}
-			au instructions = shipmentOptions.aU("Special Instructions");
-			if (instructions != null && !string.IsNullOrEmpty(instructions.aI))
+			App.Shipping.Support.ReferenceValue instructions = shipmentOptions.FindByName("Special Instructions");
+			if (instructions != null && !string.IsNullOrEmpty(instructions.ThirdValue))
 			{
 				// Instructions are upper-cased here because the Instructions getter, unlike the
 				// other text getters, returns the stored value unchanged.
-				this.labelData.Instructions = instructions.aI.ToUpper();
+				this.labelData.Instructions = instructions.ThirdValue.ToUpper();
 			}
-			WeltaZo.Integration.DataObjects.Management.CalAccountProperties calAccountProperties = (dD.dK.eA(this.shipment.SiteName).mh(this.shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as WeltaZo.Integration.DataObjects.Management.CalAccountProperties);
+			WeltaZo.Integration.DataObjects.Management.CalAccountProperties calAccountProperties = (dD.dK.eA(this.shipment.SiteName).GetAccount(this.shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as WeltaZo.Integration.DataObjects.Management.CalAccountProperties);
 			if (calAccountProperties != null)
 			{
 				// Reference is set to the first label text here only in passing. The call below
 				// always overwrites it.
 				this.labelData.Reference = (this.labelData.LabelRef1Text = calAccountProperties.LabelRef1Text);
-				this.labelData.LabelRef1Field = eW.gg(this.shipment.ShipmentInfo, this.package, calAccountProperties.LabelRef1Field);
+				this.labelData.LabelRef1Field = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.shipment.ShipmentInfo, this.package, calAccountProperties.LabelRef1Field);
 				this.labelData.LabelRef2Text = calAccountProperties.LabelRef2Text;
-				this.labelData.LabelRef2Field = eW.gg(this.shipment.ShipmentInfo, this.package, calAccountProperties.LabelRef2Field);
+				this.labelData.LabelRef2Field = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.shipment.ShipmentInfo, this.package, calAccountProperties.LabelRef2Field);
 				this.labelData.LabelRef3Text = calAccountProperties.LabelRef3Text;
-				this.labelData.LabelRef3Field = eW.gg(this.shipment.ShipmentInfo, this.package, calAccountProperties.LabelRef3Field);
+				this.labelData.LabelRef3Field = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.shipment.ShipmentInfo, this.package, calAccountProperties.LabelRef3Field);
 			}
 			// This runs whether or not account properties exist, so every label gets a reference:
 			// the configured field, then the recipient's reference number, then the order number.
@@ -122,7 +122,7 @@ namespace drE
 			{
 				// This reads the shipment's own info rather than the shipmentInfo parameter. The
 				// two are the same object in the only caller shown.
-				string fieldValue = eW.gg(this.shipment.ShipmentInfo, package, properties.ReferenceField);
+				string fieldValue = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.shipment.ShipmentInfo, package, properties.ReferenceField);
 				if (!string.IsNullOrEmpty(fieldValue))
 				{
 					return fieldValue;

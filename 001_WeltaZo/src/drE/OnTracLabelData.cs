@@ -261,7 +261,7 @@ namespace drE
 			{
 				// The phone is formatted through eW.fe and, unlike the other fields, is not
 				// upper-cased here.
-				return eW.fe(this.toPhone);
+				return App.Shipping.Support.ShipmentHelpers.fe(this.toPhone);
 			}
 			set
 			{

@@ -10,7 +10,7 @@ namespace drE
     /// <summary>
     /// CAL実装版のCarrierモジュールファクトリ
     /// </summary>
-    internal class dsP : at.dq
+    internal class dsP : ShippingServices.CarrierModule
     {
         #region at.dq member codes
 
@@ -18,17 +18,17 @@ namespace drE
         /// アダプタークラスのインスタンスを生成して返します。
         /// </summary>
         /// <returns>アダプタークラスのインスタンス</returns>
-        public override at.db dn()
+        public override ShippingServices.CloseProcessor GetCloseProcessor()
         {
             // Every adapter request gets a fresh instance; nothing is cached here.
-            return new DS.Eh();
+            return new WeltaZo.CarrierCoreServices.ShipmentClose();
         }
 
         /// <summary>
         /// BillingManagerクラスのインスタンスを生成して返します。
         /// </summary>
         /// <returns>BillingManagerクラスのインスタンス</returns>
-        public override at.df cS()
+        public override App.Shipping.Support.AccountManagerBase GetAccountRepository()
         {
             return new drD();
         }
@@ -37,11 +37,11 @@ namespace drE
         /// CarrierCLientクラスのインスタンスを生成して返します。
         /// </summary>
         /// <returns>CarrierCLientクラスのインスタンス</returns>
-        public override at.dc @do()
+        public override ShippingServices.CloseTransmitter GetCloseTransmitter()
         {
-            // The client is built with bK from the base factory, so it shares that factory's
+            // The client is built with CarrierName from the base factory, so it shares that factory's
             // setting.
-            return new drF(bK);
+            return new drF(CarrierName);
         }
 
         /// <summary>
@@ -51,11 +51,11 @@ namespace drE
         /// <param name="package">Packageインスタンス</param>
         /// <param name="labelType">ラベルタイプ</param>
         /// <see cref="PackageLabel"/>
-        public override PackageLabel cY(Shipment shipment, Package package, LabelType labelType)
+        public override PackageLabel GetPackageLabel(Shipment shipment, Package package, LabelType labelType)
         {
             // The account is looked up from the shipment's site account number, site name and
             // carrier abbreviation, so the label mode below is decided per account.
-            var calAcct = dtZ.YS.dua(new Account
+            var calAcct = WeltaZo.DataAccess.CalAccountStore.GetAccountProperties(new Account
                                   {
                                       AccountNumber = shipment.ShipmentInfo.SiteAccount.SiteAccountNumber,
                                       SiteName = shipment.SiteName,
@@ -66,32 +66,32 @@ namespace drE
             // built here from shipment and package data.
             if (calAcct.AccountMode == CalAccountMode.LocalOnly)
             {
-                // Unboxed 4x6 accounts use the dsf generator; every other label type falls through
-                // to dsd.
+                // Unboxed 4x6 accounts use the OnTracLabel generator; every other label type falls through
+                // to WeltaZo.OnTrac51.LabelFactory.
                 if (calAcct.LabelType == CalLabelType.Unboxed4inx6in)
                 {
-                    dsf gen = new dsf(shipment, package, labelType);
-                    return dv(package.PackageIdentifier, gen.ToString());
+                    OnTracLabel gen = new OnTracLabel(shipment, package, labelType);
+                    return CreatePackageLabel(package.PackageIdentifier, gen.ToString());
                 }
                 else
                 {
-                    dsd gen = new dsd(shipment, package, labelType);
-                    return dv(package.PackageIdentifier, gen.ToString());
+                    WeltaZo.OnTrac51.LabelFactory gen = new WeltaZo.OnTrac51.LabelFactory(shipment, package, labelType);
+                    return CreatePackageLabel(package.PackageIdentifier, gen.ToString());
                 }
             }
 
 
             // Stored labels are read inside using so the data object is disposed on both the
             // return path and the throw paths.
-            using (zq.Be labelData = new zq.Be())
+            using (zq.ShippingDocumentTBL labelData = new zq.ShippingDocumentTBL())
             {
-                byte[] labelBytes = labelData.Bf(shipment.SiteName, shipment.OrderNumber, shipment.ShipmentNumber, package.PackageIdentifier.PackageNumber);
+                byte[] labelBytes = labelData.getDocument(shipment.SiteName, shipment.OrderNumber, shipment.ShipmentNumber, package.PackageIdentifier.PackageNumber);
 
                 // A null and an empty byte array are both treated as no label.
                 if (labelBytes == null || labelBytes.Length == 0)
                 {
                     DateTime? dtExpired =
-                        labelData.Bh(package.PackageIdentifier.SiteName, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
+                        labelData.getDocumentExpiresAtTime(package.PackageIdentifier.SiteName, package.PackageIdentifier.OrderNumber, package.PackageIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
 
                     // With no expiry recorded, or an expiry still in the future, the not-found
                     // message below is thrown instead.
@@ -128,18 +128,18 @@ namespace drE
         /// <param name="shipment">運送対象のShipmentインスタンス</param>
         /// <param name="package">運送対象のPackageインスタンス</param>
         /// <returns>Connectorのインスタンス</returns>
-        public override at.gw dk(Shipment shipment, Package package)
+        public override ShippingServices.PackageShipper GetPackageShipper(Shipment shipment, Package package)
         {
             //CAL用
             if (dte.dtf(shipment.SiteName, shipment.ShipmentInfo.SiteAccount.SiteAccountName, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber))
             {
                 // dte.dtf picks the path: true gives the dtt connector, false gives the authority
                 // connector dsN.
-                return new drE.dtr.dtt(shipment, package);
+                return new dtr.dtt(shipment, package);
             }
 
             //CALオーソリティ用
-            return new dsN(shipment, package);
+            return new App.Shipping.PackageServiceRequest(shipment, package);
         }
 
         /// <summary>
@@ -149,13 +149,13 @@ namespace drE
         /// <returns>
         /// Connectorのインスタンス
         /// </returns>
-        public override at.cZ dj(Shipment shipment)
+        public override ShippingServices.ShipmentShipper GetShipmentShipper(Shipment shipment)
         {
             //CAL
             if (dte.dtf(shipment.SiteName, shipment.ShipmentInfo.SiteAccount.SiteAccountName, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber))
             {
                 // Accounts matching dte.dtf keep the base canceller; all others get solveTor.
-                return base.dj(shipment);
+                return base.GetShipmentShipper(shipment);
             }
 
             //CALオーソリティ
@@ -170,7 +170,7 @@ namespace drE
         public override qg.rh cT(qg.qZ context)
         {
             // The context is passed to the client as is.
-            return new drE.dtm.dtl(context);
+            return new dtm.dtl(context);
         }
         #endregion
     }

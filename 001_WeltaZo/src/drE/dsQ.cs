@@ -8,7 +8,7 @@ namespace drE
     /// <summary>
     /// CAL実装版の計算モジュールファクトリ
     /// </summary>
-    internal class dsQ : Fz.Ht
+    internal class dsQ : Fz.DefaultRatingModule
     {
         #region Fz.Ht member codes
         /// <summary>
@@ -19,7 +19,7 @@ namespace drE
         /// <param name="rate">単一パッケージの計算結果</param>
         /// <param name="specialServiceInfoList">SpecialServiceInfoのリスト</param>
         /// <returns>Web送信用のポートタイプクラスのインスタンス</returns>
-        public override NE.Rz Hn(ServiceInfo serviceInfo, NE.Se specialServiceInfo, PackageRate rate, List<NE.Se> specialServiceInfoList)
+        public override WeltaZo.Carriers.Rating.Calculators.ISpecialServiceRateCalculator CreateSpecialServiceRateCalculator(ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
         {
             //単一画物用
             return new drE.dtb(serviceInfo, specialServiceInfo, rate, specialServiceInfoList);
@@ -40,7 +40,7 @@ namespace drE
         /// <param name="countryIsoType"></param>
         /// <param name="shipDate">出荷日</param>
         /// <returns>Web送信用のポートタイプクラスのインスタンス</returns>
-        public override MK.MJ Ho(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, string shipToCity, string shipToState, string shipToZip, string shipToCountry,
+        public override WeltaZo.Carriers.Rating.Zones.IZoneCalculator CreateZoneCalculator(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, string shipToCity, string shipToState, string shipToZip, string shipToCountry,
                                  string originCountry, WeltaZo.Integration.DataObjects.Rating.CountryIsoType countryIsoType, DateTime shipDate)
         {
             // The same dte.dtf check as in the carrier factory; matching accounts keep the base
@@ -49,7 +49,7 @@ namespace drE
             if (dte.dtf(siteName, siteAccountName, siteAccountNumber))
             {
                 // Arguments are forwarded unchanged and in the same order as the signature.
-                return base.Ho(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipToCity, shipToState, shipToZip, shipToCountry, originCountry, countryIsoType, shipDate);
+                return base.CreateZoneCalculator(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipToCity, shipToState, shipToZip, shipToCountry, originCountry, countryIsoType, shipDate);
             }
 
             // dsS throws at construction when no zone finder can be loaded, so a missing zone
@@ -63,11 +63,11 @@ namespace drE
         /// <param name="siteServiceCode">サイトサービスコード</param>
         /// <param name="siteAccountNumber">サイトアカウント番号(配送先郵便番号)</param>
         /// <returns>Rate Plugin Webサービスクライアントクラスのインスタンス</returns>
-        public override LN.Mu Hk(string siteName, string siteServiceCode, string siteAccountNumber)
+        public override WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator CreateShipWeightCalculator(string siteName, string siteServiceCode, string siteAccountNumber)
         {
             // A new rate plugin client is created per call; Hl below uses it for the authority
             // path.
-            return new drE.dsY(siteName, siteServiceCode, siteAccountNumber);
+            return new App.Shipping.PackageWeightRating(siteName, siteServiceCode, siteAccountNumber);
         }
 
 
@@ -81,16 +81,16 @@ namespace drE
         /// <param name="specialServiceInfoList">SpecialServiceInfoリスト</param>
         /// <param name="scope">送料属性(Package,ShipmentPackage,Shipment)</param>
         /// <returns>送料サービスのインスタンス</returns>
-        public override NE.Qk Hp(ServiceInfo serviceInfo, PackageInfo packageInfo, AddressInfo shipFrom, AddressInfo shipTo, List<NE.Se> specialServiceInfoList, PackageSurchargeScope scope)
+        public override WeltaZo.Carriers.Rating.Calculators.ISpecialServiceCalculator CreateSpecialServiceCalculator(ServiceInfo serviceInfo, PackageInfo packageInfo, AddressInfo shipFrom, AddressInfo shipTo, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList, PackageSurchargeScope scope)
         {
             //単一画物用
-            return new drE.dsO(serviceInfo, packageInfo, shipFrom, shipTo, specialServiceInfoList, scope);
+            return new drE.OnTracSurchargeCalculator(serviceInfo, packageInfo, shipFrom, shipTo, specialServiceInfoList, scope);
         }
         /// <summary>
         /// Service wrapper for the Package
         /// </summary>
         /// <returns>The Web API client</returns>
-        public override NE.PJ Hl(string siteName, string carrierAbbreviation, string siteServiceCode, string siteAccountName, string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip,
+        public override WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator CreateFreightPackageRateCalculator(string siteName, string carrierAbbreviation, string siteServiceCode, string siteAccountName, string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip,
                                                     string shipToCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, DateTime shipDate, string freightClass, string freightCompany, decimal freightDiscount, decimal freightTotalWeight,
                                                     decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
         {
@@ -99,7 +99,7 @@ namespace drE
 
                 // The dts path takes no delivery ISO key, freight values or countryIsoType; those
                 // are only used by the dsL path below.
-                return new drE.dtr.dts(siteName, carrierAbbreviation, siteServiceCode, siteAccountName, siteAccountNumber, shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, actualWeight, length, width, height, shipDate, declaredValue, isResidential, isSaturdayDelivery);
+                return new dtr.dts(siteName, carrierAbbreviation, siteServiceCode, siteAccountName, siteAccountNumber, shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, actualWeight, length, width, height, shipDate, declaredValue, isResidential, isSaturdayDelivery);
             }
 
 
@@ -110,10 +110,10 @@ namespace drE
             string deliveryIsoKey = calSS.Qc(countryIsoType);
 
             // Hk is virtual, so a subclass can swap the rate plugin client used by dsL.
-            LN.Mu proxyCal = Hk(siteName, siteServiceCode, siteAccountNumber);
+            WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator proxyCal = CreateShipWeightCalculator(siteName, siteServiceCode, siteAccountNumber);
 
             //単一画物用
-            return new drE.dsL(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, deliveryIsoKey, countryIsoType, actualWeight, length, width, height,
+            return new drE.OnTracRateCalculator(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, deliveryIsoKey, countryIsoType, actualWeight, length, width, height,
                                shipDate, proxyCal, declaredValue, isResidential, isSaturdayDelivery);
         }
 
@@ -121,17 +121,17 @@ namespace drE
         /// Service wrapper for the Shipment
         /// </summary>
         /// <returns>The Web API client</returns>
-        public override NE.PL Hm(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, DateTime shipDate, AddressInfo shipTo, IEnumerable<PackageInfo> items, string freightCompany, decimal freightDiscount, decimal freightTotalWeight, decimal freightShipmentMinimumRate)
+        public override NE.WrappedRateManager CreatePackageSurchargeRate(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, DateTime shipDate, AddressInfo shipTo, IEnumerable<PackageInfo> items, string freightCompany, decimal freightDiscount, decimal freightTotalWeight, decimal freightShipmentMinimumRate)
         {
             // Unlike Ho, here the matching accounts get the dedicated dtq wrapper, and all other
             // accounts fall back to the base.
             if (dte.dtf(siteName, siteAccountName, siteAccountNumber))
             {
-                return new drE.dtr.dtq(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipDate, shipTo, items, freightCompany, freightDiscount, freightTotalWeight, freightShipmentMinimumRate);
+                return new dtr.dtq(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipDate, shipTo, items, freightCompany, freightDiscount, freightTotalWeight, freightShipmentMinimumRate);
             }
 
             //単一画物用
-            return base.Hm(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipDate, shipTo, items, freightCompany, freightDiscount, freightTotalWeight, freightShipmentMinimumRate);
+            return base.CreatePackageSurchargeRate(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipDate, shipTo, items, freightCompany, freightDiscount, freightTotalWeight, freightShipmentMinimumRate);
         }
         #endregion
     }

@@ -7,7 +7,7 @@ namespace drE
     /// <summary>
     /// CAL用のRatingクラスです。
     /// </summary>
-    internal class dsR : at.iI
+    internal class dsR : at.ShippingBindingInformation
     {
         /// <summary>
         /// Built once in the constructor and used by both afY and gZ, so the zone finder is
@@ -23,10 +23,10 @@ namespace drE
             : base(shipment)
         {
             //CalModule用の初期化、
-            DateTime shipDate = this.G();
+            DateTime shipDate = this.GetDefaultShipDate();
             // The ZIP comes from iJ() and not from ShipToAddress, so afY and gZ read it from the
             // same source.
-            string shipToZip = this.iJ().iU;
+            string shipToZip = this.GetZip5WithFiller().Base;
             // Ship-to and origin countries are both fixed to this value with Alpha-2 ISO typing,
             // so the zone lookup always runs as a domestic US lookup whatever the shipment address
             // says.
@@ -43,8 +43,8 @@ namespace drE
         /// <returns>True ゾーンが必要　False 不要</returns>
         public Boolean afY()
         {
-            DateTime shipDate = this.G();
-            string shipToZip = this.iJ().iU;
+            DateTime shipDate = this.GetDefaultShipDate();
+            string shipToZip = this.GetZip5WithFiller().Base;
 
             // Read before the override check, so the base zone lookup always runs even when the
             // override wins.
@@ -68,14 +68,14 @@ namespace drE
         /// キーを求める。
         /// </summary>
         /// <returns>キー文字列</returns>
-        public override string gZ()
+        public override string GetDefaultManifestType()
         {
             // The base key is computed first so a missing zone finder still throws, even for ZIPs
             // that have an override.
-            string sa = this.bTN.gZ();
+            string sa = this.bTN.GetZone();
 
-            DateTime shipDate = this.G();
-            string shipToZip = this.iJ().iU;
+            DateTime shipDate = this.GetDefaultShipDate();
+            string shipToZip = this.GetZip5WithFiller().Base;
 
             string rt = dsT.dsV(shipDate, shipToZip);
             // A non-empty override key replaces the zone finder key; an empty string means there
@@ -91,14 +91,14 @@ namespace drE
     /// Zone service built on a zone finder, with the dsT ZIP overrides applied to both the zone key
     /// and the zone-required flag.
     /// </summary>
-    internal class dsS : MK.ML
+    internal class dsS : MK.RouteLookup
     { 
 
         /// <summary>
         /// new hides the base field of the same name, so base-class code reading bod does not see
         /// the value set here.
         /// </summary>
-        protected new MK.MX bod;
+        protected new MK.ZoneLookupResult bod;
 
         /// <summary>
         /// 初期化する。
@@ -125,20 +125,20 @@ namespace drE
         /// キーを求める。
         /// </summary>
         /// <returns>キー文字列</returns>
-        public override string gZ()
+        public override string GetZone()
         {
             // A null zone entry is reported as the service being unavailable to the destination,
             // not as a configuration error.
             if (this.bod == null)
             {
-                throw Fz.eW.HV(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, MT.kq);
+                throw App.Shipping.Support.ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, service.ServiceCode);
             }
 
             string sa = this.bod.Ns;
 
             // MQ and KX are passed in the same order as dsU's shipDate and shipToZip, so the same
             // override rules apply as in dsR.
-            string rt = dsT.dsV(this.MQ, this.KX);
+            string rt = dsT.dsV(this.shipDate, this.shipToZip);
             if (!string.IsNullOrEmpty(rt)) return rt;
 
             return sa;
@@ -159,7 +159,7 @@ namespace drE
                 Boolean rt = this.bod.Nv;
 
                 //オーソリティの特別対応
-                Nullable<bool> fUSE = dsT.dsU(this.MQ, this.KX);
+                Nullable<bool> fUSE = dsT.dsU(this.shipDate, this.shipToZip);
                 if (fUSE.HasValue)
                 {
                     return fUSE.Value;

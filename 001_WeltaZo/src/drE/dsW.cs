@@ -13,7 +13,7 @@ namespace drE
     /// <summary>
     /// Carrier共通データ
     /// </summary>
-    internal class dsW:at.kh
+    internal class dsW: at.ShippingService
     {
         /// <summary>
         /// 初期化する。
@@ -154,8 +154,8 @@ namespace drE
                 {
                     // The setting is read again on every access, so a change takes effect without
                     // a restart.
-                    rN.xG value = new rN.xG("CAL");
-                    string xm = value.xM("EvalDimWeightForAdditionalHandling");
+                    CarrierData.RegionalCarrierProperties value = new CarrierData.RegionalCarrierProperties("CAL");
+                    string xm = value.GetProperty("EvalDimWeightForAdditionalHandling");
                     // Case-insensitive compare with "True"; a missing or unrecognised value counts
                     // as disabled.
                     if (string.Compare(xm, Boolean.TrueString, true) == 0)
@@ -253,7 +253,7 @@ namespace drE
             }
 
             //燃料サーチャージ
-            var sp = kA(dxO.dxJ);
+            var sp = GetSpecialServiceByName(dxO.dxJ);
             // kA returns null when the site has no such special service, and then the surcharge is
             // skipped.
             if (sp != null)
@@ -289,7 +289,7 @@ namespace drE
             {
                 // Matching accounts get only this single charge, and none of the large-package or
                 // handling checks below.
-                var spDry = kA("Additional Charges and Fees");
+                var spDry = GetSpecialServiceByName("Additional Charges and Fees");
                 if (spDry != null)
                 {
                     rt.Add(spDry);
@@ -306,7 +306,7 @@ namespace drE
                 this.aff(package);
 
                 //ラージ
-                var spLr = kA(dxO.dxP);
+                var spLr = GetSpecialServiceByName(dxO.dxP);
                 if (spLr != null)
                 {
                     rt.Add(spLr);
@@ -316,7 +316,7 @@ namespace drE
             //サプライメンタル・ハンドリング判定
             if (this.afi(package))
             {
-                var he = kA(dxO.dxR);
+                var he = GetSpecialServiceByName(dxO.dxR);
                 if (he != null)
                 {
                     rt.Add(he);
@@ -347,15 +347,15 @@ namespace drE
             IEnumerable<string> svList = this.afg(shipment.ShipmentInfo.ShipToAddress, shipDate);
             foreach (var item in svList )
             {
-                // kz(item) screens each address-based name before kA is called.
-                if (this.kz(item))
+                // IsSpecialServiceSupported(item) screens each address-based name before kA is called.
+                if (this.IsSpecialServiceSupported(item))
                 {
-                    var sv = this.kA(item);
+                    var sv = this.GetSpecialServiceByName(item);
                     if (sv != null && sv.SpecialServiceType == appliesTo)
                     {
                         // kA is called a second time here, so the added object may be a different
                         // instance from the sv that was type-checked above.
-                        rt.Add(this.kA(item));
+                        rt.Add(this.GetSpecialServiceByName(item));
                     }
                 }
             }
@@ -391,7 +391,7 @@ namespace drE
         protected virtual bool afe(Package package)
         {
             //Swizzleで既にラージが入っているケースがある
-            if (this.kz(package, dxO.dxP)) return true;
+            if (this.IsSpecialServiceSupported(package, dxO.dxP)) return true;
 
             //エキストラ・ロング ピース判定
             if (dyl.afj(package)) return true;
@@ -426,10 +426,10 @@ namespace drE
         /// <returns>特殊サービス名</returns>
         protected virtual IEnumerable<string> afg(Address address, DateTime? shipDate)
         {
-            WeltaZo.Integration.DataObjects.Rating.AddressInfo adr = at.eW.fS(address);
+            WeltaZo.Integration.DataObjects.Rating.AddressInfo adr = App.Shipping.Support.ShipmentHelpers.ConvertAddress(address);
             // The address is converted to rating form first, and only the service names are
             // returned.
-            return NE.QP.QW(this.bX, this.bK, this.kq, adr, shipDate).ConvertAll(x => x.lk);
+            return NE.AddressSurcharges.GetSurcharges(this.SiteName, this.ServiceProvider, this.Abbreviation, adr, shipDate).ConvertAll(x => x.SpecialServiceName);
         }
 
         /// <summary>
@@ -438,7 +438,7 @@ namespace drE
         /// <param name="package">Package</param>
         /// <param name="specialServiceName">特殊サービス名</param>
         /// <returns>含む</returns>
-        protected virtual bool kz(Package package, string specialServiceName)
+        protected virtual bool IsSpecialServiceSupported(Package package, string specialServiceName)
         {
             if (package.SpecialServices == null)
             {
@@ -463,14 +463,14 @@ namespace drE
             if (this.afe(package)) return false;
 
             //既に登録済みのケースがある
-            if (this.kz(package, dxO.dxR)) return false;
+            if (this.IsSpecialServiceSupported(package, dxO.dxR)) return false;
 
             DateTime shipDate = package.ShipDateTime != null ? package.ShipDateTime.Date : DateTime.Now;
 
-            var calD = new dsY(Fz.IC.rU(this.bX, this.kq));
+            var calD = new App.Shipping.PackageWeightRating(Fz.CarrierServiceInfo.GetCarrierService(this.SiteName, this.Abbreviation));
             // The dimensional and ship weight comes from the carrier's rate plugin, using the
             // actual weight, which aff may already have changed.
-            WeltaZo.Integration.DataObjects.Rating.PackageWeight calW = calD.Mv(shipDate, package.ActualWeight, package.Length, package.Width, package.Height, 0, false);
+            WeltaZo.Integration.DataObjects.Rating.PackageWeight calW = calD.CalculateShipWeight(shipDate, package.ActualWeight, package.Length, package.Width, package.Height, 0, false);
 
             //追加のサプライメンタルチャージの判定
             return dyl.afi(package.ActualWeight, package.Length, package.Width, package.Height, calW.ShipWeight, null);

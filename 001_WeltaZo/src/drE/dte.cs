@@ -70,10 +70,10 @@ namespace drE
         {
             // With no account name and no account number, the site's CAL account from mg is used;
             // otherwise the account is looked up by its full identifier.
-            at.lu service = at.dD.dK.eA(siteName);
+            WeltaZo.Integration.Managers.Site service = at.dD.dK.eA(siteName);
             if (string.IsNullOrEmpty(siteAccountNumber) && string.IsNullOrEmpty(siteAccountName))
             {
-                Account acct = service.mg("CAL");
+                Account acct = service.GetDefaultSiteAccount("CAL");
                 if (acct == null) return null;
                 // Properties that are not CalAccountProperties give null here; a null
                 // AccountProperties is not checked on this path.
@@ -87,7 +87,7 @@ namespace drE
                 SiteAccountNumber = siteAccountNumber,
                 SiteName = siteName
             };
-            Account a = service.mh(accountIdentifier);
+            Account a = service.GetAccount(accountIdentifier);
             if (a == null) return null;
             return a.AccountProperties.Item as CalAccountProperties;
         }

@@ -1,4 +1,3 @@
-using WeltaZo.Integration.Constants;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
 

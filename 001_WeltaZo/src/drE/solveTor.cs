@@ -4,7 +4,7 @@ using WeltaZo.Integration.DataObjects.Shipping;
 
 namespace drE
 {
-    internal class solveTor : at.iX
+    internal class solveTor : at.ShippingBindingDalsalorInformation
     {
         public solveTor(WeltaZo.Core.Shipment shipment)
             : base(shipment)
@@ -16,19 +16,19 @@ namespace drE
         /// UpdateSpecialServices that the shipment lacks are added, so re-running never adds a
         /// duplicate.
         /// </summary>
-        protected override List<SpecialService> gR()
+        protected override System.Collections.Generic.List<WeltaZo.Integration.DataObjects.Shipping.SpecialService> GetMandatorySpecialServices()
         {
             List<SpecialService> specialServiceInfo = new List<SpecialService>();
 
-            at.kh hkList = new at.kh(gC.SiteName, "CAL", gQ(gC));
+            at.ShippingService hkList = new at.ShippingService(Shipment.SiteName, "CAL", GetCarrierServiceCode(Shipment));
 
             foreach (string specialService in UpdateSpecialServices)
             {
-                if (!gC.HasShipmentSpecialService(specialService))
+                if (!Shipment.HasShipmentSpecialService(specialService))
                 {
                     // A null from kA means the site has no entry for that name under the CAL key,
                     // and the name is skipped.
-                    SpecialService sss = hkList.kA(specialService);
+                    SpecialService sss = hkList.GetSpecialServiceByName(specialService);
                     if (sss != null)
                     {
                         specialServiceInfo.Add(sss);
@@ -51,29 +51,29 @@ namespace drE
         /// Each service that afd accepts is priced first and its amounts are added to a copy of the
         /// rate; the requested service is then priced on that running total.
         /// </summary>
-        protected override NE.RV jb(ServiceInfo serviceInfo, NE.Se specialServiceInfo, PackageRate rate, List<NE.Se> specialServiceInfoList)
+        protected override WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge DoRating(ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
         {
             var specialServiceCalculator = new dsQ();
 
             // Works on the copy from gb so that adding dependent charges does not change the rate
             // passed in.
-            PackageRate result = at.eW.gb(rate);
+            PackageRate result = App.Shipping.Support.ShipmentHelpers.fK(rate);
 
             var serviceType = new dsW(serviceInfo.SiteName, serviceInfo.RequestedService);
 
-            foreach (NE.Se pss in specialServiceInfoList)
+            foreach (WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo pss in specialServiceInfoList)
             {
-                if (serviceType.afd(pss.lk))
+                if (serviceType.afd(pss.SpecialServiceName))
                 {
-                    NE.RV serviceResult = specialServiceCalculator.Hn(serviceInfo, pss, result, specialServiceInfoList).Og();
-                    result.PubRate += serviceResult.Sa;
-                    result.NegRate += serviceResult.Sd;
+                    WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge serviceResult = specialServiceCalculator.CreateSpecialServiceRateCalculator(serviceInfo, pss, result, specialServiceInfoList).GetRate();
+                    result.PubRate += serviceResult.PublicCharge;
+                    result.NegRate += serviceResult.NegotiatedCharge;
                 }
             }
 
             // The requested service's result is returned alone, without the dependent charges
             // already added to result.
-            return specialServiceCalculator.Hn(serviceInfo, specialServiceInfo, result, specialServiceInfoList).Og();
+            return specialServiceCalculator.CreateSpecialServiceRateCalculator(serviceInfo, specialServiceInfo, result, specialServiceInfoList).GetRate();
         }
     }
 }

@@ -195,12 +195,12 @@ from
 
             // The order of these calls matches the '?' markers in the query, not the parameter
             // names.
-            var parameters = new CO();
-            parameters.bi("@SiteName", siteName);
-            parameters.bi("@CloseNumber", closeNumber);
-            parameters.bi("@AccountNumber", accountNumber);
+            var parameters = new WeltaZo.Data.StatementParameters();
+            parameters.Add("@SiteName", siteName);
+            parameters.Add("@CloseNumber", closeNumber);
+            parameters.Add("@AccountNumber", accountNumber);
 
-            BY.Cj(DataSources.WeltaZo, results, sql, parameters);
+            WeltaZo.Data.Database.Fill(DataSources.WeltaZo, results, sql, parameters);
         }
     }
 }

@@ -20,7 +20,7 @@ namespace dtm
             {
                 // Case-insensitive match against "True"; any other value, including a missing one,
                 // keeps the dimension checks on.
-                if (0 == string.Compare(new rN.xG("CAL").xM("AllowZeroDimension"), bool.TrueString, true))
+                if (0 == string.Compare(new CarrierData.RegionalCarrierProperties("CAL").GetProperty("AllowZeroDimension"), bool.TrueString, true))
                 {
                     return true;
                 }
@@ -50,7 +50,7 @@ namespace dtm
                 return true;
             }
             // Freight services are exempt from the dimension checks.
-            if (new drE.dsW(context.gC.ShipmentIdentifier.SiteName, serviceInfo.SiteServiceCode).ku
+            if (new drE.dsW(context.gC.ShipmentIdentifier.SiteName, serviceInfo.SiteServiceCode).ServiceType
                 == CarrierServiceType.Freight)
                 return true;
             // Zero or negative length fails unless the setting or the freight exemption applied.
@@ -74,7 +74,7 @@ namespace dtm
             {
                 return true;
             }
-            if (new drE.dsW(context.gC.ShipmentIdentifier.SiteName, serviceInfo.SiteServiceCode).ku
+            if (new drE.dsW(context.gC.ShipmentIdentifier.SiteName, serviceInfo.SiteServiceCode).ServiceType
                 == CarrierServiceType.Freight)
                 return true;
             return context.gE.Width > 0;
@@ -97,7 +97,7 @@ namespace dtm
             {
                 return true;
             }
-            if (new drE.dsW(context.gC.ShipmentIdentifier.SiteName, serviceInfo.SiteServiceCode).ku
+            if (new drE.dsW(context.gC.ShipmentIdentifier.SiteName, serviceInfo.SiteServiceCode).ServiceType
                 == CarrierServiceType.Freight)
                 return true;
             return context.gE.Height > 0;

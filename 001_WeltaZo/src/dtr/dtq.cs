@@ -12,29 +12,29 @@ namespace dtr
     /// Rates a shipment by sending each package to dts; Pc is built once per instance and passed to
     /// every package rater.
     /// </summary>
-    internal class dtq : NE.PL
+    internal class dtq : NE.WrappedRateManager
     {
-        private readonly LN.Mw Pc;
+        private readonly LN.WeightCalculator Pc;
 
         public dtq(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, DateTime shipDate, AddressInfo shipTo, IEnumerable<PackageInfo> items, string freightCompany, decimal freightDiscount, decimal freightTotalWeight, decimal freightShipmentMinimumRate)
             : base(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipDate, shipTo, items, freightCompany, freightDiscount, freightTotalWeight, freightShipmentMinimumRate)
         {
-            Pc = new LN.Mw(siteName, siteServiceCode, siteAccountNumber);
+            Pc = new LN.WeightCalculator(siteName, siteServiceCode, siteAccountNumber);
         }
-        protected override NE.PJ Hl(string shipToCity, string shipToState, string shipToZip, string shipToCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, string freightClass, string freightCompany, decimal freightDiscount, decimal totalWeight, decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
+        protected override WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator CreateCarrierCall(string shipToCity, string shipToState, string shipToZip, string shipToCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, string freightClass, string freightCompany, decimal freightDiscount, decimal totalWeight, decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
         {
 
             // Argument order for So follows its constructor; shipToCountry is passed twice.
-            return new NE.So(MM, MN, xH, MO, MP, NH.StreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, shipToCountry,
-                                              countryIsoType, actualWeight, length, width, height, MQ, Pc);
+            return new NE.So(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipTo.StreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, shipToCountry,
+                                              countryIsoType, actualWeight, length, width, height, shipDate, Pc);
         }
-        protected override PackageRate Ok(PackageRate aggregate)
+        protected override PackageRate ApplyAdditionalCharges(PackageRate aggregate)
         {
 
             // The aggregate is rated again from its combined weight and dimensions, with declared
             // value 0 and without residential or Saturday flags, so those charges are absent from
             // this rate.
-            return new dts(MM, xH, MN, MO, MP, NH.StreetAddress, NH.City, NH.State, NH.Zip, NH.Country, aggregate.PackageWeight.ActualWeight, aggregate.PackageWeight.DimLength, aggregate.PackageWeight.DimWidth, aggregate.PackageWeight.DimHeight, MQ, 0M, false, false).Og();
+            return new dts(siteName, carrierAbbreviation, siteServiceCode, siteAccountName, siteAccountNumber, shipTo.StreetAddress, shipTo.City, shipTo.State, shipTo.Zip, shipTo.Country, aggregate.PackageWeight.ActualWeight, aggregate.PackageWeight.DimLength, aggregate.PackageWeight.DimWidth, aggregate.PackageWeight.DimHeight, shipDate, 0M, false, false).GetRate();
 
         }
     }

@@ -7,7 +7,6 @@ using WeltaZo.Integration.DataObjects.Shipping;
 using PackageWeight = WeltaZo.Integration.DataObjects.Rating.PackageWeight;
 using SiteService = WeltaZo.Integration.DataObjects.Management.SiteService;
 using AccountIdentifier = WeltaZo.Integration.DataObjects.Rating.AccountIdentifier;
-using WeltaZo.Integration.Constants;
 using WeltaZo.Integration.Resources;
 
 namespace dtr
@@ -15,7 +14,7 @@ namespace dtr
     /// <summary>
     /// Rates one package through the carrier's rating service and maps the reply to a PackageRate.
     /// </summary>
-    internal class dts : NE.PJ
+    internal class dts : WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator
     {
         private readonly decimal _actualWeight;
         private readonly int _length;
@@ -77,7 +76,7 @@ namespace dtr
             _isSaturdayDelivery = isSaturdayDelivery;
         }
 
-        public PackageWeight OD()
+        public PackageWeight GetShipWeight()
         {
             // ShipWeight rounds up unless the value is within 0.11 above a whole number: 5.05
             // gives 5 (ceiling minus weight is 0.95), 5.2 gives 6, and whole numbers stay as they
@@ -97,18 +96,18 @@ namespace dtr
         /// <summary>
         /// Calculates this instance.
         /// </summary>
-        public PackageRate Og()
+        public PackageRate GetRate()
         {
             // The service is checked before the account, so an unknown service code is reported
             // before any account error.
-            at.lu svc = at.dD.dK.eA(_siteName);
+            WeltaZo.Integration.Managers.Site svc = at.dD.dK.eA(_siteName);
 
-            SiteService service = svc.ma(_siteServiceCode);
+            SiteService service = svc.FindWSService(_siteServiceCode);
             if (service == null)
             {
-                throw Fz.eW.HV(MessageKeys.Exceptions.NotFound, "Site Service");
+                throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Site Service");
             }
-            Account account = svc.mm(_carrierAbbreviation, _siteAccountName, _siteAccountNumber);
+            Account account = svc.GetAccountByIdentifier(_carrierAbbreviation, _siteAccountName, _siteAccountNumber);
             // A null account from mm is not checked here.
             CalAccountProperties props = account.AccountProperties.Item as CalAccountProperties;
 
@@ -119,12 +118,12 @@ namespace dtr
                 dtV = _shipToZip,
                 aHN = _height,
                 ZG = _length,
-                cig = svc.lA.PostalCode,
+                cig = svc.SiteAddress.PostalCode,
                 dtY = _isResidential,
                 cdf = _isSaturdayDelivery,
                 kw = "C",
                 Hj = _shipDate,
-                bBg = Ex.EK.ER(7),
+                bBg = Ex.IdentifierGenerator.ER(7),
                 aQN = Convert.ToDouble(_actualWeight),
                 aHK = _width
             };

@@ -9,41 +9,41 @@ using RatingLookups;
 using Ins = WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating;
 namespace App.Shipping
 {
-    class PackageWeightRating : CarrierSiteBase
+    class PackageWeightRating : LN.WeightCalculator
     {
         public PackageWeightRating(string siteName, string siteServiceCode, string siteAccountNumber)
             : base(siteName, siteServiceCode, siteAccountNumber) { }
-        public PackageWeightRating(CarrierServiceInfo info) : base(info) { }
+        public PackageWeightRating(Fz.CarrierServiceInfo info) : base(info) { }
 
         /// <summary>
         /// For parcels the base weight is then checked against the optional maximum and raised to
         /// the oversized minimum. Letters skip both because their chargeable weight is already set
         /// to the maximum.
         /// </summary>
-        public override WeltaZo.Integration.DataObjects.Rating.PackageWeight ComputePackageWeight(DateTime shipDate, decimal actualWeight, int length, int width, int height, int zone, bool? packageIsUnboxed)
+        public override WeltaZo.Integration.DataObjects.Rating.PackageWeight CalculateShipWeight(DateTime shipDate, decimal actualWeight, int length, int width, int height, int zone, bool? packageIsUnboxed)
         {
-            var w = base.ComputePackageWeight(shipDate, actualWeight, length, width, height, zone, packageIsUnboxed);
+            var w = base.CalculateShipWeight(shipDate, actualWeight, length, width, height, zone, packageIsUnboxed);
 
-            if (RatingConfig.ShippingMethod != "LTR")
+            if (serviceConfig.ServiceType != "LTR")
             {
                 // The maximum check runs only when the carrier setting is on, and the setting is
                 // read again on every call.
-                if (EvalShipWeightForMaxPackageWeight && w.ShipWeight > RatingConfig.MaxPackageWeight)
-                    throw ExceptionFactory.Create(Ins.PackageWeightExceedsMaximum, RatingConfig.MaxPackageWeight);
+                if (EvalShipWeightForMaxPackageWeight && w.ShipWeight > serviceConfig.MaxWeight)
+                    throw App.Shipping.Support.ShipmentHelpers.CreateException(Ins.PackageWeightExceedsMaximum, serviceConfig.MaxWeight);
 
                 // The rounded-up weight is compared, so 4.2 against a minimum of 5 becomes 5,
                 // while 4.2 against a minimum of 4 stays 4.2.
-                if (CalRules.MinimumWeightRule.IsOversized(length, width, height) &&
-                    Math.Ceiling(w.ShipWeight) < CalRules.MinimumWeightRule.OversizedMinWeight)
+                if (drE.dsW.dyl.afj(length, width, height) &&
+                    Math.Ceiling(w.ShipWeight) < drE.dsW.dyl.dFa)
                 {
-                    w.ShipWeight = CalRules.MinimumWeightRule.OversizedMinWeight;
+                    w.ShipWeight = drE.dsW.dyl.dFa;
                     return w;
                 }
             }
             return w;
         }
 
-        protected override decimal ComputeDimensionalWeight(int volume, decimal dimWeightFactor)
+        protected override decimal CalculateDimWeight(int volume, decimal dimWeightFactor)
         {
             // A zero divisor gives no dimensional weight instead of a decimal
             // DivideByZeroException.
@@ -53,20 +53,20 @@ namespace App.Shipping
             return EvaluateCalWeightClass(volume / dimWeightFactor);
         }
 
-        protected override decimal ComputeChargeableWeight(DateTime shipDate, string serviceCode, decimal actualWeight)
+        protected override decimal GetShipWeight(DateTime shipDate, string serviceCode, decimal actualWeight)
         {
             // Letters are charged at the maximum weight whatever they weigh, and anything heavier
             // is rejected.
-            if (RatingConfig.ShippingMethod == "LTR")
+            if (serviceConfig.ServiceType == "LTR")
             {
-                if (actualWeight > RatingConfig.MaxPackageWeight)
+                if (actualWeight > serviceConfig.MaxWeight)
                     throw new RatingException(MessageManager
-                                                .GetMessage(Ins.PackageWeightExceedsMaximum, RatingConfig.MaxPackageWeight),
+                                                .GetMessage(Ins.PackageWeightExceedsMaximum, serviceConfig.MaxWeight),
                                               MessageManager
                                                 .GetMessageNumber(Ins.PackageWeightExceedsMaximum));
-                return RatingConfig.MaxPackageWeight;
+                return serviceConfig.MaxWeight;
             }
-            else if (RatingConfig.ServiceCode.Equals("CALG", StringComparison.InvariantCultureIgnoreCase) && actualWeight <= 1M)
+            else if (serviceConfig.ServiceCode.Equals("CALG", StringComparison.InvariantCultureIgnoreCase) && actualWeight <= 1M)
             {
                 return 1M;
             }
@@ -100,9 +100,9 @@ namespace App.Shipping
         {
             get
             {
-                var svc = new rN.CarrierSettingReader("CAL");
+                var svc = new CarrierData.RegionalCarrierProperties("CAL");
 
-                if (string.Compare(svc.GetValue("EvalShipWeightForMaxPackageWeight"), bool.TrueString, true) == 0)   // default = false
+                if (string.Compare(svc.GetProperty("EvalShipWeightForMaxPackageWeight"), bool.TrueString, true) == 0)   // default = false
                     return true;
                 else
                     return false;

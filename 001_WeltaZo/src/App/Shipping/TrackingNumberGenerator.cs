@@ -14,13 +14,13 @@ namespace App.Shipping
         /// The stored procedure advances a counter for each site and account. The result is padded
         /// to seven characters but never shortened, and one check digit is appended.
         /// </summary>
-        public override string GenerateTrackingNumber()
+        public override string BuildProNumber()
         {
             using (DatabaseClient dm = new DatabaseClient(WeltaZo.Integration.Resources.DataSources.WeltaZo))
             {
                 WeltaZo.Data.StatementParameters parameters = new WeltaZo.Data.StatementParameters();
-                parameters.Add("siteName", ShipperInfo.SiteName);
-                parameters.Add("accountNumber", ShipperInfo.AccountNumber);
+                parameters.Add("siteName", VendorProperties.SiteName);
+                parameters.Add("accountNumber", VendorProperties.AccountNumber);
                 string trackingNumber = dm.ExecuteScalarProcedure("pelreto_Increment_Cal_TrackingNumber", parameters).ToString().PadLeft(7, '0');
                 return trackingNumber + CalCheckDigit(trackingNumber);
             }

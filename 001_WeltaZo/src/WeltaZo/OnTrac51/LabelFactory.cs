@@ -4,11 +4,11 @@ using System.Linq;
 using System.Text;
 
 using WeltaZo.Core;
-using WeltaZo.Core.Operations;
-using WeltaZo.Integration.BusinessEntities;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
+using Shipment = WeltaZo.Core.Shipment;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 
 namespace WeltaZo.OnTrac51
 {
@@ -633,8 +633,8 @@ namespace WeltaZo.OnTrac51
 
         private void InitLabelData()
         {
-            SpecialServiceProxy pkgServices = new SpecialServiceProxy(_package);
-            SpecialServiceProxy shipServices = new SpecialServiceProxy(_shipment.ShipmentInfo);
+            App.Shipping.Support.ShipmentReferenceLookup pkgServices = new App.Shipping.Support.ShipmentReferenceLookup(_package);
+            App.Shipping.Support.ShipmentReferenceLookup shipServices = new App.Shipping.Support.ShipmentReferenceLookup(_shipment.ShipmentInfo);
 
             _layoutData.ShipName1 = _shipment.ShipmentInfo.ShipFromAddress.CompanyName;
             _layoutData.ShipAddress1 = _shipment.ShipmentInfo.ShipFromAddress.AddressLine1;
@@ -661,12 +661,12 @@ namespace WeltaZo.OnTrac51
 
             // Each flag is matched by its own name. A shipment can carry Residential, Adult and
             // plain Signature Required together, and each one adds its own line to the label.
-            _layoutData.IsResidential = shipServices.Contains("Residential Signature Required");
-            _layoutData.IsAdultSignatureRequired = shipServices.Contains("Adult Signature Required");
-            _layoutData.IsSignatureRequired = shipServices.Contains("Signature Required");
-            _layoutData.IsSatDelivery = pkgServices.Contains("Saturday Delivery");
+            _layoutData.IsResidential = shipServices.ContainsName("Residential Signature Required");
+            _layoutData.IsAdultSignatureRequired = shipServices.ContainsName("Adult Signature Required");
+            _layoutData.IsSignatureRequired = shipServices.ContainsName("Signature Required");
+            _layoutData.IsSatDelivery = pkgServices.ContainsName("Saturday Delivery");
 
-            SpecialServiceItem cod = pkgServices.GetService("Collect On Delivery");
+            App.Shipping.Support.ReferenceValue cod = pkgServices.FindByName("Collect On Delivery");
             if (cod != null)
             {
                 _layoutData.FodNotificationCharge = true;
@@ -677,32 +677,32 @@ namespace WeltaZo.OnTrac51
                 _layoutData.FoodCODValue = decimal.Parse(cod.Amount).ToString("$#,##0.00");
             }
 
-            SpecialServiceItem specService = shipServices.GetService("Special Instructions");
-            if((specService != null) && !string.IsNullOrEmpty(specService.Notes))
+            App.Shipping.Support.ReferenceValue specService = shipServices.FindByName("Special Instructions");
+            if((specService != null) && !string.IsNullOrEmpty(specService.ThirdValue))
             {
-                _layoutData.SpecialInstructions = specService.Notes.ToUpper();
+                _layoutData.SpecialInstructions = specService.ThirdValue.ToUpper();
             }
 
             // This is the default reference number. It is replaced below when the account has
             // carrier-specific properties.
             _layoutData.ReferenceNum1 = _shipment.ShipmentInfo.ShipToAddress.ReferenceNumber;
 
-            DigitalLinkSite dsSite = ServiceController.Sites.GetDSSite(_shipment.SiteName);
-            SiteAccount account = dsSite.GetAccount(_shipment.ShipmentInfo.SiteAccount);
+            WeltaZo.Integration.Managers.Site dsSite = at.dD.dK.eA(_shipment.SiteName);
+            Account account = dsSite.GetAccount(_shipment.ShipmentInfo.SiteAccount);
             // When the account properties are not CalAccountProperties, the reference lines keep
             // their default prefixes and empty values.
             CalAccountProperties acct = account.AccountProperties.Item as CalAccountProperties;
             if(acct != null)
             {
-                _layoutData.ReferenceNum1 = DataAccess.GetReferenceField(_shipment.ShipmentInfo, _package, acct.ReferenceField);
+                _layoutData.ReferenceNum1 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(_shipment.ShipmentInfo, _package, acct.ReferenceField);
                 _layoutData.Label1Prefix = acct.LabelRef1Text;
-                _layoutData.Label1Value = DataAccess.GetReferenceField(_shipment.ShipmentInfo, _package, acct.LabelRef1Field);
+                _layoutData.Label1Value = App.Shipping.Support.ShipmentHelpers.GetFieldValue(_shipment.ShipmentInfo, _package, acct.LabelRef1Field);
 
                 _layoutData.Label2Prefix = acct.LabelRef2Text;
-                _layoutData.Label2Value = DataAccess.GetReferenceField(_shipment.ShipmentInfo, _package, acct.LabelRef2Field);
+                _layoutData.Label2Value = App.Shipping.Support.ShipmentHelpers.GetFieldValue(_shipment.ShipmentInfo, _package, acct.LabelRef2Field);
 
                 _layoutData.Label3Prefix = acct.LabelRef3Text;
-                _layoutData.Label3Value = DataAccess.GetReferenceField(_shipment.ShipmentInfo, _package, acct.LabelRef3Field);
+                _layoutData.Label3Value = App.Shipping.Support.ShipmentHelpers.GetFieldValue(_shipment.ShipmentInfo, _package, acct.LabelRef3Field);
             }
         }
 
