@@ -95,23 +95,17 @@ namespace Fz
             // all pick the same module; null and unknown codes fall to the default.
             switch ((carrierAbbreviation ?? string.Empty).ToUpper())
             {
-#if PACKAGE_OTHER
                 case "ASC":
 
                     return new RatingServiceWrapper(new dug.dut());
-#endif
 
-#if PACKAGE_OTHER
                 case "CAL":
 
                     return new RatingServiceWrapper(new drE.dsQ());
-#endif
 
-#if PACKAGE_OTHER
                 case "DEL":
 
                     return new RatingServiceWrapper(new dpo.DeliveryRateRequestFactory());
-#endif
 #if PACKAGE_OTHER
                 case "DHL":
 
@@ -176,11 +170,9 @@ namespace Fz
                     return new RatingServiceWrapper(new bYE.cat());
 #endif
 
-#if PACKAGE_OTHER
                 case "MIRETO":
 
                     return new RatingServiceWrapper(new Fz.DefaultRatingModule());
-#endif
 
 #if PACKAGE_OTHER
                 case "LSO":
@@ -194,23 +186,17 @@ namespace Fz
                     return new RatingServiceWrapper(new bNP.bPN());
 #endif
 
-#if PACKAGE_OTHER
                 case "PDS":
 
                     return new RatingServiceWrapper(new cbO.cci());
-#endif
 
-#if PACKAGE_OTHER
                 case "PIT":
 
                     return new RatingServiceWrapper(new boy.PittOhioRatingFactory());
-#endif
 
-#if PACKAGE_OTHER
                 case "PMD":
 
                     return new RatingServiceWrapper(new blO.PmdRatingFactory());
-#endif
 
 #if PACKAGE_POSTAL
                 case "POS":
@@ -224,11 +210,9 @@ namespace Fz
                     return new RatingServiceWrapper(new bfo.PwtRateFactory());
 #endif
 
-#if PACKAGE_OTHER
                 case "RRD":
 
                     return new RatingServiceWrapper(new bbW.RrdRatingProvider());
-#endif
 
 #if PACKAGE_OTHER
                 case "RSD":

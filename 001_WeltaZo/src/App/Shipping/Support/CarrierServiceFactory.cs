@@ -64,26 +64,20 @@ namespace App.Shipping.Support
         {
             switch ((carrierAbbreviation ?? string.Empty).ToUpper())
             {
-#if PACKAGE_OTHER
                 case "ASC":
                     {
                         // Each integration gets siteName and carrierAbbreviation as passed in, not
                         // upper-cased.
                         return new CarrierModuleService(new dug.duu() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#endif
-#if PACKAGE_OTHER
                 case "CAL":
                     {
                         return new CarrierModuleService(new drE.dsP() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#endif
-#if PACKAGE_OTHER
                 case "DEL":
                     {
                         return new CarrierModuleService(new dpo.DeliveryCarrierModule() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#endif
 #if PACKAGE_OTHER
                 case "DHL":
                     {
@@ -149,12 +143,10 @@ namespace App.Shipping.Support
                         return new CarrierModuleService(new GsoAccounts.cas() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
-#if PACKAGE_OTHER
                 case "MIRETO":
                     {
                         return new CarrierModuleService(new WeltaZo.Carriers.Mireto.MiretoCarrierModule() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#endif
 #if PACKAGE_OTHER
                 case "LSO":
                     {
@@ -167,24 +159,18 @@ namespace App.Shipping.Support
                         return new CarrierModuleService(new bNP.bPK() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
-#if PACKAGE_OTHER
                 case "PDS":
                     {
                         return new CarrierModuleService(new PdsCarrier.PdsModule() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#endif
-#if PACKAGE_OTHER
                 case "PIT":
                     {
                         return new CarrierModuleService(new boy.PittOhioCarrierModule() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#endif
-#if PACKAGE_OTHER
                 case "PMD":
                     {
                         return new CarrierModuleService(new blO.PmdServiceFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#endif
 #if PACKAGE_POSTAL
                 case "POS":
                     {
@@ -197,12 +183,10 @@ namespace App.Shipping.Support
                         return new CarrierModuleService(new bfo.PwtCarrierModule() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
-#if PACKAGE_OTHER
                 case "RRD":
                     {
                         return new CarrierModuleService(new bbW.RrdCarrierModule() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#endif
 #if PACKAGE_OTHER
                 case "RSD":
                     {
