@@ -164,11 +164,9 @@ namespace Fz
                     return new RatingServiceWrapper(new caM.cbe());
 #endif
 
-#if PACKAGE_OTHER
                 case "GSO":
 
                     return new RatingServiceWrapper(new bYE.cat());
-#endif
 
                 case "MIRETO":
 

@@ -14,15 +14,15 @@ namespace GsoAccounts
     {
         static AccountHandlerFactory() { }
         private AccountHandlerFactory() { }
-        public static MiretoCarrierConnector CreateHandler(Account account)
+        public static RuntimeMapper.Resources.CarrierSourceCode.GSO.IGSOCarrierWebService CreateHandler(Account account)
         {
             if (MockConnector())
             {
-                return new MiretoCarrierConnectorMock(account);
+                return new RuntimeMapper.Resources.CarrierSourceCode.GSO.CustomFakeGSOCarrierWebService(account);
             }
             else
             {
-                return new MiretoCarrierConnectorService(account);
+                return new RuntimeMapper.Resources.CarrierSourceCode.GSO.CustomGSOCarrierWebService(account);
             }
         }
 

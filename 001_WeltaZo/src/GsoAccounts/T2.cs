@@ -2,14 +2,14 @@ using System;
 
 namespace GsoAccounts
 {
-    internal class SiteRateCalculator : App.ServiceCaching.CarrierSiteBase
+    internal class SiteRateCalculator : LN.WeightCalculator
     {
         public SiteRateCalculator(string siteName, string siteServiceCode, string siteAccountNumber)
             : base(siteName, siteServiceCode, siteAccountNumber)
         {
         }
 
-        public SiteRateCalculator(RatingLookups.CarrierServiceInfo info)
+        public SiteRateCalculator(Fz.CarrierServiceInfo info)
             : base(info)
         {
         }
@@ -18,7 +18,7 @@ namespace GsoAccounts
         /// Shipments weighing less than 0.5 are charged nothing; all others
         /// use the base calculation.
         /// </summary>
-        protected override decimal CalculateCharge(
+        protected override decimal GetShipWeight(
             DateTime shipDate,
             string serviceCode,
             decimal actualWeight)
@@ -29,7 +29,7 @@ namespace GsoAccounts
             {
                 return 0M;
             }
-            return base.CalculateCharge(shipDate, serviceCode, actualWeight);
+            return base.GetShipWeight(shipDate, serviceCode, actualWeight);
         }
     }
 
@@ -53,15 +53,15 @@ namespace GsoAccounts
         /// Three candidates are passed to the <c>pelreto_Allocate_Gso_Next</c> stored
         /// procedure, which returns the allocated number.
         /// </summary>
-        override public string GenerateTrackingNumber()
+        override public string BuildProNumber()
         {
             // PadLeft only lengthens. An account longer than five characters is kept whole, which
             // makes every candidate longer.
             string accountNumber =
-                (this.Site.AccountProperties.Item
+                (this.VendorProperties.AccountProperties.Item
                     as WeltaZo.Integration.DataObjects.Management.GsoAccountProperties).BillingAccountNumber.PadLeft(5, '0');
 
-            var shipDate = this.Shipment.ShipDateTime;
+            var shipDate = this.Package.ShipDateTime;
             // Last digit of the year plus the zero-padded day of year, always four characters. For
             // example, a year ending in 7 and day 45 give "7045", and day 300 gives "7300".
             string yearPart = string.Format(
@@ -69,19 +69,18 @@ namespace GsoAccounts
                 (shipDate.Date.Year % 10),
                 (shipDate.Date.DayOfYear));
 
-            App.Shipping.Support.CheckDigitCalculator accountChecker = new App.Shipping.Support.CheckDigitCalculator();
 
             // Each candidate is the padded account, then the year part, then a sequence
             // zero-padded to at least ten digits. With a five-digit account that is a 19-character
             // body, and 20 characters once the check digit is appended.
-            var withCheck1 = $"{accountNumber}{yearPart}{Ex.IdentifierGenerator.Next():D10}";
-            string candidate1 = $"{withCheck1}{accountChecker.GetCheckDigit(withCheck1)}";
+            var withCheck1 = $"{accountNumber}{yearPart}{Ex.IdentifierGenerator.EW():D10}";
+            string candidate1 = $"{withCheck1}{CalculateCheckDigit(withCheck1, WeltaZo.Integration.DataObjects.Management.ProNumerCheckDigitOption.SumProductsMod10To10)}";
 
-            var withCheck2 = $"{accountNumber}{yearPart}{Ex.IdentifierGenerator.Next():D10}";
-            string candidate2 = $"{withCheck2}{accountChecker.GetCheckDigit(withCheck2)}";
+            var withCheck2 = $"{accountNumber}{yearPart}{Ex.IdentifierGenerator.EW():D10}";
+            string candidate2 = $"{withCheck2}{CalculateCheckDigit(withCheck2, WeltaZo.Integration.DataObjects.Management.ProNumerCheckDigitOption.SumProductsMod10To10)}";
 
-            var withCheck3 = $"{accountNumber}{yearPart}{Ex.IdentifierGenerator.Next():D10}";
-            string candidate3 = $"{withCheck3}{accountChecker.GetCheckDigit(withCheck3)}";
+            var withCheck3 = $"{accountNumber}{yearPart}{Ex.IdentifierGenerator.EW():D10}";
+            string candidate3 = $"{withCheck3}{CalculateCheckDigit(withCheck3, WeltaZo.Integration.DataObjects.Management.ProNumerCheckDigitOption.SumProductsMod10To10)}";
 
             string chosen = AllocateTrackingNumber(candidate1, candidate2, candidate3);
             // An empty result means none of the three candidates was allocated, so no blank
@@ -99,19 +98,19 @@ namespace GsoAccounts
             string candidate2,
             string candidate3)
         {
-            using (Bx.DataAccessClient helper =
-                new Bx.DataAccessClient(
+            using (Bx.DatabaseClient helper =
+                new Bx.DatabaseClient(
                     WeltaZo.Integration.Resources.DataSources.WeltaZo))
             {
-                Bx.SqlParameterSet parameters =
-                    new Bx.SqlParameterSet();
+                WeltaZo.Data.StatementParameters parameters =
+                    new WeltaZo.Data.StatementParameters();
                 // Only the date part is sent, matching the day-of-year part of the candidates.
-                parameters.AddParameter("shipDate", this.Shipment.ShipDateTime.Date);
-                parameters.AddParameter("candidate1", candidate1);
-                parameters.AddParameter("candidate2", candidate2);
-                parameters.AddParameter("candidate3", candidate3);
+                parameters.Add("shipDate", this.Package.ShipDateTime.Date);
+                parameters.Add("candidate1", candidate1);
+                parameters.Add("candidate2", candidate2);
+                parameters.Add("candidate3", candidate3);
                 return helper
-                    .ExecuteScalar("pelreto_Allocate_Gso_Next", parameters)
+                    .ExecuteScalarProcedure("pelreto_Allocate_Gso_Next", parameters)
                     .ToString();
             }
         }

@@ -1,4 +1,3 @@
-using WeltaZo.Carriers.Utility;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.Exceptions;
@@ -13,7 +12,7 @@ namespace WeltaZo.Carriers.Gso
     /// </summary>
     internal class GsoJsonRater : NE.Qd
     {
-        protected at.lu site;
+        protected WeltaZo.Integration.Managers.Site site;
         protected Account carrierAccount;
 
         public GsoJsonRater(
@@ -21,14 +20,14 @@ namespace WeltaZo.Carriers.Gso
             string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry,
             string originCountry, WeltaZo.Integration.DataObjects.Rating.CountryIsoType countryIsoType,
             decimal actualWeight, int length, int width, int height, DateTime shipDate,
-            LN.Mu shipWeightCalculator, decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
+            WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator shipWeightCalculator, decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
             : base(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber,
                     shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry,
                     originCountry, countryIsoType, actualWeight, length, width, height, shipDate, shipWeightCalculator, declaredValue,
                     isResidential, isSaturdayDelivery)
         {
             this.site = at.dD.dK.eA(siteName);
-            this.carrierAccount = site.mm(carrierAbbreviation, siteAccountName, siteAccountNumber);
+            this.carrierAccount = site.GetAccountByIdentifier(carrierAbbreviation, siteAccountName, siteAccountNumber);
         }
 
         protected override PackageRate OE()
@@ -46,10 +45,10 @@ namespace WeltaZo.Carriers.Gso
             }
 
             var service = new cau(MM, MN);
-            var resp = bYR.bYS(carrierAccount).aEs(service.bIY(Qi), site.lA.PostalCode, KX, OC.ActualWeight, OC.DimLength, OC.DimWidth, OC.DimHeight, MQ, Qg);
+            var resp = GsoAccounts.AccountHandlerFactory.CreateHandler(carrierAccount).PackageRate(service.bIY(Qi), site.SiteAddress.PostalCode, KX, OC.ActualWeight, OC.DimLength, OC.DimWidth, OC.DimHeight, MQ, Qg);
             // The same amount is passed as both of the first two arguments, so both rate figures
             // match the carrier's single charge.
-            return OI(resp.gN, resp.gN, (decimal)resp.aED, xH, MN, service.ko, service.kq, service.ko, MP, resp.Nm);
+            return OI(resp.TransportationAmount, resp.TransportationAmount, (decimal)resp.Units, xH, MN, service.Description, service.Abbreviation, service.Description, MP, resp.Zone);
 
         }
     }

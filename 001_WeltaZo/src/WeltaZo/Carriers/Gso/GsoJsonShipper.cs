@@ -1,5 +1,3 @@
-using WeltaZo.Carriers.Exceptions;
-using WeltaZo.Carriers.Utility;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
@@ -9,6 +7,8 @@ using WeltaZo.Integration.Resources.Logging;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Shipment = WeltaZo.Core.Shipment;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 
 namespace WeltaZo.Carriers.Gso
 {
@@ -16,9 +16,9 @@ namespace WeltaZo.Carriers.Gso
     /// Shipper that books through the carrier's JSON API and then replaces the estimated charges
     /// with the carrier's own figures.
     /// </summary>
-    internal class GsoJsonShipper : at.gx
+    internal class GsoJsonShipper : WeltaZo.Core.Processing.PackageShipper
     {
-        protected at.lu site;
+        protected WeltaZo.Integration.Managers.Site site;
         protected Account carrierAccount;
         protected cau service;
 
@@ -27,33 +27,33 @@ namespace WeltaZo.Carriers.Gso
         {
             this.site = at.dD.dK.eA(shipment.SiteName);
             var requestedServiceInputs = (shipment.ShipmentInfo.RequestedService.Item as SiteService);
-            this.service = new cau(this.site.bX, requestedServiceInputs.SiteServiceCode);
-            this.carrierAccount = site.mm(service.bK, shipment.ShipmentInfo.SiteAccount.SiteAccountName, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber);
+            this.service = new cau(this.site.SiteName, requestedServiceInputs.SiteServiceCode);
+            this.carrierAccount = site.GetAccountByIdentifier(service.CarrierName, shipment.ShipmentInfo.SiteAccount.SiteAccountName, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber);
         }
 
-        protected override string gZ()
+        protected override string GetRouteCode()
         {
-            return caF.aBP.gZ(site.lA.PostalCode, gC.ShipmentInfo.ShipToAddress.PostalCode);
+            return Rating.Rater.DeriveCarrierRouteCode(site.SiteAddress.PostalCode, Shipment.ShipmentInfo.ShipToAddress.PostalCode);
         }
 
-        protected override void gY(at.mT shipmentResults, at.mG packageResults)
+        protected override void ApplyCarrierResults(WeltaZo.Integration.ShipmentAuditData shipmentResults, WeltaZo.Integration.PackageAuditData packageResults)
         {
-            var proxy = bYR.bYS(carrierAccount);
+            var proxy = GsoAccounts.AccountHandlerFactory.CreateHandler(carrierAccount);
 
             // For COD, the carrier's shipping charge from a rate quote is added to each Amount, so
             // the collected sum covers freight. For example, 100.00 plus 12.50 becomes 112.50.
-            if (gE.SpecialServices != null) {
-                var cod = gE.SpecialServices.FirstOrDefault(x => x.SpecialServiceName.Equals("Collect on Delivery", StringComparison.InvariantCultureIgnoreCase));
+            if (Package.SpecialServices != null) {
+                var cod = Package.SpecialServices.FirstOrDefault(x => x.SpecialServiceName.Equals("Collect on Delivery", StringComparison.InvariantCultureIgnoreCase));
                 if (cod != null)
                 {
-                    var resp = proxy.aEs(site, gC, gE, service);
+                    var resp = proxy.PackageRate(site, Shipment, Package, service);
                     foreach(var option in cod.SpecialServiceOptions) {
                         var amt = option.SpecialServiceParameters.FirstOrDefault(x => x.Name.Equals("Amount", StringComparison.InvariantCultureIgnoreCase));
                         if (amt != null)
                         {
                             // This runs on every call, so calling it again on the same package
                             // adds the charge a second time.
-                            amt.Value = (resp.gN + at.eW.ft(amt.Value)).ToString();
+                            amt.Value = (resp.TransportationAmount + App.Shipping.Support.ShipmentHelpers.ft(amt.Value)).ToString();
                         }
                     }
                 }
@@ -61,42 +61,42 @@ namespace WeltaZo.Carriers.Gso
 
             // Rates are read back by tracking number after booking, so this must run after the
             // shipment is created.
-            var rate = proxy.da(site, gC, gE, service, packageResults.mO.TrackingNumber);
+            var rate = proxy.CreateShipment(site, Shipment, Package, service, packageResults.ShipResult.TrackingNumber);
             if (rate != null)
             {
                 // Update the fee rates that the package requests that we ultimately deferred to the API to populate
-                packageResults.mO.ShipPubRate = rate.gN;
-                packageResults.mO.ShipNegRate = rate.gN;
-                packageResults.mO.ShipWeight = rate.aED;
-                shipmentResults.ni.Zone = rate.Nm;
+                packageResults.ShipResult.ShipPubRate = rate.TransportationAmount;
+                packageResults.ShipResult.ShipNegRate = rate.TransportationAmount;
+                packageResults.ShipResult.ShipWeight = rate.Units;
+                shipmentResults.ShipResult.Zone = rate.Zone;
 
-                if (rate.bZo != null)
+                if (rate.ExpectedDeliveryDate != null)
                 {
-                    packageResults.mO.DeliveryDateTime = new PackageShipResultDeliveryDateTime()
+                    packageResults.ShipResult.DeliveryDateTime = new PackageShipResultDeliveryDateTime()
                     {
-                        Date = rate.bZo.Value
+                        Date = rate.ExpectedDeliveryDate.Value
                     };
                 }
 
-                var fuelCharge = packageResults.iC.FirstOrDefault(x => x.lk.Equals("Fuel Surcharge", StringComparison.InvariantCultureIgnoreCase));
+                var fuelCharge = packageResults.SpecialServiceCharges.FirstOrDefault(x => x.SpecialServiceName.Equals("Fuel Surcharge", StringComparison.InvariantCultureIgnoreCase));
                 if (fuelCharge != null)
                 {
-                    fuelCharge.mA = rate.bZi;
-                    fuelCharge.mx = rate.bZi;
+                    fuelCharge.NegCharge = rate.FuelSurchargeAmount;
+                    fuelCharge.PubCharge = rate.FuelSurchargeAmount;
                     // The fuel charge is taken out of the base rate and kept as its own line, so
                     // the total stays the same and the amount is not counted twice.
-                    packageResults.mO.ShipPubRate -= rate.bZi;
-                    packageResults.mO.ShipNegRate -= rate.bZi;
+                    packageResults.ShipResult.ShipPubRate -= rate.FuelSurchargeAmount;
+                    packageResults.ShipResult.ShipNegRate -= rate.FuelSurchargeAmount;
                 }
 
-                var collectOnDelivery = packageResults.iC.FirstOrDefault(x => x.lk.Equals("Collect on Delivery", StringComparison.InvariantCultureIgnoreCase));
+                var collectOnDelivery = packageResults.SpecialServiceCharges.FirstOrDefault(x => x.SpecialServiceName.Equals("Collect on Delivery", StringComparison.InvariantCultureIgnoreCase));
                 if (collectOnDelivery != null)
                 {
-                    collectOnDelivery.mA = rate.bZl;
-                    collectOnDelivery.mx = rate.bZl;
+                    collectOnDelivery.NegCharge = rate.CodFee;
+                    collectOnDelivery.PubCharge = rate.CodFee;
                     // The COD fee is split out of the base rate the same way as the fuel charge.
-                    packageResults.mO.ShipPubRate -= rate.bZl;
-                    packageResults.mO.ShipNegRate -= rate.bZl;
+                    packageResults.ShipResult.ShipPubRate -= rate.CodFee;
+                    packageResults.ShipResult.ShipNegRate -= rate.CodFee;
                 }
             }
         }
@@ -105,13 +105,13 @@ namespace WeltaZo.Carriers.Gso
         /// Returns only the special services this service needs that the package does not already
         /// have.
         /// </summary>
-        protected override List<SpecialService> gR()
+        protected override System.Collections.Generic.List<WeltaZo.Integration.DataObjects.Shipping.SpecialService> GetSpecialServices()
         {
             var retVal = new List<SpecialService>();
-            var pelretoSpecialServices = service.aeX(gC, gE);
+            var pelretoSpecialServices = service.aeX(Shipment, Package);
             foreach (var spclNeeded in pelretoSpecialServices)
             {
-                if (!gC.HasPackageSpecialService(gE.PackageIdentifier.PackageNumber, spclNeeded.SpecialServiceName))
+                if (!Shipment.HasPackageSpecialService(Package.PackageIdentifier.PackageNumber, spclNeeded.SpecialServiceName))
                 {
                     retVal.Add(spclNeeded);
                 }
@@ -119,36 +119,36 @@ namespace WeltaZo.Carriers.Gso
             return retVal;
         }
 
-        protected override string gT()
+        protected override string AssignTrackingNumber()
         {
-            return new caz(gC, gE).gT();
+            return new GsoAccounts.GsoTrackingNumberProvider(Shipment, Package).BuildProNumber();
         }
 
         /// <summary>
         /// Every special service is listed at zero cost; the real fees are filled in by gY after
         /// booking.
         /// </summary>
-        protected override List<at.ms> hc(PackageRate rate)
+        protected override List<WeltaZo.Integration.SpecialServiceCharge> GetSpecialServiceRates(WeltaZo.Integration.DataObjects.Rating.PackageRate rate)
         {
-            if (gE.SpecialServices == null)
+            if (Package.SpecialServices == null)
             {
-                return new List<at.ms>();
+                return new List<WeltaZo.Integration.SpecialServiceCharge>();
             }
 
             // Packages with special services need a site service here; any other kind of requested
             // service throws.
-            if (!(gC.ShipmentInfo.RequestedService.Item is SiteService))
+            if (!(Shipment.ShipmentInfo.RequestedService.Item is SiteService))
             {
-                throw at.eW.gi(MessageKeys.Exceptions.Shipping.ShippingServiceRequired, gC.ShipmentInfo.ShipmentIdentifier.OrderNumber, gC.ShipmentInfo.ShipmentIdentifier.ShipmentNumber);
+                throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShippingServiceRequired, Shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber, Shipment.ShipmentInfo.ShipmentIdentifier.ShipmentNumber);
             }
 
-            var retVal = new List<at.ms>();
-            foreach (var special in gE.SpecialServices)
+            var retVal = new List<WeltaZo.Integration.SpecialServiceCharge>();
+            foreach (var special in Package.SpecialServices)
             {
-                var rateResult = new at.ms(special.SpecialServiceName)
+                var rateResult = new WeltaZo.Integration.SpecialServiceCharge(special.SpecialServiceName)
                 {
-                    mA = 0.0m,
-                    mx = 0.0m
+                    NegCharge = 0.0m,
+                    PubCharge = 0.0m
                 };
 
                 retVal.Add(rateResult);

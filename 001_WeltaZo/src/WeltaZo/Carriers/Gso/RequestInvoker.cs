@@ -1,4 +1,4 @@
-using WeltaZo.Carriers.Gso.Exceptions;
+using RuntimeMapper.Resources.CarrierSourceCode.GSO;
 using System;
 using System.IO;
 using System.Net;
@@ -15,11 +15,11 @@ namespace WeltaZo.Carriers.Gso
     /// </summary>
     internal class RequestInvoker
     {
-        private bZE authenticator;
+        private GsoTokenProvider authenticator;
 
         public RequestInvoker(Account account)
         {
-            this.authenticator = new bZE(account);
+            this.authenticator = new GsoTokenProvider(account);
         }
 
         public GsoShipResponse Ship(GsoShipRequest request)
@@ -60,15 +60,15 @@ namespace WeltaZo.Carriers.Gso
 
             httpWebRequest.Method = webMethod;
             httpWebRequest.ContentType = "application/json";
-            httpWebRequest.Headers["Token"] = authenticator.bMQ.Ym;
+            httpWebRequest.Headers["Token"] = authenticator.Token.Token;
             // ContentLength is the UTF-8 byte count, not the character count, so non-ASCII text in
             // the body still matches the stream written below.
             httpWebRequest.ContentLength = (long)Encoding.UTF8.GetByteCount(json);
             // The OR adds TLS 1.2 to whatever protocols the process already allows, without
             // removing any.
             System.Net.ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls12;
-            UV.QC(endpoint);
-            UV.QC(json);
+            new WeltaZo.Integration.Resources.Logging.SimpleLogging().Log(endpoint);
+            new WeltaZo.Integration.Resources.Logging.SimpleLogging().Log(json);
 
             try
             {
@@ -85,12 +85,12 @@ namespace WeltaZo.Carriers.Gso
                         using (var streamReader = new StreamReader(httpResponse.GetResponseStream()))
                         {
                             var respString = streamReader.ReadToEnd();
-                            UV.QC(respString);
+                            new WeltaZo.Integration.Resources.Logging.SimpleLogging().Log(respString);
                             // A body that does not parse as T falls through to the default
                             // instance at the end instead of throwing.
-                            var result = new caE.caD(respString);
-                            if (result.Yi<T>())
-                                return result.Yj<T>();
+                            var result = new Helpers.JsonDeserializer(respString);
+                            if (result.TryDeserializeInto<T>())
+                                return result.DeserializeInto<T>();
                         }
                     }
                 }
@@ -104,26 +104,26 @@ namespace WeltaZo.Carriers.Gso
                     using (var streamReader = new StreamReader(ex.Response.GetResponseStream()))
                     {
                         var respString = streamReader.ReadToEnd();
-                        UV.QC(respString);
+                        new WeltaZo.Integration.Resources.Logging.SimpleLogging().Log(respString);
                         using (var httpResponse = (HttpWebResponse)ex.Response)
                         {
                             // These three statuses throw bZs and never return a parsed body.
                             if (httpResponse.StatusCode == HttpStatusCode.InternalServerError)
                             {
-                                throw new bZs("Internal Server Error");
+                                throw new GsoWebServiceRuleException("Internal Server Error");
                             }
                             else if (httpResponse.StatusCode == HttpStatusCode.Unauthorized)
                             {
-                                throw new bZs("Unauthorized");
+                                throw new GsoWebServiceRuleException("Unauthorized");
                             }
                             else if (httpResponse.StatusCode == HttpStatusCode.RequestTimeout)
                             {
-                                throw new bZs("Request Timeout");
+                                throw new GsoWebServiceRuleException("Request Timeout");
                             }
                         }
-                        var result = new caE.caD(respString);
-                        if (result.Yi<T>())
-                            return result.Yj<T>();
+                        var result = new Helpers.JsonDeserializer(respString);
+                        if (result.TryDeserializeInto<T>())
+                            return result.DeserializeInto<T>();
                     }
                 }
             }

@@ -9,13 +9,13 @@ namespace WeltaZo.Carriers.Gso
     /// Close-out step that allocates the carrier's close in the database when a scheduled close
     /// runs.
     /// </summary>
-    internal class ScheduledCloseProcedure : DS.Eh
+    internal class ScheduledCloseProcedure : WeltaZo.CarrierCoreServices.ShipmentClose
     {
         /// <summary>
         /// The account, close number and time are not passed on; the stored procedure takes no
         /// parameters here.
         /// </summary>
-        protected override void En(Account account, int closeNumber, DateTime closeDateTime)
+        protected override void Close(Account account, int closeNumber, DateTime closeDateTime)
         {
             this.AllocateClose();
         }
@@ -24,9 +24,9 @@ namespace WeltaZo.Carriers.Gso
         {
             try
             {
-                using (var db = new Bx.DI(DataSources.WeltaZo))
+                using (var db = new Bx.DatabaseClient(DataSources.WeltaZo))
                 {
-                    db.DJ("pelreto_Allocate_Gso_Close", null);
+                    db.ExecuteNonQueryProcedure("pelreto_Allocate_Gso_Close", new WeltaZo.Data.StatementParameters());
                 }
             }
             catch (Exception ex)

@@ -1,4 +1,3 @@
-using WeltaZo.Carriers.Utility;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
@@ -8,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using Shipment = WeltaZo.Core.Shipment;
 
 namespace WeltaZo.Carriers.Gso
 {
@@ -63,8 +63,8 @@ namespace WeltaZo.Carriers.Gso
 
         public ShipperLabelData(Shipment shipment, Package package)
         {
-            var shipExt = new at.aR(shipment.ShipmentInfo);
-            var pkgExt = new at.aR(package);
+            var shipExt = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo);
+            var pkgExt = new App.Shipping.Support.ShipmentReferenceLookup(package);
 
             SenderCompany = shipment.ShipmentInfo.ShipFromAddress.CompanyName;
             SenderAddress1 = shipment.ShipmentInfo.ShipFromAddress.AddressLine1;
@@ -85,44 +85,44 @@ namespace WeltaZo.Carriers.Gso
 
             // Reference fields stay null when the site account has no GsoAccountProperties, and
             // FormatReference then prints nothing for them.
-            var accountProperties = at.dD.dK.eA(shipment.SiteName).mh(shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as GsoAccountProperties;
+            var accountProperties = at.dD.dK.eA(shipment.SiteName).GetAccount(shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as GsoAccountProperties;
 
             if (accountProperties != null)
             {
                 Reference1Label = accountProperties.LabelRef1Text;
-                Reference1Value = at.eW.gg(shipment.ShipmentInfo, package, accountProperties.LabelRef1Field);
+                Reference1Value = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, accountProperties.LabelRef1Field);
                 Reference2Label = accountProperties.LabelRef2Text;
-                Reference2Value = at.eW.gg(shipment.ShipmentInfo, package, accountProperties.LabelRef2Field);
+                Reference2Value = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, accountProperties.LabelRef2Field);
                 Reference3Label = accountProperties.LabelRef3Text;
-                Reference3Value = at.eW.gg(shipment.ShipmentInfo, package, accountProperties.LabelRef3Field);
+                Reference3Value = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, accountProperties.LabelRef3Field);
             }
 
             var service = new cau(shipment.SiteName, shipment.ShipmentInfo.ShipResult.ShippingService.SiteServiceCode);
 
-            ServiceName = service.ks;
+            ServiceName = service.Name;
             // The service code depends on whether Saturday Delivery is flagged on either the
             // shipment or the package.
-            ServiceCode = service.bIY(shipExt.aS("Saturday Delivery") || pkgExt.aS("Saturday Delivery"));
+            ServiceCode = service.bIY(shipExt.ContainsName("Saturday Delivery") || pkgExt.ContainsName("Saturday Delivery"));
 
-            var specInstr = pkgExt.aU("Special Instructions");
+            var specInstr = pkgExt.FindByName("Special Instructions");
             if (specInstr != null)
             {
-                specialInstructions = specInstr.aI;
+                specialInstructions = specInstr.ThirdValue;
             }
 
-            var collectOnDelivery = pkgExt.aU("Collect On Delivery");
+            var collectOnDelivery = pkgExt.FindByName("Collect On Delivery");
             if (collectOnDelivery != null)
             {
-                codAmount = at.eW.ft(collectOnDelivery.aC);
+                codAmount = App.Shipping.Support.ShipmentHelpers.ft(collectOnDelivery.Amount);
             }
 
             // Adult signature is checked first, so when both flags are set only "Adult Signature"
             // is printed.
-            if (shipExt.aS("Adult Signature Required") || pkgExt.aS("Adult Signature Required"))
+            if (shipExt.ContainsName("Adult Signature Required") || pkgExt.ContainsName("Adult Signature Required"))
             {
                 signatureRequirement = "Adult Signature";
             }
-            else if (shipExt.aS("Signature Required") || pkgExt.aS("Signature Required"))
+            else if (shipExt.ContainsName("Signature Required") || pkgExt.ContainsName("Signature Required"))
             {
                 signatureRequirement = "Signature Required";
             }

@@ -1,8 +1,5 @@
-using WeltaZo.Integration.CarrierWebServices;
 using WeltaZo.Integration.DataObjects.Management;
-using WeltaZo.Integration.ShippingServices;
 using WeltaZo.Integration.DataObjects.Shipping;
-using WeltaZo.Integration.CarrierServices.SupportServices;
 using System;
 
 namespace RuntimeMapper.Resources.CarrierSourceCode.GSO
@@ -19,14 +16,14 @@ namespace RuntimeMapper.Resources.CarrierSourceCode.GSO
         /// Units round up with no half-pound floor. Example: 2.2 lb with COD gives 3*1.50 + 1.00 +
         /// 1.50 = 7.00.
         /// </summary>
-        public CarrierResponse CreateShipment(SiteLocation site, WeltaZo.Core.Shipment shipment, Package package, Service service, string trackingNumber)
+        public CarrierResponse CreateShipment(WeltaZo.Integration.Managers.Site site, WeltaZo.Core.Shipment shipment, Package package, cau service, string trackingNumber)
         {
             //Rough calculation
             int units = Convert.ToInt32(Math.Ceiling(package.ActualWeight));
-            AccessorialList packageAccessorialList = new AccessorialList(package);
-            decimal codFee = packageAccessorialList.HasAccessorialItem("Collect On Delivery") ? 1.50m : 0m;
-            decimal declaredValueFee = packageAccessorialList.HasAccessorialItem("Declared Value") ? 1.50m : 0m;
-            decimal signatureFee = packageAccessorialList.HasAccessorialItem("Adult Signature Required") || packageAccessorialList.HasAccessorialItem("Signature Required") ? 1.50m : 0m;
+            App.Shipping.Support.ShipmentReferenceLookup packageAccessorialList = new App.Shipping.Support.ShipmentReferenceLookup(package);
+            decimal codFee = packageAccessorialList.ContainsName("Collect On Delivery") ? 1.50m : 0m;
+            decimal declaredValueFee = packageAccessorialList.ContainsName("Declared Value") ? 1.50m : 0m;
+            decimal signatureFee = packageAccessorialList.ContainsName("Adult Signature Required") || packageAccessorialList.ContainsName("Signature Required") ? 1.50m : 0m;
             decimal FuelSurcharge = 1.0m;
             return new CarrierResponse
             {
@@ -44,15 +41,15 @@ namespace RuntimeMapper.Resources.CarrierSourceCode.GSO
         /// Passes only a declared-value flag, 1 or 0, into the rough rate; weight is passed as 0,
         /// so units are always 0. COD and signature fees are added afterwards.
         /// </summary>
-        public GsoRatesAndTransitResult PackageRate(SiteLocation site, WeltaZo.Core.Shipment shipment, Package package, Service service)
+        public GsoRatesAndTransitResult PackageRate(WeltaZo.Integration.Managers.Site site, WeltaZo.Core.Shipment shipment, Package package, cau service)
         {
-            AccessorialList packageAccessorialList = new AccessorialList(package);
+            App.Shipping.Support.ShipmentReferenceLookup packageAccessorialList = new App.Shipping.Support.ShipmentReferenceLookup(package);
 
-            decimal declaredValue = packageAccessorialList.HasAccessorialItem("Declared Value") ? 1.00m : 0.00m;
+            decimal declaredValue = packageAccessorialList.ContainsName("Declared Value") ? 1.00m : 0.00m;
             var gsoRateAndTransit = this.PackageRate(string.Empty, string.Empty, string.Empty, 0.00m, 0, 0, 0, DateTime.Now, declaredValue);
 
-            decimal codFee = packageAccessorialList.HasAccessorialItem("Collect On Delivery") ? 1.50m : 0m;
-            decimal signatureFee = packageAccessorialList.HasAccessorialItem("Adult Signature Required") || packageAccessorialList.HasAccessorialItem("Signature Required") ? 1.50m : 0m;
+            decimal codFee = packageAccessorialList.ContainsName("Collect On Delivery") ? 1.50m : 0m;
+            decimal signatureFee = packageAccessorialList.ContainsName("Adult Signature Required") || packageAccessorialList.ContainsName("Signature Required") ? 1.50m : 0m;
             gsoRateAndTransit.TransportationAmount += codFee + signatureFee;
 
             return gsoRateAndTransit;

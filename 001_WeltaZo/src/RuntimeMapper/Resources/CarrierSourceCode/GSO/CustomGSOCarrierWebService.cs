@@ -3,18 +3,14 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Text;
-using WeltaZo.Integration.CarrierWebServices;
-using WeltaZo.Integration.CommonServices;
 using WeltaZo.Carriers.Gso.Responses;
 using WeltaZo.Integration.Exceptions;
-using WeltaZo.Integration.ShippingServices;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration;
 using System.ServiceModel;
 using WeltaZo.Carriers.Gso;
 using WeltaZo.Carriers.Gso.Requests;
 using WeltaZo.Integration.DataObjects.Shipping;
-using WeltaZo.Integration.CarrierServices.SupportServices;
 
 namespace RuntimeMapper.Resources.CarrierSourceCode.GSO
 {
@@ -35,12 +31,12 @@ namespace RuntimeMapper.Resources.CarrierSourceCode.GSO
         /// Returns the COD amount from the package's "Collect On Delivery" accessorial, or zero
         /// when it is absent. A non-numeric DataValue makes decimal.Parse throw.
         /// </summary>
-        private decimal GetCod(AccessorialList packageAccessorialList)
+        private decimal GetCod(App.Shipping.Support.ShipmentReferenceLookup packageAccessorialList)
         {
-            Accessorial codService = packageAccessorialList.GetAccessorialByItem("Collect On Delivery");
+            App.Shipping.Support.ReferenceValue codService = packageAccessorialList.FindByName("Collect On Delivery");
             if (codService != null)
             {
-                return decimal.Parse(codService.DataValue);
+                return decimal.Parse(codService.Amount);
             }
             return decimal.Zero;
 
@@ -50,9 +46,9 @@ namespace RuntimeMapper.Resources.CarrierSourceCode.GSO
         /// "R" is sent when the shipment has "Residential Delivery", otherwise "B". Only the
         /// shipment-level list is checked.
         /// </summary>
-        private string GetDeliveryStop(AccessorialList shipmentAccessorialList)
+        private string GetDeliveryStop(App.Shipping.Support.ShipmentReferenceLookup shipmentAccessorialList)
         {
-            Accessorial residentialDelivery = shipmentAccessorialList.GetAccessorialByItem("Residential Delivery");
+            App.Shipping.Support.ReferenceValue residentialDelivery = shipmentAccessorialList.FindByName("Residential Delivery");
             return residentialDelivery != null ? "R" : "B";
         }
 
@@ -60,12 +56,12 @@ namespace RuntimeMapper.Resources.CarrierSourceCode.GSO
         /// Returns the package's "Declared Value" amount, or zero when it is absent. decimal.Parse
         /// throws on a non-numeric DataValue.
         /// </summary>
-        private decimal GetDeclaredValue(AccessorialList packageAccessorialList)
+        private decimal GetDeclaredValue(App.Shipping.Support.ShipmentReferenceLookup packageAccessorialList)
         {
-            Accessorial declaredValueService = packageAccessorialList.GetAccessorialByItem("Declared Value");
+            App.Shipping.Support.ReferenceValue declaredValueService = packageAccessorialList.FindByName("Declared Value");
             if (declaredValueService != null)
             {
-                return decimal.Parse(declaredValueService.DataValue);
+                return decimal.Parse(declaredValueService.Amount);
             }
             return decimal.Zero;
         }
@@ -73,25 +69,25 @@ namespace RuntimeMapper.Resources.CarrierSourceCode.GSO
         /// <summary>
         /// Saturday delivery counts when it appears at either the shipment or the package level.
         /// </summary>
-        private bool IsSaturday(AccessorialList shipmentAccessorialList, AccessorialList packageAccessorialList)
+        private bool IsSaturday(App.Shipping.Support.ShipmentReferenceLookup shipmentAccessorialList, App.Shipping.Support.ShipmentReferenceLookup packageAccessorialList)
         {
-            if (shipmentAccessorialList.HasAccessorialItem("Saturday Delivery"))
+            if (shipmentAccessorialList.ContainsName("Saturday Delivery"))
             {
                 return true;
             }
-            return packageAccessorialList.HasAccessorialItem("Saturday Delivery");
+            return packageAccessorialList.ContainsName("Saturday Delivery");
         }
 
         /// <summary>
         /// Adult signature wins over plain signature when both are present, at either level.
         /// </summary>
-        private string GetSignature(AccessorialList shipmentAccessorialList, AccessorialList packageAccessorialList)
+        private string GetSignature(App.Shipping.Support.ShipmentReferenceLookup shipmentAccessorialList, App.Shipping.Support.ShipmentReferenceLookup packageAccessorialList)
         {
-            if (packageAccessorialList.HasAccessorialItem("Adult Signature Required") || shipmentAccessorialList.HasAccessorialItem("Adult Signature Required"))
+            if (packageAccessorialList.ContainsName("Adult Signature Required") || shipmentAccessorialList.ContainsName("Adult Signature Required"))
             {
                 return SignatureCode.ADULT_SIG_REQD.ToString();
             }
-            else if (packageAccessorialList.HasAccessorialItem("Signature Required") || shipmentAccessorialList.HasAccessorialItem("Signature Required"))
+            else if (packageAccessorialList.ContainsName("Signature Required") || shipmentAccessorialList.ContainsName("Signature Required"))
             {
                 return SignatureCode.SIG_REQD.ToString();
             }
@@ -105,12 +101,12 @@ namespace RuntimeMapper.Resources.CarrierSourceCode.GSO
         /// The text comes from AddionalInfo, not DataValue, and may be null when the accessorial
         /// exists without it.
         /// </summary>
-        private string GetSpecialInstructionDetails(AccessorialList packageAccessorialList)
+        private string GetSpecialInstructionDetails(App.Shipping.Support.ShipmentReferenceLookup packageAccessorialList)
         {
-            Accessorial specialInstructionsAccessorial = packageAccessorialList.GetAccessorialByItem("Special Instructions");
+            App.Shipping.Support.ReferenceValue specialInstructionsAccessorial = packageAccessorialList.FindByName("Special Instructions");
             if (specialInstructionsAccessorial != null)
             {
-                return specialInstructionsAccessorial.AddionalInfo;
+                return specialInstructionsAccessorial.ThirdValue;
             }
             return String.Empty;
         }        
@@ -120,44 +116,44 @@ namespace RuntimeMapper.Resources.CarrierSourceCode.GSO
         /// are 0 shipment, 1 receipt, 2 delivery, 3 exception, 4 ETA. Commas in the email list
         /// become semicolons, so "a@x,b@y" is sent as "a@x;b@y".
         /// </summary>
-        private Notification[] GetNotificationInfo(AccessorialList packageAccessorialList)
+        private Notification[] GetNotificationInfo(App.Shipping.Support.ShipmentReferenceLookup packageAccessorialList)
         {
-            var notificationAccessorial= packageAccessorialList.GetAccessorialByItem("Notification - Shipment");
-            var notificationInfoDelivery = packageAccessorialList.GetAccessorialByItem("Notification - Delivery");
-            var notificationInfoReceipt = packageAccessorialList.GetAccessorialByItem("Notification - Receipt");
-            var notificationInfoException = packageAccessorialList.GetAccessorialByItem("Notification - Exception");
-            var notificationInfoEta = packageAccessorialList.GetAccessorialByItem("Notification - ETA");
+            var notificationAccessorial= packageAccessorialList.FindByName("Notification - Shipment");
+            var notificationInfoDelivery = packageAccessorialList.FindByName("Notification - Delivery");
+            var notificationInfoReceipt = packageAccessorialList.FindByName("Notification - Receipt");
+            var notificationInfoException = packageAccessorialList.FindByName("Notification - Exception");
+            var notificationInfoEta = packageAccessorialList.FindByName("Notification - ETA");
 
             List<Notification> notifications = new List<Notification>();
 
             if (notificationAccessorial != null)
             {
-                string emailAddress = (notificationAccessorial.AddionalInfo ?? string.Empty).Replace(',', ';');
-                notifications.Add(new Notification { MobileNumber = notificationAccessorial.MobileNumber, EmailAddress = emailAddress, NotificationType = 0});
+                string emailAddress = (notificationAccessorial.ThirdValue ?? string.Empty).Replace(',', ';');
+                notifications.Add(new Notification { MobileNumber = notificationAccessorial.SecondValue, EmailAddress = emailAddress, NotificationType = 0});
             }
 
             if (notificationInfoDelivery != null)
             {
-                string emailAddress = (notificationInfoDelivery.AddionalInfo ?? string.Empty).Replace(',', ';');
-                notifications.Add(new Notification { MobileNumber = notificationInfoDelivery.MobileNumber, EmailAddress = emailAddress, NotificationType = 2 });
+                string emailAddress = (notificationInfoDelivery.ThirdValue ?? string.Empty).Replace(',', ';');
+                notifications.Add(new Notification { MobileNumber = notificationInfoDelivery.SecondValue, EmailAddress = emailAddress, NotificationType = 2 });
             }
 
             if (notificationInfoReceipt != null)
             {
-                string emailAddress = (notificationInfoReceipt.AddionalInfo ?? string.Empty).Replace(',', ';');
-                notifications.Add(new Notification { MobileNumber = notificationInfoReceipt.MobileNumber, EmailAddress = emailAddress, NotificationType = 1 });
+                string emailAddress = (notificationInfoReceipt.ThirdValue ?? string.Empty).Replace(',', ';');
+                notifications.Add(new Notification { MobileNumber = notificationInfoReceipt.SecondValue, EmailAddress = emailAddress, NotificationType = 1 });
             }
 
             if (notificationInfoException != null)
             {
-                string emailAddress = (notificationInfoException.AddionalInfo ?? string.Empty).Replace(',', ';');
-                notifications.Add(new Notification { MobileNumber = notificationInfoException.MobileNumber, EmailAddress = emailAddress, NotificationType = 3 });
+                string emailAddress = (notificationInfoException.ThirdValue ?? string.Empty).Replace(',', ';');
+                notifications.Add(new Notification { MobileNumber = notificationInfoException.SecondValue, EmailAddress = emailAddress, NotificationType = 3 });
             }
 
             if (notificationInfoEta != null)
             {
-                string emailAddress = (notificationInfoEta.AddionalInfo ?? string.Empty).Replace(',', ';');
-                notifications.Add(new Notification { MobileNumber = notificationInfoEta.MobileNumber, EmailAddress = emailAddress, NotificationType = 4 });
+                string emailAddress = (notificationInfoEta.ThirdValue ?? string.Empty).Replace(',', ';');
+                notifications.Add(new Notification { MobileNumber = notificationInfoEta.SecondValue, EmailAddress = emailAddress, NotificationType = 4 });
             }
 
             return notifications.ToArray();
@@ -184,11 +180,11 @@ namespace RuntimeMapper.Resources.CarrierSourceCode.GSO
         /// units from the response. The trackingNumber parameter is not used; the request takes the
         /// tracking number from package.ShipResult.
         /// </summary>
-        public CarrierResponse CreateShipment(SiteLocation site, WeltaZo.Core.Shipment shipment, Package package, Service service, string trackingNumber)
+        public CarrierResponse CreateShipment(WeltaZo.Integration.Managers.Site site, WeltaZo.Core.Shipment shipment, Package package, cau service, string trackingNumber)
         {
             GsoAccountProperties accountProperties = (account.AccountProperties.Item as GsoAccountProperties);
-            AccessorialList packageAccessorialList = new AccessorialList(package);
-            AccessorialList shipmentAccessorialList = new AccessorialList(shipment.ShipmentInfo);
+            App.Shipping.Support.ShipmentReferenceLookup packageAccessorialList = new App.Shipping.Support.ShipmentReferenceLookup(package);
+            App.Shipping.Support.ShipmentReferenceLookup shipmentAccessorialList = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo);
 
             GsoShipRequest customShipRequest = new GsoShipRequest();
 
@@ -235,7 +231,7 @@ namespace RuntimeMapper.Resources.CarrierSourceCode.GSO
             }
             
             //Service
-            customShipRequest.Shipment.ServiceCode = service.ServiceCarrierCode(IsSaturday(shipmentAccessorialList, packageAccessorialList));
+            customShipRequest.Shipment.ServiceCode = service.bIY(IsSaturday(shipmentAccessorialList, packageAccessorialList));
 
             //Package Information
             customShipRequest.Shipment.Weight = package.ActualWeight;
@@ -245,9 +241,9 @@ namespace RuntimeMapper.Resources.CarrierSourceCode.GSO
             customShipRequest.Shipment.Dimensions.Height = package.Height;
 
             //Reference
-            customShipRequest.Shipment.ShipmentReference = VariableManager.GetVariableValue(shipment.ShipmentInfo, package, accountProperties.ShipmentReference);
-            customShipRequest.AddnShipperReference1 = VariableManager.GetVariableValue(shipment.ShipmentInfo, package, accountProperties.AddnShipperReference);
-            customShipRequest.AddnShipperReference2 = VariableManager.GetVariableValue(shipment.ShipmentInfo, package, accountProperties.AddnShipperReference2);
+            customShipRequest.Shipment.ShipmentReference = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, accountProperties.ShipmentReference);
+            customShipRequest.AddnShipperReference1 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, accountProperties.AddnShipperReference);
+            customShipRequest.AddnShipperReference2 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, accountProperties.AddnShipperReference2);
 
             // This empty array is replaced a few lines below by GetNotificationInfo.
             customShipRequest.Notification = new Notification[] { };
@@ -259,8 +255,8 @@ namespace RuntimeMapper.Resources.CarrierSourceCode.GSO
 
             customShipRequest.Notification = this.GetNotificationInfo(packageAccessorialList);
 
-            Gso gsoApi = new Gso(account);
-            GsoShipResponse shipResponse = gsoApi.CreateShipment(customShipRequest);
+            var gsoApi = new WeltaZo.Carriers.Gso.RequestInvoker(account);
+            GsoShipResponse shipResponse = gsoApi.Ship(customShipRequest);
 
             // The checks run in this order: null response, then error details, then status 400
             // with an auth code. A 400 with any other auth code falls through to building the
@@ -300,7 +296,7 @@ namespace RuntimeMapper.Resources.CarrierSourceCode.GSO
                 FuelSurchargeAmount = shipResponse.ShipmentCharges.FuelSurcharge,
                 CodFee = shipResponse.ShipmentCharges.CODCharge,
                 TransportationAmount = shipResponse.ShipmentCharges.TotalCharge,
-                Zone = shipResponse.DeliveryZone.GetRateInt(),
+                Zone = (App.Shipping.Support.ShipmentHelpers.ParseInt(shipResponse.DeliveryZone) ?? 0),
                 Units = package.ActualWeight < 0.5m ? 0 : Math.Ceiling(package.ActualWeight),
                 ExpectedDeliveryDate = shipResponse.DeliveryDateTime
             };            
@@ -318,8 +314,8 @@ namespace RuntimeMapper.Resources.CarrierSourceCode.GSO
             gsoDeleteRequest.AccountNumber = ConvertToInt(accountProperties.BillingAccountNumber);
             gsoDeleteRequest.TrackingNumber = trackingNumber;
 
-            Gso gsoApi = new Gso(account);
-            GsoDeleteResponse deleteResponse = gsoApi.DeleteShipment(gsoDeleteRequest);
+            var gsoApi = new WeltaZo.Carriers.Gso.RequestInvoker(account);
+            GsoDeleteResponse deleteResponse = gsoApi.Delete(gsoDeleteRequest);
 
             if (deleteResponse == null)
             {
@@ -374,12 +370,12 @@ namespace RuntimeMapper.Resources.CarrierSourceCode.GSO
         /// then rates by postal codes. Only whether COD is greater than zero is sent, not the
         /// amount.
         /// </summary>
-        public GsoRatesAndTransitResult PackageRate(SiteLocation site, WeltaZo.Core.Shipment shipment, Package package, Service service)
+        public GsoRatesAndTransitResult PackageRate(WeltaZo.Integration.Managers.Site site, WeltaZo.Core.Shipment shipment, Package package, cau service)
         {
-            AccessorialList saccessorial = new AccessorialList(shipment.ShipmentInfo);
-            AccessorialList paccessorial = new AccessorialList(package);
+            App.Shipping.Support.ShipmentReferenceLookup saccessorial = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo);
+            App.Shipping.Support.ShipmentReferenceLookup paccessorial = new App.Shipping.Support.ShipmentReferenceLookup(package);
 
-            string serviceTypeCode = service.ServiceCarrierCode(this.IsSaturday(saccessorial, paccessorial));
+            string serviceTypeCode = service.bIY(this.IsSaturday(saccessorial, paccessorial));
 
             decimal declaredValue = this.GetDeclaredValue(paccessorial);
             bool isCod = this.GetCod(paccessorial) > decimal.Zero;
@@ -414,8 +410,8 @@ namespace RuntimeMapper.Resources.CarrierSourceCode.GSO
             gsoTransitRequest.PackageWeight = units;
             gsoTransitRequest.ShipDate = shipdate;
 
-            Gso gsoApi = new Gso(account);
-            GsoRatesAndTransitResponse gsoTransitResponse = gsoApi.GetRateAndTransit(gsoTransitRequest);
+            var gsoApi = new WeltaZo.Carriers.Gso.RequestInvoker(account);
+            GsoRatesAndTransitResponse gsoTransitResponse = gsoApi.GetRatesAndTransitTimes(gsoTransitRequest);
 
             if (gsoTransitResponse == null)
             {
@@ -477,7 +473,7 @@ namespace RuntimeMapper.Resources.CarrierSourceCode.GSO
             return new GsoRatesAndTransitResult
             {
                 TransportationAmount = deliveryServiceType.ShipmentCharges.TotalCharge,
-                Zone = gsoTransitResponse.DeliveryZone.GetRateInt(),
+                Zone = (App.Shipping.Support.ShipmentHelpers.ParseInt(gsoTransitResponse.DeliveryZone) ?? 0),
                 Units = units
             };
         }

@@ -36,7 +36,7 @@ namespace RuntimeMapper.Resources.CarrierSourceCode.GSO
             {
                 GsoAccountProperties accountProperties = account.AccountProperties.Item as GsoAccountProperties;
                 token = RequestToken(accountProperties.GsoUserName, accountProperties.GsoUserPassword);
-                int siteAccountId = SiteAccountRepository.Current.GetSiteAccountId(account.SiteName, account.AccountNumber);
+                int siteAccountId = WeltaZo.Management.GenAccountDataAccess.GetSiteAccountId(account.SiteName, account.AccountNumber);
                 SaveToken(token, siteAccountId);
             }
             return token;
@@ -61,12 +61,12 @@ namespace RuntimeMapper.Resources.CarrierSourceCode.GSO
                             inner join rstCarriers on CarrierId = Carrier_Id and CarrierAbbreviation = ?
                             ";
 
-            DbParameterList parameters = new DbParameterList();
+            WeltaZo.Data.StatementParameters parameters = new WeltaZo.Data.StatementParameters();
             parameters.Add("@AccountNumber", account.AccountNumber);
             parameters.Add("@SiteName", account.SiteName);
             parameters.Add("@CarrierAbbreviation", account.CarrierAbbreviation);
 
-            using (IDataReader reader = DataAccess.ExecuteReader(DataSources.WeltaZo, sql, parameters))
+            using (IDataReader reader = WeltaZo.Data.Database.ExecuteReader(DataSources.WeltaZo, sql, parameters))
             {
                 // Only the first row is read; no row, or a null column in it, means there is no
                 // stored token.
@@ -104,12 +104,12 @@ namespace RuntimeMapper.Resources.CarrierSourceCode.GSO
                             where 
                                 SiteAccount_ID = ?";
 
-            DbParameterList parameters = new DbParameterList();
+            WeltaZo.Data.StatementParameters parameters = new WeltaZo.Data.StatementParameters();
             parameters.Add("@GSOToken", token.Token);
             parameters.Add("@GSOTokenExpiration", token.Expiration);
             parameters.Add("@SiteAccount_ID", siteAccountID);
 
-            DataAccess.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters);
+            WeltaZo.Data.Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters);
         }
 
         private GsoToken RequestToken(string username, string password)
@@ -152,7 +152,7 @@ namespace RuntimeMapper.Resources.CarrierSourceCode.GSO
                         using (StreamReader reader = new StreamReader(stream))
                         {
                             string responseText = reader.ReadToEnd();
-                            Logger.Log(responseText);
+                            new WeltaZo.Integration.Resources.Logging.SimpleLogging().Log(responseText);
 
                             // Listed statuses get short messages; any other status includes the
                             // response body and keeps the original exception.

@@ -55,7 +55,7 @@ namespace WeltaZo.Carriers.Gso.Management
                             order by Pos
                             ";
 
-            using (IDataReader reader = DataAccess.ExecuteReader(DataSources.WeltaZo, sql))
+            using (IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, sql))
             {
                 if (reader.Read())
                 {
@@ -115,7 +115,7 @@ namespace WeltaZo.Carriers.Gso.Management
             parameters.Add("@SiteName", anAccount.SiteName);
             parameters.Add("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
 
-            using (IDataReader reader = DataAccess.ExecuteReader(DataSources.WeltaZo, sql, parameters))
+            using (IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, sql, parameters))
             {
                 if (!reader.Read())
                 {
@@ -157,7 +157,7 @@ namespace WeltaZo.Carriers.Gso.Management
             parameters.Add("@SiteName", siteName);
             parameters.Add("@AccountNumber", accountNumber);
 
-            object result = DataAccess.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
+            object result = Database.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
 
             if (result == null || result == System.DBNull.Value)
             {
@@ -188,7 +188,7 @@ namespace WeltaZo.Carriers.Gso.Management
             parameters.Add("@SiteName", siteName);
             parameters.Add("@AccountNumber", accountNumber);
 
-            object result = DataAccess.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
+            object result = Database.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
 
             if (result == null || result == System.DBNull.Value)
             {

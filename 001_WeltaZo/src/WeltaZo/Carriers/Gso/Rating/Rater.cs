@@ -33,11 +33,11 @@ order by pos;
 ";
 
 
-            var parameters = new DataParameters();
+            var parameters = new WeltaZo.Data.StatementParameters();
             parameters.Add("@originZip", shipFromZip);
             parameters.Add("@shipToZip", shipToZip);
 
-            using (var reader = DataAccess.ExecuteReader(Integration.Resources.DataSources.WeltaZo, sqlQuery, parameters))
+            using (var reader = WeltaZo.Data.Database.ExecuteReader(Integration.Resources.DataSources.WeltaZo, sqlQuery, parameters))
             {
 
                 if (reader.Read())
