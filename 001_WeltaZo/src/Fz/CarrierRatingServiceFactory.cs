@@ -172,11 +172,9 @@ namespace Fz
 
                     return new RatingServiceWrapper(new Fz.DefaultRatingModule());
 
-#if PACKAGE_OTHER
                 case "LSO":
 
-                    return new RatingServiceWrapper(new bRZ.bTg());
-#endif
+                    return new RatingServiceWrapper(new bRZ.LsoNetRateCalculatorBasicInfoFactory());
 
 #if PACKAGE_POSTAL
                 case "PBI":

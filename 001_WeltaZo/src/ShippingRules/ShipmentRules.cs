@@ -6,6 +6,7 @@ using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
 using qg;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 
 namespace ShippingRules
 {
@@ -21,21 +22,21 @@ namespace ShippingRules
         /// <summary>
         /// Finds the account for the shipment's site account in that site's registry.
         /// </summary>
-        private static Account GetAccount(ValidationContext context)
+        private static Account GetAccount(qZ context)
         {
-            return AccountManager.SiteRegistry.ForSite(context.Shipment.SiteAccount.SiteName).FindAccount(context.Shipment.SiteAccount);
+            return at.dD.dK.eA(context.Shipment.SiteAccount.SiteName).GetAccount(context.Shipment.SiteAccount);
         }
 
-        private static SiteServiceInfo GetServiceInfo(ValidationContext context, SiteService service)
+        private static LsoSpecialServiceInfo GetServiceInfo(qZ context, SiteService service)
         {
-            return new SiteServiceInfo(context.Shipment.ShipmentIdentifier.SiteName, service.SiteServiceCode);
+            return new LsoSpecialServiceInfo(context.Shipment.ShipmentIdentifier.SiteName, service.SiteServiceCode);
         }
 
         /// <summary>
         /// Every rule returns true to pass. A null context or shipment passes, as does any shipment
         /// the rule does not apply to.
         /// </summary>
-        public static bool PassesLsoValidation(ValidationContext context)
+        public static bool PassesLsoValidation(qZ context)
         {
             if (context == null || context.Shipment == null)
                 return true;
@@ -51,7 +52,7 @@ namespace ShippingRules
                     return true;
             }
 
-            var policy = new ShipmentPolicy(context.Shipment);
+            var policy = new LsoShipmentWrapper(context.Shipment);
             // Only ShippingException counts as a failure. Other exceptions reach the caller.
             try
             {
@@ -64,7 +65,7 @@ namespace ShippingRules
             return true;
         }
 
-        public static bool HasValidDestinationCountry(ValidationContext context)
+        public static bool HasValidDestinationCountry(qZ context)
         {
             if (context == null || context.Shipment == null)
                 return true;
@@ -84,7 +85,7 @@ namespace ShippingRules
             return country.Equals("United States", StringComparison.OrdinalIgnoreCase) || country.Equals("Puerto Rico", StringComparison.InvariantCultureIgnoreCase);
         }
 
-        public static bool IsMexicoServiceEnabled(ValidationContext context)
+        public static bool IsMexicoServiceEnabled(qZ context)
         {
             if (context == null || context.Shipment == null)
                 return true;
@@ -107,7 +108,7 @@ namespace ShippingRules
         /// <summary>
         /// Same rule as IsMexicoServiceEnabled, applied to Plus services.
         /// </summary>
-        public static bool IsPlusServiceEnabled(ValidationContext context)
+        public static bool IsPlusServiceEnabled(qZ context)
         {
             if (context == null || context.Shipment == null)
                 return true;
@@ -128,7 +129,7 @@ namespace ShippingRules
         /// <summary>
         /// Same rule as IsMexicoServiceEnabled, applied to Noon services.
         /// </summary>
-        public static bool IsNoonServiceEnabled(ValidationContext context)
+        public static bool IsNoonServiceEnabled(qZ context)
         {
             if (context == null || context.Shipment == null)
                 return true;
@@ -146,7 +147,7 @@ namespace ShippingRules
             return true;
         }
 
-        public static bool IsAccountVerified(ValidationContext context)
+        public static bool IsAccountVerified(qZ context)
         {
             if (context == null || context.Shipment == null)
                 return true;
@@ -171,13 +172,13 @@ namespace ShippingRules
             return true;
         }
 
-        public static bool IsSaturdayDeliveryAllowed(ValidationContext context)
+        public static bool IsSaturdayDeliveryAllowed(qZ context)
         {
-            if (context == null || context.Shipment == null || context.ShippingOptions == null)
+            if (context == null || context.Shipment == null || context.Shipment.SpecialServices == null)
                 return true;
 
             // Without special services there is nothing to restrict.
-            if (context.ShippingOptions.SpecialServices == null)
+            if (context.Shipment.SpecialServices == null)
                 return true;
 
             var account = GetAccount(context);
@@ -193,7 +194,7 @@ namespace ShippingRules
             if (!(context.Shipment.RequestedService.Item is SiteService))
                 return true;
 
-            foreach (SpecialService specialService in context.ShippingOptions.SpecialServices)
+            foreach (SpecialService specialService in context.Shipment.SpecialServices)
             {
                 // Only the first special service named Saturday Delivery, matched ignoring case,
                 // is evaluated.
@@ -208,18 +209,18 @@ namespace ShippingRules
 
                     // A Friday ship date is necessary but not enough, because the policy must also
                     // report Saturday availability.
-                    return new ShipmentPolicy(context.Shipment).IsSaturdayDeliveryAvailable();
+                    return new LsoShipmentWrapper(context.Shipment).IsSaturdayDeliveryAvailable();
                 }
             }
             return true;
         }
 
-        public static bool RequiresResidentialDelivery(ValidationContext context)
+        public static bool RequiresResidentialDelivery(qZ context)
         {
-            if (context == null || context.Shipment == null || context.ShippingOptions == null)
+            if (context == null || context.Shipment == null || context.Shipment.SpecialServices == null)
                 return true;
 
-            if (context.ShippingOptions.SpecialServices == null)
+            if (context.Shipment.SpecialServices == null)
                 return true;
 
             var service = context.Shipment.RequestedService.Item as SiteService;
@@ -230,7 +231,7 @@ namespace ShippingRules
             // service, matched ignoring case, and all other services pass.
             if (GetServiceInfo(context, service).CarrierServiceCode == "LSOEC")
             {
-                return context.ShippingOptions.SpecialServices
+                return context.Shipment.SpecialServices
                     .Any(x => string.Compare(x.SpecialServiceName, "Residential Delivery", true) == 0);
             }
             return true;

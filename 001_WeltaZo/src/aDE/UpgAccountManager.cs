@@ -5,16 +5,16 @@ namespace aDE {
  /// <summary>
  /// Maps the base class's account hooks onto aGE.YS storage calls for this carrier.
  /// </summary>
- internal class UpgAccountManager : at.bg {
-    protected override void bn(Account account){
+ internal class UpgAccountManager : App.Shipping.Support.AccountManagerBase {
+    protected override void SaveAccount(Account account){
         aGE.YS.aGG(account);
     }
 
-    protected override void bq(Account account){
+    protected override void DeleteAccount(Account account){
         aGE.YS.aGJ(account);
     }
 
-    protected override object bo(Account account){
+    protected override object CreateProperties(Account account){
         return aGE.YS.aGF(account);
     }
 
@@ -25,7 +25,7 @@ namespace aDE {
         return aGE.YS.aGF(account);
     }
 
-    protected override void bp(Account account){
+    protected override void UpdateAccount(Account account){
         aGE.YS.aGG(account);
     }
 

@@ -4,24 +4,24 @@ namespace aDE {
 /// <summary>
 /// Closing for this carrier; closing a subset is rejected and a finished close notifies the site.
 /// </summary>
-internal class UpgClosing : DS.Eh {
+internal class UpgClosing : WeltaZo.CarrierCoreServices.ShipmentClose {
     /// <summary>
     /// Not supported by the API
     /// </summary>
     /// <param name="subsetId"></param>
     /// <param name="account"></param>
     /// <returns></returns>
-    public override string cP(int subsetId, Account account){
-        throw at.eW.gi(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Closing.ClosingSubsetNotSupported);
+    public override string CloseAccountBatch(int subsetId, Account account){
+        throw App.Shipping.Support.ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Closing.ClosingSubsetNotSupported);
     }
 
-    protected override void En(
+    protected override void Close(
         Account account,
         int closeNumber,
         System.DateTime closeDateTime){
         // The base close runs first, so the site is notified only after it completes without
         // throwing.
-        base.En(account, closeNumber, closeDateTime);
+        base.Close(account, closeNumber, closeDateTime);
         OnSiteClosed(account.SiteName);
     }
 

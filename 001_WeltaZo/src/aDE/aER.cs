@@ -10,10 +10,10 @@ namespace aDE
     internal class aER : aEG
     {
         private readonly WeltaZo.Core.Shipment shipment;
-        private readonly at.aR accessorials;
+        private readonly App.Shipping.Support.ShipmentReferenceLookup accessorials;
         private readonly WeltaZo.Integration.DataObjects.Management.UpgAccountProperties accountProperties;
 
-        public aER(WeltaZo.Core.Shipment shipment, at.aR accessorials, WeltaZo.Integration.DataObjects.Management.UpgAccountProperties accountProperties)
+        public aER(WeltaZo.Core.Shipment shipment, App.Shipping.Support.ShipmentReferenceLookup accessorials, WeltaZo.Integration.DataObjects.Management.UpgAccountProperties accountProperties)
         {
             this.shipment = shipment;
             this.accessorials = accessorials;
@@ -30,22 +30,22 @@ namespace aDE
             // A "Billing Options" accessorial whose value is neither "T" nor "C" leaves
             // PaymentInformation empty, with no billing option and no payer; only a missing
             // accessorial falls back to shipper billing.
-            if (this.accessorials.aS("Billing Options"))
+            if (this.accessorials.ContainsName("Billing Options"))
             {
-                at.au accessorial = this.accessorials.aU("Billing Options");
+                App.Shipping.Support.ReferenceValue accessorial = this.accessorials.FindByName("Billing Options");
                 // The comparison ignores case, so "t" and "T" both select third-party billing
                 // (code 30), and "c" and "C" both select code 40.
-                if (string.Compare(accessorial.aM, "T", true) == 0)
+                if (string.Compare(accessorial.OptionValue, "T", true) == 0)
                 {
                     request.PaymentInformation.ShipmentBillingOption = new RateCodeDescriptionType { Code = "30" };
                     // The accessorial's aG value is used as the payer's shipper number, replacing
                     // the account's own number.
-                    request.PaymentInformation.Payer = this.CreateThirdPartyPayer(accessorial.aG);
+                    request.PaymentInformation.Payer = this.CreateThirdPartyPayer(accessorial.SecondValue);
                 }
-                if (string.Compare(accessorial.aM, "C", true) == 0)
+                if (string.Compare(accessorial.OptionValue, "C", true) == 0)
                 {
                     request.PaymentInformation.ShipmentBillingOption = new RateCodeDescriptionType { Code = "40" };
-                    request.PaymentInformation.Payer = this.CreateThirdPartyPayer(accessorial.aG);
+                    request.PaymentInformation.Payer = this.CreateThirdPartyPayer(accessorial.SecondValue);
                 }
             }
             else
@@ -98,17 +98,17 @@ namespace aDE
             {
                 Address = new AddressType
                 {
-                    AddressLine = (from x in new string[] { siteInfo.lA.AddressLine1, siteInfo.lA.AddressLine2, siteInfo.lA.AddressLine3 }
+                    AddressLine = (from x in new string[] { siteInfo.SiteAddress.AddressLine1, siteInfo.SiteAddress.AddressLine2, siteInfo.SiteAddress.AddressLine3 }
                         where !string.IsNullOrEmpty(x)
                         select x).ToArray<string>(),
-                    City = siteInfo.lA.City,
-                    StateProvinceCode = siteInfo.lA.State,
-                    PostalCode = siteInfo.lA.PostalCode,
-                    CountryCode = new at.jU(siteInfo.lA.CountryName).jA
+                    City = siteInfo.SiteAddress.City,
+                    StateProvinceCode = siteInfo.SiteAddress.State,
+                    PostalCode = siteInfo.SiteAddress.PostalCode,
+                    CountryCode = new at.jU(siteInfo.SiteAddress.CountryName).jA
                 },
-                AttentionName = siteInfo.lA.ContactName,
+                AttentionName = siteInfo.SiteAddress.ContactName,
                 ShipperNumber = this.accountProperties.ShipperNumber,
-                Name = siteInfo.lA.CompanyName
+                Name = siteInfo.SiteAddress.CompanyName
             };
         }
     }

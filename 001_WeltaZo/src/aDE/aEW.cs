@@ -65,7 +65,7 @@ namespace aDE
                     Description = item.DescriptionOfGoods,
                     FreightClass = item.FreightClass,
                     NMFCCommodity = null,
-                    NMFCCommodityCode = at.eW.fe(item.NmfcItem),
+                    NMFCCommodityCode = App.Shipping.Support.ShipmentHelpers.fe(item.NmfcItem),
                     NumberOfPieces = item.SubUnits.ToString(),
                     PackagingType = new RateCodeDescriptionType {
                         Code = aGr.WC(item.SubUnitsUOM)

@@ -96,7 +96,7 @@ namespace aDE
                 {
                     throw new aEl(response.Response.ResponseStatus.Description);
                 }
-                return new aFd(response.ShipmentResults, new at.aR(shipment.ShipmentInfo));
+                return new aFd(response.ShipmentResults, new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo));
             }
             catch (FaultException exception)
             {

@@ -11,7 +11,7 @@ namespace aDE
     {
         private readonly WeltaZo.Core.Shipment shipment;
         private readonly WeltaZo.Integration.DataObjects.Shipping.Package package;
-        private readonly at.aR accessorials;
+        private readonly App.Shipping.Support.ShipmentReferenceLookup accessorials;
         private readonly at.lu site;
         private readonly aGr service;
         private readonly WeltaZo.Integration.DataObjects.Management.UpgAccountProperties accountProperties;
@@ -20,12 +20,12 @@ namespace aDE
         {
             this.shipment = shipment;
             this.package = shipment.GetPackage(1);
-            this.accessorials = new at.aR(shipment.ShipmentInfo, this.package);
+            this.accessorials = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, this.package);
             this.site = at.dD.dK.eA(shipment.SiteName);
             this.service = new aGr(shipment.SiteName, shipment.ShipmentInfo.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService);
             // The `as` cast yields null if the site account holds other properties, and that null
             // is passed on to the builders.
-            this.accountProperties = this.site.mh(shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as WeltaZo.Integration.DataObjects.Management.UpgAccountProperties;
+            this.accountProperties = this.site.GetAccount(shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as WeltaZo.Integration.DataObjects.Management.UpgAccountProperties;
         }
 
         public FreightShipRequest aEF()

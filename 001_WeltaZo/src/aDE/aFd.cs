@@ -16,9 +16,9 @@ namespace aDE
         private byte[] labelImage;
         private byte[] billOfLadingImage;
         private readonly ShipmentResultsType results;
-        private readonly at.aR accessorials;
+        private readonly App.Shipping.Support.ShipmentReferenceLookup accessorials;
 
-        public aFd(ShipmentResultsType results, at.aR accessorials)
+        public aFd(ShipmentResultsType results, App.Shipping.Support.ShipmentReferenceLookup accessorials)
         {
             this.results = results;
             this.accessorials = accessorials;
@@ -35,7 +35,7 @@ namespace aDE
                 {
                     if (this.results.TotalShipmentCharge != null)
                     {
-                        this.aFl = at.eW.ft(this.results.TotalShipmentCharge.MonetaryValue);
+                        this.aFl = App.Shipping.Support.ShipmentHelpers.ft(this.results.TotalShipmentCharge.MonetaryValue);
                     }
                 }
                 else
@@ -45,7 +45,7 @@ namespace aDE
                     RateType discountRate = this.results.Rate.FirstOrDefault<RateType>(x => string.Compare(x.Type.Code, "AFTR_DSCNT", true) == 0);
                     if ((discountRate != null) && (discountRate.Factor != null))
                     {
-                        this.aFl = at.eW.ft(discountRate.Factor.Value);
+                        this.aFl = App.Shipping.Support.ShipmentHelpers.ft(discountRate.Factor.Value);
                     }
                     List<at.ms> list = new List<at.ms>();
                     Dictionary<string, string[]> rateCodes = aDD.aDF();
@@ -58,9 +58,9 @@ namespace aDE
                         {
                             foreach (string accessorialName in rateCodes[rate.Type.Code])
                             {
-                                if (this.accessorials.aS(accessorialName))
+                                if (this.accessorials.ContainsName(accessorialName))
                                 {
-                                    decimal factor = at.eW.ft(rate.Factor.Value);
+                                    decimal factor = App.Shipping.Support.ShipmentHelpers.ft(rate.Factor.Value);
                                     list.Add(new at.ms(accessorialName) { mA = factor, mx = factor });
                                     break;
                                 }
@@ -69,7 +69,7 @@ namespace aDE
                     }
                     if (this.results.TotalShipmentCharge != null)
                     {
-                        decimal total = at.eW.ft(this.results.TotalShipmentCharge.MonetaryValue);
+                        decimal total = App.Shipping.Support.ShipmentHelpers.ft(this.results.TotalShipmentCharge.MonetaryValue);
                         decimal chargesTotal = list.Sum<at.ms>(x => x.mA);
                         // Whatever the itemized charges and discount do not explain becomes one
                         // extra charge. For example, a total of 500 with charges of 120 and a
@@ -120,7 +120,7 @@ namespace aDE
                 {
                     return decimal.Zero;
                 }
-                return at.eW.ft(this.results.TotalShipmentCharge.MonetaryValue);
+                return App.Shipping.Support.ShipmentHelpers.ft(this.results.TotalShipmentCharge.MonetaryValue);
             }
         }
 
@@ -156,7 +156,7 @@ namespace aDE
                 {
                     return 0;
                 }
-                return at.eW.fr(this.results.TimeInTransit.DaysInTransit);
+                return App.Shipping.Support.ShipmentHelpers.fr(this.results.TimeInTransit.DaysInTransit);
             }
         }
 
@@ -168,7 +168,7 @@ namespace aDE
                 {
                     return decimal.Zero;
                 }
-                return at.eW.ft(this.results.BillableShipmentWeight.Value);
+                return App.Shipping.Support.ShipmentHelpers.ft(this.results.BillableShipmentWeight.Value);
             }
         }
 

@@ -15,7 +15,7 @@ namespace aDE {
 internal class FreightRateRequestBuilder {
     private readonly Shipment      shipment;
     private readonly Package       package;
-    private readonly at.aR         shipmentDetails;
+    private readonly App.Shipping.Support.ShipmentReferenceLookup         shipmentDetails;
     private readonly at.lu         siteSettings;
     private readonly aGr           service;
     private readonly UpgAccountProperties accountProperties;
@@ -23,11 +23,11 @@ internal class FreightRateRequestBuilder {
     public FreightRateRequestBuilder(Shipment shipment){
         this.shipment = shipment;
         package = shipment.GetPackage(1);
-        shipmentDetails = new at.aR(shipment.ShipmentInfo);
+        shipmentDetails = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo);
         siteSettings = at.dD.dK.eA(shipment.SiteName);
         service = new aGr(shipment.SiteName, shipment.ShipmentInfo.RequestedService.Item as SiteService);
         // The as-cast gives null when the site account stores properties of another carrier type.
-        accountProperties = siteSettings.mh(shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as UpgAccountProperties;
+        accountProperties = siteSettings.GetAccount(shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as UpgAccountProperties;
     }
 
     public FreightRateRequest Build(){

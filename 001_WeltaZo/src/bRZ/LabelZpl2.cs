@@ -381,7 +381,7 @@ namespace bRZ
 
         private void FillLabel()
         {
-            var myDictionaryServiceOptionsHelper = new at.aR(_shipment.ShipmentInfo, _package);
+            var myDictionaryServiceOptionsHelper = new App.Shipping.Support.ShipmentReferenceLookup(_shipment.ShipmentInfo, _package);
 
             _label.aXQ = _shipment.ShipmentInfo.ShipFromAddress.ContactName;
             _label.azK = _shipment.ShipmentInfo.ShipFromAddress.CompanyName;
@@ -407,61 +407,61 @@ namespace bRZ
             _label.ig = _shipment.ShipmentInfo.ShipResult.ShippingService;
             _label.aTe = _shipment.ShipmentInfo.ShipResult.RouteCode;
             _label.VZ = _package.ShipResult.TrackingNumber;
-            _label.bnr = myDictionaryServiceOptionsHelper.aS("Signature Required");
-            _label.aYG = myDictionaryServiceOptionsHelper.aS("Adult Signature Required");
-            _label.aYJ = myDictionaryServiceOptionsHelper.aS("Direct Signature Required");
-            _label.aHT = myDictionaryServiceOptionsHelper.aS("Saturday Delivery");
+            _label.bnr = myDictionaryServiceOptionsHelper.ContainsName("Signature Required");
+            _label.aYG = myDictionaryServiceOptionsHelper.ContainsName("Adult Signature Required");
+            _label.aYJ = myDictionaryServiceOptionsHelper.ContainsName("Direct Signature Required");
+            _label.aHT = myDictionaryServiceOptionsHelper.ContainsName("Saturday Delivery");
 
-            at.au specialInstructions = myDictionaryServiceOptionsHelper.aU("Special Instructions");
-            if (specialInstructions != null && !string.IsNullOrEmpty(specialInstructions.aI))
+            App.Shipping.Support.ReferenceValue specialInstructions = myDictionaryServiceOptionsHelper.FindByName("Special Instructions");
+            if (specialInstructions != null && !string.IsNullOrEmpty(specialInstructions.ThirdValue))
             {
-                _label.bSA = specialInstructions.aI.ToUpper();
+                _label.bSA = specialInstructions.ThirdValue.ToUpper();
             }
 
             _label.aYg = _shipment.ShipmentInfo.ShipToAddress.ReferenceNumber;
             _label.aQE = string.Empty;
 
-            var accountProperties = at.dD.dK.eA(_shipment.SiteName).mh(_shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as WeltaZo.Integration.DataObjects.Management.LsoAccountProperties;
+            var accountProperties = at.dD.dK.eA(_shipment.SiteName).GetAccount(_shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as WeltaZo.Integration.DataObjects.Management.LsoAccountProperties;
             if (accountProperties != null)
             {
-                _label.aYg = at.eW.gg(_shipment.ShipmentInfo, _package, accountProperties.BillingReference1);
-                _label.aQE = at.eW.gg(_shipment.ShipmentInfo, _package, accountProperties.BillingReference2);
+                _label.aYg = App.Shipping.Support.ShipmentHelpers.GetFieldValue(_shipment.ShipmentInfo, _package, accountProperties.BillingReference1);
+                _label.aQE = App.Shipping.Support.ShipmentHelpers.GetFieldValue(_shipment.ShipmentInfo, _package, accountProperties.BillingReference2);
 
                 _label.aYo = accountProperties.LabelRef1Text;
-                _label.aYx = at.eW.gg(_shipment.ShipmentInfo, _package, accountProperties.LabelRef1Field);
+                _label.aYx = App.Shipping.Support.ShipmentHelpers.GetFieldValue(_shipment.ShipmentInfo, _package, accountProperties.LabelRef1Field);
                 _label.aYr = accountProperties.LabelRef2Text;
-                _label.aYA = at.eW.gg(_shipment.ShipmentInfo, _package, accountProperties.LabelRef2Field);
+                _label.aYA = App.Shipping.Support.ShipmentHelpers.GetFieldValue(_shipment.ShipmentInfo, _package, accountProperties.LabelRef2Field);
                 _label.aYu = accountProperties.LabelRef3Text;
-                _label.aYD = at.eW.gg(_shipment.ShipmentInfo, _package, accountProperties.LabelRef3Field);
+                _label.aYD = App.Shipping.Support.ShipmentHelpers.GetFieldValue(_shipment.ShipmentInfo, _package, accountProperties.LabelRef3Field);
             }
         }
     }
-    class LoneStarRateCalculator : NE.PL
+    class LoneStarRateCalculator : NE.WrappedRateManager
     {
         public LoneStarRateCalculator(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, DateTime shipDate, WeltaZo.Integration.DataObjects.Rating.AddressInfo shipTo, IEnumerable<WeltaZo.Integration.DataObjects.Rating.PackageInfo> items, string freightCompany, decimal freightDiscount, decimal freightTotalWeight, decimal freightShipmentMinimumRate) : base(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipDate, shipTo, items, freightCompany, freightDiscount, freightTotalWeight, freightShipmentMinimumRate)
         {
         }
 
-        protected override void On(WeltaZo.Integration.DataObjects.Rating.PackageInfo item, ref WeltaZo.Integration.DataObjects.Rating.PackageRate rate, WeltaZo.Core.Rating.Rates.SpecialServiceScope scope)
+        protected override void ApplySpecialServices(WeltaZo.Integration.DataObjects.Rating.PackageInfo item, ref WeltaZo.Integration.DataObjects.Rating.PackageRate rate, WeltaZo.Core.Rating.Rates.SpecialServiceScope scope)
         {
             if (SkipsSpecialServices())
                 return;
 
-            base.On(item, ref rate, scope);
+            base.ApplySpecialServices(item, ref rate, scope);
         }
-        protected override void Ol(WeltaZo.Integration.DataObjects.Rating.ServiceInfo service, WeltaZo.Integration.DataObjects.Rating.PackageRate rate)
+        protected override void ApplyShipmentCharge(WeltaZo.Integration.DataObjects.Rating.ServiceInfo service, WeltaZo.Integration.DataObjects.Rating.PackageRate rate)
         {
-            if (Fz.IC.rU(service.SiteName, service.RequestedService).kq == "LSOP")
+            if (Fz.CarrierServiceInfo.GetCarrierService(service.SiteName, service.RequestedService).ServiceCode == "LSOP")
                 return;
 
             if (SkipsSpecialServices())
                 return;
 
-            base.Ol(service, rate);
+            base.ApplyShipmentCharge(service, rate);
         }
         protected bool SkipsSpecialServices()
         {
-            var dictionaryAccountManager = at.dD.dK.eA(MM).mh(new WeltaZo.Integration.DataObjects.Management.Account() { SiteName = MM, CarrierAbbreviation = xH, AccountName = MO, AccountNumber = MP });
+            var dictionaryAccountManager = at.dD.dK.eA(siteName).GetAccount(new WeltaZo.Integration.DataObjects.Management.Account() { SiteName = siteName, CarrierAbbreviation = carrierAbbreviation, AccountName = siteAccountName, AccountNumber = siteAccountNumber });
             if (dictionaryAccountManager != null && dictionaryAccountManager.AccountProperties != null && dictionaryAccountManager.AccountProperties.Item != null)
             {
                 var acctProps = dictionaryAccountManager.AccountProperties.Item as WeltaZo.Integration.DataObjects.Management.LsoAccountProperties;

@@ -8,7 +8,7 @@ namespace bRZ
     /// <summary>
     /// LSO shipment rating.
     /// </summary>
-    internal class LsoShipmentRating : iX
+    internal class LsoShipmentRating : at.ShippingBindingDalsalorInformation
     {
         /// <summary>
         /// Constructor.
@@ -28,7 +28,7 @@ namespace bRZ
         /// <param name="rate"></param>
         /// <param name="specialServiceInfoList"></param>
         /// <returns>Always null.</returns>
-        protected override NE.RV jb(ServiceInfo serviceInfo, NE.Se specialServiceInfo, PackageRate rate, List<NE.Se> specialServiceInfoList)
+        protected override WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge DoRating(ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
         {
             // Returning null means this rating adds no per-special-service surcharge object.
             return null;

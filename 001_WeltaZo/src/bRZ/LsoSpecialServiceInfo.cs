@@ -16,7 +16,7 @@ namespace bRZ
     /// <summary>
     /// LSO specific special service info.
     /// </summary>
-    internal class LsoSpecialServiceInfo : kh
+    internal class LsoSpecialServiceInfo : at.ShippingService
     {
         /// <summary>
         /// Surcharge names that should extend fuel surcharge.
@@ -46,7 +46,7 @@ namespace bRZ
             // checked for null here, unlike in GetAccessorialsForShipment.
             return new List<SpecialService>
             {
-                kA(LsoSurcharges.FUEL_SURCHARGE)
+                GetSpecialServiceByName(LsoSurcharges.FUEL_SURCHARGE)
             };
         }
 
@@ -62,7 +62,7 @@ namespace bRZ
             // Order of the list: fuel, then large package or additional handling (never both, see
             // DalsalorRules), then the address surcharges.
             List<SpecialService> accessorials = new List<SpecialService>();
-            SpecialService fuelSurcharge = kA(LsoSurcharges.FUEL_SURCHARGE);
+            SpecialService fuelSurcharge = GetSpecialServiceByName(LsoSurcharges.FUEL_SURCHARGE);
             if (fuelSurcharge != null)
             {
                 accessorials.Add(fuelSurcharge);
@@ -70,7 +70,7 @@ namespace bRZ
             // Large package
             if (HasLargePackageSurcharge(package))
             {
-                SpecialService lrgPackageSurcharge = kA(LsoSurcharges.LARGE_PACKAGE_SURCHARGE);
+                SpecialService lrgPackageSurcharge = GetSpecialServiceByName(LsoSurcharges.LARGE_PACKAGE_SURCHARGE);
                 if (lrgPackageSurcharge != null)
                 {
                     accessorials.Add(lrgPackageSurcharge);
@@ -78,14 +78,14 @@ namespace bRZ
             }
             if (HasAdditionalHandlingSurcharge(package))
             {
-                SpecialService ahSurcharge = kA(LsoSurcharges.ADDITIONAL_HANDLING_SURCHARGE);
+                SpecialService ahSurcharge = GetSpecialServiceByName(LsoSurcharges.ADDITIONAL_HANDLING_SURCHARGE);
                 if (ahSurcharge != null)
                 {
                     accessorials.Add(ahSurcharge);
                 }
             }
             // Check for residential surcharge
-            bool isResidential = new aR(shipment.ShipmentInfo, package).aS(LsoAccessorials.RESIDENTIAL_DELIVERY_SURCHARGE);
+            bool isResidential = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, package).ContainsName(LsoAccessorials.RESIDENTIAL_DELIVERY_SURCHARGE);
             List<SpecialService> accessorialSurcharges = GetAddressSurcharges(shipment, SpecialServiceType.Item, isResidential);
             if (accessorialSurcharges != null && accessorialSurcharges.Count() > 0)
             {
@@ -143,12 +143,12 @@ namespace bRZ
             // otherwise the plain one.
             foreach (string specialServiceName in surchargeNames)
             {
-                if (kz(specialServiceName))
+                if (IsSpecialServiceSupported(specialServiceName))
                 {
-                    SpecialService sSvc = kA(specialServiceName);
+                    SpecialService sSvc = GetSpecialServiceByName(specialServiceName);
                     if (sSvc != null && sSvc.SpecialServiceType == appliesTo)
                     {
-                        accessorials.Add(kA(specialServiceName));
+                        accessorials.Add(GetSpecialServiceByName(specialServiceName));
                         return;
                     }
                 }
@@ -163,20 +163,44 @@ namespace bRZ
         /// <returns>The list of special services</returns>
         protected virtual IEnumerable<string> GetSurchargesForAddress(Address address)
         {
-            AddressInfo addressInfo = at.eW.fS(address);
+            AddressInfo addressInfo = App.Shipping.Support.ShipmentHelpers.ConvertAddress(address);
             // Only the surcharge names (lk) are kept from the lookup for the destination.
-            return NE.QP.QW(bX, bK, kq, addressInfo, null).ConvertAll(x => x.lk);
+            return NE.AddressSurcharges.GetSurcharges(SiteName, CarrierName, Abbreviation, addressInfo, null).ConvertAll(x => x.SpecialServiceName);
         }
 
 
         /// <summary>
         /// Gets whether mode "E" is set.
         /// </summary>
+        /// <summary>The LSO carrier service code (rstCarrierServices.ServiceCode) of the service.</summary>
+        public string CarrierServiceCode
+        {
+            get { return Abbreviation; }
+        }
+
+        /// <summary>The LSO service to Mexico (LSOM).</summary>
+        public bool IsMexicoService
+        {
+            get { return string.Equals(Abbreviation, "LSOM", StringComparison.InvariantCultureIgnoreCase); }
+        }
+
+        /// <summary>The LSO plus service (LSOP).</summary>
+        public bool IsPlusService
+        {
+            get { return string.Equals(Abbreviation, "LSOP", StringComparison.InvariantCultureIgnoreCase); }
+        }
+
+        /// <summary>An LSO noon service (its name says Noon).</summary>
+        public bool IsNoonService
+        {
+            get { return (Name ?? string.Empty).IndexOf("Noon", StringComparison.InvariantCultureIgnoreCase) >= 0; }
+        }
+
         public virtual bool IsExtendedRateSurchargesActive
         {
             get
             {
-                return kw.Equals("E", StringComparison.InvariantCultureIgnoreCase);
+                return ServiceCode.Equals("E", StringComparison.InvariantCultureIgnoreCase);
             }
         }
 
@@ -188,7 +212,7 @@ namespace bRZ
         {
             get
             {
-                return kw.Equals("B", StringComparison.InvariantCultureIgnoreCase);
+                return ServiceCode.Equals("B", StringComparison.InvariantCultureIgnoreCase);
             }
         }
 
@@ -200,7 +224,7 @@ namespace bRZ
         {
             get
             {
-                return kw.Equals("G", StringComparison.InvariantCultureIgnoreCase);
+                return ServiceCode.Equals("G", StringComparison.InvariantCultureIgnoreCase);
             }
         }
 
@@ -212,7 +236,7 @@ namespace bRZ
         {
             get
             {
-                return kw.Equals("W", StringComparison.InvariantCultureIgnoreCase);
+                return ServiceCode.Equals("W", StringComparison.InvariantCultureIgnoreCase);
             }
         }
 
@@ -224,7 +248,7 @@ namespace bRZ
         {
             get
             {
-                return kw.Equals("M", StringComparison.InvariantCultureIgnoreCase);
+                return ServiceCode.Equals("M", StringComparison.InvariantCultureIgnoreCase);
             }
         }
 
@@ -236,7 +260,7 @@ namespace bRZ
         {
             get
             {
-                return kw.Equals("V", StringComparison.InvariantCultureIgnoreCase);
+                return ServiceCode.Equals("V", StringComparison.InvariantCultureIgnoreCase);
             }
         }
 
@@ -248,7 +272,7 @@ namespace bRZ
         {
             get
             {
-                return kw.Equals("N", StringComparison.InvariantCultureIgnoreCase);
+                return ServiceCode.Equals("N", StringComparison.InvariantCultureIgnoreCase);
             }
         }
 
@@ -260,7 +284,7 @@ namespace bRZ
         {
             get
             {
-                return kw.Equals("2", StringComparison.InvariantCultureIgnoreCase);
+                return ServiceCode.Equals("2", StringComparison.InvariantCultureIgnoreCase);
             }
         }
 
@@ -274,7 +298,7 @@ namespace bRZ
             // mode flags. The comparison here is case-sensitive, unlike the flag properties above.
             get
             {
-                switch (kw)
+                switch (ServiceCode)
                 {
                     case "E":
                         return true;
@@ -479,7 +503,7 @@ namespace bRZ
                 {
                     // Only the text "True" (any case) turns the check on. A missing or other value
                     // turns it off.
-                    if (string.Compare(new rN.xG("LSO").xM("AHSecondSide"), bool.TrueString, true) == 0)
+                    if (string.Compare(new CarrierData.RegionalCarrierProperties("LSO").GetProperty("AHSecondSide"), bool.TrueString, true) == 0)
                     {
                         return true;
                     }
@@ -492,7 +516,7 @@ namespace bRZ
             {
                 get
                 {
-                    return at.eW.fn(new rN.xG("LSO").xM("AHSecondSideMinValue"));
+                    return App.Shipping.Support.ShipmentHelpers.ParseInt(new CarrierData.RegionalCarrierProperties("LSO").GetProperty("AHSecondSideMinValue"));
                 }
             }
         }

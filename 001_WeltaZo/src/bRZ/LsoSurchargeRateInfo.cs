@@ -11,7 +11,7 @@ namespace bRZ
     /// Surcharge rating for LSO. Prepaid accounts zero the surcharges out, and the fuel surcharge
     /// absorbs the extended surcharges.
     /// </summary>
-    internal class LsoSurchargeRateInfo : RA
+    internal class LsoSurchargeRateInfo : WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceWorker
     {
         /// <summary>
         /// Constructor.
@@ -20,7 +20,7 @@ namespace bRZ
         /// <param name="specialServiceInfo">Special service info.</param>
         /// <param name="rate">The rate.</param>
         /// <param name="specialServiceInfoList">Special services in the shipment.</param>
-        public LsoSurchargeRateInfo(ServiceInfo serviceInfo, Se specialServiceInfo, PackageRate rate, List<Se> specialServiceInfoList)
+        public LsoSurchargeRateInfo(ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
             : base(serviceInfo, specialServiceInfo, rate, specialServiceInfoList)
         {
         }
@@ -30,10 +30,10 @@ namespace bRZ
         /// Gets the amount above the first 100, rounded up to whole hundreds.
         /// </summary>
         /// <returns>The amount.</returns>
-        protected override decimal RM()
+        protected override decimal CalculateAssetProtectionInsured()
         {
             // For example, 100 gives 0; 150 gives ceiling(0.5) * 100 = 100; 250.01 gives 200.
-            decimal rate = eU(RC.aC);
+            decimal rate = this.GetDecimal(SpecialServiceInfo.Amount);
             if (rate <= 100)
             {   // Nothing until the amount passes 100
                 return decimal.Zero;
@@ -45,31 +45,31 @@ namespace bRZ
         /// Gets the surcharge rate; the fuel surcharge also carries the extended surcharges.
         /// </summary>
         /// <returns>The surcharge rate.</returns>
-        public override NE.RV Og()
+        public override WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge GetRate()
         {
             //  Set return amts to zero
             if (ShouldDropSurcharges())
             {
                 // The result keeps the surcharge name but has zero published and negotiated
                 // amounts, so the entry still appears in the rate.
-                return new NE.RV(RC.lk) { Sa = decimal.Zero, Sd = decimal.Zero };
+                return new WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge(SpecialServiceInfo.SpecialServiceName) { PublicCharge = decimal.Zero, NegotiatedCharge = decimal.Zero };
             }
 
-            // The extended amounts are added into RF itself before base.Og runs. This means the
+            // The extended amounts are added into PackageRate itself before base.Og runs. This means the
             // shared rate object is changed, not a copy.
-            if (RC.lk.Equals(LsoSpecialServiceInfo.LsoSurcharges.FUEL_SURCHARGE) && RD != null)
+            if (SpecialServiceInfo.SpecialServiceName.Equals(LsoSpecialServiceInfo.LsoSurcharges.FUEL_SURCHARGE) && SpecialServiceInfoList != null)
             {
-                foreach (NE.RV extSurcharge in GetExtendedSurcharges())
+                foreach (WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge extSurcharge in GetExtendedSurcharges())
                 {
                     if (extSurcharge != null)
                     {
-                        RF.PubRate += extSurcharge.Sa;
-                        RF.NegRate += extSurcharge.Sd;
+                        PackageRate.PubRate += extSurcharge.PublicCharge;
+                        PackageRate.NegRate += extSurcharge.NegotiatedCharge;
                     }
                 }
             }
 
-            return base.Og();
+            return base.GetRate();
         }
 
 
@@ -77,17 +77,17 @@ namespace bRZ
         /// Determines the extended surcharges that should be applied to the fuel surcharge.
         /// </summary>
         /// <returns>Extended surcharges.</returns>
-        protected IEnumerable<NE.RV> GetExtendedSurcharges()
+        protected IEnumerable<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge> GetExtendedSurcharges()
         {
-            List<NE.RV> surcharges = new List<NE.RV>();
-            LsoSpecialServiceInfo lsoSpecialService = new LsoSpecialServiceInfo(RB.SiteName, RB.RequestedService);
-            foreach (NE.Se specialService in RD)
+            List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge> surcharges = new List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge>();
+            LsoSpecialServiceInfo lsoSpecialService = new LsoSpecialServiceInfo(ServiceInfo.SiteName, ServiceInfo.RequestedService);
+            foreach (WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialService in SpecialServiceInfoList)
             {
-                if (lsoSpecialService.IsSpecialServiceTypeSupported(specialService.lk))
+                if (lsoSpecialService.IsSpecialServiceTypeSupported(specialService.SpecialServiceName))
                 {
                     // Each extended surcharge is rated with the same service, rate and list. Fuel
                     // is not in the supported-names list, so this does not loop back into fuel.
-                    NE.RV surcharge = new LsoSurchargeRateInfo(RB, specialService, RF, RD).Og();
+                    WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge surcharge = new LsoSurchargeRateInfo(ServiceInfo, specialService, PackageRate, SpecialServiceInfoList).GetRate();
                     if (surcharge != null)
                     {
                         surcharges.Add(surcharge);
@@ -105,14 +105,14 @@ namespace bRZ
         protected virtual bool ShouldDropSurcharges()
         {
             //  LSO Prepaid?
-            if (RB.RequestedService == "LSOP")
+            if (ServiceInfo.RequestedService == "LSOP")
             {
                 return true;
             }
             // Prepaid lso accounts?
-            if (RB.AccountIdentifier != null && !String.IsNullOrEmpty(RB.AccountIdentifier.SiteAccountNumber))
+            if (ServiceInfo.AccountIdentifier != null && !String.IsNullOrEmpty(ServiceInfo.AccountIdentifier.SiteAccountNumber))
             {
-                Account account = at.dD.dK.eA(RB.SiteName).mh(RB.RequestedService, RB.AccountIdentifier);
+                Account account = at.dD.dK.eA(ServiceInfo.SiteName).GetAccount(ServiceInfo.RequestedService, ServiceInfo.AccountIdentifier);
                 if (account != null)
                 {
                     // A non-LSO properties item gives null here, so the surcharges are kept.

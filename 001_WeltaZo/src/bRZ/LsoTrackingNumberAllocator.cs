@@ -13,7 +13,7 @@ using Package = WeltaZo.Integration.DataObjects.Shipping.Package;
 
 namespace bRZ
 {
-    internal class LsoTrackingNumberAllocator : oY
+    internal class LsoTrackingNumberAllocator : App.Shipping.Support.ShipmentPackageBase
     {
         private readonly string sequenceMode;
         private readonly LsoAccountProperties lsoProperties;
@@ -23,12 +23,12 @@ namespace bRZ
         {
             // Construction fails unless the account carries LsoAccountProperties, because every
             // candidate number begins with its CustomerNumber.
-            if (pc.AccountProperties == null || pc.AccountProperties.Item == null)
+            if (VendorProperties.AccountProperties == null || VendorProperties.AccountProperties.Item == null)
             {
                 throw new WeltaZoException(MessageManager.GetMessage(MessageKeys.Exceptions.Parameters.Required, "Account.AccountProperties.LsoAccountProperties"), MessageManager.GetMessageNumber(MessageKeys.Exceptions.Parameters.Required));
             }
 
-            lsoProperties = pc.AccountProperties.Item as LsoAccountProperties;
+            lsoProperties = VendorProperties.AccountProperties.Item as LsoAccountProperties;
             if (lsoProperties == null)
             {
                 throw new WeltaZoException(MessageManager.GetMessage(MessageKeys.Exceptions.Parameters.Required, "Account.AccountProperties.LsoAccountProperties"), MessageManager.GetMessageNumber(MessageKeys.Exceptions.Parameters.Required));
@@ -39,7 +39,7 @@ namespace bRZ
 
 
 
-        public override string gT()
+        public override string BuildProNumber()
         {
             /*  Offers three candidate tracking numbers per attempt to the database, which
              *  allocates one of them. After seven failed attempts an exception is thrown.
@@ -59,7 +59,7 @@ namespace bRZ
                     // A success is logged only after three or more failed attempts.
                     if (failedAttempts > 2)
                     {
-                        new aW(pc).aY("Attempt count" + failedAttempts.ToString(), true);
+                        new App.Shipping.Support.AccountEventLogger(VendorProperties).LogResult("Attempt count" + failedAttempts.ToString(), true);
                     }
                     return rtnNmb;
                 }
@@ -73,18 +73,18 @@ namespace bRZ
 
         protected string AllocateTrackingNumber(string candidate1, string candidate2, string candidate3)
         {
-            using (DI db = new DI(DataSources.WeltaZo))
+            using (Bx.DatabaseClient db = new Bx.DatabaseClient(DataSources.WeltaZo))
             {
-                CO parameters = new CO();
+                WeltaZo.Data.StatementParameters parameters = new WeltaZo.Data.StatementParameters();
                 // Only the date part of the ship date is passed, so allocation is scoped to the
                 // calendar day.
-                parameters.bi("shipDate", gE.ShipDateTime.Date);
-                parameters.bi("candidate1", candidate1);
-                parameters.bi("candidate2", candidate2);
-                parameters.bi("candidate3", candidate3);
+                parameters.Add("shipDate", Package.ShipDateTime.Date);
+                parameters.Add("candidate1", candidate1);
+                parameters.Add("candidate2", candidate2);
+                parameters.Add("candidate3", candidate3);
                 // An empty result is read as failure and makes gT retry. The ToString call assumes
                 // DJ does not return null.
-                return db.DJ("pelreto_Allocate_Lso_Next", parameters).ToString();
+                return db.ExecuteScalarProcedure("pelreto_Allocate_Lso_Next", parameters).ToString();
             }
         }
 
@@ -92,9 +92,9 @@ namespace bRZ
         {
             if (String.Compare(sequenceMode, "Numeric", true) == 0)
             {
-                return EK.ER(length);
+                return Ex.IdentifierGenerator.ER(length);
             }
-            return EK.ES(length);
+            return Ex.IdentifierGenerator.ES(length);
         }
 
         protected string GetSequenceMode()

@@ -8,7 +8,7 @@ namespace bRZ
     /// <summary>
     /// LSO Zoned Info
     /// </summary>
-    internal class LsoZonedInfo : MK.ML
+    internal class LsoZonedInfo : MK.RouteLookup
     {
         /// <summary>
         /// Lso Zone Finder
@@ -59,27 +59,27 @@ namespace bRZ
         /// Get the appropriate service code for the rate request to use.
         /// </summary>
         /// <returns>Service code</returns>
-        public override string gZ()
+        public override string GetZone()
         {
             // Service code LSOM is checked first, so it never needs a zone finder and never fails
             // on zoning.
-            if (MT.kq.Equals("LSOM", StringComparison.InvariantCultureIgnoreCase))
+            if (service.ServiceCode.Equals("LSOM", StringComparison.InvariantCultureIgnoreCase))
             {   // In LSOM mode, we don't need zoning
                 return string.Empty;
             }
             if (LsoZoneFinder == null)
             {
-                throw Fz.eW.HV(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, MT.kq);
+                throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, service.ServiceCode);
             }
             // LSO1E needs large one-day coverage and LSOEC needs large two-day coverage at the
             // destination. Otherwise the request fails as not available to the destination.
-            if (MT.kq.Equals("LSO1E", StringComparison.InvariantCultureIgnoreCase) && !HasLarge1Day)
+            if (service.ServiceCode.Equals("LSO1E", StringComparison.InvariantCultureIgnoreCase) && !HasLarge1Day)
             {
-                throw Fz.eW.HV(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, MN);
+                throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, siteServiceCode);
             }
-            if (MT.kq.Equals("LSOEC", StringComparison.InvariantCultureIgnoreCase) && !HasLarge2Day)
+            if (service.ServiceCode.Equals("LSOEC", StringComparison.InvariantCultureIgnoreCase) && !HasLarge2Day)
             {
-                throw Fz.eW.HV(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, MN);
+                throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, siteServiceCode);
             }
             return LsoZoneFinder.Ns;
         }

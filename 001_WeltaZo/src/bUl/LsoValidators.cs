@@ -14,42 +14,42 @@ namespace bUl
                 Add(new qg.qM
                     {
                         qT = qg.qE.qF,
-                        qN = super => bUm.bUn(super),
+                        qN = super => ShippingRules.ShipmentRules.PassesLsoValidation(super),
                         qW = MessageKeys.Exceptions.Validation.Shipment.ServiceDestination
                     });
 
                 Add(new qg.qM
                     {
                         qT = qg.qE.qF,
-                        qN = super => bUm.rA(super),
+                        qN = super => ShippingRules.ShipmentRules.HasValidDestinationCountry(super),
                         qW = MessageKeys.Exceptions.Validation.Shipment.ServiceDestinationCountryName
                     });
 
                 Add(new qg.qM
                 {
                     qT = qg.qE.qF,
-                    qN = super => bUm.bUo(super),
+                    qN = super => ShippingRules.ShipmentRules.IsMexicoServiceEnabled(super),
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
 
                 Add(new qg.qM
                 {
                     qT = qg.qE.qF,
-                    qN = super => bUm.bUp(super),
+                    qN = super => ShippingRules.ShipmentRules.IsPlusServiceEnabled(super),
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
 
                 Add(new qg.qM
                 {
                     qT = qg.qE.qF,
-                    qN = super => bUm.bUq(super),
+                    qN = super => ShippingRules.ShipmentRules.IsNoonServiceEnabled(super),
                     qW = MessageKeys.Exceptions.Validation.Account.ContractServiceNotEnabled
                 });
 
                 Add(new qg.qM
                 {
                     qT = qg.qE.qF,
-                    qN = super => bUm.bUr(super),
+                    qN = super => ShippingRules.ShipmentRules.IsAccountVerified(super),
                     qW = MessageKeys.Exceptions.Validation.Account.VerificationRequired
                 });
             }
@@ -68,14 +68,14 @@ namespace bUl
                 Add(new qg.qM
                    {
                        qT = qg.qE.qG,
-                       qN = super => bUm.auX(super),
+                       qN = super => ShippingRules.ShipmentRules.IsSaturdayDeliveryAllowed(super),
                        qW = MessageKeys.Exceptions.Validation.SpecialService.SaturdayDeliveryNotValidForServiceAndDestination
                    });
 
                 Add(new qg.qM
                 {
                     qT = qg.qE.qG,
-                    qN = super => bUm.bUs(super),
+                    qN = super => ShippingRules.ShipmentRules.RequiresResidentialDelivery(super),
                     qW = MessageKeys.Exceptions.Validation.SpecialService.ResidentialDeliveryRequired
                 });
             }

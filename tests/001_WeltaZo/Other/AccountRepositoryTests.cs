@@ -52,5 +52,14 @@ namespace WeltaZo.Tests.Core.Other
             Assert.Equal("123", read.BillingAccountNumber);
             Assert.Equal("Dept", read.AddnShipperReference);
         }
+
+        [Fact]
+        public void LsoPropertiesAreKept()
+        {
+            var read = SaveAndRead(8807, "LSO", new bRZ.bTe(), new LsoAccountProperties { CustomerNumber = "77", LsoMode = LsoMode.Shipment, NoonServiceEnabled = true, TrackingNumberBegin = "000000", TrackingNumberCurrent = "000001", TrackingNumberEnd = "999999" });
+            Assert.Equal("77", read.CustomerNumber);
+            Assert.Equal(LsoMode.Shipment, read.LsoMode);
+            Assert.True(read.NoonServiceEnabled);
+        }
     }
 }

@@ -145,12 +145,10 @@ namespace App.Shipping.Support
                     {
                         return new CarrierModuleService(new WeltaZo.Carriers.Mireto.MiretoCarrierModule() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#if PACKAGE_OTHER
                 case "LSO":
                     {
                         return new CarrierModuleService(new bRZ.bTe() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#endif
 #if PACKAGE_POSTAL
                 case "PBI":
                     {

@@ -95,7 +95,7 @@ namespace WeltaZo.Carriers.Upg
         private ReferenceType[] GetReferences()
         {
             List<ReferenceType> referenceTypeList = new List<ReferenceType>();
-            string shipperReference = at.eW.gg(this.shipment.ShipmentInfo, this.package, this.accountProperties.ShipperReferenceField);
+            string shipperReference = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.shipment.ShipmentInfo, this.package, this.accountProperties.ShipperReferenceField);
             if (this.shipment.ShipmentInfo.FreightDetail != null && !string.IsNullOrWhiteSpace(this.shipment.ShipmentInfo.FreightDetail.ShipperReference))
                 shipperReference = this.shipment.ShipmentInfo.FreightDetail.ShipperReference;
             if (!string.IsNullOrEmpty(shipperReference))
@@ -107,7 +107,7 @@ namespace WeltaZo.Carriers.Upg
                         Value = shipperReference
                     }
                 });
-            string consigneeReference = at.eW.gg(this.shipment.ShipmentInfo, this.package, this.accountProperties.ConsigneeReferenceField);
+            string consigneeReference = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.shipment.ShipmentInfo, this.package, this.accountProperties.ConsigneeReferenceField);
             if (this.shipment.ShipmentInfo.FreightDetail != null && !string.IsNullOrWhiteSpace(this.shipment.ShipmentInfo.FreightDetail.ConsigneeReference))
                 consigneeReference = this.shipment.ShipmentInfo.FreightDetail.ConsigneeReference;
             if (!string.IsNullOrEmpty(consigneeReference))
@@ -179,14 +179,14 @@ namespace WeltaZo.Carriers.Upg
             {
                 Code = "20"
             };
-            at.aR accessorials = new at.aR(this.shipment.ShipmentInfo);
-            if (accessorials != null && accessorials.aS("Bill Of Lading Format"))
+            App.Shipping.Support.ShipmentReferenceLookup accessorials = new App.Shipping.Support.ShipmentReferenceLookup(this.shipment.ShipmentInfo);
+            if (accessorials != null && accessorials.ContainsName("Bill Of Lading Format"))
             {
-                at.au aUser = accessorials.aU("Bill Of Lading Format");
+                App.Shipping.Support.ReferenceValue aUser = accessorials.FindByName("Bill Of Lading Format");
                 // A blank accessorial value keeps "20"; the method still returns here, so the
                 // account setting is not consulted.
-                if (!string.IsNullOrWhiteSpace(aUser.aM))
-                    code.Code = aUser.aM;
+                if (!string.IsNullOrWhiteSpace(aUser.OptionValue))
+                    code.Code = aUser.OptionValue;
                 return code;
             }
             // When the account is set to SeparatePages, code 21 is used instead of the default.
@@ -199,10 +199,10 @@ namespace WeltaZo.Carriers.Upg
     internal class FreightShipPaymentBuilder : aFF
     {
         private readonly Shipment shipment;
-        private readonly at.aR accessorials;
+        private readonly App.Shipping.Support.ShipmentReferenceLookup accessorials;
         private readonly UpgAccountProperties accountProperties;
 
-        public FreightShipPaymentBuilder(Shipment shipment, at.aR accessorials, UpgAccountProperties accountProperties)
+        public FreightShipPaymentBuilder(Shipment shipment, App.Shipping.Support.ShipmentReferenceLookup accessorials, UpgAccountProperties accountProperties)
         {
             this.shipment = shipment;
             this.accessorials = accessorials;
@@ -212,23 +212,23 @@ namespace WeltaZo.Carriers.Upg
         public void hp(FreightShipRequest shipRequest)
         {
             shipRequest.Shipment.PaymentInformation = new PaymentInformationType();
-            if (this.accessorials.aS("Billing Options"))
+            if (this.accessorials.ContainsName("Billing Options"))
             {
-                at.au aUser = this.accessorials.aU("Billing Options");
+                App.Shipping.Support.ReferenceValue aUser = this.accessorials.FindByName("Billing Options");
                 // "T" (case-insensitive) bills a third party, with code 30. There is no return
                 // here, so control falls through to the "C" test, which cannot also match.
-                if (string.Compare(aUser.aM, "T", true) == 0)
+                if (string.Compare(aUser.OptionValue, "T", true) == 0)
                 {
                     shipRequest.Shipment.PaymentInformation.ShipmentBillingOption = new ShipCodeDescriptionType() { Code = "30" };
-                    shipRequest.Shipment.PaymentInformation.Payer = this.GetThirdPartyPayer(aUser.aG);
+                    shipRequest.Shipment.PaymentInformation.Payer = this.GetThirdPartyPayer(aUser.SecondValue);
                 }
                 // "C" (case-insensitive) sends billing code 40 and also uses the third-party
                 // payer. Any other value leaves PaymentInformation empty, with no billing option
                 // and no payer.
-                if (string.Compare(aUser.aM, "C", true) == 0)
+                if (string.Compare(aUser.OptionValue, "C", true) == 0)
                 {
                     shipRequest.Shipment.PaymentInformation.ShipmentBillingOption = new ShipCodeDescriptionType() { Code = "40" };
-                    shipRequest.Shipment.PaymentInformation.Payer = this.GetThirdPartyPayer(aUser.aG);
+                    shipRequest.Shipment.PaymentInformation.Payer = this.GetThirdPartyPayer(aUser.SecondValue);
                     return;
                 }
             }
@@ -285,22 +285,22 @@ namespace WeltaZo.Carriers.Upg
             FreightShipAddressType shipAddressType = new FreightShipAddressType();
             shipAddressType.AddressLine = new string[3]
             {
-                site.lA.AddressLine1,
-                site.lA.AddressLine2,
-                site.lA.AddressLine3
+                site.SiteAddress.AddressLine1,
+                site.SiteAddress.AddressLine2,
+                site.SiteAddress.AddressLine3
             }.Where<string>((Func<string, bool>)(x => !string.IsNullOrEmpty(x))).ToArray<string>();
-            shipAddressType.City = site.lA.City;
-            shipAddressType.StateProvinceCode = site.lA.State;
-            shipAddressType.PostalCode = site.lA.PostalCode;
-            shipAddressType.CountryCode = new at.jU(site.lA.CountryName).jA;
+            shipAddressType.City = site.SiteAddress.City;
+            shipAddressType.StateProvinceCode = site.SiteAddress.State;
+            shipAddressType.PostalCode = site.SiteAddress.PostalCode;
+            shipAddressType.CountryCode = new at.jU(site.SiteAddress.CountryName).jA;
             payerType1.Address = shipAddressType;
-            payerType1.AttentionName = site.lA.ContactName;
+            payerType1.AttentionName = site.SiteAddress.ContactName;
             payerType1.ShipperNumber = this.accountProperties.ShipperNumber;
-            payerType1.EMailAddress = site.lA.EmailAddress;
-            payerType1.Name = site.lA.CompanyName;
+            payerType1.EMailAddress = site.SiteAddress.EmailAddress;
+            payerType1.Name = site.SiteAddress.CompanyName;
             payerType1.Phone = new FreightShipPhoneType()
             {
-                Number = site.lA.PhoneNumber
+                Number = site.SiteAddress.PhoneNumber
             };
             return payerType1;
         }
@@ -309,10 +309,10 @@ namespace WeltaZo.Carriers.Upg
     internal class FreightShipServiceOptionsBuilder : aFF
     {
         private readonly Shipment shipment;
-        private readonly at.aR accessorials;
+        private readonly App.Shipping.Support.ShipmentReferenceLookup accessorials;
         private readonly UpgAccountProperties accountProperties;
 
-        public FreightShipServiceOptionsBuilder(Shipment shipment, at.aR accessorials, UpgAccountProperties accountProperties)
+        public FreightShipServiceOptionsBuilder(Shipment shipment, App.Shipping.Support.ShipmentReferenceLookup accessorials, UpgAccountProperties accountProperties)
         {
             this.shipment = shipment;
             this.accessorials = accessorials;
@@ -321,60 +321,60 @@ namespace WeltaZo.Carriers.Upg
 
         public void hp(FreightShipRequest shipRequest)
         {
-            if (this.accessorials.aS("Pickup Instructions"))
-                shipRequest.Shipment.PickupInstructions = this.accessorials.aU("Pickup Instructions").aG;
-            if (this.accessorials.aS("Handling Instructions"))
-                shipRequest.Shipment.HandlingInstructions = this.accessorials.aU("Handling Instructions").aG;
-            if (this.accessorials.aS("Special Instructions"))
-                shipRequest.Shipment.SpecialInstructions = this.accessorials.aU("Special Instructions").aG;
+            if (this.accessorials.ContainsName("Pickup Instructions"))
+                shipRequest.Shipment.PickupInstructions = this.accessorials.FindByName("Pickup Instructions").SecondValue;
+            if (this.accessorials.ContainsName("Handling Instructions"))
+                shipRequest.Shipment.HandlingInstructions = this.accessorials.FindByName("Handling Instructions").SecondValue;
+            if (this.accessorials.ContainsName("Special Instructions"))
+                shipRequest.Shipment.SpecialInstructions = this.accessorials.FindByName("Special Instructions").SecondValue;
             // Monetary values are always sent in USD, formatted with two decimals; for example,
             // 12.5 becomes "12.50". This assumes ShipmentServiceOptions already exists on the
             // request.
-            if (this.accessorials.aS("Declared Value"))
+            if (this.accessorials.ContainsName("Declared Value"))
                 shipRequest.Shipment.ShipmentServiceOptions.DeclaredValue = new DeclaredValueType()
                 {
                     CurrencyCode = "USD",
-                    MonetaryValue = at.eW.ft(this.accessorials.aU("Declared Value").aC).ToString("0.00")
+                    MonetaryValue = App.Shipping.Support.ShipmentHelpers.ft(this.accessorials.FindByName("Declared Value").Amount).ToString("0.00")
                 };
-            if (this.accessorials.aS("Extreme Length"))
+            if (this.accessorials.ContainsName("Extreme Length"))
             {
                 shipRequest.Shipment.ShipmentServiceOptions.ExtremeLengthIndicator = "Y";
-                shipRequest.Shipment.ShipmentServiceOptions.LinearFeet = this.accessorials.aU("Extreme Length").aG;
+                shipRequest.Shipment.ShipmentServiceOptions.LinearFeet = this.accessorials.FindByName("Extreme Length").SecondValue;
             }
-            if (this.accessorials.aS("Freezable Protection"))
+            if (this.accessorials.ContainsName("Freezable Protection"))
                 shipRequest.Shipment.ShipmentServiceOptions.FreezableProtectionIndicator = "Y";
-            if (this.accessorials.aS("Handling Charge"))
+            if (this.accessorials.ContainsName("Handling Charge"))
             {
-                at.au aUser = this.accessorials.aU("Handling Charge");
+                App.Shipping.Support.ReferenceValue aUser = this.accessorials.FindByName("Handling Charge");
                 // "F" sends a flat handling amount and "P" sends the raw value as a percentage.
                 // Any other value sends no handling charge.
-                if (string.Compare(aUser.aM, "F", true) == 0)
+                if (string.Compare(aUser.OptionValue, "F", true) == 0)
                 {
                     shipRequest.Shipment.ShipmentServiceOptions.HandlingCharge = new HandlingChargeType()
                     {
                         Amount = new HandlingChargeAmountType()
                         {
                             CurrencyCode = "USD",
-                            MonetaryValue = at.eW.ft(aUser.aC).ToString("0.00")
+                            MonetaryValue = App.Shipping.Support.ShipmentHelpers.ft(aUser.Amount).ToString("0.00")
                         }
                     };
                 }
-                if (string.Compare(aUser.aM, "P", true) == 0)
+                if (string.Compare(aUser.OptionValue, "P", true) == 0)
                 {
                     shipRequest.Shipment.ShipmentServiceOptions.HandlingCharge = new HandlingChargeType()
                     {
-                        Percentage = aUser.aC
+                        Percentage = aUser.Amount
                     };
                 }
             }
-            if (this.accessorials.aS("Sorting and Segregating Pieces"))
+            if (this.accessorials.ContainsName("Sorting and Segregating Pieces"))
                 shipRequest.Shipment.ShipmentServiceOptions.SortingAndSegregating = new SortingAndSegregatingType()
                 {
-                    Quantity = this.accessorials.aU("Sorting and Segregating Pieces").aG
+                    Quantity = this.accessorials.FindByName("Sorting and Segregating Pieces").SecondValue
                 };
-            if (this.accessorials.aS("Collect On Delivery"))
+            if (this.accessorials.ContainsName("Collect On Delivery"))
             {
-                at.au aUser = this.accessorials.aU("Collect On Delivery");
+                App.Shipping.Support.ReferenceValue aUser = this.accessorials.FindByName("Collect On Delivery");
                 shipRequest.Shipment.ShipmentServiceOptions.COD = new CODType()
                 {
                     CODBillingOption = new ShipCodeDescriptionType()
@@ -383,20 +383,20 @@ namespace WeltaZo.Carriers.Upg
                     },
                     CODPaymentMethod = new ShipCodeDescriptionType()
                     {
-                        Code = string.IsNullOrEmpty(aUser.aM) ? "R" : aUser.aM
+                        Code = string.IsNullOrEmpty(aUser.OptionValue) ? "R" : aUser.OptionValue
                     },
                     CODValue = new CODValueType()
                     {
                         CurrencyCode = "USD",
-                        MonetaryValue = at.eW.ft(aUser.aC).ToString("0.00")
+                        MonetaryValue = App.Shipping.Support.ShipmentHelpers.ft(aUser.Amount).ToString("0.00")
                     }
                 };
                 // A "COD Type" accessorial overrides the default COD billing option "02" with its
                 // raw value, even when that value is empty.
-                if (this.accessorials.aS("COD Type"))
+                if (this.accessorials.ContainsName("COD Type"))
                 {
-                    at.au aUser1 = this.accessorials.aU("COD Type");
-                    shipRequest.Shipment.ShipmentServiceOptions.COD.CODBillingOption.Code = aUser1.aM;
+                    App.Shipping.Support.ReferenceValue aUser1 = this.accessorials.FindByName("COD Type");
+                    shipRequest.Shipment.ShipmentServiceOptions.COD.CODBillingOption.Code = aUser1.OptionValue;
                 }
                 // The remit-to address comes from the first CODRemit reference address. If there
                 // is none, RemitTo is left unset.
@@ -430,38 +430,38 @@ namespace WeltaZo.Carriers.Upg
             // Delivery and pickup options objects are always created, even when no indicator is
             // set.
             shipRequest.Shipment.ShipmentServiceOptions.DeliveryOptions = new DeliveryOptionsType();
-            if (this.accessorials.aS("Inside Delivery"))
+            if (this.accessorials.ContainsName("Inside Delivery"))
                 shipRequest.Shipment.ShipmentServiceOptions.DeliveryOptions.InsideDeliveryIndicator = "Y";
-            if (this.accessorials.aS("Residential Delivery"))
+            if (this.accessorials.ContainsName("Residential Delivery"))
                 shipRequest.Shipment.ShipmentServiceOptions.DeliveryOptions.ResidentialDeliveryIndicator = "Y";
-            if (this.accessorials.aS("Weekend Delivery"))
+            if (this.accessorials.ContainsName("Weekend Delivery"))
                 shipRequest.Shipment.ShipmentServiceOptions.DeliveryOptions.WeekendDeliveryIndicator = "Y";
-            if (this.accessorials.aS("Holiday Delivery"))
+            if (this.accessorials.ContainsName("Holiday Delivery"))
                 shipRequest.Shipment.ShipmentServiceOptions.DeliveryOptions.HolidayDeliveryIndicator = "Y";
-            if (this.accessorials.aS("Call Before Delivery"))
+            if (this.accessorials.ContainsName("Call Before Delivery"))
                 shipRequest.Shipment.ShipmentServiceOptions.DeliveryOptions.CallBeforeDeliveryIndicator = "Y";
-            if (this.accessorials.aS("Limited Access Delivery"))
+            if (this.accessorials.ContainsName("Limited Access Delivery"))
                 shipRequest.Shipment.ShipmentServiceOptions.DeliveryOptions.LimitedAccessDeliveryIndicator = "Y";
-            if (this.accessorials.aS("Liftgate service Delivery"))
+            if (this.accessorials.ContainsName("Liftgate service Delivery"))
                 shipRequest.Shipment.ShipmentServiceOptions.DeliveryOptions.LiftGateRequiredIndicator = "Y";
-            if (this.accessorials.aS("Saturday Delivery"))
+            if (this.accessorials.ContainsName("Saturday Delivery"))
                 shipRequest.Shipment.ShipmentServiceOptions.DeliveryOptions.SaturdayDeliveryIndicator = "Y";
             shipRequest.Shipment.ShipmentServiceOptions.PickupOptions = new PickupOptionsType();
-            if (this.accessorials.aS("Inside Pickup"))
+            if (this.accessorials.ContainsName("Inside Pickup"))
                 shipRequest.Shipment.ShipmentServiceOptions.PickupOptions.InsidePickupIndicator = "Y";
-            if (this.accessorials.aS("Weekend Pickup"))
+            if (this.accessorials.ContainsName("Weekend Pickup"))
                 shipRequest.Shipment.ShipmentServiceOptions.PickupOptions.WeekendPickupIndicator = "Y";
-            if (this.accessorials.aS("Limited Access Pickup"))
+            if (this.accessorials.ContainsName("Limited Access Pickup"))
                 shipRequest.Shipment.ShipmentServiceOptions.PickupOptions.LimitedAccessPickupIndicator = "Y";
-            if (this.accessorials.aS("Liftgate Service Pickup"))
+            if (this.accessorials.ContainsName("Liftgate Service Pickup"))
                 shipRequest.Shipment.ShipmentServiceOptions.PickupOptions.LiftGateRequiredIndicator = "Y";
             List<EMailInformationType> eMailInformationTypeList = new List<EMailInformationType>();
-            if (this.accessorials.aS("Email Notification - Ship"))
+            if (this.accessorials.ContainsName("Email Notification - Ship"))
             {
                 // Recipients may be separated by commas or semicolons. Only entries containing "@"
                 // are kept, so the address list can be empty while the notice is still added.
                 // Surrounding spaces are not trimmed.
-                string[] array = (this.accessorials.aU("Email Notification - Ship").aI ?? string.Empty).Split(new char[2] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries).Where<string>((Func<string, bool>)(x => x.Contains("@"))).ToArray<string>();
+                string[] array = (this.accessorials.FindByName("Email Notification - Ship").ThirdValue ?? string.Empty).Split(new char[2] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries).Where<string>((Func<string, bool>)(x => x.Contains("@"))).ToArray<string>();
                 // Codes 001, 002 and 003 mark the ship, delivery and exception notices. All three
                 // use the account's undeliverable address.
                 eMailInformationTypeList.Add(new EMailInformationType()
@@ -477,9 +477,9 @@ namespace WeltaZo.Carriers.Upg
                     }
                 });
             }
-            if (this.accessorials.aS("Email Notification - Delivery"))
+            if (this.accessorials.ContainsName("Email Notification - Delivery"))
             {
-                string[] array = (this.accessorials.aU("Email Notification - Delivery").aI ?? string.Empty).Split(new char[2] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries).Where<string>((Func<string, bool>)(x => x.Contains("@"))).ToArray<string>();
+                string[] array = (this.accessorials.FindByName("Email Notification - Delivery").ThirdValue ?? string.Empty).Split(new char[2] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries).Where<string>((Func<string, bool>)(x => x.Contains("@"))).ToArray<string>();
                 eMailInformationTypeList.Add(new EMailInformationType()
                 {
                     EMailType = new ShipCodeDescriptionType()
@@ -493,9 +493,9 @@ namespace WeltaZo.Carriers.Upg
                     }
                 });
             }
-            if (this.accessorials.aS("Email Notification - Exception"))
+            if (this.accessorials.ContainsName("Email Notification - Exception"))
             {
-                string[] array = (this.accessorials.aU("Email Notification - Exception").aI ?? string.Empty).Split(new char[2] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries).Where<string>((Func<string, bool>)(x => x.Contains("@"))).ToArray<string>();
+                string[] array = (this.accessorials.FindByName("Email Notification - Exception").ThirdValue ?? string.Empty).Split(new char[2] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries).Where<string>((Func<string, bool>)(x => x.Contains("@"))).ToArray<string>();
                 eMailInformationTypeList.Add(new EMailInformationType()
                 {
                     EMailType = new ShipCodeDescriptionType()
@@ -575,7 +575,7 @@ namespace WeltaZo.Carriers.Upg
                     Description = freightItem.DescriptionOfGoods,
                     FreightClass = freightItem.FreightClass,
                     NMFCCommodity = null,
-                    NMFCCommodityCode = at.eW.fe(freightItem.NmfcItem),
+                    NMFCCommodityCode = App.Shipping.Support.ShipmentHelpers.fe(freightItem.NmfcItem),
                     NumberOfPieces = (freightItem.SubUnits == 0 ? 1 : freightItem.SubUnits).ToString(),
                     PackagingType = new ShipCodeDescriptionType()
                     {

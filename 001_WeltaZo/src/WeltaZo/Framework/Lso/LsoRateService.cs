@@ -101,7 +101,7 @@ namespace WeltaZo.Framework.Lso
 		/// <param name="isSimple">Whether to get rates for express/ground shipments.</param>
 		/// <returns>Rating Info for the service passed in.</returns>
 		public bVf GetRate(IC service, AddressInfo shipFrom, AddressInfo shipTo, PackageInfo package, DateTime shipDate, bool isSimple,
-			at.aR accessorials, bool publishRating)
+			App.Shipping.Support.ShipmentReferenceLookup accessorials, bool publishRating)
 		{
 			var request = new EstimatePriceRequest();
 
@@ -291,25 +291,25 @@ namespace WeltaZo.Framework.Lso
 		/// </summary>
 		/// <param name="accessorials"> </param>
 		/// <returns></returns>
-		protected WeltaZo.Carriers.Lso.PartnerShippingServices.Pricing.Signature GetSignatureRequirement(at.aR accessorials)
+		protected WeltaZo.Carriers.Lso.PartnerShippingServices.Pricing.Signature GetSignatureRequirement(App.Shipping.Support.ShipmentReferenceLookup accessorials)
 		{
 			if (accessorials != null)
 			{
 				// The checks run from strongest to weakest, so when both adult and general
 				// signature are present the adult requirement wins.
-				if (accessorials.aS("Adult Signature Required"))
+				if (accessorials.ContainsName("Adult Signature Required"))
 				{
 					return WeltaZo.Carriers.Lso.PartnerShippingServices.Pricing.Signature.Adult;
 				}
 
-				if (accessorials.aS("Signature Required"))
+				if (accessorials.ContainsName("Signature Required"))
 				{
 					return WeltaZo.Carriers.Lso.PartnerShippingServices.Pricing.Signature.General;
 				}
 
 				// A signature release maps to no signature, the same as having no signature
 				// accessorial at all.
-				if (accessorials.aS("Signature Release"))
+				if (accessorials.ContainsName("Signature Release"))
 				{
 					return WeltaZo.Carriers.Lso.PartnerShippingServices.Pricing.Signature.None;
 				}

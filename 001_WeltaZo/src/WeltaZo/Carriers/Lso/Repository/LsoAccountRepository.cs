@@ -3,7 +3,6 @@ using System.Linq;
 using WeltaZo.Data;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.DataObjects.Management;
-using WeltaZo.Utilities.Extensions;
 using WeltaZo.Integration.Exceptions;
 using System.Data;
 
@@ -64,13 +63,13 @@ namespace WeltaZo.Carriers.Lso.Repository
 
       // The order here must match the order of the "?" markers in the SQL above: account number,
       // site name, carrier abbreviation.
-      CommandParams param = new CommandParams();
-      param.AddInputParam("@AccountNumber", anAccount.AccountNumber);
-      param.AddInputParam("@SiteName", anAccount.SiteName);
-      param.AddInputParam("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
+      StatementParameters param = new StatementParameters();
+      param.Add("@AccountNumber", anAccount.AccountNumber);
+      param.Add("@SiteName", anAccount.SiteName);
+      param.Add("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
       #endregion
 
-      using (IDataReader reader = DataAccess.ExecuteReader(DataSources.WeltaZo, sql, param))
+      using (IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, sql, param))
       {
         if (!reader.Read())
         {
@@ -85,8 +84,8 @@ namespace WeltaZo.Carriers.Lso.Repository
         lsoAccount = new LsoAccountProperties();
         // Mode and label type fall back to None when the stored text is null or does not match an
         // enum name.
-        lsoAccount.LsoMode = reader["LsoMode"].ToString().ToEnum<LsoMode>(LsoMode.None);
-        lsoAccount.LsoLabelType = reader["LsoLabelType"].ToString().ToEnum<LsoLabelType>(LsoLabelType.None);
+        lsoAccount.LsoMode = App.Shipping.Support.ShipmentHelpers.ParseEnum<LsoMode>(reader["LsoMode"].ToString(), LsoMode.None);
+        lsoAccount.LsoLabelType = App.Shipping.Support.ShipmentHelpers.ParseEnum<LsoLabelType>(reader["LsoLabelType"].ToString(), LsoLabelType.None);
         lsoAccount.EnablePublishRateRequest = Convert.ToBoolean(reader["EnablePublishRateRequest"]);
         lsoAccount.CustomerNumber = reader["CustomerNumber"].ToString().Trim();
         lsoAccount.BillingReference1 = reader["BillingReference1"].ToString();
@@ -129,11 +128,11 @@ namespace WeltaZo.Carriers.Lso.Repository
     {
       string sql = "select SiteAccountId from rstSiteAccounts inner join rstSites on SiteId = Site_Id and SiteName = ? and AccountNumber = ?";
 
-      CommandParams param = new CommandParams();
-      param.AddInputParam("@SiteName", siteName);
-      param.AddInputParam("@AccountNumber", accountNumber);
+      StatementParameters param = new StatementParameters();
+      param.Add("@SiteName", siteName);
+      param.Add("@AccountNumber", accountNumber);
 
-      object results = DataAccess.ExecuteScalar(DataSources.WeltaZo, sql, param);
+      object results = Database.ExecuteScalar(DataSources.WeltaZo, sql, param);
       if (results == null || results == DBNull.Value)
       {
         throw new ManagementException(
@@ -161,11 +160,11 @@ namespace WeltaZo.Carriers.Lso.Repository
 	                                inner join rstSiteAccountLSO on SiteAccountId = SiteAccount_Id 
                                 ";
 
-      CommandParams param = new CommandParams();
-      param.AddInputParam("@SiteName", siteName);
-      param.AddInputParam("@AccountNumber", accountNumber);
+      StatementParameters param = new StatementParameters();
+      param.Add("@SiteName", siteName);
+      param.Add("@AccountNumber", accountNumber);
 
-      object results = DataAccess.ExecuteScalar(DataSources.WeltaZo, sql, param);
+      object results = Database.ExecuteScalar(DataSources.WeltaZo, sql, param);
       if (results == null || results == DBNull.Value) { return false; }
 
       return (int)results > 0 ? true : false;
@@ -286,51 +285,51 @@ namespace WeltaZo.Carriers.Lso.Repository
 
       // Parameter order must follow the column order of the insert, with each "Test" entry placed
       // directly before its matching value.
-      CommandParams param = new CommandParams();
-      param.AddInputParam("@SiteAccountId", siteAccountId);
-      param.AddInputParam("@LsoMode", lProperties.LsoMode);
-      param.AddInputParam("@LsoLabelType", lProperties.LsoLabelType);
-      param.AddInputParam("@EnablePublishRateRequest", lProperties.EnablePublishRateRequest);
-      param.AddInputParam("@CustomerNumber", lProperties.CustomerNumber);
-      param.AddInputParam("@BillingReference1", lProperties.BillingReference1);
-      param.AddInputParam("@BillingReference2", lProperties.BillingReference2);
-      param.AddInputParam("@BillingReference3", lProperties.BillingReference3);
-      param.AddInputParam("@BillingReference4", lProperties.BillingReference4);
-      param.AddInputParam("@TrackingNumberBegin", lProperties.TrackingNumberBegin);
-      param.AddInputParam("@TrackingNumberCurrent", lProperties.TrackingNumberCurrent);
-      param.AddInputParam("@TrackingNumberEnd", lProperties.TrackingNumberEnd);
-      param.AddInputParam("@FtpServerNameTest", lProperties.FtpServerName);
-      param.AddInputParam("@FtpServerName", lProperties.FtpServerName);
-      param.AddInputParam("@FtpLoginTest", lProperties.FtpLogin);
-      param.AddInputParam("@FtpLogin", lProperties.FtpLogin);
-      param.AddInputParam("@FtpPasswordTest", lProperties.FtpPassword);
-      param.AddInputParam("@FtpPassword", lProperties.FtpPassword);
-      param.AddInputParam("@LabelRef1TextTest", lProperties.LabelRef1Text);
-      param.AddInputParam("@LabelRef1Text", lProperties.LabelRef1Text);
-      param.AddInputParam("@LabelRef1FieldTest", lProperties.LabelRef1Field);
-      param.AddInputParam("@LabelRef1Field", lProperties.LabelRef1Field);
-      param.AddInputParam("@LabelRef2TextTest", lProperties.LabelRef2Text);
-      param.AddInputParam("@LabelRef2Text", lProperties.LabelRef2Text);
-      param.AddInputParam("@LabelRef2FieldTest", lProperties.LabelRef2Field);
-      param.AddInputParam("@LabelRef2Field", lProperties.LabelRef2Field);
-      param.AddInputParam("@LabelRef3TextTest", lProperties.LabelRef3Text);
-      param.AddInputParam("@LabelRef3Text", lProperties.LabelRef3Text);
-      param.AddInputParam("@LabelRef3FieldTest", lProperties.LabelRef3Field);
-      param.AddInputParam("@LabelRef3Field", lProperties.LabelRef3Field);
-      param.AddInputParam("@MexicoServiceEnabledTest", GetCsa1ByBoolValue(lProperties.MexicoServiceEnabled));
-      param.AddInputParam("@MexicoServiceEnabled", GetCsa1ByBoolValue(lProperties.MexicoServiceEnabled));
-      param.AddInputParam("@PlusServiceEnabledTest", GetCsa1ByBoolValue(lProperties.PlusServiceEnabled));
-      param.AddInputParam("@PlusServiceEnabled", GetCsa1ByBoolValue(lProperties.PlusServiceEnabled));
-      param.AddInputParam("@NoonServiceEnabledTest", GetCsa1ByBoolValue(lProperties.NoonServiceEnabled));
-      param.AddInputParam("@NoonServiceEnabled", GetCsa1ByBoolValue(lProperties.NoonServiceEnabled));
-      param.AddInputParam("@IsSimpleTest", GetCsa1ByBoolValue(lProperties.IsSimple));
-      param.AddInputParam("@IsSimple", GetCsa1ByBoolValue(lProperties.IsSimple));
-      param.AddInputParam("@IsVerifiedTest", GetCsa1ByBoolValue(lProperties.IsVerified));
-      param.AddInputParam("@IsVerified", GetCsa1ByBoolValue(lProperties.IsVerified));
-      param.AddInputParam("@BillingAccountNumberTest", lProperties.BillingAccountNumber);
-      param.AddInputParam("@BillingAccountNumber", lProperties.BillingAccountNumber);
+      StatementParameters param = new StatementParameters();
+      param.Add("@SiteAccountId", siteAccountId);
+      param.Add("@LsoMode", lProperties.LsoMode);
+      param.Add("@LsoLabelType", lProperties.LsoLabelType);
+      param.Add("@EnablePublishRateRequest", lProperties.EnablePublishRateRequest);
+      param.Add("@CustomerNumber", lProperties.CustomerNumber);
+      param.Add("@BillingReference1", lProperties.BillingReference1);
+      param.Add("@BillingReference2", lProperties.BillingReference2);
+      param.Add("@BillingReference3", lProperties.BillingReference3);
+      param.Add("@BillingReference4", lProperties.BillingReference4);
+      param.Add("@TrackingNumberBegin", lProperties.TrackingNumberBegin);
+      param.Add("@TrackingNumberCurrent", lProperties.TrackingNumberCurrent);
+      param.Add("@TrackingNumberEnd", lProperties.TrackingNumberEnd);
+      param.Add("@FtpServerNameTest", lProperties.FtpServerName);
+      param.Add("@FtpServerName", lProperties.FtpServerName);
+      param.Add("@FtpLoginTest", lProperties.FtpLogin);
+      param.Add("@FtpLogin", lProperties.FtpLogin);
+      param.Add("@FtpPasswordTest", lProperties.FtpPassword);
+      param.Add("@FtpPassword", lProperties.FtpPassword);
+      param.Add("@LabelRef1TextTest", lProperties.LabelRef1Text);
+      param.Add("@LabelRef1Text", lProperties.LabelRef1Text);
+      param.Add("@LabelRef1FieldTest", lProperties.LabelRef1Field);
+      param.Add("@LabelRef1Field", lProperties.LabelRef1Field);
+      param.Add("@LabelRef2TextTest", lProperties.LabelRef2Text);
+      param.Add("@LabelRef2Text", lProperties.LabelRef2Text);
+      param.Add("@LabelRef2FieldTest", lProperties.LabelRef2Field);
+      param.Add("@LabelRef2Field", lProperties.LabelRef2Field);
+      param.Add("@LabelRef3TextTest", lProperties.LabelRef3Text);
+      param.Add("@LabelRef3Text", lProperties.LabelRef3Text);
+      param.Add("@LabelRef3FieldTest", lProperties.LabelRef3Field);
+      param.Add("@LabelRef3Field", lProperties.LabelRef3Field);
+      param.Add("@MexicoServiceEnabledTest", GetCsa1ByBoolValue(lProperties.MexicoServiceEnabled));
+      param.Add("@MexicoServiceEnabled", GetCsa1ByBoolValue(lProperties.MexicoServiceEnabled));
+      param.Add("@PlusServiceEnabledTest", GetCsa1ByBoolValue(lProperties.PlusServiceEnabled));
+      param.Add("@PlusServiceEnabled", GetCsa1ByBoolValue(lProperties.PlusServiceEnabled));
+      param.Add("@NoonServiceEnabledTest", GetCsa1ByBoolValue(lProperties.NoonServiceEnabled));
+      param.Add("@NoonServiceEnabled", GetCsa1ByBoolValue(lProperties.NoonServiceEnabled));
+      param.Add("@IsSimpleTest", GetCsa1ByBoolValue(lProperties.IsSimple));
+      param.Add("@IsSimple", GetCsa1ByBoolValue(lProperties.IsSimple));
+      param.Add("@IsVerifiedTest", GetCsa1ByBoolValue(lProperties.IsVerified));
+      param.Add("@IsVerified", GetCsa1ByBoolValue(lProperties.IsVerified));
+      param.Add("@BillingAccountNumberTest", lProperties.BillingAccountNumber);
+      param.Add("@BillingAccountNumber", lProperties.BillingAccountNumber);
 
-      DataAccess.ExecuteNonQuery(DataSources.WeltaZo, sql, param, true, IsolationLevel.Serializable);
+      Database.ExecuteNonQuery(DataSources.WeltaZo, sql, param, true, IsolationLevel.Serializable);
     }
 
     /// <summary>
@@ -375,35 +374,35 @@ where
 	SiteAccount_ID = ?
 ";
 
-      CommandParams param = new CommandParams();
-      param.AddInputParam("@LsoMode", lProperties.LsoMode);
-      param.AddInputParam("@LsoLabelType", lProperties.LsoLabelType);
-      param.AddInputParam("@EnablePublishRateRequest", lProperties.EnablePublishRateRequest);
-      param.AddInputParam("@CustomerNumber", lProperties.CustomerNumber);
-      param.AddInputParam("@BillingReference1", lProperties.BillingReference1);
-      param.AddInputParam("@BillingReference2", lProperties.BillingReference2);
-      param.AddInputParam("@BillingReference3", lProperties.BillingReference3);
-      param.AddInputParam("@BillingReference4", lProperties.BillingReference4);
-      param.AddInputParam("@FtpServerName", lProperties.FtpServerName);
-      param.AddInputParam("@FtpLogin", lProperties.FtpLogin);
-      param.AddInputParam("@FtpPassword", lProperties.FtpPassword);
-      param.AddInputParam("@LabelRef1Text", lProperties.LabelRef1Text);
-      param.AddInputParam("@LabelRef1Field", lProperties.LabelRef1Field);
-      param.AddInputParam("@LabelRef2Text", lProperties.LabelRef2Text);
-      param.AddInputParam("@LabelRef2Field", lProperties.LabelRef2Field);
-      param.AddInputParam("@LabelRef3Text", lProperties.LabelRef3Text);
-      param.AddInputParam("@LabelRef3Field", lProperties.LabelRef3Field);
-      param.AddInputParam("@MexicoServiceEnabled", GetCsa1ByBoolValue(lProperties.MexicoServiceEnabled));
-      param.AddInputParam("@PlusServiceEnabled", GetCsa1ByBoolValue(lProperties.PlusServiceEnabled));
-      param.AddInputParam("@NoonServiceEnabled", GetCsa1ByBoolValue(lProperties.NoonServiceEnabled));
-      param.AddInputParam("@IsSimple", GetCsa1ByBoolValue(lProperties.IsSimple));
-      param.AddInputParam("@IsVerified", GetCsa1ByBoolValue(lProperties.IsVerified));
-      param.AddInputParam("@BillingAccountNumber", lProperties.BillingAccountNumber);
+      StatementParameters param = new StatementParameters();
+      param.Add("@LsoMode", lProperties.LsoMode);
+      param.Add("@LsoLabelType", lProperties.LsoLabelType);
+      param.Add("@EnablePublishRateRequest", lProperties.EnablePublishRateRequest);
+      param.Add("@CustomerNumber", lProperties.CustomerNumber);
+      param.Add("@BillingReference1", lProperties.BillingReference1);
+      param.Add("@BillingReference2", lProperties.BillingReference2);
+      param.Add("@BillingReference3", lProperties.BillingReference3);
+      param.Add("@BillingReference4", lProperties.BillingReference4);
+      param.Add("@FtpServerName", lProperties.FtpServerName);
+      param.Add("@FtpLogin", lProperties.FtpLogin);
+      param.Add("@FtpPassword", lProperties.FtpPassword);
+      param.Add("@LabelRef1Text", lProperties.LabelRef1Text);
+      param.Add("@LabelRef1Field", lProperties.LabelRef1Field);
+      param.Add("@LabelRef2Text", lProperties.LabelRef2Text);
+      param.Add("@LabelRef2Field", lProperties.LabelRef2Field);
+      param.Add("@LabelRef3Text", lProperties.LabelRef3Text);
+      param.Add("@LabelRef3Field", lProperties.LabelRef3Field);
+      param.Add("@MexicoServiceEnabled", GetCsa1ByBoolValue(lProperties.MexicoServiceEnabled));
+      param.Add("@PlusServiceEnabled", GetCsa1ByBoolValue(lProperties.PlusServiceEnabled));
+      param.Add("@NoonServiceEnabled", GetCsa1ByBoolValue(lProperties.NoonServiceEnabled));
+      param.Add("@IsSimple", GetCsa1ByBoolValue(lProperties.IsSimple));
+      param.Add("@IsVerified", GetCsa1ByBoolValue(lProperties.IsVerified));
+      param.Add("@BillingAccountNumber", lProperties.BillingAccountNumber);
       // The site account id binds last because its "?" is in the WHERE clause, after all the SET
       // markers.
-      param.AddInputParam("@SiteAccountId", siteAccountId);
+      param.Add("@SiteAccountId", siteAccountId);
 
-      DataAccess.ExecuteNonQuery(DataSources.WeltaZo, sql, param, true, IsolationLevel.Serializable);
+      Database.ExecuteNonQuery(DataSources.WeltaZo, sql, param, true, IsolationLevel.Serializable);
     }
 
     /// <summary>
@@ -421,12 +420,12 @@ where
                                 inner join rstSiteAccountLso on SiteAccountId = SiteAccount_Id and AccountNumber = ?
                             ";
 
-      CommandParams param = new CommandParams();
-      param.AddInputParam("@IsVerified", isVerified);
-      param.AddInputParam("@SiteName", anAccount.SiteName);
-      param.AddInputParam("@AccountNumber", anAccount.AccountNumber);
+      StatementParameters param = new StatementParameters();
+      param.Add("@IsVerified", isVerified);
+      param.Add("@SiteName", anAccount.SiteName);
+      param.Add("@AccountNumber", anAccount.AccountNumber);
 
-      DataAccess.ExecuteNonQuery(DataSources.WeltaZo, sql, param, true, IsolationLevel.Serializable);
+      Database.ExecuteNonQuery(DataSources.WeltaZo, sql, param, true, IsolationLevel.Serializable);
     }
 
     /// <summary>
@@ -447,12 +446,12 @@ where
                             ";
 
       // Parameter order must match the markers: site name, account number, carrier abbreviation.
-      CommandParams param = new CommandParams();
-      param.AddInputParam("@DelSiteName", anAccount.SiteName);
-      param.AddInputParam("@DelAccountNumber", anAccount.AccountNumber);
-      param.AddInputParam("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
+      StatementParameters param = new StatementParameters();
+      param.Add("@DelSiteName", anAccount.SiteName);
+      param.Add("@DelAccountNumber", anAccount.AccountNumber);
+      param.Add("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
 
-      DataAccess.ExecuteNonQuery(DataSources.WeltaZo, sql, param, true, IsolationLevel.Serializable);
+      Database.ExecuteNonQuery(DataSources.WeltaZo, sql, param, true, IsolationLevel.Serializable);
     }
 
     #region Private Methods

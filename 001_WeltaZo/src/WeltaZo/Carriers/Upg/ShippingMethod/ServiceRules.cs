@@ -39,7 +39,7 @@ namespace WeltaZo.Carriers.Upg.ShippingMethod
 
                 // The 4-to-8 length check applies to the value returned here, not to the raw
                 // NmfcItem text.
-                var numericNmfc = at.eW.fe(item.NmfcItem);
+                var numericNmfc = App.Shipping.Support.ShipmentHelpers.fe(item.NmfcItem);
                 if (numericNmfc.Length < 4 || numericNmfc.Length > 8)
                 {
                     return false;
@@ -65,7 +65,7 @@ namespace WeltaZo.Carriers.Upg.ShippingMethod
             // casing and a site account is set. Otherwise it passes.
             if (context.gC.SpecialServices.Any(x => x.SpecialServiceName.StartsWith("Email Notification", StringComparison.OrdinalIgnoreCase)) && context.gC.SiteAccount != null)
             {
-                var remoteAccount = at.dD.dK.eA(context.gC.ShipmentIdentifier.SiteName).mh(context.gC.SiteAccount);
+                var remoteAccount = at.dD.dK.eA(context.gC.ShipmentIdentifier.SiteName).GetAccount(context.gC.SiteAccount);
                 if (remoteAccount.AccountProperties == null || remoteAccount.AccountProperties.Item == null)
                 {
                     // If the account carries no properties, the undeliverable address is looked up
