@@ -20,6 +20,7 @@ using WeltaZo.Carriers.Dhl.Dhlecs.Api.ReturnLabel.Request;
 using WeltaZo.Carriers.Dhl.Dhlecs.Api.ReturnLabel.Response;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Exceptions;
+using DownloadManifestResponse = MyDhlApiTest.Carriers.Dhl.Dhlecs.Api.Manifest.Response.DownloadManifestResponse;
 
 namespace dnI {
     /// <summary>
