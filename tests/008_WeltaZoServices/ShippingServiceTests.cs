@@ -172,7 +172,19 @@ namespace WeltaZo.Tests.Services
 
                 Assert.True(service.SetShippingService(new SetShippingServiceRequest { ShipmentIdentifier = fixture.Identifier("O8"), RequestedService = new RequestedService { Item = new SiteService { CarrierAbbreviation = "GEN", SiteServiceCode = "GND" } } }).Result);
                 Assert.True(service.AddReferenceAddress(new ReferenceAddressRequest { ShipmentIdentifier = fixture.Identifier("O8"), Address = address }).Result);
-                Assert.Equal("Reference", service.GetShipment(new GetShipmentRequest { ShipmentIdentifier = fixture.Identifier("O8") }).Shipment.ReferenceAddresses.Single().CompanyName);
+                var package = fixture.NewPackage("O8", 1).PackageIdentifier;
+                Assert.True(service.AddPackageCommodity(new PackageCommodityRequest { PackageIdentifier = package, PackageCommodity = new PackageCommodity { PartNumber = "P-1", CommodityQuantity = 2, CountryOfManufacture = "US" } }).Result);
+                Assert.True(service.AddPackageHazmat(new PackageHazmatRequest { PackageIdentifier = package, PackageHazmat = new PackageHazmat { ProperShippingName = "Dry ice", RegulationIndicator = RegulationIndicator.IATA, Quantity = 2 } }).Result);
+                Assert.True(service.AddSwog(new SwogRequest { PackageIdentifier = package, SwogOrder = new SwogOrder { OrderNumber = "SW-1", ProductCode = "PC", PackageNumber = 1 } }).Result);
+                Assert.True(service.SetShipmentExport(new ShipmentExportRequest { ShipmentIdentifier = fixture.Identifier("O8"), ShipmentExport = new ShipmentExport { UltimateDestinationCountryName = "Canada", TermsOfShipment = TermsOfShipment.FOB } }).Result);
+
+                var edited = service.GetShipment(new GetShipmentRequest { ShipmentIdentifier = fixture.Identifier("O8") }).Shipment;
+                var parts = edited.Packages.Single();
+                Assert.Equal("Reference", edited.ReferenceAddresses.Single().CompanyName);
+                Assert.Equal("US", parts.PackageCommodityList.Single().CountryOfManufacture);
+                Assert.Equal(RegulationIndicator.IATA, parts.PackageHazmatList.Single().RegulationIndicator);
+                Assert.Equal("PC", parts.SwogOrders.Single().ProductCode);
+                Assert.Equal(TermsOfShipment.FOB, edited.ShipmentExport.TermsOfShipment);
 
                 service.ShipShipment(new ShipShipmentRequest { ShipmentIdentifier = fixture.Identifier("O8") });
                 Assert.StartsWith("Shipment cannot be altered.", Fault(service.AddReferenceAddress(new ReferenceAddressRequest { ShipmentIdentifier = fixture.Identifier("O8"), Address = address })));

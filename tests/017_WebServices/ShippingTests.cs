@@ -48,27 +48,16 @@ namespace WeltaZo.Tests.WebServices
             Ok(service.AddShipmentSpecialService(new ShipmentSpecialServiceRequest { ShipmentIdentifier = fixture.Identifier("B1"), SpecialService = new SpecialService { SpecialServiceName = "Liftgate", SpecialServiceType = SpecialServiceType.Shipment, SpecialServiceOptions = new[] { new SpecialServiceOption { Name = "Liftgate" } } } }));
             Ok(service.AddSwog(new SwogRequest { PackageIdentifier = package.PackageIdentifier, SwogOrder = new SwogOrder { OrderNumber = "SW-1", ProductCode = "PC", PackageNumber = 1 } }));
 
-            // The stored shipment's loader gives back the reference addresses and special services; the package's
-            // commodity, hazmat and SWOG orders and the shipment's export are read from their rows.
+            // The stored shipment comes back with every part.
             var built = service.GetShipment(new GetShipmentRequest { ShipmentIdentifier = fixture.Identifier("B1") }).Shipment;
+            var parts = built.Packages.Single();
             Assert.Equal("Reference", built.ReferenceAddresses.Single().CompanyName);
             Assert.Equal("Liftgate", built.SpecialServices.Single().SpecialServiceName);
-            Assert.Equal("Gears UN1845 SW-1 Gears", Rows(@"select concat(CommodityDesc, ' ', UNIDNumber, ' ', w.OrderNumber, ' ', DescriptionOfGoods)
-                from rstSites s inner join rstOrders o on SiteId = o.Site_Id inner join rstShipments on OrderId = Order_Id inner join rstPackages on ShipmentId = Shipment_Id
-                inner join rstPackageCommodities c on c.Package_Id = PackageId inner join rstPackageHazmat h on h.Package_ID = PackageId
-                inner join rstSwog w on w.SiteName = s.SiteName and w.MasterOrderNumber = o.OrderNumber inner join rstShipmentExports e on e.Shipment_ID = ShipmentId
-                where s.SiteName = ? and o.OrderNumber = 'B1'", fixture.Site));
-        }
-
-        static object Rows(string sql, params object[] values)
-        {
-            using (var connection = new System.Data.OleDb.OleDbConnection(WeltaZo.Plugins.Connections.WeltaZo))
-            {
-                connection.Open();
-                var command = new System.Data.OleDb.OleDbCommand(sql, connection);
-                foreach (object value in values) command.Parameters.AddWithValue("p", value);
-                return command.ExecuteScalar();
-            }
+            Assert.Equal(2, parts.PackageCommodityList.Single().CommodityQuantity);
+            Assert.Equal("UN1845", parts.PackageHazmatList.Single().UNIDNumber);
+            Assert.Equal("SW-1", parts.SwogOrders.Single().OrderNumber);
+            Assert.Equal("Canada", built.ShipmentExport.UltimateDestinationCountryName);
+            Assert.Equal(5m, built.ShipmentExport.CommercialInvoice.FreightCharge);
         }
 
         [Fact]

@@ -12,8 +12,8 @@ namespace rN
     /// <summary>
     /// Loads a stored shipment: its order, addresses, service (the carrier's code of the requested
     /// site service until it ships), account, status and rated totals,
-    /// its packages with their ship results and special services, its shipment-level special
-    /// services and its reference addresses.
+    /// its packages with their ship results, special services, commodities, hazmat and SWOG orders,
+    /// its shipment-level special services, its reference addresses and its export.
     /// </summary>
     internal static class yW
     {
@@ -121,8 +121,12 @@ namespace rN
                 foreach (var package in info.Packages)
                 {
                     package.SpecialServices = LoadPackageSpecialServices(db, info.ShipmentIdentifier.SiteName, info.ShipResult.ShippingService, package.InternalIdentifier);
+                    package.PackageCommodityList = LoadPackageCommodities(db, package.InternalIdentifier);
+                    package.PackageHazmatList = LoadPackageHazmat(db, package.InternalIdentifier);
+                    package.SwogOrders = LoadSwogOrders(db, package.PackageIdentifier);
                 }
                 info.ReferenceAddresses = LoadReferenceAddresses(db, shipmentId);
+                info.ShipmentExport = LoadShipmentExport(db, shipmentId);
                 return new WeltaZo.Core.Shipment(info, shipmentId);
             }
         }
@@ -276,6 +280,174 @@ namespace rN
         }
 
         /// <summary>
+        /// The package's commodities as PackageDataProvider.AddPackageCommodity stores them (the country of
+        /// manufacture in MfrCountry).
+        /// </summary>
+        private static PackageCommodity[] LoadPackageCommodities(DatabaseClient db, int packageId)
+        {
+            const string commoditySql = "select * from rstPackageCommodities where Package_Id = @packageId order by PackageCommodityID";
+            var parameters = new StatementParameters();
+            parameters.Add("@packageId", packageId);
+            var commodities = new List<PackageCommodity>();
+            using (IDataReader reader = db.ExecuteReader(commoditySql, parameters))
+            {
+                while (reader.Read())
+                {
+                    commodities.Add(new PackageCommodity
+                    {
+                        PartNumber = Text(reader, "PartNumber"), InvoiceLineNumber = ShipmentHelpers.fr(reader["InvoiceLineNumber"]), CommodityDesc = Text(reader, "CommodityDesc"),
+                        CommodityQuantity = (int)ShipmentHelpers.fs(reader["CommodityQuantity"], 0m), CommodityUOM = Text(reader, "CommodityUOM"),
+                        CommodityWeight = ShipmentHelpers.fs(reader["CommodityWeight"], 0m), CommodityValue = ShipmentHelpers.fs(reader["CommodityValue"], 0m),
+                        CommodityRemarks = Text(reader, "CommodityRemarks"), CommodityCurrencyType = Text(reader, "CommodityCurrencyType"),
+                        CommodityCONumber = Text(reader, "CommodityCONumber"), CommodityCOType = Text(reader, "CommodityCOType"), CountryOfManufacture = Text(reader, "MfrCountry"),
+                        HarmonizedCode = Text(reader, "HarmonizedCode"), MarksAndNumbers = Text(reader, "MarksAndNumbers"), EECAgreement = ShipmentHelpers.fy(reader["EECAgreement"]),
+                        EFTAAgreement = ShipmentHelpers.fy(reader["EFTAAgreement"]), NAFTAAgreement = ShipmentHelpers.fy(reader["NAFTAAgreement"]),
+                        LicenseExceptionSymbol = Text(reader, "LicenseExceptionSymbol"), LicenseExportNumber = Text(reader, "LicenseExportNumber"),
+                        LicenseExpirationDate = DatabaseClient.IsNullOrEmpty(reader["LicenseExpirationDate"]) ? (DateTime?)null : ShipmentHelpers.fq(reader["LicenseExpirationDate"], DateTime.MinValue),
+                        ECCN = Text(reader, "ECCN"), SEDRequired = ShipmentHelpers.fy(reader["SEDRequired"]), SEDLineAmount = Amount(reader, "SEDLineAmount"),
+                        ScheduleBCode = Text(reader, "ScheduleBCode"), ScheduleB1UOM = Text(reader, "ScheduleB1UOM"), ScheduleB1Quantity = (int)ShipmentHelpers.fs(reader["ScheduleB1Quantity"], 0m),
+                        ScheduleB2UOM = Text(reader, "ScheduleB2UOM"), ScheduleB2Quantity = (int)ShipmentHelpers.fs(reader["ScheduleB2Quantity"], 0m),
+                        NAFTAPrefCriterion = Text(reader, "NAFTAPrefCriterion"), NAFTAProducer = Text(reader, "NAFTAProducer"), NAFTANetCost = Text(reader, "NAFTANetCost"),
+                        ProducerOfGoodsCode = Text(reader, "ProducerOfGoodsCode"), NetCostRVCBegDate = Text(reader, "NetCostRVCBegDate"), NetCostRVCEndDate = Text(reader, "NetCostRVCEndDate"),
+                        SalesOrderNumber = Text(reader, "SalesOrderNumber"), SalesOrderQuantity = (int)ShipmentHelpers.fs(reader["SalesOrderQty"], 0m)
+                    });
+                }
+            }
+            return commodities.ToArray();
+        }
+
+        /// <summary>
+        /// The package's hazmat lines as PackageDataProvider.AddPackageHazmat stores them (a space where there is no regulation indicator).
+        /// </summary>
+        private static PackageHazmat[] LoadPackageHazmat(DatabaseClient db, int packageId)
+        {
+            const string hazmatSql = "select * from rstPackageHazmat where Package_ID = @packageId";
+            var parameters = new StatementParameters();
+            parameters.Add("@packageId", packageId);
+            var hazmat = new List<PackageHazmat>();
+            using (IDataReader reader = db.ExecuteReader(hazmatSql, parameters))
+            {
+                while (reader.Read())
+                {
+                    hazmat.Add(new PackageHazmat
+                    {
+                        RegulationIndicator = Code<RegulationIndicator>(reader, "RegulationIndicator"), ProperShippingName = Text(reader, "ProperShippingName"),
+                        TechnicalName = Text(reader, "TechnicalName"), ClassDivisionNumber = Text(reader, "ClassDivisionNumber"), SubriskClass = Text(reader, "SubriskClass"),
+                        UNIDNumber = Text(reader, "UNIDNumber"), ADRItemNumber = Text(reader, "ADRItemNumber"), Quantity = ShipmentHelpers.fs(reader["Quantity"], 0m),
+                        UnitOfMeasure = Text(reader, "UnitOfMeasure"), ReportableQuantity = Text(reader, "ReportableQuantity"), PackingType = Text(reader, "PackingType"),
+                        PackingGroup = Text(reader, "PackingGroup"), PackingInstructions = Text(reader, "PackingInstructions"), PackagingType = Text(reader, "PackagingType"),
+                        LabelsRequired = Text(reader, "LabelsRequired"), TransportationMode = Text(reader, "TransportationMode"), HandlingInformation = Text(reader, "HandlingInformation"),
+                        AuthorizedContactName = Text(reader, "AuthorizedContactName"), AuthorizedContactTitle = Text(reader, "AuthorizedContactTitle"),
+                        EmergencyPhone = Text(reader, "EmergencyPhone"), PlaceOfSignature = Text(reader, "PlaceOfSignature"), DGPackagesInShipment = ShipmentHelpers.fr(reader["DGPackagesInShipment"]),
+                        CargoAircraftOnlyFlag = ShipmentHelpers.fy(reader["CargoAircraftOnlyFlag"]), ConcentrationPercent = ShipmentHelpers.fr(reader["ConcentrationPercent"]),
+                        AllPackedInOneFlag = ShipmentHelpers.fy(reader["AllPackedInOneFlag"]),
+                        OverpackFlag = DatabaseClient.IsNull(reader["OverpackFlag"]) ? (bool?)null : ShipmentHelpers.fy(reader["OverpackFlag"]),
+                        NumberOfOverpacks = ShipmentHelpers.fr(reader["NumberOfOverpacks"]), ConsignOfOverpacks = Text(reader, "ConsignOfOverpacks"),
+                        OuterContPackingType = Text(reader, "OuterContPackingType"), DGAuthorization = Text(reader, "DGAuthorization"), RARadionuclideName = Text(reader, "RARadionuclideName"),
+                        RAActivity = Text(reader, "RAActivity"), RAActivityMeasurement = Text(reader, "RAActivityMeasurement"), TransportIndex = Text(reader, "TransportIndex"),
+                        SurfaceReading = Text(reader, "SurfaceReading"), DimUnits = Text(reader, "DimUnits"), PhysicalForm = Text(reader, "PhysicalForm"),
+                        ChemicalFormFormula = Text(reader, "ChemicalFormFormula"), RAMaterialsIndicator = Text(reader, "RAMaterialsIndicator"), ResponsibleParty = Text(reader, "ResponsibleParty"),
+                        InfectiousPhone = Text(reader, "InfectiousPhone"), A81Flag = ShipmentHelpers.fy(reader["A81Flag"]), DGPackageLength = ShipmentHelpers.fr(reader["DGPackageLength"]),
+                        DGPackageWidth = ShipmentHelpers.fr(reader["DGPackageWidth"]), DGPackageHeight = ShipmentHelpers.fr(reader["DGPackageHeight"]),
+                        EmergencyPhoneContact = Text(reader, "EmergencyPhoneContact"), QValue = Amount(reader, "QValue"),
+                        PackagingTypeQuantity = ShipmentHelpers.fr(reader["PackagingTypeQuantity"]), RegulatoryQuantityCode = Text(reader, "RegulatoryQuantityCode")
+                    });
+                }
+            }
+            return hazmat.ToArray();
+        }
+
+        /// <summary>
+        /// The package's SWOG orders: the rstSwog rows that PackageDataProvider.SaveSwogOrder keys on the package's
+        /// site, order (the master order), shipment and package number.
+        /// </summary>
+        private static SwogOrder[] LoadSwogOrders(DatabaseClient db, PackageIdentifier identifier)
+        {
+            const string swogSql = @"
+                        select OrderNumber, ProductCode, PackageNumber, SwogRef1, SwogRef2, SwogRef3, SwogRef4
+                        from rstSwog
+                        where SiteName = @siteName and MasterOrderNumber = @orderNumber and ShipmentNumber = @shipmentNumber and PackageNumber = @packageNumber
+                        order by SwogId
+                        ";
+            var parameters = new StatementParameters();
+            parameters.Add("@siteName", identifier.SiteName);
+            parameters.Add("@orderNumber", identifier.OrderNumber);
+            parameters.Add("@shipmentNumber", identifier.ShipmentNumber);
+            parameters.Add("@packageNumber", identifier.PackageNumber);
+            var orders = new List<SwogOrder>();
+            using (IDataReader reader = db.ExecuteReader(swogSql, parameters))
+            {
+                while (reader.Read())
+                {
+                    orders.Add(new SwogOrder
+                    {
+                        OrderNumber = Text(reader, "OrderNumber"), ProductCode = Text(reader, "ProductCode"), PackageNumber = ShipmentHelpers.fr(reader["PackageNumber"]),
+                        SwogRef1 = Text(reader, "SwogRef1"), SwogRef2 = Text(reader, "SwogRef2"), SwogRef3 = Text(reader, "SwogRef3"), SwogRef4 = Text(reader, "SwogRef4")
+                    });
+                }
+            }
+            return orders.ToArray();
+        }
+
+        /// <summary>
+        /// The shipment's export as xV.yn stores it (its countries by their id, an unset AES filing status as Z), or null
+        /// when it has none.
+        /// </summary>
+        private static ShipmentExport LoadShipmentExport(DatabaseClient db, int shipmentId)
+        {
+            const string exportSql = @"
+                        select 
+                            rstShipmentExports.*, UltDest.CountryName as UltDestCountryName, CommodityOrigin.CountryName as CommodityOriginCountryName
+                        from 
+                            rstShipmentExports 
+                            left join rstCountries UltDest on UltDest.CountryId = UltDestCountry_ID
+                            left join rstCountries CommodityOrigin on CommodityOrigin.CountryId = CommodityOriginCountry_ID
+                        where Shipment_ID = @shipmentId
+                        ";
+            var parameters = new StatementParameters();
+            parameters.Add("@shipmentId", shipmentId);
+            using (IDataReader reader = db.ExecuteReader(exportSql, parameters))
+            {
+                if (!reader.Read())
+                {
+                    return null;
+                }
+                return new ShipmentExport
+                {
+                    UltimateDestinationCountryName = Text(reader, "UltDestCountryName"),
+                    CommodityOrigin = new ShipmentExportCommodityOrigin { CountryName = Text(reader, "CommodityOriginCountryName"), Type = Code<CommodityOriginType>(reader, "COType"), Code = Text(reader, "COCode") },
+                    SenderIdentificationNumber = new IdentificationNumber { Number = Text(reader, "SenderEIN"), Type = ShipmentHelpers.ParseEnum(reader["SenderIDType"], default(IdentificationNumberType)) },
+                    ExporterIdentificationNumber = new IdentificationNumber { Number = Text(reader, "ExporterEIN"), Type = ShipmentHelpers.ParseEnum(reader["ExporterIDType"], default(IdentificationNumberType)) },
+                    RecipientIdentificationNumber = new IdentificationNumber { Number = Text(reader, "RecipientEIN") },
+                    IsPartiesRelated = ShipmentHelpers.fy(reader["PartiesRelated"]), DescriptionOfGoods = Text(reader, "DescriptionOfGoods"),
+                    TermsOfShipment = Code<TermsOfShipment>(reader, "TermsOfShipment"), ReasonForExport = Text(reader, "ReasonForExport"),
+                    CurrencyType = Text(reader, "CurrencyType"), CurrencyRate = Text(reader, "CurrencyRate"), FTSRExcemptionNumber = Text(reader, "FTSRExcemptionNumber"),
+                    XTNSuffixNumber = Text(reader, "XTNSuffixNumber"), IsDocumentsOnly = ShipmentHelpers.fy(reader["DocumentsOnlyFlag"]), DocumentType = Text(reader, "DocumentType"),
+                    IsNAFTA = ShipmentHelpers.fy(reader["NAFTAFlag"]), CommercialInvoiceFlag = ShipmentHelpers.fy(reader["CIFlag"]),
+                    CommercialInvoice = new ShipmentExportCommercialInvoice
+                    {
+                        InvoiceType = Code<CommercialInvoiceType>(reader, "CIType"), FreightCharge = Amount(reader, "CIFreightCharge"),
+                        FreightChargeType = Code<FreightChargeType>(reader, "CIFreightChargeType"), InsuranceCharge = Amount(reader, "CIInsuranceCharge"),
+                        InsuranceChargeType = Code<FreightChargeType>(reader, "CIInsuranceChargeType"), OtherCharge = Amount(reader, "CIOtherCharge"),
+                        NumberOfTransactions = DatabaseClient.IsNull(reader["CITransCount"]) ? (int?)null : ShipmentHelpers.fr(reader["CITransCount"]),
+                        MiscCharge = Text(reader, "CIMiscCharge"), DiscountRebate = Amount(reader, "CIDiscountRebate"), InvoiceNumber = Text(reader, "CINumber"),
+                        DeclarationStatement = Text(reader, "CIDeclarationStatement"), DestControlStatement = Text(reader, "CIDestControlStatement"), AdditionalComments = Text(reader, "CIAdditionalComments")
+                    },
+                    AESFilingStatus = Code<AESFilingStatus>(reader, "AESFilingStatus"), AESTransNumber = Text(reader, "AESTransNumber"),
+                    IsRoutedTransaction = ShipmentHelpers.fy(reader["RoutedTransIndicator"]), ExportInformationCode = Code<ExportInformationCode>(reader, "ExportInformationCode"),
+                    IsPowerOfAttorney = ShipmentHelpers.fy(reader["PowerOfAttorney"]), PackagingType = Text(reader, "PackagingType"),
+                    AcSmtPowerOfAttorneyCategoryCd = Text(reader, "AcSmtPowerOfAttorneyCategoryCd"), AESExemptionLegend = Text(reader, "AESExemptionLegend"),
+                    UltimateConsigneeType = Text(reader, "UltimateConsigneeType"), USStateofOriginCode = Text(reader, "USStateofOriginCode"), InbondCode = Text(reader, "InbondCode"),
+                    InbondNumber = Text(reader, "InbondNumber"), FTZIdentifier = Text(reader, "FTZIdentifier"), ApprovedCommunityMemberNum = Text(reader, "ApprovedCommunityMemberNum"),
+                    DDTCUSMLCategoryCode = Text(reader, "DDTCUSMLCategoryCode"), DDTCEligiblePartyCertificationInd = Text(reader, "DDTCEligiblePartyCertificationInd"),
+                    LicenseType = Text(reader, "LicenseType"), DDTCRegistrationNum = Text(reader, "DDTCRegistrationNum"), ForeignDomesticOriginInd = Text(reader, "ForeignDomesticOriginInd"),
+                    DDTCQuantity = ShipmentHelpers.fr(reader["DDTCQuantity"]), DDTCUnitofMeasureCode = Text(reader, "DDTCUnitofMeasureCode"),
+                    LicenseLineValue = Amount(reader, "LicenseLineValue"), DDTCSignificantMilitaryEquipmentSMEInd = Text(reader, "DDTCSignificantMilitaryEquipmentSMEInd")
+                };
+            }
+        }
+
+        /// <summary>
         /// The data store keeps the statuses its procedures set as codes (SHIP, HOLD, CLOSE, VOID); other statuses by their
         /// name.
         /// </summary>
@@ -294,6 +466,19 @@ namespace rN
         private static string Text(IDataReader reader, string column)
         {
             return reader[column].ToString();
+        }
+
+        /// <summary>The column's number, or null where it holds none.</summary>
+        private static decimal? Amount(IDataReader reader, string column)
+        {
+            return DatabaseClient.IsNullOrEmpty(reader[column]) ? (decimal?)null : ShipmentHelpers.fs(reader[column], 0m);
+        }
+
+        /// <summary>The member of the enumeration that the column names, or null where it names none.</summary>
+        private static T? Code<T>(IDataReader reader, string column) where T : struct
+        {
+            T value;
+            return Enum.TryParse(Text(reader, column).Trim(), true, out value) && Enum.IsDefined(typeof(T), value) ? value : (T?)null;
         }
     }
 }
