@@ -117,6 +117,7 @@ BEGIN
     SELECT ReturnValue AS PackageId;
 END$$
 
+-- A commodity of the package with the same sales order, part number and invoice line is replaced.
 CREATE PROCEDURE pelreto_AddPackageCommodity(IN Package_ID INT, IN PartNumber VARCHAR(255), IN InvoiceLineNumber VARCHAR(255),
     IN CommodityDesc VARCHAR(255), IN CommodityQuantity DECIMAL(19,4), IN CommodityUOM VARCHAR(255), IN CommodityWeight DECIMAL(19,4),
     IN CommodityValue DECIMAL(19,4), IN CommodityRemarks VARCHAR(255), IN CommodityCurrencyType VARCHAR(255), IN CommodityCONumber VARCHAR(255),
@@ -129,6 +130,8 @@ CREATE PROCEDURE pelreto_AddPackageCommodity(IN Package_ID INT, IN PartNumber VA
     IN NetCostRVCBegDate VARCHAR(255), IN NetCostRVCEndDate VARCHAR(255), IN MultipleCountriesInd VARCHAR(255), IN SalesOrderNumber VARCHAR(255),
     IN SalesOrderQty DECIMAL(19,4))
 BEGIN
+    DELETE c FROM rstPackageCommodities c WHERE c.Package_Id = Package_ID AND c.SalesOrderNumber <=> SalesOrderNumber
+        AND c.PartNumber <=> PartNumber AND c.InvoiceLineNumber <=> InvoiceLineNumber;
     INSERT INTO rstPackageCommodities (Package_Id, PartNumber, InvoiceLineNumber, CommodityDesc, CommodityQuantity, CommodityUOM,
         CommodityWeight, CommodityValue, CommodityRemarks, CommodityCurrencyType, CommodityCONumber, CommodityCOType, MfrCountry,
         HarmonizedCode, MarksAndNumbers, EECAgreement, EFTAAgreement, NAFTAAgreement, LicenseExceptionSymbol, LicenseExportNumber,

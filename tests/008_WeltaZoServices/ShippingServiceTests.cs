@@ -190,5 +190,23 @@ namespace WeltaZo.Tests.Services
                 Assert.StartsWith("Shipment cannot be altered.", Fault(service.AddReferenceAddress(new ReferenceAddressRequest { ShipmentIdentifier = fixture.Identifier("O8"), Address = address })));
             }
         }
+
+        [Fact]
+        public void ACommodityAddedAgainReplacesItsLineAndASwogOrderAddedAgainIsRefused()
+        {
+            using (var service = new ShippingServiceFacade())
+            {
+                service.CreateShipment(new CreateShipmentRequest { Shipment = fixture.NewShipment("O9"), CreateShipmentBehavior = new CreateShipmentBehavior() });
+                var package = fixture.NewPackage("O9", 1).PackageIdentifier;
+                var swog = new SwogRequest { PackageIdentifier = package, SwogOrder = new SwogOrder { OrderNumber = "SW-1", ProductCode = "PC", PackageNumber = 1 } };
+
+                service.AddPackageCommodity(new PackageCommodityRequest { PackageIdentifier = package, PackageCommodity = new PackageCommodity { PartNumber = "P-1", CommodityQuantity = 1 } });
+                service.AddPackageCommodity(new PackageCommodityRequest { PackageIdentifier = package, PackageCommodity = new PackageCommodity { PartNumber = "p-1", CommodityQuantity = 3 } });
+                service.AddSwog(swog);
+
+                Assert.Equal("Swog Order: SW-1 already exists.", Fault(service.AddSwog(swog)));
+                Assert.Equal(3, service.GetShipment(new GetShipmentRequest { ShipmentIdentifier = fixture.Identifier("O9") }).Shipment.Packages.Single().PackageCommodityList.Single().CommodityQuantity);
+            }
+        }
     }
 }
