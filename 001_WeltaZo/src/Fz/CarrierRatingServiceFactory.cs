@@ -95,23 +95,17 @@ namespace Fz
             // all pick the same module; null and unknown codes fall to the default.
             switch ((carrierAbbreviation ?? string.Empty).ToUpper())
             {
-#if PACKAGE_OTHER
                 case "ASC":
 
                     return new RatingServiceWrapper(new dug.dut());
-#endif
 
-#if PACKAGE_OTHER
                 case "CAL":
 
                     return new RatingServiceWrapper(new drE.dsQ());
-#endif
 
-#if PACKAGE_OTHER
                 case "DEL":
 
                     return new RatingServiceWrapper(new dpo.DeliveryRateRequestFactory());
-#endif
 #if PACKAGE_OTHER
                 case "DHL":
 
@@ -136,7 +130,7 @@ namespace Fz
                     return new RatingServiceWrapper(new cUD.cVH());
 #endif
 
-#if PACKAGE_FEDEX
+#if PACKAGE_FEDEX_FDX
                 case "FDX":
 
                     return new RatingServiceWrapper(new crw.ctd());
@@ -151,13 +145,13 @@ namespace Fz
 #if PACKAGE_FEDEX
                 case "FSD":
 
-                    return new RatingServiceWrapper(new ceC.ciC());
+                    return new RatingServiceWrapper(new WeltaZo.Carriers.Fsd.FsdActivator());
 #endif
 
 #if PACKAGE_FEDEX
                 case "FXF":
 
-                    return new RatingServiceWrapper(new clh.clv());
+                    return new RatingServiceWrapper(new WeltaZo.Integration.Helpers.FreightRatingProvider());
 #endif
 
                 case "GEN":
@@ -170,23 +164,17 @@ namespace Fz
                     return new RatingServiceWrapper(new caM.cbe());
 #endif
 
-#if PACKAGE_OTHER
                 case "GSO":
 
                     return new RatingServiceWrapper(new bYE.cat());
-#endif
 
-#if PACKAGE_OTHER
                 case "MIRETO":
 
                     return new RatingServiceWrapper(new Fz.DefaultRatingModule());
-#endif
 
-#if PACKAGE_OTHER
                 case "LSO":
 
-                    return new RatingServiceWrapper(new bRZ.bTg());
-#endif
+                    return new RatingServiceWrapper(new bRZ.LsoNetRateCalculatorBasicInfoFactory());
 
 #if PACKAGE_POSTAL
                 case "PBI":
@@ -194,23 +182,17 @@ namespace Fz
                     return new RatingServiceWrapper(new bNP.bPN());
 #endif
 
-#if PACKAGE_OTHER
                 case "PDS":
 
                     return new RatingServiceWrapper(new cbO.cci());
-#endif
 
-#if PACKAGE_OTHER
                 case "PIT":
 
                     return new RatingServiceWrapper(new boy.PittOhioRatingFactory());
-#endif
 
-#if PACKAGE_OTHER
                 case "PMD":
 
                     return new RatingServiceWrapper(new blO.PmdRatingFactory());
-#endif
 
 #if PACKAGE_POSTAL
                 case "POS":
@@ -224,11 +206,9 @@ namespace Fz
                     return new RatingServiceWrapper(new bfo.PwtRateFactory());
 #endif
 
-#if PACKAGE_OTHER
                 case "RRD":
 
                     return new RatingServiceWrapper(new bbW.RrdRatingProvider());
-#endif
 
 #if PACKAGE_OTHER
                 case "RSD":
