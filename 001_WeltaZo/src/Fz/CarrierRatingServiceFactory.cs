@@ -251,7 +251,7 @@ namespace Fz
 #if PACKAGE_POSTAL
                 case "STP":
 
-                    return new RatingServiceWrapper(new aLe.aNW());
+                    return new RatingServiceWrapper(new StpLabelMapping.StpRateFactory());
 #endif
 
 #if PACKAGE_DALSALOR

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using ServiceLookup;
+using ServiceInfo = Fz.CarrierServiceInfo;
 
 namespace ServiceMappings
 {

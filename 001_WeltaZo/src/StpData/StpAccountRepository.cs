@@ -6,8 +6,8 @@ using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.DataObjects.Management;
 using Bx;
 using aLe;
-using aLn;
 using at;
+using WeltaZo.Data;
 
 namespace StpData
 {
@@ -35,36 +35,36 @@ namespace StpData
 	                        inner join rstSiteCarriers on SiteId = rstSiteCarriers.Site_Id
 	                        inner join rstCarriers on CarrierId = Carrier_Id and CarrierAbbreviation = ?
                             ";
-			var parameters = new CO();
-			parameters.bi("@AccountNumber", anAccount.AccountNumber);
-			parameters.bi("@SiteName", anAccount.SiteName);
-			parameters.bi("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
+			var parameters = new StatementParameters();
+			parameters.Add("@AccountNumber", anAccount.AccountNumber);
+			parameters.Add("@SiteName", anAccount.SiteName);
+			parameters.Add("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
 
-			using (var reader = BY.Cn(DataSources.WeltaZo, sql, parameters))
+			using (var reader = Database.ExecuteReader(DataSources.WeltaZo, sql, parameters))
 			{
 				var accountProperties = new StpAccountProperties();
 				// With no stored row the account gets the default credentials from aLh.WS and is
 				// forced to sample-only, so callers always get a non-null result.
 				if (reader.Read() == false)
 				{
-					var credentials = aLh.WS(null, null);
-					accountProperties.SignupEndPoint = credentials.aLo;
+					var credentials = WeltaZo.Carriers.Stp.ProxyBuilder.WS(null, null);
+					accountProperties.SignupEndPoint = credentials.EndPointUrl;
 					accountProperties.Username = credentials.Username;
 					accountProperties.Password = credentials.Password;
 					accountProperties.SampleOnly = true;
 					accountProperties.FromAddressMode = FromAddressMode.Default;
 					return accountProperties;
 				}
-				var creds = aLh.WS(reader["Username"].ToString(), reader["Password"].ToString());
+				var creds = WeltaZo.Carriers.Stp.ProxyBuilder.WS(reader["Username"].ToString(), reader["Password"].ToString());
 				accountProperties.Username = creds.Username;
 				accountProperties.Password = creds.Password;
 				accountProperties.ReferenceField = reader["ReferenceField"].ToString();
 				accountProperties.CostCodeField = reader["CostCodeField"].ToString();
-				accountProperties.SignupEndPoint = creds.aLo;
+				accountProperties.SignupEndPoint = creds.EndPointUrl;
 				accountProperties.SampleOnly = Convert.ToBoolean(reader["SampleOnly"]);
 				// An unreadable or empty FromAddressMode falls back to Default instead of
 				// throwing.
-				accountProperties.FromAddressMode = eW.fv<FromAddressMode>(reader["FromAddressMode"].ToString(), FromAddressMode.Default);
+				accountProperties.FromAddressMode = App.Shipping.Support.ShipmentHelpers.ParseEnum<FromAddressMode>(reader["FromAddressMode"].ToString(), FromAddressMode.Default);
 				return accountProperties;
 			}
 		}
@@ -108,25 +108,25 @@ namespace StpData
 
 			// Thirteen positional parameters in the exact order of the ? marks; the names are only
 			// labels.
-			var parameters = new CO();
-			parameters.bi("@DelSiteName", anAccount.SiteName);
-			parameters.bi("@DelAccountNumber", anAccount.AccountNumber);
-			parameters.bi("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
-			parameters.bi("@SiteName", anAccount.SiteName);
-			parameters.bi("@AccountNumber", anAccount.AccountNumber);
-			parameters.bi("@Username", accountProperties.Username);
-			parameters.bi("@Password", accountProperties.Password);
-			parameters.bi("@ReferenceFieldTest", accountProperties.ReferenceField);
-			parameters.bi("@ReferenceField", accountProperties.ReferenceField);
-			parameters.bi("@SampleOnly", accountProperties.SampleOnly);
-			parameters.bi("@CostCodeFieldTest", accountProperties.CostCodeField);
-			parameters.bi("@CostCodeField", accountProperties.CostCodeField);
-			parameters.bi("@FromAddressMode", accountProperties.FromAddressMode);
+			var parameters = new StatementParameters();
+			parameters.Add("@DelSiteName", anAccount.SiteName);
+			parameters.Add("@DelAccountNumber", anAccount.AccountNumber);
+			parameters.Add("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
+			parameters.Add("@SiteName", anAccount.SiteName);
+			parameters.Add("@AccountNumber", anAccount.AccountNumber);
+			parameters.Add("@Username", accountProperties.Username);
+			parameters.Add("@Password", accountProperties.Password);
+			parameters.Add("@ReferenceFieldTest", accountProperties.ReferenceField);
+			parameters.Add("@ReferenceField", accountProperties.ReferenceField);
+			parameters.Add("@SampleOnly", accountProperties.SampleOnly);
+			parameters.Add("@CostCodeFieldTest", accountProperties.CostCodeField);
+			parameters.Add("@CostCodeField", accountProperties.CostCodeField);
+			parameters.Add("@FromAddressMode", accountProperties.FromAddressMode);
 
 			// Serializable isolation keeps a concurrent save from slipping in between the delete
 			// and the insert.
-			BY.Ck(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
-			aLd.kC();
+			Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
+			WeltaZo.Carriers.Stp.ProxyCache.ClearAccountPropertiesCache();
 		}
 
 		public static void DeleteAccountProperties(Account anAccount)
@@ -142,13 +142,13 @@ namespace StpData
                             ;
                             ";
 
-			var parameters = new CO();
-			parameters.bi("@DelSiteName", anAccount.SiteName);
-			parameters.bi("@DelAccountNumber", anAccount.AccountNumber);
-			parameters.bi("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
+			var parameters = new StatementParameters();
+			parameters.Add("@DelSiteName", anAccount.SiteName);
+			parameters.Add("@DelAccountNumber", anAccount.AccountNumber);
+			parameters.Add("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
 
-			BY.Ck(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
-			aLd.kC();
+			Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
+			WeltaZo.Carriers.Stp.ProxyCache.ClearAccountPropertiesCache();
 		}
 
 		/// <summary>
@@ -183,15 +183,15 @@ namespace StpData
 	                            AccountNumber = ?
                             ";
 
-			var parameters = new CO();
-			parameters.bi("@DateTime", DateTime.Now);
+			var parameters = new StatementParameters();
+			parameters.Add("@DateTime", DateTime.Now);
 			// Order must follow the ? marks: time, amount, transaction id, site, account.
-			parameters.bi("@Amount", amount);
-			parameters.bi("@TransactionId", transactionId);
-			parameters.bi("@Sitename", siteName);
-			parameters.bi("@AccountNumber", accountNumber);
+			parameters.Add("@Amount", amount);
+			parameters.Add("@TransactionId", transactionId);
+			parameters.Add("@Sitename", siteName);
+			parameters.Add("@AccountNumber", accountNumber);
 
-			BY.Ck(DataSources.WeltaZo, sql, parameters);
+			Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters);
 		}
 
 		public static void LogPurchaseFailed(string siteName, string accountNumber, string description, string integratorTxID)
@@ -222,14 +222,14 @@ namespace StpData
 	                            AccountNumber = ?
                             ";
 
-			var parameters = new CO();
-			parameters.bi("@DateTime", DateTime.Now);
-			parameters.bi("@IntegratorTxID", integratorTxID);
-			parameters.bi("@Description", description);
-			parameters.bi("@Sitename", siteName);
-			parameters.bi("@AccountNumber", accountNumber);
+			var parameters = new StatementParameters();
+			parameters.Add("@DateTime", DateTime.Now);
+			parameters.Add("@IntegratorTxID", integratorTxID);
+			parameters.Add("@Description", description);
+			parameters.Add("@Sitename", siteName);
+			parameters.Add("@AccountNumber", accountNumber);
 
-			BY.Ck(DataSources.WeltaZo, sql, parameters);
+			Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters);
 		}
 
 		public static StpAccountProperties GetDefaultAccountProperties()
@@ -265,7 +265,7 @@ namespace StpData
                             order by Pos
                             ";
 
-			using (var reader = BY.Cn(DataSources.WeltaZo, sql))
+			using (var reader = Database.ExecuteReader(DataSources.WeltaZo, sql))
 			{
 				if (reader.Read())
 				{

@@ -4,6 +4,7 @@ using Bx;
 using WeltaZo.Integration.Resources;
 using System.Linq;
 using at;
+using WeltaZo.Data;
 
 namespace StpData
 {
@@ -35,14 +36,14 @@ where
 ;
                         ";
 
-			var parameters = new CO();
-			parameters.bi("@siteName", siteName);
-			parameters.bi("@accountNumber", accountNumber);
+			var parameters = new StatementParameters();
+			parameters.Add("@siteName", siteName);
+			parameters.Add("@accountNumber", accountNumber);
 			// The close number is converted through eW.fr before binding, so it must be in a form
 			// that method accepts.
-			parameters.bi("@closeNumber", eW.fr(closeNumber));
+			parameters.Add("@closeNumber", App.Shipping.Support.ShipmentHelpers.fr(closeNumber));
 
-			using (var reader = BY.Cn(DataSources.WeltaZo, sql, parameters))
+			using (var reader = Database.ExecuteReader(DataSources.WeltaZo, sql, parameters))
 			{
 				var trackingNumbers = new List<Guid>();
 
@@ -96,12 +97,12 @@ where
                             ;
                         ";
 
-			var parameters = new CO();
-			parameters.bi("@siteName", siteName);
-			parameters.bi("@closeNumber", eW.fr(closeNumber));
-			parameters.bi("@accountNumber", accountNumber);
+			var parameters = new StatementParameters();
+			parameters.Add("@siteName", siteName);
+			parameters.Add("@closeNumber", App.Shipping.Support.ShipmentHelpers.fr(closeNumber));
+			parameters.Add("@accountNumber", accountNumber);
 
-			using (var reader = BY.Cn(DataSources.WeltaZo, sql, parameters))
+			using (var reader = Database.ExecuteReader(DataSources.WeltaZo, sql, parameters))
 			{
 				var trackingNumbers = new List<Guid>();
 

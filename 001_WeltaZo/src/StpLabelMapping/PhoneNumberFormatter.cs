@@ -16,7 +16,7 @@ namespace StpLabelMapping
         /// </summary>
         public static string FormatPhoneNumber(string phoneNumber)
         {
-            string result = ShipmentHelpers.DropPhoneChars(phoneNumber);
+            string result = ShipmentHelpers.fe(phoneNumber);
             if (!string.IsNullOrEmpty(result) && result.Length > 10)
                 return result.Substring(0, 10);
             return result;

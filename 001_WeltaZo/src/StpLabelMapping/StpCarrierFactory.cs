@@ -2,6 +2,7 @@ using System;
 using System.Collections.Specialized;
 using System.Web;
 using App.Shipping.Support;
+using aLe;
 using StpValidationRules;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.DataObjects.Management;
@@ -14,26 +15,36 @@ namespace StpLabelMapping
     /// Creates this carrier's providers and handles label retrieval, postage purchase and balance
     /// messages.
     /// </summary>
-    internal class StpCarrierFactory : CarrierFactoryBase
+    internal class StpCarrierFactory : ShippingServices.CarrierModule
     {
-        public override AccountProviderBase CreateAccountProvider()
+        public override AccountManagerBase GetAccountRepository()
         {
-            return new StpAccountLookup();
+            return new StpAccountManager();
         }
 
-        public override MessageProviderBase CreateMessageProvider()
-        {
-            return new StpMessageProvider();
-        }
-
-        public override VoidHandler CreateVoidProvider()
+        public override ShippingServices.PackageProcessor GetPackageProcessor()
         {
             return new StpPackageVoider();
         }
 
-        public override PackageProviderBase CreatePackageProvider(WeltaZo.Core.Shipment shipment, Package package)
+        public override ShippingServices.PackageShipper GetPackageShipper(WeltaZo.Core.Shipment shipment, Package package)
         {
-            return new StpPackageLabelProvider(shipment, package);
+            return new StpShipping(shipment, package);
+        }
+
+        public override ShippingServices.CloseProcessor GetCloseProcessor()
+        {
+            return new aMO();
+        }
+
+        public override ShippingServices.CloseTransmitter GetCloseTransmitter()
+        {
+            return new aMK(this.CarrierName);
+        }
+
+        public override ShippingServices.CloseDocumentProvider GetCloseDocumentProvider()
+        {
+            return new StpCloseManager();
         }
 
         /// <summary>
@@ -89,12 +100,7 @@ namespace StpLabelMapping
             return response;        
         }
 
-        public override BalanceProviderBase CreateBalanceProvider()
-        {
-            return new StpBalanceProvider(this.license);
-        }
-
-        public override ValidationRuleSet CreateValidator(ValidationContext context)
+        public override qg.rh cT(qg.qZ context)
         {
             return new StpShipmentValidationRules(context);
         }
@@ -103,12 +109,12 @@ namespace StpLabelMapping
         /// Only a key that parses as a query string with Type=Purchase buys postage. An empty key,
         /// or an account without a username, returns without error.
         /// </summary>
-        public override void ApplyPurchase(AccountIdentifier account, string messageType, string messageKey)
+        public override void AcknowledgeAccountMessage(AccountIdentifier account, string messageType, string messageKey)
         {
             if (string.IsNullOrEmpty(messageKey))
                 return;
 
-            StpAccountProperties properties = StpAccountLookup.FetchStpAccountProperties(account);
+            StpAccountProperties properties = StpAccountManager.GetAccountProperties(account);
 
             if (string.IsNullOrEmpty(properties.Username))
                 return;
@@ -126,7 +132,7 @@ namespace StpLabelMapping
             if (string.IsNullOrEmpty(parameters["Id"]))
                 throw new ManagementException(MessageManager.GetMessage(MessageKeys.Exceptions.Parameters.Required, "Customer Id"), MessageManager.GetMessageNumber(MessageKeys.Exceptions.Parameters.Required));
 
-            decimal amount = ShipmentHelpers.ToDecimal(parameters["Amount"]);
+            decimal amount = ShipmentHelpers.ft(parameters["Amount"]);
 
             // A zero or negative amount is rejected with the same "required" message as a missing
             // amount.
@@ -138,10 +144,10 @@ namespace StpLabelMapping
             if (!properties.Username.Equals(parameters["Id"], StringComparison.InvariantCultureIgnoreCase))
                 throw new ManagementException(MessageManager.GetMessage(MessageKeys.Exceptions.IsNotValid, "Customer Id"), MessageManager.GetMessageNumber(MessageKeys.Exceptions.IsNotValid));
 
-            using (StpSession manager = new StpSession(properties))
+            using (StpSoapAgent manager = new StpSoapAgent(properties))
             {
                 // The balance is fetched first because PurchasePostage takes its ControlTotal.
-                WeltaZo.Carriers.Stp.Proxy.PostageBalance balance = manager.FetchPostageBalance();
+                WeltaZo.Carriers.Stp.Proxy.PostageBalance balance = manager.GetPostageBalance();
                 manager.PurchasePostage(account.SiteName, account.SiteAccountNumber, amount, balance.ControlTotal);
             }
         }
@@ -150,16 +156,16 @@ namespace StpLabelMapping
         /// Returns a single "Balance" message. The array is empty when the account has no username
         /// or no balance comes back.
         /// </summary>
-        public override MessageProperties[] GetMessages(AccountIdentifier account)
+        public override MessageProperties[] GetAccountMessages(AccountIdentifier account)
         {
-            StpAccountProperties properties = StpAccountLookup.FetchStpAccountProperties(account);
+            StpAccountProperties properties = StpAccountManager.GetAccountProperties(account);
 
             if (string.IsNullOrEmpty(properties.Username))
                 return new MessageProperties[0];
 
-            using (StpSession manager = new StpSession(properties))
+            using (StpSoapAgent manager = new StpSoapAgent(properties))
             {
-                WeltaZo.Carriers.Stp.Proxy.PostageBalance balance = manager.FetchPostageBalance();
+                WeltaZo.Carriers.Stp.Proxy.PostageBalance balance = manager.GetPostageBalance();
 
                 if (balance == null)
                     return new MessageProperties[0];

@@ -1,5 +1,6 @@
 using System;
 using App.Shipping.Support;
+using aLe;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Exceptions;
@@ -12,7 +13,7 @@ namespace StpLabelMapping
     /// Voiding removes the stored label, runs the base void, then voids purchased postage with the
     /// service.
     /// </summary>
-    internal class StpPackageVoider : VoidHandlerBase
+    internal class StpPackageVoider : WeltaZo.Core.Processing.PackageVoider
     {
 
         #region Public Methods
@@ -20,7 +21,7 @@ namespace StpLabelMapping
         {
             Package carrierPackage = shipment.GetPackage(packageNumber);
 
-            StpAccountProperties account = StpAccountLookup.FetchStpAccountProperties(shipment.ShipmentInfo.SiteAccount);
+            StpAccountProperties account = StpAccountManager.GetAccountProperties(shipment.ShipmentInfo.SiteAccount);
 
             // Account properties must exist before anything is removed.
             if (account == null)
@@ -38,17 +39,17 @@ namespace StpLabelMapping
             // as the transaction GUID.
             if (carrierPackage.ShipResult != null && !string.IsNullOrEmpty(carrierPackage.ShipResult.ReturnTrackingNumber))
             {
-                StpVoidResult response = this.VoidPostage(account, carrierPackage.ShipResult.ReturnTrackingNumber);
+                StampsVoidIndicium response = this.VoidPostage(account, carrierPackage.ShipResult.ReturnTrackingNumber);
 
-                if (!response.Success)
+                if (!response.Cancelled)
                 {
-                    if (!string.IsNullOrEmpty(response.ErrorMessage))
+                    if (!string.IsNullOrEmpty(response.ErrorText))
                     {
                         // A code of "0" is left out of the error text.
                         if (response.ErrorCode != "0")
-                            throw new WeltaZoInstructionException(response.ErrorMessage + " Code: " + response.ErrorCode + "(STP))", 900);
+                            throw new WeltaZoInstructionException(response.ErrorText + " Code: " + response.ErrorCode + "(STP))", 900);
                         else
-                            throw new WeltaZoInstructionException(response.ErrorMessage + " (STP)", 900);
+                            throw new WeltaZoInstructionException(response.ErrorText + " (STP)", 900);
                     }
                     else
                         throw new WeltaZoInstructionException("Problem voiding, contact Stamps.com to cancel this transaction", 900);
@@ -60,19 +61,19 @@ namespace StpLabelMapping
         /// An empty transaction ID counts as success without a service call. An ID that is not a
         /// GUID makes the Guid constructor throw.
         /// </summary>
-        private StpVoidResult VoidPostage(StpAccountProperties stp, string transactionID)
+        private StampsVoidIndicium VoidPostage(StpAccountProperties stp, string transactionID)
         {
-            StpVoidResult response;
+            StampsVoidIndicium response;
 
             if (!string.IsNullOrEmpty(transactionID)) 
             {
-                using(StpSession manager = new StpSession(stp))
+                using(StpSoapAgent manager = new StpSoapAgent(stp))
                 {
-                    response = manager.VoidPostageRequest(new Guid(transactionID));
+                    response = manager.CancelIndicium(new Guid(transactionID));
                 }
             }
             else
-                return new StpVoidResult() { Success = true };
+                return new StampsVoidIndicium() { Cancelled = true };
                        
             return response;
         }

@@ -2,16 +2,19 @@ using CwtRating;
 using WeltaZo.Integration.DataObjects.Rating;
 using System;
 using System.Collections.Generic;
+using WeltaZo.Carriers.Dalsalor.Services.RatingWorkers;
+using WeltaZo.Carriers.Rating.Calculators;
+using WeltaZo.Carriers.Rating.Weights;
 
 namespace StpLabelMapping
 {
     /// <summary>
     /// Builds this carrier's rate request, service rate and shipment quote objects for rating.
     /// </summary>
-    internal class StpRateFactory : RateFactoryBase
+    internal class StpRateFactory : Fz.DefaultRatingModule
     {
         #region Public Methods
-        public override RateQuote CreateRateQuote(string siteName,
+        public override IPackageRateCalculator CreateFreightPackageRateCalculator(string siteName,
             string carrierAbbreviation, string siteServiceCode,
             string siteAccountName, string siteAccountNumber,
             string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip,
@@ -22,7 +25,7 @@ namespace StpLabelMapping
         {
             // StpRateRequest takes the service code before the carrier abbreviation, the reverse
             // of this method's parameter order.
-            return new StpRateRequest(siteName, siteServiceCode, carrierAbbreviation, siteAccountName,
+            return new aLe.StpRateRequest(siteName, siteServiceCode, carrierAbbreviation, siteAccountName,
                 siteAccountNumber, shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry,
                 shipToCountry, countryIsoType, actualWeight, length, width, height, shipDate, declaredValue,
                 isResidential, isSaturdayDelivery);
@@ -31,7 +34,7 @@ namespace StpLabelMapping
         /// <summary>
         /// Wraps the service, special service and package rate in an StpServiceRate.
         /// </summary>
-        public override RateResult2 CreateServiceRate(ServiceInfo serviceInfo, SpecialServiceInfo specialServiceInfo,
+        public override ISpecialServiceRateCalculator CreateSpecialServiceRateCalculator(ServiceInfo serviceInfo, SpecialServiceInfo specialServiceInfo,
             PackageRate rate, List<SpecialServiceInfo> specialServiceInfoList)
         {
             return new StpServiceRate(serviceInfo, specialServiceInfo, rate, specialServiceInfoList);
@@ -41,10 +44,10 @@ namespace StpLabelMapping
         /// Builds a quote from full ship-from, ship-to and package details, using the given weight
         /// calculator.
         /// </summary>
-        public override RateQuote CreateShipmentQuote(string siteName, string carrierAbbreviation, string serviceCode, 
-            AddressInfo shipFrom, AddressInfo shipTo, PackageInfo package, DateTime shipDate, ShipWeightCalculator shipWeightCalculator)
+        public override IPackageRateCalculator CreatePackageRateCalculator(string siteName, string carrierAbbreviation, string serviceCode, 
+            AddressInfo shipFrom, AddressInfo shipTo, PackageInfo package, DateTime shipDate, IShipWeightCalculator shipWeightCalculator)
         {
-            return new StpRateQuoteBuilder(siteName, carrierAbbreviation, serviceCode, shipFrom, shipTo, package, shipDate, shipWeightCalculator);
+            return new aLe.StpQuote(siteName, carrierAbbreviation, serviceCode, shipFrom, shipTo, package, shipDate, shipWeightCalculator);
         }
         #endregion
     }

@@ -1,13 +1,15 @@
 using System.Collections.Generic;
 using CwtRating;
 using WeltaZo.Integration.DataObjects.Rating;
+using WeltaZo.Carriers.Dalsalor.Services.RatingWorkers;
+using WeltaZo.Carriers.Rating.Calculators;
 
 namespace StpLabelMapping
 {
     /// <summary>
     /// Holds one rated service and its special services for the rating layer.
     /// </summary>
-    internal class StpServiceRate : RateResult2
+    internal class StpServiceRate : ISpecialServiceRateCalculator
     {
         protected readonly ServiceInfo ServiceInfo;
         protected readonly SpecialServiceInfo SpecialService;
@@ -27,9 +29,9 @@ namespace StpLabelMapping
         /// The result is keyed by the special service's scheme code, with both amounts zero.
         /// SpecialService must not be null.
         /// </summary>
-        public RateResult CreateRateResult()
+        public SpecialServiceCharge GetRate()
         {
-            return new RateResult(this.SpecialService.SchemeServiceCode, 0, 0);
+            return new SpecialServiceCharge(this.SpecialService.SpecialServiceName, 0, 0);
         }
     }
 }

@@ -1,4 +1,5 @@
 using WeltaZo.Integration.Resources;
+using qg;
 
 namespace StpValidationRules
 {
@@ -6,20 +7,20 @@ namespace StpValidationRules
     /// Shipment-level contexts get the contact and export rules, and package-level contexts get the
     /// dimension and commodity rules. Any other level gets no rules.
     /// </summary>
-    internal class StpShipmentValidationRules : ValidationRuleSet
+    internal class StpShipmentValidationRules : rh
     {
-        public StpShipmentValidationRules(ValidationContext context)
+        public StpShipmentValidationRules(qZ context)
         {
-            if (context.Level == ValidationTrigger.Shipment)
+            if (context.rc == qX.qF)
             {
-                Add(new ValidationRule() { Level = ValidationSeverity.Shipment, RuleFunction = StpValidationChecks.IsContactNameValid, PropertyId = MessageKeys.Exceptions.Validation.Shipment.ShipToContact });
-                Add(new ValidationRule() { Level = ValidationSeverity.ShipmentExport, RuleFunction = StpValidationChecks.IsExportRequired, PropertyId = MessageKeys.Exceptions.Validation.ShipmentExport.IsRequired });                
+                Add(new qM() { qT = qE.qF, qN = StpValidationChecks.IsContactNameValid, qW = MessageKeys.Exceptions.Validation.Shipment.ShipToContact });
+                Add(new qM() { qT = qE.qK, qN = StpValidationChecks.IsExportRequired, qW = MessageKeys.Exceptions.Validation.ShipmentExport.IsRequired });                
             }
 
-            if (context.Level == ValidationTrigger.Package)
+            if (context.rc == qX.qG)
             {
-                Add(new ValidationRule() { Level = ValidationSeverity.Package, RuleFunction = DimensionValidation.RequireDimensionLength, PropertyId = MessageKeys.Exceptions.Validation.Package.DimensionLength });
-                Add(new ValidationRule() { Level = ValidationSeverity.PackageCommodity, RuleFunction = StpValidationChecks.HasPackageCommodity, PropertyId = MessageKeys.Exceptions.Validation.PackageCommodity.IsRequired });
+                Add(new qM() { qT = qE.qG, qN = qy.qA, qW = MessageKeys.Exceptions.Validation.Package.DimensionLength });
+                Add(new qM() { qT = qE.qI, qN = StpValidationChecks.HasPackageCommodity, qW = MessageKeys.Exceptions.Validation.PackageCommodity.IsRequired });
             }
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using qg;
 
 namespace StpValidationRules
 {
@@ -19,7 +20,7 @@ namespace StpValidationRules
         /// A missing shipment, address or phone passes. This rule only rejects a phone number that
         /// is present but too short.
         /// </summary>
-        public static bool IsPhoneValid(ValidationContext context)
+        public static bool IsPhoneValid(qZ context)
         {
             if (context == null || context.Shipment == null)
                 return true;
@@ -33,7 +34,7 @@ namespace StpValidationRules
             // The 10-digit minimum applies only to United States addresses in a state StpSupports,
             // other than PR and VI. Only digits count, so "(555) 123-4567" has 10.
             if (string.Compare(context.Shipment.ShipToAddress.CountryName, "United States", true) == 0 &&
-                CountryLookup.Countries.Country.StpSupports(context.Shipment.ShipToAddress.State) &&
+                RatingLookups.CountryLookup.RegionCodes.UsStateCodes.IsValidUsStateCode(context.Shipment.ShipToAddress.State) &&
                 string.Compare(context.Shipment.ShipToAddress.State, "PR", true) != 0 &&
                 string.Compare(context.Shipment.ShipToAddress.State, "VI", true) != 0 &&
                 context.Shipment.ShipToAddress.PhoneNumber.Count(Char.IsDigit) < 10)
@@ -45,7 +46,7 @@ namespace StpValidationRules
         /// <summary>
         /// Unlike the other checks, a missing ship-to address fails here instead of passing.
         /// </summary>
-        public static bool IsContactNameValid(ValidationContext context)
+        public static bool IsContactNameValid(qZ context)
         {
             if (context == null || context.Shipment == null)
                 return true;
@@ -62,7 +63,7 @@ namespace StpValidationRules
         /// <summary>
         /// Passes unless the destination needs export details and ShipmentExport is null.
         /// </summary>
-        public static bool IsExportRequired(ValidationContext context)
+        public static bool IsExportRequired(qZ context)
         {
             if (context == null || context.Shipment == null)
                 return true;
@@ -77,7 +78,7 @@ namespace StpValidationRules
                 && string.Compare(context.Shipment.ShipToAddress.CountryName, "virign islands (u.s.)", true) != 0)
                 return context.Shipment.ShipmentExport != null;
             else if (context.Shipment.ShipToAddress.CountryName.ToLower() == "united states" &&
-                    CountryLookup.Countries.Country.StpDoesNotSupport(context.Shipment.ShipToAddress.State))
+                    RatingLookups.CountryLookup.RegionCodes.UsStateCodes.IsMilitaryOrTerritory(context.Shipment.ShipToAddress.State))
             {
                 // For a United States state that StpDoesNotSupport, PR and VI pass without export
                 // details. Every other such state needs ShipmentExport.
@@ -97,7 +98,7 @@ namespace StpValidationRules
         /// A commodity is needed only when the shipment has export details. In that case a null or
         /// empty commodity list fails.
         /// </summary>
-        public static bool HasPackageCommodity(ValidationContext context)
+        public static bool HasPackageCommodity(qZ context)
         {
             if (context == null || context.Shipment == null || context.Package == null)
                 return true;

@@ -12,23 +12,23 @@ namespace aLe
         {
         }
 
-        public override WeltaZo.Integration.DataObjects.Rating.PackageWeight Mv(System.DateTime shipDate, decimal actualWeight, int length, int width, int height, int zone, System.Nullable<bool> packageIsUnboxed)
+        public override WeltaZo.Integration.DataObjects.Rating.PackageWeight CalculateShipWeight(System.DateTime shipDate, decimal actualWeight, int length, int width, int height, int zone, System.Nullable<bool> packageIsUnboxed)
         {
             WeltaZo.Integration.DataObjects.Rating.PackageWeight result = new WeltaZo.Integration.DataObjects.Rating.PackageWeight();
             result.ActualWeight = actualWeight;
             result.DimLength = length;
             result.DimWidth = width;
             result.DimHeight = height;
-            result.DimWeightFactor = Mx.Mg;
+            result.DimWeightFactor = serviceConfig.DimWeightFactor;
             // No size-based weight is applied, so the billable weight comes only from the actual
             // weight.
             result.DimWeight = decimal.Zero;
-            result.ShipWeight = MD(shipDate, ki.kq, actualWeight);
-            Mt(result.ActualWeight, length, width, height);
+            result.ShipWeight = GetShipWeight(shipDate, serviceInfo.ServiceCode, actualWeight);
+            ValidateDimensions(result.ActualWeight, length, width, height);
             return result;
         }
 
-        protected override decimal MD(System.DateTime shipDate, string serviceCode, decimal actualWeight)
+        protected override decimal GetShipWeight(System.DateTime shipDate, string serviceCode, decimal actualWeight)
         {
             // Weights under one pound skip the half-pound step and keep four decimals, so 0.3
             // stays 0.3 rather than rising to 0.5.

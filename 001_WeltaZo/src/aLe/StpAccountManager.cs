@@ -11,30 +11,30 @@ namespace aLe
 	/// <summary>
 	/// Account settings store for Stamps.com; all reads and writes go through aOl.YS.
 	/// </summary>
-	internal class StpAccountManager : bg
+	internal class StpAccountManager : App.Shipping.Support.AccountManagerBase
 	{
 		#region Overrides
-		protected override void bn(WeltaZo.Integration.DataObjects.Management.Account account)
+		protected override void SaveAccount(WeltaZo.Integration.DataObjects.Management.Account account)
         {
-            aOl.YS.aOn(account);
+            StpData.StpAccountRepository.SaveAccountProperties(account);
         }
 
-        protected override void bq(WeltaZo.Integration.DataObjects.Management.Account account)
+        protected override void DeleteAccount(WeltaZo.Integration.DataObjects.Management.Account account)
         {
-            aOl.YS.aOo(account);
+            StpData.StpAccountRepository.DeleteAccountProperties(account);
         }
 
-        protected override object bo(WeltaZo.Integration.DataObjects.Management.Account account)
+        protected override object CreateProperties(WeltaZo.Integration.DataObjects.Management.Account account)
         {
-            return aOl.YS.aOm(account);
+            return StpData.StpAccountRepository.GetAccountProperties(account);
         }
 
         /// <summary>
         /// Does the same as bn: both call aOn.
         /// </summary>
-        protected override void bp(WeltaZo.Integration.DataObjects.Management.Account account)
+        protected override void UpdateAccount(WeltaZo.Integration.DataObjects.Management.Account account)
 		{
-			aOl.YS.aOn(account);
+			StpData.StpAccountRepository.SaveAccountProperties(account);
 		}
 		#endregion
         #region Overloads
@@ -44,7 +44,7 @@ namespace aLe
         /// </summary>
         public static StpAccountProperties GetAccountProperties(AccountIdentifier identifier)
         {
-            return (StpAccountProperties)aOl.YS.aOm(new WeltaZo.Integration.DataObjects.Management.Account() { SiteName = identifier.SiteName, CarrierAbbreviation = identifier.CarrierAbbreviation, AccountNumber = identifier.SiteAccountNumber });
+            return (StpAccountProperties)StpData.StpAccountRepository.GetAccountProperties(new WeltaZo.Integration.DataObjects.Management.Account() { SiteName = identifier.SiteName, CarrierAbbreviation = identifier.CarrierAbbreviation, AccountNumber = identifier.SiteAccountNumber });
         }
         #endregion
     }

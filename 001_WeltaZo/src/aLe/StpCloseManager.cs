@@ -13,12 +13,12 @@ namespace aLe
     /// <summary>
     /// Close handler that swaps the summary document for the report from GetSummaryReport.
     /// </summary>
-    internal class StpCloseManager : DS.DR
+    internal class StpCloseManager : WeltaZo.Component.System.CloseDocumentBase
     {
         #region protected/private methods
-        protected override IEnumerable<CloseCarrierDocument> cR(CloseSummary summary, CloseDocumentType closeDocumentType, IEnumerable<DocumentParameter> documentParameters)
+        protected override IEnumerable<CloseCarrierDocument> GetCloseDocuments(CloseSummary summary, CloseDocumentType closeDocumentType, IEnumerable<DocumentParameter> documentParameters)
         {
-            var docs = base.cR(summary, closeDocumentType, documentParameters);
+            var docs = base.GetCloseDocuments(summary, closeDocumentType, documentParameters);
             if (docs != null && docs.Count() > 0)
             {
                 // Only the first document is replaced, and only for the weekday and Saturday close
@@ -37,9 +37,9 @@ namespace aLe
 
         protected byte[] GetSummaryReport(CloseSummary summary)
         {
-            using (var stp = new zq.Aa())
+            using (var stp = new WeltaZo.DataAccess.ClosingDocumentCollection())
             {
-                return stp.bh(summary.SiteName, summary.AccountNumber, App.Shipping.Support.ShipmentHelpers.fr(summary.CloseNumber), aMK.aML);
+                return stp.ReceiveClosingDocument(summary.SiteName, summary.AccountNumber, App.Shipping.Support.ShipmentHelpers.fr(summary.CloseNumber), aMK.aML);
             }
         }
         #endregion

@@ -13,13 +13,13 @@ namespace aLe
 {
     /// <summary>
     /// Rate quote for one package. The ship-to address is changed to ISO alpha-2 form in the
-    /// constructor, and the account comes from aLd.aU(); a missing account is a RatingException.
+    /// constructor, and the account comes from WeltaZo.Carriers.Stp.ProxyCache.GetAccountProperties(); a missing account is a RatingException.
     /// </summary>
-    internal class StpQuote : PJ
+    internal class StpQuote : WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator
     {
 
         #region Private constant data / fields
-        protected IC ki;
+        protected Fz.CarrierServiceInfo ki;
         protected DateTime MQ;
         protected AddressInfo NG;
         protected AddressInfo NH;
@@ -39,16 +39,16 @@ namespace aLe
         /// <param name="package">The packaging information</param>
         /// <param name="shipDate">The date the package is to be shipped</param>
         /// <param name="shipWeightCalculator">Ship weight calculator</param>
-        public StpQuote(string siteName, string carrierAbbreviation, string serviceCode, AddressInfo shipFrom, AddressInfo shipTo, PackageInfo package, DateTime shipDate, Mu shipWeightCalculator)
+        public StpQuote(string siteName, string carrierAbbreviation, string serviceCode, AddressInfo shipFrom, AddressInfo shipTo, PackageInfo package, DateTime shipDate, WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator shipWeightCalculator)
         {
             #region Parameter validation
-            ki = IC.rU(siteName, serviceCode);
+            ki = Fz.CarrierServiceInfo.GetCarrierService(siteName, serviceCode);
             NG = shipFrom;
             NH = ValidateShipToAddress(shipTo);
             MQ = shipDate;
             rs = package;
 
-            aMD = aLd.aU();
+            aMD = WeltaZo.Carriers.Stp.ProxyCache.GetAccountProperties();
             if (aMD == null)
             {
                 throw new RatingException(MessageManager.GetMessage(MessageKeys.Exceptions.Parameters.Required, "Stamps.com account setup"), MessageManager.GetMessageNumber(MessageKeys.Exceptions.Parameters.Required));
@@ -62,17 +62,17 @@ namespace aLe
         /// Gets the rate for the package
         /// </summary>
         /// <returns>Package rate</returns>
-        public PackageRate Og()
+        public PackageRate GetRate()
         {
             // A null declared value is quoted as 0.
-            return this.GetStpRate(rs.DeclaredValue ?? 0m).aLV;
+            return this.GetStpRate(rs.DeclaredValue ?? 0m).PackageRate;
         }
 
         /// <summary>
         /// Returns an all-zero weight when there is no package. No dimensional weight is worked
         /// out: ship weight and dim weight both equal the actual weight.
         /// </summary>
-        public PackageWeight OD()
+        public PackageWeight GetShipWeight()
         {
             if (rs == null)
             {
@@ -107,11 +107,11 @@ namespace aLe
         /// Opens a new service client for each quote and takes the first returned rate. Throws
         /// CarrierModuleException when no rate comes back.
         /// </summary>
-        public aLR GetStpRate(decimal declaredValue)
+        public ServiceMappings.RateComparison GetStpRate(decimal declaredValue)
         {
             using (var dataService = new StpSoapAgent(aMD))
             {
-                var serv = aLK.bh(ki);
+                var serv = ServiceMappings.StampsServiceMapper.Map(ki);
 
                 // Only city, state and the 5-digit ZIP of the origin are sent; the origin is
                 // always treated as US.
@@ -122,7 +122,7 @@ namespace aLe
                     Address3 = "",
                     City = NG.City,
                     State = NG.State,
-                    ZIPCode = new at.pU(NG.Zip).pX,
+                    ZIPCode = new at.PostalCodeParser(NG.Zip).Zip5,
                     Country = "US"
                 };
 
@@ -130,7 +130,7 @@ namespace aLe
 
                 // The declared value is rounded to cents, for example 12.345 becomes 12.34
                 // (banker's rounding).
-                var rates = dataService.GetRates(rateViewModelFrom, rateViewModelShipTo, serv.aLH, serv.aLJ, MQ, (double)rs.ActualWeight, rs.DimLength, rs.DimWidth, rs.DimHeight, Decimal.Round(declaredValue, 2), null, null, null);
+                var rates = dataService.GetRates(rateViewModelFrom, rateViewModelShipTo, serv.StampsServiceType, serv.StampsPackageType, MQ, (double)rs.ActualWeight, rs.DimLength, rs.DimWidth, rs.DimHeight, Decimal.Round(declaredValue, 2), null, null, null);
 
                 if (rates == null || rates.Length == 0)
                 {
@@ -147,13 +147,13 @@ namespace aLe
         /// </summary>
         private Address ToStpAddress(AddressInfo addressInfo)
         {
-            if (Hu.HD(this.NH.Country))
+            if (RatingLookups.CountryLookup.IsUnitedStates(this.NH.Country))
             {
-                var zipToValidate = new at.pU(this.NH.Zip);
+                var zipToValidate = new at.PostalCodeParser(this.NH.Zip);
 
-                if (!zipToValidate.jl())
+                if (!zipToValidate.IsValid())
                 {
-                    throw new aLu("ShipTo Zip Code is not a valid format");
+                    throw new WeltaZo.Carriers.Stp.StampsRuleException("ShipTo Zip Code is not a valid format");
                 }
 
                 return new Address()
@@ -163,7 +163,7 @@ namespace aLe
                     Address3 = "",
                     City = this.NH.City,
                     State = this.NH.State,
-                    ZIPCode = zipToValidate.pX,
+                    ZIPCode = zipToValidate.Zip5,
                     Country = this.NH.Country
                 };
             }
@@ -182,26 +182,26 @@ namespace aLe
             }
         }
 
-        private aLR CreateRateResult(IC service, PackageInfo packageInfo, RateV42 rate)
+        private ServiceMappings.RateComparison CreateRateResult(Fz.CarrierServiceInfo service, PackageInfo packageInfo, RateV42 rate)
         {
             var packageRate = new PackageRate()
             {
                 PubRate = rate.Amount,
                 NegRate = rate.Amount,
-                CarrierAbbreviation = service.bK,
-                CarrierServiceCode = service.kq,
-                CarrierServiceDescription = service.ks,
+                CarrierAbbreviation = service.CarrierAbbreviation,
+                CarrierServiceCode = service.ServiceCode,
+                CarrierServiceDescription = service.ServiceName,
                 ShipDate = MQ,
-                ServiceLevel = Fz.eW.HT(rate.DeliverDays, service.IL),
+                ServiceLevel = App.Shipping.Support.ShipmentHelpers.fr(rate.DeliverDays, service.ServiceLevel),
                 Zone = new Zone { ZoneNumber = rate.Zone },
                 RouteCode = rate.ServiceType.ToString(),
-                PackageWeight = OD()
+                PackageWeight = GetShipWeight()
             };
 
-            return new aLR()
+            return new ServiceMappings.RateComparison()
             {
-                aLV = packageRate,
-                Ye = rate
+                PackageRate = packageRate,
+                StampsRate = rate
             };
         }
         private static string GetServiceCode(string serviceCode)
@@ -215,7 +215,7 @@ namespace aLe
         /// </summary>
         private AddressInfo ValidateShipToAddress(AddressInfo input)
         {
-            WeltaZo.Integration.DataObjects.Rating.Country country = Hu.Hv(input.Country, input.CountryIsoType);
+            WeltaZo.Integration.DataObjects.Rating.Country country = RatingLookups.CountryLookup.ResolveCountry(input.Country, input.CountryIsoType);
 
             return new AddressInfo()
             {

@@ -23,7 +23,7 @@ namespace aLe
     /// </summary>
     internal class StpSoapAgent : IDisposable
 	{
-		readonly aLj stpCredentials;
+		readonly WeltaZo.Carriers.Stp.CreditCertificationProvider stpCredentials;
 		readonly StpAccountProperties properties;
 
         private SwsimV119SoapClient client;
@@ -34,7 +34,7 @@ namespace aLe
         public StpSoapAgent(StpAccountProperties accountProperties)
         {
             properties = accountProperties;
-            stpCredentials = aLh.WS(accountProperties.Username, accountProperties.Password);
+            stpCredentials = WeltaZo.Carriers.Stp.ProxyBuilder.WS(accountProperties.Username, accountProperties.Password);
 
             // TLS 1.1, 1.2 and 1.3 are OR-ed into the process-wide setting, so any protocols
             // already enabled stay on; this changes every ServicePointManager connection in the
@@ -55,12 +55,12 @@ namespace aLe
 			// by default.
 			binding.SendTimeout = GetSendTimeout();
 
-            EndpointAddress endpoint = new EndpointAddress(stpCredentials.aLr);
+            EndpointAddress endpoint = new EndpointAddress(stpCredentials.ServiceUrl);
 
             client = new SwsimV119SoapClient(binding, endpoint);
 
 			client.Endpoint.Behaviors.Add(
-				new aOk.aEf(aOk.UV.hp));
+				new StpLogging.MessageLoggingBehavior(StpLogging.StpMessageLog.Write));
 
             // Opening here makes an unreachable endpoint fail at construction instead of on the
             // first call.
@@ -112,7 +112,7 @@ namespace aLe
 
 			try
 			{
-				client.GetRates(GetWebAuthenticator(), rateRequest, Carrier.USPS, out rates);
+				client.GetRates(GetWebAuthenticator(), rateRequest, WeltaZo.Carriers.Stp.Proxy.Carrier.USPS, out rates);
 				return rates;
 			}
 			catch (Exception e)
@@ -168,7 +168,7 @@ namespace aLe
 						{
 							using (var reader = response.GetResponseStream())
 							{
-								return eW.fN(reader);
+								return App.Shipping.Support.ShipmentHelpers.fN(reader);
 							}
 						}
 					}
@@ -495,12 +495,12 @@ namespace aLe
 
 		/// <summary>
 		/// Cleanses the ship-to address with the service and returns the corrected address. Throws
-		/// aLu when the ZIP format is bad, the country or city/state/ZIP is rejected, or the
+		/// WeltaZo.Carriers.Stp.StampsRuleException when the ZIP format is bad, the country or city/state/ZIP is rejected, or the
 		/// service changes the 5-digit ZIP.
 		/// </summary>
 		public Address NormalizeAddress(WeltaZo.Integration.DataObjects.Shipping.Address shipTo)
 		{
-			var zipToValidate = new pU(shipTo.PostalCode);
+			var zipToValidate = new at.PostalCodeParser(shipTo.PostalCode);
 
 			var addressToValidate = new Address
 			{
@@ -509,7 +509,7 @@ namespace aLe
 				Address3 = shipTo.AddressLine3,
 				City = shipTo.City,
 				Company = shipTo.CompanyName,
-				Country = new jU(shipTo.CountryName).jA,
+				Country = new WeltaZo.Core.Countries.Country(shipTo.CountryName).IsoAlpha2,
 				FullName = shipTo.ContactName,
 				PhoneNumber = shipTo.PhoneNumber
 			};
@@ -525,13 +525,13 @@ namespace aLe
 			{
 				addressToValidate.State = shipTo.State;
 
-				if (!zipToValidate.jl())
+				if (!zipToValidate.IsValid())
 				{
-                    throw new aLu("ShipTo Zip Code is not a valid format");
+                    throw new WeltaZo.Carriers.Stp.StampsRuleException("ShipTo Zip Code is not a valid format");
 				}
 
-				addressToValidate.ZIPCode = zipToValidate.pX;
-				addressToValidate.ZIPCodeAddOn = zipToValidate.pZ;
+				addressToValidate.ZIPCode = zipToValidate.Zip5;
+				addressToValidate.ZIPCodeAddOn = zipToValidate.Plus4;
 			}
 
 			// Both flags start true, but the call below always sets them through its out
@@ -570,21 +570,21 @@ namespace aLe
 
 			if (addressToValidate.Country != "US" && !isCountryValid)
 			{
-                throw new aLu("Country is not valid");
+                throw new WeltaZo.Carriers.Stp.StampsRuleException("Country is not valid");
 			}
 
 			if (!isValid)
 			{
-                throw new aLu("City,State, Zip mismatch");
+                throw new WeltaZo.Carriers.Stp.StampsRuleException("City,State, Zip mismatch");
 			}
 
 			if (addressToValidate.Country == "US")
 			{
 				// The cleansed address came back by ref, so this compares the service's ZIP with
 				// the one the caller sent.
-				if (addressToValidate.ZIPCode != zipToValidate.pX)
+				if (addressToValidate.ZIPCode != zipToValidate.Zip5)
 				{
-                    throw new aLu(String.Format("Zip code {0} is not valid for the ship to address. Expected zip code {1}", zipToValidate.pX, addressToValidate.ZIPCode));
+                    throw new WeltaZo.Carriers.Stp.StampsRuleException(String.Format("Zip code {0} is not valid for the ship to address. Expected zip code {1}", zipToValidate.Zip5, addressToValidate.ZIPCode));
 				}
 			}
 
@@ -629,7 +629,7 @@ namespace aLe
 			// Refused in sample mode, because the purchase would spend real funds.
 			if (properties.SampleOnly)
 			{
-                throw new aLu("Purchase Postage not valid when transaction mode is sample only");
+                throw new WeltaZo.Carriers.Stp.StampsRuleException("Purchase Postage not valid when transaction mode is sample only");
 			}
 
             PostageBalance balance;
@@ -645,14 +645,14 @@ namespace aLe
 
 				if (purchaseStatus == PurchaseStatus.Success)
 				{
-					aOl.YS.aOp(siteName, accountNumber, amount, purchaseResult.ToString());
+					StpData.StpAccountRepository.LogPurchaseSucceeded(siteName, accountNumber, amount, purchaseResult.ToString());
 				}
 				else if (purchaseStatus == PurchaseStatus.Rejected)
 				{
-					aOl.YS.aOq(siteName, accountNumber, message, guid);
+					StpData.StpAccountRepository.LogPurchaseFailed(siteName, accountNumber, message, guid);
                     // This throw lands in the catch below, so a rejection is logged a second time
-                    // there before ThrowException rethrows it as aLu.
-                    throw new aLu(String.Format("Purchase Postage was rejected. Reason: {0}", !String.IsNullOrEmpty(message) ? message : "Stamps.com did not specify"));
+                    // there before ThrowException rethrows it as WeltaZo.Carriers.Stp.StampsRuleException.
+                    throw new WeltaZo.Carriers.Stp.StampsRuleException(String.Format("Purchase Postage was rejected. Reason: {0}", !String.IsNullOrEmpty(message) ? message : "Stamps.com did not specify"));
 				}
 			}
 			catch (Exception e)
@@ -667,7 +667,7 @@ namespace aLe
 					}
 				}
 
-				aOl.YS.aOq(siteName, accountNumber, error, guid);
+				StpData.StpAccountRepository.LogPurchaseFailed(siteName, accountNumber, error, guid);
 				ThrowException(e);
 			}
 		}
@@ -693,7 +693,7 @@ namespace aLe
 
 		#region Private Static Methods
 		/// <summary>
-		/// Always throws aLu, using the SOAP detail text when present, else the exception message.
+		/// Always throws WeltaZo.Carriers.Stp.StampsRuleException, using the SOAP detail text when present, else the exception message.
 		/// </summary>
 		private static void ThrowException(Exception ex)
 		{
@@ -702,11 +702,11 @@ namespace aLe
 				var sex = ex as SoapException;
 				if (sex.Detail != null && sex.Detail.InnerText != null)
 				{
-					throw new aLu(sex.Detail.InnerText);
+					throw new WeltaZo.Carriers.Stp.StampsRuleException(sex.Detail.InnerText);
 				}
 			}
 
-			throw new aLu(ex.Message);
+			throw new WeltaZo.Carriers.Stp.StampsRuleException(ex.Message);
 		}
 
 		private static TimeSpan GetSendTimeout()

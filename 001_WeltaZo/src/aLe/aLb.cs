@@ -8,16 +8,16 @@ using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
-using WeltaZo.Integration.Resources.Helpers;
 using at;
 using Fz;
+using AccountIdentifier = WeltaZo.Integration.DataObjects.Rating.AccountIdentifier;
 using LN;
 using NE;
 using DS;
 
 namespace aLe
 {
-	internal class aMK : DU
+	internal class aMK : WeltaZo.Component.System.EdiCloseDocumentBase
 	{
 		public static readonly string aML = "SCAN Form";
 
@@ -25,7 +25,7 @@ namespace aLe
 		{
 		}
 
-		public override void dd(Account account, string closeNumber)
+		public override void Transmit(Account account, string closeNumber)
 		{
 			var success = true;
 
@@ -45,7 +45,7 @@ namespace aLe
 				// thrown.
 				try
 				{
-					new aW(account).aZ("SCAN Form unavailable", e.Message);
+					new App.Shipping.Support.AccountEventLogger(account).LogMessage("SCAN Form unavailable", e.Message);
 				}
 				catch { }
 
@@ -57,18 +57,18 @@ namespace aLe
 				// Runs on success, on an early return and on failure alike, so the close is always
 				// recorded with its outcome. When no shipments or no form came back, success stays
 				// true.
-				Eb(account, closeNumber, DateTime.Now, success);
+				WriteCloseLog(account, closeNumber, DateTime.Now, success);
 			}
 		}
 
 		protected void GenerateScanForm(Account account, string closeNumber)
 		{
-			var address = ToStpAddress(dD.dK.eA(account.SiteName).lA);
+			var address = ToStpAddress(at.dD.dK.eA(account.SiteName).SiteAddress);
 			var accountProperties = account.AccountProperties.Item as StpAccountProperties;
 
 			if (accountProperties == null)
 			{
-				accountProperties = aOl.YS.aOm(account);
+				accountProperties = StpData.StpAccountRepository.GetAccountProperties(account);
 			}
 
 			IEnumerable<Guid> shipmentIds = null;
@@ -76,11 +76,11 @@ namespace aLe
 			// mode; the form is built from the site's address either way.
 			if (accountProperties.FromAddressMode == FromAddressMode.OriginAddress)
 			{
-				shipmentIds = aOl.xc.aOs(account.SiteName, closeNumber, account.AccountNumber);
+				shipmentIds = StpData.StpTrackingRepository.GetClosedTrackingNumbers(account.SiteName, closeNumber, account.AccountNumber);
 			}
 			else
 			{
-				shipmentIds = aOl.xc.aOt(account.SiteName, closeNumber, account.AccountNumber);
+				shipmentIds = StpData.StpTrackingRepository.GetTodaysSiteAddressTrackingNumbers(account.SiteName, closeNumber, account.AccountNumber);
 			}
 
 			// With no shipments in this close there is nothing to put on a form, so nothing is
@@ -90,9 +90,9 @@ namespace aLe
 				return;
 			}
 
-			using (var client = new aLY(accountProperties))
+			using (var client = new StpSoapAgent(accountProperties))
 			{
-				var response = client.aLZ(address, shipmentIds, false);
+				var response = client.EndOfDay(address, shipmentIds, false);
 
 				// An empty response leaves no form stored, so the next close with the same number
 				// will try again.
@@ -106,20 +106,20 @@ namespace aLe
 				// second.
 				var effectiveTo = DateTime.Today.AddDays(7).AddSeconds(-1);
 
-				using (var naming = new Aa())
+				using (var naming = new WeltaZo.DataAccess.ClosingDocumentCollection())
 				{
 					// The close number string must parse as an integer here and in ScanFormExists,
 					// otherwise Convert.ToInt32 throws and the close fails.
-					naming.bi(account.SiteName, account.AccountNumber, Convert.ToInt32(closeNumber), aML, response, effectiveTo);
+					naming.StoreClosingDocument(account.SiteName, account.AccountNumber, Convert.ToInt32(closeNumber), aML, response, effectiveTo);
 				}
 			}
 		}
 
 		protected bool ScanFormExists(Account account, string closeNumber)
 		{
-			using (var naming = new Aa())
+			using (var naming = new WeltaZo.DataAccess.ClosingDocumentCollection())
 			{
-				return naming.aS(account.SiteName, account.AccountNumber, Convert.ToInt32(closeNumber), aML);
+				return naming.ClosingDocumentExists(account.SiteName, account.AccountNumber, Convert.ToInt32(closeNumber), aML);
 			}
 		}
 
@@ -127,8 +127,8 @@ namespace aLe
 		{
 			// The site postal code is validated before the address is built, and the parsed value
 			// from pX is sent rather than the raw text.
-			var addressParameters = new pU(address.PostalCode);
-			if (!addressParameters.jl())
+			var addressParameters = new at.PostalCodeParser(address.PostalCode);
+			if (!addressParameters.IsValid())
 			{
 				throw new CarrierModuleException("ShipFrom Zip Code is not a valid format");
 			}
@@ -140,28 +140,28 @@ namespace aLe
 				Address3 = address.AddressLine3,
 				City = address.City,
 				Company = address.CompanyName,
-				Country = new jU(address.CountryName).jA,
+				Country = new WeltaZo.Core.Countries.Country(address.CountryName).IsoAlpha2,
 				Department = address.ReferenceNumber,
 				FullName = address.ContactName,
-				PhoneNumber = aOb.aOc(address.PhoneNumber),
+				PhoneNumber = StpLabelMapping.PhoneNumberFormatter.FormatPhoneNumber(address.PhoneNumber),
 				State = address.State,
-				ZIPCode = addressParameters.pX
+				ZIPCode = addressParameters.Zip5
 			};
 		}
 	}
 
-	internal class aMO : Eh
+	internal class aMO : WeltaZo.CarrierCoreServices.ShipmentClose
 	{
-		public override string cP(int subsetId, Account account)
+		public override string CloseAccountBatch(int subsetId, Account account)
 		{
 			throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.Closing.ClosingSubsetNotSupported);
 		}
 
-		protected override void En(Account account, int closeNumber, DateTime closeDateTime)
+		protected override void Close(Account account, int closeNumber, DateTime closeDateTime)
 		{
 			// The base close runs first; the label and scan-form stores for the whole site are
 			// cleared only after it returns.
-			base.En(account, closeNumber, closeDateTime);
+			base.Close(account, closeNumber, closeDateTime);
 			CleanUpLabels(account.SiteName);
 			CleanUpScanForms(account.SiteName);
 		}
@@ -176,9 +176,9 @@ namespace aLe
 			}
 			try
 			{
-				using (var naming = new Be())
+				using (var naming = new zq.ShippingDocumentTBL())
 				{
-					naming.Af(siteName);
+					naming.CleanupShippingDocuments(siteName);
 				}
 			}
 			catch (Exception e)
@@ -197,9 +197,9 @@ namespace aLe
 
 			try
 			{
-				using (var naming = new Aa())
+				using (var naming = new WeltaZo.DataAccess.ClosingDocumentCollection())
 				{
-					naming.Af(siteName);
+					naming.DeleteClosingDocuments(siteName);
 				}
 			}
 			catch (Exception e)
@@ -210,18 +210,18 @@ namespace aLe
 		}
 	}
 
-	internal class aMR
+	internal class StpPackageTracker
 	{
-		public void aMS(mG p, aMm response, string labelFormat, LabelType labelType)
+		public void aMS(WeltaZo.Integration.PackageAuditData p, StampsNewIndicium response, string labelFormat, LabelType labelType)
 		{
 			try
 			{
-				if (response == null || response.YK == null || response.YK.Length == 0)
+				if (response == null || response.Images == null || response.Images.Length == 0)
 				{
 					throw new CarrierModuleException("Invalid Create Indicium Response - no label data available");
 				}
 
-				using (var naming = new Be())
+				using (var naming = new zq.ShippingDocumentTBL())
 				{
 					byte[] labelData;
 
@@ -230,13 +230,13 @@ namespace aLe
 					// Bk and the result is stored as one label.
 					if (string.Compare(labelFormat, "pdf", true) == 0)
 					{
-						labelData = response.YK[0];
+						labelData = response.Images[0];
 					}
 					else
 					{
-						labelData = naming.Bk(response.YK).ToArray();
+						labelData = naming.Combine(response.Images).ToArray();
 					}
-					naming.Bl(p.hw.SiteName, p.hw.OrderNumber, p.hw.ShipmentNumber, p.hw.PackageNumber, labelData, labelType);
+					naming.SaveDocument(p.PackageIdentifier.SiteName, p.PackageIdentifier.OrderNumber, p.PackageIdentifier.ShipmentNumber, p.PackageIdentifier.PackageNumber, labelData, labelType);
 				}
 			}
 			catch (Exception e)
@@ -248,13 +248,13 @@ namespace aLe
 			}
 		}
 
-		public byte[] cY(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, LabelType labelType)
+		public byte[] GetPackageLabel(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, LabelType labelType)
 		{
-			using (var naming = new Be())
+			using (var naming = new zq.ShippingDocumentTBL())
 			{
 				var service = shipment.ShipmentInfo.RequestedService.Item;
 
-				var data = naming.Bf(shipment.ShipmentInfo.ShipmentIdentifier.SiteName, shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber, shipment.ShipmentInfo.ShipmentIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
+				var data = naming.getDocument(shipment.ShipmentInfo.ShipmentIdentifier.SiteName, shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber, shipment.ShipmentInfo.ShipmentIdentifier.ShipmentNumber, package.PackageIdentifier.PackageNumber);
 				// A missing label is returned as an empty array, never null.
 				if (data == null)
 				{
@@ -264,24 +264,24 @@ namespace aLe
 			}
 		}
 
-		public void cL(string siteName, string orderNumber, string shipmentNumber, int packageNumber)
+		public void RemovePackageLabel(string siteName, string orderNumber, string shipmentNumber, int packageNumber)
 		{
-			using (var naming = new Be())
+			using (var naming = new zq.ShippingDocumentTBL())
 			{
-				naming.cL(siteName, orderNumber, shipmentNumber, packageNumber);
+				naming.RemoveDocument(siteName, orderNumber, shipmentNumber, packageNumber);
 			}
 		}
 
-		public DateTime? Bh(WeltaZo.Integration.DataObjects.Shipping.PackageIdentifier packageIndentifier)
+		public DateTime? GetLabelExpirationDate(WeltaZo.Integration.DataObjects.Shipping.PackageIdentifier packageIndentifier)
 		{
-			using (var naming = new Be())
+			using (var naming = new zq.ShippingDocumentTBL())
 			{
-				return naming.Bh(packageIndentifier.SiteName, packageIndentifier.OrderNumber, packageIndentifier.ShipmentNumber, packageIndentifier.PackageNumber);
+				return naming.getDocumentExpiresAtTime(packageIndentifier.SiteName, packageIndentifier.OrderNumber, packageIndentifier.ShipmentNumber, packageIndentifier.PackageNumber);
 			}
 		}
 	}
 
-	internal class aMT : PJ
+	internal class StpRateRequest : WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator
 	{
 		protected readonly WeltaZo.Integration.DataObjects.Shipping.Address ShipFrom;
 		protected readonly DateTime ShipmentDate;
@@ -291,10 +291,10 @@ namespace aLe
 		protected readonly AccountIdentifier AccountId;
 		protected readonly StpAccountProperties StpProperties;
 		protected readonly WeltaZo.Integration.DataObjects.Shipping.SiteService Service;
-		protected readonly aLx ServiceMapping;
-		private readonly Mu weightCalculator;
+		protected readonly WeltaZo.Carriers.Stp.StampsKey ServiceMapping;
+		private readonly WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator weightCalculator;
 
-		public aMT(string siteName,
+		public StpRateRequest(string siteName,
 			string siteServiceCode,
 			string carrierAbbreviation,
 			string siteAccountName,
@@ -314,7 +314,7 @@ namespace aLe
 			decimal declaredValue,
 			bool isResidential,
 			bool isSaturdayDelivery) :
-			this(at.dD.dK.eA(siteName).lA,
+			this(at.dD.dK.eA(siteName).SiteAddress,
 			siteName,
 			siteServiceCode,
 			carrierAbbreviation,
@@ -337,7 +337,7 @@ namespace aLe
 		{
 		}
 
-		public aMT(WeltaZo.Integration.DataObjects.Shipping.Address shipFromAddress,
+		public StpRateRequest(WeltaZo.Integration.DataObjects.Shipping.Address shipFromAddress,
 			string siteName,
 			string siteServiceCode,
 			string carrierAbbreviation,
@@ -360,7 +360,7 @@ namespace aLe
 		{
 			ShipFrom = shipFromAddress;
 			ShipmentDate = shipDate;
-			DestinationCountry = Hu.Hv(shipToCountry, countryIsoType);
+			DestinationCountry = RatingLookups.CountryLookup.ResolveCountry(shipToCountry, countryIsoType);
 			ShipTo = new AddressInfo
 			{
 				City = shipToCity,
@@ -381,21 +381,21 @@ namespace aLe
 				DeclaredValue = decimal.Round(declaredValue, 2)
 			};
 
-			weightCalculator = new aNY(siteName, siteServiceCode, siteAccountNumber);
+			weightCalculator = new HalfPoundWeightRater(siteName, siteServiceCode, siteAccountNumber);
 			// The return value is not kept here; OD repeats the same call when a rate is built.
-			weightCalculator.Mv(shipDate, PackageDetails.ActualWeight, PackageDetails.DimLength, PackageDetails.DimWidth, PackageDetails.DimHeight, 0, false);
+			weightCalculator.CalculateShipWeight(shipDate, PackageDetails.ActualWeight, PackageDetails.DimLength, PackageDetails.DimWidth, PackageDetails.DimHeight, 0, false);
 
-			var siteManager = dD.dK.eA(siteName);
+			var siteManager = at.dD.dK.eA(siteName);
 
-			var siteService = siteManager.ma(siteServiceCode);
+			var siteService = siteManager.FindWSService(siteServiceCode);
 			// An unknown site service code stops construction before any carrier call is made.
 			if (siteService == null)
 			{
-				throw Fz.eW.HV(MessageKeys.Exceptions.NotFound, "Site Service");
+				throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Site Service");
 			}
-			Service = siteService.fW();
+			Service = App.Shipping.Support.ShipmentHelpers.fW(siteService);
 
-			var account = siteManager.mm(carrierAbbreviation, siteAccountName, siteAccountNumber);
+			var account = siteManager.GetAccountByIdentifier(carrierAbbreviation, siteAccountName, siteAccountNumber);
 
 			AccountId = new AccountIdentifier
 			{
@@ -414,18 +414,18 @@ namespace aLe
 					MessageManager.GetMessage(MessageKeys.Exceptions.Parameters.Required, "Account.AccountProperties.StpAccountProperties"),
 					MessageManager.GetMessageNumber(MessageKeys.Exceptions.Parameters.Required));
 			}
-			ServiceMapping = Fz.CarrierServiceInfo.GetCarrierService(siteName, siteServiceCode).bh();
+			ServiceMapping = ServiceMappings.StampsServiceMapper.Map(Fz.CarrierServiceInfo.GetCarrierService(siteName, siteServiceCode));
 		}
 
-		public PackageRate Og() => aME(PackageDetails.DeclaredValue.GetValueOrDefault()).aLV;
+		public PackageRate GetRate() => aME(PackageDetails.DeclaredValue.GetValueOrDefault()).PackageRate;
 
-		public PackageWeight OD() => weightCalculator.Mv(ShipmentDate, PackageDetails.ActualWeight, PackageDetails.DimLength, PackageDetails.DimWidth, PackageDetails.DimHeight, 0, false);
+		public PackageWeight GetShipWeight() => weightCalculator.CalculateShipWeight(ShipmentDate, PackageDetails.ActualWeight, PackageDetails.DimLength, PackageDetails.DimWidth, PackageDetails.DimHeight, 0, false);
 
-		public aLR aME(decimal declaredValue) => aME(declaredValue, null, null, null);
+		public ServiceMappings.RateComparison aME(decimal declaredValue) => aME(declaredValue, null, null, null);
 
-		public aLR aME(decimal declaredValue, decimal? codValue, decimal? registeredValue, IEnumerable<WeltaZo.Carriers.Stp.Proxy.AddOnV18> addOns)
+		public ServiceMappings.RateComparison aME(decimal declaredValue, decimal? codValue, decimal? registeredValue, IEnumerable<WeltaZo.Carriers.Stp.Proxy.AddOnV18> addOns)
 		{
-			using (new aLY(StpProperties))
+			using (new StpSoapAgent(StpProperties))
 			{
 				// The result is discarded; the overload called next computes the package type
 				// again itself.
@@ -440,12 +440,12 @@ namespace aLe
 		{
 			// When Hu.HD holds for the country, the postal code must parse and goes in ZIPCode;
 			// otherwise it goes unchecked in PostalCode.
-			if (Hu.HD(ShipTo.Country))
+			if (RatingLookups.CountryLookup.IsUnitedStates(ShipTo.Country))
 			{
-				var addressParameters = new pU(ShipTo.Zip);
-				if (!addressParameters.jl())
+				var addressParameters = new at.PostalCodeParser(ShipTo.Zip);
+				if (!addressParameters.IsValid())
 				{
-					throw new aLu("ShipTo Zip Code is not a valid format");
+					throw new WeltaZo.Carriers.Stp.StampsRuleException("ShipTo Zip Code is not a valid format");
 				}
 
 				return new WeltaZo.Carriers.Stp.Proxy.Address
@@ -455,7 +455,7 @@ namespace aLe
 					Address3 = "",
 					City = ShipTo.City,
 					State = ShipTo.State,
-					ZIPCode = addressParameters.pX,
+					ZIPCode = addressParameters.Zip5,
 					Country = ShipTo.Country
 				};
 			}
@@ -472,21 +472,21 @@ namespace aLe
 			};
 		}
 
-		public aLR aME(
+		public ServiceMappings.RateComparison aME(
 			WeltaZo.Carriers.Stp.Proxy.Address shipTo,
 			decimal declaredValue,
 			decimal? codValue,
 			decimal? registeredValue,
 			IEnumerable<WeltaZo.Carriers.Stp.Proxy.AddOnV18> addOns)
 		{
-			using (var stpClient = new aLY(StpProperties))
+			using (var stpClient = new StpSoapAgent(StpProperties))
 			{
 				var packageType = GetPackageType(PackageDetails);
 
 				var shipFrom = ToStpShipFrom(ShipFrom);
 				// Only the first returned rate is used; an empty reply is an error rather than a
 				// zero rate.
-				var r = stpClient.E(shipFrom, shipTo, ServiceMapping.aLH, packageType, ShipmentDate, (double)PackageDetails.ActualWeight, PackageDetails.DimLength, PackageDetails.DimWidth, PackageDetails.DimHeight, declaredValue, codValue, registeredValue, addOns);
+				var r = stpClient.GetRates(shipFrom, shipTo, ServiceMapping.StampsServiceType, packageType, ShipmentDate, (double)PackageDetails.ActualWeight, PackageDetails.DimLength, PackageDetails.DimWidth, PackageDetails.DimHeight, declaredValue, codValue, registeredValue, addOns);
 
 				if (r == null || r.Length == 0)
 				{
@@ -507,12 +507,12 @@ namespace aLe
 				Company = shipFromAddress.CompanyName,
 				FullName = shipFromAddress.ContactName,
 				State = ShipTo.State,//Can't use the Origin State here as Stamps only accepts US best we can do is the Destination State
-				ZIPCode = new pU(shipFromAddress.PostalCode).pX,
+				ZIPCode = new at.PostalCodeParser(shipFromAddress.PostalCode).Zip5,
 				Country = "US",
 				PhoneNumber = shipFromAddress.PhoneNumber
 			};
 
-		private aLR ToRateResult(AccountIdentifier identifier, WeltaZo.Integration.DataObjects.Shipping.SiteService requestedService, PackageInfo packageInfo, WeltaZo.Carriers.Stp.Proxy.RateV42 rate)
+		private ServiceMappings.RateComparison ToRateResult(AccountIdentifier identifier, WeltaZo.Integration.DataObjects.Shipping.SiteService requestedService, PackageInfo packageInfo, WeltaZo.Carriers.Stp.Proxy.RateV42 rate)
 		{
 			// The published and negotiated rates are both set to the single amount returned.
 			var packageRate = new PackageRate
@@ -526,13 +526,13 @@ namespace aLe
 				SiteServiceDescription = requestedService.SiteServiceDescription,
 				SiteName = identifier.SiteName,
 				ShipDate = ShipmentDate,
-				ServiceLevel = Fz.eW.HT(rate.DeliverDays, int.Parse(requestedService.ServiceLevel ?? "0")),
+				ServiceLevel = App.Shipping.Support.ShipmentHelpers.fr(rate.DeliverDays, int.Parse(requestedService.ServiceLevel ?? "0")),
 				Zone = new Zone
 				{
 					ZoneNumber = rate.Zone
 				},
 				RouteCode = rate.ServiceType.ToString(),
-				PackageWeight = OD(),
+				PackageWeight = GetShipWeight(),
 				AccountIdentifier = new AccountIdentifier
 				{
 					SiteName = identifier.SiteName,
@@ -542,7 +542,7 @@ namespace aLe
 				}
 			};
 
-			return new aLR { aLV = packageRate, Ye = rate };
+			return new ServiceMappings.RateComparison { PackageRate = packageRate, StampsRate = rate };
 		}
 
 
@@ -551,7 +551,7 @@ namespace aLe
 			// Only a plain Package mapping is promoted by size; any other mapped package type is
 			// returned as is. Large is tested first, and since the bands do not overlap the order
 			// only matters if the limits are changed.
-			if (ServiceMapping.aLJ == WeltaZo.Carriers.Stp.Proxy.PackageTypeV11.Package)
+			if (ServiceMapping.StampsPackageType == WeltaZo.Carriers.Stp.Proxy.PackageTypeV11.Package)
 			{
 				if (IsLargePackage(package.DimLength, package.DimWidth, package.DimHeight))
 				{
@@ -563,7 +563,7 @@ namespace aLe
 				}
 			}
 
-			return ServiceMapping.aLJ;
+			return ServiceMapping.StampsPackageType;
 		}
 
 		private static bool IsLargePackage(int length, int width, int height)

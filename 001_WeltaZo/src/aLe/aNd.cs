@@ -9,6 +9,7 @@ using WeltaZo.Carriers.Stp.Proxy;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using Address = WeltaZo.Integration.DataObjects.Shipping.Address;
+using Shipment = WeltaZo.Core.Shipment;
 using Proxy = WeltaZo.Carriers.Stp.Proxy;
 
 namespace aLe
@@ -19,8 +20,8 @@ namespace aLe
 	internal class StpShipping : WeltaZo.Core.Processing.PackageShipper
 	{
 		protected App.Shipping.Support.ShipmentReferenceLookup packageSpecialServices;
-		protected readonly aLL addOnMappings = new aLL();
-		protected readonly aMT rateRequest;
+		protected readonly ServiceMappings.AddOnMappings addOnMappings = new ServiceMappings.AddOnMappings();
+		protected readonly StpRateRequest rateRequest;
 		protected readonly string referenceField;
 		protected readonly string costCodeField;
 		protected StpAccountProperties accountProperties;
@@ -39,23 +40,23 @@ namespace aLe
 			this.costCodeField = this.accountProperties.CostCodeField;
 
 			// The shipping service has already been validated in Shipping.
-			WeltaZo.Integration.DataObjects.Shipping.SiteService rs = gC.ShipmentInfo.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService;
+			WeltaZo.Integration.DataObjects.Shipping.SiteService rs = Shipment.ShipmentInfo.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService;
 			if (rs == null)
 				throw new CarrierModuleException(@"Shipping Service expected but not found");
 
 			WeltaZo.Integration.DataObjects.Shipping.Address shipFrom = this.GetShipFromAddress();
 
-			rateRequest = new aMT(shipFrom,
-				gC.ShipmentInfo.SiteAccount.SiteName,
+			rateRequest = new StpRateRequest(shipFrom,
+				Shipment.ShipmentInfo.SiteAccount.SiteName,
 				rs.SiteServiceCode,
 				"STP",
-				gC.ShipmentInfo.SiteAccount.SiteAccountName,
-				gC.ShipmentInfo.SiteAccount.SiteAccountNumber,
-				gC.ShipmentInfo.ShipToAddress.City,
-				gC.ShipmentInfo.ShipToAddress.State,
-				gC.ShipmentInfo.ShipToAddress.PostalCode,
-				gC.ShipmentInfo.ShipToAddress.CountryName,
-				gC.ShipmentInfo.ShipFromAddress.CountryName,
+				Shipment.ShipmentInfo.SiteAccount.SiteAccountName,
+				Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber,
+				Shipment.ShipmentInfo.ShipToAddress.City,
+				Shipment.ShipmentInfo.ShipToAddress.State,
+				Shipment.ShipmentInfo.ShipToAddress.PostalCode,
+				Shipment.ShipmentInfo.ShipToAddress.CountryName,
+				Shipment.ShipmentInfo.ShipFromAddress.CountryName,
 				CountryIsoType.None,
 				package.ActualWeight,
 				package.Length, package.Width, package.Height,
@@ -66,44 +67,44 @@ namespace aLe
 
 		protected virtual StpAccountProperties GetAccountProperties()
 		{
-			var account = at.dD.dK.eA(gC.SiteName).mh(gC.ShipmentInfo.SiteAccount);
+			var account = at.dD.dK.eA(Shipment.SiteName).GetAccount(Shipment.ShipmentInfo.SiteAccount);
 
 			if (account.AccountProperties == null || account.AccountProperties.Item == null)
 			{
 				// Falls back to bo when the stored account has no properties item. A non-STP item
 				// makes the cast return null, which the constructor rejects.
-				return aMA.bo(gC.ShipmentInfo.SiteAccount);
+				return StpAccountManager.GetAccountProperties(Shipment.ShipmentInfo.SiteAccount);
 			}
 			return account.AccountProperties.Item as StpAccountProperties;
 		}
 
-		protected override PackageRate ha()
+		protected override PackageRate GetRate()
 		{
-			WeltaZo.Integration.DataObjects.Shipping.SiteService rs = gC.ShipmentInfo.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService;
+			WeltaZo.Integration.DataObjects.Shipping.SiteService rs = Shipment.ShipmentInfo.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService;
 			if (rs == null)
 				throw new CarrierModuleException(@"Shipping Service expected but not found");
 
 			var carrierConnectRateRequest = new NE.So(
-				gC.SiteName,
+				Shipment.SiteName,
 				rs.SiteServiceCode,
 				rs.CarrierAbbreviation,
-				gC.ShipmentInfo.SiteAccount.SiteAccountName,
-				gC.ShipmentInfo.SiteAccount.SiteAccountNumber,
-				gC.ShipmentInfo.ShipToAddress.AddressLine1,
-				gC.ShipmentInfo.ShipToAddress.City,
-				gC.ShipmentInfo.ShipToAddress.State,
-				gC.ShipmentInfo.ShipToAddress.PostalCode,
-				gC.ShipmentInfo.ShipToAddress.CountryName,
-				gC.ShipmentInfo.ShipFromAddress.CountryName,
+				Shipment.ShipmentInfo.SiteAccount.SiteAccountName,
+				Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber,
+				Shipment.ShipmentInfo.ShipToAddress.AddressLine1,
+				Shipment.ShipmentInfo.ShipToAddress.City,
+				Shipment.ShipmentInfo.ShipToAddress.State,
+				Shipment.ShipmentInfo.ShipToAddress.PostalCode,
+				Shipment.ShipmentInfo.ShipToAddress.CountryName,
+				Shipment.ShipmentInfo.ShipFromAddress.CountryName,
 				CountryIsoType.None,
-				gE.ActualWeight,
-				gE.Length, gE.Width, gE.Height,
-				gE.ShipDateTime.Date, null);
+				Package.ActualWeight,
+				Package.Length, Package.Width, Package.Height,
+				Package.ShipDateTime.Date, null);
 
-			return carrierConnectRateRequest.Og();
+			return carrierConnectRateRequest.GetRate();
 		}
 
-		protected override List<SpecialService> gR()
+		protected override List<SpecialService> GetSpecialServices()
 		{
 			List<SpecialService> listCheckoutOnly = new List<SpecialService>();
 
@@ -112,41 +113,41 @@ namespace aLe
 			string signatureRequired = @"Signature Required";
 			string signatureConfirmation = @"Signature Confirmation";
 
-			WeltaZo.Integration.DataObjects.Shipping.SiteService rs = gC.ShipmentInfo.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService;
-			at.ShippingService ssh = new at.ShippingService(gC.SiteName, rs.CarrierAbbreviation, rs.SiteServiceCode);
+			WeltaZo.Integration.DataObjects.Shipping.SiteService rs = Shipment.ShipmentInfo.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService;
+			at.ShippingService ssh = new at.ShippingService(Shipment.SiteName, rs.CarrierAbbreviation, rs.SiteServiceCode);
 
 			//Process Special Services
 
-			if (!this.gC.HasPackageSpecialService(this.gE.PackageIdentifier.PackageNumber, hiddenPostage))
+			if (!this.Shipment.HasPackageSpecialService(this.Package.PackageIdentifier.PackageNumber, hiddenPostage))
 			{
 				if (this.IsHiddenPostageAllowed())
 				{
 					// Hidden Postage
-					SpecialService ss = ssh.kA(hiddenPostage);
+					SpecialService ss = ssh.GetSpecialServiceByName(hiddenPostage);
 					if (ss != null)
 						listCheckoutOnly.Add(ss);
 				}
 			}
 
 			// Create a SpecialServicesHelper instance from the input PackageInfo
-			App.Shipping.Support.ShipmentReferenceLookup ssHelper = new App.Shipping.Support.ShipmentReferenceLookup(gE);
+			App.Shipping.Support.ShipmentReferenceLookup ssHelper = new App.Shipping.Support.ShipmentReferenceLookup(Package);
 			// Retrieve any SignatureRequired Special Service
-			App.Shipping.Support.ReferenceValue ssOrdinary = ssHelper.aU(signatureRequired);
+			App.Shipping.Support.ReferenceValue ssOrdinary = ssHelper.FindByName(signatureRequired);
 			// For service code "EM" the signature branch is skipped and the request falls through
 			// to the delivery confirmation check, which rejects "EM" anyway.
-			if (ssOrdinary != null && !ssh.kw.Equals("EM", System.StringComparison.InvariantCultureIgnoreCase))
+			if (ssOrdinary != null && !ssh.ServiceCode.Equals("EM", System.StringComparison.InvariantCultureIgnoreCase))
 			{
-					SpecialService ss = ssh.kA(signatureConfirmation);
+					SpecialService ss = ssh.GetSpecialServiceByName(signatureConfirmation);
 					if (ss != null)
 						listCheckoutOnly.Add(ss);
 
 				// Remove special service after adding their equivalents
-				gC.RemovePackageSpecialService(gE.PackageIdentifier, ssOrdinary.aA, true);
+				Shipment.RemovePackageSpecialService(Package.PackageIdentifier, ssOrdinary.Service, true);
 
 				// Also remove the DeliveryConfirmation special service
-				App.Shipping.Support.ReferenceValue ssSignature = ssHelper.aU(deliveryConfirmation);
+				App.Shipping.Support.ReferenceValue ssSignature = ssHelper.FindByName(deliveryConfirmation);
 				if (ssSignature != null)
-					gC.RemovePackageSpecialService(gE.PackageIdentifier, ssSignature.aA, true);
+					Shipment.RemovePackageSpecialService(Package.PackageIdentifier, ssSignature.Service, true);
 
 				return listCheckoutOnly;
 			}
@@ -155,7 +156,7 @@ namespace aLe
 			//Delivery confirmation service is available for Priority Mail and First-Class Mail. Do not use the Mail AddOn delivery confirmation or signature confirmation for such pieces.
 			if (IsDeliveryConfirmationAllowed() && this.IsDeliveryConfirmationServiceAllowed(ssh))
 			{
-				SpecialService ss = ssh.kA(deliveryConfirmation);
+				SpecialService ss = ssh.GetSpecialServiceByName(deliveryConfirmation);
 				if (ss != null)
 					listCheckoutOnly.Add(ss);
 			}
@@ -171,43 +172,43 @@ namespace aLe
 		{
 
 			//does not allow 'Hidden Postage' if 'Certified Mail' is selected PA-29923
-			if (gC.HasPackageSpecialService(gE.PackageIdentifier.PackageNumber, @"Certified Mail"))
+			if (Shipment.HasPackageSpecialService(Package.PackageIdentifier.PackageNumber, @"Certified Mail"))
 			{
 				return false;
 			}
 
 			//does not allow 'Hidden Postage' if 'COD' is selected PA-29923
-			if (gC.HasPackageSpecialService(gE.PackageIdentifier.PackageNumber, @"Collect On Delivery"))
+			if (Shipment.HasPackageSpecialService(Package.PackageIdentifier.PackageNumber, @"Collect On Delivery"))
 			{
 				return false;
 			}
 
 			//does not allow 'Hidden Postage' if 'Pay By Phone (Electronic Return Receipt)' is selected PA-29923
-			if (gC.HasPackageSpecialService(gE.PackageIdentifier.PackageNumber, @"Electronic Return Receipt"))
+			if (Shipment.HasPackageSpecialService(Package.PackageIdentifier.PackageNumber, @"Electronic Return Receipt"))
 			{
 				return false;
 			}
 
 			//does not allow 'Hidden Postage' if 'Registered' is selected PA-29923
-			if (gC.HasPackageSpecialService(gE.PackageIdentifier.PackageNumber, @"Registered Mail"))
+			if (Shipment.HasPackageSpecialService(Package.PackageIdentifier.PackageNumber, @"Registered Mail"))
 			{
 				return false;
 			}
 
 			//does not allow 'Hidden Postage' if 'Return Receipt (Merchandise)' is selected PA-29923
-			if (gC.HasPackageSpecialService(gE.PackageIdentifier.PackageNumber, @"Return Receipt for Merchandise"))
+			if (Shipment.HasPackageSpecialService(Package.PackageIdentifier.PackageNumber, @"Return Receipt for Merchandise"))
 			{
 				return false;
 			}
 
 			//does not allow 'Hidden Postage' if 'Restricted Delivery' is selected PA-29923
-			if (gC.HasPackageSpecialService(gE.PackageIdentifier.PackageNumber, @"Restricted Delivery"))
+			if (Shipment.HasPackageSpecialService(Package.PackageIdentifier.PackageNumber, @"Restricted Delivery"))
 			{
 				return false;
 			}
 
 			//does not allow 'Hidden Postage' if 'USPS Insurance' is selected PA-29923
-			if (gC.HasPackageSpecialService(gE.PackageIdentifier.PackageNumber, @"USPS Insurance"))
+			if (Shipment.HasPackageSpecialService(Package.PackageIdentifier.PackageNumber, @"USPS Insurance"))
 			{
 				return false;
 			}
@@ -223,45 +224,45 @@ namespace aLe
 		{
 
 			//does not allow DC if 'Certified Mail' is selected PA-29923
-			if (gC.HasPackageSpecialService(gE.PackageIdentifier.PackageNumber, @"Certified Mail"))
+			if (Shipment.HasPackageSpecialService(Package.PackageIdentifier.PackageNumber, @"Certified Mail"))
 			{
 				return false;
 			}
 
 			#region Section Not Documented that I could find.
 			//NOT STATED HERE BUT CANT HAVE BOTH DC AND SC
-			if (gC.HasPackageSpecialService(gE.PackageIdentifier.PackageNumber, @"Delivery Confirmation"))
+			if (Shipment.HasPackageSpecialService(Package.PackageIdentifier.PackageNumber, @"Delivery Confirmation"))
 			{
 				return false;
 			}
 
 			//NOT STATED HERE BUT CANT HAVE BOTH DC AND SC
-			if (gC.HasPackageSpecialService(gE.PackageIdentifier.PackageNumber, @"Signature Confirmation"))
+			if (Shipment.HasPackageSpecialService(Package.PackageIdentifier.PackageNumber, @"Signature Confirmation"))
 			{
 				return false;
 			}
 			#endregion
 
 			//Both are basically SR but with a charge (SR is not listed in list of AddONS since we pass it into the <RATE/> Element) so SR not allowed with dc or sc
-			if (gC.HasPackageSpecialService(gE.PackageIdentifier.PackageNumber, @"Signature Required"))
+			if (Shipment.HasPackageSpecialService(Package.PackageIdentifier.PackageNumber, @"Signature Required"))
 			{
 				return false;
 			}
 
 			//Both are basically SR but with a charge (SR is not listed in list of AddONS since we pass it into the <RATE/> Element) so ASR not allowed with dc or sc
-			if (gC.HasPackageSpecialService(gE.PackageIdentifier.PackageNumber, @"Adult Signature Required"))
+			if (Shipment.HasPackageSpecialService(Package.PackageIdentifier.PackageNumber, @"Adult Signature Required"))
 			{
 				return false;
 			}
 
 			//NOTE: ADULT SIGNATURE (ADD ON 219) AND ADULT RESTRICTED REQUIRED (ADD ON 232) CAN BE USED WITH Domestic First-Class and Package Services Services ONLY.
-			if (gC.HasPackageSpecialService(gE.PackageIdentifier.PackageNumber, @"Adult Signature Required Restricted Delivery"))
+			if (Shipment.HasPackageSpecialService(Package.PackageIdentifier.PackageNumber, @"Adult Signature Required Restricted Delivery"))
 			{
 				return false;
 			}
 
 			//NOTE: RESTRICTED DELIVERY (ADD ON 216) CAN BE USED WITH Priority Mail, Priority Mail Express, Express Mail, Plus 2 PAYG, Plus 2 Grey, Priority Plus Parcels LTR, Priority Plus Parcels FRT, SmartPost, First-Class Mail, CubicSoft
-			if (gC.HasPackageSpecialService(gE.PackageIdentifier.PackageNumber, @"Restricted Delivery"))
+			if (Shipment.HasPackageSpecialService(Package.PackageIdentifier.PackageNumber, @"Restricted Delivery"))
 			{
 				return false;
 			}
@@ -281,13 +282,13 @@ namespace aLe
 
 			//Accounting For: 
 			//From the Docs for the Hidden Postage add on: "Addon signature confirmation and delivery confirmation service is not available if Hidden Postage Add-on is used"
-			if (service.ky)
+			if (service.IsInternational)
 			{
 				return false;
 			}
 
 			//Interesting -> FCIntlType.Parcel, FC Intl: Confirmation -> Delivery Confirmation should be allowed (SC is not allowed though)
-			if (service.kw.Equals("FC", System.StringComparison.InvariantCultureIgnoreCase) && service.ks.Contains("Envelope"))
+			if (service.ServiceCode.Equals("FC", System.StringComparison.InvariantCultureIgnoreCase) && service.Name.Contains("Envelope"))
 			{
 				return false;
 			}
@@ -295,12 +296,12 @@ namespace aLe
 			//From Doc for Certified Mail: " In non-USPS eVS systems, the Certified Mail
 			//charges are returned via a RATE record with the ADDON_TYPE field set to 140.
 			//Add on 140 (Certified Mail)
-			if (service.kw.Equals("EM", System.StringComparison.InvariantCultureIgnoreCase))
+			if (service.ServiceCode.Equals("EM", System.StringComparison.InvariantCultureIgnoreCase))
 			{
 				return false;
 			}
 
-			if (service.kw.Equals("CM", System.StringComparison.InvariantCultureIgnoreCase))
+			if (service.ServiceCode.Equals("CM", System.StringComparison.InvariantCultureIgnoreCase))
 			{
 				return false;
 			}
@@ -314,43 +315,43 @@ namespace aLe
 			// shipment's address.
 			if (this.accountProperties.FromAddressMode == FromAddressMode.SiteAddress)
 			{
-				return at.dD.dK.eA(gC.SiteName).lA;
+				return at.dD.dK.eA(Shipment.SiteName).SiteAddress;
 			}
 
-			return this.gC.ShipmentInfo.ShipFromAddress;
+			return this.Shipment.ShipmentInfo.ShipFromAddress;
 		}
 
-		protected override void gY(WeltaZo.Integration.ShipmentAuditData shipmentResults, WeltaZo.Integration.PackageAuditData packageResults)
+		protected override void ApplyCarrierResults(WeltaZo.Integration.ShipmentAuditData shipmentResults, WeltaZo.Integration.PackageAuditData packageResults)
 		{
-			packageSpecialServices = new App.Shipping.Support.ShipmentReferenceLookup(gE);
+			packageSpecialServices = new App.Shipping.Support.ShipmentReferenceLookup(Package);
 
-			using (aLY client = new aLY(accountProperties))
+			using (StpSoapAgent client = new StpSoapAgent(accountProperties))
 			{
 				AddOnV18[] stpAddOns = this.GetAddOns();
-				Proxy.Address shipTo = this.ConvertShipToAddress(gC.ShipmentInfo.ShipToAddress);
+				Proxy.Address shipTo = this.ConvertShipToAddress(Shipment.ShipmentInfo.ShipToAddress);
 				// The rate call must come before the shipping call because its RateV42 result
-				// (rr.Ye) is passed in as the rate to ship with, and its weights, rates and zone
+				// (rr.StampsRate) is passed in as the rate to ship with, and its weights, rates and zone
 				// are recorded first.
-				aLR rr = rateRequest.aME(shipTo, InsuranceAmount, CodAmount, RegisteredMail.Amount, stpAddOns);
+				ServiceMappings.RateComparison rr = rateRequest.aME(shipTo, InsuranceAmount, CodAmount, RegisteredMail.Amount, stpAddOns);
 
-				packageResults.mO.DimWeightFactor = rr.aLV.PackageWeight.DimWeightFactor;
-				packageResults.mO.DimWeight = rr.aLV.PackageWeight.DimWeight;
-				packageResults.mO.ShipWeight = rr.aLV.PackageWeight.ShipWeight;
-				packageResults.mO.ShipNegRate = rr.aLV.NegRate;
-				packageResults.mO.ShipPubRate = rr.aLV.PubRate;
+				packageResults.ShipResult.DimWeightFactor = rr.PackageRate.PackageWeight.DimWeightFactor;
+				packageResults.ShipResult.DimWeight = rr.PackageRate.PackageWeight.DimWeight;
+				packageResults.ShipResult.ShipWeight = rr.PackageRate.PackageWeight.ShipWeight;
+				packageResults.ShipResult.ShipNegRate = rr.PackageRate.NegRate;
+				packageResults.ShipResult.ShipPubRate = rr.PackageRate.PubRate;
 
-				shipmentResults.ni.Zone = rr.aLV.Zone.ZoneNumber;
+				shipmentResults.ShipResult.Zone = rr.PackageRate.Zone.ZoneNumber;
 
-				at.ShippingService service = new at.ShippingService(this.gC.SiteName, shipmentResults.mM.CarrierAbbreviation, shipmentResults.mM.SiteServiceCode);
-				ImageType imageType = this.GetLabelImageType(this.gC.ShipmentInfo.ShippedAtWorkstation);
+				at.ShippingService service = new at.ShippingService(this.Shipment.SiteName, shipmentResults.SiteService.CarrierAbbreviation, shipmentResults.SiteService.SiteServiceCode);
+				ImageType imageType = this.GetLabelImageType(this.Shipment.ShipmentInfo.ShippedAtWorkstation);
 
 				// Only a state that passes the dHL check gets the NormalCN22 print layout, and PR
 				// and VI are always excluded from it.
-				if (this.UseNormalCn22Layout(rr.Ye.To))
+				if (this.UseNormalCn22Layout(rr.StampsRate.To))
 				{
-					rr.Ye.PrintLayout = "NormalCN22";
+					rr.StampsRate.PrintLayout = "NormalCN22";
 				}
-				if (this.RequiresPdfLabel(service, rr.Ye.To))
+				if (this.RequiresPdfLabel(service, rr.StampsRate.To))
 				{
 					// Need to force labels to be Pdf for specific countries
 					if (imageType != ImageType.Png)
@@ -361,33 +362,33 @@ namespace aLe
 
 				// Check for ShipmentNotification
 				string emailNotification;
-				if (this.gC.HasShipmentSpecialService("Shipment Notification"))
-					emailNotification = this.gC.ShipmentInfo.ShipToAddress.EmailAddress;
+				if (this.Shipment.HasShipmentSpecialService("Shipment Notification"))
+					emailNotification = this.Shipment.ShipmentInfo.ShipToAddress.EmailAddress;
 				else
 					emailNotification = string.Empty;
 
-				string reference = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, this.referenceField);
+				string reference = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.Shipment.ShipmentInfo, this.Package, this.referenceField);
 				// The cost code is resolved through the client, and the result may be null.
-				int? custId = client.aMf(App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.gC.ShipmentInfo, this.gE, this.costCodeField));
+				int? custId = client.GetCostCode(App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.Shipment.ShipmentInfo, this.Package, this.costCodeField));
 
 				CustomsV7 customs = this.BuildCustoms(service);
 				Proxy.Address shipFrom = GetShipFromProxyAddress(); //WE now allow shipmenfromaddress
 
-				aMm result = client.aMb(gC.ShipmentInfo.ShipmentIdentifier.OrderNumber, shipFrom, CustomData, emailNotification,
-										 rr.Ye, stpAddOns, imageType, customs, reference, custId, RegisteredMail.InternalTransactionNumber);
+				StampsNewIndicium result = client.CreateIndicium(Shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber, shipFrom, CustomData, emailNotification,
+										 rr.StampsRate, stpAddOns, imageType, customs, reference, custId, RegisteredMail.InternalTransactionNumber);
 
-				packageResults.mO.DeliveryDateTime = this.GetDeliveryDateTime(rr);
-				packageResults.mO.TrackingNumber = result.VZ ?? string.Empty;
+				packageResults.ShipResult.DeliveryDateTime = this.GetDeliveryDateTime(rr);
+				packageResults.ShipResult.TrackingNumber = result.ResponseUrl ?? string.Empty;
 				// The negotiated rate is written again after shipping, using the same rr value as
 				// before.
-				packageResults.mO.ShipNegRate = rr.aLV.NegRate;
-				packageResults.mO.ReturnTrackingNumber = result.aMr.ToString();
+				packageResults.ShipResult.ShipNegRate = rr.PackageRate.NegRate;
+				packageResults.ShipResult.ReturnTrackingNumber = result.PartnerTransactionId.ToString();
 
 				// Charges are recorded only for add-ons that were sent, that the rate priced, and
 				// that have a mapping.
-				this.AddAddOnCharges(rr.Ye, stpAddOns, packageResults.iC);
+				this.AddAddOnCharges(rr.StampsRate, stpAddOns, packageResults.SpecialServiceCharges);
 
-				aMR labelProcessor = new aMR();
+				StpPackageTracker labelProcessor = new StpPackageTracker();
 				WeltaZo.Integration.DataObjects.Shipping.LabelType convertedImageType;
 				switch (imageType)
 				{
@@ -412,21 +413,21 @@ namespace aLe
 										  imageType.ToString(), convertedImageType);
 
 				//From Docs: "The Add On Signature Confirmation is used for Online Customers shipping First-Class Mail® Letters, First-Class Mail® Presort Letters, First-Class Mail® Flats, and First-Class Mail® Presort Flats. This Add On service is not available for any other mail services.""
-				if (gC.HasPackageSpecialService(gE.PackageIdentifier.PackageNumber,
+				if (Shipment.HasPackageSpecialService(Package.PackageIdentifier.PackageNumber,
 															 @"Signature Required")
-						&& !service.kw.Equals("EM", System.StringComparison.InvariantCultureIgnoreCase))
+						&& !service.ServiceCode.Equals("EM", System.StringComparison.InvariantCultureIgnoreCase))
 				{
-					SpecialService ss = service.kA(
+					SpecialService ss = service.GetSpecialServiceByName(
 										  @"Signature Required");
 					if (ss != null)
-						gC.RemovePackageSpecialService(gE.PackageIdentifier, ss, true);
+						Shipment.RemovePackageSpecialService(Package.PackageIdentifier, ss, true);
 				}
 			}
 		}
 
 		private Proxy.Address ConvertShipToAddress (Address shipTo)
 		{
-			at.pU stz = new at.pU(shipTo.PostalCode);
+			at.PostalCodeParser stz = new at.PostalCodeParser(shipTo.PostalCode);
 
 			Proxy.Address stpShipTo = new Proxy.Address
 			{
@@ -435,7 +436,7 @@ namespace aLe
 				Address3 = shipTo.AddressLine3,
 				City = shipTo.City,
 				Company = shipTo.CompanyName,
-				Country = new at.jU(shipTo.CountryName).jA,
+				Country = new WeltaZo.Core.Countries.Country(shipTo.CountryName).IsoAlpha2,
 				FullName = shipTo.ContactName,
 				PhoneNumber = shipTo.PhoneNumber
 			};
@@ -452,19 +453,19 @@ namespace aLe
 			{
 				stpShipTo.State = shipTo.State;
 
-				if (!stz.jl())
-					throw new aLu("ShipTo Zip Code is not a valid format");
+				if (!stz.IsValid())
+					throw new WeltaZo.Carriers.Stp.StampsRuleException("ShipTo Zip Code is not a valid format");
 
-				stpShipTo.ZIPCode = stz.pX;
-				stpShipTo.ZIPCodeAddOn = stz.pZ;
+				stpShipTo.ZIPCode = stz.Zip5;
+				stpShipTo.ZIPCodeAddOn = stz.Plus4;
 			}
 
 			return stpShipTo;
 		}
 
-		private PackageShipResultDeliveryDateTime GetDeliveryDateTime(aLR rate)
+		private PackageShipResultDeliveryDateTime GetDeliveryDateTime(ServiceMappings.RateComparison rate)
 		{
-			DateTime revisedDate = rate.Ye.DeliveryDate;
+			DateTime revisedDate = rate.StampsRate.DeliveryDate;
 			// A default DateTime has year 1, so a year above 1 means the rate carries a real
 			// delivery date; otherwise the date is derived from the ship date plus the service
 			// level in days. Example: ship date 10 March with ServiceLevel 3 gives 13 March, time
@@ -473,16 +474,16 @@ namespace aLe
 			{
 				return new PackageShipResultDeliveryDateTime
 				{
-					Date = rate.Ye.DeliveryDate
+					Date = rate.StampsRate.DeliveryDate
 				};
 			}
 
-			if (rate.aLV.ServiceLevel > 0)
+			if (rate.PackageRate.ServiceLevel > 0)
 			{
 				PackageShipResultDeliveryDateTime psrddt = new PackageShipResultDeliveryDateTime();
-				revisedDate = rate.aLV.ShipDate;
+				revisedDate = rate.PackageRate.ShipDate;
 				revisedDate = revisedDate.Date;
-				revisedDate = revisedDate.AddDays(rate.aLV.ServiceLevel);
+				revisedDate = revisedDate.AddDays(rate.PackageRate.ServiceLevel);
 				psrddt.Date = revisedDate.Date;
 				
 				return psrddt;
@@ -502,12 +503,12 @@ namespace aLe
 
 		private bool IsHiddenPostageService(at.ShippingService service)
 		{
-			return service.ky;
+			return service.IsInternational;
 		}
 
 		private bool UseNormalCn22Layout(Proxy.Address shipTo)
 		{
-			if (RatingLookups.CountryLookup.dxw.dHF.dHL(shipTo.State))
+			if (RatingLookups.CountryLookup.RegionCodes.UsStateCodes.IsMilitaryOrTerritory(shipTo.State))
 			{
 				if (shipTo.State.Equals("PR", System.StringComparison.InvariantCultureIgnoreCase))
 				{
@@ -542,9 +543,9 @@ namespace aLe
 				var addOnRate = rate.AddOns.FirstOrDefault(x => x.AddOnType == addOn.AddOnType);
 				if (addOnRate != null)
 				{
-					var addOnCode = addOnMappings.FirstOrDefault(x => x.aLQ == addOnRate.AddOnType);
+					var addOnCode = addOnMappings.FirstOrDefault(x => x.AddOnType == addOnRate.AddOnType);
 					if (addOnCode != null)
-						SetPackageCharge(charges, addOnCode.lk, addOnRate.Amount);
+						SetPackageCharge(charges, addOnCode.Name, addOnRate.Amount);
 				}
 			}
 		}
@@ -553,8 +554,8 @@ namespace aLe
 		{
 			// No customs data is built unless there is export information and at least one
 			// commodity.
-			if (gC.ShipmentInfo.ShipmentExport == null ||
-				gE.PackageCommodityList == null || gE.PackageCommodityList.Count() == 0)
+			if (Shipment.ShipmentInfo.ShipmentExport == null ||
+				Package.PackageCommodityList == null || Package.PackageCommodityList.Count() == 0)
 			{
 				return null;
 			}
@@ -566,10 +567,10 @@ namespace aLe
 			};
 
 			if (customsInfo.ContentType == ContentTypeV2.Other)
-				customsInfo.OtherDescribe = this.gC.ShipmentInfo.ShipmentExport.DescriptionOfGoods;
+				customsInfo.OtherDescribe = this.Shipment.ShipmentInfo.ShipmentExport.DescriptionOfGoods;
 
 			List<CustomsLine> customsLines = new List<CustomsLine>();
-			foreach (var commodity in gE.PackageCommodityList)
+			foreach (var commodity in Package.PackageCommodityList)
 			{
 				CustomsLine customsLine = new CustomsLine
 				{
@@ -603,40 +604,40 @@ namespace aLe
 
 		private string GetSendersCustomsReference()
 		{
-			App.Shipping.Support.ShipmentReferenceLookup ssHelper = new App.Shipping.Support.ShipmentReferenceLookup(gC.ShipmentInfo);
+			App.Shipping.Support.ShipmentReferenceLookup ssHelper = new App.Shipping.Support.ShipmentReferenceLookup(Shipment.ShipmentInfo);
 
-			App.Shipping.Support.ReferenceValue metadata = ssHelper.aU(@"IOSS/VAT Number");
+			App.Shipping.Support.ReferenceValue metadata = ssHelper.FindByName(@"IOSS/VAT Number");
 			// The IOSS/VAT number takes precedence over the HMRC number; either one is passed
 			// through fd with 14 before use.
-			if (metadata != null && !string.IsNullOrEmpty(metadata.aE))
-				return App.Shipping.Support.ShipmentHelpers.fd(metadata.aE, 14);
+			if (metadata != null && !string.IsNullOrEmpty(metadata.FirstValue))
+				return App.Shipping.Support.ShipmentHelpers.fd(metadata.FirstValue, 14);
 
-			metadata = ssHelper.aU(@"HM Revenue and Customs (HMRC)");
-			if (metadata != null && !string.IsNullOrEmpty(metadata.aE))
-				return App.Shipping.Support.ShipmentHelpers.fd(metadata.aE, 14);
+			metadata = ssHelper.FindByName(@"HM Revenue and Customs (HMRC)");
+			if (metadata != null && !string.IsNullOrEmpty(metadata.FirstValue))
+				return App.Shipping.Support.ShipmentHelpers.fd(metadata.FirstValue, 14);
 
 			return null;
 		}
 
 		private ContentTypeV2 GetContentType()
 		{
-			if (gC.ShipmentInfo.ShipmentExport != null)
+			if (Shipment.ShipmentInfo.ShipmentExport != null)
 			{
 				// Documents-only wins first, then an exact "Gift" reason, then reasons containing
 				// "Sample" or "Return", in that order. Anything else, including no export
 				// information, is Other. A null ReasonForExport would throw here.
-				if (gC.ShipmentInfo.ShipmentExport.IsDocumentsOnly)
+				if (Shipment.ShipmentInfo.ShipmentExport.IsDocumentsOnly)
 					return ContentTypeV2.Document;
 
-				if (gC.ShipmentInfo.ShipmentExport.ReasonForExport.Equals("Gift", System.StringComparison.InvariantCultureIgnoreCase))
+				if (Shipment.ShipmentInfo.ShipmentExport.ReasonForExport.Equals("Gift", System.StringComparison.InvariantCultureIgnoreCase))
 					return ContentTypeV2.Gift;
 
-				if (-1 != gC.ShipmentInfo.ShipmentExport.ReasonForExport.IndexOf("Sample", System.StringComparison.InvariantCultureIgnoreCase))
+				if (-1 != Shipment.ShipmentInfo.ShipmentExport.ReasonForExport.IndexOf("Sample", System.StringComparison.InvariantCultureIgnoreCase))
 				{
 					return ContentTypeV2.CommercialSample;
 				}
 
-				if (-1 != gC.ShipmentInfo.ShipmentExport.ReasonForExport.IndexOf("Return", System.StringComparison.InvariantCultureIgnoreCase))
+				if (-1 != Shipment.ShipmentInfo.ShipmentExport.ReasonForExport.IndexOf("Return", System.StringComparison.InvariantCultureIgnoreCase))
 				{
 					return ContentTypeV2.ReturnedGoods;
 				}
@@ -650,17 +651,17 @@ namespace aLe
 		{
 			// Matches by special service name, so a repeated add-on overwrites its earlier charge
 			// instead of adding a second one. Both amount fields get the same value.
-			var existingCharges = charges.FirstOrDefault(x => x.lk == specialServiceName);
+			var existingCharges = charges.FirstOrDefault(x => x.SpecialServiceName == specialServiceName);
 			if (existingCharges != null)
 			{
-				existingCharges.mA = negRate;
-				existingCharges.mx = negRate;
+				existingCharges.PubCharge = negRate;
+				existingCharges.NegCharge = negRate;
 			}
 			else
 			{
 				WeltaZo.Integration.SpecialServiceCharge packageCharges = new WeltaZo.Integration.SpecialServiceCharge(specialServiceName);
-				packageCharges.mA = negRate;
-				packageCharges.mx = negRate;
+				packageCharges.PubCharge = negRate;
+				packageCharges.NegCharge = negRate;
 				charges.Add(packageCharges);
 			}
 		}
@@ -671,13 +672,13 @@ namespace aLe
 
 			// Sends one add-on for each mapping whose special service is on the package.
 			// packageSpecialServices must be set first, which gY does before calling this.
-			foreach (aLM ssm in addOnMappings)
+			foreach (ServiceMappings.AddOnMapping ssm in addOnMappings)
 			{
-				if (packageSpecialServices.aS(ssm.lk))
+				if (packageSpecialServices.ContainsName(ssm.Name))
 				{
 					addOns.Add(new AddOnV18
 					{
-						AddOnType = ssm.aLQ
+						AddOnType = ssm.AddOnType
 					});
 				}
 			}
@@ -688,11 +689,11 @@ namespace aLe
 		protected Proxy.Address GetShipFromProxyAddress()
 		{
 			//We allow Shipmentfromaddress addresses now
-			if (this.gC.ShipmentInfo.ReferenceAddresses != null)
+			if (this.Shipment.ShipmentInfo.ReferenceAddresses != null)
 			{
 				// The first ShipmentFrom reference address overrides the ship-from address, and
 				// its postal code is sent without the ZIP format check.
-				var referenceAddress = this.gC.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.ShipmentFrom);
+				var referenceAddress = this.Shipment.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.ShipmentFrom);
 				if (referenceAddress != null)
 				{
 					return new Proxy.Address
@@ -702,10 +703,10 @@ namespace aLe
 						Address3 = referenceAddress.AddressLine3,
 						City = referenceAddress.City,
 						Company = referenceAddress.CompanyName,
-						Country = new at.jU(referenceAddress.CountryName).jA,
+						Country = new WeltaZo.Core.Countries.Country(referenceAddress.CountryName).IsoAlpha2,
 						Department = referenceAddress.ReferenceNumber,
 						FullName = referenceAddress.ContactName,
-						PhoneNumber = aOb.aOc(referenceAddress.PhoneNumber),
+						PhoneNumber = StpLabelMapping.PhoneNumberFormatter.FormatPhoneNumber(referenceAddress.PhoneNumber),
 						State = referenceAddress.State,
 						ZIPCode = referenceAddress.PostalCode
 					};
@@ -720,23 +721,23 @@ namespace aLe
 			get
 			{
 				// An invalid ship-from ZIP throws, even for addresses outside the US.
-				at.pU stz = new at.pU(gC.ShipmentInfo.ShipFromAddress.PostalCode);
-				if (!stz.jl())
-					throw new aLu("ShipFrom Zip Code is not a valid format");
+				at.PostalCodeParser stz = new at.PostalCodeParser(Shipment.ShipmentInfo.ShipFromAddress.PostalCode);
+				if (!stz.IsValid())
+					throw new WeltaZo.Carriers.Stp.StampsRuleException("ShipFrom Zip Code is not a valid format");
 
 				return new Proxy.Address
 				{
-					Address1 = gC.ShipmentInfo.ShipFromAddress.AddressLine1,
-					Address2 = gC.ShipmentInfo.ShipFromAddress.AddressLine2,
-					Address3 = gC.ShipmentInfo.ShipFromAddress.AddressLine3,
-					City = gC.ShipmentInfo.ShipFromAddress.City,
-					Company = gC.ShipmentInfo.ShipFromAddress.CompanyName,
-					Country = new at.jU(gC.ShipmentInfo.ShipFromAddress.CountryName).jA,
-					Department = gC.ShipmentInfo.ShipFromAddress.ReferenceNumber,
-					FullName = gC.ShipmentInfo.ShipFromAddress.ContactName,
-					PhoneNumber = aOb.aOc(gC.ShipmentInfo.ShipFromAddress.PhoneNumber),
-					State = gC.ShipmentInfo.ShipFromAddress.State,
-					ZIPCode = stz.pX,
+					Address1 = Shipment.ShipmentInfo.ShipFromAddress.AddressLine1,
+					Address2 = Shipment.ShipmentInfo.ShipFromAddress.AddressLine2,
+					Address3 = Shipment.ShipmentInfo.ShipFromAddress.AddressLine3,
+					City = Shipment.ShipmentInfo.ShipFromAddress.City,
+					Company = Shipment.ShipmentInfo.ShipFromAddress.CompanyName,
+					Country = new WeltaZo.Core.Countries.Country(Shipment.ShipmentInfo.ShipFromAddress.CountryName).IsoAlpha2,
+					Department = Shipment.ShipmentInfo.ShipFromAddress.ReferenceNumber,
+					FullName = Shipment.ShipmentInfo.ShipFromAddress.ContactName,
+					PhoneNumber = StpLabelMapping.PhoneNumberFormatter.FormatPhoneNumber(Shipment.ShipmentInfo.ShipFromAddress.PhoneNumber),
+					State = Shipment.ShipmentInfo.ShipFromAddress.State,
+					ZIPCode = stz.Zip5,
 				};
 			}
 		}
@@ -745,7 +746,7 @@ namespace aLe
 		{
 			get
 			{
-				return gC.ShipmentInfo.SiteAccount.SiteName;
+				return Shipment.ShipmentInfo.SiteAccount.SiteName;
 			}
 		}
 
@@ -754,26 +755,26 @@ namespace aLe
 			get
 			{
 				//Changed from InsuranceCost to Insurance Value in the below line
-				App.Shipping.Support.ReferenceValue ssiInsurance = packageSpecialServices.aU("Insurance");
+				App.Shipping.Support.ReferenceValue ssiInsurance = packageSpecialServices.FindByName("Insurance");
 
 				// USPS Insurance has the same code as STP Insurance, so lets check for it if we don't find the first one
 				if( ssiInsurance == null )
-					ssiInsurance = packageSpecialServices.aU("USPS Insurance");
+					ssiInsurance = packageSpecialServices.FindByName("USPS Insurance");
 
-				if (gE.PackageCommodityList != null)
+				if (Package.PackageCommodityList != null)
 				{
 					// The commodity total wins whenever there is no insurance service or the total
 					// exceeds the declared insurance value. Example: commodities worth 120 against
 					// an insured value of 100 insure 120; an empty commodity list sums to 0, so
 					// the declared value is used.
-					decimal commoditySum = gE.PackageCommodityList.Sum(x => x.CommodityValue);
+					decimal commoditySum = Package.PackageCommodityList.Sum(x => x.CommodityValue);
 					//Changed from InsuranceCost to Insurance Value in the below line
-					if (ssiInsurance == null || commoditySum > App.Shipping.Support.ShipmentHelpers.ft(ssiInsurance.aC))
+					if (ssiInsurance == null || commoditySum > App.Shipping.Support.ShipmentHelpers.ft(ssiInsurance.Amount))
 						return commoditySum;
 				}
 
 				//Changed from InsuranceCost to Insurance Value in the below line
-				return ssiInsurance == null ? decimal.Zero : App.Shipping.Support.ShipmentHelpers.ft(ssiInsurance.aC);
+				return ssiInsurance == null ? decimal.Zero : App.Shipping.Support.ShipmentHelpers.ft(ssiInsurance.Amount);
 			}
 		}
 
@@ -782,8 +783,8 @@ namespace aLe
 			get
 			{
 				//Changed InsuranceCost to Insurance Value
-				App.Shipping.Support.ReferenceValue ssicod = packageSpecialServices.aU("Collect On Delivery");
-				return ssicod == null ? decimal.Zero : App.Shipping.Support.ShipmentHelpers.ft(ssicod.aC);
+				App.Shipping.Support.ReferenceValue ssicod = packageSpecialServices.FindByName("Collect On Delivery");
+				return ssicod == null ? decimal.Zero : App.Shipping.Support.ShipmentHelpers.ft(ssicod.Amount);
 			}
 		}
 
@@ -791,15 +792,15 @@ namespace aLe
 		{
 			get
 			{
-				App.Shipping.Support.ReferenceValue ssrm = packageSpecialServices.aU(@"Registered Mail");
+				App.Shipping.Support.ReferenceValue ssrm = packageSpecialServices.FindByName(@"Registered Mail");
 				if (ssrm != null)
 				{
 					return new RegisteredMailInfo
 					{
 						IsRegisteredMail = true,
 						//Changed InsuranceCost to insurance Value
-						Amount = App.Shipping.Support.ShipmentHelpers.ft(ssrm.aC),
-						InternalTransactionNumber = ssrm.aI
+						Amount = App.Shipping.Support.ShipmentHelpers.ft(ssrm.Amount),
+						InternalTransactionNumber = ssrm.ThirdValue
 					};
 				}
 
@@ -868,12 +869,12 @@ namespace aLe
 				{
 					// A printer with no name is passed through as an empty string, the same value
 					// used when no label printer is found.
-					return aNK.aNL((string.IsNullOrEmpty(labelPrinter.PeripheralName)
+					return StpLabelMapping.LabelImageMapper.ResolvePeripheralImageType((string.IsNullOrEmpty(labelPrinter.PeripheralName)
 									? string.Empty : labelPrinter.PeripheralName));
 				}
 			}
 
-			return aNK.aNL(string.Empty);
+			return StpLabelMapping.LabelImageMapper.ResolvePeripheralImageType(string.Empty);
 		}
 	}
 }

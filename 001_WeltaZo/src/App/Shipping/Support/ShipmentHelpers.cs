@@ -175,6 +175,12 @@ namespace App.Shipping.Support
             return value == null ? null : new string(value.Where(char.IsDigit).ToArray());
         }
 
+        /// <summary>The digits of the text only, at most maxLength of them.</summary>
+        public static string fe(string value, int maxLength)
+        {
+            return fc(fe(value), maxLength);
+        }
+
         /// <summary>The text with its accented letters as plain ones ("Zürich" gives "Zurich").</summary>
         public static string ff(string value)
         {
@@ -346,6 +352,49 @@ namespace App.Shipping.Support
                 }
             }
             return string.Empty;
+        }
+
+        /// <summary>The service of a site as a shipment requests it (= Site.CheckRequestedService's copy).</summary>
+        public static WeltaZo.Integration.DataObjects.Shipping.SiteService fW(WeltaZo.Integration.DataObjects.Management.SiteService service)
+        {
+            return new WeltaZo.Integration.DataObjects.Shipping.SiteService
+            {
+                CarrierAbbreviation = service.CarrierAbbreviation,
+                CarrierServiceCode = service.CarrierServiceCode,
+                CarrierServiceDescription = service.CarrierServiceDescription,
+                SiteServiceCode = service.SiteServiceCode,
+                SiteServiceDescription = service.SiteServiceDescription,
+                ServiceLevel = service.ServiceLevel,
+                ServiceType = service.ServiceType,
+                ServiceTypeCode = service.ServiceTypeCode
+            };
+        }
+
+        /// <summary>All the bytes of a stream, read to its end.</summary>
+        public static byte[] fN(System.IO.Stream stream)
+        {
+            using (var buffer = new System.IO.MemoryStream())
+            {
+                stream.CopyTo(buffer);
+                return buffer.ToArray();
+            }
+        }
+
+        /// <summary>True when the bytes begin as a PDF document does (%PDF).</summary>
+        public static bool IsPdf(byte[] data)
+        {
+            return StartsWith(data, 0x25, 0x50, 0x44, 0x46);
+        }
+
+        /// <summary>True when the bytes begin with the PNG signature.</summary>
+        public static bool IsPng(byte[] data)
+        {
+            return StartsWith(data, 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A);
+        }
+
+        private static bool StartsWith(byte[] data, params byte[] signature)
+        {
+            return data != null && data.Length >= signature.Length && signature.Select((b, i) => data[i] == b).All(x => x);
         }
 
         #endregion

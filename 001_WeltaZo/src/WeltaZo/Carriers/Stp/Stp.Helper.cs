@@ -1,5 +1,4 @@
 using WeltaZo.Carriers.Stp.Proxy;
-using WeltaZo.Integration.Cache;
 using WeltaZo.Integration.Common.Reflection;
 
 namespace WeltaZo.Carriers.Stp

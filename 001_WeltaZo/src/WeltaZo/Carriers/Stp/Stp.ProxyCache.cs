@@ -3,10 +3,9 @@ using System.Collections.Concurrent;
 using System.Linq;
 
 using WeltaZo.Carriers.Stp.Proxy;
-using WeltaZo.Integration.Cache;
+using App.Shipping.Support;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Exceptions;
-using WeltaZo.Integration.Management.Core.Stp;
 using WeltaZo.Integration.Resources;
 
 namespace WeltaZo.Carriers.Stp
@@ -128,7 +127,7 @@ namespace WeltaZo.Carriers.Stp
         {
             try
             {
-                return CacheManager.Get<StpAccountProperties>(StampsAccountPropertiesKey, new CacheManager.Load<StpAccountProperties>(GetSpecificAccountProperties));
+                return CacheAccessor.GetOrLoad<StpAccountProperties>(StampsAccountPropertiesKey, new CacheAccessor.Load<StpAccountProperties>(GetSpecificAccountProperties));
             }
             catch
             {
@@ -139,9 +138,9 @@ namespace WeltaZo.Carriers.Stp
         /// <summary>
         /// The key argument is unused; there is one global entry for all sites.
         /// </summary>
-        public static StpAccountProperties GetSpecificAccountProperties(Key key)
+        public static StpAccountProperties GetSpecificAccountProperties(CacheKey key)
         {
-            return ManagementStpAccountProperties.GetAccountProperties();
+            return StpData.StpAccountRepository.GetDefaultAccountProperties();
         }
 
         /// <summary>
@@ -149,14 +148,14 @@ namespace WeltaZo.Carriers.Stp
         /// </summary>
         public static void ClearAccountPropertiesCache()
         {
-            CacheManager.Delete<StpAccountProperties>(StampsAccountPropertiesKey);
+            CacheAccessor.Remove<StpAccountProperties>(StampsAccountPropertiesKey);
         }
 
-        private static Key StampsAccountPropertiesKey
+        private static CacheKey StampsAccountPropertiesKey
         {
             // A new Key is built on each access, so the cache lookup has to rely on its contents
             // rather than the instance.
-            get { return new Key(KeyRoots.Global, "StpAccountProperties"); }
+            get { return new CacheKey("Global", "StpAccountProperties"); }
         }
     }
 }
