@@ -133,7 +133,7 @@ namespace Fz
 #if PACKAGE_POSTAL
                 case "END":
 
-                    return new RatingServiceWrapper(new cUD.cVH());
+                    return new RatingServiceWrapper(new WeltaZo.Carriers.End.EndiciaRatingFactory());
 #endif
 
 #if PACKAGE_FEDEX

@@ -2,7 +2,6 @@ using System;
 using LN;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
-using WeltaZo.Integration.DataObjects.Shared;
 using WeltaZo.Integration.DataObjects;
 using System.Xml.XPath;
 using System.Security.Cryptography.X509Certificates;
@@ -18,24 +17,19 @@ using Fz;
 using Newtonsoft.Json;
 using Pelreto.DalsalorLinkH;
 using System.Net.Http;
-using OLS;
-using jp;
-using static LN.Au;
-using static WeltaZo.Integration.Shippers.ErrorMethodHelpers;
-using WeltaZo.Integration.Shippers.MexicoPost.Utilities;
 
 namespace cUD
 {
-    class ActualWeightOnlyCalculator : Mw
+    class ActualWeightOnlyCalculator : LN.WeightCalculator
     {
         public ActualWeightOnlyCalculator(string siteName, string siteServiceCode, string siteAccountNumber) : base(siteName, siteServiceCode, siteAccountNumber) { }
 
-        public ActualWeightOnlyCalculator(IC info) : base(info) { }
+        public ActualWeightOnlyCalculator(Fz.CarrierServiceInfo info) : base(info) { }
 
         /// <summary>
         /// Zone and packageIsUnboxed have no effect on the result.
         /// </summary>
-        public override PackageWeight Mv(DateTime shipDate, decimal actualWeight, int length, int width, int height, int zone, bool? packageIsUnboxed)
+        public override PackageWeight CalculateShipWeight(DateTime shipDate, decimal actualWeight, int length, int width, int height, int zone, bool? packageIsUnboxed)
         {
             return new PackageWeight
             {
@@ -43,9 +37,9 @@ namespace cUD
                 DimLength = length,
                 DimWidth = width,
                 DimHeight = height,
-                DimWeightFactor = Mx.Mg,
+                DimWeightFactor = serviceConfig.DimWeightFactor,
                 DimWeight = decimal.Zero,
-                ShipWeight = MD(shipDate, ki.kq, actualWeight)
+                ShipWeight = GetShipWeight(shipDate, serviceInfo.ServiceCode, actualWeight)
             };
         }
 
@@ -53,15 +47,15 @@ namespace cUD
         /// Left empty, so no dimensional minimum volume, minimum weight or factor ever changes the
         /// package weight.
         /// </summary>
-        protected override void My(PackageWeight packageWeight, int dimMinVolume, int dimMinWeight, int dimWeightFactor, DateTime shipDate)
+        protected override void ApplyDimWeight(PackageWeight packageWeight, int dimMinVolume, int dimMinWeight, int dimWeightFactor, DateTime shipDate)
         {
         }
-        protected override decimal MD(DateTime shipDate, string serviceCode, decimal actualWeight)
+        protected override decimal GetShipWeight(DateTime shipDate, string serviceCode, decimal actualWeight)
         {
             // Only the actual weight passes through MH and then MI; shipDate and serviceCode are
             // ignored, so every date and service gets the same charged weight for the same actual
             // weight.
-            return MI(MH(actualWeight));
+            return OuncesToPounds(PoundsToOunces(actualWeight));
         }
     }
 }

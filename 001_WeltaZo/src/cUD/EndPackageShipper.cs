@@ -9,6 +9,8 @@ using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
+using Address = WeltaZo.Integration.DataObjects.Shipping.Address;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 
 namespace cUD
 {
@@ -40,10 +42,10 @@ namespace cUD
             }
 
             // Get specific service information.
-            var ss = gC.ShipmentInfo.RequestedService.Item as SiteService;
+            var ss = Shipment.ShipmentInfo.RequestedService.Item as SiteService;
             // Assumes the requested service item is a SiteService; any other type leaves ss null
             // and this line throws NullReferenceException.
-            requestedService = new at.ShippingService(gC.SiteName, ss.CarrierAbbreviation, ss.SiteServiceCode);
+            requestedService = new at.ShippingService(Shipment.SiteName, ss.CarrierAbbreviation, ss.SiteServiceCode);
             // Service module map
             serviceMap = GetServiceMap();
         }
@@ -52,58 +54,58 @@ namespace cUD
         /// Rates the package with the requested service, the ship-to address, the origin country,
         /// the actual weight, the dimensions and the ship date.
         /// </summary>
-        protected override WeltaZo.Integration.DataObjects.Rating.PackageRate ha()
+        protected override WeltaZo.Integration.DataObjects.Rating.PackageRate GetRate()
         {
-            var ss = gC.ShipmentInfo.RequestedService.Item as SiteService;
+            var ss = Shipment.ShipmentInfo.RequestedService.Item as SiteService;
             if (ss == null)
             {
                 throw new CarrierModuleException("Shipping Service expected but not found");
             }
 
             var cut = new NE.So(
-                gC.SiteName,
+                Shipment.SiteName,
                 ss.SiteServiceCode,
                 ss.CarrierAbbreviation,
-                gC.ShipmentInfo.SiteAccount.SiteAccountName,
-                gC.ShipmentInfo.SiteAccount.SiteAccountNumber,
-                gC.ShipmentInfo.ShipToAddress.AddressLine1,
-                gC.ShipmentInfo.ShipToAddress.City,
-                gC.ShipmentInfo.ShipToAddress.State,
-                gC.ShipmentInfo.ShipToAddress.PostalCode,
-                gC.ShipmentInfo.ShipToAddress.CountryName,
-                gC.ShipmentInfo.ShipFromAddress.CountryName,
+                Shipment.ShipmentInfo.SiteAccount.SiteAccountName,
+                Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber,
+                Shipment.ShipmentInfo.ShipToAddress.AddressLine1,
+                Shipment.ShipmentInfo.ShipToAddress.City,
+                Shipment.ShipmentInfo.ShipToAddress.State,
+                Shipment.ShipmentInfo.ShipToAddress.PostalCode,
+                Shipment.ShipmentInfo.ShipToAddress.CountryName,
+                Shipment.ShipmentInfo.ShipFromAddress.CountryName,
                 WeltaZo.Integration.DataObjects.Rating.CountryIsoType.US,
-                gE.ActualWeight,
-                gE.Length,
-                gE.Width,
-                gE.Height,
-                gE.ShipDateTime.Date,
+                Package.ActualWeight,
+                Package.Length,
+                Package.Width,
+                Package.Height,
+                Package.ShipDateTime.Date,
                 null);
 
             // The returned rate comes entirely from the rating object built above; this class adds
             // nothing to it.
-            return cut.Og();
+            return cut.GetRate();
         }
 
         /// <summary>
         /// Builds the extra services to add by default: Stealth Postage unless the shipment already
         /// has it, and Delivery Confirmation when the service and destination allow it.
         /// </summary>
-        protected override List<SpecialService> gR()
+        protected override List<SpecialService> GetSpecialServices()
         {
             var specialServices = new List<SpecialService>();
 
             string stealthPostage = "Stealth Postage";
             string deliveryConfirmation = "Delivery Confirmation";
 
-            var ss = gC.ShipmentInfo.RequestedService.Item as SiteService;
-            var service = new at.ShippingService(gC.SiteName, ss.CarrierAbbreviation, ss.SiteServiceCode);
+            var ss = Shipment.ShipmentInfo.RequestedService.Item as SiteService;
+            var service = new at.ShippingService(Shipment.SiteName, ss.CarrierAbbreviation, ss.SiteServiceCode);
 
             // The check keeps Stealth Postage from being added twice when the shipment already
             // requested it.
-            if (!gC.HasShipmentSpecialService(stealthPostage))
+            if (!Shipment.HasShipmentSpecialService(stealthPostage))
             {
-                var stealthPostageSpecialService = service.kA(stealthPostage);
+                var stealthPostageSpecialService = service.GetSpecialServiceByName(stealthPostage);
                 // A null lookup means the service does not offer this option, so it is skipped
                 // rather than failing the shipment.
                 if (stealthPostageSpecialService != null)
@@ -114,9 +116,9 @@ namespace cUD
 
             // Delivery Confirmation is added only when no confirmation or signature service is
             // already on the package, so two confirmation services never stack.
-            if (CanAddDeliveryConfirmation(service, gC.ShipmentInfo.ShipToAddress) && HasNoConfirmationService(gC.ShipmentInfo, gE))
+            if (CanAddDeliveryConfirmation(service, Shipment.ShipmentInfo.ShipToAddress) && HasNoConfirmationService(Shipment.ShipmentInfo, Package))
             {
-                var deliveryConfirmationSpecialService = service.kA(deliveryConfirmation);
+                var deliveryConfirmationSpecialService = service.GetSpecialServiceByName(deliveryConfirmation);
                 if (deliveryConfirmationSpecialService != null)
                 {
                     specialServices.Add(deliveryConfirmationSpecialService);
@@ -133,11 +135,11 @@ namespace cUD
         protected bool HasNoConfirmationService(WeltaZo.Integration.DataObjects.Shipping.Shipment shipment, Package package)
         {
             var eh = new App.Shipping.Support.ShipmentReferenceLookup(shipment, package);
-            if (eh.aS("Delivery Confirmation")) return false;
-            if (eh.aS("Signature Confirmation")) return false;
-            if (eh.aS("Adult Signature")) return false;
-            if (eh.aS("Adult Signature Restricted Delivery")) return false;
-            if (eh.aS("Restricted Delivery")) return false;
+            if (eh.ContainsName("Delivery Confirmation")) return false;
+            if (eh.ContainsName("Signature Confirmation")) return false;
+            if (eh.ContainsName("Adult Signature")) return false;
+            if (eh.ContainsName("Adult Signature Restricted Delivery")) return false;
+            if (eh.ContainsName("Restricted Delivery")) return false;
 
             return true;
         }
@@ -147,23 +149,23 @@ namespace cUD
             // Don't add the service if it is a global service.  Global Envelopes can't have
             //  delivery confirmation.  Do the check here because the service may fall back to the
             //  2.2.0 services and code.
-            if (service.ky)
+            if (service.IsInternational)
             {
                 // For a global service, only these four service codes to Canada may take Delivery
                 // Confirmation; every other global case returns false.
                 if (destination.CountryName.Equals("Canada", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    if (service.kq == "ENDPOSIFCP") return true;
-                    if (service.kq == "ENDPOSIPMFRLE") return true;
-                    if (service.kq == "ENDPOSIPMFRPE") return true;
-                    if (service.kq == "ENDPOSIPMSFRB") return true;
+                    if (service.Abbreviation == "ENDPOSIFCP") return true;
+                    if (service.Abbreviation == "ENDPOSIPMFRLE") return true;
+                    if (service.Abbreviation == "ENDPOSIPMFRPE") return true;
+                    if (service.Abbreviation == "ENDPOSIPMSFRB") return true;
                 }
                 return false;
             }
 
             // Also don't add for 2.0.0 services unless it's First class with a Letter package type.
-            if (service.kw.Equals("FC", StringComparison.InvariantCultureIgnoreCase) &&
-                !service.kq.Equals("ENDPOS1P", StringComparison.InvariantCultureIgnoreCase)) return false;
+            if (service.ServiceCode.Equals("FC", StringComparison.InvariantCultureIgnoreCase) &&
+                !service.Abbreviation.Equals("ENDPOS1P", StringComparison.InvariantCultureIgnoreCase)) return false;
 
             // Every non-global service gets true except "FC" services whose code is not ENDPOS1P.
             return true;
@@ -173,7 +175,7 @@ namespace cUD
         /// Buys the label and fills the results; the proxy client is disposed when the block ends,
         /// even if a step throws.
         /// </summary>
-        protected override void gY(WeltaZo.Integration.ShipmentAuditData shipmentResults, WeltaZo.Integration.PackageAuditData packageResults)
+        protected override void ApplyCarrierResults(WeltaZo.Integration.ShipmentAuditData shipmentResults, WeltaZo.Integration.PackageAuditData packageResults)
         {
             using (var c = new cUR(endAccountProperties))
             {
@@ -182,49 +184,49 @@ namespace cUD
 
                 // Uses the service that was actually shipped, taken from the shipment results,
                 // which may differ from the requested service.
-                var usedService = new at.ShippingService(gC.SiteName, shipmentResults.mM.CarrierAbbreviation,
-                    shipmentResults.mM.SiteServiceCode);
+                var usedService = new at.ShippingService(Shipment.SiteName, shipmentResults.SiteService.CarrierAbbreviation,
+                    shipmentResults.SiteService.SiteServiceCode);
 
-                var labelType = GetLabelType(gC.ShipmentInfo.ShippedAtWorkstation);
+                var labelType = GetLabelType(Shipment.ShipmentInfo.ShippedAtWorkstation);
 
-                var postageResponse = c.cM(adhocRequestId, usedService, serviceMap, gC.ShipmentInfo, gE, labelType);
+                var postageResponse = c.cM(adhocRequestId, usedService, serviceMap, Shipment.ShipmentInfo, Package, labelType);
 
                 // Dimensional and billable weight come from the weight calculator for the shipped
                 // service and the rated zone, not from the postage response.
                 var packageWeight =
-                    new cWk(gC.SiteName, usedService.cg, gC.ShipmentInfo.SiteAccount.SiteAccountNumber)
-                        .Mv(gE.ShipDateTime.Date, gE.ActualWeight, gE.Length, gE.Width, gE.Height,
-                            gN.Zone.ZoneNumber);
+                    new ActualWeightOnlyCalculator(Shipment.SiteName, usedService.SiteServiceCode, Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber)
+                        .CalculateShipWeight(Package.ShipDateTime.Date, Package.ActualWeight, Package.Length, Package.Width, Package.Height,
+                            Rate.Zone.ZoneNumber, null);
 
-                packageResults.mO.DimWeightFactor = packageWeight.DimWeightFactor;
-                packageResults.mO.DimWeight = packageWeight.DimWeight;
-                packageResults.mO.ShipWeight = packageWeight.ShipWeight;
+                packageResults.ShipResult.DimWeightFactor = packageWeight.DimWeightFactor;
+                packageResults.ShipResult.DimWeight = packageWeight.DimWeight;
+                packageResults.ShipResult.ShipWeight = packageWeight.ShipWeight;
                 // Negotiated and published rates both take the postage total, because the postage
                 // response returns a single price.
-                packageResults.mO.ShipNegRate = postageResponse.PostagePrice.Postage.TotalAmount;
-                packageResults.mO.ShipPubRate = postageResponse.PostagePrice.Postage.TotalAmount;
-                packageResults.mO.TrackingNumber = postageResponse.TrackingNumber ?? string.Empty;
+                packageResults.ShipResult.ShipNegRate = postageResponse.PostagePrice.Postage.TotalAmount;
+                packageResults.ShipResult.ShipPubRate = postageResponse.PostagePrice.Postage.TotalAmount;
+                packageResults.ShipResult.TrackingNumber = postageResponse.TrackingNumber ?? string.Empty;
                 // The carrier transaction id is stored in the return tracking number field.
-                packageResults.mO.ReturnTrackingNumber = postageResponse.TransactionID.ToString();
-                shipmentResults.ni.Zone = App.Shipping.Support.ShipmentHelpers.fr(postageResponse.PostagePrice.Postage.Zone);
+                packageResults.ShipResult.ReturnTrackingNumber = postageResponse.TransactionID.ToString();
+                shipmentResults.ShipResult.Zone = App.Shipping.Support.ShipmentHelpers.fr(postageResponse.PostagePrice.Postage.Zone);
 
                 // Fees are applied before surcharges. ApplySurcharges may subtract from the ship
                 // rates, and it needs the fee charges already in place.
-                ApplyFees(gE.SpecialServices, postageResponse.PostagePrice.Fees, packageResults.iC);
+                ApplyFees(Package.SpecialServices, postageResponse.PostagePrice.Fees, packageResults.SpecialServiceCharges);
 
                 var adjustResultTotals = AdjustRateForSurcharges();
-                ApplySurcharges(gE.SpecialServices, postageResponse.PostagePrice.Surcharge, packageResults, adjustResultTotals);
+                ApplySurcharges(Package.SpecialServices, postageResponse.PostagePrice.Surcharge, packageResults, adjustResultTotals);
 
-                var sl = new cVq();
+                var sl = new EndLabelRepository();
                 // If the label format is PDF, the label is saved as a PDF label whatever the
                 // printer's label type, for example a PDF format on a thermal printer.
-                if (string.Compare(c.cVb(usedService, gC.ShipmentInfo, labelType), "PDF", true) == 0)
+                if (string.Compare(c.cVb(usedService, Shipment.ShipmentInfo, labelType), "PDF", true) == 0)
                 {
-                    sl.aMS(packageResults, postageResponse, WeltaZo.Integration.DataObjects.Shipping.LabelType.PDF_Label);
+                    sl.StoreLabels(packageResults, postageResponse, WeltaZo.Integration.DataObjects.Shipping.LabelType.PDF_Label);
                 }
                 else
                 {
-                    sl.aMS(packageResults, postageResponse, labelType);
+                    sl.StoreLabels(packageResults, postageResponse, labelType);
                 }
             }
         }
@@ -252,17 +254,17 @@ namespace cUD
                 {
                     // Because the service was included in the request we just need to add specific fee to the package charge collection.
                     //  It already marked as down to bill, so Total isn't adjusted (since it is already included in the total)
-                    AddOrUpdateCharge(result.iC, "Non-standard dimensions Length 1", surcharge.NonStandardLengthDimension1);
+                    AddOrUpdateCharge(result.SpecialServiceCharges, "Non-standard dimensions Length 1", surcharge.NonStandardLengthDimension1);
                     if (adjustTotal)
                     {
-                        result.mO.ShipNegRate -= surcharge.NonStandardLengthDimension1;
-                        result.mO.ShipPubRate -= surcharge.NonStandardLengthDimension1;
+                        result.ShipResult.ShipNegRate -= surcharge.NonStandardLengthDimension1;
+                        result.ShipResult.ShipPubRate -= surcharge.NonStandardLengthDimension1;
                     }
                 }
                 else
                 {
                     // It was not part of the request so we need to add it to the list of specific services 
-                    var specialService = requestedService.kA("Non-standard dimensions Length 1");
+                    var specialService = requestedService.GetSpecialServiceByName("Non-standard dimensions Length 1");
                     // If the service does not offer this surcharge as an extra service, it is
                     // neither recorded nor subtracted.
                     if (specialService != null)
@@ -273,8 +275,8 @@ namespace cUD
                         newSpecialServices.Add(specialService);
                         if (adjustTotal)
                         {
-                            result.mO.ShipNegRate -= surcharge.NonStandardLengthDimension1;
-                            result.mO.ShipPubRate -= surcharge.NonStandardLengthDimension1;
+                            result.ShipResult.ShipNegRate -= surcharge.NonStandardLengthDimension1;
+                            result.ShipResult.ShipPubRate -= surcharge.NonStandardLengthDimension1;
                         }
                     }
                 }
@@ -284,16 +286,16 @@ namespace cUD
             {
                 if (packageSpecialServices.Any(x => x.SpecialServiceName.Equals("Non-standard dimensions Length 2")))
                 {
-                    AddOrUpdateCharge(result.iC, "Non-standard dimensions Length 2", surcharge.NonStandardLengthDimension2);
+                    AddOrUpdateCharge(result.SpecialServiceCharges, "Non-standard dimensions Length 2", surcharge.NonStandardLengthDimension2);
                     if (adjustTotal)
                     {
-                        result.mO.ShipNegRate -= surcharge.NonStandardLengthDimension2;
-                        result.mO.ShipPubRate -= surcharge.NonStandardLengthDimension2;
+                        result.ShipResult.ShipNegRate -= surcharge.NonStandardLengthDimension2;
+                        result.ShipResult.ShipPubRate -= surcharge.NonStandardLengthDimension2;
                     }
                 }
                 else
                 {
-                    var specialService = requestedService.kA("Non-standard dimensions Length 2");
+                    var specialService = requestedService.GetSpecialServiceByName("Non-standard dimensions Length 2");
                     if (specialService != null)
                     {
                         specialService.PubCharge = surcharge.NonStandardLengthDimension2;
@@ -301,8 +303,8 @@ namespace cUD
                         newSpecialServices.Add(specialService);
                         if (adjustTotal)
                         {
-                            result.mO.ShipNegRate -= surcharge.NonStandardLengthDimension2;
-                            result.mO.ShipPubRate -= surcharge.NonStandardLengthDimension2;
+                            result.ShipResult.ShipNegRate -= surcharge.NonStandardLengthDimension2;
+                            result.ShipResult.ShipPubRate -= surcharge.NonStandardLengthDimension2;
                         }
                     }
                 }
@@ -312,16 +314,16 @@ namespace cUD
             {
                 if (packageSpecialServices.Any(x => x.SpecialServiceName.Equals("Non-standard dimensions Volume")))
                 {
-                    AddOrUpdateCharge(result.iC, "Non-standard dimensions Volume", surcharge.NonStandardVolume);
+                    AddOrUpdateCharge(result.SpecialServiceCharges, "Non-standard dimensions Volume", surcharge.NonStandardVolume);
                     if (adjustTotal)
                     {
-                        result.mO.ShipNegRate -= surcharge.NonStandardVolume;
-                        result.mO.ShipPubRate -= surcharge.NonStandardVolume;
+                        result.ShipResult.ShipNegRate -= surcharge.NonStandardVolume;
+                        result.ShipResult.ShipPubRate -= surcharge.NonStandardVolume;
                     }
                 }
                 else
                 {
-                    var specialService = requestedService.kA("Non-standard dimensions Volume");
+                    var specialService = requestedService.GetSpecialServiceByName("Non-standard dimensions Volume");
                     if (specialService != null)
                     {
                         specialService.PubCharge = surcharge.NonStandardVolume;
@@ -329,8 +331,8 @@ namespace cUD
                         newSpecialServices.Add(specialService);
                         if (adjustTotal)
                         {
-                            result.mO.ShipNegRate -= surcharge.NonStandardVolume;
-                            result.mO.ShipPubRate -= surcharge.NonStandardVolume;
+                            result.ShipResult.ShipNegRate -= surcharge.NonStandardVolume;
+                            result.ShipResult.ShipPubRate -= surcharge.NonStandardVolume;
                         }
                     }
                 }
@@ -342,8 +344,8 @@ namespace cUD
             if (newSpecialServices.Count > 0)
             {
                 // Updates the CurrentPackage.SpecialServices array.
-                result.iC.AddRange(newSpecialServices.Select(x =>
-                    new WeltaZo.Integration.SpecialServiceCharge(x.SpecialServiceName) { mA = (x.NegCharge == null ? x.PubCharge : x.NegCharge.Value), mx = x.PubCharge }));
+                result.SpecialServiceCharges.AddRange(newSpecialServices.Select(x =>
+                    new WeltaZo.Integration.SpecialServiceCharge(x.SpecialServiceName) { PubCharge = (x.NegCharge == null ? x.PubCharge : x.NegCharge.Value), NegCharge = x.PubCharge }));
 
                 // Update the package special service array so it reflects the total override price.
                 List<SpecialService> sv = new List<SpecialService>(packageSpecialServices);
@@ -354,7 +356,7 @@ namespace cUD
             }
 
             // hi is called even when the list is empty.
-            hi(newSpecialServices);
+            AddSpecialServices(newSpecialServices);
         }
 
         /// <summary>
@@ -373,7 +375,7 @@ namespace cUD
 
         private bool IsGlobalService(at.ShippingService service)
         {
-            return service.ky;
+            return service.IsInternational;
         }
 
         /// <summary>
@@ -395,7 +397,7 @@ namespace cUD
             AddOrUpdateCharge(charges, "Delivery Confirmation", fees.DeliveryConfirmation);
             // Insured mail fees go under the Endicia insurance name only when that charge is
             // already present; otherwise they are booked as USPS insurance.
-            if (charges.Any(x => x.lk.Equals("Insured Mail Endicia")))
+            if (charges.Any(x => x.SpecialServiceName.Equals("Insured Mail Endicia")))
             {
                 AddOrUpdateCharge(charges, "Insured Mail Endicia", fees.InsuredMail);
             }
@@ -467,15 +469,15 @@ namespace cUD
             if (rate <= 0) return; // No need to add or update as it is only zero
 
             // The name match is ordinal and case-sensitive.
-            var charge = charges.FirstOrDefault(x => x.lk == specialServiceName);
+            var charge = charges.FirstOrDefault(x => x.SpecialServiceName == specialServiceName);
             if (charge != null)
             {
-                charge.mx = rate;
-                charge.mA = rate;
+                charge.NegCharge = rate;
+                charge.PubCharge = rate;
             }
             else
             {
-                var ch = new WeltaZo.Integration.SpecialServiceCharge(specialServiceName) { mA = rate, mx = rate };
+                var ch = new WeltaZo.Integration.SpecialServiceCharge(specialServiceName) { PubCharge = rate, NegCharge = rate };
                 charges.Add(ch);
             }
         }
@@ -487,11 +489,11 @@ namespace cUD
         /// <param name="specialServiceName">The name of the special service to zero out</param>
         protected void ZeroCharge(List<WeltaZo.Integration.SpecialServiceCharge> charges, string specialServiceName)
         {
-            var charge = charges.FirstOrDefault(x => x.lk == specialServiceName);
+            var charge = charges.FirstOrDefault(x => x.SpecialServiceName == specialServiceName);
             if (charge != null)
             {
-                charge.mx = decimal.Zero;
-                charge.mA = decimal.Zero;
+                charge.NegCharge = decimal.Zero;
+                charge.PubCharge = decimal.Zero;
             }
         }
 
@@ -507,26 +509,26 @@ namespace cUD
                 var p = workstationData.Peripherals.FirstOrDefault(x => x.PeripheralType.Equals("Label Printer", StringComparison.InvariantCultureIgnoreCase));
                 if (p != null)
                 {
-                    return cVs.aNL(String.IsNullOrEmpty(p.PeripheralName) ? string.Empty : p.PeripheralName);
+                    return EndLabelFormat.GetLabelType(String.IsNullOrEmpty(p.PeripheralName) ? string.Empty : p.PeripheralName);
                 }
             }
-            return cVs.aNL(string.Empty);
+            return EndLabelFormat.GetLabelType(string.Empty);
         }
 
         protected virtual EndAccountProperties GetEndAccountProperties()
         {
-            if (gC.ShipmentInfo.SiteAccount == null)
+            if (Shipment.ShipmentInfo.SiteAccount == null)
             {
                 return null;
             }
 
             // With no stored properties, the account itself is used to build them; otherwise the
             // stored item is cast. A non-Endicia item gives null, and the constructor then throws.
-            var service = at.dD.dK.eA(gC.ShipmentInfo.ShipmentIdentifier.SiteName);
-            var account = service.mh(gC.ShipmentInfo.SiteAccount);
+            var service = at.dD.dK.eA(Shipment.ShipmentInfo.ShipmentIdentifier.SiteName);
+            var account = service.GetAccount(Shipment.ShipmentInfo.SiteAccount);
             if (account.AccountProperties == null || account.AccountProperties.Item == null)
             {
-                return cXg.YS.cXh(account);
+                return WeltaZo.End.Persistence.EndAccountRepository.GetAccountProperties(account);
             }
 
             return account.AccountProperties.Item as EndAccountProperties;
@@ -539,8 +541,8 @@ namespace cUD
         private cVI GetServiceMap()
         {
             // Get Carrier Service Map to forward services to individual modules
-            return Fz.br.bh<cVI>(
-                new ServiceMapCacheKey(requestedService.kq),
+            return App.Shipping.Support.CacheAccessor.GetOrLoad<cVI>(
+                new ServiceMapCacheKey(requestedService.Abbreviation),
                 LoadServiceMap);
         }
 
@@ -551,7 +553,7 @@ namespace cUD
             {
                 throw new Exception("Invalid cache key for Endicia service map");
             }
-            return cXg.cXm.cVu(gmVendorServiceMapKey.ServiceCode);
+            return WeltaZo.End.Persistence.ServiceMapRepository.GetServiceMap(gmVendorServiceMapKey.ServiceCode);
         }
 
         private sealed class ServiceMapCacheKey : App.Shipping.Support.CacheKey

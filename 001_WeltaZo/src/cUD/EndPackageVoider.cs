@@ -18,14 +18,14 @@ namespace cUD
         #endregion
 
         #region Methods
-        public override void hk(Shipment shipment, int packageNumber)
+        public override void VoidPackage(Shipment shipment, int packageNumber)
         {
             var package = shipment.GetPackage(packageNumber);
             // A package with no tracking number never bought postage, so only the base void runs
             // and no refund is requested.
             if (package.ShipResult == null || String.IsNullOrEmpty(package.ShipResult.TrackingNumber))
             {
-                base.hk(shipment, packageNumber);
+                base.VoidPackage(shipment, packageNumber);
                 return;
             }
 
@@ -37,8 +37,8 @@ namespace cUD
             }
 
             // The stored label is removed before the base void runs.
-            var pl = new cVq();
-            pl.cL(
+            var pl = new EndLabelRepository();
+            pl.DeleteLabels(
                 package.PackageIdentifier.SiteName,
                 package.PackageIdentifier.OrderNumber,
                 package.PackageIdentifier.ShipmentNumber,
@@ -46,12 +46,12 @@ namespace cUD
 
             // The base void completes before the refund, so a failed refund leaves the package
             // voided. The exception tells the user to finish the refund with the carrier.
-            base.hk(shipment, packageNumber);
+            base.VoidPackage(shipment, packageNumber);
             try
             {
                 RequestRefund(endAccountProperties, package.ShipResult.TrackingNumber);
             }
-            catch (cWn e)
+            catch (WeltaZo.Carriers.End.EndiciaFaultException e)
             {
                 throw new WeltaZoInstructionException("Refund request was not completed. Contact the carrier to complete the transaction", 900, e);
             }

@@ -26,7 +26,7 @@ namespace cUD
 {
     internal class EndLabelRepository
     {
-        public void StoreLabels(mG request, LabelRequestResponse response, LabelType labelType)
+        public void StoreLabels(WeltaZo.Integration.PackageAuditData request, LabelRequestResponse response, LabelType labelType)
         {
             try
             {
@@ -36,9 +36,9 @@ namespace cUD
                 // error is raised.
                 if (labels.Count() == 1)
                 {
-                    using (var storeLabels = new Be())
+                    using (var storeLabels = new zq.ShippingDocumentTBL())
                     {
-                        storeLabels.Bl(request.hw.SiteName, request.hw.OrderNumber, request.hw.ShipmentNumber, request.hw.PackageNumber,
+                        storeLabels.SaveDocument(request.PackageIdentifier.SiteName, request.PackageIdentifier.OrderNumber, request.PackageIdentifier.ShipmentNumber, request.PackageIdentifier.PackageNumber,
                                                        labels.First(), labelType);
                     }
 
@@ -47,14 +47,14 @@ namespace cUD
 
                 if (labels.Count() > 1)
                 {
-                    using (var storeLabels = new AG())
+                    using (var storeLabels = new WeltaZo.Integration.DataAccess.ShippingDocumentStore())
                     {
                         // Page numbers start at 0, and GetLabel reads page 0 from the paged store
                         // as its fallback.
                         for (var pageNumber = 0; pageNumber < labels.Count(); pageNumber++)
                         {
-                            storeLabels.AL(request.hw.SiteName, request.hw.OrderNumber, request.hw.ShipmentNumber, request.hw.PackageNumber,
-                                                 pageNumber, labels.ElementAt(pageNumber), labelType, request.mO.ShipDateTime.Date);
+                            storeLabels.SaveDocument(request.PackageIdentifier.SiteName, request.PackageIdentifier.OrderNumber, request.PackageIdentifier.ShipmentNumber, request.PackageIdentifier.PackageNumber,
+                                                 pageNumber, labels.ElementAt(pageNumber), labelType, request.ShipResult.ShipDateTime.Date);
                         }
                     }
                 }
@@ -127,13 +127,13 @@ namespace cUD
         /// </summary>
         public byte[] GetLabel(WeltaZo.Core.Shipment shipment, Package package, LabelType labelType)
         {
-            using (var reader = new Be())
+            using (var reader = new zq.ShippingDocumentTBL())
             {
                 // If the requested service is not a SiteService, siteService is null and the next
                 // line throws a NullReferenceException.
                 var siteService = shipment.ShipmentInfo.RequestedService.Item as SiteService;
-                new kh(shipment.ShipmentInfo.ShipmentIdentifier.SiteName, siteService.CarrierAbbreviation, siteService.SiteServiceCode);
-                byte[] label = reader.Bf(shipment.ShipmentInfo.ShipmentIdentifier.SiteName,
+                new at.ShippingService(shipment.ShipmentInfo.ShipmentIdentifier.SiteName, siteService.CarrierAbbreviation, siteService.SiteServiceCode);
+                byte[] label = reader.getDocument(shipment.ShipmentInfo.ShipmentIdentifier.SiteName,
                                                               shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber,
                                                               shipment.ShipmentInfo.ShipmentIdentifier.ShipmentNumber,
                                                               package.PackageIdentifier.PackageNumber);
@@ -143,9 +143,9 @@ namespace cUD
                 }
             }
 
-            using (var worker = new AG())
+            using (var worker = new WeltaZo.Integration.DataAccess.ShippingDocumentStore())
             {
-                var label = worker.AH(shipment.ShipmentInfo.ShipmentIdentifier.SiteName,
+                var label = worker.GetDocument(shipment.ShipmentInfo.ShipmentIdentifier.SiteName,
                                                                 shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber,
                                                                 shipment.ShipmentInfo.ShipmentIdentifier.ShipmentNumber,
                                                                 package.PackageIdentifier.PackageNumber,
@@ -165,13 +165,13 @@ namespace cUD
         /// </summary>
         public void DeleteLabels(string siteName, string orderNumber, string shipmentNumber, int packageNumber)
         {
-            using (var reader = new Be())
+            using (var reader = new zq.ShippingDocumentTBL())
             {
-                reader.cL(siteName, orderNumber, shipmentNumber, packageNumber);
+                reader.RemoveDocument(siteName, orderNumber, shipmentNumber, packageNumber);
             }
-            using (var reader = new AG())
+            using (var reader = new WeltaZo.Integration.DataAccess.ShippingDocumentStore())
             {
-                reader.cL(siteName, orderNumber, shipmentNumber, packageNumber);
+                reader.DeleteDocuments(siteName, orderNumber, shipmentNumber, packageNumber);
             }
         }
 
@@ -181,9 +181,9 @@ namespace cUD
         /// </summary>
         public DateTime? GetLabelDate(PackageIdentifier packageIndentifier)
         {
-            using (var reader = new Be())
+            using (var reader = new zq.ShippingDocumentTBL())
             {
-                return reader.Bh(packageIndentifier.SiteName, packageIndentifier.OrderNumber,
+                return reader.getDocumentExpiresAtTime(packageIndentifier.SiteName, packageIndentifier.OrderNumber,
                                                    packageIndentifier.ShipmentNumber, packageIndentifier.PackageNumber);
             }
         }
@@ -294,7 +294,7 @@ namespace cUD
             string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry,
             string originCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, DateTime shipDate,
             decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
-            : this(dD.dK.eA(siteName).lA, siteName, siteServiceCode, carrierAbbreviation, siteAccountName,
+            : this(at.dD.dK.eA(siteName).SiteAddress, siteName, siteServiceCode, carrierAbbreviation, siteAccountName,
                    siteAccountNumber, shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, originCountry,
                    countryIsoType, actualWeight, length, width, height, shipDate, declaredValue, isResidential, isSaturdayDelivery)
         {
@@ -331,19 +331,19 @@ namespace cUD
             };
             // The weight calculator is created before the service and account checks below, so it
             // exists even when the constructor throws.
-            weightCalculator = new cWk(siteName, siteServiceCode, siteAccountNumber);
+            weightCalculator = new ActualWeightOnlyCalculator(siteName, siteServiceCode, siteAccountNumber);
 
-            var cache = dD.dK.eA(siteName);
-            var siteService = cache.ma(siteServiceCode);
+            var cache = at.dD.dK.eA(siteName);
+            var siteService = cache.FindWSService(siteServiceCode);
             if (siteService == null)
             {
-                throw Fz.eW.HV(MessageKeys.Exceptions.NotFound, "Site Service");
+                throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound, "Site Service");
             }
-            this.service = eW.fW(siteService);
+            this.service = App.Shipping.Support.ShipmentHelpers.fW(siteService);
 
             // The account result is dereferenced without a null check, so an unknown account
             // surfaces as a NullReferenceException.
-            var account = cache.mm(carrierAbbreviation, siteAccountName, siteAccountNumber);
+            var account = cache.GetAccountByIdentifier(carrierAbbreviation, siteAccountName, siteAccountNumber);
             this.accountIdentifier = new AccountIdentifier
             {
                 SiteName = siteName,
@@ -367,7 +367,7 @@ namespace cUD
         /// Each quote opens and disposes its own client. DeclaredValue is never null here because
         /// the constructor always sets it.
         /// </summary>
-        public PackageRate Og()
+        public PackageRate GetRate()
         {
             using (var client = new cUR(accountProperties))
             {
@@ -378,11 +378,11 @@ namespace cUD
             }
         }
 
-        public PackageWeight OD()
+        public PackageWeight GetShipWeight()
         {
             // The dimensional-weight inputs are passed through as stored. The 0 argument is fixed
             // for every call.
-            return weightCalculator.Mv(
+            return weightCalculator.CalculateShipWeight(
                 shipDate,
                 packageInfo.ActualWeight,
                 packageInfo.DimLength,
@@ -414,7 +414,7 @@ namespace cUD
                     DimHeight = packageInfo.DimHeight,
                     DimLength = packageInfo.DimLength,
                     DimWidth = packageInfo.DimWidth,
-                    ShipWeight = OD().ShipWeight
+                    ShipWeight = GetShipWeight().ShipWeight
                 },
                 AccountIdentifier = new AccountIdentifier
                 {
@@ -432,7 +432,7 @@ namespace cUD
         /// </summary>
         private cVI GetServiceType()
         {
-            return Fz.br.bh<cVI>(new ServiceMapKey(service.CarrierServiceCode), LoadServiceType);
+            return App.Shipping.Support.CacheAccessor.GetOrLoad<cVI>(new ServiceMapKey(service.CarrierServiceCode), LoadServiceType);
         }
 
         private cVI LoadServiceType(App.Shipping.Support.CacheKey key)
@@ -445,7 +445,7 @@ namespace cUD
                 throw new Exception("Invalid cache key for Endicia service map");
             }
             return
-              cXg.cXm.cVu(serviceKey.ServiceCode);
+              WeltaZo.End.Persistence.ServiceMapRepository.GetServiceMap(serviceKey.ServiceCode);
         }
 
         private class ServiceMapKey : App.Shipping.Support.CacheKey

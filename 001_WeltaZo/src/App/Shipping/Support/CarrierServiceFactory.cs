@@ -105,7 +105,7 @@ namespace App.Shipping.Support
 #if PACKAGE_POSTAL
                 case "END":
                     {
-                        return new CarrierModuleService(new cUD.cVC() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new WeltaZo.Carriers.End.EndiciaWrapperFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
 #if PACKAGE_FEDEX

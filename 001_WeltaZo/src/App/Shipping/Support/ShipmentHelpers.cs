@@ -392,6 +392,18 @@ namespace App.Shipping.Support
             return StartsWith(data, 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A);
         }
 
+        /// <summary>True when the bytes begin as a GIF image does (GIF8).</summary>
+        public static bool IsGif(byte[] data)
+        {
+            return StartsWith(data, 0x47, 0x49, 0x46, 0x38);
+        }
+
+        /// <summary>True when the bytes are EPL printer commands: a label that begins with a new line and N (clear the image buffer).</summary>
+        public static bool IsEpl(byte[] data)
+        {
+            return StartsWith(data, 0x0A, 0x4E) || StartsWith(data, 0x0D, 0x0A, 0x4E) || StartsWith(data, 0x4E, 0x0D, 0x0A) || StartsWith(data, 0x4E, 0x0A);
+        }
+
         private static bool StartsWith(byte[] data, params byte[] signature)
         {
             return data != null && data.Length >= signature.Length && signature.Select((b, i) => data[i] == b).All(x => x);

@@ -1,15 +1,15 @@
 namespace WeltaZo.Carriers.End {
     using System;
     using System.Collections.Generic;
-    using WeltaZo.Carriers.Rating;
-    using WeltaZo.Carriers.Rating.Services;
-    using WeltaZo.Carriers.Rating.Weight;
+    using WeltaZo.Carriers.Dalsalor.Services.RatingWorkers;
+    using WeltaZo.Carriers.Rating.Calculators;
+    using WeltaZo.Carriers.Rating.Weights;
     using WeltaZo.Integration.DataObjects.Rating;
 
     /// <summary>
     /// Endicia implementation of <see cref="RatingFactory"/>
     /// </summary>
-    internal class EndiciaRatingFactory : RatingFactory {
+    internal class EndiciaRatingFactory : Fz.DefaultRatingModule {
 
         #region Public methods
 
@@ -20,19 +20,19 @@ namespace WeltaZo.Carriers.End {
         /// <param name="siteServiceCode">The site service code.</param>
         /// <param name="siteAccountNumber">The site account number.</param>
         /// <returns>A <see cref="ShipWeightCalculator" /></returns>
-        public override ShipWeightCalculator CreateShipWeightCalculator(string siteName, string siteServiceCode, string siteAccountNumber) {
+        public override IShipWeightCalculator CreateShipWeightCalculator(string siteName, string siteServiceCode, string siteAccountNumber) {
             // Each call returns a new calculator bound to the given site, service and account.
-            return new EndiciaShipWeightCalculator(siteName, siteServiceCode, siteAccountNumber);
+            return new cUD.ActualWeightOnlyCalculator(siteName, siteServiceCode, siteAccountNumber);
         }
 
         /// <summary>
         /// Creates the carrier rate.
         /// </summary>
         /// <returns>A <see cref="CarrierRate" /></returns>
-        public override CarrierRate CreateCarrierRate(string siteName, string carrierAbbreviation, string siteServiceCode, string siteAccountName, string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, DateTime shipDate, string freightClass, string freightCompany, decimal freightDiscount, decimal freightTotalWeight, decimal declaredValue, bool isResidential, bool isSaturdayDelivery) {
+        public override IPackageRateCalculator CreateFreightPackageRateCalculator(string siteName, string carrierAbbreviation, string siteServiceCode, string siteAccountName, string siteAccountNumber, string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry, CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, DateTime shipDate, string freightClass, string freightCompany, decimal freightDiscount, decimal freightTotalWeight, decimal declaredValue, bool isResidential, bool isSaturdayDelivery) {
             // shipToCountry is passed twice to fill two country parameters. The freight arguments
             // are not passed on.
-            return new EndiciaCarrierRate(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, shipToCountry, countryIsoType, actualWeight, length, width, height, shipDate, declaredValue, isResidential, isSaturdayDelivery);
+            return new cUD.EndRater(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, shipToCountry, countryIsoType, actualWeight, length, width, height, shipDate, declaredValue, isResidential, isSaturdayDelivery);
         }
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace WeltaZo.Carriers.End {
         /// <param name="rate">The rate.</param>
         /// <param name="specialServiceInfoList">The special service info list.</param>
         /// <returns>A <see cref="ServiceSelection" /></returns>
-        public override ServiceSelection CreateServiceSelection(ServiceInfo serviceInfo, SpecialServiceInfo specialServiceInfo, PackageRate rate, List<SpecialServiceInfo> specialServiceInfoList) {
+        public override ISpecialServiceRateCalculator CreateSpecialServiceRateCalculator(ServiceInfo serviceInfo, SpecialServiceInfo specialServiceInfo, PackageRate rate, List<SpecialServiceInfo> specialServiceInfoList) {
             return new EndiciaServiceSelection(serviceInfo, specialServiceInfo, rate, specialServiceInfoList);
         }
 
@@ -59,7 +59,7 @@ namespace WeltaZo.Carriers.End {
         /// <param name="shipDate">The ship date.</param>
         /// <param name="shipWeightCalculator">The ship weight calculator.</param>
         /// <returns>A <see cref="CarrierRate" /></returns>
-        public override CarrierRate CreatePackageCarrierRate(string siteName, string carrierAbbreviation, string serviceCode, AddressInfo shipFrom, AddressInfo shipTo, PackageInfo package, DateTime shipDate, ShipWeightCalculator shipWeightCalculator) {
+        public override IPackageRateCalculator CreatePackageRateCalculator(string siteName, string carrierAbbreviation, string serviceCode, AddressInfo shipFrom, AddressInfo shipTo, PackageInfo package, DateTime shipDate, IShipWeightCalculator shipWeightCalculator) {
             return new EndiciaPackageCarrierRate(siteName, carrierAbbreviation, serviceCode, shipFrom, shipTo, package, shipDate, shipWeightCalculator);
         }
 

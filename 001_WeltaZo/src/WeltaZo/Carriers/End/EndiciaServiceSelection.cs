@@ -1,13 +1,14 @@
 namespace WeltaZo.Carriers.End {
     using System.Collections.Generic;
-    using WeltaZo.Carriers.Rating.Services;
+    using WeltaZo.Carriers.Dalsalor.Services.RatingWorkers;
+    using WeltaZo.Carriers.Rating.Calculators;
     using WeltaZo.Integration.DataObjects.Rating;
 
     /// <summary>
     /// The service info, rate and list are stored for subclasses. GetCharge uses only the special
     /// service code.
     /// </summary>
-    internal class EndiciaServiceSelection : ServiceSelection {
+    internal class EndiciaServiceSelection : ISpecialServiceRateCalculator {
         protected readonly ServiceInfo serviceInfo;
         protected readonly SpecialServiceInfo specialServiceInfo;
         protected readonly PackageRate packageRate;
@@ -24,10 +25,10 @@ namespace WeltaZo.Carriers.End {
         /// Gets the charge.
         /// </summary>
         /// <returns>A <see cref="SpecialServiceCharge"/></returns>
-        public SpecialServiceCharge GetCharge() {
+        public SpecialServiceCharge GetRate() {
             // The special service is always charged at zero here, whatever the rate or service
             // info.
-            return new SpecialServiceCharge(specialServiceInfo.Code, 0m, 0m);
+            return new SpecialServiceCharge(specialServiceInfo.SpecialServiceName, 0m, 0m);
         }
     }
 }

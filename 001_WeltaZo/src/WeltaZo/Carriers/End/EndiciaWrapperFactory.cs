@@ -1,55 +1,43 @@
 namespace WeltaZo.Carriers.End {
     using System;
     using System.Web;
-    using WeltaZo.Carriers.Common;
-    using WeltaZo.Carriers.Common.Validation;
     using WeltaZo.Carriers.End.Validation;
     using WeltaZo.Core;
     using WeltaZo.Integration.DataObjects.Management;
     using WeltaZo.Integration.DataObjects.Shipping;
     using WeltaZo.Integration.Exceptions;
     using WeltaZo.Integration.Resources;
+    using App.Shipping.Support;
     using Package = WeltaZo.Integration.DataObjects.Shipping.Package;
+    using Shipment = WeltaZo.Core.Shipment;
 
     /// <summary>
-    /// Endicia implementation of the <see cref="CarrierWrapperFactory"/>
+    /// Endicia implementation of the <see cref="ShippingServices.CarrierModule"/>
     /// </summary>
-    internal class EndiciaWrapperFactory : CarrierWrapperFactory {
+    internal class EndiciaWrapperFactory : ShippingServices.CarrierModule {
 
         #region Public methods
 
         /// <summary>
-        /// Creates the rate wrapper.
-        /// </summary>
-        /// <returns><see cref="IRateServiceWrapper"/></returns>
-        public override IRateServiceWrapper CreateRateWrapper() {
-            return new EndiciaRateServiceWrapper();
-        }
-
-        /// <summary>
-        /// Creates the proxy wrapper.
-        /// </summary>
-        /// <returns><see cref="ManagementServiceWrapper"/></returns>
-        public override ManagementServiceWrapper CreateProxyWrapper() {
-            return new EndiciaManagementServiceWrapper();
-        }
-
-        /// <summary>
-        /// Creates the pickup wrapper.
-        /// </summary>
-        /// <returns><see cref="IPickupService"/></returns>
-        public override IPickupService CreatePickupWrapper() {
-            return new EndiciaPickupService();
-        }
-
-        /// <summary>
-        /// Creates the package manifest wrapper.
+        /// Creates the package shipper.
         /// </summary>
         /// <param name="shipment">The shipment.</param>
         /// <param name="package">The package.</param>
-        /// <returns><see cref="IPackageManifestWrapper"/></returns>
-        public override IPackageManifestWrapper CreatePackageManifestWrapper(Shipment shipment, Package package) {
-            return new EndiciaPackageManifestWrapper(shipment, package);
+        /// <returns><see cref="ShippingServices.PackageShipper"/></returns>
+        public override ShippingServices.PackageShipper GetPackageShipper(Shipment shipment, Package package) {
+            return new cUD.EndPackageShipper(shipment, package);
+        }
+
+        public override ShippingServices.PackageProcessor GetPackageProcessor() {
+            return new cUD.EndPackageVoider();
+        }
+
+        public override AccountManagerBase GetAccountRepository() {
+            return new cUD.cUK();
+        }
+
+        public override ShippingServices.CloseProcessor GetCloseProcessor() {
+            return new WeltaZo.CarrierCoreServices.ShipmentClose();
         }
 
         /// <summary>
@@ -62,7 +50,7 @@ namespace WeltaZo.Carriers.End {
         public override PackageLabel GetPackageLabel(Shipment shipment, Package package, LabelType labelType) {
             // The label service is created per call and reused below so the expiration lookup goes
             // to the same service that failed to return a label.
-            EndiciaLabelService labelService = new EndiciaLabelService();
+            cUD.EndLabelRepository labelService = new cUD.EndLabelRepository();
             PackageLabel result;
 
             PackageLabel label = new PackageLabel {
@@ -70,14 +58,14 @@ namespace WeltaZo.Carriers.End {
                                              Package = package,
                                              Label = labelService.GetLabel(shipment, package, labelType),
                                              LabelType = labelType,
-                                             Encoding = EndiciaLabelConverter.ConvertLabelTypeToLabelEncoding(labelType)
+                                             Encoding = cUD.EndLabelFormat.GetLabelEncoding(labelType)
                                          };
 
             // An empty or missing label is an error, not a null result. When the service reports
             // an expiration time that has already passed, the message says the label expired.
             // Otherwise, including when no expiration is known, it says the label was not found.
             if (label == null || label.Label == null || label.Label.Length == 0) {
-                DateTime? expiration = labelService.GetLabelExpiration(package.PackageIdentifier);
+                DateTime? expiration = labelService.GetLabelDate(package.PackageIdentifier);
 
                 if (expiration != null) {
                     // Compares against local time, so the expiration value is taken to be in local
@@ -95,10 +83,10 @@ namespace WeltaZo.Carriers.End {
             // The label bytes decide the final type and encoding, overriding the requested
             // labelType. A GIF is reported as Base64, EPL as ASCII, and any other content keeps
             // the encoding derived from the request.
-            if (DataUtility.IsGif(label.Label)) {
+            if (ShipmentHelpers.IsGif(label.Label)) {
                 label.LabelType = LabelType.Gif;
                 label.Encoding = LabelEncoding.Base64;
-            } else if (DataUtility.IsEpl(label.Label)) {
+            } else if (ShipmentHelpers.IsEpl(label.Label)) {
                 label.LabelType = LabelType.Epl;
                 label.Encoding = LabelEncoding.Ascii;
             }
@@ -109,27 +97,11 @@ namespace WeltaZo.Carriers.End {
         }
 
         /// <summary>
-        /// Creates the ground manifest document wrapper.
-        /// </summary>
-        /// <returns><see cref="IGroundManifestDocumentWrapper"/></returns>
-        public override IGroundManifestDocumentWrapper CreateGroundManifestDocumentWrapper() {
-            return new EndiciaGroundManifestDocumentWrapper(CarrierSettings);
-        }
-
-        /// <summary>
-        /// Creates the tracking wrapper.
-        /// </summary>
-        /// <returns><see cref="ITrackingService"/></returns>
-        public override ITrackingService CreateTrackingWrapper() {
-            return new EndiciaTrackingService();
-        }
-
-        /// <summary>
         /// Creates the error validator.
         /// </summary>
         /// <param name="context">The context.</param>
-        /// <returns><see cref="RuleChain"/></returns>
-        public override RuleChain CreateErrorValidator(ValidationContext context) {
+        /// <returns><see cref="qg.rh"/></returns>
+        public override qg.rh cT(qg.qZ context) {
             return new EndiciaRuleChain(context);
         }
 
@@ -139,14 +111,14 @@ namespace WeltaZo.Carriers.End {
         /// <param name="account">The account.</param>
         /// <param name="messageType">Type of the message.</param>
         /// <param name="messageKey">The message key.</param>
-        public override void SetupCarrierAccount(AccountIdentifier account, string messageType, string messageKey) {
+        public override void AcknowledgeAccountMessage(AccountIdentifier account, string messageType, string messageKey) {
             // The message key is a query string, for example "Type=Purchase&Id=123&Amount=25.00".
             // An empty key, an account with no AccountID, or a missing Type is silently ignored.
             if (string.IsNullOrEmpty(messageKey)) {
                 return;
             }
 
-            EndAccountProperties endAccount = EndiciaRateServiceWrapper.GetEndAccountProperties(account);
+            EndAccountProperties endAccount = cUD.cUK.bo(account);
 
             if (string.IsNullOrEmpty(endAccount.AccountID)) {
                 return;
@@ -183,7 +155,7 @@ namespace WeltaZo.Carriers.End {
                     throw new ManagementException(MessageManager.GetMessage(MessageKeys.Exceptions.IsNotValid, "Old Pass Phrase Id"), MessageManager.GetMessageNumber(MessageKeys.Exceptions.IsNotValid));
                 }
 
-                using (var accountService = new EndiciaAccountService(endAccount)) {
+                using (var accountService = new cUD.cUR(endAccount)) {
                     string newPassPhrase = childElements["NewPassPhrase"];
 
                     // The remote change runs first. The cache and the stored account properties
@@ -191,11 +163,11 @@ namespace WeltaZo.Carriers.End {
                     // local pass phrase unchanged.
                     accountService.ChangePassPhrase(newPassPhrase);
 
-                    EndiciaAccountCache.Instance.UpdatePassPhrase(account.SiteName, account.SiteAccountNumber, newPassPhrase);
+                    WeltaZo.End.Persistence.EndAccountRepository.SavePassPhrase(account.SiteName, account.SiteAccountNumber, newPassPhrase);
 
                     // Updates the in-memory stored account so later lookups see the new pass
                     // phrase. Whether this is persisted depends on AccountManager.
-                    Account storedAccount = AccountManager.Current.GetSiteAccounts(account.SiteName).GetAccount(account);
+                    Account storedAccount = at.dD.dK.eA(account.SiteName).GetAccount(account);
 
                     if (storedAccount.AccountProperties != null && storedAccount.AccountProperties.Item != null) {
                         var storedProperties = storedAccount.AccountProperties.Item as EndAccountProperties;
@@ -218,7 +190,7 @@ namespace WeltaZo.Carriers.End {
 
                 // A value that converts to zero or less, such as "0" or "-5", is rejected with the
                 // same "required" message as a missing amount.
-                decimal amount = DataUtility.ToDecimal(childElements["Amount"]);
+                decimal amount = ShipmentHelpers.ft(childElements["Amount"]);
 
                 if (amount <= 0) {
                     throw new ManagementException(MessageManager.GetMessage(MessageKeys.Exceptions.Parameters.Required, "Purchase Amount"), MessageManager.GetMessageNumber(MessageKeys.Exceptions.Parameters.Required));
@@ -228,7 +200,7 @@ namespace WeltaZo.Carriers.End {
                     throw new ManagementException(MessageManager.GetMessage(MessageKeys.Exceptions.IsNotValid, "Customer Id"), MessageManager.GetMessageNumber(MessageKeys.Exceptions.IsNotValid));
                 }
 
-                using (var accountService = new EndiciaAccountService(endAccount)) {
+                using (var accountService = new cUD.cUR(endAccount)) {
                     accountService.PurchasePostage(account.SiteName, account.SiteAccountNumber, amount);
                 }
             }
@@ -241,13 +213,13 @@ namespace WeltaZo.Carriers.End {
         /// <returns>An array of <see cref="MessageProperties"/></returns>
         public override MessageProperties[] GetAccountMessages(AccountIdentifier account) {
             // An account without an AccountID gets an empty array rather than a balance request.
-            EndAccountProperties endAccount = EndiciaRateServiceWrapper.GetEndAccountProperties(account);
+            EndAccountProperties endAccount = cUD.cUK.bo(account);
 
             if (string.IsNullOrEmpty(endAccount.AccountID)) {
                 return new MessageProperties[] { };
             }
 
-            using (var wrapper = new EndiciaAccountService(endAccount)) {
+            using (var wrapper = new cUD.cUR(endAccount)) {
                 decimal balance = wrapper.GetPostageBalance();
 
                 // Amount and ControlTotal both carry the current balance, and IsProcessed is true,

@@ -5,6 +5,7 @@ using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
 using System;
 using System.Data;
+using WeltaZo.Data;
 
 namespace WeltaZo.End.Persistence
 {
@@ -49,21 +50,21 @@ namespace WeltaZo.End.Persistence
 	                        inner join rstCarriers on CarrierId = Carrier_Id and CarrierAbbreviation = ?
                             ";
 
-            CO parameters = new CO();
-            parameters.bi("@AccountNumber", anAccount.AccountNumber);
-            parameters.bi("@SiteName", anAccount.SiteName);
-            parameters.bi("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@AccountNumber", anAccount.AccountNumber);
+            parameters.Add("@SiteName", anAccount.SiteName);
+            parameters.Add("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
 
-            using (IDataReader dataReader = BY.Cn(DataSources.WeltaZo, selectQuery, parameters))
+            using (IDataReader dataReader = Database.ExecuteReader(DataSources.WeltaZo, selectQuery, parameters))
             {
                 EndAccountProperties properties = new EndAccountProperties();
 
-                // With no stored row, the credentials come from aLh.WS(null, null), and the
+                // With no stored row, the credentials come from EndiciaCredentials.Create(null, null), and the
                 // account is forced to SampleOnly with the ActorIsFrom from-address mode.
                 if (!dataReader.Read())
                 {
                     WeltaZo.Carriers.End.EndiciaCredentials credentialsNotSet =
-                        aLh.WS(null, null);
+                        WeltaZo.Carriers.End.EndiciaCredentials.Create(null, null);
                     properties.AccountID = credentialsNotSet.AccountID;
                     properties.PassPhrase = credentialsNotSet.PassPhrase;
                     properties.SampleOnly = true;
@@ -72,10 +73,10 @@ namespace WeltaZo.End.Persistence
                     return properties;
                 }
 
-                // The stored account ID and passphrase pass through aLh.WS, and the returned
+                // The stored account ID and passphrase pass through EndiciaCredentials.Create, and the returned
                 // credentials are used rather than the raw column values.
                 WeltaZo.Carriers.End.EndiciaCredentials credentials =
-                    aLh.WS(
+                    WeltaZo.Carriers.End.EndiciaCredentials.Create(
                         dataReader["AccountID"].ToString(),
                         dataReader["PassPhrase"].ToString());
 
@@ -92,8 +93,8 @@ namespace WeltaZo.End.Persistence
                 properties.SampleOnly = Convert.ToBoolean(dataReader["SampleOnly"]);
                 properties.SignupEndPoint = credentials.SignupEndPoint;
                 // An unparsable or empty FromAddressMode value falls back to ActorIsFrom.
-                properties.FromAddressMode = ShipmentHelpers
-                    .fv<FromAddressMode>(
+                properties.FromAddressMode = App.Shipping.Support.ShipmentHelpers
+                    .ParseEnum<FromAddressMode>(
                         dataReader["FromAddressMode"].ToString(), FromAddressMode.ActorIsFrom);
 
                 return properties;
@@ -165,38 +166,36 @@ namespace WeltaZo.End.Persistence
             // Markers are bound by position. The three delete parameters go first, then the insert
             // parameters in column order. Each reference and stamp field is bound twice, once for
             // the len() test and once for the value, so that an empty string is stored as null.
-            CO saveQueryParameters = new CO();
-            saveQueryParameters.bi("@DelSiteName",anAccount.SiteName);
-            saveQueryParameters.bi("@DelAccountNumber",anAccount.AccountNumber);
-            saveQueryParameters.bi("@DelCarrierAbbreviation",anAccount.CarrierAbbreviation);
+            StatementParameters saveQueryParameters = new StatementParameters();
+            saveQueryParameters.Add("@DelSiteName",anAccount.SiteName);
+            saveQueryParameters.Add("@DelAccountNumber",anAccount.AccountNumber);
+            saveQueryParameters.Add("@DelCarrierAbbreviation",anAccount.CarrierAbbreviation);
 
-            saveQueryParameters.bi("@SiteName",anAccount.SiteName);
-            saveQueryParameters.bi("@AccountNumber",anAccount.AccountNumber);
-            saveQueryParameters.bi("@AccountID",endProperties.AccountID);
-            saveQueryParameters.bi("@PassPhrase",endProperties.PassPhrase);
-            saveQueryParameters.bi("@Reference1FieldTest",endProperties.Reference1Field);
-            saveQueryParameters.bi("@Reference1Field",endProperties.Reference1Field);
-            saveQueryParameters.bi("@Reference2FieldTest",endProperties.Reference2Field);
-            saveQueryParameters.bi("@Reference2Field",endProperties.Reference2Field);
-            saveQueryParameters.bi("@Reference3FieldTest",endProperties.Reference3Field);
-            saveQueryParameters.bi("@Reference3Field",endProperties.Reference3Field);
-            saveQueryParameters.bi("@Reference4FieldTest",endProperties.Reference4Field);
-            saveQueryParameters.bi("@Reference4Field",endProperties.Reference4Field);
-            saveQueryParameters.bi("@CostCenterFieldTest",endProperties.CostCenterField);
-            saveQueryParameters.bi("@CostCenterField",endProperties.CostCenterField);
-            saveQueryParameters.bi("@RubberStamp1FieldTest",endProperties.RubberStamp1Field);
-            saveQueryParameters.bi("@RubberStamp1Field",endProperties.RubberStamp1Field);
-            saveQueryParameters.bi("@RubberStamp2FieldTest",endProperties.RubberStamp2Field);
-            saveQueryParameters.bi("@RubberStamp2Field",endProperties.RubberStamp2Field);
-            saveQueryParameters.bi("@RubberStamp3FieldTest",endProperties.RubberStamp3Field);
-            saveQueryParameters.bi("@RubberStamp3Field",endProperties.RubberStamp3Field);
-            saveQueryParameters.bi("@SampleOnly",endProperties.SampleOnly);
-            saveQueryParameters.bi("@FromAddressMode",endProperties.FromAddressMode);
+            saveQueryParameters.Add("@SiteName",anAccount.SiteName);
+            saveQueryParameters.Add("@AccountNumber",anAccount.AccountNumber);
+            saveQueryParameters.Add("@AccountID",endProperties.AccountID);
+            saveQueryParameters.Add("@PassPhrase",endProperties.PassPhrase);
+            saveQueryParameters.Add("@Reference1FieldTest",endProperties.Reference1Field);
+            saveQueryParameters.Add("@Reference1Field",endProperties.Reference1Field);
+            saveQueryParameters.Add("@Reference2FieldTest",endProperties.Reference2Field);
+            saveQueryParameters.Add("@Reference2Field",endProperties.Reference2Field);
+            saveQueryParameters.Add("@Reference3FieldTest",endProperties.Reference3Field);
+            saveQueryParameters.Add("@Reference3Field",endProperties.Reference3Field);
+            saveQueryParameters.Add("@Reference4FieldTest",endProperties.Reference4Field);
+            saveQueryParameters.Add("@Reference4Field",endProperties.Reference4Field);
+            saveQueryParameters.Add("@CostCenterFieldTest",endProperties.CostCenterField);
+            saveQueryParameters.Add("@CostCenterField",endProperties.CostCenterField);
+            saveQueryParameters.Add("@RubberStamp1FieldTest",endProperties.RubberStamp1Field);
+            saveQueryParameters.Add("@RubberStamp1Field",endProperties.RubberStamp1Field);
+            saveQueryParameters.Add("@RubberStamp2FieldTest",endProperties.RubberStamp2Field);
+            saveQueryParameters.Add("@RubberStamp2Field",endProperties.RubberStamp2Field);
+            saveQueryParameters.Add("@RubberStamp3FieldTest",endProperties.RubberStamp3Field);
+            saveQueryParameters.Add("@RubberStamp3Field",endProperties.RubberStamp3Field);
+            saveQueryParameters.Add("@SampleOnly",endProperties.SampleOnly);
+            saveQueryParameters.Add("@FromAddressMode",endProperties.FromAddressMode);
 
             // Serializable isolation covers the delete and insert as one unit.
-            BY.Ck(DataSources.WeltaZo,saveQuery,saveQueryParameters,true,IsolationLevel.Serializable);
-            // Runs aLd.kC after the write.
-            aLd.kC();
+            Database.ExecuteNonQuery(DataSources.WeltaZo,saveQuery,saveQueryParameters,true,IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -220,13 +219,12 @@ namespace WeltaZo.End.Persistence
                             ;
                             ";
             #endregion
-            CO deleteQueryParameters = new CO();
-            deleteQueryParameters.bi("@DelSiteName",anAccount.SiteName);
-            deleteQueryParameters.bi("@DelAccountNumber",anAccount.AccountNumber);
-            deleteQueryParameters.bi("@DelCarrierAbbreviation",anAccount.CarrierAbbreviation);
+            StatementParameters deleteQueryParameters = new StatementParameters();
+            deleteQueryParameters.Add("@DelSiteName",anAccount.SiteName);
+            deleteQueryParameters.Add("@DelAccountNumber",anAccount.AccountNumber);
+            deleteQueryParameters.Add("@DelCarrierAbbreviation",anAccount.CarrierAbbreviation);
             // Markers are bound by position: site name, account number, carrier abbreviation.
-            BY.Ck(DataSources.WeltaZo,deleteQuery,deleteQueryParameters,true,IsolationLevel.Serializable);
-            aLd.kC();
+            Database.ExecuteNonQuery(DataSources.WeltaZo,deleteQuery,deleteQueryParameters,true,IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -265,14 +263,14 @@ namespace WeltaZo.End.Persistence
                             ";
             #endregion
             // By position, the amount goes into ErrorNumber and the transaction ID into ErrorDesc.
-            CO saveQueryParameters = new CO();
-            saveQueryParameters.bi("@DateTime",DateTime.Now);
-            saveQueryParameters.bi("@Amount",amount);
-            saveQueryParameters.bi("@TransactionId",transactionId);
-            saveQueryParameters.bi("@Sitename",siteName);
-            saveQueryParameters.bi("@AccountNumber",accountNumber);
+            StatementParameters saveQueryParameters = new StatementParameters();
+            saveQueryParameters.Add("@DateTime",DateTime.Now);
+            saveQueryParameters.Add("@Amount",amount);
+            saveQueryParameters.Add("@TransactionId",transactionId);
+            saveQueryParameters.Add("@Sitename",siteName);
+            saveQueryParameters.Add("@AccountNumber",accountNumber);
 
-            BY.Ck(DataSources.WeltaZo,saveQuery,saveQueryParameters);
+            Database.ExecuteNonQuery(DataSources.WeltaZo,saveQuery,saveQueryParameters);
         }
 
         /// <summary>
@@ -310,14 +308,14 @@ namespace WeltaZo.End.Persistence
             #endregion
             // By position, the integrator transaction ID goes into ErrorNumber and the description
             // into ErrorDesc.
-            CO saveQueryParameters = new CO();
-            saveQueryParameters.bi("@DateTime",DateTime.Now);
-            saveQueryParameters.bi("@IntegratorTxID",integratorTxID);
-            saveQueryParameters.bi("@Description",description);
-            saveQueryParameters.bi("@Sitename",siteName);
-            saveQueryParameters.bi("@AccountNumber",accountNumber);
+            StatementParameters saveQueryParameters = new StatementParameters();
+            saveQueryParameters.Add("@DateTime",DateTime.Now);
+            saveQueryParameters.Add("@IntegratorTxID",integratorTxID);
+            saveQueryParameters.Add("@Description",description);
+            saveQueryParameters.Add("@Sitename",siteName);
+            saveQueryParameters.Add("@AccountNumber",accountNumber);
 
-            BY.Ck(DataSources.WeltaZo,saveQuery,saveQueryParameters);
+            Database.ExecuteNonQuery(DataSources.WeltaZo,saveQuery,saveQueryParameters);
         }
 
         /// <summary>
@@ -359,7 +357,7 @@ namespace WeltaZo.End.Persistence
                             order by Pos
                             ";
             #endregion
-            using(IDataReader reader = BY.Cn(DataSources.WeltaZo,query))
+            using(IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo,query))
             {
                 if (reader.Read())
                 {
@@ -404,14 +402,14 @@ namespace WeltaZo.End.Persistence
 	                            inner join rstSiteAccountEND on SiteAccountID = SiteAccount_Id
                             ";
             #endregion
-            CO parameters = new CO();
-            parameters.bi("@PassPhrase",passPhrase);
-            parameters.bi("@SiteName",siteName);
-            parameters.bi("@AccountNumber",accountNumber);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@PassPhrase",passPhrase);
+            parameters.Add("@SiteName",siteName);
+            parameters.Add("@AccountNumber",accountNumber);
 
             // Zero updated rows means the account has no stored settings, and that is reported as
             // an error.
-            if (BY.Ck(DataSources.WeltaZo,query,parameters) == 0)
+            if (Database.ExecuteNonQuery(DataSources.WeltaZo,query,parameters) == 0)
                 throw new CarrierModuleException("Update Passphrase failed. Account was not modified");
         }
     }

@@ -2,6 +2,7 @@ using System;
 using Bx;
 using WeltaZo.Integration.Resources;
 using cUD;
+using WeltaZo.Data;
 
 namespace WeltaZo.End.Persistence
 {
@@ -39,9 +40,9 @@ namespace WeltaZo.End.Persistence
 	                        ServiceCode = ?
                             ";
             #endregion
-            CO parameters = new CO();
-            parameters.bi("@serviceCode",serviceCode);
-            using(System.Data.IDataReader dataReader = BY.Cn(DataSources.WeltaZo,query,parameters))
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@serviceCode",serviceCode);
+            using(System.Data.IDataReader dataReader = Database.ExecuteReader(DataSources.WeltaZo,query,parameters))
             {
 
                 // An unknown service code returns null.

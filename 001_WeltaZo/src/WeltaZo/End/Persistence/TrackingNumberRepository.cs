@@ -3,6 +3,7 @@ using System.Data;
 using System.Collections.Generic;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.DataObjects.Rating;
+using WeltaZo.Data;
 
 namespace WeltaZo.End.Persistence
 {
@@ -43,12 +44,12 @@ namespace WeltaZo.End.Persistence
             #endregion
             // Markers are bound by position and must follow the where clause order: site, account,
             // close number. The method's own parameter order differs.
-            CO parameters = new CO();
-            parameters.bi("@siteName",siteName);
-            parameters.bi("@accountNumber",accountNumber);
-            parameters.bi("@closeNumber",closeNumber);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@siteName",siteName);
+            parameters.Add("@accountNumber",accountNumber);
+            parameters.Add("@closeNumber",closeNumber);
 
-            using(IDataReader dataReader = BY.Cn(DataSources.WeltaZo,query,parameters))
+            using(IDataReader dataReader = Database.ExecuteReader(DataSources.WeltaZo,query,parameters))
             {
                 List<string> trackingNumbers = new List<string>();
 
@@ -97,12 +98,12 @@ namespace WeltaZo.End.Persistence
 
             // Bound by position: site name, close number, account number, in the order the join
             // conditions use them.
-            CO parameters = new CO();
-            parameters.bi("@siteName",siteName);
-            parameters.bi("@closeNumber",closeNumber);
-            parameters.bi("@accountNumber",accountNumber);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@siteName",siteName);
+            parameters.Add("@closeNumber",closeNumber);
+            parameters.Add("@accountNumber",accountNumber);
 
-            using(IDataReader dataReader = BY.Cn(DataSources.WeltaZo,query,parameters))
+            using(IDataReader dataReader = Database.ExecuteReader(DataSources.WeltaZo,query,parameters))
             {
                 List<string> trackingNumbers = new List<string>();
 

@@ -1,11 +1,10 @@
 namespace WeltaZo.Carriers.End.Validation {
-    using WeltaZo.Carriers.Common.Validation;
-    using WeltaZo.Carriers.Rating.Geography;
+    using qg;
 
     internal sealed class EndiciaRules {
         private EndiciaRules() { }
 
-        public static bool HasShipToContact(ValidationContext context) {
+        public static bool HasShipToContact(qZ context) {
             // A missing context or shipment passes. Only a missing address or an empty contact
             // name fails.
             if (context == null || context.Shipment == null) {
@@ -23,7 +22,7 @@ namespace WeltaZo.Carriers.End.Validation {
             return true;
         }
 
-        public static bool HasRequiredShipmentExport(ValidationContext context) {
+        public static bool HasRequiredShipmentExport(qZ context) {
             if (context == null || context.Shipment == null) {
                 return true;
             }
@@ -40,7 +39,7 @@ namespace WeltaZo.Carriers.End.Validation {
 
             // United States addresses in a territory need export data, except VI and PR. Every
             // other United States state passes.
-            if (context.Shipment.ShipToAddress.CountryName.ToLower() == "united states" && StateUtility.IsTerritory(context.Shipment.ShipToAddress.State)) {
+            if (context.Shipment.ShipToAddress.CountryName.ToLower() == "united states" && RatingLookups.CountryLookup.RegionCodes.UsStateCodes.IsUsTerritoryCode(context.Shipment.ShipToAddress.State)) {
                 if (string.Compare(context.Shipment.ShipToAddress.State, "VI", true) == 0 || string.Compare(context.Shipment.ShipToAddress.State, "PR", true) == 0) {
                     return true;
                 }
@@ -51,7 +50,7 @@ namespace WeltaZo.Carriers.End.Validation {
             return true;
         }
 
-        public static bool HasPackageCommodities(ValidationContext context) {
+        public static bool HasPackageCommodities(qZ context) {
             // Commodities are required only when export data exists. A null or empty commodity
             // list then fails.
             if (context == null || context.Shipment == null || context.Package == null) {
