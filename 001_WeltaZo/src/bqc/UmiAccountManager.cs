@@ -7,29 +7,29 @@ namespace bqc
         /// <summary>
         /// The bn and bp overrides both call the same method.
         /// </summary>
-        protected override void bn(Account account)
+        protected override void SaveAccount(Account account)
         {
-            bsp.YS.bsq(account);
+            WeltaZo.DataAccess.UmiAccountDataAccess.SaveAccountProperties(account);
         }
 
-        protected override void bq(Account account)
+        protected override void DeleteAccount(Account account)
         {
-            bsp.YS.bsr(account);
+            WeltaZo.DataAccess.UmiAccountDataAccess.DeleteAccountProperties(account);
         }
 
-        protected override object bo(Account account)
+        protected override object CreateProperties(Account account)
         {
-            return bsp.YS.bqh(account);
+            return WeltaZo.DataAccess.UmiAccountDataAccess.GetAccountProperties(account);
         }
 
-        protected override void bp(Account account)
+        protected override void UpdateAccount(Account account)
         {
-            bsp.YS.bsq(account);
+            WeltaZo.DataAccess.UmiAccountDataAccess.SaveAccountProperties(account);
         }
 
         public static UmiAccountProperties GetAccountProperties(Account account)
         {
-            return bsp.YS.bqh(account);
+            return WeltaZo.DataAccess.UmiAccountDataAccess.GetAccountProperties(account);
         }
     }
 }

@@ -4,39 +4,47 @@ using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Shipping;
 using qg;
 
+using Shipment = WeltaZo.Core.Shipment;
+
 namespace bqc
 {
-    internal class UmiCarrierFactory : dq
+    internal class UmiCarrierFactory : ShippingServices.CarrierModule
     {
-        public override db dn()
+        public override ShippingServices.CloseProcessor GetCloseProcessor()
         {
             return new UmiInvoiceNumberProvider();
         }
-        public override dc @do()
+        public override ShippingServices.CloseTransmitter GetCloseTransmitter()
         {
-            return new UmiCloseProcessor(bK);
+            return new UmiCloseProcessor(CarrierName);
         }
-        public override df cS()
+        public override App.Shipping.Support.AccountManagerBase GetAccountRepository()
         {
             return new UmiAccountManager();
         }
-        public override gw dk(Shipment shipment, Package package)
+        public override ShippingServices.PackageShipper GetPackageShipper(Shipment shipment, Package package)
         {
             return new UmiPackageLabelData(shipment, package);
         }
-        public override cZ dj(Shipment shipment)
+        public override ShippingServices.ShipmentShipper GetShipmentShipper(Shipment shipment)
         {
-            return new brv(shipment);
+            return new UmiSpecialServiceRater(shipment);
         }
-        public override PackageLabel cY(Shipment shipment, Package package, WeltaZo.Integration.DataObjects.Shipping.LabelType labelType)
+        public override PackageLabel GetPackageLabel(Shipment shipment, Package package, WeltaZo.Integration.DataObjects.Shipping.LabelType labelType)
         {
             // The label is always ZPL built from the DALSALOR Ready label, so labelType is not used.
-            UmiDalsalorReadyLabel dalsalorReady = bsz.bvU.WS(shipment, package);
-            return dv(package.PackageIdentifier, dalsalorReady.ToZpl());
+            UmiDalsalorReadyLabel dalsalorReady = bsz.UmiDalsalorReadyCarrierModule.BuildLabel(shipment, package);
+            return CreatePackageLabel(package.PackageIdentifier, dalsalorReady.ToZpl());
         }
+        /// <summary>
+        /// No UMI rules: the UMI rule set stands nowhere, and the Mail Innovations checks it would
+        /// hold (DalsalorSdkManager/Validators.cs) rest on a validation context, service settings
+        /// and account resolver that stand nowhere either, so UMI shipments get the common shipment
+        /// and package rules only.
+        /// </summary>
         public override rh cT(qZ context)
         {
-            return new bsc.bsb(context);
+            return null;
         }
     }
 }

@@ -2,6 +2,7 @@ using Bx;
 using WeltaZo.Integration.Resources;
 using System;
 using System.Data;
+using WeltaZo.Data;
 
 namespace bqc
 {
@@ -15,14 +16,14 @@ namespace bqc
         /// </summary>
         public static void ExtractPackageLevelDetail(DataSet ds, String siteName, int closeNumber, String accountNumber)
         {
-            using (DI dataProvider = new DI(DataSources.WeltaZo))
+            using (Bx.DatabaseClient dataProvider = new Bx.DatabaseClient(DataSources.WeltaZo))
             {
-                CO parameters = new CO();
-                parameters.bi("@siteName", siteName);
-                parameters.bi("@closeNumber", closeNumber);
-                parameters.bi("@accountNumber", accountNumber);
-                parameters.bi("@clientSoftwareVersion", WeltaZo.Carriers.Umi.UmiDalsalorReadyConstants.ShippingSoftwareVersion);
-                dataProvider.DN("pelreto_ExtractUmiPackageLevelDetail", parameters, ds);
+                StatementParameters parameters = new StatementParameters();
+                parameters.Add("@siteName", siteName);
+                parameters.Add("@closeNumber", closeNumber);
+                parameters.Add("@accountNumber", accountNumber);
+                parameters.Add("@clientSoftwareVersion", WeltaZo.Carriers.Dalsalor.Dalsalor5.DalsalorVersionInfo.ShippingSoftwareVersion);
+                dataProvider.FillProcedure("pelreto_ExtractUmiPackageLevelDetail", parameters, ds);
             }
             ds.AcceptChanges();
         }
@@ -55,13 +56,13 @@ namespace bqc
                             ";
             // The SQL uses positional ? markers, so these parameters must be added in the same
             // order as the markers; their names are not used to match them.
-            CO pc = new CO();
-            pc.bi("@CloseNumber", closeNumber);
+            StatementParameters pc = new StatementParameters();
+            pc.Add("@CloseNumber", closeNumber);
             // Uses local time, not UTC.
-            pc.bi("@DateTime", DateTime.Now);
-            pc.bi("@Success", (success ? "Successful" : "Failed"));
-            pc.bi("@AccountNumber", accountNumber);
-            BY.Ck(DataSources.WeltaZo, sqlString, pc);
+            pc.Add("@DateTime", DateTime.Now);
+            pc.Add("@Success", (success ? "Successful" : "Failed"));
+            pc.Add("@AccountNumber", accountNumber);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, sqlString, pc);
         }
     }
 }

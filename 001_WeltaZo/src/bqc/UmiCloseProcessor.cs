@@ -4,39 +4,39 @@ using System;
 
 namespace bqc
 {
-    internal class UmiCloseProcessor : DS.DU
+    internal class UmiCloseProcessor : WeltaZo.Component.System.EdiCloseDocumentBase
     {
-        protected brM mrcToShpTransmitter;
+        protected UmiPackageLevelDetailTransmitter mrcToShpTransmitter;
 
         public UmiCloseProcessor(string carrierAbbreviation)
             : base(carrierAbbreviation)
         {
-            mrcToShpTransmitter = new brM(carrierAbbreviation);
+            mrcToShpTransmitter = new UmiPackageLevelDetailTransmitter(carrierAbbreviation);
         }
 
         /// <summary>
         /// Only passes the call to the base class.
         /// </summary>
-        protected override String DZ(Account account, string closeNumber)
+        protected override String GetCloseFileName(Account account, string closeNumber)
         {
-            var output = base.DZ(account, closeNumber);
+            var output = base.GetCloseFileName(account, closeNumber);
             return output;
         }
 
         /// <summary>
         /// Transmits only for TransParcels accounts; in any other mode the call does nothing.
         /// </summary>
-        public override void dd(Account account, string closeNumber)
+        public override void Transmit(Account account, string closeNumber)
         {
             if (GetUmiAccountProperties(account).TransactionMode == UmiTransactionMode.TransParcels)
             {
-                mrcToShpTransmitter.dd(account, closeNumber);
+                mrcToShpTransmitter.Transmit(account, closeNumber);
             }
         }
 
-        protected override void Eb(Account account, string closeNumber, DateTime closeDateTime, Boolean sucess)
+        protected override void WriteCloseLog(Account account, string closeNumber, DateTime closeDateTime, Boolean sucess)
         {
-            base.Eb(account, closeNumber, closeDateTime, sucess);
+            base.WriteCloseLog(account, closeNumber, closeDateTime, sucess);
         }
 
         /// <summary>

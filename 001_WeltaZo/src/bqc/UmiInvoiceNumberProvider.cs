@@ -5,16 +5,17 @@ using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
 using System;
 using System.Data;
+using WeltaZo.Data;
 
 namespace bqc
 {
-    internal class UmiInvoiceNumberProvider : DS.Eh
+    internal class UmiInvoiceNumberProvider : WeltaZo.CarrierCoreServices.ShipmentClose
     {
         /// <summary>
         /// DockToStock accounts use the base invoice number. Any other mode builds miAcctNo, then
         /// miRPF, then the sequence padded to seven digits, so sequence 42 gives "...0000042".
         /// </summary>
-        protected override String El(Account account)
+        protected override String GetInvoiceNumber(Account account)
         {
             var accountProps = account.AccountProperties.Item as UmiAccountProperties;
 
@@ -22,7 +23,7 @@ namespace bqc
             
             if (accountProps.TransactionMode == UmiTransactionMode.DockToStock)
             {
-                return base.El(account);
+                return base.GetInvoiceNumber(account);
             }
             
             DalsalorAccountProperties p = GetDalsalorAccountProperties(account.SiteName, accountProps);
@@ -49,20 +50,20 @@ namespace bqc
                     ";
             // Site and account are each added twice because each of the two statements needs its
             // own positional pair.
-            CO pc = new CO();
-            pc.bi("@siteNameA", account.SiteName);
-            pc.bi("@accountNumberA", account.AccountNumber);
-            pc.bi("@siteNameB", account.SiteName);
-            pc.bi("@accountNumberB", account.AccountNumber);
+            StatementParameters pc = new StatementParameters();
+            pc.Add("@siteNameA", account.SiteName);
+            pc.Add("@accountNumberA", account.AccountNumber);
+            pc.Add("@siteNameB", account.SiteName);
+            pc.Add("@accountNumberB", account.AccountNumber);
 			//If this is run at the same time as the close function, we need to make sure that we are running in serializable transaction level
 			//so when the close is transmitted it would not be seen by this (and we get duplicate closes uploaded
-            Object obj = BY.Cm(DataSources.WeltaZo, sqlString, pc, IsolationLevel.Serializable);
+            Object obj = Database.ExecuteScalar(DataSources.WeltaZo, sqlString, pc, IsolationLevel.Serializable);
 
             // A null result means no UMI account row matched this site and account.
             if (obj == null) throw new CarrierModuleException("Unable to generate sequence for UMI SCN");
 
-            String dalsalor_miacct = adZ.eU(p, "miAcctNo");
-            String dalsalor_mirpf = adZ.eU(p, "miRPF");
+            String dalsalor_miacct = ase.AseIntegrationUtilities.GetProperty(p, "miAcctNo");
+            String dalsalor_mirpf = ase.AseIntegrationUtilities.GetProperty(p, "miRPF");
             string scn = string.Format("{0}{1}{2}", dalsalor_miacct, dalsalor_mirpf, obj.ToString().PadLeft(7, '0'));
             return scn;
         }
@@ -81,12 +82,12 @@ namespace bqc
 	                        inner join rstSiteAccountUMI on SiteAccountID = SiteAccount_ID and AccountNumber = ?
                         ;
                         ";
-            CO pc = new CO();
-            pc.bi("@InvoiceNumberA", invoiceNumber);
-            pc.bi("@InvoiceNumberB", invoiceNumber);
-            pc.bi("@SiteName", account.SiteName);
-            pc.bi("@AccountNumber", account.AccountNumber);
-            BY.Ck(DataSources.WeltaZo, sqlString, pc);
+            StatementParameters pc = new StatementParameters();
+            pc.Add("@InvoiceNumberA", invoiceNumber);
+            pc.Add("@InvoiceNumberB", invoiceNumber);
+            pc.Add("@SiteName", account.SiteName);
+            pc.Add("@AccountNumber", account.AccountNumber);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, sqlString, pc);
         }
         /// <summary>
         /// Creates the DALSALOR account company code/"MIAcctNo"/"UMI DALSALOR Ready Account number" specialized structure used with UMI SCN's
@@ -96,7 +97,7 @@ namespace bqc
         protected DalsalorAccountProperties GetDalsalorAccountProperties(String siteName, UmiAccountProperties p)
         {
             AccountIdentifier account = new AccountIdentifier { CarrierAbbreviation = "DALSALOR", SiteAccountNumber = p.DalsalorReadyAccountNumber, SiteName = siteName };
-            var siteAccount = at.dD.dK.eA(account.SiteName).mh(account);
+            var siteAccount = at.dD.dK.eA(account.SiteName).GetAccount(account);
 
             if (siteAccount.AccountProperties == null || siteAccount.AccountProperties.Item == null) return null;
 
@@ -108,10 +109,10 @@ namespace bqc
         /// <summary>
         /// Puts the sequence back before the base handling runs.
         /// </summary>
-        protected override void Ep(Account account, Int32 closeNumber, string invoiceNumber, DateTime closeDateTime)
+        protected override void RollbackClose(Account account, Int32 closeNumber, string invoiceNumber, DateTime closeDateTime)
         {
             RollbackSequence(account, invoiceNumber);
-            base.Ep(account, closeNumber, invoiceNumber, closeDateTime);
+            base.RollbackClose(account, closeNumber, invoiceNumber, closeDateTime);
         }
     }
 }

@@ -2,6 +2,7 @@ using Bx;
 using WeltaZo.Integration.DataObjects.Rating;
 using System;
 using System.Linq;
+using WeltaZo.Data;
 
 namespace bqc
 {
@@ -42,7 +43,7 @@ namespace bqc
         /// </summary>
         /// <param name="serviceCode"></param>
         /// <returns></returns>
-        protected override decimal MD(System.DateTime shipDate, string serviceCode, decimal actualWeight)
+        protected override decimal GetShipWeight(System.DateTime shipDate, string serviceCode, decimal actualWeight)
         {
             if (IsDomestic)
             {
@@ -50,28 +51,28 @@ namespace bqc
                 {
                     if (actualWeight < decimal.One)
                         return RoundToOunce(actualWeight);
-                    return base.MD(shipDate, serviceCode, actualWeight);
+                    return base.GetShipWeight(shipDate, serviceCode, actualWeight);
                 }
                 if (UsesOunceRounding)
                     return RoundToOunce(actualWeight);
                 if (UsesStandardRounding)
-                    return base.MD(shipDate, serviceCode, actualWeight);
+                    return base.GetShipWeight(shipDate, serviceCode, actualWeight);
                 if (IsInternationalPriority && actualWeight < BreakWeight)
                     return GetNextRatedWeight(shipDate, serviceCode, actualWeight, BreakWeight);
                 if (IsInternationalFirstClass && actualWeight > decimal.One && actualWeight <= BreakWeight)
                     return BreakWeight;
                 return GetNextRatedWeight(shipDate, serviceCode, actualWeight, null);
             }
-            if (ki.kq == "UMII")
+            if (serviceInfo.ServiceCode == "UMII")
                 return RoundToInternationalOunce(actualWeight);
 
-            if (ki.kq == "UMIPS")
-                return base.MD(shipDate, serviceCode, actualWeight);
+            if (serviceInfo.ServiceCode == "UMIPS")
+                return base.GetShipWeight(shipDate, serviceCode, actualWeight);
 
-            if (ki.kq == "UMIPM")
-                return base.MD(shipDate, serviceCode, actualWeight);
+            if (serviceInfo.ServiceCode == "UMIPM")
+                return base.GetShipWeight(shipDate, serviceCode, actualWeight);
 
-            return ME(shipDate, serviceCode, actualWeight);
+            return GetPublishedShipWeight(shipDate, serviceCode, actualWeight);
         }
 
         protected decimal GetNextRatedWeight(System.DateTime shipDate, string serviceCode, decimal actualWeight, decimal? notFoundWeight)
@@ -116,19 +117,19 @@ where
 	sw is not null
 order by pos
 ";
-            var corpNegSqlParameters = new CO();
-            corpNegSqlParameters.bi("@CorpServiceCode", serviceCode);
-            corpNegSqlParameters.bi("@CorpDistinctActualWeight", actualWeight);
-            corpNegSqlParameters.bi("@CorpShipDate", shipDate);
-            corpNegSqlParameters.bi("@CorpShipDateEnd", shipDate);
-            corpNegSqlParameters.bi("@CorpSelectActualWeight", actualWeight);
-            corpNegSqlParameters.bi("@NegActNum", accountNumber ?? String.Empty);
-            corpNegSqlParameters.bi("@NegServiceCode", serviceCode);
-            corpNegSqlParameters.bi("@NegDistinctActualWeight", actualWeight);
-            corpNegSqlParameters.bi("@NegShipDate", shipDate);
-            corpNegSqlParameters.bi("@NegShipDateEnd", shipDate);
-            corpNegSqlParameters.bi("@NegSelectActualWeight", actualWeight);
-            var result = BY.Cm(WeltaZo.Integration.Resources.DataSources.WeltaZo, corpNegSql, corpNegSqlParameters);
+            var corpNegSqlParameters = new StatementParameters();
+            corpNegSqlParameters.Add("@CorpServiceCode", serviceCode);
+            corpNegSqlParameters.Add("@CorpDistinctActualWeight", actualWeight);
+            corpNegSqlParameters.Add("@CorpShipDate", shipDate);
+            corpNegSqlParameters.Add("@CorpShipDateEnd", shipDate);
+            corpNegSqlParameters.Add("@CorpSelectActualWeight", actualWeight);
+            corpNegSqlParameters.Add("@NegActNum", accountNumber ?? String.Empty);
+            corpNegSqlParameters.Add("@NegServiceCode", serviceCode);
+            corpNegSqlParameters.Add("@NegDistinctActualWeight", actualWeight);
+            corpNegSqlParameters.Add("@NegShipDate", shipDate);
+            corpNegSqlParameters.Add("@NegShipDateEnd", shipDate);
+            corpNegSqlParameters.Add("@NegSelectActualWeight", actualWeight);
+            var result = Database.ExecuteScalar(WeltaZo.Integration.Resources.DataSources.WeltaZo, corpNegSql, corpNegSqlParameters);
             if (result == null || result == System.DBNull.Value)
             {
                 if (notFoundWeight != null)
@@ -146,7 +147,7 @@ order by pos
         {
             get
             {
-                var mailClass = serviceInfo.kw;
+                var mailClass = serviceInfo.ServiceTypeCode;
                 if (mailClass == "M2" || mailClass == "M3" || mailClass == "M4" || mailClass == "M5" || mailClass == "M6")
                     return true;
                 return false;
@@ -165,13 +166,13 @@ order by pos
         {
             get
             {
-                if (!String.IsNullOrEmpty(serviceInfo.kq))
+                if (!String.IsNullOrEmpty(serviceInfo.ServiceCode))
                 {
-                    if (serviceInfo.kq.Equals("UPSMII2P", StringComparison.InvariantCultureIgnoreCase))
+                    if (serviceInfo.ServiceCode.Equals("UPSMII2P", StringComparison.InvariantCultureIgnoreCase))
                     {
                         return true;
                     }
-                    else if (serviceInfo.kq.Equals("UPSMII3P", StringComparison.InvariantCultureIgnoreCase))
+                    else if (serviceInfo.ServiceCode.Equals("UPSMII3P", StringComparison.InvariantCultureIgnoreCase))
                     {
                         return true;
                     }
@@ -184,11 +185,11 @@ order by pos
         {
             get
             {
-                if (!String.IsNullOrEmpty(serviceInfo.kq))
+                if (!String.IsNullOrEmpty(serviceInfo.ServiceCode))
                 {
-                    if (serviceInfo.kq.Equals("UMIPS", StringComparison.InvariantCultureIgnoreCase))
+                    if (serviceInfo.ServiceCode.Equals("UMIPS", StringComparison.InvariantCultureIgnoreCase))
                         return true;
-                    if (serviceInfo.kq.Equals("UPSMIPS", StringComparison.InvariantCultureIgnoreCase))
+                    if (serviceInfo.ServiceCode.Equals("UPSMIPS", StringComparison.InvariantCultureIgnoreCase))
                         return true;
                 }
                 return false;
@@ -199,11 +200,11 @@ order by pos
         {
             get
             {
-                if (!String.IsNullOrEmpty(serviceInfo.kq))
+                if (!String.IsNullOrEmpty(serviceInfo.ServiceCode))
                 {
-                    if (serviceInfo.kq.Equals("UMIPM", StringComparison.InvariantCultureIgnoreCase))
+                    if (serviceInfo.ServiceCode.Equals("UMIPM", StringComparison.InvariantCultureIgnoreCase))
                         return true;
-                    if (serviceInfo.kq.Equals("UPSMI2", StringComparison.InvariantCultureIgnoreCase))
+                    if (serviceInfo.ServiceCode.Equals("UPSMI2", StringComparison.InvariantCultureIgnoreCase))
                         return true;
                 }
                 return false;
@@ -214,21 +215,21 @@ order by pos
         {
             get
             {
-                if (!String.IsNullOrEmpty(serviceInfo.kq))
+                if (!String.IsNullOrEmpty(serviceInfo.ServiceCode))
                 {
-                    if (serviceInfo.kq.Equals("UPSMI2", StringComparison.InvariantCultureIgnoreCase))
+                    if (serviceInfo.ServiceCode.Equals("UPSMI2", StringComparison.InvariantCultureIgnoreCase))
                         return true;
-                    if (serviceInfo.kq.Equals("UPSMIBPM", StringComparison.InvariantCultureIgnoreCase))
+                    if (serviceInfo.ServiceCode.Equals("UPSMIBPM", StringComparison.InvariantCultureIgnoreCase))
                         return true;
-                    if (serviceInfo.kq.Equals("UPSMIBPMF", StringComparison.InvariantCultureIgnoreCase))
+                    if (serviceInfo.ServiceCode.Equals("UPSMIBPMF", StringComparison.InvariantCultureIgnoreCase))
                         return true;
-                    if (serviceInfo.kq.Equals("UPSMIMM", StringComparison.InvariantCultureIgnoreCase))
+                    if (serviceInfo.ServiceCode.Equals("UPSMIMM", StringComparison.InvariantCultureIgnoreCase))
                         return true;
-                    if (serviceInfo.kq.Equals("UPSMII2", StringComparison.InvariantCultureIgnoreCase))
+                    if (serviceInfo.ServiceCode.Equals("UPSMII2", StringComparison.InvariantCultureIgnoreCase))
                         return true;
-                    if (serviceInfo.kq.Equals("UPSMII3", StringComparison.InvariantCultureIgnoreCase))
+                    if (serviceInfo.ServiceCode.Equals("UPSMII3", StringComparison.InvariantCultureIgnoreCase))
                         return true;
-                    if (serviceInfo.kq.Equals("UPSMIRS", StringComparison.InvariantCultureIgnoreCase))
+                    if (serviceInfo.ServiceCode.Equals("UPSMIRS", StringComparison.InvariantCultureIgnoreCase))
                         return true;
                 }
                 return false;
@@ -239,13 +240,13 @@ order by pos
         {
             get
             {
-                if (!String.IsNullOrEmpty(serviceInfo.kq))
+                if (!String.IsNullOrEmpty(serviceInfo.ServiceCode))
                 {
-                    if (serviceInfo.kq.Equals("UPSMISF", StringComparison.InvariantCultureIgnoreCase))
+                    if (serviceInfo.ServiceCode.Equals("UPSMISF", StringComparison.InvariantCultureIgnoreCase))
                         return true;
-                    if (serviceInfo.kq.Equals("UPSMIPSLWM", StringComparison.InvariantCultureIgnoreCase))
+                    if (serviceInfo.ServiceCode.Equals("UPSMIPSLWM", StringComparison.InvariantCultureIgnoreCase))
                         return true;
-                    if (serviceInfo.kq.Equals("UPSMIPSLWI", StringComparison.InvariantCultureIgnoreCase))
+                    if (serviceInfo.ServiceCode.Equals("UPSMIPSLWI", StringComparison.InvariantCultureIgnoreCase))
                         return true;
                 }
                 return false;
@@ -256,7 +257,7 @@ order by pos
         {
             get
             {
-                if (!String.IsNullOrEmpty(serviceInfo.kq) && serviceInfo.kq.Equals("UPSMI1", StringComparison.InvariantCultureIgnoreCase))
+                if (!String.IsNullOrEmpty(serviceInfo.ServiceCode) && serviceInfo.ServiceCode.Equals("UPSMI1", StringComparison.InvariantCultureIgnoreCase))
                     return true;
                 return false;
             }
@@ -266,13 +267,13 @@ order by pos
         {
             get
             {
-                if (!String.IsNullOrEmpty(serviceInfo.kq))
+                if (!String.IsNullOrEmpty(serviceInfo.ServiceCode))
                 {
-                    if (serviceInfo.kq.Equals("UPSMII2F", StringComparison.InvariantCultureIgnoreCase))
+                    if (serviceInfo.ServiceCode.Equals("UPSMII2F", StringComparison.InvariantCultureIgnoreCase))
                     {
                         return true;
                     }
-                    else if (serviceInfo.kq.Equals("UPSMII3F", StringComparison.InvariantCultureIgnoreCase))
+                    else if (serviceInfo.ServiceCode.Equals("UPSMII3F", StringComparison.InvariantCultureIgnoreCase))
                     {
                         return true;
                     }

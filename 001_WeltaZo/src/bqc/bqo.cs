@@ -46,7 +46,7 @@ namespace bqc
         /// <returns></returns>
         private static Dictionary<string, UmiServiceMapping> LoadServiceMap(App.Shipping.Support.CacheKey key)
         {
-            return bsp.aCR.bsx();
+            return WeltaZo.Carriers.Umi.UmiDataAccess.GetServiceMaps().ToDictionary(x => x.Key, x => new UmiServiceMapping { ServiceCode = x.Value.BaseServiceCode, UspsServiceCode = x.Value.UspsService, UspsProcessingCategory = x.Value.ProcessingCategoryDataMatrix });
         }
 
         /// <summary>
@@ -55,7 +55,7 @@ namespace bqc
         /// <returns></returns>
         private static bool IsSupportedOnShipDate(string serviceCode, DateTime shipDate)
         {
-            return bsp.aCR.bqW(serviceCode, shipDate);
+            return WeltaZo.Carriers.Umi.UmiDataAccess.HasPeakSeasonSurcharge(serviceCode, shipDate);
         }
         #endregion
 
@@ -64,7 +64,7 @@ namespace bqc
             : base(siteName, "UMI", siteServiceCode)
         {
             var cacheKey = new UmiServiceMapCacheKey();
-            this.serviceMap = Fz.br.bh(cacheKey, LoadServiceMap);
+            this.serviceMap = App.Shipping.Support.CacheAccessor.GetOrLoad(cacheKey, LoadServiceMap);
         }
         #endregion
 
@@ -77,8 +77,8 @@ namespace bqc
         {
             var services = new List<SpecialService>();
             #region Add Shipment Lvl Specials
-            if (kA(SpecialServiceNames.FuelSurcharge) != null)
-                services.Add(kA(SpecialServiceNames.FuelSurcharge));
+            if (GetSpecialServiceByName(SpecialServiceNames.FuelSurcharge) != null)
+                services.Add(GetSpecialServiceByName(SpecialServiceNames.FuelSurcharge));
             #endregion
             return services;
         }
@@ -96,21 +96,21 @@ namespace bqc
             if (IsDomestic)
             {
                 SpecialService confirmation;
-                if ((confirmation = kA(SpecialServiceNames.DeliveryConfirmation)) != null)
+                if ((confirmation = GetSpecialServiceByName(SpecialServiceNames.DeliveryConfirmation)) != null)
                 {
                     services.Add(confirmation);
-                    if (!ky && !IsFlats && !HasEndorsement)
+                    if (!base.IsInternational && !IsFlats && !HasEndorsement)
                     {
                         SpecialService returnService;
-                        if ((returnService = kA(SpecialServiceNames.ReturnServiceRequested)) != null)
+                        if ((returnService = GetSpecialServiceByName(SpecialServiceNames.ReturnServiceRequested)) != null)
                             services.Add(returnService);
                     }
                 }
                 string nonStandardName = null;
-                if (String.IsNullOrEmpty(nonStandardName = UmiService.GetNonStandardSurcharge(kq, package, shipDate)) == false)
+                if (String.IsNullOrEmpty(nonStandardName = UmiService.GetNonStandardSurcharge(Abbreviation, package, shipDate)) == false)
                 {
                     SpecialService nonStandard;
-                    if ((nonStandard = kA(nonStandardName)) != null)
+                    if ((nonStandard = GetSpecialServiceByName(nonStandardName)) != null)
                         services.Add(nonStandard);
                 }
 
@@ -120,7 +120,7 @@ namespace bqc
                 foreach (string peakName in peakNames)
                 {
                     SpecialService peak;
-                    if ((peak = kA(peakName)) != null)
+                    if ((peak = GetSpecialServiceByName(peakName)) != null)
                         services.Add(peak);
                 }
             }
@@ -142,23 +142,23 @@ namespace bqc
                 return names;
             #endregion
 
-            if (IsSupportedOnShipDate(kq, shipDate))
+            if (IsSupportedOnShipDate(Abbreviation, shipDate))
             {
                 names.Add(SpecialServiceNames.PeakSeasonSurcharge);
-                if (IsNonStandardService(kq))
+                if (IsNonStandardService(Abbreviation))
                 {
-                    if (UmiService.NonStandardDimensions.IsOverCube(kq, packageInfo))
+                    if (UmiService.NonStandardDimensions.IsOverCube(Abbreviation, packageInfo))
                         names.Add(SpecialServiceNames.PeakSeasonCube);
-                    else if (UmiService.NonStandardDimensions.IsOverExtraLength(kq, packageInfo))
+                    else if (UmiService.NonStandardDimensions.IsOverExtraLength(Abbreviation, packageInfo))
                         names.Add(SpecialServiceNames.PeakSeasonLength);
-                    else if (UmiService.NonStandardDimensions.IsOverLength(kq, packageInfo))
+                    else if (UmiService.NonStandardDimensions.IsOverLength(Abbreviation, packageInfo))
                         names.Add(SpecialServiceNames.PeakSeasonLength);
                 }
 
                 if (packageInfo.ActualWeight > PeakWeightThreshold)
                     names.Add(SpecialServiceNames.PeakSeasonWeight);
 
-                if (RatingLookups.CountryLookup.dxw.dHF.dHH(shipTo.State) == false)
+                if (RatingLookups.CountryLookup.RegionCodes.UsStateCodes.IsContiguousUsState(shipTo.State) == false)
                     names.Add(SpecialServiceNames.PeakSeasonZone);
             }
 
@@ -185,9 +185,9 @@ namespace bqc
         {
             get
             {
-                if (kq == "UMIPM")
+                if (Abbreviation == "UMIPM")
                     return true;
-                if (kq == "UPSMI2")
+                if (Abbreviation == "UPSMI2")
                     return true;
                 return false;
             }
@@ -201,9 +201,9 @@ namespace bqc
         {
             get
             {
-                if (kq == "UMIPS")
+                if (Abbreviation == "UMIPS")
                     return true;
-                if (kq == "UPSMIPS")
+                if (Abbreviation == "UPSMIPS")
                     return true;
                 return false;
             }
@@ -217,9 +217,9 @@ namespace bqc
         {
             get
             {
-                if (kq == "UPSMIPSLWM")
+                if (Abbreviation == "UPSMIPSLWM")
                     return true;
-                if (kq == "UPSMIPSLWI")
+                if (Abbreviation == "UPSMIPSLWI")
                     return true;
                 return false;
             }
@@ -233,7 +233,7 @@ namespace bqc
         {
             get
             {
-                if (kq == "UPSMISF")
+                if (Abbreviation == "UPSMISF")
                     return true;
                 return false;
             }
@@ -247,7 +247,7 @@ namespace bqc
         {
             get
             {
-                if (kq == "UPSMIRS")
+                if (Abbreviation == "UPSMIRS")
                     return true;
                 return false;
             }
@@ -269,7 +269,7 @@ namespace bqc
         {
             get
             {
-                return domesticMailClasses.Contains(kw);
+                return domesticMailClasses.Contains(ServiceCode);
             }
         }
 
@@ -277,9 +277,9 @@ namespace bqc
         {
             get
             {
-                if (!serviceMap.ContainsKey(this.kq))
+                if (!serviceMap.ContainsKey(this.Abbreviation))
                     return String.Empty;
-                return this.serviceMap[this.kq].UspsServiceCode;
+                return this.serviceMap[this.Abbreviation].UspsServiceCode;
             }
         }
 
@@ -287,9 +287,9 @@ namespace bqc
         {
             get
             {
-                if (!serviceMap.ContainsKey(this.kq))
+                if (!serviceMap.ContainsKey(this.Abbreviation))
                     return String.Empty;
-                return this.serviceMap[this.kq].UspsServiceName;
+                return this.serviceMap[this.Abbreviation].UspsServiceName;
             }
         }
 
@@ -297,9 +297,9 @@ namespace bqc
         {
             get
             {
-                if (!serviceMap.ContainsKey(this.kq))
+                if (!serviceMap.ContainsKey(this.Abbreviation))
                     return String.Empty;
-                return this.serviceMap[this.kq].UspsMailClass;
+                return this.serviceMap[this.Abbreviation].UspsMailClass;
             }
         }
 
@@ -307,9 +307,9 @@ namespace bqc
         {
             get
             {
-                if (!serviceMap.ContainsKey(this.kq))
+                if (!serviceMap.ContainsKey(this.Abbreviation))
                     return String.Empty;
-                return this.serviceMap[this.kq].UspsProcessingCategory;
+                return this.serviceMap[this.Abbreviation].UspsProcessingCategory;
             }
         }
 
@@ -317,9 +317,9 @@ namespace bqc
         {
             get
             {
-                if (!serviceMap.ContainsKey(this.kq))
+                if (!serviceMap.ContainsKey(this.Abbreviation))
                     return String.Empty;
-                return this.serviceMap[this.kq].UspsRateIndicator;
+                return this.serviceMap[this.Abbreviation].UspsRateIndicator;
             }
         }
 
@@ -327,9 +327,9 @@ namespace bqc
         {
             get
             {
-                if (!serviceMap.ContainsKey(this.kq))
+                if (!serviceMap.ContainsKey(this.Abbreviation))
                     return String.Empty;
-                return this.serviceMap[this.kq].UspsPriceType;
+                return this.serviceMap[this.Abbreviation].UspsPriceType;
             }
         }
 
@@ -337,15 +337,15 @@ namespace bqc
         {
             get
             {
-                if (kz("Address Service Requested"))
+                if (IsSpecialServiceSupported("Address Service Requested"))
                     return true;
-                if (kz("Change Service Requested"))
+                if (IsSpecialServiceSupported("Change Service Requested"))
                     return true;
-                if (kz("Forwarding Service Requested"))
+                if (IsSpecialServiceSupported("Forwarding Service Requested"))
                     return true;
-                if (kz("Return Service Requested"))
+                if (IsSpecialServiceSupported("Return Service Requested"))
                     return true;
-                if (kz("Time Sensitive Material Enclosed"))
+                if (IsSpecialServiceSupported("Time Sensitive Material Enclosed"))
                     return true;
                 return false;
             }
@@ -583,39 +583,39 @@ namespace bqc
 
         #region Private Members
 
-        protected override System.Collections.Generic.List<WeltaZo.Integration.DataObjects.Shipping.SpecialService> gR()
+        protected override System.Collections.Generic.List<WeltaZo.Integration.DataObjects.Shipping.SpecialService> GetMandatorySpecialServices()
         {
-            var services = new UmiService(gC.SiteName, gQ(gC)).GetSpecialServices(gC);
+            var services = new UmiService(Shipment.SiteName, GetCarrierServiceCode(Shipment)).GetSpecialServices(Shipment);
             var result = new List<SpecialService>();
             foreach (SpecialService specialService in services)
             {
-                if (!gC.HasShipmentSpecialService(specialService.SpecialServiceName))
+                if (!Shipment.HasShipmentSpecialService(specialService.SpecialServiceName))
                     result.Add(specialService);
             }
             return result;
         }
 
-        protected override WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge jb(ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
+        protected override WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge DoRating(ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
         {
             var calculator = new UmiRatingFactory();
-            var peakRate = App.Shipping.Support.ShipmentHelpers.gb(rate);
+            var peakRate = App.Shipping.Support.ShipmentHelpers.fK(rate);
 
             var umiService = new UmiService(serviceInfo.SiteName, serviceInfo.RequestedService);
 
             foreach (WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo service in specialServiceInfoList)
             {
-                if (umiService.IsPeakSpecialService(service.lk))
+                if (umiService.IsPeakSpecialService(service.SpecialServiceName))
                 {
-                    var result = calculator.Hn(serviceInfo, service, peakRate, specialServiceInfoList)
-                                        .Og();
+                    var result = calculator.CreateSpecialServiceRateCalculator(serviceInfo, service, peakRate, specialServiceInfoList)
+                                        .GetRate();
 
-                    peakRate.PubRate += result.Sa;
-                    peakRate.NegRate += result.Sd;
+                    peakRate.PubRate += result.PublicCharge;
+                    peakRate.NegRate += result.NegotiatedCharge;
                 }
             }
 
-            return calculator.Hn(serviceInfo, specialServiceInfo, peakRate, specialServiceInfoList)
-                        .Og();
+            return calculator.CreateSpecialServiceRateCalculator(serviceInfo, specialServiceInfo, peakRate, specialServiceInfoList)
+                        .GetRate();
         }
 
         #endregion

@@ -39,7 +39,7 @@ namespace bsz
         /// </summary>
         public static string Comments
         {
-            get { return UmiDalsalorReadyConstants.ShippingSoftwareVersion + " ZPL 203DPI"; }
+            get { return WeltaZo.Carriers.Dalsalor.Dalsalor5.DalsalorVersionInfo.ShippingSoftwareVersion + " ZPL 203DPI"; }
         }
     }
 }

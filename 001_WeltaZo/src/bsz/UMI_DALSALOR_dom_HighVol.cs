@@ -7,10 +7,10 @@ namespace bsz
     /// <summary>
     /// PELRETO BARCODE - hard-coded for US Domestic label
     /// </summary>
-    [TemplateOption(TemplateOption.InternationalCombine)]
+    [Template(TemplateOption.InternationalCombine)]
     class UMI_DALSALOR_dom_HighVol : UmiDalsalorReadyLabel
     {
-        private awK cn22Label;
+        private WeltaZo.Carriers.Umi.Label.Templates.Cn22Label cn22Label;
         /// <summary>
         /// The combined international label always prints the customs declaration, so the base flag
         /// is set as soon as the template is built.
@@ -32,17 +32,17 @@ namespace bsz
         /// New use QUIC version number 1.5
         /// </summary>
         /// <returns>ZPL out string</returns>
-        [DalsalorQuicVersion("2015")]
+        [bsz.SdsVersion("2015")]
         public string ToZplQuic2015()
         {
             // The declaration model is rebuilt on every call, so each render reflects the current
             // sender, receiver, export and commodity values.
-            cn22Label = new awK(DataMatrixMailManifestID, CN22ShipFromAddressLines, CN22ShipToAddressLines, CN22Export, CN22Commodities);
+            cn22Label = new WeltaZo.Carriers.Umi.Label.Templates.Cn22Label(DataMatrixMailManifestID, CN22ShipFromAddressLines, CN22ShipToAddressLines, CN22Export, CN22Commodities);
             StringBuilder stringBuilder = new StringBuilder();
             stringBuilder.Append("^XA");
             // The 2D code content comes from a helper built over this label, so it changes
             // whenever any field that helper reads changes.
-            stringBuilder.Append("^FO030,030^BY2,2,2^BXN,4,200,,,,^FH^FD" + new btW((UmiDalsalorReadyLabel)this).Wp() + "^FS");
+            stringBuilder.Append("^FO030,030^BY2,2,2^BXN,4,200,,,,^FH^FD" + new DataMatrix((UmiDalsalorReadyLabel)this).ToMux() + "^FS");
             // This vertical rule stands between the 2D code and the header text; shifting the code
             // right past x=220 would overlap it.
             stringBuilder.Append("^FO220,030^GB0,155,4^FS");//Box right before label header text, total box height
@@ -54,32 +54,32 @@ namespace bsz
             // Each ">:" before a segment switches the Code 128 barcode to subset B, so all five
             // declaration fields are encoded as printable characters in one symbol.
             stringBuilder.AppendFormat("^FO050,215^BY3,2.0^BCN,100,N,N,N^FD>:{0}>:{1}>:{2}>:{3}>:{4}^FS", new object[]{
-           cn22Label.bsZ,
-           cn22Label.btb,
-           cn22Label.btd,
-           cn22Label.btf,
-           cn22Label.bth});
+           cn22Label.NumericSegment1,
+           cn22Label.NumericSegment2,
+           cn22Label.NumericSegment3,
+           cn22Label.NumericSegment4,
+           cn22Label.NumericSegment5});
             // The leading space inside the field data is printed and offsets the human-readable
             // line under the barcode.
-            stringBuilder.AppendFormat("^FO220,330^A0N,34,34^FD {0}^FS", (object)cn22Label.bsX);
+            stringBuilder.AppendFormat("^FO220,330^A0N,34,34^FD {0}^FS", (object)cn22Label.NumericFormattedSerial);
             stringBuilder.Append("^FT30,385^A0N,24,24^FDFROM^FS");
             // Six sender lines are printed at fixed 30-dot steps from y=415 to y=565; a longer
             // address has no room before the separator at y=575.
-            stringBuilder.AppendFormat("^FT30,415^A0N,24,24^FD{0}^FS", (object)cn22Label.awN.Line1);
-            stringBuilder.AppendFormat("^FT30,445^A0N,24,24^FD{0}^FS", (object)cn22Label.awN.Line2);
-            stringBuilder.AppendFormat("^FT30,475^A0N,24,24^FD{0}^FS", (object)cn22Label.awN.Line3);
-            stringBuilder.AppendFormat("^FT30,505^A0N,24,24^FD{0}^FS", (object)cn22Label.awN.Line4);
-            stringBuilder.AppendFormat("^FT30,535^A0N,24,24^FD{0}^FS", (object)cn22Label.awN.Line5);
-            stringBuilder.AppendFormat("^FT30,565^A0N,24,24^FD{0}^FS", (object)cn22Label.awN.Line6);
+            stringBuilder.AppendFormat("^FT30,415^A0N,24,24^FD{0}^FS", (object)cn22Label.ShipFrom.Line1);
+            stringBuilder.AppendFormat("^FT30,445^A0N,24,24^FD{0}^FS", (object)cn22Label.ShipFrom.Line2);
+            stringBuilder.AppendFormat("^FT30,475^A0N,24,24^FD{0}^FS", (object)cn22Label.ShipFrom.Line3);
+            stringBuilder.AppendFormat("^FT30,505^A0N,24,24^FD{0}^FS", (object)cn22Label.ShipFrom.Line4);
+            stringBuilder.AppendFormat("^FT30,535^A0N,24,24^FD{0}^FS", (object)cn22Label.ShipFrom.Line5);
+            stringBuilder.AppendFormat("^FT30,565^A0N,24,24^FD{0}^FS", (object)cn22Label.ShipFrom.Line6);
             stringBuilder.Append("^FT400,385^A0N,24,24^FDSHIP TO^FS");
             // The receiver column starts at x=400, so sender lines wider than about 370 dots run
             // into it.
-            stringBuilder.AppendFormat("^FT400,415^A0N,24,24^FD{0}^FS", (object)cn22Label.awM.Line1);
-            stringBuilder.AppendFormat("^FT400,445^A0N,24,24^FD{0}^FS", (object)cn22Label.awM.Line2);
-            stringBuilder.AppendFormat("^FT400,475^A0N,24,24^FD{0}^FS", (object)cn22Label.awM.Line3);
-            stringBuilder.AppendFormat("^FT400,505^A0N,24,24^FD{0}^FS", (object)cn22Label.awM.Line4);
-            stringBuilder.AppendFormat("^FT400,535^A0N,24,24^FD{0}^FS", (object)cn22Label.awM.Line5);
-            stringBuilder.AppendFormat("^FT400,565^A0N,24,24^FD{0}^FS", (object)cn22Label.awM.Line6);
+            stringBuilder.AppendFormat("^FT400,415^A0N,24,24^FD{0}^FS", (object)cn22Label.ShipTo.Line1);
+            stringBuilder.AppendFormat("^FT400,445^A0N,24,24^FD{0}^FS", (object)cn22Label.ShipTo.Line2);
+            stringBuilder.AppendFormat("^FT400,475^A0N,24,24^FD{0}^FS", (object)cn22Label.ShipTo.Line3);
+            stringBuilder.AppendFormat("^FT400,505^A0N,24,24^FD{0}^FS", (object)cn22Label.ShipTo.Line4);
+            stringBuilder.AppendFormat("^FT400,535^A0N,24,24^FD{0}^FS", (object)cn22Label.ShipTo.Line5);
+            stringBuilder.AppendFormat("^FT400,565^A0N,24,24^FD{0}^FS", (object)cn22Label.ShipTo.Line6);
             //2nd half of label
             stringBuilder.Append("^FO05,575^GB794,0,3^FS");
             stringBuilder.Append("^FT15,606^A0N,28,28^FDUnited States Postal Service^FS");
@@ -89,17 +89,17 @@ namespace bsz
             stringBuilder.Append("^FO05,647^GB794,0,3^FS");
             // The box border thickness is taken from the model, so one value draws an empty
             // outline and a larger one fills the box as the tick mark.
-            stringBuilder.AppendFormat("^FO20,660^GB30,25,{0},B,0^FS", (object)cn22Label.awQ); //The X 
+            stringBuilder.AppendFormat("^FO20,660^GB30,25,{0},B,0^FS", (object)cn22Label.GiftBoxThickness); //The X 
             stringBuilder.Append("^FT60,685^A0N,24,24^FDGift^FS");
-            stringBuilder.AppendFormat("^FO300,660^GB30,25,{0},B,0^FS", (object)cn22Label.awS);//The Second X
+            stringBuilder.AppendFormat("^FO300,660^GB30,25,{0},B,0^FS", (object)cn22Label.SampleBoxThickness);//The Second X
             stringBuilder.Append("^FT340,685^A0N,24,24^FDCommercial Sample^FS");
-            stringBuilder.AppendFormat("^FO20,700^GB30,25,{0},B,0^FS", (object)cn22Label.awU);//The third X
+            stringBuilder.AppendFormat("^FO20,700^GB30,25,{0},B,0^FS", (object)cn22Label.DocumentsBoxThickness);//The third X
             stringBuilder.Append("^FT60,725^A0N,24,24^FDDocuments^FS");
-            stringBuilder.AppendFormat("^FO300,700^GB30,25,{0},B,0^FS", (object)cn22Label.awW);//The 4rth X
+            stringBuilder.AppendFormat("^FO300,700^GB30,25,{0},B,0^FS", (object)cn22Label.OtherBoxThickness);//The 4rth X
             stringBuilder.Append("^FT340,720^A0N,24,24^FDOther:^FS");
             // The free text for "Other" sits on the rule drawn just below it, which spans to the
             // right edge.
-            stringBuilder.AppendFormat("^FT420,720^A0N,24,24^FD{0}^FS", (object)cn22Label.awO.bcd);
+            stringBuilder.AppendFormat("^FT420,720^A0N,24,24^FD{0}^FS", (object)cn22Label.Contents.OtherDescription);
             stringBuilder.Append("^FO420,727^GB384,0,3^FS");
             stringBuilder.Append("^FT495,760^A0N,24,24^FDWeight^FS");
             stringBuilder.Append("^FT15,790^A0N,24,24^FDQty^FS");
@@ -110,13 +110,13 @@ namespace bsz
             stringBuilder.Append("^FO05,803^GB794,0,3^FS");
             // Only one commodity row is printed; quantity is padded to 3 characters so it lines up
             // under "Qty".
-            stringBuilder.AppendFormat("^FT15,835^ADN,18,10^FD{0}^FS", (object)cn22Label.awO.bcj.bcD.PadLeft(3, ' '));
-            stringBuilder.AppendFormat("^FT80,835^ADN,18,10^FD{0}^FS", (object)cn22Label.awO.bcj.bcJ);
-            stringBuilder.AppendFormat("^FT490,835^ADN,18,10^FD{0}^FS", (object)cn22Label.awO.bcj.bcN.PadLeft(3, ' '));
-            stringBuilder.AppendFormat("^FT555,835^ADN,18,10^FD{0}^FS", (object)cn22Label.awO.bcj.bcP);
+            stringBuilder.AppendFormat("^FT15,835^ADN,18,10^FD{0}^FS", (object)cn22Label.Contents.Line1.Quantity.PadLeft(3, ' '));
+            stringBuilder.AppendFormat("^FT80,835^ADN,18,10^FD{0}^FS", (object)cn22Label.Contents.Line1.Description);
+            stringBuilder.AppendFormat("^FT490,835^ADN,18,10^FD{0}^FS", (object)cn22Label.Contents.Line1.Pounds.PadLeft(3, ' '));
+            stringBuilder.AppendFormat("^FT555,835^ADN,18,10^FD{0}^FS", (object)cn22Label.Contents.Line1.Ounces);
             // The value is padded to 8 characters so it aligns right under the "Value(US$)"
             // heading.
-            stringBuilder.AppendFormat("^FT650,835^ADN,18,10^FD{0}^FS", (object)cn22Label.awO.bcj.arM.PadLeft(8, ' '));
+            stringBuilder.AppendFormat("^FT650,835^ADN,18,10^FD{0}^FS", (object)cn22Label.Contents.Line1.Value.PadLeft(8, ' '));
             stringBuilder.Append("^FO05,848^GB794,0,3^FS");
             stringBuilder.Append("^FT20,880^A0N,24,24^FDFor commercial use only. If known, HS tariff^FS");
             stringBuilder.Append("^FT650,880^A0N,24,24^FDTotal Value^FS");
@@ -126,8 +126,8 @@ namespace bsz
             stringBuilder.Append("^FO05,917^GB794,0,3^FS");
             // Total weight is printed split into whole pounds and remaining ounces, as the model
             // supplies them.
-            stringBuilder.AppendFormat("^FT440,945^ADN,18,10^FD{0} LBS {1} Oz^FS", (object)cn22Label.awO.bcf.Pounds, (object)cn22Label.awO.bcf.Ounces);
-            stringBuilder.AppendFormat("^FT650,945^ADN,18,10^FD{0}^FS", (object)cn22Label.awO.bch.PadLeft(10, ' '));
+            stringBuilder.AppendFormat("^FT440,945^ADN,18,10^FD{0} LBS {1} Oz^FS", (object)cn22Label.Contents.TotalWeight.Pounds, (object)cn22Label.Contents.TotalWeight.Ounces);
+            stringBuilder.AppendFormat("^FT650,945^ADN,18,10^FD{0}^FS", (object)cn22Label.Contents.TotalValue.PadLeft(10, ' '));
             stringBuilder.Append("^FO05,959^GB794,0,3^FS");
             stringBuilder.Append("^FT15,992^A0N,28,28^FDExemption/Exclusion Legend^FS");
             stringBuilder.Append("^FT535,992^A0N,28,28^FDNOEEI^FS");
@@ -152,16 +152,16 @@ namespace bsz
         /// <summary>
         /// New use QUIC version number 1.6
         /// </summary>
-        [DalsalorQuicVersion("2016")]
+        [bsz.SdsVersion("2016")]
         public string ToZplQuic2016()
         {
             // Same content as the 2015 layout except that the header shows the manifest ID instead
             // of the reference postal code, and the 2D code sits slightly lower and further right.
-            this.cn22Label = new awK(this.DataMatrixMailManifestID, this.CN22ShipFromAddressLines, this.CN22ShipToAddressLines, this.CN22Export, this.CN22Commodities);
+            this.cn22Label = new WeltaZo.Carriers.Umi.Label.Templates.Cn22Label(this.DataMatrixMailManifestID, this.CN22ShipFromAddressLines, this.CN22ShipToAddressLines, this.CN22Export, this.CN22Commodities);
             StringBuilder stringBuilder = new StringBuilder();
             stringBuilder.Append("^XA");
             //Barcode and its head
-            stringBuilder.Append("^FO040,035^BY2,2,2^BXN,4,200,,,,^FH^FD" + new btW((UmiDalsalorReadyLabel)this).Wp() + "^FS");
+            stringBuilder.Append("^FO040,035^BY2,2,2^BXN,4,200,,,,^FH^FD" + new DataMatrix((UmiDalsalorReadyLabel)this).ToMux() + "^FS");
             stringBuilder.Append("^FO220,030^GB0,155,4^FS");//Box right before label header text, total box height
             stringBuilder.Append("^FO250,050^A0N,51,48^FDUPS MAIL INNOVATIONS^FS");
             stringBuilder.Append("^FO250,0100^ADN,26,12^FDMMID #: " + this.DataMatrixMailManifestID + "^FS");
@@ -169,29 +169,29 @@ namespace bsz
             stringBuilder.Append("^FO250,0150^ADN,26,12^FDCOST CENTER #: " + this.CostCenter + "^FS");
             stringBuilder.Append("^FO030,0185^GB760,0,15^FS");//header/time stamp seperator
             stringBuilder.AppendFormat("^FO050,215^BY3,2.0^BCN,100,N,N,N^FD>:{0}>:{1}>:{2}>:{3}>:{4}^FS", new object[]{
-           cn22Label.bsZ,
-           cn22Label.btb,
-           cn22Label.btd,
-           cn22Label.btf,
-           cn22Label.bth 
+           cn22Label.NumericSegment1,
+           cn22Label.NumericSegment2,
+           cn22Label.NumericSegment3,
+           cn22Label.NumericSegment4,
+           cn22Label.NumericSegment5 
             });
-            stringBuilder.AppendFormat("^FO220,330^A0N,34,34^FD {0}^FS", (object)cn22Label.bsX);
+            stringBuilder.AppendFormat("^FO220,330^A0N,34,34^FD {0}^FS", (object)cn22Label.NumericFormattedSerial);
             //Shipper address
             stringBuilder.Append("^FT30,385^A0N,24,24^FDFROM^FS");
-            stringBuilder.AppendFormat("^FT30,415^A0N,24,24^FD{0}^FS", (object)cn22Label.awN.Line1);
-            stringBuilder.AppendFormat("^FT30,445^A0N,24,24^FD{0}^FS", (object)cn22Label.awN.Line2);
-            stringBuilder.AppendFormat("^FT30,475^A0N,24,24^FD{0}^FS", (object)cn22Label.awN.Line3);
-            stringBuilder.AppendFormat("^FT30,505^A0N,24,24^FD{0}^FS", (object)cn22Label.awN.Line4);
-            stringBuilder.AppendFormat("^FT30,535^A0N,24,24^FD{0}^FS", (object)cn22Label.awN.Line5);
-            stringBuilder.AppendFormat("^FT30,565^A0N,24,24^FD{0}^FS", (object)cn22Label.awN.Line6);
+            stringBuilder.AppendFormat("^FT30,415^A0N,24,24^FD{0}^FS", (object)cn22Label.ShipFrom.Line1);
+            stringBuilder.AppendFormat("^FT30,445^A0N,24,24^FD{0}^FS", (object)cn22Label.ShipFrom.Line2);
+            stringBuilder.AppendFormat("^FT30,475^A0N,24,24^FD{0}^FS", (object)cn22Label.ShipFrom.Line3);
+            stringBuilder.AppendFormat("^FT30,505^A0N,24,24^FD{0}^FS", (object)cn22Label.ShipFrom.Line4);
+            stringBuilder.AppendFormat("^FT30,535^A0N,24,24^FD{0}^FS", (object)cn22Label.ShipFrom.Line5);
+            stringBuilder.AppendFormat("^FT30,565^A0N,24,24^FD{0}^FS", (object)cn22Label.ShipFrom.Line6);
             //Receiver address
             stringBuilder.Append("^FT400,385^A0N,24,24^FDSHIP TO^FS");
-            stringBuilder.AppendFormat("^FT400,415^A0N,24,24^FD{0}^FS", (object)cn22Label.awM.Line1);
-            stringBuilder.AppendFormat("^FT400,445^A0N,24,24^FD{0}^FS", (object)cn22Label.awM.Line2);
-            stringBuilder.AppendFormat("^FT400,475^A0N,24,24^FD{0}^FS", (object)cn22Label.awM.Line3);
-            stringBuilder.AppendFormat("^FT400,505^A0N,24,24^FD{0}^FS", (object)cn22Label.awM.Line4);
-            stringBuilder.AppendFormat("^FT400,535^A0N,24,24^FD{0}^FS", (object)cn22Label.awM.Line5);
-            stringBuilder.AppendFormat("^FT400,565^A0N,24,24^FD{0}^FS", (object)cn22Label.awM.Line6);
+            stringBuilder.AppendFormat("^FT400,415^A0N,24,24^FD{0}^FS", (object)cn22Label.ShipTo.Line1);
+            stringBuilder.AppendFormat("^FT400,445^A0N,24,24^FD{0}^FS", (object)cn22Label.ShipTo.Line2);
+            stringBuilder.AppendFormat("^FT400,475^A0N,24,24^FD{0}^FS", (object)cn22Label.ShipTo.Line3);
+            stringBuilder.AppendFormat("^FT400,505^A0N,24,24^FD{0}^FS", (object)cn22Label.ShipTo.Line4);
+            stringBuilder.AppendFormat("^FT400,535^A0N,24,24^FD{0}^FS", (object)cn22Label.ShipTo.Line5);
+            stringBuilder.AppendFormat("^FT400,565^A0N,24,24^FD{0}^FS", (object)cn22Label.ShipTo.Line6);
             //second part of Label
             stringBuilder.Append("^FO05,575^GB794,0,3^FS");
             stringBuilder.Append("^FT15,606^A0N,28,28^FDUnited States Postal Service^FS");
@@ -199,15 +199,15 @@ namespace bsz
             stringBuilder.Append("^FT15,636^A0N,28,28^FDCustoms Declaration^FS");
             stringBuilder.Append("^FT515,636^A0N,28,28^FDMay be opened officially^FS");
             stringBuilder.Append("^FO05,647^GB794,0,3^FS");
-            stringBuilder.AppendFormat("^FO20,660^GB30,25,{0},B,0^FS", (object)cn22Label.awQ); //The X 
+            stringBuilder.AppendFormat("^FO20,660^GB30,25,{0},B,0^FS", (object)cn22Label.GiftBoxThickness); //The X 
             stringBuilder.Append("^FT60,685^A0N,24,24^FDGift^FS");
-            stringBuilder.AppendFormat("^FO300,660^GB30,25,{0},B,0^FS", (object)cn22Label.awS);//The Second X
+            stringBuilder.AppendFormat("^FO300,660^GB30,25,{0},B,0^FS", (object)cn22Label.SampleBoxThickness);//The Second X
             stringBuilder.Append("^FT340,685^A0N,24,24^FDCommercial Sample^FS");
-            stringBuilder.AppendFormat("^FO20,700^GB30,25,{0},B,0^FS", (object)cn22Label.awU);//The third X
+            stringBuilder.AppendFormat("^FO20,700^GB30,25,{0},B,0^FS", (object)cn22Label.DocumentsBoxThickness);//The third X
             stringBuilder.Append("^FT60,725^A0N,24,24^FDDocuments^FS");
-            stringBuilder.AppendFormat("^FO300,700^GB30,25,{0},B,0^FS", (object)cn22Label.awW);//The 4rth X
+            stringBuilder.AppendFormat("^FO300,700^GB30,25,{0},B,0^FS", (object)cn22Label.OtherBoxThickness);//The 4rth X
             stringBuilder.Append("^FT340,720^A0N,24,24^FDOther:^FS");
-            stringBuilder.AppendFormat("^FT420,720^A0N,24,24^FD{0}^FS", (object)cn22Label.awO.bcd);
+            stringBuilder.AppendFormat("^FT420,720^A0N,24,24^FD{0}^FS", (object)cn22Label.Contents.OtherDescription);
             stringBuilder.Append("^FO420,727^GB384,0,3^FS");
             stringBuilder.Append("^FT495,760^A0N,24,24^FDWeight^FS");
             stringBuilder.Append("^FT15,790^A0N,24,24^FDQty^FS");
@@ -216,11 +216,11 @@ namespace bsz
             stringBuilder.Append("^FT555,790^A0N,24,24^FDOz^FS");
             stringBuilder.Append("^FT648,790^A0N,24,24^FDValue(US$)^FS");
             stringBuilder.Append("^FO05,803^GB794,0,3^FS");
-            stringBuilder.AppendFormat("^FT15,835^ADN,18,10^FD{0}^FS", (object)cn22Label.awO.bcj.bcD.PadLeft(3, ' '));
-            stringBuilder.AppendFormat("^FT80,835^ADN,18,10^FD{0}^FS", (object)cn22Label.awO.bcj.bcJ);
-            stringBuilder.AppendFormat("^FT490,835^ADN,18,10^FD{0}^FS", (object)cn22Label.awO.bcj.bcN.PadLeft(3, ' '));
-            stringBuilder.AppendFormat("^FT555,835^ADN,18,10^FD{0}^FS", (object)cn22Label.awO.bcj.bcP);
-            stringBuilder.AppendFormat("^FT650,835^ADN,18,10^FD{0}^FS", (object)cn22Label.awO.bcj.arM.PadLeft(8, ' '));
+            stringBuilder.AppendFormat("^FT15,835^ADN,18,10^FD{0}^FS", (object)cn22Label.Contents.Line1.Quantity.PadLeft(3, ' '));
+            stringBuilder.AppendFormat("^FT80,835^ADN,18,10^FD{0}^FS", (object)cn22Label.Contents.Line1.Description);
+            stringBuilder.AppendFormat("^FT490,835^ADN,18,10^FD{0}^FS", (object)cn22Label.Contents.Line1.Pounds.PadLeft(3, ' '));
+            stringBuilder.AppendFormat("^FT555,835^ADN,18,10^FD{0}^FS", (object)cn22Label.Contents.Line1.Ounces);
+            stringBuilder.AppendFormat("^FT650,835^ADN,18,10^FD{0}^FS", (object)cn22Label.Contents.Line1.Value.PadLeft(8, ' '));
             stringBuilder.Append("^FO05,848^GB794,0,3^FS");
             stringBuilder.Append("^FT20,880^A0N,24,24^FDFor commercial use only. If known, HS tariff^FS");
             stringBuilder.Append("^FT650,880^A0N,24,24^FDTotal Value^FS");
@@ -228,8 +228,8 @@ namespace bsz
             stringBuilder.Append("^FT440,910^A0N,24,24^FDTotal Weight^FS");
             stringBuilder.Append("^FT704,910^A0N,24,24^FD(US$)^FS");
             stringBuilder.Append("^FO05,917^GB794,0,3^FS");
-            stringBuilder.AppendFormat("^FT440,945^ADN,18,10^FD{0} LBS {1} Oz^FS", (object)cn22Label.awO.bcf.Pounds, (object)cn22Label.awO.bcf.Ounces);
-            stringBuilder.AppendFormat("^FT650,945^ADN,18,10^FD{0}^FS", (object)cn22Label.awO.bch.PadLeft(10, ' '));
+            stringBuilder.AppendFormat("^FT440,945^ADN,18,10^FD{0} LBS {1} Oz^FS", (object)cn22Label.Contents.TotalWeight.Pounds, (object)cn22Label.Contents.TotalWeight.Ounces);
+            stringBuilder.AppendFormat("^FT650,945^ADN,18,10^FD{0}^FS", (object)cn22Label.Contents.TotalValue.PadLeft(10, ' '));
             stringBuilder.Append("^FO05,959^GB794,0,3^FS");
             stringBuilder.Append("^FT15,992^A0N,28,28^FDExemption/Exclusion Legend^FS");
             stringBuilder.Append("^FT535,992^A0N,28,28^FDNOEEI^FS");
@@ -248,18 +248,18 @@ namespace bsz
             return stringBuilder.ToString();
         }
 
-        [DalsalorQuicVersion("2018")]
+        [bsz.SdsVersion("2018")]
         public string ToZplQuic2018()
         {
             // The 2018 and 2019 layouts build the whole label in separate builder types and take
             // the header values and the 2D code helper as arguments.
-            return new bsF(DataMatrixMailManifestID, CN22ShipFromAddressLines, CN22ShipToAddressLines, CN22Export, CN22Commodities, ReferencePostalCode, PackageID, CostCenter, new btW((UmiDalsalorReadyLabel)this)).Wp();
+            return new CustomsLabelZpl(DataMatrixMailManifestID, CN22ShipFromAddressLines, CN22ShipToAddressLines, CN22Export, CN22Commodities, ReferencePostalCode, PackageID, CostCenter, new DataMatrix((UmiDalsalorReadyLabel)this)).ToZpl();
         }
-        [DalsalorQuicVersion("2019")]
+        [bsz.SdsVersion("2019")]
         public string ToZplQuic2019()
         {
             // Unlike 2018, this layout also receives the tracking number.
-            return new bto(DataMatrixMailManifestID, CN22ShipFromAddressLines, CN22ShipToAddressLines, CN22Export, CN22Commodities, ReferencePostalCode, PackageID, CostCenter, new btW((UmiDalsalorReadyLabel)this), TrackingNumber).Wp();
+            return new MmidCustomsLabelZpl(DataMatrixMailManifestID, CN22ShipFromAddressLines, CN22ShipToAddressLines, CN22Export, CN22Commodities, ReferencePostalCode, PackageID, CostCenter, new DataMatrix((UmiDalsalorReadyLabel)this), TrackingNumber).ToZpl();
         }
     }
 }

@@ -7,10 +7,10 @@ namespace bsz
     /// <summary>
     /// PELRETO BARCODE - hard-coded for US mix label
     /// </summary>
-    [TemplateOption(TemplateOption.International)]
+    [Template(TemplateOption.International)]
     class UMI_DALSALOR_mix_NormVol : UmiDalsalorReadyLabel
     {
-        private awK cn22Label;
+        private WeltaZo.Carriers.Umi.Label.Templates.Cn22Label cn22Label;
         /// <summary>
         /// The mixed label can also carry an international declaration, so the flag is set here as
         /// well.
@@ -30,10 +30,10 @@ namespace bsz
         /// <summary>
         /// New use QUIC version number 1.5
         /// </summary>
-        [DalsalorQuicVersion("2015")]
+        [bsz.SdsVersion("2015")]
         public string ToZplQuic2015()
         {
-            cn22Label = new awK(DataMatrixMailManifestID, CN22ShipFromAddressLines, CN22ShipToAddressLines, CN22Export, CN22Commodities);
+            cn22Label = new WeltaZo.Carriers.Umi.Label.Templates.Cn22Label(DataMatrixMailManifestID, CN22ShipFromAddressLines, CN22ShipToAddressLines, CN22Export, CN22Commodities);
             StringBuilder stringBuilder = new StringBuilder();
             // The sender's city, state and postal code are joined into one line before reordering,
             // so the result always has six slots to print.
@@ -61,7 +61,7 @@ namespace bsz
             stringBuilder.Append("^FO135,420^A0N,46,44^FD" + this.ToCity + " " + this.ToStateRegion + " " + this.ToPostalCode + "^FS");
             stringBuilder.Append("^FO135,460^A0N,46,44^FD" + this.ToCountry + "^FS");
             stringBuilder.Append("^FO030,0510^GB760,0,4^FS");//Start of barcode 
-            stringBuilder.Append("^FO045,0525^BY2,2,2^BXN,4,200,,,,^FH^FD" + new btW((UmiDalsalorReadyLabel)this).Wp() + "^FS");
+            stringBuilder.Append("^FO045,0525^BY2,2,2^BXN,4,200,,,,^FH^FD" + new DataMatrix((UmiDalsalorReadyLabel)this).ToMux() + "^FS");
             stringBuilder.Append("^FO235,0510^GB0,200,4^FS");//Box right before label header text, total box height
             stringBuilder.Append("^FO265,0545^A0N,51,48^FDUPS MAIL INNOVATIONS^FS");
             stringBuilder.Append("^FO265,0600^ADN,26,12^FDPOSTAL CODE: " + this.ReferencePostalCode + "^FS");
@@ -72,13 +72,13 @@ namespace bsz
             // This Code 128 barcode repeats the declaration fields with a subset switch before
             // each one, matching the combined label.
             stringBuilder.AppendFormat("^FO050,830^BY3,2.0^BCN,100,N,N,N^FD>:{0}>:{1}>:{2}>:{3}>:{4}^FS", new object[]{
-            cn22Label.bsZ,
-            cn22Label.btb,
-            cn22Label.btd,
-            cn22Label.btf,
-            cn22Label.bth 
+            cn22Label.NumericSegment1,
+            cn22Label.NumericSegment2,
+            cn22Label.NumericSegment3,
+            cn22Label.NumericSegment4,
+            cn22Label.NumericSegment5 
             });
-            stringBuilder.AppendFormat("^FO220,955^A0N,34,34^FD {0}^FS", (object)cn22Label.bsX);
+            stringBuilder.AppendFormat("^FO220,955^A0N,34,34^FD {0}^FS", (object)cn22Label.NumericFormattedSerial);
             stringBuilder.Append("^FO575,0721^ABN,11,07^FDDSE v5.0 Z200dpi 10/12^FS");
             stringBuilder.Append("^FO030,0735^GB760,0,4^FS");
             // Each reference line prints its caption followed by a space and its value, even when
@@ -91,19 +91,19 @@ namespace bsz
             stringBuilder.Append("^XZ");
             // The model output is passed as a format string with no arguments, so any brace in it
             // makes the call throw.
-            stringBuilder.AppendFormat(cn22Label.Wp(), new object[0]);
+            stringBuilder.AppendFormat(cn22Label.ToZpl(), new object[0]);
             return stringBuilder.ToString();
         }
 
         /// <summary>
         /// New use QUIC version number 1.6
         /// </summary>
-        [DalsalorQuicVersion("2016")]
+        [bsz.SdsVersion("2016")]
         public string ToZplQuic2016()
         {
             // The 2016 layout moves the whole body up about 50 dots and shows the manifest ID
             // instead of the reference postal code.
-            cn22Label = new awK(DataMatrixMailManifestID, CN22ShipFromAddressLines, CN22ShipToAddressLines, CN22Export, CN22Commodities);
+            cn22Label = new WeltaZo.Carriers.Umi.Label.Templates.Cn22Label(DataMatrixMailManifestID, CN22ShipFromAddressLines, CN22ShipToAddressLines, CN22Export, CN22Commodities);
             StringBuilder stringBuilder = new StringBuilder();
             string[] strArray1 = ShuffleFromAddressLines(FromContact, FromCompany, FromAddress1, FromAddress2, string.Format("{0} {1} {2}", (object)this.FromCity, (object)this.FromState, (object)this.FromPostalCode), this.FromCountry);
             string[] strArray2 = ShuffleToAddressLines(ToContact, ToCompany, ToAddress1, ToAddress2);
@@ -123,7 +123,7 @@ namespace bsz
             stringBuilder.Append("^FO135,370^A0N,46,44^FD" + this.ToCity + " " + this.ToStateRegion + " " + this.ToPostalCode + "^FS");
             stringBuilder.Append("^FO135,410^A0N,46,44^FD" + this.ToCountry + "^FS");
             stringBuilder.Append("^FO030,460^GB760,0,4^FS");//Start of barcode 
-            stringBuilder.Append("^FO045,475^BY2,2,2^BXN,4,200,,,,^FH^FD" + new btW((UmiDalsalorReadyLabel)this).Wp() + "^FS");
+            stringBuilder.Append("^FO045,475^BY2,2,2^BXN,4,200,,,,^FH^FD" + new DataMatrix((UmiDalsalorReadyLabel)this).ToMux() + "^FS");
             stringBuilder.Append("^FO235,460^GB0,200,4^FS");//Box right before label header text, total box height
             stringBuilder.Append("^FO265,495^A0N,51,48^FDUPS MAIL INNOVATIONS^FS");
             stringBuilder.Append("^FO265,550^ADN,26,12^FDMMID #: " + this.DataMatrixMailManifestID + "^FS");
@@ -132,30 +132,30 @@ namespace bsz
             stringBuilder.Append("^FO030,660^GB760,0,4^FS");
 
             stringBuilder.AppendFormat("^FO050,720^BY3,2.0^BCN,100,N,N,N^FD>:{0}>:{1}>:{2}>:{3}>:{4}^FS", new object[]{
-            cn22Label.bsZ,
-            cn22Label.btb,
-            cn22Label.btd,
-            cn22Label.btf,
-            cn22Label.bth
+            cn22Label.NumericSegment1,
+            cn22Label.NumericSegment2,
+            cn22Label.NumericSegment3,
+            cn22Label.NumericSegment4,
+            cn22Label.NumericSegment5
             });
-            stringBuilder.AppendFormat("^FO220,845^A0N,34,34^FD {0}^FS", (object)cn22Label.bsX);
+            stringBuilder.AppendFormat("^FO220,845^A0N,34,34^FD {0}^FS", (object)cn22Label.NumericFormattedSerial);
             // The small version text now comes from a shared value instead of a literal.
-            stringBuilder.AppendFormat("^FO575,671^ABN,11,07^FD{0}^FS", (object)bwd.bwf);
+            stringBuilder.AppendFormat("^FO575,671^ABN,11,07^FD{0}^FS", (object)UmiLabelVersion.Version2016);
             stringBuilder.Append("^FO030,685^GB760,0,4^FS");
             stringBuilder.AppendFormat("^FO030,1070^A0N,24,24^FD{0} {1}^FS", (object)LabelRef1Text, (object)LabelRef1Field);
             stringBuilder.AppendFormat("^FO030,1100^A0N,24,24^FD{0} {1}^FS", (object)LabelRef2Text, (object)LabelRef2Field);
             stringBuilder.AppendFormat("^FO030,1130^A0N,24,24^FD{0} {1}^FS", (object)LabelRef3Text, (object)LabelRef3Field);
             stringBuilder.Append("^XZ");
-            stringBuilder.AppendFormat(cn22Label.Wp(), new object[0]);
+            stringBuilder.AppendFormat(cn22Label.ToZpl(), new object[0]);
             return stringBuilder.ToString();
         }
 
-        [DalsalorQuicVersion("2018")]
+        [bsz.SdsVersion("2018")]
         public string ToZplQuic2018()
         {
             // This is the same as 2016 except for the version text's font and the shared value it
             // prints.
-            cn22Label = new awK(DataMatrixMailManifestID, CN22ShipFromAddressLines, CN22ShipToAddressLines, CN22Export, CN22Commodities);
+            cn22Label = new WeltaZo.Carriers.Umi.Label.Templates.Cn22Label(DataMatrixMailManifestID, CN22ShipFromAddressLines, CN22ShipToAddressLines, CN22Export, CN22Commodities);
             StringBuilder stringBuilder = new StringBuilder();
             string[] strArray1 = ShuffleFromAddressLines(FromContact, FromCompany, FromAddress1, FromAddress2, string.Format("{0} {1} {2}", (object)this.FromCity, (object)this.FromState, (object)this.FromPostalCode), this.FromCountry);
             string[] strArray2 = ShuffleToAddressLines(ToContact, ToCompany, ToAddress1, ToAddress2);
@@ -175,7 +175,7 @@ namespace bsz
             stringBuilder.Append("^FO135,370^A0N,46,44^FD" + this.ToCity + " " + this.ToStateRegion + " " + this.ToPostalCode + "^FS");
             stringBuilder.Append("^FO135,410^A0N,46,44^FD" + this.ToCountry + "^FS");
             stringBuilder.Append("^FO030,460^GB760,0,4^FS");//Start of barcode 
-            stringBuilder.Append("^FO045,475^BY2,2,2^BXN,4,200,,,,^FH^FD" + new btW((UmiDalsalorReadyLabel)this).Wp() + "^FS");
+            stringBuilder.Append("^FO045,475^BY2,2,2^BXN,4,200,,,,^FH^FD" + new DataMatrix((UmiDalsalorReadyLabel)this).ToMux() + "^FS");
             stringBuilder.Append("^FO235,460^GB0,200,4^FS");//Box right before label header text, total box height
             stringBuilder.Append("^FO265,495^A0N,51,48^FDUPS MAIL INNOVATIONS^FS");
             stringBuilder.Append("^FO265,550^ADN,26,12^FDMMID #: " + this.DataMatrixMailManifestID + "^FS");
@@ -184,20 +184,20 @@ namespace bsz
             stringBuilder.Append("^FO030,660^GB760,0,4^FS");
 
             stringBuilder.AppendFormat("^FO050,720^BY3,2.0^BCN,100,N,N,N^FD>:{0}>:{1}>:{2}>:{3}>:{4}^FS", new object[]{
-            cn22Label.bsZ,
-            cn22Label.btb,
-            cn22Label.btd,
-            cn22Label.btf,
-            cn22Label.bth
+            cn22Label.NumericSegment1,
+            cn22Label.NumericSegment2,
+            cn22Label.NumericSegment3,
+            cn22Label.NumericSegment4,
+            cn22Label.NumericSegment5
             });
-            stringBuilder.AppendFormat("^FO220,845^A0N,34,34^FD {0}^FS", (object)cn22Label.bsX);
-            stringBuilder.AppendFormat("^FO575,671^A0N,14,18^FD{0}^FS", (object)bwd.bwh);
+            stringBuilder.AppendFormat("^FO220,845^A0N,34,34^FD {0}^FS", (object)cn22Label.NumericFormattedSerial);
+            stringBuilder.AppendFormat("^FO575,671^A0N,14,18^FD{0}^FS", (object)UmiLabelVersion.Version2018);
             stringBuilder.Append("^FO030,685^GB760,0,4^FS");
             stringBuilder.AppendFormat("^FO030,1070^A0N,24,24^FD{0} {1}^FS", (object)LabelRef1Text, (object)LabelRef1Field);
             stringBuilder.AppendFormat("^FO030,1100^A0N,24,24^FD{0} {1}^FS", (object)LabelRef2Text, (object)LabelRef2Field);
             stringBuilder.AppendFormat("^FO030,1130^A0N,24,24^FD{0} {1}^FS", (object)LabelRef3Text, (object)LabelRef3Field);
             stringBuilder.Append("^XZ");
-            stringBuilder.AppendFormat(cn22Label.Wp(), new object[0]);
+            stringBuilder.AppendFormat(cn22Label.ToZpl(), new object[0]);
             return stringBuilder.ToString();
         }
     }

@@ -48,7 +48,7 @@ namespace bsz
             }
 
             var shipService = new UmiDalsalorReadyService(shipment.SiteName, shipment.ShipmentInfo.ShipResult.ShippingService.SiteServiceCode);
-            var accessorials = new Accessorials(shipment.ShipmentInfo, package);
+            var accessorials = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, package);
 
             var umiLabel = BuildLabelInteranl(shipment.ShipmentInfo.ShipToAddress, shipService, accessorials);
 
@@ -83,15 +83,15 @@ namespace bsz
             // unchanged.
             umiLabel.ReferencePostalCode = GetReferencePostalCode(shipService, shipment.ShipmentInfo.ShipToAddress);
 
-            umiLabel.PackageID = CspItemSequenceNo.NextInt(package.PackageIdentifier).ToString();
+            umiLabel.PackageID = WeltaZo.Carriers.Umi.UmiDataAccess.GetPackageID(package.PackageIdentifier).ToString();
 
             // A fixed cost center value on the account takes precedence. The reference field
             // lookup is used only when that value is null or empty.
             umiLabel.CostCenter = !string.IsNullOrEmpty(umiAccountProperties.CostCenterValField)
                 ? umiAccountProperties.CostCenterValField
-                : Utility.GetRefValue(shipment.ShipmentInfo, package, umiAccountProperties.CostCenterRefField);
+                : App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, umiAccountProperties.CostCenterRefField);
 
-            umiLabel.AccountNumber = DataMapper.GetSiteAccountPropertyValue(dalsalorAccountProperties, "miAcctNo");
+            umiLabel.AccountNumber = ase.AseIntegrationUtilities.GetProperty(dalsalorAccountProperties, "miAcctNo");
 
             // Weight is written with four decimals. For example, 2.5 becomes "2.5000".
             umiLabel.ShipWeight = package.ActualWeight.ToString("0.0000");
@@ -102,17 +102,17 @@ namespace bsz
             umiLabel.DataMatrixMailManifestID = package.ShipResult.ReturnTrackingNumber;
             // The destination country is found by its full name. Its ISO numeric-3 code is what
             // goes into the data matrix.
-            var country = LocationHolder.GetByCountryName(shipment.ShipmentInfo.ShipToAddress.CountryName);
+            var country = RatingLookups.CountryLookup.ResolveCountry(shipment.ShipmentInfo.ShipToAddress.CountryName);
             umiLabel.DataMatrixDestinationAddressCountryCode = country.IsoNumeric3;
             umiLabel.DataMatrixProcessesingCategoryCode = shipService.ProcessingCategory;
 
             umiLabel.MailerAlphaCode = umiAccountProperties.MailerAlphaCode;
 
-            umiLabel.LabelRef1Field = Utility.GetRefValue(shipment.ShipmentInfo, package, umiAccountProperties.LabelRef1Field);
+            umiLabel.LabelRef1Field = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, umiAccountProperties.LabelRef1Field);
             umiLabel.LabelRef1Text = umiAccountProperties.LabelRef1Text;
-            umiLabel.LabelRef2Field = Utility.GetRefValue(shipment.ShipmentInfo, package, umiAccountProperties.LabelRef2Field);
+            umiLabel.LabelRef2Field = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, umiAccountProperties.LabelRef2Field);
             umiLabel.LabelRef2Text = umiAccountProperties.LabelRef2Text;
-            umiLabel.LabelRef3Field = Utility.GetRefValue(shipment.ShipmentInfo, package, umiAccountProperties.LabelRef3Field);
+            umiLabel.LabelRef3Field = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, umiAccountProperties.LabelRef3Field);
             umiLabel.LabelRef3Text = umiAccountProperties.LabelRef3Text;
 
             // Customs (CN22) data is filled only when the shipment has export data and the package
@@ -161,24 +161,24 @@ namespace bsz
         /// Returns true only when one of three named return services is present. Key comparison
         /// ignores case, and a null or empty set gives false.
         /// </summary>
-        private static bool HasServiceReturnAccessorials(Accessorials accessorials)
+        private static bool HasServiceReturnAccessorials(App.Shipping.Support.ShipmentReferenceLookup accessorials)
         {
             if (accessorials != null && accessorials.Count > 0)
             {
                 var returnAccessorials =
-                    accessorials.FindAll(x => x.Key.StartsWith("Returns", StringComparison.InvariantCultureIgnoreCase));
+                    accessorials.FindAll(x => x.ServiceName.StartsWith("Returns", StringComparison.InvariantCultureIgnoreCase));
 
                 if (returnAccessorials != null && returnAccessorials.Count() > 0)
                 {
-                    if (returnAccessorials.Exists(v => v.Key.Equals("Returns Plus 1 Service", StringComparison.InvariantCultureIgnoreCase)))
+                    if (returnAccessorials.Exists(v => v.ServiceName.Equals("Returns Plus 1 Service", StringComparison.InvariantCultureIgnoreCase)))
                     {
                         return true;
                     }
-                    if (returnAccessorials.Exists(v => v.Key.Equals("Returns Plus 3 Service", StringComparison.InvariantCultureIgnoreCase)))
+                    if (returnAccessorials.Exists(v => v.ServiceName.Equals("Returns Plus 3 Service", StringComparison.InvariantCultureIgnoreCase)))
                     {
                         return true;
                     }
-                    if (returnAccessorials.Exists(v => v.Key.Equals("Returns Electronic Return Label", StringComparison.InvariantCultureIgnoreCase)))
+                    if (returnAccessorials.Exists(v => v.ServiceName.Equals("Returns Electronic Return Label", StringComparison.InvariantCultureIgnoreCase)))
                     {
                         return true;
                     }
@@ -190,29 +190,29 @@ namespace bsz
         /// <summary>
         /// Returns an empty string when none of the five endorsement accessorials is present.
         /// </summary>
-        private static string GetUspsEndorsement(Accessorials accessorials)
+        private static string GetUspsEndorsement(App.Shipping.Support.ShipmentReferenceLookup accessorials)
         {
-            var val = accessorials.GetAccessorial("Address Service Requested");
+            var val = accessorials.FindByName("Address Service Requested");
             if (val != null)
             {
                 return @"ADDRESS SERVICE REQUESTED";
             }
-            val = accessorials.GetAccessorial("Change Service Requested");
+            val = accessorials.FindByName("Change Service Requested");
             if (val != null)
             {
                 return @"CHANGE SERVICE REQUESTED";
             }
-            val = accessorials.GetAccessorial("Forwarding Service Requested");
+            val = accessorials.FindByName("Forwarding Service Requested");
             if (val != null)
             {
                 return @"FORWARDING SERVICE REQUESTED";
             }
-            val = accessorials.GetAccessorial("Return Service Requested");
+            val = accessorials.FindByName("Return Service Requested");
             if (val != null)
             {
                 return @"RETURN SERVICE REQUESTED";
             }
-            val = accessorials.GetAccessorial("Time Sensitive Material Enclosed");
+            val = accessorials.FindByName("Time Sensitive Material Enclosed");
             if (val != null)
             {
                 return @"TIME SENSITIVE MATERIAL ENCLOSED";
@@ -246,12 +246,12 @@ namespace bsz
         /// </summary>
         private static UmiAccountProperties GetUmiAccountProperties(WeltaZo.Core.Shipment shipment)
         {
-            var accountManager = WeltaZo.Integration.Managers.ManagerFactory.GetAccountManager(shipment.ShipmentInfo.ShipmentIdentifier.SiteName);
+            var accountManager = at.dD.dK.eA(shipment.ShipmentInfo.ShipmentIdentifier.SiteName);
             var account = accountManager.GetAccount(shipment.ShipmentInfo.SiteAccount);
 
             if (account.AccountProperties == null || account.AccountProperties.Item == null)
             {
-                return DataMapper.WeltaZoCarrierCoreServices.GetUmiAccountProperties(account);
+                return WeltaZo.DataAccess.UmiAccountDataAccess.GetAccountProperties(account);
             }
             else
             {
@@ -265,7 +265,7 @@ namespace bsz
         /// </summary>
         private static DalsalorAccountProperties GetDalsalorAccountProperties(WeltaZo.Core.Shipment shipment, UmiAccountProperties umi)
         {
-            var accountManager = WeltaZo.Integration.Managers.ManagerFactory.GetAccountManager(shipment.SiteName);
+            var accountManager = at.dD.dK.eA(shipment.SiteName);
             var accountId = new AccountIdentifier
             {
                 CarrierAbbreviation = "DALSALOR",
@@ -285,62 +285,62 @@ namespace bsz
         /// Select hazmat is tested before destination state. PR and VI destinations, and any non-US
         /// state, get the PR section label.
         /// </summary>
-        private static UmiDalsalorReadyLabel BuildLabelInteranl(Address destination, UmiDalsalorReadyService service, Accessorials accessorials)
+        private static UmiDalsalorReadyLabel BuildLabelInteranl(Address destination, UmiDalsalorReadyService service, App.Shipping.Support.ShipmentReferenceLookup accessorials)
         {
             if (service.IsPriorityMail)
             {
                 if (HasServiceReturnAccessorials(accessorials))
                 {
-                    return new UspsReturnUnlabelPriorityLabel();
+                    return new WeltaZo.Carriers.Umi.Label.Templates.UmiDomesticReturnsLabel();
                 }
                 else
                 {
-                    return new UspsPriorityLabel();
+                    return new WeltaZo.Carriers.Umi.Label.Endicia.DalsalorUmiVersionSevenDomestic();
                 }
             }
             else if (service.IsInternational)
             {
                 if (service.ServiceType == CarrierServiceType.PriorityMailInternational)
                 {
-                    return new UspsPriorityInternationalLabel();
+                    return new MailInnovationsDotNet();
                 }
-                else if (accessorials.Contains("Print Combined Package and CN22 Label"))
+                else if (accessorials.ContainsName("Print Combined Package and CN22 Label"))
                 {
-                    return new UspsCombinedInternationalWithCN22Label();
+                    return new UMI_DALSALOR_dom_HighVol();
                 }
                 else
                 {
-                    return new UspsInternationalLabel();
+                    return new UMI_DALSALOR_mix_NormVol();
                 }
             }
             else if (service.IsFirstClassMail)
             {
-                return new UspsFirstClassPresortLabel();
+                return new WeltaZo.Carriers.Umi.Label.Endicia.DalsalorUmiDomesticFlatTemplate();
             }
-            else if (service.IsParcelSelect && accessorials.Contains("Content - Hazmat (Limited Quantity/Lithimum Battery)"))
+            else if (service.IsParcelSelect && accessorials.ContainsName("Content - Hazmat (Limited Quantity/Lithimum Battery)"))
             {
-                return new UspsParcelSelectHazmatNonWebLabel();
+                return new UmiDalsalorReadyParcelLabel();
             }
-            else if (LocationHolder.Singleton.States.IsUSState(destination.State))
+            else if (RatingLookups.CountryLookup.RegionCodes.UsStateCodes.IsUsStateOrTerritory(destination.State))
             {
                 // PR and VI are handled ahead of the combined CN22 check, so they never get the
                 // combined label.
                 if (destination.State.Equals("PR", StringComparison.InvariantCultureIgnoreCase) || destination.State.Equals("VI", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    return new UspsDestinationPrSectionLabel();
+                    return new UmiForeignZpl();
                 }
-                else if (accessorials.Contains("Print Combined Package and CN22 Label"))
+                else if (accessorials.ContainsName("Print Combined Package and CN22 Label"))
                 {
-                    return new UspsCombinedInternationalWithCN22Label();
+                    return new UMI_DALSALOR_dom_HighVol();
                 }
                 else
                 {
-                    return new UspsDomesticLabel();
+                    return new WeltaZo.Carriers.Umi.Label.Endicia.DalsalorUmiVersionSevenDomestic();
                 }
             }
             else
             {
-                return new UspsDestinationPrSectionLabel();
+                return new UmiForeignZpl();
             }
         }
 

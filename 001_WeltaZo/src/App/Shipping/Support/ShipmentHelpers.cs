@@ -199,6 +199,12 @@ namespace App.Shipping.Support
             return new string(value.Where(c => c != '^' && c != '~' && c != '\\' && (!printableOnly || (c >= ' ' && c <= '~'))).ToArray());
         }
 
+        /// <summary>A value as text for a record file: empty for null or DBNull, else fO of its invariant text.</summary>
+        public static string eY(object value, bool printableOnly)
+        {
+            return fO(value == null || value == DBNull.Value ? string.Empty : System.Convert.ToString(value, CultureInfo.InvariantCulture), printableOnly);
+        }
+
         /// <summary>A name written in Pascal case, split into words ("ShipperNumber" gives "Shipper Number").</summary>
         public static string fj(string name)
         {

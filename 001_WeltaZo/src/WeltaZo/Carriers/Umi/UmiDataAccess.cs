@@ -60,16 +60,16 @@ namespace WeltaZo.Carriers.Umi
 	                            ShipmentNumber = ? and
 	                            PackageNumber = ?";
 
-            DatabaseCommandArgs args = new DatabaseCommandArgs();
+            StatementParameters args = new StatementParameters();
 
-            args.AddInParameter("@SiteName", siteName);
-            args.AddInParameter("@OrderNumber", orderNumber);
-            args.AddInParameter("@ShipmentNumber", shipmentNumber);
-            args.AddInParameter("@PackageNumber", packageNumber);
+            args.Add("@SiteName", siteName);
+            args.Add("@OrderNumber", orderNumber);
+            args.Add("@ShipmentNumber", shipmentNumber);
+            args.Add("@PackageNumber", packageNumber);
 
             // ExecuteScalar yields the first column of the first row, so if several packages
             // match, one id is returned and the rest are ignored.
-            Object result = DatabaseHelper.ExecuteScalar(DataSources.WeltaZo, query, args);
+            Object result = Database.ExecuteScalar(DataSources.WeltaZo, query, args);
 
             // No matching package leaves the result null, which becomes a CarrierModuleException
             // instead of a default id of zero.
@@ -107,7 +107,7 @@ namespace WeltaZo.Carriers.Umi
 
             // Every row of the map table is read; there is no filter, so the dictionary mirrors
             // the whole table on each call.
-            using (IDataReader reader = DatabaseHelper.ExecuteReader(DataSources.WeltaZo, query))
+            using (IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, query))
             {
 
                 Dictionary<String, ServiceCodeInfo> serviceMaps = new Dictionary<String, ServiceCodeInfo>();
@@ -189,17 +189,17 @@ end else begin
 	select 0 as InEffect
 end";
 
-            DatabaseCommandArgs args = new DatabaseCommandArgs();
+            StatementParameters args = new StatementParameters();
 
-            args.AddInParameter("@serviceCode", serviceCode);
-            args.AddInParameter("@shipDate", shipDate);
+            args.Add("@serviceCode", serviceCode);
+            args.Add("@shipDate", shipDate);
 
-            using (DatabaseInteraction db = new DatabaseInteraction(DataSources.WeltaZo))
+            using (Bx.DatabaseClient db = new Bx.DatabaseClient(DataSources.WeltaZo))
             {
                 Object result = db.ExecuteScalar(query, args);
 
                 // A null or DBNull scalar is treated as no surcharge rather than an error.
-                if (DatabaseInteraction.IsDbNull(result)) return false;
+                if (Database.IsNull(result)) return false;
 
                 // The query selects only 1 or 0, so any positive value means a surcharge applies.
                 return (Int32)result > 0;

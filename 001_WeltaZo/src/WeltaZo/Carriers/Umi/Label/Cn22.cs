@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
 using WeltaZo.Carriers.Umi.Label;
-using WeltaZo.Carriers.Umi.Label.ShippingLabel;
 
 namespace WeltaZo.Carriers.Umi.Label
 {
@@ -74,7 +73,7 @@ namespace WeltaZo.Carriers.Umi.Label.Templates
     /// The layout is fixed for domestic returns. The constructor marks it as neither flat nor
     /// international.
     /// </summary>
-    [TemplateIdentifier(WeltaZo.Carriers.Umi.Label.TemplateOption.DomesticReturns)]
+    [Template(WeltaZo.Carriers.Umi.Label.TemplateOption.DomesticReturns)]
     class UmiDomesticReturnsLabel : UmiDalsalorReadyLabel
     {
         public UmiDomesticReturnsLabel()
@@ -91,7 +90,7 @@ namespace WeltaZo.Carriers.Umi.Label.Templates
             return ToZpl2018();
         }
 
-        [TemplateVersion("2016")]
+        [bsz.SdsVersion("2016")]
         public string ToZpl2016()
         {
             StringBuilder sb = new StringBuilder(@"^XA
@@ -147,11 +146,11 @@ namespace WeltaZo.Carriers.Umi.Label.Templates
             sb.Replace("{TrackingPart2}", TrackingNumber.Substring(8, TrackingNumber.Length - 8));
             sb.Replace("{VisibleTracking}", FormatTrackingNumber());
 
-            DataMatrixPrinter datamatrix = new DataMatrixPrinter(this);
-            sb.Replace("{DataMatrix}", datamatrix.Encode());
+            DataMatrix30Char datamatrix = new DataMatrix30Char(this);
+            sb.Replace("{DataMatrix}", datamatrix.ToMux());
 
             sb.Replace("{MIDBox}", MailerAlphaCode);
-            sb.Replace("{ControlVersion}", UspsDalsalorReadyCn22Line.Version);
+            sb.Replace("{ControlVersion}", UmiLabelVersion.Version2016);
 
             sb.Replace("{LabelRef1}", string.Format("{0} {1}", LabelRef1Text, LabelRef1Field));
             sb.Replace("{LabelRef2}", string.Format("{0} {1}", LabelRef2Text, LabelRef2Field));
@@ -160,7 +159,7 @@ namespace WeltaZo.Carriers.Umi.Label.Templates
             return sb.ToString();
         }
 
-        [TemplateVersion("2018")]
+        [bsz.SdsVersion("2018")]
         public string ToZpl2018()
         {
             // This is the same layout as 2016, except the control version text under the MID box
@@ -212,8 +211,8 @@ namespace WeltaZo.Carriers.Umi.Label.Templates
             sb.Replace("{TrackingPart2}", TrackingNumber.Substring(8, TrackingNumber.Length - 8));
             sb.Replace("{VisibleTracking}", FormatTrackingNumber());
 
-            DataMatrixPrinter2018 datamatrix = new DataMatrixPrinter2018(this);
-            sb.Replace("{DataMatrix}", datamatrix.Encode());
+            DataMatrix36Character datamatrix = new DataMatrix36Character(this);
+            sb.Replace("{DataMatrix}", datamatrix.ToMux());
 
             sb.Replace("{MIDBox}", MailerAlphaCode);
 
@@ -531,7 +530,6 @@ namespace WeltaZo.Carriers.Umi.Label.Templates
     using System.Linq;
     using System.Xml.Serialization;
     using WeltaZo.Carriers.Umi.Label;
-    using WeltaZo.Carriers.Umi.Label.ShippingLabel;
 
     /// <summary>
     /// Turns commodities into customs lines and keeps running totals of value in dollars and weight
@@ -698,7 +696,6 @@ namespace WeltaZo.Carriers.Umi.Label.Templates
 {
     using System;
     using WeltaZo.Carriers.Umi.Label;
-    using WeltaZo.Carriers.Umi.Label.ShippingLabel;
 
     /// <summary>
     /// A line built with no arguments has empty text and a null weight, so blank rows print empty

@@ -1,6 +1,5 @@
 using System.Text;
 using System;
-using WeltaZo.Carriers.Seko.R800Label;
 
 namespace WeltaZo.Carriers.Umi.Label
 {
@@ -197,7 +196,7 @@ namespace WeltaZo.Carriers.Umi.Label
                 return string.Empty;
             }
 
-            string returnValue = AlphaNumeric.TrimToEmpty(value).ToUpper();
+            string returnValue = App.Shipping.Support.ShipmentHelpers.TrimmedString(value).ToUpper();
             if(returnValue.Length > maxLength)
             {
                 return returnValue.Substring(0, maxLength);
@@ -230,7 +229,7 @@ namespace WeltaZo.Carriers.Umi.Label
             {
                 return string.Empty;
             }
-            string returnValue = AlphaNumeric.ReplaceForbidden(AlphaNumeric.Normalize(value).ToUpper(), true);
+            string returnValue = App.Shipping.Support.ShipmentHelpers.fO(App.Shipping.Support.ShipmentHelpers.ff(value).ToUpper(), true);
             if(returnValue.Length > maxLength)
             {
                 return returnValue.Substring(0, maxLength);

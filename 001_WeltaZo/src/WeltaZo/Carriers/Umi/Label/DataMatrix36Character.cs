@@ -1,6 +1,5 @@
 using System.Text;
 using System;
-using WeltaZo.Carriers.Seko.R800Label;
 
 namespace WeltaZo.Carriers.Umi.Label
 {
@@ -96,7 +95,7 @@ namespace WeltaZo.Carriers.Umi.Label
                 return string.Empty;
             }
 
-            string returnValue = AlphaNumeric.TrimToEmpty(value).ToUpper();
+            string returnValue = App.Shipping.Support.ShipmentHelpers.TrimmedString(value).ToUpper();
             if(returnValue.Length > maxLength)
             {
                 return returnValue.Substring(0, maxLength);

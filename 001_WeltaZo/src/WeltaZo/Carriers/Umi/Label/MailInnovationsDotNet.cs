@@ -14,7 +14,7 @@ namespace WeltaZo.Carriers.Umi.Label
         /// Built fresh on each render from the CN22 data, so it always matches the label's current
         /// property values.
         /// </summary>
-        private StringMatrix _cn22;
+        private WeltaZo.Carriers.Umi.Label.Templates.Cn22Label _cn22;
         /// <summary>
         /// Sets the flag again, although the base constructor already sets it. The DataMatrix built
         /// from this label then leaves out the tracking number and processing category code.
@@ -64,11 +64,11 @@ namespace WeltaZo.Carriers.Umi.Label
         /// Older layout. It prints the reference postal code in the right box and a fixed version
         /// string in the CN22 box.
         /// </summary>
-        [RuleAttribute("2015")]
+        [bsz.SdsVersion("2015")]
         public string ToZpl2015()
         {
             // Must be built before the CN22 barcode and tracking line below read its fields.
-            _cn22 = new StringMatrix(base.DataMatrixMailManifestID, this.CN22ShipFromAddressLines, this.CN22ShipToAddressLines, this.CN22Export, this.CN22Commodities);
+            _cn22 = new WeltaZo.Carriers.Umi.Label.Templates.Cn22Label(base.DataMatrixMailManifestID, this.CN22ShipFromAddressLines, this.CN22ShipToAddressLines, this.CN22Export, this.CN22Commodities);
 
             StringBuilder sb = new StringBuilder();
             // Always returns six entries, so indexes 0 to 5 below never go out of range. Blank
@@ -130,9 +130,9 @@ namespace WeltaZo.Carriers.Umi.Label
             sb.Append("^FO030,0710^GB760,0,4^FS");
             // Each ">:" switches Code 128 to subset B before the next CN22 field. The five fields
             // are joined in this fixed order.
-            sb.AppendFormat("^FO050,830^BY3,2.0^BCN,100,N,N,N^FD>:{0}>:{1}>:{2}>:{3}>:{4}^FS", _cn22.DestinationCountry, _cn22.DestinationPostal, _cn22.UTIInternal, _cn22.SenderIDNumber, _cn22.AddressingFlag);
+            sb.AppendFormat("^FO050,830^BY3,2.0^BCN,100,N,N,N^FD>:{0}>:{1}>:{2}>:{3}>:{4}^FS", _cn22.NumericSegment1, _cn22.NumericSegment2, _cn22.NumericSegment3, _cn22.NumericSegment4, _cn22.NumericSegment5);
             // The leading space is part of the printed field data.
-            sb.AppendFormat("^FO220,955^A0N,34,34^FD {0}^FS", _cn22.TrackingNumber);
+            sb.AppendFormat("^FO220,955^A0N,34,34^FD {0}^FS", _cn22.NumericFormattedSerial);
             sb.Append("^FO575,0721^ABN,11,07^FDDSE v5.0 Z200dpi 10/12^FS");
             sb.Append("^FO030,0735^GB760,0,4^FS");
             //End Notes: CN 22 Details Box
@@ -151,11 +151,11 @@ namespace WeltaZo.Carriers.Umi.Label
         /// Current layout, selected by ToZpl. It is the 2015 layout moved 50 dots up, with the MMID
         /// in place of the reference postal code and a version string taken from LabelVersion.
         /// </summary>
-        [RuleAttribute("2016")]
+        [bsz.SdsVersion("2016")]
         public string ToZpl2016()
         {
             // Must be built before the CN22 fields are read further down.
-            _cn22 = new StringMatrix(base.DataMatrixMailManifestID, this.CN22ShipFromAddressLines, this.CN22ShipToAddressLines, this.CN22Export, this.CN22Commodities);
+            _cn22 = new WeltaZo.Carriers.Umi.Label.Templates.Cn22Label(base.DataMatrixMailManifestID, this.CN22ShipFromAddressLines, this.CN22ShipToAddressLines, this.CN22Export, this.CN22Commodities);
             StringBuilder sb = new StringBuilder();
             string[] fromAddressLines = this.ShuffleFromAddressLines(this.FromContact, this.FromCompany, this.FromAddress1, this.FromAddress2, string.Format("{0} {1} {2}", FromCity, FromState, FromPostalCode), FromCountry);
             string[] toAddressLines = this.ShuffleToAddressLines(this.ToContact, this.ToCompany, this.ToAddress1, this.ToAddress2);
@@ -206,10 +206,10 @@ namespace WeltaZo.Carriers.Umi.Label
             sb.Append("^FO030,660^GB760,0,4^FS");
             // Same CN22 Code 128 content as the 2015 layout, placed 110 dots lower inside the box
             // that starts at y 660.
-            sb.AppendFormat("^FO050,720^BY3,2.0^BCN,100,N,N,N^FD>:{0}>:{1}>:{2}>:{3}>:{4}^FS", _cn22.DestinationCountry, _cn22.DestinationPostal, _cn22.UTIInternal, _cn22.SenderIDNumber, _cn22.AddressingFlag);
-            sb.AppendFormat("^FO220,845^A0N,34,34^FD {0}^FS", _cn22.TrackingNumber);
+            sb.AppendFormat("^FO050,720^BY3,2.0^BCN,100,N,N,N^FD>:{0}>:{1}>:{2}>:{3}>:{4}^FS", _cn22.NumericSegment1, _cn22.NumericSegment2, _cn22.NumericSegment3, _cn22.NumericSegment4, _cn22.NumericSegment5);
+            sb.AppendFormat("^FO220,845^A0N,34,34^FD {0}^FS", _cn22.NumericFormattedSerial);
             // Small version text in the strip between the rules at y 660 and 685.
-            sb.AppendFormat("^FO575,671^ABN,11,07^FD{0}^FS", LabelVersion.Description);
+            sb.AppendFormat("^FO575,671^ABN,11,07^FD{0}^FS", UmiLabelVersion.Version2016);
             sb.Append("^FO030,685^GB760,0,4^FS");
             //End Notes: CN 22 Details Box
 

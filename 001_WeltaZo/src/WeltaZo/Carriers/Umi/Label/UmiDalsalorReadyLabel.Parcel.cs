@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using WeltaZo.Carriers.Umi.Label;
-using WeltaZo.Carriers.Umi.Services;
 
 namespace WeltaZo.Carriers.Umi.Label
 {
@@ -83,7 +82,7 @@ namespace WeltaZo.Carriers.Umi.Label
             // as its own line.
             sb.AppendFormat("^FO30,838^FB750,,,C,^A0N,32,32^FD{0}\\&^FS", formattedTracking);
             sb.Append("^FO030,871^GB760,,15^FS");
-            sb.AppendFormat("^FO575,895^A0N,14,18^FD{0}^FS", DataProtection.Marking);
+            sb.AppendFormat("^FO575,895^A0N,14,18^FD{0}^FS", UmiLabelVersion.Version2018);
             sb.Append("^FO030,910^GB760,4,4^FS");
             sb.Append("^FO435,910^GB4,180,4^FS");
             sb.Append("^FO030,930^A0N,42,36^FDUPS MAIL INNOVATIONS^FS");
@@ -93,7 +92,7 @@ namespace WeltaZo.Carriers.Umi.Label
             sb.Append("^FO030,1090^GB760,4,4^FS");
             // ^FH turns on hex escapes in this field, so any underscore sequences in the encoded
             // data matrix text are read as hex bytes.
-            sb.Append("^FO475,925^BY2,2,2^BXN,4,200,,,,^FH^FD" + new DataMatrixBarcode(this).Encode() + "^FS");
+            sb.Append("^FO475,925^BY2,2,2^BXN,4,200,,,,^FH^FD" + new DataMatrix36Character(this).ToMux() + "^FS");
             sb.AppendFormat("^FT30,1120^A0N,24,24^FD{0} {1}^FS", this.LabelRef1Text, this.LabelRef1Field);
             sb.AppendFormat("^FT30,1150^A0N,24,24^FD{0} {1}^FS", this.LabelRef2Text, this.LabelRef2Field);
             sb.AppendFormat("^FT30,1180^A0N,24,24^FD{0} {1}^FS", this.LabelRef3Text, this.LabelRef3Field);

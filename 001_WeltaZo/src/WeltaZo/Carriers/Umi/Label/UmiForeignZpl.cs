@@ -6,8 +6,8 @@ namespace WeltaZo.Carriers.Umi.Label
     /// <summary>
     /// Label strategy registered for the DomesticAPO template option.
     /// </summary>
-    [ZplStrategy(TemplateOption.DomesticAPO)]
-    internal class UmiForeignZpl : UmiZplBase
+    [Template(TemplateOption.DomesticAPO)]
+    internal class UmiForeignZpl : WeltaZo.Carriers.Umi.Label.Endicia.DalsalorUmiVersionSevenDomestic
     {
         public UmiForeignZpl()
         {
@@ -20,7 +20,7 @@ namespace WeltaZo.Carriers.Umi.Label
         /// </summary>
         public override string ToZpl()
         {
-            Cn22LabelZpl zplConstructor = new Cn22LabelZpl(TrackingNumber, CN22ShipFromAddressLines, CN22ShipToAddressLines, CN22Export, CN22Commodities);
+            WeltaZo.Carriers.Umi.Label.Templates.Cn22Label zplConstructor = new WeltaZo.Carriers.Umi.Label.Templates.Cn22Label(TrackingNumber, CN22ShipFromAddressLines, CN22ShipToAddressLines, CN22Export, CN22Commodities);
             StringBuilder stringBuilder = new StringBuilder();
             stringBuilder.Append(base.ToZpl());
             stringBuilder.Append(zplConstructor.ToZpl());

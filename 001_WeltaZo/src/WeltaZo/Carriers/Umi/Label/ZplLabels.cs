@@ -18,9 +18,9 @@ namespace WeltaZo.Carriers.Umi.Label
 
         public readonly WeltaZo.Carriers.Umi.Label.AddressLines ShipFrom;
 
-        public readonly CustomsDeclaration Customs;
+        public readonly WeltaZo.Carriers.Umi.Label.Templates.CustomsContents Customs;
 
-        public readonly DataMatrixCode DataMatrix;
+        public readonly DataMatrix DataMatrix;
 
         public readonly string ReferencePostalCode;
 
@@ -28,7 +28,7 @@ namespace WeltaZo.Carriers.Umi.Label
 
         public readonly string CostCenter;
 
-        public CustomsLabelZpl(string serialNumber, WeltaZo.Carriers.Umi.Label.AddressLines shipFrom, WeltaZo.Carriers.Umi.Label.AddressLines shipTo, WeltaZo.Carriers.Umi.Label.Export shipmentsExport, IEnumerable<WeltaZo.Carriers.Umi.Label.Commodity> packageCommodites, string referencePostalCode, string packageID, string costCenter, DataMatrixCode dataMatrix)
+        public CustomsLabelZpl(string serialNumber, WeltaZo.Carriers.Umi.Label.AddressLines shipFrom, WeltaZo.Carriers.Umi.Label.AddressLines shipTo, WeltaZo.Carriers.Umi.Label.Export shipmentsExport, IEnumerable<WeltaZo.Carriers.Umi.Label.Commodity> packageCommodites, string referencePostalCode, string packageID, string costCenter, DataMatrix dataMatrix)
         {
             ShipFrom = shipFrom;
             ShipTo = shipTo;
@@ -37,7 +37,7 @@ namespace WeltaZo.Carriers.Umi.Label
             ReferencePostalCode = referencePostalCode;
             PackageId = packageID;
             CostCenter = costCenter;
-            Customs = new CustomsDeclaration(shipmentsExport, packageCommodites);
+            Customs = new WeltaZo.Carriers.Umi.Label.Templates.CustomsContents(shipmentsExport, packageCommodites);
         }
 
         /// <summary>
@@ -80,13 +80,13 @@ namespace WeltaZo.Carriers.Umi.Label
         /// A border of 25 on the 30x25 box fills it solid, marking the chosen category; 3 draws an
         /// empty outline. Exactly one of the four boxes is filled for any single category.
         /// </summary>
-        public string GiftCheckboxThickness => Customs.ContentCategory != CustomsDeclaration.Category.Gift ? "3" : "25";
+        public string GiftCheckboxThickness => Customs.ContentCategory != WeltaZo.Carriers.Umi.Label.Templates.CustomsContents.Category.Gift ? "3" : "25";
 
-        public string SampleCheckboxThickness => Customs.ContentCategory != CustomsDeclaration.Category.Sample ? "3" : "25";
+        public string SampleCheckboxThickness => Customs.ContentCategory != WeltaZo.Carriers.Umi.Label.Templates.CustomsContents.Category.Sample ? "3" : "25";
 
-        public string DocumentsCheckboxThickness => Customs.ContentCategory != CustomsDeclaration.Category.Documents ? "3" : "25";
+        public string DocumentsCheckboxThickness => Customs.ContentCategory != WeltaZo.Carriers.Umi.Label.Templates.CustomsContents.Category.Documents ? "3" : "25";
 
-        public string OtherCheckboxThickness => Customs.ContentCategory != CustomsDeclaration.Category.Other ? "3" : "25";
+        public string OtherCheckboxThickness => Customs.ContentCategory != WeltaZo.Carriers.Umi.Label.Templates.CustomsContents.Category.Other ? "3" : "25";
 
         /// <summary>
         /// The header opens the format with ^XA, and each item method closes it with ^XZ. Both must
@@ -98,7 +98,7 @@ namespace WeltaZo.Carriers.Umi.Label
             AppendHeader(stringBuilder);
             // Four or more items switch to the two-label layout. The single-label layout only has
             // rows for three.
-            if (Customs.Items.Count > 3)
+            if (Customs.Lines.Count > 3)
             {
                 AppendTwoPageItems(stringBuilder);
             }
@@ -117,7 +117,7 @@ namespace WeltaZo.Carriers.Umi.Label
         protected void AppendHeader(StringBuilder buffer)
         {
             buffer.Append("^XA");
-            buffer.Append("^FO030,030^BY2,2,2^BXN,4,200,,,,^FH^FD" + DataMatrix.ToZpl() + "^FS");
+            buffer.Append("^FO030,030^BY2,2,2^BXN,4,200,,,,^FH^FD" + DataMatrix.ToMux() + "^FS");
             buffer.Append("^FO200,050^A0N,51,48^FDUPS MAIL INNOVATIONS^FS");
             AppendReferenceLine(buffer);
             buffer.Append("^FO200,0118^ADN,26,12^FDPACKAGE ID #: " + PackageId + "^FS");
@@ -224,14 +224,14 @@ namespace WeltaZo.Carriers.Umi.Label
             int num = 780;
             // The cap of 3 matches the rows that fit between y=780 and the rule at 842: rows sit
             // at 780, 810 and 840.
-            int num2 = ((Customs.Items.Count > 3) ? 3 : Customs.Items.Count);
+            int num2 = ((Customs.Lines.Count > 3) ? 3 : Customs.Lines.Count);
             for (int i = 0; i < num2; i++)
             {
-                buffer.AppendFormat("^FT15,{0}^A0N,30,25^FD{1}^FS", num, Customs.Items[i].Quantity.PadLeft(3, ' '));
-                buffer.AppendFormat("^FT80,{0}^A0N,30,25^FD{1}^FS", num, Customs.Items[i].Description);
-                buffer.AppendFormat("^FT490,{0}^A0N,30,25^FD{1}^FS", num, Customs.Items[i].Pounds.PadLeft(3, ' '));
-                buffer.AppendFormat("^FT555,{0}^A0N,30,25^FD{1}^FS", num, Customs.Items[i].Ounces);
-                buffer.AppendFormat("^FT650,{0}^A0N,30,25^FD{1}^FS", num, Customs.Items[i].Value.PadLeft(8, ' '));
+                buffer.AppendFormat("^FT15,{0}^A0N,30,25^FD{1}^FS", num, Customs.Lines[i].Quantity.PadLeft(3, ' '));
+                buffer.AppendFormat("^FT80,{0}^A0N,30,25^FD{1}^FS", num, Customs.Lines[i].Description);
+                buffer.AppendFormat("^FT490,{0}^A0N,30,25^FD{1}^FS", num, Customs.Lines[i].Pounds.PadLeft(3, ' '));
+                buffer.AppendFormat("^FT555,{0}^A0N,30,25^FD{1}^FS", num, Customs.Lines[i].Ounces);
+                buffer.AppendFormat("^FT650,{0}^A0N,30,25^FD{1}^FS", num, Customs.Lines[i].Value.PadLeft(8, ' '));
                 num += 30;
             }
             buffer.Append("^FO05,842^GB812,0,3^FS");
@@ -266,14 +266,14 @@ namespace WeltaZo.Carriers.Umi.Label
             int num = 780;
             // The first label takes at most 12 rows, at y=780 through 1110, ahead of the rule at
             // 1120. The remaining items continue on the second label from this same index.
-            int num2 = ((Customs.Items.Count < 12) ? Customs.Items.Count : 12);
+            int num2 = ((Customs.Lines.Count < 12) ? Customs.Lines.Count : 12);
             for (int i = 0; i < num2; i++)
             {
-                buffer.AppendFormat("^FT15,{0}^A0N,30,25^FD{1}^FS", num, Customs.Items[i].Quantity.PadLeft(3, ' '));
-                buffer.AppendFormat("^FT80,{0}^A0N,30,25^FD{1}^FS", num, Customs.Items[i].Description);
-                buffer.AppendFormat("^FT490,{0}^A0N,30,25^FD{1}^FS", num, Customs.Items[i].Pounds.PadLeft(3, ' '));
-                buffer.AppendFormat("^FT555,{0}^A0N,30,25^FD{1}^FS", num, Customs.Items[i].Ounces);
-                buffer.AppendFormat("^FT650,{0}^A0N,30,25^FD{1}^FS", num, Customs.Items[i].Value.PadLeft(8, ' '));
+                buffer.AppendFormat("^FT15,{0}^A0N,30,25^FD{1}^FS", num, Customs.Lines[i].Quantity.PadLeft(3, ' '));
+                buffer.AppendFormat("^FT80,{0}^A0N,30,25^FD{1}^FS", num, Customs.Lines[i].Description);
+                buffer.AppendFormat("^FT490,{0}^A0N,30,25^FD{1}^FS", num, Customs.Lines[i].Pounds.PadLeft(3, ' '));
+                buffer.AppendFormat("^FT555,{0}^A0N,30,25^FD{1}^FS", num, Customs.Lines[i].Ounces);
+                buffer.AppendFormat("^FT650,{0}^A0N,30,25^FD{1}^FS", num, Customs.Lines[i].Value.PadLeft(8, ' '));
                 num += 30;
             }
             buffer.Append("^FO5,1120^GB812,0,3^FS");
@@ -301,13 +301,13 @@ namespace WeltaZo.Carriers.Umi.Label
             // its own column header at y=232. Eighteen rows take it to 742, before the footer rule
             // at 778.
             num = 232;
-            for (int i = num2; i < Customs.Items.Count; i++)
+            for (int i = num2; i < Customs.Lines.Count; i++)
             {
-                buffer.AppendFormat("^FT15,{0}^A0N,30,25^FD{1}^FS", num, Customs.Items[i].Quantity.PadLeft(3, ' '));
-                buffer.AppendFormat("^FT80,{0}^A0N,30,25^FD{1}^FS", num, Customs.Items[i].Description);
-                buffer.AppendFormat("^FT490,{0}^A0N,30,25^FD{1}^FS", num, Customs.Items[i].Pounds.PadLeft(3, ' '));
-                buffer.AppendFormat("^FT555,{0}^A0N,30,25^FD{1}^FS", num, Customs.Items[i].Ounces);
-                buffer.AppendFormat("^FT650,{0}^A0N,30,25^FD{1}^FS", num, Customs.Items[i].Value.PadLeft(8, ' '));
+                buffer.AppendFormat("^FT15,{0}^A0N,30,25^FD{1}^FS", num, Customs.Lines[i].Quantity.PadLeft(3, ' '));
+                buffer.AppendFormat("^FT80,{0}^A0N,30,25^FD{1}^FS", num, Customs.Lines[i].Description);
+                buffer.AppendFormat("^FT490,{0}^A0N,30,25^FD{1}^FS", num, Customs.Lines[i].Pounds.PadLeft(3, ' '));
+                buffer.AppendFormat("^FT555,{0}^A0N,30,25^FD{1}^FS", num, Customs.Lines[i].Ounces);
+                buffer.AppendFormat("^FT650,{0}^A0N,30,25^FD{1}^FS", num, Customs.Lines[i].Value.PadLeft(8, ' '));
                 num += 30;
             }
             int num4 = 778;
@@ -384,7 +384,7 @@ namespace WeltaZo.Carriers.Umi.Label
     {
         public readonly string TrackingNumber;
 
-        public MmidCustomsLabelZpl(string serialNumber, WeltaZo.Carriers.Umi.Label.AddressLines shipFrom, WeltaZo.Carriers.Umi.Label.AddressLines shipTo, WeltaZo.Carriers.Umi.Label.Export shipmentsExport, IEnumerable<WeltaZo.Carriers.Umi.Label.Commodity> packageCommodites, string referencePostalCode, string packageID, string costCenter, DataMatrixCode dataMatrix, string trackingNumber)
+        public MmidCustomsLabelZpl(string serialNumber, WeltaZo.Carriers.Umi.Label.AddressLines shipFrom, WeltaZo.Carriers.Umi.Label.AddressLines shipTo, WeltaZo.Carriers.Umi.Label.Export shipmentsExport, IEnumerable<WeltaZo.Carriers.Umi.Label.Commodity> packageCommodites, string referencePostalCode, string packageID, string costCenter, DataMatrix dataMatrix, string trackingNumber)
             : base(serialNumber, shipFrom, shipTo, shipmentsExport, packageCommodites, referencePostalCode, packageID, costCenter, dataMatrix)
         {
             TrackingNumber = trackingNumber;

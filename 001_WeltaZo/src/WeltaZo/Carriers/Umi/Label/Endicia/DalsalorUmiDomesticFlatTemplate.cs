@@ -6,7 +6,7 @@ namespace WeltaZo.Carriers.Umi.Label.Endicia
     /// Layout used when the label is for flat mail. Every version here prints the Intelligent Mail
     /// data matrix and reference codes but no USPS tracking barcode.
     /// </summary>
-    [TemplateOption(TemplateOption.DomesticFlat)]
+    [Template(TemplateOption.DomesticFlat)]
     class DalsalorUmiDomesticFlatTemplate : UmiDalsalorReadyLabel
     {
         /// <summary>
@@ -27,7 +27,7 @@ namespace WeltaZo.Carriers.Umi.Label.Endicia
         /// The oldest flat layout uses ^LH000,000 so all ^FO offsets count from the top-left
         /// corner. Its footer text is fixed and not taken from UmiLabelVersion.
         /// </summary>
-        [TemplatePrintVersion("2015")]
+        [bsz.SdsVersion("2015")]
         public string DomesticZpl07162015()
         {
             var zpl = new System.Text.StringBuilder();
@@ -35,7 +35,7 @@ namespace WeltaZo.Carriers.Umi.Label.Endicia
             // The to block has four, and city, state and postal code go on their own larger line.
             var from = this.ShuffleFromAddressLines(this.FromContact, this.FromCompany, this.FromAddress1, this.FromAddress2, $"{this.FromCity} {this.FromState} {this.FromPostalCode}", this.FromCountry);
             var to = this.ShuffleToAddressLines(this.ToContact, this.ToCompany, this.ToAddress1, this.ToAddress2);
-            var barcode = new IntelligentMailBarcode(this);
+            var barcode = new DataMatrix36Character(this);
             zpl.Append("^XA^LH000,000");
             // FROM
             zpl.AppendFormat("^FO040,050^ADN,18,10^FD{0}^FS", from[0]);
@@ -56,7 +56,7 @@ namespace WeltaZo.Carriers.Umi.Label.Endicia
             zpl.Append(@"^FO030,0510^GB760,0,4^FS");
             // ^FH lets the data matrix payload carry hex-escaped bytes. Its 200-dot box sits left
             // of the vertical rule at x=235.
-            zpl.Append(@"^FO045,0525^BY2,2,2^BXN,4,200,,,,^FH^FD" + barcode.GetString() + "^FS");
+            zpl.Append(@"^FO045,0525^BY2,2,2^BXN,4,200,,,,^FH^FD" + barcode.ToMux() + "^FS");
             zpl.Append(@"^FO235,0510^GB0,200,4^FS");
             zpl.Append(@"^FO265,0545^A0N,51,48^FDUPS MAIL INNOVATIONS^FS");
             // This version prints the reference postal code. The 2016 and 2018 versions print the
@@ -78,7 +78,7 @@ namespace WeltaZo.Carriers.Umi.Label.Endicia
             zpl.Append(@"^XZ");
             return zpl.ToString();
         }
-        [TemplatePrintVersion("2016")]
+        [bsz.SdsVersion("2016")]
         public string DomesticZpl08292016()
         {
             // The 2016 layout moves everything up and uses the scalable font 0 at 24 dots. The
@@ -86,7 +86,7 @@ namespace WeltaZo.Carriers.Umi.Label.Endicia
             var zpl = new System.Text.StringBuilder();
             var from = this.ShuffleFromAddressLines(this.FromContact, this.FromCompany, this.FromAddress1, this.FromAddress2, $"{this.FromCity} {this.FromState} {this.FromPostalCode}", this.FromCountry);
             var to = this.ShuffleToAddressLines(this.ToContact, this.ToCompany, this.ToAddress1, this.ToAddress2);
-            var barcode = new IntelligentMailBarcode(this);
+            var barcode = new DataMatrix36Character(this);
             zpl.Append("^XA");
             // FROM
             
@@ -106,7 +106,7 @@ namespace WeltaZo.Carriers.Umi.Label.Endicia
             zpl.AppendFormat("^FO135,410^A0N,46,44^FD{0} {1} {2}^FS", this.ToCity, this.ToStateRegion, this.ToPostalCode);
             // barcode
             zpl.Append(@"^FO030,460^GB760,0,4^FS");
-            zpl.Append(@"^FO045,475^BY2,2,2^BXN,4,200,,,,^FH^FD" + barcode.GetString() + "^FS");
+            zpl.Append(@"^FO045,475^BY2,2,2^BXN,4,200,,,,^FH^FD" + barcode.ToMux() + "^FS");
             zpl.Append(@"^FO235,460^GB0,200,4^FS");
             zpl.Append(@"^FO265,495^A0N,51,48^FDUPS MAIL INNOVATIONS^FS");
             zpl.AppendFormat("^FO265,550^ADN,26,12^FDMMID #: {0}^FS", this.DataMatrixMailManifestID);
@@ -127,13 +127,13 @@ namespace WeltaZo.Carriers.Umi.Label.Endicia
             zpl.Append(@"^XZ");
             return zpl.ToString();
         }
-        [TemplatePrintVersion("2018")]
+        [bsz.SdsVersion("2018")]
         public string DomesticZpl03012018()
         {
             var zpl = new System.Text.StringBuilder();
             var from = this.ShuffleFromAddressLines(this.FromContact, this.FromCompany, this.FromAddress1, this.FromAddress2, $"{this.FromCity} {this.FromState} {this.FromPostalCode}", this.FromCountry);
             var to = this.ShuffleToAddressLines(this.ToContact, this.ToCompany, this.ToAddress1, this.ToAddress2);
-            var barcode = new IntelligentMailBarcode(this);
+            var barcode = new DataMatrix36Character(this);
             zpl.Append("^XA");
             // FROM
             zpl.AppendFormat("^FO040,030^A0N,24,24^FD{0}^FS", from[0]);
@@ -152,7 +152,7 @@ namespace WeltaZo.Carriers.Umi.Label.Endicia
             zpl.AppendFormat("^FO135,410^A0N,46,44^FD{0} {1} {2}^FS", this.ToCity, this.ToStateRegion, this.ToPostalCode);
             // barcode
             zpl.Append(@"^FO030,460^GB760,0,4^FS");
-            zpl.Append(@"^FO045,475^BY2,2,2^BXN,4,200,,,,^FH^FD" + barcode.GetString() + "^FS");
+            zpl.Append(@"^FO045,475^BY2,2,2^BXN,4,200,,,,^FH^FD" + barcode.ToMux() + "^FS");
             zpl.Append(@"^FO235,460^GB0,200,4^FS");
             zpl.Append(@"^FO265,495^A0N,51,48^FDUPS MAIL INNOVATIONS^FS");
             zpl.AppendFormat("^FO265,550^ADN,26,12^FDMMID #: {0}^FS", this.DataMatrixMailManifestID);

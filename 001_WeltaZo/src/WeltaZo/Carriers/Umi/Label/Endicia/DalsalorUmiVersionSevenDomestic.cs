@@ -6,7 +6,7 @@ namespace WeltaZo.Carriers.Umi.Label.Endicia
     /// Default domestic layout. It adds the postage indicia box and the USPS tracking Code 128
     /// section to the flat layout.
     /// </summary>
-    [TemplateOption(TemplateOption.Domestic)]
+    [Template(TemplateOption.Domestic)]
     class DalsalorUmiVersionSevenDomestic : UmiDalsalorReadyLabel
     {
         public DalsalorUmiVersionSevenDomestic()
@@ -23,13 +23,13 @@ namespace WeltaZo.Carriers.Umi.Label.Endicia
         /// delimited into two parts.
         /// </summary>
         /// <returns></returns>
-        [TemplatePrintVersion("2015")]
+        [bsz.SdsVersion("2015")]
         public string DomesticZpl07162015()
         {
             var zpl = new System.Text.StringBuilder();
             var from = this.ShuffleFromAddressLines(this.FromContact, this.FromCompany, this.FromAddress1, this.FromAddress2, $"{this.FromCity} {this.FromState} {this.FromPostalCode}", this.FromCountry);
             var to = this.ShuffleToAddressLines(this.ToContact, this.ToCompany, this.ToAddress1, this.ToAddress2);
-            var barcode = new IntelligentMailBarcode(this);
+            var barcode = new DataMatrix36Character(this);
             zpl.Append("^XA^LH000,000");
             // FROM
             zpl.AppendFormat("^FO040,050^ADN,18,10^FD{0}^FS", from[0]);
@@ -56,7 +56,7 @@ namespace WeltaZo.Carriers.Umi.Label.Endicia
             zpl.AppendFormat("^FO135,420^A0N,46,44^FD{0} {1} {2}^FS", this.ToCity, this.ToStateRegion, this.ToPostalCode);
             // barcode
             zpl.Append(@"^FO030,0510^GB760,0,4^FS");
-            zpl.Append(@"^FO045,0525^BY2,2,2^BXN,4,200,,,,^FH^FD" + barcode.GetString() + "^FS");
+            zpl.Append(@"^FO045,0525^BY2,2,2^BXN,4,200,,,,^FH^FD" + barcode.ToMux() + "^FS");
             zpl.Append(@"^FO235,0510^GB0,200,4^FS");
             zpl.Append(@"^FO265,0545^A0N,51,48^FDUPS MAIL INNOVATIONS^FS");
             zpl.AppendFormat("^FO265,0600^ADN,26,12^FDPOSTAL CODE: {0}^FS", this.ReferencePostalCode);
@@ -82,7 +82,7 @@ namespace WeltaZo.Carriers.Umi.Label.Endicia
             return zpl.ToString();
         }
 
-        [TemplatePrintVersion("2016")]
+        [bsz.SdsVersion("2016")]
         public string DomesticZpl08292016()
         {
             var zpl = new System.Text.StringBuilder();
@@ -90,7 +90,7 @@ namespace WeltaZo.Carriers.Umi.Label.Endicia
             // domestic labels from 2016 on.
             var from = this.ShuffleFromAddressLines(this.FromContact, this.FromCompany, this.FromAddress1, this.FromAddress2, $"{this.FromCity} {this.FromState} {this.FromPostalCode}", string.Empty);
             var to = this.ShuffleToAddressLines(this.ToContact, this.ToCompany, this.ToAddress1, this.ToAddress2);
-            var barcode = new IntelligentMailBarcode(this);
+            var barcode = new DataMatrix36Character(this);
            
             zpl.Append("^XA");
             // FROM
@@ -122,7 +122,7 @@ namespace WeltaZo.Carriers.Umi.Label.Endicia
             zpl.AppendFormat("^FO135,330^A0N,46,44^FD{0} {1} {2}^FS", this.ToCity, this.ToStateRegion, this.ToPostalCode);
             // barcode
             zpl.Append(@"^FO030,370^GB760,0,4^FS");
-            zpl.Append(@"^FO045,383^BY2,2,2^BXN,4,200,,,,^FH^FD" + barcode.GetString() + "^FS");
+            zpl.Append(@"^FO045,383^BY2,2,2^BXN,4,200,,,,^FH^FD" + barcode.ToMux() + "^FS");
             zpl.Append(@"^FO235,370^GB0,190,4^FS");
             zpl.Append(@"^FO265,405^A0N,51,48^FDUPS MAIL INNOVATIONS^FS");
             zpl.AppendFormat("^FO265,460^ADN,26,12^FDMMID #: {0}^FS", this.DataMatrixMailManifestID);
@@ -142,13 +142,13 @@ namespace WeltaZo.Carriers.Umi.Label.Endicia
             zpl.Append(@"^XZ");
             return zpl.ToString();
         }
-        [TemplatePrintVersion("2018")]
+        [bsz.SdsVersion("2018")]
         public string DomesticZpl03012018()
         {
             var zpl = new System.Text.StringBuilder();
             var from = this.ShuffleFromAddressLines(this.FromContact, this.FromCompany, this.FromAddress1, this.FromAddress2, $"{this.FromCity} {this.FromState} {this.FromPostalCode}", string.Empty);
             var to = this.ShuffleToAddressLines(this.ToContact, this.ToCompany, this.ToAddress1, this.ToAddress2);
-            var barcode = new IntelligentMailBarcode(this);
+            var barcode = new DataMatrix36Character(this);
            
             zpl.Append("^XA");
             // FROM
@@ -177,7 +177,7 @@ namespace WeltaZo.Carriers.Umi.Label.Endicia
             
             // barcode
             zpl.Append(@"^FO030,370^GB760,4,4^FS");
-            zpl.Append(@"^FO045,383^BY2,2,2^BXN,4,200,,,,^FH^FD" + barcode.GetString() + "^FS");
+            zpl.Append(@"^FO045,383^BY2,2,2^BXN,4,200,,,,^FH^FD" + barcode.ToMux() + "^FS");
             zpl.Append(@"^FO235,370^GB4,190,4^FS");
             zpl.Append(@"^FO265,405^A0N,51,48^FDUPS MAIL INNOVATIONS^FS");
             zpl.AppendFormat("^FO265,460^ADN,26,12^FDMMID #: {0}^FS", this.DataMatrixMailManifestID);
@@ -199,7 +199,7 @@ namespace WeltaZo.Carriers.Umi.Label.Endicia
             return zpl.ToString();
         }
 
-        [TemplatePrintVersion("2024")]
+        [bsz.SdsVersion("2024")]
         public string DomesticZpl07222024()
         {
             var zpl = new System.Text.StringBuilder();
@@ -207,7 +207,7 @@ namespace WeltaZo.Carriers.Umi.Label.Endicia
             // from[0] to from[3] are printed below, so any later shuffled lines are dropped.
             var from = this.ShuffleFromAddressLines("", this.FromCompany, this.FromAddress1, this.FromAddress2, $"{this.FromCity} {this.FromState} {this.FromPostalCode}", string.Empty);
             var to = this.ShuffleToAddressLines(this.ToContact, this.ToCompany, this.ToAddress1, this.ToAddress2);
-            var barcode = new IntelligentMailBarcode(this);
+            var barcode = new DataMatrix36Character(this);
             // The tracking number is split once and reused by the Code 128 barcode and both data
             // matrices. It must be at least 8 characters.
             var td1 = this.TrackingNumber.Substring(0, 8);
@@ -297,7 +297,7 @@ namespace WeltaZo.Carriers.Umi.Label.Endicia
             zpl.Append(@"^FO030,1090^GB760,4,4^FS"); // Bottom line in barcode/refcode box
             // Barcode 
 
-            zpl.Append(@"^FO475,925^BY2,2,2^BXN,4,200,,,,^FH^FD" + barcode.GetString() + "^FS");
+            zpl.Append(@"^FO475,925^BY2,2,2^BXN,4,200,,,,^FH^FD" + barcode.ToMux() + "^FS");
             zpl.AppendFormat(@"^FT30,1120^A0N,24,24^FD{0} {1}^FS", this.LabelRef1Text, this.LabelRef1Field);
             zpl.AppendFormat(@"^FT30,1150^A0N,24,24^FD{0} {1}^FS", this.LabelRef2Text, this.LabelRef2Field);
             zpl.AppendFormat(@"^FT30,1180^A0N,24,24^FD{0} {1}^FS", this.LabelRef3Text, this.LabelRef3Field);

@@ -1,0 +1,6 @@
+namespace WeltaZo.Carriers.Umi.Label
+{
+    public abstract class AmazonLabel
+    {
+    }
+}
