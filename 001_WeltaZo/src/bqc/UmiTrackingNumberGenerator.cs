@@ -63,7 +63,7 @@ namespace bqc
         {
             const string update = @"
                     update rstSiteAccountUmi set
-                        TrackingNumberCurrent = case when coalesce(TrackingNumberCurrent, ?) = ? then ? else cast(coalesce(TrackingNumberCurrent, ?) as unsigned) + 1 end
+                        TrackingNumberCurrent = case when coalesce(TrackingNumberCurrent, ?) = ? then ? else cast(coalesce(TrackingNumberCurrent, ?) as bigint) + 1 end
                     from rstSites
                         inner join rstSiteAccounts on SiteID = Site_ID and SiteName = ? and AccountNumber = ?
                         inner join rstSiteAccountUmi on SiteAccountID = SiteAccount_ID";
