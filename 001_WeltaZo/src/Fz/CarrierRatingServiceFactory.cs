@@ -127,7 +127,7 @@ namespace Fz
 #if PACKAGE_POSTAL
                 case "END":
 
-                    return new RatingServiceWrapper(new cUD.cVH());
+                    return new RatingServiceWrapper(new WeltaZo.Carriers.End.EndiciaRatingFactory());
 #endif
 
 #if PACKAGE_FEDEX_FDX
@@ -231,7 +231,7 @@ namespace Fz
 #if PACKAGE_POSTAL
                 case "STP":
 
-                    return new RatingServiceWrapper(new aLe.aNW());
+                    return new RatingServiceWrapper(new StpLabelMapping.StpRateFactory());
 #endif
 
 #if PACKAGE_DALSALOR
