@@ -1,4 +1,4 @@
-internal class PackageVoidHandler : App.Shipping.Support.VoidHandlerBase
+internal class PackageVoidHandler : WeltaZo.Core.Processing.PackageVoider
 {
 	/// <summary>
 	/// Voiding a single package always throws. Whole shipments are voided through

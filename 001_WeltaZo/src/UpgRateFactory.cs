@@ -1,11 +1,11 @@
-internal class UpgRateFactory : RateFactoryBase
+internal class UpgRateFactory : Fz.DefaultRatingModule
 {
-	public override CwtRating.RateResult2 CreateRateResult(WeltaZo.Integration.DataObjects.Rating.ServiceInfo serviceInfo, CwtRating.SpecialServiceInfo specialServiceInfo, WeltaZo.Integration.DataObjects.Rating.PackageRate rate, System.Collections.Generic.List<CwtRating.SpecialServiceInfo> specialServiceInfoList)
+	public override WeltaZo.Carriers.Rating.Calculators.ISpecialServiceRateCalculator CreateSpecialServiceRateCalculator(WeltaZo.Integration.DataObjects.Rating.ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, WeltaZo.Integration.DataObjects.Rating.PackageRate rate, System.Collections.Generic.List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
 	{
 		return new UpgRateResult(serviceInfo, specialServiceInfo, rate, specialServiceInfoList);
 	}
 
-	public override CwtRating.RateQuote CreateRateRequest(System.String siteName, 
+	public override WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator CreateFreightPackageRateCalculator(System.String siteName, 
         System.String carrierAbbreviation, 
         System.String siteServiceCode, 
         System.String siteAccountName, 
@@ -32,6 +32,6 @@ internal class UpgRateFactory : RateFactoryBase
 		// The ship-to country fills both the destination and origin country arguments. Freight
 		// class, company, discount, total weight, declared value, residential and Saturday
 		// delivery are not passed, so they never change the quote.
-		return new CwtRating.PackageRateRequest(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, shipToCountry, countryIsoType, actualWeight, length, width, height, shipDate, null);
+		return new CwtRating.CwtPackageRateCalculator(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber, shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, shipToCountry, countryIsoType, actualWeight, length, width, height, shipDate, null);
 	}
 }

@@ -1,17 +1,17 @@
-internal class UpgRateResult : CwtRating.RateResultBase
+internal class UpgRateResult : WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceWorker
 {
-	public UpgRateResult(WeltaZo.Integration.DataObjects.Rating.ServiceInfo serviceInfo, CwtRating.SpecialServiceInfo specialServiceInfo, WeltaZo.Integration.DataObjects.Rating.PackageRate rate, System.Collections.Generic.List<CwtRating.SpecialServiceInfo> specialServiceInfoList) : base(serviceInfo, specialServiceInfo, rate, specialServiceInfoList)
+	public UpgRateResult(WeltaZo.Integration.DataObjects.Rating.ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, WeltaZo.Integration.DataObjects.Rating.PackageRate rate, System.Collections.Generic.List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList) : base(serviceInfo, specialServiceInfo, rate, specialServiceInfoList)
 	{
 	}
 	/// <summary>
 	/// The summary carries only the carrier charge, with surcharge and discount always zero.
 	/// </summary>
-	public override CwtRating.RateResult CreateRateSummary()
+	public override WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge GetRate()
 	{
-		return new CwtRating.RateResult(this.RateData.CarrierCharge)
+		return new WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge(this.SpecialServiceInfo.SpecialServiceName)
 		{
-			SurchargeAmount = System.Decimal.Zero,
-			DiscountAmount = System.Decimal.Zero
+			PublicCharge = System.Decimal.Zero,
+			NegotiatedCharge = System.Decimal.Zero
 		};
 	}
 }

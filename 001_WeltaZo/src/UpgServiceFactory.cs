@@ -2,29 +2,29 @@
 /// Supplies this carrier's config, validator, request handler, rater, ship processor, labels and
 /// void handlers.
 /// </summary>
-internal class UpgServiceFactory : App.Shipping.Support.CarrierFactoryBase
+internal class UpgServiceFactory : ShippingServices.CarrierModule
 {
-	public override App.Shipping.Support.AccountProviderBase CreateConfig()
+	public override App.Shipping.Support.AccountManagerBase GetAccountRepository()
 	{
-		return new CarrierRequestSettings();
+		return new aDE.UpgAccountManager();
 	}
 
-    public override ValidationRuleSet CreateValidator(ValidationContext context)
+    public override qg.rh cT(qg.qZ context)
     {
         return new UpgShipmentValidator(context);
     }
 
-	public override App.Shipping.Support.MessageProviderBase CreateRequestHandler()
+	public override ShippingServices.CloseProcessor GetCloseProcessor()
 	{
-		return new RequestAuditor();
+		return new aDE.UpgClosing();
 	}
 
-	public override App.Shipping.Support.PackageProviderBase CreatePackageRater(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package)
+	public override ShippingServices.PackageShipper GetPackageShipper(WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package)
 	{
 		return new PackageRating(shipment, package);
 	}
 
-	public override App.Shipping.Support.ShipmentProcessor CreateShipmentProcess(WeltaZo.Core.Shipment shipment)
+	public override ShippingServices.ShipmentShipper GetShipmentShipper(WeltaZo.Core.Shipment shipment)
 	{
 		return new UpgShipmentProcess(shipment);
 	}
@@ -34,8 +34,8 @@ internal class UpgServiceFactory : App.Shipping.Support.CarrierFactoryBase
 		// AC labels are the PDFs saved at ship time, always stored and read back as package 1.
 		if (labelType == WeltaZo.Integration.DataObjects.Shipping.LabelType.AC)
 		{
-			LabelStore labelStore = new LabelStore();
-			label = labelStore.GetLabel(shipment.SiteName, shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber, shipment.ShipmentInfo.ShipmentIdentifier.ShipmentNumber, 1);
+			zq.ShippingDocumentTBL labelStore = new zq.ShippingDocumentTBL();
+			label = labelStore.getDocument(shipment.SiteName, shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber, shipment.ShipmentInfo.ShipmentIdentifier.ShipmentNumber, 1);
 			return new WeltaZo.Integration.DataObjects.Shipping.PackageLabel
 			{
 				Encoding = WeltaZo.Integration.DataObjects.Shipping.LabelEncoding.Pdf, 
@@ -47,15 +47,15 @@ internal class UpgServiceFactory : App.Shipping.Support.CarrierFactoryBase
 		}
 		// Every other label type is rebuilt as ZPL from the current shipment data on each request.
 		ZplLabelBuilder labelBuilder = new ZplLabelBuilder(shipment, package);
-		return CreateZplLabel(package.PackageIdentifier, labelBuilder.BuildZpl());
+		return CreatePackageLabel(package.PackageIdentifier, labelBuilder.BuildZpl());
 	}
 
-	public override App.Shipping.Support.VoidHandler CreateVoidHandler()
+	public override ShippingServices.PackageProcessor GetPackageProcessor()
 	{
 		return new PackageVoidHandler();
 	}
 
-	public override App.Shipping.Support.VoidShipmentHandler CreateVoidShipmentHandler()
+	public override ShippingServices.ShipmentProcessor GetShipmentProcessor()
 	{
 		return new UpgShipmentVoider();
 	}

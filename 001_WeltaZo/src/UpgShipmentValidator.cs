@@ -1,30 +1,29 @@
-internal class UpgShipmentValidator : ValidationRuleSet
+internal class UpgShipmentValidator : qg.rh
 {
     /// <summary>
-    /// Rules are added only in ContextMode.None, and any other mode gets an empty rule set. The
-    /// undeliverable-email check is a warning, while the other two are errors.
+    /// Rules are added only in ContextMode.None, and any other mode gets an empty rule set.
     /// </summary>
-    public UpgShipmentValidator(ValidationContext context)
+    public UpgShipmentValidator(qg.qZ context)
 	{
-		if (context.Mode == ValidationContext.ContextMode.None)
+		if (context.rc == qg.qX.qD)
 		{
-			Add(new ValidationRule
+			Add(new qg.qM
 			{
-				Severity = ValidationSeverity.Error,
-				Condition = new System.Func<ValidationContext, System.Boolean>(UpgValidationRules.IsBillOfLadingRequired), 
-				MessageKey = WeltaZo.Integration.Resources.MessageKeys.Exceptions.Validation.BillOfLading.IsRequired
+				qT = qg.qE.qF,
+				qN = new System.Func<qg.qZ, System.Boolean>(WeltaZo.Carriers.Upg.ShippingMethod.ServiceRules.HasFreightItems), 
+				qW = WeltaZo.Integration.Resources.MessageKeys.Exceptions.Validation.BillOfLading.IsRequired
 			});
-			Add(new ValidationRule
+			Add(new qg.qM
 			{
-				Severity = ValidationSeverity.Warning,
-				Condition = new System.Func<ValidationContext, System.Boolean>(UpgValidationRules.IsUndeliverableEmailRequired), 
-				MessageKey = WeltaZo.Integration.Resources.MessageKeys.Exceptions.Validation.SpecialService.UndeliverableEmailAddressRequired
+				qT = qg.qE.qH,
+				qN = new System.Func<qg.qZ, System.Boolean>(WeltaZo.Carriers.Upg.ShippingMethod.ServiceRules.HasUndeliverableEmailAddress), 
+				qW = WeltaZo.Integration.Resources.MessageKeys.Exceptions.Validation.SpecialService.UndeliverableEmailAddressRequired
 			});
-			Add(new ValidationRule
+			Add(new qg.qM
 			{
-				Severity = ValidationSeverity.Error,
-				Condition = new System.Func<ValidationContext, System.Boolean>(UpgValidationRules.HasInvalidNmfcNumber), 
-				MessageKey = WeltaZo.Integration.Resources.MessageKeys.Exceptions.Validation.Shipment.UpgFreightPricingNmfcNumberFormat
+				qT = qg.qE.qF,
+				qN = new System.Func<qg.qZ, System.Boolean>(WeltaZo.Carriers.Upg.ShippingMethod.ServiceRules.HasValidNmfcItems), 
+				qW = WeltaZo.Integration.Resources.MessageKeys.Exceptions.Validation.Shipment.UpgFreightPricingNmfcNumberFormat
 			});
 		}
 	}

@@ -1,15 +1,15 @@
-internal class UpgShipmentVoider : App.Shipping.Support.ShipmentVoiderBase
+internal class UpgShipmentVoider : at.ShipmentRemover
 {
-	public override void VoidShipment(WeltaZo.Core.Shipment shipment)
+	public override void Process(WeltaZo.Core.Shipment shipment)
 	{
         // Log entries for shipped and voided packages are voided, and the log is disposed, before
         // the packages themselves are voided.
-        using (var shipmentLog = new ShipmentLog())
+        using (var shipmentLog = new zq.FreightLtlDocumentTBL())
         {
             foreach (WeltaZo.Integration.DataObjects.Shipping.Package current in System.Linq.Enumerable.Where<WeltaZo.Integration.DataObjects.Shipping.Package>(shipment.ShipmentInfo.Packages, 
                 (WeltaZo.Integration.DataObjects.Shipping.Package x) => x.Status == WeltaZo.Integration.DataObjects.Shipping.PackageStatus.Voided || x.Status == WeltaZo.Integration.DataObjects.Shipping.PackageStatus.Shipped))
             {
-                shipmentLog.VoidEntry(shipment.SiteName, shipment.OrderNumber, shipment.ShipmentNumber, current.PackageIdentifier.PackageNumber);
+                shipmentLog.RemoveDocument(shipment.SiteName, shipment.OrderNumber, shipment.ShipmentNumber, current.PackageIdentifier.PackageNumber);
             }
         }
 		VoidPackages(shipment);
@@ -19,7 +19,7 @@ internal class UpgShipmentVoider : App.Shipping.Support.ShipmentVoiderBase
 	}
     private void VoidPackages(WeltaZo.Core.Shipment shipment)
 	{
-		App.Shipping.Support.VoidHandlerBase voidHandler = new App.Shipping.Support.VoidHandlerBase();
+		WeltaZo.Core.Processing.PackageVoider voidHandler = new WeltaZo.Core.Processing.PackageVoider();
 		foreach (WeltaZo.Integration.DataObjects.Shipping.Package current in System.Linq.Enumerable.Where<WeltaZo.Integration.DataObjects.Shipping.Package>(shipment.ShipmentInfo.Packages, (WeltaZo.Integration.DataObjects.Shipping.Package x) => x.Status == WeltaZo.Integration.DataObjects.Shipping.PackageStatus.Voided || x.Status == WeltaZo.Integration.DataObjects.Shipping.PackageStatus.Shipped))
 		{
 			voidHandler.VoidPackage(shipment, current.PackageIdentifier.PackageNumber);

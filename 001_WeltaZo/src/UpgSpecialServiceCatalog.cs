@@ -1,7 +1,7 @@
 /// <summary>
 /// Special-service catalog for the fixed carrier abbreviation "UPG" and one site service code.
 /// </summary>
-internal class UpgSpecialServiceCatalog : App.Shipping.Support.SiteCarrierInfo
+internal class UpgSpecialServiceCatalog : at.ShippingService
 {
 	/// <summary>
 	/// Fuel surcharge and additional fees apply to every shipment. Hazmat is left out here and

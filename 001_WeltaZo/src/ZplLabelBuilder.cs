@@ -32,7 +32,7 @@ internal class ZplLabelBuilder
 	{
 		sourceShipment = shipment;
 		sourcePackage = package;
-		WeltaZo.Integration.DataObjects.Management.Account account = App.Shipping.Support.AccountManager.SiteRegistry.GetSite(sourceShipment.ShipmentInfo.ShipmentIdentifier.SiteName).GetAccount(sourceShipment.ShipmentInfo.SiteAccount);
+		WeltaZo.Integration.DataObjects.Management.Account account = at.dD.dK.eA(sourceShipment.ShipmentInfo.ShipmentIdentifier.SiteName).GetAccount(sourceShipment.ShipmentInfo.SiteAccount);
 		accountProperties = (account.AccountProperties.Item as WeltaZo.Integration.DataObjects.Management.UpgAccountProperties);
         // Ship-from parts that are blank are dropped and the padding goes at the end, so the block
         // prints top-down with no gaps.

@@ -41,3 +41,21 @@ CREATE TABLE `rstSiteAccountDel` (
     `LabelRef3Text` VARCHAR(255) NULL,
     `LabelRef3Field` VARCHAR(255) NULL
 );
+
+-- A UPG account's properties (aGE.YS).
+CREATE TABLE `rstSiteAccountUpg` (
+    `SiteAccount_Id` INT NOT NULL PRIMARY KEY,
+    `ShipperNumber` VARCHAR(255) NULL,
+    `TransactionMode` VARCHAR(255) NULL,
+    `BOLFormat` VARCHAR(255) NULL,
+    `ShipperReferenceField` VARCHAR(255) NULL,
+    `ConsigneeReferenceField` VARCHAR(255) NULL,
+    `EmailNotificationSubject` VARCHAR(255) NULL,
+    `EmailNotificationUndeliverableAddress` VARCHAR(255) NULL,
+    `LabelRef1Text` VARCHAR(255) NULL,
+    `LabelRef1Field` VARCHAR(255) NULL,
+    `LabelRef2Text` VARCHAR(255) NULL,
+    `LabelRef2Field` VARCHAR(255) NULL,
+    `LabelRef3Text` VARCHAR(255) NULL,
+    `LabelRef3Field` VARCHAR(255) NULL
+);

@@ -246,11 +246,9 @@ namespace Fz
                     return new RatingServiceWrapper(new bqc.UmiRatingFactory());
 #endif
 
-#if PACKAGE_OTHER
                 case "UPG":
 
-                    return new RatingServiceWrapper(new aDE.aGq());
-#endif
+                    return new RatingServiceWrapper(new UpgRateFactory());
 
 #if PACKAGE_DALSALOR
                 case "DALSALOR":

@@ -35,8 +35,8 @@ internal class UpgClosing : WeltaZo.CarrierCoreServices.ShipmentClose {
         }
 
         try{
-            using (var jt = new zq.Bq()){
-                jt.Af(siteName);
+            using (var jt = new zq.FreightLtlDocumentTBL()){
+                jt.CleanupShippingDocuments(siteName);
             }
         }
         catch (System.Exception e){

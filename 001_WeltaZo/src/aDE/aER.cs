@@ -7,7 +7,7 @@ namespace aDE
     /// Fills the payment section of a freight rate request: who pays and under which billing
     /// option, taken from the "Billing Options" accessorial.
     /// </summary>
-    internal class aER : aEG
+    internal class aER : WeltaZo.Carriers.Upg.Customization.IFreightRateRequestCustomizer
     {
         private readonly WeltaZo.Core.Shipment shipment;
         private readonly App.Shipping.Support.ShipmentReferenceLookup accessorials;
@@ -24,7 +24,7 @@ namespace aDE
         /// PaymentInformation is always replaced, so anything set on it before this builder runs is
         /// lost.
         /// </summary>
-        public void hp(WeltaZo.Carriers.Upg.FreightRate.FreightRateRequest request)
+        public void Customize(WeltaZo.Carriers.Upg.FreightRate.FreightRateRequest request)
         {
             request.PaymentInformation = new PaymentInformationType();
             // A "Billing Options" accessorial whose value is neither "T" nor "C" leaves
@@ -77,7 +77,7 @@ namespace aDE
                         City = address.City,
                         StateProvinceCode = address.State,
                         PostalCode = address.PostalCode,
-                        CountryCode = new at.jU(address.CountryName).jA
+                        CountryCode = new WeltaZo.Core.Countries.Country(address.CountryName).IsoAlpha2
                     },
                     AttentionName = address.ContactName,
                     ShipperNumber = thirdPartyShipperNumber,
@@ -93,7 +93,7 @@ namespace aDE
         /// </summary>
         private PayerType CreateShipperPayer()
         {
-            at.lu siteInfo = at.dD.dK.eA(this.shipment.SiteName);
+            WeltaZo.Integration.Managers.Site siteInfo = at.dD.dK.eA(this.shipment.SiteName);
             return new PayerType
             {
                 Address = new AddressType
@@ -104,7 +104,7 @@ namespace aDE
                     City = siteInfo.SiteAddress.City,
                     StateProvinceCode = siteInfo.SiteAddress.State,
                     PostalCode = siteInfo.SiteAddress.PostalCode,
-                    CountryCode = new at.jU(siteInfo.SiteAddress.CountryName).jA
+                    CountryCode = new WeltaZo.Core.Countries.Country(siteInfo.SiteAddress.CountryName).IsoAlpha2
                 },
                 AttentionName = siteInfo.SiteAddress.ContactName,
                 ShipperNumber = this.accountProperties.ShipperNumber,

@@ -8,7 +8,7 @@ namespace aDE
     /// Maps accessorials onto the rate request's service options. It writes into
     /// request.ShipmentServiceOptions, so that object must already exist before hp runs.
     /// </summary>
-    internal class aEU : aEG
+    internal class aEU : WeltaZo.Carriers.Upg.Customization.IFreightRateRequestCustomizer
     {
         private readonly WeltaZo.Core.Shipment shipment;
         private readonly App.Shipping.Support.ShipmentReferenceLookup accessorials;
@@ -19,7 +19,7 @@ namespace aDE
             this.accessorials = accessorials;
         }
 
-        public void hp(WeltaZo.Carriers.Upg.FreightRate.FreightRateRequest request)
+        public void Customize(WeltaZo.Carriers.Upg.FreightRate.FreightRateRequest request)
         {
             if (this.accessorials.ContainsName("Declared Value"))
             {
@@ -112,7 +112,7 @@ namespace aDE
                             City = address.City,
                             StateProvinceCode = address.State,
                             PostalCode = address.PostalCode,
-                            CountryCode = new at.jU(address.CountryName).jA
+                            CountryCode = new WeltaZo.Core.Countries.Country(address.CountryName).IsoAlpha2
                         },
                         AttentionName = address.ContactName,
                         Name = address.CompanyName

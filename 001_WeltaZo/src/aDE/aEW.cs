@@ -8,7 +8,7 @@ namespace aDE
     /// Adds handling units, total weight, hazmat contact and one commodity per freight item to the
     /// rate request.
     /// </summary>
-    internal class aEW : aEG
+    internal class aEW : WeltaZo.Carriers.Upg.Customization.IFreightRateRequestCustomizer
     {
         private readonly WeltaZo.Core.Shipment shipment;
 
@@ -17,20 +17,20 @@ namespace aDE
             this.shipment = shipment;
         }
 
-        public void hp(WeltaZo.Carriers.Upg.FreightRate.FreightRateRequest request)
+        public void Customize(WeltaZo.Carriers.Upg.FreightRate.FreightRateRequest request)
         {
             // Freight items are required. Throwing here also protects the later code, which reads
             // FreightDetail without checking it for null.
             if (((this.shipment.ShipmentInfo.FreightDetail == null) || (this.shipment.ShipmentInfo.FreightDetail.FreightItems == null)) || (this.shipment.ShipmentInfo.FreightDetail.FreightItems.Count<WeltaZo.Integration.DataObjects.Shipping.FreightItem>() == 0))
             {
-                throw new aEl("Bill of Lading items are required.");
+                throw new UpgRuleException("Bill of Lading items are required.");
             }
             if (this.shipment.ShipmentInfo.FreightDetail != null)
             {
                 request.HandlingUnitOne = new HandlingUnitType {
                     Quantity = this.shipment.ShipmentInfo.FreightDetail.TotalHandlingUnits.ToString(),
                     Type = new RateCodeDescriptionType {
-                        Code = aGr.WB(this.shipment.ShipmentInfo.FreightDetail.TotalHandlingUnitsUOM)
+                        Code = UpgSpecialServiceCatalog.GetUnitCodeByPrefix(this.shipment.ShipmentInfo.FreightDetail.TotalHandlingUnitsUOM)
                     }
                 };
                 // A single hazmat item is enough to attach the shipment-level hazmat contact and
@@ -68,7 +68,7 @@ namespace aDE
                     NMFCCommodityCode = App.Shipping.Support.ShipmentHelpers.fe(item.NmfcItem),
                     NumberOfPieces = item.SubUnits.ToString(),
                     PackagingType = new RateCodeDescriptionType {
-                        Code = aGr.WC(item.SubUnitsUOM)
+                        Code = UpgSpecialServiceCatalog.GetUnitOfMeasureCode(item.SubUnitsUOM)
                     },
                     Weight = new WeltaZo.Carriers.Upg.FreightRate.WeightType {
                         UnitOfMeasurement = new UnitOfMeasurementType {

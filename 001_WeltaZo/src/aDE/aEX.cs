@@ -17,28 +17,28 @@ namespace aDE
     {
         private WeltaZo.Carriers.Upg.FreightRate.FreightRatePortTypeClient rateClient;
         private WeltaZo.Carriers.Upg.FreightShip.FreightShipPortTypeClient shipClient;
-        private readonly WeltaZo.Carriers.Upg.FreightRate.DALSALORSecurity rateSecurity;
-        private readonly WeltaZo.Carriers.Upg.FreightShip.DALSALORSecurity shipSecurity;
+        private readonly WeltaZo.Carriers.Uhs.Proxy.DALSALORSecurity rateSecurity;
+        private readonly WeltaZo.Carriers.Uhs.Proxy.DALSALORSecurity shipSecurity;
 
         public aEX(WeltaZo.Integration.DataObjects.Management.AccountType accountType)
         {
-            aDG credentials = new aDG(accountType);
-            this.rateSecurity = new WeltaZo.Carriers.Upg.FreightRate.DALSALORSecurity {
-                ServiceAccessToken = new WeltaZo.Carriers.Upg.FreightRate.DALSALORSecurityServiceAccessToken {
-                    AccessLicenseNumber = credentials.aDN
+            UpgCredentials credentials = new UpgCredentials(accountType);
+            this.rateSecurity = new WeltaZo.Carriers.Uhs.Proxy.DALSALORSecurity {
+                ServiceAccessToken = new WeltaZo.Carriers.Uhs.Proxy.DALSALORSecurityServiceAccessToken {
+                    AccessLicenseNumber = credentials.AccessLicenseNumber
                 },
-                UsernameToken = new WeltaZo.Carriers.Upg.FreightRate.DALSALORSecurityUsernameToken {
-                    Username = credentials.aDQ,
-                    Password = credentials.XL
+                UsernameToken = new WeltaZo.Carriers.Uhs.Proxy.DALSALORSecurityUsernameToken {
+                    Username = credentials.Username,
+                    Password = credentials.Password
                 }
             };
-            this.shipSecurity = new WeltaZo.Carriers.Upg.FreightShip.DALSALORSecurity {
-                ServiceAccessToken = new WeltaZo.Carriers.Upg.FreightShip.DALSALORSecurityServiceAccessToken {
-                    AccessLicenseNumber = credentials.aDN
+            this.shipSecurity = new WeltaZo.Carriers.Uhs.Proxy.DALSALORSecurity {
+                ServiceAccessToken = new WeltaZo.Carriers.Uhs.Proxy.DALSALORSecurityServiceAccessToken {
+                    AccessLicenseNumber = credentials.AccessLicenseNumber
                 },
-                UsernameToken = new WeltaZo.Carriers.Upg.FreightShip.DALSALORSecurityUsernameToken {
-                    Username = credentials.aDQ,
-                    Password = credentials.XL
+                UsernameToken = new WeltaZo.Carriers.Uhs.Proxy.DALSALORSecurityUsernameToken {
+                    Username = credentials.Username,
+                    Password = credentials.Password
                 }
             };
             // The OR keeps any protocols already enabled process-wide and adds TLS 1.2 and 1.3.
@@ -52,14 +52,14 @@ namespace aDE
             // containing base64 label and bill-of-lading images are not rejected.
             binding.MaxReceivedMessageSize = 0x7fffffffL;
             binding.MaxBufferSize = 0x7fffffff;
-            binding.SendTimeout = aDR.aDZ();
-            this.rateClient = new WeltaZo.Carriers.Upg.FreightRate.FreightRatePortTypeClient(binding, new EndpointAddress(aDR.aDX(accountType)));
+            binding.SendTimeout = UpgEndpoints.GetTimeout();
+            this.rateClient = new WeltaZo.Carriers.Upg.FreightRate.FreightRatePortTypeClient(binding, new EndpointAddress(UpgEndpoints.GetRateEndpoint(accountType)));
             // Each client logs messages through its own delegate. The behavior must be added
             // before Open, because WCF does not accept endpoint changes once a client is opened.
-            this.rateClient.Endpoint.Behaviors.Add(new aEf(new aEh.LogMessageDelegate(UV.Pj)));
+            this.rateClient.Endpoint.Behaviors.Add(new MessageLoggingBehavior(new MessageLoggingInspector.LogMessageDelegate(UpgMessageLog.LogRate)));
             this.rateClient.Open();
-            this.shipClient = new WeltaZo.Carriers.Upg.FreightShip.FreightShipPortTypeClient(binding, new EndpointAddress(aDR.aDY(accountType)));
-            this.shipClient.Endpoint.Behaviors.Add(new aEf(new aEh.LogMessageDelegate(UV.aEe)));
+            this.shipClient = new WeltaZo.Carriers.Upg.FreightShip.FreightShipPortTypeClient(binding, new EndpointAddress(UpgEndpoints.GetShipEndpoint(accountType)));
+            this.shipClient.Endpoint.Behaviors.Add(new MessageLoggingBehavior(new MessageLoggingInspector.LogMessageDelegate(UpgMessageLog.LogShip)));
             this.shipClient.Open();
         }
 
@@ -84,17 +84,17 @@ namespace aDE
                 WeltaZo.Carriers.Upg.FreightShip.FreightShipResponse response = this.shipClient.ProcessShipment(this.shipSecurity, request);
                 if (response == null)
                 {
-                    throw new aEo();
+                    throw new UpgNoResponseException();
                 }
                 // A response with neither a Response nor ShipmentResults is treated as empty. Any
                 // status code other than "1" is reported with the carrier's description.
                 if ((response.Response == null) && (response.ShipmentResults == null))
                 {
-                    throw new aEo();
+                    throw new UpgNoResponseException();
                 }
                 if (((response.Response != null) && (response.Response.ResponseStatus != null)) && (response.Response.ResponseStatus.Code != "1"))
                 {
-                    throw new aEl(response.Response.ResponseStatus.Description);
+                    throw new UpgRuleException(response.Response.ResponseStatus.Description);
                 }
                 return new aFd(response.ShipmentResults, new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo));
             }
@@ -107,14 +107,14 @@ namespace aDE
                 {
                     builder.AppendLine(detail.PrimaryErrorCode.Description);
                 }
-                throw new aEl(builder.ToString());
+                throw new UpgRuleException(builder.ToString());
             }
             catch (SoapException soapException)
             {
                 WeltaZo.Carriers.Upg.Errors errors = this.DeserializeErrors(soapException.Detail.InnerXml);
                 // The carrier's SOAP error detail is deserialized as the Errors type, and " (DALSALOR)"
                 // is appended to the message.
-                throw new aEm(string.Format("{0} (DALSALOR)", errors.ErrorDetail.PrimaryErrorCode.Description));
+                throw new UpgFaultException(string.Format("{0} (DALSALOR)", errors.ErrorDetail.PrimaryErrorCode.Description));
             }
         }
 
@@ -124,17 +124,17 @@ namespace aDE
         /// </summary>
         public void aFc(WeltaZo.Core.Shipment shipment)
         {
-            WeltaZo.Carriers.Upg.FreightRate.FreightRateRequest request = new aEE(shipment).aEF();
+            WeltaZo.Carriers.Upg.FreightRate.FreightRateRequest request = new FreightRateRequestBuilder(shipment).Build();
             try
             {
                 WeltaZo.Carriers.Upg.FreightRate.FreightRateResponse response = this.rateClient.ProcessFreightRate(this.rateSecurity, request);
                 if (response == null)
                 {
-                    throw new aEo();
+                    throw new UpgNoResponseException();
                 }
                 if (((response.Response != null) && (response.Response.ResponseStatus != null)) && (response.Response.ResponseStatus.Code != "1"))
                 {
-                    throw new aEl(response.Response.ResponseStatus.Description);
+                    throw new UpgRuleException(response.Response.ResponseStatus.Description);
                 }
             }
             catch (FaultException exception)
@@ -145,11 +145,11 @@ namespace aDE
                 {
                     builder.AppendLine(detail.PrimaryErrorCode.Description);
                 }
-                throw new aEl(builder.ToString());
+                throw new UpgRuleException(builder.ToString());
             }
             catch (SoapException soapException)
             {
-                throw new aEm(this.DeserializeErrors(soapException.Detail.InnerXml).ErrorDetail.PrimaryErrorCode.Description);
+                throw new UpgFaultException(this.DeserializeErrors(soapException.Detail.InnerXml).ErrorDetail.PrimaryErrorCode.Description);
             }
         }
 

@@ -12,8 +12,8 @@ namespace aDE
         private readonly WeltaZo.Core.Shipment shipment;
         private readonly WeltaZo.Integration.DataObjects.Shipping.Package package;
         private readonly App.Shipping.Support.ShipmentReferenceLookup accessorials;
-        private readonly at.lu site;
-        private readonly aGr service;
+        private readonly WeltaZo.Integration.Managers.Site site;
+        private readonly UpgSpecialServiceCatalog service;
         private readonly WeltaZo.Integration.DataObjects.Management.UpgAccountProperties accountProperties;
 
         public aFE(WeltaZo.Core.Shipment shipment)
@@ -22,7 +22,7 @@ namespace aDE
             this.package = shipment.GetPackage(1);
             this.accessorials = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, this.package);
             this.site = at.dD.dK.eA(shipment.SiteName);
-            this.service = new aGr(shipment.SiteName, shipment.ShipmentInfo.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService);
+            this.service = new UpgSpecialServiceCatalog(shipment.SiteName, shipment.ShipmentInfo.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService);
             // The `as` cast yields null if the site account holds other properties, and that null
             // is passed on to the builders.
             this.accountProperties = this.site.GetAccount(shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as WeltaZo.Integration.DataObjects.Management.UpgAccountProperties;
@@ -47,9 +47,9 @@ namespace aDE
             };
             // The builders run in this order and share one request, so a later builder can
             // overwrite fields set by an earlier one.
-            foreach (aFF builder in new aFF[] { new aFG(this.service, this.shipment, this.package, this.accountProperties), new aFJ(this.shipment, this.accessorials, this.accountProperties), new aFK(this.shipment, this.accessorials, this.accountProperties), new aFL(this.shipment) })
+            foreach (WeltaZo.Carriers.Upg.Customization.IFreightShipRequestCustomizer builder in new WeltaZo.Carriers.Upg.Customization.IFreightShipRequestCustomizer[] { new WeltaZo.Carriers.Upg.FreightShipShipmentBuilder(this.service, this.shipment, this.package, this.accountProperties), new WeltaZo.Carriers.Upg.FreightShipPaymentBuilder(this.shipment, this.accessorials, this.accountProperties), new WeltaZo.Carriers.Upg.FreightShipServiceOptionsBuilder(this.shipment, this.accessorials, this.accountProperties), new WeltaZo.Carriers.Upg.FreightShipCommodityBuilder(this.shipment) })
             {
-                builder.hp(request);
+                builder.Customize(request);
             }
             return request;
         }

@@ -12,7 +12,7 @@ namespace aDE
     internal class aFd
     {
         private decimal discount;
-        private at.ms[] charges;
+        private WeltaZo.Integration.SpecialServiceCharge[] charges;
         private byte[] labelImage;
         private byte[] billOfLadingImage;
         private readonly ShipmentResultsType results;
@@ -47,8 +47,8 @@ namespace aDE
                     {
                         this.aFl = App.Shipping.Support.ShipmentHelpers.ft(discountRate.Factor.Value);
                     }
-                    List<at.ms> list = new List<at.ms>();
-                    Dictionary<string, string[]> rateCodes = aDD.aDF();
+                    List<WeltaZo.Integration.SpecialServiceCharge> list = new List<WeltaZo.Integration.SpecialServiceCharge>();
+                    Dictionary<string, string[]> rateCodes = WeltaZo.Carriers.Upg.DalsalorMapping.CreateSurchargeMap();
                     foreach (RateType rate in this.results.Rate)
                     {
                         // A rate code maps to candidate accessorial names. Only the first name
@@ -61,7 +61,7 @@ namespace aDE
                                 if (this.accessorials.ContainsName(accessorialName))
                                 {
                                     decimal factor = App.Shipping.Support.ShipmentHelpers.ft(rate.Factor.Value);
-                                    list.Add(new at.ms(accessorialName) { mA = factor, mx = factor });
+                                    list.Add(new WeltaZo.Integration.SpecialServiceCharge(accessorialName) { NegCharge = factor, PubCharge = factor });
                                     break;
                                 }
                             }
@@ -70,14 +70,14 @@ namespace aDE
                     if (this.results.TotalShipmentCharge != null)
                     {
                         decimal total = App.Shipping.Support.ShipmentHelpers.ft(this.results.TotalShipmentCharge.MonetaryValue);
-                        decimal chargesTotal = list.Sum<at.ms>(x => x.mA);
+                        decimal chargesTotal = list.Sum<WeltaZo.Integration.SpecialServiceCharge>(x => x.NegCharge);
                         // Whatever the itemized charges and discount do not explain becomes one
                         // extra charge. For example, a total of 500 with charges of 120 and a
                         // discount of 80 leaves 300. A zero or negative remainder adds nothing.
                         decimal remainder = total - (chargesTotal + this.aFl);
                         if (remainder > decimal.Zero)
                         {
-                            at.ms item = new at.ms(aGr.dxI.col) { mA = remainder, mx = remainder };
+                            WeltaZo.Integration.SpecialServiceCharge item = new WeltaZo.Integration.SpecialServiceCharge(UpgSpecialServiceCatalog.ServiceNames.AdditionalFeesName) { NegCharge = remainder, PubCharge = remainder };
                             list.Add(item);
                         }
                     }
@@ -136,7 +136,7 @@ namespace aDE
             }
         }
 
-        public at.ms[] aFo
+        public WeltaZo.Integration.SpecialServiceCharge[] aFo
         {
             get
             {

@@ -6,6 +6,11 @@ using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
 using Package = WeltaZo.Integration.DataObjects.Shipping.Package;
+using Shipment = WeltaZo.Core.Shipment;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
+using RequestType = WeltaZo.Carriers.Upg.FreightShip.RequestType;
+using TransactionReferenceType = WeltaZo.Carriers.Upg.FreightShip.TransactionReferenceType;
+using AddressType = WeltaZo.Carriers.Upg.FreightRate.AddressType;
 
 namespace aDE {
 /// <summary>
@@ -16,8 +21,8 @@ internal class FreightRateRequestBuilder {
     private readonly Shipment      shipment;
     private readonly Package       package;
     private readonly App.Shipping.Support.ShipmentReferenceLookup         shipmentDetails;
-    private readonly at.lu         siteSettings;
-    private readonly aGr           service;
+    private readonly WeltaZo.Integration.Managers.Site         siteSettings;
+    private readonly UpgSpecialServiceCatalog           service;
     private readonly UpgAccountProperties accountProperties;
 
     public FreightRateRequestBuilder(Shipment shipment){
@@ -25,7 +30,7 @@ internal class FreightRateRequestBuilder {
         package = shipment.GetPackage(1);
         shipmentDetails = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo);
         siteSettings = at.dD.dK.eA(shipment.SiteName);
-        service = new aGr(shipment.SiteName, shipment.ShipmentInfo.RequestedService.Item as SiteService);
+        service = new UpgSpecialServiceCatalog(shipment.SiteName, shipment.ShipmentInfo.RequestedService.Item as SiteService);
         // The as-cast gives null when the site account stores properties of another carrier type.
         accountProperties = siteSettings.GetAccount(shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as UpgAccountProperties;
     }
@@ -46,7 +51,7 @@ internal class FreightRateRequestBuilder {
         };
 
         // Builders run in this order, so a later one overwrites any field set by an earlier one.
-        var builders = new aEG[] {
+        var builders = new WeltaZo.Carriers.Upg.Customization.IFreightRateRequestCustomizer[] {
             new ShipmentAddressBuilder(service, shipment, package),
             new aER(shipment, shipmentDetails, accountProperties),
             new aEU(shipment, shipmentDetails),
@@ -54,7 +59,7 @@ internal class FreightRateRequestBuilder {
         };
 
         foreach (var builder in builders){
-            builder.hp(request);
+            builder.Customize(request);
         }
 
         return request;
@@ -64,20 +69,20 @@ internal class FreightRateRequestBuilder {
 /// <summary>
 /// Fills the service code, account type and both addresses of the request.
 /// </summary>
-internal class ShipmentAddressBuilder : aEG {
+internal class ShipmentAddressBuilder : WeltaZo.Carriers.Upg.Customization.IFreightRateRequestCustomizer {
     private readonly Shipment shipment;
     private readonly Package package;
-    private readonly aGr service;
+    private readonly UpgSpecialServiceCatalog service;
 
-    public ShipmentAddressBuilder(aGr service, Shipment shipment, Package package) {
+    public ShipmentAddressBuilder(UpgSpecialServiceCatalog service, Shipment shipment, Package package) {
         this.service = service;
         this.shipment = shipment;
         this.package = package;
     }
 
-    public void hp(FreightRateRequest request){
+    public void Customize(FreightRateRequest request){
         request.Service = new RateCodeDescriptionType {
-            Code = service.kw
+            Code = service.ServiceCode
         };
 
         request.AccountType = new WeltaZo.Carriers.Upg.FreightRate.AccountType {
@@ -95,7 +100,7 @@ internal class ShipmentAddressBuilder : aEG {
                 City = shipment.ShipmentInfo.ShipFromAddress.City,
                 StateProvinceCode = shipment.ShipmentInfo.ShipFromAddress.State,
                 PostalCode = shipment.ShipmentInfo.ShipFromAddress.PostalCode,
-                CountryCode = new at.jU(shipment.ShipmentInfo.ShipFromAddress.CountryName).jA
+                CountryCode = new WeltaZo.Core.Countries.Country(shipment.ShipmentInfo.ShipFromAddress.CountryName).IsoAlpha2
             },
             AttentionName = shipment.ShipmentInfo.ShipFromAddress.ContactName,
             Name = shipment.ShipmentInfo.ShipFromAddress.CompanyName,
@@ -112,7 +117,7 @@ internal class ShipmentAddressBuilder : aEG {
                 StateProvinceCode = shipment.ShipmentInfo.ShipToAddress.State,
                 City = shipment.ShipmentInfo.ShipToAddress.City,
                 PostalCode = shipment.ShipmentInfo.ShipToAddress.PostalCode,
-                CountryCode = new at.jU(shipment.ShipmentInfo.ShipToAddress.CountryName).jA,
+                CountryCode = new WeltaZo.Core.Countries.Country(shipment.ShipmentInfo.ShipToAddress.CountryName).IsoAlpha2,
             },
             AttentionName = shipment.ShipmentInfo.ShipToAddress.ContactName,
             Name = shipment.ShipmentInfo.ShipToAddress.CompanyName,

@@ -219,12 +219,10 @@ namespace App.Shipping.Support
                         return new CarrierModuleService(new bqc.UmiCarrierFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
-#if PACKAGE_OTHER
                 case "UPG":
                     {
-                        return new CarrierModuleService(new aDE.UpgServiceFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new UpgServiceFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#endif
 #if PACKAGE_DALSALOR
                 case "DALSALOR":
                     {

@@ -10,14 +10,14 @@ using Shipment = WeltaZo.Core.Shipment;
 
 namespace WeltaZo.Carriers.Upg
 {
-    class FreightShipShipmentBuilder : aFF
+    class FreightShipShipmentBuilder : WeltaZo.Carriers.Upg.Customization.IFreightShipRequestCustomizer
     {
-        private readonly aGr service;
+        private readonly UpgSpecialServiceCatalog service;
         private readonly Shipment shipment;
         private readonly Package package;
         private readonly UpgAccountProperties accountProperties;
 
-        public FreightShipShipmentBuilder(aGr service, Shipment shipment, Package package, UpgAccountProperties accountProperties)
+        public FreightShipShipmentBuilder(UpgSpecialServiceCatalog service, Shipment shipment, Package package, UpgAccountProperties accountProperties)
         {
             this.service = service;
             this.shipment = shipment;
@@ -29,9 +29,9 @@ namespace WeltaZo.Carriers.Upg
         /// Sets service, shipper number, parties, documents and references on the existing request
         /// Shipment, which must already be non-null.
         /// </summary>
-        public void  hp(FreightShipRequest shipRequest)
+        public void Customize(FreightShipRequest shipRequest)
         {
-            shipRequest.Shipment.Service = new ShipCodeDescriptionType() { Code = this.service.kw };
+            shipRequest.Shipment.Service = new ShipCodeDescriptionType() { Code = this.service.ServiceCode };
             shipRequest.Shipment.ShipperNumber = this.accountProperties.ShipperNumber;
             var shipment = shipRequest.Shipment;
             var shipFrom1 = new ShipFromType();
@@ -46,7 +46,7 @@ namespace WeltaZo.Carriers.Upg
                 City = this.shipment.ShipmentInfo.ShipFromAddress.City,
                 StateProvinceCode = this.shipment.ShipmentInfo.ShipFromAddress.State,
                 PostalCode = this.shipment.ShipmentInfo.ShipFromAddress.PostalCode,
-                CountryCode = new at.jU(this.shipment.ShipmentInfo.ShipFromAddress.CountryName).jA
+                CountryCode = new WeltaZo.Core.Countries.Country(this.shipment.ShipmentInfo.ShipFromAddress.CountryName).IsoAlpha2
             };
             shipFrom1.AttentionName = this.shipment.ShipmentInfo.ShipFromAddress.ContactName;
             shipFrom1.EMailAddress = this.shipment.ShipmentInfo.ShipFromAddress.EmailAddress;
@@ -72,7 +72,7 @@ namespace WeltaZo.Carriers.Upg
                 City = this.shipment.ShipmentInfo.ShipToAddress.City,
                 StateProvinceCode = this.shipment.ShipmentInfo.ShipToAddress.State,
                 PostalCode = this.shipment.ShipmentInfo.ShipToAddress.PostalCode,
-                CountryCode = new at.jU(this.shipment.ShipmentInfo.ShipToAddress.CountryName).jA
+                CountryCode = new WeltaZo.Core.Countries.Country(this.shipment.ShipmentInfo.ShipToAddress.CountryName).IsoAlpha2
             };
             shipTo1.AttentionName = this.shipment.ShipmentInfo.ShipToAddress.ContactName;
             shipTo1.EMailAddress = this.shipment.ShipmentInfo.ShipToAddress.EmailAddress;
@@ -196,7 +196,7 @@ namespace WeltaZo.Carriers.Upg
         }
     }
 
-    internal class FreightShipPaymentBuilder : aFF
+    internal class FreightShipPaymentBuilder : WeltaZo.Carriers.Upg.Customization.IFreightShipRequestCustomizer
     {
         private readonly Shipment shipment;
         private readonly App.Shipping.Support.ShipmentReferenceLookup accessorials;
@@ -209,7 +209,7 @@ namespace WeltaZo.Carriers.Upg
             this.accountProperties = accountProperties;
         }
 
-        public void hp(FreightShipRequest shipRequest)
+        public void Customize(FreightShipRequest shipRequest)
         {
             shipRequest.Shipment.PaymentInformation = new PaymentInformationType();
             if (this.accessorials.ContainsName("Billing Options"))
@@ -263,7 +263,7 @@ namespace WeltaZo.Carriers.Upg
                 shipAddressType.City = address.City;
                 shipAddressType.StateProvinceCode = address.State;
                 shipAddressType.PostalCode = address.PostalCode;
-                shipAddressType.CountryCode = new at.jU(address.CountryName).jA;
+                shipAddressType.CountryCode = new WeltaZo.Core.Countries.Country(address.CountryName).IsoAlpha2;
                 payerType1.Address = shipAddressType;
                 payerType1.AttentionName = address.ContactName;
                 payerType1.ShipperNumber = thirdPartyShipperNumber;
@@ -280,7 +280,7 @@ namespace WeltaZo.Carriers.Upg
 
         private PayerType GetSitePayer()
         {
-            at.lu site = at.dD.dK.eA(this.shipment.SiteName);
+            WeltaZo.Integration.Managers.Site site = at.dD.dK.eA(this.shipment.SiteName);
             PayerType payerType1 = new PayerType();
             FreightShipAddressType shipAddressType = new FreightShipAddressType();
             shipAddressType.AddressLine = new string[3]
@@ -292,7 +292,7 @@ namespace WeltaZo.Carriers.Upg
             shipAddressType.City = site.SiteAddress.City;
             shipAddressType.StateProvinceCode = site.SiteAddress.State;
             shipAddressType.PostalCode = site.SiteAddress.PostalCode;
-            shipAddressType.CountryCode = new at.jU(site.SiteAddress.CountryName).jA;
+            shipAddressType.CountryCode = new WeltaZo.Core.Countries.Country(site.SiteAddress.CountryName).IsoAlpha2;
             payerType1.Address = shipAddressType;
             payerType1.AttentionName = site.SiteAddress.ContactName;
             payerType1.ShipperNumber = this.accountProperties.ShipperNumber;
@@ -306,7 +306,7 @@ namespace WeltaZo.Carriers.Upg
         }
     }
 
-    internal class FreightShipServiceOptionsBuilder : aFF
+    internal class FreightShipServiceOptionsBuilder : WeltaZo.Carriers.Upg.Customization.IFreightShipRequestCustomizer
     {
         private readonly Shipment shipment;
         private readonly App.Shipping.Support.ShipmentReferenceLookup accessorials;
@@ -319,7 +319,7 @@ namespace WeltaZo.Carriers.Upg
             this.accountProperties = accountProperties;
         }
 
-        public void hp(FreightShipRequest shipRequest)
+        public void Customize(FreightShipRequest shipRequest)
         {
             if (this.accessorials.ContainsName("Pickup Instructions"))
                 shipRequest.Shipment.PickupInstructions = this.accessorials.FindByName("Pickup Instructions").SecondValue;
@@ -415,7 +415,7 @@ namespace WeltaZo.Carriers.Upg
                     shipAddressType.City = address.City;
                     shipAddressType.StateProvinceCode = address.State;
                     shipAddressType.PostalCode = address.PostalCode;
-                    shipAddressType.CountryCode = new at.jU(address.CountryName).jA;
+                    shipAddressType.CountryCode = new WeltaZo.Core.Countries.Country(address.CountryName).IsoAlpha2;
                     remitToType1.Address = shipAddressType;
                     remitToType1.AttentionName = address.ContactName;
                     remitToType1.Name = address.CompanyName;
@@ -514,7 +514,7 @@ namespace WeltaZo.Carriers.Upg
         }
     }
 
-    internal class FreightShipCommodityBuilder : aFF
+    internal class FreightShipCommodityBuilder : WeltaZo.Carriers.Upg.Customization.IFreightShipRequestCustomizer
     {
         private readonly Shipment shipment;
 
@@ -523,13 +523,13 @@ namespace WeltaZo.Carriers.Upg
             this.shipment = shipment;
         }
 
-        public void hp(FreightShipRequest shipRequest)
+        public void Customize(FreightShipRequest shipRequest)
         {
             // This check runs first, so a shipment without freight items throws before any field
             // of the request is set. Because of it, the later code can read FreightItems without a
             // null check.
             if (this.shipment.ShipmentInfo.FreightDetail == null || this.shipment.ShipmentInfo.FreightDetail.FreightItems == null || this.shipment.ShipmentInfo.FreightDetail.FreightItems.Count<FreightItem>() == 0)
-                throw new aEl("Bill of Lading items are required.");
+                throw new UpgRuleException("Bill of Lading items are required.");
             // This is always true here, because of the check above.
             if (this.shipment.ShipmentInfo.FreightDetail != null)
             {
@@ -539,7 +539,7 @@ namespace WeltaZo.Carriers.Upg
                     Quantity = this.shipment.ShipmentInfo.FreightDetail.TotalHandlingUnits.ToString(),
                     Type = new ShipCodeDescriptionType()
                     {
-                        Code = aGr.WB(this.shipment.ShipmentInfo.FreightDetail.TotalHandlingUnitsUOM)
+                        Code = UpgSpecialServiceCatalog.GetUnitCodeByPrefix(this.shipment.ShipmentInfo.FreightDetail.TotalHandlingUnitsUOM)
                     }
                 };
             }
@@ -579,7 +579,7 @@ namespace WeltaZo.Carriers.Upg
                     NumberOfPieces = (freightItem.SubUnits == 0 ? 1 : freightItem.SubUnits).ToString(),
                     PackagingType = new ShipCodeDescriptionType()
                     {
-                        Code = aGr.WC(freightItem.SubUnitsUOM)
+                        Code = UpgSpecialServiceCatalog.GetUnitOfMeasureCode(freightItem.SubUnitsUOM)
                     },
                     Weight = new WeightType()
                     {

@@ -6,7 +6,7 @@ namespace WeltaZo.Carriers.Upg.FreightRate
     {
         
         [System.ServiceModel.OperationContractAttribute(Action="http://onlinetools.dalsalor.com/webservices/FreightRateBinding/v1.0", ReplyAction="*")]
-        [System.ServiceModel.FaultContractAttribute(typeof(WeltaZo.Carriers.Upg.FreightRate.ErrorDetail[]), Action="http://onlinetools.dalsalor.com/webservices/FreightRateBinding/v1.0", Name="Errors", Namespace="http://www.dalsalor.com/XMLSchema/XOLTWS/Error/v1.1")]
+        [System.ServiceModel.FaultContractAttribute(typeof(WeltaZo.Carriers.Upg.ErrorDetail[]), Action="http://onlinetools.dalsalor.com/webservices/FreightRateBinding/v1.0", Name="Errors", Namespace="http://www.dalsalor.com/XMLSchema/XOLTWS/Error/v1.1")]
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
         WeltaZo.Carriers.Upg.FreightRate.RateResponse ProcessFreightRate(WeltaZo.Carriers.Upg.FreightRate.RateRequest request);
     }
