@@ -14,12 +14,12 @@ namespace DhlCarrierIntegration
     /// Waybill services get the DHL waybill handlers. All other services get the legacy or generic
     /// ones.
     /// </summary>
-    internal class DhlCarrierFactory : App.Shipping.Support.CarrierFactoryBase
+    internal class DhlCarrierFactory : ShippingServices.CarrierModule
     {
-        public override App.Shipping.Support.AccountProviderBase cS() { return new dfN(); }
-        public override App.Shipping.Support.VoidHandler dm() { return new DhlVoidHandler(); }
-        public override App.Shipping.Support.VoidShipmentHandler dl() { return new dkQ(); }
-        public override App.Shipping.Support.PackageProviderBase dk(di.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package)
+        public override App.Shipping.Support.AccountManagerBase GetAccountRepository() { return new WeltaZo.Carrier.Dhl.DhlAccountManager(); }
+        public override ShippingServices.PackageProcessor GetPackageProcessor() { return new DhlVoidHandler(); }
+        public override ShippingServices.ShipmentProcessor GetShipmentProcessor() { return new dfx.DhlPostShipProcessor(); }
+        public override ShippingServices.PackageShipper GetPackageShipper(di.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package)
         {
             // The requested service Item is cast directly, so a non-SiteService item throws
             // InvalidCastException here.
@@ -29,29 +29,29 @@ namespace DhlCarrierIntegration
             }
             else
             {
-                return new dmL.LegacyRateRequest(shipment, package);
+                return new dmL.DhlEcsCarrierConnectAdapter(shipment, package);
             }
         }
-        public override App.Shipping.Support.ShipmentProcessor dj(di.Shipment shipment)
+        public override ShippingServices.ShipmentShipper GetShipmentShipper(di.Shipment shipment)
         {
             if ((new DhlServiceRules(shipment.SiteName, ((WeltaZo.Integration.DataObjects.Shipping.SiteService)shipment.ShipmentInfo.RequestedService.Item).SiteServiceCode)).IsWaybillService)
             {
-               return new dkL(shipment);
+               return new dfx.DhlShipmentProcessor(shipment);
             }
             else
             {
-                return new App.Shipping.Support.ShipmentProcessBase(shipment);
+                return new ShippingServices.StandardShipmentShipper(shipment);
             }
         }
 
-        public override App.Shipping.Support.MessageProviderBase dn() { return new dfR(); }
+        public override ShippingServices.CloseProcessor GetCloseProcessor() { return new dfx.DhlCloseOut(); }
 
-        public override qg.ValidationRuleSet cT(qg.ValidationContext context) { return new dkZ.dkY(context); }
+        public override qg.rh cT(qg.qZ context) { return new WeltaZo.Carriers.Dhl.ShipValidation.DhlShipValidators(context); }
         /// <summary>
         /// Returns the stored label as PDF, or as Text when the package has the "Printerless QR
         /// Code" special service.
         /// </summary>
-        public override WeltaZo.Integration.DataObjects.Shipping.PackageLabel cY(di.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, sp.LabelType labelType)
+        public override WeltaZo.Integration.DataObjects.Shipping.PackageLabel GetPackageLabel(di.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package, sp.LabelType labelType)
         {
             // Waybill labels are stored under package number 0. Package-service labels are stored
             // under their own number.
@@ -60,14 +60,14 @@ namespace DhlCarrierIntegration
             {
                 packageNumber = package.PackageIdentifier.PackageNumber;
             }
-            zq.LabelStore Cache = new zq.LabelStore();
+            zq.ShippingDocumentTBL Cache = new zq.ShippingDocumentTBL();
             WeltaZo.Integration.DataObjects.Shipping.PackageLabel retval = new WeltaZo.Integration.DataObjects.Shipping.PackageLabel
             {
                 Package = package,
                 PackageIdentifier = package.PackageIdentifier,
                 LabelType = labelType,
                 Encoding = sp.LabelEncoding.PDF,
-                Label = Cache.Bf(
+                Label = Cache.getDocument(
                             shipment.ShipmentInfo.ShipmentIdentifier.SiteName,
                             shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber,
                             shipment.ShipmentInfo.ShipmentIdentifier.ShipmentNumber,
@@ -86,7 +86,7 @@ namespace DhlCarrierIntegration
             // mark is now or past, and "not found" otherwise.
             if (retval.Label == null || retval.Label.Length == 0)
             {
-                DateTime? MarkedForDelete = Cache.Bh(shipment.ShipmentInfo.ShipmentIdentifier.SiteName,
+                DateTime? MarkedForDelete = Cache.getDocumentExpiresAtTime(shipment.ShipmentInfo.ShipmentIdentifier.SiteName,
                                                     shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber,
                                                     shipment.ShipmentInfo.ShipmentIdentifier.ShipmentNumber,
                                                     packageNumber);
@@ -100,6 +100,6 @@ namespace DhlCarrierIntegration
             }
             return retval;
         }
-        public override App.Shipping.Support.BalanceProviderBase @do() { return new dmL.dmN(bK); }
+        public override ShippingServices.CloseTransmitter GetCloseTransmitter() { return new WeltaZo_LibModule.Dhl.Manifest.DhlManifest(CarrierName); }
     }
 }

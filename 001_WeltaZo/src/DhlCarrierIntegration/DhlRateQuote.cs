@@ -1,4 +1,3 @@
-using WeltaZo.Carriers.Dhl.Proxy.ValidateRequest;
 using WeltaZo.Carriers.Dhl.Proxy.ValidateResponse;
 using System;
 using System.Collections.Generic;
@@ -14,11 +13,11 @@ namespace DhlCarrierIntegration
     /// Rates one package for a waybill service during construction. The result is read back through
     /// GetPackageRate and GetPackageWeight.
     /// </summary>
-    internal class DhlRateQuote : CwtRating.RateQuote
+    internal class DhlRateQuote : WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator
     {
         #region Protected members
         protected WeltaZo.Integration.DataObjects.Management.Account CarrierAccount;
-        protected App.Shipping.Support.SiteDefinition Site;
+        protected WeltaZo.Integration.Managers.Site Site;
         protected WeltaZo.Integration.DataObjects.Rating.AddressInfo OriginAddress;
         protected WeltaZo.Integration.DataObjects.Rating.AddressInfo DestinationAddress;
         protected WeltaZo.Integration.DataObjects.Shipping.SiteService SiteServiceInfo;
@@ -35,21 +34,21 @@ namespace DhlCarrierIntegration
         /// </summary>
         public DhlRateQuote(string siteName, string carrierAbbreviation, string siteAccountName, string siteAccountNumber, string siteServiceCode, string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry, DateTime shipDate, WeltaZo.Integration.DataObjects.Rating.CountryIsoType countryIsoType, decimal actualWeight, Int32 length, Int32 width, Int32 height, decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
         {
-            this.Site = App.Shipping.Support.AccountManager.SiteRegistry.eA(siteName);
-            this.CarrierAccount = Site.mm(carrierAbbreviation, siteAccountName, siteAccountNumber);
+            this.Site = at.dD.dK.eA(siteName);
+            this.CarrierAccount = Site.GetAccountByIdentifier(carrierAbbreviation, siteAccountName, siteAccountNumber);
             // The 'as' cast leaves AccountProperties null when the account does not hold DHL
             // properties.
             this.AccountProperties = CarrierAccount.AccountProperties.Item as dm.DhlAccountProperties;
-            ServiceInfo = Fz.CarrierServiceInfo.rU(siteName, siteServiceCode);
+            ServiceInfo = Fz.CarrierServiceInfo.GetCarrierService(siteName, siteServiceCode);
 
-            WeltaZo.Integration.DataObjects.Management.SiteService siteService = Site.ma(siteServiceCode);
+            WeltaZo.Integration.DataObjects.Management.SiteService siteService = Site.FindWSService(siteServiceCode);
             // Fails before any address or package is built if the site has no such service code.
-            if (siteService == null) throw Fz.ExceptionFactory.HV(WeltaZo.Integration.Resources.MessageKeys.Exceptions.NotFound, "Site Service");
+            if (siteService == null) throw App.Shipping.Support.ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.NotFound, "Site Service");
             this.SiteServiceInfo = App.Shipping.Support.ShipmentHelpers.fW(siteService);
 
             // The origin comes from the site's own address, not from a shipment. Both addresses
             // are tagged with the US ISO type.
-            this.OriginAddress = new WeltaZo.Integration.DataObjects.Rating.AddressInfo() { City = Site.lA.City, Country = Site.lA.CountryName, State = Site.lA.State, Zip = Site.lA.PostalCode, CountryIsoType = WeltaZo.Integration.DataObjects.Rating.CountryIsoType.US };
+            this.OriginAddress = new WeltaZo.Integration.DataObjects.Rating.AddressInfo() { City = Site.SiteAddress.City, Country = Site.SiteAddress.CountryName, State = Site.SiteAddress.State, Zip = Site.SiteAddress.PostalCode, CountryIsoType = WeltaZo.Integration.DataObjects.Rating.CountryIsoType.US };
             this.DestinationAddress = new WeltaZo.Integration.DataObjects.Rating.AddressInfo() { City = shipToCity, State = shipToState, Country = shipToCountry, CountryIsoType = WeltaZo.Integration.DataObjects.Rating.CountryIsoType.US, Zip = shipToZip };
 
             // Create the packages
@@ -66,26 +65,26 @@ namespace DhlCarrierIntegration
             WeltaZo.Integration.DataObjects.Shipping.Package[] pkgs = new[] { package };
 
             // Call the Get quote
-            using (DhlQuoteClient rs = new DhlQuoteClient(AccountProperties))
+            using (dfx.DhlShipmentService rs = new dfx.DhlShipmentService(AccountProperties))
             {
                 // Only product code "P" is quoted as global. Every other code is quoted as
                 // non-global.
                 bool isGlobal = false;
-                if ("P".Equals(ServiceInfo.kw))
+                if ("P".Equals(ServiceInfo.ServiceTypeCode))
                 {
                     isGlobal = true;
                 }
                 // The declared-value flag is false for zero or negative values. The amount itself
                 // is narrowed to float.
-                DCTResponseGetQuoteResponse response = (rs.W(isGlobal, System.Convert.ToSingle(declaredValue), declaredValue > 0 ? true : false, OriginAddress, DestinationAddress, shipDate, pkgs));
+                DCTResponseGetQuoteResponse response = (rs.ValidateShipment(isGlobal, System.Convert.ToSingle(declaredValue), declaredValue > 0 ? true : false, OriginAddress, DestinationAddress, shipDate, pkgs));
                 // This check runs before BkgDetails is read. An unavailable product then raises
                 // CarrierServiceNotAvailableToDestination, naming the site service code.
-                var isProductAvailable = DhlResponseValidator.dkK(response, ServiceInfo.kw);
-                if (!isProductAvailable) throw Fz.ExceptionFactory.HV(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, SiteServiceInfo.SiteServiceCode);
+                var isProductAvailable = dfx.DhlQuoteValidator.IsServiceAvailable(response, ServiceInfo.ServiceTypeCode);
+                if (!isProductAvailable) throw App.Shipping.Support.ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, SiteServiceInfo.SiteServiceCode);
 
                 // Only the first booking detail is searched, and the product code match ignores
                 // case.
-                QtdShpType retval = response.BkgDetails[0].QtdShp.FirstOrDefault(x => x.GlobalProductCode.Equals(ServiceInfo.kw, StringComparison.OrdinalIgnoreCase));
+                QtdShpType retval = response.BkgDetails[0].QtdShp.FirstOrDefault(x => x.GlobalProductCode.Equals(ServiceInfo.ServiceTypeCode, StringComparison.OrdinalIgnoreCase));
 
                 GenerateRateResult(retval, shipDate, package);
             }
@@ -95,13 +94,13 @@ namespace DhlCarrierIntegration
         /// After a completed constructor, RatePackage is always set, so this throws only if no rate
         /// was generated.
         /// </summary>
-        public WeltaZo.Integration.DataObjects.Rating.PackageRate GetPackageRate()
+        public WeltaZo.Integration.DataObjects.Rating.PackageRate GetRate()
         {
             if (RatePackage == null) throw new WeltaZo.Integration.Exceptions.PackageRateNotFoundRatingException();
             return RatePackage;
         }
 
-        public WeltaZo.Integration.DataObjects.Rating.PackageWeight GetPackageWeight()
+        public WeltaZo.Integration.DataObjects.Rating.PackageWeight GetShipWeight()
         {
             if (RatePackage == null) throw new WeltaZo.Integration.Exceptions.PackageRateNotFoundRatingException();
             return RatePackage.PackageWeight;
@@ -111,12 +110,12 @@ namespace DhlCarrierIntegration
         /// Insurance is rounded up to a whole amount, so 120.40 is sent as "121". Residential and
         /// Saturday entries carry no amount.
         /// </summary>
-        private static CwtRating.SpecialServiceInfo[] BuildSpecialServices(decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
+        private static WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo[] BuildSpecialServices(decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
         {
-            var serviceInfoList = new List<CwtRating.SpecialServiceInfo>();
-            if (declaredValue > 0) serviceInfoList.Add(new CwtRating.SpecialServiceInfo("Insurance", decimal.Ceiling(declaredValue).ToString(), string.Empty, string.Empty, string.Empty));
-            if (isResidential) serviceInfoList.Add(new CwtRating.SpecialServiceInfo("Residential Delivery", string.Empty, string.Empty, string.Empty, string.Empty));
-            if (isSaturdayDelivery) serviceInfoList.Add(new CwtRating.SpecialServiceInfo("Saturday Delivery", string.Empty, string.Empty, string.Empty, string.Empty));
+            var serviceInfoList = new List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo>();
+            if (declaredValue > 0) serviceInfoList.Add(new WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo("Insurance", decimal.Ceiling(declaredValue).ToString(), string.Empty, string.Empty, string.Empty));
+            if (isResidential) serviceInfoList.Add(new WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo("Residential Delivery", string.Empty, string.Empty, string.Empty, string.Empty));
+            if (isSaturdayDelivery) serviceInfoList.Add(new WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo("Saturday Delivery", string.Empty, string.Empty, string.Empty, string.Empty));
             return serviceInfoList.ToArray();
         }
 
@@ -126,7 +125,7 @@ namespace DhlCarrierIntegration
         /// </summary>
         private void GenerateRateResult(QtdShpType rateResult, DateTime shipDate, WeltaZo.Integration.DataObjects.Shipping.Package package)
         {
-            var accId = new WeltaZo.Integration.DataObjects.Rating.AccountIdentifier { SiteName = Site.bX, CarrierAbbreviation = CarrierAccount.CarrierAbbreviation, SiteAccountName = CarrierAccount.AccountName, SiteAccountNumber = CarrierAccount.AccountNumber };
+            var accId = new WeltaZo.Integration.DataObjects.Rating.AccountIdentifier { SiteName = Site.SiteName, CarrierAbbreviation = CarrierAccount.CarrierAbbreviation, SiteAccountName = CarrierAccount.AccountName, SiteAccountNumber = CarrierAccount.AccountNumber };
             // Ship weight is the larger of the dimensional weight and the actual weight rounded
             // up. Actual 4.2 with dim 6 gives 6, and actual 7.1 with dim 6 gives 8. Transit days
             // come from the response when present, otherwise from ServiceInfo.
@@ -135,11 +134,11 @@ namespace DhlCarrierIntegration
                 AccountIdentifier = accId,
                 PubRate = System.Convert.ToDecimal(rateResult.ShippingCharge),
                 NegRate = System.Convert.ToDecimal(rateResult.ShippingCharge),
-                CarrierAbbreviation = ServiceInfo.bK,
-                CarrierServiceCode = ServiceInfo.kq,
-                CarrierServiceDescription = ServiceInfo.ks,
+                CarrierAbbreviation = ServiceInfo.CarrierAbbreviation,
+                CarrierServiceCode = ServiceInfo.ServiceCode,
+                CarrierServiceDescription = ServiceInfo.ServiceName,
                 ShipDate = shipDate,
-                ServiceLevel = rateResult.TotalTransitDaysSpecified ? rateResult.TotalTransitDays : Fz.ExceptionFactory.HT(ServiceInfo.IL, 1),
+                ServiceLevel = rateResult.TotalTransitDaysSpecified ? rateResult.TotalTransitDays : App.Shipping.Support.ShipmentHelpers.fr(ServiceInfo.ServiceLevel, 1),
                 SiteName = accId.SiteName,
                 SiteServiceCode = SiteServiceInfo.SiteServiceCode,
                 SiteServiceDescription = SiteServiceInfo.SiteServiceDescription,

@@ -7,10 +7,10 @@ namespace DhlCarrierIntegration
     using dm = WeltaZo.Integration.DataObjects.Management;
 
     /// <summary>
-    /// Rules are keyed by site service code under carrier "DHL". kq is matched against the code
-    /// lists below, and kw against product codes.
+    /// Rules are keyed by site service code under carrier "DHL". Abbreviation is matched against the code
+    /// lists below, and ServiceCode against product codes.
     /// </summary>
-    internal class DhlServiceRules : App.Shipping.Support.SiteCarrierInfo
+    internal class DhlServiceRules : at.ShippingService
     {
         /// <summary>
         /// Waybill codes are matched ignoring case. The expedited and ground lists are matched
@@ -36,12 +36,18 @@ namespace DhlCarrierIntegration
         /// <summary>
         /// Any service not in the waybill list counts as a package (eCommerce) service.
         /// </summary>
-        public bool IsWaybillService => waybillServiceCodes.Any(x => System.String.Compare(x, kq, true) == 0);
+        public bool IsWaybillService => waybillServiceCodes.Any(x => System.String.Compare(x, Abbreviation, true) == 0);
 
         /// <summary>
         /// Find if the service is eCommerce Shipment Processing
         /// </summary>
         public bool IsPackageService => !IsWaybillService;
+
+        /// <summary>
+        /// The recipient name of a rate quote, which has no shipment: empty, as a label request
+        /// without a contact or customer name sends it.
+        /// </summary>
+        public string RecipientName => string.Empty;
 
         /// <summary>
         /// Returns false for waybill services or a null shipment. Returns true only when the
@@ -66,7 +72,7 @@ namespace DhlCarrierIntegration
                 if (IsPackageService)
                 {
                     // Product codes here are matched exactly and case-sensitively.
-                    switch (kw)
+                    switch (ServiceCode)
                     {
                         case "RGN":
                         case "RPL":
@@ -85,7 +91,7 @@ namespace DhlCarrierIntegration
             {
                 if (IsPackageService)
                 {
-                    switch (kw)
+                    switch (ServiceCode)
                     {
                         case "BEX":
                         case "BGN":
@@ -106,11 +112,11 @@ namespace DhlCarrierIntegration
         /// </summary>
         public decimal? GetSurchargeRate(string dgCategory)
         {
-            if (expeditedServiceCodes.Contains(kq) && expeditedSurchargeRates.ContainsKey(dgCategory))
+            if (expeditedServiceCodes.Contains(Abbreviation) && expeditedSurchargeRates.ContainsKey(dgCategory))
             {
                 return expeditedSurchargeRates[dgCategory];
             }
-            else if (groundServiceCodes.Contains(kq) && groundSurchargeRates.ContainsKey(dgCategory))
+            else if (groundServiceCodes.Contains(Abbreviation) && groundSurchargeRates.ContainsKey(dgCategory))
             {
                 return groundSurchargeRates[dgCategory];
             }

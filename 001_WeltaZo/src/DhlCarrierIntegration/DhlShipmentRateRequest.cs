@@ -1,5 +1,3 @@
-using WeltaZo.Carriers.Dhl.Proxy.ShipmentRequest;
-using WeltaZo.Carriers.Dhl.Proxy.ShipmentResponse;
 using System;
 using System.Linq;
 
@@ -10,17 +8,16 @@ namespace DhlCarrierIntegration
     using rt = WeltaZo.Integration.DataObjects.Rating;
     using ex = WeltaZo.Integration.Exceptions;
     using sp = WeltaZo.Integration.DataObjects.Shipping;
-    using ShipmentPackageResultDownload = WeltaZo.Integration.DataObjects.Shipping.ShipmentPackageResultDownload;
 
     /// <summary>
     /// Package provider for waybill services, created by DhlCarrierFactory. Rating goes through
-    /// CwtRating.PackageRateRequest.
+    /// CwtRating.CwtPackageRateCalculator.
     /// </summary>
-    internal class DhlShipmentRateRequest : App.Shipping.Support.CarrierShipperBase
+    internal class DhlShipmentRateRequest : WeltaZo.Core.Processing.PackageShipper
     {
         #region Protected members
 
-        protected App.Shipping.Support.SiteDefinition Site;
+        protected WeltaZo.Integration.Managers.Site Site;
         protected cd.Shipment RequestShipment;
 
         protected WeltaZo.Integration.DataObjects.Management.Account CarrierAccount;
@@ -45,17 +42,17 @@ namespace DhlCarrierIntegration
         public DhlShipmentRateRequest(cd.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package)
             : base(shipment, package)
         {
-            this.Site = App.Shipping.Support.AccountManager.SiteRegistry.eA(shipment.SiteName);
+            this.Site = at.dD.dK.eA(shipment.SiteName);
 
             // Precondition: RequestedService.Item must be a SiteService. Otherwise the 'as' cast
             // yields null and the next line throws NullReferenceException.
             WeltaZo.Integration.DataObjects.Shipping.SiteService siteService = shipment.ShipmentInfo.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService;
-            ServiceInfo = Fz.CarrierServiceInfo.rU(Site.bX, siteService.SiteServiceCode);
-            this.SiteServiceInfo = App.Shipping.Support.ShipmentHelpers.fW(Site.ma(siteService.SiteServiceCode));
+            ServiceInfo = Fz.CarrierServiceInfo.GetCarrierService(Site.SiteName, siteService.SiteServiceCode);
+            this.SiteServiceInfo = App.Shipping.Support.ShipmentHelpers.fW(Site.FindWSService(siteService.SiteServiceCode));
 
             // The account is looked up under the carrier abbreviation from the service info, not
             // one taken from the shipment.
-            this.CarrierAccount = Site.mm(ServiceInfo.bK, shipment.ShipmentInfo.SiteAccount.SiteAccountName, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber);
+            this.CarrierAccount = Site.GetAccountByIdentifier(ServiceInfo.CarrierAbbreviation, shipment.ShipmentInfo.SiteAccount.SiteAccountName, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber);
 
             this.AccountProperties = this.CarrierAccount.AccountProperties.Item as dm.DhlAccountProperties;
 
@@ -76,11 +73,11 @@ namespace DhlCarrierIntegration
         /// Creates a single rate instance.
         /// </summary>
         /// <returns>Rate</returns>
-        protected override WeltaZo.Integration.DataObjects.Rating.PackageRate ha()
+        protected override WeltaZo.Integration.DataObjects.Rating.PackageRate GetRate()
         {
             // Only the ship-from country name is used from the origin. The ship date is passed
             // without its time of day.
-            var controller = new CwtRating.PackageRateRequest(Site.bX,
+            var controller = new CwtRating.CwtPackageRateCalculator(Site.SiteName,
                                             SiteServiceInfo.SiteServiceCode,
                                             SiteServiceInfo.CarrierAbbreviation,
                                             CarrierAccount.AccountName,
@@ -99,9 +96,9 @@ namespace DhlCarrierIntegration
                                             RequestPackage.ShipDateTime.Date,
                                             null
                             );
-            return controller.Og();
+            return controller.GetRate();
         }
-        protected override void gY(App.Shipping.Support.ShipmentResults shipmentResults, App.Shipping.Support.PackageResults packageResults)
+        protected override void ApplyCarrierResults(WeltaZo.Integration.ShipmentAuditData shipmentResults, WeltaZo.Integration.PackageAuditData packageResults)
         {
         }
 

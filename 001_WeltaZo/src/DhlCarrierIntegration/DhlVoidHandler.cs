@@ -12,9 +12,9 @@ namespace DhlCarrierIntegration
     /// Carrier-side void work happens only for shipped or processed shipments. The base void then
     /// runs.
     /// </summary>
-    internal class DhlVoidHandler : App.Shipping.Support.VoidHandlerBase
+    internal class DhlVoidHandler : WeltaZo.Core.Processing.PackageVoider
     {
-        public override void hk(cd.Shipment shipment, int packageNumber)
+        public override void VoidPackage(cd.Shipment shipment, int packageNumber)
         {
             if (shipment.ShipmentInfo.ShipmentStatus == sp.ShipmentStatus.Shipped || shipment.ShipmentInfo.ShipmentStatus == sp.ShipmentStatus.Processed)
             {
@@ -27,7 +27,7 @@ namespace DhlCarrierIntegration
                         // label. Multi-label shipments throw instead.
                         if (shipment.ShipmentInfo.PackageCountForLabels == 1)
                         {
-                            ShipmentVoider.dgd(shipment);
+                            dfx.DhlEod.UploadPackageRecord(shipment);
                         }
                         else
                         {
@@ -37,28 +37,28 @@ namespace DhlCarrierIntegration
                 }
                 else if (IsEcsVoidDisabled())
                 {
-                    dm.DhlAccountProperties accountProperties = App.Shipping.Support.AccountManager.SiteRegistry.eA(shipment.SiteName).mm("DHL", shipment.ShipmentInfo.SiteAccount.SiteAccountName, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber).AccountProperties.Item as dm.DhlAccountProperties;
+                    dm.DhlAccountProperties accountProperties = at.dD.dK.eA(shipment.SiteName).GetAccountByIdentifier("DHL", shipment.ShipmentInfo.SiteAccount.SiteAccountName, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber).AccountProperties.Item as dm.DhlAccountProperties;
                     sp.Package package = shipment.GetPackage(packageNumber);
                     // Only packages with a return tracking number are voided through the ECS
                     // client, using the account's pickup number.
                     if (package != null && package.ShipResult != null && !string.IsNullOrEmpty(package.ShipResult.ReturnTrackingNumber))
                     {
-                        dnI.DhlEcsVoidClient ecsVoidClient = new dnI.DhlEcsVoidClient(accountProperties.TransactionMode);
+                        dnI.DhlEcsClient ecsVoidClient = new dnI.DhlEcsClient(accountProperties.TransactionMode);
                         try
                         {
-                            ecsVoidClient.hk(accountProperties.EcsPickupNumber, package.ShipResult.ReturnTrackingNumber);
+                            ecsVoidClient.CancelLabel(accountProperties.EcsPickupNumber, package.ShipResult.ReturnTrackingNumber);
                         }
                         catch (ex.WeltaZoInstructionException)
                         {
                             // The base void still runs before the instruction exception is
                             // rethrown.
-                            base.hk(shipment, packageNumber);
+                            base.VoidPackage(shipment, packageNumber);
                             throw;
                         }
                     }
                 }
             }
-            base.hk(shipment, packageNumber);
+            base.VoidPackage(shipment, packageNumber);
         }
 
         /// <summary>

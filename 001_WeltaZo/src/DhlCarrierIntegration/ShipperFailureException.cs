@@ -5,7 +5,7 @@ namespace DhlCarrierIntegration
     /// <summary>
     /// Passes only the message on and attaches no fixed error code.
     /// </summary>
-    internal class ShipperFailureException : ShipperException
+    internal class ShipperFailureException : WeltaZo.Integration.Exceptions.CarrierModuleException
     {
         public ShipperFailureException(string errorMessage) : base(errorMessage)
         {

@@ -106,11 +106,9 @@ namespace Fz
                 case "DEL":
 
                     return new RatingServiceWrapper(new dpo.DeliveryRateRequestFactory());
-#if PACKAGE_OTHER
                 case "DHL":
 
-                    return new RatingServiceWrapper(new dfx.djT());
-#endif
+                    return new RatingServiceWrapper(new DhlCarrierIntegration.DhlRatingFactory());
 
 #if PACKAGE_OTHER
                 case "DLV":

@@ -7,29 +7,29 @@ namespace dfx
     /// <summary>
     /// End of day close out for DHL.
     /// </summary>
-    internal class DhlCloseOut : DS.Eh
+    internal class DhlCloseOut : WeltaZo.CarrierCoreServices.ShipmentClose
     {
         public DhlCloseOut()
         {
         }
 
-        protected override string El(Account account)
+        protected override string GetInvoiceNumber(Account account)
         {
-            return base.El(account);
+            return base.GetInvoiceNumber(account);
         }
 
         /// <summary>
         /// The base close-out runs first. Any failure in the DHL site call after it is only logged,
         /// so the close-out that already happened stands.
         /// </summary>
-        protected override void En(Account account, int closeNumber, DateTime closeDateTime)
+        protected override void Close(Account account, int closeNumber, DateTime closeDateTime)
         {
-            base.En(account, closeNumber, closeDateTime);
+            base.Close(account, closeNumber, closeDateTime);
             try
             {
-                using (zq.Be service = new zq.Be())
+                using (zq.ShippingDocumentTBL service = new zq.ShippingDocumentTBL())
                 {
-                    service.Af(account.SiteName);
+                    service.CleanupShippingDocuments(account.SiteName);
                 }
             }
             catch (Exception ex)

@@ -20,9 +20,9 @@ namespace dfx
         /// </summary>
         public static void UploadLabel(Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.LabelType labelType, byte[] labels)
         {
-            using (zq.Be resource = new zq.Be())
+            using (zq.ShippingDocumentTBL resource = new zq.ShippingDocumentTBL())
             {
-                resource.Bl(
+                resource.SaveDocument(
                     shipment.SiteName,
                     shipment.OrderNumber,
                     shipment.ShipmentNumber,
@@ -38,9 +38,9 @@ namespace dfx
         /// </summary>
         public static void UploadPackageRecord(Shipment shipment)
         {
-            using (zq.Be resource = new zq.Be())
+            using (zq.ShippingDocumentTBL resource = new zq.ShippingDocumentTBL())
             {
-                resource.cL(
+                resource.RemoveDocument(
                     shipment.SiteName,
                     shipment.OrderNumber,
                     shipment.ShipmentNumber,

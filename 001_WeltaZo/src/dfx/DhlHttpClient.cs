@@ -14,16 +14,16 @@ namespace dfx
     {
         private bool disposed;
 
-        private readonly dfz  credentials;
+        private readonly WeltaZo.Carrier.Dhl.DhlProvider  credentials;
 
-        public DhlHttpClient(dfz credentials)
+        public DhlHttpClient(WeltaZo.Carrier.Dhl.DhlProvider credentials)
         {
             this.credentials = credentials;
         }
 
         public DhlResponse Send<T>(T request)
         {
-            HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(credentials.aLr);
+            HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(credentials.ServiceUri);
             webRequest.ContentType = "text/xml;charset=\"utf-8\"";
             webRequest.Accept = "text/xml";
             webRequest.Method = "POST";

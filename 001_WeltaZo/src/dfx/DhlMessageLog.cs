@@ -16,7 +16,7 @@ namespace dfx
             get
             {
                 var key = ConfigurationManager.AppSettings["LogDhlMessages"];
-                return (key != null && at.eW.fy(key));
+                return (key != null && App.Shipping.Support.ShipmentHelpers.fy(key));
             }
         }
 

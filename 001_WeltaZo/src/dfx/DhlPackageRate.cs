@@ -11,16 +11,16 @@ namespace dfx
     /// <summary>
     /// Rate whose Og result always carries zero for both amounts.
     /// </summary>
-    internal class DhlPackageRate : RA
+    internal class DhlPackageRate : WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceWorker
     {
-        public DhlPackageRate(ServiceInfo serviceInfo, Se specialServiceInfo, PackageRate rate, List<Se> specialServiceInfoList)
+        public DhlPackageRate(ServiceInfo serviceInfo, WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo specialServiceInfo, PackageRate rate, List<WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo> specialServiceInfoList)
             : base(serviceInfo, specialServiceInfo, rate, specialServiceInfoList)
         {
         }
 
-        public override RV Og()
+        public override WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge GetRate()
         {
-            return new RV(RC.lk) { Sa = decimal.Zero, Sd = decimal.Zero };
+            return new WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceCharge(SpecialServiceInfo.SpecialServiceName) { PublicCharge = decimal.Zero, NegotiatedCharge = decimal.Zero };
         }
     }
 }

@@ -7,23 +7,23 @@ namespace dfx
     /// Runs after shipping: it handles trade documents for shipped shipments, then runs per-package
     /// actions.
     /// </summary>
-    internal class DhlPostShipProcessor : jh
+    internal class DhlPostShipProcessor : ShipmentRemover
     {
         public DhlPostShipProcessor()
         {
 
         }
 
-        public override void hk(WeltaZo.Core.Shipment shipment)
+        public override void Process(WeltaZo.Core.Shipment shipment)
         {
             // ShipResult.ShippingService is dereferenced here before the null checks below, so a
             // shipped status requires both to be set.
             if (shipment.ShipmentInfo.ShipmentStatus == ShipmentStatus.Shipped || shipment.ShipmentInfo.ShipmentStatus == ShipmentStatus.ReturnShipped)
             {
-                var tradePolicyHelper = new dkd(shipment.SiteName, shipment.ShipmentInfo.ShipResult.ShippingService.SiteServiceCode);
-                if (tradePolicyHelper.dkk)
+                var tradePolicyHelper = new DhlCarrierIntegration.DhlServiceRules(shipment.SiteName, shipment.ShipmentInfo.ShipResult.ShippingService.SiteServiceCode);
+                if (tradePolicyHelper.IsWaybillService)
                 {
-                   dgb.dgd(shipment);
+                   dfx.DhlEod.UploadPackageRecord(shipment);
                 }
             }
 
@@ -32,7 +32,7 @@ namespace dfx
                 return;
             }
 
-            var postShipActionHelper = new djQ();
+            var postShipActionHelper = new DhlCarrierIntegration.DhlVoidHandler();
 
             // Each package is isolated, so one failing action does not stop the remaining packages
             // or the final ji call.
@@ -42,13 +42,13 @@ namespace dfx
                 {
                     if (pkg.Status == PackageStatus.Shipped || pkg.Status == PackageStatus.ReturnShipped)
                     {
-                        postShipActionHelper.hk(shipment, pkg.PackageIdentifier.PackageNumber);
+                        postShipActionHelper.VoidPackage(shipment, pkg.PackageIdentifier.PackageNumber);
                     }
                 }
                 catch { }
             }
 
-            ji(shipment);
+            RemoveShipmentDownload(shipment);
         }
     }
 }

@@ -1,17 +1,12 @@
 using System;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources.Logging;
-using WeltaZo.Integration.Resources.Security;
 using WeltaZo.Carriers.Dhl.Proxy.ValidateResponse;
 using Fz;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
-using WeltaZo.Integration.Collections.Management;
-using WeltaZo.Integration.Ratings;
-using Utilities = WeltaZo.Integration.Resources.Utilities;
 using System.Security.Cryptography.X509Certificates;
 using WeltaZo.Core;
-using Constants = WeltaZo.Integration.DataObjects.Constants;
 using WeltaZo.Integration.Resources;
 using System.Linq;
 using WeltaZo.Integration.DataObjects.Shipping;
@@ -21,7 +16,7 @@ namespace dfx
     /// <summary>
     /// Rates a single DHL package.
     /// </summary>
-    internal class DhlRate : NE.PJ
+    internal class DhlRate : WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator
     {
         #region Protected Variables
 
@@ -33,7 +28,7 @@ namespace dfx
         protected AddressInfo _shipFrom;
         protected AddressInfo _shipTo;
         protected DateTime _shipDate;
-        protected IC _service;
+        protected Fz.CarrierServiceInfo _service;
         protected readonly DhlAccountProperties _accountProperties;
         #endregion
 
@@ -41,16 +36,16 @@ namespace dfx
         /// Builds a single package numbered 1 from the package dimensions, so every quote from this
         /// class covers exactly one piece. The shipWeightCalculator argument is not used here.
         /// </summary>
-        public DhlRate(string siteName, string carrierAbbreviation, string serviceCode, AddressInfo shipFrom, AddressInfo shipTo, PackageInfo package, DateTime shipDate, LN.Mu shipWeightCalculator)
+        public DhlRate(string siteName, string carrierAbbreviation, string serviceCode, AddressInfo shipFrom, AddressInfo shipTo, PackageInfo package, DateTime shipDate, WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator shipWeightCalculator)
         {
             _siteName = siteName;
             // The DHL account is looked up by the ship-from ZIP code; a null result is only
             // reported later, when Og runs.
-            _accountProperties = dfw.aU(shipFrom.Zip);
+            _accountProperties = DhlIntegration.DhlAccountManager.GetAccountByZip(shipFrom.Zip);
             _shipTo = shipTo;
             _shipFrom = shipFrom;
             _shipDate = shipDate;
-            _service = Fz.IC.rU(siteName, serviceCode);
+            _service = Fz.CarrierServiceInfo.GetCarrierService(siteName, serviceCode);
             _serviceCode = serviceCode;
             _packageInfo = package;
             var pkg = new Package
@@ -73,7 +68,7 @@ namespace dfx
         /// Throws a RatingException when no DHL account is found for the origin ZIP, before any
         /// call to the carrier.
         /// </summary>
-        public PackageRate Og()
+        public PackageRate GetRate()
         {
             if (_accountProperties == null)
             {
@@ -84,7 +79,7 @@ namespace dfx
             bool reqDALSALORRate;
             // Service code "P" is sent as a document shipment and asks for the extra rate flag;
             // every other code goes as a non-document.
-            if (_service.kw == "P")
+            if (_service.ServiceTypeCode == "P")
             {
                 isDoc = true;
                 reqDALSALORRate = true;
@@ -95,18 +90,18 @@ namespace dfx
                 reqDALSALORRate = false;
             }
 
-            using (var service = new dkr(_accountProperties))
+            using (var service = new dfx.DhlShipmentService(_accountProperties))
             {
-                var quote = service.W(isDoc, 0, reqDALSALORRate, _shipFrom, _shipTo, _shipDate, _packages);
+                var quote = service.ValidateShipment(isDoc, 0, reqDALSALORRate, _shipFrom, _shipTo, _shipDate, _packages);
                 // Rejects the quote when dkK says the product code is not available, so the lookup
                 // below is only reached for an offered product.
-                if (!dkJ.dkK(quote, _service.kw))
+                if (!dfx.DhlQuoteValidator.IsServiceAvailable(quote, _service.ServiceTypeCode))
                 {
                     throw new WeltaZoException(string.Format("Carrier and/or service ({0}) is not available to destination", _serviceCode));
                 }
                 // Only the first booking detail is read. The product code match ignores case, and
                 // FirstOrDefault can give null if nothing matches.
-                var rateResult = quote.BkgDetails[0].QtdShp.FirstOrDefault(x => x.GlobalProductCode.Equals(_service.kw, StringComparison.OrdinalIgnoreCase));
+                var rateResult = quote.BkgDetails[0].QtdShp.FirstOrDefault(x => x.GlobalProductCode.Equals(_service.ServiceTypeCode, StringComparison.OrdinalIgnoreCase));
                 Process(rateResult, _shipDate);
             }
             return _packageRate;
@@ -115,7 +110,7 @@ namespace dfx
         /// <summary>
         /// Only valid after Og has run; before that it throws PackageRateNotFoundRatingException.
         /// </summary>
-        public PackageWeight OD()
+        public PackageWeight GetShipWeight()
         {
             if (_packageRate == null)
             {
@@ -137,14 +132,14 @@ namespace dfx
             {
                 PubRate = Convert.ToDecimal(rateResult.ShippingCharge),
                 NegRate = Convert.ToDecimal(rateResult.ShippingCharge),
-                CarrierAbbreviation = _service.bK,
-                CarrierServiceCode = _service.kq,
-                CarrierServiceDescription = _service.ks,
+                CarrierAbbreviation = _service.CarrierAbbreviation,
+                CarrierServiceCode = _service.ServiceCode,
+                CarrierServiceDescription = _service.ServiceName,
                 ShipDate = shipDate,
-                ServiceLevel = rateResult.TotalTransitDaysSpecified ? rateResult.TotalTransitDays : eW.HT(_service.IL, 1),
+                ServiceLevel = rateResult.TotalTransitDaysSpecified ? rateResult.TotalTransitDays : App.Shipping.Support.ShipmentHelpers.fr(_service.ServiceLevel, 1),
                 SiteName = _siteName,
                 SiteServiceCode = _serviceCode,
-                SiteServiceDescription = _service.ks,
+                SiteServiceDescription = _service.ServiceName,
                 Zone = new Zone { ZoneNumber = 0 },
                 RouteCode = string.Empty,
                 PackageWeight = new PackageWeight

@@ -9,16 +9,17 @@ namespace dfx
     using WeltaZo.Carriers.Dhl.Proxy.Ship.Response;
     using WeltaZo.Integration.DataObjects.Management;
     using Fz;
+    using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 
     /// <summary>
     /// Books one shipment with the carrier: it quotes first to confirm the service reaches the
     /// destination, then ships, records tracking numbers and charges, and saves the merged label.
     /// </summary>
-    internal class DhlShipmentProcessor : iX
+    internal class DhlShipmentProcessor : at.ShippingBindingDalsalorInformation
     {
-        protected at.lu site;
+        protected WeltaZo.Integration.Managers.Site site;
 
-        protected Fz.IC carrierService;
+        protected Fz.CarrierServiceInfo carrierService;
 
         protected SiteService requestedSiteService;
 
@@ -39,47 +40,47 @@ namespace dfx
             site = at.dD.dK.eA(shipment.SiteName);
             SiteService siteService = shipment.ShipmentInfo.RequestedService.Item as SiteService;
 
-            carrierService = Fz.IC.rU(site.bX, siteService.SiteServiceCode);
-            requestedSiteService = at.eW.fW(site.ma(siteService.SiteServiceCode));
-            siteAccount = site.mm(carrierService.bK, shipment.ShipmentInfo.SiteAccount.SiteAccountName, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber);
+            carrierService = Fz.CarrierServiceInfo.GetCarrierService(site.SiteName, siteService.SiteServiceCode);
+            requestedSiteService = App.Shipping.Support.ShipmentHelpers.fW(site.FindWSService(siteService.SiteServiceCode));
+            siteAccount = site.GetAccountByIdentifier(carrierService.CarrierAbbreviation, shipment.ShipmentInfo.SiteAccount.SiteAccountName, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber);
             dhlProperties = siteAccount.AccountProperties.Item as DhlAccountProperties;
             currentShipment = shipment;
             // Runs last because it reads dhlProperties, which is assigned just above.
             labelType = GetLabelType(shipment.ShipmentInfo.ShippedAtWorkstation);
         }
 
-        protected override void jc(mT shipmentResults, hK consolidationResult)
+        protected override void SetConsolidatingFeesAccessorialAmount(WeltaZo.Integration.ShipmentAuditData shipmentResults, ConsolidationResult consolidationResult)
         {
             // A single-package shipment that recorded an internal identifier is not consolidated.
             // gY sets these two values only when TotalPackages is 1.
-            if (shipmentResults.ns == true && shipmentResults.nv > 0)
+            if (shipmentResults.Processed == true && shipmentResults.InternalPackageId > 0)
             {
-                consolidationResult.id = false;
+                consolidationResult.IsConsolidated = false;
                 return;
             }
 
-            consolidationResult.id = true;
-            consolidationResult.ia = true;
-            consolidationResult.ig = shipmentResults.ni.ShippingService;
-            consolidationResult.ij = shipmentResults.ni.MasterTrackingNumber;
-            consolidationResult.im = true;
-            consolidationResult.ip = false;
-            consolidationResult.@is = shipmentResults.ni.TotalShipPubRate;
-            consolidationResult.iv = shipmentResults.ni.TotalShipNegRate;
-            consolidationResult.hX = hK.ConsolidateRateType.PerPound;
+            consolidationResult.IsConsolidated = true;
+            consolidationResult.IsSuccessful = true;
+            consolidationResult.SiteService = shipmentResults.ShipResult.ShippingService;
+            consolidationResult.MasterTrackingNumber = shipmentResults.ShipResult.MasterTrackingNumber;
+            consolidationResult.ApplyMasterTracking = true;
+            consolidationResult.ApplyPackageTracking = false;
+            consolidationResult.ShipPubRate = shipmentResults.ShipResult.TotalShipPubRate;
+            consolidationResult.ShipNegRate = shipmentResults.ShipResult.TotalShipNegRate;
+            consolidationResult.RateType = ConsolidationResult.ConsolidateRateType.PerPound;
         }
 
-        protected override void he(mT shipmentResults)
+        protected override void DoAdjustAccountingPrices(WeltaZo.Integration.ShipmentAuditData shipmentResults)
         {
         }
 
-        protected override void gY(mT shipmentResults, ShipShipmentBehavior behavor)
+        protected override void SetTotalRateAccessorialAmounts(WeltaZo.Integration.ShipmentAuditData shipmentResults, ShipShipmentBehavior behavor)
         {
             bool isLocal = false;
 
             // A service code of "P" is sent as a local booking, for both the quote and the ship
             // call.
-            if (carrierService.kw == "P") isLocal = true;
+            if (carrierService.ServiceTypeCode == "P") isLocal = true;
 
             var originAddress = currentShipment.ShipmentInfo.ShipFromAddress;
 
@@ -91,35 +92,35 @@ namespace dfx
             // are still gathered from every package.
             var packages = currentShipment.ShipmentInfo.Packages.Where(x => x.Status == PackageStatus.Open || x.Status == PackageStatus.Shipped || x.Status == PackageStatus.ReturnShipped).ToArray();
 
-            var tradePolicy = new aR(currentShipment.ShipmentInfo);
+            var tradePolicy = new App.Shipping.Support.ShipmentReferenceLookup(currentShipment.ShipmentInfo);
 
             var shipmentExport = currentShipment.ShipmentInfo.ShipmentExport;
 
             var commodities = currentShipment.ShipmentInfo.Packages.Where(x => x.PackageCommodityList != null).Select(x => x.PackageCommodityList).SelectMany(x => x).ToList();
 
-            IEnumerable<djU> referenceTypes = GetReferenceTypes();
+            IEnumerable<DhlCarrierIntegration.DhlStringPair> referenceTypes = GetReferenceTypes();
             // Stays -1 until the first shipped package supplies its identifier.
             int internalIdentifier = -1;
 
-            using (dkr dhlHelper = new dkr(dhlProperties))
+            using (dfx.DhlShipmentService dhlHelper = new dfx.DhlShipmentService(dhlProperties))
             {
                 try
                 {
-                    decimal declaredValue = dhlHelper.dkG(commodities, tradePolicy);
+                    decimal declaredValue = dhlHelper.GetDeclaredValue(commodities, tradePolicy);
 
-                    var response = dhlHelper.dkt(isLocal, Convert.ToSingle(declaredValue), true, originAddress, destinationAddress, DateTime.Now, packages, tradePolicy);
+                    var response = dhlHelper.ValidateShipment(isLocal, Convert.ToSingle(declaredValue), true, originAddress, destinationAddress, DateTime.Now, packages, tradePolicy);
                     // The quote is requested only to confirm the product code is offered on this
                     // route. If it is missing, the booking is never attempted.
-                    if (!DhlQuoteValidator.IsServiceAvailable(response, carrierService.kw))
+                    if (!DhlQuoteValidator.IsServiceAvailable(response, carrierService.ServiceTypeCode))
                     {
-                        throw Fz.eW.HV(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, requestedSiteService.SiteServiceCode);
+                        throw App.Shipping.Support.ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, requestedSiteService.SiteServiceCode);
                     }
 
                     var referenceId = currentShipment.OrderNumber + "-" + currentShipment.ShipmentNumber;
                     // The planned date comes from the first selected package. An empty selection
                     // throws here.
                     DateTime plannedShippingDate = packages.ElementAt(0).ShipDateTime.Date;
-                    var agentResults = dhlHelper.da(referenceId, plannedShippingDate, isLocal, site, siteAccount.AccountNumber, carrierService,
+                    var agentResults = dhlHelper.ApplyShipment(referenceId, plannedShippingDate, isLocal, site, siteAccount.AccountNumber, carrierService,
                         originAddress, destinationAddress, additionalReferences, packages, tradePolicy, shipmentExport, commodities, labelType, referenceTypes);
 
                     foreach (var pkg in currentShipment.ShipmentInfo.Packages)
@@ -140,14 +141,14 @@ namespace dfx
                                     var trackingNumber = agentResults.AirwayBillNumber;
                                     pkg.ShipResult.TrackingNumber = trackingNumber;
                                     pkg.ShipResult.ReturnTrackingNumber = agentResults.Pieces[0].LicensePlate;
-                                    dmB.xV.aLc(pkg.InternalIdentifier, trackingNumber, agentResults.Pieces[0].LicensePlate);
+                                    DhlIntegration.DhlDataAccess.UpdateTrackingNumber(pkg.InternalIdentifier, trackingNumber, agentResults.Pieces[0].LicensePlate);
                                 }
                                 else
                                 {
                                     var trackingNumber = agentResults.Pieces[pkg.PackageIdentifier.PackageNumber - 1].LicensePlate;
                                     pkg.ShipResult.TrackingNumber = trackingNumber;
                                     pkg.ShipResult.ReturnTrackingNumber = agentResults.AirwayBillNumber;
-                                    dmB.xV.aLc(pkg.InternalIdentifier, trackingNumber, agentResults.AirwayBillNumber);
+                                    DhlIntegration.DhlDataAccess.UpdateTrackingNumber(pkg.InternalIdentifier, trackingNumber, agentResults.AirwayBillNumber);
                                 }
 
                             }
@@ -164,8 +165,8 @@ namespace dfx
                     // Marks a single-package shipment so jc treats it as not consolidated.
                     if (currentShipment.TotalPackages == 1)
                     {
-                        shipmentResults.ns = true;
-                        shipmentResults.nv = internalIdentifier;
+                        shipmentResults.Processed = true;
+                        shipmentResults.InternalPackageId = internalIdentifier;
                     }
 
                     SaveLabels(agentResults);
@@ -175,7 +176,7 @@ namespace dfx
                     // A failed single-package shipment still runs post-ship actions for package 1
                     // before the exception is rethrown.
                     if (currentShipment.ShipmentInfo.Packages.Length == 1)
-                        new djQ().hk(currentShipment, 1);
+                        new DhlCarrierIntegration.DhlVoidHandler().VoidPackage(currentShipment, 1);
 
                     throw;
                 }
@@ -186,31 +187,31 @@ namespace dfx
         /// Adds one reference per configured field, in order 1, 2, 3 and then the label reference.
         /// Values are read from the first package.
         /// </summary>
-        private IEnumerable<djU> GetReferenceTypes()
+        private IEnumerable<DhlCarrierIntegration.DhlStringPair> GetReferenceTypes()
         {
-            var referenceTypes = new List<djU>();
+            var referenceTypes = new List<DhlCarrierIntegration.DhlStringPair>();
             if (!string.IsNullOrEmpty(dhlProperties.Reference1Field))
             {
                 referenceTypes.Add(
-                    new djU { dkc = dhlProperties.Reference1Code, djZ = at.eW.gg(currentShipment.ShipmentInfo, currentShipment.ShipmentInfo.Packages[0], dhlProperties.Reference1Field) });
+                    new DhlCarrierIntegration.DhlStringPair { SecondValue = dhlProperties.Reference1Code, FirstValue = App.Shipping.Support.ShipmentHelpers.GetFieldValue(currentShipment.ShipmentInfo, currentShipment.ShipmentInfo.Packages[0], dhlProperties.Reference1Field) });
             }
 
             if (!string.IsNullOrEmpty(dhlProperties.Reference2Field))
             {
                 referenceTypes.Add(
-                    new djU { dkc = dhlProperties.Reference2Code, djZ = at.eW.gg(currentShipment.ShipmentInfo, currentShipment.ShipmentInfo.Packages[0], dhlProperties.Reference2Field) });
+                    new DhlCarrierIntegration.DhlStringPair { SecondValue = dhlProperties.Reference2Code, FirstValue = App.Shipping.Support.ShipmentHelpers.GetFieldValue(currentShipment.ShipmentInfo, currentShipment.ShipmentInfo.Packages[0], dhlProperties.Reference2Field) });
             }
 
             if (!string.IsNullOrEmpty(dhlProperties.Reference3Field))
             {
                 referenceTypes.Add(
-                    new djU { dkc = dhlProperties.Reference3Code, djZ = at.eW.gg(currentShipment.ShipmentInfo, currentShipment.ShipmentInfo.Packages[0], dhlProperties.Reference3Field) });
+                    new DhlCarrierIntegration.DhlStringPair { SecondValue = dhlProperties.Reference3Code, FirstValue = App.Shipping.Support.ShipmentHelpers.GetFieldValue(currentShipment.ShipmentInfo, currentShipment.ShipmentInfo.Packages[0], dhlProperties.Reference3Field) });
             }
 
             if (!string.IsNullOrEmpty(dhlProperties.LabelReferenceField))
             {
                 referenceTypes.Add(
-                    new djU { dkc = dhlProperties.LabelReferenceCode, djZ = at.eW.gg(currentShipment.ShipmentInfo, currentShipment.ShipmentInfo.Packages[0], dhlProperties.LabelReferenceField) });
+                    new DhlCarrierIntegration.DhlStringPair { SecondValue = dhlProperties.LabelReferenceCode, FirstValue = App.Shipping.Support.ShipmentHelpers.GetFieldValue(currentShipment.ShipmentInfo, currentShipment.ShipmentInfo.Packages[0], dhlProperties.LabelReferenceField) });
             }
 
             return referenceTypes;
@@ -236,7 +237,7 @@ namespace dfx
                 Peripheral peripheral = workstation.Peripherals.FirstOrDefault(x => x.PeripheralType.Equals("Label Printer", StringComparison.InvariantCultureIgnoreCase));
                 if (peripheral != null)
                 {
-                    return dge.aNL(string.IsNullOrEmpty(peripheral.PeripheralName) ? string.Empty : peripheral.PeripheralName);
+                    return dfx.DhlHelpers.GetLabelType(string.IsNullOrEmpty(peripheral.PeripheralName) ? string.Empty : peripheral.PeripheralName);
                 }
             }
 
@@ -247,15 +248,15 @@ namespace dfx
         /// The carrier returns one charge, so published and negotiated totals are all set to it.
         /// Zone is always 0.
         /// </summary>
-        private void ApplyShipmentTotals(mT shipmentResults, ShipmentResponse agentResults)
+        private void ApplyShipmentTotals(WeltaZo.Integration.ShipmentAuditData shipmentResults, ShipmentResponse agentResults)
         {
-            shipmentResults.ni.MasterTrackingNumber = agentResults.AirwayBillNumber;
-            shipmentResults.ni.Zone = 0;
-            shipmentResults.ni.TotalShipWeight = agentResults.ChargeableWeight;
-            shipmentResults.ni.GrandTotalPubRate = agentResults.ShippingCharge;
-            shipmentResults.ni.GrandTotalNegRate = agentResults.ShippingCharge;
-            shipmentResults.ni.TotalShipNegRate = agentResults.ShippingCharge;
-            shipmentResults.ni.TotalShipPubRate = agentResults.ShippingCharge;
+            shipmentResults.ShipResult.MasterTrackingNumber = agentResults.AirwayBillNumber;
+            shipmentResults.ShipResult.Zone = 0;
+            shipmentResults.ShipResult.TotalShipWeight = agentResults.ChargeableWeight;
+            shipmentResults.ShipResult.GrandTotalPubRate = agentResults.ShippingCharge;
+            shipmentResults.ShipResult.GrandTotalNegRate = agentResults.ShippingCharge;
+            shipmentResults.ShipResult.TotalShipNegRate = agentResults.ShippingCharge;
+            shipmentResults.ShipResult.TotalShipPubRate = agentResults.ShippingCharge;
         }
 
         /// <summary>
@@ -280,7 +281,7 @@ namespace dfx
 
             var mergedOutputImage = MergeArrays(outputImages.ToArray());
 
-            dgb.dgc(currentShipment, labelType, mergedOutputImage.ToArray());
+            dfx.DhlEod.UploadLabel(currentShipment, labelType, mergedOutputImage.ToArray());
         }
 
         private IEnumerable<byte> MergeArrays(params byte[][] arrays)

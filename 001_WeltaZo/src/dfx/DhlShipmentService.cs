@@ -25,8 +25,8 @@ namespace dfx
     internal sealed class DhlShipmentService : IDisposable
     {
         private bool _isDisposed;
-        private dkW _client;
-        private readonly dfz _credentials;
+        private DhlHttpClient _client;
+        private readonly WeltaZo.Carrier.Dhl.DhlProvider _credentials;
         private readonly DhlAccountProperties _accountProperties;
 
         /// <summary>
@@ -36,23 +36,23 @@ namespace dfx
         public DhlShipmentService(DhlAccountProperties accountProperties)
         {
             _accountProperties = accountProperties;
-            _credentials = aLh.WS(accountProperties.UserName, accountProperties.Password, accountProperties.TransactionMode);
-            _client = new dkW(_credentials);
+            _credentials = WeltaZo.Carrier.Dhl.DhlProviderFactory.GetProvider(accountProperties.UserName, accountProperties.Password, accountProperties.TransactionMode);
+            _client = new DhlHttpClient(_credentials);
         }
 
         #region -- Public Methods --
 
-        public DCTResponseGetQuoteResponse ValidateShipment(bool isDutiable, float declaredValue, bool declaredValueSpecified, Address fromAddress, Address toAddress, DateTime shipDate, Package[] packages, at.aR specialServices)
+        public DCTResponseGetQuoteResponse ValidateShipment(bool isDutiable, float declaredValue, bool declaredValueSpecified, Address fromAddress, Address toAddress, DateTime shipDate, Package[] packages, App.Shipping.Support.ShipmentReferenceLookup specialServices)
         {
-            Country fromCountry = Fz.Hu.Hv(fromAddress.CountryName);
-            Country toCountry = Fz.Hu.Hv(toAddress.CountryName);
+            Country fromCountry = RatingLookups.CountryLookup.ResolveCountry(fromAddress.CountryName);
+            Country toCountry = RatingLookups.CountryLookup.ResolveCountry(toAddress.CountryName);
 
             var shipRequest = new ValidateRequest.Request
             {
                 ServiceHeader = new ValidateRequest.ServiceHeader
                 {
-                    SiteID = _credentials.dfE,
-                    Password = _credentials.dfH,
+                    SiteID = _credentials.UserName,
+                    Password = _credentials.Password,
                     MessageReference = Guid.NewGuid().ToString("N"),
                     MessageTime = DateTime.Now,
                     MessageTimeSpecified = true
@@ -110,7 +110,7 @@ namespace dfx
             var specialServiceCodes = new List<QtdShpExChrgType>();
             foreach (var service in specialServices)
             {
-                var serviceName = GetServiceName(service.ay);
+                var serviceName = GetServiceName(service.ServiceName);
                 if (!string.IsNullOrEmpty(serviceName))
                 {
                     var specialService = new QtdShpExChrgType();
@@ -122,13 +122,13 @@ namespace dfx
             // Duty billing only changes the quote when the shipper pays duties ("S",
             // case-insensitive). For any other payer, or with no such entry, the service codes
             // stay as mapped above.
-            var billDutyTaxesService = specialServices.FirstOrDefault(x => x.ay == "Duty and Tax Billing Options");
-            if (billDutyTaxesService != null && billDutyTaxesService.aM.Equals("S", StringComparison.InvariantCultureIgnoreCase))
+            var billDutyTaxesService = specialServices.FirstOrDefault(x => x.ServiceName == "Duty and Tax Billing Options");
+            if (billDutyTaxesService != null && billDutyTaxesService.OptionValue.Equals("S", StringComparison.InvariantCultureIgnoreCase))
             {
                 // If "Duties and Taxes Paid" is also selected, the quote asks for "DD" and drops
                 // any "D" entry, so the two duty codes are never sent together. Otherwise only "D"
                 // is added.
-                if (specialServices.FirstOrDefault(x => string.Compare("Duties and Taxes Paid", x.ay, true) == 0) != null)
+                if (specialServices.FirstOrDefault(x => string.Compare("Duties and Taxes Paid", x.ServiceName, true) == 0) != null)
                 {
                     var dplusPayService = new QtdShpExChrgType();
                     dplusPayService.SpecialServiceType = "DD";
@@ -204,15 +204,15 @@ namespace dfx
             // the inner exception of "Failed to validate shipment".
             try
             {
-                dkV proxyResponse = _client.byh(requestData);
+                DhlResponse proxyResponse = _client.Send(requestData);
 
                 if (proxyResponse != null)
                 {
                     // A response is checked against each known message type in turn: a quote, then
                     // the two error shapes. Any other type falls through to the final throw.
-                    if (proxyResponse.Yi<DCTResponse>())
+                    if (proxyResponse.CanDeserialize<DCTResponse>())
                     {
-                        var response = proxyResponse.Yj<DCTResponse>().Item as DCTResponseGetQuoteResponse;
+                        var response = proxyResponse.Deserialize<DCTResponse>().Item as DCTResponseGetQuoteResponse;
                         // Only the first note condition is inspected. Later conditions are ignored
                         // even if they carry errors.
                         if (response != null && response.Note != null)
@@ -227,9 +227,9 @@ namespace dfx
                         // response.
                         return response;
                     }
-                    if (proxyResponse.Yi<ErrorResponse>())
+                    if (proxyResponse.CanDeserialize<ErrorResponse>())
                     {
-                        var response = proxyResponse.Yj<ErrorResponse>();
+                        var response = proxyResponse.Deserialize<ErrorResponse>();
                         var errorMsgStringBuilder = new StringBuilder();
                         foreach (var condition in response.Response.Status.Condition)
                         {
@@ -237,9 +237,9 @@ namespace dfx
                         }
                         throw new CarrierModuleException(System.String.Format("{0} (DHL)", errorMsgStringBuilder.ToString()));
                     }
-                    if (proxyResponse.Yi<ErrorResponse1>())
+                    if (proxyResponse.CanDeserialize<ErrorResponse1>())
                     {
-                        var errorResponseResponse = proxyResponse.Yj<ErrorResponse1>();
+                        var errorResponseResponse = proxyResponse.Deserialize<ErrorResponse1>();
                         var errorMsgStringBuilder = new StringBuilder();
                         foreach (var condition in errorResponseResponse.Status.Condition)
                         {
@@ -270,15 +270,15 @@ namespace dfx
         public DCTResponseGetQuoteResponse ValidateShipment(bool isDutiable, float declaredValue, bool declaredValueSpecified,
                     AddressInfo fromAddress, AddressInfo toAddress, DateTime shipDate, Package[] packages)
         {
-            Country fromCountry = Fz.Hu.Hv(fromAddress.Country, fromAddress.CountryIsoType);
-            Country toCountry = Fz.Hu.Hv(toAddress.Country, toAddress.CountryIsoType);
+            Country fromCountry = RatingLookups.CountryLookup.ResolveCountry(fromAddress.Country, fromAddress.CountryIsoType);
+            Country toCountry = RatingLookups.CountryLookup.ResolveCountry(toAddress.Country, toAddress.CountryIsoType);
 
             var shipRequest = new ValidateRequest.Request
                                   {
                                           ServiceHeader = new ValidateRequest.ServiceHeader
                                                                       {
-                                                                              SiteID = _credentials.dfE,
-                                                                              Password = _credentials.dfH,
+                                                                              SiteID = _credentials.UserName,
+                                                                              Password = _credentials.Password,
                                                                               MessageReference = Guid.NewGuid().ToString("N"),
                                                                               MessageTime = DateTime.Now,
                                                                               MessageTimeSpecified = true
@@ -342,7 +342,7 @@ namespace dfx
                                                                                                          {
                                                                                                                  // This service code is fixed, whatever services the
                                                                                                                  // shipment actually carries.
-                                                                                                                 SpecialServiceType = dls.dlr.dlC.SpecialServiceType
+                                                                                                                 SpecialServiceType = WeltaZo.Carriers.Dhl.ShipSpecialServices.DhlSpecialServices.TypeE.SpecialServiceType
                                                                                                              }
                                                                                              }
                                                                       }
@@ -378,13 +378,13 @@ namespace dfx
 
             try
             {
-                dkV proxyResponse = _client.byh(requestData);
+                DhlResponse proxyResponse = _client.Send(requestData);
 
                 if (proxyResponse != null)
                 {
-                    if (proxyResponse.Yi<DCTResponse>())
+                    if (proxyResponse.CanDeserialize<DCTResponse>())
                     {
-                        var response = proxyResponse.Yj<DCTResponse>().Item as DCTResponseGetQuoteResponse;
+                        var response = proxyResponse.Deserialize<DCTResponse>().Item as DCTResponseGetQuoteResponse;
                         if (response != null && response.Note != null)
                         {
                             var noteCondition = response.Note.FirstOrDefault();
@@ -395,9 +395,9 @@ namespace dfx
                         }
                         return response;
                     }
-                    if (proxyResponse.Yi<ErrorResponse>())
+                    if (proxyResponse.CanDeserialize<ErrorResponse>())
                     {
-                        var response = proxyResponse.Yj<ErrorResponse>();
+                        var response = proxyResponse.Deserialize<ErrorResponse>();
                         var errorMsgStringBuilder = new StringBuilder();
                         foreach (var condition in response.Response.Status.Condition)
                         {
@@ -405,9 +405,9 @@ namespace dfx
                         }
                         throw new CarrierModuleException(System.String.Format("{0} (DHL)", errorMsgStringBuilder.ToString()));
                     }
-                    if (proxyResponse.Yi<ErrorResponse1>())
+                    if (proxyResponse.CanDeserialize<ErrorResponse1>())
                     {
-                        var errorResponseResponse = proxyResponse.Yj<ErrorResponse1>();
+                        var errorResponseResponse = proxyResponse.Deserialize<ErrorResponse1>();
                         var errorMsgStringBuilder = new StringBuilder();
                         foreach (var condition in errorResponseResponse.Status.Condition)
                         {
@@ -433,18 +433,18 @@ namespace dfx
         /// services, dutiable data, label format, references and export declaration. It returns the
         /// carrier's ShipmentResponse, or throws a CarrierModuleException.
         /// </summary>
-        public ShipmentResponse ApplyShipment(string orderShipmentNumber, DateTime shipDate, bool isDutiable, at.lu site, string shipperId, Fz.IC carrierServiceInfo, Address shipFromAddress, Address shipToAddress, Address[] referenceAddresses, Package[] packages, at.aR specialServices, ShipmentExport exports, IEnumerable<PackageCommodity> commodities, LabelType labelType, IEnumerable<djU> labelReferences)
+        public ShipmentResponse ApplyShipment(string orderShipmentNumber, DateTime shipDate, bool isDutiable, WeltaZo.Integration.Managers.Site site, string shipperId, Fz.CarrierServiceInfo carrierServiceInfo, Address shipFromAddress, Address shipToAddress, Address[] referenceAddresses, Package[] packages, App.Shipping.Support.ShipmentReferenceLookup specialServices, ShipmentExport exports, IEnumerable<PackageCommodity> commodities, LabelType labelType, IEnumerable<DhlCarrierIntegration.DhlStringPair> labelReferences)
         {
             // The origin country comes from the site address, not from shipFromAddress. Shipper
             // fields below are also taken from the site.
-            Country fromCountry = Fz.Hu.Hv(site.lA.CountryName);
-            Country toCountry = Fz.Hu.Hv(shipToAddress.CountryName);
+            Country fromCountry = RatingLookups.CountryLookup.ResolveCountry(site.SiteAddress.CountryName);
+            Country toCountry = RatingLookups.CountryLookup.ResolveCountry(shipToAddress.CountryName);
             var shipRequest = new Request
             {
                 ServiceHeader = new ServiceHeader
                 {
-                    SiteID = _credentials.dfE,
-                    Password = _credentials.dfH,
+                    SiteID = _credentials.UserName,
+                    Password = _credentials.Password,
                     MessageTime = DateTime.Now,
                     MessageReference = Guid.NewGuid().ToString("N")
                 },
@@ -459,22 +459,22 @@ namespace dfx
 
             var shipper = new Shipper
             {
-                AddressLine1 = site.lA.AddressLine1,
-                AddressLine2 = FormatField(site.lA.AddressLine2),
-                AddressLine3 = FormatField(site.lA.AddressLine3),
-                City = site.lA.City,
-                PostalCode = site.lA.PostalCode,
-                CompanyName = site.lA.CompanyName,
+                AddressLine1 = site.SiteAddress.AddressLine1,
+                AddressLine2 = FormatField(site.SiteAddress.AddressLine2),
+                AddressLine3 = FormatField(site.SiteAddress.AddressLine3),
+                City = site.SiteAddress.City,
+                PostalCode = site.SiteAddress.PostalCode,
+                CompanyName = site.SiteAddress.CompanyName,
                 Contact = new Contact
                 {
-                    PhoneNumber = site.lA.PhoneNumber,
-                    Email = site.lA.EmailAddress,
-                    PersonName = site.lA.ContactName,
-                    FaxNumber = FormatField(site.lA.FaxNumber)
+                    PhoneNumber = site.SiteAddress.PhoneNumber,
+                    Email = site.SiteAddress.EmailAddress,
+                    PersonName = site.SiteAddress.ContactName,
+                    FaxNumber = FormatField(site.SiteAddress.FaxNumber)
                 },
                 CountryCode = fromCountry.IsoAlpha2,                                // Country ISO2 Code
                 CountryName = fromCountry.CountryName,                          // Country name
-                Division = site.lA.State,                                  // State
+                Division = site.SiteAddress.State,                                  // State
                 ShipperID = shipperId,                                // Shipper Account Unmber used by Dhl
                 RegistrationNumbers = GetShipperRegistrationNumbers(exports, specialServices)
             };
@@ -540,7 +540,7 @@ namespace dfx
                 CurrencyCode = (!string.IsNullOrEmpty(exports.CurrencyType) ? exports.CurrencyType : "USD"),
                 DimensionUnit = DimensionUnit.I,
                 DimensionUnitSpecified = true,
-                GlobalProductCode = carrierServiceInfo.kw,
+                GlobalProductCode = carrierServiceInfo.ServiceTypeCode,
                 IsDutiable = (!isDutiable ? YesNo.N : YesNo.Y),
             };
 
@@ -558,7 +558,7 @@ namespace dfx
                 Reference = GetReferences(labelReferences),
                 RegionCode = RegionCode.AM,// Region code. Values : AM or AP  -- AM--> America's AP--> Asia Pacific
                 LanguageCode = "EN",                // Language Code
-                UseDHLInvoice = (specialServices.aS("Paperless Trade Documents") ? YesNo.Y : YesNo.N),
+                UseDHLInvoice = (specialServices.ContainsName("Paperless Trade Documents") ? YesNo.Y : YesNo.N),
                 DHLInvoiceLanguageCode = InvLanguageCode.en,
                 DHLInvoiceType = InvoiceType.CMI,
                 Dutiable = new Dutiable
@@ -606,13 +606,13 @@ namespace dfx
 
             try
             {
-                dkV proxyResponse = _client.byh(request);
+                DhlResponse proxyResponse = _client.Send(request);
 
                 if (proxyResponse != null)
                 {
-                    if (proxyResponse.Yi<ShipmentResponse>())
+                    if (proxyResponse.CanDeserialize<ShipmentResponse>())
                     {
-                        var packageTrackingResponse = proxyResponse.Yj<ShipmentResponse>();
+                        var packageTrackingResponse = proxyResponse.Deserialize<ShipmentResponse>();
                         // ActionNote must equal "Success" (case-insensitive). Any other note is
                         // treated as a failure, even when its first condition code is "0".
                         if (!String.Equals(packageTrackingResponse.Note.ActionNote, "Success", StringComparison.InvariantCultureIgnoreCase))
@@ -632,9 +632,9 @@ namespace dfx
 
                         return packageTrackingResponse;
                     }
-                    if (proxyResponse.Yi<ErrorResponse>())
+                    if (proxyResponse.CanDeserialize<ErrorResponse>())
                     {
-                        var errorResponse = proxyResponse.Yj<ErrorResponse>();
+                        var errorResponse = proxyResponse.Deserialize<ErrorResponse>();
                         var errorMsgStringBuilder = new StringBuilder();
                         foreach (var condition in errorResponse.Response.Status.Condition)
                         {
@@ -642,9 +642,9 @@ namespace dfx
                         }
                         throw new CarrierModuleException(String.Format("{0} (DHL)", errorMsgStringBuilder.ToString()));
                     }
-                    if (proxyResponse.Yi<ErrorResponse1>())
+                    if (proxyResponse.CanDeserialize<ErrorResponse1>())
                     {
-                        var errorResponse1 = proxyResponse.Yj<ErrorResponse1>();
+                        var errorResponse1 = proxyResponse.Deserialize<ErrorResponse1>();
                         var errorMsgStringBuilder = new StringBuilder();
                         foreach (var condition in errorResponse1.Status.Condition)
                         {
@@ -654,9 +654,9 @@ namespace dfx
                     }
                     // The shipment call can also return a validation error shape that the quote
                     // calls do not check for.
-                    if (proxyResponse.Yi<ShipmentValidateErrorResponse>())
+                    if (proxyResponse.CanDeserialize<ShipmentValidateErrorResponse>())
                     {
-                        var errorResponseResponse = proxyResponse.Yj<ShipmentValidateErrorResponse>();
+                        var errorResponseResponse = proxyResponse.Deserialize<ShipmentValidateErrorResponse>();
                         var errorMsgStringBuilder = new StringBuilder();
                         foreach (var condition in errorResponseResponse.Response.Status.Condition)
                         {
@@ -714,7 +714,7 @@ namespace dfx
             }
         }
 
-        private SpecialService[] GetSpecialServiceResult(at.aR accessorials, ShipmentExport export)
+        private SpecialService[] GetSpecialServiceResult(App.Shipping.Support.ShipmentReferenceLookup accessorials, ShipmentExport export)
         {
             // With no accessorials the request carries no SpecialService element at all (null, not
             // an empty array).
@@ -726,7 +726,7 @@ namespace dfx
             var specialServices = new List<SpecialService>();
             foreach (var service in accessorials)
             {
-                var serviceName = GetServiceName(service.ay);
+                var serviceName = GetServiceName(service.ServiceName);
                 // Services whose names GetServiceName does not recognise yield an empty string and
                 // are dropped silently.
                 if (!string.IsNullOrEmpty(serviceName))
@@ -736,11 +736,11 @@ namespace dfx
                     // Only insurance and declared value carry an amount. A value that is missing
                     // or does not parse under the current culture leaves the service in place
                     // without a charge.
-                    if (service.ay == "Insurance"
-                        || service.ay == "Declared Value")
+                    if (service.ServiceName == "Insurance"
+                        || service.ServiceName == "Declared Value")
                     {
                         decimal value;
-                        if (!string.IsNullOrEmpty(service.aC) && decimal.TryParse(service.aC, out value))
+                        if (!string.IsNullOrEmpty(service.Amount) && decimal.TryParse(service.Amount, out value))
                         {
                             // Charge values are rounded to three decimals, half away from zero.
                             // For example, 100.0005 becomes 100.001.
@@ -779,7 +779,7 @@ namespace dfx
                     references.Add(new ItemReference { ItemReferenceType = ItemReferenceType.AFE, ItemReferenceNumber = item.ECCN });
                 }
 
-                Country origincountry = Fz.Hu.Hv(item.CountryOfManufacture);
+                Country origincountry = RatingLookups.CountryLookup.ResolveCountry(item.CountryOfManufacture);
 
                 var li = new ExportLineItem
                 {
@@ -894,7 +894,7 @@ namespace dfx
         /// <summary>
         /// Converts supplied collection of references to DHL specific reference format.
         /// </summary>
-        private Reference[] GetReferences(IEnumerable<djU> references)
+        private Reference[] GetReferences(IEnumerable<DhlCarrierIntegration.DhlStringPair> references)
         {
             // A null or empty reference collection sends no Reference element. If every entry is
             // incomplete, an empty array is returned instead.
@@ -907,9 +907,9 @@ namespace dfx
             foreach (var reference in references)
             {
                 // Both the type and the ID must be non-empty for a reference to be sent.
-                if (!string.IsNullOrEmpty(reference.dkc) && !string.IsNullOrEmpty(reference.djZ))
+                if (!string.IsNullOrEmpty(reference.SecondValue) && !string.IsNullOrEmpty(reference.FirstValue))
                 {
-                    var referenceField = new Reference { ReferenceType = reference.dkc, ReferenceID = reference.djZ };
+                    var referenceField = new Reference { ReferenceType = reference.SecondValue, ReferenceID = reference.FirstValue };
                     list.Add(referenceField);
                 }
             }
@@ -920,35 +920,35 @@ namespace dfx
         /// <summary>
         /// Retrieves Dhl Account number based on the provided account details [billing options].
         /// </summary>
-        private string GetBillingAccountNumber(at.aR specialServices, string shipperAccountNumber)
+        private string GetBillingAccountNumber(App.Shipping.Support.ShipmentReferenceLookup specialServices, string shipperAccountNumber)
         {
-            at.au billingOptions = specialServices.aU("Billing Options");
+            App.Shipping.Support.ReferenceValue billingOptions = specialServices.FindByName("Billing Options");
             if (billingOptions != null)
             {
                 // Billing codes are compared case-sensitively, so a lowercase "r" falls through to
                 // the shipper account.
-                if (billingOptions.aM == "R") // recipient
+                if (billingOptions.OptionValue == "R") // recipient
                 {
-                    return billingOptions.aG;
+                    return billingOptions.SecondValue;
                 }
-                else if (billingOptions.aM == "S") // shipper
+                else if (billingOptions.OptionValue == "S") // shipper
                 {
                     // The shipper may name a different account. A blank value means the configured
                     // shipper account.
-                    if (string.IsNullOrWhiteSpace(billingOptions.aG))
+                    if (string.IsNullOrWhiteSpace(billingOptions.SecondValue))
                     {
                         return shipperAccountNumber;
                     }
                     else
                     {
-                        return billingOptions.aG;
+                        return billingOptions.SecondValue;
                     }
                 }
-                else if (billingOptions.aM == "T") // third party
+                else if (billingOptions.OptionValue == "T") // third party
                 {
                     // For recipient and third-party billing the given account is returned as is,
                     // even when it is blank.
-                    return billingOptions.aG;
+                    return billingOptions.SecondValue;
                 }
             }
 
@@ -959,21 +959,21 @@ namespace dfx
         /// <summary>
         /// Retrieves the Dhl Billing Type [billing options].
         /// </summary>
-        private ShipmentPaymentType GetBillingType(at.aR specialServices)
+        private ShipmentPaymentType GetBillingType(App.Shipping.Support.ShipmentReferenceLookup specialServices)
         {
-            at.au billingOptions = specialServices.aU("Billing Options");
+            App.Shipping.Support.ReferenceValue billingOptions = specialServices.FindByName("Billing Options");
             if (billingOptions != null)
             {
                 // Unknown or missing billing codes are billed to the sender.
-                if (billingOptions.aM == "R") // recipient
+                if (billingOptions.OptionValue == "R") // recipient
                 {
                     return ShipmentPaymentType.R;
                 }
-                else if (billingOptions.aM == "S") // shipper
+                else if (billingOptions.OptionValue == "S") // shipper
                 {
                     return ShipmentPaymentType.S;
                 }
-                else if (billingOptions.aM == "T") // third party
+                else if (billingOptions.OptionValue == "T") // third party
                 {
                     return ShipmentPaymentType.T;
                 }
@@ -1027,7 +1027,7 @@ namespace dfx
             return ExportReasonCode.P;
         }
 
-        private RegistrationNumber[] GetShipperRegistrationNumbers(ShipmentExport export, at.aR specialServices)
+        private RegistrationNumber[] GetShipperRegistrationNumbers(ShipmentExport export, App.Shipping.Support.ShipmentReferenceLookup specialServices)
         {
             var list = new List<RegistrationNumber>();
 
@@ -1062,45 +1062,45 @@ namespace dfx
 
             // EOR, VAT and FTZ entries are added only when the country result for the value in aG
             // is non-null. The number itself is taken from aE.
-            var eorRegistrationNumberService = specialServices.aU("EOR - Economic Operator Registration ID");
+            var eorRegistrationNumberService = specialServices.FindByName("EOR - Economic Operator Registration ID");
             if (eorRegistrationNumberService != null)
             {
-                Country country = Fz.Hu.Hv(eorRegistrationNumberService.aG);
+                Country country = RatingLookups.CountryLookup.ResolveCountry(eorRegistrationNumberService.SecondValue);
                 if (country != null)
                 {
                     list.Add(new RegistrationNumber
                     {
-                        Number = eorRegistrationNumberService.aE,
+                        Number = eorRegistrationNumberService.FirstValue,
                         NumberIssuerCountryCode = country.IsoAlpha2,
                         NumberTypeCode = NumberTypeCode.EOR
                     });
                 }
             }
 
-            var vatRegistrationNumberService = specialServices.aU("VAT - VAT/GST Registration");
+            var vatRegistrationNumberService = specialServices.FindByName("VAT - VAT/GST Registration");
             if (vatRegistrationNumberService != null)
             {
-                Country country = Fz.Hu.Hv(vatRegistrationNumberService.aG);
+                Country country = RatingLookups.CountryLookup.ResolveCountry(vatRegistrationNumberService.SecondValue);
                 if (country != null)
                 {
                     list.Add(new RegistrationNumber
                     {
-                        Number = vatRegistrationNumberService.aE,
+                        Number = vatRegistrationNumberService.FirstValue,
                         NumberIssuerCountryCode = country.IsoAlpha2,
                         NumberTypeCode = NumberTypeCode.VAT
                     });
                 }
             }
 
-            var ftzRegistrationNumberService = specialServices.aU("FTZ - Free Trade Zone ID");
+            var ftzRegistrationNumberService = specialServices.FindByName("FTZ - Free Trade Zone ID");
             if (ftzRegistrationNumberService != null)
             {
-                Country country = Fz.Hu.Hv(ftzRegistrationNumberService.aG);
+                Country country = RatingLookups.CountryLookup.ResolveCountry(ftzRegistrationNumberService.SecondValue);
                 if (country != null)
                 {
                     list.Add(new RegistrationNumber
                     {
-                        Number = ftzRegistrationNumberService.aE,
+                        Number = ftzRegistrationNumberService.FirstValue,
                         NumberIssuerCountryCode = country.IsoAlpha2,
                         NumberTypeCode = NumberTypeCode.FTZ
                     });
@@ -1125,7 +1125,7 @@ namespace dfx
             return list.ToArray();
         }
 
-        private RegistrationNumber[] GetConsigneeRegistrationNumbers(ShipmentExport export, at.aR specialServices)
+        private RegistrationNumber[] GetConsigneeRegistrationNumbers(ShipmentExport export, App.Shipping.Support.ShipmentReferenceLookup specialServices)
         {
             // Only the recipient identification number is sent, typed as a US EIN. Special
             // services are not consulted for the consignee.
@@ -1143,20 +1143,20 @@ namespace dfx
             return null;
         }
 
-        private TermsOfTrade GetTermsOfTradeServiceSelectionsCode(ShipmentExport export, at.aR specialServices)
+        private TermsOfTrade GetTermsOfTradeServiceSelectionsCode(ShipmentExport export, App.Shipping.Support.ShipmentReferenceLookup specialServices)
         {
             // Duties and Taxes Paid
-            var dpptax = specialServices.Find(x => x.ay == "Duties and Taxes Paid");
+            var dpptax = specialServices.Find(x => x.ServiceName == "Duties and Taxes Paid");
             if (dpptax != null)
             {
                 return TermsOfTrade.DDP;
             }
 
             // Duty and Tax Billing Options
-            var dutyTax = specialServices.Find(x => x.ay == "Duty and Tax Billing Options");
+            var dutyTax = specialServices.Find(x => x.ServiceName == "Duty and Tax Billing Options");
             if (dutyTax != null)
             {
-                if (dutyTax.aM == "S" || dutyTax.aM == "T") // shipper or third party
+                if (dutyTax.OptionValue == "S" || dutyTax.OptionValue == "T") // shipper or third party
                 {
                     return TermsOfTrade.DDP;
                 }
@@ -1166,13 +1166,13 @@ namespace dfx
             {
                 // The terms of shipment enum name is passed as text, with DDU supplied alongside
                 // it.
-                return at.eW.fv(export.TermsOfShipment.Value.ToString(), TermsOfTrade.DDU);
+                return App.Shipping.Support.ShipmentHelpers.ParseEnum(export.TermsOfShipment.Value.ToString(), TermsOfTrade.DDU);
             }
 
             return TermsOfTrade.DDU;
         }
 
-        private string GetDutyAcctNumber(bool isDutiable, string billingAccountNumber, string shipperAccountNumber, at.aR specialServices, TermsOfTrade termsOfTrade)
+        private string GetDutyAcctNumber(bool isDutiable, string billingAccountNumber, string shipperAccountNumber, App.Shipping.Support.ShipmentReferenceLookup specialServices, TermsOfTrade termsOfTrade)
         {
             // we don't need the payment account if it's not dutiable or it's document
             if (!isDutiable)
@@ -1181,31 +1181,31 @@ namespace dfx
             }
 
             // Dhl don't accept ddp tariffication if there is some other local tariffication in place for duties and taxes by sender
-            if (specialServices.Find(x => x.ay == "Duties and Taxes Paid") != null)
+            if (specialServices.Find(x => x.ServiceName == "Duties and Taxes Paid") != null)
             {
                 return shipperAccountNumber;
             }
 
             // Duty and Tax Billing Options
-            var dutyTax = specialServices.Find(x => x.ay == "Duty and Tax Billing Options");
+            var dutyTax = specialServices.Find(x => x.ServiceName == "Duty and Tax Billing Options");
             if (dutyTax != null)
             {
                 // A recipient or third-party duty option without an account falls through to the
                 // terms-of-trade check below.
-                if (dutyTax.aM == "R" || dutyTax.aM == "T") // recipient or third party
+                if (dutyTax.OptionValue == "R" || dutyTax.OptionValue == "T") // recipient or third party
                 {
-                    if (!string.IsNullOrEmpty(dutyTax.aG))
+                    if (!string.IsNullOrEmpty(dutyTax.SecondValue))
                     {
-                        return dutyTax.aG;
+                        return dutyTax.SecondValue;
                     }
                 }
                 // Shipper duty billing uses the given account, or the configured shipper account
                 // when that is empty.
-                if (dutyTax.aM == "S") // shipper
+                if (dutyTax.OptionValue == "S") // shipper
                 {
-                    if (!string.IsNullOrEmpty(dutyTax.aG))
+                    if (!string.IsNullOrEmpty(dutyTax.SecondValue))
                     {
-                        return dutyTax.aG;
+                        return dutyTax.SecondValue;
                     }
                     else
                     {
@@ -1310,23 +1310,23 @@ namespace dfx
         /// the commodity total even when it is lower. The result is rounded to two decimals, so
         /// 37.505 becomes 37.51.
         /// </summary>
-        public decimal GetDeclaredValue(IEnumerable<PackageCommodity> commodities, at.aR specialServices)
+        public decimal GetDeclaredValue(IEnumerable<PackageCommodity> commodities, App.Shipping.Support.ShipmentReferenceLookup specialServices)
         {
             var declaredValue = GetTotalDeclaredValue(commodities);
 
             // Customs Value
-            var customValue = specialServices.aU("Customs Value");
+            var customValue = specialServices.FindByName("Customs Value");
             // "Declared Value" is consulted only when no "Customs Value" entry exists. A customs
             // entry that does not parse still blocks the fallback.
             if (customValue == null)
             {
-                customValue = specialServices.aU("Declared Value");
+                customValue = specialServices.FindByName("Declared Value");
             }
 
             decimal customValueDecimal;
             // The parse uses the current culture. An unparsable amount leaves the commodity total
             // in place.
-            if (customValue != null && decimal.TryParse(customValue.aC, out customValueDecimal))
+            if (customValue != null && decimal.TryParse(customValue.Amount, out customValueDecimal))
             {
                 declaredValue = customValueDecimal;
             }
@@ -1352,7 +1352,7 @@ namespace dfx
                 filing.FilingType = FilingType.FTR;
 
                 filing.FTSRSpecified = true;
-                if (Fz.Hu.HH(export.UltimateDestinationCountryName))
+                if (RatingLookups.CountryLookup.IsCanada(export.UltimateDestinationCountryName))
                 {
                     // Destination countries passing the Hu.HH check get the 30.36 exemption. All
                     // others get 30.37(a).
@@ -1375,112 +1375,112 @@ namespace dfx
         {
             if (String.Compare(specialServiceName, "Customs Services", true) == 0)
             {
-                return dls.dlr.dmc.SpecialServiceType;
+                return WeltaZo.Carriers.Dhl.ShipSpecialServices.DhlSpecialServices.TypeW.SpecialServiceType;
             }
 
             if (String.Compare(specialServiceName, "Delivery Notification", true) == 0)
             {
-                return dls.dlr.dlM.SpecialServiceType;
+                return WeltaZo.Carriers.Dhl.ShipSpecialServices.DhlSpecialServices.TypeJ.SpecialServiceType;
             }
 
             if (String.Compare(specialServiceName, "Delivery Signature", true) == 0)
             {
-                return dls.dlr.dlW.SpecialServiceType;
+                return WeltaZo.Carriers.Dhl.ShipSpecialServices.DhlSpecialServices.TypeS.SpecialServiceType;
             }
 
             if (String.Compare(specialServiceName, "Duties and Taxes Paid", true) == 0)
             {
-                return dls.dlr.dlC.SpecialServiceType;
+                return WeltaZo.Carriers.Dhl.ShipSpecialServices.DhlSpecialServices.TypeE.SpecialServiceType;
             }
 
             if (String.Compare(specialServiceName, "Fuel Surcharge", true) == 0)
             {
-                return dls.dlr.bZi.SpecialServiceType;
+                return WeltaZo.Carriers.Dhl.ShipSpecialServices.DhlSpecialServices.FuelSurcharge.SpecialServiceType;
             }
 
             if (String.Compare(specialServiceName, "GOGREEN Carbon Neutral", true) == 0)
             {
-                return dls.dlr.dlE.SpecialServiceType;
+                return WeltaZo.Carriers.Dhl.ShipSpecialServices.DhlSpecialServices.TypeF.SpecialServiceType;
             }
 
             if (String.Compare(specialServiceName, "Insurance", true) == 0)
             {
-                return dls.dlr.dlK.SpecialServiceType;
+                return WeltaZo.Carriers.Dhl.ShipSpecialServices.DhlSpecialServices.TypeII.SpecialServiceType;
             }
 
             if (String.Compare(specialServiceName, "Neutral Delivery", true) == 0)
             {
-                return dls.dlr.dlO.SpecialServiceType;
+                return WeltaZo.Carriers.Dhl.ShipSpecialServices.DhlSpecialServices.TypeN.SpecialServiceType;
             }
 
             if (String.Compare(specialServiceName, "Remote Area Service", true) == 0)
             {
-                return dls.dlr.dlQ.SpecialServiceType;
+                return WeltaZo.Carriers.Dhl.ShipSpecialServices.DhlSpecialServices.TypeO.SpecialServiceType;
             }
 
             if (String.Compare(specialServiceName, "Saturday Delivery", true) == 0)
             {
-                return dls.dlr.cdf.SpecialServiceType;
+                return WeltaZo.Carriers.Dhl.ShipSpecialServices.DhlSpecialServices.SaturdayDelivery.SpecialServiceType;
             }
 
             if (String.Compare(specialServiceName, "Security Validation", true) == 0)
             {
-                return dls.dlr.dly.SpecialServiceType;
+                return WeltaZo.Carriers.Dhl.ShipSpecialServices.DhlSpecialServices.TypeCA.SpecialServiceType;
             }
             
             if (String.Compare(specialServiceName, "Shipment Preperation", true) == 0)
             {
-                return dls.dlr.dlS.SpecialServiceType;
+                return WeltaZo.Carriers.Dhl.ShipSpecialServices.DhlSpecialServices.TypeP.SpecialServiceType;
             }
 
             if (String.Compare(specialServiceName, "Paperless Trade Documents", true) == 0)
             {
-                return dls.dlr.dlu.SpecialServiceType;
+                return WeltaZo.Carriers.Dhl.ShipSpecialServices.DhlSpecialServices.TypeB.SpecialServiceType;
             }
 
             if (String.Compare(specialServiceName, "Lithium Ion PI965 Section II", true) == 0)
             {
-                return dls.dlr.dmk.SpecialServiceType;
+                return WeltaZo.Carriers.Dhl.ShipSpecialServices.DhlSpecialServices.TypeHB.SpecialServiceType;
             }
 
             if (String.Compare(specialServiceName, "Dry Ice UN1845", true) == 0)
             {
-                return dls.dlr.dmm.SpecialServiceType;
+                return WeltaZo.Carriers.Dhl.ShipSpecialServices.DhlSpecialServices.TypeHC.SpecialServiceType;
             }
             
             if (String.Compare(specialServiceName, "Lithium Ion PI966 Section II", true) == 0)
             {
-                return dls.dlr.dmo.SpecialServiceType;
+                return WeltaZo.Carriers.Dhl.ShipSpecialServices.DhlSpecialServices.TypeHD.SpecialServiceType;
             }
 
             if (String.Compare(specialServiceName, "Consumer Goods ID8000", true) == 0)
             {
-                return dls.dlr.dmq.SpecialServiceType;
+                return WeltaZo.Carriers.Dhl.ShipSpecialServices.DhlSpecialServices.TypeHK.SpecialServiceType;
             }
 
             if (String.Compare(specialServiceName, "Limited Quantities ADR", true) == 0)
             {
-                return dls.dlr.dms.SpecialServiceType;
+                return WeltaZo.Carriers.Dhl.ShipSpecialServices.DhlSpecialServices.TypeHL.SpecialServiceType;
             }
 
             if (String.Compare(specialServiceName, "Lithium Metal PI969 Section II", true) == 0)
             {
-                return dls.dlr.dmu.SpecialServiceType;
+                return WeltaZo.Carriers.Dhl.ShipSpecialServices.DhlSpecialServices.TypeHM.SpecialServiceType;
             }
 
             if (String.Compare(specialServiceName, "Pharmaceuticals", true) == 0)
             {
-                return dls.dlr.dmw.SpecialServiceType;
+                return WeltaZo.Carriers.Dhl.ShipSpecialServices.DhlSpecialServices.TypeHP.SpecialServiceType;
             }
 
             if (String.Compare(specialServiceName, "Lithium Ion PI967 Section II", true) == 0)
             {
-                return dls.dlr.dmy.SpecialServiceType;
+                return WeltaZo.Carriers.Dhl.ShipSpecialServices.DhlSpecialServices.TypeHV.SpecialServiceType;
             }
 
             if (String.Compare(specialServiceName, "Lithium Metal PI970 Section II", true) == 0)
             {
-                return dls.dlr.dmA.SpecialServiceType;
+                return WeltaZo.Carriers.Dhl.ShipSpecialServices.DhlSpecialServices.TypeHW.SpecialServiceType;
             }
 
             return string.Empty;

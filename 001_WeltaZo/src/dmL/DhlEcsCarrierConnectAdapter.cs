@@ -14,62 +14,65 @@ using WeltaZo.Integration.Resources;
 using PackageCommodity = WeltaZo.Integration.DataObjects.Shipping.PackageCommodity;
 using ShipperAddress = WeltaZo.Carriers.Dhl.Dhlecs.Api.Label.Request.ShipperAddress;
 using CountryIsoType = WeltaZo.Integration.DataObjects.Rating.CountryIsoType;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
+using RateRequest = WeltaZo.Carriers.Dhl.Dhlecs.Api.Rate.Request.RateRequest;
+using RateResponse = WeltaZo.Carriers.Dhl.Dhlecs.Api.Rate.Response.RateResponse;
 
 namespace dmL
 {
-    internal class DhlEcsCarrierConnectAdapter : at.gx
+    internal class DhlEcsCarrierConnectAdapter : WeltaZo.Core.Processing.PackageShipper
     {
-        protected readonly dfx.dkd ServiceDefinition;
-        protected readonly at.aR ServiceOptions;
-        protected readonly at.lu SiteConfiguration;
+        protected readonly DhlCarrierIntegration.DhlServiceRules ServiceDefinition;
+        protected readonly App.Shipping.Support.ShipmentReferenceLookup ServiceOptions;
+        protected readonly WeltaZo.Integration.Managers.Site SiteConfiguration;
         protected readonly Account CarrierAccount;
         protected readonly DhlAccountProperties DhlProperties;
 
         public DhlEcsCarrierConnectAdapter(WeltaZo.Core.Shipment shipment, Package package)
             : base(shipment, package)
         {
-            var service = gC.ShipmentInfo.RequestedService.Item as SiteService;
-            ServiceDefinition = new dfx.dkd(gC.SiteName, service.SiteServiceCode);
-            ServiceOptions = new at.aR(gC.ShipmentInfo, gE);
-            SiteConfiguration = at.dD.dK.eA(gC.SiteName);
+            var service = Shipment.ShipmentInfo.RequestedService.Item as SiteService;
+            ServiceDefinition = new DhlCarrierIntegration.DhlServiceRules(Shipment.SiteName, service.SiteServiceCode);
+            ServiceOptions = new App.Shipping.Support.ShipmentReferenceLookup(Shipment.ShipmentInfo, Package);
+            SiteConfiguration = at.dD.dK.eA(Shipment.SiteName);
 
-            CarrierAccount = SiteConfiguration.mm(ServiceDefinition.bK, gC.ShipmentInfo.SiteAccount.SiteAccountName, gC.ShipmentInfo.SiteAccount.SiteAccountNumber);
+            CarrierAccount = SiteConfiguration.GetAccountByIdentifier(ServiceDefinition.ServiceProvider, Shipment.ShipmentInfo.SiteAccount.SiteAccountName, Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber);
             DhlProperties = CarrierAccount.AccountProperties.Item as DhlAccountProperties;
         }
 
-        protected override PackageRate ha()
+        protected override PackageRate GetRate()
         {
-            var rater = new NE.So(gC.SiteName, ServiceDefinition.bK, ServiceDefinition.cg, 
-            gC.ShipmentInfo.SiteAccount.SiteAccountName,
-            gC.ShipmentInfo.SiteAccount.SiteAccountNumber, 
-            gC.ShipmentInfo.ShipToAddress.AddressLine1, 
-            gC.ShipmentInfo.ShipToAddress.City,
-            gC.ShipmentInfo.ShipToAddress.State, 
-            gC.ShipmentInfo.ShipToAddress.PostalCode, 
-            gC.ShipmentInfo.ShipToAddress.CountryName,
-            gC.ShipmentInfo.ShipFromAddress.CountryName,
+            var rater = new CwtRating.CwtPackageRateCalculator(Shipment.SiteName, ServiceDefinition.ServiceProvider, ServiceDefinition.SiteServiceCode, 
+            Shipment.ShipmentInfo.SiteAccount.SiteAccountName,
+            Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber, 
+            Shipment.ShipmentInfo.ShipToAddress.AddressLine1, 
+            Shipment.ShipmentInfo.ShipToAddress.City,
+            Shipment.ShipmentInfo.ShipToAddress.State, 
+            Shipment.ShipmentInfo.ShipToAddress.PostalCode, 
+            Shipment.ShipmentInfo.ShipToAddress.CountryName,
+            Shipment.ShipmentInfo.ShipFromAddress.CountryName,
             CountryIsoType.US, 
-            gE.ActualWeight, gE.Length, gE.Width, gE.Height, gE.ShipDateTime.Date,
+            Package.ActualWeight, Package.Length, Package.Width, Package.Height, Package.ShipDateTime.Date,
             null);
 
-            return rater.Og();
+            return rater.GetRate();
         }
 
-        protected override void gY(at.mT shipmentResults, at.mG packageResults)
+        protected override void ApplyCarrierResults(WeltaZo.Integration.ShipmentAuditData shipmentResults, WeltaZo.Integration.PackageAuditData packageResults)
         {
-            if (ServiceDefinition.dko)
+            if (ServiceDefinition.IsReturnService)
             {
-                var qr = ServiceOptions.aS("Printerless QR Code");
+                var qr = ServiceOptions.ContainsName("Printerless QR Code");
                 var returnLabelRequest = BuildReturnLabelRequest();
                 var returnLabelResponse = RequestReturnLabel(returnLabelRequest, qr)
-                                         ?? throw new dfx.dfS("Unable to complete transaction - no response");
+                                         ?? throw new DhlCarrierIntegration.ShipmentRuleException("Unable to complete transaction - no response");
 
                 if (returnLabelResponse.Labels == null || returnLabelResponse.Labels.Count() == 0)
-                    throw new dfx.dfS("Unable to complete transaction - no label");
+                    throw new DhlCarrierIntegration.ShipmentRuleException("Unable to complete transaction - no label");
                 // For return labels, both the tracking number and the return tracking number come
                 // from the carrier's response. No package id is generated on this path.
-                packageResults.mO.TrackingNumber = returnLabelResponse.Labels[0].TrackingId;
-                packageResults.mO.ReturnTrackingNumber = returnLabelResponse.Labels[0].DhlPackageId;
+                packageResults.ShipResult.TrackingNumber = returnLabelResponse.Labels[0].TrackingId;
+                packageResults.ShipResult.ReturnTrackingNumber = returnLabelResponse.Labels[0].DhlPackageId;
 
                 // The QR path treats LabelData as base64 and decodes it to bytes. The label path
                 // stores the ASCII bytes of the string as they are. A malformed base64 string
@@ -77,19 +80,19 @@ namespace dmL
                 if (qr)
                 {
                     var labelData = returnLabelResponse.Labels[0].LabelData;
-                    SaveQrCode(gE, Convert.FromBase64String(labelData));
+                    SaveQrCode(Package, Convert.FromBase64String(labelData));
                 }
                 else
                 {
                     var labelData = returnLabelResponse.Labels[0].LabelData;
-                    SaveLabel(gE, System.Text.Encoding.ASCII.GetBytes(labelData));
+                    SaveLabel(Package, System.Text.Encoding.ASCII.GetBytes(labelData));
                 }
             }
             else
             {
                 // The rate call and the weight, rate and zone results are skipped when bGN is set.
                 // The label request is built and sent either way.
-                if (!ServiceDefinition.bGN)
+                if (!ServiceDefinition.IsBexOrBgnService)
                 {
                     var rateRequest = BuildRateRequest();
                     var rateResponse = RequestRate(rateRequest);
@@ -97,23 +100,23 @@ namespace dmL
                     // up to the next whole pound. For example, 0.53125 stays 0.5313 and 2.1
                     // becomes 3. The dim weight here is the same value as the ship weight, not one
                     // worked out from the dimensions.
-                    packageResults.mO.ShipWeight = gE.ActualWeight < 1 ? Math.Round(gE.ActualWeight, 4, MidpointRounding.AwayFromZero) : Math.Ceiling(gE.ActualWeight);
-                    packageResults.mO.DimWeight = gE.ActualWeight < 1 ? Math.Round(gE.ActualWeight, 4, MidpointRounding.AwayFromZero) : Math.Ceiling(gE.ActualWeight);
+                    packageResults.ShipResult.ShipWeight = Package.ActualWeight < 1 ? Math.Round(Package.ActualWeight, 4, MidpointRounding.AwayFromZero) : Math.Ceiling(Package.ActualWeight);
+                    packageResults.ShipResult.DimWeight = Package.ActualWeight < 1 ? Math.Round(Package.ActualWeight, 4, MidpointRounding.AwayFromZero) : Math.Ceiling(Package.ActualWeight);
                     // The published and negotiated rates both take the first product's amount, so
                     // the two are always equal. RequestRate has already rejected a null or empty
                     // product list, so index 0 exists.
-                    packageResults.mO.ShipPubRate = Convert.ToDecimal(rateResponse.Products[0].Rate.Amount);
-                    packageResults.mO.ShipNegRate = Convert.ToDecimal(rateResponse.Products[0].Rate.Amount);
-                    if (ServiceDefinition.ky)
+                    packageResults.ShipResult.ShipPubRate = Convert.ToDecimal(rateResponse.Products[0].Rate.Amount);
+                    packageResults.ShipResult.ShipNegRate = Convert.ToDecimal(rateResponse.Products[0].Rate.Amount);
+                    if (ServiceDefinition.IsInternational)
                     {
                         // When ky is set, the price zone goes in as a route code through at.eW.fd
                         // with 24. Otherwise it is parsed into a number and kept as the zone, and
                         // exactly one of the two fields is filled.
-                        shipmentResults.ni.RouteCode = at.eW.fd(rateResponse.Products[0].Rate.PriceZone, 24);
+                        shipmentResults.ShipResult.RouteCode = App.Shipping.Support.ShipmentHelpers.fd(rateResponse.Products[0].Rate.PriceZone, 24);
                     }
                     else
                     {
-                        shipmentResults.ni.Zone = ParseZone(rateResponse.Products[0].Rate.PriceZone);
+                        shipmentResults.ShipResult.Zone = ParseZone(rateResponse.Products[0].Rate.PriceZone);
                     }
                 }
 
@@ -122,19 +125,19 @@ namespace dmL
                 // package ids. The one that gets recorded is the label request's id.
                 var labelRequest = BuildLabelRequest();
                 var labelResponse = RequestLabel(labelRequest)
-                                    ?? throw new dfx.dfS("Unable to complete transaction - no response");
+                                    ?? throw new DhlCarrierIntegration.ShipmentRuleException("Unable to complete transaction - no response");
 
                 if (labelResponse.Labels == null || labelResponse.Labels.Count() == 0)
-                    throw new dfx.dfS("Unable to complete transaction - no label");
+                    throw new DhlCarrierIntegration.ShipmentRuleException("Unable to complete transaction - no label");
                 // For outbound labels the tracking number is the package id this adapter sent in
                 // the request, not a value read back from the response. The same id is also stored
                 // as the master tracking number.
-                packageResults.mO.TrackingNumber = labelRequest.PackageDetail.PackageId;
-                packageResults.mO.ReturnTrackingNumber = labelResponse.Labels[0].DhlPackageId;
-                shipmentResults.ni.MasterTrackingNumber = labelRequest.PackageDetail.PackageId;
+                packageResults.ShipResult.TrackingNumber = labelRequest.PackageDetail.PackageId;
+                packageResults.ShipResult.ReturnTrackingNumber = labelResponse.Labels[0].DhlPackageId;
+                shipmentResults.ShipResult.MasterTrackingNumber = labelRequest.PackageDetail.PackageId;
 
                 var labelData = labelResponse.Labels[0].LabelData;
-                SaveLabel(gE, System.Text.Encoding.ASCII.GetBytes(labelData));
+                SaveLabel(Package, System.Text.Encoding.ASCII.GetBytes(labelData));
             }
         }
 
@@ -142,15 +145,15 @@ namespace dmL
         {
             try
             {
-                var gateway = new dnI.dnL(DhlProperties.TransactionMode);
-                var response = gateway.bQE(request, qr)
-                                          ?? throw new dfx.dfS("Unable to complete transaction - no response");
+                var gateway = new dnI.DhlEcsClient(DhlProperties.TransactionMode);
+                var response = gateway.CreateReturnLabel(request, qr)
+                                          ?? throw new DhlCarrierIntegration.ShipmentRuleException("Unable to complete transaction - no response");
 
                 return response;
             }
-            catch (dfx.dfU)  
+            catch (DhlCarrierIntegration.ShipperFailureException)  
             {
-                throw Fz.eW.HV(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, ServiceDefinition.cg);
+                throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, ServiceDefinition.SiteServiceCode);
             }
         }
 
@@ -158,15 +161,15 @@ namespace dmL
         {
             try
             {
-                var gateway        = new dnI.dnL(DhlProperties.TransactionMode);
-                var labelResponse = gateway.ab(request)
-                                          ?? throw new dfx.dfS("Unable to complete transaction - no response");
+                var gateway        = new dnI.DhlEcsClient(DhlProperties.TransactionMode);
+                var labelResponse = gateway.CreateLabel(request)
+                                          ?? throw new DhlCarrierIntegration.ShipmentRuleException("Unable to complete transaction - no response");
 
                 return labelResponse;
             }
-            catch (dfx.dfU)  
+            catch (DhlCarrierIntegration.ShipperFailureException)  
             {
-                throw Fz.eW.HV(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, ServiceDefinition.cg);
+                throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, ServiceDefinition.SiteServiceCode);
             }
         }
 
@@ -176,17 +179,17 @@ namespace dmL
             {
                 ConsigneeAddress = new WeltaZo.Carriers.Dhl.Dhlecs.Api.Rate.Request.ConsigneeAddress
                 {
-                    Address1 = gC.ShipmentInfo.ShipToAddress.AddressLine1,
-                    Address2 = gC.ShipmentInfo.ShipToAddress.AddressLine2,
-                    Address3 = gC.ShipmentInfo.ShipToAddress.AddressLine3,
-                    City = gC.ShipmentInfo.ShipToAddress.City,
-                    CompanyName = gC.ShipmentInfo.ShipToAddress.CompanyName,
-                    Country = Fz.Hu.Hv(gC.ShipmentInfo.ShipToAddress.CountryName).IsoAlpha2,
-                    Email = gC.ShipmentInfo.ShipToAddress.EmailAddress,
+                    Address1 = Shipment.ShipmentInfo.ShipToAddress.AddressLine1,
+                    Address2 = Shipment.ShipmentInfo.ShipToAddress.AddressLine2,
+                    Address3 = Shipment.ShipmentInfo.ShipToAddress.AddressLine3,
+                    City = Shipment.ShipmentInfo.ShipToAddress.City,
+                    CompanyName = Shipment.ShipmentInfo.ShipToAddress.CompanyName,
+                    Country = RatingLookups.CountryLookup.ResolveCountry(Shipment.ShipmentInfo.ShipToAddress.CountryName).IsoAlpha2,
+                    Email = Shipment.ShipmentInfo.ShipToAddress.EmailAddress,
                     Name = GetConsigneeName(),
-                    Phone = at.eW.fe(gC.ShipmentInfo.ShipToAddress.PhoneNumber),
-                    PostalCode = gC.ShipmentInfo.ShipToAddress.PostalCode,
-                    State = gC.ShipmentInfo.ShipToAddress.State,
+                    Phone = App.Shipping.Support.ShipmentHelpers.fe(Shipment.ShipmentInfo.ShipToAddress.PhoneNumber),
+                    PostalCode = Shipment.ShipmentInfo.ShipToAddress.PostalCode,
+                    State = Shipment.ShipmentInfo.ShipToAddress.State,
                     IsBusiness = !IsResidential(),
                     TaxId = GetConsigneeTaxId(),
                     TaxIdType = GetConsigneeTaxIdType(),
@@ -198,12 +201,12 @@ namespace dmL
                 EstimatedDeliveryDate = new WeltaZo.Carriers.Dhl.Dhlecs.Api.Rate.Request.EstimatedDeliveryDate 
                 {
                     Calculate = false,
-                    DeliveryBy = gE.ShipDateTime.Date.AddDays(28).ToString("yyyy-MM-dd"),
-                    ExpectedShipDate = gE.ShipDateTime.Date.ToString("yyyy-MM-dd"),
+                    DeliveryBy = Package.ShipDateTime.Date.AddDays(28).ToString("yyyy-MM-dd"),
+                    ExpectedShipDate = Package.ShipDateTime.Date.ToString("yyyy-MM-dd"),
                     ExpectedTransit = 99
                 },
 
-                OrderedProductId = ServiceDefinition.kw,
+                OrderedProductId = ServiceDefinition.ServiceCode,
 
                 PackageDetail = new WeltaZo.Carriers.Dhl.Dhlecs.Api.Rate.Request.PackageDetail
                 {
@@ -214,9 +217,9 @@ namespace dmL
                     Weight = GetRateWeight(),
                     Dimension = new WeltaZo.Carriers.Dhl.Dhlecs.Api.Rate.Request.Dimension
                     {
-                        Height = gE.Height,
-                        Width = gE.Width,
-                        Length = gE.Length,
+                        Height = Package.Height,
+                        Width = Package.Width,
+                        Length = Package.Length,
                         UnitOfMeasure = "IN"
                     },
                 },
@@ -227,20 +230,20 @@ namespace dmL
                 {
                     Calculate = true,
                     Currency = "USD",
-                    RateDate = gE.ShipDateTime.Date.ToString("yyyy-MM-dd"),
+                    RateDate = Package.ShipDateTime.Date.ToString("yyyy-MM-dd"),
                     MaxPrice = 9999999
                 },
 
                 ReturnAddress = new WeltaZo.Carriers.Dhl.Dhlecs.Api.Rate.Request.ReturnAddress
                 {
-                    Address1 = gC.ShipmentInfo.ShipFromAddress.AddressLine1,
-                    Address2 = gC.ShipmentInfo.ShipFromAddress.AddressLine2,
-                    City = gC.ShipmentInfo.ShipFromAddress.City,
-                    Country = GetCountryCode(gC.ShipmentInfo.ShipFromAddress.CountryName),
-                    Email = gC.ShipmentInfo.ShipFromAddress.EmailAddress,
-                    Name = gC.ShipmentInfo.ShipFromAddress.CompanyName,
-                    PostalCode = gC.ShipmentInfo.ShipFromAddress.PostalCode,
-                    State = gC.ShipmentInfo.ShipFromAddress.State,
+                    Address1 = Shipment.ShipmentInfo.ShipFromAddress.AddressLine1,
+                    Address2 = Shipment.ShipmentInfo.ShipFromAddress.AddressLine2,
+                    City = Shipment.ShipmentInfo.ShipFromAddress.City,
+                    Country = GetCountryCode(Shipment.ShipmentInfo.ShipFromAddress.CountryName),
+                    Email = Shipment.ShipmentInfo.ShipFromAddress.EmailAddress,
+                    Name = Shipment.ShipmentInfo.ShipFromAddress.CompanyName,
+                    PostalCode = Shipment.ShipmentInfo.ShipFromAddress.PostalCode,
+                    State = Shipment.ShipmentInfo.ShipFromAddress.State,
                     Phone = GetReturnPhoneNumber()
                 }
             };
@@ -252,34 +255,34 @@ namespace dmL
         {
             try
             {
-                var gateway = new dnI.dnL(DhlProperties.TransactionMode);
-                var response = gateway.aEs(request)
-                                        ?? throw new dfx.dfS("Unable to complete transaction - no response");
+                var gateway = new dnI.DhlEcsClient(DhlProperties.TransactionMode);
+                var response = gateway.GetRate(request)
+                                        ?? throw new DhlCarrierIntegration.ShipmentRuleException("Unable to complete transaction - no response");
 
                 // The response null check here can never be true, because the null-coalescing
                 // throw above has already handled a null response. A missing product list gives
                 // "no rates available", while an empty list is treated as the service not reaching
                 // the destination.
                 if (response == null || response.Products == null)
-                    throw new dfx.dfS("no rates available");
+                    throw new DhlCarrierIntegration.ShipmentRuleException("no rates available");
 
                 if (response.Products.Count == 0)
-                    throw Fz.eW.HV(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, ServiceDefinition.cg);
+                    throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, ServiceDefinition.SiteServiceCode);
                 return response;
             }
-            catch (dfx.dfU)  
+            catch (DhlCarrierIntegration.ShipperFailureException)  
             {
-                throw Fz.eW.HV(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, ServiceDefinition.cg);
+                throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, ServiceDefinition.SiteServiceCode);
             }
         }
 
-        protected bool IsResidential() => ServiceOptions.aS("Residential Delivery");
+        protected bool IsResidential() => ServiceOptions.ContainsName("Residential Delivery");
 
         protected decimal GetDeclaredValue()
         {
-            var declaredValue = ServiceOptions.aU("Declared Value");
+            var declaredValue = ServiceOptions.FindByName("Declared Value");
             if (declaredValue != null)
-                return at.eW.ft(declaredValue.aC);
+                return App.Shipping.Support.ShipmentHelpers.ft(declaredValue.Amount);
             return 0;
         }
 
@@ -294,12 +297,12 @@ namespace dmL
             var returnLabelRequest = new ReturnLabelRequest
             {
                 MerchantId = GetMerchantId(), 
-                OrderedProductId = ServiceDefinition.kw,
+                OrderedProductId = ServiceDefinition.ServiceCode,
                 
                 PackageDetail = new WeltaZo.Carriers.Dhl.Dhlecs.Api.ReturnLabel.Request.PackageDetail
                 {
                     AuthorizationNumber = GetAuthorizationNumber(),
-                    OrderNumber = gC.OrderNumber + "." + gC.ShipmentNumber,
+                    OrderNumber = Shipment.OrderNumber + "." + Shipment.ShipmentNumber,
                     ReturnReason = GetReturnReason(),
                     Weight = GetReturnLabelWeight()
                 },
@@ -308,30 +311,30 @@ namespace dmL
                 
                 ReturnAddress = new WeltaZo.Carriers.Dhl.Dhlecs.Api.ReturnLabel.Request.ReturnAddress
                 {
-                    Address1 = gC.ShipmentInfo.ShipFromAddress.AddressLine1,
-                    Address2 = gC.ShipmentInfo.ShipFromAddress.AddressLine2,
-                    City = gC.ShipmentInfo.ShipFromAddress.City,
-                    Country = GetCountryCode(gC.ShipmentInfo.ShipFromAddress.CountryName),
-                    Email = gC.ShipmentInfo.ShipFromAddress.EmailAddress,
-                    Name = gC.ShipmentInfo.ShipFromAddress.CompanyName,
-                    PostalCode = gC.ShipmentInfo.ShipFromAddress.PostalCode,
-                    State = gC.ShipmentInfo.ShipFromAddress.State,
-                    Phone = gC.ShipmentInfo.ShipFromAddress.PhoneNumber
+                    Address1 = Shipment.ShipmentInfo.ShipFromAddress.AddressLine1,
+                    Address2 = Shipment.ShipmentInfo.ShipFromAddress.AddressLine2,
+                    City = Shipment.ShipmentInfo.ShipFromAddress.City,
+                    Country = GetCountryCode(Shipment.ShipmentInfo.ShipFromAddress.CountryName),
+                    Email = Shipment.ShipmentInfo.ShipFromAddress.EmailAddress,
+                    Name = Shipment.ShipmentInfo.ShipFromAddress.CompanyName,
+                    PostalCode = Shipment.ShipmentInfo.ShipFromAddress.PostalCode,
+                    State = Shipment.ShipmentInfo.ShipFromAddress.State,
+                    Phone = Shipment.ShipmentInfo.ShipFromAddress.PhoneNumber
                 },
 
                 ShipperAddress = new WeltaZo.Carriers.Dhl.Dhlecs.Api.ReturnLabel.Request.ShipperAddress
                 {
-                    Address1 = gC.ShipmentInfo.ShipToAddress.AddressLine1,
-                    Address2 = gC.ShipmentInfo.ShipToAddress.AddressLine2,
-                    Address3 = gC.ShipmentInfo.ShipToAddress.AddressLine3,
-                    City = gC.ShipmentInfo.ShipToAddress.City,
-                    CompanyName = gC.ShipmentInfo.ShipToAddress.CompanyName,
-                    Country = Fz.Hu.Hv(gC.ShipmentInfo.ShipToAddress.CountryName).IsoAlpha2,
-                    Email = gC.ShipmentInfo.ShipToAddress.EmailAddress,
+                    Address1 = Shipment.ShipmentInfo.ShipToAddress.AddressLine1,
+                    Address2 = Shipment.ShipmentInfo.ShipToAddress.AddressLine2,
+                    Address3 = Shipment.ShipmentInfo.ShipToAddress.AddressLine3,
+                    City = Shipment.ShipmentInfo.ShipToAddress.City,
+                    CompanyName = Shipment.ShipmentInfo.ShipToAddress.CompanyName,
+                    Country = RatingLookups.CountryLookup.ResolveCountry(Shipment.ShipmentInfo.ShipToAddress.CountryName).IsoAlpha2,
+                    Email = Shipment.ShipmentInfo.ShipToAddress.EmailAddress,
                     Name = GetConsigneeName(),
-                    Phone = at.eW.fe(gC.ShipmentInfo.ShipToAddress.PhoneNumber),
-                    PostalCode = gC.ShipmentInfo.ShipToAddress.PostalCode,
-                    State = gC.ShipmentInfo.ShipToAddress.State
+                    Phone = App.Shipping.Support.ShipmentHelpers.fe(Shipment.ShipmentInfo.ShipToAddress.PhoneNumber),
+                    PostalCode = Shipment.ShipmentInfo.ShipToAddress.PostalCode,
+                    State = Shipment.ShipmentInfo.ShipToAddress.State
                 },
             };
 
@@ -344,17 +347,17 @@ namespace dmL
             {
                 ConsigneeAddress = new WeltaZo.Carriers.Dhl.Dhlecs.Api.Label.Request.ConsigneeAddress
                 {
-                    Address1 = gC.ShipmentInfo.ShipToAddress.AddressLine1,
-                    Address2 = gC.ShipmentInfo.ShipToAddress.AddressLine2,
-                    Address3 = gC.ShipmentInfo.ShipToAddress.AddressLine3,
-                    City = gC.ShipmentInfo.ShipToAddress.City,
-                    CompanyName = gC.ShipmentInfo.ShipToAddress.CompanyName,
-                    Country = Fz.Hu.Hv(gC.ShipmentInfo.ShipToAddress.CountryName).IsoAlpha2,
-                    Email = gC.ShipmentInfo.ShipToAddress.EmailAddress,
+                    Address1 = Shipment.ShipmentInfo.ShipToAddress.AddressLine1,
+                    Address2 = Shipment.ShipmentInfo.ShipToAddress.AddressLine2,
+                    Address3 = Shipment.ShipmentInfo.ShipToAddress.AddressLine3,
+                    City = Shipment.ShipmentInfo.ShipToAddress.City,
+                    CompanyName = Shipment.ShipmentInfo.ShipToAddress.CompanyName,
+                    Country = RatingLookups.CountryLookup.ResolveCountry(Shipment.ShipmentInfo.ShipToAddress.CountryName).IsoAlpha2,
+                    Email = Shipment.ShipmentInfo.ShipToAddress.EmailAddress,
                     Name = GetConsigneeName(),
-                    Phone = at.eW.fe(gC.ShipmentInfo.ShipToAddress.PhoneNumber),
-                    PostalCode = gC.ShipmentInfo.ShipToAddress.PostalCode,
-                    State = gC.ShipmentInfo.ShipToAddress.State,
+                    Phone = App.Shipping.Support.ShipmentHelpers.fe(Shipment.ShipmentInfo.ShipToAddress.PhoneNumber),
+                    PostalCode = Shipment.ShipmentInfo.ShipToAddress.PostalCode,
+                    State = Shipment.ShipmentInfo.ShipToAddress.State,
                     IsBusiness = !IsResidential(),
                     TaxId = GetConsigneeTaxId(),
                     TaxIdType = GetConsigneeTaxIdType(),
@@ -362,21 +365,21 @@ namespace dmL
 
                 CustomsDetails = GetLabelCustomsDetails(),
                 DistributionCenter = DhlProperties.EcsDistributionCenter,
-                OrderedProductId = ServiceDefinition.kw,
+                OrderedProductId = ServiceDefinition.ServiceCode,
 
                 PackageDetail = new WeltaZo.Carriers.Dhl.Dhlecs.Api.Label.Request.PackageDetail
                 {
-                    BillingReference1 = at.eW.gg(gC.ShipmentInfo, gE, DhlProperties.EcsBillingReference1),
-                    BillingReference2 = at.eW.gg(gC.ShipmentInfo, gE, DhlProperties.EcsBillingReference2),
+                    BillingReference1 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(Shipment.ShipmentInfo, Package, DhlProperties.EcsBillingReference1),
+                    BillingReference2 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(Shipment.ShipmentInfo, Package, DhlProperties.EcsBillingReference2),
                     ContentCategory = GetContentCategory(),
                     CustomsCertificate = GetCustomsCertificate(),
                     CustomsLicense = GetCustomsLicense(),
                     
                     Dimension = new WeltaZo.Carriers.Dhl.Dhlecs.Api.Label.Request.Dimension
                     {
-                        Height = gE.Height,
-                        Width = gE.Width,
-                        Length = gE.Length,
+                        Height = Package.Height,
+                        Width = Package.Width,
+                        Length = Package.Length,
                         UnitOfMeasure = "IN"
                     },
 
@@ -407,14 +410,14 @@ namespace dmL
 
                 ReturnAddress = new WeltaZo.Carriers.Dhl.Dhlecs.Api.Label.Request.ReturnAddress
                 {
-                    Address1 = gC.ShipmentInfo.ShipFromAddress.AddressLine1,
-                    Address2 = gC.ShipmentInfo.ShipFromAddress.AddressLine2,
-                    City = gC.ShipmentInfo.ShipFromAddress.City,
-                    Country = GetCountryCode(gC.ShipmentInfo.ShipFromAddress.CountryName),
-                    Email = gC.ShipmentInfo.ShipFromAddress.EmailAddress,
-                    Name = gC.ShipmentInfo.ShipFromAddress.CompanyName,
-                    PostalCode = gC.ShipmentInfo.ShipFromAddress.PostalCode,
-                    State = gC.ShipmentInfo.ShipFromAddress.State,
+                    Address1 = Shipment.ShipmentInfo.ShipFromAddress.AddressLine1,
+                    Address2 = Shipment.ShipmentInfo.ShipFromAddress.AddressLine2,
+                    City = Shipment.ShipmentInfo.ShipFromAddress.City,
+                    Country = GetCountryCode(Shipment.ShipmentInfo.ShipFromAddress.CountryName),
+                    Email = Shipment.ShipmentInfo.ShipFromAddress.EmailAddress,
+                    Name = Shipment.ShipmentInfo.ShipFromAddress.CompanyName,
+                    PostalCode = Shipment.ShipmentInfo.ShipFromAddress.PostalCode,
+                    State = Shipment.ShipmentInfo.ShipFromAddress.State,
                     Phone = GetReturnPhoneNumber()
                 },
 
@@ -428,16 +431,16 @@ namespace dmL
         {
             // The ship-from phone number is used when it has any non-blank text. Otherwise the
             // site configuration's phone is used, and both pass through at.eW.fe.
-            if (!string.IsNullOrWhiteSpace(gC.ShipmentInfo.ShipFromAddress.PhoneNumber))
-                return at.eW.fe(gC.ShipmentInfo.ShipFromAddress.PhoneNumber);
-            return at.eW.fe(SiteConfiguration.lA.PhoneNumber);
+            if (!string.IsNullOrWhiteSpace(Shipment.ShipmentInfo.ShipFromAddress.PhoneNumber))
+                return App.Shipping.Support.ShipmentHelpers.fe(Shipment.ShipmentInfo.ShipFromAddress.PhoneNumber);
+            return App.Shipping.Support.ShipmentHelpers.fe(SiteConfiguration.SiteAddress.PhoneNumber);
         }
 
         protected bool IncludeShipperAddress()
         {
             // The shipper address, with its tax id, is sent only when ky is set. That is the same
             // flag that turns on customs details and route codes.
-            if (ServiceDefinition.ky)
+            if (ServiceDefinition.IsInternational)
                 return true;
             return false;
         }
@@ -448,15 +451,15 @@ namespace dmL
                 return null;
             return new ShipperAddress
             {
-                Address1 = gC.ShipmentInfo.ShipFromAddress.AddressLine1,
-                Address2 = gC.ShipmentInfo.ShipFromAddress.AddressLine2,
-                City = gC.ShipmentInfo.ShipFromAddress.City,
-                Country = GetCountryCode(gC.ShipmentInfo.ShipFromAddress.CountryName),
-                Email = gC.ShipmentInfo.ShipFromAddress.EmailAddress,
-                Name = gC.ShipmentInfo.ShipFromAddress.CompanyName,
-                Phone = at.eW.fe(gC.ShipmentInfo.ShipFromAddress.PhoneNumber),
-                PostalCode = gC.ShipmentInfo.ShipFromAddress.PostalCode,
-                State = gC.ShipmentInfo.ShipFromAddress.State,
+                Address1 = Shipment.ShipmentInfo.ShipFromAddress.AddressLine1,
+                Address2 = Shipment.ShipmentInfo.ShipFromAddress.AddressLine2,
+                City = Shipment.ShipmentInfo.ShipFromAddress.City,
+                Country = GetCountryCode(Shipment.ShipmentInfo.ShipFromAddress.CountryName),
+                Email = Shipment.ShipmentInfo.ShipFromAddress.EmailAddress,
+                Name = Shipment.ShipmentInfo.ShipFromAddress.CompanyName,
+                Phone = App.Shipping.Support.ShipmentHelpers.fe(Shipment.ShipmentInfo.ShipFromAddress.PhoneNumber),
+                PostalCode = Shipment.ShipmentInfo.ShipFromAddress.PostalCode,
+                State = Shipment.ShipmentInfo.ShipFromAddress.State,
                 TaxId = GetShipperTaxId(),
                 TaxIdType = GetShipperTaxIdType()
             };
@@ -475,16 +478,16 @@ namespace dmL
                 return null;
             return new PickupAddress
             {
-                Address1 = SiteConfiguration.lA.AddressLine1,
-                Address2 = SiteConfiguration.lA.AddressLine2,
-                Address3 = SiteConfiguration.lA.AddressLine3,
-                City = SiteConfiguration.lA.City,
+                Address1 = SiteConfiguration.SiteAddress.AddressLine1,
+                Address2 = SiteConfiguration.SiteAddress.AddressLine2,
+                Address3 = SiteConfiguration.SiteAddress.AddressLine3,
+                City = SiteConfiguration.SiteAddress.City,
                 Country = "US",
-                Email = SiteConfiguration.lA.EmailAddress,
-                Name = SiteConfiguration.lA.ContactName,
-                Phone = at.eW.fe(SiteConfiguration.lA.PhoneNumber),
-                PostalCode = SiteConfiguration.lA.PostalCode,
-                State = SiteConfiguration.lA.State
+                Email = SiteConfiguration.SiteAddress.EmailAddress,
+                Name = SiteConfiguration.SiteAddress.ContactName,
+                Phone = App.Shipping.Support.ShipmentHelpers.fe(SiteConfiguration.SiteAddress.PhoneNumber),
+                PostalCode = SiteConfiguration.SiteAddress.PostalCode,
+                State = SiteConfiguration.SiteAddress.State
             };
         }
 
@@ -493,32 +496,32 @@ namespace dmL
             // The checks run in a fixed order and the first selected customs reference wins.
             // GetShipperTaxIdType uses the same order, so the id and its type always come from the
             // same option. If none is selected, the result is an empty string with type 0.
-            if (ServiceOptions.aS("Customs Reference - Other/Unknown"))
-                return ServiceOptions.aU("Customs Reference - Other/Unknown").aE;
-            if (ServiceOptions.aS("Customs Reference - GST/VAT"))
-                return ServiceOptions.aU("Customs Reference - GST/VAT").aE;
-            if (ServiceOptions.aS("Customs Reference - EORI"))
-                return ServiceOptions.aU("Customs Reference - EORI").aE;
-            if (ServiceOptions.aS("Customs Reference - IOSS"))
-                return ServiceOptions.aU("Customs Reference - IOSS").aE;
-            if (ServiceOptions.aS("Customs Reference - PAN"))
-                return ServiceOptions.aU("Customs Reference - PAN").aE;
+            if (ServiceOptions.ContainsName("Customs Reference - Other/Unknown"))
+                return ServiceOptions.FindByName("Customs Reference - Other/Unknown").FirstValue;
+            if (ServiceOptions.ContainsName("Customs Reference - GST/VAT"))
+                return ServiceOptions.FindByName("Customs Reference - GST/VAT").FirstValue;
+            if (ServiceOptions.ContainsName("Customs Reference - EORI"))
+                return ServiceOptions.FindByName("Customs Reference - EORI").FirstValue;
+            if (ServiceOptions.ContainsName("Customs Reference - IOSS"))
+                return ServiceOptions.FindByName("Customs Reference - IOSS").FirstValue;
+            if (ServiceOptions.ContainsName("Customs Reference - PAN"))
+                return ServiceOptions.FindByName("Customs Reference - PAN").FirstValue;
             return string.Empty;
         }
 
         protected int GetShipperTaxIdType()
         {
-            if (ServiceOptions.aS("Customs Reference - Other/Unknown"))
+            if (ServiceOptions.ContainsName("Customs Reference - Other/Unknown"))
                 return 0;
-            if (ServiceOptions.aS("Customs Reference - GST/VAT"))
+            if (ServiceOptions.ContainsName("Customs Reference - GST/VAT"))
                 return 1;
-            if (ServiceOptions.aS("Customs Reference - EORI"))
+            if (ServiceOptions.ContainsName("Customs Reference - EORI"))
                 return 2;
-            if (ServiceOptions.aS("Customs Reference - IOSS"))
+            if (ServiceOptions.ContainsName("Customs Reference - IOSS"))
                 return 3;
             // PAN maps to 5 and no option here yields 4. The codes are the ones the request
             // expects, so they must not be renumbered to follow on from one another.
-            if (ServiceOptions.aS("Customs Reference - PAN"))
+            if (ServiceOptions.ContainsName("Customs Reference - PAN"))
                 return 5;
             // Type 0 is returned both for "Other/Unknown" and when no option is selected.
             return 0;
@@ -526,23 +529,23 @@ namespace dmL
 
         protected int GetConsigneeTaxIdType()
         {
-            var consigneeTaxId = ServiceOptions.aU("Consignee Tax Id");
+            var consigneeTaxId = ServiceOptions.FindByName("Consignee Tax Id");
             if (consigneeTaxId != null)
-                return at.eW.fr(consigneeTaxId.aM);
+                return App.Shipping.Support.ShipmentHelpers.fr(consigneeTaxId.OptionValue);
             return 0;
         }
 
-        protected string GetConsigneeTaxId() => ServiceOptions.aU("Consignee Tax Id")?.aE ?? string.Empty;
+        protected string GetConsigneeTaxId() => ServiceOptions.FindByName("Consignee Tax Id")?.FirstValue ?? string.Empty;
 
         protected double GetInsuredValue()
         {
-            var declaredValue = ServiceOptions.aU("Declared Value");
+            var declaredValue = ServiceOptions.FindByName("Declared Value");
             if (declaredValue != null)
             {
                 // The declared value is sent as the insured value, rounded half away from zero to
                 // cents. For example, 12.345 becomes 12.35. ShippingCost.DeclaredValue itself is
                 // always sent as 0.
-                return Math.Round(Convert.ToDouble(declaredValue.aC), 2, MidpointRounding.AwayFromZero);
+                return Math.Round(Convert.ToDouble(declaredValue.Amount), 2, MidpointRounding.AwayFromZero);
             }
 
             return 0;
@@ -550,14 +553,14 @@ namespace dmL
 
         protected bool AreTaxesPaid()
         {
-            if (ServiceOptions.aS("Taxes Paid"))
+            if (ServiceOptions.ContainsName("Taxes Paid"))
                 return true;
             return false;
         }
 
         protected bool AreDutiesPaid()
         {
-            if (ServiceOptions.aS("Duties Paid"))
+            if (ServiceOptions.ContainsName("Duties Paid"))
                 return true;
             return false;
         }
@@ -567,9 +570,9 @@ namespace dmL
             // A "Package Description" option overrides the account setting even when its value is
             // null, in which case an empty id is sent. The same option feeds the description from
             // aG and the reference from aI.
-            var simPackDesc = ServiceOptions.aU("Package Description");
+            var simPackDesc = ServiceOptions.FindByName("Package Description");
             if (simPackDesc != null)
-                return simPackDesc.aE ?? string.Empty;
+                return simPackDesc.FirstValue ?? string.Empty;
             // Account setting "0" sends an empty id. "1" sends the order number. "2" sends the
             // order and shipment joined by a dot. "3" sends the internal shipment number when
             // there is one. Any other value, or "3" without a number, falls through to a random
@@ -579,12 +582,12 @@ namespace dmL
                 case "0":
                     return string.Empty;
                 case "1":
-                    return gC.OrderNumber;
+                    return Shipment.OrderNumber;
                 case "2":
-                    return $"{gC.OrderNumber}.{gC.ShipmentNumber}";
+                    return $"{Shipment.OrderNumber}.{Shipment.ShipmentNumber}";
                 case "3":
-                    if (gC.ShipmentInfo.Reference != null && !string.IsNullOrEmpty(gC.ShipmentInfo.Reference.InternalShipmentNumber))
-                        return gC.ShipmentInfo.Reference.InternalShipmentNumber;
+                    if (Shipment.ShipmentInfo.Reference != null && !string.IsNullOrEmpty(Shipment.ShipmentInfo.Reference.InternalShipmentNumber))
+                        return Shipment.ShipmentInfo.Reference.InternalShipmentNumber;
                     break;
             }
             return RandomAlphaNumericGenerator();
@@ -612,41 +615,41 @@ namespace dmL
 
         protected string GetPackageDescription()
         {
-            var simPackDesc = ServiceOptions.aU("Package Description");
+            var simPackDesc = ServiceOptions.FindByName("Package Description");
             if (simPackDesc != null)
-                return simPackDesc.aG ?? string.Empty;
+                return simPackDesc.SecondValue ?? string.Empty;
             // The description falls back to the order number for any unknown setting, and also for
             // "3" or "4" when the reference value is missing. It is never empty unless the order
             // number is.
             switch (DhlProperties.EcsPackageDescription)
             {
                 case "1":
-                    return gC.OrderNumber;
+                    return Shipment.OrderNumber;
                 case "2":
-                    return $"{gC.OrderNumber}.{gC.ShipmentNumber}";
+                    return $"{Shipment.OrderNumber}.{Shipment.ShipmentNumber}";
                 case "3":
-                    if (gC.ShipmentInfo.Reference != null && !string.IsNullOrEmpty(gC.ShipmentInfo.Reference.InternalShipmentNumber))
-                        return gC.ShipmentInfo.Reference.InternalShipmentNumber;
+                    if (Shipment.ShipmentInfo.Reference != null && !string.IsNullOrEmpty(Shipment.ShipmentInfo.Reference.InternalShipmentNumber))
+                        return Shipment.ShipmentInfo.Reference.InternalShipmentNumber;
                     break;
                 case "4":
-                    if (gC.ShipmentInfo.Reference != null && !string.IsNullOrEmpty(gC.ShipmentInfo.Reference.ProductCode))
-                        return gC.ShipmentInfo.Reference.ProductCode;
+                    if (Shipment.ShipmentInfo.Reference != null && !string.IsNullOrEmpty(Shipment.ShipmentInfo.Reference.ProductCode))
+                        return Shipment.ShipmentInfo.Reference.ProductCode;
                     break;
             }
-            return gC.OrderNumber;
+            return Shipment.OrderNumber;
         }
 
         protected string GetPackageReference()
         {
-            var simPackDesc = ServiceOptions.aU("Package Description");
+            var simPackDesc = ServiceOptions.FindByName("Package Description");
             if (simPackDesc != null)
-                return simPackDesc.aI ?? string.Empty;
+                return simPackDesc.ThirdValue ?? string.Empty;
             return DhlProperties.EcsPackageReference;
         }
 
-        protected string GetCustomsCertificate() => ServiceOptions.aU("CN23 Numbers")?.aE ?? string.Empty;
+        protected string GetCustomsCertificate() => ServiceOptions.FindByName("CN23 Numbers")?.FirstValue ?? string.Empty;
 
-        protected string GetCustomsLicense() => ServiceOptions.aU("CN23 Numbers")?.aG ?? string.Empty;
+        protected string GetCustomsLicense() => ServiceOptions.FindByName("CN23 Numbers")?.SecondValue ?? string.Empty;
 
         /// <summary>
         /// The first dangerous-goods option selected wins, in this order. Code "07" is not produced
@@ -654,23 +657,23 @@ namespace dmL
         /// </summary>
         protected string GetContentCategory()
         {
-            if (ServiceOptions.aS("DG - Lithium Metal / Alloy Batteries Contained in Equipment"))
+            if (ServiceOptions.ContainsName("DG - Lithium Metal / Alloy Batteries Contained in Equipment"))
                 return "01";
-            if (ServiceOptions.aS("DG - Lithium Metal / Alloy Batteries Packed with Equipment"))
+            if (ServiceOptions.ContainsName("DG - Lithium Metal / Alloy Batteries Packed with Equipment"))
                 return "02";
-            if (ServiceOptions.aS("DG - Lithium Metal / Alloy Batteries Stand-Alone"))
+            if (ServiceOptions.ContainsName("DG - Lithium Metal / Alloy Batteries Stand-Alone"))
                 return "03";
-            if (ServiceOptions.aS("DG - Lithium - ion or Lithium Polymer Batteries Contained in Equipment"))
+            if (ServiceOptions.ContainsName("DG - Lithium - ion or Lithium Polymer Batteries Contained in Equipment"))
                 return "04";
-            if (ServiceOptions.aS("DG - Lithium - ion or Lithium Polymer Batteries with Equipment"))
+            if (ServiceOptions.ContainsName("DG - Lithium - ion or Lithium Polymer Batteries with Equipment"))
                 return "05";
             // The option name spacing, "Lithium - ion" and "Stand - Alone", must match the option
             // names exactly, because lookup is by name.
-            if (ServiceOptions.aS("DG - Lithium - ion or Lithium Polymer Batteries Stand - Alone"))
+            if (ServiceOptions.ContainsName("DG - Lithium - ion or Lithium Polymer Batteries Stand - Alone"))
                 return "06";
-            if (ServiceOptions.aS("DG - Limited Quantity / ORM - D"))
+            if (ServiceOptions.ContainsName("DG - Limited Quantity / ORM - D"))
                 return "08";
-            if (ServiceOptions.aS("DG - Small Quantity Provision"))
+            if (ServiceOptions.ContainsName("DG - Small Quantity Provision"))
                 return "09";
             return null;
         }
@@ -679,7 +682,7 @@ namespace dmL
         {
             // The delivery service defaults to delivery confirmation, and signature confirmation
             // is used only when that option is selected.
-            if (ServiceOptions.aS("Signature Confirmation"))
+            if (ServiceOptions.ContainsName("Signature Confirmation"))
                 return "SIGCON";
             return "DELCON";
         }
@@ -689,13 +692,13 @@ namespace dmL
             // A selected endorsement option takes priority over the account default. The default
             // is matched with case and surrounding spaces ignored. An unrecognised or empty
             // default gives null, and then no endorsement is sent.
-            if (ServiceOptions.aS("Address Service Requested"))
+            if (ServiceOptions.ContainsName("Address Service Requested"))
                 return "1";
-            if (ServiceOptions.aS("Forwarding Service Requested"))
+            if (ServiceOptions.ContainsName("Forwarding Service Requested"))
                 return "2";
-            if (ServiceOptions.aS("Change Service Requested"))
+            if (ServiceOptions.ContainsName("Change Service Requested"))
                 return "3";
-            if (ServiceOptions.aS("Return Service Requested"))
+            if (ServiceOptions.ContainsName("Return Service Requested"))
                 return "4";
             if (!string.IsNullOrEmpty(DhlProperties.EcsDefaultServiceEndorsement))
             {
@@ -719,14 +722,14 @@ namespace dmL
             // Packages under one pound are sent in ounces, otherwise in pounds, rounded to two
             // decimals. For example, 0.3 lb becomes 4.8 OZ and 2.456 lb becomes 2.46 LB.
             // GetLabelWeight applies the same rule.
-            if (gE.ActualWeight < 1)
+            if (Package.ActualWeight < 1)
             {
-                var ozOuncesWeight = Convert.ToDouble(gE.ActualWeight) * 16;
+                var ozOuncesWeight = Convert.ToDouble(Package.ActualWeight) * 16;
                 return new WeltaZo.Carriers.Dhl.Dhlecs.Api.ReturnLabel.Request.Weight { UnitOfMeasure = "OZ", Value = Math.Round(ozOuncesWeight, 2, MidpointRounding.AwayFromZero) };
             }
             else
             {
-                return new WeltaZo.Carriers.Dhl.Dhlecs.Api.ReturnLabel.Request.Weight { UnitOfMeasure = "LB", Value = Math.Round(Convert.ToDouble(gE.ActualWeight), 2, MidpointRounding.AwayFromZero) };
+                return new WeltaZo.Carriers.Dhl.Dhlecs.Api.ReturnLabel.Request.Weight { UnitOfMeasure = "LB", Value = Math.Round(Convert.ToDouble(Package.ActualWeight), 2, MidpointRounding.AwayFromZero) };
             }
         }
 
@@ -740,41 +743,41 @@ namespace dmL
 
         protected WeltaZo.Carriers.Dhl.Dhlecs.Api.Label.Request.Weight GetLabelWeight()
         {
-            if (gE.ActualWeight < 1)
+            if (Package.ActualWeight < 1)
             {
-                var ozOuncesWeight = Convert.ToDouble(gE.ActualWeight) * 16;
+                var ozOuncesWeight = Convert.ToDouble(Package.ActualWeight) * 16;
                 return new WeltaZo.Carriers.Dhl.Dhlecs.Api.Label.Request.Weight { UnitOfMeasure = "OZ", Value = Math.Round(ozOuncesWeight, 2, MidpointRounding.AwayFromZero) };
             }
             else
             {
-                return new WeltaZo.Carriers.Dhl.Dhlecs.Api.Label.Request.Weight { UnitOfMeasure = "LB", Value = Math.Round(Convert.ToDouble(gE.ActualWeight), 2, MidpointRounding.AwayFromZero) };
+                return new WeltaZo.Carriers.Dhl.Dhlecs.Api.Label.Request.Weight { UnitOfMeasure = "LB", Value = Math.Round(Convert.ToDouble(Package.ActualWeight), 2, MidpointRounding.AwayFromZero) };
             }
         }
 
         /// <summary>
         /// The zone text is passed through at.eW.fe before being parsed to an int by at.eW.fr.
         /// </summary>
-        protected int ParseZone(string priceZone) => at.eW.fr(at.eW.fe(priceZone));
+        protected int ParseZone(string priceZone) => App.Shipping.Support.ShipmentHelpers.fr(App.Shipping.Support.ShipmentHelpers.fe(priceZone));
 
-        protected string GetAuthorizationNumber() => ServiceOptions.aU("Return Merchandise Authorization")?.aG ?? string.Empty;
+        protected string GetAuthorizationNumber() => ServiceOptions.FindByName("Return Merchandise Authorization")?.SecondValue ?? string.Empty;
 
-        protected string GetReturnReason() => ServiceOptions.aU("Return Merchandise Authorization")?.aI ?? string.Empty;
+        protected string GetReturnReason() => ServiceOptions.FindByName("Return Merchandise Authorization")?.ThirdValue ?? string.Empty;
 
         protected string GetMerchantId()
         {
-            var ecsMerchantId = ServiceOptions.aU("Order Detail");
+            var ecsMerchantId = ServiceOptions.FindByName("Order Detail");
             // An "Order Detail" option overrides the account merchant id only when its aG value is
             // non-empty. GetOrderSource follows the same rule with aE.
-            if (ecsMerchantId != null && !string.IsNullOrEmpty(ecsMerchantId.aG))
-                return ecsMerchantId.aG;
+            if (ecsMerchantId != null && !string.IsNullOrEmpty(ecsMerchantId.SecondValue))
+                return ecsMerchantId.SecondValue;
             return DhlProperties.EcsMerchantId;
         }
 
         protected string GetOrderSource()
         {
-            var ecsOrderSource = ServiceOptions.aU("Order Detail");
-            if (ecsOrderSource != null && !string.IsNullOrEmpty(ecsOrderSource.aE))
-                return ecsOrderSource.aE;
+            var ecsOrderSource = ServiceOptions.FindByName("Order Detail");
+            if (ecsOrderSource != null && !string.IsNullOrEmpty(ecsOrderSource.FirstValue))
+                return ecsOrderSource.FirstValue;
             return DhlProperties.EcsOrderSource;
         }
 
@@ -782,10 +785,10 @@ namespace dmL
         {
             // The consignee name is the contact name, then the customer name, then an empty
             // string.
-            if (!string.IsNullOrEmpty(gC.ShipmentInfo.ShipToAddress.ContactName))
-                return gC.ShipmentInfo.ShipToAddress.ContactName;
-            if (!string.IsNullOrEmpty(gC.ShipmentInfo.ShipToAddress.CustomerName))
-                return gC.ShipmentInfo.ShipToAddress.CustomerName;
+            if (!string.IsNullOrEmpty(Shipment.ShipmentInfo.ShipToAddress.ContactName))
+                return Shipment.ShipmentInfo.ShipToAddress.ContactName;
+            if (!string.IsNullOrEmpty(Shipment.ShipmentInfo.ShipToAddress.CustomerName))
+                return Shipment.ShipmentInfo.ShipToAddress.CustomerName;
             return string.Empty;
         }
 
@@ -793,12 +796,12 @@ namespace dmL
         {
             // The label customs list is built only when ky is set. An empty list becomes null, so
             // no customs element is sent. The rate version returns an empty list instead of null.
-            if (ServiceDefinition.ky)
+            if (ServiceDefinition.IsInternational)
             {
                 var csList = new List<WeltaZo.Carriers.Dhl.Dhlecs.Api.Label.Request.CustomsDetail>();
-                if (gE.PackageCommodityList != null)
+                if (Package.PackageCommodityList != null)
                 {
-                    foreach (PackageCommodity csListItem in gE.PackageCommodityList)
+                    foreach (PackageCommodity csListItem in Package.PackageCommodityList)
                     {
                         var customsDetailItem = new WeltaZo.Carriers.Dhl.Dhlecs.Api.Label.Request.CustomsDetail
                         {
@@ -823,11 +826,11 @@ namespace dmL
         protected List<WeltaZo.Carriers.Dhl.Dhlecs.Api.Rate.Request.CustomsDetail> GetRateCustomsDetails()
         {
             var customsList = new List<WeltaZo.Carriers.Dhl.Dhlecs.Api.Rate.Request.CustomsDetail>();
-            if (ServiceDefinition.ky)
+            if (ServiceDefinition.IsInternational)
             {
-                if (gE.PackageCommodityList != null)
+                if (Package.PackageCommodityList != null)
                 {
-                    foreach (PackageCommodity listItem in gE.PackageCommodityList)
+                    foreach (PackageCommodity listItem in Package.PackageCommodityList)
                     {
                         var item = new WeltaZo.Carriers.Dhl.Dhlecs.Api.Rate.Request.CustomsDetail
                         {
@@ -847,32 +850,32 @@ namespace dmL
         }
         protected string GetImporterCustomsReference()
         {
-            if (ServiceOptions.aS("Importer Customs Reference - VAT Number"))
+            if (ServiceOptions.ContainsName("Importer Customs Reference - VAT Number"))
             {
-                var ecsCrVatNumber = ServiceOptions.aU("Importer Customs Reference - VAT Number");
+                var ecsCrVatNumber = ServiceOptions.FindByName("Importer Customs Reference - VAT Number");
                 if (ecsCrVatNumber != null)
-                    return ecsCrVatNumber.aE;
+                    return ecsCrVatNumber.FirstValue;
             }
-            if (ServiceOptions.aS("Importer Customs Reference - IOSS Number"))
+            if (ServiceOptions.ContainsName("Importer Customs Reference - IOSS Number"))
             {
-                var ecsCrIossNumber = ServiceOptions.aU("Importer Customs Reference - IOSS Number");
+                var ecsCrIossNumber = ServiceOptions.FindByName("Importer Customs Reference - IOSS Number");
                 if (ecsCrIossNumber != null)
-                    return ecsCrIossNumber.aE;
+                    return ecsCrIossNumber.FirstValue;
             }
-            if (ServiceOptions.aS("Importer Customs Reference - Reference Number"))
+            if (ServiceOptions.ContainsName("Importer Customs Reference - Reference Number"))
             {
-                var ecsCrReferenceNumber = ServiceOptions.aU("Importer Customs Reference - Reference Number");
+                var ecsCrReferenceNumber = ServiceOptions.FindByName("Importer Customs Reference - Reference Number");
                 if (ecsCrReferenceNumber != null)
-                    return ecsCrReferenceNumber.aE;
+                    return ecsCrReferenceNumber.FirstValue;
             }
             return null;
         }
 
         protected string GetImporterCustomsReferenceType()
         {
-            if (ServiceOptions.aS("Importer Customs Reference - VAT Number"))
+            if (ServiceOptions.ContainsName("Importer Customs Reference - VAT Number"))
                 return "VAT_NUMBER";
-            if (ServiceOptions.aS("Importer Customs Reference - IOSS Number"))
+            if (ServiceOptions.ContainsName("Importer Customs Reference - IOSS Number"))
                 return "IOSS_NUMBER";
             return null;
         }
@@ -930,11 +933,11 @@ namespace dmL
             {
                 // If Fz.Hu.HD accepts the name, "US" is returned before any lookup. A name that is
                 // empty or not found gives an empty string rather than null.
-                if (Fz.Hu.HD(country))
+                if (RatingLookups.CountryLookup.IsUsJurisdiction(country))
                     return "US";
                 else
                 {
-                    var countryByCountryName = Fz.Hu.Hv(country);
+                    var countryByCountryName = RatingLookups.CountryLookup.ResolveCountry(country);
                     if (countryByCountryName != null)
                         return countryByCountryName.IsoAlpha2;
                 }
@@ -947,12 +950,12 @@ namespace dmL
             if (label == null || label.Length == 0)
                 return;
 
-            using (var dbLog = new zq.Be())
+            using (var dbLog = new zq.ShippingDocumentTBL())
             {
                 // Stored labels and QR codes expire 14 days after the ship date, counted from
                 // midnight. An empty or null byte array is silently not stored.
                 var expirationDate = p.ShipDateTime.Date.AddDays(14);
-                dbLog.Bl(p.PackageIdentifier.SiteName, p.PackageIdentifier.OrderNumber, p.PackageIdentifier.ShipmentNumber,
+                dbLog.SaveDocument(p.PackageIdentifier.SiteName, p.PackageIdentifier.OrderNumber, p.PackageIdentifier.ShipmentNumber,
                                   p.PackageIdentifier.PackageNumber, label, WeltaZo.Integration.DataObjects.Shipping.LabelType.ThermalLabelRequest, expirationDate);
             }
         }
@@ -962,10 +965,10 @@ namespace dmL
             if (label == null || label.Length == 0)
                 return;
 
-            using (var dbLog = new zq.Be())
+            using (var dbLog = new zq.ShippingDocumentTBL())
             {
                 var expirationDate = p.ShipDateTime.Date.AddDays(14);
-                dbLog.Bl(p.PackageIdentifier.SiteName, p.PackageIdentifier.OrderNumber, p.PackageIdentifier.ShipmentNumber,
+                dbLog.SaveDocument(p.PackageIdentifier.SiteName, p.PackageIdentifier.OrderNumber, p.PackageIdentifier.ShipmentNumber,
                                   p.PackageIdentifier.PackageNumber, label, WeltaZo.Integration.DataObjects.Shipping.LabelType.RETURN_CODE_QR_LABEL, expirationDate);
             }
         }

@@ -48,7 +48,7 @@ namespace dnI {
         private static HttpClient s_prodHttpClient;
 
         public DhlEcsClient(DhlTransactionMode mode) {
-            AccountMode = (mode == DhlTransactionMode.Production ? AccountType.Test : AccountType.Prod);
+            AccountMode = (mode == DhlTransactionMode.Production ? AccountType.Prod : AccountType.Test);
         }
 
         public DhlEcsClient(AccountType mode) {
@@ -61,10 +61,10 @@ namespace dnI {
         /// </summary>
         public void CancelLabel(string pickupNumber, string dhlPackageId) {
             if(string.IsNullOrWhiteSpace(pickupNumber) || !Regex.IsMatch(pickupNumber, "^[0-9]{1,12}$"))
-                throw new dfx.dfS("Invalid pickup number for void");
+                throw new DhlCarrierIntegration.ShipmentRuleException("Invalid pickup number for void");
 
             if(!Regex.IsMatch(dhlPackageId, "^[0-9]{1,24}$"))
-                throw new dfx.dfS("Invlaid DHL Packge Id for void");
+                throw new DhlCarrierIntegration.ShipmentRuleException("Invlaid DHL Packge Id for void");
 
             var url = "shipping/v4/label/" + pickupNumber + "?dhlPackageId=" + AntiXssEncoder.UrlEncode(dhlPackageId);
             var requestMessage = new HttpRequestMessage(HttpMethod.Delete, url);
@@ -115,7 +115,7 @@ namespace dnI {
             // A close response without a Link is treated as a failure, even if the HTTP status was
             // a success.
             if(response == null || string.IsNullOrEmpty(response.Link))
-                throw new dfx.dfS("No manifest document return");
+                throw new DhlCarrierIntegration.ShipmentRuleException("No manifest document return");
 
             // The request id is captured before the initial wait so the caller gets it even if
             // later polling throws.
@@ -138,10 +138,10 @@ namespace dnI {
             // Guid is written in its default hyphenated form.
             double shipperNo;
             if(!double.TryParse(shipperNumber, out shipperNo))
-                throw new dfx.dfS("Invlaid shipper number for download manifest");
+                throw new DhlCarrierIntegration.ShipmentRuleException("Invlaid shipper number for download manifest");
             Guid reqId;
             if(!Guid.TryParse(requestId, out reqId))
-                throw new dfx.dfS("Invlaid request id for download manifest");
+                throw new DhlCarrierIntegration.ShipmentRuleException("Invlaid request id for download manifest");
             var manifests = new List<Manifest>();
 
             var milliseconds = GetMaxWaitingMilliseconds();
@@ -154,7 +154,7 @@ namespace dnI {
                 var requestMessage = new HttpRequestMessage(HttpMethod.Get, url);
                 var response = Send<DownloadManifestResponse>(requestMessage, ServiceAction.manifest);
                 if(response == null || string.IsNullOrEmpty(response.Status))
-                    throw new dfx.dfS("No manifest document return");
+                    throw new DhlCarrierIntegration.ShipmentRuleException("No manifest document return");
                 // COMPLETED with a zero total means no shipments were manifested that day, so an
                 // empty list is returned.
                 if(response.Status == "COMPLETED" && response.ManifestSummary.Total == 0)
@@ -173,7 +173,7 @@ namespace dnI {
             }
 
             //Exceeded waiting time..
-            throw new dfx.dfS("No manifest document return");
+            throw new DhlCarrierIntegration.ShipmentRuleException("No manifest document return");
         }
 
         /// <summary>
@@ -218,9 +218,9 @@ namespace dnI {
             // named status, e.g. "404 NotFound".
             if (JsonHelper.TryDeserialize(strResult, out ResponseError error, out var ex)) {
               if ((error.Type ?? string.Empty).EndsWith("400.0604004"))
-                throw new dfx.dfU(error.Title ?? string.Empty);
+                throw new DhlCarrierIntegration.ShipperFailureException(error.Title ?? string.Empty);
               if ((error.Type ?? string.Empty).EndsWith("400.1304005"))
-                throw new dfx.dfU(error.Title ?? string.Empty);
+                throw new DhlCarrierIntegration.ShipperFailureException(error.Title ?? string.Empty);
 
               if (error.InvalidParams != null && error.InvalidParams.Count() > 0 && !string.IsNullOrWhiteSpace(error.InvalidParams.ElementAt(0).Reason)) {
                 // Cancel failures become an instruction exception with code 900 and a "(DHLeC)"
@@ -233,19 +233,19 @@ namespace dnI {
                   // If the reason already names the field (name "weight", reason "weight too
                   // high"), it is used as is. Otherwise it is shown as "weight: too high".
                   if (invalidReason.StartsWith(invalidName))
-                    throw new dfx.dfT(invalidReason ?? "");
-                  throw new dfx.dfT($"{invalidName}: {invalidReason}");
+                    throw new dfx.DhlRuleException(invalidReason ?? "");
+                  throw new dfx.DhlRuleException($"{invalidName}: {invalidReason}");
                 }
               }
               if (!string.IsNullOrWhiteSpace(error.Title))
-                throw new dfx.dfT(error.Title ?? "");
+                throw new dfx.DhlRuleException(error.Title ?? "");
             }
-            throw new dfx.dfV("DHl ECS Api transaction failed. " + ((int)response.StatusCode).ToString() + " " + response.StatusCode.ToString());
+            throw new DhlCarrierIntegration.ShipmentFaultException("DHl ECS Api transaction failed. " + ((int)response.StatusCode).ToString() + " " + response.StatusCode.ToString());
           } else {
             // A success body that does not match T throws, with the parse error kept as the inner
             // exception.
             if (!JsonHelper.TryDeserialize<T>(strResult, out result, out var ex))
-              throw new dfx.dfS("Unable to deserialize DHl ECS response", ex);
+              throw new DhlCarrierIntegration.ShipmentRuleException("Unable to deserialize DHl ECS response", ex);
           }
         }
 
@@ -259,16 +259,16 @@ namespace dnI {
           var capacity = bbk.bbz;
           if (capacity > 0) {
             if (dur.TotalMilliseconds > capacity)
-              Ub.hp(string.Format("{0:s}, {1}, {2}, {3:###0}", DateTime.Now, string.Empty, string.Format("{0} order", action), dur.TotalMilliseconds));
+              bJR.UspsTimeTakenLogger.WriteLog(string.Format("{0:s}, {1}, {2}, {3:###0}", DateTime.Now, string.Empty, string.Format("{0} order", action), dur.TotalMilliseconds));
           }
         } catch {}
 
 
         return result;
       } catch (WebException ex) when (ex.Status == WebExceptionStatus.Timeout) {
-        throw new dfx.dga();
+        throw new DhlCarrierIntegration.DhlCarrierTimeoutException();
       } catch (AggregateException ex) when (ex.InnerExceptions.Any(x => x is TaskCanceledException)) {
-        throw new dfx.dga();
+        throw new DhlCarrierIntegration.DhlCarrierTimeoutException();
       }
     }
 
@@ -313,7 +313,7 @@ namespace dnI {
         private HttpClient GetHttpClient() {
             if(AccountMode == AccountType.Test) {
                 if(s_testHttpClient == null) {
-                    s_testHttpClient = new HttpClient(new Ua(new HttpClientHandler())) { BaseAddress = s_testServiceUri, Timeout = TimeSpan.FromMilliseconds(bbk.UF) };
+                    s_testHttpClient = new HttpClient(new bJR.UspsPosClientLoggingHandler(new HttpClientHandler())) { BaseAddress = s_testServiceUri, Timeout = TimeSpan.FromMilliseconds(bbk.UF) };
                     s_testHttpClient.DefaultRequestHeaders.Add("Accept", "application/json");
                     s_testHttpClient.DefaultRequestHeaders.Add("Cache-Control", "no-cache");
                     s_testHttpClient.DefaultRequestHeaders.Add("User-Agent", "PARTNER_ID WeltaZo");
@@ -323,7 +323,7 @@ namespace dnI {
             }
 
             if(s_prodHttpClient == null) {
-                s_prodHttpClient = new HttpClient(new Ua(new HttpClientHandler())) { BaseAddress = s_prodServiceUri, Timeout = TimeSpan.FromMilliseconds(bbk.UF) };
+                s_prodHttpClient = new HttpClient(new bJR.UspsPosClientLoggingHandler(new HttpClientHandler())) { BaseAddress = s_prodServiceUri, Timeout = TimeSpan.FromMilliseconds(bbk.UF) };
                 s_prodHttpClient.DefaultRequestHeaders.Add("Accept", "application/json");
                 s_prodHttpClient.DefaultRequestHeaders.Add("Cache-Control", "no-cache");
                 s_prodHttpClient.DefaultRequestHeaders.Add("User-Agent", "PARTNER_ID WeltaZo");

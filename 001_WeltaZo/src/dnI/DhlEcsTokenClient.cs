@@ -60,10 +60,10 @@ namespace dnI {
                 // Only the status code is reported. The response body is not included in the
                 // message.
                 if (!response.IsSuccessStatusCode)
-                    throw new dfx.dfS(string.Format("DHL ECS Authorization failed: {0}", response.StatusCode));
+                    throw new DhlCarrierIntegration.ShipmentRuleException(string.Format("DHL ECS Authorization failed: {0}", response.StatusCode));
 
                 if (!JsonHelper.TryDeserialize(token, out AccessToken accessToken, out var ex))
-                    throw new dfx.dfS("Unable to deserialize DHL ECS Auth response", ex);
+                    throw new DhlCarrierIntegration.ShipmentRuleException("Unable to deserialize DHL ECS Auth response", ex);
 
                 return accessToken;
             }
@@ -74,7 +74,7 @@ namespace dnI {
 
             if (_accountType == AccountType.Test) {
                 if (s_testHttpClient == null) {
-                    s_testHttpClient = new HttpClient(new Ua(new HttpClientHandler())) { BaseAddress = s_testTokenUri, Timeout = TimeSpan.FromMilliseconds(bbk.UF) };
+                    s_testHttpClient = new HttpClient(new bJR.UspsPosClientLoggingHandler(new HttpClientHandler())) { BaseAddress = s_testTokenUri, Timeout = TimeSpan.FromMilliseconds(bbk.UF) };
                     s_testHttpClient.DefaultRequestHeaders.Add("Accept", "application/json");
                     s_testHttpClient.DefaultRequestHeaders.Add("Cache-Control", "no-cache");
                     s_testHttpClient.DefaultRequestHeaders.Add("User-Agent", "PARTNER_ID WeltaZo");
@@ -84,7 +84,7 @@ namespace dnI {
             }
 
             if (s_prodHttpClient == null) {
-                s_prodHttpClient = new HttpClient(new Ua(new HttpClientHandler())) { BaseAddress = s_prodTokenUri, Timeout = TimeSpan.FromMilliseconds(bbk.UF) };
+                s_prodHttpClient = new HttpClient(new bJR.UspsPosClientLoggingHandler(new HttpClientHandler())) { BaseAddress = s_prodTokenUri, Timeout = TimeSpan.FromMilliseconds(bbk.UF) };
                 s_prodHttpClient.DefaultRequestHeaders.Add("Accept", "application/json");
                 s_prodHttpClient.DefaultRequestHeaders.Add("Cache-Control", "no-cache");
                 s_prodHttpClient.DefaultRequestHeaders.Add("User-Agent", "PARTNER_ID WeltaZo");

@@ -78,12 +78,10 @@ namespace App.Shipping.Support
                     {
                         return new CarrierModuleService(new dpo.DeliveryCarrierModule() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#if PACKAGE_OTHER
                 case "DHL":
                     {
                         return new CarrierModuleService(new DhlCarrierIntegration.DhlCarrierFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#endif
 #if PACKAGE_OTHER
                 case "DLV":
                     {

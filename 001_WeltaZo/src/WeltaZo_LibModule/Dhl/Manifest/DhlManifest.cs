@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
-using WeltaZo_LibApi;
 
 namespace WeltaZo_LibModule.Dhl.Manifest
 {
@@ -10,7 +9,7 @@ namespace WeltaZo_LibModule.Dhl.Manifest
     /// Submits a close's packages to the carrier as a manifest and keeps the returned documents in
     /// retention for 60 days.
     /// </summary>
-    class DhlManifest : DS_Manifest
+    class DhlManifest : WeltaZo.Component.System.EdiCloseDocumentBase
     {
         /// <summary>
         /// Used both as the retention dataset key and in log and exception text, so renaming it
@@ -25,7 +24,7 @@ namespace WeltaZo_LibModule.Dhl.Manifest
         /// <summary>
         /// Implementation of manifest processing for carriers.
         /// </summary>
-        public override void Manifest(Account account, string closeNumber)
+        public override void Transmit(Account account, string closeNumber)
         {
             // Stays true unless the catch runs, so the finally block logs the real outcome.
             var success = true;
@@ -35,7 +34,7 @@ namespace WeltaZo_LibModule.Dhl.Manifest
                     WeltaZo.Integration.DataObjects.Management.DhlAccountProperties;
                 if (properties == null)
                 {
-                    properties = AccountHelper.ParseDhlAccountProperties(account);
+                    properties = DhlIntegration.DhlAccountManager.GetAccount(account);
                 }
 
                 // Only e-commerce accounts are manifested; any other account type falls through
@@ -43,7 +42,7 @@ namespace WeltaZo_LibModule.Dhl.Manifest
                 if (properties.AccountType ==
                     WeltaZo.Integration.DataObjects.Management.DhlAccountType.Ecommerce)
                 {
-                    var manifestResponse = DataHelper.RetrieveEcsManifestResponse(account, closeNumber);
+                    var manifestResponse = DhlIntegration.DhlDataAccess.GetCloseManifestId(account, closeNumber);
 
                     // A stored response for this close means the carrier call already happened, so
                     // only the documents are fetched again, and only when none are in retention
@@ -65,7 +64,7 @@ namespace WeltaZo_LibModule.Dhl.Manifest
                 // caller.
                 try
                 {
-                    new Logging.DS_DBLogger(account).Log(RetentionDatasetName + " unavailable", e.Message);
+                    new App.Shipping.Support.AccountEventLogger(account).LogMessage(RetentionDatasetName + " unavailable", e.Message);
                 }
                 catch
                 {
@@ -82,7 +81,7 @@ namespace WeltaZo_LibModule.Dhl.Manifest
             {
                 // Runs on success and failure alike, so each close attempt leaves one transaction
                 // record.
-                LogTransaction(account, closeNumber, DateTime.Now, success);
+                WriteCloseLog(account, closeNumber, DateTime.Now, success);
             }
         }
 
@@ -92,10 +91,10 @@ namespace WeltaZo_LibModule.Dhl.Manifest
                 WeltaZo.Integration.DataObjects.Management.DhlAccountProperties;
             if (properties == null)
             {
-                properties = AccountHelper.ParseDhlAccountProperties(account);
+                properties = DhlIntegration.DhlAccountManager.GetAccount(account);
             }
 
-            var packageIds = DataHelper.RetrieveEcsPackageIds(account.SiteName, closeNumber,
+            var packageIds = DhlIntegration.DhlDataAccess.GetReturnTrackingNumbers(account.SiteName, closeNumber,
                 account.AccountNumber);
             // A close with no packages sends nothing and saves nothing, so a later run will call
             // the carrier again.
@@ -105,7 +104,7 @@ namespace WeltaZo_LibModule.Dhl.Manifest
             }
 
             // Then manifest
-            var mgr = new Dhlecs.DhlApiManager(properties.TransactionMode);
+            var mgr = new dnI.DhlEcsClient(properties.TransactionMode);
 
             var request = new WeltaZo.Carriers.Dhl.Dhlecs.Api.Manifest.Request.ManifestRequest
             {
@@ -121,7 +120,7 @@ namespace WeltaZo_LibModule.Dhl.Manifest
 
             // The serialized request comes back through the out parameter and is the value stored
             // as the close's manifest response below.
-            var manifestResponse = mgr.Manifest(request, out var xmlRequest);
+            var manifestResponse = mgr.CloseManifest(request, out var xmlRequest);
 
             // An empty response throws before anything is saved, so a retry goes through the full
             // carrier call again.
@@ -132,17 +131,16 @@ namespace WeltaZo_LibModule.Dhl.Manifest
 
             // Saved before the documents are written; if decoding or retention then fails, the
             // next run takes the refetch path instead of manifesting again.
-            DataHelper.SaveEcsManifestResponse(account, closeNumber, xmlRequest);
-            using (var manager = new Fs_Shared.DS_RetentionDataContract())
+            DhlIntegration.DhlDataAccess.SetCloseManifestId(account, closeNumber, xmlRequest);
+            using (var manager = new WeltaZo.DataAccess.ClosingDocumentCollection())
             {
                 // Documents expire 60 days from today's date, not from the ship date.
                 var expirationDate = DateTime.Today.AddDays(60);
                 for (var i = 0; i < manifestResponse.Count(); i++)
                 {
                     var binaryContent = System.Convert.FromBase64String(manifestResponse.ElementAt(i).ManifestData);
-                    // The loop index is the document sequence number; the value 0 is the same one
-                    // ManifestExists checks for.
-                    manager.CreateManifestRetention(account.SiteName, RetentionDatasetName, closeNumber, 0, i,
+                    // Each document is kept under the manifest name, the one ManifestExists checks for.
+                    manager.StoreClosingDocument(account.SiteName, account.AccountNumber, Convert.ToInt32(closeNumber), RetentionDatasetName,
                         binaryContent, expirationDate);
                 }
             }
@@ -155,24 +153,24 @@ namespace WeltaZo_LibModule.Dhl.Manifest
                 WeltaZo.Integration.DataObjects.Management.DhlAccountProperties;
             if (properties == null)
             {
-                properties = AccountHelper.ParseDhlAccountProperties(account);
+                properties = DhlIntegration.DhlAccountManager.GetAccount(account);
             }
 
-            var mgr = new Dhlecs.DhlApiManager(properties.TransactionMode);
+            var mgr = new dnI.DhlEcsClient(properties.TransactionMode);
 
             // The stored manifest response string is passed as the manifest id.
-            var manifestResponse = mgr.GetManifest(properties.EcsPickupNumber, manfiestId);
+            var manifestResponse = mgr.DownloadManifest(properties.EcsPickupNumber, manfiestId);
 
             // An empty or null reply stores nothing, so the next run checks and refetches again.
             if (manifestResponse != null && manifestResponse.Count() > 0)
             {
-                using (var manager = new Fs_Shared.DS_RetentionDataContract())
+                using (var manager = new WeltaZo.DataAccess.ClosingDocumentCollection())
                 {
                     var expirationDate = DateTime.Today.AddDays(60);
                     for (var i = 0; i < manifestResponse.Count(); i++)
                     {
                         var binaryContent = System.Convert.FromBase64String(manifestResponse.ElementAt(i).ManifestData);
-                        manager.CreateManifestRetention(account.SiteName, RetentionDatasetName, closeNumber, 0, i,
+                        manager.StoreClosingDocument(account.SiteName, account.AccountNumber, Convert.ToInt32(closeNumber), RetentionDatasetName,
                             binaryContent, expirationDate);
                     }
                 }
@@ -181,10 +179,10 @@ namespace WeltaZo_LibModule.Dhl.Manifest
 
         protected bool ManifestExists(Account account, string closeNumber)
         {
-            using (var manager = new Fs_Shared.DS_RetentionDataContract())
+            using (var manager = new WeltaZo.DataAccess.ClosingDocumentCollection())
             {
-                // Checks only under value 0, the value both save paths write with.
-                return manager.ManifestRetentionExists(account.SiteName, RetentionDatasetName, closeNumber, 0);
+                // Checks the manifest name, the one both save paths write with.
+                return manager.ClosingDocumentExists(account.SiteName, account.AccountNumber, Convert.ToInt32(closeNumber), RetentionDatasetName);
             }
         }
     }

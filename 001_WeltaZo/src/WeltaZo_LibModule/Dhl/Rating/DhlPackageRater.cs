@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
-using WeltaZo.Integration.DataObjects.Compliance;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
-using WeltaZo.Integration.Resources.Translation;
-using WeltaZo_LibApi.Rating;
-using WeltaZo_LibModule.Dhl.Resources;
+using at;
 using WeltaZo.Carriers.Dhl.Dhlecs.Api.Rate.Request;
+using RateRequest = WeltaZo.Carriers.Dhl.Dhlecs.Api.Rate.Request.RateRequest;
 
 namespace WeltaZo_LibModule.Dhl.Rating
 {
@@ -16,7 +14,7 @@ namespace WeltaZo_LibModule.Dhl.Rating
     /// Prices one package through the carrier's e-commerce rate call, or returns a zero quote when
     /// the site service is set up for that.
     /// </summary>
-    class DhlPackageRater : DS_PackageRater
+    class DhlPackageRater : WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator
     {
         private readonly decimal _actualWeight;
         private readonly int _length;
@@ -36,7 +34,7 @@ namespace WeltaZo_LibModule.Dhl.Rating
         private readonly bool _isResidential;
         private readonly bool _isSaturdayDelivery;
         private readonly DateTime _shipDate;
-        private readonly DhlRatingHelper _DhlRatingHelper;
+        private readonly DhlCarrierIntegration.DhlServiceRules _DhlRatingHelper;
 
         public DhlPackageRater(string siteName, string carrierAbbreviation, string siteServiceCode,
             string siteAccountName, string siteAccountNumber,
@@ -64,14 +62,14 @@ namespace WeltaZo_LibModule.Dhl.Rating
             _declaredValue = declaredValue;
             _isResidential = isResidential;
             _isSaturdayDelivery = isSaturdayDelivery;
-            _DhlRatingHelper = new DhlRatingHelper(siteName, siteServiceCode);
+            _DhlRatingHelper = new DhlCarrierIntegration.DhlServiceRules(siteName, siteServiceCode);
         }
 
         /// <summary>
         /// Under 1 lb the ship weight keeps four decimals; from 1 lb up it rounds up to whole
         /// pounds, e.g. 0.37 stays 0.37 and 2.1 becomes 3.
         /// </summary>
-        public PackageWeight ActualWeightCalculated()
+        public PackageWeight GetShipWeight()
         {
             var packageWeight = new PackageWeight
             {
@@ -91,19 +89,19 @@ namespace WeltaZo_LibModule.Dhl.Rating
         /// Throws a rating exception when the site service is missing, the account has no carrier
         /// properties, there are no products, or the carrier API fails.
         /// </summary>
-        public PackageRate Rate()
+        public PackageRate GetRate()
         {
-            var siteManager = DataManager.Instance.CreateSiteManager(_siteName);
+            var siteManager = at.dD.dK.eA(_siteName);
 
-            var siteService = siteManager.GetSiteService(_siteServiceCode);
+            var siteService = siteManager.FindWSService(_siteServiceCode);
 
             if (siteService == null)
             {
-                throw ExceptionManager.CreateRatingExceptionFromKey(MessageKeys.Exceptions.NotFound,
+                throw App.Shipping.Support.ShipmentHelpers.CreateException(MessageKeys.Exceptions.NotFound,
                     "Site Service");
             }
 
-            var account = siteManager.GetAccount(_carrierAbbreviation, _siteAccountName, _siteAccountNumber);
+            var account = siteManager.GetAccountByIdentifier(_carrierAbbreviation, _siteAccountName, _siteAccountNumber);
 
             var accountProperties = account.AccountProperties.Item as DhlAccountProperties;
 
@@ -115,7 +113,7 @@ namespace WeltaZo_LibModule.Dhl.Rating
             }
 
             // Either helper flag skips the carrier call entirely and returns a zero rate.
-            if (_DhlRatingHelper.GetServiceInfo || _DhlRatingHelper.DhlEnhancedService)
+            if (_DhlRatingHelper.IsReturnService || _DhlRatingHelper.IsBexOrBgnService)
             {
                 return GetPackageRateFromService(siteService, account);
             }
@@ -124,27 +122,27 @@ namespace WeltaZo_LibModule.Dhl.Rating
             var distributionCenter = accountProperties.EcsDistributionCenter;
             // A fresh package id is generated for every quote, and it also serves as the package
             // description.
-            var packageId = DhlEcsHelper.GenerateEcsPackageId();
+            var packageId = dmL.DhlEcsCarrierConnectAdapter.RandomAlphaNumericGenerator();
 
-            var request = CreateRateRequest(null, shipperNumber, _DhlRatingHelper.ServiceTypeCode, distributionCenter,
+            var request = CreateRateRequest(null, shipperNumber, _DhlRatingHelper.ServiceCode, distributionCenter,
                 packageId);
 
-            var dhlMgr = new Dhlecs.DhlApiManager(accountProperties.TransactionMode);
+            var dhlMgr = new dnI.DhlEcsClient(accountProperties.TransactionMode);
 
             try
             {
-                var response = dhlMgr.GetRates(request);
+                var response = dhlMgr.GetRate(request);
 
                 // A null response or product list raises a no-rates exception, which escapes the
                 // catch below unless it derives from the API exception.
                 if (response == null || response.Products == null)
                 {
-                    throw new Dhlecs.DhlNoRatesException("no rates available");
+                    throw new DhlCarrierIntegration.ShipmentRuleException("no rates available");
                 }
 
                 if (response.Products.Count == 0)
                 {
-                    throw ExceptionManager.CreateRatingExceptionFromKey(
+                    throw App.Shipping.Support.ShipmentHelpers.CreateException(
                        MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination,
                         siteService.SiteServiceCode);
                 }
@@ -161,7 +159,7 @@ namespace WeltaZo_LibModule.Dhl.Rating
                         SiteName = _siteName
                     },
                     IsFreightRate = false,
-                    PackageWeight = ActualWeightCalculated(),
+                    PackageWeight = GetShipWeight(),
                     NegRate = Convert.ToDecimal(response.Products[0].Rate.Amount),
                     PubRate = Convert.ToDecimal(response.Products[0].Rate.Amount),
                     Zone = new Zone
@@ -180,11 +178,11 @@ namespace WeltaZo_LibModule.Dhl.Rating
 
                 return packageRate;
             }
-            catch (Dhlecs.DhlApiException)
+            catch (DhlCarrierIntegration.ShipperFailureException)
             {
                 // Any carrier API error is reported as the service not being available to the
                 // destination.
-                throw ExceptionManager.CreateRatingExceptionFromKey(
+                throw App.Shipping.Support.ShipmentHelpers.CreateException(
                    MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination, _siteServiceCode);
             }
         }
@@ -205,7 +203,7 @@ namespace WeltaZo_LibModule.Dhl.Rating
                     SiteName = _siteName
                 },
                 IsFreightRate = false,
-                PackageWeight = ActualWeightCalculated(),
+                PackageWeight = GetShipWeight(),
                 NegRate = 0,
                 PubRate = 0,
                 Zone = new Zone
@@ -231,14 +229,14 @@ namespace WeltaZo_LibModule.Dhl.Rating
 
         private int TranslatePriceZoneToZone(string priceZone)
         {
-            return FormattingHelper.ParseInteger(FormattingHelper.SerializeDigitByNine(priceZone));
+            return App.Shipping.Support.ShipmentHelpers.fr(App.Shipping.Support.ShipmentHelpers.fe(priceZone));
         }
 
         private ConsigneeAddress BuildConsigneeAddress()
         {
             // The country is looked up by name, and its two-letter ISO code is what the carrier
             // receives.
-            var countryInfo = CountryManager.GetCountryByName(_shipToCountry);
+            var countryInfo = RatingLookups.CountryLookup.ResolveCountry(_shipToCountry);
 
             return new ConsigneeAddress
             {
@@ -258,15 +256,15 @@ namespace WeltaZo_LibModule.Dhl.Rating
         {
             // Customs lines are sent only when the helper enables them and the site has commodity
             // data; otherwise the list is empty, never null.
-            if (_DhlRatingHelper.EnableCustomsDetails)
+            if (_DhlRatingHelper.IsInternational)
             {
-                var commodityInfo = DataHelper.GetCommodityInfoBySite(_siteName);
+                var commodityInfo = DhlIntegration.DhlDataAccess.GetCommodityInformation(_siteName);
 
                 if (commodityInfo.Keys.Count > 0)
                 {
                     // A missing country of manufacture defaults to "US", and a lookup that finds
                     // nothing also falls back to "US".
-                    var countryInfo = CountryManager.GetCountryByName(commodityInfo.GetValueOrDefault("CountryOfManufacture", "US"));
+                    var countryInfo = RatingLookups.CountryLookup.ResolveCountry(commodityInfo.GetValueOrDefault("CountryOfManufacture", "US"));
 
                     return new List<CustomsDetail>
                     {
@@ -289,7 +287,7 @@ namespace WeltaZo_LibModule.Dhl.Rating
 
         private ReturnAddress BuildReturnAddress()
         {
-            var siteManager = DataManager.Instance.CreateSiteManager(_siteName);
+            var siteManager = at.dD.dK.eA(_siteName);
 
             return new ReturnAddress
             {
@@ -302,7 +300,7 @@ namespace WeltaZo_LibModule.Dhl.Rating
                 Name = siteManager.SiteAddress.ContactName,
                 PostalCode = siteManager.SiteAddress.PostalCode,
                 State = siteManager.SiteAddress.State,
-                Phone = FormattingHelper.SerializeDigitByNine(siteManager.SiteAddress.PhoneNumber),
+                Phone = App.Shipping.Support.ShipmentHelpers.fe(siteManager.SiteAddress.PhoneNumber),
             };
         }
 

@@ -20,21 +20,21 @@ namespace WeltaZo.Carriers.Dhl.ShipValidation
             if (context == null || context.gC == null || context.gE == null || context.gE.SpecialServices == null)
                 return true;
 
-            var list = new at.aR(context.gE);
+            var list = new App.Shipping.Support.ShipmentReferenceLookup(context.gE);
             if (list == null)
                 return true;
 
-            var specialService = list.aU("Dangerous Goods");
+            var specialService = list.FindByName("Dangerous Goods");
             if (specialService != null)
             {
                 SiteService siteService = context.gC.RequestedService.Item as SiteService;
                 if (siteService == null)
                     return true;
 
-                var request = new dfx.dkd(context.bX, siteService.SiteServiceCode);                
+                var request = new DhlCarrierIntegration.DhlServiceRules(context.bX, siteService.SiteServiceCode);                
                 // dkq gives the weight limit for the dangerous goods option in aM; null means no
                 // limit is known and this check passes.
-                decimal? permitedWeight = request.dkq(specialService.aM);
+                decimal? permitedWeight = request.GetSurchargeRate(specialService.OptionValue);
 
                 if (permitedWeight.HasValue)
                 {
@@ -55,19 +55,19 @@ namespace WeltaZo.Carriers.Dhl.ShipValidation
             if (context == null || context.gC == null || context.gE == null || context.gE.SpecialServices == null)
                 return true;
 
-            var list = new at.aR(context.gE);
+            var list = new App.Shipping.Support.ShipmentReferenceLookup(context.gE);
             if (list == null)
                 return true;
 
-            var specialService = list.aU("Dangerous Goods");
+            var specialService = list.FindByName("Dangerous Goods");
             if (specialService != null)
             {
                 SiteService siteService = context.gC.RequestedService.Item as SiteService;
                 if (siteService == null)
                     return true;
 
-                var request = new dfx.dkd(context.bX, siteService.SiteServiceCode);
-                decimal? permitedWeight = request.dkq(specialService.aM);
+                var request = new DhlCarrierIntegration.DhlServiceRules(context.bX, siteService.SiteServiceCode);
+                decimal? permitedWeight = request.GetSurchargeRate(specialService.OptionValue);
 
                 // The same lookup as the weight check, but a missing limit here means the option
                 // is not offered for the service and fails.
@@ -110,11 +110,11 @@ namespace WeltaZo.Carriers.Dhl.ShipValidation
             if (siteService == null)
                 return true;
 
-            var request = new dfx.dkd(context.bX, siteService.SiteServiceCode);
+            var request = new DhlCarrierIntegration.DhlServiceRules(context.bX, siteService.SiteServiceCode);
 
             // Only dkk services require dimensions; values below 1, including zero and negatives,
             // fail.
-            if (request.dkk && context.gE.Length < 1)
+            if (request.IsWaybillService && context.gE.Length < 1)
                 return false;
 
 
@@ -133,9 +133,9 @@ namespace WeltaZo.Carriers.Dhl.ShipValidation
             if (siteService == null)
                 return true;
 
-            var request = new dfx.dkd(context.bX, siteService.SiteServiceCode);
+            var request = new DhlCarrierIntegration.DhlServiceRules(context.bX, siteService.SiteServiceCode);
 
-            if (request.dkk && context.gE.Width < 1)
+            if (request.IsWaybillService && context.gE.Width < 1)
                 return false;
 
 
@@ -155,9 +155,9 @@ namespace WeltaZo.Carriers.Dhl.ShipValidation
             if (siteService == null)
                 return true;
 
-            var request = new dfx.dkd(context.bX, siteService.SiteServiceCode);
+            var request = new DhlCarrierIntegration.DhlServiceRules(context.bX, siteService.SiteServiceCode);
 
-            if (request.dkk && context.gE.Height < 1)
+            if (request.IsWaybillService && context.gE.Height < 1)
                 return false;
 
             return true;

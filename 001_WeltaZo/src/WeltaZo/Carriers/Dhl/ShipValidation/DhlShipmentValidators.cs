@@ -4,6 +4,7 @@ using System.Linq;
 using WeltaZo.Carriers.Dhl;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 
 namespace WeltaZo.Carriers.Dhl.ShipValidation
 {
@@ -37,12 +38,12 @@ namespace WeltaZo.Carriers.Dhl.ShipValidation
 
             // The lookup is built from the shipment's site name, while the other validators use
             // context.bX.
-            dfx.dkd processedRequest = new dfx.dkd(context.gC.ShipmentIdentifier.SiteName, siteService.SiteServiceCode);        
+            DhlCarrierIntegration.DhlServiceRules processedRequest = new DhlCarrierIntegration.DhlServiceRules(context.gC.ShipmentIdentifier.SiteName, siteService.SiteServiceCode);        
 
             // Fails only when the service is not dkk and some package is in status Al, Ak or Am; a
             // null package list passes.
-            if (!processedRequest.dkk &&
-                (context.gC.Packages != null) && context.gC.Packages.Any(x => x.Status == PackageStatus.Al || x.Status == PackageStatus.Ak || x.Status == PackageStatus.Am))
+            if (!processedRequest.IsWaybillService &&
+                (context.gC.Packages != null) && context.gC.Packages.Any(x => x.Status == PackageStatus.Open || x.Status == PackageStatus.Shipped || x.Status == PackageStatus.ReturnShipped))
                 return false;
 
             return true;
@@ -70,14 +71,14 @@ namespace WeltaZo.Carriers.Dhl.ShipValidation
 
             // mm result and its AccountProperties are dereferenced without checks, so a null there
             // throws rather than passing.
-            var accModel = packageAccount.mm(context.gC.SiteAccount).AccountProperties.Item as DhlAccountProperties;
+            var accModel = packageAccount.GetAccountByIdentifier(context.gC.SiteAccount).AccountProperties.Item as DhlAccountProperties;
 
             if (accModel == null)
                 return true;
-            var processedRequest = new dfx.dkd(context.bX, siteService.SiteServiceCode);
+            var processedRequest = new DhlCarrierIntegration.DhlServiceRules(context.bX, siteService.SiteServiceCode);
 
             // Mirror of the express check: fails for a non-dkk service on an Iz account.
-            if (!processedRequest.dkk && accModel.AccountType == DhlAccountType.Iz)
+            if (!processedRequest.IsWaybillService && accModel.AccountType == DhlAccountType.Iz)
                 return false;
 
             return true;
@@ -102,14 +103,14 @@ namespace WeltaZo.Carriers.Dhl.ShipValidation
             if (packageAccount == null)
                 return true;
 
-            var accModel = packageAccount.mm(context.gC.SiteAccount).AccountProperties.Item as DhlAccountProperties;
+            var accModel = packageAccount.GetAccountByIdentifier(context.gC.SiteAccount).AccountProperties.Item as DhlAccountProperties;
 
             if (accModel == null)
                 return true;
-            var processedRequest = new dfx.dkd(context.bX, siteService.SiteServiceCode);
+            var processedRequest = new DhlCarrierIntegration.DhlServiceRules(context.bX, siteService.SiteServiceCode);
 
             // Fails for a dkk service on an IA account; any other pairing passes.
-            if (processedRequest.dkk && accModel.AccountType == DhlAccountType.IA)
+            if (processedRequest.IsWaybillService && accModel.AccountType == DhlAccountType.IA)
                 return false;
 
             return true;
@@ -126,7 +127,7 @@ namespace WeltaZo.Carriers.Dhl.ShipValidation
 
             // ShipToAddress and CountryName are assumed non-null. The country test is a
             // case-insensitive match on the full name "united states".
-            if (context.gC.ShipToAddress.CountryName.ToLower() == "united states" && Fz.Hu.dxw.dHF.dHL(context.gC.ShipToAddress.State))            
+            if (context.gC.ShipToAddress.CountryName.ToLower() == "united states" && RatingLookups.CountryLookup.RegionCodes.UsStateCodes.IsMilitaryOrTerritory(context.gC.ShipToAddress.State))            
                 return context.gC.ShipmentExport != null; // Valid State in US
             // A US destination that dHL rejects needs export data too, so for any US address the
             // result equals ShipmentExport != null.
@@ -148,11 +149,11 @@ namespace WeltaZo.Carriers.Dhl.ShipValidation
             
             // Unlike its siblings, this lookup uses CarrierServiceCode rather than
             // SiteServiceCode.
-            var request = new dfx.dkd(context.bX, siteService.CarrierServiceCode);
+            var request = new DhlCarrierIntegration.DhlServiceRules(context.bX, siteService.CarrierServiceCode);
 
             // Passes for non-dkk services and US destinations; otherwise only a null
             // ExporterIdentificationNumber fails, an empty string passes.
-            return !request.dkk || context.gC.ShipToAddress.CountryName.ToLower() == "united states" || context.gC.ShipmentExport.ExporterIdentificationNumber != null;
+            return !request.IsWaybillService || context.gC.ShipToAddress.CountryName.ToLower() == "united states" || context.gC.ShipmentExport.ExporterIdentificationNumber != null;
         }
 
         /// <summary>
@@ -176,12 +177,12 @@ namespace WeltaZo.Carriers.Dhl.ShipValidation
             {            
                 // The first "Customs Value" entry whose aC parses to a positive decimal satisfies
                 // the rule; unparsable or zero values fall through to the commodity total.
-                foreach (var s in new at.aR(context.gC))
+                foreach (var s in new App.Shipping.Support.ShipmentReferenceLookup(context.gC))
                 {                
-                    if (string.Compare(s.ay, "Customs Value", true) == 0)
+                    if (string.Compare(s.ServiceName, "Customs Value", true) == 0)
                     {                    
                         decimal value = new decimal();                    
-                        if (decimal.TryParse(s.aC, out value) && value > decimal.Zero)
+                        if (decimal.TryParse(s.Amount, out value) && value > decimal.Zero)
                         {
                             return true;
                         }
@@ -238,10 +239,10 @@ namespace WeltaZo.Carriers.Dhl.ShipValidation
             if (context == null || context.gC == null || context.gC.SpecialServices == null || context.gC.SpecialServices.Length <= 0)
                 return true;
 
-            foreach (var package in new at.aR(context.gC))
+            foreach (var package in new App.Shipping.Support.ShipmentReferenceLookup(context.gC))
             {
                 // Fails when billing option "T" has an empty aG; the name comparison ignores case.
-                if (string.Compare(package.ay, "Duty and Tax Billing Options", true) == 0 && package.aM == "T" && string.IsNullOrEmpty(package.aG))
+                if (string.Compare(package.ServiceName, "Duty and Tax Billing Options", true) == 0 && package.OptionValue == "T" && string.IsNullOrEmpty(package.SecondValue))
                 {
                     return false;
                 }
@@ -259,31 +260,31 @@ namespace WeltaZo.Carriers.Dhl.ShipValidation
             if (context == null || context.gC == null || context.gC.SpecialServices == null || context.gC.SpecialServices.Length <= 0)
                 return true;
 
-            var list = new at.aR(context.gC);
-            var specialService = list.aU("EOR - Economic Operator Registration ID");
+            var list = new App.Shipping.Support.ShipmentReferenceLookup(context.gC);
+            var specialService = list.FindByName("EOR - Economic Operator Registration ID");
 
             if (specialService != null)
             {
                 // Each registration number present must resolve through Fz.Hu.Hv; presumably its
                 // aG is the issuing country, matching the IssuingCountryNotValid key. Only the
                 // first match per name is checked.
-                if (Fz.Hu.Hv(specialService.aG) == null)
+                if (RatingLookups.CountryLookup.ResolveCountry(specialService.SecondValue) == null)
                     return false;
             }
 
-            specialService = list.aU("VAT - VAT/GST Registration");
+            specialService = list.FindByName("VAT - VAT/GST Registration");
 
             if (specialService != null)
             {
-                if (Fz.Hu.Hv(specialService.aG) == null)
+                if (RatingLookups.CountryLookup.ResolveCountry(specialService.SecondValue) == null)
                     return false;
             }
 
-            specialService = list.aU("FTZ - Free Trade Zone ID");
+            specialService = list.FindByName("FTZ - Free Trade Zone ID");
 
             if (specialService != null)
             {
-                if (Fz.Hu.Hv(specialService.aG) == null)
+                if (RatingLookups.CountryLookup.ResolveCountry(specialService.SecondValue) == null)
                     return false;
             }
 

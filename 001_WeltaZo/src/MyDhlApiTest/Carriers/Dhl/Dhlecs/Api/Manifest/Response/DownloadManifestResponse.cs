@@ -94,5 +94,11 @@ namespace MyDhlApiTest.Carriers.Dhl.Dhlecs.Api.Manifest.Response
         /// </summary>
         [DataMember(Name = "manifestSummary")]
         public ManifestSummary ManifestSummary { get; set; }
+
+        /// <summary>
+        /// The manifest documents, when the status is COMPLETED.
+        /// </summary>
+        [DataMember(Name = "manifests")]
+        public System.Collections.Generic.List<WeltaZo.Carriers.Dhl.Dhlecs.Api.Manifest.Request.Manifest> Manifests { get; set; }
     }
 }
