@@ -1,6 +1,7 @@
 // Generated XML types of the DHL XML services' quote request and response (DCTRequest, DCTResponse:
 // http://www.dhl.com, their parts in the DCT request and response data types), written with only
-// the members that the carrier code uses. The note conditions are the other DHL replies' Condition.
+// the members that the carrier code uses. The note conditions are the other DHL replies' Condition; a
+// quote request's QtdShp is the reply's type, whose charges a request leaves out.
 using System;
 using System.Xml.Schema;
 using System.Xml.Serialization;
@@ -145,7 +146,9 @@ namespace WeltaZo.Carriers.Dhl.Proxy.ValidateResponse
         [XmlElement(Form = XmlSchemaForm.Unqualified)] public int TotalTransitDays { get; set; }
         [XmlIgnore] public bool TotalTransitDaysSpecified { get; set; }
         [XmlElement(Form = XmlSchemaForm.Unqualified)] public decimal ShippingCharge { get; set; }
+        [XmlIgnore] public bool ShippingChargeSpecified { get; set; }
         [XmlElement(Form = XmlSchemaForm.Unqualified)] public decimal DimensionalWeight { get; set; }
+        [XmlIgnore] public bool DimensionalWeightSpecified { get; set; }
         [XmlElement("QtdShpExChrg", Form = XmlSchemaForm.Unqualified)] public QtdShpExChrgType[] QtdShpExChrg { get; set; }
     }
 

@@ -1,6 +1,7 @@
 // Generated XML types of the DHL XML services' shipment response and of the global data types that
 // the shipment request shares with it (http://www.dhl.com/datatypes_global) and that no other file of
-// this folder holds, written with only the members that the carrier code uses.
+// this folder holds, written with only the members that the carrier code uses (XmlSerializer needs a
+// value in each enum the replies' types name).
 using System;
 using System.Xml.Schema;
 using System.Xml.Serialization;
@@ -60,13 +61,13 @@ namespace WeltaZo.Carriers.Dhl.Proxy.Ship.Response
     public enum ItemReferenceType { AFE, PAN }
 
     [XmlType(Namespace = "http://www.dhl.com/datatypes_global")]
-    public enum OtherChargeType { }
+    public enum OtherChargeType { FRCST, INSCST, OTHCST }
 
     [XmlType(Namespace = "http://www.dhl.com/datatypes_global")]
-    public enum CustomsPaperworkType { }
+    public enum CustomsPaperworkType { INV, PNV, COO }
 
     [XmlType(Namespace = "http://www.dhl.com/datatypes_global")]
-    public enum ImportTaxManagedOutsideDhlExpress { }
+    public enum ImportTaxManagedOutsideDhlExpress { Y, N }
 }
 
 namespace WeltaZo.Carriers.Dhl.Proxy.Ship.Response.Error
