@@ -106,11 +106,9 @@ namespace Fz
                 case "DEL":
 
                     return new RatingServiceWrapper(new dpo.DeliveryRateRequestFactory());
-#if PACKAGE_OTHER
                 case "DHL":
 
-                    return new RatingServiceWrapper(new dfx.djT());
-#endif
+                    return new RatingServiceWrapper(new DhlCarrierIntegration.DhlRatingFactory());
 
 #if PACKAGE_OTHER
                 case "DLV":
@@ -246,11 +244,9 @@ namespace Fz
                     return new RatingServiceWrapper(new bqc.UmiRatingFactory());
 #endif
 
-#if PACKAGE_OTHER
                 case "UPG":
 
-                    return new RatingServiceWrapper(new aDE.aGq());
-#endif
+                    return new RatingServiceWrapper(new UpgRateFactory());
 
 #if PACKAGE_DALSALOR
                 case "DALSALOR":

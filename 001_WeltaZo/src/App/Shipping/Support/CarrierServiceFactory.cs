@@ -78,12 +78,10 @@ namespace App.Shipping.Support
                     {
                         return new CarrierModuleService(new dpo.DeliveryCarrierModule() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#if PACKAGE_OTHER
                 case "DHL":
                     {
                         return new CarrierModuleService(new DhlCarrierIntegration.DhlCarrierFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#endif
 #if PACKAGE_OTHER
                 case "DLV":
                     {
@@ -219,12 +217,10 @@ namespace App.Shipping.Support
                         return new CarrierModuleService(new bqc.UmiCarrierFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
-#if PACKAGE_OTHER
                 case "UPG":
                     {
-                        return new CarrierModuleService(new aDE.UpgServiceFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
+                        return new CarrierModuleService(new UpgServiceFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#endif
 #if PACKAGE_DALSALOR
                 case "DALSALOR":
                     {
