@@ -38,7 +38,11 @@ namespace WeltaZo.Tests.Database
             // here, and the test assembly's configuration given back, before the licence section is served beside it.
             GC.KeepAlive(System.Web.HttpRuntime.Cache);
             ClientConfiguration.Restore();
+            // A licence made while another is in place is served beside the test assembly's own configuration, so that
+            // disposing them in any order gives that configuration back.
             original = ConfigSystem.GetValue(null);
+            if (original is LicenseConfigSystem served)
+                original = served.inner;
             ConfigSystem.SetValue(null, new LicenseConfigSystem((IInternalConfigSystem)original, path));
         }
 
@@ -50,7 +54,7 @@ namespace WeltaZo.Tests.Database
 
         sealed class LicenseConfigSystem : IInternalConfigSystem
         {
-            readonly IInternalConfigSystem inner;
+            internal readonly IInternalConfigSystem inner;
             readonly string path;
 
             public LicenseConfigSystem(IInternalConfigSystem inner, string path)
