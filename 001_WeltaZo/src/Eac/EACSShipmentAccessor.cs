@@ -1,6 +1,5 @@
 using System;
-using WeltaZo.Generic.Rating;
-using WeltaZo.Generic.Rating.DataAccess;
+using WeltaZo.Carriers.Rating.Weights;
 using WeltaZo.Integration.DataObjects.Rating;
 
 namespace Eac
@@ -8,12 +7,12 @@ namespace Eac
     /// <summary>
     /// Replaces the given route accessor with flat weights; the swc argument is not passed on.
     /// </summary>
-    internal class EACSShipmentAccessor : ShipmentAccessor
+    internal class EACSShipmentAccessor : NE.Qd
     {
         public EACSShipmentAccessor(string siteName, string siteServiceCode, string carrierAbbreviation, string siteAccountName, string siteAccountNumber,
             string shipToStreetAddress, string shipToCity, string shipToState, string shipToZip, string shipToCountry, string originCountry,
             CountryIsoType countryIsoType, decimal actualWeight, int length, int width, int height, DateTime shipDate,
-            RouteAccessor swc, decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
+            IShipWeightCalculator swc, decimal declaredValue, bool isResidential, bool isSaturdayDelivery)
             : base(siteName, siteServiceCode, carrierAbbreviation, siteAccountName, siteAccountNumber,
                 shipToStreetAddress, shipToCity, shipToState, shipToZip, shipToCountry, originCountry,
                 countryIsoType, actualWeight, length, width, height, shipDate,

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using WeltaZo.Generic.Rating;
+using WeltaZo.Carriers.Dalsalor.Services.RatingWorkers;
 using WeltaZo.Integration.DataObjects.Rating;
 
 namespace Eac
@@ -10,31 +10,31 @@ namespace Eac
     /// Prices special services: additional handling is free when a large package surcharge is
     /// present, and the chargeable amount is rounded up in hundreds.
     /// </summary>
-    internal class EACSpecialServiceRate : DefaultSpecialServiceRate
+    internal class EACSpecialServiceRate : SpecialServiceWorker
     {
         public EACSpecialServiceRate(ServiceInfo serviceInfo, SpecialServiceInfo specialServiceInfo, PackageRate rate, List<SpecialServiceInfo> specialServiceInfoList)
             : base(serviceInfo, specialServiceInfo, rate, specialServiceInfoList)
         {
         }
 
-        public override SpecialServiceCharge Calculate()
+        public override SpecialServiceCharge GetRate()
         {
-            if (SpecialServiceInfo.SpecialServiceLabel.Equals(EacSurchargeAvailability.SpecialServices.AdditionalHandling, StringComparison.InvariantCultureIgnoreCase))
+            if (SpecialServiceInfo.SpecialServiceName.Equals(EacSurchargeAvailability.SpecialServices.AdditionalHandling, StringComparison.InvariantCultureIgnoreCase))
             {
                 // Large package already covers handling, so additional handling is charged zero.
-                SpecialServiceInfo largePackage = SpecialServiceInfoList.FirstOrDefault(x => x.SpecialServiceLabel.Equals(EacSurchargeAvailability.SpecialServices.LargePackageSurcharge, StringComparison.InvariantCultureIgnoreCase));
+                SpecialServiceInfo largePackage = SpecialServiceInfoList.FirstOrDefault(x => x.SpecialServiceName.Equals(EacSurchargeAvailability.SpecialServices.LargePackageSurcharge, StringComparison.InvariantCultureIgnoreCase));
                 if (largePackage != null)
                 {
-                    return new SpecialServiceCharge(SpecialServiceInfo.SpecialServiceLabel, 0m, 0m);
+                    return new SpecialServiceCharge(SpecialServiceInfo.SpecialServiceName, 0m, 0m);
                 }
             }
 
-            return base.Calculate();
+            return base.GetRate();
         }
 
-        protected override decimal GetChargeableAmount()
+        protected override decimal CalculateAssetProtectionInsured()
         {
-            decimal amount = ToDecimal(SpecialServiceInfo.Value);
+            decimal amount = GetDecimal(SpecialServiceInfo.Amount);
             // Up to 100 of value is free.
             if (amount <= 100m)
             {

@@ -1,14 +1,13 @@
 using System;
 using System.Collections.Generic;
 using WeltaZo.Core.Rating.Rates;
-using WeltaZo.Generic.Rating;
-using WeltaZo.Generic.Shipping;
+using WeltaZo.Carriers.Dalsalor.Services.RatingWorkers;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
 
 namespace Eac
 {
-    internal class EacPackageRate : PackageSurchargeRate
+    internal class EacPackageRate : NE.Qn
     {
         public EacPackageRate(ServiceInfo serviceInfo, PackageInfo packageInfo, AddressInfo shipFrom, AddressInfo shipTo,
             List<SpecialServiceInfo> specialServiceInfoList, PackageSurchargeScope scope)
@@ -20,11 +19,11 @@ namespace Eac
         /// Returns at most one surcharge: large package under transportation scope, otherwise
         /// additional handling under non-transportation scope, or null.
         /// </summary>
-        public override List<SpecialServiceInfo> GetPackageSurcharges(DateTime shipDate)
+        public override List<SpecialServiceInfo> GetSpecialServices(DateTime shipDate)
         {
-            if (EacSurchargeAvailability.PackageLimits.ExceedsLargePackageLimits(PackageInfo))
+            if (EacSurchargeAvailability.PackageLimits.ExceedsLargePackageLimits(Qj))
             {
-                if (Scope == PackageSurchargeScope.TransportationCharge || Scope == PackageSurchargeScope.All)
+                if (Qp == PackageSurchargeScope.TransportationCharge || Qp == PackageSurchargeScope.Any)
                 {
                     SpecialServiceInfo largePackage = GetSurcharge(EacSurchargeAvailability.SpecialServices.LargePackageSurcharge);
                     if (largePackage != null)
@@ -34,18 +33,18 @@ namespace Eac
                 }
             }
 
-            if (PackageInfo != null)
+            if (Qj != null)
             {
                 // An empty site name is used and the current time stands in for the ship date.
-                PackageWeight packageWeight = new EacRouteAccessor(SiteServiceKey.Create(string.Empty, ServiceInfo.RequestedService)).CalculateWeight(
-                    DateTime.Now, PackageInfo.ActualWeight, PackageInfo.DimLength, PackageInfo.DimWidth, PackageInfo.DimHeight, 0, PackageInfo.IsUnboxed);
+                PackageWeight packageWeight = new Carriers.Rates.MinimumWeightCalculator(Fz.CarrierServiceInfo.GetCarrierService(string.Empty, MT.RequestedService)).CalculateShipWeight(
+                    DateTime.Now, Qj.ActualWeight, Qj.DimLength, Qj.DimWidth, Qj.DimHeight, 0, Qj.IsUnboxed);
 
                 // The large-package check is repeated because a large package whose surcharge is
                 // out of scope or missing still must not get additional handling.
-                if (!EacSurchargeAvailability.PackageLimits.ExceedsLargePackageLimits(PackageInfo)
-                    && EacSurchargeAvailability.PackageLimits.NeedsAdditionalHandling(PackageInfo.ActualWeight, PackageInfo.DimLength, PackageInfo.DimWidth, PackageInfo.DimHeight, packageWeight.ShipWeight))
+                if (!EacSurchargeAvailability.PackageLimits.ExceedsLargePackageLimits(Qj)
+                    && EacSurchargeAvailability.PackageLimits.NeedsAdditionalHandling(Qj.ActualWeight, Qj.DimLength, Qj.DimWidth, Qj.DimHeight, packageWeight.ShipWeight))
                 {
-                    if (Scope == PackageSurchargeScope.NonTransportationCharge || Scope == PackageSurchargeScope.All)
+                    if (Qp == PackageSurchargeScope.NonTransportationCharge || Qp == PackageSurchargeScope.Any)
                     {
                         SpecialServiceInfo additionalHandling = GetSurcharge(EacSurchargeAvailability.SpecialServices.AdditionalHandling);
                         if (additionalHandling != null)
@@ -61,10 +60,10 @@ namespace Eac
 
         protected SpecialServiceInfo GetSurcharge(string specialServiceName)
         {
-            SpecialService specialService = SpecialServiceCatalog.GetSpecialService(ServiceInfo.SiteName, ServiceInfo.CarrierAbbreviation, ServiceInfo.RequestedService, specialServiceName);
+            SpecialService specialService = new at.ShippingService(MT.SiteName, MT.CarrierAbbreviation, MT.RequestedService).GetSpecialServiceByName(specialServiceName);
             if (specialService != null)
             {
-                return ToSpecialServiceInfo(specialService);
+                return Qq(specialService);
             }
 
             return null;

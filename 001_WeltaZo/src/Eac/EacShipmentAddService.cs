@@ -1,6 +1,5 @@
 using System.Collections.Generic;
-using WeltaZo.Generic.Rating;
-using WeltaZo.Generic.Shipping;
+using WeltaZo.Carriers.Dalsalor.Services.RatingWorkers;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
 
@@ -9,7 +8,7 @@ namespace Eac
     /// <summary>
     /// Adds shipment-level services and prices them on top of base-rate surcharges.
     /// </summary>
-    sealed class EacShipmentAddService : ShipmentAccessorialAddService
+    sealed class EacShipmentAddService : at.ShippingBindingDalsalorInformation
     {
         public EacShipmentAddService(WeltaZo.Core.Shipment shipment)
             : base(shipment)
@@ -19,19 +18,19 @@ namespace Eac
         /// <summary>
         /// Empty override, so no consolidation is evaluated for this carrier's shipments.
         /// </summary>
-        protected override void EvaluateConsolidation(ShipmentResults shipmentResults, ConsolidationResult consolidationResult)
+        protected override void SetConsolidatingFeesAccessorialAmount(WeltaZo.Integration.ShipmentAuditData shipmentResults, at.ConsolidationResult consolidationResult)
         {
         }
 
-        protected override List<SpecialService> GetValidShipmentSpecialService()
+        protected override List<SpecialService> GetMandatorySpecialServices()
         {
-            List<SpecialService> fromAvailability = new EacSurchargeAvailability(shipment.SiteName, GetSiteServiceCode(shipment)).GetValidSpecialServices(shipment);
+            List<SpecialService> fromAvailability = new EacSurchargeAvailability(Shipment.SiteName, GetCarrierServiceCode(Shipment)).GetValidSpecialServices(Shipment);
 
             List<SpecialService> validServices = new List<SpecialService>();
             foreach (SpecialService service in fromAvailability)
             {
                 // Services already on the shipment are left out so they are not added twice.
-                if (!shipment.HasShipmentSpecialService(service.SpecialServiceName))
+                if (!Shipment.HasShipmentSpecialService(service.SpecialServiceName))
                 {
                     validServices.Add(service);
                 }
@@ -40,28 +39,28 @@ namespace Eac
             return validServices;
         }
 
-        protected override SpecialServiceCharge CalculateSpecialServiceRate(ServiceInfo serviceInfo, SpecialServiceInfo specialServiceInfo,
+        protected override SpecialServiceCharge DoRating(ServiceInfo serviceInfo, SpecialServiceInfo specialServiceInfo,
             PackageRate rate, List<SpecialServiceInfo> specialServiceInfoList)
         {
             SiteServicesFactory factory = new SiteServicesFactory();
             // A copy is used so the base-rate surcharges added below do not change the caller's
             // rate.
-            PackageRate baseRate = DataObjectHelper.Clone<PackageRate>(rate);
+            PackageRate baseRate = App.Shipping.Support.ShipmentHelpers.fK(rate);
             EacSurchargeAvailability availability = new EacSurchargeAvailability(serviceInfo.SiteName, serviceInfo.RequestedService);
 
             // Base-rate surcharges such as residential or large package are summed into the base
             // first, so a percentage service like fuel is figured on the raised amount.
             foreach (SpecialServiceInfo info in specialServiceInfoList)
             {
-                if (availability.IsBaseRateSurcharge(info.SpecialServiceLabel))
+                if (availability.IsBaseRateSurcharge(info.SpecialServiceName))
                 {
-                    SpecialServiceCharge charge = factory.CreateSpecialServiceRate(serviceInfo, info, baseRate, specialServiceInfoList).Calculate();
-                    baseRate.PubRate += charge.PubRate;
-                    baseRate.NegRate += charge.NegRate;
+                    SpecialServiceCharge charge = factory.CreateSpecialServiceRateCalculator(serviceInfo, info, baseRate, specialServiceInfoList).GetRate();
+                    baseRate.PubRate += charge.PublicCharge;
+                    baseRate.NegRate += charge.NegotiatedCharge;
                 }
             }
 
-            return factory.CreateSpecialServiceRate(serviceInfo, specialServiceInfo, baseRate, specialServiceInfoList).Calculate();
+            return factory.CreateSpecialServiceRateCalculator(serviceInfo, specialServiceInfo, baseRate, specialServiceInfoList).GetRate();
         }
     }
 }

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using WeltaZo.Generic.Config;
-using WeltaZo.Generic.Rating;
-using WeltaZo.Generic.Shipping;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
 
@@ -13,7 +10,7 @@ namespace Eac
     /// Decides which surcharges and special services apply to a shipment or to one package, based
     /// on site configuration, package size and the ship-to address.
     /// </summary>
-    class EacSurchargeAvailability : ServiceAccess
+    class EacSurchargeAvailability : at.ShippingService
     {
         /// <summary>
         /// These surcharges are added to the base rate before other services are priced on top of
@@ -34,9 +31,9 @@ namespace Eac
         {
             List<SpecialService> services = new List<SpecialService>();
 
-            if (IsSpecialServiceAvailable(SpecialServices.FuelSurcharge))
+            if (IsSpecialServiceSupported(SpecialServices.FuelSurcharge))
             {
-                services.Add(GetSpecialService(SpecialServices.FuelSurcharge));
+                services.Add(GetSpecialServiceByName(SpecialServices.FuelSurcharge));
             }
 
             // The first non-voided package supplies the ship date; if every package is voided this
@@ -66,7 +63,7 @@ namespace Eac
             // than added.
             if (IsLargePackage(package))
             {
-                SpecialService service = GetSpecialService(SpecialServices.LargePackageSurcharge);
+                SpecialService service = GetSpecialServiceByName(SpecialServices.LargePackageSurcharge);
                 if (service != null)
                 {
                     services.Add(service);
@@ -74,7 +71,7 @@ namespace Eac
             }
             if (NeedsAdditionalHandling(package))
             {
-                SpecialService service = GetSpecialService(SpecialServices.AdditionalHandling);
+                SpecialService service = GetSpecialServiceByName(SpecialServices.AdditionalHandling);
                 if (service != null)
                 {
                     services.Add(service);
@@ -145,7 +142,7 @@ namespace Eac
             DateTime shipDate = package.ShipDateTime == null ? DateTime.Now : package.ShipDateTime.Date;
             // Zone 0 and a boxed package are passed; the ship weight feeds the optional
             // ship-weight rule in PackageLimits.
-            PackageWeight packageWeight = new EacRouteAccessor(SiteServiceKey.Create(SiteName, SiteServiceCode)).CalculateWeight(
+            PackageWeight packageWeight = new Carriers.Rates.MinimumWeightCalculator(Fz.CarrierServiceInfo.GetCarrierService(SiteName, SiteServiceCode)).CalculateShipWeight(
                 shipDate, package.ActualWeight, package.Length, package.Width, package.Height, 0, false);
             return PackageLimits.NeedsAdditionalHandling(package.ActualWeight, package.Length, package.Width, package.Height, packageWeight.ShipWeight);
         }
@@ -156,14 +153,14 @@ namespace Eac
 
             foreach (string service in GetAddressSpecialServiceLabels(shipment.ShipmentInfo.ShipToAddress, shipDate))
             {
-                if (IsSpecialServiceAvailable(service))
+                if (IsSpecialServiceSupported(service))
                 {
-                    SpecialService specialService = GetSpecialService(service);
+                    SpecialService specialService = GetSpecialServiceByName(service);
                     // Only services of the requested type are kept, so shipment and package lists
                     // do not overlap.
                     if (specialService != null && specialService.SpecialServiceType == appliesTo) // only care about ones that are appliesTo Type
                     {
-                        services.Add(GetSpecialService(service));
+                        services.Add(GetSpecialServiceByName(service));
                     }
                 }
             }
@@ -173,8 +170,8 @@ namespace Eac
 
         protected virtual IEnumerable<string> GetAddressSpecialServiceLabels(Address address, DateTime? shipDate)
         {
-            AddressInfo addInfo = DataObjectHelper.ToAddressInfo(address);
-            return SpecialServiceLookup.GetValidatedSpecialServices(SiteName, CarrierAbbreviation, SiteServiceCode, addInfo, shipDate).ConvertAll<string>(x => x.SpecialServiceLabel);
+            AddressInfo addInfo = App.Shipping.Support.ShipmentHelpers.ConvertAddress(address);
+            return NE.AddressSurcharges.GetSurcharges(SiteName, "EAC", Abbreviation, addInfo, shipDate).ConvertAll<string>(x => x.SpecialServiceName);
         }
 
         protected virtual bool PackageHasSpecialService(Package package, string specialServiceName)
@@ -243,7 +240,7 @@ namespace Eac
                 {
                     // Read on every call, so a change to the setting takes effect without restart;
                     // any value other than "True" in any case counts as off.
-                    string additionalHandlingAppliedBehavior = new CarrierSettings("EAC").GetValue("EvalDimWeightForAdditionalHandling");
+                    string additionalHandlingAppliedBehavior = new CarrierData.RegionalCarrierProperties("EAC").GetProperty("EvalDimWeightForAdditionalHandling");
                     if (string.Compare(additionalHandlingAppliedBehavior, bool.TrueString, true) == 0)
                     {
                         return true;

@@ -1,5 +1,5 @@
 using System;
-using WeltaZo.Generic.Rating.DataAccess;
+using WeltaZo.Carriers.Rating.Weights;
 using WeltaZo.Integration.DataObjects.Rating;
 
 namespace Eac
@@ -7,9 +7,9 @@ namespace Eac
     /// <summary>
     /// Ship weight comes from actual weight only; dimensions never raise it.
     /// </summary>
-    internal class FlatWeightRouteAccessor : RouteAccessor
+    internal class FlatWeightRouteAccessor : IShipWeightCalculator
     {
-        public PackageWeight CalculateWeight(DateTime shipDate, decimal actualWeight, int length, int width, int height, int zone, bool? packageIsUnboxed)
+        public PackageWeight CalculateShipWeight(DateTime shipDate, decimal actualWeight, int length, int width, int height, int zone, bool? packageIsUnboxed)
         {
             // Anything under 1, including zero or negative, ships as 1.
             if (actualWeight < 1m)

@@ -14,7 +14,7 @@ namespace EasternConnection
     {
         readonly WeltaZo.Core.Shipment _shipmentDocument;
         readonly Package _package;
-        readonly Accessories.Utilities _utilities;
+        readonly App.Shipping.Support.ShipmentReferenceLookup _utilities;
 
         readonly LabelType _labelType;
 
@@ -44,11 +44,11 @@ namespace EasternConnection
 
             // The service lookups below need these utilities, so they must be created before the
             // accessorials are collected.
-            _utilities = new Accessories.Utilities(shipment.ShipmentInfo, package);
+            _utilities = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, package);
 
             foreach (string str in _possibleAccessorials)
             {
-                if (_utilities.HasService(str))
+                if (_utilities.ContainsName(str))
                 {
                     _allListedAccessorials.Add(str);
                 }
@@ -117,7 +117,7 @@ namespace EasternConnection
             _label.Accessorial4 = accessorial_4;
         }
 
-        bool _isCodService => _utilities.HasService("Collect On Delivery");
+        bool _isCodService => _utilities.ContainsName("Collect On Delivery");
 
         string service
         {
@@ -211,11 +211,11 @@ namespace EasternConnection
                     }
                 }
                 // The special-instructions branch is reached only when the shipment is not COD.
-                Accessories.ServiceOption instructions = _utilities.FindService("Special Instructions");
+                App.Shipping.Support.ReferenceValue instructions = _utilities.FindByName("Special Instructions");
 
                 if (instructions != null)
                 {
-                    string message = instructions.Value;
+                    string message = instructions.FirstValue;
 
                     if (message.Length <= 50)
                     {
@@ -243,7 +243,7 @@ namespace EasternConnection
             {
                 if (_isCodService == true)
                 {
-                    Accessories.ServiceOption cod = _utilities.FindService("Collect On Delivery");
+                    App.Shipping.Support.ReferenceValue cod = _utilities.FindByName("Collect On Delivery");
 
                     if (cod != null)
                     {
@@ -251,11 +251,11 @@ namespace EasternConnection
                     }
                 }
 
-                Accessories.ServiceOption instructions = _utilities.FindService("Special Instructions");
+                App.Shipping.Support.ReferenceValue instructions = _utilities.FindByName("Special Instructions");
 
                 if (instructions != null)
                 {
-                    string message = instructions.Value;
+                    string message = instructions.FirstValue;
                     // Empty instructions fall through to the else branch and return an empty
                     // remainder.
                     if (message.Length > 0 && message.Length <= 50)

@@ -118,11 +118,9 @@ namespace Fz
                     return new RatingServiceWrapper(new cZp.dan());
 #endif
 
-#if PACKAGE_OTHER
                 case "EAC":
 
-                    return new RatingServiceWrapper(new cXr.cYt());
-#endif
+                    return new RatingServiceWrapper(new Eac.SiteServicesFactory());
 
 #if PACKAGE_POSTAL
                 case "END":

@@ -14,31 +14,31 @@ namespace Carriers.Rates
     /// <summary>
     /// Rates a single package of a shipment with the service requested on that shipment.
     /// </summary>
-    internal sealed class PackageRateProvider : CarrierShipperBase
+    internal sealed class PackageRateProvider : WeltaZo.Core.Processing.PackageShipper
     {
-        public PackageRateProvider(Shipment shipment, Package package) : base(shipment, package)
+        public PackageRateProvider(WeltaZo.Core.Shipment shipment, Package package) : base(shipment, package)
         {
         }
 
-        protected override string BuildReference()
+        protected override string AssignTrackingNumber()
         {
-            return new ProNumberResolver(CurrentShipment, CurrentPackage).GetProNumber();
+            return new ProNumberResolver(Shipment, Package).BuildProNumber();
         }
 
-        protected override string BuildDescription()
+        protected override string GetRouteCode()
         {
-            return new DescriptionBuilder(CurrentShipment.ShipmentInfo).BuildDescription();
+            return new DescriptionBuilder(Shipment.ShipmentInfo).BuildDescription();
         }
 
-        protected override List<SpecialService> GetAdditionalServices()
+        protected override List<SpecialService> GetSpecialServices()
         {
-            List<SpecialService> list = new SpecialServiceSelector(CurrentShipment.SiteName, GetServiceCode(CurrentShipment)).SelectServices(CurrentShipment, CurrentPackage);
+            List<SpecialService> list = new Eac.EacSurchargeAvailability(Shipment.SiteName, GetServiceCode(Shipment)).GetValidSpecialServices(Shipment, Package);
             List<SpecialService> list2 = new List<SpecialService>();
             // Keeps only selected services the package does not already carry, so none is added
             // twice. An empty selection gives an empty list.
             foreach (SpecialService specialService in list)
             {
-                if (!CurrentShipment.HasPackageSpecialService(CurrentPackage.PackageIdentifier.PackageNumber, specialService.SpecialServiceName))
+                if (!Shipment.HasPackageSpecialService(Package.PackageIdentifier.PackageNumber, specialService.SpecialServiceName))
                 {
                     list2.Add(specialService);
                 }
@@ -46,14 +46,14 @@ namespace Carriers.Rates
             return list2;
         }
 
-        protected override PackageRate GetPackageRate()
+        protected override PackageRate GetRate()
         {
-            SiteService siteService = CurrentShipment.ShipmentInfo.RequestedService.Item as SiteService;
+            SiteService siteService = Shipment.ShipmentInfo.RequestedService.Item as SiteService;
             // A requested service of any other type, or none at all, stops rating with an error
             // naming the order and shipment.
             if (siteService == null)
             {
-                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShippingServiceRequired, (object)CurrentShipment.ShipmentInfo.ShipmentIdentifier.OrderNumber, (object)CurrentShipment.ShipmentInfo.ShipmentIdentifier.ShipmentNumber);
+                throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Shipping.ShippingServiceRequired, (object)Shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber, (object)Shipment.ShipmentInfo.ShipmentIdentifier.ShipmentNumber);
             }
             // The code match ignores case. This service is rated by package count, not by weight
             // or size.
@@ -61,13 +61,13 @@ namespace Carriers.Rates
             {
                 // Counts the packages already shipped plus this one, so with two shipped the count
                 // is 3. The dimensions are sent as zero.
-                int shipCount = CurrentShipment.ShipmentInfo.Packages.Count((Package x) => x.Status == PackageStatus.Shipped) + 1;
-                RateQuote rateQuote = new CarrierRateRequest(CurrentShipment.SiteName, siteService.SiteServiceCode, siteService.CarrierAbbreviation, CurrentShipment.ShipmentInfo.SiteAccount.SiteAccountName, CurrentShipment.ShipmentInfo.SiteAccount.SiteAccountNumber, CurrentShipment.ShipmentInfo.ShipToAddress.AddressLine1, CurrentShipment.ShipmentInfo.ShipToAddress.City, CurrentShipment.ShipmentInfo.ShipToAddress.State, CurrentShipment.ShipmentInfo.ShipToAddress.PostalCode, CurrentShipment.ShipmentInfo.ShipToAddress.CountryName, CurrentShipment.ShipmentInfo.ShipToAddress.CountryName, CountryIsoType.NotSpecified, (decimal)shipCount, 0, 0, 0, CurrentPackage.ShipDateTime.Date, null, 0m, false, false);
-                return rateQuote.ToPackageRate();
+                int shipCount = Shipment.ShipmentInfo.Packages.Count((Package x) => x.Status == PackageStatus.Shipped) + 1;
+                WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator rateQuote = new NE.So(Shipment.SiteName, siteService.SiteServiceCode, siteService.CarrierAbbreviation, Shipment.ShipmentInfo.SiteAccount.SiteAccountName, Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber, Shipment.ShipmentInfo.ShipToAddress.AddressLine1, Shipment.ShipmentInfo.ShipToAddress.City, Shipment.ShipmentInfo.ShipToAddress.State, Shipment.ShipmentInfo.ShipToAddress.PostalCode, Shipment.ShipmentInfo.ShipToAddress.CountryName, Shipment.ShipmentInfo.ShipToAddress.CountryName, CountryIsoType.NotSpecified, (decimal)shipCount, 0, 0, 0, Package.ShipDateTime.Date, null);
+                return rateQuote.GetRate();
             }
             // Every other service is rated on this package's actual weight, dimensions, ship date
             // and freight class.
-            return RateServiceFactory.GetRatingService(CurrentShipment.SiteName, siteService.CarrierAbbreviation).GetRateQuote(CurrentShipment.SiteName, siteService.CarrierAbbreviation, siteService.SiteServiceCode, CurrentShipment.ShipmentInfo.SiteAccount.SiteAccountName, CurrentShipment.ShipmentInfo.SiteAccount.SiteAccountNumber, CurrentShipment.ShipmentInfo.ShipToAddress.AddressLine1, CurrentShipment.ShipmentInfo.ShipToAddress.City, CurrentShipment.ShipmentInfo.ShipToAddress.State, CurrentShipment.ShipmentInfo.ShipToAddress.PostalCode, CurrentShipment.ShipmentInfo.ShipToAddress.CountryName, CountryIsoType.NotSpecified, CurrentPackage.ActualWeight, CurrentPackage.Length, CurrentPackage.Width, CurrentPackage.Height, CurrentPackage.ShipDateTime.Date, CurrentPackage.FreightClass, string.Empty, 0m, 0m, 0m, false, false).ToPackageRate();
+            return Fz.CarrierRatingServiceFactory.Create(Shipment.SiteName, siteService.CarrierAbbreviation).CreateSiteRatingService(Shipment.SiteName, siteService.CarrierAbbreviation, siteService.SiteServiceCode, Shipment.ShipmentInfo.SiteAccount.SiteAccountName, Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber, Shipment.ShipmentInfo.ShipToAddress.AddressLine1, Shipment.ShipmentInfo.ShipToAddress.City, Shipment.ShipmentInfo.ShipToAddress.State, Shipment.ShipmentInfo.ShipToAddress.PostalCode, Shipment.ShipmentInfo.ShipToAddress.CountryName, CountryIsoType.NotSpecified, Package.ActualWeight, Package.Length, Package.Width, Package.Height, Package.ShipDateTime.Date, Package.FreightClass, string.Empty, 0m, 0m, 0m, false, false).GetRate();
         }
     }
 }
