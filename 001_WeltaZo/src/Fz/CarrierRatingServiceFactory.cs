@@ -156,11 +156,9 @@ namespace Fz
 
                     return new RatingServiceWrapper(new cbO.cci());
 
-#if PACKAGE_OTHER
                 case "GGI":
 
                     return new RatingServiceWrapper(new caM.cbe());
-#endif
 
                 case "GSO":
 

@@ -129,12 +129,10 @@ namespace App.Shipping.Support
                     {
                         return new CarrierModuleService(new cbO.cch() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#if PACKAGE_OTHER
                 case "GGI":
                     {
                         return new CarrierModuleService(new caM.cbd() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#endif
                 case "GSO":
                     {
                         return new CarrierModuleService(new GsoAccounts.cas() { SiteName = siteName, CarrierName = carrierAbbreviation });

@@ -11,6 +11,11 @@ using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
 using Address = WeltaZo.Integration.DataObjects.Shipping.Address;
 using Country = WeltaZo.Integration.DataObjects.Rating.Country;
+using AccountIdentifier = WeltaZo.Integration.DataObjects.Rating.AccountIdentifier;
+using Shipment = WeltaZo.Core.Shipment;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
+using SiteServiceInfo = WeltaZo.Integration.DataObjects.Management.SiteService;
+using SiteServiceEntity = WeltaZo.Integration.DataObjects.Management.SiteService;
 
 namespace WeltaZo.Business.Providers
 {
@@ -18,7 +23,7 @@ namespace WeltaZo.Business.Providers
     /// Quotes one ground-freight package for a site service, using the site's operating address as
     /// origin and the site's ground-freight account.
     /// </summary>
-    internal class GroundFreightRateProvider : RateProvider
+    internal class GroundFreightRateProvider : WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator
     {
         #region [[ Constructor ]]
 
@@ -73,7 +78,7 @@ namespace WeltaZo.Business.Providers
             ShipDate = shipDate;
             // The destination country is normalized to its two-letter ISO code below whatever form
             // the caller passed, so the carrier always receives Alpha2.
-            ShipToCountry = CountryProvider.GetCountry(shipToCountry, countryIsoType);
+            ShipToCountry = RatingLookups.CountryLookup.ResolveCountry(shipToCountry, countryIsoType);
             ShipTo = new AddressInfo
             {
                 City = shipToCity,
@@ -94,17 +99,17 @@ namespace WeltaZo.Business.Providers
                 DeclaredValue = decimal.Round(declaredValue, 2)
             };
 
-            ServiceInfo = new SiteServiceInfo(siteName, siteServiceCode);
-            SiteService = SiteServiceEntity.GetSiteService(siteName, siteServiceCode);
+            ServiceInfo = at.dD.dK.eA(siteName).FindWSService(siteServiceCode);
+            SiteService = at.dD.dK.eA(siteName).FindWSService(siteServiceCode);
             // Ship weight is computed once at construction with zone 0 and no extra flag, and
             // every later rate reuses it, so changing the package afterwards does not change the
             // weight.
-            PackageWeight = new PackageRatingManager(this.SiteService).GetPackageWeight(shipDate, PackageInfo.ActualWeight, PackageInfo.DimLength, PackageInfo.DimWidth, PackageInfo.DimHeight, 0, false);
+            PackageWeight = new LN.WeightCalculator(siteName, siteServiceCode, siteAccountNumber).CalculateShipWeight(shipDate, PackageInfo.ActualWeight, PackageInfo.DimLength, PackageInfo.DimWidth, PackageInfo.DimHeight, 0, false);
 
-            var site = SiteProvider.Current.GetDsSite(siteName);
-            OriginAddress = site.OperatingAddress;
+            var site = at.dD.dK.eA(siteName);
+            OriginAddress = site.SiteAddress;
 
-            var account = site.GetAccount(carrierAbbreviation, siteAccountName, siteAccountNumber);
+            var account = site.GetAccountByIdentifier(carrierAbbreviation, siteAccountName, siteAccountNumber);
             AccountIdentifier = new AccountIdentifier
             {
                 SiteName = siteName,
@@ -132,7 +137,7 @@ namespace WeltaZo.Business.Providers
         /// Gets the pkg rate.
         /// </summary>
         /// <returns>Rate information for the package.</returns>
-        public PackageRate GetPackageRate()
+        public PackageRate GetRate()
         {
             // The manager is created per call and disposed when the rate is returned, so no
             // carrier connection outlives one quote.
@@ -143,7 +148,7 @@ namespace WeltaZo.Business.Providers
             }
         }
 
-        public PackageWeight GetPackageWeight()
+        public PackageWeight GetShipWeight()
         {
             return PackageWeight;
         }
@@ -161,7 +166,7 @@ namespace WeltaZo.Business.Providers
                 SiteServiceDescription = ServiceInfo.SiteServiceDescription,
                 SiteName = AccountIdentifier.SiteName,
                 ShipDate = ShipDate,
-                ServiceLevel = SiteService.ServiceLevel,
+                ServiceLevel = App.Shipping.Support.ShipmentHelpers.fr(SiteService.ServiceLevel),
                 Zone = new Zone { ZoneNumber = 0 },
                 RouteCode = string.Empty,
                 PackageWeight = new PackageWeight
@@ -170,7 +175,7 @@ namespace WeltaZo.Business.Providers
                     DimHeight = PackageInfo.DimHeight,
                     DimLength = PackageInfo.DimLength,
                     DimWidth = PackageInfo.DimWidth,
-                    ShipWeight = GetPackageWeight().ShipWeight,
+                    ShipWeight = GetShipWeight().ShipWeight,
                 },
                 AccountIdentifier = new AccountIdentifier()
             };
@@ -208,7 +213,7 @@ namespace WeltaZo.Business.Providers
     /// Creates a ground-freight shipment for one package and records its weights, tracking number,
     /// route code and label.
     /// </summary>
-    internal class GroundFreightShipper : ShipperBase
+    internal class GroundFreightShipper : WeltaZo.Core.Processing.PackageShipper
     {
         #region [[ Constructor ]]
 
@@ -225,33 +230,33 @@ namespace WeltaZo.Business.Providers
 
             // The requested service is expected to be a site service; if it is another kind,
             // siteService is null and the next line throws.
-            var siteService             = CurrentShipment.ShipmentInfo.RequestedService.Item as SiteService;
-            siteServiceInfo             = new SiteServiceInfo(CurrentShipment.SiteName, siteService.SiteServiceCode);
+            var siteService             = Shipment.ShipmentInfo.RequestedService.Item as SiteService;
+            siteServiceInfo             = at.dD.dK.eA(Shipment.SiteName).FindWSService(siteService.SiteServiceCode);
         }
 
         #endregion
 
-        protected override void ProcessPackage(ShipmentResults shipmentResults, PackageResults packageResults)
+        protected override void ApplyCarrierResults(WeltaZo.Integration.ShipmentAuditData shipmentResults, WeltaZo.Integration.PackageAuditData packageResults)
         {
            using (var manager = new GroundFreightManager(accountProperties))
             {
-                var workstation                     = GetWorkstation(CurrentShipment.ShipmentInfo.ShippedAtWorkstation);
-                var shipment                        = manager.CreateShipment(siteServiceInfo, CurrentShipment.ShipmentInfo, CurrentPackage, workstation);
+                var workstation                     = GetWorkstation(Shipment.ShipmentInfo.ShippedAtWorkstation);
+                var shipment                        = manager.CreateShipment(siteServiceInfo, Shipment.ShipmentInfo, Package, workstation);
                 // Weights are recomputed here with the zone of the current rate so the recorded
                 // dim and ship weights match how the shipment was priced.
-                var packageRating                   = new PackageRatingManager(CurrentShipment.SiteName, this.siteServiceInfo.SiteServiceCode, this.CurrentShipment.ShipmentInfo.SiteAccount.SiteAccountNumber);
-                var packageWeight                   = packageRating.GetPackageWeight(CurrentPackage.ShipDateTime.Date, CurrentPackage.ActualWeight, CurrentPackage.Length, CurrentPackage.Width, CurrentPackage.Height,
-                                                            CurrentRate.Zone.ZoneNumber, false);
+                var packageRating                   = new LN.WeightCalculator(Shipment.SiteName, this.siteServiceInfo.SiteServiceCode, this.Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber);
+                var packageWeight                   = packageRating.CalculateShipWeight(Package.ShipDateTime.Date, Package.ActualWeight, Package.Length, Package.Width, Package.Height,
+                                                            Rate.Zone.ZoneNumber, false);
 
-                packageResults.PackageInfo.DimWeightFactor = packageWeight.DimWeightFactor;
-                packageResults.PackageInfo.DimWeight       = packageWeight.DimWeight;
-                packageResults.PackageInfo.ShipWeight      = packageWeight.ShipWeight;
+                packageResults.ShipResult.DimWeightFactor = packageWeight.DimWeightFactor;
+                packageResults.ShipResult.DimWeight       = packageWeight.DimWeight;
+                packageResults.ShipResult.ShipWeight      = packageWeight.ShipWeight;
                 // A missing tracking number is stored as empty so later consumers never see null.
-                packageResults.PackageInfo.TrackingNumber  = shipment.TrackingNumber ?? string.Empty;
+                packageResults.ShipResult.TrackingNumber  = shipment.TrackingNumber ?? string.Empty;
 
-                shipmentResults.ShipmentDetail.RouteCode    = shipment.RouteCode;
+                shipmentResults.ShipResult.RouteCode    = shipment.RouteCode;
                 // Ground freight has no zone, so the shipment zone is always recorded as 0.
-                shipmentResults.ShipmentDetail.Zone         = 0;
+                shipmentResults.ShipResult.Zone         = 0;
 
                 // The label is written last, after the package results already hold the tracking
                 // number and weights.
@@ -272,7 +277,7 @@ namespace WeltaZo.Business.Providers
         /// </summary>
         private LabelType GetWorkstation(string workstation)
         {
-            var station = SiteProvider.Current.Workstations.GetWorkstationByName(workstation);
+            var station = at.dD.dK.ea.dwI(workstation);
             if (station != null && station.Peripherals != null)
             {
                 // Only the first peripheral whose type is "Label Printer" is considered.
@@ -280,9 +285,9 @@ namespace WeltaZo.Business.Providers
                 if (labelPrinterPeripheral != null && !string.IsNullOrEmpty(labelPrinterPeripheral.PeripheralName))
                 {
                     if (labelPrinterPeripheral.PeripheralName.Equals("Png", StringComparison.InvariantCultureIgnoreCase))
-                        return LabelType.PNG;
+                        return LabelType.Png;
                     if (labelPrinterPeripheral.PeripheralName.Equals("Pdf", StringComparison.InvariantCultureIgnoreCase))
-                        return LabelType.PDF;
+                        return LabelType.Pdf;
 
                     return LabelType.EPL;
                 }
@@ -298,10 +303,10 @@ namespace WeltaZo.Business.Providers
         protected virtual GgiAccountProperties GetAccountProperties()
         {
             // in some cases the site account might be not set but the siteservices
-            if (CurrentShipment.ShipmentInfo.SiteAccount == null)
+            if (Shipment.ShipmentInfo.SiteAccount == null)
                 return null;
 
-            var account = SiteProvider.Current.GetDsSite(CurrentShipment.ShipmentInfo.ShipmentIdentifier.SiteName).GetSiteAccount(CurrentShipment.ShipmentInfo.SiteAccount);
+            var account = at.dD.dK.eA(Shipment.ShipmentInfo.ShipmentIdentifier.SiteName).GetAccount(Shipment.ShipmentInfo.SiteAccount);
 
             // When the stored account has no properties, they are built from the account by the
             // factory instead of failing.
