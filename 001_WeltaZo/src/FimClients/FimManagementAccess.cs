@@ -1,4 +1,3 @@
-using CarrierServices;
 using Account = WeltaZo.Integration.DataObjects.Management.Account;
 using AccountProperties = WeltaZo.Integration.DataObjects.Management.AccountProperties;
 using FimAccountProperties = WeltaZo.Integration.DataObjects.Management.FimAccountProperties;
@@ -11,19 +10,19 @@ namespace FimClients
     /// Management hooks for the account type; every call goes to FimAccountDataAccess under the
     /// FedExDataAccess alias.
     /// </summary>
-    internal class FimManagementAccess : ManagementAccess
+    internal class FimManagementAccess : App.Shipping.Support.AccountManagerBase
     {
-        protected override void Input(Account account)
+        protected override void SaveAccount(Account account)
         {
             FedExDataAccess.SaveAccount(account);
         }
 
-        protected override void Delete(Account account)
+        protected override void DeleteAccount(Account account)
         {
             FedExDataAccess.DeleteAccount(account);
         }
 
-        protected override object Output(Account account)
+        protected override object CreateProperties(Account account)
         {
             return FedExDataAccess.GetAccountProperties(account);
         }
@@ -39,7 +38,7 @@ namespace FimClients
         /// <summary>
         /// The second input path saves exactly as Input does.
         /// </summary>
-        protected override void InputV2(Account account)
+        protected override void UpdateAccount(Account account)
         {
             FedExDataAccess.SaveAccount(account);
         }

@@ -1,9 +1,9 @@
 using System;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.Exceptions;
-using VariableRate = RateTables.VariableRate;
-using ShipWeightCalculator = ShipWeights.ShipWeightCalculator;
-using FedExRater = FedExRating.FedExRater;
+using VariableRate = Fz.CarrierServiceInfo;
+using ShipWeightCalculator = WeltaZo.Carriers.Rating.Weights.IShipWeightCalculator;
+using FedExRater = NE.Qd;
 
 namespace FimClients
 {
@@ -21,18 +21,18 @@ namespace FimClients
         /// Rating at one pound gives the per-pound rate. For example, a one-pound rate of 2.50 and
         /// a ship weight of 4 give 10.00.
         /// </summary>
-        protected override PackageRate CreateRate()
+        protected override PackageRate OE()
         {
             // Set the ShipWeight to one pound, to see the full variable rate. Then apply the custom ShipWeight.
-            decimal shipWeightTemp = Package.ShipWeight;
+            decimal shipWeightTemp = OC.ShipWeight;
             // ShipWeight is put back after the base call, but not if the base call throws, so an
             // exception leaves the package at one pound.
-            Package.ShipWeight = 1;
-            PackageRate packageRate = base.CreateRate();
+            OC.ShipWeight = 1;
+            PackageRate packageRate = base.OE();
 
             packageRate.NegRate = packageRate.NegRate * shipWeightTemp;
             packageRate.PubRate = packageRate.PubRate * shipWeightTemp;
-            Package.ShipWeight = shipWeightTemp;
+            OC.ShipWeight = shipWeightTemp;
 
             return packageRate;
         }
@@ -41,18 +41,18 @@ namespace FimClients
         /// When no rate entry is found, falls back to a zero-based rate built from the variable
         /// rate table for this carrier and service.
         /// </summary>
-        public override PackageRate Calculate()
+        public override PackageRate GetRate()
         {
             try
             {
-                return base.Calculate();
+                return base.GetRate();
             }
             catch (PackageRateNotFoundRatingException)
             {
                 // If Find returns no match, the next line fails with a NullReferenceException
                 // instead of the original rating error.
-                var rater = VariableRate.Find(ShipCarrierAbbreviation, ServiceCode);
-                return CreateRate(0, 0, Package.ShipWeight, rater.VariableRatingCounter, ServiceCode, rater.zero, rater.RatingCounter, rater.zero, MinVariableCharge, rater.grandTotal);
+                var rater = VariableRate.GetCarrierService(MM, MN);
+                return OI(0, 0, OC.ShipWeight, rater.CarrierAbbreviation, MN, rater.ServiceName, rater.ServiceCode, rater.ServiceName, MP, rater.ServiceLevel);
             }
         }
     }

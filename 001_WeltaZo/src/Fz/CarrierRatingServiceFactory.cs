@@ -134,11 +134,9 @@ namespace Fz
                     return new RatingServiceWrapper(new crw.ctd());
 #endif
 
-#if PACKAGE_OTHER
                 case "FIM":
 
                     return new RatingServiceWrapper(new cjN.cjU());
-#endif
 
 #if PACKAGE_FEDEX
                 case "FSD":

@@ -10,7 +10,6 @@ using System.Xml.Serialization;
 using WeltaZo.Carriers;
 using WeltaZo.Carriers.Fim.Fims;
 using WeltaZo.Integration.Exceptions;
-using WeltaZo.Integration.Resources.Utilities;
 
 namespace cku
 {

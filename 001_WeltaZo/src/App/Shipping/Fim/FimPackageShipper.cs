@@ -6,16 +6,16 @@ using System.Linq;
 
 namespace App.Shipping.Fim
 {
-    internal class FimPackageShipper : App.Shipping.Support.CarrierShipperBase
+    internal class FimPackageShipper : WeltaZo.Core.Processing.PackageShipper
     {
-        public FimPackageShipper(Shipment shipment, Package package) 
+        public FimPackageShipper(WeltaZo.Core.Shipment shipment, Package package) 
             : base(shipment, package)
         {
         }
 
         protected override List<SpecialService> GetSpecialServices()
         {
-            List<SpecialService> specialServices = new SpecialServiceBuilder(this.CurrentShipment.SiteName, this.GetCarrierCode(this.CurrentShipment)).Build(this.CurrentShipment, this.CurrentPackage);
+            List<SpecialService> specialServices = new SpecialServiceBuilder(this.Shipment.SiteName, this.GetServiceCode(this.Shipment)).Build(this.Shipment, this.Package);
             // Only the first AWB entry receives the number; when the builder yields none, the list
             // is returned untouched.
             SpecialService specialService = specialServices.FirstOrDefault((SpecialService x) => x.SpecialServiceName == SpecialServiceBuilder.RequiredAccessorialNames.AWB);
@@ -35,18 +35,18 @@ namespace App.Shipping.Fim
             return specialServices;
         }
 
-        protected override void ProcessPackageResults(App.Shipping.Support.ShipmentResults shipmentResults, App.Shipping.Support.PackageResults packageResults)
+        protected override void ApplyCarrierResults(WeltaZo.Integration.ShipmentAuditData shipmentResults, WeltaZo.Integration.PackageAuditData packageResults)
         {
             // If the label request throws, no tracking numbers are recorded and no label is saved.
-            cku.FimTrackingResult packageLabel = new cku.FimTrackingClient(this.FimProperties).RequestLabel(this.CurrentShipment, this.CurrentPackage);
-            packageResults.Result.ReturnTrackingNumber = packageLabel.ReturnTrackingNumber;
-            packageResults.Result.TrackingNumber = packageLabel.TrackingNumber;
+            cku.FimTrackingResult packageLabel = new cku.FimTrackingClient(this.FimProperties).RequestLabel(this.Shipment, this.Package);
+            packageResults.ShipResult.ReturnTrackingNumber = packageLabel.ReturnTrackingNumber;
+            packageResults.ShipResult.TrackingNumber = packageLabel.TrackingNumber;
             // The store is disposed even when saving fails.
-            using (zq.LabelStore labelStore = new zq.LabelStore())
+            using (zq.ShippingDocumentTBL labelStore = new zq.ShippingDocumentTBL())
             {
                 byte[] labelBytes = packageLabel.LabelData;
-                labelStore.SaveLabel(this.CurrentPackage.PackageIdentifier.SiteName, this.CurrentPackage.PackageIdentifier.OrderNumber,
-                    this.CurrentPackage.PackageIdentifier.ShipmentNumber, this.CurrentPackage.PackageIdentifier.PackageNumber, labelBytes, packageLabel.LabelFormat);
+                labelStore.SaveDocument(this.Package.PackageIdentifier.SiteName, this.Package.PackageIdentifier.OrderNumber,
+                    this.Package.PackageIdentifier.ShipmentNumber, this.Package.PackageIdentifier.PackageNumber, labelBytes, packageLabel.LabelFormat);
             }
         }
 
@@ -56,7 +56,7 @@ namespace App.Shipping.Fim
             {
                 // The account is looked up again on every access, so GetAirWaybillNumber resolves
                 // it twice.
-                Account account = App.Shipping.Support.AccountManager.SiteRegistry.ForSite(this.CurrentShipment.SiteName).GetAccount(this.CurrentShipment.ShipmentInfo.SiteAccount);
+                Account account = at.dD.dK.eA(this.Shipment.SiteName).GetAccount(this.Shipment.ShipmentInfo.SiteAccount);
                 // Defaults apply only when the properties or their item are absent.
                 if (account.AccountProperties == null || account.AccountProperties.Item == null)
                 {
@@ -72,9 +72,9 @@ namespace App.Shipping.Fim
             // account's site and number to the helper.
             if (this.FimProperties.AWBMode == FimAirWaybillMode.Reference)
             {
-                return App.Shipping.Support.ShipmentHelpers.GetReferenceValue(this.CurrentShipment.ShipmentInfo, this.CurrentPackage, this.FimProperties.AWBReferenceField);
+                return App.Shipping.Support.ShipmentHelpers.gg(this.Shipment.ShipmentInfo, this.Package, this.FimProperties.AWBReferenceField);
             }
-            return ckj.FimAwbModeHelper.GetAirWaybillNumber(this.CurrentShipment.ShipmentInfo.SiteAccount.SiteName, this.CurrentShipment.ShipmentInfo.SiteAccount.SiteAccountNumber, this.FimProperties.AWBMode);
+            return ckj.FimAwbModeHelper.GetAirWaybillNumber(this.Shipment.ShipmentInfo.SiteAccount.SiteName, this.Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber, this.FimProperties.AWBMode);
         }
     }
 }

@@ -106,12 +106,10 @@ namespace App.Shipping.Support
                         return new CarrierModuleService(new crw.ctc() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
-#if PACKAGE_OTHER
                 case "FIM":
                     {
                         return new CarrierModuleService(new cjN.cjT() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#endif
 #if PACKAGE_FEDEX
                 case "FSD":
                     {
