@@ -215,7 +215,7 @@ namespace EasternConnection
 
                 if (instructions != null)
                 {
-                    string message = instructions.FirstValue;
+                    string message = instructions.ThirdValue;
 
                     if (message.Length <= 50)
                     {
@@ -255,7 +255,7 @@ namespace EasternConnection
 
                 if (instructions != null)
                 {
-                    string message = instructions.FirstValue;
+                    string message = instructions.ThirdValue;
                     // Empty instructions fall through to the else branch and return an empty
                     // remainder.
                     if (message.Length > 0 && message.Length <= 50)

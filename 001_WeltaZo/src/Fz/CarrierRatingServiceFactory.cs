@@ -112,11 +112,9 @@ namespace Fz
                     return new RatingServiceWrapper(new dfx.djT());
 #endif
 
-#if PACKAGE_OTHER
                 case "DLV":
 
-                    return new RatingServiceWrapper(new cZp.dan());
-#endif
+                    return new RatingServiceWrapper(new Fz.DefaultRatingModule());
 
                 case "EAC":
 

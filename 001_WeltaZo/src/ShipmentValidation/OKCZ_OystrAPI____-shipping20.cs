@@ -29,7 +29,7 @@ namespace ShipmentValidation
                 Add(new qM
                 {
                     qT = qE.qF,
-                    qN = ctx => CountryRules.rA(ctx),
+                    qN = ctx => ru.rA(ctx),
                     qW = MessageKeys.Exceptions.Validation.Shipment.ServiceDestinationCountryName,
                 });
                 Add(new qM
@@ -95,7 +95,7 @@ namespace ShipmentValidation
 
         /// <summary>
         /// Returns null when the context, gC or SiteAccount is null. An account with no properties
-        /// item falls back to dfq.YS.dfr. An item of another type yields null through the as cast.
+        /// item falls back to the stored DLV properties (DlvAccountData). An item of another type yields null through the as cast.
         /// </summary>
         public static DlvAccountProperties GetAccountProperties(qZ context)
         {
@@ -106,13 +106,13 @@ namespace ShipmentValidation
                 return null;
             }
 
-            var acct = AccountManager.SiteRegistry.eA(context.gC.ShipmentIdentifier.SiteName).
-                mh(context.gC.SiteAccount);
+            var acct = at.dD.dK.eA(context.gC.ShipmentIdentifier.SiteName).
+                GetAccount(context.gC.SiteAccount);
 
             if (acct.AccountProperties == null ||
                 acct.AccountProperties.Item == null)
             {
-                return dfq.YS.dfr(acct);
+                return WeltaZo.Carrier.Dlv.Data.DlvAccountData.GetAccountProperties(acct);
             }
 
             return acct.AccountProperties.Item as DlvAccountProperties;
@@ -143,7 +143,7 @@ namespace ShipmentValidation
                 return true;
             }
 
-            if (!(context.gC.RequestedService.Item is SiteService))
+            if (!(context.gC.RequestedService.Item is WeltaZo.Integration.DataObjects.Shipping.SiteService))
             {
                 return true;
             }

@@ -84,12 +84,10 @@ namespace App.Shipping.Support
                         return new CarrierModuleService(new DhlCarrierIntegration.DhlCarrierFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
-#if PACKAGE_OTHER
                 case "DLV":
                     {
                         return new CarrierModuleService(new DeliveryTimeLogging.dam() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#endif
                 case "EAC":
                     {
                         return new CarrierModuleService(new cXr.cYs() { SiteName = siteName, CarrierName = carrierAbbreviation });

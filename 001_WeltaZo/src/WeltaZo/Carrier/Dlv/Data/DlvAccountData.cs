@@ -1,5 +1,5 @@
 using System;
-using Bx;
+using WeltaZo.Data;
 using System.Data;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.DataObjects.Management;
@@ -58,13 +58,13 @@ namespace WeltaZo.Carrier.Dlv.Data
                             ";
 
             // Create the parameter list
-            CO parameters = new CO();
-            parameters.bi("@AccountNumber", anAccount.AccountNumber);
-            parameters.bi("@SiteName", anAccount.SiteName);
-            parameters.bi("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@AccountNumber", anAccount.AccountNumber);
+            parameters.Add("@SiteName", anAccount.SiteName);
+            parameters.Add("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
 
             // Execute the query
-            using (IDataReader reader = BY.Cn(DataSources.WeltaZo, commandText, parameters))
+            using (IDataReader reader = Database.ExecuteReader(DataSources.WeltaZo, commandText, parameters))
             {
                 // With no matching row, default properties are returned with StoreAlias set to the
                 // site name, rather than null.
@@ -80,7 +80,7 @@ namespace WeltaZo.Carrier.Dlv.Data
                 dlvAccountProperties = new DlvAccountProperties();
 
                 // Production is passed as the fallback mode for the stored text.
-                dlvAccountProperties.TransactionMode = at.eW.fv<DlvTransactionMode>(reader["TransactionMode"].ToString(), DlvTransactionMode.Production);
+                dlvAccountProperties.TransactionMode = App.Shipping.Support.ShipmentHelpers.ParseEnum<DlvTransactionMode>(reader["TransactionMode"].ToString(), DlvTransactionMode.Production);
                 dlvAccountProperties.StoreID = reader["StoreID"].ToString();
                 dlvAccountProperties.StoreAlias = reader["StoreAlias"].ToString();
                 dlvAccountProperties.StoreType = reader["StoreType"].ToString();
@@ -109,11 +109,11 @@ namespace WeltaZo.Carrier.Dlv.Data
         {
             const string commandText = "select SiteAccountId from rstSiteAccounts inner join rstSites on SiteId = Site_Id and SiteName = ? and AccountNumber = ?";
 
-            CO parameters = new CO();
-            parameters.bi("@SiteName", siteName);
-            parameters.bi("@AccountNumber", accountNumber);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@SiteName", siteName);
+            parameters.Add("@AccountNumber", accountNumber);
 
-            object query = BY.Cm(DataSources.WeltaZo, commandText, parameters);
+            object query = Database.ExecuteScalar(DataSources.WeltaZo, commandText, parameters);
             // A missing site account is reported as a not-found ManagementException rather than
             // returning a sentinel id.
             if (query == null || query == DBNull.Value)
@@ -141,11 +141,11 @@ namespace WeltaZo.Carrier.Dlv.Data
 	                                inner join rstSiteAccountDlv on SiteAccountId = SiteAccount_Id 
                                 ";
 
-            CO parameters = new CO();
-            parameters.bi("@SiteName", siteName);
-            parameters.bi("@AccountNumber", accountNumber);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@SiteName", siteName);
+            parameters.Add("@AccountNumber", accountNumber);
 
-            object query = BY.Cm(DataSources.WeltaZo, commandText, parameters);
+            object query = Database.ExecuteScalar(DataSources.WeltaZo, commandText, parameters);
             if (query == null || query == DBNull.Value)
             {
                 return false;
@@ -243,37 +243,37 @@ namespace WeltaZo.Carrier.Dlv.Data
                             ";
 
             // Create the parameter list
-            CO parameters = new CO();
+            StatementParameters parameters = new StatementParameters();
             // Order must match the column list: site account id first, then mode, store fields and
             // flags.
-            parameters.bi("@SiteAccountId", siteAccountId);
-            parameters.bi("@TransactionMode", dlvAccountProperties.TransactionMode);
-            parameters.bi("@StoreID", dlvAccountProperties.StoreID);
-            parameters.bi("@StoreAlias", dlvAccountProperties.StoreAlias);
-            parameters.bi("@StoreType", dlvAccountProperties.StoreType);
-            parameters.bi("@StoreOffersDelivery", dlvAccountProperties.StoreOffersDelivery);
-            parameters.bi("@StoreOffersFetches", dlvAccountProperties.StoreOffersFetches);
+            parameters.Add("@SiteAccountId", siteAccountId);
+            parameters.Add("@TransactionMode", dlvAccountProperties.TransactionMode);
+            parameters.Add("@StoreID", dlvAccountProperties.StoreID);
+            parameters.Add("@StoreAlias", dlvAccountProperties.StoreAlias);
+            parameters.Add("@StoreType", dlvAccountProperties.StoreType);
+            parameters.Add("@StoreOffersDelivery", dlvAccountProperties.StoreOffersDelivery);
+            parameters.Add("@StoreOffersFetches", dlvAccountProperties.StoreOffersFetches);
             // The ...Test parameter feeds the len(?) check and the next one supplies the stored
             // value.
-            parameters.bi("@OrderReferenceTest", dlvAccountProperties.OrderReference);
-            parameters.bi("@OrderReference", dlvAccountProperties.OrderReference);
-            parameters.bi("@LatestReadyTimeTest", dlvAccountProperties.LatestReadyTime);
-            parameters.bi("@LatestReadyTime", dlvAccountProperties.LatestReadyTime);
-            parameters.bi("@LabelRef1TextTest", dlvAccountProperties.LabelRef1Text);
-            parameters.bi("@LabelRef1Text", dlvAccountProperties.LabelRef1Text);
-            parameters.bi("@LabelRef1FieldTest", dlvAccountProperties.LabelRef1Field);
-            parameters.bi("@LabelRef1Field", dlvAccountProperties.LabelRef1Field);
-            parameters.bi("@LabelRef2TextTest", dlvAccountProperties.LabelRef2Text);
-            parameters.bi("@LabelRef2Text", dlvAccountProperties.LabelRef2Text);
-            parameters.bi("@LabelRef2FieldTest", dlvAccountProperties.LabelRef2Field);
-            parameters.bi("@LabelRef2Field", dlvAccountProperties.LabelRef2Field);
-            parameters.bi("@LabelRef3TextTest", dlvAccountProperties.LabelRef3Text);
-            parameters.bi("@LabelRef3Text", dlvAccountProperties.LabelRef3Text);
-            parameters.bi("@LabelRef3FieldTest", dlvAccountProperties.LabelRef3Field);
-            parameters.bi("@LabelRef3Field", dlvAccountProperties.LabelRef3Field);
+            parameters.Add("@OrderReferenceTest", dlvAccountProperties.OrderReference);
+            parameters.Add("@OrderReference", dlvAccountProperties.OrderReference);
+            parameters.Add("@LatestReadyTimeTest", dlvAccountProperties.LatestReadyTime);
+            parameters.Add("@LatestReadyTime", dlvAccountProperties.LatestReadyTime);
+            parameters.Add("@LabelRef1TextTest", dlvAccountProperties.LabelRef1Text);
+            parameters.Add("@LabelRef1Text", dlvAccountProperties.LabelRef1Text);
+            parameters.Add("@LabelRef1FieldTest", dlvAccountProperties.LabelRef1Field);
+            parameters.Add("@LabelRef1Field", dlvAccountProperties.LabelRef1Field);
+            parameters.Add("@LabelRef2TextTest", dlvAccountProperties.LabelRef2Text);
+            parameters.Add("@LabelRef2Text", dlvAccountProperties.LabelRef2Text);
+            parameters.Add("@LabelRef2FieldTest", dlvAccountProperties.LabelRef2Field);
+            parameters.Add("@LabelRef2Field", dlvAccountProperties.LabelRef2Field);
+            parameters.Add("@LabelRef3TextTest", dlvAccountProperties.LabelRef3Text);
+            parameters.Add("@LabelRef3Text", dlvAccountProperties.LabelRef3Text);
+            parameters.Add("@LabelRef3FieldTest", dlvAccountProperties.LabelRef3Field);
+            parameters.Add("@LabelRef3Field", dlvAccountProperties.LabelRef3Field);
 
             // Execute the query
-            BY.Ck(DataSources.WeltaZo, commandText, parameters, true, System.Data.IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, commandText, parameters, true, System.Data.IsolationLevel.Serializable);
         }
         /// <summary>
         /// Update database with specific site account ID and account object
@@ -310,37 +310,37 @@ namespace WeltaZo.Carrier.Dlv.Data
                             ";
 
             // Create the parameter list
-            CO parameters = new CO();
-            parameters.bi("@TransactionMode", DlvAccountProperties.TransactionMode);
-            parameters.bi("@StoreIDTest", DlvAccountProperties.StoreID);
-            parameters.bi("@StoreID", DlvAccountProperties.StoreID);
-            parameters.bi("@StoreAliasTest", DlvAccountProperties.StoreAlias);
-            parameters.bi("@StoreAlias", DlvAccountProperties.StoreAlias);
-            parameters.bi("@StoreTypeTest", DlvAccountProperties.StoreType);
-            parameters.bi("@StoreType", DlvAccountProperties.StoreType);
-            parameters.bi("@StoreOffersDelivery", DlvAccountProperties.StoreOffersDelivery);
-            parameters.bi("@StoreOffersFetches", DlvAccountProperties.StoreOffersFetches);
-            parameters.bi("@OrderReferenceTest", DlvAccountProperties.OrderReference);
-            parameters.bi("@OrderReference", DlvAccountProperties.OrderReference);
-            parameters.bi("@LatestReadyTimeTest", DlvAccountProperties.LatestReadyTime);
-            parameters.bi("@LatestReadyTime", DlvAccountProperties.LatestReadyTime);
-            parameters.bi("@LabelRef1TextTest", DlvAccountProperties.LabelRef1Text);
-            parameters.bi("@LabelRef1Text", DlvAccountProperties.LabelRef1Text);
-            parameters.bi("@LabelRef1FieldTest", DlvAccountProperties.LabelRef1Field);
-            parameters.bi("@LabelRef1Field", DlvAccountProperties.LabelRef1Field);
-            parameters.bi("@LabelRef2TextTest", DlvAccountProperties.LabelRef2Text);
-            parameters.bi("@LabelRef2Text", DlvAccountProperties.LabelRef2Text);
-            parameters.bi("@LabelRef2FieldTest", DlvAccountProperties.LabelRef2Field);
-            parameters.bi("@LabelRef2Field", DlvAccountProperties.LabelRef2Field);
-            parameters.bi("@LabelRef3TextTest", DlvAccountProperties.LabelRef3Text);
-            parameters.bi("@LabelRef3Text", DlvAccountProperties.LabelRef3Text);
-            parameters.bi("@LabelRef3FieldTest", DlvAccountProperties.LabelRef3Field);
-            parameters.bi("@LabelRef3Field", DlvAccountProperties.LabelRef3Field);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@TransactionMode", DlvAccountProperties.TransactionMode);
+            parameters.Add("@StoreIDTest", DlvAccountProperties.StoreID);
+            parameters.Add("@StoreID", DlvAccountProperties.StoreID);
+            parameters.Add("@StoreAliasTest", DlvAccountProperties.StoreAlias);
+            parameters.Add("@StoreAlias", DlvAccountProperties.StoreAlias);
+            parameters.Add("@StoreTypeTest", DlvAccountProperties.StoreType);
+            parameters.Add("@StoreType", DlvAccountProperties.StoreType);
+            parameters.Add("@StoreOffersDelivery", DlvAccountProperties.StoreOffersDelivery);
+            parameters.Add("@StoreOffersFetches", DlvAccountProperties.StoreOffersFetches);
+            parameters.Add("@OrderReferenceTest", DlvAccountProperties.OrderReference);
+            parameters.Add("@OrderReference", DlvAccountProperties.OrderReference);
+            parameters.Add("@LatestReadyTimeTest", DlvAccountProperties.LatestReadyTime);
+            parameters.Add("@LatestReadyTime", DlvAccountProperties.LatestReadyTime);
+            parameters.Add("@LabelRef1TextTest", DlvAccountProperties.LabelRef1Text);
+            parameters.Add("@LabelRef1Text", DlvAccountProperties.LabelRef1Text);
+            parameters.Add("@LabelRef1FieldTest", DlvAccountProperties.LabelRef1Field);
+            parameters.Add("@LabelRef1Field", DlvAccountProperties.LabelRef1Field);
+            parameters.Add("@LabelRef2TextTest", DlvAccountProperties.LabelRef2Text);
+            parameters.Add("@LabelRef2Text", DlvAccountProperties.LabelRef2Text);
+            parameters.Add("@LabelRef2FieldTest", DlvAccountProperties.LabelRef2Field);
+            parameters.Add("@LabelRef2Field", DlvAccountProperties.LabelRef2Field);
+            parameters.Add("@LabelRef3TextTest", DlvAccountProperties.LabelRef3Text);
+            parameters.Add("@LabelRef3Text", DlvAccountProperties.LabelRef3Text);
+            parameters.Add("@LabelRef3FieldTest", DlvAccountProperties.LabelRef3Field);
+            parameters.Add("@LabelRef3Field", DlvAccountProperties.LabelRef3Field);
             // Added last because the WHERE placeholder comes after every SET placeholder.
-            parameters.bi("@SiteAccountId", siteAccountId);
+            parameters.Add("@SiteAccountId", siteAccountId);
 
             // Execute the query
-            BY.Ck(DataSources.WeltaZo, commandText, parameters, true, System.Data.IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, commandText, parameters, true, System.Data.IsolationLevel.Serializable);
         }
         #endregion
 
@@ -363,13 +363,13 @@ namespace WeltaZo.Carrier.Dlv.Data
                             ";
 
             // Create the parameter list
-            CO parameters = new CO();
-            parameters.bi("@DelSiteName", anAccount.SiteName);
-            parameters.bi("@DelAccountNumber", anAccount.AccountNumber);
-            parameters.bi("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@DelSiteName", anAccount.SiteName);
+            parameters.Add("@DelAccountNumber", anAccount.AccountNumber);
+            parameters.Add("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
 
             // Execute the query
-            BY.Ck(DataSources.WeltaZo, commandText, parameters, true, System.Data.IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, commandText, parameters, true, System.Data.IsolationLevel.Serializable);
         }
 
         #endregion

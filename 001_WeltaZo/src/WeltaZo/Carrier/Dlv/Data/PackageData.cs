@@ -1,4 +1,4 @@
-using Bx;
+using WeltaZo.Data;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.DataObjects.Management;
 
@@ -24,12 +24,12 @@ namespace WeltaZo.Carrier.Dlv.Data
                 @"update rstPackages WITH (UPDLOCK, HOLDLOCK) set TrackingNumber = ? where PackageID = ?";
 
             // Create the parameter list
-            CO parameters = new CO();
-            parameters.bi("@trackingNumber", trackingNumber);
-            parameters.bi("@packageId", packageId);
+            StatementParameters parameters = new StatementParameters();
+            parameters.Add("@trackingNumber", trackingNumber);
+            parameters.Add("@packageId", packageId);
 
             // Execute the query
-            BY.Ck(DataSources.WeltaZo, commandText, parameters, true);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, commandText, parameters, true);
         }
     }
 }

@@ -7,6 +7,7 @@ using System.Net.Cache;
 using WeltaZo.Carriers.Dlv.Proxy;
 namespace WeltaZo.Carriers.Dlv.Api
 {
+    using Delivery = WeltaZo.Carriers.Dlv.Proxy.Delivery;
     /// <summary>
     /// Result of creating a delivery. The delivery is the part marked as the response data.
     /// </summary>
