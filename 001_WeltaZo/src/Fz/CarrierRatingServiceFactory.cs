@@ -250,11 +250,9 @@ namespace Fz
                     return new RatingServiceWrapper(new Zd.DalsalorRateFactory());
 #endif
 
-#if PACKAGE_OTHER
                 case "XPO":
 
-                    return new RatingServiceWrapper(new UW.Wx());
-#endif
+                    return new RatingServiceWrapper(new Fz.DefaultRatingModule());
 
                 default:
 

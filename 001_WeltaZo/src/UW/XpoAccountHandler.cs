@@ -2,13 +2,12 @@ namespace UW
 {
     using WeltaZo.Integration.DataObjects.Management;
     using WeltaZo.Integration.DataObjects.Shipping;
-    using WeltaZo.Integration.Resources.Extensions;
 
 
     /// <summary>
     /// Provides functions to perform actions against Account objects as well as Account Properties objects.
     /// </summary>
-    internal class XpoAccountHandler : AccountHandler
+    internal class XpoAccountHandler : App.Shipping.Support.AccountManagerBase
     {
         /// <summary>
         /// Thin wrappers that pass straight to AccountModel; Add and Update share the same
@@ -16,27 +15,27 @@ namespace UW
         /// </summary>
         public static XpoAccountProperties GetProperties(Account account)
         {
-            return AccountModel.GetAccountProperties(account);
+            return WeltaZo.Integration.Logic.Carrier.Xpo.AccountHelper.GetAccountProperties(account);
         }
 
-        protected override void Delete(Account account)
+        protected override void DeleteAccount(Account account)
         {
-            AccountModel.DeleteAccountAndAccountProperties(account);
+            WeltaZo.Integration.Logic.Carrier.Xpo.AccountHelper.DeleteAccountProperties(account);
         }
 
-        protected override void Add(Account account)
+        protected override void SaveAccount(Account account)
         {
-            AccountModel.AddUpdateAccount(account);
+            WeltaZo.Integration.Logic.Carrier.Xpo.AccountHelper.SaveAccountProperties(account);
         }
 
-        protected override object Get(Account account)
+        protected override object CreateProperties(Account account)
         {
-            return AccountModel.GetAccountProperties(account);
+            return WeltaZo.Integration.Logic.Carrier.Xpo.AccountHelper.GetAccountProperties(account);
         }
 
-        protected override void Update(Account account)
+        protected override void UpdateAccount(Account account)
         {
-            AccountModel.AddUpdateAccount(account);
+            WeltaZo.Integration.Logic.Carrier.Xpo.AccountHelper.SaveAccountProperties(account);
         }
 
         #region Convience Methods that handle mixing the Account/Properties together for concrete return or use.
@@ -55,7 +54,7 @@ namespace UW
 
             };
 
-            return AccountModel.GetAccountProperties(account);
+            return WeltaZo.Integration.Logic.Carrier.Xpo.AccountHelper.GetAccountProperties(account);
         }
 
         /// <summary>
@@ -75,7 +74,7 @@ namespace UW
                 }
             };
 
-            AccountModel.AddUpdateAccount(account);
+            WeltaZo.Integration.Logic.Carrier.Xpo.AccountHelper.SaveAccountProperties(account);
         }
 
         #endregion

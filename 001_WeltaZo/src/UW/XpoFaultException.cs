@@ -12,9 +12,9 @@ namespace UW
         private static int ErrorCode = 903;
 
         public XpoFaultException(string errorMessage)
-            : base(errorMessage: $"{errorMessage}(XPO API)", errorCode: ErrorCode) { }
+            : base(message: $"{errorMessage}(XPO API)", number: ErrorCode) { }
 
         public XpoFaultException(string errorMessage, Exception innerException)
-            : base(errorMessage: $"{errorMessage}(XPO API)", errorCode: ErrorCode, innerException: innerException) { }
+            : base(message: $"{errorMessage}(XPO API)", number: ErrorCode, innerException: innerException) { }
     }
 }

@@ -223,12 +223,10 @@ namespace App.Shipping.Support
                         return new CarrierModuleService(new Zd.DalsalorCarrierFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
-#if PACKAGE_OTHER
                 case "XPO":
                     {
                         return new CarrierModuleService(new UW.Ww() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#endif
                 // Unknown codes still get an integration, the same one as GEN; IsUnknownCarrier is
                 // what tells them apart.
                 default:

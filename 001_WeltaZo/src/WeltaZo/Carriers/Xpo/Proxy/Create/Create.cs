@@ -2,7 +2,6 @@ using System.CodeDom.Compiler;
 using System.Net.Http;
 using System.Web;
 using System.Xml.Serialization;
-using WeltaZo.Integration.Extensions;
 using System.Runtime.Serialization;
 
 namespace WeltaZo.Carriers.Xpo.Proxy.Create

@@ -2,9 +2,7 @@ using System.CodeDom.Compiler;
 using System.Net.Http;
 using System.Web;
 using System.Xml.Serialization;
-using WeltaZo.Integration.Extensions;
 using System.Runtime.Serialization;
-using WeltaZo.Integration.Models.DTOs;
 
 namespace WeltaZo.Carriers.Xpo.Proxy.Get
 {

@@ -2,8 +2,6 @@ using System.CodeDom.Compiler;
 using System.Net.Http;
 using System.Web;
 using System.Xml.Serialization;
-using WeltaZo.Integration.Carriers.ViewModels;
-using WeltaZo.Integration.Extensions;
 using Newtonsoft.Json;
 using System.Runtime.Serialization;
 

@@ -5,6 +5,7 @@ namespace WeltaZo.Integration.Logic.Carrier.Xpo
     using WeltaZo.Integration.Resources;
     using System;
     using System.Data;
+    using WeltaZo.Integration.Common.Reflection;
 
     /// <summary>
     /// Static data access for each site's carrier account settings stored in rstSiteAccountXpo. The
@@ -51,11 +52,11 @@ from
                             ";
             // The query uses positional '?' markers, so the parameters must be added in the order
             // the markers appear in the SQL; the names are not used to match them.
-            Resources.DataManager dm = new Resources.DataManager();
-            dm.AddParameter("@AccountNumber", anAccount.AccountNumber);
-            dm.AddParameter("@SiteName", anAccount.SiteName);
-            dm.AddParameter("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
-            using (System.Data.IDataReader reader = Resources.DataSources.WeltaZo.ExecuteReader(query, dm))
+            global::WeltaZo.Data.StatementParameters dm = new global::WeltaZo.Data.StatementParameters();
+            dm.Add("@AccountNumber", anAccount.AccountNumber);
+            dm.Add("@SiteName", anAccount.SiteName);
+            dm.Add("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
+            using (System.Data.IDataReader reader = global::WeltaZo.Data.Database.ExecuteReader(Resources.DataSources.WeltaZo, query, dm))
             {
                 // Only the first matching row is read. If the joins yield several rows, the rest
                 // are ignored.
@@ -100,10 +101,10 @@ from
         public static int GetSiteAccountId(string siteName, string accountNumber)
         {
             string query = @"select SiteAccountId from rstSiteAccounts inner join rstSites on SiteId = Site_Id and SiteName = ? and AccountNumber = ?";
-            Resources.DataManager dm = new Resources.DataManager();
-            dm.AddParameter("@SiteName", siteName);
-            dm.AddParameter("@AccountNumber", accountNumber);
-            object result = Resources.DataSources.WeltaZo.ExecuteScalar(query, dm);
+            global::WeltaZo.Data.StatementParameters dm = new global::WeltaZo.Data.StatementParameters();
+            dm.Add("@SiteName", siteName);
+            dm.Add("@AccountNumber", accountNumber);
+            object result = global::WeltaZo.Data.Database.ExecuteScalar(Resources.DataSources.WeltaZo, query, dm);
             if ((result == null) || (result == DBNull.Value))
             {
                 throw new ManagementException(MessageManager.GetMessage(MessageKeys.Exceptions.NotFound, "Xpo Account"), MessageManager.GetMessageNumber(MessageKeys.Exceptions.NotFound));
@@ -128,10 +129,10 @@ from
 	                                inner join rstSiteAccounts on SiteID = Site_ID and SiteName = ? and AccountNumber = ?
 	                                inner join rstSiteAccountXpo on SiteAccountId = SiteAccount_Id 
                                 ";
-            Resources.DataManager dm = new Resources.DataManager();
-            dm.AddParameter("@SiteName", siteName);
-            dm.AddParameter("@AccountNumber", accountNumber);
-            object objResult = Resources.DataSources.WeltaZo.ExecuteScalar(query, dm);
+            global::WeltaZo.Data.StatementParameters dm = new global::WeltaZo.Data.StatementParameters();
+            dm.Add("@SiteName", siteName);
+            dm.Add("@AccountNumber", accountNumber);
+            object objResult = global::WeltaZo.Data.Database.ExecuteScalar(Resources.DataSources.WeltaZo, query, dm);
             if ((objResult == null) || (objResult == DBNull.Value))
             {
                 return false;
@@ -231,27 +232,27 @@ values
 )
                             ";
             // Parameter order must match the column list above exactly, with SiteAccountId first.
-            DataManager dm = new DataManager();
-            dm.AddParameter("@SiteAccountId", siteAccountId);
-            dm.AddParameter("@ShipperNumber", xpoProps.ShipperNumber);
-            dm.AddParameter("@TransactionMode", xpoProps.TransactionMode.ToString());
-            dm.AddParameter("@LabelFormat", xpoProps.LabelFormat.ToString());
-            dm.AddParameter("@ShipperReferenceField", xpoProps.ShipperReferenceField);
-            dm.AddParameter("@PurchaseOrderNumberReferenceField", xpoProps.PurchaseOrderNumberReferenceField);
-            dm.AddParameter("@AdditionalReference1Field", xpoProps.AdditionalReference1Field);
-            dm.AddParameter("@AdditionalReference1Code", xpoProps.AdditionalReference1Code);
-            dm.AddParameter("@AdditionalReference2Field", xpoProps.AdditionalReference2Field);
-            dm.AddParameter("@AdditionalReference2Code", xpoProps.AdditionalReference2Code);
-            dm.AddParameter("@AdditionalReference3Field", xpoProps.AdditionalReference3Field);
-            dm.AddParameter("@AdditionalReference3Code", xpoProps.AdditionalReference3Code);
-            dm.AddParameter("@LabelRef1Text", xpoProps.LabelRef1Text);
-            dm.AddParameter("@LabelRef1Field", xpoProps.LabelRef1Field);
-            dm.AddParameter("@LabelRef2Text", xpoProps.LabelRef2Text);
-            dm.AddParameter("@LabelRef2Field", xpoProps.LabelRef2Field);
-            dm.AddParameter("@LabelRef3Text", xpoProps.LabelRef3Text);
-            dm.AddParameter("@LabelRef3Field", xpoProps.LabelRef3Field);
+            global::WeltaZo.Data.StatementParameters dm = new global::WeltaZo.Data.StatementParameters();
+            dm.Add("@SiteAccountId", siteAccountId);
+            dm.Add("@ShipperNumber", xpoProps.ShipperNumber);
+            dm.Add("@TransactionMode", xpoProps.TransactionMode.ToString());
+            dm.Add("@LabelFormat", xpoProps.LabelFormat.ToString());
+            dm.Add("@ShipperReferenceField", xpoProps.ShipperReferenceField);
+            dm.Add("@PurchaseOrderNumberReferenceField", xpoProps.PurchaseOrderNumberReferenceField);
+            dm.Add("@AdditionalReference1Field", xpoProps.AdditionalReference1Field);
+            dm.Add("@AdditionalReference1Code", xpoProps.AdditionalReference1Code);
+            dm.Add("@AdditionalReference2Field", xpoProps.AdditionalReference2Field);
+            dm.Add("@AdditionalReference2Code", xpoProps.AdditionalReference2Code);
+            dm.Add("@AdditionalReference3Field", xpoProps.AdditionalReference3Field);
+            dm.Add("@AdditionalReference3Code", xpoProps.AdditionalReference3Code);
+            dm.Add("@LabelRef1Text", xpoProps.LabelRef1Text);
+            dm.Add("@LabelRef1Field", xpoProps.LabelRef1Field);
+            dm.Add("@LabelRef2Text", xpoProps.LabelRef2Text);
+            dm.Add("@LabelRef2Field", xpoProps.LabelRef2Field);
+            dm.Add("@LabelRef3Text", xpoProps.LabelRef3Text);
+            dm.Add("@LabelRef3Field", xpoProps.LabelRef3Field);
 
-            Resources.DataSources.WeltaZo.ExecuteNonQuery(query, dm, true, IsolationLevel.Serializable);
+            global::WeltaZo.Data.Database.ExecuteNonQuery(Resources.DataSources.WeltaZo, query, dm, true, IsolationLevel.Serializable);
         }
 
         private static void UpdateAccountProperties(int siteAccountId, Account anAccount)
@@ -286,29 +287,29 @@ values
 where 
 	SiteAccount_ID = ?
                             ";
-            DataManager dm = new DataManager();
-            dm.AddParameter("@ShipperNumber", xpoProps.ShipperNumber);
-            dm.AddParameter("@TransactionMode", xpoProps.TransactionMode.ToString());
-            dm.AddParameter("@LabelFormat", xpoProps.LabelFormat.ToString());
-            dm.AddParameter("@ShipperReferenceField", xpoProps.ShipperReferenceField);
-            dm.AddParameter("@PurchaseOrderNumberReferenceField", xpoProps.PurchaseOrderNumberReferenceField);
-            dm.AddParameter("@AdditionalReference1Field", xpoProps.AdditionalReference1Field);
-            dm.AddParameter("@AdditionalReference1Code", xpoProps.AdditionalReference1Code);
-            dm.AddParameter("@AdditionalReference2Field", xpoProps.AdditionalReference2Field);
-            dm.AddParameter("@AdditionalReference2Code", xpoProps.AdditionalReference2Code);
-            dm.AddParameter("@AdditionalReference3Field", xpoProps.AdditionalReference3Field);
-            dm.AddParameter("@AdditionalReference3Code", xpoProps.AdditionalReference3Code);
-            dm.AddParameter("@LabelRef1Text", xpoProps.LabelRef1Text);
-            dm.AddParameter("@LabelRef1Field", xpoProps.LabelRef1Field);
-            dm.AddParameter("@LabelRef2Text", xpoProps.LabelRef2Text);
-            dm.AddParameter("@LabelRef2Field", xpoProps.LabelRef2Field);
-            dm.AddParameter("@LabelRef3Text", xpoProps.LabelRef3Text);
-            dm.AddParameter("@LabelRef3Field", xpoProps.LabelRef3Field);
+            global::WeltaZo.Data.StatementParameters dm = new global::WeltaZo.Data.StatementParameters();
+            dm.Add("@ShipperNumber", xpoProps.ShipperNumber);
+            dm.Add("@TransactionMode", xpoProps.TransactionMode.ToString());
+            dm.Add("@LabelFormat", xpoProps.LabelFormat.ToString());
+            dm.Add("@ShipperReferenceField", xpoProps.ShipperReferenceField);
+            dm.Add("@PurchaseOrderNumberReferenceField", xpoProps.PurchaseOrderNumberReferenceField);
+            dm.Add("@AdditionalReference1Field", xpoProps.AdditionalReference1Field);
+            dm.Add("@AdditionalReference1Code", xpoProps.AdditionalReference1Code);
+            dm.Add("@AdditionalReference2Field", xpoProps.AdditionalReference2Field);
+            dm.Add("@AdditionalReference2Code", xpoProps.AdditionalReference2Code);
+            dm.Add("@AdditionalReference3Field", xpoProps.AdditionalReference3Field);
+            dm.Add("@AdditionalReference3Code", xpoProps.AdditionalReference3Code);
+            dm.Add("@LabelRef1Text", xpoProps.LabelRef1Text);
+            dm.Add("@LabelRef1Field", xpoProps.LabelRef1Field);
+            dm.Add("@LabelRef2Text", xpoProps.LabelRef2Text);
+            dm.Add("@LabelRef2Field", xpoProps.LabelRef2Field);
+            dm.Add("@LabelRef3Text", xpoProps.LabelRef3Text);
+            dm.Add("@LabelRef3Field", xpoProps.LabelRef3Field);
             // SiteAccountId is added last because its marker is the last one in the SQL, in the
             // where clause.
-            dm.AddParameter("@SiteAccountId", siteAccountId);
+            dm.Add("@SiteAccountId", siteAccountId);
 
-            Resources.DataSources.WeltaZo.ExecuteNonQuery(query, dm, true, IsolationLevel.Serializable);
+            global::WeltaZo.Data.Database.ExecuteNonQuery(Resources.DataSources.WeltaZo, query, dm, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -328,12 +329,12 @@ where
 	                            inner join rstCarriers on CarrierID = Carrier_ID and CarrierAbbreviation = ? 
                             ;
                             ";
-            Resources.DataManager dm = new Resources.DataManager();
-            dm.AddParameter("@SiteName", anAccount.SiteName);
-            dm.AddParameter("@AccountNumber", anAccount.AccountNumber);
-            dm.AddParameter("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
+            global::WeltaZo.Data.StatementParameters dm = new global::WeltaZo.Data.StatementParameters();
+            dm.Add("@SiteName", anAccount.SiteName);
+            dm.Add("@AccountNumber", anAccount.AccountNumber);
+            dm.Add("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
 
-            Resources.DataSources.WeltaZo.ExecuteNonQuery(query, dm, true, IsolationLevel.Serializable);
+            global::WeltaZo.Data.Database.ExecuteNonQuery(Resources.DataSources.WeltaZo, query, dm, true, IsolationLevel.Serializable);
         }
     }
 }
