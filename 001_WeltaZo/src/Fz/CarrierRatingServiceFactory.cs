@@ -202,11 +202,9 @@ namespace Fz
 
                     return new RatingServiceWrapper(new bbW.RrdRatingProvider());
 
-#if PACKAGE_OTHER
                 case "RSD":
 
-                    return new RatingServiceWrapper(new aWR.aZz());
-#endif
+                    return new RatingServiceWrapper(new Fz.DefaultRatingModule());
 
 #if PACKAGE_DALSALOR
                 case "SDD":

@@ -175,12 +175,10 @@ namespace App.Shipping.Support
                     {
                         return new CarrierModuleService(new bbW.RrdCarrierModule() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#if PACKAGE_OTHER
                 case "RSD":
                     {
                         return new CarrierModuleService(new aWR.aZy() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#endif
 #if PACKAGE_DALSALOR
                 case "SDD":
                     {

@@ -8,31 +8,31 @@ namespace WeltaZo.TmsPelreto.Roadie
     /// Each override forwards to baq.YS, so the load and save paths for account properties share
     /// one implementation with GetAccountProperties.
     /// </summary>
-    internal class RoadieAccountPropertyCredentialConverter : at.bg
+    internal class RoadieAccountPropertyCredentialConverter : App.Shipping.Support.AccountManagerBase
     {
-        protected override void bn(WeltaZo.Integration.DataObjects.Management.Account account)
+        protected override void SaveAccount(WeltaZo.Integration.DataObjects.Management.Account account)
         {
-            baq.YS.bas(account);
+            WeltaZo.Carriers.Rsd.Repositories.RsdStoredProceduresRepository.SaveAccountProperties(account);
         }
 
-        protected override void bq(WeltaZo.Integration.DataObjects.Management.Account account)
+        protected override void DeleteAccount(WeltaZo.Integration.DataObjects.Management.Account account)
         {
-            baq.YS.bav(account);
+            WeltaZo.Carriers.Rsd.Repositories.RsdStoredProceduresRepository.DeleteAccountProperties(account);
         }
 
-        protected override object bo(WeltaZo.Integration.DataObjects.Management.Account account)
+        protected override object CreateProperties(WeltaZo.Integration.DataObjects.Management.Account account)
         {
-            return baq.YS.bar(account);
+            return WeltaZo.Carriers.Rsd.Repositories.RsdStoredProceduresRepository.GetAccountProperties(account);
         }
 
         public static RsdAccountProperties GetAccountProperties(WeltaZo.Integration.DataObjects.Management.Account account)
         {
-            return baq.YS.bar(account);
+            return WeltaZo.Carriers.Rsd.Repositories.RsdStoredProceduresRepository.GetAccountProperties(account);
         }
 
-        protected override void bp(WeltaZo.Integration.DataObjects.Management.Account account)
+        protected override void UpdateAccount(WeltaZo.Integration.DataObjects.Management.Account account)
         {
-            baq.YS.bas(account);
+            WeltaZo.Carriers.Rsd.Repositories.RsdStoredProceduresRepository.SaveAccountProperties(account);
         }
     }
 

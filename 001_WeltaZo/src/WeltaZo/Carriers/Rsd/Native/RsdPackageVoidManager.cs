@@ -8,9 +8,9 @@ namespace WeltaZo.Carriers.Rsd.Native
     /// Blocks voiding a single package once it has a tracking number. A package that is not found,
     /// or has no ship result, is silently ignored.
     /// </summary>
-    internal class RsdPackageVoidManager : DefaultPackageVoidManager
+    internal class RsdPackageVoidManager : WeltaZo.Core.Processing.PackageVoider
     {
-        public override void VoidShipment(Core.Shipment shipment, int packageNumber)
+        public override void VoidPackage(Core.Shipment shipment, int packageNumber)
         {
             WeltaZo.Integration.DataObjects.Shipping.Package package = shipment.GetPackage(packageNumber);
 
@@ -20,7 +20,7 @@ namespace WeltaZo.Carriers.Rsd.Native
                 {
                     // Without a tracking number, nothing has been labelled with the carrier, so
                     // the default void applies.
-                    base.VoidShipment(shipment, packageNumber);
+                    base.VoidPackage(shipment, packageNumber);
                 }
                 else
                 {

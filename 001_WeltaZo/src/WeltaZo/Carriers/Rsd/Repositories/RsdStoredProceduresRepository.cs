@@ -53,12 +53,12 @@ namespace WeltaZo.Carriers.Rsd.Repositories
 
 			// The placeholders are positional, so parameters must be added in the same order as
 			// the question marks in the SQL.
-			CO parameters = new CO();
-			parameters.bi("@AccountNumber", anAccount.AccountNumber);
-			parameters.bi("@SiteName", anAccount.SiteName);
-			parameters.bi("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
+			WeltaZo.Data.StatementParameters parameters = new WeltaZo.Data.StatementParameters();
+			parameters.Add("@AccountNumber", anAccount.AccountNumber);
+			parameters.Add("@SiteName", anAccount.SiteName);
+			parameters.Add("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
 
-			using (IDataReader reader = BY.Cn(WeltaZo.Integration.Resources.DataSources.WeltaZo, sql, parameters))
+			using (IDataReader reader = WeltaZo.Data.Database.ExecuteReader(WeltaZo.Integration.Resources.DataSources.WeltaZo, sql, parameters))
 			{
 
 				if (!reader.Read())
@@ -71,7 +71,7 @@ namespace WeltaZo.Carriers.Rsd.Repositories
 
 				return new RsdAccountProperties()
 				{
-					TransactionMode = eW.fv<AccountType>(reader["TransactionMode"].ToString(), AccountType.Test),
+					TransactionMode = App.Shipping.Support.ShipmentHelpers.ParseEnum<AccountType>(reader["TransactionMode"].ToString(), AccountType.Test),
 					StoreNumber = reader["StoreNumber"].ToString(),
 					DefaultShipmentDescription = reader["DefaultShipmentDescription"].ToString(),
 					DefaultPickupContactName = reader["DefaultPickupContactName"].ToString(),
@@ -103,11 +103,11 @@ namespace WeltaZo.Carriers.Rsd.Repositories
 		{
 			string sql = "select SiteAccountId from rstSiteAccounts inner join rstSites on SiteId = Site_Id and SiteName = ? and AccountNumber = ?";
 
-			CO parameters = new CO();
-			parameters.bi("@SiteName", siteName);
-			parameters.bi("@AccountNumber", accountNumber);
+			WeltaZo.Data.StatementParameters parameters = new WeltaZo.Data.StatementParameters();
+			parameters.Add("@SiteName", siteName);
+			parameters.Add("@AccountNumber", accountNumber);
 
-			object result = BY.Cm(WeltaZo.Integration.Resources.DataSources.WeltaZo, sql, parameters);
+			object result = WeltaZo.Data.Database.ExecuteScalar(WeltaZo.Integration.Resources.DataSources.WeltaZo, sql, parameters);
 
 			if (result == null || result == DBNull.Value)
 			{
@@ -127,11 +127,11 @@ namespace WeltaZo.Carriers.Rsd.Repositories
 		{
 			// Returns 1 or 0 depending on whether a settings row exists for the site's account.
 			string sql = "if exists(select 1 from rstSites (nolock)  inner join rstSiteAccounts on SiteID = Site_ID and SiteName = ? and AccountNumber = ? inner join rstSiteAccountRsd on SiteAccountId = SiteAccount_Id) begin select 1 end else begin select 0 end";
-			CO parameters = new CO();
-			parameters.bi("@SiteName", siteName);
-			parameters.bi("@AccountNumber", accountNumber);
+			WeltaZo.Data.StatementParameters parameters = new WeltaZo.Data.StatementParameters();
+			parameters.Add("@SiteName", siteName);
+			parameters.Add("@AccountNumber", accountNumber);
 
-			object result = BY.Cm(WeltaZo.Integration.Resources.DataSources.WeltaZo, sql, parameters);
+			object result = WeltaZo.Data.Database.ExecuteScalar(WeltaZo.Integration.Resources.DataSources.WeltaZo, sql, parameters);
 
 			if (result == null || result == DBNull.Value)
 			{
@@ -240,33 +240,33 @@ namespace WeltaZo.Carriers.Rsd.Repositories
                             )
                             ";
 
-			CO parameters = new CO();
+			WeltaZo.Data.StatementParameters parameters = new WeltaZo.Data.StatementParameters();
 
 			// Parameter order must follow the column list, with the site account ID first.
-			parameters.bi("@SiteAccountId", siteAccountId);
-			parameters.bi("@TransactionMode", properties.TransactionMode);
-			parameters.bi("@StoreNumber", properties.StoreNumber);
-			parameters.bi("@DefaultShipmentDescription", properties.DefaultShipmentDescription);
-			parameters.bi("@DefaultPickupContactName", properties.DefaultPickupContactName);
-			parameters.bi("@DefaultPickupContactPhone", properties.DefaultPickupContactPhone);
-			parameters.bi("@SetRecipientNotifications", properties.SetRecipientNotifications);
-			parameters.bi("@PickupReadyEarliest", properties.PickupReadyEarliest);
-			parameters.bi("@PickupReadyLatest", properties.PickupReadyLatest);
-			parameters.bi("@DeliverBetweenEarliest", properties.DeliverBetweenEarliest);
-			parameters.bi("@DeliverBetweenLatest", properties.DeliverBetweenLatest);
-			parameters.bi("@IncludeShipmentNumberInID", properties.IncludeShipmentNumberInID);
-			parameters.bi("@AlternateIdentifier1", properties.AlternateIdentifier1);
-			parameters.bi("@AlternateIdentifier2", properties.AlternateIdentifier2);
-			parameters.bi("@LabelRef1Text", properties.LabelRef1Text);
-			parameters.bi("@LabelRef1Field", properties.LabelRef1Field);
-			parameters.bi("@LabelRef2Text", properties.LabelRef2Text);
-			parameters.bi("@LabelRef2Field", properties.LabelRef2Field);
-			parameters.bi("@LabelRef3Text", properties.LabelRef3Text);
-			parameters.bi("@LabelRef3Field", properties.LabelRef3Field);
-			parameters.bi("@LabelBarcodeFormat", properties.LabelBarcodeFormat);
+			parameters.Add("@SiteAccountId", siteAccountId);
+			parameters.Add("@TransactionMode", properties.TransactionMode);
+			parameters.Add("@StoreNumber", properties.StoreNumber);
+			parameters.Add("@DefaultShipmentDescription", properties.DefaultShipmentDescription);
+			parameters.Add("@DefaultPickupContactName", properties.DefaultPickupContactName);
+			parameters.Add("@DefaultPickupContactPhone", properties.DefaultPickupContactPhone);
+			parameters.Add("@SetRecipientNotifications", properties.SetRecipientNotifications);
+			parameters.Add("@PickupReadyEarliest", properties.PickupReadyEarliest);
+			parameters.Add("@PickupReadyLatest", properties.PickupReadyLatest);
+			parameters.Add("@DeliverBetweenEarliest", properties.DeliverBetweenEarliest);
+			parameters.Add("@DeliverBetweenLatest", properties.DeliverBetweenLatest);
+			parameters.Add("@IncludeShipmentNumberInID", properties.IncludeShipmentNumberInID);
+			parameters.Add("@AlternateIdentifier1", properties.AlternateIdentifier1);
+			parameters.Add("@AlternateIdentifier2", properties.AlternateIdentifier2);
+			parameters.Add("@LabelRef1Text", properties.LabelRef1Text);
+			parameters.Add("@LabelRef1Field", properties.LabelRef1Field);
+			parameters.Add("@LabelRef2Text", properties.LabelRef2Text);
+			parameters.Add("@LabelRef2Field", properties.LabelRef2Field);
+			parameters.Add("@LabelRef3Text", properties.LabelRef3Text);
+			parameters.Add("@LabelRef3Field", properties.LabelRef3Field);
+			parameters.Add("@LabelBarcodeFormat", properties.LabelBarcodeFormat);
 
 			// Insert and update run in a serializable transaction.
-			BY.Ck(WeltaZo.Integration.Resources.DataSources.WeltaZo, sql, parameters, true, System.Data.IsolationLevel.Serializable);
+			WeltaZo.Data.Database.ExecuteNonQuery(WeltaZo.Integration.Resources.DataSources.WeltaZo, sql, parameters, true, System.Data.IsolationLevel.Serializable);
 		}
 
 		private static void UpdateAccountProperties(int siteAccountId, WeltaZo.Integration.DataObjects.Management.Account anAccount)
@@ -307,33 +307,33 @@ namespace WeltaZo.Carriers.Rsd.Repositories
 	                            SiteAccount_ID = ?
                             ";
 
-			CO parameters = new CO();
+			WeltaZo.Data.StatementParameters parameters = new WeltaZo.Data.StatementParameters();
 
-			parameters.bi("@TransactionMode", properties.TransactionMode);
-			parameters.bi("@StoreNumber", properties.StoreNumber);
-			parameters.bi("@DefaultShipmentDescription", properties.DefaultShipmentDescription);
-			parameters.bi("@DefaultPickupContactName", properties.DefaultPickupContactName);
-			parameters.bi("@DefaultPickupContactPhone", properties.DefaultPickupContactPhone);
-			parameters.bi("@SetRecipientNotifications", properties.SetRecipientNotifications);
-			parameters.bi("@PickupReadyEarliest", properties.PickupReadyEarliest);
-			parameters.bi("@PickupReadyLatest", properties.PickupReadyLatest);
-			parameters.bi("@DeliverBetweenEarliest", properties.DeliverBetweenEarliest);
-			parameters.bi("@DeliverBetweenLatest", properties.DeliverBetweenLatest);
-			parameters.bi("@IncludeShipmentNumberInID", properties.IncludeShipmentNumberInID);
-			parameters.bi("@AlternateIdentifier1", properties.AlternateIdentifier1);
-			parameters.bi("@AlternateIdentifier2", properties.AlternateIdentifier2);
-			parameters.bi("@LabelRef1Text", properties.LabelRef1Text);
-			parameters.bi("@LabelRef1Field", properties.LabelRef1Field);
-			parameters.bi("@LabelRef2Text", properties.LabelRef2Text);
-			parameters.bi("@LabelRef2Field", properties.LabelRef2Field);
-			parameters.bi("@LabelRef3Text", properties.LabelRef3Text);
-			parameters.bi("@LabelRef3Field", properties.LabelRef3Field);
-			parameters.bi("@LabelBarcodeFormat", properties.LabelBarcodeFormat);
+			parameters.Add("@TransactionMode", properties.TransactionMode);
+			parameters.Add("@StoreNumber", properties.StoreNumber);
+			parameters.Add("@DefaultShipmentDescription", properties.DefaultShipmentDescription);
+			parameters.Add("@DefaultPickupContactName", properties.DefaultPickupContactName);
+			parameters.Add("@DefaultPickupContactPhone", properties.DefaultPickupContactPhone);
+			parameters.Add("@SetRecipientNotifications", properties.SetRecipientNotifications);
+			parameters.Add("@PickupReadyEarliest", properties.PickupReadyEarliest);
+			parameters.Add("@PickupReadyLatest", properties.PickupReadyLatest);
+			parameters.Add("@DeliverBetweenEarliest", properties.DeliverBetweenEarliest);
+			parameters.Add("@DeliverBetweenLatest", properties.DeliverBetweenLatest);
+			parameters.Add("@IncludeShipmentNumberInID", properties.IncludeShipmentNumberInID);
+			parameters.Add("@AlternateIdentifier1", properties.AlternateIdentifier1);
+			parameters.Add("@AlternateIdentifier2", properties.AlternateIdentifier2);
+			parameters.Add("@LabelRef1Text", properties.LabelRef1Text);
+			parameters.Add("@LabelRef1Field", properties.LabelRef1Field);
+			parameters.Add("@LabelRef2Text", properties.LabelRef2Text);
+			parameters.Add("@LabelRef2Field", properties.LabelRef2Field);
+			parameters.Add("@LabelRef3Text", properties.LabelRef3Text);
+			parameters.Add("@LabelRef3Field", properties.LabelRef3Field);
+			parameters.Add("@LabelBarcodeFormat", properties.LabelBarcodeFormat);
 			// The site account ID goes last because it fills the WHERE placeholder after all SET
 			// values.
-			parameters.bi("@SiteAccountId", siteAccountId);
+			parameters.Add("@SiteAccountId", siteAccountId);
 
-			BY.Ck(WeltaZo.Integration.Resources.DataSources.WeltaZo, sql, parameters, true, System.Data.IsolationLevel.Serializable);
+			WeltaZo.Data.Database.ExecuteNonQuery(WeltaZo.Integration.Resources.DataSources.WeltaZo, sql, parameters, true, System.Data.IsolationLevel.Serializable);
 		}
 
 		/// <summary>
@@ -354,13 +354,13 @@ namespace WeltaZo.Carriers.Rsd.Repositories
                             ;
                             ";
 
-			CO parameters = new CO();
+			WeltaZo.Data.StatementParameters parameters = new WeltaZo.Data.StatementParameters();
 			// The names here are unused by positional placeholders; only the order site name,
 			// account number, carrier counts.
-			parameters.bi("@DelSiteName", anAccount.SiteName);
-			parameters.bi("@DelAccountNumber", anAccount.AccountNumber);
-			parameters.bi("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
-			BY.Ck(WeltaZo.Integration.Resources.DataSources.WeltaZo, sql, parameters, true, System.Data.IsolationLevel.Serializable);
+			parameters.Add("@DelSiteName", anAccount.SiteName);
+			parameters.Add("@DelAccountNumber", anAccount.AccountNumber);
+			parameters.Add("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
+			WeltaZo.Data.Database.ExecuteNonQuery(WeltaZo.Integration.Resources.DataSources.WeltaZo, sql, parameters, true, System.Data.IsolationLevel.Serializable);
 		}
 	}
 
@@ -380,10 +380,10 @@ namespace WeltaZo.Carriers.Rsd.Repositories
 			string sql =
 						"update rstPackages WITH (UPDLOCK, HOLDLOCK) set TrackingNumber = ? where PackageID = ?";
 
-			CO parameters = new CO();
-			parameters.bi("@trackingNumber", trackingNumber);
-			parameters.bi("@packageId", packageId);
-			BY.Ck(WeltaZo.Integration.Resources.DataSources.WeltaZo, sql, parameters, true);
+			WeltaZo.Data.StatementParameters parameters = new WeltaZo.Data.StatementParameters();
+			parameters.Add("@trackingNumber", trackingNumber);
+			parameters.Add("@packageId", packageId);
+			WeltaZo.Data.Database.ExecuteNonQuery(WeltaZo.Integration.Resources.DataSources.WeltaZo, sql, parameters, true);
 		}
 	}
 }

@@ -233,19 +233,19 @@ namespace WeltaZo.Carriers.Rsd.Validation
 				return false;
 			}
 
-			var parameters = new at.aR(context.gE);
+			var parameters = new App.Shipping.Support.ShipmentReferenceLookup(context.gE);
 			if (parameters == null)
 			{
 				return false;
 			}
 
-			var parameter = parameters.aU("Product Detail");
+			var parameter = parameters.FindByName("Product Detail");
 			if (parameter == null)
 			{
 				return false;
 			}
 
-			if (string.IsNullOrEmpty(parameter.aG))
+			if (string.IsNullOrEmpty(parameter.SecondValue))
 			{
 				return false;
 			}
@@ -253,7 +253,7 @@ namespace WeltaZo.Carriers.Rsd.Validation
 			decimal pd;
 			// Parsing uses the current culture, so "1,234.50" passes under a culture that uses ","
 			// for thousands, and "-5" or "5-" fail as negative.
-			return !(Decimal.TryParse(parameter.aG.Trim(), System.Globalization.NumberStyles.AllowDecimalPoint | System.Globalization.NumberStyles.AllowCurrencySymbol | System.Globalization.NumberStyles.AllowThousands | System.Globalization.NumberStyles.AllowLeadingWhite | System.Globalization.NumberStyles.AllowTrailingWhite | System.Globalization.NumberStyles.AllowLeadingSign | System.Globalization.NumberStyles.AllowTrailingSign, System.Globalization.CultureInfo.CurrentCulture.NumberFormat, out pd))
+			return !(Decimal.TryParse(parameter.SecondValue.Trim(), System.Globalization.NumberStyles.AllowDecimalPoint | System.Globalization.NumberStyles.AllowCurrencySymbol | System.Globalization.NumberStyles.AllowThousands | System.Globalization.NumberStyles.AllowLeadingWhite | System.Globalization.NumberStyles.AllowTrailingWhite | System.Globalization.NumberStyles.AllowLeadingSign | System.Globalization.NumberStyles.AllowTrailingSign, System.Globalization.CultureInfo.CurrentCulture.NumberFormat, out pd))
 							|| (pd >= 0.0m);
 		}
 
