@@ -19,7 +19,7 @@ namespace LsoServiceSupport
                 var configuredInterval = ConfigurationManager.AppSettings["LsoTimeTakenLogFileInterval"];
                 if (!string.IsNullOrEmpty(configuredInterval))
                 {
-                    return ShipmentHelpers.ToEnum(configuredInterval, LogFileInterval.Day);
+                    return ShipmentHelpers.ParseEnum(configuredInterval, LogFileInterval.Day);
                 }
                 return LogFileInterval.Week;
             }
@@ -37,10 +37,10 @@ namespace LsoServiceSupport
                 switch (Interval)
                 {
                     case LogFileInterval.QuarterHour:
-                        var quarter = ShipmentHelpers.RoundDown(DateTime.Now, TimeSpan.FromMinutes(15));
+                        var quarter = ShipmentHelpers.gj(DateTime.Now, TimeSpan.FromMinutes(15));
                         return "LsoTimeTaken." + quarter.ToString("yyyyMMdd-HH_mm") + ".txt";
                     case LogFileInterval.HalfHour:
-                        var half = ShipmentHelpers.RoundDown(DateTime.Now, TimeSpan.FromMinutes(30));
+                        var half = ShipmentHelpers.gj(DateTime.Now, TimeSpan.FromMinutes(30));
                         return "LsoTimeTaken." + half.ToString("yyyyMMdd-HH_mm") + ".txt";
                     case LogFileInterval.Hour:
                         return "LsoTimeTaken." + DateTime.Now.ToString("yyyyMMdd-HH") + ".txt";

@@ -6,14 +6,14 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
 using System.Xml;
-using bUt;
+using LsoServiceSupport;
 using bVg;
 using WeltaZo.Carriers.Lso.PartnerShippingServices.Pricing;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
 using Fz;
-using LogMessageDelegate = bUt.aEh.LogMessageDelegate;
+using LogMessageDelegate = LsoServiceSupport.LogMessageInspector.LogMessageDelegate;
 
 namespace WeltaZo.Framework.Lso
 {
@@ -26,7 +26,7 @@ namespace WeltaZo.Framework.Lso
 		/// <summary>
 		/// LSO credentials
 		/// </summary>
-		protected readonly bUz Credentials;
+		protected readonly LsoServiceSupport.ServiceCredentials Credentials;
 
 		/// <summary>
 		/// The web service
@@ -44,7 +44,7 @@ namespace WeltaZo.Framework.Lso
 		/// </summary>
 		/// <param name="credentials"></param>
 		/// <param name="accountNumber"> </param>
-		public LsoRateService(bUz credentials, string accountNumber)
+		public LsoRateService(LsoServiceSupport.ServiceCredentials credentials, string accountNumber)
 		{
 			Credentials = credentials;
 			// When LSO certification is enabled the supplied account number is ignored and the
@@ -59,14 +59,14 @@ namespace WeltaZo.Framework.Lso
 			binding.SendTimeout = TransactionSendTimeout;
 
 			// SSL and ensure we don't need to bypass the cert.
-			var address = new EndpointAddress(bUu.bUv);
+			var address = new EndpointAddress(LsoServiceUrls.PricingServiceUrl);
 			Client = new PricingServiceSoapClient(binding, address);
 
 			// Message logging - wraps the whole message
-			Client.Endpoint.Behaviors.Add(new aEf(new LogMessageDelegate(UV.hp)));
+			Client.Endpoint.Behaviors.Add(new LogEndpointBehavior(new LogMessageDelegate(ServiceLogger.WriteLog)));
 
 			// Body logging - wraps the body
-			Client.Endpoint.EndpointBehaviors.Add(new aHU("Rate", new aHW.LogMessageDelegate(aHX.hp)));
+			Client.Endpoint.EndpointBehaviors.Add(new TimingEndpointBehavior("Rate", new TimingMessageInspector.LogMessageDelegate(TimingLog.WriteEntry)));
 
 			// The channel is opened eagerly, so an unreachable endpoint or a binding mismatch
 			// fails in the constructor rather than on the first rate call.
@@ -83,7 +83,7 @@ namespace WeltaZo.Framework.Lso
 		/// <param name="shipDate">The ship date.</param>
 		/// <param name="isSimple">Whether to get rates for express/ground shipments.</param>
 		/// <returns>Rating Info for the service passed in.</returns>
-		public bVf GetRate(IC service, AddressInfo shipFrom, AddressInfo shipTo, PackageInfo package, DateTime shipDate, bool isSimple)
+		public bVf GetRate(CarrierServiceInfo service, AddressInfo shipFrom, AddressInfo shipTo, PackageInfo package, DateTime shipDate, bool isSimple)
 		{
 			return GetRate(service, shipFrom, shipTo, package, shipDate, isSimple, null, false);
 		}
@@ -100,13 +100,13 @@ namespace WeltaZo.Framework.Lso
 		/// <param name="publishRating">Whether this is a client facing rate</param>
 		/// <param name="isSimple">Whether to get rates for express/ground shipments.</param>
 		/// <returns>Rating Info for the service passed in.</returns>
-		public bVf GetRate(IC service, AddressInfo shipFrom, AddressInfo shipTo, PackageInfo package, DateTime shipDate, bool isSimple,
+		public bVf GetRate(CarrierServiceInfo service, AddressInfo shipFrom, AddressInfo shipTo, PackageInfo package, DateTime shipDate, bool isSimple,
 			App.Shipping.Support.ShipmentReferenceLookup accessorials, bool publishRating)
 		{
 			var request = new EstimatePriceRequest();
 
 			// property setup
-			request.AuthenticationInfo = new AuthenticationContext { Username = Credentials.XI, Password = Credentials.XL };
+			request.AuthenticationInfo = new AuthenticationContext { Username = Credentials.Username, Password = Credentials.Password };
 
 			request.Customer = new CustomerContext();
 			// A published (client facing) rate sends account 0 so the service prices without this
@@ -193,7 +193,7 @@ namespace WeltaZo.Framework.Lso
 					if (code.Equals("601120"))
 					{
 						throw new WeltaZoRuleException(MessageManager.GetMessage(MessageKeys.Exceptions.Rating.CarrierServiceNotAvailableToDestination,
-							service.kq), 903, e);
+							service.ServiceCode), 903, e);
 					}
 					else
 					{
@@ -245,11 +245,11 @@ namespace WeltaZo.Framework.Lso
 		/// </summary>
 		/// <param name="info"> </param>
 		/// <returns></returns>
-		protected static ServiceType GetServiceType(IC info)
+		protected static ServiceType GetServiceType(CarrierServiceInfo info)
 		{
 			// Matching is case sensitive; an abbreviation outside this list throws, carrying both
 			// the service name and its code.
-			switch (info.kw)
+			switch (info.ServiceTypeCode)
 			{
 				case "C":
 					return ServiceType.ECommerce;
@@ -282,7 +282,7 @@ namespace WeltaZo.Framework.Lso
 					return ServiceType.GroundBasic;
 
 				default:
-					throw new Exception(string.Format("Unknown service type {0} - {1}", info.kq, info.kw));
+					throw new Exception(string.Format("Unknown service type {0} - {1}", info.ServiceCode, info.ServiceTypeCode));
 			}
 		}
 
@@ -330,7 +330,7 @@ namespace WeltaZo.Framework.Lso
 			}
 			// The second argument is the fallback used when the account number text cannot be
 			// converted.
-			return eW.HT(accountNumber, 0);
+			return App.Shipping.Support.ShipmentHelpers.fr(accountNumber, 0);
 		}
 
 		/// <summary>

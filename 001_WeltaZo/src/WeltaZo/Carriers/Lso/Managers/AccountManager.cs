@@ -18,13 +18,13 @@ namespace WeltaZo.Carriers.Lso.Managers
   {
     #region Properties
 
-    readonly WeltaZo.Carriers.Lso.Credentials _anLsoCredentials;
+    readonly LsoServiceSupport.ServiceCredentials _anLsoCredentials;
     private AccountServiceSoapClient _lsoAccountServiceProxy;
     #endregion
 
     #region Public Methods
 
-    public AccountManager(Credentials credentials)
+    public AccountManager(LsoServiceSupport.ServiceCredentials credentials)
     {
       _anLsoCredentials = credentials;
 
@@ -32,11 +32,11 @@ namespace WeltaZo.Carriers.Lso.Managers
       // because the username and password travel inside each request body.
       BasicHttpBinding binding = new BasicHttpBinding(BasicHttpSecurityMode.Transport);
       binding.Security.Transport.ClientCredentialType = HttpClientCredentialType.None;
-      EndpointAddress address = new EndpointAddress(LsoEndpoints.AccountServiceUrl);
+      EndpointAddress address = new EndpointAddress(LsoServiceSupport.LsoServiceUrls.AccountServiceUrl);
       _lsoAccountServiceProxy = new AccountServiceSoapClient(binding, address);
       // The inspector is added before Open because endpoint behaviors only take effect on a
       // channel that is not yet open.
-      _lsoAccountServiceProxy.Endpoint.Behaviors.Add(new MessageInspector(new Lso.Resources.MessageManager.LogMessageDelegate(LogManager.Log)));
+      _lsoAccountServiceProxy.Endpoint.Behaviors.Add(new LsoServiceSupport.LogEndpointBehavior(new LsoServiceSupport.LogMessageInspector.LogMessageDelegate(LsoServiceSupport.ServiceLogger.WriteLog)));
 
       _lsoAccountServiceProxy.Open();
     }

@@ -4,11 +4,11 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
 using System.Xml;
-using bUt;
+using LsoServiceSupport;
 using WeltaZo.Carriers.Lso.PartnerShippingServices.Locator;
 using WeltaZo.Integration.Exceptions;
 using Fz;
-using LogMessageDelegate = bUt.aEh.LogMessageDelegate;
+using LogMessageDelegate = LsoServiceSupport.LogMessageInspector.LogMessageDelegate;
 
 namespace WeltaZo.Logic.LSOWebServices.Locator
 {
@@ -20,7 +20,7 @@ namespace WeltaZo.Logic.LSOWebServices.Locator
 		/// <summary>
 		/// LSO Credentials
 		/// </summary>
-		private readonly bUz Credentials;
+		private readonly LsoServiceSupport.ServiceCredentials Credentials;
 
 		/// <summary>
 		/// The web service
@@ -33,7 +33,7 @@ namespace WeltaZo.Logic.LSOWebServices.Locator
 		/// Constructor
 		/// </summary>
 		/// <param name="credentials"></param>
-		public LocatorServiceAPI(bUz credentials)
+		public LocatorServiceAPI(LsoServiceSupport.ServiceCredentials credentials)
 		{
 			Credentials = credentials;
 
@@ -42,11 +42,11 @@ namespace WeltaZo.Logic.LSOWebServices.Locator
 			binding.Security.Transport.ClientCredentialType = HttpClientCredentialType.None;
 
 			// SSL and ensure we don't need to bypass the cert.
-			var address = new EndpointAddress(bUu.bUy);
+			var address = new EndpointAddress(LsoServiceUrls.LocatorServiceUrl);
 			Client = new LocatorServiceSoapClient(binding, address);
 
 			// Message logging - wraps the whole message
-			Client.Endpoint.Behaviors.Add(new aEf(new LogMessageDelegate(UV.hp)));
+			Client.Endpoint.Behaviors.Add(new LogEndpointBehavior(new LogMessageDelegate(ServiceLogger.WriteLog)));
 
 			// The channel is opened up front, so a connection or binding failure surfaces from the
 			// constructor.
@@ -63,7 +63,7 @@ namespace WeltaZo.Logic.LSOWebServices.Locator
 			var request = new RetrieveServiceAreasRequest();
 
 			// property setup
-			request.AuthenticationInfo = new AuthenticationContext { Username = Credentials.XI, Password = Credentials.XL };
+			request.AuthenticationInfo = new AuthenticationContext { Username = Credentials.Username, Password = Credentials.Password };
 
 			request.CountryFilter = Country.UnitedStates;
 			// Filtering must be on for the zip and country filters to apply; without it every
