@@ -23,11 +23,9 @@ namespace WeltaZo.Tests.Core
             Execute(@"insert into rstCompany (CompanyID, CompanyName, CompanyAlias, CompanyCity, CompanyCountry_ID)
                 select 1, 'Test Company', 'TC', 'Dayton', CountryID from rstCountries where CountryName = 'United States' and not exists (select 1 from rstCompany where CompanyID = 1)",
                 new StatementParameters());
-            // An id that another fixture's carrier took already (those take the highest id below 9000 plus one) gives way to the next free one.
-            Execute(@"insert into rstCarriers (CarrierID, CarrierName, CarrierAbbreviation)
-                select case when exists (select 1 from rstCarriers where CarrierID = ?) then (select max(CarrierID) + 1 from rstCarriers where CarrierID < 9000) else ? end, ?, ?
-                from dual where not exists (select 1 from rstCarriers where CarrierAbbreviation = ?)",
-                new StatementParameters().Add("@taken", carrierId).Add("@id", carrierId).Add("@name", carrierAbbreviation).Add("@abbreviation", carrierAbbreviation).Add("@same", carrierAbbreviation));
+            // The given id, or the next one below 9000 when other fixtures' carriers took it.
+            Execute("insert into rstCarriers (CarrierID, CarrierName, CarrierAbbreviation) select x.id, ?, ? from (select greatest(?, coalesce(max(CarrierID), 0) + 1) id from rstCarriers where CarrierID < 9000) x where not exists (select 1 from rstCarriers where CarrierAbbreviation = ?)",
+                new StatementParameters().Add("@name", carrierAbbreviation).Add("@abbreviation", carrierAbbreviation).Add("@id", carrierId).Add("@same", carrierAbbreviation));
             Execute("insert into rstSites (SiteName, Company_Id, SiteAddress1, SiteCity, SiteState, SiteZip, SiteCountry_Id, Active) select ?, 1, '1 Main Street', 'Columbus', 'OH', '43215', CountryID, 1 from rstCountries where IsoAlpha2 = 'US'",
                 new StatementParameters().Add("@site", Site));
             Execute("insert into rstSiteCarriers (Active, Site_Id, Carrier_Id) select 1, SiteID, (select min(CarrierID) from rstCarriers where CarrierAbbreviation = ?) from rstSites where SiteName = ?",
