@@ -110,17 +110,13 @@ namespace Fz
 
                     return new RatingServiceWrapper(new DhlCarrierIntegration.DhlRatingFactory());
 
-#if PACKAGE_OTHER
                 case "DLV":
 
-                    return new RatingServiceWrapper(new cZp.dan());
-#endif
+                    return new RatingServiceWrapper(new Fz.DefaultRatingModule());
 
-#if PACKAGE_OTHER
                 case "EAC":
 
-                    return new RatingServiceWrapper(new cXr.cYt());
-#endif
+                    return new RatingServiceWrapper(new Eac.SiteServicesFactory());
 
 #if PACKAGE_POSTAL
                 case "END":
@@ -134,11 +130,9 @@ namespace Fz
                     return new RatingServiceWrapper(new crw.ctd());
 #endif
 
-#if PACKAGE_OTHER
                 case "FIM":
 
                     return new RatingServiceWrapper(new cjN.cjU());
-#endif
 
 #if PACKAGE_FEDEX
                 case "FSD":
@@ -156,11 +150,9 @@ namespace Fz
 
                     return new RatingServiceWrapper(new cbO.cci());
 
-#if PACKAGE_OTHER
                 case "GGI":
 
                     return new RatingServiceWrapper(new caM.cbe());
-#endif
 
                 case "GSO":
 
@@ -208,11 +200,9 @@ namespace Fz
 
                     return new RatingServiceWrapper(new bbW.RrdRatingProvider());
 
-#if PACKAGE_OTHER
                 case "RSD":
 
-                    return new RatingServiceWrapper(new aWR.aZz());
-#endif
+                    return new RatingServiceWrapper(new Fz.DefaultRatingModule());
 
 #if PACKAGE_DALSALOR
                 case "SDD":
@@ -254,11 +244,9 @@ namespace Fz
                     return new RatingServiceWrapper(new Zd.DalsalorRateFactory());
 #endif
 
-#if PACKAGE_OTHER
                 case "XPO":
 
-                    return new RatingServiceWrapper(new UW.Wx());
-#endif
+                    return new RatingServiceWrapper(new Fz.DefaultRatingModule());
 
                 default:
 

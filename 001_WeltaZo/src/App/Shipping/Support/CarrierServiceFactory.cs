@@ -82,18 +82,14 @@ namespace App.Shipping.Support
                     {
                         return new CarrierModuleService(new DhlCarrierIntegration.DhlCarrierFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#if PACKAGE_OTHER
                 case "DLV":
                     {
                         return new CarrierModuleService(new DeliveryTimeLogging.dam() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#endif
-#if PACKAGE_OTHER
                 case "EAC":
                     {
                         return new CarrierModuleService(new cXr.cYs() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#endif
 #if PACKAGE_POSTAL
                 case "END":
                     {
@@ -106,12 +102,10 @@ namespace App.Shipping.Support
                         return new CarrierModuleService(new crw.ctc() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
-#if PACKAGE_OTHER
                 case "FIM":
                     {
                         return new CarrierModuleService(new cjN.cjT() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#endif
 #if PACKAGE_FEDEX
                 case "FSD":
                     {
@@ -129,12 +123,10 @@ namespace App.Shipping.Support
                     {
                         return new CarrierModuleService(new cbO.cch() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#if PACKAGE_OTHER
                 case "GGI":
                     {
                         return new CarrierModuleService(new caM.cbd() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#endif
                 case "GSO":
                     {
                         return new CarrierModuleService(new GsoAccounts.cas() { SiteName = siteName, CarrierName = carrierAbbreviation });
@@ -181,12 +173,10 @@ namespace App.Shipping.Support
                     {
                         return new CarrierModuleService(new bbW.RrdCarrierModule() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#if PACKAGE_OTHER
                 case "RSD":
                     {
                         return new CarrierModuleService(new aWR.aZy() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#endif
 #if PACKAGE_DALSALOR
                 case "SDD":
                     {
@@ -227,12 +217,10 @@ namespace App.Shipping.Support
                         return new CarrierModuleService(new Zd.DalsalorCarrierFactory() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
-#if PACKAGE_OTHER
                 case "XPO":
                     {
                         return new CarrierModuleService(new UW.Ww() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
-#endif
                 // Unknown codes still get an integration, the same one as GEN; IsUnknownCarrier is
                 // what tells them apart.
                 default:
