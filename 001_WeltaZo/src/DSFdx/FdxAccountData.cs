@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using Bx;
+using WeltaZo.Data;
 using at;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Resources;
@@ -68,12 +69,12 @@ namespace DSFdx
 	                        inner join rstSiteCarriers on SiteId = rstSiteCarriers.Site_Id
 	                        inner join rstCarriers on CarrierId = Carrier_Id and CarrierAbbreviation = ?
                             ";
-            var parameters = new Parameters();
+            var parameters = new StatementParameters();
             parameters.Add("@AccountNumber", anAccount.AccountNumber);
             parameters.Add("@SiteName", anAccount.SiteName);
             parameters.Add("@CarrierAbbreviation", anAccount.CarrierAbbreviation);
 
-            using (var reader = Data.ExecuteReader(DataSources.WeltaZo, sql, parameters))
+            using (var reader = Database.ExecuteReader(DataSources.WeltaZo, sql, parameters))
             {
                 // Only the first row is read. If the joins match more than one row, the extra rows
                 // are ignored.
@@ -99,7 +100,7 @@ namespace DSFdx
                     GroundPReferenceIN = reader["GroundPReferenceIN"].ToString(),
                     GroundPReferenceCR = reader["GroundPReferenceCR"].ToString(),
                     GroundMultiweightRef = reader["GroundMultiweightRef"].ToString(),
-                    MeterType = (reader["MeterType"].ToString()).ParseEnum<FdxMeterType>(default(FdxMeterType)),
+                    MeterType = App.Shipping.Support.ShipmentHelpers.ParseEnum<FdxMeterType>(reader["MeterType"].ToString(), default(FdxMeterType)),
                     FwsAccountNumber = reader["FwsAccountNumber"].ToString(),
                     FwsHubID = reader["FwsHubID"].ToString(),
                     FwsUserKey = reader["FwsUserKey"].ToString(),
@@ -145,7 +146,7 @@ namespace DSFdx
 
             // The list is fully built before the reader is disposed. An empty result gives an
             // empty list, not null.
-            using (var reader = Data.ExecuteReader(DataSources.WeltaZo, sql))
+            using (var reader = Database.ExecuteReader(DataSources.WeltaZo, sql))
             {
                 var siteAddressList = new List<ServerQueryResult>();
 
@@ -215,14 +216,14 @@ namespace DSFdx
                             ;
                             ";
 
-            var parameters = new Parameters();
+            var parameters = new StatementParameters();
             parameters.Add("@DelSiteName", anAccount.SiteName);
             parameters.Add("@DelAccountNumber", anAccount.AccountNumber);
             parameters.Add("@DelCarrierAbbreviation", anAccount.CarrierAbbreviation);
 
             // Runs in a Serializable transaction, judging by the flag and isolation level passed
             // in.
-            Data.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -238,11 +239,11 @@ namespace DSFdx
                                 rstSiteAccounts 
                                 inner join rstSites on SiteId = Site_Id and SiteName = ? and AccountNumber = ?";
 
-            var parameters = new Parameters();
+            var parameters = new StatementParameters();
             parameters.Add("@SiteName", siteName);
             parameters.Add("@AccountNumber", accountNumber);
 
-            object returnValue = Data.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
+            object returnValue = Database.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
 
             if (returnValue == null || returnValue == DBNull.Value)
             {
@@ -267,11 +268,11 @@ namespace DSFdx
 	                                inner join rstSiteAccountFdx on SiteAccountId = SiteAccount_Id 
                                 ";
 
-            var parameters = new Parameters();
+            var parameters = new StatementParameters();
             parameters.Add("@SiteName", siteName);
             parameters.Add("@AccountNumber", accountNumber);
 
-            object returnValue = Data.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
+            object returnValue = Database.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
 
             if (returnValue == null || returnValue == DBNull.Value)
             {
@@ -303,7 +304,7 @@ namespace DSFdx
 
             // The four credential values must be added first, in the order of the SET clause,
             // followed by SiteName and AccountNumber for the joins.
-            var parameters = new Parameters();
+            var parameters = new StatementParameters();
             parameters.Add("@FwsAccountNumber", fwsAccountNumber ?? string.Empty);
             parameters.Add("@HubId", hubId ?? string.Empty);
             parameters.Add("@UserKey", userKey ?? string.Empty);
@@ -311,7 +312,7 @@ namespace DSFdx
             parameters.Add("@SiteName", siteName);
             parameters.Add("@AccountNumber", accountNumber);
 
-            Data.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters);
         }
 
         /// <summary>
@@ -362,7 +363,7 @@ namespace DSFdx
 
             // There are 29 markers in statement order: 28 SET values, then SiteAccount_Id last.
             // Any added column needs its marker and its Add call at the same position.
-            var parameters = new Parameters();
+            var parameters = new StatementParameters();
             parameters.Add("@MeterNumber", ndAccountProperties.MeterNumber ?? string.Empty);
             parameters.Add("@ServerHostName", ndAccountProperties.ServerHostName ?? string.Empty);
             parameters.Add("@ServerPort", ndAccountProperties.ServerPort ?? string.Empty);
@@ -395,7 +396,7 @@ namespace DSFdx
             parameters.Add("@FwsReferenceDT", ndAccountProperties.FwsReferenceDT ?? string.Empty);
             parameters.Add("@SiteAccountId", siteAccountId);
 
-            Data.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
         }
 
         /// <summary>
@@ -476,7 +477,7 @@ namespace DSFdx
 
             // SiteName and AccountNumber come first because they feed the subquery in the first
             // select column. The remaining 28 values follow in column order.
-            var parameters = new Parameters();
+            var parameters = new StatementParameters();
             parameters.Add("@SiteName", anAccount.SiteName);
             parameters.Add("@AccountNumber", anAccount.AccountNumber);
             parameters.Add("@MeterNumber", ndAccountProperties.MeterNumber ?? string.Empty);
@@ -510,7 +511,7 @@ namespace DSFdx
             parameters.Add("@FwsReferenceIN", ndAccountProperties.FwsReferenceIN ?? string.Empty);
             parameters.Add("@FwsReferenceDT", ndAccountProperties.FwsReferenceDT ?? string.Empty);
 
-            Data.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.Serializable);
         }
         /// <summary>
         /// Writes one rstCarrierLog row per site account matching the site name and account number.
@@ -553,7 +554,7 @@ namespace DSFdx
 
             // The order DateTime, Severity, ErrorMessage, SiteName, AccountNumber follows the
             // markers in the select list, then the join, then the where clause.
-            var parameters = new Parameters();
+            var parameters = new StatementParameters();
             // The local server time of this process is used, not the database clock.
             parameters.Add("@DateTime", DateTime.Now);
             parameters.Add("@Severity", severity);
@@ -561,7 +562,7 @@ namespace DSFdx
             parameters.Add("@Sitename", siteName);
             parameters.Add("@AccountNumber", accountNumber);
             
-            Data.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters);
         }
     }
 }

@@ -1,4 +1,5 @@
 using Bx;
+using WeltaZo.Data;
 using WeltaZo.Integration.Resources;
 using System.Data;
 using at;
@@ -40,7 +41,7 @@ from
 	) t1 on rstShipments.SiteAccount_Id = t1.SiteAccountID and rstSites.SiteID = t1.SiteID
                             ";
 
-            var parameters = new Parameters();
+            var parameters = new StatementParameters();
             // A null invoice number is stored as "0". An empty close number is passed as null, and
             // since a comparison with NULL never matches, no packages are updated in that case.
             parameters.Add("@invoiceNumber", invoiceNumber ?? "0");
@@ -50,7 +51,7 @@ from
 
             // Executed with ReadUncommitted, so the joined rows may include uncommitted changes
             // from other transactions.
-            Data.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.ReadUncommitted);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters, true, IsolationLevel.ReadUncommitted);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Data;
 using Bx;
+using WeltaZo.Data;
 using WeltaZo.Integration.Resources;
 
 namespace DSFdx
@@ -30,12 +31,12 @@ namespace DSFdx
             // below only guards against an unexpected driver result.
             const string sql = "if exists(select 1 from rstRouteFdxETD where IsoAlpha2 = ? and Destination = 'YES') begin select 1 Allows end else begin select 0 Allows end";
 
-            var parameters = new Parameters();
+            var parameters = new StatementParameters();
             parameters.Add("@DestinationCode", destinationIsoAlpha2);
 
-            var returnValue = Data.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
+            var returnValue = Database.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
 
-            if (Data.IsDBNull(returnValue))
+            if (Database.IsNull(returnValue))
             {
                 return false;
             }

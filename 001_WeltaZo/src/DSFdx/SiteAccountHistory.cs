@@ -1,5 +1,6 @@
 using System;
 using Bx;
+using WeltaZo.Data;
 using WeltaZo.Integration.Resources;
 
 namespace DSFdx
@@ -35,12 +36,12 @@ namespace DSFdx
 	                            ObjectType = ? and ObjectName = ? and EventType = ?
                             ";
 
-            var parameters = new Parameters();
+            var parameters = new StatementParameters();
             parameters.Add("@ObjectType", "SiteAccount");
             parameters.Add("@ObjectName", "FsmsVersion");
             parameters.Add("@EventType", "Changed");
 
-            var returnValue = Data.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
+            var returnValue = Database.ExecuteScalar(DataSources.WeltaZo, sql, parameters);
 
             if (returnValue == null || returnValue == DBNull.Value)
             {
@@ -67,10 +68,10 @@ namespace DSFdx
 	                        ObjectType = 'SiteAccount' and ObjectName = 'FsmsVersion' and EventType = 'Changed'
                         ";
 
-            var parameters = new Parameters();
+            var parameters = new StatementParameters();
             parameters.Add("@version", version);
 
-            Data.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters);
+            Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters);
         }
     }
 }

@@ -3,25 +3,25 @@ using System.Collections.Generic;
 using System.Linq;
 using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 using WeltaZo.Core;
-using WeltaZo.Core.Mgd;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
+using Shipment = WeltaZo.Core.Shipment;
 
 // ReSharper disable once CheckNamespace
 namespace WeltaZo
 {
-    internal class FreightHelper : SoapHelper
+    internal class FreightHelper : cxP.cqF
     {
         #region Constructors
 
         public FreightHelper(
-            FwsXmlSite               site              ,
-            FwsCredentials           fwsCredentials    ,
+            WeltaZo.Integration.Managers.Site site              ,
+            cwp.FdxCredential        fwsCredentials    ,
             FdxAccountProperties     accountProperties ,
-            FwsXmlRateServicePortV21 service           ,
+            crw.cto                  service           ,
             Shipment                 shipment          ,
             Package                  package           ,
-            Accessorials             accessorials
+            App.Shipping.Support.ShipmentReferenceLookup accessorials
         )
             : base(
                  site              ,
@@ -35,38 +35,38 @@ namespace WeltaZo
 
         #endregion
 
-        public override void SetRateRequest(ProcessShipmentRequest request)
+        public override void hp(ProcessShipmentRequest request)
         {
             // The express-freight and LTL blocks do not depend on each other. If both flags are
             // set, the request gets both detail objects.
-            if (Shipping.ExpressFreight)
+            if (aa.ctE)
             {
                 request.RequestedShipment.ExpressFreightDetail = new ExpressFreightDetail();
-                if (RatingGroup.IsReservedFieldSet("Packing List Enclosed"))
+                if (WN.ContainsName("Packing List Enclosed"))
                 {
                     request.RequestedShipment.ExpressFreightDetail.PackingListEnclosed = true;
                     request.RequestedShipment.ExpressFreightDetail.PackingListEnclosedSpecified = true;
                 }
 
-                Accessorial accWAS;
-                accWAS = RatingGroup.GetReservedField("Freight Shippers Load and Count");
+                App.Shipping.Support.ReferenceValue accWAS;
+                accWAS = WN.FindByName("Freight Shippers Load and Count");
                 if (null != accWAS)
                 {
                     // The load-and-count indicator is sent as the numeric value of the converted
                     // enum, written as a string.
-                    request.RequestedShipment.ExpressFreightDetail.ShippersLoadAndCount = ((int)eWise.ToLoadAndCountIndicatorType(accWAS.Value)).ToString();
+                    request.RequestedShipment.ExpressFreightDetail.ShippersLoadAndCount = ((int)App.Shipping.Support.ShipmentHelpers.ft(accWAS.Amount)).ToString();
                 }
 
                 // accWAS is reused. Each reserved field is only acted on when it is present, so a
                 // missing booking number leaves the field unset.
-                accWAS = RatingGroup.GetReservedField("Freight Booking Number");
+                accWAS = WN.FindByName("Freight Booking Number");
                 if (null != accWAS)
                 {
-                    request.RequestedShipment.ExpressFreightDetail.BookingConfirmationNumber = accWAS.Text;
+                    request.RequestedShipment.ExpressFreightDetail.BookingConfirmationNumber = accWAS.SecondValue;
                 }
             }
 
-            if (Shipping.Ltl)
+            if (aa.ctG)
             {
                 request.RequestedShipment.FreightShipmentDetail = new FreightShipmentDetail();
 
@@ -90,7 +90,7 @@ namespace WeltaZo
 
                 // The freight account number comes from the carrier credentials, not from the
                 // shipment.
-                request.RequestedShipment.FreightShipmentDetail.FedExFreightAccountNumber = fwsCredentials.FwsAccountNumber;
+                request.RequestedShipment.FreightShipmentDetail.FedExFreightAccountNumber = WP.FwsAccountNumber;
                 // The freight billing contact and address use the same Contact and Address objects
                 // as the shipper. They are shared, not copied, so a later change to either object
                 // shows up in both places.
@@ -106,9 +106,9 @@ namespace WeltaZo
                 // In JSON ship mode the role switches to CONSIGNEE when the ReferenceS4 reference
                 // contains "CONSIGNEE". The match is case-sensitive and may fall anywhere in the
                 // string. Otherwise the SHIPPER role set above stays.
-                if (IsJSONShipMode())
+                if (aLi())
                 {
-                    string refS4 = eWise.GetReference(shipment.ShipmentInfo, package, "ReferenceS4");
+                    string refS4 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(rq.ShipmentInfo, rs, "ReferenceS4");
                     if (!string.IsNullOrEmpty(refS4) && refS4.Contains("CONSIGNEE"))
                     {
                         request.RequestedShipment.FreightShipmentDetail.Role = FreightShipmentRoleType.CONSIGNEE;
@@ -126,25 +126,25 @@ namespace WeltaZo
                 // GetDimensionUnitType.
                 request.RequestedShipment.FreightShipmentDetail.ShipmentDimensions = new Dimensions
                 {
-                    Units  = GetDimensionUnitType(),
-                    Length = package.Length.ToString(),
-                    Width  = package.Width.ToString(),
-                    Height = package.Height.ToString()
+                    Units  = cpo(),
+                    Length = rs.Length.ToString(),
+                    Width  = rs.Width.ToString(),
+                    Height = rs.Height.ToString()
                 };
 
                 // Line items, delivery instructions and hazmat contact data are copied only when
                 // the shipment has at least one freight item. With no items, none of these fields
                 // are touched.
-                if (null != shipment.ShipmentInfo.FreightDetail &&
-                    null != shipment.ShipmentInfo.FreightDetail.FreightItems &&
-                    shipment.ShipmentInfo.FreightDetail.FreightItems.Count() > 0)
+                if (null != rq.ShipmentInfo.FreightDetail &&
+                    null != rq.ShipmentInfo.FreightDetail.FreightItems &&
+                    rq.ShipmentInfo.FreightDetail.FreightItems.Count() > 0)
                 {
-                    request.RequestedShipment.DeliveryInstructions = shipment.ShipmentInfo.FreightDetail.DeliveryInstructions;
-                    request.RequestedShipment.FreightShipmentDetail.HazardousMaterialsEmergencyContactNumber = shipment.ShipmentInfo.FreightDetail.HazmatPhone;
-                    request.RequestedShipment.FreightShipmentDetail.HazardousMaterialsOfferor = shipment.ShipmentInfo.FreightDetail.HazmatContact;
+                    request.RequestedShipment.DeliveryInstructions = rq.ShipmentInfo.FreightDetail.DeliveryInstructions;
+                    request.RequestedShipment.FreightShipmentDetail.HazardousMaterialsEmergencyContactNumber = rq.ShipmentInfo.FreightDetail.HazmatPhone;
+                    request.RequestedShipment.FreightShipmentDetail.HazardousMaterialsOfferor = rq.ShipmentInfo.FreightDetail.HazmatContact;
 
                     var lineItems = new List<FreightShipmentLineItem>();
-                    foreach (var item in shipment.ShipmentInfo.FreightDetail.FreightItems)
+                    foreach (var item in rq.ShipmentInfo.FreightDetail.FreightItems)
                     {
                         // Each freight item's handling-unit name and class text are mapped to
                         // carrier enums. Either mapping may return null.
@@ -166,7 +166,7 @@ namespace WeltaZo
                             Pieces = item.SubUnits.ToString(),
                             Weight = new Weight()
                             {
-                                Units = GetWeightUnitType(),
+                                Units = cpn(),
                                 Value = item.Weight
                             },
                             Description = item.DescriptionOfGoods,
@@ -194,22 +194,22 @@ namespace WeltaZo
                 request.RequestedShipment.FreightShipmentDetail.ClientDiscountPercent           = 0M;
                 request.RequestedShipment.FreightShipmentDetail.ClientDiscountPercentSpecified = true;
                 
-                if (RatingGroup.IsReservedFieldSet("Lift Gate At Delivery"))
+                if (WN.ContainsName("Lift Gate At Delivery"))
                 {
                     sstTypes.Add(ShipmentSpecialServiceType.LIFTGATE_DELIVERY.ToString());
                 }
 
-                if (RatingGroup.IsReservedFieldSet("Lift Gate At Pickup"))
+                if (WN.ContainsName("Lift Gate At Pickup"))
                 {
                     sstTypes.Add(ShipmentSpecialServiceType.LIFTGATE_PICKUP.ToString());
                 }
 
-                if (RatingGroup.IsReservedFieldSet("Limited Access Delivery"))
+                if (WN.ContainsName("Limited Access Delivery"))
                 {
                     sstTypes.Add(ShipmentSpecialServiceType.LIMITED_ACCESS_DELIVERY.ToString());
                 }
 
-                if (RatingGroup.IsReservedFieldSet("Limited Access Pickup"))
+                if (WN.ContainsName("Limited Access Pickup"))
                 {
                     sstTypes.Add(ShipmentSpecialServiceType.LIMITED_ACCESS_PICKUP.ToString());
                 }
@@ -217,47 +217,47 @@ namespace WeltaZo
                 // This guarantee detail goes directly on SpecialServicesRequested instead of into
                 // sstTypes. That works only because SpecialServicesRequested was made non-null at
                 // the start of this branch.
-                Accessorial accWAS = RatingGroup.GetReservedField("Guaranteed Service Upgrade");
+                App.Shipping.Support.ReferenceValue accWAS = WN.FindByName("Guaranteed Service Upgrade");
                 if(null != accWAS)
                 {
                     request.RequestedShipment.SpecialServicesRequested.FreightGuaranteeDetail = new FreightGuaranteeDetail
                     {
-                       Type          = accWAS.Code == "01" ? FreightGuaranteeType.GUARANTEE_DATE : FreightGuaranteeType.GUARANTEE_TIME,
+                       Type          = accWAS.OptionValue == "01" ? FreightGuaranteeType.GUARANTEE_DATE : FreightGuaranteeType.GUARANTEE_TIME,
                        TypeSpecified = true
                     };
                 }
 
-                if (RatingGroup.IsReservedFieldSet("Poison"))
+                if (WN.ContainsName("Poison"))
                 {
                     sstTypes.Add(ShipmentSpecialServiceType.POISON.ToString());
                 }
 
-                if (RatingGroup.IsReservedFieldSet("Oversize And/Or Extreme Length"))
+                if (WN.ContainsName("Oversize And/Or Extreme Length"))
                 {
                     sstTypes.Add(ShipmentSpecialServiceType.EXTREME_LENGTH.ToString());
                 }
 
-                if (RatingGroup.IsReservedFieldSet("Top Load Only"))
+                if (WN.ContainsName("Top Load Only"))
                 {
                     sstTypes.Add(ShipmentSpecialServiceType.TOP_LOAD.ToString());
                 }
 
-                if (RatingGroup.IsReservedFieldSet("Freezable Protection"))
+                if (WN.ContainsName("Freezable Protection"))
                 {
                     sstTypes.Add(ShipmentSpecialServiceType.PROTECTION_FROM_FREEZING.ToString());
                 }
 
-                if (RatingGroup.IsReservedFieldSet("Do Not Stack Pallets"))
+                if (WN.ContainsName("Do Not Stack Pallets"))
                 {
                     sstTypes.Add(ShipmentSpecialServiceType.DO_NOT_STACK_PALLETS.ToString());
                 }
 
-                if (RatingGroup.IsReservedFieldSet("Do Not Break Down Pallet"))
+                if (WN.ContainsName("Do Not Break Down Pallet"))
                 {
                     sstTypes.Add(ShipmentSpecialServiceType.DO_NOT_BREAK_DOWN_PALLETS.ToString());
                 }
 
-                if (RatingGroup.IsReservedFieldSet("Call Before Delivery"))
+                if (WN.ContainsName("Call Before Delivery"))
                 {
                     sstTypes.Add(ShipmentSpecialServiceType.CALL_BEFORE_DELIVERY.ToString());
                 }
@@ -285,7 +285,7 @@ namespace WeltaZo
                 // Both bill-of-lading format fields set the same label specification: PDF on
                 // letter paper, bottom edge of text first. If both are set, the result is the same
                 // as if only one were.
-                if (RatingGroup.IsReservedFieldSet("Bill of Lading Format - Vics"))
+                if (WN.ContainsName("Bill of Lading Format - Vics"))
                 {
                     request.RequestedShipment.LabelSpecification.ImageType = ShippingDocumentImageType.PDF;
                     request.RequestedShipment.LabelSpecification.ImageTypeSpecified = true;
@@ -295,7 +295,7 @@ namespace WeltaZo
                     request.RequestedShipment.LabelSpecification.LabelPrintingOrientationSpecified = true;
                 }
 
-                if (RatingGroup.IsReservedFieldSet("Bill of Lading Format- Uniform"))
+                if (WN.ContainsName("Bill of Lading Format- Uniform"))
                 {
                     request.RequestedShipment.LabelSpecification.ImageType = ShippingDocumentImageType.PDF;
                     request.RequestedShipment.LabelSpecification.ImageTypeSpecified = true;

@@ -47,5 +47,13 @@ namespace at
             decimal result;
             return decimal.TryParse(value, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out result) ? result : 0m;
         }
+
+        /// <summary>
+        /// Null for null or empty text, else the text itself.
+        /// </summary>
+        public static string NullIfEmpty(this string value)
+        {
+            return string.IsNullOrEmpty(value) ? null : value;
+        }
     }
 }

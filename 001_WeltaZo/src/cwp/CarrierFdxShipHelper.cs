@@ -24,8 +24,8 @@ namespace cwp
 
         /// <summary>
         /// Every factory method reads the settings again on each call, so a change to the
-        /// configured or certification version takes effect on the next call. Version 21 or above
-        /// picks the cxP implementations and anything else picks dalneNor.
+        /// configured or certification version takes effect on the next call. The version 20
+        /// classes (dalneNor) are not built, so every version gets the version 21 ones.
         /// </summary>
         public static void RegisterAccount(FdxAccountProperties properties)
         {
@@ -35,27 +35,27 @@ namespace cwp
                 return;
             }
 
-            new dalneNor.crq(properties).cnY();
+            new cxP.crq(properties).cnY();
         }
 
-        public static cwt CreateAccountProvider(FdxAccountProperties properties)
+        public static WeltaZo.Integration.Gateways.IPackageRater CreateAccountProvider(FdxAccountProperties properties)
         {
             if (FdxApiConfiguration.GetApiSettings().Version >= 21)
             {
                 return new cxP.cwS(properties);
             }
 
-            return new dalneNor.cwS(properties);
+            return new cxP.cwS(properties);
         }
 
-        public static cwu CreateServiceProvider()
+        public static WeltaZo.Integration.Gateways.ICloseProcessor CreateServiceProvider()
         {
             if (FdxApiConfiguration.GetApiSettings().Version >= 21)
             {
                 return new cxP.cwV();
             }
 
-            return new dalneNor.cwV();
+            return new cxP.cwV();
         }
 
         public static WeltaZo.Component.System.CloseDocumentBase CreateCloseProvider()
@@ -65,7 +65,7 @@ namespace cwp
                 return new cxP.coP();
             }
 
-            return new dalneNor.coP();
+            return new cxP.coP();
         }
 
         public static WeltaZo.CarrierCoreServices.ShipmentClose CreateDocumentProvider()
@@ -75,10 +75,10 @@ namespace cwp
                 return new cxP.coO();
             }
 
-            return new dalneNor.coO();
+            return new cxP.coO();
         }
 
-        public static NE.PJ CreateRateRequest(string siteName, string siteServiceCode, string carrierAbbreviation,
+        public static WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator CreateRateRequest(string siteName, string siteServiceCode, string carrierAbbreviation,
                               string siteAccountName, string siteAccountNumber, string shipToStreetAddress,
                               string shipToCity, string shipToState, string shipToZip, string shipToCountry,
                               string originCountry, CountryIsoType countryIsoType, decimal actualWeight, int length,
@@ -89,72 +89,72 @@ namespace cwp
             // parameter is not forwarded to either implementation.
             if (FdxApiConfiguration.GetApiSettings().Version >= 21)
             {
-                return new cxP.cxd(siteName, siteServiceCode, carrierAbbreviation, siteAccountName,
+                return new Pelreto.FedExWebService.SoapLibrary.Services.PackageRateService(siteName, siteServiceCode, carrierAbbreviation, siteAccountName,
                                    siteAccountNumber, shipToStreetAddress, shipToCity, shipToState, shipToZip,
                                    shipToCountry, shipToCountry, countryIsoType,
                                    actualWeight, length, width, height, shipDate, declaredValue, isResidential,
                                    isSaturdayDelivery);
             }
 
-            return new dalneNor.cxd(siteName, siteServiceCode, carrierAbbreviation, siteAccountName,
+            return new Pelreto.FedExWebService.SoapLibrary.Services.PackageRateService(siteName, siteServiceCode, carrierAbbreviation, siteAccountName,
                                siteAccountNumber, shipToStreetAddress, shipToCity, shipToState, shipToZip,
                                shipToCountry, shipToCountry, countryIsoType,
                                actualWeight, length, width, height, shipDate, declaredValue, isResidential,
                                isSaturdayDelivery);
         }
 
-        public static at.hj CreateRateProvider()
+        public static ShippingServices.PackageProcessor CreateRateProvider()
         {
             if (FdxApiConfiguration.GetApiSettings().Version >= 21)
             {
-                return new cxP.cxj();
+                return new WeltaZo.Carriers.Fdx140.Fws.V21.FdxExpressVoid();
             }
 
-            return new dalneNor.cxj();
+            return new WeltaZo.Carriers.Fdx140.Fws.V21.FdxExpressVoid();
         }
 
-        public static at.jg CreateTrackingProvider()
+        public static ShippingServices.ShipmentProcessor CreateTrackingProvider()
         {
             if (FdxApiConfiguration.GetApiSettings().Version >= 21)
             {
-                return new cxP.cxw();
+                return new WeltaZo.FDX.Voider();
             }
 
-            return new dalneNor.cxw();
+            return new WeltaZo.FDX.Voider();
         }
 
         /// <summary>
         /// Dangerous-goods shipments get their own shipper classes only on version 21 or above.
         /// Below that, the same shipper class handles every shipment.
         /// </summary>
-        public static at.gw CreatePackageShipper(Shipment shipment, Package package)
+        public static ShippingServices.PackageShipper CreatePackageShipper(Shipment shipment, Package package)
         {
             if (FdxApiConfiguration.GetApiSettings().Version >= 21)
             {
                 if (HasDangerousGoods(shipment))
                 {
-                    return new cxP.cyf(shipment, package);
+                    return new Ringtail.Carriers.Fdx.FWS.Handler.Fwrdr.ShippingTasks.OpenShipShippingTasks(shipment, package);
                 }
 
-                return new cxP.cxf(shipment, package);
+                return new WeltaZo.Carriers.Fdx140.Fws.V21.FdxExpressService(shipment, package);
             }
 
-            return new dalneNor.cxf(shipment, package);
+            return new WeltaZo.Carriers.Fdx140.Fws.V21.FdxExpressService(shipment, package);
         }
 
-        public static at.cZ CreateShipmentShipper(Shipment shipment)
+        public static ShippingServices.ShipmentShipper CreateShipmentShipper(Shipment shipment)
         {
             if (FdxApiConfiguration.GetApiSettings().Version >= 21)
             {
                 if (HasDangerousGoods(shipment))
                 {
-                    return new cxP.cyP(shipment);
+                    return new WeltaZo.Carriers.Fdx.ShipShipment20(shipment);
                 }
 
-                return new cxP.cxu(shipment);
+                return new WeltaZo.FDX.Shipper(shipment);
             }
 
-            return new dalneNor.cxu(shipment);
+            return new WeltaZo.FDX.Shipper(shipment);
         }
 
         /// <summary>

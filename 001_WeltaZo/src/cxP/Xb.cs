@@ -3,7 +3,6 @@ namespace cxP
     using System;
     using System.Linq;
     using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
-    using WeltaZo.Integration.DataObjects.Common;
     using WeltaZo.Integration.DataObjects.Rating;
     using WeltaZo.Integration.DataObjects.Shipping;
 

@@ -17,6 +17,8 @@ using au = App.Shipping.Support.ReferenceValue;
 using lu = WeltaZo.Integration.Managers.Site;
 using eW = App.Shipping.Support.ShipmentHelpers;
 using cmx = cwp.FdxCredential;
+using Shipment = WeltaZo.Core.Shipment;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 
 namespace cxP
 {

@@ -3,18 +3,17 @@ using System.Collections.Generic;
 using System.Linq;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
-using WeltaZo.Integration.Utility;
 using cwp;
 using crw;
 using WeltaZo.Core;
-using WeltaZo.Core.Properties;
 using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 using Pelreto.DalsalorLinkH;
 using at;
-using crK;
 using aR = App.Shipping.Support.ShipmentReferenceLookup;
 using eW = App.Shipping.Support.ShipmentHelpers;
 using cmx = cwp.FdxCredential;
+using Shipment = WeltaZo.Core.Shipment;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 
 namespace cxP
 {
@@ -90,7 +89,7 @@ namespace cxP
 
             // The builders run in this order on the same request, so a later builder can overwrite
             // a field an earlier one set.
-            var accessorialList = new List<cxy>
+            var accessorialList = new List<WeltaZo.Carriers.Fdx.Fws.V21.Customization.IShipmentRequestCustomizer>
             {
                 new WZ(site, _fwsCredentials, _accountProperties, _service, _shipment, _package, _accessorials),
                 new Xb(site, _fwsCredentials, _accountProperties, _service, _shipment, _package, _accessorials),
@@ -99,8 +98,8 @@ namespace cxP
                 new cxz(site, _fwsCredentials, _accountProperties, _service, _shipment, _package, _accessorials),
                 new cxA(site, _fwsCredentials, _accountProperties, _service, _shipment, _package, _accessorials),
                 new cxE(site, _fwsCredentials, _accountProperties, _service, _shipment, _package, _accessorials),
-                new cqS(site, _fwsCredentials, _accountProperties, _service, _shipment, _package, _accessorials),
-                new cra(site, _fwsCredentials, _accountProperties, _service, _shipment, _package, _accessorials),
+                new dalneNor.cqS(site, _fwsCredentials, _accountProperties, _service, _shipment, _package, _accessorials),
+                new WeltaZo.FreightHelper(site, _fwsCredentials, _accountProperties, _service, _shipment, _package, _accessorials),
             };
 
             /// The RequestedShipment element
@@ -137,7 +136,7 @@ namespace cxP
                 }
             }
 
-            if (WeltaZo.Integration.Utility.Fz.Hu.Hv(countryName).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
+            if (RatingLookups.CountryLookup.ResolveCountry(countryName).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
             {
                 return WeightUnits.KG;
             }

@@ -1,17 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using WeltaZo.Integration.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
-using WeltaZo.Integration.DataObjects.Standard.System;
-using WeltaZo.Integration.Utility;
 using cwp;
 using crw;
-using crK;
 using WeltaZo.Core;
-using WeltaZo.Security.Core;
 using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 using Pelreto.DalsalorLinkH;
 using at;
@@ -19,6 +14,7 @@ using aR = App.Shipping.Support.ShipmentReferenceLookup;
 using lu = WeltaZo.Integration.Managers.Site;
 using eW = App.Shipping.Support.ShipmentHelpers;
 using cmx = cwp.FdxCredential;
+using Shipment = WeltaZo.Core.Shipment;
 
 namespace cxP
 {
@@ -26,7 +22,7 @@ namespace cxP
     /// Shared base for the builders that fill parts of the request. hp does nothing unless a
     /// subclass overrides it.
     /// </summary>
-    internal abstract class cqF : cxy
+    internal abstract class cqF : WeltaZo.Carriers.Fdx.Fws.V21.Customization.IShipmentRequestCustomizer
     {
         protected readonly lu WO;
         // Holds the fedex web credentials
@@ -131,7 +127,7 @@ namespace cxP
                 return rq.ShipmentInfo.ShipmentExport.CurrencyType;
             }
 
-            if (WeltaZo.Integration.Utility.Fz.Hu.Hv(WO.SiteAddress.CountryName).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
+            if (RatingLookups.CountryLookup.ResolveCountry(WO.SiteAddress.CountryName).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
             {
                 return "CAD";
             }
@@ -185,7 +181,7 @@ namespace cxP
                 }
             }
 
-            if (WeltaZo.Integration.Utility.Fz.Hu.Hv(WO.SiteAddress.CountryName).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
+            if (RatingLookups.CountryLookup.ResolveCountry(WO.SiteAddress.CountryName).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
             {
                 return WeightUnits.KG;
             }
@@ -245,7 +241,7 @@ namespace cxP
                 }
             }
 
-            if (WeltaZo.Integration.Utility.Fz.Hu.Hv(WO.SiteAddress.CountryName).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
+            if (RatingLookups.CountryLookup.ResolveCountry(WO.SiteAddress.CountryName).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
             {
                 return LinearUnits.CM;
             }

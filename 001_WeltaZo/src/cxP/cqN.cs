@@ -7,10 +7,7 @@ using WeltaZo.Integration;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
-using WeltaZo.Integration.Provider;
 using Address = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Address;
-using cwp = cxI.cwp;
-using crw = cxT.crw;
 using cqF = cxP.cqF;
 
 namespace cxP

@@ -400,7 +400,7 @@ namespace cxP
             WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ProcessShipmentRequest processShipRequest = new cqB(this.fwsConfig.Credential, this.accountProperties, shipment, package, masterTrackingNumber, totalWeight).WS();
             // Request customisation runs after the request is built and before trade documents,
             // hold-at-location lookup and sending, so those steps see its changes.
-            cpp.cpw(shipment, package, new crw.cto(shipment.SiteName, shipment.ShipmentInfo.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService), processShipRequest);
+            dalneNor.FwsShippingDocuments.AddShippingDocuments(shipment, package, new crw.cto(shipment.SiteName, shipment.ShipmentInfo.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService), processShipRequest);
             if (this.HasElectronicTradeDocuments(processShipRequest))
             {
                 // Images are uploaded before shipping when electronic trade documents are
@@ -621,7 +621,7 @@ namespace cxP
                     {
                         if (groundCloseReply.Notifications == null)
                         {
-                            cvG.YS.clT(siteName, accountNumber, "UNKNOWN", "No notifications found from FedEx Web Service identifying the failure.");
+                            DSFdx.FdxAccountData.LogCloseDocumentFailure(siteName, accountNumber, "UNKNOWN", "No notifications found from FedEx Web Service identifying the failure.");
                         }
                         else
                         {
@@ -629,7 +629,7 @@ namespace cxP
                             {
                                 if (ntfn != null && !string.IsNullOrEmpty(ntfn.Message))
                                 {
-                                    cvG.YS.clT(siteName, accountNumber, ntfn.Severity.ToString(), ntfn.Message);
+                                    DSFdx.FdxAccountData.LogCloseDocumentFailure(siteName, accountNumber, ntfn.Severity.ToString(), ntfn.Message);
                                 }
                             }
                         }
@@ -637,15 +637,15 @@ namespace cxP
                 }
                 catch (FaultException faultException)
                 {
-                    cvG.YS.clT(siteName, accountNumber, "FaultException", faultException.Message);
+                    DSFdx.FdxAccountData.LogCloseDocumentFailure(siteName, accountNumber, "FaultException", faultException.Message);
                 }
                 catch (WebException webException)
                 {
-                    cvG.YS.clT(siteName, accountNumber, "WebException", webException.Message);
+                    DSFdx.FdxAccountData.LogCloseDocumentFailure(siteName, accountNumber, "WebException", webException.Message);
                 }
                 catch (TimeoutException timeoutException)
                 {
-                    cvG.YS.clT(siteName, accountNumber, "TimeoutException", timeoutException.Message);
+                    DSFdx.FdxAccountData.LogCloseDocumentFailure(siteName, accountNumber, "TimeoutException", timeoutException.Message);
                 }
             }
             return docs.ToArray();
@@ -884,11 +884,11 @@ namespace cxP
         /// </summary>
         public void cnZ(WeltaZo.Integration.DataObjects.Shipping.AccountIdentifier account)
         {
-            if (!cpp.cpD(this.accountProperties.FwsAccountNumber))
+            if (!dalneNor.FwsShippingDocuments.IsImageUploadedAccount(this.accountProperties.FwsAccountNumber))
             {
                 try
                 {
-                    Dictionary<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.ImageId, byte[]> images = cpp.cpC();
+                    Dictionary<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.ImageId, byte[]> images = dalneNor.FwsShippingDocuments.GetUploadImages();
                     if (images == null || images.Count == 0)
                     {
                         return;
@@ -915,7 +915,7 @@ namespace cxP
                     }
                     if (this.IsValid<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.NotificationSeverityType>(uploadImageReply.HighestSeverity.ToString()))
                     {
-                        cpp.cpF(this.accountProperties.FwsAccountNumber);
+                        dalneNor.FwsShippingDocuments.AddUploadedImageAccount(this.accountProperties.FwsAccountNumber);
                     }
                     else
                     {
@@ -1302,7 +1302,7 @@ namespace cxP
         {
             get
             {
-                if (cwz.Qu)
+                if (FwsMessageLogger.IsEnabled)
                 {
                     return true;
                 }

@@ -14,7 +14,7 @@ namespace cxP
     /// Wraps a single crq connection for rating. Dispose releases it once; the finalizer path never
     /// touches it, because another finalizable object must not be used from a finalizer.
     /// </summary>
-    internal class cwS : cwp.cwt, IDisposable
+    internal class cwS : WeltaZo.Integration.Gateways.IPackageRater, IDisposable
     {
         private bool K;
         protected readonly crq cwT;
@@ -65,7 +65,7 @@ namespace cxP
         }
     }
 
-    internal class cwV : cwu
+    internal class cwV : WeltaZo.Integration.Gateways.ICloseProcessor
     {
         public cwV()
         {
@@ -75,7 +75,7 @@ namespace cxP
         /// closeNumber must parse as an Int32; Convert.ToInt32 throws on text that is not numeric,
         /// and a null string becomes 0.
         /// </summary>
-        public virtual void cwv(Account account,
+        public virtual void ProcessClose(Account account,
             string closeNumber)
         {
             using (var fwsConnection = new crq((account.AccountProperties.Item as FdxAccountProperties)))
@@ -89,7 +89,7 @@ namespace cxP
                     // example, a close run on the 1st expires at 23:59:59 on the 45th day after.
                     DateTime closeDateTime = DateTime.Today.AddDays(45).AddSeconds(-1);
 
-                    using (var UploadReport = new WeltaZo.DataAccess.ClosingDocument())
+                    using (var UploadReport = new WeltaZo.DataAccess.ClosingDocumentCollection())
                     {
                         // Ground Manifest
                         var groundManifest = closeDocs.FirstOrDefault(x => x.Type == CloseDocumentType.MANIFEST);
@@ -103,7 +103,7 @@ namespace cxP
                             {
                                 manifestReport.AddRange(part.Image);
                             }
-                            UploadReport.bi(account.SiteName, account.AccountNumber,
+                            UploadReport.StoreClosingDocument(account.SiteName, account.AccountNumber,
                                 Convert.ToInt32(closeNumber), "Ground Manifest", manifestReport.ToArray(), closeDateTime);
                         }
 
@@ -113,7 +113,7 @@ namespace cxP
                         // manifest. Any further parts are dropped.
                         if (op950 != null && op950.Parts != null && op950.Parts.Length > 0)
                         {
-                            UploadReport.bi(account.SiteName, account.AccountNumber,
+                            UploadReport.StoreClosingDocument(account.SiteName, account.AccountNumber,
                                Convert.ToInt32(closeNumber), "OP950", op950.Parts[0].Image,
                                closeDateTime);
                         }
@@ -122,7 +122,7 @@ namespace cxP
                         var detailedDeliveryManifest = closeDocs.FirstOrDefault(x => x.Type == CloseDocumentType.DETAILED_DELIVERY_MANIFEST);
                         if (detailedDeliveryManifest != null && detailedDeliveryManifest.Parts != null && detailedDeliveryManifest.Parts.Length > 0)
                         {
-                            UploadReport.bi(account.SiteName, account.AccountNumber,
+                            UploadReport.StoreClosingDocument(account.SiteName, account.AccountNumber,
                               Convert.ToInt32(closeNumber), "Detailed Delivery Manifest", detailedDeliveryManifest.Parts[0].Image,
                               closeDateTime);
                         }

@@ -12,6 +12,7 @@ using System.Text.RegularExpressions;
 using aR = App.Shipping.Support.ShipmentReferenceLookup;
 using lu = WeltaZo.Integration.Managers.Site;
 using cmx = cwp.FdxCredential;
+using Shipment = WeltaZo.Core.Shipment;
 
 namespace cxP
 {

@@ -16,16 +16,16 @@ namespace cxP
         public coO()
         {
         }
-        protected override void En(WeltaZo.Integration.DataObjects.Management.Account account, Int32 closeNumber, DateTime closeDateTime)
+        protected override void Close(WeltaZo.Integration.DataObjects.Management.Account account, Int32 closeNumber, DateTime closeDateTime)
         {
             // The base close runs first, so Af only runs after it returns without an exception.
-            base.En(account, closeNumber, closeDateTime);
+            base.Close(account, closeNumber, closeDateTime);
 
             try
             {
                 using (var UploadReport = new zq.ShippingDocumentTBL())
                 {
-                    UploadReport.Af(account.SiteName);
+                    UploadReport.CleanupShippingDocuments(account.SiteName);
                 }
             }
             catch(Exception excep) { new WeltaZo.Integration.Resources.Logging.SimpleLogging().Log(excep); }
@@ -43,7 +43,7 @@ namespace cxP
         /// Returns stored documents first. When nothing is found, it goes to the carrier, which
         /// also stores what it gets back.
         /// </summary>
-        protected override IEnumerable<WeltaZo.Integration.DataObjects.Shipping.CloseCarrierDocument> cR(CloseSummary summary, CloseDocumentType closeDocumentType, IEnumerable<DocumentParameter> documentParameters)
+        protected override IEnumerable<WeltaZo.Integration.DataObjects.Shipping.CloseCarrierDocument> GetCloseDocuments(CloseSummary summary, CloseDocumentType closeDocumentType, IEnumerable<DocumentParameter> documentParameters)
         {
             var carrierDocList = new List<CloseCarrierDocument>();
 
@@ -103,41 +103,41 @@ namespace cxP
         /// </summary>
         private byte[] coQ(string siteName, string accountNumber, string closeNumber)
         {
-            using (var UploadReport = new WeltaZo.DataAccess.ClosingDocument())
+            using (var UploadReport = new WeltaZo.DataAccess.ClosingDocumentCollection())
             {
-                return UploadReport.bh(siteName, accountNumber, Int32.Parse(closeNumber), "Ground Manifest");
+                return UploadReport.ReceiveClosingDocument(siteName, accountNumber, Int32.Parse(closeNumber), "Ground Manifest");
             }
         }
 
         private byte[] coR(string siteName, string accountNumber, string closeNumber)
         {
-            using (var UploadReport = new WeltaZo.DataAccess.ClosingDocument())
+            using (var UploadReport = new WeltaZo.DataAccess.ClosingDocumentCollection())
             {
-                return UploadReport.bh(siteName, accountNumber, Int32.Parse(closeNumber), "OP950");
+                return UploadReport.ReceiveClosingDocument(siteName, accountNumber, Int32.Parse(closeNumber), "OP950");
             }
         }
 
         private byte[] coS(string siteName, string accountNumber, string closeNumber)
         {
-            using (var UploadReport = new WeltaZo.DataAccess.ClosingDocument())
+            using (var UploadReport = new WeltaZo.DataAccess.ClosingDocumentCollection())
             {
-                return UploadReport.bh(siteName, accountNumber, Int32.Parse(closeNumber), "Hazardous Materials Certification");
+                return UploadReport.ReceiveClosingDocument(siteName, accountNumber, Int32.Parse(closeNumber), "Hazardous Materials Certification");
             }
         }
 
         private byte[] coT(string siteName, string accountNumber, string closeNumber)
         {
-            using (var UploadReport = new WeltaZo.DataAccess.ClosingDocument())
+            using (var UploadReport = new WeltaZo.DataAccess.ClosingDocumentCollection())
             {
-                return UploadReport.bh(siteName, accountNumber, Int32.Parse(closeNumber), "Cod Report");
+                return UploadReport.ReceiveClosingDocument(siteName, accountNumber, Int32.Parse(closeNumber), "Cod Report");
             }
         }
 
         private byte[] coU(string siteName, string accountNumber, string closeNumber)
         {
-            using (var UploadReport = new WeltaZo.DataAccess.ClosingDocument())
+            using (var UploadReport = new WeltaZo.DataAccess.ClosingDocumentCollection())
             {
-                return UploadReport.bh(siteName, accountNumber, Int32.Parse(closeNumber), "Detailed Delivery Manifest");
+                return UploadReport.ReceiveClosingDocument(siteName, accountNumber, Int32.Parse(closeNumber), "Detailed Delivery Manifest");
             }
         }
 
@@ -151,7 +151,7 @@ namespace cxP
 
             // The account is built only from the summary fields. If no carrier properties are
             // found, an empty list is returned.
-            var fdxProps = cvG.YS.crL(new WeltaZo.Integration.DataObjects.Management.Account { AccountNumber = summary.AccountNumber, SiteName = summary.SiteName, CarrierAbbreviation = summary.CarrierAbbreviation });
+            var fdxProps = DSFdx.FdxAccountData.GetAccountProperties(new WeltaZo.Integration.DataObjects.Management.Account { AccountNumber = summary.AccountNumber, SiteName = summary.SiteName, CarrierAbbreviation = summary.CarrierAbbreviation });
             if (fdxProps != null)
             {
                 using (var fwsConnection = new crq(fdxProps))
@@ -230,11 +230,11 @@ namespace cxP
         /// </summary>
         private void coW(CloseSummary summary, string docName, byte[] reportData)
         {
-            using (var UploadReport = new WeltaZo.DataAccess.ClosingDocument())
+            using (var UploadReport = new WeltaZo.DataAccess.ClosingDocumentCollection())
             {
                 // Convert.ToInt32 throws if CloseNumber is not numeric, and that aborts the rest
                 // of the fetch loop.
-                UploadReport.bi(summary.SiteName, summary.AccountNumber,
+                UploadReport.StoreClosingDocument(summary.SiteName, summary.AccountNumber,
                     Convert.ToInt32(summary.CloseNumber), docName, reportData, DateTime.Today.AddDays(7));
             }
         }

@@ -13,7 +13,6 @@ using WeltaZo.Integration.DataObjects;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
-using WeltaZo.Integration.Framework;
 using Account = cwp.FdxCredential;
 
 namespace cxP

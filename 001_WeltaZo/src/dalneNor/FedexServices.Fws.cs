@@ -30,7 +30,7 @@ namespace dalneNor {
                     WeltaZo.Core.Shipment shipment,
             WeltaZo.Integration.DataObjects.Shipping.Package package,
             crw.cto service,
-            WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.ProcessShipmentRequest request) {
+            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ProcessShipmentRequest request) {
             if (request == null) {
                 return;
             }
@@ -39,22 +39,22 @@ namespace dalneNor {
             // and append without null checks.
             if (request.RequestedShipment.ShippingDocumentSpecification == null) {
                 request.RequestedShipment.ShippingDocumentSpecification
-                    = new WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.ShippingDocumentSpecification();
+                    = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShippingDocumentSpecification();
             }
 
             if (request.RequestedShipment.ShippingDocumentSpecification.ShippingDocumentTypes == null) {
                 request.RequestedShipment.ShippingDocumentSpecification.ShippingDocumentTypes
-                    = new WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.RequestedShippingDocumentType[0];
+                    = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.RequestedShippingDocumentType[0];
             }
 
             // Commercial invoice and certificate of origin are requested together; the NAFTA
             // certificate is added only when at least one commodity carries a NaftaDetail.
-            if (service.ky) {
-                AddShippingDocument(request, WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.RequestedShippingDocumentType.COMMERCIAL_INVOICE);
-                AddShippingDocument(request, WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.RequestedShippingDocumentType.CERTIFICATE_OF_ORIGIN);
+            if (service.IsInternational) {
+                AddShippingDocument(request, WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.RequestedShippingDocumentType.COMMERCIAL_INVOICE);
+                AddShippingDocument(request, WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.RequestedShippingDocumentType.CERTIFICATE_OF_ORIGIN);
 
                 if (HasNaftaDetail(request.RequestedShipment.CustomsClearanceDetail)) {
-                    AddShippingDocument(request, WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.RequestedShippingDocumentType.NAFTA_CERTIFICATE_OF_ORIGIN);
+                    AddShippingDocument(request, WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.RequestedShippingDocumentType.NAFTA_CERTIFICATE_OF_ORIGIN);
                 }
             }
 
@@ -63,19 +63,19 @@ namespace dalneNor {
             // added, so a dangerous-goods shipment whose flags are both off gets no DG documents.
             if (HasDangerousGoods(request.RequestedShipment.SpecialServicesRequested)) {
                 if (service.ctC) {
-                    AddShippingDocument(request, WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.RequestedShippingDocumentType.DANGEROUS_GOODS_SHIPPERS_DECLARATION);
+                    AddShippingDocument(request, WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.RequestedShippingDocumentType.DANGEROUS_GOODS_SHIPPERS_DECLARATION);
                 }
 
                 if (service.bTA) {
-                    AddShippingDocument(request, WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.RequestedShippingDocumentType.OP_900);
+                    AddShippingDocument(request, WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.RequestedShippingDocumentType.OP_900);
                 }
             } else if (request.RequestedShipment.RequestedPackageLineItems.Any(x => HasDangerousGoods(x.SpecialServicesRequested))) {
                 if (service.ctC) {
-                    AddShippingDocument(request, WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.RequestedShippingDocumentType.DANGEROUS_GOODS_SHIPPERS_DECLARATION);
+                    AddShippingDocument(request, WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.RequestedShippingDocumentType.DANGEROUS_GOODS_SHIPPERS_DECLARATION);
                 }
 
                 if (service.bTA) {
-                    AddShippingDocument(request, WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.RequestedShippingDocumentType.OP_900);
+                    AddShippingDocument(request, WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.RequestedShippingDocumentType.OP_900);
                 }
             } else {
                 // If HazMat requirement is not specified through service fields,
@@ -83,12 +83,12 @@ namespace dalneNor {
                 App.Shipping.Support.ShipmentReferenceLookup req = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, package);
                 // Only reached when neither shipment nor package requests dangerous goods; here
                 // the attributes alone decide, without the service flags.
-                if ((req.aS("Inaccessible Dangerous Goods") || req.aS("Accessible Dangerous Goods"))) {
-                    AddShippingDocument(request, WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.RequestedShippingDocumentType.DANGEROUS_GOODS_SHIPPERS_DECLARATION);
+                if ((req.ContainsName("Inaccessible Dangerous Goods") || req.ContainsName("Accessible Dangerous Goods"))) {
+                    AddShippingDocument(request, WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.RequestedShippingDocumentType.DANGEROUS_GOODS_SHIPPERS_DECLARATION);
                 }
 
-                if (req.aS("Hazardous Materials")) {
-                    AddShippingDocument(request, WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.RequestedShippingDocumentType.OP_900);
+                if (req.ContainsName("Hazardous Materials")) {
+                    AddShippingDocument(request, WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.RequestedShippingDocumentType.OP_900);
                 }
             }
         }
@@ -97,10 +97,10 @@ namespace dalneNor {
         /// The request carries special services as strings, so the enum is compared through
         /// ToString. A null holder or null list means no dangerous goods.
         /// </summary>
-        private static bool HasDangerousGoods(WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.ShipmentSpecialServicesRequested requestedSpecialServices) {
+        private static bool HasDangerousGoods(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShipmentSpecialServicesRequested requestedSpecialServices) {
             if (requestedSpecialServices != null && requestedSpecialServices.SpecialServiceTypes != null) {
                 return requestedSpecialServices.SpecialServiceTypes.Any(
-                    x => x == WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.ShipmentSpecialServiceType.DANGEROUS_GOODS.ToString());
+                    x => x == WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShipmentSpecialServiceType.DANGEROUS_GOODS.ToString());
             }
 
             return false;
@@ -110,12 +110,12 @@ namespace dalneNor {
         /// Package-level counterpart of the shipment check; a separate overload is needed because
         /// the package type and enum differ.
         /// </summary>
-        private static bool HasDangerousGoods(WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.PackageSpecialServicesRequested requestSpecialServices) {
+        private static bool HasDangerousGoods(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PackageSpecialServicesRequested requestSpecialServices) {
             if (requestSpecialServices != null && requestSpecialServices.SpecialServiceTypes != null) {
                 return requestSpecialServices.SpecialServiceTypes.Any(
                     x
                     => x
-                    == WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.PackageSpecialServiceType.DANGEROUS_GOODS.ToString());
+                    == WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.PackageSpecialServiceType.DANGEROUS_GOODS.ToString());
             }
 
             return false;
@@ -125,9 +125,9 @@ namespace dalneNor {
         /// Null commodity entries are skipped by the null-conditional; any single commodity with
         /// NAFTA detail is enough.
         /// </summary>
-        private static bool HasNaftaDetail(WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.CustomsClearanceDetail customsDetails) {
+        private static bool HasNaftaDetail(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.CustomsClearanceDetail customsDetails) {
             if (customsDetails != null && customsDetails.Commodities != null) {
-                foreach (WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.Commodity c in customsDetails.Commodities) {
+                foreach (WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Commodity c in customsDetails.Commodities) {
                     if (c?.NaftaDetail != null) {
                         return true;
                     }
@@ -143,11 +143,11 @@ namespace dalneNor {
         /// fixed-size array.
         /// </summary>
         private static void AddShippingDocument(
-            WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.ProcessShipmentRequest request,
-            WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.RequestedShippingDocumentType docType) {
+            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ProcessShipmentRequest request,
+            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.RequestedShippingDocumentType docType) {
             // Adds Document if not already added.
-            System.Collections.Generic.List<WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.RequestedShippingDocumentType> list
-                = new System.Collections.Generic.List<WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.RequestedShippingDocumentType>(
+            System.Collections.Generic.List<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.RequestedShippingDocumentType> list
+                = new System.Collections.Generic.List<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.RequestedShippingDocumentType>(
                     request.RequestedShipment.ShippingDocumentSpecification.ShippingDocumentTypes);
             if (!list.Contains(docType)) {
                 list.Add(docType);
@@ -157,10 +157,10 @@ namespace dalneNor {
 
             // The document's detail is created if missing, but Format is overwritten on every
             // call, so any format set earlier by the caller is replaced.
-            if (docType == WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.RequestedShippingDocumentType.COMMERCIAL_INVOICE) {
+            if (docType == WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.RequestedShippingDocumentType.COMMERCIAL_INVOICE) {
                 if (request.RequestedShipment.ShippingDocumentSpecification.CommercialInvoiceDetail == null) {
                     request.RequestedShipment.ShippingDocumentSpecification.CommercialInvoiceDetail
-                        = new WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.CommercialInvoiceDetail();
+                        = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.CommercialInvoiceDetail();
                 }
 
                 request.RequestedShipment.ShippingDocumentSpecification.CommercialInvoiceDetail.Format = CreateDocumentFormat();
@@ -171,10 +171,10 @@ namespace dalneNor {
                 }
             }
 
-            if (docType == WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.RequestedShippingDocumentType.CERTIFICATE_OF_ORIGIN) {
+            if (docType == WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.RequestedShippingDocumentType.CERTIFICATE_OF_ORIGIN) {
                 if (request.RequestedShipment.ShippingDocumentSpecification.CertificateOfOrigin == null) {
                     request.RequestedShipment.ShippingDocumentSpecification.CertificateOfOrigin
-                        = new WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.CertificateOfOriginDetail();
+                        = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.CertificateOfOriginDetail();
                 }
 
                 request.RequestedShipment.ShippingDocumentSpecification.CertificateOfOrigin.DocumentFormat = CreateDocumentFormat();
@@ -184,19 +184,19 @@ namespace dalneNor {
             }
 
             // The dangerous-goods declaration gets a format but never customer image usages.
-            if (docType == WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.RequestedShippingDocumentType.DANGEROUS_GOODS_SHIPPERS_DECLARATION) {
+            if (docType == WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.RequestedShippingDocumentType.DANGEROUS_GOODS_SHIPPERS_DECLARATION) {
                 if (request.RequestedShipment.ShippingDocumentSpecification.DangerousGoodsShippersDeclarationDetail == null) {
                     request.RequestedShipment.ShippingDocumentSpecification.DangerousGoodsShippersDeclarationDetail
-                        = new WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.DangerousGoodsShippersDeclarationDetail();
+                        = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.DangerousGoodsShippersDeclarationDetail();
                 }
 
                 request.RequestedShipment.ShippingDocumentSpecification.DangerousGoodsShippersDeclarationDetail.Format = CreateDocumentFormat();
             }
 
-            if (docType == WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.RequestedShippingDocumentType.NAFTA_CERTIFICATE_OF_ORIGIN) {
+            if (docType == WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.RequestedShippingDocumentType.NAFTA_CERTIFICATE_OF_ORIGIN) {
                 if (request.RequestedShipment.ShippingDocumentSpecification.NaftaCertificateOfOriginDetail == null) {
                     request.RequestedShipment.ShippingDocumentSpecification.NaftaCertificateOfOriginDetail
-                        = new WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.NaftaCertificateOfOriginDetail();
+                        = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.NaftaCertificateOfOriginDetail();
                 }
 
                 request.RequestedShipment.ShippingDocumentSpecification.NaftaCertificateOfOriginDetail.Format = CreateDocumentFormat();
@@ -205,19 +205,19 @@ namespace dalneNor {
                 }
             }
 
-            if (docType == WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.RequestedShippingDocumentType.OP_900) {
+            if (docType == WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.RequestedShippingDocumentType.OP_900) {
                 if (request.RequestedShipment.ShippingDocumentSpecification.Op900Detail == null) {
                     request.RequestedShipment.ShippingDocumentSpecification.Op900Detail
-                        = new WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.Op900Detail();
+                        = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Op900Detail();
                 }
 
                 // OP-900 is the one document not requested as a letter-size PDF; it uses TEXT on
                 // OP_900_LG_B stock, so it must not go through CreateDocumentFormat.
                 request.RequestedShipment.ShippingDocumentSpecification.Op900Detail.Format
-                    = new WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.ShippingDocumentFormat {
-                          ImageType = WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.ShippingDocumentImageType.TEXT,
+                    = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShippingDocumentFormat {
+                          ImageType = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShippingDocumentImageType.TEXT,
                           ImageTypeSpecified = true,
-                          StockType = WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.ShippingDocumentStockType.OP_900_LG_B,
+                          StockType = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShippingDocumentStockType.OP_900_LG_B,
                           StockTypeSpecified = true
                       };
             }
@@ -227,11 +227,11 @@ namespace dalneNor {
         /// A new instance on each call, so documents never share one format object. Each Specified
         /// flag must be true, or the SOAP serializer omits the matching value.
         /// </summary>
-        private static WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.ShippingDocumentFormat CreateDocumentFormat() {
-            return new WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.ShippingDocumentFormat {
-                       ImageType = WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.ShippingDocumentImageType.PDF,
+        private static WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShippingDocumentFormat CreateDocumentFormat() {
+            return new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShippingDocumentFormat {
+                       ImageType = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShippingDocumentImageType.PDF,
                        ImageTypeSpecified = true,
-                       StockType = WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.ShippingDocumentStockType.PAPER_LETTER,
+                       StockType = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShippingDocumentStockType.PAPER_LETTER,
                        StockTypeSpecified = true
                    };
         }
@@ -240,7 +240,7 @@ namespace dalneNor {
         /// Same string comparison as the dangerous-goods checks. A null or empty service list means
         /// no electronic trade documents.
         /// </summary>
-        private static bool HasElectronicTradeDocuments(WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.ShipmentSpecialServicesRequested specialServicesRequested) {
+        private static bool HasElectronicTradeDocuments(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShipmentSpecialServicesRequested specialServicesRequested) {
             if (specialServicesRequested == null) {
                 return false;
             }
@@ -250,7 +250,7 @@ namespace dalneNor {
             }
 
             if (specialServicesRequested.SpecialServiceTypes.Any(
-                x => x == WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.ShipmentSpecialServiceType.ELECTRONIC_TRADE_DOCUMENTS.ToString())) {
+                x => x == WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShipmentSpecialServiceType.ELECTRONIC_TRADE_DOCUMENTS.ToString())) {
                 return true;
             }
 
@@ -261,18 +261,18 @@ namespace dalneNor {
         /// IMAGE_1 is the letterhead and IMAGE_2 the signature. These ids must match the keys
         /// GetUploadImages uses for the uploaded files.
         /// </summary>
-        private static WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.CustomerImageUsage[] CreateCustomerImageUsages() {
+        private static WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.CustomerImageUsage[] CreateCustomerImageUsages() {
             return new[] {
-                       new WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.CustomerImageUsage {
-                           Id = WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.ImageId.IMAGE_1,
+                       new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.CustomerImageUsage {
+                           Id = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ImageId.IMAGE_1,
                            IdSpecified = true,
-                           Type = WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.CustomerImageUsageType.LETTER_HEAD,
+                           Type = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.CustomerImageUsageType.LETTER_HEAD,
                            TypeSpecified = true
                        },
-                       new WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.CustomerImageUsage {
-                           Id = WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.ImageId.IMAGE_2,
+                       new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.CustomerImageUsage {
+                           Id = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ImageId.IMAGE_2,
                            IdSpecified = true,
-                           Type = WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.CustomerImageUsageType.SIGNATURE,
+                           Type = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.CustomerImageUsageType.SIGNATURE,
                            TypeSpecified = true
                        }
                    };
@@ -285,56 +285,56 @@ namespace dalneNor {
         /// </summary>
         public static void StoreShippingDocuments(
             WeltaZo.Integration.DataObjects.Shipping.Package package,
-            WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.ShippingDocument[] documents) {
+            WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShippingDocument[] documents) {
             if (documents == null || documents.Length == 0) {
                 return;
             }
 
-            foreach (WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.ShippingDocument doc in documents) {
+            foreach (WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShippingDocument doc in documents) {
                 if (doc.Parts != null && doc.Parts.Length > 0) {
-                    foreach (WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.ShippingDocumentPart part in doc.Parts) {
+                    foreach (WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ShippingDocumentPart part in doc.Parts) {
                         // The switch sits inside the part loop, so a multi-part document stores
                         // each part separately under the same index type.
                         switch (doc.Type) {
-                            case WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.ReturnedShippingDocumentType.COMMERCIAL_INVOICE:
-                                crw.crZ.clp(
+                            case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ReturnedShippingDocumentType.COMMERCIAL_INVOICE:
+                                WeltaZo.Integration.Helpers.FreightLabelStorage.SaveShippingDocument(
                                     package,
-                                    crw.crZ.FwsShippingDocumentIndexType.CommercialInvoice,
+                                    WeltaZo.Integration.Helpers.FreightLabelStorage.FwsShippingDocumentIndexType.CommercialInvoice,
                                     WeltaZo.Integration.DataObjects.Shipping.LabelType.Epl2,
                                     part.Image);
                                 break;
-                            case WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.ReturnedShippingDocumentType.CERTIFICATE_OF_ORIGIN:
-                                crw.crZ.clp(
+                            case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ReturnedShippingDocumentType.CERTIFICATE_OF_ORIGIN:
+                                WeltaZo.Integration.Helpers.FreightLabelStorage.SaveShippingDocument(
                                     package,
-                                    crw.crZ.FwsShippingDocumentIndexType.CertificateOfOrigin,
+                                    WeltaZo.Integration.Helpers.FreightLabelStorage.FwsShippingDocumentIndexType.CertificateOfOrigin,
                                     WeltaZo.Integration.DataObjects.Shipping.LabelType.Epl2,
                                     part.Image);
                                 break;
-                            case WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.ReturnedShippingDocumentType.DANGEROUS_GOODS_SHIPPERS_DECLARATION:
-                                crw.crZ.clp(
+                            case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ReturnedShippingDocumentType.DANGEROUS_GOODS_SHIPPERS_DECLARATION:
+                                WeltaZo.Integration.Helpers.FreightLabelStorage.SaveShippingDocument(
                                     package,
-                                    crw.crZ.FwsShippingDocumentIndexType.ShippersDeclarationForDangerousGoods,
+                                    WeltaZo.Integration.Helpers.FreightLabelStorage.FwsShippingDocumentIndexType.ShippersDeclarationForDangerousGoods,
                                     WeltaZo.Integration.DataObjects.Shipping.LabelType.Epl2,
                                     part.Image);
                                 break;
-                            case WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.ReturnedShippingDocumentType.NAFTA_CERTIFICATE_OF_ORIGIN:
-                                crw.crZ.clp(
+                            case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ReturnedShippingDocumentType.NAFTA_CERTIFICATE_OF_ORIGIN:
+                                WeltaZo.Integration.Helpers.FreightLabelStorage.SaveShippingDocument(
                                     package,
-                                    crw.crZ.FwsShippingDocumentIndexType.NAFTACertificationofOrigin,
+                                    WeltaZo.Integration.Helpers.FreightLabelStorage.FwsShippingDocumentIndexType.NAFTACertificationofOrigin,
                                     WeltaZo.Integration.DataObjects.Shipping.LabelType.Epl2,
                                     part.Image);
                                 break;
-                            case WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.ReturnedShippingDocumentType.OP_900:
-                                crw.crZ.clp(
+                            case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ReturnedShippingDocumentType.OP_900:
+                                WeltaZo.Integration.Helpers.FreightLabelStorage.SaveShippingDocument(
                                     package,
-                                    crw.crZ.FwsShippingDocumentIndexType.OP900,
+                                    WeltaZo.Integration.Helpers.FreightLabelStorage.FwsShippingDocumentIndexType.OP900,
                                     WeltaZo.Integration.DataObjects.Shipping.LabelType.Epl2,
                                     part.Image);
                                 break;
-                            case WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.ReturnedShippingDocumentType.PRO_FORMA_INVOICE:
-                                crw.crZ.clp(
+                            case WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.ReturnedShippingDocumentType.PRO_FORMA_INVOICE:
+                                WeltaZo.Integration.Helpers.FreightLabelStorage.SaveShippingDocument(
                                     package,
-                                    crw.crZ.FwsShippingDocumentIndexType.ProForma,
+                                    WeltaZo.Integration.Helpers.FreightLabelStorage.FwsShippingDocumentIndexType.ProForma,
                                     WeltaZo.Integration.DataObjects.Shipping.LabelType.Epl2,
                                     part.Image);
                                 break;
@@ -349,21 +349,21 @@ namespace dalneNor {
         /// when both exist. A missing image is simply absent from the result, so callers must not
         /// assume both keys.
         /// </summary>
-        public static System.Collections.Generic.Dictionary<WeltaZo.Carriers.Fdx.Fws.V20.Proxy.UploadDocument.ImageId, byte[]> GetUploadImages() {
-            System.Collections.Generic.Dictionary<WeltaZo.Carriers.Fdx.Fws.V20.Proxy.UploadDocument.ImageId, byte[]> images
-                = new System.Collections.Generic.Dictionary<WeltaZo.Carriers.Fdx.Fws.V20.Proxy.UploadDocument.ImageId, byte[]>();
+        public static System.Collections.Generic.Dictionary<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.ImageId, byte[]> GetUploadImages() {
+            System.Collections.Generic.Dictionary<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.ImageId, byte[]> images
+                = new System.Collections.Generic.Dictionary<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.ImageId, byte[]>();
             // Exists and the read are separate steps, so a file deleted in between makes
             // ReadAllBytes throw.
             if (System.IO.File.Exists(LetterHeadJpgPath)) {
-                images.Add(WeltaZo.Carriers.Fdx.Fws.V20.Proxy.UploadDocument.ImageId.IMAGE_1, System.IO.File.ReadAllBytes(LetterHeadJpgPath));
+                images.Add(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.ImageId.IMAGE_1, System.IO.File.ReadAllBytes(LetterHeadJpgPath));
             } else if (System.IO.File.Exists(LetterHeadPngPath)) {
-                images.Add(WeltaZo.Carriers.Fdx.Fws.V20.Proxy.UploadDocument.ImageId.IMAGE_1, System.IO.File.ReadAllBytes(LetterHeadPngPath));
+                images.Add(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.ImageId.IMAGE_1, System.IO.File.ReadAllBytes(LetterHeadPngPath));
             }
 
             if (System.IO.File.Exists(SignatureJpgPath)) {
-                images.Add(WeltaZo.Carriers.Fdx.Fws.V20.Proxy.UploadDocument.ImageId.IMAGE_2, System.IO.File.ReadAllBytes(SignatureJpgPath));
+                images.Add(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.ImageId.IMAGE_2, System.IO.File.ReadAllBytes(SignatureJpgPath));
             } else if (System.IO.File.Exists(SignaturePngPath)) {
-                images.Add(WeltaZo.Carriers.Fdx.Fws.V20.Proxy.UploadDocument.ImageId.IMAGE_2, System.IO.File.ReadAllBytes(SignaturePngPath));
+                images.Add(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.ImageId.IMAGE_2, System.IO.File.ReadAllBytes(SignaturePngPath));
             }
 
             return images;
@@ -372,14 +372,14 @@ namespace dalneNor {
         public static bool IsImageUploadedAccount(string accountNumber) {
             // The account list is read through the cache, so a file read happens only on a miss.
             // Matching is exact and case-sensitive against trimmed lines.
-            return cwp.cly.bh<System.Collections.Generic.IEnumerable<string>>(UploadedImageAccountsCacheKey, LoadUploadedImageAccounts).Contains(accountNumber);
+            return cwp.CacheManager.GetOrLoad<System.Collections.Generic.IEnumerable<string>>(UploadedImageAccountsCacheKey, LoadUploadedImageAccounts).Contains(accountNumber);
         }
 
         /// <summary>
         /// The key parameter is unused; it fits the loader signature the cache call expects. A
         /// missing file yields an empty list rather than an error.
         /// </summary>
-        public static System.Collections.Generic.IEnumerable<string> LoadUploadedImageAccounts(cwp.clz key) {
+        public static System.Collections.Generic.IEnumerable<string> LoadUploadedImageAccounts(cwp.CacheKey key) {
             System.Collections.Generic.List<string> accounts = new System.Collections.Generic.List<string>();
             if (System.IO.File.Exists(UploadedImageAccountsPath)) {
                 // FileShare.Read lets other readers in but denies writers while the file is read.
@@ -434,7 +434,7 @@ namespace dalneNor {
     /// Cache key for the uploaded-image account list; the base constructor gets a fixed name so all
     /// instances address one entry.
     /// </summary>
-    internal class FwsImageUploadAccountsCacheKey : cwp.clz {
+    internal class FwsImageUploadAccountsCacheKey : cwp.CacheKey {
         private string tag;
 
         public FwsImageUploadAccountsCacheKey()
@@ -446,12 +446,12 @@ namespace dalneNor {
         /// applies, so an entry cached before the file was created is not evicted when it first
         /// appears.
         /// </summary>
-        public override System.Web.Caching.CacheDependency clA() {
+        public override System.Web.Caching.CacheDependency GetDependency() {
             if (System.IO.File.Exists(FwsShippingDocuments.UploadedImageAccountsPath)) {
                 return new System.Web.Caching.CacheDependency(FwsShippingDocuments.UploadedImageAccountsPath);
             }
 
-            return base.clA();
+            return base.GetDependency();
         }
 
         public string Tag {

@@ -6,7 +6,7 @@ namespace dalneNor
 
     using crw;
 
-    using WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship;
+    using WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
     using WeltaZo.Integration.DataObjects.Management;
     using WeltaZo.Integration.DataObjects.Rating;
     using WeltaZo.Integration.DataObjects.Shipping;
@@ -15,13 +15,15 @@ namespace dalneNor
 
     using Fz;
 
-    using Address = WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship.Address;
+    using Address = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship.Address;
+    using Shipment = WeltaZo.Core.Shipment;
+    using cqF = cxP.cqF;
 
     partial class cqS : cqF
     {
         public cqS(
             WeltaZo.Integration.Managers.Site site,
-            cwp.cmx fwsCredentials,
+            cwp.FdxCredential fwsCredentials,
             FdxAccountProperties accountProperties,
             cto service,
             Shipment shipment,
@@ -87,7 +89,7 @@ namespace dalneNor
             // Set Recipient Customs Id
             if (cqF.aLi())
             {
-                var ref4 = App.Shipping.Support.ShipmentHelpers.gg(this.rq.ShipmentInfo, this.rs, "ReferenceS4");
+                var ref4 = App.Shipping.Support.ShipmentHelpers.GetFieldValue(this.rq.ShipmentInfo, this.rs, "ReferenceS4");
 
                 if (!string.IsNullOrEmpty(ref4) && ref4.Contains("PASSPORT"))
                 {
@@ -116,7 +118,7 @@ namespace dalneNor
                     // For Canadian origins the three filing keywords are matched without regard to
                     // case, and each sets a fixed compliance statement and B13A option. Any other
                     // text is sent unchanged as the statement.
-                    if (this.WO.lA.CountryName.Hv().IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
+                    if (RatingLookups.CountryLookup.ResolveCountry(this.WO.SiteAddress.CountryName).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
                     {
                         if (string.Compare(
                             this.rq.ShipmentInfo.ShipmentExport.FTSRExcemptionNumber,
@@ -206,7 +208,7 @@ namespace dalneNor
                         new[] { this.rq.ShipmentInfo.ShipmentExport.CommercialInvoice.AdditionalComments };
 
                     request.RequestedShipment.CustomsClearanceDetail.CommercialInvoice.TermsOfSale =
-                        this.cqV(this.rq.ShipmentInfo.ShipmentExport.TermsOfShipment);
+                        this.cqV(this.rq.ShipmentInfo.ShipmentExport.TermsOfShipment?.ToString());
                 }
 
                 // Insurance is sent whenever an invoice object exists, even when
@@ -234,8 +236,7 @@ namespace dalneNor
                         Description = commodity.CommodityDesc, 
                         HarmonizedCode = commodity.HarmonizedCode, 
                         CountryOfManufacture =
-                            commodity.CountryOfManufacture
-                                     .Hv(
+                            RatingLookups.CountryLookup.ResolveCountry(commodity.CountryOfManufacture,
                                          CountryIsoType.Name)
                                      .IsoAlpha2, 
                         PartNumber = commodity.PartNumber, 
@@ -358,78 +359,78 @@ namespace dalneNor
 
             // OtherSection - Process Customs Options
             App.Shipping.Support.ReferenceValue otherSection;
-            if (this.WN.aS("Customs Processing Type"))
+            if (this.WN.ContainsName("Customs Processing Type"))
             {
-                otherSection = this.WN.aU("Customs Processing Type");
+                otherSection = this.WN.FindByName("Customs Processing Type");
                 request.RequestedShipment.CustomsClearanceDetail.CustomsOptions = new CustomsOptionDetail();
-                request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.Description = otherSection.aG;
+                request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.Description = otherSection.SecondValue;
 
                 // Each code 01–10 maps to one customs option type. Any other code keeps only the
                 // description, and Type stays unspecified.
-                if (otherSection.aM == "01")
+                if (otherSection.OptionValue == "01")
                 {
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.Type =
                         CustomsOptionType.COURTESY_RETURN_LABEL;
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
                 }
 
-                if (otherSection.aM == "02")
+                if (otherSection.OptionValue == "02")
                 {
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.Type =
                         CustomsOptionType.EXHIBITION_TRADE_SHOW;
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
                 }
 
-                if (otherSection.aM == "03")
+                if (otherSection.OptionValue == "03")
                 {
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.Type =
                         CustomsOptionType.FAULTY_ITEM;
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
                 }
 
-                if (otherSection.aM == "04")
+                if (otherSection.OptionValue == "04")
                 {
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.Type =
                         CustomsOptionType.FOLLOWING_REPAIR;
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
                 }
 
-                if (otherSection.aM == "05")
+                if (otherSection.OptionValue == "05")
                 {
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.Type =
                         CustomsOptionType.FOR_REPAIR;
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
                 }
 
-                if (otherSection.aM == "06")
+                if (otherSection.OptionValue == "06")
                 {
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.Type =
                         CustomsOptionType.ITEM_FOR_LOAN;
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
                 }
 
-                if (otherSection.aM == "07")
+                if (otherSection.OptionValue == "07")
                 {
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.Type =
                         CustomsOptionType.OTHER;
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
                 }
 
-                if (otherSection.aM == "08")
+                if (otherSection.OptionValue == "08")
                 {
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.Type =
                         CustomsOptionType.REJECTED;
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
                 }
 
-                if (otherSection.aM == "09")
+                if (otherSection.OptionValue == "09")
                 {
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.Type =
                         CustomsOptionType.TRIAL;
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
                 }
 
-                if (otherSection.aM == "10")
+                if (otherSection.OptionValue == "10")
                 {
                     request.RequestedShipment.CustomsClearanceDetail.CustomsOptions.Type =
                         CustomsOptionType.REPLACEMENT;
@@ -453,21 +454,21 @@ namespace dalneNor
                   }
             };
 
-            if (this.WN.aS("Duty and Tax Billing Options"))
+            if (this.WN.ContainsName("Duty and Tax Billing Options"))
             {
-                otherSection = this.WN.aU("Duty and Tax Billing Options");
+                otherSection = this.WN.FindByName("Duty and Tax Billing Options");
                 // GetDutiesPaymentType calls Equals on this value, so a null aM throws. Anything
                 // other than T or R means SENDER.
-                request.RequestedShipment.CustomsClearanceDetail.DutiesPayment.PaymentType = GetDutiesPaymentType(otherSection.aM);
+                request.RequestedShipment.CustomsClearanceDetail.DutiesPayment.PaymentType = GetDutiesPaymentType(otherSection.OptionValue);
 
                 // With no account number the payor is removed altogether, even when the payment
                 // type stays SENDER.
-                if (!string.IsNullOrEmpty(otherSection.aG))
+                if (!string.IsNullOrEmpty(otherSection.SecondValue))
                 {
-                    request.RequestedShipment.CustomsClearanceDetail.DutiesPayment.Payor.ResponsibleParty.AccountNumber = otherSection.aG;
+                    request.RequestedShipment.CustomsClearanceDetail.DutiesPayment.Payor.ResponsibleParty.AccountNumber = otherSection.SecondValue;
                     request.RequestedShipment.CustomsClearanceDetail.DutiesPayment.Payor.ResponsibleParty.Address = new Address
                     {
-                        CountryCode = (!string.IsNullOrEmpty(otherSection.aI) ? otherSection.aI : "United States").Hv(CountryIsoType.Name).IsoAlpha2
+                        CountryCode = RatingLookups.CountryLookup.ResolveCountry(!string.IsNullOrEmpty(otherSection.ThirdValue) ? otherSection.ThirdValue : "United States", CountryIsoType.Name).IsoAlpha2
                     };
                 }
                 else
@@ -477,13 +478,13 @@ namespace dalneNor
             }
 
             // OtherSection - Process Broker Options 
-            if (this.WN.aS("Broker Options"))
+            if (this.WN.ContainsName("Broker Options"))
             {
-                var emptySection = this.WN.aU("Broker Options");
+                var emptySection = this.WN.FindByName("Broker Options");
 
                 // Codes outside 01–04 leave ClearanceBrokerage at its default, yet
                 // ClearanceBrokerageSpecified is still set to true below.
-                switch (emptySection.aM)
+                switch (emptySection.OptionValue)
                 {
                     case "01":
                         {
@@ -544,7 +545,7 @@ namespace dalneNor
                                     City = brokerAddress.City,
                                     StateOrProvinceCode = brokerAddress.State,
                                     PostalCode = brokerAddress.PostalCode,
-                                    CountryCode = brokerAddress.CountryName.Hv(CountryIsoType.Name).IsoAlpha2
+                                    CountryCode = RatingLookups.CountryLookup.ResolveCountry(brokerAddress.CountryName, CountryIsoType.Name).IsoAlpha2
                                 }
                             }
                         }
@@ -553,9 +554,9 @@ namespace dalneNor
             }
             
             // OtherSection - Process Importer of Record Options 
-            if (this.WN.aS("Importer of Record"))
+            if (this.WN.ContainsName("Importer of Record"))
             {
-                var emptySection = this.WN.aU("Importer of Record");
+                var emptySection = this.WN.FindByName("Importer of Record");
                 var importerOfRecord = this.rq.ShipmentInfo.ReferenceAddresses.FirstOrDefault(
                     x => x.AddressType == AddressType.ImporterOfRecord);
                 if (importerOfRecord != null)
@@ -580,7 +581,7 @@ namespace dalneNor
                                 City = importerOfRecord.City,
                                 StateOrProvinceCode = importerOfRecord.State,
                                 PostalCode = importerOfRecord.PostalCode,
-                                CountryCode = importerOfRecord.CountryName.Hv(CountryIsoType.Name).IsoAlpha2
+                                CountryCode = RatingLookups.CountryLookup.ResolveCountry(importerOfRecord.CountryName, CountryIsoType.Name).IsoAlpha2
                             }
                         };
                 }
@@ -628,9 +629,9 @@ namespace dalneNor
             }
 
             // OtherSection - Process Terms of Sale "Other Section
-            if (this.WN.aS("Terms of Sale"))
+            if (this.WN.ContainsName("Terms of Sale"))
             {
-                var emptySection = this.WN.aU("Terms of Sale");
+                var emptySection = this.WN.FindByName("Terms of Sale");
                 // The invoice object is created only when the invoice section above did not
                 // already make one.
                 if (request.RequestedShipment.CustomsClearanceDetail.CommercialInvoice == null)
@@ -641,20 +642,20 @@ namespace dalneNor
                 // Uses .Value on TermsOfShipment, while the invoice branch above passes it
                 // directly. Terms of Sale overrides the terms set by the invoice branch.
                 request.RequestedShipment.CustomsClearanceDetail.CommercialInvoice.TermsOfSale =
-                    this.cqV(this.rq.ShipmentInfo.ShipmentExport.TermsOfShipment.Value);
+                    this.cqV(this.rq.ShipmentInfo.ShipmentExport.TermsOfShipment.Value.ToString());
             }
             
             // OtherSection - Process ITAR
-            if (this.WN.aS("ITAR (International Traffic in Arms Regulations)"))
+            if (this.WN.ContainsName("ITAR (International Traffic in Arms Regulations)"))
             {
-                var emptySection = this.WN.aU("ITAR (International Traffic in Arms Regulations)");
+                var emptySection = this.WN.FindByName("ITAR (International Traffic in Arms Regulations)");
                 specialServices.Add(
                     ShipmentSpecialServiceType.INTERNATIONAL_TRAFFIC_IN_ARMS_REGULATIONS.ToString());
                 // The license or exemption number is sent as given, even when it is empty.
                 request.RequestedShipment.SpecialServicesRequested.InternationalTrafficInArmsRegulationsDetail =
                     new InternationalTrafficInArmsRegulationsDetail
                     {
-                        LicenseOrExemptionNumber = emptySection.aG
+                        LicenseOrExemptionNumber = emptySection.SecondValue
                     };
             }
 
@@ -780,7 +781,7 @@ namespace dalneNor
             // Electronic Trade Documents Options
 
             // Certificate of origin
-            if (this.WN.aS("Electronic Trade Document - Certificate Of Origin"))
+            if (this.WN.ContainsName("Electronic Trade Document - Certificate Of Origin"))
             {
                 if (isNafta)
                 {
@@ -790,11 +791,11 @@ namespace dalneNor
                         {
                             SignatureContact = new Contact
                             {
-                                CompanyName = this.WO.lA.CompanyName, 
+                                CompanyName = this.WO.SiteAddress.CompanyName, 
                                 Title = string.Empty, 
-                                PersonName = this.WO.lA.ContactName, 
-                                PhoneNumber = this.WO.lA.PhoneNumber, 
-                                FaxNumber = this.WO.lA.FaxNumber
+                                PersonName = this.WO.SiteAddress.ContactName, 
+                                PhoneNumber = this.WO.SiteAddress.PhoneNumber, 
+                                FaxNumber = this.WO.SiteAddress.FaxNumber
                             },
                             CustomerImageUsages = new[]
                             {
@@ -842,17 +843,17 @@ namespace dalneNor
 
                     requestedDocumentTypes.Add(RequestedShippingDocumentType.NAFTA_CERTIFICATE_OF_ORIGIN);
                     
-                    var uploadCertificateOfOrigin = this.WN.aU(
+                    var uploadCertificateOfOrigin = this.WN.FindByName(
                         "Electronic Trade Document Upload - Certificate Of Origin");
                     // aU may return null when the upload option is absent, and the upload
                     // reference is added only when a document id is present.
                     if (uploadCertificateOfOrigin != null
-                        && !string.IsNullOrEmpty(uploadCertificateOfOrigin.aG))
+                        && !string.IsNullOrEmpty(uploadCertificateOfOrigin.SecondValue))
                     {
                         uploadDocumentReferenceDetail.Add(
                             new UploadDocumentReferenceDetail
                             {
-                                DocumentId = uploadCertificateOfOrigin.aG,
+                                DocumentId = uploadCertificateOfOrigin.SecondValue,
                                 DocumentProducer = UploadDocumentProducerType.CUSTOMER,
                                 DocumentProducerSpecified = true,
                                 DocumentType = UploadDocumentType.NAFTA_CERTIFICATE_OF_ORIGIN,
@@ -908,13 +909,13 @@ namespace dalneNor
 
                     requestedDocumentTypes.Add(RequestedShippingDocumentType.CERTIFICATE_OF_ORIGIN);
                     
-                    var uploadCertificateOfOrigin = this.WN.aU("Electronic Trade Document Upload - Certificate Of Origin");
-                    if (uploadCertificateOfOrigin != null && !string.IsNullOrEmpty(uploadCertificateOfOrigin.aG))
+                    var uploadCertificateOfOrigin = this.WN.FindByName("Electronic Trade Document Upload - Certificate Of Origin");
+                    if (uploadCertificateOfOrigin != null && !string.IsNullOrEmpty(uploadCertificateOfOrigin.SecondValue))
                     {
                         uploadDocumentReferenceDetail.Add(
                             new UploadDocumentReferenceDetail
                             {
-                                DocumentId = uploadCertificateOfOrigin.aG,
+                                DocumentId = uploadCertificateOfOrigin.SecondValue,
                                 DocumentProducer = UploadDocumentProducerType.CUSTOMER,
                                 DocumentProducerSpecified = true,
                                 DocumentType = UploadDocumentType.CERTIFICATE_OF_ORIGIN,
@@ -927,7 +928,7 @@ namespace dalneNor
             }
 
             // Invoice and Preferential
-            if (this.WN.aS("Electronic Trade Document - Commercial Invoice"))
+            if (this.WN.ContainsName("Electronic Trade Document - Commercial Invoice"))
             {
                 documentTypes.Add(RequestedShippingDocumentType.COMMERCIAL_INVOICE);
                 request.RequestedShipment.ShippingDocumentSpecification.CommercialInvoiceDetail =
@@ -954,14 +955,14 @@ namespace dalneNor
 
                 requestedDocumentTypes.Add(RequestedShippingDocumentType.COMMERCIAL_INVOICE);
                 
-                var invoiceUploadDocumentFrameworkId = this.WN.aU("Electronic Trade Document Upload - Commercial Invoice");
+                var invoiceUploadDocumentFrameworkId = this.WN.FindByName("Electronic Trade Document Upload - Commercial Invoice");
                 if (invoiceUploadDocumentFrameworkId != null
-                    && !string.IsNullOrEmpty(invoiceUploadDocumentFrameworkId.aG))
+                    && !string.IsNullOrEmpty(invoiceUploadDocumentFrameworkId.SecondValue))
                 {
                     uploadDocumentReferenceDetail.Add(
                             new UploadDocumentReferenceDetail
                             {
-                                DocumentId = invoiceUploadDocumentFrameworkId.aG,
+                                DocumentId = invoiceUploadDocumentFrameworkId.SecondValue,
                                 DocumentProducer = UploadDocumentProducerType.CUSTOMER,
                                 DocumentProducerSpecified = true,
                                 DocumentType = UploadDocumentType.COMMERCIAL_INVOICE,
@@ -973,18 +974,18 @@ namespace dalneNor
             }
 
             // ProForma Invoice
-            if (this.WN.aS("Electronic Trade Document - Pro forma Invoice"))
+            if (this.WN.ContainsName("Electronic Trade Document - Pro forma Invoice"))
             {
                 documentTypes.Add(RequestedShippingDocumentType.PRO_FORMA_INVOICE);
                 requestedDocumentTypes.Add(RequestedShippingDocumentType.PRO_FORMA_INVOICE);
 
-                var proform = this.WN.aU("Electronic Trade Document Upload - Pro forma Invoice");
-                if (proform != null && !string.IsNullOrEmpty(proform.aG))
+                var proform = this.WN.FindByName("Electronic Trade Document Upload - Pro forma Invoice");
+                if (proform != null && !string.IsNullOrEmpty(proform.SecondValue))
                 {
                     uploadDocumentReferenceDetail.Add(
                             new UploadDocumentReferenceDetail
                             {
-                                DocumentId = proform.aG,
+                                DocumentId = proform.SecondValue,
                                 DocumentProducer = UploadDocumentProducerType.CUSTOMER,
                                 DocumentProducerSpecified = true,
                                 DocumentType = UploadDocumentType.PRO_FORMA_INVOICE,
@@ -1022,7 +1023,7 @@ namespace dalneNor
         {
             if (!string.IsNullOrEmpty(country))
             {
-                var countryIso2 = country.Hv().IsoAlpha2;
+                var countryIso2 = RatingLookups.CountryLookup.ResolveCountry(country).IsoAlpha2;
                 if (countryIso2.Equals("US", StringComparison.InvariantCultureIgnoreCase))
                 {
                     return true;

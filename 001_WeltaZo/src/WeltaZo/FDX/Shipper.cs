@@ -6,55 +6,54 @@ using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
-using WeltaZo.Shippeo;
-using DS = WeltaZo.Integration.DataObjects.Shipping;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 using DSR = WeltaZo.Integration.DataObjects.Rating;
 using FV = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy;
 
 namespace WeltaZo.FDX
 {
     /// <summary>
-    /// Sends each pending package of a shipment to the carrier through the ground SOAP request and
+    /// Sends each closed package of a shipment to the carrier through the ground SOAP request and
     /// copies rates, weights, zone, tracking numbers and labels back onto the shipment and package
     /// results.
     /// </summary>
-    internal class Shipper : ApiShipper
+    internal class Shipper : at.ShippingBindingDalsalorInformation
     {
         readonly SiteService serviceCode;
-        readonly FdxService requestedService;
-        readonly FdxPackaging requestedPackaging;
+        readonly crw.cto requestedService;
+        readonly LN.WeightCalculator requestedPackaging;
 
         public Shipper(Core.Shipment shipment)
             : base(shipment)
         {
-            serviceCode = shipperState.ShipmentInfo.RequestedService.Item as SiteService;
-            requestedService = new FdxService(shipperState.SiteName, serviceCode);
-            requestedPackaging = new FdxPackaging(shipment.SiteName, serviceCode.SiteServiceCode, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber);
+            serviceCode = Shipment.ShipmentInfo.RequestedService.Item as SiteService;
+            requestedService = new crw.cto(Shipment.SiteName, serviceCode);
+            requestedPackaging = new LN.WeightCalculator(shipment.SiteName, serviceCode.SiteServiceCode, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber);
         }
 
         /// <summary>
         /// Nothing is written to the results when UseGroundSoap returns false; only the SOAP path
         /// fills them here.
         /// </summary>
-        protected override void ProcessShipmentResults(ShipmentResult shipmentResults, ShipShipmentBehavior behavior)
+        protected override void SetTotalRateAccessorialAmounts(WeltaZo.Integration.ShipmentAuditData shipmentResults, ShipShipmentBehavior behavior)
         {
-            var shipmentAccessorials = new ShipmentAccessorials(shipperState.ShipmentInfo);
-            ISite site = SiteProvider.SiteSettings.GetSite(shipperState.SiteName);
+            var shipmentAccessorials = new App.Shipping.Support.ShipmentReferenceLookup(Shipment.ShipmentInfo);
+            var site = at.dD.dK.eA(Shipment.SiteName);
 
             if (UseGroundSoap(site, shipmentAccessorials))
             {
-                // The weight total covers only pending packages, while the loop below also sends
-                // shipped ones; every request is given this same pending-only total.
-                decimal totalWeight = shipperState.ShipmentInfo.Packages.Where(x => x.Status == PackageStatus.Pending).Sum(x => x.ActualWeight);
-                using (var soapRequest = new GroundSoap(FdxAccountProperties))
+                // The weight total covers only closed packages, while the loop below also sends
+                // shipped ones; every request is given this same closed-only total.
+                decimal totalWeight = Shipment.ShipmentInfo.Packages.Where(x => x.Status == PackageStatus.Closed).Sum(x => x.ActualWeight);
+                using (var soapRequest = new cxP.crq(FdxAccountProperties))
                 {
                     // Packages go in package-number order so that package 1 comes first and sets
                     // the master tracking number that later calls are given.
-                    foreach (Package packageInfo in shipperState.ShipmentInfo.Packages.Where(x => x.Status == PackageStatus.Pending || x.Status == PackageStatus.Shipped).OrderBy(x => x.PackageIdentifier.PackageNumber))
+                    foreach (Package packageInfo in Shipment.ShipmentInfo.Packages.Where(x => x.Status == PackageStatus.Closed || x.Status == PackageStatus.Shipped).OrderBy(x => x.PackageIdentifier.PackageNumber))
                     {
                         // Each call sees the master tracking number in its current state, which is
                         // still unset for the first package when nothing earlier filled it.
-                        FV.Ship.CompletedShipmentDetail tmpCompletedDetails = soapRequest.ProcessGroundShipment(shipperState, packageInfo, shipmentResults.ResultInfo.MasterTrackingNumber, totalWeight);
+                        FV.Ship.CompletedShipmentDetail tmpCompletedDetails = soapRequest.da(Shipment, packageInfo, shipmentResults.ShipResult.MasterTrackingNumber, totalWeight);
 
                         if (tmpCompletedDetails.ShipmentRating != null && tmpCompletedDetails.ShipmentRating.ShipmentRateDetails != null)
                         {
@@ -69,14 +68,14 @@ namespace WeltaZo.FDX
                             {
                                 // These shipment totals are overwritten on every loop pass, so the
                                 // last package's response is the one that stays.
-                                shipmentResults.ResultInfo.GrandTotalPubRate = shipmentRate.TotalNetCharge.Amount;
+                                shipmentResults.ShipResult.GrandTotalPubRate = shipmentRate.TotalNetCharge.Amount;
                                 if (shipmentRate.TotalBillingWeight != null)
                                 {
                                     // When both rate types carry a billing weight, the account
                                     // weight set below replaces this list weight.
-                                    shipmentResults.ResultInfo.TotalShipWeight = shipmentRate.TotalBillingWeight.Value;
+                                    shipmentResults.ShipResult.TotalShipWeight = shipmentRate.TotalBillingWeight.Value;
                                 }
-                                shipmentResults.ResultInfo.Zone = StringHelper.ConvertInt(shipmentRate.RateZone);
+                                shipmentResults.ShipResult.Zone = App.Shipping.Support.ShipmentHelpers.fr(shipmentRate.RateZone);
                             }
 
                             var shipmentRateInfo = tmpCompletedDetails.ShipmentRating.ShipmentRateDetails.FirstOrDefault(x => x.RateType == FV.Ship.ReturnedRateType.PAYOR_ACCOUNT_SHIPMENT);
@@ -86,25 +85,25 @@ namespace WeltaZo.FDX
                             }
                             if (shipmentRateInfo != null)
                             {
-                                shipmentResults.ResultInfo.GrandTotalNegRate = shipmentRateInfo.TotalNetCharge.Amount;
+                                shipmentResults.ShipResult.GrandTotalNegRate = shipmentRateInfo.TotalNetCharge.Amount;
                                 if (shipmentRateInfo.TotalBillingWeight != null)
                                 {
-                                    shipmentResults.ResultInfo.TotalShipWeight = shipmentRateInfo.TotalBillingWeight.Value;
+                                    shipmentResults.ShipResult.TotalShipWeight = shipmentRateInfo.TotalBillingWeight.Value;
                                 }
                                 // The list rate's zone wins; the account rate's zone is only used
                                 // when the list zone is zero or below after conversion.
-                                if (shipmentResults.ResultInfo.Zone <= 0)
+                                if (shipmentResults.ShipResult.Zone <= 0)
                                 {
-                                    shipmentResults.ResultInfo.Zone = StringHelper.ConvertInt(shipmentRateInfo.RateZone);
+                                    shipmentResults.ShipResult.Zone = App.Shipping.Support.ShipmentHelpers.fr(shipmentRateInfo.RateZone);
                                 }
                             }
                             // When no numeric zone could be read, the raw zone text goes into the
                             // route code instead, through ConvertByte with 24.
-                            if (shipmentResults.ResultInfo.Zone <= 0)
+                            if (shipmentResults.ShipResult.Zone <= 0)
                             {
                                 // Nothing here checks shipmentRateInfo for null, so this line
                                 // relies on an account rate having been found.
-                                shipmentResults.ResultInfo.RouteCode = StringHelper.ConvertByte(shipmentRateInfo.RateZone, 24);
+                                shipmentResults.ShipResult.RouteCode = App.Shipping.Support.ShipmentHelpers.fc(shipmentRateInfo.RateZone, 24);
                             }
                         }
 
@@ -112,7 +111,7 @@ namespace WeltaZo.FDX
                         {
                             // Shipment-level documents always go onto package 1, whichever package
                             // this response is for.
-                            PackageUtility.UpdatePackageDocuments(shipperState.GetPackage(1), tmpCompletedDetails.ShipmentDocuments);
+                            dalneNor.FwsShippingDocuments.StoreShippingDocuments(Shipment.GetPackage(1), tmpCompletedDetails.ShipmentDocuments);
                         }
 
                         StringBuilder labelBuilder = new StringBuilder();
@@ -161,7 +160,7 @@ namespace WeltaZo.FDX
                                 // later responses from replacing it.
                                 if (packageInfo.PackageIdentifier.PackageNumber == 1)
                                 {
-                                    shipmentResults.ResultInfo.MasterTrackingNumber = GetMasterTrackingNumber(tmpCompletedDetails);
+                                    shipmentResults.ShipResult.MasterTrackingNumber = GetMasterTrackingNumber(tmpCompletedDetails);
                                 }
                                 packageInfo.ShipResult.TrackingNumber = GetTrackingNumber(completedPkgDetail);
                                 packageInfo.ShipResult.ReturnTrackingNumber = GetReturnTrackingNumber(completedPkgDetail);
@@ -183,7 +182,7 @@ namespace WeltaZo.FDX
                                     // The label is saved here and may be saved again further down
                                     // with COD and associated labels added on, since the same
                                     // builder keeps growing.
-                                    LabelUtility.UpdateLabel(packageInfo, LabelType.Replace, labelBuilder.ToString());
+                                    WeltaZo.Integration.Helpers.FreightLabelStorage.SavePackageLabel(packageInfo, LabelType.Replace, labelBuilder.ToString());
                                 }
 
                                 if (completedPkgDetail.CodReturnDetail != null && completedPkgDetail.CodReturnDetail.Label != null &&
@@ -204,7 +203,7 @@ namespace WeltaZo.FDX
                             
                                 // Weights computed from the package size are a fallback, used only
                                 // where the carrier sent back a zero ship or dim weight.
-                                DSR.PackageWeight packageWeight = requestedPackaging.GetPackageWeight(packageInfo.ShipDateTime.Date,packageInfo.ActualWeight,packageInfo.Length,packageInfo.Width,packageInfo.Height,0);
+                                DSR.PackageWeight packageWeight = requestedPackaging.CalculateShipWeight(packageInfo.ShipDateTime.Date,packageInfo.ActualWeight,packageInfo.Length,packageInfo.Width,packageInfo.Height,0,null);
                                 if(packageWeight!=null)
                                 {
                                     if (packageInfo.ShipResult.ShipWeight.Equals(decimal.Zero))
@@ -213,11 +212,11 @@ namespace WeltaZo.FDX
                                         packageInfo.ShipResult.DimWeight = packageWeight.DimWeight;                                
                                 }
                                 // References are processed after the weights above are final.
-                                ProcessReferences(shipmentResults, packageInfo, serviceCode);
+                                DoRegisterConsolidation(shipmentResults, packageInfo, serviceCode);
 
                                 if (completedPkgDetail.PackageDocuments != null)
                                 {
-                                    PackageUtility.UpdatePackageDocuments(packageInfo, completedPkgDetail.PackageDocuments);
+                                    dalneNor.FwsShippingDocuments.StoreShippingDocuments(packageInfo, completedPkgDetail.PackageDocuments);
                                 }
                             }
                         }
@@ -248,7 +247,7 @@ namespace WeltaZo.FDX
                         // empty response leaves the existing label alone.
                         if (labelBuilder.Length > 0)
                         {
-                            LabelUtility.UpdateLabel(packageInfo, LabelType.Replace, labelBuilder.ToString());
+                            WeltaZo.Integration.Helpers.FreightLabelStorage.SavePackageLabel(packageInfo, LabelType.Replace, labelBuilder.ToString());
                         }
                     }
                 }
@@ -256,39 +255,39 @@ namespace WeltaZo.FDX
         }
 
         /// <summary>
-        /// Chooses the ground SOAP path. With Shippeo on, that is an original shipping address
+        /// Chooses the ground SOAP path. With FDX certification on, that is an original shipping address
         /// outside the US, a site outside the United States, or an international service with more
         /// than one label package and no "Total Shipment Weight" accessorial. Otherwise it is
         /// whatever the express check rejects.
         /// </summary>
-        private bool UseGroundSoap(ISite site, ShipmentAccessorials accessorials)
+        private bool UseGroundSoap(WeltaZo.Integration.Managers.Site site, App.Shipping.Support.ShipmentReferenceLookup accessorials)
         {
-            if (ShippeoService.IsEnabled())
+            if (cxP.cqB.aLi())
             {
-                if (shipperState.ShipmentInfo.ReferenceAddresses != null)
+                if (Shipment.ShipmentInfo.ReferenceAddresses != null)
                 {
-                    var address = shipperState.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == DS.AddressType.OriginalShippingAddress);
+                    var address = Shipment.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.OriginalShippingAddress);
                     if (address != null && !string.IsNullOrEmpty(address.CountryName) &&
-                        CountryCode.GetIsoCode(address.CountryName).IsoAlpha2 != "US")
+                        RatingLookups.CountryLookup.ResolveCountry(address.CountryName).IsoAlpha2 != "US")
                     {
                         return true;
                     }
                 }
                 
                 // The site country is compared by its full English name, ignoring case.
-                if (!site.Address.CountryName.Equals("United States", StringComparison.InvariantCultureIgnoreCase))
+                if (!site.SiteAddress.CountryName.Equals("United States", StringComparison.InvariantCultureIgnoreCase))
                 {
                     return true;
                 }
                 
-                if (requestedService.IsInternational && shipperState.ShipmentInfo.PackageCountForLabels > 1 &&
-                    !accessorials.IsSelected("Total Shipment Weight"))
+                if (requestedService.IsInternational && Shipment.ShipmentInfo.PackageCountForLabels > 1 &&
+                    !accessorials.ContainsName("Total Shipment Weight"))
                 {
                     return true;
                 }
                 return false;
             }
-            return !ExpressShipping.UseExpressRequest(site, accessorials, requestedService, shipperState.ShipmentInfo);
+            return !WeltaZo.Carriers.Fdx140.Fws.V21.FdxExpressService.AllowStitchPageToShippingLabel(site, accessorials, requestedService, Shipment.ShipmentInfo);
         }
 
         protected virtual string GetMasterTrackingNumber(FV.Ship.CompletedShipmentDetail csd)
@@ -346,40 +345,40 @@ namespace WeltaZo.FDX
         }
 
 
-        protected override void FinalizeShipmentResults(ShipmentResult shipmentResults)
+        protected override void DoAdjustAccountingPrices(WeltaZo.Integration.ShipmentAuditData shipmentResults)
         {
             // Both grand totals end up as the larger of the two, so a rate missing on one side
             // takes the other's value. For example 0 and 12.50 become 12.50 and 12.50.
-            shipmentResults.ResultInfo.GrandTotalPubRate = MathUtility.LargestDecimal(shipmentResults.ResultInfo.GrandTotalPubRate, shipmentResults.ResultInfo.GrandTotalNegRate);
-            shipmentResults.ResultInfo.GrandTotalNegRate = MathUtility.LargestDecimal(shipmentResults.ResultInfo.GrandTotalNegRate, shipmentResults.ResultInfo.GrandTotalPubRate);
+            shipmentResults.ShipResult.GrandTotalPubRate = Math.Max(shipmentResults.ShipResult.GrandTotalPubRate, shipmentResults.ShipResult.GrandTotalNegRate);
+            shipmentResults.ShipResult.GrandTotalNegRate = Math.Max(shipmentResults.ShipResult.GrandTotalNegRate, shipmentResults.ShipResult.GrandTotalPubRate);
 
-            IEnumerable<Package> packageList = shipperState.ShipmentInfo.Packages.Where(x => x.ShipResult != null && (x.Status == PackageStatus.Pending || x.Status == PackageStatus.Shipped || x.Status == PackageStatus.Manifested));
+            IEnumerable<Package> packageList = Shipment.ShipmentInfo.Packages.Where(x => x.ShipResult != null && (x.Status == PackageStatus.Closed || x.Status == PackageStatus.Shipped || x.Status == PackageStatus.Manifested));
             // The sum over package ship weights is used only when no total billing weight came
             // from the carrier.
-            if (shipmentResults.ResultInfo.TotalShipWeight.Equals(0))
+            if (shipmentResults.ShipResult.TotalShipWeight.Equals(0))
             {
-                shipmentResults.ResultInfo.TotalShipWeight = packageList.Sum(x => x.ShipResult.ShipWeight);
+                shipmentResults.ShipResult.TotalShipWeight = packageList.Sum(x => x.ShipResult.ShipWeight);
             }
         }
 
-        protected override void ProcessConsolidationResults(ShipmentResult shipmentResults, ConsolidationResult consolidationResult)
+        protected override void SetConsolidatingFeesAccessorialAmount(WeltaZo.Integration.ShipmentAuditData shipmentResults, at.ConsolidationResult consolidationResult)
         {
-            ISite site = SiteProvider.SiteSettings.GetSite(shipperState.SiteName);
+            var site = at.dD.dK.eA(Shipment.SiteName);
             // Only international services or sites outside the United States are marked as
             // consolidatable.
-            if (requestedService.IsInternational || !site.Address.CountryName.Equals("United States", StringComparison.InvariantCultureIgnoreCase))
+            if (requestedService.IsInternational || !site.SiteAddress.CountryName.Equals("United States", StringComparison.InvariantCultureIgnoreCase))
             {
-                IEnumerable<Package> packageList = shipperState.ShipmentInfo.Packages.Where(x => x.ShipResult != null && (x.Status == PackageStatus.Pending || x.Status == PackageStatus.Shipped || x.Status == PackageStatus.Manifested));
+                IEnumerable<Package> packageList = Shipment.ShipmentInfo.Packages.Where(x => x.ShipResult != null && (x.Status == PackageStatus.Closed || x.Status == PackageStatus.Shipped || x.Status == PackageStatus.Manifested));
                 // The total weight is always rebuilt from package ship weights here, replacing any
                 // carrier billing weight.
-                shipmentResults.ResultInfo.TotalShipWeight = packageList.Sum(x => x.ShipResult.ShipWeight);
+                shipmentResults.ShipResult.TotalShipWeight = packageList.Sum(x => x.ShipResult.ShipWeight);
 
-                consolidationResult.ConsolidateStatus = true;
-                consolidationResult.CanConsolidate = true;
-                consolidationResult.MethodCode = shipmentResults.ResultInfo.ShippingService;
-                consolidationResult.TotalConsolidatePubRate = shipmentResults.ResultInfo.GrandTotalPubRate;
-                consolidationResult.TotalConsolidateNetRate = shipmentResults.ResultInfo.GrandTotalNegRate;
-                consolidationResult.RateConsolidationType = Core.ConsolidationResult.ConsolidateRateType.PerPound;
+                consolidationResult.IsConsolidated = true;
+                consolidationResult.IsSuccessful = true;
+                consolidationResult.SiteService = shipmentResults.ShipResult.ShippingService;
+                consolidationResult.ShipPubRate = shipmentResults.ShipResult.GrandTotalPubRate;
+                consolidationResult.ShipNegRate = shipmentResults.ShipResult.GrandTotalNegRate;
+                consolidationResult.RateType = at.ConsolidationResult.ConsolidateRateType.PerPound;
             }
         }
 
@@ -391,10 +390,10 @@ namespace WeltaZo.FDX
         {
             get
             {
-                var siteAccount = SiteProvider.SiteSettings.GetSite(shipperState.SiteName).GetSiteAccount(shipperState.ShipmentInfo.SiteAccount);
+                var siteAccount = at.dD.dK.eA(Shipment.SiteName).GetAccount(Shipment.ShipmentInfo.SiteAccount);
                 if (siteAccount.AccountProperties == null || siteAccount.AccountProperties.Item == null)
                 {
-                    return FdxAccountDefaults.DefaultAccountProperty(siteAccount);
+                    return DSFdx.FdxAccountData.GetAccountProperties(siteAccount);
                 }
                 return siteAccount.AccountProperties.Item as FdxAccountProperties;
             }

@@ -2,18 +2,18 @@ using System;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
-using WeltaZo.Shippeo;
 using WeltaZo.Integration.DataObjects.Management;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 using FV = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy;
 
 namespace WeltaZo.FDX
 {
-    internal class Voider : ApiVoider
+    internal class Voider : at.ShipmentRemover
     {
         /// <summary>
-        /// Packages are marked as errored on every path: early exits, success, and failure.
+        /// Packages are voided locally on every path: early exits, success, and failure.
         /// </summary>
-        public override void VoidShipment(Core.Shipment shipment)
+        public override void Process(Core.Shipment shipment)
         {
             // A shipment that is completed, already void, or has no package list is not sent to
             // the carrier.
@@ -34,15 +34,15 @@ namespace WeltaZo.FDX
                 return;
             }
 
-            ISite site = SiteProvider.SiteSettings.GetSite(shipment.ShipmentInfo.SiteAccount.SiteName);
+            var site = at.dD.dK.eA(shipment.ShipmentInfo.SiteAccount.SiteName);
             var serviceCode = shipment.ShipmentInfo.RequestedService.Item as SiteService;
-            FdxAccountProperties accountInfo = site.GetSiteAccount(serviceCode.CarrierAbbreviation, shipment.ShipmentInfo.SiteAccount.SiteAccountName, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber).AccountProperties.Item as FdxAccountProperties;
+            FdxAccountProperties accountInfo = site.GetAccountByIdentifier(serviceCode.CarrierAbbreviation, shipment.ShipmentInfo.SiteAccount.SiteAccountName, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber).AccountProperties.Item as FdxAccountProperties;
 
             try
             {
-                using (var soapVoid = new GroundSoap(accountInfo))
+                using (var soapVoid = new cxP.crq(accountInfo))
                 {
-                    soapVoid.VoidGroundShipment(serviceCode, shipment.ShipmentInfo.ShipResult.MasterTrackingNumber);
+                    soapVoid.cK(serviceCode, shipment.ShipmentInfo.ShipResult.MasterTrackingNumber);
                 }
             }
             catch (WeltaZoException dex)
@@ -65,14 +65,14 @@ namespace WeltaZo.FDX
                 return;
             }
 
-            // Set package status to error for post shipment status
-            var packageCompletion = new PackageCompletion();
+            // Void the packages locally after the carrier void
+            var packageCompletion = new Core.Processing.PackageVoider();
             foreach (Package tmpPackage in shipment.ShipmentInfo.Packages)
             {
-                // Only pending or shipped packages are marked; other statuses stay as they are.
-                if (tmpPackage.Status == PackageStatus.Pending || tmpPackage.Status == PackageStatus.Shipped)
+                // Only closed or shipped packages are voided; other statuses stay as they are.
+                if (tmpPackage.Status == PackageStatus.Closed || tmpPackage.Status == PackageStatus.Shipped)
                 {
-                    packageCompletion.SetPackageStatusError(shipment, tmpPackage.PackageIdentifier.PackageNumber);
+                    packageCompletion.Process(shipment, tmpPackage.PackageIdentifier.PackageNumber);
                 }
             }
         }

@@ -229,6 +229,12 @@ namespace App.Shipping.Support
             return new DateTime(time.Ticks - (time.Ticks % interval.Ticks), time.Kind);
         }
 
+        /// <summary>The same rounding of a time with its UTC offset, which it keeps.</summary>
+        public static DateTimeOffset gj(DateTimeOffset time, TimeSpan interval)
+        {
+            return new DateTimeOffset(gj(time.DateTime, interval), time.Offset);
+        }
+
         #endregion
 
         #region Objects

@@ -1,18 +1,18 @@
 using System;
 
-using cme = WeltaZo.Carriers.Fdx.Fws.V20.Proxy.Ship;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
-using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
+using SiteService = WeltaZo.Integration.DataObjects.Management.SiteService;
+using AccountIdentifier = WeltaZo.Integration.DataObjects.Rating.AccountIdentifier;
 
 namespace Pelreto.FedExWebService.SoapLibrary.Services
 {
 	/// <summary>
 	/// Wrapper class used to calculate package rates.
 	/// </summary>
-	internal class PackageRateService : BillingWeightSqlService
+	internal class PackageRateService : WeltaZo.Carriers.Rating.Calculators.IPackageRateCalculator
 	{
 		private readonly PackageInfo _packageInfo;
 		private readonly DateTime _shipDate;
@@ -23,7 +23,7 @@ namespace Pelreto.FedExWebService.SoapLibrary.Services
 		private readonly AddressInfo _originAddress;
 		private readonly AddressInfo _destinationAddress;
 		private PackageRate _packageRate;
-		protected readonly ShippingWeightService _shippingWeightService;
+		protected readonly LN.WeightCalculator _shippingWeightService;
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="PackageRateService"/> class.
@@ -79,18 +79,17 @@ namespace Pelreto.FedExWebService.SoapLibrary.Services
 			_siteName = siteName;
 			// Everything below depends on this site lookup, so the site name must resolve before
 			// any other setup can run.
-			var site = CurrentSiteManager.Current.GetSite(siteName);
+			var site = at.dD.dK.eA(siteName);
 
-			var siteServiceTemp = site.GetSiteService(siteServiceCode);
+			var siteServiceTemp = site.FindWSService(siteServiceCode);
 			// An unknown service code is fatal here, so a bad code fails when the service is
 			// constructed rather than later during rating.
 			if (siteServiceTemp == null)
 			{
-				throw SystemError.Fatal(WeltaZo.Integration.Resources.MessageKeys.Exceptions.NotFound, "Site Service");
+				throw App.Shipping.Support.ShipmentHelpers.CreateException(WeltaZo.Integration.Resources.MessageKeys.Exceptions.NotFound, "Site Service");
 			}
-			// The site service is converted to its guided rating form once and reused by every
-			// GetRate call.
-			_siteService = siteServiceTemp.ToGuidedRatingSiteService();
+			// The site service is reused by every GetRate call.
+			_siteService = siteServiceTemp;
 
 			// The street address parameter is accepted but never put into the destination, so
 			// rating sees only city, state, zip and country.
@@ -105,9 +104,8 @@ namespace Pelreto.FedExWebService.SoapLibrary.Services
 				IsSaturdayDelivery = isSaturdayDelivery
 			};
 
-			// The origin comes only from the site's country, not from the origin country
-			// parameter.
-			_originAddress = CachedRatingData.GetCountryInfo(site.Country);
+			// The origin comes from the site's address, not from the origin country parameter.
+			_originAddress = WeltaZo.Core.RateShopping.RateShopExtensions.CreateAddressInfo(site.SiteAddress);
 			
 			_packageInfo = new PackageInfo
 			{
@@ -120,7 +118,7 @@ namespace Pelreto.FedExWebService.SoapLibrary.Services
 
 			// The account is looked up by carrier, name and number; its returned values, not the
 			// parameters, fill the identifier.
-			var account = site.GetAccount(carrierAbbreviation, siteAccountName, siteAccountNumber);
+			var account = site.GetAccountByIdentifier(carrierAbbreviation, siteAccountName, siteAccountNumber);
 			
 
 			_accountIdentifier = new AccountIdentifier
@@ -134,11 +132,11 @@ namespace Pelreto.FedExWebService.SoapLibrary.Services
 			// This is null when the account's properties are not FedEx properties, and that null
 			// is then passed to the rating service.
 			_accountProperties = account.AccountProperties.Item as FdxAccountProperties;
-			_shippingWeightService = new ShippingWeightService(siteName, siteServiceCode, _accountIdentifier.SiteAccountNumber);
+			_shippingWeightService = new LN.WeightCalculator(siteName, siteServiceCode, _accountIdentifier.SiteAccountNumber);
 
 			// This weight result is thrown away; it is computed only for its side effects when the
 			// service is constructed.
-			_shippingWeightService.PackageWeight(shipDate, _packageInfo.ActualWeight, _packageInfo.DimLength, _packageInfo.DimWidth, _packageInfo.DimHeight, 0, _packageInfo.IsUnboxed);
+			_shippingWeightService.CalculateShipWeight(shipDate, _packageInfo.ActualWeight, _packageInfo.DimLength, _packageInfo.DimWidth, _packageInfo.DimHeight, 0, _packageInfo.IsUnboxed);
 
 			_packageRate = null;
 		}
@@ -150,9 +148,9 @@ namespace Pelreto.FedExWebService.SoapLibrary.Services
 		{
 			// The service level is parsed before calling the rating service; a code of zero or
 			// less leaves the rate's own level unchanged.
-			var guidedServiceLevelCode = CarrierServices.ParseCode(_siteService.ServiceLevel);
+			var guidedServiceLevelCode = App.Shipping.Support.ShipmentHelpers.fr(_siteService.ServiceLevel);
 
-			using (var fdxRatingService = new FedExWebServiceRatingService(_accountProperties))
+			using (var fdxRatingService = cwp.FdxApiFactory.CreateAccountProvider(_accountProperties))
 			{
 				// The rate is filled with identifying fields first; the rating call then completes
 				// it, or may replace it, by ref.
@@ -170,7 +168,7 @@ namespace Pelreto.FedExWebService.SoapLibrary.Services
 					SiteServiceDescription = _siteService.SiteServiceDescription
 				};
 
-				fdxRatingService.GetRate(_siteName, _siteService, _originAddress, _destinationAddress, _packageInfo, ref _packageRate, _shipDate);
+				fdxRatingService.Rate(_siteName, _siteService, _originAddress, _destinationAddress, _packageInfo, ref _packageRate, _shipDate);
 			
 
 				// A null after the call means no rate was found, and this becomes a rating
@@ -194,13 +192,13 @@ namespace Pelreto.FedExWebService.SoapLibrary.Services
 		/// </summary>
 		/// <remarks> This method exposes the underlying stored procedure.</remarks>
 		/// <returns>Object containing the current package weight.</returns>
-		public PackageWeight GetPackageWeight()
+		public PackageWeight GetShipWeight()
 		{
 			// Before GetRate runs, or when the rate has no weight, the weight is computed on
 			// demand, and unboxed is always treated as false.
 			if (_packageRate == null || _packageRate.PackageWeight == null)
 			{
-				return _shippingWeightService.PackageWeight(_shipDate, _packageInfo.ActualWeight, _packageInfo.DimLength, _packageInfo.DimWidth, _packageInfo.DimHeight, 0, false);			
+				return _shippingWeightService.CalculateShipWeight(_shipDate, _packageInfo.ActualWeight, _packageInfo.DimLength, _packageInfo.DimWidth, _packageInfo.DimHeight, 0, false);			
 			}
 
 			return _packageRate.PackageWeight;

@@ -71,8 +71,8 @@ namespace WeltaZo.Carriers.Fdx.Fws.HoldAtLocation
                 {
                     ParentCredential = new WebAuthenticationCredential
                     {
-                        Key = _fwsCredentials.FwsDevKey,
-                        Password = _fwsCredentials.FwsDevPwd
+                        Key = _fwsCredentials.Key,
+                        Password = _fwsCredentials.Password
                     },
                     UserCredential = new WebAuthenticationCredential
                     {
@@ -89,7 +89,7 @@ namespace WeltaZo.Carriers.Fdx.Fws.HoldAtLocation
                 },
                 TransactionDetail = new TransactionDetail
                 {
-                    CustomerTransactionId = WeltaZo.ExternalInterfaces.RandomStringGenerator.ES(7)
+                    CustomerTransactionId = Ex.IdentifierGenerator.ES(7)
                 },
                 Version = new VersionId
                 {
@@ -175,7 +175,7 @@ namespace WeltaZo.Carriers.Fdx.Fws.HoldAtLocation
         {
             // When the country name has no match, the address falls back to the United States code
             // and name rather than failing.
-            var country = Carriers.Fx.Countries.GetByCanonicalName(referenceAddress.CountryName);
+            var country = RatingLookups.CountryLookup.ResolveCountry(referenceAddress.CountryName);
             var result = new Address
             {
                 StreetLines = new[]

@@ -2,10 +2,9 @@ using System;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Core;
-using WeltaZo.Integration.DataObjects.Utility;
 using WeltaZo.Integration.DataObjects.Management;
-using WeltaZo.Integration.Interfaces.Management;
 using Shipment = WeltaZo.Core.Shipment;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 
 namespace WeltaZo.Carriers.Fdx140.Fws.V21
 {
@@ -13,25 +12,25 @@ namespace WeltaZo.Carriers.Fdx140.Fws.V21
     /// Void for express shipments. Single packages of a multi-package shipment are voided with the
     /// carrier; shipments without a master tracking number go straight to the base void.
     /// </summary>
-    class FdxExpressVoid : BaseHandleShipment
+    class FdxExpressVoid : WeltaZo.Core.Processing.PackageVoider
     {
         #region Methods
 
         /// <summary>
         /// Void a package
         /// </summary>
-        public override void Void(Shipment shipment, int packageNumber)
+        public override void Process(Shipment shipment, int packageNumber)
         {
             //Are we dealing with a master or a simple shipment?
             if (shipment.ShipmentInfo.ShipResult == null || string.IsNullOrEmpty(shipment.ShipmentInfo.ShipResult.MasterTrackingNumber))
             {
-                base.Void(shipment, packageNumber);
+                base.Process(shipment, packageNumber);
                 return;
             }
             //Store any global variables we need to access. 
-            var asset = WeltaZoServices.Management.GetSite(shipment.ShipmentInfo.SiteAccount.SiteName);
+            var asset = at.dD.dK.eA(shipment.ShipmentInfo.SiteAccount.SiteName);
             var service = shipment.ShipmentInfo.RequestedService.Item as SiteService;
-            var account = asset.FindByAccount(service.CarrierAbbreviation,
+            var account = asset.GetAccountByIdentifier(service.CarrierAbbreviation,
                 shipment.ShipmentInfo.SiteAccount.SiteAccountName,
                 shipment.ShipmentInfo.SiteAccount.SiteAccountNumber);
             // Without FDX account properties accountProps is null, which is passed on to the
@@ -39,19 +38,19 @@ namespace WeltaZo.Carriers.Fdx140.Fws.V21
             var accountProps = account.AccountProperties.Item as FdxAccountProperties;
             var package = shipment.GetPackage(packageNumber);
 
-            var businessRules = new BusinessRules(shipment.ShipmentInfo.SiteAccount.SiteName, service);
+            var businessRules = new crw.cto(shipment.ShipmentInfo.SiteAccount.SiteName, service);
             // International, ground and express COD shipments are refused before anything is
             // voided locally.
-            if (businessRules.IsInternationalShipment)
+            if (businessRules.IsInternational)
             {
                 throw new CarrierModuleException("Package voiding is not supported for FedEx international shipments.");
             }
-            if (businessRules.IsStandardGroundShipment)
+            if (businessRules.bTA)
             {
                 throw new CarrierModuleException("Package voiding is not supported for FedEx ground shipments.");
             }
-            ShipmentAccessorials accessorials = new ShipmentAccessorials(shipment.ShipmentInfo, package);
-            if (businessRules.IsExpressShipment && accessorials.ContainsAccessorial("Collect On Delivery"))
+            var accessorials = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, package);
+            if (businessRules.ctC && accessorials.ContainsName("Collect On Delivery"))
             {
                 throw new CarrierModuleException("Package voiding is not supported for FedEx express shipments with COD.");
             }
@@ -59,7 +58,7 @@ namespace WeltaZo.Carriers.Fdx140.Fws.V21
             //Child packages do not have tracking numbers - set on the master. 
             if (package.ShipResult == null || string.IsNullOrEmpty(package.ShipResult.TrackingNumber))
             {
-                base.Void(shipment, packageNumber);
+                base.Process(shipment, packageNumber);
                 return;
             }
             //the package holding the master tracking number cannot be voided
@@ -70,9 +69,9 @@ namespace WeltaZo.Carriers.Fdx140.Fws.V21
 
             try
             {
-                using (FdxConnection fdxConn = new FdxConnection(accountProps))
+                using (cxP.crq fdxConn = new cxP.crq(accountProps))
                 {
-                    fdxConn.Void(service, package.ShipResult.TrackingNumber);
+                    fdxConn.cL(service, package.ShipResult.TrackingNumber);
                 }
             }
             catch (WeltaZoException dex)
@@ -85,7 +84,7 @@ namespace WeltaZo.Carriers.Fdx140.Fws.V21
             {
                 // The local void always runs, even when the carrier call fails, so the package is
                 // marked voided either way.
-                base.Void(shipment, packageNumber);
+                base.Process(shipment, packageNumber);
             }
         }
         #endregion

@@ -7,8 +7,8 @@ using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
-using WeltaZo.Integration.Interfaces.Management;
 using Shipment = WeltaZo.Core.Shipment;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 using Ship = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
 
 namespace WeltaZo.Carriers.Fdx140.Fws.V21
@@ -18,12 +18,12 @@ namespace WeltaZo.Carriers.Fdx140.Fws.V21
     /// weights, zone, delivery date, tracking numbers and labels from the carrier reply into the
     /// shipment and package results.
     /// </summary>
-    class FdxExpressService : FdxExpressServiceBase
+    class FdxExpressService : WeltaZo.Core.Processing.PackageShipper
     {
         #region Members
 
-        private readonly BusinessRules businessRules;
-        private readonly RateHelpers rateHelpers;
+        private readonly crw.cto businessRules;
+        private readonly LN.WeightCalculator rateHelpers;
 
         #endregion
 
@@ -34,9 +34,9 @@ namespace WeltaZo.Carriers.Fdx140.Fws.V21
         {
             // The requested service is assumed to be a SiteService; any other item type leaves si
             // null and the constructor throws on si.SiteServiceCode.
-            var si = _shipment.ShipmentInfo.RequestedService.Item as SiteService;
-            businessRules = new BusinessRules(_shipment.SiteName, si);
-            rateHelpers = new RateHelpers(shipment.SiteName, si.SiteServiceCode, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber);
+            var si = Shipment.ShipmentInfo.RequestedService.Item as SiteService;
+            businessRules = new crw.cto(Shipment.SiteName, si);
+            rateHelpers = new LN.WeightCalculator(shipment.SiteName, si.SiteServiceCode, shipment.ShipmentInfo.SiteAccount.SiteAccountNumber);
         }
 
         #endregion
@@ -47,14 +47,14 @@ namespace WeltaZo.Carriers.Fdx140.Fws.V21
         /// Returns only the special services from the business rules that the package does not
         /// already carry, so nothing stored with the shipment is added twice.
         /// </summary>
-        protected override List<SpecialService> ValidateSpecialServices()
+        protected override List<SpecialService> GetSpecialServices()
         {
             var specialServices = new List<SpecialService>();
-            foreach (var serv in businessRules.ValidateSpecialServices(_shipment.ShipmentInfo, _package))
+            foreach (var serv in businessRules.aeX(Shipment.ShipmentInfo, Package))
             {
                 // Remove all special services defined in the website code which matches any 
                 // asset special services already created and currently stored with the shipment information.                  
-                if (!_shipment.HasPackageSpecialService(_package.PackageIdentifier.PackageNumber, serv.SpecialServiceName))
+                if (!Shipment.HasPackageSpecialService(Package.PackageIdentifier.PackageNumber, serv.SpecialServiceName))
                     specialServices.Add(serv);
             }
             return specialServices;
@@ -64,15 +64,15 @@ namespace WeltaZo.Carriers.Fdx140.Fws.V21
         /// Everything below runs only when the site and destination pass
         /// AllowStitchPageToShippingLabel; otherwise the results are left unchanged.
         /// </summary>
-        protected override void ProcessResult(ShipmentResults shipmentResults, PackageShipResult packageResults)
+        protected override void ApplyCarrierResults(WeltaZo.Integration.ShipmentAuditData shipmentResults, WeltaZo.Integration.PackageAuditData packageResults)
         {
-            var localShipmentAccessorials = new ShipmentAccessorials(_shipment.ShipmentInfo, _package);
-            if (AllowStitchPageToShippingLabel(WeltaZoServices.Management.GetSite(_shipment.SiteName), localShipmentAccessorials,businessRules, _shipment.ShipmentInfo))
+            var localShipmentAccessorials = new App.Shipping.Support.ShipmentReferenceLookup(Shipment.ShipmentInfo, Package);
+            if (AllowStitchPageToShippingLabel(at.dD.dK.eA(Shipment.SiteName), localShipmentAccessorials,businessRules, Shipment.ShipmentInfo))
             {
 
-                using (var connection = new FdxConnection(FdxAccount))
+                using (var connection = new cxP.crq(FdxAccount))
                 {
-                    var shipResults = connection.Asset(_shipment, _package, shipmentResults.ShipResult.MasterTrackingNumber);
+                    var shipResults = connection.da(Shipment, Package, shipmentResults.ShipResult.MasterTrackingNumber);
 
                     // Note: This code uses the FDX defined labels. Do not attempt to create separate labels. Only one type should be used.
                     var allLabelString = new StringBuilder();
@@ -96,7 +96,7 @@ namespace WeltaZo.Carriers.Fdx140.Fws.V21
                             // The zone is taken from the list rate first. The account rate below
                             // fills it only when this leaves it at zero or below, for example when
                             // RateZone does not parse to a number.
-                            shipmentResults.ShipResult.Zone = ConvertHelper.ParseInt(req.RateZone);
+                            shipmentResults.ShipResult.Zone = App.Shipping.Support.ShipmentHelpers.fr(req.RateZone);
                         }
                         //  The second rate should be the discount rate if the reference is set
                         var disc = shipResults.ShipmentRating.ShipmentRateDetails.FirstOrDefault(x => x.RateType == Ship.ReturnedRateType.PAYOR_ACCOUNT_SHIPMENT);
@@ -113,14 +113,14 @@ namespace WeltaZo.Carriers.Fdx140.Fws.V21
                             }
                             if (shipmentResults.ShipResult.Zone <= 0)
                             {
-                                shipmentResults.ShipResult.Zone = ConvertHelper.ParseInt(disc.RateZone);
+                                shipmentResults.ShipResult.Zone = App.Shipping.Support.ShipmentHelpers.fr(disc.RateZone);
                             }
                         }
                         // disc can be null here when neither account rate type was returned, so
                         // RateZone is read off a null reference in that case.
                         if (shipmentResults.ShipResult.Zone <= 0)
                         {
-                            shipmentResults.ShipResult.RouteCode = ConvertHelper.ParseCode(disc.RateZone, 24);
+                            shipmentResults.ShipResult.RouteCode = App.Shipping.Support.ShipmentHelpers.fc(disc.RateZone, 24);
                         }
                     }
 
@@ -135,7 +135,7 @@ namespace WeltaZo.Carriers.Fdx140.Fws.V21
 
                     // MasterTrackingNumber may be written again further down by AddMasterTN, which
                     // then takes precedence.
-                    if (businessRules.IsPackageTrackingValid && shipResults.MasterTrackingId != null)
+                    if (businessRules.ctC && shipResults.MasterTrackingId != null)
                     {
                         shipmentResults.ShipResult.MasterTrackingNumber = shipResults.MasterTrackingId.TrackingNumber;
                         var tn = shipResults.MasterTrackingId.TrackingNumber;
@@ -146,14 +146,14 @@ namespace WeltaZo.Carriers.Fdx140.Fws.V21
                     {
                         // Shipment-level documents are always attached to package 1, whichever
                         // package is being processed.
-                        ImageTransformations.AddImageData(_shipment.GetPackage(1), shipResults.ShipmentDocuments);
+                        dalneNor.FwsShippingDocuments.StoreShippingDocuments(Shipment.GetPackage(1), shipResults.ShipmentDocuments);
                     }
 
                     if (shipResults.CompletedPackageDetails != null)
                     {
                         // The carrier reports SequenceNumber as a string, so the package number is
                         // converted to text before comparing.
-                        var pkg = shipResults.CompletedPackageDetails.FirstOrDefault(x => x.SequenceNumber == _package.PackageIdentifier.PackageNumber.ToString());
+                        var pkg = shipResults.CompletedPackageDetails.FirstOrDefault(x => x.SequenceNumber == Package.PackageIdentifier.PackageNumber.ToString());
                         if (pkg != null)
                         {
                             if (pkg.PackageRating != null && pkg.PackageRating.PackageRateDetails != null)
@@ -196,8 +196,8 @@ namespace WeltaZo.Carriers.Fdx140.Fws.V21
                             // Each rate fills in from the other when it is missing, so a reply
                             // with only one rate type still sets both published and negotiated
                             // rates.
-                            packageResults.ShipResult.ShipPubRate = RateMath.Coalesce(new[] { packageResults.ShipResult.ShipPubRate, packageResults.ShipResult.ShipNegRate });
-                            packageResults.ShipResult.ShipNegRate = RateMath.Coalesce(new[] { packageResults.ShipResult.ShipNegRate, packageResults.ShipResult.ShipPubRate });
+                            packageResults.ShipResult.ShipPubRate = new[] { packageResults.ShipResult.ShipPubRate, packageResults.ShipResult.ShipNegRate }.FirstOrDefault(x => x != 0m);
+                            packageResults.ShipResult.ShipNegRate = new[] { packageResults.ShipResult.ShipNegRate, packageResults.ShipResult.ShipPubRate }.FirstOrDefault(x => x != 0m);
 
                             // These overwrite the tracking number set from MasterTrackingId above
                             // with the package's own ids.
@@ -238,14 +238,14 @@ namespace WeltaZo.Carriers.Fdx140.Fws.V21
 
                             if (pkg.PackageDocuments != null)
                             {
-                                ImageTransformations.AddImageData(_package, pkg.PackageDocuments);
+                                dalneNor.FwsShippingDocuments.StoreShippingDocuments(Package, pkg.PackageDocuments);
                             }
                         }
                     }
 
                     //adding dim weight and chargeable weights incase they were not set on the pkg.
                     //Only do this because we are certified for Dim Weights.
-                    var result = rateHelpers.MinimumShipWeight(_package.ShipDateTime.Date, _package.ActualWeight, _package.Length, _package.Width, _package.Height, 0, null);
+                    var result = rateHelpers.CalculateShipWeight(Package.ShipDateTime.Date, Package.ActualWeight, Package.Length, Package.Width, Package.Height, 0, null);
                     // Weights from the carrier take precedence; the local minimum-weight
                     // calculation fills only values still at zero.
                     if (result != null)
@@ -282,7 +282,7 @@ namespace WeltaZo.Carriers.Fdx140.Fws.V21
                     // When no label part came back, the package images are left as they were.
                     if (allLabelString.Length > 0)
                     {
-                        LabelHelper.SetImageLabels(_package, LabelType.ZPL2, allLabelString.ToString());
+                        WeltaZo.Integration.Helpers.FreightLabelStorage.SavePackageLabel(Package, LabelType.ZPL2, allLabelString.ToString());
                     }
                 }
             }
@@ -293,11 +293,11 @@ namespace WeltaZo.Carriers.Fdx140.Fws.V21
         /// multi-package international shipment lacking the "Total Shipment Weight" accessorial.
         /// The site country is compared by name, case-insensitively.
         /// </summary>
-        public static bool AllowStitchPageToShippingLabel(SiteInfo site, 
-            ShipmentAccessorials accessorials, BusinessRules atbp, WeltaZo.Integration.DataObjects.Shipping.Shipment shipment)
+        public static bool AllowStitchPageToShippingLabel(WeltaZo.Integration.Managers.Site site, 
+            App.Shipping.Support.ShipmentReferenceLookup accessorials, crw.cto atbp, WeltaZo.Integration.DataObjects.Shipping.Shipment shipment)
         {
             //Only for US warehouse, not Puerto_Rico
-            if (!site.Address.CountryName.Equals("United States", StringComparison.InvariantCultureIgnoreCase))
+            if (!site.SiteAddress.CountryName.Equals("United States", StringComparison.InvariantCultureIgnoreCase))
                 return false;
 
             //Only for US Destinations
@@ -308,7 +308,7 @@ namespace WeltaZo.Carriers.Fdx140.Fws.V21
                 // check is skipped and the shipment counts as domestic.
                 if (toAddress != null && !string.IsNullOrEmpty(toAddress.CountryName))
                 {
-                    var countryIso = CountryLookup.GetCountry(toAddress.CountryName).IsoAlpha2;
+                    var countryIso = RatingLookups.CountryLookup.ResolveCountry(toAddress.CountryName).IsoAlpha2;
                     if (countryIso != "US")
                     {
                         return false;
@@ -316,7 +316,7 @@ namespace WeltaZo.Carriers.Fdx140.Fws.V21
                 }
             }
 
-            if (shipment.PackageCountForLabels > 1 && !accessorials.ContainsAccessorial("Total Shipment Weight") && atbp.IsInternationalShipment)
+            if (shipment.PackageCountForLabels > 1 && !accessorials.ContainsName("Total Shipment Weight") && atbp.IsInternational)
                 return false;
 
             return true;
@@ -390,9 +390,9 @@ namespace WeltaZo.Carriers.Fdx140.Fws.V21
         /// </summary>
         protected virtual bool AddMasterTN()
         {
-            if (_shipment.ShipmentInfo.Packages == null)
+            if (Shipment.ShipmentInfo.Packages == null)
                 return true;
-            return _shipment.ShipmentInfo.Packages.Any(x => x.Status != PackageStatus.Voided
+            return Shipment.ShipmentInfo.Packages.Any(x => x.Status != PackageStatus.Voided
                                                     && x.Status != PackageStatus.Manifested
                                                     && x.Status != PackageStatus.InTransit);
         }
@@ -401,37 +401,37 @@ namespace WeltaZo.Carriers.Fdx140.Fws.V21
         {
             get
             {
-                var asset = WeltaZoServices.Management.GetSite(_shipment.SiteName);
-                var account = asset.FindAccount(_shipment.ShipmentInfo.SiteAccount);
+                var asset = at.dD.dK.eA(Shipment.SiteName);
+                var account = asset.GetAccount(Shipment.ShipmentInfo.SiteAccount);
                 // Accounts without stored properties get the default integrator account.
                 if (account.AccountProperties == null || account.AccountProperties.Item == null)
                 {
-                    return FdxIntegratorNetwork.GetDefaultAccount(account);
+                    return DSFdx.FdxAccountData.GetAccountProperties(account);
                 }
                 return account.AccountProperties.Item as FdxAccountProperties;
             }
         }
 
-        protected override PackageRate GetPublishedRate()
+        protected override PackageRate GetRate()
         {
-            var si = _shipment.ShipmentInfo.RequestedService.Item as SiteService;
-            return new Dalsalor.Xml.V14.Proxy.DalsalorRateService(_shipment.SiteName,
+            var si = Shipment.ShipmentInfo.RequestedService.Item as SiteService;
+            return new NE.So(Shipment.SiteName,
                 si.SiteServiceCode,
                 si.CarrierAbbreviation,
-                _shipment.ShipmentInfo.SiteAccount.SiteAccountName,
-                _shipment.ShipmentInfo.SiteAccount.SiteAccountNumber,
-                _shipment.ShipmentInfo.ShipToAddress.AddressLine1,
-                _shipment.ShipmentInfo.ShipToAddress.City,
-                _shipment.ShipmentInfo.ShipToAddress.State,
-                _shipment.ShipmentInfo.ShipToAddress.PostalCode,
-                _shipment.ShipmentInfo.ShipToAddress.CountryName,
-                _shipment.ShipmentInfo.ShipFromAddress.CountryName,
+                Shipment.ShipmentInfo.SiteAccount.SiteAccountName,
+                Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber,
+                Shipment.ShipmentInfo.ShipToAddress.AddressLine1,
+                Shipment.ShipmentInfo.ShipToAddress.City,
+                Shipment.ShipmentInfo.ShipToAddress.State,
+                Shipment.ShipmentInfo.ShipToAddress.PostalCode,
+                Shipment.ShipmentInfo.ShipToAddress.CountryName,
+                Shipment.ShipmentInfo.ShipFromAddress.CountryName,
                 CountryIsoType.Unknown,
-                _package.ActualWeight,
-                _package.Length,
-                _package.Width,
-                _package.Height,
-                _package.ShipDateTime.Date,
+                Package.ActualWeight,
+                Package.Length,
+                Package.Width,
+                Package.Height,
+                Package.ShipDateTime.Date,
                 null
                 ).GetRate();
         }
@@ -440,14 +440,14 @@ namespace WeltaZo.Carriers.Fdx140.Fws.V21
         /// The base call may change the grand totals; international shipments keep the rates
         /// captured before it.
         /// </summary>
-        protected override void AddAdditionalReferences_DeliveryDate(ShipmentResults shipmentResults)
+        protected override void UpdateCarrierResults(WeltaZo.Integration.ShipmentAuditData shipmentResults)
         {
             var requestedPubRate = shipmentResults.ShipResult.GrandTotalPubRate;
             var requestedNegRate = shipmentResults.ShipResult.GrandTotalNegRate;
-            base.AddAdditionalReferences_DeliveryDate(shipmentResults);
+            base.UpdateCarrierResults(shipmentResults);
 
             //if international, reset back to requested rate
-            if (businessRules.IsInternationalShipment)
+            if (businessRules.IsInternational)
             {
                 shipmentResults.ShipResult.GrandTotalNegRate = requestedNegRate;
                 shipmentResults.ShipResult.GrandTotalPubRate = requestedPubRate;

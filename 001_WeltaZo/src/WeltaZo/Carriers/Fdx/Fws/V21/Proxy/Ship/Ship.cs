@@ -525,6 +525,9 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
                 this.usmcaDetailField = value;
             }
         }
+
+        [XmlElementAttribute(Order = 18)]
+        public NaftaCommodityDetail NaftaDetail { get; set; }
     }
 
     /// <remarks/>

@@ -49,7 +49,7 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Location
 
         public string MeterNumber { get; set; }
 
-        public string Region { get; set; }
+        public ExpressRegionCode Region { get; set; }
 
         public bool RegionSpecified { get; set; }
     }
@@ -61,7 +61,7 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Location
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/locs/v11")]
     public class Distance
     {
-        public string Units { get; set; }
+        public DistanceUnits Units { get; set; }
 
         public bool UnitsSpecified { get; set; }
 
@@ -237,23 +237,23 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Location
 
         public ClientDetail ClientDetail { get; set; }
 
-        public string Constraints { get; set; }
+        public SearchLocationConstraints Constraints { get; set; }
 
         public System.DateTime EffectiveDate { get; set; }
 
         public bool EffectiveDateSpecified { get; set; }
 
-        public string LocationsSearchCriterion { get; set; }
+        public LocationsSearchCriteriaType LocationsSearchCriterion { get; set; }
 
         public bool LocationsSearchCriterionSpecified { get; set; }
 
-        public string MultipleMatchesAction { get; set; }
+        public MultipleMatchesActionType MultipleMatchesAction { get; set; }
 
         public bool MultipleMatchesActionSpecified { get; set; }
 
         public TransactionDetail TransactionDetail { get; set; }
 
-        public string Version { get; set; }
+        public VersionId Version { get; set; }
 
         public WebAuthenticationDetail WebAuthenticationDetail { get; set; }
     }

@@ -526,7 +526,7 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/rate/v31")]
     public class RateReplyDetail
     {
-        public string DeliveryTimestamp { get; set; }
+        public System.DateTime DeliveryTimestamp { get; set; }
 
         public bool DeliveryTimestampSpecified { get; set; }
 

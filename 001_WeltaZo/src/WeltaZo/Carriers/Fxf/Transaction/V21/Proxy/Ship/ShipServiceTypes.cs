@@ -141,6 +141,16 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     [DebuggerStepThroughAttribute()]
     [DesignerCategoryAttribute("code")]
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class CodReturnPackageDetail
+    {
+        public ShippingDocument Label { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public class CommercialInvoiceDetail
     {
         [XmlElementAttribute("CustomerImageUsages")]
@@ -156,15 +166,16 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public class CompletedPackageDetail
     {
-        public string CodReturnDetail { get; set; }
+        public CodReturnPackageDetail CodReturnDetail { get; set; }
 
         public ShippingDocument Label { get; set; }
 
-        public string OperationalDetail { get; set; }
+        public PackageOperationalDetail OperationalDetail { get; set; }
 
-        public string PackageDocuments { get; set; }
+        [XmlElementAttribute("PackageDocuments")]
+        public ShippingDocument[] PackageDocuments { get; set; }
 
-        public string PackageRating { get; set; }
+        public PackageRating PackageRating { get; set; }
 
         public string SequenceNumber { get; set; }
 
@@ -180,12 +191,14 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     public class CompletedShipmentDetail
     {
         [XmlElementAttribute("AssociatedShipments")]
-        public char[] AssociatedShipments { get; set; }
+        public AssociatedShipmentDetail[] AssociatedShipments { get; set; }
 
         [XmlElementAttribute("CompletedPackageDetails")]
         public CompletedPackageDetail[] CompletedPackageDetails { get; set; }
 
         public TrackingId MasterTrackingId { get; set; }
+
+        public ShipmentOperationalDetail OperationalDetail { get; set; }
 
         [XmlElementAttribute("ShipmentDocuments")]
         public ShippingDocument[] ShipmentDocuments { get; set; }
@@ -209,6 +222,8 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
         public string PersonName { get; set; }
 
         public string PhoneNumber { get; set; }
+
+        public string Title { get; set; }
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -407,6 +422,22 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     [DebuggerStepThroughAttribute()]
     [DesignerCategoryAttribute("code")]
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class DateRange
+    {
+        public System.DateTime Begins { get; set; }
+
+        public bool BeginsSpecified { get; set; }
+
+        public System.DateTime Ends { get; set; }
+
+        public bool EndsSpecified { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public class DeleteShipmentRequest
     {
         public ClientDetail ClientDetail { get; set; }
@@ -492,8 +523,29 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     [DebuggerStepThroughAttribute()]
     [DesignerCategoryAttribute("code")]
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class EtdDetail
+    {
+        [XmlElementAttribute("DocumentReferences")]
+        public UploadDocumentReferenceDetail[] DocumentReferences { get; set; }
+
+        [XmlElementAttribute("RequestedDocumentCopies")]
+        public RequestedShippingDocumentType[] RequestedDocumentCopies { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public class ExpressFreightDetail
     {
+        public string BookingConfirmationNumber { get; set; }
+
+        public bool PackingListEnclosed { get; set; }
+
+        public bool PackingListEnclosedSpecified { get; set; }
+
+        public string ShippersLoadAndCount { get; set; }
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -504,6 +556,16 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
         FEDEX_AUTHORIZED_SHIP_CENTER,
         FEDEX_EXPRESS_STATION,
         FEDEX_ONSITE,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class FreightAddressLabelDetail
+    {
+        public ShippingDocumentFormat Format { get; set; }
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -569,6 +631,8 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     {
         GUARANTEED_DATE,
         GUARANTEED_MORNING,
+        GUARANTEE_DATE,
+        GUARANTEE_TIME,
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -876,6 +940,8 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public enum ImageId
     {
+        IMAGE_4,
+        IMAGE_5,
         IMAGE_1,
         IMAGE_2,
     }
@@ -887,6 +953,10 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public class InternationalControlledExportDetail
     {
+        public string EntryNumber { get; set; }
+
+        public string ForeignTradeZoneCode { get; set; }
+
         public System.DateTime LicenseOrPermitExpirationDate { get; set; }
 
         public bool LicenseOrPermitExpirationDateSpecified { get; set; }
@@ -911,6 +981,16 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     {
         DOCUMENTS_ONLY,
         NON_DOCUMENTS,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class InternationalTrafficInArmsRegulationsDetail
+    {
+        public string LicenseOrExemptionNumber { get; set; }
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -944,6 +1024,7 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public enum LabelPrintingOrientationType
     {
+        BOTTOM_EDGE_OF_TEXT_FIRST,
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -951,6 +1032,7 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public enum LabelStockType
     {
+        PAPER_LETTER,
         STOCK_4X6,
     }
 
@@ -984,6 +1066,86 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     {
         CM,
         IN,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class NaftaCertificateOfOriginDetail
+    {
+        [XmlElementAttribute("CustomerImageUsages")]
+        public CustomerImageUsage[] CustomerImageUsages { get; set; }
+
+        public ShippingDocumentFormat Format { get; set; }
+
+        public NaftaProducerSpecificationType ProducerSpecification { get; set; }
+
+        public bool ProducerSpecificationSpecified { get; set; }
+
+        public Contact SignatureContact { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class NaftaCommodityDetail
+    {
+        public DateRange NetCostDateRange { get; set; }
+
+        public NaftaNetCostMethodCode NetCostMethod { get; set; }
+
+        public bool NetCostMethodSpecified { get; set; }
+
+        public NaftaPreferenceCriterionCode PreferenceCriterion { get; set; }
+
+        public bool PreferenceCriterionSpecified { get; set; }
+
+        public NaftaProducerDeterminationCode ProducerDetermination { get; set; }
+
+        public bool ProducerDeterminationSpecified { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum NaftaNetCostMethodCode
+    {
+        NC,
+        NO,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum NaftaPreferenceCriterionCode
+    {
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum NaftaProducerDeterminationCode
+    {
+        NO_1,
+        NO_2,
+        NO_3,
+        YES,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum NaftaProducerSpecificationType
+    {
+        AVAILABLE_UPON_REQUEST,
+        MULTIPLE_SPECIFIED,
+        SAME,
+        SINGLE_SPECIFIED,
+        UNKNOWN,
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -1056,6 +1218,33 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     public class Op900Detail
     {
         public ShippingDocumentFormat Format { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class PackageRateDetail
+    {
+        public Weight BillingWeight { get; set; }
+
+        public Weight DimWeight { get; set; }
+
+        public Money NetCharge { get; set; }
+
+        public ReturnedRateType RateType { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public class PackageRating
+    {
+        [XmlElementAttribute("PackageRateDetails")]
+        public PackageRateDetail[] PackageRateDetails { get; set; }
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
@@ -1469,6 +1658,7 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public enum RegulatoryControlType
     {
+        NAFTA,
         USMCA,
     }
 
@@ -1518,7 +1708,9 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
         DANGEROUS_GOODS_SHIPPERS_DECLARATION,
         FEDEX_FREIGHT_STRAIGHT_BILL_OF_LADING,
         LABEL,
+        NAFTA_CERTIFICATE_OF_ORIGIN,
         OP_900,
+        PRO_FORMA_INVOICE,
         USMCA_CERTIFICATION_OF_ORIGIN,
         VICS_BILL_OF_LADING,
     }
@@ -1617,8 +1809,11 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     {
         CERTIFICATE_OF_ORIGIN,
         COMMERCIAL_INVOICE,
+        DANGEROUS_GOODS_SHIPPERS_DECLARATION,
         FEDEX_FREIGHT_STRAIGHT_BILL_OF_LADING,
+        NAFTA_CERTIFICATE_OF_ORIGIN,
         OP_900,
+        PRO_FORMA_INVOICE,
         USMCA_CERTIFICATION_OF_ORIGIN,
         VICS_BILL_OF_LADING,
     }
@@ -1800,6 +1995,7 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
         INSIDE_DELIVERY,
         INSIDE_PICKUP,
         INTERNATIONAL_CONTROLLED_EXPORT_SERVICE,
+        INTERNATIONAL_TRAFFIC_IN_ARMS_REGULATIONS,
         LIFTGATE_DELIVERY,
         LIFTGATE_PICKUP,
         LIMITED_ACCESS_DELIVERY,
@@ -1824,6 +2020,8 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     {
         public CodDetail CodDetail { get; set; }
 
+        public EtdDetail EtdDetail { get; set; }
+
         public ShipmentEventNotificationDetail EventNotificationDetail { get; set; }
 
         public FreightGuaranteeDetail FreightGuaranteeDetail { get; set; }
@@ -1833,6 +2031,8 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
         public HomeDeliveryPremiumDetail HomeDeliveryPremiumDetail { get; set; }
 
         public InternationalControlledExportDetail InternationalControlledExportDetail { get; set; }
+
+        public InternationalTrafficInArmsRegulationsDetail InternationalTrafficInArmsRegulationsDetail { get; set; }
 
         public PendingShipmentDetail PendingShipmentDetail { get; set; }
 
@@ -1889,6 +2089,7 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
     public enum ShippingDocumentImageType
     {
         PDF,
+        PNG,
         TEXT,
         ZPLII,
     }
@@ -1922,7 +2123,11 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
 
         public DangerousGoodsShippersDeclarationDetail DangerousGoodsShippersDeclarationDetail { get; set; }
 
+        public FreightAddressLabelDetail FreightAddressLabelDetail { get; set; }
+
         public FreightBillOfLadingDetail FreightBillOfLadingDetail { get; set; }
+
+        public NaftaCertificateOfOriginDetail NaftaCertificateOfOriginDetail { get; set; }
 
         public Op900Detail Op900Detail { get; set; }
 
@@ -2104,11 +2309,51 @@ namespace WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
     [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum UploadDocumentIdProducer
+    {
+        CUSTOMER,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum UploadDocumentProducerType
+    {
+        CUSTOMER,
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
     [DebuggerStepThroughAttribute()]
     [DesignerCategoryAttribute("code")]
     [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
     public class UploadDocumentReferenceDetail
     {
+        public string DocumentId { get; set; }
+
+        public UploadDocumentIdProducer DocumentIdProducer { get; set; }
+
+        public bool DocumentIdProducerSpecified { get; set; }
+
+        public UploadDocumentProducerType DocumentProducer { get; set; }
+
+        public bool DocumentProducerSpecified { get; set; }
+
+        public UploadDocumentType DocumentType { get; set; }
+
+        public bool DocumentTypeSpecified { get; set; }
+    }
+
+    [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace = "http://fedex.com/ws/ship/v28")]
+    public enum UploadDocumentType
+    {
+        CERTIFICATE_OF_ORIGIN,
+        COMMERCIAL_INVOICE,
+        NAFTA_CERTIFICATE_OF_ORIGIN,
+        PRO_FORMA_INVOICE,
     }
 
     [GeneratedCodeAttribute("svcutil", "4.6.1055.0")]
