@@ -136,7 +136,7 @@ namespace Fz
                     return new RatingServiceWrapper(new cUD.cVH());
 #endif
 
-#if PACKAGE_FEDEX_FDX
+#if PACKAGE_FEDEX
                 case "FDX":
 
                     return new RatingServiceWrapper(new crw.ctd());

@@ -124,19 +124,19 @@ namespace cve
 				Add(new qg.qM
 				{
 					qT = qg.qE.qG,
-					qN = cvz.blx,
+					qN = WeltaZo.PrintingModule.Fedex.History.FedExGA.FedExHazmatRules.IsLengthProvided,
 					qW = MessageKeys.Exceptions.Validation.Package.DimensionRequiredLength
 				});
 				Add(new qg.qM
 				{
 					qT = qg.qE.qG,
-					qN = cvz.bly,
+					qN = WeltaZo.PrintingModule.Fedex.History.FedExGA.FedExHazmatRules.IsWidthProvided,
 					qW = MessageKeys.Exceptions.Validation.Package.DimensionRequiredWidth
 				});
 				Add(new qg.qM
 				{
 					qT = qg.qE.qG,
-					qN = cvz.blz,
+					qN = WeltaZo.PrintingModule.Fedex.History.FedExGA.FedExHazmatRules.IsHeightProvided,
 					qW = MessageKeys.Exceptions.Validation.Package.DimensionRequiredHeight
 				});
 				Add(new qg.qM
@@ -178,31 +178,31 @@ namespace cve
 				Add(new qg.qM
 				{
 					qT = qg.qE.qG,
-					qN = cvz.cvC,
+					qN = WeltaZo.PrintingModule.Fedex.History.FedExGA.FedExHazmatRules.HasContactNameForGroundHazmat,
 					qW = MessageKeys.Exceptions.Validation.SpecialService.ContactNameRequired
 				});
 				Add(new qg.qM
 				{
 					qT = qg.qE.qG,
-					qN = cvz.auG,
+					qN = WeltaZo.PrintingModule.Fedex.History.FedExGA.FedExHazmatRules.HasHazmatListForDangerousGoods,
 					qW = MessageKeys.Exceptions.Validation.PackageHazmat.HazamatItemRequired
 				});
 				Add(new qg.qM
 				{
 					qT = qg.qE.qG,
-					qN = cvz.cvB,
+					qN = WeltaZo.PrintingModule.Fedex.History.FedExGA.FedExHazmatRules.HasServiceForHazmatList,
 					qW = MessageKeys.Exceptions.Validation.PackageHazmat.SpecialServiceIsRequired
 				});
 				Add(new qg.qM
 				{
 					qT = qg.qE.qG,
-					qN = cvz.auK,
+					qN = WeltaZo.PrintingModule.Fedex.History.FedExGA.FedExHazmatRules.IsAlwaysMet,
 					qW = MessageKeys.Exceptions.Validation.PackageHazmat.RegulationIndicatorValueFDX
 				});
 				Add(new qg.qM
 				{
 					qT = qg.qE.qG,
-					qN = cvz.cvA,
+					qN = WeltaZo.PrintingModule.Fedex.History.FedExGA.FedExHazmatRules.AreDangerousGoodsOnAllPackages,
 					qW = MessageKeys.Exceptions.Validation.SpecialService.MultipieceDanagerousGoods
 				});
 			}
@@ -238,7 +238,7 @@ namespace cve
 				var FedExService = new crw.cto(context.bX, siteservice);
 				// Returns false only for the service code "FDXSPSTD" when crx accepts the site
 				// account; any other service, or no requested service, is allowed.
-				if (FedExService != null && FedExService.cg == "FDXSPSTD")
+				if (FedExService != null && FedExService.SiteServiceCode == "FDXSPSTD")
 					return false;
 			}
 			return true;
@@ -256,11 +256,11 @@ namespace cve
 			// The destination lookup runs only when some special service name starts with
 			// "Electronic Trade Document", compared case-insensitively. A country name that does
 			// not resolve leaves the rule passing.
-			if (new App.Shipping.Support.ShipmentReferenceLookup(context.gC).Any(x => x.ay.StartsWith("Electronic Trade Document", StringComparison.InvariantCultureIgnoreCase)))
+			if (new App.Shipping.Support.ShipmentReferenceLookup(context.gC).Any(x => x.ServiceName.StartsWith("Electronic Trade Document", StringComparison.InvariantCultureIgnoreCase)))
 			{
 				var country = RatingLookups.CountryLookup.ResolveCountry(context.gC.ShipToAddress.CountryName);
 				if (country != null)
-					return cvG.tU.cvN(country.IsoAlpha2);
+					return DSFdx.FdxRouteData.AllowsEtdDestination(country.IsoAlpha2);
 			}
 			return true;
 		}
@@ -300,15 +300,15 @@ namespace cve
 			if (physicalOrigin != null)
 			{
 				//ISO3: USA, CAN
-				if (RatingLookups.CountryLookup.ResolveCountry(physicalOrigin.lA.CountryName).IsoAlpha3 == "CAN")
+				if (RatingLookups.CountryLookup.ResolveCountry(physicalOrigin.SiteAddress.CountryName).IsoAlpha3 == "CAN")
 				{
-					return RatingLookups.CountryLookup.ResolveCountry(context.gC.ShipToAddress.CountryName).IsoAlpha3 == "CAN" ? true : appCodeRecord.ky;
+					return RatingLookups.CountryLookup.ResolveCountry(context.gC.ShipToAddress.CountryName).IsoAlpha3 == "CAN" ? true : appCodeRecord.IsInternational;
 				}
-				return RatingLookups.CountryLookup.ResolveCountry(context.gC.ShipToAddress.CountryName).IsoAlpha3 == "USA" ? true : appCodeRecord.ky;
+				return RatingLookups.CountryLookup.ResolveCountry(context.gC.ShipToAddress.CountryName).IsoAlpha3 == "USA" ? true : appCodeRecord.IsInternational;
 			}
 			else
 			{
-				return RatingLookups.CountryLookup.ResolveCountry(context.gC.ShipToAddress.CountryName).IsoAlpha3 == "USA" ? true : appCodeRecord.ky;
+				return RatingLookups.CountryLookup.ResolveCountry(context.gC.ShipToAddress.CountryName).IsoAlpha3 == "USA" ? true : appCodeRecord.IsInternational;
 			}
 		}
 		public static bool ShipToCityIsValid(qg.qZ context)
@@ -344,7 +344,7 @@ namespace cve
 			App.Shipping.Support.ShipmentReferenceLookup specialServices = new App.Shipping.Support.ShipmentReferenceLookup(context.gC, context.gE);
 			// Both the plain and the electronic collect-on-delivery services require a contact
 			// name; if either is present, the ship-to contact name must be non-empty.
-			if (specialServices.aS("Collect On Delivery") || specialServices.aS("Electronic Collect On Delivery"))
+			if (specialServices.ContainsName("Collect On Delivery") || specialServices.ContainsName("Electronic Collect On Delivery"))
 				return !(string.IsNullOrEmpty(context.gC.ShipToAddress.ContactName));
 			return true;
 		}
@@ -353,7 +353,7 @@ namespace cve
 			if (context == null || context.gC == null || context.gC.ShipToAddress == null)
 				return true;
 			App.Shipping.Support.ShipmentReferenceLookup specialServices = new App.Shipping.Support.ShipmentReferenceLookup(context.gC, context.gE);
-			if (specialServices.aS("Collect On Delivery") || specialServices.aS("Electronic Collect On Delivery"))
+			if (specialServices.ContainsName("Collect On Delivery") || specialServices.ContainsName("Electronic Collect On Delivery"))
 				return !(string.IsNullOrEmpty(context.gC.ShipToAddress.PhoneNumber));
 			return true;
 		}
@@ -362,7 +362,7 @@ namespace cve
 			if (context == null || context.gC == null || context.gC.ShipToAddress == null)
 				return true;
 			App.Shipping.Support.ShipmentReferenceLookup specialServices = new App.Shipping.Support.ShipmentReferenceLookup(context.gC, context.gE);
-			if (specialServices.aS("Alcoholic Beverages"))
+			if (specialServices.ContainsName("Alcoholic Beverages"))
 				return !(string.IsNullOrEmpty(context.gC.ShipToAddress.ContactName));
 			return true;
 		}
@@ -371,7 +371,7 @@ namespace cve
 			if (context == null || context.gC == null || context.gC.ShipToAddress == null)
 				return true;
 			App.Shipping.Support.ShipmentReferenceLookup specialServices = new App.Shipping.Support.ShipmentReferenceLookup(context.gC, context.gE);
-			if (specialServices.aS("Alcoholic Beverages"))
+			if (specialServices.ContainsName("Alcoholic Beverages"))
 				return !(string.IsNullOrEmpty(context.gC.ShipToAddress.PhoneNumber));
 			return true;
 		}
@@ -380,7 +380,7 @@ namespace cve
 			if (context == null || context.gC == null || context.gC.ShipToAddress == null)
 				return true;
 			App.Shipping.Support.ShipmentReferenceLookup specialServices = new App.Shipping.Support.ShipmentReferenceLookup(context.gC, context.gE);
-			if (specialServices.aS("Hold At Location"))
+			if (specialServices.ContainsName("Hold At Location"))
 				return !(string.IsNullOrEmpty(context.gC.ShipToAddress.ContactName));
 			return true;
 		}
@@ -389,7 +389,7 @@ namespace cve
 			if (context == null || context.gC == null || context.gC.ShipToAddress == null)
 				return true;
 			App.Shipping.Support.ShipmentReferenceLookup specialServices = new App.Shipping.Support.ShipmentReferenceLookup(context.gC, context.gE);
-			if (specialServices.aS("Hold At Location"))
+			if (specialServices.ContainsName("Hold At Location"))
 				return !(string.IsNullOrEmpty(context.gC.ShipToAddress.PhoneNumber));
 			return true;
 		}
@@ -398,7 +398,7 @@ namespace cve
 			if (context == null || context.gC == null || context.gC.ShipToAddress == null)
 				return true;
 			App.Shipping.Support.ShipmentReferenceLookup specialServices = new App.Shipping.Support.ShipmentReferenceLookup(context.gC, context.gE);
-			if (specialServices.aS("Hold For Pickup"))
+			if (specialServices.ContainsName("Hold For Pickup"))
 				return !(string.IsNullOrEmpty(context.gC.ShipToAddress.ContactName));
 			return true;
 		}
@@ -407,7 +407,7 @@ namespace cve
 			if (context == null || context.gC == null || context.gC.ShipToAddress == null)
 				return true;
 			App.Shipping.Support.ShipmentReferenceLookup specialServices = new App.Shipping.Support.ShipmentReferenceLookup(context.gC, context.gE);
-			if (specialServices.aS("Hold For Pickup"))
+			if (specialServices.ContainsName("Hold For Pickup"))
 				return !(string.IsNullOrEmpty(context.gC.ShipToAddress.PhoneNumber));
 			return true;
 		}
@@ -492,10 +492,10 @@ namespace cve
 				var bl = new App.Shipping.Support.ReferenceValue(chkBl);
 				// An empty account number fails here as well, so this rule does not depend on
 				// BillToAccountNumberIsPresent running first.
-				if (string.IsNullOrEmpty(bl.aG))
+				if (string.IsNullOrEmpty(bl.SecondValue))
 					return false;
 
-				string str = bl.aG;
+				string str = bl.SecondValue;
 				for (int i = 0; i < str.Length; i++)
 				{
 					if (!(char.IsDigit(str[i])))							
@@ -524,7 +524,7 @@ namespace cve
 			if (string.Compare(chkBl.SpecialServiceOptions[0].Value, "T", true) == 0 || string.Compare(chkBl.SpecialServiceOptions[0].Value, "R", true) == 0)
 			{
 				var bl = new App.Shipping.Support.ReferenceValue(chkBl);
-				if (string.IsNullOrEmpty(bl.aG))
+				if (string.IsNullOrEmpty(bl.SecondValue))
 					return false;
 			}
 			return true;
@@ -584,7 +584,7 @@ namespace cve
 			var physicalOrigin = at.dD.dK.eA(context.bX);
 			// A missing physical origin counts as domestic, so export data is required only when a
 			// known origin and the ship-to differ by ISO alpha-3 code.
-			if (physicalOrigin == null || RatingLookups.CountryLookup.ResolveCountry(physicalOrigin.lA.CountryName).IsoAlpha3 == RatingLookups.CountryLookup.ResolveCountry(context.gC.ShipToAddress.CountryName).IsoAlpha3)
+			if (physicalOrigin == null || RatingLookups.CountryLookup.ResolveCountry(physicalOrigin.SiteAddress.CountryName).IsoAlpha3 == RatingLookups.CountryLookup.ResolveCountry(context.gC.ShipToAddress.CountryName).IsoAlpha3)
 			{
 				return true;
 			}

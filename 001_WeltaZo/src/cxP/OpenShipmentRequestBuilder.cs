@@ -15,7 +15,7 @@ namespace cxP
         /// <summary>
         /// Carrier web service credentials
         /// </summary>
-        private readonly cwp.cmx fwsCredentials;
+        private readonly cwp.FdxCredential fwsCredentials;
 
         /// <summary>
         /// Account information for this area
@@ -30,7 +30,7 @@ namespace cxP
         /// <summary>
         /// Carrier service definition
         /// </summary>
-        private readonly cpM carrierService;
+        private readonly FwsServiceMapping carrierService;
 
         /// <summary>
         /// Site Information
@@ -50,7 +50,7 @@ namespace cxP
         /// <summary>
         /// Constructor
         /// </summary>
-        public OpenShipmentRequestBuilder(cwp.cmx fwsCredentials, WeltaZo.Integration.DataObjects.Management.FdxAccountProperties accountProperties, WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package)
+        public OpenShipmentRequestBuilder(cwp.FdxCredential fwsCredentials, WeltaZo.Integration.DataObjects.Management.FdxAccountProperties accountProperties, WeltaZo.Core.Shipment shipment, WeltaZo.Integration.DataObjects.Shipping.Package package)
         {
             // All fields are fixed at construction, so a builder serves one shipment and one
             // package.
@@ -61,7 +61,7 @@ namespace cxP
             siteService = new crw.cto(shipment.SiteName, shipment.ShipmentInfo.RequestedService.Item as WeltaZo.Integration.DataObjects.Shipping.SiteService);
             this.shipment = shipment;
             // This depends on siteService, so it must stay after the line above.
-            carrierService = cpJ.aU(siteService.kq);
+            carrierService = FdxServiceMap.Lookup(siteService.Abbreviation);
             this.package = package;
             shipmentOptions = new App.Shipping.Support.ShipmentReferenceLookup(shipment.ShipmentInfo, package);
             // Site information is looked up by the shipment's site name and is used for the sender
@@ -80,8 +80,8 @@ namespace cxP
             WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Party recipient = BuildRecipient();
 
             // This sequence may be enumerated twice, once by ToArray and once by ToList below, so
-            // each pass sees the references that cyy() yields.
-            IEnumerable<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.CustomerReference> customerReferences = cyy();
+            // each pass sees the references that GetCustomerReferenceList() yields.
+            IEnumerable<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.CustomerReference> customerReferences = GetCustomerReferenceList();
 
             WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.CreateOpenShipmentRequest request = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.CreateOpenShipmentRequest()
             {
@@ -101,8 +101,8 @@ namespace cxP
             // both "1", and later steps index line item [0].
             request.RequestedShipment = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.RequestedShipment
             {
-                ServiceType = carrierService.cqg.ToString(),
-                PackagingType = carrierService.cqj.ToString(),
+                ServiceType = carrierService.ShipServiceType.ToString(),
+                PackagingType = carrierService.ShipPackagingType.ToString(),
                 PackageCount = "1",
                 ShipTimestamp = GetShipTimestamp(package.ShipDateTime.Date),
                 DropoffType = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.DropoffType.REGULAR_PICKUP,
@@ -131,13 +131,13 @@ namespace cxP
                         Length = package.Length.ToString(),
                         Width = package.Width.ToString(),
                         Height = package.Height.ToString(),
-                        Units = cpo(),
+                        Units = GetDimensionUnit(),
                         UnitsSpecified = true
                     },
                     Weight = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Weight()
                     {
                         Value = package.ActualWeight,
-                        Units = cpn(),
+                        Units = GetWeightUnit(),
                         UnitsSpecified = true,
                         ValueSpecified = true
                     },
@@ -148,27 +148,27 @@ namespace cxP
                     }
                 }},
                 RateRequestTypes = GetRateRequestTypes(),
-                LabelSpecification = cyw(),
+                LabelSpecification = GetLabelSpecification(),
                 SpecialServicesRequested = new ShipmentSpecialServicesRequested()
                 {
                     SpecialServiceTypes = new string[0]
                 },
                 PreferredCurrency = "USD", 
-                EdtRequestTypeSpecified = cyM(),
-                EdtRequestType = cyM() ? EdtRequestType.ALL : EdtRequestType.NONE
+                EdtRequestTypeSpecified = HasElectronicTradeDocuments(),
+                EdtRequestType = HasElectronicTradeDocuments() ? EdtRequestType.ALL : EdtRequestType.NONE
             };
 
             // Add total weight for multipiece bundles
             if (totalWeight.HasValue && totalWeight.Value > 0)
             {
                 // A null, zero or negative total is left out, so a single package sends only its
-                // own line-item weight. For example, a total of 12.5 is sent in the cpn() units.
-                request.RequestedShipment.TotalWeight = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Weight() { Units = cpn(), UnitsSpecified = true, Value = totalWeight.Value, ValueSpecified = true };
+                // own line-item weight. For example, a total of 12.5 is sent in the GetWeightUnit() units.
+                request.RequestedShipment.TotalWeight = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Weight() { Units = GetWeightUnit(), UnitsSpecified = true, Value = totalWeight.Value, ValueSpecified = true };
             }
 
             // The synchronous-only option set in the initializer is replaced here by a one-entry
             // array that holds the enum's default value, because the array must not be empty.
-            if (aLi())
+            if (IsFedexInternational())
             {
                 // must have at least one entry
                 request.AsynchronousProcessingOptions = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.AsynchronousProcessingOptionType[1];
@@ -199,33 +199,33 @@ namespace cxP
                 }
 
                 // Check to see if a drop off type was selected
-                App.Shipping.Support.ReferenceValue dropOffTypeModifier = shipmentOptions.aU("Drop Off Type");
+                App.Shipping.Support.ReferenceValue dropOffTypeModifier = shipmentOptions.FindByName("Drop Off Type");
                 // When several codes match, the last assignment wins. An unknown code leaves the
                 // drop-off type as REGULAR_PICKUP, or REQUEST_COURIER if the site asked for a
                 // courier.
                 if (dropOffTypeModifier != null)
                 {
-                    if (dropOffTypeModifier.aM == "B")
+                    if (dropOffTypeModifier.OptionValue == "B")
                         request.RequestedShipment.DropoffType = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.DropoffType.BUSINESS_SERVICE_CENTER;
-                    if (dropOffTypeModifier.aM == "D")
+                    if (dropOffTypeModifier.OptionValue == "D")
                         request.RequestedShipment.DropoffType = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.DropoffType.DROP_BOX;
-                    if (dropOffTypeModifier.aM == "P")
+                    if (dropOffTypeModifier.OptionValue == "P")
                         request.RequestedShipment.DropoffType = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.DropoffType.REGULAR_PICKUP;
-                    if (dropOffTypeModifier.aM == "C")
+                    if (dropOffTypeModifier.OptionValue == "C")
                         request.RequestedShipment.DropoffType = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.DropoffType.REQUEST_COURIER;
-                    if (dropOffTypeModifier.aM == "S")
+                    if (dropOffTypeModifier.OptionValue == "S")
                         request.RequestedShipment.DropoffType = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.DropoffType.STATION;
                 }
 
                 // Check to see if billing options have been selected
-                if (shipmentOptions.aS("Billing Options"))
+                if (shipmentOptions.ContainsName("Billing Options"))
                 {
                     // This is only reached after aS has confirmed the option, so billingElement is
                     // expected to be non-null.
-                    App.Shipping.Support.ReferenceValue billingElement = shipmentOptions.aU("Billing Options");
+                    App.Shipping.Support.ReferenceValue billingElement = shipmentOptions.FindByName("Billing Options");
 
                     // Check to see if there is a sender option
-                    if (billingElement.aM.Equals("S", StringComparison.InvariantCultureIgnoreCase))
+                    if (billingElement.OptionValue.Equals("S", StringComparison.InvariantCultureIgnoreCase))
                     {
                         // Check to see if information was sent
                         WeltaZo.Integration.DataObjects.Shipping.Address senderAddress = shipment.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == WeltaZo.Integration.DataObjects.Shipping.AddressType.SenderBillAddress);
@@ -234,7 +234,7 @@ namespace cxP
                         // the sender's own account stays on the bill.
                         if (
                             senderAddress != null &&
-                            !string.IsNullOrEmpty(billingElement.aG) &&
+                            !string.IsNullOrEmpty(billingElement.SecondValue) &&
                             !string.IsNullOrEmpty(senderAddress.AddressLine1) &&
                             !string.IsNullOrEmpty(senderAddress.City) &&
                             !string.IsNullOrEmpty(senderAddress.State) &&
@@ -247,7 +247,7 @@ namespace cxP
                             WeltaZo.Integration.DataObjects.Rating.Country country = RatingLookups.CountryLookup.ResolveCountry(senderAddress.CountryName, WeltaZo.Integration.DataObjects.Rating.CountryIsoType.Alpha2);
 
                             // Now set the data in the actual request
-                            request.RequestedShipment.ShippingChargesPayment.Payor.ResponsibleParty.AccountNumber = billingElement.aG;
+                            request.RequestedShipment.ShippingChargesPayment.Payor.ResponsibleParty.AccountNumber = billingElement.SecondValue;
                             // Once the bill-to account is set, it is also copied onto the shipper
                             // and the client detail, so all three carry the same account number in
                             // this request.
@@ -263,7 +263,7 @@ namespace cxP
                             };
 
                             // overwrite the return addresses if a return shipment isn't recorded
-                            if (!shipmentOptions.aS("Print Return Label"))
+                            if (!shipmentOptions.ContainsName("Print Return Label"))
                             {
                                 // The shipper address, the payor address and the printed label
                                 // origin all point to the same Address object, so a later change
@@ -278,26 +278,26 @@ namespace cxP
                     }
 
                     // Check to see if there is a collect option
-                    if (billingElement.aM.Equals("C", StringComparison.InvariantCultureIgnoreCase))
+                    if (billingElement.OptionValue.Equals("C", StringComparison.InvariantCultureIgnoreCase))
                         request.RequestedShipment.ShippingChargesPayment.PaymentType = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PaymentType.COLLECT;
 
                     // Check to see if there is a receiver option
-                    if (billingElement.aM.Equals("R", StringComparison.InvariantCultureIgnoreCase))
+                    if (billingElement.OptionValue.Equals("R", StringComparison.InvariantCultureIgnoreCase))
                         request.RequestedShipment.ShippingChargesPayment.PaymentType = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PaymentType.RECIPIENT;
 
                     // Check to see if there is a third party option
-                    if (billingElement.aM.Equals("T", StringComparison.InvariantCultureIgnoreCase))
+                    if (billingElement.OptionValue.Equals("T", StringComparison.InvariantCultureIgnoreCase))
                         request.RequestedShipment.ShippingChargesPayment.PaymentType = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PaymentType.THIRD_PARTY;
 
                     // Check to see if there is a collect option and if there is not account; then force this shipment back to the account holder
-                    if (request.RequestedShipment.ShippingChargesPayment.PaymentType == WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PaymentType.COLLECT && string.IsNullOrEmpty(billingElement.aG))
+                    if (request.RequestedShipment.ShippingChargesPayment.PaymentType == WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PaymentType.COLLECT && string.IsNullOrEmpty(billingElement.SecondValue))
                         request.RequestedShipment.ShippingChargesPayment.Payor = null;
                     else
                     {
                         // A blank country on the billing option falls back to "UNITED STATES". A
                         // name the lookup cannot resolve then falls back to the "US" code, while
                         // CountryName still keeps the text as given.
-                        string country = string.IsNullOrEmpty(billingElement.aI) ? "UNITED STATES" : billingElement.aI;
+                        string country = string.IsNullOrEmpty(billingElement.ThirdValue) ? "UNITED STATES" : billingElement.ThirdValue;
                         WeltaZo.Integration.DataObjects.Rating.Country countryObject = RatingLookups.CountryLookup.ResolveCountry(country, WeltaZo.Integration.DataObjects.Rating.CountryIsoType.Alpha2);
 
                         // Set the accounts on the shipping/account attributes
@@ -305,7 +305,7 @@ namespace cxP
                         {
                             ResponsibleParty = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Party()
                             {
-                                AccountNumber = billingElement.aG,
+                                AccountNumber = billingElement.SecondValue,
                                 Address = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Address()
                                 {
                                     CountryCode = (object)countryObject == null ? "US" : countryObject.IsoAlpha2,
@@ -317,17 +317,17 @@ namespace cxP
                 }
 
                 // Add insurance if value
-                if (shipmentOptions.aS("Insurance"))
+                if (shipmentOptions.ContainsName("Insurance"))
                 {
-                    App.Shipping.Support.ReferenceValue insuranceElement = shipmentOptions.aU("Insurance");
+                    App.Shipping.Support.ReferenceValue insuranceElement = shipmentOptions.FindByName("Insurance");
                     decimal amount;
                     // If the amount text does not parse, no insured value is sent and no error is
                     // raised.
-                    if (decimal.TryParse(insuranceElement.aC, out amount))
+                    if (decimal.TryParse(insuranceElement.Amount, out amount))
                     {
                         // DeclaredValue puts the insured amount on this package's line item only.
                         if (
-                            insuranceElement.aA.SpecialServiceType ==
+                            insuranceElement.Service.SpecialServiceType ==
                             WeltaZo.Integration.DataObjects.Shipping.SpecialServiceType.DeclaredValue)
                         {
                             request.RequestedShipment.RequestedPackageLineItems[0].InsuredValue =
@@ -335,13 +335,13 @@ namespace cxP
                                 {
                                     Amount = amount,
                                     AmountSpecified = true,
-                                    Currency = cpm()
+                                    Currency = GetCurrency()
                                 };
                         }
 
                         // DeclaredValueFirstPackage puts the amount on the whole shipment instead.
                         // Only the create request does this, because it opens the shipment.
-                        if (insuranceElement.aA.SpecialServiceType ==
+                        if (insuranceElement.Service.SpecialServiceType ==
                             WeltaZo.Integration.DataObjects.Shipping.SpecialServiceType.DeclaredValueFirstPackage)
                         {
                             request.RequestedShipment.TotalInsuredValue =
@@ -349,23 +349,23 @@ namespace cxP
                                 {
                                     Amount = amount,
                                     AmountSpecified = true,
-                                    Currency = cpm()
+                                    Currency = GetCurrency()
                                 };
                         }
                     }
                 }
 
                 // Set the special services
-                request.RequestedShipment.SpecialServicesRequested = cyz(shipper, recipient);
+                request.RequestedShipment.SpecialServicesRequested = BuildSpecialServices(shipper, recipient);
 
                 // Add in item descriptions
-                request.RequestedShipment.RequestedPackageLineItems[0].ItemDescription = cyG();
+                request.RequestedShipment.RequestedPackageLineItems[0].ItemDescription = GetReturnEmailAddress();
 
                 // Set the special services
                 request.RequestedShipment.RequestedPackageLineItems[0].SpecialServicesRequested = cyB(shipper, recipient);
 
                 // Add fields associated with each package
-                cyF(request.RequestedShipment.RequestedPackageLineItems[0]);
+                ApplyDangerousGoodsInfo(request.RequestedShipment.RequestedPackageLineItems[0]);
 
                 // Final request for package and edt
                 cyD(request.RequestedShipment);
@@ -389,22 +389,22 @@ namespace cxP
                 TransactionDetail = BuildTransactionDetail("CN"),
                 Index = shipment.ShipmentInfo.ShipResult.MasterTrackingNumber,
                 AsynchronousProcessingOptions = new AsynchronousProcessingOptionType[] { WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.AsynchronousProcessingOptionType.SYNCHRONOUS_ONLY },
-                ShippingDocumentSpecification = cyx(),
+                ShippingDocumentSpecification = GetShippingDocumentSpecification(),
 
-                LabelSpecification = cyw(),
+                LabelSpecification = GetLabelSpecification(),
                 RateRequestTypes = GetRateRequestTypes(),
 
-                EdtRequestTypeSpecified = cyM(),
-                EdtRequestType = cyM() ? EdtRequestType.ALL : EdtRequestType.NONE
+                EdtRequestTypeSpecified = HasElectronicTradeDocuments(),
+                EdtRequestType = HasElectronicTradeDocuments() ? EdtRequestType.ALL : EdtRequestType.NONE
             };
 
             // Log it
-            cyN.cpw(siteService, request, cxG() || cxH(), cyC());
+            WeltaZo.Carriers.Fdx.LegacyXmlServices.FwsOpenShipDocuments.AddShippingDocuments(siteService, request, cxG() || cxH(), cyC());
 
 
             // Same replacement as in the create request: a one-entry array holding the enum's
             // default value takes the place of the synchronous-only option.
-            if (aLi())
+            if (IsFedexInternational())
             {
                 // must have at least one entry
                 request.AsynchronousProcessingOptions = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.AsynchronousProcessingOptionType[1];
@@ -420,7 +420,7 @@ namespace cxP
         {
             WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Party shipper = BuildShipper();
             WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Party recipient = BuildRecipient();
-            IEnumerable<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.CustomerReference> customerReferences = cyy();
+            IEnumerable<WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.CustomerReference> customerReferences = GetCustomerReferenceList();
 
             WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.AddPackagesToOpenShipmentRequest request = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.AddPackagesToOpenShipmentRequest
             {
@@ -449,13 +449,13 @@ namespace cxP
                             Length = package.Length.ToString(),
                             Width = package.Width.ToString(),
                             Height = package.Height.ToString(),
-                            Units = cpo(),
+                            Units = GetDimensionUnit(),
                             UnitsSpecified = true
                         },
                         Weight = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Weight
                         {
                             Value = package.ActualWeight,
-                            Units = cpn(),
+                            Units = GetWeightUnit(),
                             UnitsSpecified = true,
                             ValueSpecified = true
                         },
@@ -469,16 +469,16 @@ namespace cxP
             };
 
             // Add insurance if value
-            if (shipmentOptions.aS("Insurance"))
+            if (shipmentOptions.ContainsName("Insurance"))
             {
-                App.Shipping.Support.ReferenceValue insuranceElement = shipmentOptions.aU("Insurance");
+                App.Shipping.Support.ReferenceValue insuranceElement = shipmentOptions.FindByName("Insurance");
                 decimal amount;
-                if (decimal.TryParse(insuranceElement.aC, out amount))
+                if (decimal.TryParse(insuranceElement.Amount, out amount))
                 {
                     // Only per-package declared value is handled when adding packages. Any
                     // shipment-wide total was already set when the shipment was created.
                     if (
-                        insuranceElement.aA.SpecialServiceType ==
+                        insuranceElement.Service.SpecialServiceType ==
                         WeltaZo.Integration.DataObjects.Shipping.SpecialServiceType.DeclaredValue)
                     {
                         request.RequestedPackageLineItems[0].InsuredValue =
@@ -486,20 +486,20 @@ namespace cxP
                             {
                                 Amount = amount,
                                 AmountSpecified = true,
-                                Currency = cpm()
+                                Currency = GetCurrency()
                             };
                     }
                 }
             }
 
             // Add in item descriptions
-            request.RequestedPackageLineItems[0].ItemDescription = cyG();
+            request.RequestedPackageLineItems[0].ItemDescription = GetReturnEmailAddress();
 
             // Set the special services
             request.RequestedPackageLineItems[0].SpecialServicesRequested = cyB(shipper, recipient);
 
             // Add fields associated with each package
-            cyF(request.RequestedPackageLineItems[0]);
+            ApplyDangerousGoodsInfo(request.RequestedPackageLineItems[0]);
 
             return request;
         }
@@ -551,8 +551,8 @@ namespace cxP
             {
                 ParentCredential = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.WebAuthenticationCredential()
                 {
-                    Key = fwsCredentials.aLg,
-                    Password = fwsCredentials.XL
+                    Key = fwsCredentials.Key,
+                    Password = fwsCredentials.Password
                 },
                 UserCredential = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.WebAuthenticationCredential
                 {
@@ -599,7 +599,7 @@ namespace cxP
         protected WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Party BuildShipper()
         {
             // Check to see if this is a pickup
-            if (shipmentOptions.aS("Shipment Induction") && shipment.ShipmentInfo.ReferenceAddresses != null)
+            if (shipmentOptions.ContainsName("Shipment Induction") && shipment.ShipmentInfo.ReferenceAddresses != null)
             {
                 // Get the sender address if there is one
                 WeltaZo.Integration.DataObjects.Shipping.Address shipperReferenceAddress = shipment.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == WeltaZo.Integration.DataObjects.Shipping.AddressType.Sender);
@@ -623,7 +623,7 @@ namespace cxP
                         },
                         Address = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Address()
                         {
-                            StreetLines = ciL(new string[]
+                            StreetLines = GetAddressLines(new string[]
                             {
                                 shipperReferenceAddress.AddressLine1,
                                 shipperReferenceAddress.AddressLine2,
@@ -641,31 +641,31 @@ namespace cxP
             }
 
             // A null result leaves Residential unspecified instead of sending false.
-            bool? isSenderResidentialOrDefault = cqL();
+            bool? isSenderResidentialOrDefault = ConvertToFedexResidentialPickup();
 
             return new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Party()
             {
                 AccountNumber = accountProperties.FwsAccountNumber,
                 Contact = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Contact()
                 {
-                    CompanyName = siteInfo.lA.CompanyName,
-                    PersonName = siteInfo.lA.ContactName,
-                    EMailAddress = siteInfo.lA.EmailAddress,
-                    FaxNumber = siteInfo.lA.FaxNumber,
-                    PhoneNumber = siteInfo.lA.PhoneNumber
+                    CompanyName = siteInfo.SiteAddress.CompanyName,
+                    PersonName = siteInfo.SiteAddress.ContactName,
+                    EMailAddress = siteInfo.SiteAddress.EmailAddress,
+                    FaxNumber = siteInfo.SiteAddress.FaxNumber,
+                    PhoneNumber = siteInfo.SiteAddress.PhoneNumber
                 },
                 Address = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Address()
                 {
-                    StreetLines = ciL(new string[]
+                    StreetLines = GetAddressLines(new string[]
                     {
-                        siteInfo.lA.AddressLine1,
-                        siteInfo.lA.AddressLine2,
-                        siteInfo.lA.AddressLine3
+                        siteInfo.SiteAddress.AddressLine1,
+                        siteInfo.SiteAddress.AddressLine2,
+                        siteInfo.SiteAddress.AddressLine3
                     }),
-                    City = siteInfo.lA.City,
-                    StateOrProvinceCode = siteInfo.lA.State,
-                    PostalCode = siteInfo.lA.PostalCode,
-                    CountryCode = RatingLookups.CountryLookup.ResolveCountry(siteInfo.lA.CountryName, WeltaZo.Integration.DataObjects.Rating.CountryIsoType.Alpha2).IsoAlpha2,
+                    City = siteInfo.SiteAddress.City,
+                    StateOrProvinceCode = siteInfo.SiteAddress.State,
+                    PostalCode = siteInfo.SiteAddress.PostalCode,
+                    CountryCode = RatingLookups.CountryLookup.ResolveCountry(siteInfo.SiteAddress.CountryName, WeltaZo.Integration.DataObjects.Rating.CountryIsoType.Alpha2).IsoAlpha2,
                     Residential = isSenderResidentialOrDefault.GetValueOrDefault(),
                     ResidentialSpecified = isSenderResidentialOrDefault.HasValue
                 }
@@ -678,7 +678,7 @@ namespace cxP
         private WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Party BuildRecipient()
         {
             // A null result leaves the recipient's Residential flag unspecified.
-            bool? isRecipientResidentialOrDefault = cqK();
+            bool? isRecipientResidentialOrDefault = ConvertToFedexResidentialDelivery();
 
             // Build the recipient
             WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Party party = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Party
@@ -693,7 +693,7 @@ namespace cxP
                 },
                 Address = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Address()
                 {
-                    StreetLines = ciL(new string[]
+                    StreetLines = GetAddressLines(new string[]
                     {
                         shipment.ShipmentInfo.ShipToAddress.AddressLine1,
                         shipment.ShipmentInfo.ShipToAddress.AddressLine2,
@@ -722,11 +722,19 @@ namespace cxP
                 // ConvertTime converts from the input's DateTimeKind, and Unspecified is treated
                 // as local time. The site's time-zone id must be a valid system id, or
                 // FindSystemTimeZoneById throws.
-                return TimeZoneInfo.ConvertTime(requestShipDate, TimeZoneInfo.FindSystemTimeZoneById(siteInfo.ly));
+                return TimeZoneInfo.ConvertTime(requestShipDate, TimeZoneInfo.FindSystemTimeZoneById(siteInfo.TimeZone));
             }
 
             // Return the date
             return requestShipDate;
+        }
+
+        /// <summary>
+        /// The ship time is moved to the site's time zone when the site names one.
+        /// </summary>
+        private bool cyA()
+        {
+            return !string.IsNullOrEmpty(siteInfo.TimeZone);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace cxP
   using Fz;
   using OpenShip = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip;
 
-  internal partial class cyi
+  internal partial class OpenShipmentRequestBuilder
   {
     /// <summary>
     /// Adds the customs part to a request whose other sections are already built; it reads and
@@ -17,7 +17,7 @@ namespace cxP
     /// </summary>
     private void cyD(OpenShip.RequestedShipment fwsShipment)
     {
-      if (rq.ShipmentInfo.ShipmentExport == null)
+      if (shipment.ShipmentInfo.ShipmentExport == null)
       {
         return;
       }
@@ -36,10 +36,10 @@ namespace cxP
         fwsShipment.CustomsClearanceDetail = new();
       }
 
-      fwsShipment.CustomsClearanceDetail.DocumentContent = rq.ShipmentInfo.ShipmentExport.IsDocumentsOnly ? InternationalDocumentContentType.DOCUMENTS_ONLY : InternationalDocumentContentType.NON_DOCUMENTS;
+      fwsShipment.CustomsClearanceDetail.DocumentContent = shipment.ShipmentInfo.ShipmentExport.IsDocumentsOnly ? InternationalDocumentContentType.DOCUMENTS_ONLY : InternationalDocumentContentType.NON_DOCUMENTS;
       fwsShipment.CustomsClearanceDetail.DocumentContentSpecified = true;
       // Trade-agreement shipments replace any existing regulatory controls with USMCA only.
-      if (rq.ShipmentInfo.ShipmentExport.IsNAFTA)
+      if (shipment.ShipmentInfo.ShipmentExport.IsNAFTA)
       {
         fwsShipment.CustomsClearanceDetail.RegulatoryControls = new[] { RegulatoryControlType.USMCA };
       }
@@ -49,13 +49,13 @@ namespace cxP
       OpenShip.RequestedPackageLineItem oneRequestedPackageLineItem = fwsShipment.RequestedPackageLineItems.FirstOrDefault();
       if (oneRequestedPackageLineItem != null)
       {
-        oneRequestedPackageLineItem.PhysicalPackaging = this.cqY(rq.ShipmentInfo.ShipmentExport.PackagingType);
+        oneRequestedPackageLineItem.PhysicalPackaging = this.ELD_GetPhysicalPackaging(shipment.ShipmentInfo.ShipmentExport.PackagingType);
         oneRequestedPackageLineItem.PhysicalPackagingSpecified = true;
       }
 
-      if (this.aLi())
+      if (IsFedexInternational())
       {
-        string passportId = App.Shipping.Support.ShipmentHelpers.gg(rq.ShipmentInfo, this.rs, "ReferenceS4");
+        string passportId = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, this.package, "ReferenceS4");
         if (!string.IsNullOrEmpty(passportId) && passportId.Contains("PASSPORT"))
         {
           fwsShipment.CustomsClearanceDetail.RecipientCustomsId = new()
@@ -69,40 +69,40 @@ namespace cxP
 
       // Export detail is built only when a filing or exemption value is given; it replaces any
       // earlier export detail.
-      if (!string.IsNullOrEmpty(rq.ShipmentInfo.ShipmentExport.FTSRExcemptionNumber))
+      if (!string.IsNullOrEmpty(shipment.ShipmentInfo.ShipmentExport.FTSRExcemptionNumber))
       {
         fwsShipment.CustomsClearanceDetail.ExportDetail = new()
         {
           DestinationControlDetail = new()
           {
-            DestinationCountries = rq.ShipmentInfo.ShipToAddress.CountryName,
+            DestinationCountries = shipment.ShipmentInfo.ShipToAddress.CountryName,
             StatementTypes = new DestinationControlStatementType[1]
           },
-          ExportComplianceStatement = rq.ShipmentInfo.ShipmentExport.FTSRExcemptionNumber
+          ExportComplianceStatement = shipment.ShipmentInfo.ShipmentExport.FTSRExcemptionNumber
         };
 
-        if (this.aLi())
+        if (IsFedexInternational())
         {
           // For a Canadian origin, specific filing values switch the B13A option and statement;
           // other values keep the number given by the user as the statement. Comparisons ignore
           // case.
-          if (RatingLookups.CountryLookup.ResolveCountry(this.WO.lA.CountryName).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
+          if (RatingLookups.CountryLookup.ResolveCountry(this.siteInfo.SiteAddress.CountryName).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
           {
-            if (string.Compare(rq.ShipmentInfo.ShipmentExport.FTSRExcemptionNumber, "NOT_REQUIRED", true) == 0)
+            if (string.Compare(shipment.ShipmentInfo.ShipmentExport.FTSRExcemptionNumber, "NOT_REQUIRED", true) == 0)
             {
               fwsShipment.CustomsClearanceDetail.ExportDetail.ExportComplianceStatement = string.Empty;
               fwsShipment.CustomsClearanceDetail.ExportDetail.B13AFilingOption = B13AFilingOptionType.NOT_REQUIRED;
               fwsShipment.CustomsClearanceDetail.ExportDetail.B13AFilingOptionSpecified = true;
             }
 
-            if (string.Compare(rq.ShipmentInfo.ShipmentExport.FTSRExcemptionNumber, "FILED_ELECTRONICALLY", true) == 0)
+            if (string.Compare(shipment.ShipmentInfo.ShipmentExport.FTSRExcemptionNumber, "FILED_ELECTRONICALLY", true) == 0)
             {
               fwsShipment.CustomsClearanceDetail.ExportDetail.ExportComplianceStatement = "V121245451XCVXCBNBV1253";
               fwsShipment.CustomsClearanceDetail.ExportDetail.B13AFilingOption = B13AFilingOptionType.NOT_REQUIRED;
               fwsShipment.CustomsClearanceDetail.ExportDetail.B13AFilingOptionSpecified = true;
             }
 
-            if (string.Compare(rq.ShipmentInfo.ShipmentExport.FTSRExcemptionNumber, "SUMMARY_REPORTING", true) == 0)
+            if (string.Compare(shipment.ShipmentInfo.ShipmentExport.FTSRExcemptionNumber, "SUMMARY_REPORTING", true) == 0)
             {
               fwsShipment.CustomsClearanceDetail.ExportDetail.ExportComplianceStatement = "DSGFH12";
               fwsShipment.CustomsClearanceDetail.ExportDetail.B13AFilingOption = B13AFilingOptionType.NOT_REQUIRED;
@@ -120,42 +120,42 @@ namespace cxP
 
       // Insurance is sent whenever invoice data exists, while the other invoice charges need the
       // invoice flag too. Missing amounts are sent as zero.
-      if (rq.ShipmentInfo.ShipmentExport.CommercialInvoice != null)
+      if (shipment.ShipmentInfo.ShipmentExport.CommercialInvoice != null)
       {
         fwsShipment.CustomsClearanceDetail.CommercialInvoice = new();
-        if (rq.ShipmentInfo.ShipmentExport.CommercialInvoiceFlag)
+        if (shipment.ShipmentInfo.ShipmentExport.CommercialInvoiceFlag)
         {
-          TaxesOrMiscellaneousChargeType? miscChargeType = this.cqW(rq.ShipmentInfo.ShipmentExport.CommercialInvoice.MiscCharge);
-          fwsShipment.CustomsClearanceDetail.CommercialInvoice.DeclarationStatement = rq.ShipmentInfo.ShipmentExport.CommercialInvoice.DeclarationStatement;
+          TaxesOrMiscellaneousChargeType? miscChargeType = this.ELD_GetTaxesOrMiscellaneousChargeType(shipment.ShipmentInfo.ShipmentExport.CommercialInvoice.MiscCharge);
+          fwsShipment.CustomsClearanceDetail.CommercialInvoice.DeclarationStatement = shipment.ShipmentInfo.ShipmentExport.CommercialInvoice.DeclarationStatement;
           fwsShipment.CustomsClearanceDetail.CommercialInvoice.FreightCharge = new()
           {
-            Amount = rq.ShipmentInfo.ShipmentExport.CommercialInvoice.FreightCharge ?? 0,
-            Currency = rq.ShipmentInfo.ShipmentExport.CurrencyType,
+            Amount = shipment.ShipmentInfo.ShipmentExport.CommercialInvoice.FreightCharge ?? 0,
+            Currency = shipment.ShipmentInfo.ShipmentExport.CurrencyType,
             AmountSpecified = true
           };
           fwsShipment.CustomsClearanceDetail.CommercialInvoice.TaxesOrMiscellaneousCharge = new()
           {
-            Amount = rq.ShipmentInfo.ShipmentExport.CommercialInvoice.OtherCharge ?? 0,
-            Currency = rq.ShipmentInfo.ShipmentExport.CurrencyType,
+            Amount = shipment.ShipmentInfo.ShipmentExport.CommercialInvoice.OtherCharge ?? 0,
+            Currency = shipment.ShipmentInfo.ShipmentExport.CurrencyType,
             AmountSpecified = true
           };
           // With an unmapped charge type a fallback value is filled in but marked unspecified, so
           // no type is sent.
           fwsShipment.CustomsClearanceDetail.CommercialInvoice.TaxesOrMiscellaneousChargeType = miscChargeType ?? TaxesOrMiscellaneousChargeType.OTHER;
           fwsShipment.CustomsClearanceDetail.CommercialInvoice.TaxesOrMiscellaneousChargeTypeSpecified = miscChargeType.HasValue;
-          fwsShipment.CustomsClearanceDetail.CommercialInvoice.Comments = new[] { rq.ShipmentInfo.ShipmentExport.CommercialInvoice.AdditionalComments };
-          fwsShipment.CustomsClearanceDetail.CommercialInvoice.TermsOfSale = this.cqV(rq.ShipmentInfo.ShipmentExport.TermsOfShipment);
+          fwsShipment.CustomsClearanceDetail.CommercialInvoice.Comments = new[] { shipment.ShipmentInfo.ShipmentExport.CommercialInvoice.AdditionalComments };
+          fwsShipment.CustomsClearanceDetail.CommercialInvoice.TermsOfSale = this.ELD_GetIncotermCode(shipment.ShipmentInfo.ShipmentExport.TermsOfShipment?.ToString());
         }
 
         fwsShipment.CustomsClearanceDetail.InsuranceCharges = new()
         {
-          Amount = rq.ShipmentInfo.ShipmentExport.CommercialInvoice.InsuranceCharge ?? 0,
-          Currency = rq.ShipmentInfo.ShipmentExport.CurrencyType,
+          Amount = shipment.ShipmentInfo.ShipmentExport.CommercialInvoice.InsuranceCharge ?? 0,
+          Currency = shipment.ShipmentInfo.ShipmentExport.CurrencyType,
           AmountSpecified = true
         };
       }
 
-      IEnumerable<PackageCommodity> commodityList = this.cyE();
+      IEnumerable<PackageCommodity> commodityList = this.GetPackageCommodities();
       List<OpenShip.Commodity> commodities = new();
       if (commodityList != null)
       {
@@ -166,7 +166,7 @@ namespace cxP
             CustomsValue = new()
             {
               Amount = commodity.CommodityValue * commodity.CommodityQuantity,
-              Currency = this.cpm(),
+              Currency = this.GetCurrency(),
               AmountSpecified = true
             },
             Description = commodity.CommodityDesc,
@@ -179,24 +179,24 @@ namespace cxP
             Weight = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Weight()
             {
               Value = commodity.CommodityWeight,
-              Units = this.cpn(),
+              Units = this.GetWeightUnit(),
               UnitsSpecified = true,
               ValueSpecified = true
             },
-            NumberOfPieces = rq.ShipmentInfo.Packages.Where(x => x.PackageCommodityList != null && x.PackageCommodityList.Any(y => y.CommodityDesc == commodity.CommodityDesc && y.HarmonizedCode == commodity.HarmonizedCode)).Count().ToString(),
+            NumberOfPieces = shipment.ShipmentInfo.Packages.Where(x => x.PackageCommodityList != null && x.PackageCommodityList.Any(y => y.CommodityDesc == commodity.CommodityDesc && y.HarmonizedCode == commodity.HarmonizedCode)).Count().ToString(),
             UnitPrice = new()
             {
               Amount = commodity.CommodityValue,
-              Currency = this.cpm(),
+              Currency = this.GetCurrency(),
               AmountSpecified = true
             }
           };
 
           // A USMCA origin criterion is attached only for USMCA shipments whose manufacture
           // country passes the check, and only when the stored preference code maps to a value.
-          if (rq.ShipmentInfo.ShipmentExport.IsNAFTA && this.cqU(fwsCommodity.CountryOfManufacture))
+          if (shipment.ShipmentInfo.ShipmentExport.IsNAFTA && this.ELD_IsNorthAmerica(fwsCommodity.CountryOfManufacture))
           {
-            UsmcaOriginCriterionCode? originCriterion = this.cqT(commodity.NAFTAPrefCriterion);
+            UsmcaOriginCriterionCode? originCriterion = this.ParseUsmcaOriginCriterionCode(commodity.NAFTAPrefCriterion);
             if (originCriterion.HasValue)
             {
               fwsCommodity.UsmcaDetail = new()
@@ -223,7 +223,7 @@ namespace cxP
               Type = InternationalControlledExportType.DEA_236,
               TypeSpecified = true
             };
-            if (this.aLi())
+            if (IsFedexInternational())
             {
               fwsShipment.SpecialServicesRequested.InternationalControlledExportDetail.EntryNumber = "1";
               fwsShipment.SpecialServicesRequested.InternationalControlledExportDetail.ForeignTradeZoneCode = "1212";
@@ -239,75 +239,75 @@ namespace cxP
       fwsShipment.CustomsClearanceDetail.CustomsValue = new()
       {
         Amount = fwsShipment.CustomsClearanceDetail.Commodities.Select(x => x.CustomsValue.Amount).Sum(),
-        Currency = this.cpm(),
+        Currency = this.GetCurrency(),
         AmountSpecified = true
       };
 
-      if (this.WN.aS("Customs Processing Type"))
+      if (this.shipmentOptions.ContainsName("Customs Processing Type"))
       {
-        App.Shipping.Support.ReferenceValue customsProcessingInfo = this.WN.aU("Customs Processing Type");
+        App.Shipping.Support.ReferenceValue customsProcessingInfo = this.shipmentOptions.FindByName("Customs Processing Type");
         fwsShipment.CustomsClearanceDetail.CustomsOptions = new()
         {
-          Description = customsProcessingInfo.aG
+          Description = customsProcessingInfo.SecondValue
         };
 
         // Each processing code maps to one customs option type; an unknown code sends only the
         // description with no type.
-        if (customsProcessingInfo.aM == "01")
+        if (customsProcessingInfo.OptionValue == "01")
         {
           fwsShipment.CustomsClearanceDetail.CustomsOptions.Type = CustomsOptionType.COURTESY_RETURN_LABEL;
           fwsShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
         }
 
-        if (customsProcessingInfo.aM == "02")
+        if (customsProcessingInfo.OptionValue == "02")
         {
           fwsShipment.CustomsClearanceDetail.CustomsOptions.Type = CustomsOptionType.EXHIBITION_TRADE_SHOW;
           fwsShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
         }
 
-        if (customsProcessingInfo.aM == "03")
+        if (customsProcessingInfo.OptionValue == "03")
         {
           fwsShipment.CustomsClearanceDetail.CustomsOptions.Type = CustomsOptionType.FAULTY_ITEM;
           fwsShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
         }
 
-        if (customsProcessingInfo.aM == "04")
+        if (customsProcessingInfo.OptionValue == "04")
         {
           fwsShipment.CustomsClearanceDetail.CustomsOptions.Type = CustomsOptionType.FOLLOWING_REPAIR;
           fwsShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
         }
 
-        if (customsProcessingInfo.aM == "05")
+        if (customsProcessingInfo.OptionValue == "05")
         {
           fwsShipment.CustomsClearanceDetail.CustomsOptions.Type = CustomsOptionType.FOR_REPAIR;
           fwsShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
         }
 
-        if (customsProcessingInfo.aM == "06")
+        if (customsProcessingInfo.OptionValue == "06")
         {
           fwsShipment.CustomsClearanceDetail.CustomsOptions.Type = CustomsOptionType.ITEM_FOR_LOAN;
           fwsShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
         }
 
-        if (customsProcessingInfo.aM == "07")
+        if (customsProcessingInfo.OptionValue == "07")
         {
           fwsShipment.CustomsClearanceDetail.CustomsOptions.Type = CustomsOptionType.OTHER;
           fwsShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
         }
 
-        if (customsProcessingInfo.aM == "08")
+        if (customsProcessingInfo.OptionValue == "08")
         {
           fwsShipment.CustomsClearanceDetail.CustomsOptions.Type = CustomsOptionType.REJECTED;
           fwsShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
         }
 
-        if (customsProcessingInfo.aM == "09")
+        if (customsProcessingInfo.OptionValue == "09")
         {
           fwsShipment.CustomsClearanceDetail.CustomsOptions.Type = CustomsOptionType.TRIAL;
           fwsShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
         }
 
-        if (customsProcessingInfo.aM == "10")
+        if (customsProcessingInfo.OptionValue == "10")
         {
           fwsShipment.CustomsClearanceDetail.CustomsOptions.Type = CustomsOptionType.REPLACEMENT;
           fwsShipment.CustomsClearanceDetail.CustomsOptions.TypeSpecified = true;
@@ -324,21 +324,21 @@ namespace cxP
         {
           ResponsibleParty = new()
           {
-            AccountNumber = this.WP.FwsAccountNumber
+            AccountNumber = this.accountProperties.FwsAccountNumber
           },
         }
       };
 
-      if (this.WN.aS("Duty and Tax Billing Options"))
+      if (this.shipmentOptions.ContainsName("Duty and Tax Billing Options"))
       {
-        App.Shipping.Support.ReferenceValue dutyAndTaxBillingOption = this.WN.aU("Duty and Tax Billing Options");
-        fwsShipment.CustomsClearanceDetail.DutiesPayment.PaymentType = this.cqX(dutyAndTaxBillingOption.aM);
-        if (!string.IsNullOrEmpty(dutyAndTaxBillingOption.aG))
+        App.Shipping.Support.ReferenceValue dutyAndTaxBillingOption = this.shipmentOptions.FindByName("Duty and Tax Billing Options");
+        fwsShipment.CustomsClearanceDetail.DutiesPayment.PaymentType = this.ELD_GetPaymentType(dutyAndTaxBillingOption.OptionValue);
+        if (!string.IsNullOrEmpty(dutyAndTaxBillingOption.SecondValue))
         {
-          fwsShipment.CustomsClearanceDetail.DutiesPayment.Payor.ResponsibleParty.AccountNumber = dutyAndTaxBillingOption.aG;
+          fwsShipment.CustomsClearanceDetail.DutiesPayment.Payor.ResponsibleParty.AccountNumber = dutyAndTaxBillingOption.SecondValue;
           fwsShipment.CustomsClearanceDetail.DutiesPayment.Payor.ResponsibleParty.Address = new()
           {
-            CountryCode = RatingLookups.CountryLookup.ResolveCountry(!string.IsNullOrEmpty(dutyAndTaxBillingOption.aI) ? dutyAndTaxBillingOption.aI : "United States").IsoAlpha2
+            CountryCode = RatingLookups.CountryLookup.ResolveCountry(!string.IsNullOrEmpty(dutyAndTaxBillingOption.ThirdValue) ? dutyAndTaxBillingOption.ThirdValue : "United States").IsoAlpha2
           };
         }
         else
@@ -347,9 +347,9 @@ namespace cxP
         }
       }
 
-      if (this.WN.aS("Broker Options"))
+      if (this.shipmentOptions.ContainsName("Broker Options"))
       {
-        switch (this.WN.aU("Broker Options").aM)
+        switch (this.shipmentOptions.FindByName("Broker Options").OptionValue)
         {
           case "01":
             fwsShipment.CustomsClearanceDetail.ClearanceBrokerage = ClearanceBrokerageType.BROKER_INCLUSIVE;
@@ -376,7 +376,7 @@ namespace cxP
         fwsShipment.CustomsClearanceDetail.ClearanceBrokerageSpecified = true;
         // Only the first import-broker reference address is used; without one no broker entry is
         // built, though the brokerage type is still set.
-        WeltaZo.Integration.DataObjects.Shipping.Address importBrokerInfo = rq.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.IMPORT_BROKER);
+        WeltaZo.Integration.DataObjects.Shipping.Address importBrokerInfo = shipment.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.IMPORT_BROKER);
         if (importBrokerInfo != null)
         {
           fwsShipment.CustomsClearanceDetail.Brokers = new OpenShip.BrokerDetail[]
@@ -398,7 +398,7 @@ namespace cxP
                 },
                 Address = new()
                 {
-                  StreetLines = this.ciL(new[] { importBrokerInfo.AddressLine1, importBrokerInfo.AddressLine2, importBrokerInfo.AddressLine3 }),
+                  StreetLines = this.GetAddressLines(new[] { importBrokerInfo.AddressLine1, importBrokerInfo.AddressLine2, importBrokerInfo.AddressLine3 }),
                   City = importBrokerInfo.City,
                   StateOrProvinceCode = importBrokerInfo.State,
                   PostalCode = importBrokerInfo.PostalCode,
@@ -413,11 +413,11 @@ namespace cxP
       decimal shipmentWeight;
       // Total weight is set only when the option is present and its value parses as a decimal;
       // otherwise the request's weight is left as it was.
-      if (this.WN.aS("Total Shipment Weight") && decimal.TryParse(this.WN.aU("Total Shipment Weight").aC, out shipmentWeight))
+      if (this.shipmentOptions.ContainsName("Total Shipment Weight") && decimal.TryParse(this.shipmentOptions.FindByName("Total Shipment Weight").Amount, out shipmentWeight))
       {
         fwsShipment.TotalWeight = new()
         {
-          Units = this.cpn(),
+          Units = this.GetWeightUnit(),
           UnitsSpecified = true,
           Value = shipmentWeight,
           ValueSpecified = true
@@ -428,7 +428,7 @@ namespace cxP
       // When present and numeric, the option value replaces the summed total and is always sent in
       // USD, whatever currency the commodity lines use. A non-numeric value leaves the sum in
       // place.
-      if (this.WN.aS("Customs Value") && decimal.TryParse(this.WN.aU("Customs Value").aC, out customsValue))
+      if (this.shipmentOptions.ContainsName("Customs Value") && decimal.TryParse(this.shipmentOptions.FindByName("Customs Value").Amount, out customsValue))
       {
         fwsShipment.CustomsClearanceDetail.CustomsValue = new()
         {
@@ -438,17 +438,17 @@ namespace cxP
         };
       }
 
-      if (this.WN.aS("Importer of Record"))
+      if (this.shipmentOptions.ContainsName("Importer of Record"))
       {
-        this.WN.aU("Importer of Record");
+        this.shipmentOptions.FindByName("Importer of Record");
         // Only the first importing reference address is used, and the importer is billed to this
         // shipper account number.
-        WeltaZo.Integration.DataObjects.Shipping.Address importerOfRecordInfo = rq.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.IMPORTING);
+        WeltaZo.Integration.DataObjects.Shipping.Address importerOfRecordInfo = shipment.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.IMPORTING);
         if (importerOfRecordInfo != null)
         {
           fwsShipment.CustomsClearanceDetail.ImporterOfRecord = new()
           {
-            AccountNumber = this.WP.FwsAccountNumber,
+            AccountNumber = this.accountProperties.FwsAccountNumber,
             Contact = new()
             {
               CompanyName = importerOfRecordInfo.CompanyName,
@@ -459,7 +459,7 @@ namespace cxP
             },
             Address = new()
             {
-              StreetLines = this.ciL(new[] { importerOfRecordInfo.AddressLine1, importerOfRecordInfo.AddressLine2, importerOfRecordInfo.AddressLine3 }),
+              StreetLines = this.GetAddressLines(new[] { importerOfRecordInfo.AddressLine1, importerOfRecordInfo.AddressLine2, importerOfRecordInfo.AddressLine3 }),
               City = importerOfRecordInfo.City,
               StateOrProvinceCode = importerOfRecordInfo.State,
               PostalCode = importerOfRecordInfo.PostalCode,
@@ -469,7 +469,7 @@ namespace cxP
         }
       }
 
-      if (rq.ShipmentInfo.ShipmentExport.ExporterIdentificationNumber != null && !string.IsNullOrEmpty(rq.ShipmentInfo.ShipmentExport.ExporterIdentificationNumber.Number))
+      if (shipment.ShipmentInfo.ShipmentExport.ExporterIdentificationNumber != null && !string.IsNullOrEmpty(shipment.ShipmentInfo.ShipmentExport.ExporterIdentificationNumber.Number))
       {
         // The exporter TIN goes on the first broker entry. When there are no brokers a new entry
         // is created but never put back on the request, so the number is only sent when a broker
@@ -491,38 +491,38 @@ namespace cxP
         tinDetails.Add(new()
         {
           TinType = TinType.PERSONAL_STATE,
-          Number = rq.ShipmentInfo.ShipmentExport.ExporterIdentificationNumber.Number
+          Number = shipment.ShipmentInfo.ShipmentExport.ExporterIdentificationNumber.Number
         });
         brokerDetails.Broker.Tins = tinDetails.ToArray();
       }
 
-      if (rq.ShipmentInfo.ShipmentExport.SenderIdentificationNumber != null && !string.IsNullOrEmpty(rq.ShipmentInfo.ShipmentExport.SenderIdentificationNumber.Number))
+      if (shipment.ShipmentInfo.ShipmentExport.SenderIdentificationNumber != null && !string.IsNullOrEmpty(shipment.ShipmentInfo.ShipmentExport.SenderIdentificationNumber.Number))
       {
         List<OpenShip.TaxpayerIdentification> tinDetails = new(fwsShipment.Shipper.Tins ?? new OpenShip.TaxpayerIdentification[0]);
         tinDetails.Add(new()
         {
           TinType = TinType.PERSONAL_STATE,
-          Number = rq.ShipmentInfo.ShipmentExport.SenderIdentificationNumber.Number
+          Number = shipment.ShipmentInfo.ShipmentExport.SenderIdentificationNumber.Number
         });
         // Assumes the shipper and recipient sections are already populated; they are not created
         // here.
         fwsShipment.Shipper.Tins = tinDetails.ToArray();
       }
 
-      if (rq.ShipmentInfo.ShipmentExport.RecipientIdentificationNumber != null && !string.IsNullOrEmpty(rq.ShipmentInfo.ShipmentExport.RecipientIdentificationNumber.Number))
+      if (shipment.ShipmentInfo.ShipmentExport.RecipientIdentificationNumber != null && !string.IsNullOrEmpty(shipment.ShipmentInfo.ShipmentExport.RecipientIdentificationNumber.Number))
       {
         List<OpenShip.TaxpayerIdentification> tinDetails = new(fwsShipment.Recipient.Tins ?? new OpenShip.TaxpayerIdentification[0]);
         tinDetails.Add(new()
         {
           TinType = TinType.PERSONAL_STATE,
-          Number = rq.ShipmentInfo.ShipmentExport.RecipientIdentificationNumber.Number
+          Number = shipment.ShipmentInfo.ShipmentExport.RecipientIdentificationNumber.Number
         });
         fwsShipment.Recipient.Tins = tinDetails.ToArray();
       }
 
-      if (this.WN.aS("Terms of Sale"))
+      if (this.shipmentOptions.ContainsName("Terms of Sale"))
       {
-        this.WN.aU("Terms of Sale");
+        this.shipmentOptions.FindByName("Terms of Sale");
         // Terms of sale can be set without invoice data, so the invoice section is created here if
         // earlier steps did not make one.
         if (fwsShipment.CustomsClearanceDetail.CommercialInvoice == null)
@@ -530,24 +530,24 @@ namespace cxP
           fwsShipment.CustomsClearanceDetail.CommercialInvoice = new();
         }
 
-        fwsShipment.CustomsClearanceDetail.CommercialInvoice.TermsOfSale = this.cqV(rq.ShipmentInfo.ShipmentExport.TermsOfShipment.Value);
+        fwsShipment.CustomsClearanceDetail.CommercialInvoice.TermsOfSale = this.ELD_GetIncotermCode(shipment.ShipmentInfo.ShipmentExport.TermsOfShipment.Value.ToString());
       }
 
-      if (this.WN.aS("ITAR (International Traffic in Arms Regulations)"))
+      if (this.shipmentOptions.ContainsName("ITAR (International Traffic in Arms Regulations)"))
       {
-        App.Shipping.Support.ReferenceValue itarInfo = this.WN.aU("ITAR (International Traffic in Arms Regulations)");
+        App.Shipping.Support.ReferenceValue itarInfo = this.shipmentOptions.FindByName("ITAR (International Traffic in Arms Regulations)");
         // The ITAR service is added together with its detail, which carries the license or
         // exemption number from the option.
         specialServiceTypes.Add(ShipmentSpecialServiceType.INTERNATIONAL_TRAFFIC_IN_ARMS_REGULATIONS.ToString());
         fwsShipment.SpecialServicesRequested.InternationalTrafficInArmsRegulationsDetail = new()
         {
-          LicenseOrExemptionNumber = itarInfo.aG
+          LicenseOrExemptionNumber = itarInfo.SecondValue
         };
       }
 
       // This call may still add to the list, so it must stay between the customs steps and the
       // final write-back.
-      this.cxD(fwsShipment, specialServiceTypes);
+      this.SetDocumentTypes(fwsShipment, specialServiceTypes);
       // This replaces the request's service types with the merged list; anything added to the
       // original array after the copy would be lost.
       fwsShipment.SpecialServicesRequested.SpecialServiceTypes = specialServiceTypes.Select(x => x.ToString()).ToArray();

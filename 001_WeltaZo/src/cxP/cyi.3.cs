@@ -5,13 +5,13 @@ using System.Collections.Generic;
 using System.Linq;
 using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip;
 using WeltaZo.Integration.DataObjects.Shipping;
-using AttributeExtension = cxP.at.aR;
+using AttributeExtension = App.Shipping.Support.ShipmentReferenceLookup;
 
 #endregion
 
 namespace cxP
 {
-    internal partial class cyi
+    internal partial class OpenShipmentRequestBuilder
     {
         /// <summary>
         /// Builds per-shipment e-mail alert settings from the "Ship Alert" and "Tendered
@@ -29,63 +29,63 @@ namespace cxP
             item.AggregationTypeSpecified = true;
             item.PersonalMessage = string.Empty;
             var notifications = new Dictionary<ShipmentNotificationRoleType, ShipmentEventNotificationSpecification>();
-            var attribute = WN.aU("Ship Alert Delivery Notification");
+            var attribute = shipmentOptions.FindByName("Ship Alert Delivery Notification");
             if (attribute != null)
             {
                 // The address comes from fk applied to the attribute's own value and the ship-to
                 // e-mail. The block is skipped entirely when that result is empty.
-                var str = fk(new string[2]
+                var str = FirstNotEmpty(new string[2]
                 {
-                    attribute.aG,
-                    rq.ShipmentInfo.ShipToAddress.EmailAddress
+                    attribute.SecondValue,
+                    shipment.ShipmentInfo.ShipToAddress.EmailAddress
                 });
                 if (!string.IsNullOrEmpty(str))
                 {
-                    if (!string.IsNullOrEmpty(attribute.aI))
+                    if (!string.IsNullOrEmpty(attribute.ThirdValue))
                     {
-                        item.PersonalMessage = attribute.aI;
+                        item.PersonalMessage = attribute.ThirdValue;
                     }
 
                     // The language code is upper-cased here, and null becomes empty. cqP then
                     // turns an empty code into "EN".
                     cqP(notifications, ShipmentNotificationRoleType.RECIPIENT, NotificationEventType.ON_DELIVERY,
-                        str, (attribute.aM ?? string.Empty).ToUpper());
+                        str, (attribute.OptionValue ?? string.Empty).ToUpper());
                 }
             }
 
-            var attribute1 = WN.aU("Ship Alert Shipment Notification");
+            var attribute1 = shipmentOptions.FindByName("Ship Alert Shipment Notification");
             if (attribute1 != null)
             {
-                var str1 = fk(new string[2]
+                var str1 = FirstNotEmpty(new string[2]
                 {
-                    attribute1.aG,
-                    rq.ShipmentInfo.ShipToAddress.EmailAddress
+                    attribute1.SecondValue,
+                    shipment.ShipmentInfo.ShipToAddress.EmailAddress
                 });
                 if (!string.IsNullOrEmpty(str1))
                 {
-                    if (!string.IsNullOrEmpty(attribute1.aI))
+                    if (!string.IsNullOrEmpty(attribute1.ThirdValue))
                     {
-                        item.PersonalMessage = attribute1.aI;
+                        item.PersonalMessage = attribute1.ThirdValue;
                     }
 
                     cqP(notifications, ShipmentNotificationRoleType.RECIPIENT, NotificationEventType.ON_SHIPMENT,
-                        str1, (attribute1.aM ?? string.Empty).ToUpper());
+                        str1, (attribute1.OptionValue ?? string.Empty).ToUpper());
                 }
             }
 
-            var attribute2 = WN.aU("Ship Alert Shipment and Delivery Notification");
+            var attribute2 = shipmentOptions.FindByName("Ship Alert Shipment and Delivery Notification");
             if (attribute2 != null)
             {
-                var str2 = fk(new string[2]
+                var str2 = FirstNotEmpty(new string[2]
                 {
-                    attribute2.aG,
-                    rq.ShipmentInfo.ShipToAddress.EmailAddress
+                    attribute2.SecondValue,
+                    shipment.ShipmentInfo.ShipToAddress.EmailAddress
                 });
                 if (!string.IsNullOrEmpty(str2))
                 {
-                    if (!string.IsNullOrEmpty(attribute2.aI))
+                    if (!string.IsNullOrEmpty(attribute2.ThirdValue))
                     {
-                        item.PersonalMessage = attribute2.aI;
+                        item.PersonalMessage = attribute2.ThirdValue;
                     }
 
                     // This adds both events to the same RECIPIENT specification. They merge with
@@ -97,42 +97,42 @@ namespace cxP
                         NotificationEventType.ON_SHIPMENT
                     };
                     cqP(notifications, ShipmentNotificationRoleType.RECIPIENT, eventTypes, str2,
-                        (attribute2.aM ?? string.Empty).ToUpper());
+                        (attribute2.OptionValue ?? string.Empty).ToUpper());
                 }
             }
 
             // "Other" alerts have no address fallback. They fire only when the attribute itself
             // carries an address.
-            var attribute3 = WN.aU("Ship Alert for Other Delivery Notification");
-            if (attribute3 != null && !string.IsNullOrEmpty(attribute3.aG))
+            var attribute3 = shipmentOptions.FindByName("Ship Alert for Other Delivery Notification");
+            if (attribute3 != null && !string.IsNullOrEmpty(attribute3.SecondValue))
             {
-                if (!string.IsNullOrEmpty(attribute3.aI))
+                if (!string.IsNullOrEmpty(attribute3.ThirdValue))
                 {
-                    item.PersonalMessage = attribute3.aI;
+                    item.PersonalMessage = attribute3.ThirdValue;
                 }
 
                 cqP(notifications, ShipmentNotificationRoleType.OTHER, NotificationEventType.ON_DELIVERY,
-                    attribute3.aG, (attribute3.aM ?? string.Empty).ToUpper());
+                    attribute3.SecondValue, (attribute3.OptionValue ?? string.Empty).ToUpper());
             }
 
-            var attribute4 = WN.aU("Ship Alert for Other Shipment Notification");
-            if (attribute4 != null && !string.IsNullOrEmpty(attribute4.aG))
+            var attribute4 = shipmentOptions.FindByName("Ship Alert for Other Shipment Notification");
+            if (attribute4 != null && !string.IsNullOrEmpty(attribute4.SecondValue))
             {
-                if (!string.IsNullOrEmpty(attribute4.aI))
+                if (!string.IsNullOrEmpty(attribute4.ThirdValue))
                 {
-                    item.PersonalMessage = attribute4.aI;
+                    item.PersonalMessage = attribute4.ThirdValue;
                 }
 
                 cqP(notifications, ShipmentNotificationRoleType.OTHER, NotificationEventType.ON_SHIPMENT,
-                    attribute4.aG, (attribute4.aM ?? string.Empty).ToUpper());
+                    attribute4.SecondValue, (attribute4.OptionValue ?? string.Empty).ToUpper());
             }
 
-            var attribute5 = WN.aU("Ship Alert for Other Shipment and Delivery Notification");
-            if (attribute5 != null && !string.IsNullOrEmpty(attribute5.aG))
+            var attribute5 = shipmentOptions.FindByName("Ship Alert for Other Shipment and Delivery Notification");
+            if (attribute5 != null && !string.IsNullOrEmpty(attribute5.SecondValue))
             {
-                if (!string.IsNullOrEmpty(attribute5.aI))
+                if (!string.IsNullOrEmpty(attribute5.ThirdValue))
                 {
-                    item.PersonalMessage = attribute5.aI;
+                    item.PersonalMessage = attribute5.ThirdValue;
                 }
 
                 var eventTypes1 = new NotificationEventType[2]
@@ -140,64 +140,64 @@ namespace cxP
                     NotificationEventType.ON_SHIPMENT,
                     NotificationEventType.ON_DELIVERY
                 };
-                cqP(notifications, ShipmentNotificationRoleType.OTHER, eventTypes1, attribute5.aG,
-                    (attribute5.aM ?? string.Empty).ToUpper());
+                cqP(notifications, ShipmentNotificationRoleType.OTHER, eventTypes1, attribute5.SecondValue,
+                    (attribute5.OptionValue ?? string.Empty).ToUpper());
             }
 
             // Shipper alerts fall back to the ship-from e-mail instead of the ship-to e-mail.
-            var attribute6 = WN.aU("Ship Alert for Shipper Delivery Notification");
+            var attribute6 = shipmentOptions.FindByName("Ship Alert for Shipper Delivery Notification");
             if (attribute6 != null)
             {
-                var str3 = fk(new string[2]
+                var str3 = FirstNotEmpty(new string[2]
                 {
-                    attribute6.aG,
-                    rq.ShipmentInfo.ShipFromAddress.EmailAddress
+                    attribute6.SecondValue,
+                    shipment.ShipmentInfo.ShipFromAddress.EmailAddress
                 });
                 if (!string.IsNullOrEmpty(str3))
                 {
-                    if (!string.IsNullOrEmpty(attribute6.aI))
+                    if (!string.IsNullOrEmpty(attribute6.ThirdValue))
                     {
-                        item.PersonalMessage = attribute6.aI;
+                        item.PersonalMessage = attribute6.ThirdValue;
                     }
 
                     cqP(notifications, ShipmentNotificationRoleType.SHIPPER, NotificationEventType.ON_DELIVERY,
-                        str3, (attribute6.aM ?? string.Empty).ToUpper());
+                        str3, (attribute6.OptionValue ?? string.Empty).ToUpper());
                 }
             }
 
-            var attribute7 = WN.aU("Ship Alert for Shipper Shipment Notification");
+            var attribute7 = shipmentOptions.FindByName("Ship Alert for Shipper Shipment Notification");
             if (attribute7 != null)
             {
-                var str4 = fk(new string[2]
+                var str4 = FirstNotEmpty(new string[2]
                 {
-                    attribute7.aG,
-                    rq.ShipmentInfo.ShipFromAddress.EmailAddress
+                    attribute7.SecondValue,
+                    shipment.ShipmentInfo.ShipFromAddress.EmailAddress
                 });
                 if (!string.IsNullOrEmpty(str4))
                 {
-                    if (!string.IsNullOrEmpty(attribute7.aI))
+                    if (!string.IsNullOrEmpty(attribute7.ThirdValue))
                     {
-                        item.PersonalMessage = attribute7.aI;
+                        item.PersonalMessage = attribute7.ThirdValue;
                     }
 
                     cqP(notifications, ShipmentNotificationRoleType.SHIPPER, NotificationEventType.ON_SHIPMENT,
-                        str4, (attribute7.aM ?? string.Empty).ToUpper());
+                        str4, (attribute7.OptionValue ?? string.Empty).ToUpper());
                 }
             }
 
-            var attribute8 = WN.aU("Ship Alert for Shipper Shipment and Delivery Notification");
+            var attribute8 = shipmentOptions.FindByName("Ship Alert for Shipper Shipment and Delivery Notification");
             if (attribute8 != null)
             {
-                var str5 = fk(new string[2]
+                var str5 = FirstNotEmpty(new string[2]
                 {
-                    attribute8.aG,
-                    rq.ShipmentInfo.ShipFromAddress.EmailAddress
+                    attribute8.SecondValue,
+                    shipment.ShipmentInfo.ShipFromAddress.EmailAddress
                 });
                 if (!string.IsNullOrEmpty(str5))
                 {
-                    if (!string.IsNullOrEmpty(attribute8.aI))
+                    if (!string.IsNullOrEmpty(attribute8.ThirdValue))
                     {
-                        item.PersonalMessage = attribute8.aI;
+                        item.PersonalMessage = attribute8.ThirdValue;
                     }
 
                     var eventTypes2 = new NotificationEventType[2]
@@ -206,129 +206,129 @@ namespace cxP
                         NotificationEventType.ON_SHIPMENT
                     };
                     cqP(notifications, ShipmentNotificationRoleType.SHIPPER, eventTypes2, str5,
-                        (attribute8.aM ?? string.Empty).ToUpper());
+                        (attribute8.OptionValue ?? string.Empty).ToUpper());
                 }
             }
 
-            var attribute9 = WN.aU("Ship Alert Exception Notification");
+            var attribute9 = shipmentOptions.FindByName("Ship Alert Exception Notification");
             if (attribute9 != null)
             {
-                var str6 = fk(new string[2]
+                var str6 = FirstNotEmpty(new string[2]
                 {
-                    attribute9.aG,
-                    rq.ShipmentInfo.ShipFromAddress.EmailAddress
+                    attribute9.SecondValue,
+                    shipment.ShipmentInfo.ShipFromAddress.EmailAddress
                 });
                 if (!string.IsNullOrEmpty(str6))
                 {
-                    if (!string.IsNullOrEmpty(attribute9.aI))
+                    if (!string.IsNullOrEmpty(attribute9.ThirdValue))
                     {
-                        item.PersonalMessage = attribute9.aI;
+                        item.PersonalMessage = attribute9.ThirdValue;
                     }
 
                     cqP(notifications, ShipmentNotificationRoleType.RECIPIENT, NotificationEventType.ON_EXCEPTION,
-                        str6, (attribute9.aM ?? string.Empty).ToUpper());
+                        str6, (attribute9.OptionValue ?? string.Empty).ToUpper());
                 }
             }
 
-            var attribute10 = WN.aU("Ship Alert for Shipper Exception Notification");
+            var attribute10 = shipmentOptions.FindByName("Ship Alert for Shipper Exception Notification");
             if (attribute10 != null)
             {
-                var str7 = fk(new string[2]
+                var str7 = FirstNotEmpty(new string[2]
                 {
-                    attribute10.aG,
-                    rq.ShipmentInfo.ShipFromAddress.EmailAddress
+                    attribute10.SecondValue,
+                    shipment.ShipmentInfo.ShipFromAddress.EmailAddress
                 });
                 if (!string.IsNullOrEmpty(str7))
                 {
-                    if (!string.IsNullOrEmpty(attribute10.aI))
+                    if (!string.IsNullOrEmpty(attribute10.ThirdValue))
                     {
-                        item.PersonalMessage = attribute10.aI;
+                        item.PersonalMessage = attribute10.ThirdValue;
                     }
 
                     cqP(notifications, ShipmentNotificationRoleType.SHIPPER, NotificationEventType.ON_EXCEPTION,
-                        str7, (attribute10.aM ?? string.Empty).ToUpper());
+                        str7, (attribute10.OptionValue ?? string.Empty).ToUpper());
                 }
             }
 
-            var attribute11 = WN.aU("Tendered Notification - Broker");
+            var attribute11 = shipmentOptions.FindByName("Tendered Notification - Broker");
             if (attribute11 != null)
             {
                 // Only the first broker-contact reference address is used. With none, only the
                 // attribute's own value can supply an address.
-                var addresses = rq.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x =>
+                var addresses = shipment.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x =>
                     x.AddressType == WeltaZo.Integration.DataObjects.Shipping.AddressType.BrokerContact);
-                var str2 = fk(new string[2]
+                var str2 = FirstNotEmpty(new string[2]
                 {
-                    attribute11.aG,
+                    attribute11.SecondValue,
                     addresses != null ? addresses.EmailAddress : string.Empty
                 });
                 if (!string.IsNullOrEmpty(str2))
                 {
-                    if (!string.IsNullOrEmpty(attribute11.aI))
+                    if (!string.IsNullOrEmpty(attribute11.ThirdValue))
                     {
-                        item.PersonalMessage = attribute11.aI;
+                        item.PersonalMessage = attribute11.ThirdValue;
                     }
 
                     cqP(notifications, ShipmentNotificationRoleType.BROKER, NotificationEventType.ON_TENDER, str2,
-                        (attribute11.aM ?? string.Empty).ToUpper());
+                        (attribute11.OptionValue ?? string.Empty).ToUpper());
                 }
             }
 
-            var attribute12 = WN.aU("Tendered Notification - Other");
+            var attribute12 = shipmentOptions.FindByName("Tendered Notification - Other");
             if (attribute12 != null)
             {
                 // Like the other "Other" alerts, this uses the attribute value alone, with no
                 // address fallback.
-                var str2 = attribute12.aG;
+                var str2 = attribute12.SecondValue;
                 if (!string.IsNullOrEmpty(str2))
                 {
-                    if (!string.IsNullOrEmpty(attribute12.aI))
+                    if (!string.IsNullOrEmpty(attribute12.ThirdValue))
                     {
-                        item.PersonalMessage = attribute12.aI;
+                        item.PersonalMessage = attribute12.ThirdValue;
                     }
 
                     cqP(notifications, ShipmentNotificationRoleType.OTHER, NotificationEventType.ON_TENDER, str2,
-                        (attribute12.aM ?? string.Empty).ToUpper());
+                        (attribute12.OptionValue ?? string.Empty).ToUpper());
                 }
             }
 
-            var attribute13 = WN.aU("Tendered Notification - Recipient");
+            var attribute13 = shipmentOptions.FindByName("Tendered Notification - Recipient");
             if (attribute13 != null)
             {
-                var str2 = fk(new string[2]
+                var str2 = FirstNotEmpty(new string[2]
                 {
-                    attribute13.aG,
-                    rq.ShipmentInfo.ShipToAddress.EmailAddress
+                    attribute13.SecondValue,
+                    shipment.ShipmentInfo.ShipToAddress.EmailAddress
                 });
                 if (!string.IsNullOrEmpty(str2))
                 {
-                    if (!string.IsNullOrEmpty(attribute13.aI))
+                    if (!string.IsNullOrEmpty(attribute13.ThirdValue))
                     {
-                        item.PersonalMessage = attribute13.aI;
+                        item.PersonalMessage = attribute13.ThirdValue;
                     }
 
                     cqP(notifications, ShipmentNotificationRoleType.RECIPIENT, NotificationEventType.ON_TENDER, str2,
-                        (attribute13.aM ?? string.Empty).ToUpper());
+                        (attribute13.OptionValue ?? string.Empty).ToUpper());
                 }
             }
 
-            var attribute14 = WN.aU("Tendered Notification - Sender");
+            var attribute14 = shipmentOptions.FindByName("Tendered Notification - Sender");
             if (attribute14 != null)
             {
-                var str2 = fk(new string[2]
+                var str2 = FirstNotEmpty(new string[2]
                 {
-                    attribute14.aG,
-                    rq.ShipmentInfo.ShipFromAddress.EmailAddress
+                    attribute14.SecondValue,
+                    shipment.ShipmentInfo.ShipFromAddress.EmailAddress
                 });
                 if (!string.IsNullOrEmpty(str2))
                 {
-                    if (!string.IsNullOrEmpty(attribute14.aI))
+                    if (!string.IsNullOrEmpty(attribute14.ThirdValue))
                     {
-                        item.PersonalMessage = attribute14.aI;
+                        item.PersonalMessage = attribute14.ThirdValue;
                     }
 
                     cqP(notifications, ShipmentNotificationRoleType.SHIPPER, NotificationEventType.ON_TENDER, str2,
-                        (attribute14.aM ?? string.Empty).ToUpper());
+                        (attribute14.OptionValue ?? string.Empty).ToUpper());
                 }
             }
 
@@ -453,10 +453,10 @@ namespace cxP
             }
 
             var str = unid.Replace(" ", string.Empty);
-            // When aa.bTA is set, an input already starting with "UN" or "NA" (any case) is
+            // When siteService.bTA is set, an input already starting with "UN" or "NA" (any case) is
             // returned as it stands after space removal. Example: "un 1203" gives "un1203"; a
             // non-digit tail is kept too.
-            if (aa.bTA)
+            if (siteService.bTA)
             {
                 if (str.StartsWith("UN", StringComparison.InvariantCultureIgnoreCase) ||
                     str.StartsWith("NA", StringComparison.InvariantCultureIgnoreCase))
@@ -479,16 +479,16 @@ namespace cxP
         }
 
         /// <summary>
-        /// True when any hazardous or dangerous-goods attribute is set on rs. Unlike cxH, this also
+        /// True when any hazardous or dangerous-goods attribute is set on package. Unlike cxH, this also
         /// counts the ORM-D indicator.
         /// </summary>
         private bool cxG()
         {
-            var attributeExtension = new AttributeExtension(rs);
-            if (attributeExtension.aS("Hazardous Materials")
-                || attributeExtension.aS("Inaccessible Dangerous Goods")
-                || attributeExtension.aS("Accessible Dangerous Goods")
-                || attributeExtension.aS("ORM-D Indicator"))
+            var attributeExtension = new AttributeExtension(package);
+            if (attributeExtension.ContainsName("Hazardous Materials")
+                || attributeExtension.ContainsName("Inaccessible Dangerous Goods")
+                || attributeExtension.ContainsName("Accessible Dangerous Goods")
+                || attributeExtension.ContainsName("ORM-D Indicator"))
             {
                 return true;
             }
@@ -501,10 +501,10 @@ namespace cxP
         /// </summary>
         private bool cxH()
         {
-            var attributeExtension = new AttributeExtension(rq.ShipmentInfo);
-            if (attributeExtension.aS("Hazardous Materials")
-                || attributeExtension.aS("Inaccessible Dangerous Goods")
-                || attributeExtension.aS("Accessible Dangerous Goods"))
+            var attributeExtension = new AttributeExtension(shipment.ShipmentInfo);
+            if (attributeExtension.ContainsName("Hazardous Materials")
+                || attributeExtension.ContainsName("Inaccessible Dangerous Goods")
+                || attributeExtension.ContainsName("Accessible Dangerous Goods"))
             {
                 return true;
             }

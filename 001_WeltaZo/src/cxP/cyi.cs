@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace cxP
 {
-    internal partial class cyi
+    internal partial class OpenShipmentRequestBuilder
     {
         /// <summary>
         /// This builds the package special services from the shipment options. Each true option
@@ -18,28 +18,28 @@ namespace cxP
 
             // ALCOHOL is added here without a check. The recipient-type block below guards against
             // adding it a second time.
-            if (WN.aS("Alcoholic Beverages"))
+            if (shipmentOptions.ContainsName("Alcoholic Beverages"))
                 specialServiceTypes.Add(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PackageSpecialServiceType.ALCOHOL);
 
-            if (WN.aS("Alcohol Recipient Type"))
+            if (shipmentOptions.ContainsName("Alcohol Recipient Type"))
             {
                 // Either alcohol check can be the one that adds ALCOHOL. The check here keeps the
                 // type from being listed twice when both are true.
                 if (!specialServiceTypes.Contains(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PackageSpecialServiceType.ALCOHOL))
                     specialServiceTypes.Add(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PackageSpecialServiceType.ALCOHOL);
-                var alcohol = WN.aU("Alcohol Recipient Type");
+                var alcohol = shipmentOptions.FindByName("Alcohol Recipient Type");
                 packageSpecialServices.AlcoholDetail = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.AlcoholDetail
                 {
-                    RecipientType = alcohol.aM == "1" ? WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.AlcoholRecipientType.LICENSEE : WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.AlcoholRecipientType.CONSUMER,
+                    RecipientType = alcohol.OptionValue == "1" ? WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.AlcoholRecipientType.LICENSEE : WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.AlcoholRecipientType.CONSUMER,
                     RecipientTypeSpecified = true
                 };
             }
 
-            if (WN.aS("Signature Required"))
+            if (shipmentOptions.ContainsName("Signature Required"))
             {
-                var sigOpts = WN.aU("Signature Required");
+                var sigOpts = shipmentOptions.FindByName("Signature Required");
                 var signatureOption = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.SignatureOptionType.INDIRECT;
-                switch (sigOpts.aM)
+                switch (sigOpts.OptionValue)
                 {
                     case "A":
                         signatureOption = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.SignatureOptionType.ADULT;
@@ -68,7 +68,7 @@ namespace cxP
             // as a whole. If several are true, the last one in this sequence decides OptionType,
             // and it also overrides the value mapped from "Signature Required". The Contains check
             // stops SIGNATURE_OPTION from being listed twice.
-            if (WN.aS("Signature Options Adult Signature Required"))
+            if (shipmentOptions.ContainsName("Signature Options Adult Signature Required"))
             {
                 if (!specialServiceTypes.Contains(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PackageSpecialServiceType.SIGNATURE_OPTION))
                     specialServiceTypes.Add(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PackageSpecialServiceType.SIGNATURE_OPTION);
@@ -78,7 +78,7 @@ namespace cxP
                 };
             }
 
-            if (WN.aS("Signature Options Direct Signature Required"))
+            if (shipmentOptions.ContainsName("Signature Options Direct Signature Required"))
             {
                 if (!specialServiceTypes.Contains(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PackageSpecialServiceType.SIGNATURE_OPTION))
                     specialServiceTypes.Add(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PackageSpecialServiceType.SIGNATURE_OPTION);
@@ -88,7 +88,7 @@ namespace cxP
                 };
             }
 
-            if (WN.aS("Signature Options Indirect Signature Required"))
+            if (shipmentOptions.ContainsName("Signature Options Indirect Signature Required"))
             {
                 if (!specialServiceTypes.Contains(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PackageSpecialServiceType.SIGNATURE_OPTION))
                     specialServiceTypes.Add(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PackageSpecialServiceType.SIGNATURE_OPTION);
@@ -98,7 +98,7 @@ namespace cxP
                 };
             }
 
-            if (WN.aS("Signature Options No Signature Required"))
+            if (shipmentOptions.ContainsName("Signature Options No Signature Required"))
             {
                 if (!specialServiceTypes.Contains(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PackageSpecialServiceType.SIGNATURE_OPTION))
                     specialServiceTypes.Add(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PackageSpecialServiceType.SIGNATURE_OPTION);
@@ -108,7 +108,7 @@ namespace cxP
                 };
             }
 
-            if (WN.aS("Signature Options Service Default"))
+            if (shipmentOptions.ContainsName("Signature Options Service Default"))
             {
                 if (!specialServiceTypes.Contains(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PackageSpecialServiceType.SIGNATURE_OPTION))
                     specialServiceTypes.Add(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PackageSpecialServiceType.SIGNATURE_OPTION);
@@ -118,9 +118,9 @@ namespace cxP
                 };
             }
 
-            if (WN.aS("Signature Release"))
+            if (shipmentOptions.ContainsName("Signature Release"))
             {
-                var signatureRelease = WN.aU("Signature Release");
+                var signatureRelease = shipmentOptions.FindByName("Signature Release");
                 if (!specialServiceTypes.Contains(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PackageSpecialServiceType.SIGNATURE_OPTION))
                     specialServiceTypes.Add(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PackageSpecialServiceType.SIGNATURE_OPTION);
                 // A signature release number can arrive without any signature option. In that case
@@ -130,21 +130,21 @@ namespace cxP
                 if (packageSpecialServices.SignatureOptionDetail == null)
                     packageSpecialServices.SignatureOptionDetail = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.SignatureOptionDetail();
                 // A null release number is sent as an empty string rather than left null.
-                packageSpecialServices.SignatureOptionDetail.SignatureReleaseNumber = signatureRelease.aG ?? string.Empty;
+                packageSpecialServices.SignatureOptionDetail.SignatureReleaseNumber = signatureRelease.SecondValue ?? string.Empty;
             }
 
             // DRY_ICE is added whenever the option is true. The weight comes from aC after any
             // unit conversion.
-            if (WN.aS("Dry Ice"))
+            if (shipmentOptions.ContainsName("Dry Ice"))
             {
-                var dryIce = WN.aU("Dry Ice");
+                var dryIce = shipmentOptions.FindByName("Dry Ice");
                 specialServiceTypes.Add(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PackageSpecialServiceType.DRY_ICE);
                 // A null unit defaults to LB.
-                var unit = dryIce.aM ?? "LB";
-                var val = dryIce.aC;
-                // The LB-to-KG conversion happens only when aa.ctC is set and the unit is LB,
+                var unit = dryIce.OptionValue ?? "LB";
+                var val = dryIce.Amount;
+                // The LB-to-KG conversion happens only when siteService.ctC is set and the unit is LB,
                 // compared without case. After the conversion, unit is exactly "KG".
-                if (aa.ctC && unit.Equals("LB", StringComparison.CurrentCultureIgnoreCase)) { val = cyK(val); unit = "KG"; }
+                if (siteService.ctC && unit.Equals("LB", StringComparison.CurrentCultureIgnoreCase)) { val = LbToKg(val); unit = "KG"; }
                 packageSpecialServices.DryIceWeight = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Weight
                 {
                     Units = unit == "KG" ? WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.WeightUnits.KG : WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.WeightUnits.LB,
@@ -154,7 +154,7 @@ namespace cxP
                 };
             }
 
-            if (WN.aS("Section II Lithium Batteries/Cells Ion Packed with Equipment"))
+            if (shipmentOptions.ContainsName("Section II Lithium Batteries/Cells Ion Packed with Equipment"))
             {
                 specialServiceTypes.Add(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PackageSpecialServiceType.BATTERY);
                 // Each battery check assigns a new one-element array. When more than one is true,
@@ -170,7 +170,7 @@ namespace cxP
                     RegulatorySubTypeSpecified = true
                 }};
             }
-            if (WN.aS("Section II Lithium Batteries/Cells Ion Contained in Equipment"))
+            if (shipmentOptions.ContainsName("Section II Lithium Batteries/Cells Ion Contained in Equipment"))
             {
                 specialServiceTypes.Add(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PackageSpecialServiceType.BATTERY);
                 packageSpecialServices.BatteryDetails = new[] { new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.BatteryClassificationDetail
@@ -183,7 +183,7 @@ namespace cxP
                     RegulatorySubTypeSpecified = true
                 }};
             }
-            if (WN.aS("Section II Lithium Batteries/Cells Metal Packed with Equipment"))
+            if (shipmentOptions.ContainsName("Section II Lithium Batteries/Cells Metal Packed with Equipment"))
             {
                 specialServiceTypes.Add(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PackageSpecialServiceType.BATTERY);
                 packageSpecialServices.BatteryDetails = new[] { new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.BatteryClassificationDetail
@@ -196,7 +196,7 @@ namespace cxP
                     RegulatorySubTypeSpecified = true
                 }};
             }
-            if (WN.aS("Section II Lithium Batteries/Cells Metal Contained in Equipment"))
+            if (shipmentOptions.ContainsName("Section II Lithium Batteries/Cells Metal Contained in Equipment"))
             {
                 specialServiceTypes.Add(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PackageSpecialServiceType.BATTERY);
                 packageSpecialServices.BatteryDetails = new[] { new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.BatteryClassificationDetail
@@ -209,32 +209,32 @@ namespace cxP
                     RegulatorySubTypeSpecified = true
                 }};
             }
-            if (WN.aS("Priority Alert"))
+            if (shipmentOptions.ContainsName("Priority Alert"))
             {
-                var priorityAlert = WN.aU("Priority Alert");
+                var priorityAlert = shipmentOptions.FindByName("Priority Alert");
                 specialServiceTypes.Add(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PackageSpecialServiceType.PRIORITY_ALERT);
                 // The content array always holds exactly one entry, taken from aI, even when that
                 // value is null.
-                packageSpecialServices.PriorityAlertDetail = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PriorityAlertDetail { Content = new[] { priorityAlert.aI } };
+                packageSpecialServices.PriorityAlertDetail = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PriorityAlertDetail { Content = new[] { priorityAlert.ThirdValue } };
                 // Priority Alert Plus is looked at only inside this block. On its own, without
                 // Priority Alert, it adds nothing.
-                if (WN.aS("Priority Alert Plus"))
+                if (shipmentOptions.ContainsName("Priority Alert Plus"))
                     packageSpecialServices.PriorityAlertDetail.EnhancementTypes = new[] { WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PriorityAlertEnhancementType.PRIORITY_ALERT_PLUS };
             }
 
             // "Collect On Delivery" takes precedence. The electronic variant is read only when the
             // first lookup returns null.
-            var codSurcharge = WN.aU("Collect On Delivery");
+            var codSurcharge = shipmentOptions.FindByName("Collect On Delivery");
             if (codSurcharge == null)
-                codSurcharge = WN.aU("Electronic Collect On Delivery");
+                codSurcharge = shipmentOptions.FindByName("Electronic Collect On Delivery");
 
             // COD is applied only when the found option is of the Surcharge kind. If not, the
             // whole COD section is skipped, freight charges included.
-            if (codSurcharge != null && codSurcharge.aA.SpecialServiceType == WeltaZo.Integration.DataObjects.Shipping.SpecialServiceType.Surcharge)
+            if (codSurcharge != null && codSurcharge.Service.SpecialServiceType == WeltaZo.Integration.DataObjects.Shipping.SpecialServiceType.Surcharge)
             {
                 var codType = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.CodCollectionType.ANY;
                 // Codes other than C, M and N, and null, fall through to ANY.
-                switch (codSurcharge.aM)
+                switch (codSurcharge.OptionValue)
                 {
                     case "C":
                         codType = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.CodCollectionType.CASH;
@@ -251,7 +251,7 @@ namespace cxP
                 codValue = 0m;
                 // If aC fails to parse, TryParse sets codValue to 0. That means an unparsable
                 // amount is sent as a zero COD amount rather than raising an error.
-                decimal.TryParse(codSurcharge.aC, out codValue);
+                decimal.TryParse(codSurcharge.Amount, out codValue);
 
                 specialServiceTypes.Add(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PackageSpecialServiceType.COD);
                 packageSpecialServices.CodDetail = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.CodDetail
@@ -260,20 +260,20 @@ namespace cxP
                     CodCollectionAmount = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Money
                     {
                         Amount = codValue,
-                        Currency = cqI(recipient.Address.CountryCode)
+                        Currency = GetDutiesPayingCurrency(recipient.Address.CountryCode)
                     }
                 };
 
                 // Only the first reference address of type CodRecipient is used. If there is none,
                 // CodRecipient is left unset.
-                var addressReference = rq.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == WeltaZo.Integration.DataObjects.Shipping.AddressType.CodRecipient);
+                var addressReference = shipment.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == WeltaZo.Integration.DataObjects.Shipping.AddressType.CodRecipient);
                 if (addressReference != null)
                 {
                     packageSpecialServices.CodDetail.CodRecipient = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Party
                     {
                         Address = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Address
                         {
-                            StreetLines = ciL(new string[] { addressReference.AddressLine1, addressReference.AddressLine2, addressReference.AddressLine3 }),
+                            StreetLines = GetAddressLines(new string[] { addressReference.AddressLine1, addressReference.AddressLine2, addressReference.AddressLine3 }),
                             City = addressReference.City,
                             StateOrProvinceCode = addressReference.State,
                             PostalCode = addressReference.PostalCode,
@@ -282,7 +282,7 @@ namespace cxP
                         Contact = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Contact
                         {
                             CompanyName = addressReference.CompanyName,
-                            PersonName = fk(new[] {addressReference.ContactName, addressReference.CustomerName }),
+                            PersonName = FirstNotEmpty(new[] {addressReference.ContactName, addressReference.CustomerName }),
                             PhoneNumber = addressReference.PhoneNumber,
                             FaxNumber = addressReference.FaxNumber,
                             EMailAddress = addressReference.EmailAddress,
@@ -292,9 +292,9 @@ namespace cxP
 
                 // This block depends on CodDetail having just been created above. That is why it
                 // lives inside the COD branch.
-                if (WN.aS("C.O.D. Add Freight Charges"))
+                if (shipmentOptions.ContainsName("C.O.D. Add Freight Charges"))
                 {
-                    var codFreight = WN.aU("C.O.D. Add Freight Charges");
+                    var codFreight = shipmentOptions.FindByName("C.O.D. Add Freight Charges");
                     var fdxCodAddTransporationChrgs = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.CodAddTransportationChargesDetail();
                     // The charge basis level is always CURRENT_PACKAGE, whatever the code.
                     fdxCodAddTransporationChrgs.ChargeBasisLevel = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.ChargeBasisLevelType.CURRENT_PACKAGE;
@@ -305,42 +305,42 @@ namespace cxP
                     // Within each pair, the odd code means ACCOUNT and the even code means LIST.
                     // For example, "04" gives COD_SURCHARGE with LIST. Any other code leaves both
                     // unset, with their Specified flags false.
-                    if (codFreight.aM == "01")
+                    if (codFreight.OptionValue == "01")
                     {
                         fdxCodAddTransporationChrgs.ChargeBasis = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.CodAddTransportationChargeBasisType.NET_CHARGE;
                         fdxCodAddTransporationChrgs.ChargeBasisSpecified = true;
                         fdxCodAddTransporationChrgs.RateTypeBasis = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.RateTypeBasisType.ACCOUNT;
                         fdxCodAddTransporationChrgs.RateTypeBasisSpecified = true;
                     }
-                    if (codFreight.aM == "02")
+                    if (codFreight.OptionValue == "02")
                     {
                         fdxCodAddTransporationChrgs.ChargeBasis = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.CodAddTransportationChargeBasisType.NET_CHARGE;
                         fdxCodAddTransporationChrgs.ChargeBasisSpecified = true;
                         fdxCodAddTransporationChrgs.RateTypeBasis = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.RateTypeBasisType.LIST;
                         fdxCodAddTransporationChrgs.RateTypeBasisSpecified = true;
                     }
-                    if (codFreight.aM == "03")
+                    if (codFreight.OptionValue == "03")
                     {
                         fdxCodAddTransporationChrgs.ChargeBasis = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.CodAddTransportationChargeBasisType.COD_SURCHARGE;
                         fdxCodAddTransporationChrgs.ChargeBasisSpecified = true;
                         fdxCodAddTransporationChrgs.RateTypeBasis = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.RateTypeBasisType.ACCOUNT;
                         fdxCodAddTransporationChrgs.RateTypeBasisSpecified = true;
                     }
-                    if (codFreight.aM == "04")
+                    if (codFreight.OptionValue == "04")
                     {
                         fdxCodAddTransporationChrgs.ChargeBasis = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.CodAddTransportationChargeBasisType.COD_SURCHARGE;
                         fdxCodAddTransporationChrgs.ChargeBasisSpecified = true;
                         fdxCodAddTransporationChrgs.RateTypeBasis = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.RateTypeBasisType.LIST;
                         fdxCodAddTransporationChrgs.RateTypeBasisSpecified = true;
                     }
-                    if (codFreight.aM == "05")
+                    if (codFreight.OptionValue == "05")
                     {
                         fdxCodAddTransporationChrgs.ChargeBasis = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.CodAddTransportationChargeBasisType.NET_FREIGHT;
                         fdxCodAddTransporationChrgs.ChargeBasisSpecified = true;
                         fdxCodAddTransporationChrgs.RateTypeBasis = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.RateTypeBasisType.ACCOUNT;
                         fdxCodAddTransporationChrgs.RateTypeBasisSpecified = true;
                     }
-                    if (codFreight.aM == "06")
+                    if (codFreight.OptionValue == "06")
                     {
                         fdxCodAddTransporationChrgs.ChargeBasis = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.CodAddTransportationChargeBasisType.NET_FREIGHT;
                         fdxCodAddTransporationChrgs.ChargeBasisSpecified = true;
@@ -353,7 +353,7 @@ namespace cxP
             }
 
             // NON_STANDARD_CONTAINER has no detail object, only the type entry.
-            if (WN.aS("Nonstandard Container"))
+            if (shipmentOptions.ContainsName("Nonstandard Container"))
             {
                 specialServiceTypes.Add(WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.PackageSpecialServiceType.NON_STANDARD_CONTAINER);
             }
@@ -406,7 +406,7 @@ namespace cxP
         /// </summary>
         private bool cyC()
         {
-            var baseShipment = rq.ShipmentInfo?.ShipmentExport;
+            var baseShipment = shipment.ShipmentInfo?.ShipmentExport;
             var npt = baseShipment?.IsNAFTA;
             return npt == true;
         }

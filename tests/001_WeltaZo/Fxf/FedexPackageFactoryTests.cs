@@ -5,7 +5,7 @@ using Xunit;
 namespace WeltaZo.Tests.Fxf
 {
     /// <summary>
-    /// The carrier factory creates the fedex package's FXF and FSD carriers with their own account data.
+    /// The carrier factory creates the fedex package's FDX, FXF and FSD carriers with their own account data.
     /// </summary>
     public class FedexPackageFactoryTests
     {
@@ -17,6 +17,7 @@ namespace WeltaZo.Tests.Fxf
         [Fact]
         public void TheCarriersModulesKeepTheirOwnAccountData()
         {
+            Assert.IsType<crw.ctc.AccountRepository>(CarrierServiceFactory.CreateCarrier("S", "FDX").GetAccountRepository());
             Assert.IsType<clh.AccountMetadataCgi>(CarrierServiceFactory.CreateCarrier("S", "FXF").GetAccountRepository());
             Assert.IsType<WeltaZo.Carriers.Fsd.FsdAccount>(CarrierServiceFactory.CreateCarrier("S", "fsd").GetAccountRepository());
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using FedexWebserviceV21PIEXChanges = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.PriorityImportExportAdvanced;
 using FedexOpenShip = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip;
 using System.Text.RegularExpressions;
 using System.Web.Security;
@@ -9,11 +8,10 @@ using System.Xml.Serialization;
 using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip;
 using WeltaZo.Integration.DataObjects;
 using WeltaZo.Integration.DataObjects.Shipping;
-using WeltaZo.Integration.Logging;
 
-namespace Pelreto.FedexWebserviceV21
+namespace cxP
 {
-    internal partial class V21FedexOpenShip
+    internal partial class OpenShipmentRequestBuilder
     {
         /// <summary>
         /// Returns ELD Packing Group enum from Hazmat index. ELD is a WeltaZo concept and defined
@@ -88,7 +86,7 @@ namespace Pelreto.FedexWebserviceV21
         {
             // The match is a substring test, so any option whose code contains this phrase counts,
             // upload options included. A null ShpOptCode throws.
-            return WN.Any(x => x.ShpOptCode.Contains("Electronic Trade Document"));
+            return shipmentOptions.Any(x => x.ServiceName.Contains("Electronic Trade Document"));
         }
         /// <summary>
         /// Accepts a two-digit code, a one-digit code or the letter, in any case. The numbering is
@@ -120,12 +118,12 @@ namespace Pelreto.FedexWebserviceV21
             var copiesToPrint = new List<RequestedShippingDocumentType>();
 
             // Set Certificate of origin / USMCA Certificate of Origin
-            if (WN.HasOption("Electronic Trade Document - Certificate Of Origin"))
+            if (shipmentOptions.ContainsName("Electronic Trade Document - Certificate Of Origin"))
             {
                 // If USMCA Certificate of Origin is supported, USMCA_CERTIFICATION_OF_ORIGIN
                 // is the requested shipment. Otherwise, CERTIFICATE_OF_ORIGIN
                 // is the requested shipment.
-                if (IsUSMCACertificationOfOriginSupported())
+                if (cyC())
                 {
                     // Only one certificate type is ever requested: USMCA when supported, otherwise
                     // the generic certificate of origin, never both.
@@ -176,17 +174,17 @@ namespace Pelreto.FedexWebserviceV21
                     // The upload option shares its key with the generic certificate branch, but
                     // the reference type differs: USMCA_CERTIFICATION_OF_ORIGIN here and
                     // CERTIFICATE_OF_ORIGIN below.
-                    var certificateOfOrigin = WN.Option("Electronic Trade Document Upload - Certificate Of Origin");
+                    var certificateOfOrigin = shipmentOptions.FindByName("Electronic Trade Document Upload - Certificate Of Origin");
 
                     // If an option was selected with an upload index. Set as document reference.
-                    if (certificateOfOrigin != null && !String.IsNullOrEmpty(certificateOfOrigin.ttd_relmgtid))
+                    if (certificateOfOrigin != null && !String.IsNullOrEmpty(certificateOfOrigin.SecondValue))
                     {
                         // A reference is added only when the upload option exists and carries a
                         // non-empty id. Otherwise the document is still requested and generated,
                         // just without an uploaded copy.
                         docReferences.Add(new UploadDocumentReferenceDetail
                         {
-                            DocumentId = certificateOfOrigin.ttd_relmgtid,
+                            DocumentId = certificateOfOrigin.SecondValue,
                             DocumentProducer = UploadDocumentProducerType.CUSTOMER,
                             DocumentProducerSpecified = true,
                             DocumentType = UploadDocumentType.USMCA_CERTIFICATION_OF_ORIGIN,
@@ -232,13 +230,13 @@ namespace Pelreto.FedexWebserviceV21
                     copiesToPrint.Add(RequestedShippingDocumentType.CERTIFICATE_OF_ORIGIN);
                     // Same upload option key as the USMCA branch. Only the UploadDocumentType
                     // differs.
-                    var certificateOfOrigin = WN.Option("Electronic Trade Document Upload - Certificate Of Origin");
+                    var certificateOfOrigin = shipmentOptions.FindByName("Electronic Trade Document Upload - Certificate Of Origin");
                     // Skipped when there is no upload id, and the certificate is still requested.
-                    if (certificateOfOrigin != null && !String.IsNullOrEmpty(certificateOfOrigin.ttd_relmgtid))
+                    if (certificateOfOrigin != null && !String.IsNullOrEmpty(certificateOfOrigin.SecondValue))
                     {
                         docReferences.Add(new UploadDocumentReferenceDetail
                         {
-                            DocumentId = certificateOfOrigin.ttd_relmgtid,
+                            DocumentId = certificateOfOrigin.SecondValue,
                             DocumentProducer = UploadDocumentProducerType.CUSTOMER,
                             DocumentProducerSpecified = true,
                             DocumentType = UploadDocumentType.CERTIFICATE_OF_ORIGIN,
@@ -251,7 +249,7 @@ namespace Pelreto.FedexWebserviceV21
             }
 
             // Set Commercial Invoice
-            if (WN.HasOption("Electronic Trade Document - Commercial Invoice"))
+            if (shipmentOptions.ContainsName("Electronic Trade Document - Commercial Invoice"))
             {
                 // The order of additions decides the order of the document types sent:
                 // certificate, then commercial invoice, then pro forma, with any previously
@@ -288,13 +286,13 @@ namespace Pelreto.FedexWebserviceV21
                 // mirrors the ETD types added in this method.
                 copiesToPrint.Add(RequestedShippingDocumentType.COMMERCIAL_INVOICE);
                 // The upload reference is optional and independent of the request itself.
-                var commercialInvoice = WN.Option("Electronic Trade Document Upload - Commercial Invoice");
-                if (commercialInvoice != null && !String.IsNullOrEmpty(commercialInvoice.ttd_relmgtid))
+                var commercialInvoice = shipmentOptions.FindByName("Electronic Trade Document Upload - Commercial Invoice");
+                if (commercialInvoice != null && !String.IsNullOrEmpty(commercialInvoice.SecondValue))
                 {
                     // Reference type COMMERCIAL_INVOICE, matching the requested document type.
                     docReferences.Add(new UploadDocumentReferenceDetail
                     {
-                        DocumentId = commercialInvoice.ttd_relmgtid,
+                        DocumentId = commercialInvoice.SecondValue,
                         DocumentProducer = UploadDocumentProducerType.CUSTOMER,
                         DocumentProducerSpecified = true,
                         DocumentType = UploadDocumentType.COMMERCIAL_INVOICE,
@@ -306,7 +304,7 @@ namespace Pelreto.FedexWebserviceV21
             }
 
             // Set Proforma Invoice
-            if (WN.HasOption("Electronic Trade Document - Pro forma Invoice"))
+            if (shipmentOptions.ContainsName("Electronic Trade Document - Pro forma Invoice"))
             {
                 // No pro forma detail object is set on the specification, unlike the other two
                 // documents. Only the type, the copy and the optional upload are added.
@@ -315,14 +313,14 @@ namespace Pelreto.FedexWebserviceV21
                 
                 // The option key spells "Pro forma" with a space, as does the HasOption key above.
                 // Both must stay in step.
-                var proformaInvoice = WN.Option("Electronic Trade Document Upload - Pro forma Invoice");
+                var proformaInvoice = shipmentOptions.FindByName("Electronic Trade Document Upload - Pro forma Invoice");
                 // Skipped when there is no upload id.
-                if (proformaInvoice != null && !String.IsNullOrEmpty(proformaInvoice.ttd_relmgtid))
+                if (proformaInvoice != null && !String.IsNullOrEmpty(proformaInvoice.SecondValue))
                 {
                     // Reference type PRO_FORMA_INVOICE.
                     docReferences.Add(new UploadDocumentReferenceDetail
                     {
-                        DocumentId = proformaInvoice.ttd_relmgtid,
+                        DocumentId = proformaInvoice.SecondValue,
                         DocumentProducer = UploadDocumentProducerType.CUSTOMER,
                         DocumentProducerSpecified = true,
                         DocumentType = UploadDocumentType.PRO_FORMA_INVOICE,
@@ -368,7 +366,7 @@ namespace Pelreto.FedexWebserviceV21
             {
                 // Assumes Find always returns a match with a non-null IsoAlpha2. An unknown
                 // country could throw instead of returning false.
-                string result = ELD_Country.Find(country).IsoAlpha2;
+                string result = RatingLookups.CountryLookup.ResolveCountry(country).IsoAlpha2;
                 if (result.Equals("US", StringComparison.InvariantCultureIgnoreCase))
                 {
                     // Only the US, Mexico and Canada count. Null or empty input returns false

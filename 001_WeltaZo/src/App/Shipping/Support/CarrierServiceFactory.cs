@@ -108,7 +108,7 @@ namespace App.Shipping.Support
                         return new CarrierModuleService(new cUD.cVC() { SiteName = siteName, CarrierName = carrierAbbreviation });
                     }
 #endif
-#if PACKAGE_FEDEX_FDX
+#if PACKAGE_FEDEX
                 case "FDX":
                     {
                         return new CarrierModuleService(new crw.ctc() { SiteName = siteName, CarrierName = carrierAbbreviation });

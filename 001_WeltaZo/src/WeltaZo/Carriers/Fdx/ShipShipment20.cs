@@ -8,12 +8,10 @@ using WeltaZo.Integration.DataObjects;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
-using WeltaZo.Integration.EnhancedTypes;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
-using Newtonsoft.Json;
-using FdxRater.Helpers;
 using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
+using Shipment = WeltaZo.Core.Shipment;
 
 #endregion
 
@@ -22,22 +20,22 @@ namespace WeltaZo.Carriers.Fdx
     /// <summary>
     /// Shipping Module for FedEx Open Ship 21
     /// </summary>
-    class ShipShipment20 : ShipShipment
+    class ShipShipment20 : at.ShippingBindingDalsalorInformation
     {
         private readonly SiteService ServiceInfo;
-        private readonly ChildModuleUtils utils;
-        private readonly ModuleHelpers helpers;
+        private readonly crw.cto utils;
+        private readonly LN.WeightCalculator helpers;
 
         /// <summary>
         /// Primary Constructor
         /// </summary>
         public ShipShipment20(Shipment shipment) : base(shipment)
         {
-            ServiceInfo = CurrentShipment.ShipmentInfo.RequestedService.Item as SiteService;
+            ServiceInfo = Shipment.ShipmentInfo.RequestedService.Item as SiteService;
 
-            utils = new ChildModuleUtils(CurrentShipment.SiteName, ServiceInfo);
+            utils = new crw.cto(Shipment.SiteName, ServiceInfo);
 
-            helpers = new ModuleHelpers(shipment.SiteName, ServiceInfo.SiteServiceCode,
+            helpers = new LN.WeightCalculator(shipment.SiteName, ServiceInfo.SiteServiceCode,
                 shipment.ShipmentInfo.SiteAccount.SiteAccountNumber);
         }
 
@@ -47,7 +45,7 @@ namespace WeltaZo.Carriers.Fdx
         /// </summary>
         /// <param name="shipmentResults">Processed shipment info</param>
         /// <param name="behavior"></param>
-        protected override void ProcessShipment(ShipmentResults shipmentResults, ShipShipmentBehavior behavior)
+        protected override void SetTotalRateAccessorialAmounts(WeltaZo.Integration.ShipmentAuditData shipmentResults, ShipShipmentBehavior behavior)
         {
             #region Ship and process with fws
             // Shipments from a non-US site or origin, and shipments where the unit rules allow
@@ -71,21 +69,21 @@ namespace WeltaZo.Carriers.Fdx
         /// </summary>
         protected virtual bool RequireSegmentedRequest()
         {
-            var um = new UnitMutator(CurrentShipment.ShipmentInfo);
+            var um = new App.Shipping.Support.ShipmentReferenceLookup(Shipment.ShipmentInfo);
 
-            if (!ModuleSettings.Current.GetSiteSettings(CurrentShipment.SiteName).SiteAddress.CountryName.Equals("United States", StringComparison.InvariantCultureIgnoreCase))
+            if (!at.dD.dK.eA(Shipment.SiteName).SiteAddress.CountryName.Equals("United States", StringComparison.InvariantCultureIgnoreCase))
             {
                 return true;
             }
 
-            if (CurrentShipment.ShipmentInfo.ReferenceAddresses != null)
+            if (Shipment.ShipmentInfo.ReferenceAddresses != null)
             {
-                var address = CurrentShipment.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.Origin);
+                var address = Shipment.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.Origin);
                 if (address != null)
                 {
                     // An origin with an empty country name is skipped rather than looked up, so
                     // only a named non-US origin switches to the segmented path.
-                    if (!string.IsNullOrEmpty(address.CountryName) && CountryList.Current.Find(address.CountryName).IsoAlpha2 != "US")
+                    if (!string.IsNullOrEmpty(address.CountryName) && RatingLookups.CountryLookup.ResolveCountry(address.CountryName).IsoAlpha2 != "US")
                     {
                         return true;
                     }
@@ -94,23 +92,23 @@ namespace WeltaZo.Carriers.Fdx
 
             // This check comes after both country checks, so a foreign origin still goes segmented
             // even when the rule is enabled.
-            if (um.IsRuleEnabled("Total Shipment Weight"))
+            if (um.ContainsName("Total Shipment Weight"))
             {
                 return false;
             }
 
-            return this.utils.SupportsKgConversion;
+            return this.utils.ctC;
         }
 
-        protected void ProcessShipmentSimpleRequest(ShipmentResults shipmentResults, ShipShipmentBehavior behavior)
+        protected void ProcessShipmentSimpleRequest(WeltaZo.Integration.ShipmentAuditData shipmentResults, ShipShipmentBehavior behavior)
         {
             // The simple path confirms only the package numbered by TotalPackages, the last one,
-            // and takes the rest of the shipment from CurrentShipment.
-            var package = CurrentShipment.GetPackage(CurrentShipment.TotalPackages);
+            // and takes the rest of the shipment from Shipment.
+            var package = Shipment.GetPackage(Shipment.TotalPackages);
 
-            using (var client = new FedexOpenShipHelper(FdxAccountProperties))
+            using (var client = new Fws.V21.FedExServiceTranslator(FdxAccountProperties))
             {
-                var result = client.ConfirmShipment(CurrentShipment, package);
+                var result = client.ConfirmOpenShipment(Shipment, package);
 
                 // Warnings and notes count as success; only FAILURE or ERROR abort, and the first
                 // notification's message is the one reported.
@@ -125,7 +123,7 @@ namespace WeltaZo.Carriers.Fdx
                         // wait to check for the job
                         System.Threading.Thread.Sleep(15000);
 
-                        var jsonResult = client.GetConfirmOpenShipmentResults(CurrentShipment, package, result.JobId);
+                        var jsonResult = client.GetConfirmOpenShipmentResults(Shipment, package, result.JobId);
 
                         ProcessShipmentResults(shipmentResults, jsonResult.CompletedShipmentDetail);
                     }
@@ -147,9 +145,9 @@ namespace WeltaZo.Carriers.Fdx
         /// master, and the confirm is sent with the last package. If no package is eligible,
         /// nothing is registered and the confirm gets a null package.
         /// </summary>
-        protected void ProcessShipmentSegmentedRequest(ShipmentResults shipmentResults, ShipShipmentBehavior behavior)
+        protected void ProcessShipmentSegmentedRequest(WeltaZo.Integration.ShipmentAuditData shipmentResults, ShipShipmentBehavior behavior)
         {
-            using (var client = new FedexOpenShipHelper(FdxAccountProperties))
+            using (var client = new Fws.V21.FedExServiceTranslator(FdxAccountProperties))
             {
                 var pckages = this.ElegiblePackagesToProcess();
 
@@ -163,21 +161,21 @@ namespace WeltaZo.Carriers.Fdx
                     {
                         var masterTrackingNumber = "";
 
-                        client.RegisterShipment(this.CurrentShipment, pckages[i], totalWeight, out masterTrackingNumber);
+                        client.CreateOpenShipment(this.Shipment, pckages[i], totalWeight, out masterTrackingNumber);
 
                         // The master number is written both to the results and to the shipment,
-                        // because the later RegisterShipment calls receive only CurrentShipment
+                        // because the later RegisterShipment calls receive only Shipment
                         // and the package.
-                        shipmentResults.Result.MasterTrackingNumber = masterTrackingNumber;
-                        this.CurrentShipment.ShipmentInfo.ShipResult.MasterTrackingNumber = masterTrackingNumber;
+                        shipmentResults.ShipResult.MasterTrackingNumber = masterTrackingNumber;
+                        this.Shipment.ShipmentInfo.ShipResult.MasterTrackingNumber = masterTrackingNumber;
                     }
                     else
                     {
-                        client.RegisterShipment(this.CurrentShipment, pckages[i]);
+                        client.AddPackagesToOpenShipment(this.Shipment, pckages[i]);
                     }
                 }
 
-                var result = client.ConfirmShipment(CurrentShipment, pckages.LastOrDefault());
+                var result = client.ConfirmOpenShipment(Shipment, pckages.LastOrDefault());
 
                 if (result.HighestSeverity != NotificationSeverityType.FAILURE && result.HighestSeverity != NotificationSeverityType.ERROR)
                 {
@@ -186,7 +184,7 @@ namespace WeltaZo.Carriers.Fdx
                         // wait to check for the job
                         System.Threading.Thread.Sleep(15000);
 
-                        var jsonResult = client.GetConfirmOpenShipmentResults(CurrentShipment, pckages.LastOrDefault(), result.JobId);
+                        var jsonResult = client.GetConfirmOpenShipmentResults(Shipment, pckages.LastOrDefault(), result.JobId);
 
                         ProcessShipmentResults(shipmentResults, jsonResult.CompletedShipmentDetail);
                     }
@@ -209,13 +207,13 @@ namespace WeltaZo.Carriers.Fdx
         /// </summary>
         protected virtual Package[] ElegiblePackagesToProcess()
         {
-            if (CurrentShipment.ShipmentInfo.Packages == null)
+            if (Shipment.ShipmentInfo.Packages == null)
             {
                 return Array.Empty<Package>();
             }
 
-            return CurrentShipment.ShipmentInfo.Packages
-                .Where(x => (x.Status == PackageStatus.Created || x.Status == PackageStatus.Fixed) && (x.ShipResult == null || (string.IsNullOrEmpty(x.ShipResult.TrackingNumber))))
+            return Shipment.ShipmentInfo.Packages
+                .Where(x => (x.Status == PackageStatus.Shipped || x.Status == PackageStatus.Closed) && (x.ShipResult == null || (string.IsNullOrEmpty(x.ShipResult.TrackingNumber))))
                 .OrderBy(x => x.PackageIdentifier.PackageNumber)
                 .ToArray();
         }
@@ -229,11 +227,11 @@ namespace WeltaZo.Carriers.Fdx
             {
                 // When the account has no stored properties, the defaults are built from the
                 // account settings. A stored item of another type gives null here.
-                var settings = ModuleSettings.Current.GetSiteSettings(CurrentShipment.SiteName).GetAccount(CurrentShipment.ShipmentInfo.SiteAccount);
+                var settings = at.dD.dK.eA(Shipment.SiteName).GetAccount(Shipment.ShipmentInfo.SiteAccount);
 
                 if (settings.AccountProperties == null || settings.AccountProperties.Item == null)
                 {
-                    return FdxAccountDefaults.Instance.FromAccount(settings);
+                    return DSFdx.FdxAccountData.GetAccountProperties(settings);
                 }
 
                 return  settings.AccountProperties.Item as FdxAccountProperties;
@@ -245,7 +243,7 @@ namespace WeltaZo.Carriers.Fdx
         /// saves the documents and raw thermal labels.
         /// </summary>
         protected virtual void ProcessShipmentResults(
-            ShipmentResults shipmentResults, 
+            WeltaZo.Integration.ShipmentAuditData shipmentResults, 
             CompletedShipmentDetail completedShipmentDetail)
         {
             #region Global Shipment Rate
@@ -264,11 +262,11 @@ namespace WeltaZo.Carriers.Fdx
 
                 if (publishedRate != null)
                 {
-                    shipmentResults.Result.GrandTotalPubRate = publishedRate.TotalNetChargeWithDutiesAndTaxes.Amount;
+                    shipmentResults.ShipResult.GrandTotalPubRate = publishedRate.TotalNetChargeWithDutiesAndTaxes.Amount;
 
                     if (publishedRate.TotalBillingWeight != null)
                     {
-                        shipmentResults.Result.TotalShipWeight = publishedRate.TotalBillingWeight.Value;
+                        shipmentResults.ShipResult.TotalShipWeight = publishedRate.TotalBillingWeight.Value;
                     }
                 }
 
@@ -284,11 +282,11 @@ namespace WeltaZo.Carriers.Fdx
                 {
                     // When both rates carry a billing weight, the negotiated one wins because it
                     // is assigned last.
-                    shipmentResults.Result.GrandTotalNegRate = negotiatedRate.TotalNetChargeWithDutiesAndTaxes.Amount;
+                    shipmentResults.ShipResult.GrandTotalNegRate = negotiatedRate.TotalNetChargeWithDutiesAndTaxes.Amount;
 
                     if (negotiatedRate.TotalBillingWeight != null)
                     {
-                        shipmentResults.Result.TotalShipWeight = negotiatedRate.TotalBillingWeight.Value;
+                        shipmentResults.ShipResult.TotalShipWeight = negotiatedRate.TotalBillingWeight.Value;
                     }
                 }
             }
@@ -298,7 +296,7 @@ namespace WeltaZo.Carriers.Fdx
             if (completedShipmentDetail.ShipmentDocuments != null)
             {
                 // Shipment-wide documents are always attached to package 1.
-                ShipShipmentLabelPackageBuilder.SaveGlobalShipmentDocuments(this.CurrentShipment.GetPackage(1), completedShipmentDetail.ShipmentDocuments);
+                LegacyXmlServices.FwsOpenShipDocuments.SaveShippingDocuments(this.Shipment.GetPackage(1), completedShipmentDetail.ShipmentDocuments);
             }
             #endregion
 
@@ -309,7 +307,7 @@ namespace WeltaZo.Carriers.Fdx
                 {
                     // SequenceNumber must parse as an integer that matches a package number in the
                     // shipment; a non-numeric value throws FormatException.
-                    var pkg = this.CurrentShipment.GetPackage(int.Parse(completedPackageDetail.SequenceNumber));
+                    var pkg = this.Shipment.GetPackage(int.Parse(completedPackageDetail.SequenceNumber));
 
                     #region Delivery Date
                     // The single shipment delivery date is copied onto every package.
@@ -363,8 +361,8 @@ namespace WeltaZo.Carriers.Fdx
                     // Each rate falls back to the other when one is missing. For example, a
                     // published 12.50 with no negotiated rate leaves both at 12.50, as
                     // RateValues.Coalesce picks between them.
-                    pkg.ShipResult.ShipPubRate = RateValues.Instance.Coalesce(new decimal[] { pkg.ShipResult.ShipPubRate, pkg.ShipResult.ShipNegRate });
-                    pkg.ShipResult.ShipNegRate = RateValues.Instance.Coalesce(new decimal[] { pkg.ShipResult.ShipNegRate, pkg.ShipResult.ShipPubRate });
+                    pkg.ShipResult.ShipPubRate = new decimal[] { pkg.ShipResult.ShipPubRate, pkg.ShipResult.ShipNegRate }.FirstOrDefault(x => x != 0m);
+                    pkg.ShipResult.ShipNegRate = new decimal[] { pkg.ShipResult.ShipNegRate, pkg.ShipResult.ShipPubRate }.FirstOrDefault(x => x != 0m);
                     #endregion
 
                     #region Labels and other documents
@@ -403,17 +401,17 @@ namespace WeltaZo.Carriers.Fdx
                         }
                     }
 
-                    base.SetAccessorLinks(shipmentResults, pkg, this.ServiceInfo);
+                    base.DoRegisterConsolidation(shipmentResults, pkg, this.ServiceInfo);
 
                     if (completedPackageDetail.PackageDocuments != null)
                     {
-                        ShipShipmentLabelPackageBuilder.SaveGlobalShipmentDocuments(pkg, completedPackageDetail.PackageDocuments);
+                        LegacyXmlServices.FwsOpenShipDocuments.SaveShippingDocuments(pkg, completedPackageDetail.PackageDocuments);
                     }
 
                     // A package with no label images gets no raw label entry at all.
                     if (sb.Length > 0)
                     {
-                        RawLabelBuilder.AddRawLabel(pkg, LabelType.Thermal, sb.ToString());
+                        WeltaZo.Integration.Helpers.FreightLabelStorage.SavePackageLabel(pkg, LabelType.Thermal, sb.ToString());
                     }
                     #endregion
                 }
@@ -448,7 +446,7 @@ namespace WeltaZo.Carriers.Fdx
 
             if (sb2.Length > 0)
             {
-                RawLabelBuilder.AddRawLabel(this.CurrentShipment.GetPackage(1), LabelType.Thermal, sb2.ToString());
+                WeltaZo.Integration.Helpers.FreightLabelStorage.SavePackageLabel(this.Shipment.GetPackage(1), LabelType.Thermal, sb2.ToString());
             }
             #endregion
         }
@@ -484,7 +482,7 @@ namespace WeltaZo.Carriers.Fdx
         /// <summary>
         /// Intentionally empty: ship estimates are not computed by this module.
         /// </summary>
-        protected override void DetermineShipEstimates(ShipmentResults shipmentResults)
+        protected override void DoAdjustAccountingPrices(WeltaZo.Integration.ShipmentAuditData shipmentResults)
         {
         }
 
@@ -497,15 +495,15 @@ namespace WeltaZo.Carriers.Fdx
         /// Fills the consolidation with the grand totals and marks it as both per-pound and
         /// per-package, with the PerPound rate type.
         /// </summary>
-        protected override void ProcessBreakoutShipment(ShipmentResults shipmentResults,
-            ConsolidateResults consolidateResults)
+        protected override void SetConsolidatingFeesAccessorialAmount(WeltaZo.Integration.ShipmentAuditData shipmentResults,
+            at.ConsolidationResult consolidateResults)
         {
-            consolidateResults.IsPerPoundRateTable = true;
-            consolidateResults.IsPerPackageRateTable = true;
-            consolidateResults.ConsolidatedService = shipmentResults.Result.ShippingService;
-            consolidateResults.ConsolidatedAmount = shipmentResults.Result.GrandTotalPubRate;
-            consolidateResults.ConsolidatedAmountNeg = shipmentResults.Result.GrandTotalNegRate;
-            consolidateResults.RateType = ConsolidateResults.ConsolidateRateType.PerPound;
+            consolidateResults.IsConsolidated = true;
+            consolidateResults.IsSuccessful = true;
+            consolidateResults.SiteService = shipmentResults.ShipResult.ShippingService;
+            consolidateResults.ShipPubRate = shipmentResults.ShipResult.GrandTotalPubRate;
+            consolidateResults.ShipNegRate = shipmentResults.ShipResult.GrandTotalNegRate;
+            consolidateResults.RateType = at.ConsolidationResult.ConsolidateRateType.PerPound;
         }
 
         #endregion

@@ -1,6 +1,5 @@
 using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip;
 using WeltaZo.Integration.Resources;
-using WeltaZo.IntegrationBase.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,16 +8,16 @@ using CountryIsoType = WeltaZo.Integration.DataObjects.Rating.CountryIsoType;
 using PackageStatus = WeltaZo.Integration.DataObjects.Shipping.PackageStatus;
 using RegulationIndicator = WeltaZo.Integration.DataObjects.Shipping.RegulationIndicator;
 
-namespace WeltaZo.IntegrationBase.Managers
+namespace cxP
 {
-    internal partial class FdxShipmentProcessor
+    internal partial class OpenShipmentRequestBuilder
     {
         private IEnumerable<WeltaZo.Integration.DataObjects.Shipping.PackageCommodity> GetPackageCommodities()
         {
             var packageCommodities = new List<WeltaZo.Integration.DataObjects.Shipping.PackageCommodity>();
             // Only packages still in Normal or Commit status that have no tracking number yet are
             // included, so packages that have already shipped add no commodities.
-            foreach (var package in rq.ShipmentInfo.Packages
+            foreach (var package in shipment.ShipmentInfo.Packages
                                              .Where(x => (x.Status == PackageStatus.Normal || x.Status == PackageStatus.Commit)
                                                       &&  (x.ShipResult == null || string.IsNullOrEmpty(x.ShipResult.TrackingNumber))))
             {
@@ -38,13 +37,13 @@ namespace WeltaZo.IntegrationBase.Managers
         {
             // The method leaves the package untouched unless the goods are restricted or
             // radioactive and a hazmat list is present.
-            if (!IsRestrictedGood()
-                && !IsRadioactiveGood())
+            if (!cxG()
+                && !cxH())
             {
                 return;
             }
 
-            if (rs.PackageHazmatList == null)
+            if (package.PackageHazmatList == null)
             {
                 return;
             }
@@ -60,21 +59,21 @@ namespace WeltaZo.IntegrationBase.Managers
 
             var dangerousGoodsContainers = new List<DangerousGoodsContainer>();
 
-            if (FdxShipmentProcessor.IsFedexInternational())
+            if (IsFedexInternational())
             {
-                if (rs.PackageHazmatList == null ||
-                    rs.PackageHazmatList.Length == 0)
+                if (package.PackageHazmatList == null ||
+                    package.PackageHazmatList.Length == 0)
                 {
                     dangerousGoodsOptions.Remove(HazardousCommodityOptionType.HAZARDOUS_MATERIALS);
                 }
             }
 
             var hazardousCommodities = new List<HazardousCommodityContent>();
-            foreach (var goods in rs.PackageHazmatList)
+            foreach (var goods in package.PackageHazmatList)
             {
                 // This value is nullable. A null leaves ReportableQuantitySpecified false, so the
                 // default false is not sent as a real answer.
-                var reportableQuantity = ConvertToFedexBool(goods.ReportableQuantity);
+                var reportableQuantity = cxJ(goods.ReportableQuantity);
 
                 var hazardousCommodity = new HazardousCommodityContent
                 {
@@ -87,9 +86,9 @@ namespace WeltaZo.IntegrationBase.Managers
                         {
                             goods.SubriskClass
                         },
-                        Id = FormatUNIDNumber(goods.UNIDNumber),
+                        Id = cxF(goods.UNIDNumber),
                         Authorization = goods.DGAuthorization,
-                        PackingGroup = ConvertPackingGroup(goods.PackingGroup),
+                        PackingGroup = ELD_GetHazardousCommodityPackingGroupTypeFromSingleItem(goods.PackingGroup),
                         PackingGroupSpecified = !string.IsNullOrEmpty(goods.PackingGroup),
                         SequenceNumber = GetSequenceNumber(goods.DGAuthorization),
                         LabelText = goods.LabelsRequired,
@@ -107,9 +106,9 @@ namespace WeltaZo.IntegrationBase.Managers
                         QuantityTypeSpecified = true
                     }
                 };
-                // Per-commodity packing details are added only when aa.bTA is false. The signatory
+                // Per-commodity packing details are added only when siteService.bTA is false. The signatory
                 // below follows the same rule.
-                if (!aa.bTA)
+                if (!siteService.bTA)
                 {
                     hazardousCommodity.Description.PackingDetails = new HazardousCommodityPackingDetail()
                     {
@@ -145,9 +144,9 @@ namespace WeltaZo.IntegrationBase.Managers
                         new HazardousCommodityDescriptionProcessingOptionType[1];
                 }
 
-                var physicalForm = ConvertPhysicalForm(goods.PhysicalForm);
+                var physicalForm = cxM(goods.PhysicalForm);
                 var exceptedPackagingIsReportableQuantity =
-                    ConvertExceptedPackagingIsReportableQuantity(goods.ReportableQuantity);
+                    cxL(goods.ReportableQuantity);
 
                 if (!string.IsNullOrEmpty(goods.RARadionuclideName))
                 {
@@ -163,7 +162,7 @@ namespace WeltaZo.IntegrationBase.Managers
                         {
                             Value = GetDecimal(goods.RAActivity),
                             ValueSpecified = !string.IsNullOrEmpty(goods.RAActivity),
-                            UnitOfMeasure = ConvertDGActivityMeasurement(goods.RAActivityMeasurement),
+                            UnitOfMeasure = cxN(goods.RAActivityMeasurement),
                             UnitOfMeasureSpecified = true
                         }
                     };
@@ -173,13 +172,13 @@ namespace WeltaZo.IntegrationBase.Managers
             }
 
             //All the HazmatPackage have the same Packaging Type.
-            var firstHazmatItem = rs.PackageHazmatList.ElementAt(0);
+            var firstHazmatItem = package.PackageHazmatList.ElementAt(0);
             // All items go into one container, and its type is taken from the first hazmat item.
             var container = new DangerousGoodsContainer
             {
                 ContainerType = GetPackagingUnit(firstHazmatItem.PackagingType),
                 PackingType = HazardousContainerPackingType.ALL_PACKED_IN_ONE,
-                PackingTypeSpecified = rs.PackageHazmatList.Count() > 1 || rs.PackageHazmatList.Any(x => x.AllPackedInOneFlag),
+                PackingTypeSpecified = package.PackageHazmatList.Count() > 1 || package.PackageHazmatList.Any(x => x.AllPackedInOneFlag),
                 HazardousCommodities = hazardousCommodities.ToArray(),
                 NumberOfContainers = "1"
             };
@@ -201,7 +200,7 @@ namespace WeltaZo.IntegrationBase.Managers
             if (!fwsPackage.SpecialServicesRequested.DangerousGoodsDetail.RegulationSpecified)
             {
                 var hazardousCommodityRegulationType =
-                    ConvertHazardousCommodityRegulationType(firstHazmatItem.RegulationIndicator);
+                    cxK(firstHazmatItem.RegulationIndicator);
                 // If the first item's indicator has no carrier equivalent, no regulation is sent.
                 if (hazardousCommodityRegulationType != null)
                 {
@@ -235,7 +234,7 @@ namespace WeltaZo.IntegrationBase.Managers
 
             // The package is marked as an overpack if any item is flagged. A null flag counts as
             // false.
-            if (rs.PackageHazmatList.Any(x => (x.OverpackFlag.GetValueOrDefault())))
+            if (package.PackageHazmatList.Any(x => (x.OverpackFlag.GetValueOrDefault())))
             {
                 fwsPackage.SpecialServicesRequested.DangerousGoodsDetail.PackingOption =
                     DangerousGoodsPackingOptionType.OVERPACK;
@@ -244,7 +243,7 @@ namespace WeltaZo.IntegrationBase.Managers
             // Only the first item with radioactive activity or a radionuclide name supplies the
             // package dimensions, transport index and surface reading.
             var radioActiveFields =
-                rs.PackageHazmatList.FirstOrDefault(x => !string.IsNullOrEmpty(x.RAActivity)
+                package.PackageHazmatList.FirstOrDefault(x => !string.IsNullOrEmpty(x.RAActivity)
                                                                || !string.IsNullOrEmpty(x.RARadionuclideName));
             if (radioActiveFields != null)
             {
@@ -265,7 +264,7 @@ namespace WeltaZo.IntegrationBase.Managers
                     };
             }
 
-            if (!aa.bTA)
+            if (!siteService.bTA)
             {
                 fwsPackage.SpecialServicesRequested.DangerousGoodsDetail.Signatory =
                     new DangerousGoodsSignatory
@@ -279,13 +278,13 @@ namespace WeltaZo.IntegrationBase.Managers
             fwsPackage.SpecialServicesRequested.DangerousGoodsDetail.Containers = dangerousGoodsContainers.ToArray();
 
             // Cargo-aircraft-only is set for the whole shipment if any single item requires it.
-            if (rs.PackageHazmatList.Any(x => x.CargoAircraftOnlyFlag))
+            if (package.PackageHazmatList.Any(x => x.CargoAircraftOnlyFlag))
             {
                 fwsPackage.SpecialServicesRequested.DangerousGoodsDetail.CargoAircraftOnly = true;
                 fwsPackage.SpecialServicesRequested.DangerousGoodsDetail.CargoAircraftOnlySpecified = true;
             }
 
-            if (WN.HasPackageOption("Accessible Dangerous Goods"))
+            if (shipmentOptions.ContainsName("Accessible Dangerous Goods"))
             {
                 fwsPackage.SpecialServicesRequested.DangerousGoodsDetail.Accessibility = DangerousGoodsAccessibilityType.ACCESSIBLE;
                 fwsPackage.SpecialServicesRequested.DangerousGoodsDetail.AccessibilitySpecified = true;
@@ -293,7 +292,7 @@ namespace WeltaZo.IntegrationBase.Managers
 
             // If both accessibility options are present, INACCESSIBLE wins because it is applied
             // last.
-            if (WN.HasPackageOption("Inaccessible Dangerous Goods"))
+            if (shipmentOptions.ContainsName("Inaccessible Dangerous Goods"))
             {
                 fwsPackage.SpecialServicesRequested.DangerousGoodsDetail.Accessibility = DangerousGoodsAccessibilityType.INACCESSIBLE;
                 fwsPackage.SpecialServicesRequested.DangerousGoodsDetail.AccessibilitySpecified = true;
@@ -301,7 +300,7 @@ namespace WeltaZo.IntegrationBase.Managers
 
             // The ORM-D package option replaces HAZARDOUS_MATERIALS with ORM_D, whatever the
             // regulation indicators set earlier.
-            if (WN.HasPackageOption("ORM-D Indicator"))
+            if (shipmentOptions.ContainsName("ORM-D Indicator"))
             {
                 dangerousGoodsOptions.Remove(HazardousCommodityOptionType.HAZARDOUS_MATERIALS);
                 dangerousGoodsOptions.Add(HazardousCommodityOptionType.ORM_D);
@@ -321,9 +320,9 @@ namespace WeltaZo.IntegrationBase.Managers
         private string GetReturnEmailAddress()
         {
             // Returns an empty string, never null, when the option is missing or has no value.
-            if (WN.HasPackageOption("Email Return Label"))
+            if (shipmentOptions.ContainsName("Email Return Label"))
             {
-                return WN.FetchAdditionalServiceValue("Email Return Label").StringValue ?? string.Empty;
+                return shipmentOptions.FindByName("Email Return Label").ThirdValue ?? string.Empty;
             }
 
             return string.Empty;
@@ -416,7 +415,7 @@ namespace WeltaZo.IntegrationBase.Managers
         private bool? ConvertToFedexResidentialDelivery()
         {
             // Returns null rather than false, so the flag is omitted when the option is absent.
-            if (WN.HasPackageOption("Residential Delivery"))
+            if (shipmentOptions.ContainsName("Residential Delivery"))
             {
                 return true;
             }
@@ -426,7 +425,7 @@ namespace WeltaZo.IntegrationBase.Managers
 
         private bool? ConvertToFedexResidentialPickup()
         {
-            if (WN.HasPackageOption("Residential Pickup"))
+            if (shipmentOptions.ContainsName("Residential Pickup"))
             {
                 return true;
             }
@@ -463,8 +462,8 @@ namespace WeltaZo.IntegrationBase.Managers
         protected virtual string GetDutiesPayingCurrency(string shipToCountry)
         {
             // The destination country decides the currency (US gives USD, CA gives CAD) only when
-            // aa.bTA is true. Otherwise the commercial invoice currency is used.
-            if(!string.IsNullOrEmpty(shipToCountry) && aa.bTA)
+            // siteService.bTA is true. Otherwise the commercial invoice currency is used.
+            if(!string.IsNullOrEmpty(shipToCountry) && siteService.bTA)
             {
                 if (string.Compare(shipToCountry, "US", true) == 0)
                 {
@@ -487,13 +486,13 @@ namespace WeltaZo.IntegrationBase.Managers
         {
             // An explicit export currency takes priority. Otherwise a Canadian origin country
             // gives CAD and any other gives USD.
-            if (rq.ShipmentInfo.ShipmentExport != null
-                && !string.IsNullOrEmpty(rq.ShipmentInfo.ShipmentExport.CurrencyType))
+            if (shipment.ShipmentInfo.ShipmentExport != null
+                && !string.IsNullOrEmpty(shipment.ShipmentInfo.ShipmentExport.CurrencyType))
             {
-                return rq.ShipmentInfo.ShipmentExport.CurrencyType;
+                return shipment.ShipmentInfo.ShipmentExport.CurrencyType;
             }
 
-            if (WO.Country.CountryName.GetIsoCode(CountryIsoType.Name).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
+            if (RatingLookups.CountryLookup.ResolveCountry(siteInfo.SiteAddress.CountryName, CountryIsoType.Name).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
             {
                 return "CAD";
             }
@@ -507,7 +506,7 @@ namespace WeltaZo.IntegrationBase.Managers
         protected virtual WeightUnits GetWeightUnit()
         {
             // A Canadian origin country uses kilograms. All others use pounds.
-            if (WO.Country.CountryName.GetIsoCode(CountryIsoType.Name).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
+            if (RatingLookups.CountryLookup.ResolveCountry(siteInfo.SiteAddress.CountryName, CountryIsoType.Name).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
             {
                 return WeightUnits.KG;
             }
@@ -557,7 +556,7 @@ namespace WeltaZo.IntegrationBase.Managers
                 }
             }
 
-            if (WO.Country.CountryName.GetIsoCode(CountryIsoType.Name).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
+            if (RatingLookups.CountryLookup.ResolveCountry(siteInfo.SiteAddress.CountryName, CountryIsoType.Name).IsoAlpha2.Equals("CA", StringComparison.InvariantCultureIgnoreCase))
             {
                 return LinearUnits.CM;
             }

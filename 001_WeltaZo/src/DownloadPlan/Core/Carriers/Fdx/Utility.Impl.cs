@@ -6,23 +6,23 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace DownloadPlan.Core.Carriers.Fdx
+namespace cxP
 {
-    internal partial class Utility
+    internal partial class OpenShipmentRequestBuilder
     {
         protected ContactAndAddress GetLabelPrintedByContactAndAddress()
         {
             // The order of the checks sets priority: an alternate return address wins over an
             // induction address, which wins over the ship-from address. A special that is on but
             // has no matching reference address falls through to the next source and never fails.
-            if (WN.IsSpecial("Shipment Alternate Return Address") ||
-                WN.IsSpecial("Alternate Return Address"))
+            if (shipmentOptions.ContainsName("Shipment Alternate Return Address") ||
+                shipmentOptions.ContainsName("Alternate Return Address"))
             {
-                if (rq.ShipmentInfo.ReferenceAddresses != null)
+                if (shipment.ShipmentInfo.ReferenceAddresses != null)
                 {
                     // Only the first reference address of the requested type is used; later
                     // duplicates are ignored.
-                    var referenceAddress = rq.ShipmentInfo.ReferenceAddresses.FirstOrDefault(
+                    var referenceAddress = shipment.ShipmentInfo.ReferenceAddresses.FirstOrDefault(
                         x => x.AddressType == D.Shipping.AddressType.ALTERNATE_RETURN_ADDRESS);
                     if (referenceAddress != null)
                     {
@@ -30,7 +30,7 @@ namespace DownloadPlan.Core.Carriers.Fdx
                         c1.Contact = new Contact
                         {
                             CompanyName = referenceAddress.CompanyName,
-                            PersonName = NotBlankString(referenceAddress.ContactName, referenceAddress.CustomerName),
+                            PersonName = FirstNotEmpty(referenceAddress.ContactName, referenceAddress.CustomerName),
                             PhoneNumber = referenceAddress.PhoneNumber,
                             FaxNumber = referenceAddress.FaxNumber,
                             EMailAddress = referenceAddress.EmailAddress
@@ -38,14 +38,14 @@ namespace DownloadPlan.Core.Carriers.Fdx
 
                         c1.Address = new P.OpenShip.Address
                         {
-                            StreetLines = ArrayNullOrWhiteSpace(
+                            StreetLines = GetAddressLines(
                                 referenceAddress.AddressLine1,
                                 referenceAddress.AddressLine2,
                                 referenceAddress.AddressLine3),
                             City = referenceAddress.City,
                             StateOrProvinceCode = referenceAddress.State,
                             PostalCode = referenceAddress.PostalCode,
-                            CountryCode = Country.Lookup(referenceAddress.CountryName, default(D.Rating.CountryIsoType)).IsoAlpha2
+                            CountryCode = RatingLookups.CountryLookup.ResolveCountry(referenceAddress.CountryName, default(D.Rating.CountryIsoType)).IsoAlpha2
                         };
 
                         return c1;
@@ -53,11 +53,11 @@ namespace DownloadPlan.Core.Carriers.Fdx
                 }
             }
 
-            if (WN.IsSpecial("Shipment Induction"))
+            if (shipmentOptions.ContainsName("Shipment Induction"))
             {
-                if (rq.ShipmentInfo.ReferenceAddresses != null)
+                if (shipment.ShipmentInfo.ReferenceAddresses != null)
                 {
-                    var shipFromAddress = rq.ShipmentInfo.ReferenceAddresses.FirstOrDefault(
+                    var shipFromAddress = shipment.ShipmentInfo.ReferenceAddresses.FirstOrDefault(
                         x => x.AddressType == D.Shipping.AddressType.INDUCTION_ADDRESS);
                     if (shipFromAddress != null)
                     {
@@ -65,7 +65,7 @@ namespace DownloadPlan.Core.Carriers.Fdx
                         c1.Contact = new Contact
                         {
                             CompanyName = shipFromAddress.CompanyName,
-                            PersonName = NotBlankString(shipFromAddress.ContactName, shipFromAddress.CustomerName),
+                            PersonName = FirstNotEmpty(shipFromAddress.ContactName, shipFromAddress.CustomerName),
                             PhoneNumber = shipFromAddress.PhoneNumber,
                             FaxNumber = shipFromAddress.FaxNumber,
                             EMailAddress = shipFromAddress.EmailAddress
@@ -73,14 +73,14 @@ namespace DownloadPlan.Core.Carriers.Fdx
 
                         c1.Address = new P.OpenShip.Address
                         {
-                            StreetLines = ArrayNullOrWhiteSpace(
+                            StreetLines = GetAddressLines(
                                 shipFromAddress.AddressLine1,
                                 shipFromAddress.AddressLine2,
                                 shipFromAddress.AddressLine3),
                             City = shipFromAddress.City,
                             StateOrProvinceCode = shipFromAddress.State,
                             PostalCode = shipFromAddress.PostalCode,
-                            CountryCode = Country.Lookup(shipFromAddress.CountryName, default(D.Rating.CountryIsoType)).IsoAlpha2
+                            CountryCode = RatingLookups.CountryLookup.ResolveCountry(shipFromAddress.CountryName, default(D.Rating.CountryIsoType)).IsoAlpha2
                         };
 
                         return c1;
@@ -94,22 +94,22 @@ namespace DownloadPlan.Core.Carriers.Fdx
 
             c.Contact = new Contact
             {
-                CompanyName = rq.ShipmentInfo.ShipFromAddress.CompanyName,
-                PersonName = NotBlankString(rq.ShipmentInfo.ShipFromAddress.ContactName,
-                    rq.ShipmentInfo.ShipFromAddress.CustomerName),
-                PhoneNumber = rq.ShipmentInfo.ShipFromAddress.PhoneNumber,
-                FaxNumber = rq.ShipmentInfo.ShipFromAddress.FaxNumber,
-                EMailAddress = rq.ShipmentInfo.ShipFromAddress.EmailAddress
+                CompanyName = shipment.ShipmentInfo.ShipFromAddress.CompanyName,
+                PersonName = FirstNotEmpty(shipment.ShipmentInfo.ShipFromAddress.ContactName,
+                    shipment.ShipmentInfo.ShipFromAddress.CustomerName),
+                PhoneNumber = shipment.ShipmentInfo.ShipFromAddress.PhoneNumber,
+                FaxNumber = shipment.ShipmentInfo.ShipFromAddress.FaxNumber,
+                EMailAddress = shipment.ShipmentInfo.ShipFromAddress.EmailAddress
             };
             c.Address = new P.OpenShip.Address
             {
-                StreetLines = ArrayNullOrWhiteSpace(rq.ShipmentInfo.ShipFromAddress.AddressLine1,
-                    rq.ShipmentInfo.ShipFromAddress.AddressLine2,
-                    rq.ShipmentInfo.ShipFromAddress.AddressLine3),
-                City = rq.ShipmentInfo.ShipFromAddress.City,
-                StateOrProvinceCode = rq.ShipmentInfo.ShipFromAddress.State,
-                PostalCode = rq.ShipmentInfo.ShipFromAddress.PostalCode,
-                CountryCode = Country.Lookup(rq.ShipmentInfo.ShipFromAddress.CountryName, default(D.Rating.CountryIsoType)).IsoAlpha2
+                StreetLines = GetAddressLines(shipment.ShipmentInfo.ShipFromAddress.AddressLine1,
+                    shipment.ShipmentInfo.ShipFromAddress.AddressLine2,
+                    shipment.ShipmentInfo.ShipFromAddress.AddressLine3),
+                City = shipment.ShipmentInfo.ShipFromAddress.City,
+                StateOrProvinceCode = shipment.ShipmentInfo.ShipFromAddress.State,
+                PostalCode = shipment.ShipmentInfo.ShipFromAddress.PostalCode,
+                CountryCode = RatingLookups.CountryLookup.ResolveCountry(shipment.ShipmentInfo.ShipFromAddress.CountryName, default(D.Rating.CountryIsoType)).IsoAlpha2
             };
 
             return c;
@@ -131,7 +131,7 @@ namespace DownloadPlan.Core.Carriers.Fdx
 
             // When the "Print Return Label" special is on, PrintedLabelOrigin is left unset, so
             // the label carries no printed-by origin from this code.
-            if (!WN.IsSpecial("Print Return Label"))
+            if (!shipmentOptions.ContainsName("Print Return Label"))
             {
                 spec.PrintedLabelOrigin = GetLabelPrintedByContactAndAddress();
             }
@@ -158,7 +158,7 @@ namespace DownloadPlan.Core.Carriers.Fdx
 
             // The null coalescing keeps a null mapping result from reaching the department
             // override, which reassigns refDT and calls string methods on it.
-            var refCR = MappedFieldUtility.ReplaceStandardReferences(rq.ShipmentInfo, rs, WP.FwsReferenceCR) ?? string.Empty;
+            var refCR = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, accountProperties.FwsReferenceCR) ?? string.Empty;
             if (!string.IsNullOrWhiteSpace(refCR))
             {
                 refs.Add(new CustomerReference
@@ -169,7 +169,7 @@ namespace DownloadPlan.Core.Carriers.Fdx
                 });
             }
 
-            var refPO = MappedFieldUtility.ReplaceStandardReferences(rq.ShipmentInfo, rs, WP.FwsReferencePO) ?? string.Empty;
+            var refPO = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, accountProperties.FwsReferencePO) ?? string.Empty;
             if (!string.IsNullOrWhiteSpace(refPO))
             {
                 refs.Add(new CustomerReference
@@ -180,7 +180,7 @@ namespace DownloadPlan.Core.Carriers.Fdx
                 });
             }
 
-            var refIN = MappedFieldUtility.ReplaceStandardReferences(rq.ShipmentInfo, rs, WP.FwsReferenceIN) ?? string.Empty;
+            var refIN = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, accountProperties.FwsReferenceIN) ?? string.Empty;
             if (!string.IsNullOrWhiteSpace(refIN))
             {
                 refs.Add(new CustomerReference
@@ -191,7 +191,7 @@ namespace DownloadPlan.Core.Carriers.Fdx
                 });
             }
 
-            var refSI = MappedFieldUtility.ReplaceStandardReferences(rq.ShipmentInfo, rs, WP.FwsReferenceSI) ?? string.Empty;
+            var refSI = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, accountProperties.FwsReferenceSI) ?? string.Empty;
             if (!string.IsNullOrWhiteSpace(refSI))
             {
                 refs.Add(new CustomerReference
@@ -202,16 +202,16 @@ namespace DownloadPlan.Core.Carriers.Fdx
                 });
             }
 
-            var refDT = MappedFieldUtility.ReplaceStandardReferences(rq.ShipmentInfo, rs, WP.FwsReferenceDT) ?? string.Empty;
+            var refDT = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, accountProperties.FwsReferenceDT) ?? string.Empty;
 
-            var atoParameter = WN.FindByName("Australian Tax Office (ATO)");
-            if (atoParameter != null && !string.IsNullOrWhiteSpace(atoParameter.ParameterValue))
+            var atoParameter = shipmentOptions.FindByName("Australian Tax Office (ATO)");
+            if (atoParameter != null && !string.IsNullOrWhiteSpace(atoParameter.ThirdValue))
             {
                 // An Australian Tax Office parameter with a value replaces the mapped department
                 // reference entirely; spaces are removed and "ARN" is added unless it is already
                 // there in any case. For example, "123 456" becomes "ARN123456" and "arn 99"
                 // becomes "arn99".
-                refDT = atoParameter.ParameterValue.Replace(" ", string.Empty);
+                refDT = atoParameter.ThirdValue.Replace(" ", string.Empty);
                 if (!refDT.StartsWith("ARN", StringComparison.InvariantCultureIgnoreCase))
                 {
                     refDT = "ARN" + refDT;

@@ -8,32 +8,32 @@ using Fz;
 using WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip;
 using WeltaZo.Integration.DataObjects.Shipping;
 
-namespace WeltaZo.Carriers.Fdx.FxfSmV21
+namespace cxP
 {
-    partial class FwsV21ShipRequestBuilder
+    partial class OpenShipmentRequestBuilder
     {
         private ShipmentSpecialServicesRequested BuildSpecialServices(Party shipper, Party recipient)
         {
             var specialService = new ShipmentSpecialServicesRequested();
             var serviceList = new List<ShipmentSpecialServiceType>();
-            if (aa.IsOneRate)
+            if (siteService.ctA)
             {
                 serviceList.Add(ShipmentSpecialServiceType.FEDEX_ONE_RATE);
             }
 
             // The plain COD option takes precedence. The electronic one is looked up only when the
             // plain one is absent.
-            var codService = WN.GetSpecialService("Collect On Delivery");
+            var codService = shipmentOptions.FindByName("Collect On Delivery");
             if (codService == null)
-                codService = WN.GetSpecialService("Electronic Collect On Delivery");
+                codService = shipmentOptions.FindByName("Electronic Collect On Delivery");
 
             // COD detail is built only when the service is marked NotApplicable. Any other service
             // type leaves COD out entirely, even though a service was found.
-            if (codService != null && codService.ServiceInfo.SpecialServiceType == SpecialServiceType.NotApplicable)
+            if (codService != null && codService.Service.SpecialServiceType == SpecialServiceType.NotApplicable)
             {
                 var codCollectionType = CodCollectionType.ANY;
                 // An aux code other than C, M or N keeps the ANY default set above.
-                switch (codService.FcUserAuxField)
+                switch (codService.OptionValue)
                 {
                     case "C":
                         codCollectionType = CodCollectionType.CASH;
@@ -49,7 +49,7 @@ namespace WeltaZo.Carriers.Fdx.FxfSmV21
                 var amt = 0.00m;
                 // If the instructions text is not a number, TryParse sets amt to 0. The COD is
                 // then still requested with a zero amount.
-                decimal.TryParse(codService.UserInstructions, out amt);
+                decimal.TryParse(codService.Amount, out amt);
                 serviceList.Add(ShipmentSpecialServiceType.COD);
                 specialService.CodDetail = new CodDetail
                 {
@@ -58,29 +58,29 @@ namespace WeltaZo.Carriers.Fdx.FxfSmV21
                     CodCollectionAmount = new Money
                     {
                         Amount = amt,
-                        Currency = GetCurrency(recipient.Address.CountryCode)
+                        Currency = GetDutiesPayingCurrency(recipient.Address.CountryCode)
                     }
                 };
 
                 // Only the first COD pickup address is used. Without one, CodRecipient stays
                 // unset.
-                var addy = rq.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.CodPickupAddress);
+                var addy = shipment.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.CodPickupAddress);
                 if (addy != null)
                 {
                     specialService.CodDetail.CodRecipient = new Party
                     {
-                        Address = new Fdx.Fws.V21.Proxy.OpenShip.Address
+                        Address = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Address
                         {
-                            StreetLines = NotEmpty(addy.AddressLine1, addy.AddressLine2, addy.AddressLine3),
+                            StreetLines = GetAddressLines(addy.AddressLine1, addy.AddressLine2, addy.AddressLine3),
                             City = addy.City,
                             StateOrProvinceCode = addy.State,
                             PostalCode = addy.PostalCode,
-                            CountryCode = addy.CountryName.GetIsoType().IsoAlpha2
+                            CountryCode = RatingLookups.CountryLookup.ResolveCountry(addy.CountryName).IsoAlpha2
                         },
-                        Contact = new Fdx.Fws.V21.Proxy.OpenShip.Contact
+                        Contact = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Contact
                         {
                             CompanyName = addy.CompanyName,
-                            PersonName = PopulatedValue(addy.ContactName, addy.CustomerName),
+                            PersonName = FirstNotEmpty(addy.ContactName, addy.CustomerName),
                             PhoneNumber = addy.PhoneNumber,
                             FaxNumber = addy.FaxNumber,
                             EMailAddress = addy.EmailAddress
@@ -90,9 +90,9 @@ namespace WeltaZo.Carriers.Fdx.FxfSmV21
 
                 // This is looked up only inside the COD branch, so the freight option has no
                 // effect unless COD applies.
-                if (WN.HasSpecialService("C.O.D. Add Freight Charges"))
+                if (shipmentOptions.ContainsName("C.O.D. Add Freight Charges"))
                 {
-                    var freightService = WN.GetSpecialService("C.O.D. Add Freight Charges");
+                    var freightService = shipmentOptions.FindByName("C.O.D. Add Freight Charges");
                     var value = new CodAddTransportationChargesDetail();
                     value.ChargeBasisLevel = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.ChargeBasisLevelType.SUM_OF_PACKAGES;
                     value.ChargeBasisLevelSpecified = true;
@@ -100,42 +100,42 @@ namespace WeltaZo.Carriers.Fdx.FxfSmV21
                     // with a rate basis (odd codes are account, even codes are list). Any other
                     // code sends only the SUM_OF_PACKAGES level, with the basis fields left
                     // unspecified.
-                    if (freightService.FcUserAuxField == "01")
+                    if (freightService.OptionValue == "01")
                     {
                         value.ChargeBasis = CodAddTransportationChargeBasisType.NET_FREIGHT;
                         value.ChargeBasisSpecified = true;
                         value.RateTypeBasis = RateTypeBasisType.ACCOUNT;
                         value.RateTypeBasisSpecified = true;
                     }
-                    if (freightService.FcUserAuxField == "02")
+                    if (freightService.OptionValue == "02")
                     {
                         value.ChargeBasis = CodAddTransportationChargeBasisType.NET_FREIGHT;
                         value.ChargeBasisSpecified = true;
                         value.RateTypeBasis = RateTypeBasisType.LIST;
                         value.RateTypeBasisSpecified = true;
                     }
-                    if (freightService.FcUserAuxField == "03")
+                    if (freightService.OptionValue == "03")
                     {
                         value.ChargeBasis = CodAddTransportationChargeBasisType.COD_SURCHARGE;
                         value.ChargeBasisSpecified = true;
                         value.RateTypeBasis = RateTypeBasisType.ACCOUNT;
                         value.RateTypeBasisSpecified = true;
                     }
-                    if (freightService.FcUserAuxField == "04")
+                    if (freightService.OptionValue == "04")
                     {
                         value.ChargeBasis = CodAddTransportationChargeBasisType.COD_SURCHARGE;
                         value.ChargeBasisSpecified = true;
                         value.RateTypeBasis = RateTypeBasisType.LIST;
                         value.RateTypeBasisSpecified = true;
                     }
-                    if (freightService.FcUserAuxField == "05")
+                    if (freightService.OptionValue == "05")
                     {
                         value.ChargeBasis = CodAddTransportationChargeBasisType.NET_CHARGE;
                         value.ChargeBasisSpecified = true;
                         value.RateTypeBasis = RateTypeBasisType.ACCOUNT;
                         value.RateTypeBasisSpecified = true;
                     }
-                    if (freightService.FcUserAuxField == "06")
+                    if (freightService.OptionValue == "06")
                     {
                         value.ChargeBasis = CodAddTransportationChargeBasisType.NET_CHARGE;
                         value.ChargeBasisSpecified = true;
@@ -146,14 +146,14 @@ namespace WeltaZo.Carriers.Fdx.FxfSmV21
                 }
             }
 
-            if (WN.HasSpecialService("Food"))
+            if (shipmentOptions.ContainsName("Food"))
             {
                 serviceList.Add(ShipmentSpecialServiceType.FOOD);
             }
 
-            if (WN.HasSpecialService("Print Return Label"))
+            if (shipmentOptions.ContainsName("Print Return Label"))
             {
-                var lbl = WN.GetSpecialService("Print Return Label");
+                var lbl = shipmentOptions.FindByName("Print Return Label");
                 serviceList.Add(ShipmentSpecialServiceType.RETURN_SHIPMENT);
                 // The print and email return-label blocks share one ReturnShipmentDetail. If both
                 // are chosen, the email block runs later and leaves ReturnType as PENDING.
@@ -163,7 +163,7 @@ namespace WeltaZo.Carriers.Fdx.FxfSmV21
                 specialService.ReturnShipmentDetail.ReturnTypeSpecified = true;
                 specialService.ReturnShipmentDetail.Rma = new Rma
                 {
-                    Reason = lbl.Description
+                    Reason = lbl.SecondValue
                 };
 
                 // Printing a return label copies the recipient's residential flag onto the
@@ -173,24 +173,24 @@ namespace WeltaZo.Carriers.Fdx.FxfSmV21
                 shipper.Address.ResidentialSpecified = recipient.Address.ResidentialSpecified;
             }
 
-            if (WN.HasSpecialService("Email Return Label"))
+            if (shipmentOptions.ContainsName("Email Return Label"))
             {
-                var lbl = WN.GetSpecialService("Email Return Label");
+                var lbl = shipmentOptions.FindByName("Email Return Label");
                 serviceList.Add(ShipmentSpecialServiceType.RETURN_SHIPMENT);
                 if (specialService.ReturnShipmentDetail == null) { specialService.ReturnShipmentDetail = new ReturnShipmentDetail(); }
                 specialService.ReturnShipmentDetail.ReturnType = ReturnType.PENDING;
                 specialService.ReturnShipmentDetail.ReturnTypeSpecified = true;
                 specialService.ReturnShipmentDetail.ReturnEMailDetail = new ReturnEMailDetail
                 {
-                    MerchantPhoneNumber = rq.ShipmentInfo.ShipFromAddress.PhoneNumber
+                    MerchantPhoneNumber = shipment.ShipmentInfo.ShipFromAddress.PhoneNumber
                 };
                 // Each assignment replaces the array. When both Saturday options are chosen, only
                 // SATURDAY_PICKUP is kept.
-                if (WN.HasSpecialService("Saturday Delivery"))
+                if (shipmentOptions.ContainsName("Saturday Delivery"))
                 {
                     specialService.ReturnShipmentDetail.ReturnEMailDetail.AllowedSpecialServices = new[] { ReturnEMailAllowedSpecialServiceType.SATURDAY_DELIVERY };
                 }
-                if (WN.HasSpecialService("Saturday Pickup"))
+                if (shipmentOptions.ContainsName("Saturday Pickup"))
                 {
                     specialService.ReturnShipmentDetail.ReturnEMailDetail.AllowedSpecialServices = new[] { ReturnEMailAllowedSpecialServiceType.SATURDAY_PICKUP };
                 }
@@ -202,17 +202,17 @@ namespace WeltaZo.Carriers.Fdx.FxfSmV21
                 specialService.PendingShipmentDetail.Type = PendingShipmentType.EMAIL;
                 specialService.PendingShipmentDetail.EmailLabelDetail = new EMailLabelDetail
                 {
-                    Recipients = new[] { new EMailRecipient { EmailAddress = lbl.Description ?? string.Empty } }
+                    Recipients = new[] { new EMailRecipient { EmailAddress = lbl.SecondValue ?? string.Empty } }
                 };
             }
 
-            if (WN.HasSpecialService("Hold At Location"))
+            if (shipmentOptions.ContainsName("Hold At Location"))
             {
-                WN.GetSpecialService("Hold At Location");
+                shipmentOptions.FindByName("Hold At Location");
                 // The HOLD_AT_LOCATION type is added only when a hold-at-location reference
                 // address exists. With the option chosen but no such address, the request carries
                 // neither the type nor the detail.
-                var addy = rq.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.HoldAtLocationAddress);
+                var addy = shipment.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x => x.AddressType == AddressType.HoldAtLocationAddress);
                 if (addy != null)
                 {
                     serviceList.Add(ShipmentSpecialServiceType.HOLD_AT_LOCATION);
@@ -221,7 +221,7 @@ namespace WeltaZo.Carriers.Fdx.FxfSmV21
                     {
                         LocationContactAndAddress = new ContactAndAddress
                         {
-                            Contact = new Fdx.Fws.V21.Proxy.OpenShip.Contact
+                            Contact = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Contact
                             {
                                 CompanyName = addy.CompanyName,
                                 PersonName = addy.ContactName,
@@ -229,13 +229,13 @@ namespace WeltaZo.Carriers.Fdx.FxfSmV21
                                 FaxNumber = addy.FaxNumber,
                                 EMailAddress = addy.EmailAddress
                             },
-                            Address = new Fdx.Fws.V21.Proxy.OpenShip.Address
+                            Address = new WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip.Address
                             {
-                                StreetLines = NotEmpty(addy.AddressLine1, addy.AddressLine2, addy.AddressLine3),
+                                StreetLines = GetAddressLines(addy.AddressLine1, addy.AddressLine2, addy.AddressLine3),
                                 City = addy.City,
                                 StateOrProvinceCode = addy.State,
                                 PostalCode = addy.PostalCode,
-                                CountryCode = addy.CountryName.GetIsoType().IsoAlpha2
+                                CountryCode = RatingLookups.CountryLookup.ResolveCountry(addy.CountryName).IsoAlpha2
                             }
                         },
                         PhoneNumber = addy.PhoneNumber
@@ -243,7 +243,7 @@ namespace WeltaZo.Carriers.Fdx.FxfSmV21
 
                     // One-rate hold-at-location defaults to an express station. The
                     // reference-number and fax steps below may replace this.
-                    if (aa.IsOneRate)
+                    if (siteService.ctA)
                     {
                         specialService.HoldAtLocationDetail.LocationType = FedExLocationType.FEDEX_EXPRESS_STATION;
                         specialService.HoldAtLocationDetail.LocationTypeSpecified = true;
@@ -253,7 +253,7 @@ namespace WeltaZo.Carriers.Fdx.FxfSmV21
                     {
                         specialService.HoldAtLocationDetail.LocationId = addy.ReferenceNumber;
 
-                        if (IsAuthorizedShipCenterHalEnabled())
+                        if (IsFedexInternational())
                         {
 
                             // The comparison ignores case, so "ajmcv" matches as well. The
@@ -274,37 +274,37 @@ namespace WeltaZo.Carriers.Fdx.FxfSmV21
                     }
 
 
-                    if (IsAuthorizedShipCenterHalEnabled() && !string.IsNullOrEmpty(addy.FaxNumber))
+                    if (IsFedexInternational() && !string.IsNullOrEmpty(addy.FaxNumber))
                     {
                         // The fax number field is read as a location type name. Text that does not
                         // parse falls back to FEDEX_AUTHORIZED_SHIP_CENTER. Because this runs
                         // after the reference-number checks and after the one-rate station type,
                         // any non-empty fax number overrides the type set by those earlier steps.
-                        var type = addy.FaxNumber.ParseEnum<FedExLocationType>(FedExLocationType.FEDEX_AUTHORIZED_SHIP_CENTER);
+                        var type = App.Shipping.Support.ShipmentHelpers.ParseEnum<FedExLocationType>(addy.FaxNumber, FedExLocationType.FEDEX_AUTHORIZED_SHIP_CENTER);
                         specialService.HoldAtLocationDetail.LocationType = type;
                         specialService.HoldAtLocationDetail.LocationTypeSpecified = true;
                     }
                 }
             }
 
-            if (WN.HasSpecialService("Saturday Delivery"))
+            if (shipmentOptions.ContainsName("Saturday Delivery"))
             {
                 serviceList.Add(ShipmentSpecialServiceType.SATURDAY_DELIVERY);
             }
-            if (WN.HasSpecialService("Saturday Pickup"))
+            if (shipmentOptions.ContainsName("Saturday Pickup"))
             {
                 serviceList.Add(ShipmentSpecialServiceType.SATURDAY_PICKUP);
             }
-            if (WN.HasSpecialService("Inside Delivery"))
+            if (shipmentOptions.ContainsName("Inside Delivery"))
             {
                 serviceList.Add(ShipmentSpecialServiceType.INSIDE_DELIVERY);
             }
-            if (WN.HasSpecialService("Inside Pickup"))
+            if (shipmentOptions.ContainsName("Inside Pickup"))
             {
                 serviceList.Add(ShipmentSpecialServiceType.INSIDE_PICKUP);
             }
 
-            var eventNotifications = GetEventNotifications();
+            var eventNotifications = cqO();
             // A null result means no notifications are configured, so neither the type nor the
             // detail is sent.
             if (eventNotifications != null)
@@ -315,7 +315,7 @@ namespace WeltaZo.Carriers.Fdx.FxfSmV21
             // The three home-delivery options share one detail and are checked in this order:
             // appointment, date certain, evening. The last one present wins, and the Contains
             // checks keep HOME_DELIVERY_PREMIUM in the list only once.
-            var deliveryPremiumService = WN.GetSpecialService("Appointment Home Delivery");
+            var deliveryPremiumService = shipmentOptions.FindByName("Appointment Home Delivery");
             if (deliveryPremiumService != null)
             {
                 if (!serviceList.Contains(ShipmentSpecialServiceType.HOME_DELIVERY_PREMIUM))
@@ -326,16 +326,16 @@ namespace WeltaZo.Carriers.Fdx.FxfSmV21
                 {
                     HomeDeliveryPremiumType = HomeDeliveryPremiumType.APPOINTMENT,
                     HomeDeliveryPremiumTypeSpecified = true,
-                    PhoneNumber = deliveryPremiumService.ValueDescription
+                    PhoneNumber = deliveryPremiumService.ThirdValue
                 };
             }
-            deliveryPremiumService = WN.GetSpecialService("Date Certain Home Delivery");
+            deliveryPremiumService = shipmentOptions.FindByName("Date Certain Home Delivery");
             if (deliveryPremiumService != null)
             {
                 var deliveryDate = new DateTime();
                 // Date-certain delivery is dropped entirely when its description does not parse as
                 // a date. It does not then replace an appointment detail set above.
-                if (DateTime.TryParse(deliveryPremiumService.Description, out deliveryDate))
+                if (DateTime.TryParse(deliveryPremiumService.SecondValue, out deliveryDate))
                 {
                     if (!serviceList.Contains(ShipmentSpecialServiceType.HOME_DELIVERY_PREMIUM))
                     {
@@ -347,11 +347,11 @@ namespace WeltaZo.Carriers.Fdx.FxfSmV21
                         HomeDeliveryPremiumTypeSpecified = true,
                         Date = deliveryDate,
                         DateSpecified = true,
-                        PhoneNumber = deliveryPremiumService.ValueDescription
+                        PhoneNumber = deliveryPremiumService.ThirdValue
                     };
                 }
             }
-            deliveryPremiumService = WN.GetSpecialService("Evening Home Delivery");
+            deliveryPremiumService = shipmentOptions.FindByName("Evening Home Delivery");
             if (deliveryPremiumService != null)
             {
                 if (!serviceList.Contains(ShipmentSpecialServiceType.HOME_DELIVERY_PREMIUM))
@@ -362,11 +362,11 @@ namespace WeltaZo.Carriers.Fdx.FxfSmV21
                 {
                     HomeDeliveryPremiumType = HomeDeliveryPremiumType.EVENING,
                     HomeDeliveryPremiumTypeSpecified = true,
-                    PhoneNumber = deliveryPremiumService.ValueDescription
+                    PhoneNumber = deliveryPremiumService.ThirdValue
                 };
             }
 
-            if (WN.HasSpecialService("Third Party Consignee") && !serviceList.Contains(ShipmentSpecialServiceType.THIRD_PARTY_CONSIGNEE))
+            if (shipmentOptions.ContainsName("Third Party Consignee") && !serviceList.Contains(ShipmentSpecialServiceType.THIRD_PARTY_CONSIGNEE))
             {
                 serviceList.Add(ShipmentSpecialServiceType.THIRD_PARTY_CONSIGNEE);
             }
@@ -374,7 +374,7 @@ namespace WeltaZo.Carriers.Fdx.FxfSmV21
             // Returns clearance reuses any ReturnShipmentDetail created by the label blocks and
             // adds only the association. The description holds the original tracking number, and
             // the value description holds its ship date.
-            var shipProp = WN.GetSpecialService("Returns Clearance");
+            var shipProp = shipmentOptions.FindByName("Returns Clearance");
             if (shipProp != null)
             {
                 serviceList.Add(ShipmentSpecialServiceType.RETURNS_CLEARANCE);
@@ -386,18 +386,18 @@ namespace WeltaZo.Carriers.Fdx.FxfSmV21
                 {
                     specialService.ReturnShipmentDetail.ReturnAssociation = new ReturnAssociationDetail();
                 }
-                specialService.ReturnShipmentDetail.ReturnAssociation.TrackingNumber = shipProp.Description;
+                specialService.ReturnShipmentDetail.ReturnAssociation.TrackingNumber = shipProp.SecondValue;
                 var date = new DateTime();
                 // An unparseable ship date leaves ShipDateSpecified false, so only the tracking
                 // number is sent.
-                if (DateTime.TryParse(shipProp.ValueDescription, out date))
+                if (DateTime.TryParse(shipProp.ThirdValue, out date))
                 {
                     specialService.ReturnShipmentDetail.ReturnAssociation.ShipDate = date;
                     specialService.ReturnShipmentDetail.ReturnAssociation.ShipDateSpecified = true;
                 }
             }
 
-            if (WN.HasSpecialService("Pharmacy Delivery"))
+            if (shipmentOptions.ContainsName("Pharmacy Delivery"))
             {
                 serviceList.Add(ShipmentSpecialServiceType.PHARMACY_DELIVERY);
             }
@@ -405,7 +405,7 @@ namespace WeltaZo.Carriers.Fdx.FxfSmV21
             // Only the date part is compared with the local date today, so a later time on the
             // same day does not count. One future-dated package is enough to flag the whole
             // shipment.
-            if (rq.ShipmentInfo.Packages.Any(x => x.ShipDateTime.Date.CompareTo(DateTime.Now.Date) > 0))
+            if (shipment.ShipmentInfo.Packages.Any(x => x.ShipDateTime.Date.CompareTo(DateTime.Now.Date) > 0))
             {
                 serviceList.Add(ShipmentSpecialServiceType.FUTURE_DAY_SHIPMENT);
             }

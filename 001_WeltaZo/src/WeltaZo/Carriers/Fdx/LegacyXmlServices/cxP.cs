@@ -209,28 +209,28 @@ namespace WeltaZo.Carriers.Fdx.LegacyXmlServices
                     switch (doc.Type)
                     {
                         case ReturnedShippingDocumentType.COMMERCIAL_INVOICE:
-                            crZ.clp(package, crZ.FwsShippingDocumentIndexType.CommercialInvoice,
+                            WeltaZo.Integration.Helpers.FreightLabelStorage.SaveShippingDocument(package, WeltaZo.Integration.Helpers.FreightLabelStorage.FwsShippingDocumentIndexType.CommercialInvoice,
                                 WeltaZo.Integration.DataObjects.Shipping.LabelType.Label, part.Image);
                             break;
                         case ReturnedShippingDocumentType.CERTIFICATE_OF_ORIGIN:
-                            crZ.clp(package, crZ.FwsShippingDocumentIndexType.CertificateOfOrigin,
+                            WeltaZo.Integration.Helpers.FreightLabelStorage.SaveShippingDocument(package, WeltaZo.Integration.Helpers.FreightLabelStorage.FwsShippingDocumentIndexType.CertificateOfOrigin,
                                 WeltaZo.Integration.DataObjects.Shipping.LabelType.Label, part.Image);
                             break;
                         case ReturnedShippingDocumentType.DANGEROUS_GOODS_SHIPPERS_DECLARATION:
-                            crZ.clp(package, crZ.FwsShippingDocumentIndexType.ShippersDeclarationForDangerousGoods,
+                            WeltaZo.Integration.Helpers.FreightLabelStorage.SaveShippingDocument(package, WeltaZo.Integration.Helpers.FreightLabelStorage.FwsShippingDocumentIndexType.ShippersDeclarationForDangerousGoods,
                                 WeltaZo.Integration.DataObjects.Shipping.LabelType.Label, part.Image);
                             break;
                         case ReturnedShippingDocumentType.USMCA_CERTIFICATION_OF_ORIGIN:
                             // The USMCA certification is stored in the NAFTA index slot.
-                            crZ.clp(package, crZ.FwsShippingDocumentIndexType.NAFTACertificationofOrigin,
+                            WeltaZo.Integration.Helpers.FreightLabelStorage.SaveShippingDocument(package, WeltaZo.Integration.Helpers.FreightLabelStorage.FwsShippingDocumentIndexType.NAFTACertificationofOrigin,
                                 WeltaZo.Integration.DataObjects.Shipping.LabelType.Label, part.Image);
                             break;
                         case ReturnedShippingDocumentType.OP_900:
-                            crZ.clp(package, crZ.FwsShippingDocumentIndexType.OP900,
+                            WeltaZo.Integration.Helpers.FreightLabelStorage.SaveShippingDocument(package, WeltaZo.Integration.Helpers.FreightLabelStorage.FwsShippingDocumentIndexType.OP900,
                                 WeltaZo.Integration.DataObjects.Shipping.LabelType.Label, part.Image);
                             break;
                         case ReturnedShippingDocumentType.PRO_FORMA_INVOICE:
-                            crZ.clp(package, crZ.FwsShippingDocumentIndexType.ProForma,
+                            WeltaZo.Integration.Helpers.FreightLabelStorage.SaveShippingDocument(package, WeltaZo.Integration.Helpers.FreightLabelStorage.FwsShippingDocumentIndexType.ProForma,
                                 WeltaZo.Integration.DataObjects.Shipping.LabelType.Label, part.Image);
                             break;
                     }
@@ -270,7 +270,7 @@ namespace WeltaZo.Carriers.Fdx.LegacyXmlServices
         {
             // The account list is loaded through the cache key. Lookups are exact, case-sensitive
             // matches against the trimmed lines of the file.
-            return cly.bh<IEnumerable<string>>(uploadedImageAccountsKey, LoadUploadedImageAccounts).Contains(accountNumber);
+            return cly.GetOrLoad<IEnumerable<string>>(uploadedImageAccountsKey, LoadUploadedImageAccounts).Contains(accountNumber);
         }
 
         public static IEnumerable<string> LoadUploadedImageAccounts(clz key)
@@ -327,13 +327,13 @@ namespace WeltaZo.Carriers.Fdx.LegacyXmlServices
         /// entry and the next lookup reloads the file. If the file is missing, the base dependency
         /// applies, so creating the file later may not refresh a cached empty list.
         /// </summary>
-        public override CacheDependency clA()
+        public override CacheDependency GetDependency()
         {
             if (File.Exists(FwsOpenShipDocuments.UploadedImageAccountsFile))
             {
                 return new CacheDependency(FwsOpenShipDocuments.UploadedImageAccountsFile);
             }
-            return base.clA();
+            return base.GetDependency();
         }
 
         private string tag;

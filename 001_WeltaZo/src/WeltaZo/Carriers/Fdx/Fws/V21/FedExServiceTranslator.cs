@@ -1,4 +1,5 @@
-using WeltaZo.Carriers.Fdx.Utility;
+using WeltaZo.Carriers.Fdx.Fws.Exceptions;
+using cwp;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
@@ -26,10 +27,10 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
 
         private bool disposed;
         protected FdxAccountProperties accountProperties;
-        protected FdxSettings settings;
+        protected FdxApiSettings settings;
         protected readonly Proxy.OpenShip.OpenShipPortTypeClient _openShipClient;
         
-        protected readonly Proxy.Location.LocationsPortTypeClient _locationsClient;
+        protected readonly WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Location.LocationsPortTypeClient _locationsClient;
 
         #endregion Fields
 
@@ -40,7 +41,7 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
             this.accountProperties = accountProperties;
             // Settings come from a shared instance, and endpoints are read once here. Later
             // changes to them do not affect an already built translator.
-            settings = FdxSettings.GetInstance();
+            settings = FdxApiConfiguration.GetApiSettings();
 
             /// These binding settings are commonly used.
             var standardBinding = new BasicHttpBinding(BasicHttpSecurityMode.Transport);
@@ -59,13 +60,13 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
             // TransactionSendTimeout.
             nonUpdatingBinding.SendTimeout = TransactionSendTimeout;
 
-            _locationsClient = new Proxy.Location.LocationsPortTypeClient(standardBinding, settings.Endpoints.Locations);
+            _locationsClient = new WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Location.LocationsPortTypeClient(standardBinding, settings.Endpoints.Locations);
             _openShipClient = new Proxy.OpenShip.OpenShipPortTypeClient(nonUpdatingBinding, settings.Endpoints.OpenShip);
 
             // These loggers are attached unconditionally, regardless of the message logging
             // settings checked below.
-            _locationsClient.Endpoint.EndpointBehaviors.Add(new WsdlLogger("Loc", HttpLogging.LogMessage));
-            _openShipClient.Endpoint.EndpointBehaviors.Add(new WsdlLogger("OpenShip", HttpLogging.LogMessage));
+            _locationsClient.Endpoint.EndpointBehaviors.Add(new App.Fws.Logging.LoggingEndpointBehavior("Loc", App.Fws.Logging.TimeTakenLogger.WriteLogLine));
+            _openShipClient.Endpoint.EndpointBehaviors.Add(new App.Fws.Logging.LoggingEndpointBehavior("OpenShip", App.Fws.Logging.TimeTakenLogger.WriteLogLine));
 
             // Certification mode on its own also turns logging on (see IsMessageLoggingEnabled).
             // In that mode only the credential-related loggers are added, instead of full SOAP
@@ -75,13 +76,13 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
                 var bLogCredentialRelatedMessagesOnly = IsCertificationEnabled();
                 if (bLogCredentialRelatedMessagesOnly)
                 {
-                    _openShipClient.Endpoint.EndpointBehaviors.Add(new BehaviorExtensionSection(new OpenShipClientMessageLogging()));
-                    _locationsClient.Endpoint.EndpointBehaviors.Add(new BehaviorExtensionSection(new LocationsClientMessageLogging()));
+                    _openShipClient.Endpoint.EndpointBehaviors.Add(new MessageInspectorBehavior(new App.Fws.Logging.ShipLoggingInspector()));
+                    _locationsClient.Endpoint.EndpointBehaviors.Add(new MessageInspectorBehavior(new App.Fws.Logging.LocationsLoggingInspector()));
                 }
                 else
                 {
-                    _openShipClient.Endpoint.EndpointBehaviors.Add(new SoapMessageLoggingBehavior(FdxLogging.WriteInfo, "Open Ship Service"));
-                    _locationsClient.Endpoint.EndpointBehaviors.Add(new SoapMessageLoggingBehavior(FdxLogging.WriteInfo, "Locations Service"));
+                    _openShipClient.Endpoint.EndpointBehaviors.Add(new FwsLoggingBehavior(FwsApiLog.Write, "Open Ship Service"));
+                    _locationsClient.Endpoint.EndpointBehaviors.Add(new FwsLoggingBehavior(FwsApiLog.Write, "Locations Service"));
                 }
             }
 		}
@@ -93,12 +94,12 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
 
         public Proxy.OpenShip.ConfirmOpenShipmentReply ConfirmOpenShipment(Core.Shipment shipment, Integration.DataObjects.Shipping.Package package)
         {
-            var request = new OpenShipmentRequestBuilder(settings.Credentials, accountProperties, shipment, package).CreateOpenShipmentConfirmation();
+            var request = new cxP.OpenShipmentRequestBuilder(settings.Credential, accountProperties, shipment, package).BuildConfirmOpenShipmentRequest();
             try
             {
                 var reply = OpenShipClient.confirmOpenShipment(request);
                 if (reply == null)
-                    throw new UnknownError();
+                    throw new FwsNoResponseException();
 
                 // A reply counts as success when HighestSeverity names a member of the OpenShip
                 // severity enum and is SUCCESS, WARNING or NOTE. ERROR or FAILURE go to the
@@ -137,23 +138,23 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
                 }
                 // Every SOAP fault, whatever its content, is reported as the same validation
                 // error; the carrier's own text rides only in the inner exception.
-                throw new ApplicationError("FedEx validation failed. Verify shipment details.", new InputBufferError(builder.ToString()));
+                throw new FwsRuleException("FedEx validation failed. Verify shipment details.", new FwsSystemException(builder.ToString()));
             }
             catch (System.Net.WebException ex)
             {
-                throw new ConnectionFailed(ex);
+                throw new FwsCommunicationException(ex);
             }
             catch (System.TimeoutException)
             {
                 // This is raised when the send exceeds TransactionSendTimeout, which is 300
                 // seconds unless FwsSendTimeout overrides it.
-                throw new FdxTransactionTimeoutException();
+                throw new FedExServiceCatalog.FwsCarrierTimeoutException();
             }
         }
 
         public Proxy.OpenShip.CompletedShipmentDetail CreateOpenShipment(Core.Shipment shipment, Integration.DataObjects.Shipping.Package package, decimal? totalWeight, out string openShipIndex)
         {
-            var request = new OpenShipmentRequestBuilder(settings.Credentials, accountProperties, shipment, package).CreateOpenShipmentRequest(totalWeight);
+            var request = new cxP.OpenShipmentRequestBuilder(settings.Credential, accountProperties, shipment, package).BuildCreateOpenShipmentRequest(totalWeight);
 
             /* For container reason there is a need to update Open Shipment's consignee address with
              * hold at location reference number if such location is found */
@@ -172,7 +173,7 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
                         consigneeAddress.ReferenceNumber = reference;
 
                     // Update reference number in the cart
-                    CartsContainer.Instance.AddAddressReferenceNumber(shipment.InternalShipmentIdentifier, Integration.DataObjects.Shipping.AddressType.Consignee, reference);
+                    rN.xV.yl(shipment.InternalShipmentIdentifier, Integration.DataObjects.Shipping.AddressType.Consignee, reference);
                 }
             }
 
@@ -180,7 +181,7 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
             {
                 var reply = OpenShipClient.createOpenShipment(request);
                 if (reply == null)
-                    throw new UnknownError();
+                    throw new FwsNoResponseException();
 
                 // Unlike confirmation, a successful severity is not enough here. A missing
                 // CompletedShipmentDetail is also treated as failure, and openShipIndex is left
@@ -216,26 +217,26 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
                         }
                     }
                 }
-                throw new ApplicationError("FedEx validation failed. Verify shipment details.", new InputBufferError(builder.ToString()));
+                throw new FwsRuleException("FedEx validation failed. Verify shipment details.", new FwsSystemException(builder.ToString()));
             }
             catch (System.Net.WebException ex)
             {
-                throw new ConnectionFailed(ex);
+                throw new FwsCommunicationException(ex);
             }
             catch (System.TimeoutException)
             {
-                throw new FdxTransactionTimeoutException();
+                throw new FedExServiceCatalog.FwsCarrierTimeoutException();
             }
         }
 
         public Proxy.OpenShip.CompletedShipmentDetail AddPackagesToOpenShipment(Core.Shipment shipment, Integration.DataObjects.Shipping.Package package)
         {
-            var request = new OpenShipmentRequestBuilder(settings.Credentials, accountProperties, shipment, package).CreateAddPackageToOpenShipmentRequest();            
+            var request = new cxP.OpenShipmentRequestBuilder(settings.Credential, accountProperties, shipment, package).BuildAddPackagesRequest();            
             try
             {
                 var reply = OpenShipClient.addPackagesToOpenShipment(request);
                 if (reply == null)
-                    throw new UnknownError();
+                    throw new FwsNoResponseException();
 
                 // As with creation, success requires both an accepted severity and a
                 // CompletedShipmentDetail.
@@ -267,15 +268,15 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
                         }
                     }
                 }
-                throw new ApplicationError("FedEx validation failed. Verify shipment details.", new InputBufferError(builder.ToString()));
+                throw new FwsRuleException("FedEx validation failed. Verify shipment details.", new FwsSystemException(builder.ToString()));
             }
             catch (System.Net.WebException ex)
             {
-                throw new ConnectionFailed(ex);
+                throw new FwsCommunicationException(ex);
             }
             catch (System.TimeoutException)
             {
-                throw new FdxTransactionTimeoutException();
+                throw new FedExServiceCatalog.FwsCarrierTimeoutException();
             }
         }
 
@@ -283,12 +284,12 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
         {
             // The job id ties this query to an earlier confirmation whose results are fetched
             // separately.
-            var request = new OpenShipmentRequestBuilder(settings.Credentials, accountProperties, shipment, package).CreateOpenShipmentConfirmationResult(jobId);
+            var request = new cxP.OpenShipmentRequestBuilder(settings.Credential, accountProperties, shipment, package).BuildConfirmResultsRequest(jobId);
             try
             {
                 var reply = OpenShipClient.getConfirmOpenShipmentResults(request);
                 if (reply == null)
-                    throw new UnknownError();
+                    throw new FwsNoResponseException();
 
                 if (IsValid<Proxy.OpenShip.NotificationSeverityType>(reply.HighestSeverity.ToString()) && reply != null)
                 {
@@ -318,15 +319,15 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
                         }
                     }
                 }
-                throw new ApplicationError("FedEx validation failed. Verify shipment details.", new InputBufferError(builder.ToString()));
+                throw new FwsRuleException("FedEx validation failed. Verify shipment details.", new FwsSystemException(builder.ToString()));
             }
             catch (System.Net.WebException ex)
             {
-                throw new ConnectionFailed(ex);
+                throw new FwsCommunicationException(ex);
             }
             catch (System.TimeoutException)
             {
-                throw new FdxTransactionTimeoutException();
+                throw new FedExServiceCatalog.FwsCarrierTimeoutException();
             }
         }
 
@@ -334,7 +335,7 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
         /// Maps the named transit time to a day count, for example SEVENTEEN_DAYS gives 17. Any
         /// value not listed, including unknown or future enum members, is treated as 9 days.
         /// </summary>
-        protected int GetDays(Proxy.Rate.TransitTimeType tnt)
+        protected int GetDays(WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.TransitTimeType tnt)
         {
             switch (tnt)
             {
@@ -442,7 +443,7 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
                 return;
 
             // Search for hold at location
-            var searchLocationsRequest = new LocationRequestBuilder(settings.Credentials, accountProperties, contactAndAddress.Address).CreateSearchLocationsRequest();
+            var searchLocationsRequest = new HoldAtLocation.HalSearchLocationsRequestBuilder(settings.Credential, accountProperties, contactAndAddress.Address).CreateRequest();
             try
             { 
                 var reply = Locations.searchLocations(searchLocationsRequest);
@@ -452,7 +453,7 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
                     // Success needs a severity that parses as a Locations severity and is SUCCESS,
                     // WARNING or NOTE. ResultsReturned is compared as the text "0", so a count
                     // written any other way passes this check and the loops simply find nothing.
-                    if (IsValid<Proxy.Location.NotificationSeverityType>(reply.HighestSeverity.ToString()) && reply.ResultsReturned != "0" && reply.AddressToLocationRelationships != null)
+                    if (IsValid<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Location.NotificationSeverityType>(reply.HighestSeverity.ToString()) && reply.ResultsReturned != "0" && reply.AddressToLocationRelationships != null)
                     {
                         foreach (var addressToLocation in reply.AddressToLocationRelationships)
                         {
@@ -466,7 +467,7 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
                             {
                                 if (distanceAndLocation.LocationDetail != null && distanceAndLocation.LocationDetail.LocationCapabilities != null)
                                 {
-                                    if (distanceAndLocation.LocationDetail.LocationCapabilities.FirstOrDefault(x => x.TransferOfPossessionType == Proxy.Location.LocationTransferOfPossessionType.HOLD_AT_LOCATION) != null)
+                                    if (distanceAndLocation.LocationDetail.LocationCapabilities.FirstOrDefault(x => x.TransferOfPossessionType == WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Location.LocationTransferOfPossessionType.HOLD_AT_LOCATION) != null)
                                     { 
                                         // A matching location with no id still counts as found.
                                         // locId becomes an empty string rather than null, so the
@@ -484,7 +485,7 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
                 // The setting is read again from configuration on each access, so a change to the
                 // app settings takes effect without rebuilding the translator.
                 if (ErrorBehaviorForLocationNotFound == "Error")
-                    throw new HoldAtLocationFailed();
+                    throw new FwsHalLocationNotFoundException();
                 else // ErrorBehaviourForLocationNotFound == "Continue"
                     return;
             }
@@ -495,7 +496,7 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
                 // in "Continue" mode every lookup failure, including transport errors, is
                 // swallowed and the request goes out without a location id.
                 if (ErrorBehaviorForLocationNotFound == "Error")
-                    throw new HoldAtLocationFailedException(ex);
+                    throw new FwsHalLocationException(ex);
                 else // ErrorBehaviourForLocationNotFound == "Continue"
                     return;                    
             }
@@ -546,7 +547,7 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
             }
         }
 
-        protected Proxy.Location.LocationsPortTypeClient Locations
+        protected WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Location.LocationsPortTypeClient Locations
         {
             get
             {
@@ -566,7 +567,7 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
             {
                 // Either SOAP logging or FDX certification mode is enough to attach the extra
                 // message loggers in the constructor.
-                if (SoapLoggingSettings.Enabled)
+                if (FwsMessageLogger.IsEnabled)
                     return true;
                 if (IsCertificationEnabled())
                     return true;
@@ -617,7 +618,7 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
         /// call Error Resolution again, these known error code messages should be resolved in the Service Calls.</remarks>
         /// <param name="messages">A collection of error messages from the FedEx web service response.</param>
         /// <returns>A weltazo exception of the most severe error</returns>
-        protected virtual WeltaZoException MakeOperationFailure(System.Collections.Generic.IEnumerable<Proxy.Registration.Notification> messages)
+        protected virtual WeltaZoException MakeOperationFailure(System.Collections.Generic.IEnumerable<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Registration.Notification> messages)
         {
             if (null != messages && messages.Count() > 0)
             {
@@ -633,7 +634,7 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
                 // They call this function with inputs that could possibly be null, and if we don't know
                 // what the exception is, it would be better to report nothing or something is wrong in 
                 // the app than throwing out a null receive exception when trying to iterate those messages.
-                return new UnknownError();
+                return new FwsNoResponseException();
             }
         }
 
@@ -645,7 +646,7 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
         /// call Error Resolution again, these known error code messages should be resolved in the Service Calls.</remarks>
         /// <param name="messages">A collection of error messages from the FedEx web service response.</param>
         /// <returns>A weltazo exception of the most severe error</returns>
-        protected virtual WeltaZoException MakeOperationFailure(System.Collections.Generic.IEnumerable<Proxy.Close.Notification> messages)
+        protected virtual WeltaZoException MakeOperationFailure(System.Collections.Generic.IEnumerable<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Close.Notification> messages)
         {
             if (null != messages && messages.Count() > 0)
             {
@@ -658,18 +659,18 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
                     MessageKey messageKey = GetWellKnownMessageKey(firstMessage.Code);
                     if (null != messageKey)
                     {
-                        return new WeltaZoException(MessageManager.GetMessage(messageKey), MessageManager.GetMessageNumber(messageKey), new OperationFailure(firstMessage));
+                        return new WeltaZoException(MessageManager.GetMessage(messageKey), MessageManager.GetMessageNumber(messageKey), new FwsCloseException(firstMessage));
                     }
                 }
 
-                return new OperationFailure(firstMessage);
+                return new FwsCloseException(firstMessage);
             }
             else
             {
                 // They call this function with inputs that could possibly be null, and if we don't know
                 // what the exception is, it would be better to report nothing or something is wrong in 
                 // the app than throwing out a null receive exception when trying to iterate those messages.
-                return new UnknownError();
+                return new FwsNoResponseException();
             }
         }
 
@@ -681,7 +682,7 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
         /// call Error Resolution again, these known error code messages should be resolved in the Service Calls.</remarks>
         /// <param name="messages">A collection of error messages from the FedEx web service response.</param>
         /// <returns>A weltazo exception of the most severe error</returns>
-        protected virtual WeltaZoException MakeOperationFailure(System.Collections.Generic.IEnumerable<Proxy.Rate.Notification> messages)
+        protected virtual WeltaZoException MakeOperationFailure(System.Collections.Generic.IEnumerable<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Rate.Notification> messages)
         {
             if (null != messages && messages.Count() > 0)
             {
@@ -693,18 +694,18 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
                     MessageKey messageKey = GetWellKnownMessageKey(firstMessage.Code);
                     if (null != messageKey)
                     {
-                        return new WeltaZoException(MessageManager.GetMessage(messageKey), MessageManager.GetMessageNumber(messageKey), new OperationResultFailure(firstMessage));
+                        return new WeltaZoException(MessageManager.GetMessage(messageKey), MessageManager.GetMessageNumber(messageKey), new FwsRateException(firstMessage));
                     }
                 }
 
-                return new OperationResultFailure(firstMessage);
+                return new FwsRateException(firstMessage);
             }
             else
             {
                 // They call this function with inputs that could possibly be null, and if we don't know
                 // what the exception is, it would be better to report nothing or something is wrong in 
                 // the app than throwing out a null receive exception when trying to iterate those messages.
-                return new UnknownError();
+                return new FwsNoResponseException();
             }
         }
 
@@ -729,18 +730,18 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
                     MessageKey messageKey = GetWellKnownMessageKey(firstMessage.Code);
                     if (null != messageKey)
                     {
-                        return new WeltaZoException(MessageManager.GetMessage(messageKey), MessageManager.GetMessageNumber(messageKey), new OperationFdxFailure(firstMessage));
+                        return new WeltaZoException(MessageManager.GetMessage(messageKey), MessageManager.GetMessageNumber(messageKey), new FwsOpenShipException(firstMessage));
                     }
                 }
 
-                return new OperationFdxFailure(firstMessage);
+                return new FwsOpenShipException(firstMessage);
             }
             else
             {
                 // They call this function with inputs that could possibly be null, and if we don't know
                 // what the exception is, it would be better to report nothing or something is wrong in 
                 // the app than throwing out a null receive exception when trying to iterate those messages.
-                return new UnknownError();
+                return new FwsNoResponseException();
             }
         }
 
@@ -774,18 +775,18 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
                 // They call this function with inputs that could possibly be null, and if we don't know
                 // what the exception is, it would be better to report nothing or something is wrong in 
                 // the app than throwing out a null receive exception when trying to iterate those messages.
-                return new UnknownError();
+                return new FwsNoResponseException();
             }
         }
 
         protected virtual WeltaZoException MakeOperationFailure(string severity, string message)
         {
             // A null severity is shown as "N/A". The message is inserted as given, even when null.
-            return new OperationFedexFailure(string.Format("Severity: {0} Message: {1}", severity ?? "N/A", message));
+            return new FwsGeneralRuleException(string.Format("Severity: {0} Message: {1}", severity ?? "N/A", message));
         }
 
         // Fedex Labels Attachment
-        protected virtual WeltaZoException MakeOperationFailure(System.Collections.Generic.IEnumerable<Proxy.UploadDocument.Notification> messages)
+        protected virtual WeltaZoException MakeOperationFailure(System.Collections.Generic.IEnumerable<WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.UploadDocument.Notification> messages)
         {
             if (null != messages && messages.Count() > 0)
             {
@@ -797,18 +798,18 @@ namespace WeltaZo.Carriers.Fdx.Fws.V21
                     MessageKey messageKey = GetWellKnownMessageKey(firstMessage.Code);
                     if (null != messageKey)
                     {
-                        return new WeltaZoException(MessageManager.GetMessage(messageKey), MessageManager.GetMessageNumber(messageKey), new OperationFailureFdxLabels(firstMessage));
+                        return new WeltaZoException(MessageManager.GetMessage(messageKey), MessageManager.GetMessageNumber(messageKey), new FwsUploadImageException(firstMessage));
                     }
                 }
 
-                return new OperationFailureFdxLabels(firstMessage);
+                return new FwsUploadImageException(firstMessage);
             }
             else
             {
                 // They call this function with inputs that could possibly be null, and if we don't know
                 // what the exception is, it would be better to report nothing or something is wrong in 
                 // the app than throwing out a null receive exception when trying to iterate those messages.
-                return new UnknownError();
+                return new FwsNoResponseException();
             }
         }
 

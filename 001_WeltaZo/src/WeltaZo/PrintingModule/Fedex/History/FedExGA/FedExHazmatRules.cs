@@ -46,12 +46,12 @@ namespace WeltaZo.PrintingModule.Fedex.History.FedExGA
 			crw.cto carrierIndicator = new crw.cto(
 				context.gC.ShipmentIdentifier.SiteName,
 				siteService);
-			at.aR specialServicesHelper = new at.aR(context.gC, context.gE);
+			App.Shipping.Support.ShipmentReferenceLookup specialServicesHelper = new App.Shipping.Support.ShipmentReferenceLookup(context.gC, context.gE);
 
 			// A dimension is required when ky is set or any of the three hazard services is
 			// booked. Otherwise the rule passes whatever the dimension is.
-			if (!carrierIndicator.ky
-				&& !specialServicesHelper.aT(new string[]
+			if (!carrierIndicator.IsInternational
+				&& !specialServicesHelper.ContainsAnyName(new string[]
 				{
 								"Hazardous Materials",
 								"Accessible Dangerous Goods",
@@ -89,10 +89,10 @@ namespace WeltaZo.PrintingModule.Fedex.History.FedExGA
 			crw.cto carrierIndicator = new crw.cto(
 				context.gC.ShipmentIdentifier.SiteName,
 				siteService);
-			at.aR specialServicesHelper = new at.aR(context.gC, context.gE);
+			App.Shipping.Support.ShipmentReferenceLookup specialServicesHelper = new App.Shipping.Support.ShipmentReferenceLookup(context.gC, context.gE);
 
-			if (!carrierIndicator.ky
-				&& !specialServicesHelper.aT(new string[]
+			if (!carrierIndicator.IsInternational
+				&& !specialServicesHelper.ContainsAnyName(new string[]
 				{
 								"Hazardous Materials",
 								"Accessible Dangerous Goods",
@@ -130,10 +130,10 @@ namespace WeltaZo.PrintingModule.Fedex.History.FedExGA
 			crw.cto carrierIndicator = new crw.cto(
 				context.gC.ShipmentIdentifier.SiteName,
 				siteService);
-			at.aR specialServicesHelper = new at.aR(context.gC, context.gE);
+			App.Shipping.Support.ShipmentReferenceLookup specialServicesHelper = new App.Shipping.Support.ShipmentReferenceLookup(context.gC, context.gE);
 
-			if (!carrierIndicator.ky
-				&& !specialServicesHelper.aT(new string[]
+			if (!carrierIndicator.IsInternational
+				&& !specialServicesHelper.ContainsAnyName(new string[]
 				{
 								"Hazardous Materials",
 								"Accessible Dangerous Goods",
@@ -216,22 +216,22 @@ namespace WeltaZo.PrintingModule.Fedex.History.FedExGA
 				return true;
 			}
 
-			at.aR specialServicesHelper = new at.aR(context.gC, context.gE);
+			App.Shipping.Support.ShipmentReferenceLookup specialServicesHelper = new App.Shipping.Support.ShipmentReferenceLookup(context.gC, context.gE);
 
 			// Hazardous materials special service matches the hazmat list.
-			if (specialServicesHelper.aS("Hazardous Materials"))
+			if (specialServicesHelper.ContainsName("Hazardous Materials"))
 			{
 				return true;
 			}
 
 			// Accessible dangerous goods special service matches the hazmat list.
-			if (specialServicesHelper.aS("Accessible Dangerous Goods"))
+			if (specialServicesHelper.ContainsName("Accessible Dangerous Goods"))
 			{
 				return true;
 			}
 
 			// Inaccessible dangerous goods special service matches the hazmat list.
-			if (specialServicesHelper.aS("Inaccessible Dangerous Goods"))
+			if (specialServicesHelper.ContainsName("Inaccessible Dangerous Goods"))
 			{
 				return true;
 			}
@@ -282,12 +282,12 @@ namespace WeltaZo.PrintingModule.Fedex.History.FedExGA
 
 				// The comparison below is exact and case-sensitive, so only the code "FDXG" makes
 				// the contact name required.
-				String carrierCode = new at.kh(context.gC.ShipmentIdentifier.SiteName, "FDX", siteService.SiteServiceCode).kq;
+				String carrierCode = new at.ShippingService(context.gC.ShipmentIdentifier.SiteName, "FDX", siteService.SiteServiceCode).Abbreviation;
 				if (carrierCode.Equals("FDXG"))
 				{
-					at.aR hazmatHelper = new at.aR(context.gC, context.gE);
+					App.Shipping.Support.ShipmentReferenceLookup hazmatHelper = new App.Shipping.Support.ShipmentReferenceLookup(context.gC, context.gE);
 
-					if (hazmatHelper.aS("Hazardous Materials"))
+					if (hazmatHelper.ContainsName("Hazardous Materials"))
 					{
 						// A null or empty contact name fails the rule. A name of only spaces
 						// passes.
@@ -318,11 +318,11 @@ namespace WeltaZo.PrintingModule.Fedex.History.FedExGA
 			if ((context.gE.SpecialServices != null)
 				&& (context.gE.SpecialServices.Count() > 0))
 			{
-				at.aR specialServicesHelper = new at.aR(context.gC, context.gE);
+				App.Shipping.Support.ShipmentReferenceLookup specialServicesHelper = new App.Shipping.Support.ShipmentReferenceLookup(context.gC, context.gE);
 
-				if (specialServicesHelper.aS("Hazardous Materials")
-					|| specialServicesHelper.aS("Accessible Dangerous Goods")
-					|| specialServicesHelper.aS("Inaccessible Dangerous Goods"))
+				if (specialServicesHelper.ContainsName("Hazardous Materials")
+					|| specialServicesHelper.ContainsName("Accessible Dangerous Goods")
+					|| specialServicesHelper.ContainsName("Inaccessible Dangerous Goods"))
 				{
 					// This is the reverse of HasServiceForHazmatList. A booked hazard service with
 					// a null or empty hazmat list fails the rule.

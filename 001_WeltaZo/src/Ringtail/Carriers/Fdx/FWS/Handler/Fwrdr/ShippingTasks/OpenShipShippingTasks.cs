@@ -6,41 +6,43 @@ using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
 using Package = WeltaZo.Integration.DataObjects.Shipping.Package;
+using Shipment = WeltaZo.Core.Shipment;
+using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 
 namespace Ringtail.Carriers.Fdx.FWS.Handler.Fwrdr.ShippingTasks
 {
-    internal class OpenShipShippingTasks : CoreShippingTasks
+    internal class OpenShipShippingTasks : WeltaZo.Core.Processing.PackageShipper
     {
-        private readonly TransborderFdx _transborderFdx;
+        private readonly crw.cto _transborderFdx;
 
         public OpenShipShippingTasks(Shipment shipment, Package package)
             : base(shipment, package)
         {
             // The requested service item is null here when it is not a SiteService.
-            var siteService = this._shipment.ShipmentInfo.RequestedService.Item as SiteService;
-            this._transborderFdx = new TransborderFdx(_shipment.SiteName, siteService);
+            var siteService = this.Shipment.ShipmentInfo.RequestedService.Item as SiteService;
+            this._transborderFdx = new crw.cto(Shipment.SiteName, siteService);
         }
 
-        protected override void ProcessShipResults(ShipmentResults shipmentResults, PackageResults packageResults)
+        protected override void ApplyCarrierResults(WeltaZo.Integration.ShipmentAuditData shipmentResults, WeltaZo.Integration.PackageAuditData packageResults)
         {
-            // International shipments, non-US final destinations and prohibited postal codes leave
-            // both result objects untouched.
+            // International shipments, non-US final destinations and express services leave both
+            // result objects untouched.
             if (this.IsInternational())
             {
                 return;
             }
             // The transaction is disposed after either branch, including the early return.
-            using (AtFdxTransactions openTransaction = new AtFdxTransactions(this.OpenShipAuthDetail))
+            using (var openTransaction = new WeltaZo.Carriers.Fdx.Fws.V21.FedExServiceTranslator(this.OpenShipAuthDetail))
             {
                 if (this.IsMultiPieceMasterShipment())
                 {
                     var completedShipmentDetail =
-                        openTransaction.CreateOpenShipmentWithProcessingOptions(this._shipment, this._package,
+                        openTransaction.CreateOpenShipment(this.Shipment, this.Package, null,
                             out var masterTrackingNumber);
                     shipmentResults.ShipResult.MasterTrackingNumber = masterTrackingNumber;
                     // The master number is written to the shipment as well as to the results, so
                     // later packages see it and are not treated as new masters.
-                    this._shipment.ShipmentInfo.ShipResult.MasterTrackingNumber = masterTrackingNumber;
+                    this.Shipment.ShipmentInfo.ShipResult.MasterTrackingNumber = masterTrackingNumber;
 
                     // The master number is stored before the package details are checked, so it is
                     // kept even when no package tracking number comes back.
@@ -53,20 +55,20 @@ namespace Ringtail.Carriers.Fdx.FWS.Handler.Fwrdr.ShippingTasks
                         return;
                     }
 
-                    packageResults.PackageResult.TrackingNumber =
+                    packageResults.ShipResult.TrackingNumber =
                         this.GetOpenShipTrackingNumber(completedShipmentDetail.CompletedPackageDetails[0]);
 
                 }
                 else
                 {
-                    var response = openTransaction.CreateOpenShipment(this._shipment, this._package);
+                    var response = openTransaction.AddPackagesToOpenShipment(this.Shipment, this.Package);
                     if (response.CompletedPackageDetails != null
                         && response.CompletedPackageDetails.Length > 0
                         && response.CompletedPackageDetails[0] != null
                         && response.CompletedPackageDetails[0].TrackingIds != null
                         && response.CompletedPackageDetails[0].TrackingIds[0] != null)
                     {
-                        packageResults.PackageResult.TrackingNumber =
+                        packageResults.ShipResult.TrackingNumber =
                             this
                                 .GetOpenShipTrackingNumber(
                                     response.CompletedPackageDetails[0]);
@@ -79,8 +81,8 @@ namespace Ringtail.Carriers.Fdx.FWS.Handler.Fwrdr.ShippingTasks
 
         protected virtual bool IsInternational()
         {
-            var zipCodeValidator = new ZipCodeValidator(this._shipment.ShipmentInfo, this._package);
-            var country = WeltaZo.Data.Databases.Sites.Get(_shipment.SiteName).Country;
+            var zipCodeValidator = new App.Shipping.Support.ShipmentReferenceLookup(this.Shipment.ShipmentInfo, this.Package);
+            var country = at.dD.dK.eA(Shipment.SiteName).SiteAddress;
             // The site's country is compared by name, ignoring case, so a site outside the United
             // States skips every shipment.
             if (!country.CountryName.Equals("United States", StringComparison.InvariantCultureIgnoreCase))
@@ -88,47 +90,48 @@ namespace Ringtail.Carriers.Fdx.FWS.Handler.Fwrdr.ShippingTasks
                 return true;
             }
 
-            if (this._shipment.ShipmentInfo.ReferenceAddresses != null)
+            if (this.Shipment.ShipmentInfo.ReferenceAddresses != null)
             {
                 // Only the first last-mile reference address is checked. An empty country name on
                 // it leaves the shipment domestic.
-                var lastmile = this._shipment.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x =>
+                var lastmile = this.Shipment.ShipmentInfo.ReferenceAddresses.FirstOrDefault(x =>
                     x.AddressType == AddressType.LastMile);
                 if (lastmile != null &&
                     !string.IsNullOrEmpty(lastmile.CountryName) &&
-                    CountryLookup.GetCountry(lastmile.CountryName).IsoAlpha2 != "US"
+                    RatingLookups.CountryLookup.ResolveCountry(lastmile.CountryName).IsoAlpha2 != "US"
                    )
                 {
                     return true;
                 }
             }
 
-            // When this check passes, the shipment is domestic and the prohibited postal code rule
-            // is never consulted.
-            if (zipCodeValidator.IsThisCNSYStateZC("Total Shipment Weight"))
+            // When this check passes, the shipment is domestic and the service rule below is never
+            // consulted.
+            if (zipCodeValidator.ContainsName("Total Shipment Weight"))
             {
                 return false;
             }
 
-            // Any other US shipment is skipped only when its postal code is prohibited.
-            return this._transborderFdx.IsProhibitedZipCode;
+            // Any other US shipment is skipped only for an express service, whose packages the
+            // shipment shipper (ShipShipment20) registers one by one itself.
+            return this._transborderFdx.ctC;
         }
 
-        protected override PackageRate GetPackageRate()
+        protected override PackageRate GetRate()
         {
-            var siteService = this._shipment.ShipmentInfo.RequestedService.Item as SiteService;
+            var siteService = this.Shipment.ShipmentInfo.RequestedService.Item as SiteService;
             // The ship-from country is passed, but the origin is always given as the USA. The rate
             // uses the package's ship date without its time.
-            var res = new Fwrdr.RatingTask(_shipment.SiteName, siteService.SiteServiceCode,
+            var res = new NE.So(Shipment.SiteName, siteService.SiteServiceCode,
                 siteService.CarrierAbbreviation,
-                _shipment.ShipmentInfo.SiteAccount.SiteAccountName,
-                _shipment.ShipmentInfo.SiteAccount.SiteAccountNumber,
-                _shipment.ShipmentInfo.ShipToAddress.AddressLine1,
-                _shipment.ShipmentInfo.ShipToAddress.City,
-                _shipment.ShipmentInfo.ShipToAddress.State, _shipment.ShipmentInfo.ShipToAddress.PostalCode,
-                _shipment.ShipmentInfo.ShipToAddress.CountryName, _shipment.ShipmentInfo.ShipFromAddress.CountryName,
-                CountryIsoType.USA, (decimal) _package.ActualWeight, _package.Length, _package.Width,
-                _package.Height, _package.ShipDateTime.Date, null).GetPackageRate();
+                Shipment.ShipmentInfo.SiteAccount.SiteAccountName,
+                Shipment.ShipmentInfo.SiteAccount.SiteAccountNumber,
+                Shipment.ShipmentInfo.ShipToAddress.AddressLine1,
+                Shipment.ShipmentInfo.ShipToAddress.City,
+                Shipment.ShipmentInfo.ShipToAddress.State, Shipment.ShipmentInfo.ShipToAddress.PostalCode,
+                Shipment.ShipmentInfo.ShipToAddress.CountryName, Shipment.ShipmentInfo.ShipFromAddress.CountryName,
+                CountryIsoType.USA, (decimal) Package.ActualWeight, Package.Length, Package.Width,
+                Package.Height, Package.ShipDateTime.Date, null).GetRate();
             return res;
         }
 
@@ -141,7 +144,7 @@ namespace Ringtail.Carriers.Fdx.FWS.Handler.Fwrdr.ShippingTasks
         {
             // With no package list yet, the shipment is treated as the start of a multi-piece
             // master.
-            if (this._shipment.ShipmentInfo.Packages == null)
+            if (this.Shipment.ShipmentInfo.Packages == null)
             {
                 return true;
             }
@@ -149,23 +152,23 @@ namespace Ringtail.Carriers.Fdx.FWS.Handler.Fwrdr.ShippingTasks
             // A shipment counts as a new master only while no master tracking number is stored.
             // Once one is recorded, later packages take the single-shipment path even if their
             // status would qualify.
-            return this._shipment.ShipmentInfo.Packages.Any(x => x.Status !=
+            return this.Shipment.ShipmentInfo.Packages.Any(x => x.Status !=
                                                                  PackageStatus.Processing
                                                                  && x.Status != PackageStatus.InProcess
                                                                  && x.Status != PackageStatus.ManualEntry)
-                   && string.IsNullOrEmpty(this._shipment.ShipmentInfo.ShipResult.MasterTrackingNumber);
+                   && string.IsNullOrEmpty(this.Shipment.ShipmentInfo.ShipResult.MasterTrackingNumber);
         }
 
         private Package GetFirstPackage()
         {
-            if (this._shipment.ShipmentInfo.Packages == null)
+            if (this.Shipment.ShipmentInfo.Packages == null)
             {
                 return null;
             }
 
             // Packages are ordered by ship date only, so packages shipped the same day keep their
             // list order.
-            return this._shipment.ShipmentInfo.Packages.OrderBy(x => x.ShipDateTime.Date.Ticks).FirstOrDefault();
+            return this.Shipment.ShipmentInfo.Packages.OrderBy(x => x.ShipDateTime.Date.Ticks).FirstOrDefault();
         }
 
         protected virtual string GetOpenShipTrackingNumber(CompletedPackageDetail cpd)
@@ -196,14 +199,14 @@ namespace Ringtail.Carriers.Fdx.FWS.Handler.Fwrdr.ShippingTasks
         {
             get
             {
-                Account account = WeltaZo.Data.Databases.Sites.Get(_shipment.SiteName)
-                    .GetAccount(this._shipment.ShipmentInfo.SiteAccount);
+                Account account = at.dD.dK.eA(Shipment.SiteName)
+                    .GetAccount(this.Shipment.ShipmentInfo.SiteAccount);
                 // Without stored properties on the account, they are built from credentials.
                 // Otherwise the stored item is used, and it is null if it is not of the expected
                 // type.
                 if (account.AccountProperties == null || account.AccountProperties.Item == null)
                 {
-                    return FdxCredentials.GetAccountProperties(account);
+                    return DSFdx.FdxAccountData.GetAccountProperties(account);
                 }
 
                 return account.AccountProperties.Item as FdxAccountProperties;
