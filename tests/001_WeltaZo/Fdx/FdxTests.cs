@@ -6,6 +6,7 @@ using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Tests.Database;
 using Xunit;
 using Ship = WeltaZo.Carriers.Fxf.Transaction.V21.Proxy.Ship;
+using OpenShip = WeltaZo.Carriers.Fdx.Fws.V21.Proxy.OpenShip;
 using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 
 namespace WeltaZo.Tests.Fdx
@@ -50,7 +51,7 @@ namespace WeltaZo.Tests.Fdx
             {
                 PackageIdentifier = new PackageIdentifier { SiteName = Site, OrderNumber = "O1", ShipmentNumber = "1", PackageNumber = 1 },
                 ActualWeight = 4, Length = 10, Width = 8, Height = 6,
-                ShipDateTime = new PackageShipDateTime { Date = new DateTime(2024, 5, 6, 10, 0, 0) }
+                ShipDateTime = new PackageShipDateTime { Date = DateTime.Today }
             };
             var info = new Shipment
             {
@@ -136,6 +137,49 @@ namespace WeltaZo.Tests.Fdx
                 4, 10, 8, 6, new DateTime(2024, 5, 10), null, null, 0, 0, 0, false, false));
 
             Assert.Contains("FwsKeyV20", error.Message);
+        }
+
+        [Fact]
+        public void AnOpenShipReplyGivesThePackagesChargesWeightTrackingNumberAndLabel()
+        {
+            var shipment = NewShipment();
+            var package = shipment.ShipmentInfo.Packages[0];
+            package.ShipResult = new PackageShipResult();
+            shipment.ShipmentInfo.ShipResult = new ShipmentShipResult();
+            var results = new WeltaZo.Integration.ShipmentAuditData(shipment, (SiteService)shipment.ShipmentInfo.RequestedService.Item);
+            new DangerousGoodsShipper(shipment).Read(results, new OpenShip.CompletedShipmentDetail
+            {
+                CompletedPackageDetails = new[]
+                {
+                    new OpenShip.CompletedPackageDetail
+                    {
+                        SequenceNumber = "1",
+                        TrackingIds = new[] { new OpenShip.TrackingId { TrackingIdType = OpenShip.TrackingIdType.FEDEX, TrackingNumber = "794600000003" } },
+                        PackageRating = new OpenShip.PackageRating
+                        {
+                            PackageRateDetails = new[]
+                            {
+                                new OpenShip.PackageRateDetail { RateType = OpenShip.ReturnedRateType.PAYOR_LIST_PACKAGE, NetCharge = new OpenShip.Money { Amount = 30 }, BillingWeight = new OpenShip.Weight { Value = 5 } },
+                                new OpenShip.PackageRateDetail { RateType = OpenShip.ReturnedRateType.PAYOR_ACCOUNT_PACKAGE, NetCharge = new OpenShip.Money { Amount = 21 } }
+                            }
+                        },
+                        Label = new OpenShip.ShippingDocument { Parts = new[] { new OpenShip.ShippingDocumentPart { DocumentPartSequenceNumber = "1", Image = System.Text.Encoding.ASCII.GetBytes("^XA^XZ") } } }
+                    }
+                }
+            });
+
+            Assert.Equal("794600000003", package.ShipResult.TrackingNumber);
+            Assert.Equal(30m, package.ShipResult.ShipPubRate);
+            Assert.Equal(21m, package.ShipResult.ShipNegRate);
+            Assert.Equal(5m, package.ShipResult.ShipWeight);
+            Assert.Equal("^XA^XZ", System.Text.Encoding.ASCII.GetString(WeltaZo.Integration.Helpers.FreightLabelStorage.GetPackageLabel(package.PackageIdentifier, LabelType.ZPL).Label));
+        }
+
+        class DangerousGoodsShipper : WeltaZo.Carriers.Fdx.ShipShipment20
+        {
+            public DangerousGoodsShipper(WeltaZo.Core.Shipment shipment) : base(shipment) { }
+
+            public void Read(WeltaZo.Integration.ShipmentAuditData results, OpenShip.CompletedShipmentDetail detail) { ProcessShipmentResults(results, detail); }
         }
 
         class ExpressShipper : WeltaZo.Carriers.Fdx140.Fws.V21.FdxExpressService
