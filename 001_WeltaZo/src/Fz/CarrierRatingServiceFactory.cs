@@ -124,7 +124,7 @@ namespace Fz
                     return new RatingServiceWrapper(new WeltaZo.Carriers.End.EndiciaRatingFactory());
 #endif
 
-#if PACKAGE_FEDEX_FDX
+#if PACKAGE_FEDEX
                 case "FDX":
 
                     return new RatingServiceWrapper(new crw.ctd());
