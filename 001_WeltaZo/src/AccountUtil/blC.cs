@@ -1,5 +1,8 @@
 namespace AccountUtil
 {
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+    using Db;
+#endif
     using WeltaZo.Data;
     using System;
     using System.Collections.Generic;

@@ -3,6 +3,10 @@ using System.Linq;
 
 using WeltaZo.Integration.DataObjects.Rating;
 
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeightRules;
+using Sites;
+#endif
 using LN;
 using Fz;
 

@@ -6,6 +6,9 @@ using System.Collections.Generic;
 
 namespace DhlCarrierIntegration
 {
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+    using dg = WeltaZo.Carriers.Dhl.Proxy.ManifestRequestDetails;
+#endif
     /// <summary>
     /// Each method picks the waybill implementation when DhlServiceRules reports a waybill service,
     /// and the legacy or standard one otherwise.

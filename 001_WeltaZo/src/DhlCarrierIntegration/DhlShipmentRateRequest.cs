@@ -1,3 +1,7 @@
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Carriers.Dhl.Proxy.ShipmentRequest;
+using WeltaZo.Carriers.Dhl.Proxy.ShipmentResponse;
+#endif
 using System;
 using System.Linq;
 
@@ -8,6 +12,9 @@ namespace DhlCarrierIntegration
     using rt = WeltaZo.Integration.DataObjects.Rating;
     using ex = WeltaZo.Integration.Exceptions;
     using sp = WeltaZo.Integration.DataObjects.Shipping;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+    using ShipmentPackageResultDownload = WeltaZo.Integration.DataObjects.Shipping.ShipmentPackageResultDownload;
+#endif
 
     /// <summary>
     /// Package provider for waybill services, created by DhlCarrierFactory. Rating goes through

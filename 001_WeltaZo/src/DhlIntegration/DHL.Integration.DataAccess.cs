@@ -1,5 +1,9 @@
 using System.Collections.Generic;
 using System.Data;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using Database;
+using Utilities;
+#endif
 using WeltaZo.Data;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Resources;

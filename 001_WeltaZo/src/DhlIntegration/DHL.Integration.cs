@@ -1,5 +1,10 @@
 using System;
 using System.Data;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using Database;
+using DhlDefaults;
+using Utilities;
+#endif
 using WeltaZo.Data;
 using WeltaZo.Carrier.Dhl;
 using WeltaZo.Integration.DataObjects.Management;

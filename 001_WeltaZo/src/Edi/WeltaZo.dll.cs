@@ -2,8 +2,14 @@
 
 namespace Edi
 {
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+    using Common;
+#endif
     using WeltaZo.Integration.DataObjects.Management;
     using WeltaZo.Integration.DataObjects.Shipping;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+    using Validation;
+#endif
     using System;
     using System.Collections.Generic;
     using System.Data;

@@ -2,6 +2,9 @@ using Bx;
 using WeltaZo.Integration;
 using WeltaZo.Integration.DataObjects;
 using WeltaZo.Integration.DataObjects.Rating;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.DataObjects.Tracking;
+#endif
 
 namespace Fz
 {

@@ -3,6 +3,9 @@ using System.Linq;
 
 using Fz;
 using Bx;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Resources.MessageKeys;
+#endif
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Data;

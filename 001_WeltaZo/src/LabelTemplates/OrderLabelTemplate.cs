@@ -1,4 +1,7 @@
 using ThermalLabels;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using ccL;
+#endif
 using WeltaZo.Integration.DataObjects.Management;
 using System;
 using System.Text;

@@ -1,5 +1,8 @@
 using System;
 using WeltaZo.Core;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.CarrierModule;
+#endif
 using WeltaZo.Core.Resources;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Resources;

@@ -1,4 +1,8 @@
 using System;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.CarrierModule;
+using WeltaZo.Configuration;
+#endif
 
 namespace PbiCarrier
 {

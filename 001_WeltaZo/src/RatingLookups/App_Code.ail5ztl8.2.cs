@@ -1,8 +1,51 @@
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.API.AspNet.IIS;
+using WeltaZo.API.AspNet.ServiceAccessObjects;
+using WeltaZo.API.DataObjects.Notify;
+using WeltaZo.API.DataObjects.Result;
+using WeltaZo.API.RateEngine;
+using WeltaZo.API.Resources;
+using WeltaZo.API.Results;
+using WeltaZo.API.Security;
+using WeltaZo.API.Tools;
+using WeltaZo.Integration.Address;
+using WeltaZo.Integration.Carriers.FedExLib.TrackService;
+using WeltaZo.Integration.Carriers.PurolatorLib2;
+#endif
 using WeltaZo.Integration.Data;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.DataObjects.Api;
+using WeltaZo.Integration.DataObjects.Api.Collections;
+using WeltaZo.Integration.DataObjects.Api.Containers;
+using WeltaZo.Integration.DataObjects.Api.Items;
+using WeltaZo.Integration.DataObjects.File;
+using WeltaZo.Integration.DataObjects.File.Shippers;
+using WeltaZo.Integration.DataObjects.Location;
+using WeltaZo.Integration.DataObjects.Profiles;
+using WeltaZo.Integration.DataObjects.Profiles.Activity;
+using WeltaZo.Integration.DataObjects.Queues;
+#endif
 using WeltaZo.Integration.DataObjects.Rating;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.DataObjects.Shared.Activity;
+using WeltaZo.Integration.DataObjects.Shared.Rates;
+using WeltaZo.Integration.DataObjects.Shared.Shipping;
+using WeltaZo.Integration.DataObjects.Shared.Tracking;
+using WeltaZo.Integration.DataObjects.Supertrans;
+using WeltaZo.Integration.DataObjects.DalsalorLinkObjects;
+#endif
 using WeltaZo.Integration.Enumerations;
 using WeltaZo.Integration.Exceptions;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Logging;
+#endif
 using WeltaZo.Integration.Resources;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Security;
+using WeltaZo.Integration.Tools;
+using WeltaZo.Integration.Tools.ExchangeRateTools;
+using WeltaZo.Integration.Tools.Tariffs;
+#endif
 using RatingLookups;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
@@ -28,10 +71,23 @@ using System.Xml.Xsl;
 using System.Xml.Linq;
 using System.IO.Compression;
 using System.Xml.Schema;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Carriers.DALSALOR;
+using WeltaZo.Integration.Data.Remote;
+using WeltaZo.API.Resources.API;
+#endif
 using System.Data.Common;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Common.Objects;
+#endif
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Resources.Sps;
+using WeltaZo.Integration.Carriers.PurolatorLib2.SoapRateService;
+using WeltaZo.DatabaseConnections.LocalSqlServer.KeyValuePairs;
+#endif
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Cryptography;
 using WeltaZo.Data;

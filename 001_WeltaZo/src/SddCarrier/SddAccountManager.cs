@@ -4,6 +4,9 @@ using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.Resources.Ftp;
 
 using at;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using aLn;
+#endif
 
 namespace SddCarrier
 {

@@ -6,6 +6,9 @@ using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.Resources.Logging;
 
 using Bx;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using aLn;
+#endif
 
 namespace SddCarrier
 {

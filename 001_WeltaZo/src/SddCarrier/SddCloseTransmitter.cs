@@ -7,6 +7,9 @@ using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.Resources.Ftp;
 
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using aLn;
+#endif
 namespace SddCarrier
 {
 	class SddCloseTransmitter : WeltaZo.Component.System.EdiCloseDocumentBase

@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using ServiceLookup;
+#endif
 using ServiceInfo = Fz.CarrierServiceInfo;
 
 namespace ServiceMappings

@@ -16,6 +16,9 @@ using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.PluginManagement;
+#endif
 using WeltaZo.Integration.Service.Server.Helpers;
 using App.Shipping.Support;
 

@@ -6,6 +6,9 @@ using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.DataObjects.Management;
 using Bx;
 using aLe;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using aLn;
+#endif
 using at;
 using WeltaZo.Data;
 

@@ -1,6 +1,9 @@
 namespace UspsTransactions
 {
     using WeltaZo.Integration.DataObjects.Management;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+    using Rules;  
+#endif
     using qg;
     /// <summary>
     /// Static account checks used by the rule set; the private constructor keeps it from being

@@ -1,5 +1,9 @@
 namespace UspsTransactions
 {
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+    using Shared.Geography;
+    using Rules;
+#endif
     using qg;
     using WeltaZo.Integration.DataObjects;
     using WeltaZo.Integration.DataObjects.Management;

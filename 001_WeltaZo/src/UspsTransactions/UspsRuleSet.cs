@@ -1,5 +1,8 @@
 namespace UspsTransactions
 {
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+    using Rules;
+#endif
     using qg;
     /// <summary>
     /// Rule set for postal shipments; the rules added depend only on the validation scope, so a

@@ -7,6 +7,9 @@ namespace Zd
     using WeltaZo.Integration.DataObjects.Shipping;
     using WeltaZo.Integration.Exceptions;
     using WeltaZo.Integration.Resources;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+    using WeltaZo.Integration.Utilities;
+#endif
     using System;
     using System.Collections.Generic;
     using System.Data;

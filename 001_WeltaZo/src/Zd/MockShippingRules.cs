@@ -5,6 +5,9 @@ namespace Zd
     using LN;
     using Bx;
     using at;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+    using aAN;
+#endif
     using WeltaZo.Integration.DataObjects.Management;
     using WeltaZo.Integration.DataObjects.Shipping;
     using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;

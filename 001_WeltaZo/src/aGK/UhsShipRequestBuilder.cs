@@ -3,6 +3,9 @@ using System.Linq;
 using at;
 using WeltaZo.Carriers.Uhs.Proxy.Ship;
 using WeltaZo.Core;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Core.TradingPartner;
+#endif
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
 using Shipment = WeltaZo.Core.Shipment;

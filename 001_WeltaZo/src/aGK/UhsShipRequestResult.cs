@@ -2,6 +2,10 @@ using System.Linq;
 using at;
 using WeltaZo.Carriers.Uhs.Proxy.Ship;
 using WeltaZo.Core;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Core.TradingPartner;
+using WeltaZo.Integration.DataObjects.Integration;
+#endif
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
 

@@ -8,6 +8,9 @@ using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Resources.Helpers;
+#endif
 using at;
 using Fz;
 using AccountIdentifier = WeltaZo.Integration.DataObjects.Rating.AccountIdentifier;

@@ -1,4 +1,7 @@
 using System.Xml.Serialization;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using aOc;
+#endif
 using WeltaZo.Integration.Shipping.DE.Destinations.SimpleDispatch.StandardFormat;
 using WeltaZo.Core;
 using WeltaZo.Integration;

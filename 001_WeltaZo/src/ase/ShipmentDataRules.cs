@@ -2,7 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.DataObjects.Common;
+#endif
 using WeltaZo.Integration.DataObjects.Shipping;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using ase.dataProcessing.dataValidation.Extensions;
+using ase.Dependencies.MasterData.enums;
+using ase.dataProcessing.dataValidation;
+using ase.Rules;
+#endif
 using App.Shipping.Support;
 using qg;
 

@@ -1,3 +1,7 @@
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.DataObjects.RequestResponse;
+using WeltaZo.Processing;
+#endif
 using System;
 using System.Runtime.Serialization.Json;
 using System.Linq;
@@ -6,7 +10,13 @@ using App.Shipping.Support;
 using PipelineContext = qg.qZ;
 using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;
 using WeltaZo.Integration.DataObjects.Management;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using Pelreto.Processing;
+#endif
 using Newtonsoft.Json;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using Integration.Shipping;
+#endif
 
 namespace ase
 {

@@ -1,7 +1,15 @@
 using System;
 using System.Linq;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.DataObjects.RequestResponse;
+#endif
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Processing;
+using Integration.Shipping;
+using Pelreto.Processing;
+#endif
 using App.Shipping.Support;
 using PipelineContext = qg.qZ;
 using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;

@@ -2,6 +2,9 @@ using System;
 using System.Linq;
 using System.Net.Http;
 using System.Text;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using bNA;
+#endif
 using WeltaZo.Carriers.Pos.Api.RequestModels;
 using WeltaZo.Carriers.Pos.Api.ResponseModels;
 using WeltaZo.Integration.DataObjects.Management;
@@ -9,7 +12,13 @@ using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
 using Fz;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using Nr;
+#endif
 using byk;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using LF;
+#endif
 using rN;
 
 namespace bJR

@@ -1,5 +1,8 @@
 namespace bNP
 {
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+    using bQt;
+#endif
     using WeltaZo.Carriers.Pbi.Api.ContainerLabel.Request;
     using WeltaZo.Carriers.Pbi.Api.ContainerLabel.Response;
     using WeltaZo.Core.Resources;

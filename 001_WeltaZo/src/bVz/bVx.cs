@@ -1,4 +1,7 @@
 using at;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using bXW;
+#endif
 using WeltaZo.Integration.DataObjects.Management;
 
 namespace bVz

@@ -1,4 +1,7 @@
 using System;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using bor;
+#endif
 using WeltaZo.Integration.DataObjects.Rating;
 using Fz;
 using MK;

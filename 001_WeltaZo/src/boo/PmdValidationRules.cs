@@ -1,5 +1,8 @@
 using WeltaZo.Integration.DataObjects.Shipping;
 using at;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using bor;
+#endif
 using qg;
 
 namespace boo

@@ -3,6 +3,9 @@ using at;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Resources;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Validation;
+#endif
 using qg;
 using App.Shipping.Support;
 using SiteService = WeltaZo.Integration.DataObjects.Shipping.SiteService;

@@ -1,4 +1,7 @@
 using WeltaZo.Carriers.Sds.Api;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using bxm;
+#endif
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;

@@ -9,6 +9,9 @@ using WeltaZo.Integration.DataObjects.Management;
 using Fz;
 
 using at;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using bxm;
+#endif
 
 namespace bwj
 {

@@ -5,6 +5,9 @@ using System.Collections.Generic;
 using WeltaZo.Integration.DataObjects.Rating;
 using MM = WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Exceptions;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Logging;
+#endif
 using SpecialServiceInfo = WeltaZo.Carriers.Dalsalor.Services.RatingWorkers.SpecialServiceInfo;
 
 namespace byk

@@ -2,10 +2,21 @@ using System;
 using System.Text;
 using System.IO.Compression;
 using WeltaZo.Core;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Core.Management;
+using WeltaZo.Core.Rating.SpecialServices;
+using WeltaZo.Core.Reporting;
+using WeltaZo.Core.Reporting.Generators;
+using WeltaZo.Core.Reporting.Interfaces;
+using WeltaZo.Core.Shipping;
+#endif
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Handlers.Ajax;
+#endif
 using Newtonsoft.Json;
 using Shipment = WeltaZo.Core.Shipment;
 using AccountIdentifier = WeltaZo.Integration.DataObjects.Shipping.AccountIdentifier;

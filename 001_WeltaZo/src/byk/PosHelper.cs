@@ -5,6 +5,9 @@ using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Management;
 using NE;
 
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using at.dD;
+#endif
 using qg;
 using Shipment = WeltaZo.Core.Shipment;
 using AccountIdentifier = WeltaZo.Integration.DataObjects.Rating.AccountIdentifier;

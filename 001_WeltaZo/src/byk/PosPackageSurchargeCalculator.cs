@@ -6,6 +6,10 @@ using System.Net.Http;
 using WeltaZo.Core;
 using WeltaZo.Core.Rating;
 using WeltaZo.Core.Rating.Rates;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Core.Rating.SpecialServices;
+using WeltaZo.Core.Rating.ZoneCharts;
+#endif
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;

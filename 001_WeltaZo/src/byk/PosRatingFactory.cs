@@ -4,6 +4,10 @@ using System.Data.SqlClient;
 using WeltaZo.Core;
 using WeltaZo.Core.Rating;
 using WeltaZo.Core.Rating.Rates;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Core.Rating.SpecialServices;
+using WeltaZo.Core.Rating.ZoneCharts;
+#endif
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;

@@ -2,6 +2,10 @@ using System;
 using System.Data;
 
 using WeltaZo.Integration.Resources;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using Bx = WeltaZo.Integration.Utilities;
+using Fz = WeltaZo.Integration.Cache.Runtime;
+#endif
 using App.Shipping.Support;
 using WeltaZo.Data;
 

@@ -6,6 +6,9 @@ using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using Bx = WeltaZo.Data.Wrapper;
+#endif
 
 
 namespace byk

@@ -4,7 +4,14 @@ using System.Data.SqlClient;
 using System.Xml.XPath;
 
 using WeltaZo.Core;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Core.Management;
+#endif
 using WeltaZo.Core.Rating;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Core.Rating.PackageRateBuilders;
+using WeltaZo.Core.Rating.SpecialServices;
+#endif
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;

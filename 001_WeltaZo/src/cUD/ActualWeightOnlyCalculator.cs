@@ -2,6 +2,9 @@ using System;
 using LN;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.DataObjects.Shared;
+#endif
 using WeltaZo.Integration.DataObjects;
 using System.Xml.XPath;
 using System.Security.Cryptography.X509Certificates;
@@ -17,6 +20,13 @@ using Fz;
 using Newtonsoft.Json;
 using Pelreto.DalsalorLinkH;
 using System.Net.Http;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using OLS;
+using jp;
+using static LN.Au;
+using static WeltaZo.Integration.Shippers.ErrorMethodHelpers;
+using WeltaZo.Integration.Shippers.MexicoPost.Utilities;
+#endif
 
 namespace cUD
 {

@@ -1,12 +1,23 @@
 using System;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources.Logging;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Resources.Security;
+#endif
 using WeltaZo.Carriers.Dhl.Proxy.ValidateResponse;
 using Fz;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Collections.Management;
+using WeltaZo.Integration.Ratings;
+using Utilities = WeltaZo.Integration.Resources.Utilities;
+#endif
 using System.Security.Cryptography.X509Certificates;
 using WeltaZo.Core;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using Constants = WeltaZo.Integration.DataObjects.Constants;
+#endif
 using WeltaZo.Integration.Resources;
 using System.Linq;
 using WeltaZo.Integration.DataObjects.Shipping;

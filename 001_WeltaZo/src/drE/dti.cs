@@ -1,3 +1,6 @@
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Constants;
+#endif
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
 

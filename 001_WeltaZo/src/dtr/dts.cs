@@ -7,6 +7,9 @@ using WeltaZo.Integration.DataObjects.Shipping;
 using PackageWeight = WeltaZo.Integration.DataObjects.Rating.PackageWeight;
 using SiteService = WeltaZo.Integration.DataObjects.Management.SiteService;
 using AccountIdentifier = WeltaZo.Integration.DataObjects.Rating.AccountIdentifier;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Constants;
+#endif
 using WeltaZo.Integration.Resources;
 
 namespace dtr

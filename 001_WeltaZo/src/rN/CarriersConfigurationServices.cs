@@ -1,5 +1,8 @@
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Resources;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using mos;
+#endif
 using App.Shipping.Support;
 using Bx;
 using WeltaZo.Data;

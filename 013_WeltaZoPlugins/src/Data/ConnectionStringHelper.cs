@@ -10,6 +10,12 @@ namespace WeltaZo.Plugins.Data
     /// </summary>
     public static class ConnectionStringHelper
     {
+#if SEALED_CONNECTION_STRING_HELPER // a static class, which its callers' extension form needs, declares no constructor
+        private ConnectionStringHelper()
+        {
+        }
+#endif
+
         /// <summary>
         /// Converts an OledDB connection string to a SqlClient connection string
         /// </summary>

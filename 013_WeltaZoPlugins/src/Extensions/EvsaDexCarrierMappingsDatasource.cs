@@ -1,5 +1,8 @@
 namespace WeltaZo.Plugins.Extensions
 {
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+    using WeltaZo.Core.EvsaDex;
+#endif
     using System;
     using System.Collections.Generic;
     using System.Data.OleDb;

@@ -2,6 +2,9 @@ using System;
 using System.Text.RegularExpressions;
 using WeltaZo.Plugins.Data;
 using WeltaZo.Plugins.Data.Dapper;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Plugins.Utility;
+#endif
 
 namespace WeltaZo.Plugins.Helpers
 {

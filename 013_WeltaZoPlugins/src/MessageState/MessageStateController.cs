@@ -1,5 +1,8 @@
 using WeltaZo.Plugins.Data;
 using WeltaZo.Plugins.Data.Dapper;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Plugins.Utility;
+#endif
 using System;
 using System.Linq;
 

@@ -40,6 +40,12 @@ namespace WeltaZo.Plugins.Settings {
         bool HasChildNodes { get; }
     }
 
+#if OBJECT_TYPE_REPEAT // a repeat of the ObjectType enum of Descriptions.cs, which is built in its place
+    public enum ObjectType {
+        Export, Commodity, Property
+    }
+#endif
+
     public enum PluginType {
         Shipment, SpecialService, Login, Report, AddressValidation,
         Close, CloseEmail, GenericForm, Idocs, Label, ShippingNote, Wizard

@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Plugins.Dispatch;
+using WeltaZo.Plugins.Core;
+#endif
 using System.ComponentModel;
 
 namespace WeltaZo.Plugins.dsBaseClass

@@ -4,6 +4,9 @@ using System;
 using System.Configuration;
 
 using CarrierData = WeltaZo.Integration.DataObjects;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using CarrierUtilities = WeltaZo.Integration.Utilities;
+#endif
 using Fz;
 using LN;
 using App.Shipping.Support;

@@ -2,11 +2,29 @@ using System;
 using System.Xml;					//XmlDocument
 
 using WeltaZo.Core;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Common.Data;
+#endif
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.DataObjects.Management;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Common.Exceptions;
+#endif
 using WeltaZo.Integration.Resources;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using FormFactor = WeltaZo.Integration.DataObjects.Shipping.FormFactor;
+using WeltaZo.Integration.Common.Logging;
+#endif
 using System.Data.SqlClient;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Connect;
+using WeltaZo.Core.DALSALOR;
+using pelreto.utils;
+#endif
 using App.Shipping.Support;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.DataObjects.Connect;
+#endif
 
 namespace Carriers.Rates {
     /// <summary>

@@ -1,6 +1,9 @@
 using System;
 using System.Linq;
 using System.Data;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.CarrierModule;
+#endif
 using WeltaZo.DataAccess;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;

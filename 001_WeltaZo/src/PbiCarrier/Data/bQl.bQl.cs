@@ -1,3 +1,6 @@
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.CarrierModule;
+#endif
 using WeltaZo.DataAccess;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Exceptions;

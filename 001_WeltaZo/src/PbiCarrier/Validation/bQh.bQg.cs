@@ -1,6 +1,12 @@
 using System;
 using System.Linq;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.CarrierModule;
+#endif
 using WeltaZo.Integration.DataObjects.Management;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.ValidationRules;
+#endif
 using qg;
 using PbiCarrier.Data;
 

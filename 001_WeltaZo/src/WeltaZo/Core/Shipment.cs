@@ -4,6 +4,10 @@ using System.Configuration;
 using System.Linq;
 using WeltaZo.Core.Countries;
 using WeltaZo.Core.RateShopping;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Core.Validation;
+using WeltaZo.Core.Validation.Sites;
+#endif
 using WeltaZo.QualityGateway;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;

@@ -5,6 +5,9 @@ using System.Data;
 using System.Data.SqlClient;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.Exceptions;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Models;
+#endif
 using WeltaZo.Integration.Helpers;
 
 namespace WeltaZo.DataAccess

@@ -5,6 +5,9 @@ namespace WeltaZo.Management
     using System.Data;
     using System.Linq;
     using Common;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+    using DataLayer;
+#endif
     using App.Shipping.Support;
     using Bx;
     using global::DataAccess;

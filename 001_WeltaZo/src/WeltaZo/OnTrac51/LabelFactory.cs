@@ -4,6 +4,10 @@ using System.Linq;
 using System.Text;
 
 using WeltaZo.Core;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Core.Operations;
+using WeltaZo.Integration.BusinessEntities;
+#endif
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;

@@ -6,6 +6,9 @@ using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 
 using TELMELIN.CubiScan.Mt.Client;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using TELMELIN.Postea;
+#endif
 using WeltaZo.Plugins.Devices;
 using TELMELIN.Responses;
 

@@ -1,6 +1,9 @@
 using System;
 using System.Configuration;
 using System.Net;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Carriers;
+#endif
 using ShippingServices;
 
 namespace App.Shipping.Support

@@ -5,10 +5,20 @@ using System.Configuration;
 using System.Data.SqlTypes;
 using System.IO;
 using WeltaZo.Integration;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.DataObjects.Format;
+#endif
 using WeltaZo.Integration.DataObjects.Management;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.DataObjects.Ship;
+using WeltaZo.Integration.DataObjects.Tracking;
+#endif
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.Resources.Ftp;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using hpw;
+#endif
 
 using Newtonsoft.Json;
 

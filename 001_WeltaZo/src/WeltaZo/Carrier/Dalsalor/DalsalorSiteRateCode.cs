@@ -5,6 +5,11 @@ using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.UI;
+using WeltaZo.UI.Business;
+using WeltaZo.UI.RateShop.Helpers;
+#endif
 using WeltaZo.Core.RateShopping;
 
 

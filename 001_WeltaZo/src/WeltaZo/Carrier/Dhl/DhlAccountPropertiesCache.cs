@@ -1,6 +1,9 @@
 using System;
 using WeltaZo.Integration.DataObjects.Management;
 using Fz;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using dmB;
+#endif
 
 namespace WeltaZo.Carrier.Dhl
 {

@@ -1,4 +1,7 @@
 using System;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Common.Cache;
+#endif
 using App.Shipping.Support;
 using WeltaZo.Data;
 using WeltaZo.Integration.DataObjects.Management;

@@ -1,8 +1,15 @@
 using System;
 using WeltaZo.Core;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Carriers.Dalsalor.Requests;
+using WeltaZo.Common.Utilities;
+#endif
 using ase;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.DataObjects.Carriers;
+#endif
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Carriers.Dalsalor.Gateways;
 using Shipment = WeltaZo.Core.Shipment;

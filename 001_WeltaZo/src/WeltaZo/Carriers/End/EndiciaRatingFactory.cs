@@ -1,6 +1,9 @@
 namespace WeltaZo.Carriers.End {
     using System;
     using System.Collections.Generic;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+    using WeltaZo.Carriers.Rating.Weight;
+#endif
     using WeltaZo.Carriers.Dalsalor.Services.RatingWorkers;
     using WeltaZo.Carriers.Rating.Calculators;
     using WeltaZo.Carriers.Rating.Weights;

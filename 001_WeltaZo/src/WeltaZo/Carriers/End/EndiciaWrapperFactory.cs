@@ -1,6 +1,10 @@
 namespace WeltaZo.Carriers.End {
     using System;
     using System.Web;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+    using WeltaZo.Carriers.Common;
+    using WeltaZo.Carriers.Common.Validation;
+#endif
     using WeltaZo.Carriers.End.Validation;
     using WeltaZo.Core;
     using WeltaZo.Integration.DataObjects.Management;

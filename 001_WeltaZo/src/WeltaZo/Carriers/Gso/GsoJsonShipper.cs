@@ -1,3 +1,7 @@
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Carriers.Exceptions;
+using WeltaZo.Carriers.Utility;
+#endif
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;

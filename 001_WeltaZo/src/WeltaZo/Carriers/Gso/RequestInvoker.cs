@@ -1,4 +1,7 @@
 using RuntimeMapper.Resources.CarrierSourceCode.GSO;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Carriers.Gso.Exceptions;
+#endif
 using System;
 using System.IO;
 using System.Net;

@@ -1,4 +1,7 @@
 using WeltaZo.Carriers.Stp.Proxy;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Cache;
+#endif
 using WeltaZo.Integration.Common.Reflection;
 
 namespace WeltaZo.Carriers.Stp

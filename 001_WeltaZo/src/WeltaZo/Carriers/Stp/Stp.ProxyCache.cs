@@ -3,9 +3,15 @@ using System.Collections.Concurrent;
 using System.Linq;
 
 using WeltaZo.Carriers.Stp.Proxy;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Cache;
+#endif
 using App.Shipping.Support;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Exceptions;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Management.Core.Stp;
+#endif
 using WeltaZo.Integration.Resources;
 
 namespace WeltaZo.Carriers.Stp

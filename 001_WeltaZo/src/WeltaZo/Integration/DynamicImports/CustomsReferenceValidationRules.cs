@@ -1,4 +1,8 @@
 using WeltaZo.Integration.DataObjects.Shipping;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Rules;
+using WeltaZo.Integration.Siter;
+#endif
 using ExecutionContext = qg.qZ;
 using SiteServiceInfo = ase.SiteServiceInspector;
 

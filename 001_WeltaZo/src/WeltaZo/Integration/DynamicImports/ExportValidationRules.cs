@@ -1,5 +1,10 @@
 using WeltaZo.Business.Validation;
 using WeltaZo.Integration.DataObjects.Shipping;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.DynamicModel;
+using WeltaZo.Integration.Rules;
+using WeltaZo.Integration.Siter;
+#endif
 using App.Shipping.Support;
 using ExecutionContext = qg.qZ;
 using SiteServiceInfo = ase.SiteServiceInspector;

@@ -1,3 +1,7 @@
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Common.Helpers;
+using WeltaZo.Integration.Common.Helpers;
+#endif
 using WeltaZo.Integration.DataObjects;
 using WeltaZo.Integration.DataObjects.Management;
 using System;

@@ -7,6 +7,9 @@ using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources.Ftp;
 using WeltaZo.Integration.Resources;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Processing;
+#endif
 
 namespace WeltaZo.Modules.RrdGeneric
 {

@@ -3,6 +3,9 @@ using WeltaZo.Common;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.Resources.Logging;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Processing;
+#endif
 
 namespace WeltaZo.Modules.RrdGeneric
 {

@@ -2,6 +2,9 @@ using System;
 using System.Linq;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo_LibApi;
+#endif
 
 namespace WeltaZo_LibModule.Dhl.Manifest
 {

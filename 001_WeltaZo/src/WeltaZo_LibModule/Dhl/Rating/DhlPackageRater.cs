@@ -1,9 +1,17 @@
 using System;
 using System.Collections.Generic;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.DataObjects.Compliance;
+#endif
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Resources.Translation;
+using WeltaZo_LibApi.Rating;
+using WeltaZo_LibModule.Dhl.Resources;
+#endif
 using at;
 using WeltaZo.Carriers.Dhl.Dhlecs.Api.Rate.Request;
 using RateRequest = WeltaZo.Carriers.Dhl.Dhlecs.Api.Rate.Request.RateRequest;

@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 
 using WeltaZo.Integration.DataObjects.Shipping;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using Renrefen.WeltaZo.Carriers.Providers.Shipping;
+#endif
 
 namespace Renrefen.WeltaZo.Carriers.Providers
 {

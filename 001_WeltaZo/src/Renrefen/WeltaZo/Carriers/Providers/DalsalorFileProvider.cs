@@ -3,6 +3,9 @@ using System.Data;
 using System.IO;
 using System.Linq;
 
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using Renrefen.WeltaZo.Carriers.Configurations;
+#endif
 
 namespace Renrefen.WeltaZo.Carriers.Providers
 {

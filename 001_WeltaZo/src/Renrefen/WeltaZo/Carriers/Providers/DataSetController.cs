@@ -2,6 +2,10 @@ using System;
 using System.Data;
 using System.Data.OleDb;
 
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using Renrefen.WeltaZo.Carriers.Configurations;
+using Renrefen.WeltaZo.Carriers.DalsalorLink;
+#endif
 using Bx;
 using WeltaZo.Data;
 using WeltaZo.Integration.Resources;

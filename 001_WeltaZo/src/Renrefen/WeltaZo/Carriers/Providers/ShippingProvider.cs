@@ -4,6 +4,11 @@ using System.Data.OleDb;
 using System.IO;
 using Newtonsoft.Json;
 
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using Renrefen.WeltaZo.Carriers.Configurations;
+using Renrefen.WeltaZo.Carriers.Providers.Shipping;
+using Renrefen.WeltaZo.Carriers.DalsalorLink;
+#endif
 using ase;
 using Bx;
 using WeltaZo.Data;

@@ -1,5 +1,14 @@
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.CarrierWebServices;
+#endif
 using WeltaZo.Integration.DataObjects.Management;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.ShippingServices;
+#endif
 using WeltaZo.Integration.DataObjects.Shipping;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.CarrierServices.SupportServices;
+#endif
 using System;
 
 namespace RuntimeMapper.Resources.CarrierSourceCode.GSO

@@ -3,14 +3,24 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Text;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.CarrierWebServices;
+using WeltaZo.Integration.CommonServices;
+#endif
 using WeltaZo.Carriers.Gso.Responses;
 using WeltaZo.Integration.Exceptions;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.ShippingServices;
+#endif
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration;
 using System.ServiceModel;
 using WeltaZo.Carriers.Gso;
 using WeltaZo.Carriers.Gso.Requests;
 using WeltaZo.Integration.DataObjects.Shipping;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.CarrierServices.SupportServices;
+#endif
 
 namespace RuntimeMapper.Resources.CarrierSourceCode.GSO
 {

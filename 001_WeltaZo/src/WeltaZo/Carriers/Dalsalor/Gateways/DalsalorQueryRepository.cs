@@ -3,6 +3,9 @@ using System.Data;
 using System.Linq;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Utility.Extensions;
+#endif
 using WeltaZo.Data;
 using Newtonsoft.Json;
 

@@ -1,6 +1,9 @@
 using System.Data;
 using WeltaZo.Data;
 using WeltaZo.Carriers.Dalsalor.Gateways.Models;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.DataObjects.Quoting;
+#endif
 using WeltaZo.Integration.DataObjects.Rating;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;

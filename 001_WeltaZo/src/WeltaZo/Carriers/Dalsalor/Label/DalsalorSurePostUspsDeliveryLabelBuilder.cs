@@ -1,4 +1,7 @@
 using WeltaZo.Integration.Implementations.DALSALOR.Shipping.Label;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Carriers.Dalsalor.Label.SurePostLeg;
+#endif
 using WeltaZo.Integration.DataObjects.Shipping;
 using System;
 using System.Collections.Generic;

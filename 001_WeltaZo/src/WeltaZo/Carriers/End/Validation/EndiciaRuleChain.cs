@@ -1,4 +1,7 @@
 namespace WeltaZo.Carriers.End.Validation {
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+    using WeltaZo.Carriers.Common.Validation;
+#endif
     using qg;
     using WeltaZo.Integration.Resources;
 

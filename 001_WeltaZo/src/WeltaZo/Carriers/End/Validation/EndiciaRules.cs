@@ -1,4 +1,8 @@
 namespace WeltaZo.Carriers.End.Validation {
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+    using WeltaZo.Carriers.Common.Validation;
+    using WeltaZo.Carriers.Rating.Geography;
+#endif
     using qg;
 
     internal sealed class EndiciaRules {

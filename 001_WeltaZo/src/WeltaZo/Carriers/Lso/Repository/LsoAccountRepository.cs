@@ -3,6 +3,9 @@ using System.Linq;
 using WeltaZo.Data;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.DataObjects.Management;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Utilities.Extensions;
+#endif
 using WeltaZo.Integration.Exceptions;
 using System.Data;
 

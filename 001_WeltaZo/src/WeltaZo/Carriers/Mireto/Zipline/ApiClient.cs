@@ -1,6 +1,12 @@
 using WeltaZo.Core;
 using WeltaZo.Core.Utilities;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.FormattingStrategies;
+#endif
 using WeltaZo.Integration;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.ActivityLogging;
+#endif
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
 using Newtonsoft.Json;

@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
 using WeltaZo.Carriers.Umi.Label;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Carriers.Umi.Label.ShippingLabel;
+#endif
 
 namespace WeltaZo.Carriers.Umi.Label
 {
@@ -530,6 +533,9 @@ namespace WeltaZo.Carriers.Umi.Label.Templates
     using System.Linq;
     using System.Xml.Serialization;
     using WeltaZo.Carriers.Umi.Label;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+    using WeltaZo.Carriers.Umi.Label.ShippingLabel;
+#endif
 
     /// <summary>
     /// Turns commodities into customs lines and keeps running totals of value in dollars and weight
@@ -696,6 +702,9 @@ namespace WeltaZo.Carriers.Umi.Label.Templates
 {
     using System;
     using WeltaZo.Carriers.Umi.Label;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+    using WeltaZo.Carriers.Umi.Label.ShippingLabel;
+#endif
 
     /// <summary>
     /// A line built with no arguments has empty text and a null weight, so blank rows print empty

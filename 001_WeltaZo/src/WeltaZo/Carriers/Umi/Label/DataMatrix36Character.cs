@@ -1,5 +1,8 @@
 using System.Text;
 using System;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Carriers.Seko.R800Label;
+#endif
 
 namespace WeltaZo.Carriers.Umi.Label
 {

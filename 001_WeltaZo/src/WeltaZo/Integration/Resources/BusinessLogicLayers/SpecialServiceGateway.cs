@@ -4,9 +4,18 @@ using System.Linq;
 using System.Text;
 using System.Dynamic;
 using WeltaZo.Integration.DataObjects.Shipping;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.DataObjects.Carriers;
+#endif
 using WeltaZo.Integration.DataObjects;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.DataObjects.Carriers.Challenger;
+#endif
 using System.Data;
 using WeltaZo.Integration.Data;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Extensions;
+#endif
 using WeltaZo.Integration.SpecialServices;
 using App.Shipping.Support;
 using Bx;

@@ -1,7 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using At.Field.Utility;
+#endif
 using WeltaZo.Integration.Resources;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Shipping.Models;
+#endif
 using App.Shipping.Support;
 using Bx;
 using WeltaZo.Data;

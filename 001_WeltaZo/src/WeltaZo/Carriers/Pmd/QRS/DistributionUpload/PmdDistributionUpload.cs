@@ -7,6 +7,9 @@ using System.Data.SqlClient;
 using System.Configuration;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.HealthCheck.V1_3;
+#endif
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.Resources.Ftp;
 using WeltaZo.Integration.Exceptions;

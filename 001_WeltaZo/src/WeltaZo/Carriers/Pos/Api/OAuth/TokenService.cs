@@ -1,6 +1,9 @@
 using bJR;
 using WeltaZo.Carriers.Pos.Tokens;
 using WeltaZo.Common.Serialization;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Carriers.Usps.Api;
+#endif
 using WeltaZo.Data;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Resources;

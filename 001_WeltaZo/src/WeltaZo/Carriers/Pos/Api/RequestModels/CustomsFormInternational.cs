@@ -1,5 +1,8 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using bMb.bMl;
+#endif
 
 namespace WeltaZo.Carriers.Pos.Api.RequestModels
 {

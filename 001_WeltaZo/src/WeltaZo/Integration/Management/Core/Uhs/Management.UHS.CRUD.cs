@@ -7,6 +7,10 @@ using WeltaZo.Integration.DataAccess;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Resources.Triggers;
+using WeltaZo.Integration.Security.Cryptography;
+#endif
 
 namespace WeltaZo.Integration.Management.Core.Uhs
 {

@@ -1,6 +1,9 @@
 using WeltaZo.Integration.Common.Reflection;
 using StatementParameters = WeltaZo.Data.StatementParameters;
 using WeltaZo.Integration.DataAccess;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.DataObjects.Payloads;
+#endif
 using WeltaZo.Integration.Resources;
 
 namespace WeltaZo.Integration.Management.Core.Uhs

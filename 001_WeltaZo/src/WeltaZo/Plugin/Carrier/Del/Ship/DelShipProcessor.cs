@@ -10,6 +10,9 @@ using System.Globalization;
 
 namespace WeltaZo.Plugin.Carrier.Del.Ship {
     using at;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+    using dqm;
+#endif
         using WeltaZo.Carriers.Del.Api;
     using WeltaZo.Integration.Resources;
 using Fz;

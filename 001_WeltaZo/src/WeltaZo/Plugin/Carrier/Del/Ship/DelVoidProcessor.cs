@@ -8,6 +8,9 @@ using WeltaZo.Integration.Resources;
 namespace WeltaZo.Plugin.Carrier.Del.Ship
 {
     using at;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+    using dqm;
+#endif
         using Fz;
     using WeltaZo.Core;
     using WeltaZo.Integration.DataObjects.Management;

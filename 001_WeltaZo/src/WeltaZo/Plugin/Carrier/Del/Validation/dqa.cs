@@ -1,6 +1,13 @@
 using WeltaZo.Common;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.DataObjects.AddressValidation;
+using WeltaZo.Integration.DataObjects.Containers;
+#endif
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Exceptions;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Logging;
+#endif
 using WeltaZo.Integration.Resources;
 using System;
 

@@ -10,7 +10,16 @@ using System.Net.Http;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Xml.XPath;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using CommonCore.Async;
+#endif
 using WeltaZo.Integration.DataObjects.Management;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.Shipping.DALSALOR.DALSALORAuthorize;
+using WeltaZo.Integration.Shipping.DALSALOR.DALSALORLabels;
+using Bx = CommonCore.Data;
+using Pelreto = WeltaZo.Integration.Shipping.DALSALOR.DALSALORLinkH;
+#endif
 #pragma warning disable 0618
 
 namespace WeltaZo.Integration.Shipping.DE.Destinations.SimpleDispatch
