@@ -1,3 +1,4 @@
+using WeltaZo.Carriers.Dhl.Proxy.ValidateRequest;
 using WeltaZo.Carriers.Dhl.Proxy.ValidateResponse;
 using System;
 using System.Collections.Generic;

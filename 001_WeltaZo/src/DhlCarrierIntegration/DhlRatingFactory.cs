@@ -1,3 +1,4 @@
+using WeltaZo.Carriers.Dhl.Proxy.ValidateResponse;
 using dm = WeltaZo.Integration.DataObjects.Management;
 using rt = WeltaZo.Integration.DataObjects.Rating;
 using System.Xml.Serialization;

@@ -8,6 +8,7 @@ using WeltaZo.Integration.DataObjects.Shipping;
 #if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
 using WeltaZo.Processing;
 using Integration.Shipping;
+using ase;
 using Pelreto.Processing;
 #endif
 using App.Shipping.Support;

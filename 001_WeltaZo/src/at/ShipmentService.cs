@@ -4,6 +4,7 @@ using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Shipping;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Integration.Exceptions;
+using Integration = WeltaZo.Integration;
 using App.Shipping.Support;
 
 namespace at

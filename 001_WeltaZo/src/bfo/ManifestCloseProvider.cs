@@ -8,6 +8,8 @@ using WeltaZo.Integration.DataObjects.Validation;
 
 namespace bfo
 {
+    using at = DS;
+
     /// <summary>
     /// Close provider for Manifest.
     /// </summary>

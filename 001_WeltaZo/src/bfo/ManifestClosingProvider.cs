@@ -7,6 +7,8 @@ using WeltaZo.Integration.Resources.Logging;
 
 namespace bfo
 {
+    using at = DS;
+
     internal class ManifestClosingProvider : WeltaZo.Component.System.CloseDocumentBase
     {
         protected readonly string emptyTrackingNumber = new string('0', 26);

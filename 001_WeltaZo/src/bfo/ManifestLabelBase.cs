@@ -9,6 +9,8 @@ using Shipment = WeltaZo.Core.Shipment;
 
 namespace bfo
 {
+    using at = DS;
+
     internal abstract class ManifestLabelBase
     {
         private string permitHolder;
@@ -35,7 +37,7 @@ namespace bfo
         {
             this.shipment = shipment;
             this.package = package;
-            site = at.dD.dK.eA(shipment.SiteName);
+            site = global::at.dD.dK.eA(shipment.SiteName);
 
             // Reference and permit fields stay null when the site account has no Pwt properties.
             // Replace then substitutes empty text for them.

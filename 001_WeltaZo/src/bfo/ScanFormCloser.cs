@@ -5,6 +5,8 @@ using WeltaZo.Integration.Exceptions;
 
 namespace bfo
 {
+    using at = DS;
+
     internal class ScanFormCloser : WeltaZo.Component.System.EdiCloseDocumentBase
     {
         public ScanFormCloser(string carrierAbbreviation) : base(carrierAbbreviation)

@@ -1,5 +1,6 @@
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.DataObjects.Shipping;
+using at;
 using App.Shipping.Support;
 using WeltaZo.Carriers.Sds.Data;
 

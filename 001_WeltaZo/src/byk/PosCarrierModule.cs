@@ -4,6 +4,7 @@ using System.IO.Compression;
 using WeltaZo.Core;
 #if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
 using WeltaZo.Core.Management;
+using WeltaZo.Core.Rating;
 using WeltaZo.Core.Rating.SpecialServices;
 using WeltaZo.Core.Reporting;
 using WeltaZo.Core.Reporting.Generators;

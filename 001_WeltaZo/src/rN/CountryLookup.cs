@@ -1,4 +1,5 @@
 using System.Data;
+using at;
 using Bx;
 using WeltaZo.Integration.Resources;
 using WeltaZo.Data;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using WeltaZo.Integration.DataObjects.Rating;
+using clh;
 using NE;
 using WeltaZo.Carriers.Dalsalor.Services.RatingWorkers;
 

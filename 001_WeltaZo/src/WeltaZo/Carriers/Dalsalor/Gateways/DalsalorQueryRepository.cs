@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Web.Services.Protocols;
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
 #if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines

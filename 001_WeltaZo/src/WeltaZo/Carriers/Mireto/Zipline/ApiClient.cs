@@ -9,6 +9,7 @@ using WeltaZo.Integration.ActivityLogging;
 #endif
 using WeltaZo.Integration.Exceptions;
 using WeltaZo.Integration.Resources;
+using WeltaZo.Utility;
 using Newtonsoft.Json;
 using System;
 using System.IO;

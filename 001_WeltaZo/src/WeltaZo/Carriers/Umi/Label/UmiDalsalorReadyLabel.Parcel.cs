@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using WeltaZo.Carriers.Umi.Label;
+using WeltaZo.Carriers.Umi.Services;
 
 namespace WeltaZo.Carriers.Umi.Label
 {

@@ -1,4 +1,5 @@
 using WeltaZo.Integration.DataObjects.Rating;
+using WeltaZo.Integration.Common;
 
 namespace WeltaZo.Carriers.Dalsalor.Services.RatingWorkers
 {

@@ -6,6 +6,7 @@ namespace WeltaZo.Integration.Tms.Features.Close
     using System.Data;
     using WeltaZo.Integration.DataObjects.Management;
     using WeltaZo.Integration.Resources;
+    using WeltaZo.Integration.Data;
 
     /// <summary>
     /// Registered for the Pod close-data option; the base class turns the returned table into the

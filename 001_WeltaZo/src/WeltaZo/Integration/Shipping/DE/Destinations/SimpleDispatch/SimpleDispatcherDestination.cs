@@ -14,6 +14,7 @@ using System.Xml.XPath;
 using CommonCore.Async;
 #endif
 using WeltaZo.Integration.DataObjects.Management;
+using WeltaZo.Integration.Shipping.DE;
 #if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
 using WeltaZo.Integration.Shipping.DALSALOR.DALSALORAuthorize;
 using WeltaZo.Integration.Shipping.DALSALOR.DALSALORLabels;
