@@ -22,6 +22,13 @@ namespace StpLabelMapping
             return new StpAccountManager();
         }
 
+#if STP_MESSAGE_AND_BALANCE_PROVIDERS // the message and balance providers stand nowhere, nor do these members on the module base
+        public override MessageProviderBase CreateMessageProvider()
+        {
+            return new StpMessageProvider();
+        }
+#endif
+
         public override ShippingServices.PackageProcessor GetPackageProcessor()
         {
             return new StpPackageVoider();
@@ -99,6 +106,13 @@ namespace StpLabelMapping
 
             return response;        
         }
+
+#if STP_MESSAGE_AND_BALANCE_PROVIDERS // the message and balance providers stand nowhere, nor do these members on the module base
+        public override BalanceProviderBase CreateBalanceProvider()
+        {
+            return new StpBalanceProvider(this.license);
+        }
+#endif
 
         public override qg.rh cT(qg.qZ context)
         {

@@ -2,6 +2,7 @@ namespace WeltaZo.Carriers.End {
     using System;
     using System.Collections.Generic;
 #if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+    using WeltaZo.Carriers.Rating.Services;
     using WeltaZo.Carriers.Rating.Weight;
 #endif
     using WeltaZo.Carriers.Dalsalor.Services.RatingWorkers;

@@ -22,6 +22,32 @@ namespace WeltaZo.Carriers.End {
 
         #region Public methods
 
+#if ENDICIA_WRAPPER_SERVICES // the rate, proxy, pickup, ground manifest and tracking wrappers stand nowhere, nor do these members on the module base
+        /// <summary>
+        /// Creates the rate wrapper.
+        /// </summary>
+        /// <returns><see cref="IRateServiceWrapper"/></returns>
+        public override IRateServiceWrapper CreateRateWrapper() {
+            return new EndiciaRateServiceWrapper();
+        }
+
+        /// <summary>
+        /// Creates the proxy wrapper.
+        /// </summary>
+        /// <returns><see cref="ManagementServiceWrapper"/></returns>
+        public override ManagementServiceWrapper CreateProxyWrapper() {
+            return new EndiciaManagementServiceWrapper();
+        }
+
+        /// <summary>
+        /// Creates the pickup wrapper.
+        /// </summary>
+        /// <returns><see cref="IPickupService"/></returns>
+        public override IPickupService CreatePickupWrapper() {
+            return new EndiciaPickupService();
+        }
+#endif
+
         /// <summary>
         /// Creates the package shipper.
         /// </summary>
@@ -99,6 +125,24 @@ namespace WeltaZo.Carriers.End {
 
             return result;
         }
+
+#if ENDICIA_WRAPPER_SERVICES // the rate, proxy, pickup, ground manifest and tracking wrappers stand nowhere, nor do these members on the module base
+        /// <summary>
+        /// Creates the ground manifest document wrapper.
+        /// </summary>
+        /// <returns><see cref="IGroundManifestDocumentWrapper"/></returns>
+        public override IGroundManifestDocumentWrapper CreateGroundManifestDocumentWrapper() {
+            return new EndiciaGroundManifestDocumentWrapper(CarrierSettings);
+        }
+
+        /// <summary>
+        /// Creates the tracking wrapper.
+        /// </summary>
+        /// <returns><see cref="ITrackingService"/></returns>
+        public override ITrackingService CreateTrackingWrapper() {
+            return new EndiciaTrackingService();
+        }
+#endif
 
         /// <summary>
         /// Creates the error validator.
