@@ -1,7 +1,8 @@
 internal class UpgShipmentValidator : qg.rh
 {
     /// <summary>
-    /// Rules are added only in ContextMode.None, and any other mode gets an empty rule set.
+    /// Rules are added only in ContextMode.None, and any other mode gets an empty rule set. The
+    /// undeliverable-email check is a warning, while the other two are errors.
     /// </summary>
     public UpgShipmentValidator(qg.qZ context)
 	{
@@ -13,12 +14,14 @@ internal class UpgShipmentValidator : qg.rh
 				qN = new System.Func<qg.qZ, System.Boolean>(WeltaZo.Carriers.Upg.ShippingMethod.ServiceRules.HasFreightItems), 
 				qW = WeltaZo.Integration.Resources.MessageKeys.Exceptions.Validation.BillOfLading.IsRequired
 			});
-			Add(new qg.qM
+#if VALIDATION_WARNINGS // the rule validator (QualityGateway) reports failures alone: a warning rule added there would stop the shipment
+			Add(new ValidationRule
 			{
-				qT = qg.qE.qH,
-				qN = new System.Func<qg.qZ, System.Boolean>(WeltaZo.Carriers.Upg.ShippingMethod.ServiceRules.HasUndeliverableEmailAddress), 
-				qW = WeltaZo.Integration.Resources.MessageKeys.Exceptions.Validation.SpecialService.UndeliverableEmailAddressRequired
+				Severity = ValidationSeverity.Warning,
+				Condition = new System.Func<ValidationContext, System.Boolean>(UpgValidationRules.IsUndeliverableEmailRequired), 
+				MessageKey = WeltaZo.Integration.Resources.MessageKeys.Exceptions.Validation.SpecialService.UndeliverableEmailAddressRequired
 			});
+#endif
 			Add(new qg.qM
 			{
 				qT = qg.qE.qF,

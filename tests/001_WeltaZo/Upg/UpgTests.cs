@@ -120,7 +120,7 @@ namespace WeltaZo.Tests.Upg
             };
             var rules = new UpgServiceFactory().cT(new qg.qZ(qg.qX.qD, shipment, null)).ToList();
 
-            Assert.Equal(new[] { true, true, false }, rules.Select(x => x.qN(new qg.qZ(qg.qX.qD, shipment, null))));
+            Assert.Equal(new[] { true, false }, rules.Select(x => x.qN(new qg.qZ(qg.qX.qD, shipment, null))));
             shipment.FreightDetail.FreightItems[0].NmfcItem = "1234 5";
             Assert.True(rules.All(x => x.qN(new qg.qZ(qg.qX.qD, shipment, null))));
             shipment.FreightDetail.FreightItems = new FreightItem[0];

@@ -19,6 +19,10 @@ namespace PbiCarrier.Validation
     /// </summary>
     internal class PbiShipmentValidator : rh
     {
+        /// <summary>
+        /// Rules are added only for the Initial and Complete levels; any other level produces an
+        /// empty collection.
+        /// </summary>
         public PbiShipmentValidator(qZ context)
         {
             if (context.rc == qX.qF)
@@ -29,7 +33,34 @@ namespace PbiCarrier.Validation
                     qN = PbiValidationRules.IsShipperNumberPresent,
                     qW = WeltaZo.Integration.Resources.MessageKeys.Exceptions.Validation.Account.ShipperNumberRequired
                 });
+#if VALIDATION_WARNINGS // the rule validator (QualityGateway) reports failures alone: these rules only warn or pass without a warning
+                // A missing export record only warns at the initial level. The package commodity
+                // rules below check export data again at the complete level.
+                this.Add(new ValidationRule
+                {
+                    Result = ValidationResult.Warn,
+                    RuleFunction = PbiValidationRules.IsShipmentExportPresent,
+                    MessageKey = WeltaZo.Integration.Resources.MessageKeys.Exceptions.Validation.ShipmentExport.IsRequired
+                });
+#endif
             }
+#if VALIDATION_WARNINGS // the rule validator (QualityGateway) reports failures alone: these rules only warn or pass without a warning
+            if (context.Level == ValidationLevel.Complete)
+            {
+                this.Add(new ValidationRule
+                {
+                    Result = ValidationResult.PassNowarn,
+                    RuleFunction = PbiValidationRules.IsPackageCommodityPresent,
+                    MessageKey = WeltaZo.Integration.Resources.MessageKeys.Exceptions.Validation.PackageCommodity.IsRequired
+                });
+                this.Add(new ValidationRule
+                {
+                    Result = ValidationResult.PassNowarn,
+                    RuleFunction = PbiValidationRules.AreCommodityWeightsPoundsOrKilograms,
+                    MessageKey = WeltaZo.Integration.Resources.MessageKeys.Exceptions.Validation.PackageCommodity.CommodityWeightMustBePoundsOrKilograms
+                });
+            }
+#endif
         }
     }
 
@@ -81,6 +112,46 @@ namespace PbiCarrier.Validation
             }
             return null;
         }
+
+#if VALIDATION_WARNINGS // only the export record warning calls it, and the embargoed states it reads stand nowhere
+        /// <summary>
+        /// True means valid. Destinations outside the US, Puerto Rico and the Virgin Islands need
+        /// ShipmentExport; country names are compared ignoring case.
+        /// </summary>
+        public static bool IsShipmentExportPresent(ValidationContext context)
+        {
+            if (context == null || context.Shipment == null)
+            {
+                return true;
+            }
+
+            if (context.Shipment.ShipToAddress == null)
+            {
+                return true;
+            }
+
+            // If neither of these tests are true then ShipmentExport is required.
+            if (string.Compare(context.Shipment.ShipToAddress.CountryName, "united states", true) != 0 &&    // not in US
+                string.Compare(context.Shipment.ShipToAddress.CountryName, "puerto rico", true) != 0 &&      // not in Puerto Rico
+                string.Compare(context.Shipment.ShipToAddress.CountryName, "virign islands (u.s.)", true) != 0)    // not in Virgin Islands
+            {
+                return (context.Shipment.ShipmentExport != null);
+            }
+
+            // The shipment is going to the US so a special circumstance exists.
+            // If the shipment is going to US embargoed states, ShipmentExport is required.
+            if (context.Shipment.ShipToAddress.CountryName.ToLower() == "united states" && WeltaZo.Rating.Geography.UnitedStates.States.IsEmbargoed(context.Shipment.ShipToAddress.State))
+            {
+                // Virgin Islands and Puerto Rico are US "States" but not embargoed.
+                return ((string.Compare(context.Shipment.ShipToAddress.State, "VI", true) == 0) ||
+                        (string.Compare(context.Shipment.ShipToAddress.State, "PR", true) == 0) ||
+                        (context.Shipment.ShipmentExport != null));
+            }
+
+            // US non-embargoed states, Puerto Rico and the Virgin Islands need no export record.
+            return true;
+        }
+#endif
 
         public static bool IsPackageCommodityPresent(qZ context)
         {

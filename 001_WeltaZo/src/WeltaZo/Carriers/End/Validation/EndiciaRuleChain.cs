@@ -24,9 +24,27 @@ namespace WeltaZo.Carriers.End.Validation {
                                    qN = EndiciaRules.HasShipToContact,
                                    qW = MessageKeys.Exceptions.Validation.Shipment.ShipToContact
                                });
+#if VALIDATION_WARNINGS // the rule validator (QualityGateway) reports failures alone: a warning or information rule added there would stop the shipment
+
+                // A missing export record for a non-domestic destination is only a warning, so it
+                // does not block the shipment by itself.
+                this.Add(new ValidationRule {
+                                   Severity = RuleSeverity.Warning,
+                                   Rule = EndiciaRules.HasRequiredShipmentExport,
+                                   MessageKey = MessageKeys.Exceptions.Validation.ShipmentExport.IsRequired
+                               });
+#endif
             }
 
             if (context.rc == qX.qG) {
+#if VALIDATION_WARNINGS // the rule validator (QualityGateway) reports failures alone: a warning or information rule added there would stop the shipment
+                this.Add(new ValidationRule {
+                                   Severity = RuleSeverity.Information,
+                                   Rule = CommonRules.IsDimensionLengthValid,
+                                   MessageKey = MessageKeys.Exceptions.Validation.Package.DimensionLength
+                               });
+
+#endif
                 // Missing commodities is an Error, but only when the shipment has export data (see
                 // HasPackageCommodities).
                 this.Add(new qM {
