@@ -69,18 +69,19 @@ namespace GsoAccounts
                 (shipDate.Date.Year % 10),
                 (shipDate.Date.DayOfYear));
 
+            App.Shipping.Support.CheckDigitCalculator accountChecker = new App.Shipping.Support.CheckDigitCalculator();
 
             // Each candidate is the padded account, then the year part, then a sequence
             // zero-padded to at least ten digits. With a five-digit account that is a 19-character
             // body, and 20 characters once the check digit is appended.
             var withCheck1 = $"{accountNumber}{yearPart}{Ex.IdentifierGenerator.EW():D10}";
-            string candidate1 = $"{withCheck1}{CalculateCheckDigit(withCheck1, WeltaZo.Integration.DataObjects.Management.ProNumerCheckDigitOption.SumProductsMod10To10)}";
+            string candidate1 = $"{withCheck1}{accountChecker.GetCheckDigit(withCheck1)}";
 
             var withCheck2 = $"{accountNumber}{yearPart}{Ex.IdentifierGenerator.EW():D10}";
-            string candidate2 = $"{withCheck2}{CalculateCheckDigit(withCheck2, WeltaZo.Integration.DataObjects.Management.ProNumerCheckDigitOption.SumProductsMod10To10)}";
+            string candidate2 = $"{withCheck2}{accountChecker.GetCheckDigit(withCheck2)}";
 
             var withCheck3 = $"{accountNumber}{yearPart}{Ex.IdentifierGenerator.EW():D10}";
-            string candidate3 = $"{withCheck3}{CalculateCheckDigit(withCheck3, WeltaZo.Integration.DataObjects.Management.ProNumerCheckDigitOption.SumProductsMod10To10)}";
+            string candidate3 = $"{withCheck3}{accountChecker.GetCheckDigit(withCheck3)}";
 
             string chosen = AllocateTrackingNumber(candidate1, candidate2, candidate3);
             // An empty result means none of the three candidates was allocated, so no blank

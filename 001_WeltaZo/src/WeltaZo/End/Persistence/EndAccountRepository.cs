@@ -196,6 +196,8 @@ namespace WeltaZo.End.Persistence
 
             // Serializable isolation covers the delete and insert as one unit.
             Database.ExecuteNonQuery(DataSources.WeltaZo,saveQuery,saveQueryParameters,true,IsolationLevel.Serializable);
+            // Runs ProxyCache.ClearAccountPropertiesCache after the write.
+            WeltaZo.Carriers.Stp.ProxyCache.ClearAccountPropertiesCache();
         }
 
         /// <summary>
@@ -225,6 +227,7 @@ namespace WeltaZo.End.Persistence
             deleteQueryParameters.Add("@DelCarrierAbbreviation",anAccount.CarrierAbbreviation);
             // Markers are bound by position: site name, account number, carrier abbreviation.
             Database.ExecuteNonQuery(DataSources.WeltaZo,deleteQuery,deleteQueryParameters,true,IsolationLevel.Serializable);
+            WeltaZo.Carriers.Stp.ProxyCache.ClearAccountPropertiesCache();
         }
 
         /// <summary>
