@@ -44,7 +44,11 @@ namespace bqc
         /// </summary>
         public override rh cT(qZ context)
         {
+#if UMI_RULE_SET // the UMI rule set (bsc.bsb) stands nowhere
+            return new bsc.bsb(context);
+#else
             return null;
+#endif
         }
     }
 }

@@ -119,7 +119,11 @@ namespace byk
         /// </summary>
         public override qg.rh cT(qg.qZ context)
         {
+#if POS_RULE_SET // the POS rule set (bJg.bJf: Pos/Domain/Services/Validation/USPSShipmentValidationRules.cs) rests on a rule framework that stands nowhere
+            return new bJg.bJf(context);
+#else
             return null;
+#endif
         }
 
         /// <summary>

@@ -80,6 +80,9 @@ namespace byk
             label.ShipFromCity = shipment.ShipmentInfo.ShipFromAddress.City;
             label.ShipFromState = shipment.ShipmentInfo.ShipFromAddress.State;
             label.ShipFromZip = shipment.ShipmentInfo.ShipFromAddress.PostalCode;
+#if USPS_LABEL_PHONE_ENTRY_SIGNATURE // UspsLabel, the label filled here, has no phone, entry location or signature field (bDJ, whose fields these are, stands nowhere)
+            label.aSI = shipment.ShipmentInfo.ShipFromAddress.PhoneNumber;
+#endif
             label.ShipToName = shipment.ShipmentInfo.ShipToAddress.CompanyName;
             label.ShipToContact = shipment.ShipmentInfo.ShipToAddress.ContactName;
             label.ShipToAddress1 = shipment.ShipmentInfo.ShipToAddress.AddressLine1;
@@ -89,9 +92,10 @@ namespace byk
             label.ShipToState = shipment.ShipmentInfo.ShipToAddress.State;
             label.ShipToZip = shipment.ShipmentInfo.ShipToAddress.PostalCode;
             label.ShipToCountry = shipment.ShipmentInfo.ShipToAddress.CountryName;
+#if USPS_LABEL_PHONE_ENTRY_SIGNATURE // UspsLabel, the label filled here, has no phone, entry location or signature field (bDJ, whose fields these are, stands nowhere)
+            label.aTa = shipment.ShipmentInfo.ShipToAddress.PhoneNumber;
+#endif
             label.ShipToReference = shipment.ShipmentInfo.ShipToAddress.ReferenceNumber;
-            // The label (UspsLabel) prints no phone numbers, entry location or signature mark, so
-            // the ship-from and ship-to phones, the entry city and the signature flag are not set.
             label.PackageIndex = package.PackageIdentifier.PackageNumber;
             label.TotalPackageIndex = shipment.ShipmentInfo.PackageCountForLabels;
             label.Weight = package.ShipResult.ShipWeight;
@@ -104,6 +108,9 @@ namespace byk
             // Builds the permit location with two spaces before the ZIP, e.g. city "DENVER", state
             // "CO", zip "80202" gives "DENVER CO  80202".
             label.PermitCity = String.Format("{0} {1}  {2}", properties.PermitCity, properties.PermitState, properties.PermitZip);
+#if USPS_LABEL_PHONE_ENTRY_SIGNATURE // UspsLabel, the label filled here, has no phone, entry location or signature field (bDJ, whose fields these are, stands nowhere)
+            label.bEt = String.Format("{0} {1}  {2}", properties.EntryCity, properties.EntryState, properties.EntryZip);
+#endif
             // Unset account flags default to true, so postage printing, manifesting and electronic
             // confirmation are on unless explicitly disabled.
             label.IsPostageDue = properties.PrintPostageOnLabel.GetValueOrDefault(true);
@@ -112,6 +119,9 @@ namespace byk
             // Confirmation flags depend only on whether the named accessorial exists on the
             // package, not on any value it holds.
             label.IsDeliveryConfirmation = adapter.FindByName("Delivery Confirmation") != null;
+#if USPS_LABEL_PHONE_ENTRY_SIGNATURE // UspsLabel, the label filled here, has no phone, entry location or signature field (bDJ, whose fields these are, stands nowhere)
+            label.bEh = adapter.aU("Signature Confirmation") != null;
+#endif
             // Sets the endorsement line from the package accessorials; if none match, the
             // endorsement is left unset.
             SetServiceEndorsement(adapter);
