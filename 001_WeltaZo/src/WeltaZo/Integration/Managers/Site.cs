@@ -610,15 +610,12 @@ namespace WeltaZo.Integration.Managers
             {
                 return;
             }
-            // An account with shipments is refused first, as AccountCannotBeDeleted with the cause as
-            // the inner exception. The carrier wrapper then deletes its own rows and the account row,
-            // which its rows join on, and the in-memory list is only touched after it succeeds.
+            // The delete goes through ParcelManager first. Any failure there is rethrown as
+            // AccountCannotBeDeleted, with the cause as the inner exception. The carrier wrapper
+            // and the in-memory list are only touched after it succeeds.
             try
             {
-                if (account.HasShipment)
-                {
-                    throw ShipmentHelpers.CreateException(MessageKeys.Exceptions.Management.AccountCannotBeDeleted, account.AccountNumber);
-                }
+                ParcelManager.DeleteSiteAccount(account);
             }
             catch (Exception exception)
             {
