@@ -1,6 +1,7 @@
 namespace WeltaZo.Carriers.End {
     using System;
     using System.Collections.Generic;
+    using WeltaZo.Carriers.Rating;
 #if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
     using WeltaZo.Carriers.Rating.Services;
     using WeltaZo.Carriers.Rating.Weight;
