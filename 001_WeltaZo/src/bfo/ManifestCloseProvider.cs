@@ -2,9 +2,14 @@ using System;
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Management;
 using WeltaZo.Integration.DataObjects.Shipping;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
+using WeltaZo.Integration.DataObjects.Validation;
+#endif
 
 namespace bfo
 {
+    using at = DS;
+
     /// <summary>
     /// Close provider for Manifest.
     /// </summary>
