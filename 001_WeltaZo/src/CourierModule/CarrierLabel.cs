@@ -1,7 +1,9 @@
 using System;
 using WeltaZo.Core;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
 using WeltaZo.Core.Main;
 using WeltaZo.Configuration.Sites;
+#endif
 
 namespace CourierModule
 {
@@ -73,7 +75,7 @@ namespace CourierModule
             // The sender address comes from the site configuration that matches the shipment's
             // site name, not from the shipment itself.
             WeltaZo.Integration.DataObjects.Shipping.Address sFAdd = 
-                Common.Server.GetSite(_shipment.SiteName).SourceAddress;
+                at.dD.dK.eA(_shipment.SiteName).SiteAddress;
 
             PackageLabel.ShipFromAdd1 = sFAdd.AddressLine1;
             PackageLabel.ShipFromContact = sFAdd.ContactName;

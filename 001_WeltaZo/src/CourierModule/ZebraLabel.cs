@@ -1,7 +1,9 @@
 using System;
 using WeltaZo.Core;
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
 using WeltaZo.Core.Main;
 using WeltaZo.Configuration.Sites;
+#endif
 
 namespace CourierModule
 {

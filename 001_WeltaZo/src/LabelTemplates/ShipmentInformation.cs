@@ -1,6 +1,11 @@
+#if UNBUILT_NAMESPACES // no built file declares the namespaces of these using lines
 using Common;
+#endif
 using System;
 using System.Linq;
+using WeltaZo.Modules.RrdGeneric;
+using Package = WeltaZo.Integration.DataObjects.Shipping.Package;
+using PackageItem = WeltaZo.Integration.DataObjects.Shipping.PackageCommodity;
 
 namespace LabelTemplates
 {
@@ -15,7 +20,7 @@ namespace LabelTemplates
         private String weight;
         private String serviceBanner;
         private String wayBill;
-        private CustomsDocumentForm customsDocumentForm;
+        private CustomsForm customsDocumentForm;
         protected System.Collections.Generic.IEnumerable<string> fromLines;
         protected System.Collections.Generic.IEnumerable<string> toLines;
         private String customerRefText;
@@ -52,7 +57,7 @@ namespace LabelTemplates
             var returnString = alnumstring.Replace(text, String.Empty).ToUpper().Trim();
             // Clean runs after the regex and Trim, so whatever it does works on text that is
             // already upper case and limited to the allowed characters.
-            returnString = StringHelper.Clean(returnString, true);
+            returnString = App.Shipping.Support.ShipmentHelpers.fO(returnString, true);
 
             // Only the first matching form of spaced slash is collapsed: if the text holds " / ",
             // any lone " /" or "/ " elsewhere is left as it is. The same holds for the hyphen
@@ -128,13 +133,13 @@ namespace LabelTemplates
         /// Method that allows the assignment of the IEnumerable based on the string array.
         /// </summary>
         /// <param name="lines">The 'FromLine' values that will be used to create this IEnumerable.</param>
-        public void SetFromLines(String[] lines) { if (lines != null) { fromLines = ToLineList(lines); } }
+        public void SetFromLines(params String[] lines) { if (lines != null) { fromLines = ToLineList(lines); } }
 
         /// <summary>
         /// Method that allows the assignment of the IEnumerable based on the string array.
         /// </summary>
         /// <param name="lines">The 'ToLine' values that will be used to create this IEnumerable.</param>
-        public void SetToLines(String[] lines) { if (lines != null) { toLines = ToLineList(lines); } }
+        public void SetToLines(params String[] lines) { if (lines != null) { toLines = ToLineList(lines); } }
 
         /// <summary>
         /// Gets or sets the 'ShipDate' attribute.
@@ -249,7 +254,7 @@ namespace LabelTemplates
         /// <summary>
         /// Declares the 'CustomsDocumentForm' property.
         /// </summary>
-        public CustomsDocumentForm CustomsDocumentForm { get { return customsDocumentForm; } set { customsDocumentForm = value; } }
+        public CustomsForm CustomsDocumentForm { get { return customsDocumentForm; } set { customsDocumentForm = value; } }
 
         /// <summary>
         /// Method to return the service zpl template.
@@ -322,55 +327,55 @@ namespace LabelTemplates
             bdvalue.Replace("{TrackingNumber}", WayBill);
 
             //Custom Documents Form 'ContentIs' switch statement.
-            bdvalue.Replace("{ContentIsGift}", ((CustomsDocumentForm.Declaration.ContentCategory == CustomsContent.Category.Gift) ? "X" : ""));
-            bdvalue.Replace("{ContentIsDocument}", ((CustomsDocumentForm.Declaration.ContentCategory == CustomsContent.Category.Documents) ? "X" : ""));
-            bdvalue.Replace("{ContentIsSample}", ((CustomsDocumentForm.Declaration.ContentCategory == CustomsContent.Category.Sample) ? "X" : ""));
-            bdvalue.Replace("{ContentIsOther}", ((CustomsDocumentForm.Declaration.ContentCategory == CustomsContent.Category.Other) ? "X" : ""));
-            // CustomsDocumentForm, its Declaration and all seven items must be set, because each
-            // is dereferenced with no null check.
-            bdvalue.Replace("{OtherDesc}", CustomsDocumentForm.Declaration.OtherDescription);
+            bdvalue.Replace("{ContentIsGift}", ((CustomsDocumentForm.ItemCategory == CustomsForm.Category.Gift) ? "X" : ""));
+            bdvalue.Replace("{ContentIsDocument}", ((CustomsDocumentForm.ItemCategory == CustomsForm.Category.Documents) ? "X" : ""));
+            bdvalue.Replace("{ContentIsSample}", ((CustomsDocumentForm.ItemCategory == CustomsForm.Category.Sample) ? "X" : ""));
+            bdvalue.Replace("{ContentIsOther}", ((CustomsDocumentForm.ItemCategory == CustomsForm.Category.Other) ? "X" : ""));
+            // CustomsDocumentForm must be set, because it is dereferenced with no null check; its
+            // seven content lines are never null.
+            bdvalue.Replace("{OtherDesc}", CustomsDocumentForm.DescriptionOfContents);
 
             //Replace the 'Item' 1-7 pertinent information.
-            bdvalue.Replace("{ItemDesc1}", CustomsDocumentForm.Declaration.Item1.Description);
-            bdvalue.Replace("{ItemQty1}", CustomsDocumentForm.Declaration.Item1.Quantity);
-            bdvalue.Replace("{CofO1}", CustomsDocumentForm.Declaration.Item1.CountryOfOrigin);
+            bdvalue.Replace("{ItemDesc1}", CustomsDocumentForm.Content1.Description);
+            bdvalue.Replace("{ItemQty1}", CustomsDocumentForm.Content1.Quantity);
+            bdvalue.Replace("{CofO1}", CustomsDocumentForm.Content1.CountryOfOrigin);
             // Weights are left-padded to 3 and values to 8 characters, so short numbers line up on
             // the right in their columns; e.g. "12.5" becomes "    12.5". Longer strings are not
             // cut.
-            bdvalue.Replace("{ItemWeight1}", CustomsDocumentForm.Declaration.Item1.Weight.PadLeft(3, ' '));
-            bdvalue.Replace("{ItemValue1}", CustomsDocumentForm.Declaration.Item1.Value.PadLeft(8, ' '));
-            bdvalue.Replace("{ItemDesc2}", CustomsDocumentForm.Declaration.Item2.Description);
-            bdvalue.Replace("{ItemQty2}", CustomsDocumentForm.Declaration.Item2.Quantity);
-            bdvalue.Replace("{CofO2}", CustomsDocumentForm.Declaration.Item2.CountryOfOrigin);
-            bdvalue.Replace("{ItemWeight2}", CustomsDocumentForm.Declaration.Item2.Weight.PadLeft(3, ' '));
-            bdvalue.Replace("{ItemValue2}", CustomsDocumentForm.Declaration.Item2.Value.PadLeft(8, ' '));
-            bdvalue.Replace("{ItemDesc3}", CustomsDocumentForm.Declaration.Item3.Description);
-            bdvalue.Replace("{ItemQty3}", CustomsDocumentForm.Declaration.Item3.Quantity);
-            bdvalue.Replace("{CofO3}", CustomsDocumentForm.Declaration.Item3.CountryOfOrigin);
-            bdvalue.Replace("{ItemWeight3}", CustomsDocumentForm.Declaration.Item3.Weight.PadLeft(3, ' '));
-            bdvalue.Replace("{ItemValue3}", CustomsDocumentForm.Declaration.Item3.Value.PadLeft(8, ' '));
-            bdvalue.Replace("{ItemDesc4}", CustomsDocumentForm.Declaration.Item4.Description);
-            bdvalue.Replace("{ItemQty4}", CustomsDocumentForm.Declaration.Item4.Quantity);
-            bdvalue.Replace("{CofO4}", CustomsDocumentForm.Declaration.Item4.CountryOfOrigin);
-            bdvalue.Replace("{ItemWeight4}", CustomsDocumentForm.Declaration.Item4.Weight.PadLeft(3, ' '));
-            bdvalue.Replace("{ItemValue4}", CustomsDocumentForm.Declaration.Item4.Value.PadLeft(8, ' '));
-            bdvalue.Replace("{ItemDesc5}", CustomsDocumentForm.Declaration.Item5.Description);
-            bdvalue.Replace("{ItemQty5}", CustomsDocumentForm.Declaration.Item5.Quantity);
-            bdvalue.Replace("{CofO5}", CustomsDocumentForm.Declaration.Item5.CountryOfOrigin);
-            bdvalue.Replace("{ItemWeight5}", CustomsDocumentForm.Declaration.Item5.Weight.PadLeft(3, ' '));
-            bdvalue.Replace("{ItemValue5}", CustomsDocumentForm.Declaration.Item5.Value.PadLeft(8, ' '));
-            bdvalue.Replace("{ItemDesc6}", CustomsDocumentForm.Declaration.Item6.Description);
-            bdvalue.Replace("{ItemQty6}", CustomsDocumentForm.Declaration.Item6.Quantity);
-            bdvalue.Replace("{CofO6}", CustomsDocumentForm.Declaration.Item6.CountryOfOrigin);
-            bdvalue.Replace("{ItemWeight6}", CustomsDocumentForm.Declaration.Item6.Weight.PadLeft(3, ' '));
-            bdvalue.Replace("{ItemValue6}", CustomsDocumentForm.Declaration.Item6.Value.PadLeft(8, ' '));
-            bdvalue.Replace("{ItemDesc7}", CustomsDocumentForm.Declaration.Item7.Description);
-            bdvalue.Replace("{ItemQty7}", CustomsDocumentForm.Declaration.Item7.Quantity);
-            bdvalue.Replace("{CofO7}", CustomsDocumentForm.Declaration.Item7.CountryOfOrigin);
-            bdvalue.Replace("{ItemWeight7}", CustomsDocumentForm.Declaration.Item7.Weight.PadLeft(3, ' '));
-            bdvalue.Replace("{ItemValue7}", CustomsDocumentForm.Declaration.Item7.Value.PadLeft(8, ' '));
-            bdvalue.Replace("{TotalWeight}", CustomsDocumentForm.Declaration.TotalWeight.Pounds);
-            bdvalue.Replace("{TotalValue}", CustomsDocumentForm.Declaration.TotalValue);
+            bdvalue.Replace("{ItemWeight1}", CustomsDocumentForm.Content1.WeightText.PadLeft(3, ' '));
+            bdvalue.Replace("{ItemValue1}", CustomsDocumentForm.Content1.Value.PadLeft(8, ' '));
+            bdvalue.Replace("{ItemDesc2}", CustomsDocumentForm.Content2.Description);
+            bdvalue.Replace("{ItemQty2}", CustomsDocumentForm.Content2.Quantity);
+            bdvalue.Replace("{CofO2}", CustomsDocumentForm.Content2.CountryOfOrigin);
+            bdvalue.Replace("{ItemWeight2}", CustomsDocumentForm.Content2.WeightText.PadLeft(3, ' '));
+            bdvalue.Replace("{ItemValue2}", CustomsDocumentForm.Content2.Value.PadLeft(8, ' '));
+            bdvalue.Replace("{ItemDesc3}", CustomsDocumentForm.Content3.Description);
+            bdvalue.Replace("{ItemQty3}", CustomsDocumentForm.Content3.Quantity);
+            bdvalue.Replace("{CofO3}", CustomsDocumentForm.Content3.CountryOfOrigin);
+            bdvalue.Replace("{ItemWeight3}", CustomsDocumentForm.Content3.WeightText.PadLeft(3, ' '));
+            bdvalue.Replace("{ItemValue3}", CustomsDocumentForm.Content3.Value.PadLeft(8, ' '));
+            bdvalue.Replace("{ItemDesc4}", CustomsDocumentForm.Content4.Description);
+            bdvalue.Replace("{ItemQty4}", CustomsDocumentForm.Content4.Quantity);
+            bdvalue.Replace("{CofO4}", CustomsDocumentForm.Content4.CountryOfOrigin);
+            bdvalue.Replace("{ItemWeight4}", CustomsDocumentForm.Content4.WeightText.PadLeft(3, ' '));
+            bdvalue.Replace("{ItemValue4}", CustomsDocumentForm.Content4.Value.PadLeft(8, ' '));
+            bdvalue.Replace("{ItemDesc5}", CustomsDocumentForm.Content5.Description);
+            bdvalue.Replace("{ItemQty5}", CustomsDocumentForm.Content5.Quantity);
+            bdvalue.Replace("{CofO5}", CustomsDocumentForm.Content5.CountryOfOrigin);
+            bdvalue.Replace("{ItemWeight5}", CustomsDocumentForm.Content5.WeightText.PadLeft(3, ' '));
+            bdvalue.Replace("{ItemValue5}", CustomsDocumentForm.Content5.Value.PadLeft(8, ' '));
+            bdvalue.Replace("{ItemDesc6}", CustomsDocumentForm.Content6.Description);
+            bdvalue.Replace("{ItemQty6}", CustomsDocumentForm.Content6.Quantity);
+            bdvalue.Replace("{CofO6}", CustomsDocumentForm.Content6.CountryOfOrigin);
+            bdvalue.Replace("{ItemWeight6}", CustomsDocumentForm.Content6.WeightText.PadLeft(3, ' '));
+            bdvalue.Replace("{ItemValue6}", CustomsDocumentForm.Content6.Value.PadLeft(8, ' '));
+            bdvalue.Replace("{ItemDesc7}", CustomsDocumentForm.Content7.Description);
+            bdvalue.Replace("{ItemQty7}", CustomsDocumentForm.Content7.Quantity);
+            bdvalue.Replace("{CofO7}", CustomsDocumentForm.Content7.CountryOfOrigin);
+            bdvalue.Replace("{ItemWeight7}", CustomsDocumentForm.Content7.WeightText.PadLeft(3, ' '));
+            bdvalue.Replace("{ItemValue7}", CustomsDocumentForm.Content7.Value.PadLeft(8, ' '));
+            bdvalue.Replace("{TotalWeight}", CustomsDocumentForm.TotalWeight.Pounds);
+            bdvalue.Replace("{TotalValue}", CustomsDocumentForm.TotalValue);
 
             //Return the string object.
             return (bdvalue.ToString());
@@ -415,50 +420,50 @@ namespace LabelTemplates
 
             //DALSALOR logic for CN22 item lines.
             //DALSALOR 'ContentIs' switch statement.
-            bdvalue.Replace("{ContentIsGift}", ((CustomsDocumentForm.Declaration.ContentCategory == CustomsContent.Category.Gift) ? "X" : ""));
-            bdvalue.Replace("{ContentIsDocument}", ((CustomsDocumentForm.Declaration.ContentCategory == CustomsContent.Category.Documents) ? "X" : ""));
-            bdvalue.Replace("{ContentIsSample}", ((CustomsDocumentForm.Declaration.ContentCategory == CustomsContent.Category.Sample) ? "X" : ""));
-            bdvalue.Replace("{ContentIsOther}", ((CustomsDocumentForm.Declaration.ContentCategory == CustomsContent.Category.Other) ? "X" : ""));
-            bdvalue.Replace("{OtherDesc}", CustomsDocumentForm.Declaration.OtherDescription);
+            bdvalue.Replace("{ContentIsGift}", ((CustomsDocumentForm.ItemCategory == CustomsForm.Category.Gift) ? "X" : ""));
+            bdvalue.Replace("{ContentIsDocument}", ((CustomsDocumentForm.ItemCategory == CustomsForm.Category.Documents) ? "X" : ""));
+            bdvalue.Replace("{ContentIsSample}", ((CustomsDocumentForm.ItemCategory == CustomsForm.Category.Sample) ? "X" : ""));
+            bdvalue.Replace("{ContentIsOther}", ((CustomsDocumentForm.ItemCategory == CustomsForm.Category.Other) ? "X" : ""));
+            bdvalue.Replace("{OtherDesc}", CustomsDocumentForm.DescriptionOfContents);
 
             //Replace the 'Item' 1-7 pertinent information.
-            bdvalue.Replace("{ItemDesc1}", CustomsDocumentForm.Declaration.Item1.Description);
-            bdvalue.Replace("{ItemQty1}", CustomsDocumentForm.Declaration.Item1.Quantity);
-            bdvalue.Replace("{CofO1}", CustomsDocumentForm.Declaration.Item1.CountryOfOrigin);
-            bdvalue.Replace("{ItemWeight1}", CustomsDocumentForm.Declaration.Item1.Weight.PadLeft(3, ' '));
-            bdvalue.Replace("{ItemValue1}", CustomsDocumentForm.Declaration.Item1.Value.PadLeft(8, ' '));
-            bdvalue.Replace("{ItemDesc2}", CustomsDocumentForm.Declaration.Item2.Description);
-            bdvalue.Replace("{ItemQty2}", CustomsDocumentForm.Declaration.Item2.Quantity);
-            bdvalue.Replace("{CofO2}", CustomsDocumentForm.Declaration.Item2.CountryOfOrigin);
-            bdvalue.Replace("{ItemWeight2}", CustomsDocumentForm.Declaration.Item2.Weight.PadLeft(3, ' '));
-            bdvalue.Replace("{ItemValue2}", CustomsDocumentForm.Declaration.Item2.Value.PadLeft(8, ' '));
-            bdvalue.Replace("{ItemDesc3}", CustomsDocumentForm.Declaration.Item3.Description);
-            bdvalue.Replace("{ItemQty3}", CustomsDocumentForm.Declaration.Item3.Quantity);
-            bdvalue.Replace("{CofO3}", CustomsDocumentForm.Declaration.Item3.CountryOfOrigin);
-            bdvalue.Replace("{ItemWeight3}", CustomsDocumentForm.Declaration.Item3.Weight.PadLeft(3, ' '));
-            bdvalue.Replace("{ItemValue3}", CustomsDocumentForm.Declaration.Item3.Value.PadLeft(8, ' '));
-            bdvalue.Replace("{ItemDesc4}", CustomsDocumentForm.Declaration.Item4.Description);
-            bdvalue.Replace("{ItemQty4}", CustomsDocumentForm.Declaration.Item4.Quantity);
-            bdvalue.Replace("{CofO4}", CustomsDocumentForm.Declaration.Item4.CountryOfOrigin);
-            bdvalue.Replace("{ItemWeight4}", CustomsDocumentForm.Declaration.Item4.Weight.PadLeft(3, ' '));
-            bdvalue.Replace("{ItemValue4}", CustomsDocumentForm.Declaration.Item4.Value.PadLeft(8, ' '));
-            bdvalue.Replace("{ItemDesc5}", CustomsDocumentForm.Declaration.Item5.Description);
-            bdvalue.Replace("{ItemQty5}", CustomsDocumentForm.Declaration.Item5.Quantity);
-            bdvalue.Replace("{CofO5}", CustomsDocumentForm.Declaration.Item5.CountryOfOrigin);
-            bdvalue.Replace("{ItemWeight5}", CustomsDocumentForm.Declaration.Item5.Weight.PadLeft(3, ' '));
-            bdvalue.Replace("{ItemValue5}", CustomsDocumentForm.Declaration.Item5.Value.PadLeft(8, ' '));
-            bdvalue.Replace("{ItemDesc6}", CustomsDocumentForm.Declaration.Item6.Description);
-            bdvalue.Replace("{ItemQty6}", CustomsDocumentForm.Declaration.Item6.Quantity);
-            bdvalue.Replace("{CofO6}", CustomsDocumentForm.Declaration.Item6.CountryOfOrigin);
-            bdvalue.Replace("{ItemWeight6}", CustomsDocumentForm.Declaration.Item6.Weight.PadLeft(3, ' '));
-            bdvalue.Replace("{ItemValue6}", CustomsDocumentForm.Declaration.Item6.Value.PadLeft(8, ' '));
-            bdvalue.Replace("{ItemDesc7}", CustomsDocumentForm.Declaration.Item7.Description);
-            bdvalue.Replace("{ItemQty7}", CustomsDocumentForm.Declaration.Item7.Quantity);
-            bdvalue.Replace("{CofO7}", CustomsDocumentForm.Declaration.Item7.CountryOfOrigin);
-            bdvalue.Replace("{ItemWeight7}", CustomsDocumentForm.Declaration.Item7.Weight.PadLeft(3, ' '));
-            bdvalue.Replace("{ItemValue7}", CustomsDocumentForm.Declaration.Item7.Value.PadLeft(8, ' '));
-            bdvalue.Replace("{TotalWeight}", CustomsDocumentForm.Declaration.TotalWeight.Pounds);
-            bdvalue.Replace("{TotalValue}", CustomsDocumentForm.Declaration.TotalValue);
+            bdvalue.Replace("{ItemDesc1}", CustomsDocumentForm.Content1.Description);
+            bdvalue.Replace("{ItemQty1}", CustomsDocumentForm.Content1.Quantity);
+            bdvalue.Replace("{CofO1}", CustomsDocumentForm.Content1.CountryOfOrigin);
+            bdvalue.Replace("{ItemWeight1}", CustomsDocumentForm.Content1.WeightText.PadLeft(3, ' '));
+            bdvalue.Replace("{ItemValue1}", CustomsDocumentForm.Content1.Value.PadLeft(8, ' '));
+            bdvalue.Replace("{ItemDesc2}", CustomsDocumentForm.Content2.Description);
+            bdvalue.Replace("{ItemQty2}", CustomsDocumentForm.Content2.Quantity);
+            bdvalue.Replace("{CofO2}", CustomsDocumentForm.Content2.CountryOfOrigin);
+            bdvalue.Replace("{ItemWeight2}", CustomsDocumentForm.Content2.WeightText.PadLeft(3, ' '));
+            bdvalue.Replace("{ItemValue2}", CustomsDocumentForm.Content2.Value.PadLeft(8, ' '));
+            bdvalue.Replace("{ItemDesc3}", CustomsDocumentForm.Content3.Description);
+            bdvalue.Replace("{ItemQty3}", CustomsDocumentForm.Content3.Quantity);
+            bdvalue.Replace("{CofO3}", CustomsDocumentForm.Content3.CountryOfOrigin);
+            bdvalue.Replace("{ItemWeight3}", CustomsDocumentForm.Content3.WeightText.PadLeft(3, ' '));
+            bdvalue.Replace("{ItemValue3}", CustomsDocumentForm.Content3.Value.PadLeft(8, ' '));
+            bdvalue.Replace("{ItemDesc4}", CustomsDocumentForm.Content4.Description);
+            bdvalue.Replace("{ItemQty4}", CustomsDocumentForm.Content4.Quantity);
+            bdvalue.Replace("{CofO4}", CustomsDocumentForm.Content4.CountryOfOrigin);
+            bdvalue.Replace("{ItemWeight4}", CustomsDocumentForm.Content4.WeightText.PadLeft(3, ' '));
+            bdvalue.Replace("{ItemValue4}", CustomsDocumentForm.Content4.Value.PadLeft(8, ' '));
+            bdvalue.Replace("{ItemDesc5}", CustomsDocumentForm.Content5.Description);
+            bdvalue.Replace("{ItemQty5}", CustomsDocumentForm.Content5.Quantity);
+            bdvalue.Replace("{CofO5}", CustomsDocumentForm.Content5.CountryOfOrigin);
+            bdvalue.Replace("{ItemWeight5}", CustomsDocumentForm.Content5.WeightText.PadLeft(3, ' '));
+            bdvalue.Replace("{ItemValue5}", CustomsDocumentForm.Content5.Value.PadLeft(8, ' '));
+            bdvalue.Replace("{ItemDesc6}", CustomsDocumentForm.Content6.Description);
+            bdvalue.Replace("{ItemQty6}", CustomsDocumentForm.Content6.Quantity);
+            bdvalue.Replace("{CofO6}", CustomsDocumentForm.Content6.CountryOfOrigin);
+            bdvalue.Replace("{ItemWeight6}", CustomsDocumentForm.Content6.WeightText.PadLeft(3, ' '));
+            bdvalue.Replace("{ItemValue6}", CustomsDocumentForm.Content6.Value.PadLeft(8, ' '));
+            bdvalue.Replace("{ItemDesc7}", CustomsDocumentForm.Content7.Description);
+            bdvalue.Replace("{ItemQty7}", CustomsDocumentForm.Content7.Quantity);
+            bdvalue.Replace("{CofO7}", CustomsDocumentForm.Content7.CountryOfOrigin);
+            bdvalue.Replace("{ItemWeight7}", CustomsDocumentForm.Content7.WeightText.PadLeft(3, ' '));
+            bdvalue.Replace("{ItemValue7}", CustomsDocumentForm.Content7.Value.PadLeft(8, ' '));
+            bdvalue.Replace("{TotalWeight}", CustomsDocumentForm.TotalWeight.Pounds);
+            bdvalue.Replace("{TotalValue}", CustomsDocumentForm.TotalValue);
 
             //Return the string object.
             return (bdvalue.ToString());

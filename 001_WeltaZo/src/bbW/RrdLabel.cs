@@ -24,7 +24,7 @@ namespace bbW
 		/// <summary>
 		/// Builds the label text.
 		/// </summary>
-		readonly RrdLabelBuilder labelBuilder = new RrdLabelBuilder();
+		readonly LabelTemplates.ShipmentInformation labelBuilder = new LabelTemplates.ShipmentInformation();
 
 		/// ---
 		/// <summary>
@@ -89,7 +89,7 @@ namespace bbW
 		{
 			// The return line joins city, state and postal code into one string. When the country
 			// name is null, "United States" is printed instead.
-			labelBuilder.SetFrom(
+			labelBuilder.SetFromLines(
 				shipment.ShipmentInfo.ShipFromAddress.CompanyName,
 				shipment.ShipmentInfo.ShipFromAddress.AddressLine1,
 				shipment.ShipmentInfo.ShipFromAddress.AddressLine2,
@@ -98,7 +98,7 @@ namespace bbW
 				shipment.ShipmentInfo.ShipFromAddress.CountryName ?? "United States");
 			// When there is no company name, the contact name goes on the label instead. City and
 			// state are joined here, but the postal code is passed on its own.
-			labelBuilder.SetTo(
+			labelBuilder.SetToLines(
 				(string.IsNullOrEmpty(shipment.ShipmentInfo.ShipToAddress.CompanyName))
 					? shipment.ShipmentInfo.ShipToAddress.ContactName
 					: shipment.ShipmentInfo.ShipToAddress.CompanyName,
@@ -107,33 +107,33 @@ namespace bbW
 				shipment.ShipmentInfo.ShipToAddress.PostalCode, shipment.ShipmentInfo.ShipToAddress.CountryName);
 			// The description comes from the service's Abbreviation value, which is not the ServiceTypeCode
 			// assigned on the next line.
-			labelBuilder.ServiceDescription = GetServiceDescription(service.Abbreviation);
-			labelBuilder.ServiceTypeCode = shipment.ShipmentInfo.ShipResult.ShippingService.ServiceTypeCode;
+			labelBuilder.ServiceBanner = GetServiceDescription(service.Abbreviation);
+			labelBuilder.ServiceCode = shipment.ShipmentInfo.ShipResult.ShippingService.ServiceTypeCode;
 			// The weight is printed with at most two decimals and no trailing zeros. For example,
 			// 2.50 prints as "2.5" and 3.00 prints as "3".
-			labelBuilder.Weight = package.ActualWeight.ToString("0.##");
+			labelBuilder.ActualWeight = package.ActualWeight.ToString("0.##");
 			labelBuilder.ShipDate = package.ShipResult.ShipDateTime.Date;
-			labelBuilder.TrackingNumber = package.ShipResult.TrackingNumber;
-			labelBuilder.OrderLabel = "Order Number:";
-			labelBuilder.OrderValue = shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber;
+			labelBuilder.WayBill = package.ShipResult.TrackingNumber;
+			labelBuilder.CustomerRef = "Order Number:";
+			labelBuilder.CustomerTag = shipment.ShipmentInfo.ShipmentIdentifier.OrderNumber;
 			// The reference fields are filled only when the account carries RRD account
 			// properties. Otherwise they keep the builder's defaults.
 			var props = at.dD.dK.eA(shipment.SiteName).GetAccount(shipment.ShipmentInfo.SiteAccount).AccountProperties.Item as Lwd.RrdAccountProperties;
 			if (props != null)
 			{
-				labelBuilder.CustomerReferenceLabel = props.CustomerRefText;
-				labelBuilder.CustomerReferenceValue = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, props.CustomerRefField);
-				labelBuilder.Reference1Label = props.LabelRef1Text;
-				labelBuilder.Reference1Value = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, props.LabelRef1Field);
-				labelBuilder.Reference2Label = props.LabelRef2Text;
-				labelBuilder.Reference2Value = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, props.LabelRef2Field);
-				labelBuilder.Reference3Label = props.LabelRef3Text;
-				labelBuilder.Reference3Value = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, props.LabelRef3Field);
+				labelBuilder.CustomerRefText = props.CustomerRefText;
+				labelBuilder.CustomerRefValue = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, props.CustomerRefField);
+				labelBuilder.DsInstructions = props.LabelRef1Text;
+				labelBuilder.DsAPMerchandise = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, props.LabelRef1Field);
+				labelBuilder.DsInstructionsSelectValue = props.LabelRef2Text;
+				labelBuilder.DsAPMerchandiseSelectValue = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, props.LabelRef2Field);
+				labelBuilder.DsInstructionsOtherValue = props.LabelRef3Text;
+				labelBuilder.DsAPMerchandiseOther = App.Shipping.Support.ShipmentHelpers.GetFieldValue(shipment.ShipmentInfo, package, props.LabelRef3Field);
 
 			}
 
 			// The export data is always attached, even when ShipmentExport is null.
-			labelBuilder.Customs = new WeltaZo.Modules.RrdGeneric.CustomsForm(shipment.ShipmentInfo.ShipmentExport, package.PackageCommodityList ?? new WeltaZo.Integration.DataObjects.Shipping.PackageCommodity[0]);
+			labelBuilder.CustomsDocumentForm = new WeltaZo.Modules.RrdGeneric.CustomsForm(shipment.ShipmentInfo.ShipmentExport, package.PackageCommodityList ?? new WeltaZo.Integration.DataObjects.Shipping.PackageCommodity[0]);
 		}
 
 		/// <summary>
@@ -182,15 +182,15 @@ namespace bbW
 				// get this layout, although the two sets do not share any code.
 				if (service.IsPriorityMailInternational)
 				{
-					return labelBuilder.BuildPriorityMailInternationalLabel();
+					return labelBuilder.GetCustomsLabelTemplate();
 				}
 
 				if (service.IsUspsInternational)
 				{
-					return labelBuilder.BuildInternationalLabel();
+					return labelBuilder.GetDalsalorCustomsLabelTemplate();
 				}
 
-				return labelBuilder.BuildDomesticLabel();
+				return labelBuilder.GetLabelTemplate();
 			}
 
 			throw new WeltaZo.Integration.Exceptions.CarrierModuleException("Label Type not supported.");
