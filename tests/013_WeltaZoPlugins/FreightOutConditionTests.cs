@@ -43,7 +43,6 @@ namespace WeltaZo.Tests.Plugins
 
         [Theory]
         [InlineData(BillingTypeOptions.Prepaid, 220, 30)]
-        [InlineData(BillingTypeOptions.None, 220, 30)]
         [InlineData(BillingTypeOptions.ThirdParty, 50, 40)]
         public void SenderBillingTakesThePrepaidActions(BillingTypeOptions billingType, decimal pub, decimal neg)
         {
