@@ -37,32 +37,32 @@ namespace bfo
             // ToString would then throw NullReferenceException.
             if (string.Compare(service.ServiceCode, "FC", true) == 0)
             {
-                satAllocator = new FirstClassManifestLabel(shipment, package);
+                satAllocator = new WeltaZo.Integration.Carriers.FirstClassLabel(shipment, package);
             }
             if (string.Compare(service.ServiceCode, "PM", true) == 0)
             {
-                satAllocator = new PriorityMailManifestLabel(shipment, package);
+                satAllocator = new WeltaZo.Integration.Carriers.PriorityMailLabel(shipment, package);
             }
             if (string.Compare(service.ServiceCode, "EX", true) == 0)
             {
-                satAllocator = new ExpressMailManifestLabel(shipment, package);
+                satAllocator = new WeltaZo.Integration.Carriers.PriorityExpressLabel(shipment, package);
             }
             // BP and BPM share one allocator.
             if (string.Compare(service.ServiceCode, "BP", true) == 0 || string.Compare(service.ServiceCode, "BPM", true) == 0)
             {
-                satAllocator = new BoundPrintedMatterManifestLabel(shipment, package);
+                satAllocator = new WeltaZo.Integration.Carriers.BpmLabel(shipment, package);
             }
             if (string.Compare(service.ServiceCode, "MM", true) == 0)
             {
-                satAllocator = new MediaMailManifestLabel(shipment, package);
+                satAllocator = new WeltaZo.Integration.Carriers.MediaMailLabel(shipment, package);
             }
             if (string.Compare(service.ServiceCode, "LM", true) == 0)
             {
-                satAllocator = new LibraryMailManifestLabel(shipment, package);
+                satAllocator = new WeltaZo.Integration.Carriers.LibraryMailLabel(shipment, package);
             }
             if (string.Compare(service.ServiceCode, "PS", true) == 0)
             {
-                satAllocator = new ParcelSelectManifestLabel(shipment, package);
+                satAllocator = new WeltaZo.Integration.Carriers.ParcelSelectGroundLabel(shipment, package);
             }
 
             // Adult Signature Required is checked after Signature Confirmation, so when both

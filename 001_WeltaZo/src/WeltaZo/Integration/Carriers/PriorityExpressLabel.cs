@@ -4,6 +4,7 @@ namespace WeltaZo.Integration.Carriers
     using System.Text;
     using WeltaZo.Core;
     using WeltaZo.Integration.DataObjects.Shipping;
+    using Shipment = WeltaZo.Core.Shipment;
 
     /// <summary>
     /// Layout for the priority express label; the shared base fills in the shipment values.

@@ -1,5 +1,6 @@
 using WeltaZo.Core;
 using WeltaZo.Integration.DataObjects.Shipping;
+using Shipment = WeltaZo.Core.Shipment;
 using System.Text;
 
 namespace WeltaZo.Integration.Carriers

@@ -729,7 +729,7 @@ namespace EllaVel.Shipping.USPS.Pwt
 
         /// <summary>
         /// Sends one command and returns the parsed response. Timeouts are thrown as
-        /// PwtApiTimeoutException, and a non-success HTTP status is thrown as PwtApiException.
+        /// PwtCarrierTimeoutException, and a non-success HTTP status is thrown as PwtApiException.
         /// </summary>
         private static XmlDocument CallWebToolsApi2(string cmd, XmlDocument content, PwtTransactionMode mode)
         {
@@ -790,7 +790,7 @@ namespace EllaVel.Shipping.USPS.Pwt
             {
                 if (webEx.Status == WebExceptionStatus.Timeout)
                 {
-                    throw new PwtApiTimeoutException();
+                    throw new WeltaZo.Integration.Carriers.PwtCarrierTimeoutException();
                 }
                 throw;
             }
@@ -801,7 +801,7 @@ namespace EllaVel.Shipping.USPS.Pwt
                 // for WebException timeouts.
                 if (aEx.InnerExceptions.Any(x => x is TaskCanceledException))
                 {
-                    throw new PwtApiTimeoutException();
+                    throw new WeltaZo.Integration.Carriers.PwtCarrierTimeoutException();
                 }
                 throw;
             }

@@ -167,14 +167,6 @@ namespace EllaVel.Shipping.USPS.Pwt
         }
     }
 
-    internal class PwtApiTimeoutException : ExternalCarrierTimeoutDataAccessException
-    {
-        public PwtApiTimeoutException()
-            : base("External carrier timeout (PWT)")
-        {
-        }
-    }
-
     /// <summary>
     /// Unpacks gzip and deflate answers.
     /// </summary>

@@ -94,56 +94,6 @@ namespace WeltaZo.Carriers.Del.Api
         }
     }
 
-    internal class Address
-    {
-        public string company { get; set; }
-        public string addressLine1 { get; set; }
-        public string addressLine2 { get; set; }
-        public string city { get; set; }
-        public string stateProvince { get; set; }
-        public string postalCode { get; set; }
-    }
-
-    internal class PickupAddress : Address
-    {
-    }
-
-    internal class DropoffAddress : Address
-    {
-    }
-
-    internal class ContactInfo
-    {
-        public string name { get; set; }
-        public string phoneNumber { get; set; }
-        public string email { get; set; }
-    }
-
-    internal class PickupContactInfo : ContactInfo
-    {
-    }
-
-    internal class DropoffContactInfo : ContactInfo
-    {
-    }
-
-    internal class ExtraFee
-    {
-        public string extraFeeId { get; set; }
-        public int quantity { get; set; }
-    }
-
-    internal class Item
-    {
-        public string parcelTypeId { get; set; }
-        public string description { get; set; }
-        public string barcodeTemplate { get; set; }
-        public double weight { get; set; }
-        public int length { get; set; }
-        public int width { get; set; }
-        public int height { get; set; }
-    }
-
     internal class OrderRequest
     {
         public PickupAddress PickupAddress { get; set; }
@@ -171,24 +121,6 @@ namespace WeltaZo.Carriers.Del.Api
     internal class OrderResponse
     {
         public string orderId { get; set; }
-    }
-
-    internal class DropoffWindow
-    {
-        public string start { get; set; }
-        public string end { get; set; }
-    }
-
-    internal class Charge
-    {
-        public double price { get; set; }
-    }
-
-    internal class OrderDetail
-    {
-        public double distance { get; set; }
-        public DropoffWindow dropoffWindow { get; set; }
-        public List<Charge> charges { get; set; }
     }
 
     internal class OrderStatus
