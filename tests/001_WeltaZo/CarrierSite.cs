@@ -41,6 +41,89 @@ namespace WeltaZo.Tests.Core
             return new AccountIdentifier { SiteName = Site, CarrierAbbreviation = carrierAbbreviation, SiteAccountName = "Main", SiteAccountNumber = "A1" };
         }
 
+        /// <summary>
+        /// A service of the site's carrier under the given site service code: the carrier's service code (the
+        /// service's abbreviation) and service type code (the code the carrier's own systems know).
+        /// </summary>
+        public CarrierSite AddService(string siteServiceCode, string serviceCode, string serviceTypeCode)
+        {
+            Execute(@"set @site = (select SiteID from rstSites where SiteName = ?);
+                set @sc = (select max(SiteCarrierID) from rstSiteCarriers where Site_Id = @site);
+                insert into rstCarrierServices (Carrier_ID, ServiceCode, ServiceName, ServiceTypeCode, ServiceIndicator, ServiceLevel, ServiceType, EffectiveDate)
+                    select Carrier_Id, ?, ?, ?, 'D', 1, 'Package', '2000-01-01' from rstSiteCarriers where SiteCarrierID = @sc;
+                insert into rstCompanyServices (CompanyServiceCode, Active, Company_Id, Description, CarrierService_ID) values (?, 1, 1, ?, last_insert_id());
+                insert into rstSiteServices (SiteServiceCode, Site_Id, Active, Description, SiteCarrier_ID, CompanyService_ID) values (?, @site, 1, ?, @sc, last_insert_id());",
+                new StatementParameters().Add("@site", Site).Add("@code", serviceCode).Add("@name", serviceCode).Add("@type", serviceTypeCode)
+                    .Add("@company", serviceCode).Add("@description", serviceCode).Add("@siteService", siteServiceCode).Add("@siteDescription", siteServiceCode));
+            return this;
+        }
+
+        /// <summary>
+        /// The account's carrier properties, kept by the carrier module's own account repository.
+        /// </summary>
+        public CarrierSite SetProperties(ShippingServices.CarrierModule module, string carrierAbbreviation, object properties)
+        {
+            module.GetAccountRepository().ModifyAccount(new WeltaZo.Integration.DataObjects.Management.Account
+            {
+                SiteName = Site, CarrierAbbreviation = carrierAbbreviation, AccountName = "Main", AccountNumber = "A1",
+                AccountProperties = new WeltaZo.Integration.DataObjects.Management.AccountProperties { Item = properties }
+            });
+            return this;
+        }
+
+        /// <summary>
+        /// An order O1 of the site on the account and site service given, from the site to Chicago, with one package of
+        /// 4.2 lb (10 x 8 x 6 in) shipping today and the special services given.
+        /// </summary>
+        public WeltaZo.Core.Shipment NewShipment(string carrierAbbreviation, string siteServiceCode, params SpecialService[] specialServices)
+        {
+            var package = new Package
+            {
+                PackageIdentifier = new PackageIdentifier { SiteName = Site, OrderNumber = "O1", ShipmentNumber = "1", PackageNumber = 1 },
+                ActualWeight = 4.2m, Length = 10, Width = 8, Height = 6,
+                ShipDateTime = new PackageShipDateTime { Date = DateTime.Today },
+                ShipResult = new PackageShipResult { ShipDateTime = new PackageShipResultShipDateTime { Date = DateTime.Today } }
+            };
+            return new WeltaZo.Core.Shipment(new Shipment
+            {
+                ShipmentIdentifier = new ShipmentIdentifier { SiteName = Site, OrderNumber = "O1", ShipmentNumber = "1" },
+                SiteAccount = Account(carrierAbbreviation),
+                RequestedService = new RequestedService { Item = new SiteService { CarrierAbbreviation = carrierAbbreviation, SiteServiceCode = siteServiceCode } },
+                ShipFromAddress = new Address { CompanyName = "Sender", ContactName = "Sam Sender", AddressLine1 = "1 Main Street", City = "Columbus", State = "OH", PostalCode = "43215", CountryName = "United States", PhoneNumber = "6145550100" },
+                ShipToAddress = new Address { CompanyName = "Receiver", ContactName = "Lee Ann Park", AddressLine1 = "2 Lake Street", City = "Chicago", State = "IL", PostalCode = "60601-1234", CountryName = "United States", PhoneNumber = "312-555-0100", EmailAddress = "lee@example.com" },
+                PackageCountForLabels = 1,
+                SpecialServices = specialServices,
+                ShipResult = new ShipmentShipResult(),
+                Packages = new[] { package }
+            }, 1);
+        }
+
+        /// <summary>
+        /// A special service chosen on a shipment, with the option value and parameters (Amount, Value1, Value2,
+        /// Value3) given.
+        /// </summary>
+        public static SpecialService Option(string name, string optionValue = null, string amount = null, string value1 = null, string value2 = null, string value3 = null)
+        {
+            return new SpecialService
+            {
+                SpecialServiceName = name,
+                SpecialServiceOptions = new[]
+                {
+                    new SpecialServiceOption
+                    {
+                        Value = optionValue,
+                        SpecialServiceParameters = new[]
+                        {
+                            new SpecialServiceParameter { Name = "Amount", Value = amount },
+                            new SpecialServiceParameter { Name = "Value1", Value = value1 },
+                            new SpecialServiceParameter { Name = "Value2", Value = value2 },
+                            new SpecialServiceParameter { Name = "Value3", Value = value3 }
+                        }
+                    }
+                }
+            };
+        }
+
         public static void Execute(string sql, StatementParameters parameters)
         {
             WeltaZo.Data.Database.ExecuteNonQuery(DataSources.WeltaZo, sql, parameters);
