@@ -65,7 +65,7 @@ namespace ceC
             // TimeZoneNotFoundException for an unknown id.
             TimeZoneInfo timeZoneInfo = TimeZoneInfo.FindSystemTimeZoneById(this.site.TimeZone);
             DateTime shipmentDateTime = this.shipment.ShipmentInfo.Packages
-                .Where(x => x.Status == WeltaZo.Integration.DataObjects.Shipping.PackageStatus.ShipmentCreated)
+                .Where(x => x.Status == WeltaZo.Integration.DataObjects.Shipping.PackageStatus.Shipped)
                 .OrderByDescending(x => x.ShipDateTime.Date)
                 .FirstOrDefault()
                 .ShipDateTime.Date;
@@ -501,10 +501,10 @@ namespace ceC
         protected List<Package> GetPackageSummary()
         {
             List<Package> packageSummaries = new List<Package>();
-            // Only packages in ShipmentCreated status are sent, ordered by package number, so the
+            // Only packages in Shipped status are sent, ordered by package number, so the
             // refId values follow that order.
             var packages = this.shipment.ShipmentInfo.Packages
-                .Where(x => x.Status == WeltaZo.Integration.DataObjects.Shipping.PackageStatus.ShipmentCreated)
+                .Where(x => x.Status == WeltaZo.Integration.DataObjects.Shipping.PackageStatus.Shipped)
                 .OrderBy(x => x.PackageIdentifier.PackageNumber);
 
             foreach (var package in packages)
